@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+namespace BaseSetup
+{
+    public partial class ParamContactMarque : Templates.ManagingWindow
+    {
+        public ParamContactMarque()
+        {
+            InitializeComponent();
+            // Runs after InitializeComponent so the phone and fax headers already exist; "f"
+            // matches the contactmarque alias in the browse's SqlAddTable join.
+            Browse.AutoFormat.ForceFormat(browseColumnHeader8, Browse.FormatHeaderType.PHONE, "f");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader9, Browse.FormatHeaderType.MOBILE, "f");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader10, Browse.FormatHeaderType.OTHER_PHONE, "f");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader11, Browse.FormatHeaderType.FAX, "f");
+        }
+    }
+}

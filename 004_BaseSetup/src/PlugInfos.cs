@@ -1,0 +1,243 @@
+using System.Windows.Forms;
+using System.Drawing;
+using Microsoft.Win32;
+using System.Runtime.CompilerServices;
+using ExtractionWindow;
+using JaldaNex;
+using VReport;
+using RepGestionSQL;
+using RepGestionSQL.MReport.Designer.ReportElements;
+using RepCommon;
+using RepClient;
+using Parametrage;
+using PlugIns;
+using ObnoTor;
+using LoadResources;
+using BaseSetup.Paramfamselection;
+using Listes;
+using BaseSetup.AideSaisie;
+
+namespace BaseSetup
+{
+    public class PlugInfos : Plugin
+    {
+        /// <summary>
+        /// The value is passed to the plugin host through Plugin. How it is compared with other
+        /// plugins' priorities is decided there.
+        /// </summary>
+        protected override int GetPriority()
+        {
+            return 7000;
+        }
+
+        /// <summary>
+        /// This name identifies the plugin to the host.
+        /// </summary>
+        protected override string GetName()
+        {
+            return "BaseSetup";
+        }
+
+        /// <summary>
+        /// Builds the full menu for this plugin: the setup screens, their separators and the tabs
+        /// added to other windows. Every item carries a pair of rights, read then edit, except the
+        /// separators and tabs, which use only RD_Habilitation. Captions are read once from the
+        /// current user's settings when this runs.
+        /// </summary>
+        protected override PluginEntry[] GetEntries()
+        {
+            string Parent;
+            string Entites;
+            string Classifications;
+            string TaxesEtMonnaies;
+            string Zones;
+            string Categories;
+            string Niveaux;
+            string Materiels;
+            string AideALaSaisie;
+            string Compta;
+
+            PluginEntry[] Rv;
+            PluginEntry[] Entries;
+
+            // Menu paths are built as segments joined by "|". Each prefix already ends with the
+            // separator, so a leaf title is simply appended. For example, Categories is "&Base de
+            // travail|C&lassifications|&Catégories|" followed by the user's name for category 1.
+            Parent = LoadPack.Translate("&Base de travail") + "|";
+            Entites = Parent + LoadPack.Translate("&Entités") + "|";
+            Classifications = Parent + LoadPack.Translate("C&lassifications") + "|";
+            TaxesEtMonnaies = Parent + LoadPack.Translate("&Taxes et Monnaies") + "|";
+            Zones = Parent + LoadPack.Translate("&Zones") + "|";
+            // Categories and Niveaux nest under Classifications, not under Parent, which gives
+            // them one extra menu level.
+            Categories = Classifications + LoadPack.Translate("&Catégories") + "|";
+            Niveaux = Classifications + LoadPack.Translate("&Niveaux") + "|";
+            Materiels = Parent + LoadPack.Translate("&Matériels") + "|";
+            AideALaSaisie = Parent + LoadPack.Translate("&Aide à la saisie") + "|";
+            Compta = Parent + LoadPack.Translate("C&omptabilité") + "|";
+
+            // These twelve entries are built apart from the rest because their captions come from
+            // user settings rather than fixed translated text. They are kept in a local array so
+            // ReloadTitle handlers can be attached by index before the entries are placed in the
+            // returned menu.
+            Entries = new PluginMenuEntry[] {
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie1, "", typeof(ParamCategorie1), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie2, "", typeof(ParamCategorie2), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie3, "", typeof(ParamCategorie3), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie4, "", typeof(ParamCategorie4), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau1, "", typeof(ParamNiveau1), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau2, "", typeof(ParamNiveau2), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau3, "", typeof(ParamNiveau3), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau4, "", typeof(ParamNiveau4), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau1), "", typeof(GrilleNiveau1), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau2), "", typeof(GrilleNiveau2), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau3), "", typeof(GrilleNiveau3), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau4), "", typeof(GrilleNiveau4), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1})
+            };
+
+            // Each index here must match the position of the screen in the Entries array above.
+            // Entries[0] is ParamCategorie1, Entries[4] is ParamNiveau1 and Entries[8] is
+            // GrilleNiveau1. Inserting or reordering an item in that array without updating these
+            // lines would attach the wrong title refresher to a screen.
+            Entries[0].ReloadTitle += ReloadTitleCat1;
+            Entries[1].ReloadTitle += ReloadTitleCat2;
+            Entries[2].ReloadTitle += ReloadTitleCat3;
+            Entries[3].ReloadTitle += ReloadTitleCat4;
+            Entries[4].ReloadTitle += ReloadTitleNiveau1;
+            Entries[5].ReloadTitle += ReloadTitleNiveau2;
+            Entries[6].ReloadTitle += ReloadTitleNiveau3;
+            Entries[7].ReloadTitle += ReloadTitleNiveau4;
+            Entries[8].ReloadTitle += ReloadTitleGNiveau1;
+            Entries[9].ReloadTitle += ReloadTitleGNiveau2;
+            Entries[10].ReloadTitle += ReloadTitleGNiveau3;
+            Entries[11].ReloadTitle += ReloadTitleGNiveau4;
+
+            // Entries[0..7] sit first in this list and Entries[8..11] sit after "Gestion des
+            // quantités". Menu order follows array order, so moving these references reorders the
+            // menu, and the ReloadTitle handlers stay with their entries.
+            Rv = new PluginEntry[] {
+                Entries[0],
+                Entries[1],
+                Entries[2],
+                Entries[3],
+                Entries[4],
+                Entries[5],
+                Entries[6],
+                Entries[7],
+
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Sociétés"), "", typeof(ParamSocietes), new CSTRights[] { CSTRights.RD_Societes, CSTRights.ED_Societes}),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Magasins"), "", typeof(ParamMagasins), new CSTRights[] { CSTRights.RD_Magasins, CSTRights.ED_Magasins}),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Groupes de magasins"), "", typeof(ParamGroupesMagasins), new CSTRights[] {CSTRights.ED_GroupesMag, CSTRights.ED_GroupesMag}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Fournisseurs"), "", typeof(ParamFournisseurs), new CSTRights[] { CSTRights.RD_Fournisseurs, CSTRights.ED_Fournisseurs}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("Contacts des &fournisseurs"), "", typeof(ParamContactFourn), new CSTRights[] { CSTRights.RD_ContactFourn, CSTRights.ED_ContactFourn}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Vendeurs"), "", typeof(ParamVendeurs), new CSTRights[] { CSTRights.RD_Vendeurs, CSTRights.ED_Vendeurs}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Banque"), "", typeof(ParamBanque), new CSTRights[] { CSTRights.RD_Banque, CSTRights.ED_Banque}),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Comptes Bancaires"), "", typeof(ParamCompteBanque), new CSTRights[] { CSTRights.RD_CompteBanq, CSTRights.ED_CompteBanq}),
+                new VFormPluginEntry("", Compta + LoadPack.Translate("&Comptes de comptabilité"), "", typeof(ParamCompta), new CSTRights[] {CSTRights.RD_PlanComptable, CSTRights.ED_PlanComptable}),
+                new VFormPluginEntry("", Compta + LoadPack.Translate("&Journaux de comptabilité"), "", typeof(ParamJournal), new CSTRights[] {CSTRights.RD_PlanComptable, CSTRights.ED_PlanComptable}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("C&ollections"), "", typeof(ParamCollections), new CSTRights[] { CSTRights.RD_Collections, CSTRights.ED_Collections}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("Cont&acts des marques"), "", typeof(ParamContactMarque), new CSTRights[] { CSTRights.RD_Marques, CSTRights.ED_Marques}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("G&rilles de tailles"), "", typeof(ParamGT), new CSTRights[] { CSTRights.RD_GrTailles, CSTRights.ED_GrTailles}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("Gro&upes de tailles"), "", typeof(ParamGroupeTaille), new CSTRights[] { CSTRights.RD_GrTailles, CSTRights.ED_GrTailles }),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Marques"), "", typeof(ParamMarques), new CSTRights[] { CSTRights.RD_Marques, CSTRights.ED_Marques}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Saisons"), "", typeof(ParamSaisons), new CSTRights[] { CSTRights.RD_Saisons, CSTRights.ED_Saisons}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("Sous-&familles"), "", typeof(ParamRFS), new CSTRights[] { CSTRights.RD_RFS, CSTRights.ED_RFS}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Thèmes"), "", typeof(ParamThemes), new CSTRights[] { CSTRights.RD_Themes, CSTRights.ED_Themes}),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("&Monnaies et parités"), "", typeof(ParamMonnaies), new CSTRights[] { CSTRights.RD_Monnaies, CSTRights.ED_Monnaies}),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("Ta&rifications"), "", typeof(ParamTarifications), new CSTRights[] { CSTRights.RD_Tarifications, CSTRights.ED_Tarifications }),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("&Taxes"), "", typeof(ParamTaxes), new CSTRights[] { CSTRights.RD_Taxes, CSTRights.ED_Taxes }),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("Modes de &règlement"), "", typeof(ParamModeRegl), new CSTRights[] { CSTRights.RD_MiseACharge, CSTRights.ED_MiseACharge }),
+                new VFormPluginEntry("", Zones + LoadPack.Translate("&Pays"), "", typeof(ParamPays), new CSTRights[] { CSTRights.RD_Pays, CSTRights.ED_Pays}),
+                new VFormPluginEntry("", Zones + LoadPack.Translate("&Codes postaux"), "", typeof(ParamCP), new CSTRights[] { CSTRights.RD_CP, CSTRights.ED_CP}),
+                new VFormPluginEntry("", Zones + LoadPack.Translate("&Secteurs commerciaux"), "", typeof(ParamSecteurCom), new CSTRights[] { CSTRights.RD_SecteurCom, CSTRights.ED_SecteurCom}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.Translate("&Gestion des quantités"), "", typeof(ParamGestionQtes), new CSTRights[] { CSTRights.RD_GestionQtes, CSTRights.ED_GestionQtes }),
+                Entries[8],
+                Entries[9],
+                Entries[10],
+                Entries[11],
+                new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.RD_Habilitation }),
+                new VFormPluginEntry("", Parent + LoadPack.Translate("&Etiquettes"), "", typeof(ParamEtiquettes), new CSTRights[] { CSTRights.RD_MarqUnitaires, CSTRights.ED_MarqUnitaires}),
+                new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.RD_Habilitation }),
+
+                new PluginWindowsAddonTab(typeof (ParamFournisseursModif).ToString(), "vTabFormConteneur", "-", typeof(GestionContacts), new CSTRights[] {CSTRights.RD_Habilitation}),
+                new PluginWindowsAddonTab(typeof (ParamFournisseursModif).ToString(), "vTabFormConteneur", "-", typeof(GestionMarques), new CSTRights[] {CSTRights.RD_Habilitation}),
+                new PluginWindowsAddonTab(typeof (ParamMarquesModif).ToString(), "vTabFormConteneur", "-", typeof(GestionContacts), new CSTRights[] {CSTRights.RD_Habilitation}),
+                new PluginWindowsAddonTab(typeof (ParamMarquesModif).ToString(), "vTabFormConteneur", "-", typeof(GestionFournisseurs), new CSTRights[] {CSTRights.RD_Habilitation})
+            };
+
+            return Rv;
+        }
+
+        /// <summary>
+        /// The ReloadTitle handlers re-read the current user's settings each time they are called.
+        /// They return only the leaf caption with no path prefix, so a renamed category or level
+        /// shows without rebuilding the menu.
+        /// </summary>
+        private void ReloadTitleCat1(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Categorie1;
+        }
+
+        private void ReloadTitleCat2(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Categorie2;
+        }
+
+        private void ReloadTitleCat3(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Categorie3;
+        }
+
+        private void ReloadTitleCat4(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Categorie4;
+        }
+
+        private void ReloadTitleNiveau1(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Niveau1;
+        }
+
+        private void ReloadTitleNiveau2(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Niveau2;
+        }
+
+        private void ReloadTitleNiveau3(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Niveau3;
+        }
+
+        private void ReloadTitleNiveau4(PluginEntry Source, out string Title)
+        {
+            Title = Parametre.CurrentUser.Params.Comportement.Niveau4;
+        }
+
+
+        /// <summary>
+        /// These must produce the same text as the grid captions built in GetEntries with the same
+        /// format string. If the two differ, the caption changes after the first reload.
+        /// </summary>
+        private void ReloadTitleGNiveau1(PluginEntry Source, out string Title)
+        {
+            Title = LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau1);
+        }
+        private void ReloadTitleGNiveau2(PluginEntry Source, out string Title)
+        {
+            Title = LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau2);
+        }
+        private void ReloadTitleGNiveau3(PluginEntry Source, out string Title)
+        {
+            Title = LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau3);
+        }
+        private void ReloadTitleGNiveau4(PluginEntry Source, out string Title)
+        {
+            Title = LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau4);
+        }
+
+    }
+}

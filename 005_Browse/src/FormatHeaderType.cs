@@ -1,0 +1,56 @@
+namespace Browse
+{
+	/// <summary>
+	/// D閒inition des 閠iquettes de colonne Browse
+	/// </summary>
+	public enum FormatHeaderType : int
+	{
+		Categorie1 = 0,
+		Categorie2 = 1,
+		Categorie3 = 2,
+		Categorie4 = 3,
+		Code_Ent = 4,
+		Code_Ligne = 5,
+		Critere = 6,
+		Famille = 7,
+		Fax = 8,
+		LibelleReglement = 9,
+		LibelleCourtReglement = 10,
+		Magasin = 11,
+		Membre = 12,
+		Modele = 13,
+		ModeleCritmod = 14,
+		MonnaieMag = 15,
+		MoyPonderee = 16,
+		N_Debit = 17,
+		Niveau1 = 18,
+		Niveau2 = 19,
+		Niveau3 = 20,
+		Niveau4 = 21,
+		OpTra = 22,
+		Pays = 23,
+		Prix = 24,
+		Rayon = 25,
+		Saison = 26,
+		Sous_famille = 27,
+		Sexe = 28,
+		Tarification = 29,
+		Telephone1 = 30,
+		Telephone2 = 31,
+		Telephone3 = 32,
+		Theme = 33,
+		TypeCde = 34,
+		TypeRecep = 35,
+		TypeReglement = 36,
+		TypeTra = 37,
+		Vendeur = 38 ,
+		Collection = 39,
+		Marque = 40,
+		Code_Modele = 41,
+		Taille = 42,
+		EtatCdeInternet = 43,
+		Code_CommandeInternet = 44,
+        TyepDeclencheurGuelte = 45,
+        Fournisseur = 46
+	}
+}

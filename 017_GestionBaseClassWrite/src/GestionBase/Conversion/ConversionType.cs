@@ -1,0 +1,9 @@
+namespace GestionBase.Conversion
+{
+    public class ConversionType
+    {
+        public ConversionType()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace GestionBase.ClassWrite.StuctureTable
+{
+    // -- XML include start -- Article
+    public partial class AArticle
+    {
+    }
+    // -- XML include end -- Article
+}

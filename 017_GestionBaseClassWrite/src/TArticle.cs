@@ -1,0 +1,12 @@
+using RepCommon;
+using RepGestionBase;
+using RepGestionBase.ClassRead;
+using RepGestionBase.Economat;
+using RepGestionBase.Replication;
+using RepGestionSQL;
+using TemplateObjet;
+using System.Data.SqlClient;
+
+namespace GestionBase.ClassWrite
+{
+}

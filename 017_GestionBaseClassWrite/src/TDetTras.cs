@@ -1,0 +1,14 @@
+using RepCommon;
+using RepGestionSQL;
+using TemplateObjet;
+using GestionBase.ClassWrite.StuctureTable;
+
+namespace GestionBase.ClassWrite
+{
+    /// <summary>
+    /// Objet Table Ligne de Transfert Multiple
+    /// </summary>
+    public class TDetTras : TClassWrites<TDetTra>
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using RepCommon;
+using RepGestionSQL;
+using TemplateObjet;
+using RepGestionBase;
+using RepGestionBase.Replication;
+using GestionBase.ClassWrite.StuctureTable;
+
+namespace GestionBase.ClassWrite
+{
+	/// <summary>Classe de stockage de TDetVte.<br>
+	/// Elle contient une OArrayList contenant des instances de<br>
+	/// TDetVte.</br></br></summary>
+	
+	public class TDetVtes : TClassWrites<TDetVte>
+	{
+		// <summary>Constructeur de classe pour TDetVtes.</summary>
+
+		public TDetVtes()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using System.Windows;
+
+using RepCommon;
+using GestionBase.ClassWrite.StuctureTable;
+
+
+namespace GestionBase.ClassWrite
+{
+    /// <summary>
+    /// Collection of transfer lines.
+    /// </summary>
+    public class TLigTras : TClassWrites<TLigTra>
+    {
+    }
+}

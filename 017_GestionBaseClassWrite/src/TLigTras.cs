@@ -1,0 +1,15 @@
+using RepCommon;
+using RepGestionSQL;
+using TemplateObjet;
+using GestionBase.ClassWrite.StuctureTable;
+
+
+namespace GestionBase.ClassWrite
+{
+    ///<summary>
+    /// Objet Table Ligne de Transfert Multiple
+    ///</summary>
+    public class TLigTras : TClassWrites<TLigTra> 
+    {
+    }
+}

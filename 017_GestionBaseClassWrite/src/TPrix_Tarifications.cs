@@ -1,0 +1,9 @@
+namespace GestionBase.ClassWrite
+{
+    /// <summary>
+    /// List of tariff prices.
+    /// </summary>
+    public class TPrix_Tarifications : TClassWrites<TPrix_Tarification>
+    {
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using RepCommon;
+
+namespace RepMetier
+{
+    public class EnumerableNonQuarantaine : IEnumerable<TClassTable>, IEnumerator
+    {
+        private List<TClassTable> _List;
+        private List<TClassTable> _ListNonQuarantaine;
+        private int _IEnumeratorPos =-1;
+
+        /// <summary>
+        /// For a single table, the table adds itself to its own _ClassTables list so it can be
+        /// enumerated like a collection of one.
+        /// </summary>
+        public EnumerableNonQuarantaine(TClassTable TClassTable)
+        {
+            _List = TClassTable._ClassTables;
+            if (!(TClassTable is TClassTables))
+                TClassTable._ClassTables.Add(TClassTable);
+        }
+
+        #region IEnumerable<TClassTable> Members
+
+        /// <summary>
+        /// Returns this same object, so two enumerations at once share one position.
+        /// </summary>
+        public IEnumerator<TClassTable> GetEnumerator()
+        {
+            return (IEnumerator<TClassTable>)this;
+        }
+
+        #endregion
+
+        #region IEnumerable Members
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return this;
+        }
+
+        #endregion
+
+        #region IEnumerator Members
+
+        public object Current
+        {
+            get 
+            {
+                if (this._IEnumeratorPos >= 0 && this._IEnumeratorPos < _ListNonQuarantaine.Count)
+                    return _ListNonQuarantaine[this._IEnumeratorPos];
+
+                throw new InvalidOperationException();
+            }
+        }
+
+        /// <summary>
+        /// Reset must run first: until then _ListNonQuarantaine is null and MoveNext throws.
+        /// </summary>
+        public bool MoveNext()
+        {
+            this._IEnumeratorPos++;
+            return this._IEnumeratorPos < _ListNonQuarantaine.Count;
+        }
+
+        public void Reset()
+        {
+            this._IEnumeratorPos = -1;
+            _ListNonQuarantaine = new List<TClassTable>();
+
+            foreach (TClassTable TClassTable in this._List)
+            {
+                if (TClassTable._TableDonnee.ContainsKey("quarantaine"))
+                {
+                    // Only rows whose quarantine value is Aucune are kept. The cast throws if the
+                    // value is null or not a boxed int.
+                    if ((int)TClassTable._TableDonnee["quarantaine"].Valeur == (int)TypeQuarantaine.Aucune)
+                        _ListNonQuarantaine.Add(TClassTable);
+                }
+                else
+                {
+                    // Dans le cas où la TClassTable n'a pas de champ quarantaine, on prends tout 
+                    _ListNonQuarantaine = _List;
+                    // If a row has no quarantine field, the whole list is used, including rows
+                    // already kept or skipped.
+                    break;
+                }
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using logger;
+using NetworkLayer.Stats;
+using TemplateObjet;
+using TemplateObjet.XMLAble.Struct;
+
+namespace NetworkLayer.Comm
+{
+    /// <summary>
+    /// Flags combine, so a packet can be both Crypted and GZipped, giving 3.
+    /// </summary>
+    [Flags]
+    public enum VNWPacketProperties
+    {
+        Regular = 0,
+        Crypted = 1,
+        GZipped = 2,
+        Raw = 4
+    }
+
+    public enum VNWCrypting
+    {
+        Never,
+        IfNetworkUnsure,//If received with LAN VNWPacketProperties then respond without cryption else with !
+        Always
+    }
+
+    public delegate bool NetworkNoticeHandler(VNWClient Source, string Notice, string NoticeMsg);
+}

@@ -1,0 +1,73 @@
+namespace RepCommon
+{
+    /// <summary>
+    /// Builds SQL conditions on the type column using numeric TTypeCode values quoted as strings.
+    /// </summary>
+    public class ConditionCode
+    {
+
+        #region Retours
+        /// <summary>
+        /// The article list groups letter, envelope and barcode types, in both plain and object
+        /// forms. The OR list is bracketed so it can be combined with AND.
+        /// </summary>
+        public static string RetourWhereArticle(string alias)
+        {
+            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}' OR {0}.type = '{4}' OR {0}.type = '{5}')", alias, (int)RepCommon.TTypeCode.Lettre, (int)RepCommon.TTypeCode.LettreObjet, (int)RepCommon.TTypeCode.Enveloppe, (int)RepCommon.TTypeCode.CodeBarres, (int)RepCommon.TTypeCode.CodeBarresObjet);
+        }
+        public static string RetourWhereArticle()
+        {
+            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}' OR type = '{3}' OR type = '{4}')", (int)RepCommon.TTypeCode.Lettre, (int)RepCommon.TTypeCode.LettreObjet, (int)RepCommon.TTypeCode.Enveloppe, (int)RepCommon.TTypeCode.CodeBarres, (int)RepCommon.TTypeCode.CodeBarresObjet);
+        }
+        /// <summary>
+        /// Client types include the client-object barcode code.
+        /// </summary>
+        public static string RetourWhereClient(string alias)
+        {
+            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}')", alias, (int)RepCommon.TTypeCode.Client, (int)RepCommon.TTypeCode.ClientObjet, (int)RepCommon.TTypeCode.CodeBarresClientObjet);
+        }
+        public static string RetourWhereClient()
+        {
+            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}')", (int)RepCommon.TTypeCode.Client, (int)RepCommon.TTypeCode.ClientObjet, (int)RepCommon.TTypeCode.CodeBarresClientObjet);
+        }
+        /// <summary>
+        /// Unlike the article and client filters, the Bon condition is not bracketed. Combining it
+        /// with AND needs brackets from the caller to keep the OR grouping.
+        /// </summary>
+        public static string RetourWhereBon(string alias)
+        {
+            return string.Format("{0}.type = '{1}' OR {0}.type = '{2}'", alias, (int)RepCommon.TTypeCode.Bon, (int)RepCommon.TTypeCode.BonObjet);
+        }
+        /// <summary>
+        /// Unaliased form, meant for queries against a single table. It has the same missing
+        /// brackets as the aliased form.
+        /// </summary>
+        public static string RetourWhereBon()
+        {
+            return string.Format("type = '{0}' OR type = '{1}'", (int)RepCommon.TTypeCode.Bon, (int)RepCommon.TTypeCode.BonObjet);
+        }
+        public static string RetourWhereVendeur(string alias)
+        {
+            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeCode.Vendeur);
+        }
+        public static string RetourWhereVendeur()
+        {
+            return string.Format("type = '{0}'", (int)RepCommon.TTypeCode.Vendeur);
+        }
+        /// <summary>
+        /// Matches only the internal-card object type.
+        /// </summary>
+        public static string RetourWhereCarteInterne(string alias)
+        {
+            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeCode.CarteInterneObjet);
+        }
+        public static string RetourWhereCarteInterne()
+        {
+            return string.Format("type = '{0}'", (int)RepCommon.TTypeCode.CarteInterneObjet);
+        }
+
+        #endregion
+
+
+    }
+}

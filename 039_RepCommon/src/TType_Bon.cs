@@ -1,0 +1,19 @@
+namespace RepCommon
+{
+	/// <summary>
+	/// Voucher kinds from 0 to 4. Values are stored, so append new kinds.
+	/// </summary>
+	public enum TType_Bon
+	{
+		[System.ComponentModel.Description("Chèque cadeau")]
+		ChequeCadeaux = 0,
+		[System.ComponentModel.Description("Bon cadeau")]
+		BonCadeaux = 1,
+		[System.ComponentModel.Description("Avoir")]
+		Avoir = 2,
+		[System.ComponentModel.Description("Arrhes")]
+		Arrhes = 3,
+		[System.ComponentModel.Description("Acompte")]
+		Acompte = 4
+	}
+}

@@ -1,0 +1,17 @@
+namespace RepCommon
+{
+	/// <summary>
+	/// Order source, from 0 to 3.
+	/// </summary>
+	public enum TypeCdeClient
+	{
+		[System.ComponentModel.Description("Internet")]
+		Internet = 0,
+		[System.ComponentModel.Description("Réservation")]
+		Reservation = 1,
+		[System.ComponentModel.Description("Commande client")]
+		Negoce = 2,
+		[System.ComponentModel.Description("Devis")]
+		Devis = 3
+	}
+}

@@ -1,0 +1,7 @@
+namespace RepCommon
+{
+	public enum OptionBon
+	{
+		Editer = 1
+	}
+}

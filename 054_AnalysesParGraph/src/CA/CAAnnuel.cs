@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Data;
+using System.Windows.Forms;
+using DesignProgress;
+using VReport.Graphs;
+using VReport.Graphs.TypeDonnees;
+using GraphStat;
+using Filters;
+using TemplateObjet;
+using RepGestionSQL;
+using LienSGBDM;
+using LoadResources;
+
+namespace AnalysesParGraph.CA
+{
+	/// <summary>
+	/// Charts total revenue, net of discount, per calendar year.
+	/// </summary>
+	public class CAAnnuel : FilteredStatistique
+	{
+		private System.ComponentModel.IContainer components;
+
+		public CAAnnuel() :
+			base()
+		{
+			//This call is required by the Windows Form Designer.
+			InitializeComponent();
+		}
+
+		public override void Compute()
+		{
+			base.Compute();
+
+			Traitment getResult = new Traitment();
+			getResult.TraitmentProc += new Traitment.TraitmentEventHandler(getResult_TraitmentProc);
+			getResult.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(getResult_TraitmentComplete);
+			getResult.BeginExecute(this.FindForm());
+		}
+
+		public SQLSelectQuery GetSqlQuery()
+		{
+			SQLSelectQuery query = new SQLSelectQuery();
+
+			query.AddSelectField("EXTRACT(year from e.date_vte)", "SUM(d.pvt - d.remise)");
+			query.FromClause = "detvte AS d LEFT JOIN article AS a ON (a.no_article = d.no_article) LEFT JOIN critmod AS c ON (c.no_critmod = a.no_critmod) LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN ligvte AS l ON (d.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON (l.no_entvte = e.no_entvte)";
+
+			frontEndFilterComponent1.FilterQuery(query.Query);
+
+			// There is no default here: the user's filter is used as it stands, and " AND ..." is
+			// appended to it.
+			query.WhereClause = frontEndFilterComponent1.SQLFilter;
+			query.WhereClause += " AND e.date_vte IS NOT NULL";
+
+			return query;
+		}
+
+		void getResult_TraitmentProc(Traitment Source, ProgressStats Stats)
+		{
+			SQLDirectReader reader = new SQLDirectReader(SGBDM.ListeConnexions, GetSqlQuery().Query);
+			reader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(reader_DatasTraitment);
+			reader.Execute(Source);
+			Source.ContextReturnData = reader.ContextReturnData;
+		}
+
+		void reader_DatasTraitment(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+		{
+			Dictionary<int, decimal> res = new Dictionary<int, decimal>();
+
+			while (SqlDataResult.DataReader.Read())
+			{
+				Reader.CancelCheck();
+
+				// GetInt32 expects the year column to come back as an integer type. A numeric or
+				// double result may throw.
+				int date = SqlDataResult.DataReader.GetInt32(0);
+				decimal val = SqlDataResult.DataReader.GetDecimal(1);
+
+				if (!res.ContainsKey(date))
+					res.Add(date, 0);
+				res[date] += val;
+			}
+
+			Reader.ContextReturnData = res;
+		}
+
+		void getResult_TraitmentComplete(Traitment Source, Exception Error, ref bool ExceptionHandled)
+		{
+			if (Error == null)
+			{
+				Dictionary<int, decimal> result = (Dictionary<int, decimal>)Source.ContextReturnData;
+				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Colonne);
+				List<int> tri = new List<int>();
+				foreach (int key in result.Keys)
+					tri.Add(key);
+				// Sorts the years in ascending order so the columns read chronologically.
+				tri.Sort(Comparaison);
+				foreach (int key in tri)
+					serie.Add(LoadResources.LoadPack.StringFormat("{0}", key), result[key]);
+
+				this.BeginGraph();
+				try
+				{
+					Stat.Clear();
+					Stat.Add("C.A", serie);
+				}
+				finally
+				{
+					this.EndGraph();
+				}
+			}
+		}
+
+		private int Comparaison(int x, int y)
+		{
+			return x.CompareTo(y);
+		}
+
+		#region Code généré par le Concepteur de composants
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+		}
+		#endregion
+	}
+}

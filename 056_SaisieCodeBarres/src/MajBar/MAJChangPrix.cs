@@ -1,0 +1,36 @@
+using LoadResources;
+using System;
+using RepGestionSQL;
+using RepClient;
+using System.Windows.Forms;
+using ObjetTraitementBase;
+
+namespace SaisieCodeBarres.MajBar
+{
+    public class MAJChangPrix : MiseAJourBar
+    {
+
+        protected override String TypeFichier
+        {
+            get { return LoadPack.Translate("de changement de prix"); }
+        }
+
+        /// <summary>
+        /// Command text is "MAJCHGPRIXBAR ", the header number, then "ON " or "OFF " for Force,
+        /// always ending with a space. Source is not used.
+        /// </summary>
+        protected override string ReturnCommande(DesignProgress.Traitment Source, string No_Ent,bool Force)
+        {
+            String strCommande = "MAJCHGPRIXBAR " + No_Ent.ToString() + " ";
+            if (Force)
+            {
+                strCommande += "ON ";
+            }
+            else
+            {
+                strCommande += "OFF ";
+            }
+            return strCommande;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using QueVeuxTu;
+using MelnoBex;
+using PlugIns.Addons;
+
+namespace LectureCodeBarres
+{
+	public class ParamCodeBarres
+	{
+		public static ParamCodeBarres OptionCodeBarres = new ParamCodeBarres();
+
+		public bool VerifeCle = true;
+		public bool VerifeAlpha = false;
+		public bool Partiel = false;
+	}
+}

@@ -1,0 +1,7 @@
+namespace LienSGBDM.Impressions
+{
+    public enum PreviewMouseWheelAction
+    {
+        Zoom, VerticalScroll
+    }
+}

@@ -1,0 +1,89 @@
+using System.Windows.Forms;
+using Requêteur;
+using Filtre;
+using Filtre.FiltreDynamique;
+using Requêteur.ColumnControl;
+using Requêteur.CreateFiltre;
+using Requêteur.FiltreStatemachine;
+using Requêteur.FiltreList;
+using CAbstractControl;
+using Requêteur.SqlStuff;
+using Requêteur.FiltreStatemachine.States;
+using MelnoBex;
+using CodeVisibilite;
+using Outils;
+using Filtre.Params;
+using Filtre.FiltreDynamique.Mouchard;
+using Filtre.FiltreDynamique.Rafraichissement;
+using RequeteurTableauDeBord;
+using CacheWebService;
+using LoadResources;
+using Requêteur.Editor;
+using GraphiqueParametres;
+using CompteRendu.Hydrateur;
+using CompteRendu.Obfuscator;
+using CompteRendu.Hydrateur.Public_Members_Interface;
+using CompteRendu.Parametres;
+using ExportDeFiltresEnListe;
+using TemplateObjet.ParamsControl;
+
+namespace Parametrage.Replication
+{
+	/// <summary>
+	/// Replication control window; it has no controls beyond its title and size.
+	/// </summary>
+	public class ControlCenter : System.Windows.Forms.Form
+	{
+		#region Methods (2) 
+
+		// Protected Methods (1) 
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			// Releases designer components only on explicit disposal and not from the finalizer;
+			// components may stay null because no designer component is ever created.
+			if( disposing && (components != null) )
+			{
+				components.Dispose();
+			}
+			base.Dispose( disposing );
+		}
+
+		// Public Constructors (1) 
+
+        public ControlCenter()
+        {
+            // Applies the designer's size and title; removing this call leaves the form untitled.
+            InitializeComponent();
+        }
+
+		#endregion Methods 
+
+		#region Windows Form Designer generated code
+		private System.ComponentModel.IContainer components;
+
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.SuspendLayout();
+            // 
+            // ControlCenter
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(727, 488);
+            this.Name = "ControlCenter";
+            this.Text = "Centre de contrôle de la réplication";
+            this.ResumeLayout(false);
+		}
+		#endregion
+
+
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+using System.DrawingEx;
+
+using TemplateObjet.API;
+
+namespace TemplateObjet.ParamsControl.TypeParametre
+{
+    /// <summary>
+    /// Liste d'OptionBon pour le PEditor.
+    /// </summary>
+    [Serializable]
+    public class OptionsBons : List<OptionsBon>
+    {
+
+    }
+}

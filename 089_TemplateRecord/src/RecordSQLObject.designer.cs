@@ -1,0 +1,16 @@
+using System.Windows.Forms;
+
+using logger;
+
+using RepGestionBase;
+using RepGestionSQL;
+using LienSGBDM;
+using DesignProgress;
+using TemplateObjet;
+
+using Time = TemplateObjet.FonctionSupp;
+namespace TemplateRecord{
+    public partial class RecordSQLObject : RecordObjectControl
+    {
+    }
+}

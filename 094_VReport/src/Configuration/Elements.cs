@@ -1,0 +1,20 @@
+using System;
+using System.Xml.Serialization;
+using System.Xml.Schema;
+using TemplateObjet;
+using SQLReport;
+
+namespace VReport.Configuration
+{
+     /// <summary>
+     /// A serializable cloneable list restricted to IAutoObject items.
+     /// </summary>
+     [Serializable]
+     public class Elements<T> : ListeClone<T>
+        where T:IAutoObject
+	{
+       public Elements()
+		{
+		}
+	}
+}
