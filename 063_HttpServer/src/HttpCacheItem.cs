@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
-using HttpServer.Constantes;
+using HTTP = HttpServer.Constantes.HTTP;
 
 namespace HttpServer
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Net;
-using HttpServer.Constantes;
+using HTTP = HttpServer.Constantes.HTTP;
 using System.Collections.Generic;
 using System.Text;
 
