@@ -439,7 +439,7 @@ namespace LoadResources
 
                         if (S / N > 1)
                         {
-                            return string.Format(Culture, "{0:F2} t", S) + A;
+                            return string.Format(Culture, "{0:F2} t", S / N) + A;
                         }
                         else
                         {
