@@ -593,7 +593,7 @@ namespace update
                             }
 
                             Logs(String.Format("Lancement «{0}»...", si.FileName + " " + (LogArguments ?? si.Arguments)));
-                            Process.Start(si);
+                            Process.Start(si.FileName.StartsWith("mono ") ? new ProcessStartInfo("mono", "\"" + si.FileName.Substring(5) + "\" " + si.Arguments) : si); // « mono <exe> » : mono lance l'exe
 
                             break;
 
@@ -646,7 +646,7 @@ namespace update
                     {
                         throw new Exception("Erreur à la compilation des paramètres de mise à jour", ex);
                     }
-                    Process.Start(si);
+                    Process.Start(si.FileName.StartsWith("mono ") ? new ProcessStartInfo("mono", "\"" + si.FileName.Substring(5) + "\" " + si.Arguments) : si); // « mono <exe> » : mono lance l'exe
                 }
             }
             catch (Exception ex)
