@@ -17,7 +17,7 @@ namespace JaldaNex
 		/// <summary>
 		/// Every value in this enum is written out except one, because the numbers are the fixed
 		/// identifiers of the rights. C# accepts two members with the same value without complaint,
-		/// so check that a new number is not already used. The highest number shown here is 339.
+		/// so check that a new number is not already used. The highest number shown here is 406.
 		/// </summary>
 		[System.ComponentModel.Description("")]NeverAccess							= 2,
 
@@ -1622,5 +1622,281 @@ namespace JaldaNex
         #endregion
 
         #endregion
+
+		#region Module de vente\Règlements
+
+		[Description("Autoriser le rendu sur un échange, silence facultatif, avec le prix de vente total")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		RenduEchangeSilenceFacultatifAvecPVT      = 340,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le rendu sur un échange, silence facultatif, avec le prix de vente total")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		RenduEchangeSilenceFacultatifQuestion_AvecPVT = 341,
+
+		[Description("Autoriser le rendu sur un échange, silence facultatif")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		RenduEchangeSilenceFacultatif             = 342,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le rendu sur un échange, silence facultatif")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		RenduEchangeSilenceFacultatifQuestion     = 343,
+
+		[Description("Autoriser le rendu sur un échange, silence obligatoire")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		RenduEchangeSilenceObligatoire            = 344,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le rendu sur un échange, silence obligatoire")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		RenduEchangeSilenceQuestion               = 345,
+
+		[Description("Autoriser le rendu sur un échange")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		RenduEchange                              = 346,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le rendu sur un échange")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		RenduEchangeQuestion                      = 347,
+
+		[Description("Autoriser le retour de bon des tickets restaurant")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonTRRetour                               = 348,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des tickets restaurant")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonTRRetourQuestion                       = 349,
+
+		[Description("Autoriser le retour de bon sans règlement")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonRetour                                 = 350,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon sans règlement")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonRetourQuestion                         = 351,
+
+		[Description("Autoriser le retour de bon des chèques")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonChequeRetour                           = 352,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des chèques")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonChequeRetourQuestion                   = 353,
+
+		[Description("Autoriser le retour de bon des avoirs")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonAvoirRetour                            = 354,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des avoirs")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonAvoirRetourQuestion                    = 355,
+
+		[Description("Autoriser le retour de bon des arrhes déjà utilisées en vente")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonArrhesRenduEchangeSilenceObligatoire   = 356,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des arrhes déjà utilisées en vente")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonArrhesRenduEchangeSilenceQuestion      = 357,
+
+		[Description("Autoriser le retour de bon des arrhes déjà utilisées")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonArrhesRetour                           = 358,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des arrhes déjà utilisées")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonArrhesRetourQuestion                   = 359,
+
+		[Description("Autoriser le retour de bon d'un avoir compatible en vente")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonRetourAvoirCompatibleVente             = 360,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon d'un avoir compatible en vente")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonRetourAvoirCompatibleVenteQuestion     = 361,
+
+		[Description("Autoriser le retour de bon d'un avoir compatible")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonRetourAvoirCompatible                  = 362,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon d'un avoir compatible")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonRetourAvoirCompatibleQuestion          = 363,
+
+		[Description("Autoriser le retour de bon d'un reste sur place")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonResteSurPlaceRetour                    = 364,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon d'un reste sur place")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonResteSurPlaceRetourQuestion            = 365,
+
+		[Description("Autoriser les arrhes déjà utilisées en vente")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseArrhesRenduEchangeSilenceFacultatif = 366,
+
+		[Description("Ne demander aucun mot de passe pour autoriser les arrhes déjà utilisées en vente")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseArrhesRenduEchangeSilenceFacultatifQuestion = 367,
+
+		[Description("Autoriser les arrhes déjà utilisées")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseArrhes                     = 368,
+
+		[Description("Ne demander aucun mot de passe pour autoriser les arrhes déjà utilisées")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseArrhesQuestion             = 369,
+
+		[Description("Autoriser les avoirs déjà utilisés, coût TTC obligatoire")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseAvoirRenduEchangeSilenceFacultatif = 370,
+
+		[Description("Ne demander aucun mot de passe pour autoriser les avoirs déjà utilisés, coût TTC obligatoire")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseAvoirRenduEchangeSilenceFacultatifQuestion = 371,
+
+		[Description("Autoriser les avoirs déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseAvoir                      = 372,
+
+		[Description("Ne demander aucun mot de passe pour autoriser les avoirs déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseAvoirQuestion              = 373,
+
+		[Description("Autoriser les chèques déplacés déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseChequeDeplace              = 374,
+
+		[Description("Ne demander aucun mot de passe pour autoriser les chèques déplacés déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseChequeDeplaceQuestion      = 375,
+
+		[Description("Autoriser les chèques déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseChequeAbandon              = 376,
+
+		[Description("Ne demander aucun mot de passe pour autoriser les chèques déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseChequeAbandonQuestion      = 377,
+
+		[Description("Autoriser les restes sur place déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseResteSurPlace              = 378,
+
+		[Description("Ne demander aucun mot de passe pour autoriser les restes sur place déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseResteSurPlaceQuestion      = 379,
+
+		[Description("Autoriser le retour de bon des chèques déjà utilisés en vente")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseChequeAbandonRenduEchangeSilenceFacultatif = 380,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des chèques déjà utilisés en vente")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseChequeAbandonRenduEchangeSilenceFacultatifQuestion = 381,
+
+		[Description("Autoriser le retour de bon des chèques déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonChequeModeDejaUtilise                  = 382,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des chèques déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonChequeModeDejaUtiliseQuestion          = 383,
+
+		[Description("Autoriser le retour de bon des rendus déjà utilisés en vente")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseRendu                      = 384,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des rendus déjà utilisés en vente")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseRenduQuestion              = 385,
+
+		[Description("Autoriser le retour de bon des rendus déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonRenduModeDejaUtilise                   = 386,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des rendus déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonRenduModeDejaUtiliseQuestion           = 387,
+
+		[Description("Autoriser le retour de bon des avoirs déjà utilisés en vente")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonAvoirModeDejaUtiliseVente              = 388,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des avoirs déjà utilisés en vente")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonAvoirModeDejaUtiliseVenteQuestion      = 389,
+
+		[Description("Autoriser le retour de bon des avoirs déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		BonAvoirModeDejaUtilise                   = 390,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des avoirs déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		BonAvoirModeDejaUtiliseQuestion           = 391,
+
+		[Description("Autoriser le retour de bon des tickets restaurant déjà utilisés en vente")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseTicketRestaurantRenduEchangeSilenceFacultatif = 392,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des tickets restaurant déjà utilisés en vente")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseTicketRestaurantRenduEchangeSilenceFacultatifQuestion = 393,
+
+		[Description("Autoriser le retour de bon des tickets restaurant déjà utilisés")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModeDejaUtiliseTicketRestaurant           = 394,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le retour de bon des tickets restaurant déjà utilisés")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModeDejaUtiliseTicketRestaurantQuestion   = 395,
+
+		[Description("Autoriser le règlement en porte-monnaie avec rendu de monnaie")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModePortMonnaieRenduEchangeSilenceFacultatif = 396,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le règlement en porte-monnaie avec rendu de monnaie")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModePortMonnaieRenduEchangeSilenceFacultatifQuestion = 397,
+
+		[Description("Autoriser le règlement en porte-monnaie")]
+		[Category("Module de vente\\Autorisation\\Règlements")]
+		ModePortMonnaie                           = 398,
+
+		[Description("Ne demander aucun mot de passe pour autoriser le règlement en porte-monnaie")]
+		[Category("Module de vente\\Demande de confirmation\\Règlements")]
+		ModePortMonnaieQuestion                   = 399,
+
+		[Description("Autoriser la clôture d'un débit dont le solde est incorrect")]
+		[Category("Module de vente\\Autorisation")]
+		FL_Ventes_ClotureVenteSoldeIncorrect_Prof = 400,
+
+		[Description("Ne demander aucun mot de passe pour autoriser la clôture d'un débit dont le solde est incorrect")]
+		[Category("Module de vente\\Demande de confirmation")]
+		FL_Ventes_ClotureVenteSoldeIncorrect_Param = 401,
+
+		#endregion
+
+		#region Mouvements\Saisie par codes barres\Transferts
+
+		[Description("Saisie des reprises clients")]
+		[Category("Mouvements\\Saisie par codes barres\\Transferts")]
+		PLUGIN_SAISIE_BARRES_TRANSFERTS_REPRISE_CLIENT_CONSULTATION = 402,
+
+		[Description("Saisie des non-conformités")]
+		[Category("Mouvements\\Saisie par codes barres\\Transferts")]
+		NonConformite                             = 403,
+
+		[Description("Saisie de la casse")]
+		[Category("Mouvements\\Saisie par codes barres\\Transferts")]
+		Casse                                     = 404,
+
+		[Description("Saisie des vols et pertes")]
+		[Category("Mouvements\\Saisie par codes barres\\Transferts")]
+		Vol                                       = 405,
+
+		[Description("Saisie des articles à consommer")]
+		[Category("Mouvements\\Saisie par codes barres\\Transferts")]
+		Saconsommer                               = 406,
+
+		#endregion
    	}
 }

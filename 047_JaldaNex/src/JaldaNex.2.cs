@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Security.AccessControl;
-using LoadResources.Tools;
 using System.Security;
 
 namespace JaldaNex

@@ -63,7 +63,7 @@ namespace JaldaNex
                 if (Environment.OSVersion.Platform == PlatformID.Unix)
                 {
                     string H = "unknowned";
-                    Regex a = new Regex(@"HWaddr (?<hwa>[^ ]+)", RegexOptions.IgnoreCase);
+                    Regex a = new Regex(@"(?:HWaddr|ether) (?<hwa>[^ ]+)", RegexOptions.IgnoreCase);
                     ProcessStartInfo XX = new ProcessStartInfo("/sbin/ifconfig");
                     XX.CreateNoWindow = true;
                     XX.UseShellExecute = false;

@@ -58,12 +58,12 @@ namespace JaldaNex.Distribution {
         public static DistributionFile<DataSet> ImportFromStdAuthArchiveXml(Stream St)
         {
             Stream RsaPublicKeyStream = St;
-            X509Certificate2[] cetrificates = JaldaNex.JaldaNex.GetPublicCertificates("DistributionArchive");
-            return ImportFromXml(RsaPublicKeyStream, cetrificates, new RSACryptoServiceProvider[] { JaldaNex.JaldaNex.ZALVARENPublicKey });
+            X509Certificate2[] cetrificates = JaldaNex.GetPublicCertificates("DistributionArchive");
+            return ImportFromXml(RsaPublicKeyStream, cetrificates, new RSACryptoServiceProvider[] { JaldaNex.ZALVARENPublicKey });
         }
         public static DistributionFile<DataSet> ImportFromXml(Stream St, params RSACryptoServiceProvider[] PublicKeys)
         {
-            if (PublicKeys == null || PublicKeys.Length < 1) PublicKeys = new RSACryptoServiceProvider[] { JaldaNex.JaldaNex.ZALVARENPublicKey };
+            if (PublicKeys == null || PublicKeys.Length < 1) PublicKeys = new RSACryptoServiceProvider[] { JaldaNex.ZALVARENPublicKey };
             return ImportFromXml(St, null, PublicKeys);
         }
         public static DistributionFile<DataSet> ImportFromXml(Stream St, X509Certificate2[] PublicCertificates, RSACryptoServiceProvider[] PublicKeys)
@@ -164,7 +164,7 @@ namespace JaldaNex.Distribution {
                 ExportToXml(SavingFile.BaseStream);
                 SavingFile.Close();
                 SavingFile = null;
-                if (JaldaNex.JaldaNex.ZALVARENPrivateKey != null)
+                if (JaldaNex.ZALVARENPrivateKey != null)
                 {
                     DistributionSignature.Sign(Filename);
                 }
