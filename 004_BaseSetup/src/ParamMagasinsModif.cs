@@ -1155,7 +1155,7 @@ namespace BaseSetup
 			base.SnapData();
 
             // Publie les param user car l'appel à SnapData fait perdre la valeur NULL des options
-            ParamsUsers.Chargement("", "", TemplateObjet.ParamsControl.ParamLocation.Magasin);
+            ParamsUsers.Chargement("", "", TemplateObjet.ParamsControl.ParamLocation.CurrentSite);
 		}
 
 		protected override void OnOpeningUpdate()
@@ -1235,7 +1235,7 @@ namespace BaseSetup
 			}
 
             // Charge les param utilisateur
-            ParamsUsers.Chargement(SqlData[18], "", TemplateObjet.ParamsControl.ParamLocation.Magasin);
+            ParamsUsers.Chargement(SqlData[18], "", TemplateObjet.ParamsControl.ParamLocation.CurrentSite);
 
             // Every day is cleared first so that days checked by the creation defaults or a
             // previous load do not stay checked when their bit is absent.

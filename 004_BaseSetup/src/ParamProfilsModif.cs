@@ -1294,7 +1294,7 @@ namespace BaseSetup
 
             // Options and rights are loaded per profile reference, after the base class has set
             // _Reference.
-            this.ParamsUsers.Chargement("", Convert.ToString(this._Reference), TemplateObjet.ParamsControl.ParamLocation.DataBase);
+            this.ParamsUsers.Chargement("", Convert.ToString(this._Reference), TemplateObjet.ParamsControl.ParamLocation.CurrentProfil);
 
             userRightsControl1.LoadUserRights(Convert.ToString(_Reference));
         }
@@ -1589,7 +1589,7 @@ namespace BaseSetup
         {
             base.OnOpeningCreation();
             // A new profile starts from options loaded with an empty reference.
-            this.ParamsUsers.Chargement("", "", TemplateObjet.ParamsControl.ParamLocation.DataBase);
+            this.ParamsUsers.Chargement("", "", TemplateObjet.ParamsControl.ParamLocation.CurrentProfil);
         }
 
 

@@ -165,7 +165,7 @@ namespace PlugIns
             {
                 // Every failure, including a missing parent plugin or a constructor exception,
                 // ends up in the log and never reaches the caller.
-                logger.RensarenLogs.logs.AddEntry(logger.LogType.General, e);
+                logger.RensarenLogs.logs.AddEntry(logger.LogType.Error, e);
             }
         }
 

@@ -18,19 +18,19 @@ namespace ProtConcert
 
             // Serial port of the terminal, kept in the local database.
             Params.AddParam(new Param("ParamsTPE", "ParamsITPE", 20, LoadPack.Translate("Port TPE")
-                , ParamType._Serialiseur, SerialiseurOption.DefaultTPE
-                , ParamLocation._LocalDB, LoadPack.Translate("Port des terminaux de payement (TPE)\n" +
+                , ParamType.TypePort, SerialiseurOption.DefaultTPE
+                , ParamLocation.CurrentMachine, LoadPack.Translate("Port des terminaux de payement (TPE)\n" +
                     "Option généralement utiliser pour les TPE en port série : 9600 bauds , 7 bits, 1 BitStop, Even parité")));
 
 
-			Params.AddParam(new Param("ParamsTPE", "ParamsTPEActif", 15, LoadPack.Translate("Activer TPE"), ParamType._BoolType
-				, false, ParamLocation._LocalDB
+			Params.AddParam(new Param("ParamsTPE", "ParamsTPEActif", 15, LoadPack.Translate("Activer TPE"), ParamType.Bool
+				, false, ParamLocation.CurrentMachine
 				, LoadPack.Translate("Activer la gestion des Tpe")));
 
 			// Currency code sent in the request frame; 978 is the ISO 4217 numeric code for the
 			// euro.
-			Params.AddParam(new Param("ParamsTPE", "ParamsMonnaieTPE", 15, LoadPack.Translate("Type de monnaies"), ParamType._Monnaie
-				, 978, ParamLocation._LocalDB
+			Params.AddParam(new Param("ParamsTPE", "ParamsMonnaieTPE", 15, LoadPack.Translate("Type de monnaies"), ParamType.Monnaie
+				, 978, ParamLocation.CurrentMachine
 				, LoadPack.Translate("Code de la monnaie pour le TPE")));
 		}
 

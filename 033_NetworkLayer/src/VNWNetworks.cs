@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 using LoadResources;
 
 using logger;
-using logger.RensarenLogs;
+using static logger.RensarenLogs;
 
 namespace NetworkLayer
 {

@@ -29,9 +29,9 @@ namespace ManagedReports
             Params.AddCategory(new TemplateObjet.ParamsControl.ParamCategory("VReport", "VReportO", LoadPack.Translate("Options de dessin"), ""));
             // These options are stored at system location with true as default, so drawing
             // legends, filters and omitting blank lines are on unless changed.
-            Params.AddParam(new TemplateObjet.ParamsControl.Param("VReportO", "VReport_Legends", LoadPack.Translate("Légendes des données"), TemplateObjet.ParamsControl.ParamType.BOOLEAN, true, TemplateObjet.ParamsControl.ParamLocation.SYSTEM, LoadPack.Translate("Par défaut, édite les légendes des colonnes sur les éditions")));
-            Params.AddParam(new TemplateObjet.ParamsControl.Param("VReportO", "VReport_Filters", LoadPack.Translate("Filtres des données"), TemplateObjet.ParamsControl.ParamType.BOOLEAN, true, TemplateObjet.ParamsControl.ParamLocation.SYSTEM, LoadPack.Translate("Par défaut, édite le résumé des filtres des données sur les éditions")));
-            Params.AddParam(new TemplateObjet.ParamsControl.Param("VReportO", "VReport_NoEmptyLines", LoadPack.Translate("Oter les lignes vides des analyses"), TemplateObjet.ParamsControl.ParamType.BOOLEAN, true, TemplateObjet.ParamsControl.ParamLocation.SYSTEM, LoadPack.Translate("Par défaut, n'édite pas les lignes entièrement vierges lors des analyses")));
+            Params.AddParam(new TemplateObjet.ParamsControl.Param("VReportO", "VReport_Legends", LoadPack.Translate("Légendes des données"), TemplateObjet.ParamsControl.ParamType.Bool, true, TemplateObjet.ParamsControl.ParamLocation.CurrentBase, LoadPack.Translate("Par défaut, édite les légendes des colonnes sur les éditions")));
+            Params.AddParam(new TemplateObjet.ParamsControl.Param("VReportO", "VReport_Filters", LoadPack.Translate("Filtres des données"), TemplateObjet.ParamsControl.ParamType.Bool, true, TemplateObjet.ParamsControl.ParamLocation.CurrentBase, LoadPack.Translate("Par défaut, édite le résumé des filtres des données sur les éditions")));
+            Params.AddParam(new TemplateObjet.ParamsControl.Param("VReportO", "VReport_NoEmptyLines", LoadPack.Translate("Oter les lignes vides des analyses"), TemplateObjet.ParamsControl.ParamType.Bool, true, TemplateObjet.ParamsControl.ParamLocation.CurrentBase, LoadPack.Translate("Par défaut, n'édite pas les lignes entièrement vierges lors des analyses")));
         }
     }
 }

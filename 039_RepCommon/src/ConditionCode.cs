@@ -1,7 +1,7 @@
 namespace RepCommon
 {
     /// <summary>
-    /// Builds SQL conditions on the type column using numeric TTypeCode values quoted as strings.
+    /// Builds SQL conditions on the type column using numeric TTypeDeCode values quoted as strings.
     /// </summary>
     public class ConditionCode
     {
@@ -13,22 +13,22 @@ namespace RepCommon
         /// </summary>
         public static string RetourWhereArticle(string alias)
         {
-            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}' OR {0}.type = '{4}' OR {0}.type = '{5}')", alias, (int)RepCommon.TTypeCode.Lettre, (int)RepCommon.TTypeCode.LettreObjet, (int)RepCommon.TTypeCode.Enveloppe, (int)RepCommon.TTypeCode.CodeBarres, (int)RepCommon.TTypeCode.CodeBarresObjet);
+            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}' OR {0}.type = '{4}' OR {0}.type = '{5}')", alias, (int)RepCommon.TTypeDeCode.Lettre, (int)RepCommon.TTypeDeCode.LettreObjet, (int)RepCommon.TTypeDeCode.Enveloppe, (int)RepCommon.TTypeDeCode.CodeBarres, (int)RepCommon.TTypeDeCode.CodeBarresObjet);
         }
         public static string RetourWhereArticle()
         {
-            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}' OR type = '{3}' OR type = '{4}')", (int)RepCommon.TTypeCode.Lettre, (int)RepCommon.TTypeCode.LettreObjet, (int)RepCommon.TTypeCode.Enveloppe, (int)RepCommon.TTypeCode.CodeBarres, (int)RepCommon.TTypeCode.CodeBarresObjet);
+            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}' OR type = '{3}' OR type = '{4}')", (int)RepCommon.TTypeDeCode.Lettre, (int)RepCommon.TTypeDeCode.LettreObjet, (int)RepCommon.TTypeDeCode.Enveloppe, (int)RepCommon.TTypeDeCode.CodeBarres, (int)RepCommon.TTypeDeCode.CodeBarresObjet);
         }
         /// <summary>
         /// Client types include the client-object barcode code.
         /// </summary>
         public static string RetourWhereClient(string alias)
         {
-            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}')", alias, (int)RepCommon.TTypeCode.Client, (int)RepCommon.TTypeCode.ClientObjet, (int)RepCommon.TTypeCode.CodeBarresClientObjet);
+            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}')", alias, (int)RepCommon.TTypeDeCode.Client, (int)RepCommon.TTypeDeCode.ClientObjet, (int)RepCommon.TTypeDeCode.CodeBarresClientObjet);
         }
         public static string RetourWhereClient()
         {
-            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}')", (int)RepCommon.TTypeCode.Client, (int)RepCommon.TTypeCode.ClientObjet, (int)RepCommon.TTypeCode.CodeBarresClientObjet);
+            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}')", (int)RepCommon.TTypeDeCode.Client, (int)RepCommon.TTypeDeCode.ClientObjet, (int)RepCommon.TTypeDeCode.CodeBarresClientObjet);
         }
         /// <summary>
         /// Unlike the article and client filters, the Bon condition is not bracketed. Combining it
@@ -36,7 +36,7 @@ namespace RepCommon
         /// </summary>
         public static string RetourWhereBon(string alias)
         {
-            return string.Format("{0}.type = '{1}' OR {0}.type = '{2}'", alias, (int)RepCommon.TTypeCode.Bon, (int)RepCommon.TTypeCode.BonObjet);
+            return string.Format("{0}.type = '{1}' OR {0}.type = '{2}'", alias, (int)RepCommon.TTypeDeCode.Bon, (int)RepCommon.TTypeDeCode.BonObjet);
         }
         /// <summary>
         /// Unaliased form, meant for queries against a single table. It has the same missing
@@ -44,26 +44,26 @@ namespace RepCommon
         /// </summary>
         public static string RetourWhereBon()
         {
-            return string.Format("type = '{0}' OR type = '{1}'", (int)RepCommon.TTypeCode.Bon, (int)RepCommon.TTypeCode.BonObjet);
+            return string.Format("type = '{0}' OR type = '{1}'", (int)RepCommon.TTypeDeCode.Bon, (int)RepCommon.TTypeDeCode.BonObjet);
         }
         public static string RetourWhereVendeur(string alias)
         {
-            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeCode.Vendeur);
+            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeDeCode.Vendeur);
         }
         public static string RetourWhereVendeur()
         {
-            return string.Format("type = '{0}'", (int)RepCommon.TTypeCode.Vendeur);
+            return string.Format("type = '{0}'", (int)RepCommon.TTypeDeCode.Vendeur);
         }
         /// <summary>
         /// Matches only the internal-card object type.
         /// </summary>
         public static string RetourWhereCarteInterne(string alias)
         {
-            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeCode.CarteInterneObjet);
+            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeDeCode.CarteInterneObjet);
         }
         public static string RetourWhereCarteInterne()
         {
-            return string.Format("type = '{0}'", (int)RepCommon.TTypeCode.CarteInterneObjet);
+            return string.Format("type = '{0}'", (int)RepCommon.TTypeDeCode.CarteInterneObjet);
         }
 
         #endregion

@@ -125,8 +125,9 @@ namespace RepCommon
 				case "npgsql-uni" :
 					res = new NpgsqlConnection();
 					// Pooling is turned off, so each Open makes a new physical connection;
-					// commands time out after 120 seconds.
-					conStr += "preloadreader=false;Pooling=false;;CommandTimeout=120;";
+					// commands time out after 120 seconds. (Npgsql 3+ refuses "preloadreader", whose
+					// false was already its old default.)
+					conStr += "Pooling=false;;CommandTimeout=120;";
 					break;
 				default :
 					// Only the PostgreSQL schemes can be opened, even though GetConnectionType
@@ -201,7 +202,7 @@ namespace RepCommon
 		{
 			if (SqlException is Npgsql.NpgsqlException)
 			{
-				ErrCode = (SqlException as Npgsql.NpgsqlException).Code;
+				ErrCode = (SqlException as Npgsql.PostgresException)?.SqlState;
 				return GetSqlCommonError(SqlSGBDM.PostgreSQL, ErrCode);
 			}
 			throw new NotImplementedException(LoadPack.Translate("Le type de bases de données n'est pas géré par cette version de la fonction StringSQL.GetCommonError(DbException, string) !"));

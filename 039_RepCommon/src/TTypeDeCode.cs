@@ -25,5 +25,16 @@ namespace RepCommon
 		Bon = 9,
 		Doublon = 10,
 		CarteCadeaux = 11,
+		Lettre = 12,
+		LettreObjet = 13,
+		Enveloppe = 14,
+		CodeBarres = 15,
+		CodeBarresObjet = 16,
+		Client = 17,
+		ClientObjet = 18,
+		CodeBarresClientObjet = 19,
+		BonObjet = 20,
+		Vendeur = 21,
+		CarteInterneObjet = 22,
 	}
 }

@@ -29,12 +29,12 @@ namespace evleNex
             Params.AddCategory(new ParamCategory("OptionsGenerales", "Ralvemex", LoadResources.LoadPack.Translate("Option Ralvemex"), ""));
             // The item, order and transfer file counters each start at 1 and are stored on the
             // server. Every store therefore reads and advances the same value.
-            Params.AddParam(new Param("Ralvemex", "ralvemexcptarticle", LoadResources.LoadPack.Translate("Compteur de fichier article"), ParamType.ptIntegerForCombo, 1, ParamLocation.plServer, LoadResources.LoadPack.Translate(""), new object[0]));
-            Params.AddParam(new Param("Ralvemex", "ralvemexcptcde", LoadResources.LoadPack.Translate("Compteur de fichier commande"), ParamType.ptIntegerForCombo, 1, ParamLocation.plServer, LoadResources.LoadPack.Translate(""), new object[0]));
-            Params.AddParam(new Param("Ralvemex", "ralvemexcpttra", LoadResources.LoadPack.Translate("Compteur de fichier transfert"), ParamType.ptIntegerForCombo, 1, ParamLocation.plServer, LoadResources.LoadPack.Translate(""), new object[0]));
+            Params.AddParam(new Param("Ralvemex", "ralvemexcptarticle", LoadResources.LoadPack.Translate("Compteur de fichier article"), ParamType.Integer, 1, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""), new object[0]));
+            Params.AddParam(new Param("Ralvemex", "ralvemexcptcde", LoadResources.LoadPack.Translate("Compteur de fichier commande"), ParamType.Integer, 1, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""), new object[0]));
+            Params.AddParam(new Param("Ralvemex", "ralvemexcpttra", LoadResources.LoadPack.Translate("Compteur de fichier transfert"), ParamType.Integer, 1, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""), new object[0]));
             // The loyalty card setting is a command-type parameter whose default is given as the
             // string "16384", not as an integer like the counters.
-            Params.AddParam(new Param("Ralvemex", "ralvemexcarte", LoadResources.LoadPack.Translate("Carte privilège"), ParamType.ptCommandes, "16384", ParamLocation.plServer, LoadResources.LoadPack.Translate(""), new object[0]));
+            Params.AddParam(new Param("Ralvemex", "ralvemexcarte", LoadResources.LoadPack.Translate("Carte privilège"), ParamType.TypeCarte, "16384", ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""), new object[0]));
         }
 
         /// <summary>

@@ -221,7 +221,7 @@ namespace Rensaren
             base.SetParamsList(Params);
             // The notify icon is off by default and is set from the control panel.
             Params.AddParam(new Param("OptionsGenerales", "GeneralEnableNotifyIcon", LoadPack.Translate("Montrer l'icône de notification"), 
-                ParamType.Boolean, false, ParamLocation.ControlPanel, 
+                ParamType.Bool, false, ParamLocation.CurrentMachine, 
                 LoadPack.Translate("Rensaren doit-il apparaître dans la barre des icônes de notifications ?")));
         }
         public override void ApplyParams(ParamsValues Options)

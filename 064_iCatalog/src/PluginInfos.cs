@@ -159,9 +159,9 @@ namespace iCatalog
             // Stored per user (AppUser), with an empty default that means no default website. The
             // key "ParamsWebsiteDefaut" must match the name read in ApplyParams.
             Params.AddParam(new Param("OptionsGeneralesSaisies", "ParamsWebsiteDefaut", LoadPack.Translate("Site Internet par défaut"),
-				ParamType.WebSite,
+				ParamType.SiteInternet,
                 "", 
-                ParamLocation.AppUser,
+                ParamLocation.CurrentProfil,
                 LoadPack.Translate("Site Internet par défaut")));
 
 
@@ -170,7 +170,7 @@ namespace iCatalog
             Params.AddParam(new Param("OptionsSitesInternet", "ParamsShowIPSIndicator", LoadPack.Translate("Indicateur de progression d'envoi"),
                 ParamType.Bool,
                 true,
-                ParamLocation.AppUser,
+                ParamLocation.CurrentProfil,
                 LoadPack.Translate("Cochez pour afficher un indicateur de progression de l'envoi sur les sites internet")));
         }
 

@@ -42,30 +42,30 @@ namespace ImpressionDirect
 			// cheque positions and the ticket port settings. It starts at NonDefinit, which
 			// matches no model case.
 			Params.AddParam(new Param("ParamsPortTicket", "ParamsTypedImprimante", 10,
-				LoadPack.Translate("Type d'imprimante"), ParamType.TypeSerialiseur,
-				TypeImprimantes.NonDefinit, ParamLocation.User,
+				LoadPack.Translate("Type d'imprimante"), ParamType.AutoParametre,
+				TypeImprimantes.NonDefinit, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Type d'imprimante utilisée"), new AutoConfigure.FonctionAutoConfigure(AutoConfig)));
 			// The numbers 10 to 60 order the entries inside the category: type, ticket, drawer,
 			// cheque, facturette, band. They are not the order of declaration.
 			Params.AddParam(new Param("ParamsPortTicket", "ParamsITicket", 20,
-				LoadPack.Translate("Ticket"), ParamType.Serialiseur,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Ticket"), ParamType.TypePort,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre imprimante tickets")));
 			Params.AddParam(new Param("ParamsPortTicket", "ParamsIBande", 60,
-				LoadPack.Translate("Bandes de caisse"), ParamType.Serialiseur,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Bandes de caisse"), ParamType.TypePort,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre imprimante bandes de caisse")));
 			Params.AddParam(new Param("ParamsPortTicket", "ParamsIFacturette", 50,
-				LoadPack.Translate("Facturettes"), ParamType.Serialiseur,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Facturettes"), ParamType.TypePort,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre imprimante facturettes")));
 			Params.AddParam(new Param("ParamsPortTicket", "ParamsICheque", 40,
-				LoadPack.Translate("Chèques"), ParamType.Serialiseur,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Chèques"), ParamType.TypePort,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre imprimante chèques")));
 			Params.AddParam(new Param("ParamsPortTicket", "ParamsITiroir", 30,
-				LoadPack.Translate("Tiroir"), ParamType.Serialiseur,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Tiroir"), ParamType.TypePort,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre tiroir")));
 
 			Params.AddCategory(new ParamCategory("ParamsImprimanteTicket", "ParamsImprimanteHard",
@@ -76,22 +76,22 @@ namespace ImpressionDirect
 			// These defaults (30/40, 30/40, 66/88) equal the Epson930 and Epson950 presets, so a
 			// fresh install behaves like those models until a type is chosen.
 			Params.AddParam(new Param("ParamsImprimanteTaille", "ParamsLargeurticketA",
-				LoadPack.Translate("Ticket police A"), ParamType.Int, 30, ParamLocation.User,
+				LoadPack.Translate("Ticket police A"), ParamType.Integer, 30, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Nombre de caractères par colonne en police A sur la bande ticket")));
 			Params.AddParam(new Param("ParamsImprimanteTaille", "ParamsLargeurticketB",
-				LoadPack.Translate("Ticket police B"), ParamType.Int, 40, ParamLocation.User,
+				LoadPack.Translate("Ticket police B"), ParamType.Integer, 40, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Nombre de caractères par colonne en police B sur la bande ticket")));
 			Params.AddParam(new Param("ParamsImprimanteTaille", "ParamsLargeurBandeA",
-				LoadPack.Translate("Bande police A"), ParamType.Int, 30, ParamLocation.User,
+				LoadPack.Translate("Bande police A"), ParamType.Integer, 30, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Nombre de caractères par colonne en police A sur la bande caisse")));
 			Params.AddParam(new Param("ParamsImprimanteTaille", "ParamsLargeurBandeB",
-				LoadPack.Translate("Bande police B"), ParamType.Int, 40, ParamLocation.User,
+				LoadPack.Translate("Bande police B"), ParamType.Integer, 40, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Nombre de caractères par colonne en police B sur la bande caisse")));
 			Params.AddParam(new Param("ParamsImprimanteTaille", "ParamsLargeurFacturetteA",
-				LoadPack.Translate("Facturette police A"), ParamType.Int, 66, ParamLocation.User,
+				LoadPack.Translate("Facturette police A"), ParamType.Integer, 66, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Nombre de caractères par colonne en police A sur la facturette")));
 			Params.AddParam(new Param("ParamsImprimanteTaille", "ParamsLargeurFacturetteB",
-				LoadPack.Translate("Facturette police B"), ParamType.Int, 88, ParamLocation.User,
+				LoadPack.Translate("Facturette police B"), ParamType.Integer, 88, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Nombre de caractères par colonne en police B sur la facturette")));
 
 			// The translated text carries the default code page before the first ':', so a
@@ -99,40 +99,40 @@ namespace ImpressionDirect
 			// Convert.ToInt32 throws if a translation puts anything non-numeric before the colon.
 			string[] Valeurs = LoadPack.Translate("0:Code de page par défaut en fonction de la langue").Split(':');
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsCodePage",
-				LoadPack.Translate("Code de page"), ParamType.Int, Convert.ToInt32(Valeurs[0]), ParamLocation.User,
+				LoadPack.Translate("Code de page"), ParamType.Integer, Convert.ToInt32(Valeurs[0]), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Code de page utilisé par l'imprimante")));
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsSupportAccent",
-				LoadPack.Translate("Support des accents"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("Support des accents"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit si l'imprimante supporte les accents")));
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsSupportCodeBarre",
-				LoadPack.Translate("Support de l'impression des codes barres"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("Support de l'impression des codes barres"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit si l'imprimante supporte l'impression des codes barres")));
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsSupportEuro",
-				LoadPack.Translate("Support du symbole €"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("Support du symbole €"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit si l'imprimante supporte le symbole euro")));
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsNewCut",
-				LoadPack.Translate("Nouvelle fonction de découpe"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("Nouvelle fonction de découpe"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit si l'imprimante supporte les nouvelles fonction de découpe")));
 			// This is the number of line feeds before cutting. Presets range from 2 on the
 			// 42-column models to 9 on the older ones.
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsSautFinTicket",
-				LoadPack.Translate("Saut de ligne en fin de ticket"), ParamType.Int, 9, ParamLocation.User,
+				LoadPack.Translate("Saut de ligne en fin de ticket"), ParamType.Integer, 9, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit le nombre de lignes à sauter pour la coupure du ticket")));
 			// This is the maximum image width in pixels. Presets use 180, 200 or 252 depending on
 			// the model.
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsLargeurPixel",
-				LoadPack.Translate("Largeur maximum des images"), ParamType.Int, 180, ParamLocation.User,
+				LoadPack.Translate("Largeur maximum des images"), ParamType.Integer, 180, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la largeur maximum des images en pixels")));
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsHauteurLigneLogo",
-				LoadPack.Translate("Hauteur d'impression de la tête"), ParamType.Int, 16, ParamLocation.User,
+				LoadPack.Translate("Hauteur d'impression de la tête"), ParamType.Integer, 16, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Hauteur d'impression de la tête d'écriture de l'imprimante ticket")));
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsHauteurLigneNormal",
-				LoadPack.Translate("Hauteur d'impression normale"), ParamType.Int, 24, ParamLocation.User,
+				LoadPack.Translate("Hauteur d'impression normale"), ParamType.Integer, 24, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Hauteur d'impression d'une ligne d'écriture de l'imprimante ticket")));
 			// This decimal is multiplied against heights and widths. 1 keeps the proportions, and
 			// 0.75 is used by the 252-pixel presets.
 			Params.AddParam(new Param("ParamsImprimanteHard", "ParamsRapportImpression",
-				LoadPack.Translate("Rapport d'impression"), ParamType.Decimal, 1m, ParamLocation.User,
+				LoadPack.Translate("Rapport d'impression"), ParamType.Decimal, 1m, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Rapport d'impression entre la hauteur et la largeur")));
 
 			Params.AddCategory(new ParamCategory("ParamsImprimanteTicket", "ParamsCheque",
@@ -141,32 +141,32 @@ namespace ImpressionDirect
 			// Vertical cheque printing defaults to true, while every AutoConfig preset except
 			// EpsonH6000 and EpsonTMJ7000 sets it to false.
 			Params.AddParam(new Param("ParamsCheque", "ParamsChequeVertical", 10,
-				LoadPack.Translate("Imprimer le chèque en vertical"), ParamType.Bool, true, ParamLocation.User,
+				LoadPack.Translate("Imprimer le chèque en vertical"), ParamType.Bool, true, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Imprime le chèque en mode vertical")));
 
 			Params.AddCategory(new ParamCategory("ParamsCheque", "ParamsPCheque", 50,
 				LoadPack.Translate("Position sur le chèque"), ""));
 
 			Params.AddParam(new Param("ParamsPCheque", "ParamsChequePOrdre",
-				LoadPack.Translate("Ordre"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Ordre"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position de l'ordre du chèque")));
 			Params.AddParam(new Param("ParamsPCheque", "ParamsChequePVille",
-				LoadPack.Translate("Ville"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Ville"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position de la ville du chèque")));
 			Params.AddParam(new Param("ParamsPCheque", "ParamsChequePSomme1",
-				LoadPack.Translate("Premier montant"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Premier montant"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du premier montant sur le chèque")));
 			Params.AddParam(new Param("ParamsPCheque", "ParamsChequePSomme2",
-				LoadPack.Translate("Second montant"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Second montant"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du second montant sur le chèque")));
 			Params.AddParam(new Param("ParamsPCheque", "ParamsChequePDate",
-				LoadPack.Translate("Date"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Date"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position de la date sur le chèque")));
 
 			// This only concerns horizontal cheques, as the label says. It is not tied by a
 			// dependency to the vertical flag.
 			Params.AddParam(new Param("ParamsCheque", "ParamsRetourLigne",
-				LoadPack.Translate("Lignes de retour"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Lignes de retour"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit le nombre de lignes de retour pour l'édition des chèques horizontaux")));
 
 			// The five cheque positions are editable only when vertical printing is on.
@@ -182,40 +182,40 @@ namespace ImpressionDirect
 				50, LoadPack.Translate("Position sur les \"chèques cadeaux\""), ""));
 
 			Params.AddParam(new Param("ParamsBC", "ParamsBCMontantA",
-				LoadPack.Translate("Montant A"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Montant A"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du montant")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCMontantB",
-				LoadPack.Translate("Montant B"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Montant B"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du montant")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCVille1",
-				LoadPack.Translate("Ville A"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Ville A"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position de la ville")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCVille2",
-				LoadPack.Translate("Ville B"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Ville B"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position de la ville")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCClient",
-				LoadPack.Translate("Nom du client"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Nom du client"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du nom du client")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCCodeClient",
-				LoadPack.Translate("Code client"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Code client"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du code client")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCCodeBarreClient",
-				LoadPack.Translate("Code barres client"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Code barres client"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du code barres client")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCCodeCheque",
-				LoadPack.Translate("Code du chèque"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Code du chèque"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du code client")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCCodeBarreCheque",
-				LoadPack.Translate("Code barres du chèque"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Code barres du chèque"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du code barres")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCDateValidite",
-				LoadPack.Translate("Date de validité"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Date de validité"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position de la date de validité")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCDateCreation",
-				LoadPack.Translate("Date de création"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Date de création"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position de la date de création")));
 			Params.AddParam(new Param("ParamsBC", "ParamsBCMagasin",
-				LoadPack.Translate("Nom du magasin"), ParamType.Point, new Point(0, 0), ParamLocation.User,
+				LoadPack.Translate("Nom du magasin"), ParamType.Point, new Point(0, 0), ParamLocation.CurrentMachine,
 				LoadPack.Translate("Définit la position du nom du magasin")));
 			#endregion
 
@@ -225,31 +225,31 @@ namespace ImpressionDirect
 				LoadPack.Translate("Afficheur Client"), ""));
 
 			Params.AddParam(new Param("ParamsAfficheur", "ParamsIAfficheur",
-				LoadPack.Translate("Port de l'afficheur client"), ParamType.Serialiseur,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Port de l'afficheur client"), ParamType.TypePort,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre afficheur client")));
 			// This is true by default: the display is expected to possibly share its port with a
 			// ticket printer. ApplyParams stores it as AvecPRN.
 			Params.AddParam(new Param("ParamsAfficheur", "ParamsAfficheurAvecImprimante",
-				LoadPack.Translate("Imprimante liée"), ParamType.Bool, true, ParamLocation.User,
+				LoadPack.Translate("Imprimante liée"), ParamType.Bool, true, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Afficheur fonctionne ou peut fonctionner avec une imprimante ticket sur le même port")));
 
 			Params.AddCategory(new ParamCategory("ParamsAfficheur", "ParamsMessageAttente",
 				LoadPack.Translate("Message d'attente"), ""));
 
-			// The display command sets are stored with ParamLocation.System, unlike the port,
+			// The display command sets are stored with ParamLocation.CurrentSite, unlike the port,
 			// which is per user.
 			Params.AddParam(new Param("ParamsMessageAttente", "ParamsAfficheurCommande",
-				LoadPack.Translate("Commande d'affichage"), ParamType.Commandes,
-				Commandes.Default(), ParamLocation.System,
+				LoadPack.Translate("Commande d'affichage"), ParamType.Afficheur,
+				Commandes.Default(), ParamLocation.CurrentSite,
 				LoadPack.Translate("Type d'affichage du text sur les afficheurs")));
 
 			Params.AddCategory(new ParamCategory("ParamsAfficheur", "ParamsMessageFin",
 				LoadPack.Translate("Message de fin de débit"), ""));
 
 			Params.AddParam(new Param("ParamsMessageFin", "ParamsAfficheurMessageFinAfficheur",
-				LoadPack.Translate("Message de fin de débit"), ParamType.Commandes,
-				Commandes.DefaultFin(), ParamLocation.System,
+				LoadPack.Translate("Message de fin de débit"), ParamType.Afficheur,
+				Commandes.DefaultFin(), ParamLocation.CurrentSite,
 				LoadPack.Translate("Message affiché après la fin d'un débit")));
 			#endregion
 
@@ -261,27 +261,27 @@ namespace ImpressionDirect
 			// category declared just above.
 			Params.AddParam(new Param("ParamHardware", "VReport_SpeedEtqListing",
 				LoadPack.Translate("Impression rapide sur les imprimantes listings"), ParamType.Bool, true,
-				ParamLocation.User,
+				ParamLocation.CurrentMachine,
 				LoadPack.Translate("Utiliser la technologie d'impression rapide sur les imprimantes de type listing")));
 
 			Params.AddCategory(new ParamCategory("ParamsEltron", "ParamsEltronArticle",
 				0, LoadPack.Translate("Imprimante Eltron ou Zébra pour articles"), ""));
 
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltron", 12,
-				LoadPack.Translate("Port de l'imprimante Eltron pour les étiquettes articles"), ParamType.EtiqEltron,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Port de l'imprimante Eltron pour les étiquettes articles"), ParamType.TypePortEltron,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre imprimante Eltron ou Zébra")));
 
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBL", 10,
-				LoadPack.Translate("Etiquette bons sur Eltron"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("Etiquette bons sur Eltron"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Utiliser l'imprimante Eltron pour éditer les étiquettes des bons")));
-			// These two are stored with ParamLocation.Setup. The gencod prefix below is only
+			// These two are stored with ParamLocation.CurrentBase. The gencod prefix below is only
 			// editable when this flag is true.
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLActif", 14,
-				LoadPack.Translate("Editer le gencod"), ParamType.Bool, false, ParamLocation.Setup,
+				LoadPack.Translate("Editer le gencod"), ParamType.Bool, false, ParamLocation.CurrentBase,
 				LoadPack.Translate("Editer le gencod à la place du code barres normal")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLGencod", 15,
-				LoadPack.Translate("Début du gencod"), ParamType.String, "", ParamLocation.Setup,
+				LoadPack.Translate("Début du gencod"), ParamType.Text, "", ParamLocation.CurrentBase,
 				LoadPack.Translate("Début du gencod a éditer sur l'étiquette Eltron")));
 			Params.AddDependency(new ParamDependency("ParamsIEltronEtiqueBLGencod",
 				"ParamsIEltronEtiqueBLActif", true));
@@ -289,91 +289,91 @@ namespace ImpressionDirect
 			// The BL, BL1, BL5 and BL7 groups each keep their own X, Y and delay. ApplyParams maps
 			// them to EltronX/Y/Delay with the same suffix.
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLX", 30,
-				LoadPack.Translate("Position X sur l'Eltron"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position X sur l'Eltron"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position X sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLY", 35,
-				LoadPack.Translate("Position Y sur l'Eltron"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position Y sur l'Eltron"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position Y sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLDelay", 40,
-				LoadPack.Translate("Delais entre chaque étiquette (en ms)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Delais entre chaque étiquette (en ms)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Delais entre chaque étiquette (en ms)")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLX1", 45,
-				LoadPack.Translate("Position X sur l'Eltron (Etiq 1)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position X sur l'Eltron (Etiq 1)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position X sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLY1", 50,
-				LoadPack.Translate("Position Y sur l'Eltron (Etiq 1)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position Y sur l'Eltron (Etiq 1)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position Y sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLDelay1", 55,
-				LoadPack.Translate("Delais entre chaque étiquette (en ms) (Etiq 1)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Delais entre chaque étiquette (en ms) (Etiq 1)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Delais entre chaque étiquette (en ms)")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLX5", 60,
-				LoadPack.Translate("Position X sur l'Eltron (Etiq 5)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position X sur l'Eltron (Etiq 5)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position X sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLY5", 65,
-				LoadPack.Translate("Position Y sur l'Eltron (Etiq 5)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position Y sur l'Eltron (Etiq 5)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position Y sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLDelay5", 70,
-				LoadPack.Translate("Delais entre chaque étiquette (en ms) (Etiq 5)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Delais entre chaque étiquette (en ms) (Etiq 5)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Delais entre chaque étiquette (en ms)")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLX7", 75,
-				LoadPack.Translate("Position X sur l'Eltron (Etiq 7)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position X sur l'Eltron (Etiq 7)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position X sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLY7", 80,
-				LoadPack.Translate("Position Y sur l'Eltron (Etiq 7)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position Y sur l'Eltron (Etiq 7)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position Y sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronArticle", "ParamsIEltronEtiqueBLDelay7", 85,
-				LoadPack.Translate("Delais entre chaque étiquette (en ms) (Etiq 7)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Delais entre chaque étiquette (en ms) (Etiq 7)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Delais entre chaque étiquette (en ms)")));
 
 			Params.AddCategory(new ParamCategory("ParamsEltron", "ParamsEltronCli",
 				0, LoadPack.Translate("Imprimante Eltron ou Zébra pour clients"), ""));
 
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronEtiqueCli", 15,
-				LoadPack.Translate("Etiquette clients sur Eltron"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("Etiquette clients sur Eltron"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Utiliser l'imprimante Eltron pour éditer les étiquettes des clients")));
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronEtiqueCliAuto", 17,
-				LoadPack.Translate("A la création de chaque client"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("A la création de chaque client"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Utiliser l'imprimante Eltron pour éditer les étiquettes des clients automatiquement à chaque nouveau client")));
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronCli", 19,
-				LoadPack.Translate("Port de l'imprimante Eltron pour les étiquettes clients"), ParamType.EtiqEltron,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Port de l'imprimante Eltron pour les étiquettes clients"), ParamType.TypePortEltron,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre imprimante Eltron ou Zébra")));
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronEtiqueBLXCli", 30,
-				LoadPack.Translate("Position X sur l'Eltron"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position X sur l'Eltron"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position X sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronEtiqueBLYCli", 35,
-				LoadPack.Translate("Position Y sur l'Eltron"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position Y sur l'Eltron"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position Y sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronEtiqueBLDelayCli", 40,
-				LoadPack.Translate("Delais entre chaque étiquette (en ms)"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Delais entre chaque étiquette (en ms)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Delais entre chaque étiquette (en ms)")));
 			// The allowed label types are 1 or 2 according to the help text. The value is not
 			// range-checked here.
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronEtiqueTypeCli", 20,
-				LoadPack.Translate("Type d'étiquettes"), ParamType.Int, 1, ParamLocation.User,
+				LoadPack.Translate("Type d'étiquettes"), ParamType.Integer, 1, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Type d'étiquettes clients (1 ou 2)")));
 
 			Params.AddCategory(new ParamCategory("ParamsEltron", "ParamsEltronCarte",
 				0, LoadPack.Translate("Imprimante Eltron ou Zébra pour cartes pré-payées"), ""));
 
 			Params.AddParam(new Param("ParamsEltronCarte", "ParamsIEltronEtiqueCarte", 15,
-				LoadPack.Translate("Etiquette cartes pré-payées sur Eltron"), ParamType.Bool, false, ParamLocation.User,
+				LoadPack.Translate("Etiquette cartes pré-payées sur Eltron"), ParamType.Bool, false, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Utiliser l'imprimante Eltron pour éditer les étiquettes des cartes pré-payées")));
 			Params.AddParam(new Param("ParamsEltronCarte", "ParamsIEltronCarte", 19,
-				LoadPack.Translate("Port de l'imprimante Eltron pour les étiquettes cartes pré-payées"), ParamType.EtiqEltron,
-				SerialiseurOption.Default, ParamLocation.User,
+				LoadPack.Translate("Port de l'imprimante Eltron pour les étiquettes cartes pré-payées"), ParamType.TypePortEltron,
+				SerialiseurOption.Default, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Paramétrage de l'interface de communication avec votre imprimante Eltron ou Zébra")));
 			Params.AddParam(new Param("ParamsEltronCarte", "ParamsIEltronEtiqueBLXCarte", 30,
-				LoadPack.Translate("Position X sur l'Eltron"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position X sur l'Eltron"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position X sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronCarte", "ParamsIEltronEtiqueBLYCarte", 35,
-				LoadPack.Translate("Position Y sur l'Eltron"), ParamType.Int, 0, ParamLocation.User,
+				LoadPack.Translate("Position Y sur l'Eltron"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Position Y sur l'Eltron")));
 			Params.AddParam(new Param("ParamsEltronCarte", "ParamsIEltronEtiqueBLDelayCarte", 40
-,				LoadPack.Translate("Delais entre chaque étiquette (en ms)"), ParamType.Int, 0, ParamLocation.User,
+,				LoadPack.Translate("Delais entre chaque étiquette (en ms)"), ParamType.Integer, 0, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Delais entre chaque étiquette (en ms)")));
 			Params.AddParam(new Param("ParamsEltronCli", "ParamsIEltronEtiqueTypeCli", 20,
-				LoadPack.Translate("Type d'étiquettes"), ParamType.Int, 1, ParamLocation.User,
+				LoadPack.Translate("Type d'étiquettes"), ParamType.Integer, 1, ParamLocation.CurrentMachine,
 				LoadPack.Translate("Type d'étiquettes clients (1 ou 2)")));
 
 			//dépendances
@@ -415,7 +415,7 @@ namespace ImpressionDirect
 
 			#region magasin
 			// The store printing options attach under the "Magasins" category rather than under
-			// hardware, and most of them use ParamLocation.System.
+			// hardware, and most of them use ParamLocation.CurrentSite.
 			Params.AddCategory(new ParamCategory("Magasins", "ParamsMagasinImpressionTicket",
 				0, LoadPack.Translate("Options d'impressions sur les imprimantes ticket"), ""));
 
@@ -423,8 +423,8 @@ namespace ImpressionDirect
 			// CodeModele.
 			Params.AddParam(new Param("ParamsMagasinImpressionTicket", "ParamsImpressionArticle",
 				LoadPack.Translate("Libellé article"),
-				ParamType.ImpressionArticle, ImpressionArticle.CodeModele,
-				ParamLocation.System,
+				ParamType.Enum, ImpressionArticle.CodeModele,
+				ParamLocation.CurrentSite,
 				LoadPack.Translate("Détermine le type de libellé utilisé lors de l'impression des tickets définissant un article vendu")));
 
 			Params.AddCategory(new ParamCategory("ParamsMagasinImpressionTicket", "ParamsMagasinOptionTicket",
@@ -433,43 +433,43 @@ namespace ImpressionDirect
 			// This is true by default: the store logo is printed over the cut zone to save paper.
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEconomique",
 				LoadPack.Translate("Logo économique"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Evite la perte de papier en imprimant le logo du magasin sur les zones de coupe du ticket")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Evite la perte de papier en imprimant le logo du magasin sur les zones de coupe du ticket")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeLogo",
 				LoadPack.Translate("Éditer le logo"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime le logo sur les étiquettes si il est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le logo sur les étiquettes si il est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeNomMag",
 				LoadPack.Translate("Éditer le nom du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime le nom du magasin sur les tickets si il est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le nom du magasin sur les tickets si il est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeAdresseMag",
 				LoadPack.Translate("Éditer l'adresse du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime l'adresse du magasin sur les tickets si elle est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime l'adresse du magasin sur les tickets si elle est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditePaysMag",
 				LoadPack.Translate("Éditer le pays du magasin"), ParamType.Bool, false,
-				ParamLocation.System, LoadPack.Translate("Imprime le pays du magasin sur les tickets si il est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le pays du magasin sur les tickets si il est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeTelFaxMag",
 				LoadPack.Translate("Éditer le téléphone et le fax du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime le téléphone et le fax du magasin sur les tickets si ils sont disponibles")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le téléphone et le fax du magasin sur les tickets si ils sont disponibles")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeMailMag",
 				LoadPack.Translate("Éditer l'adresse mail du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime l'adresse mail du magasin sur les tickets si elle est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime l'adresse mail du magasin sur les tickets si elle est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeWebMag",
 				LoadPack.Translate("Éditer l'adresse web du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime l'adresse web du magasin sur les tickets si elle est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime l'adresse web du magasin sur les tickets si elle est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeCaissier",
 				LoadPack.Translate("Éditer le caissier"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime le nom du caissier à la fin du ticket")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le nom du caissier à la fin du ticket")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeTVA",
 				LoadPack.Translate("Éditer la TVA"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime la TVA en fin de ticket")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime la TVA en fin de ticket")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsEditeClient",
 				LoadPack.Translate("Éditer les informations clients"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime les informations clients sur le ticket")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime les informations clients sur le ticket")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsRegroupementTicket",
-				LoadPack.Translate("Regrouper les articles par"), ParamType.ImpressionArticle,
-				ImpressionDirect.Ticket.TypeRegroupementTicket.Aucun, ParamLocation.System,
+				LoadPack.Translate("Regrouper les articles par"), ParamType.Enum,
+				ImpressionDirect.Ticket.TypeRegroupementTicket.Aucun, ParamLocation.CurrentSite,
 				LoadPack.Translate("Regroupe les articles par RFS ou par marque")));
 			Params.AddParam(new Param("ParamsMagasinOptionTicket", "ParamsMessageDeFinDeTicket",
-				LoadPack.Translate("Message de fin de ticket"), ParamType.Text, "", ParamLocation.System,
+				LoadPack.Translate("Message de fin de ticket"), ParamType.Text, "", ParamLocation.CurrentSite,
 				LoadPack.Translate("Message de fin de ticket")));
 
 			Params.AddCategory(new ParamCategory("ParamsMagasinImpressionTicket", "ParamsMagasinCpOption",
@@ -477,14 +477,14 @@ namespace ImpressionDirect
 
 			Params.AddParam(new Param("ParamsMagasinCpOption", "ParamsEditeTicketCP_Carte",
 				LoadPack.Translate("Éditer les informations des cartes prépayées"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime les informations des cartes prépayées")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime les informations des cartes prépayées")));
 			Params.AddParam(new Param("ParamsMagasinCpOption", "ParamsMessageDeFinDeTicketCP_Carte",
-				LoadPack.Translate("Message de fin de ticket"), ParamType.Text, "", ParamLocation.System,
+				LoadPack.Translate("Message de fin de ticket"), ParamType.Text, "", ParamLocation.CurrentSite,
 				LoadPack.Translate("Message de fin de ticket de carte prépayée")));
 			// The title default is a literal, not passed through LoadPack.Translate like the
 			// labels around it.
 			Params.AddParam(new Param("ParamsMagasinCpOption", "ParamsTitreCP_Carte",
-				LoadPack.Translate("Titre du ticket"), ParamType.String, "TICKET CARTE CADEAU", ParamLocation.System,
+				LoadPack.Translate("Titre du ticket"), ParamType.Text, "TICKET CARTE CADEAU", ParamLocation.CurrentSite,
 				LoadPack.Translate("Titre du ticket de carte prépayée")));
 
 			Params.AddCategory(new ParamCategory("ParamsMagasinImpressionTicket", "ParamsMagasinOptionFacturette",
@@ -493,29 +493,29 @@ namespace ImpressionDirect
 			// This is the number of blank lines before the facturette header. 0 prints from the
 			// first line.
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsDebutFacturette",
-				LoadPack.Translate("Nombre de lignes à sauter"), ParamType.Int, 0,
-				ParamLocation.System, LoadPack.Translate("Nombre de lignes à sauter avant l'impression")));
+				LoadPack.Translate("Nombre de lignes à sauter"), ParamType.Integer, 0,
+				ParamLocation.CurrentSite, LoadPack.Translate("Nombre de lignes à sauter avant l'impression")));
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsEditeFNomMag",
 				LoadPack.Translate("Éditer le nom du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime le nom du magasin sur les facturettes si il est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le nom du magasin sur les facturettes si il est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsEditeFAdresseMag",
 				LoadPack.Translate("Éditer l'adresse du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime l'adresse du magasin sur les facturettes si elle est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime l'adresse du magasin sur les facturettes si elle est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsEditeFPaysMag",
 				LoadPack.Translate("Éditer le pays du magasin"), ParamType.Bool, false,
-				ParamLocation.System, LoadPack.Translate("Imprime le pays du magasin sur les facturettes si il est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le pays du magasin sur les facturettes si il est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsEditeFTelFaxMag",
 				LoadPack.Translate("Éditer le téléphone et le fax du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime le téléphone et le fax du magasin sur les facturettes si ils sont disponibles")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le téléphone et le fax du magasin sur les facturettes si ils sont disponibles")));
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsEditeFMailMag",
 				LoadPack.Translate("Éditer l'adresse mail du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime l'adresse mail du magasin sur les facturettes si elle est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime l'adresse mail du magasin sur les facturettes si elle est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsEditeFWebMag",
 				LoadPack.Translate("Éditer l'adresse web du magasin"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime l'adresse web du magasin sur les facturettes si elle est disponible")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime l'adresse web du magasin sur les facturettes si elle est disponible")));
 			Params.AddParam(new Param("ParamsMagasinOptionFacturette", "ParamsEditeFCaissier",
 				LoadPack.Translate("Éditer le caissier"), ParamType.Bool, true,
-				ParamLocation.System, LoadPack.Translate("Imprime le nom du caissier à la fin de la facturette")));
+				ParamLocation.CurrentSite, LoadPack.Translate("Imprime le nom du caissier à la fin de la facturette")));
 			#endregion
 
 		}

@@ -14,9 +14,9 @@ namespace LectureCodeBarres
         public override void SetParamsList(TemplateObjet.ParamsControl.ParamsSet Params)
         {
             base.SetParamsList(Params);
-            Params.AddParam(new TemplateObjet.ParamsControl.Param("System", "ParamsVerifeCle",LoadResources.LoadPack.Translate("Vérifier la clé des codes barres"), TemplateObjet.ParamsControl.ParamType.Bool, true, TemplateObjet.ParamsControl.ParamLocation.UserParams, LoadResources.LoadPack.Translate("Vérifie la clé de contôle lors de la lecture d'un code barres")));
-            Params.AddParam(new TemplateObjet.ParamsControl.Param("System", "ParamsVerifeAlpha", LoadResources.LoadPack.Translate("Autorise les codes barres alpha-numériques"), TemplateObjet.ParamsControl.ParamType.Bool, false, TemplateObjet.ParamsControl.ParamLocation.UserParams, LoadResources.LoadPack.Translate("Autorise les codes barres alpha-numériques lors des ventes")));
-            Params.AddParam(new TemplateObjet.ParamsControl.Param("System", "ParamsCodeBarresparciel", LoadResources.LoadPack.Translate("Recherche de codes barres partiel"), TemplateObjet.ParamsControl.ParamType.Bool, false, TemplateObjet.ParamsControl.ParamLocation.UserParams, LoadResources.LoadPack.Translate("Recherche de codes barres partiel")));
+            Params.AddParam(new TemplateObjet.ParamsControl.Param("System", "ParamsVerifeCle",LoadResources.LoadPack.Translate("Vérifier la clé des codes barres"), TemplateObjet.ParamsControl.ParamType.Bool, true, TemplateObjet.ParamsControl.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Vérifie la clé de contôle lors de la lecture d'un code barres")));
+            Params.AddParam(new TemplateObjet.ParamsControl.Param("System", "ParamsVerifeAlpha", LoadResources.LoadPack.Translate("Autorise les codes barres alpha-numériques"), TemplateObjet.ParamsControl.ParamType.Bool, false, TemplateObjet.ParamsControl.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Autorise les codes barres alpha-numériques lors des ventes")));
+            Params.AddParam(new TemplateObjet.ParamsControl.Param("System", "ParamsCodeBarresparciel", LoadResources.LoadPack.Translate("Recherche de codes barres partiel"), TemplateObjet.ParamsControl.ParamType.Bool, false, TemplateObjet.ParamsControl.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Recherche de codes barres partiel")));
         }
 
         /// <summary>

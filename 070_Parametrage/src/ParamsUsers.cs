@@ -43,7 +43,7 @@ namespace Parametrage
 
         private CategoryTreeItem _CurrentMainCategory;
 
-        ParamLocation _ParamLocation = ParamLocation.NotSaved;
+        ParamLocation _ParamLocation = ParamLocation.AllParam;
         ParamsValues _RefParamsValues;
 
         private System.Collections.ArrayList _NotAffected = new System.Collections.ArrayList();
@@ -276,12 +276,12 @@ namespace Parametrage
 
             switch (Param.SaveMethod)
             {
-                case ParamLocation.Replinfo:
+                case ParamLocation.CurrentBase:
                     // Replinfo options need both select and update rights on the licence table.
                     Right = CSTRights.TableRepLicence_SElect | CSTRights.TableRepLicence_Update;
                     break;
 
-                case ParamLocation.OptionsXML:
+                case ParamLocation.CurrentMachine:
                     //Certains paramètres doivent toujours être accessible
                     switch (Param.Name)
                     {
@@ -304,12 +304,12 @@ namespace Parametrage
                     }
                     break;
 
-                case ParamLocation.UserDefineXML:
+                case ParamLocation.CurrentProfil:
                     Right = CSTRights.TableRepUtilisateur_Update | CSTRights.TableRepUtilisateur_SElect;
                     break;
 
-                case ParamLocation.ConfigFile:
-                case ParamLocation.Registre:
+                case ParamLocation.CurrentSite:
+                case ParamLocation.CurrentProfilForThisSite:
                     // ConfigFile and Registre options are editable when the user holds both read
                     // and update rights on the user table, or when the user's properties lack the
                     // OnlyMono flag. Either condition alone is enough.

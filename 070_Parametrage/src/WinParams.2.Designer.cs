@@ -59,9 +59,9 @@ namespace Parametrage {
 
 		private void WinParams_Shown(object sender, EventArgs e) {
 			if ((LienSGBDM.SGBDM.Replicateur.LinkState & LienSGBDM.OledbLink.LinkStateIntranet.OledbLinkIntranetCloud) > 0)
-				ParamsUsers.Chargement(LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil, TemplateObjet.ParamsControl.ParamLocation.IntranetServeur);
+				ParamsUsers.Chargement(LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil, TemplateObjet.ParamsControl.ParamLocation.CurrentProfilForThisSite);
 			else
-				ParamsUsers.Chargement("", "", TemplateObjet.ParamsControl.ParamLocation.Local);
+				ParamsUsers.Chargement("", "", TemplateObjet.ParamsControl.ParamLocation.CurrentMachine);
 		}
 
 		/// <summary> 

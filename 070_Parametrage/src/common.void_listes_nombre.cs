@@ -108,13 +108,13 @@ namespace Parametrage
                 // Any type not listed, including new ones, falls back to a plain text editor.
                 switch (definition.Type)
                 {
-                    case ParamType.Boolean:
+                    case ParamType.Bool:
                         return new CParamBool(definition, valeurs, ListDesControlParametre);
-                    case ParamType.String:
+                    case ParamType.Text:
                         return new CParamText(definition, valeurs, ListDesControlParametre);
                     case ParamType.Password:
                         return new CParamPassword(definition, valeurs, ListDesControlParametre);
-                    case ParamType.List:
+                    case ParamType.Enum:
                         return new CParamList(definition, valeurs, ListDesControlParametre);
                     case ParamType.Color:
                         return new CParamAvCouleurs(definition, valeurs, ListDesControlParametre);
@@ -128,7 +128,7 @@ namespace Parametrage
                         return new CParamTime(definition, valeurs, ListDesControlParametre);
                     case ParamType.Font:
                         return new CParamAvFont(definition, valeurs, ListDesControlParametre);
-                    case ParamType.Country:
+                    case ParamType.Pays:
                         return new CParamPays(definition, valeurs, ListDesControlParametre);
                     case ParamType.Etiquette:
                         return new CParamEtiquette(definition, valeurs, ListDesControlParametre);
@@ -136,9 +136,9 @@ namespace Parametrage
                         return new CParamGrilleTaille(definition, valeurs, ListDesControlParametre);
                     case ParamType.Magasin:
                         return new CParamMagasin(definition, valeurs, ListDesControlParametre);
-                    case ParamType.Currency:
+                    case ParamType.Monnaie:
                         return new CParamMonnaie(definition, valeurs, ListDesControlParametre);
-                    case ParamType.Tarif:
+                    case ParamType.Tarification:
                         return new CParamTarif(definition, valeurs, ListDesControlParametre);
                     case ParamType.Collection:
                         return new CParamCollection(definition, valeurs, ListDesControlParametre);
@@ -148,17 +148,17 @@ namespace Parametrage
                         return new CParamSociete(definition, valeurs, ListDesControlParametre);
                     case ParamType.Repertoire:
                         return new CParamAvRepertoire(definition, valeurs, ListDesControlParametre);
-                    case ParamType.SelectDay:
+                    case ParamType.SelectJour:
                         return new CParamAvSelectDay(definition, valeurs, ListDesControlParametre);
-                    case ParamType.ControlArrondis:
+                    case ParamType.Arrondi:
                         return new CParamControlArrondi(definition, valeurs, ListDesControlParametre);
                     case ParamType.Memo:
                         return new CParamMemo(definition, valeurs, ListDesControlParametre);
                     case ParamType.Caissier:
                         return new CParamCaissier(definition, valeurs, ListDesControlParametre);
-                    case ParamType.MultiSelect:
+                    case ParamType.MultiList:
                         return new CParamMultiList(definition, valeurs, ListDesControlParametre);
-                    case ParamType.SortedMultiSelect:
+                    case ParamType.SortedMultiList:
                         return new CParamSortedMultiList(definition, valeurs, ListDesControlParametre);
                     case ParamType.Taxe:
                         return new CParamTaxe(definition, valeurs, ListDesControlParametre);
@@ -166,23 +166,23 @@ namespace Parametrage
                         return new CParamTypeCarte(definition, valeurs, ListDesControlParametre);
                     // Port and MoreDetailedPort share one class; the boolean selects the detailed
                     // mode.
-                    case ParamType.Port:
+                    case ParamType.TypePort:
                         return new CParamPort(definition, valeurs, false, ListDesControlParametre);
-                    case ParamType.MoreDetailedPort:
+                    case ParamType.TypePortEltron:
                         return new CParamPort(definition, valeurs, true, ListDesControlParametre);
-                    case ParamType.TypeClavier:
+                    case ParamType.TypeClaviers:
                         return new CParamTypeClaviers(definition, valeurs, ListDesControlParametre);
-                    case ParamType.TypeClavierTactil:
+                    case ParamType.ClaviersTactile:
                         return new CParamClaviersTactile(definition, valeurs, ListDesControlParametre);
                     case ParamType.Point:
                         return new CParamPoints(definition, valeurs, ListDesControlParametre);
-                    case ParamType.AutoParam:
+                    case ParamType.AutoParametre:
                         return new CParamAutoParam(definition, valeurs, ListDesControlParametre);
                     case ParamType.EtiquetteClient:
                         return new CParamEtiquetteClient(definition, valeurs, ListDesControlParametre);
                     case ParamType.PlanAchat:
                         return new CParamPlanAchat(definition, valeurs, ListDesControlParametre);
-                    case ParamType.ControlAfficheur:
+                    case ParamType.Afficheur:
                         return new CParamControlAfficheur(definition, valeurs, ListDesControlParametre);
                     case ParamType.SiteInternet:
                         return new CParamSiteInternet(definition, valeurs, ListDesControlParametre);

@@ -50,7 +50,7 @@ namespace sydaZo
 			base.SetParamsList(Params);
 			// Base parameters are registered first; this option is stored per application, not per
 			// user or shop.
-			Params.AddParam(new Param("OptionsSitesInternet","ParamsSitesAlertProfil",LoadPack.Translate("Envoyer un message d'affectation de commande au profil concerné"),ParamType.TypeBool,true,ParamLocation.ParamLocApplication,LoadPack.Translate("Cochez pour envoyer un message d'affectation de commande lors de l'affectation d'une commande à un profil préparateur")));
+			Params.AddParam(new Param("OptionsSitesInternet","ParamsSitesAlertProfil",LoadPack.Translate("Envoyer un message d'affectation de commande au profil concerné"),ParamType.Bool,true,ParamLocation.CurrentBase,LoadPack.Translate("Cochez pour envoyer un message d'affectation de commande lors de l'affectation d'une commande à un profil préparateur")));
 		}
 		#endregion
 

@@ -25,21 +25,21 @@ namespace mellaNia
             // the user's standard parameter file.
             Params.AddParam(new Param("OptionImportation", "ParamsGTSousFamille", 5020,
                 LoadPack.Translate("Grille de taille pour l'importation des sous-familles"),
-                TemplateObjet.ParamsControl.ParamType.GrilleSize,
+                TemplateObjet.ParamsControl.ParamType.GrilleTaille,
                 "",
-                ParamLocation.FileUserStd,
+                ParamLocation.CurrentProfil,
                 LoadPack.Translate("Grille de taille pour l'importation des sous-familles")));
             Params.AddParam(new Param("OptionImportation", "ParamsEtipSousFamille", 5030,
                 LoadPack.Translate("Etiquettes pour l'importation des sous-familles"),
                 TemplateObjet.ParamsControl.ParamType.Etiquette,
                 "",
-                ParamLocation.FileUserStd,
+                ParamLocation.CurrentProfil,
                 LoadPack.Translate("Etiquettes pour l'importation des sous-familles")));
             Params.AddParam(new Param("OptionImportation", "ParamsSaisonSousFamille", 5040,
                 LoadPack.Translate("Saison pour l'importation des sous-familles"),
                 TemplateObjet.ParamsControl.ParamType.Saison,
                 "",
-                ParamLocation.FileUserStd,
+                ParamLocation.CurrentProfil,
                 LoadPack.Translate("Saison pour l'importation des sous-familles")));
         }
     }

@@ -46,7 +46,7 @@ namespace PlanAchat
                     "OptionsGeneralesSaisies", PlugInfos.PlanDefaut,
                 LoadResources.LoadPack.Translate("Plan d'achats en cours"),
                 TemplateObjet.ParamsControl.ParamType.Text, ""
-                , TemplateObjet.ParamsControl.ParamLocation.frmOptions
+                , TemplateObjet.ParamsControl.ParamLocation.CurrentProfil
                 , LoadResources.LoadPack.Translate("Indiquez ici le plans d'achats en cours")));
         }
 

@@ -250,7 +250,7 @@ namespace RepGestionBase
                     }
                     foreach (Param param in Set)
                     {
-                        if (param.SaveMethod == ParamLocation.Local)
+                        if (param.SaveMethod == ParamLocation.CurrentMachine)
                         {
                             object value = SetToSave[param.Name];
                             // value.GetType() throws if SetToSave holds null for a local
@@ -374,7 +374,7 @@ namespace RepGestionBase
 									TypeConverter tc=TypeDescriptor.GetConverter((param.DefaultValue).GetType());	
 		                            value = tc.ConvertToString(null, System.Globalization.CultureInfo.InvariantCulture, NewParams[valueName]);
 								}
-								if (param.SaveMethod != ParamLocation.Local)
+								if (param.SaveMethod != ParamLocation.CurrentMachine)
 								{
 									Fields fields=new Fields();
 									fields.Add(new Field("Params_Key",valueName));
@@ -385,7 +385,7 @@ namespace RepGestionBase
 									// Params_Base.
 									switch (param.SaveMethod)
 									{
-										case ParamLocation.ProfilStore:
+										case ParamLocation.CurrentProfilForThisSite:
 											if (NoMagasin != "" && NoProfil != "")
 											{
 												table="Params_Magasin_Profil";
@@ -393,7 +393,7 @@ namespace RepGestionBase
                                                 fields.Add(new Field("No_Magasin", NoMagasin));
 											}
 											break;
-										case ParamLocation.Store:
+										case ParamLocation.CurrentSite:
 											if (NoMagasin != "")
 											{
 												table="Params_Magasin";
@@ -401,14 +401,14 @@ namespace RepGestionBase
 											}
 											break;
 										default:
-										case ParamLocation.Profil:
+										case ParamLocation.CurrentProfil:
 											if (NoProfil != "")
 											{
 												table="Params_Profil";
 												fields.Add(new Field("No_Profil",NoProfil));
 											}
 											break;
-										case ParamLocation.Default:
+										case ParamLocation.CurrentBase:
 											table="Params_Base";
 											break;
 									}

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Linq;
-using TemplateObjet.Pilotage;
 
 namespace TemplateObjet
 {

@@ -94,7 +94,7 @@ namespace MelnoBex
 
 							// Pressed uses a +10 HLS shift of BackColor and hover uses -10, so the
 							// two states get fills that differ from each other and from normal.
-							pe.Graphics.FillRectangle(new SolidBrush(utilitaires.Drawsplus.HLS_Transform(BackColor, 10, 0f)), DisplayRectangle);
+							pe.Graphics.FillRectangle(new SolidBrush(utilitaires.Drawsplus.HLS_Transform(BackColor, 10, 0)), DisplayRectangle);
 							// The 2-pixel pen is centred on the path, so the rectangle is offset
 							// by 1 and shrunk by 2 to keep the thick border inside the bounds.
 							pe.Graphics.DrawRectangle(new Pen(Color.Black, 2), new Rectangle(DisplayRectangle.X+1, DisplayRectangle.Y+1, DisplayRectangle.Width-2, DisplayRectangle.Height-2));
@@ -105,7 +105,7 @@ namespace MelnoBex
 							// here to add the thick border and the focus rectangle.
 							if (this.Focused == true)  
 							{
-								pe.Graphics.FillRectangle(new SolidBrush(utilitaires.Drawsplus.HLS_Transform(BackColor, -10, 0f)), DisplayRectangle);
+								pe.Graphics.FillRectangle(new SolidBrush(utilitaires.Drawsplus.HLS_Transform(BackColor, -10, 0)), DisplayRectangle);
 								pe.Graphics.DrawRectangle(new Pen(Color.Black, 2), new Rectangle(DisplayRectangle.X+1, DisplayRectangle.Y+1, DisplayRectangle.Width-2, DisplayRectangle.Height-2));
 								// The focus rectangle is inset 4 pixels per side, so an 80x24
 								// display area gives a 72x16 rectangle at (4,4).
@@ -113,7 +113,7 @@ namespace MelnoBex
 							}
 							else  
 							{
-								pe.Graphics.FillRectangle(new SolidBrush(utilitaires.Drawsplus.HLS_Transform(BackColor, -10, 0f)), DisplayRectangle);
+								pe.Graphics.FillRectangle(new SolidBrush(utilitaires.Drawsplus.HLS_Transform(BackColor, -10, 0)), DisplayRectangle);
 								pe.Graphics.DrawRectangle(new Pen(Color.Black), new Rectangle(DisplayRectangle.X, DisplayRectangle.Y, DisplayRectangle.Width-1, DisplayRectangle.Height-1));
 							}
 							break;

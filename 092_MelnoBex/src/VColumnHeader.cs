@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Win32Types;
-using ComponentModel;
 
 namespace MelnoBex
 {

@@ -227,11 +227,11 @@ namespace MelnoBex
                                 }
                                 else
                                 {
-                                    brushfond = new LinearGradientBrush(recheader, LoadResources.Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, LoadResources.Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, 45F, false);
+                                    brushfond = new LinearGradientBrush(recheader, Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, 45F, false);
                                 }
                             }
                             else
-                                brushfond = new LinearGradientBrush(recheader, LoadResources.Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, LoadResources.Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, 45F, false);
+                                brushfond = new LinearGradientBrush(recheader, Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, Parametre.CurrentUser.Params.Theme.ParamsCouleurfond1, 45F, false);
 
                             // Only item 0 paints the whole band and then lays out and paints every
                             // other visible item itself, wrapping them onto new rows. Other items
@@ -653,7 +653,7 @@ namespace MelnoBex
 			// next layout.
 			UpdateIU();
 	 
-			System.Drawing.Font font = LoadResources.Parametre.CurrentUser.Params.Theme.ParamsFontMenu;
+			System.Drawing.Font font = Parametre.CurrentUser.Params.Theme.ParamsFontMenu;
 			System.Windows.Forms.MenuItem mi1 =(System.Windows.Forms.MenuItem)sender;
 
 			// Only a caption that is exactly "-" is measured as a separator, while drawing treats

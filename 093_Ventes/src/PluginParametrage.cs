@@ -19,8 +19,8 @@ namespace Ventes
             Params.AddCategory(new ParamCategory("OptionsVente", "OptionsCA", 0, LoadResources.LoadPack.Translate("Analyse C.A."), ""));
             Params.AddParam(new Param("OptionsCA", "ParamsCATjsVisible", LoadResources.LoadPack.Translate("Toujours visible"), 0, true, 0, LoadResources.LoadPack.Translate("La fenêtre est toujours visible")));
             // The default of 2000 ms means the window refreshes every two seconds.
-            Params.AddParam(new Param("OptionsCA", "ParamsCATime", LoadResources.LoadPack.Translate("Rafraichir tous les "), ParamType.Int, 2000, 0, LoadResources.LoadPack.Translate("Temps entre de analyse (en ms)")));
-            Params.AddParam(new Param("OptionsCA", "ParamsCATransparance", LoadResources.LoadPack.Translate("Transparence"), ParamType.Int, 80, 0, LoadResources.LoadPack.Translate("Transparence de la fenêtre (en pourcentage)")));
+            Params.AddParam(new Param("OptionsCA", "ParamsCATime", LoadResources.LoadPack.Translate("Rafraichir tous les "), ParamType.Integer, 2000, 0, LoadResources.LoadPack.Translate("Temps entre de analyse (en ms)")));
+            Params.AddParam(new Param("OptionsCA", "ParamsCATransparance", LoadResources.LoadPack.Translate("Transparence"), ParamType.Integer, 80, 0, LoadResources.LoadPack.Translate("Transparence de la fenêtre (en pourcentage)")));
         }
 
         public override void ApplyParams(ParamsValues Options)

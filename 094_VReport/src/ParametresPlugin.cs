@@ -23,70 +23,70 @@ namespace VReport
             // The Translate keys below are French strings. Renaming one changes the lookup and the
             // text shown to the user.
             Params.AddParam(
-                new Param("VReportO", "VReport_TextFont", LoadResources.LoadPack.Translate("Police de caractères"), ParamType.TFont, new Font("arial", 8), ParamLocation.System, LoadResources.LoadPack.Translate("Police de caractères utilisée pour le rendu des éditions papier"))
+                new Param("VReportO", "VReport_TextFont", LoadResources.LoadPack.Translate("Police de caractères"), ParamType.Font, new Font("arial", 8), ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Police de caractères utilisée pour le rendu des éditions papier"))
             );
             Params.AddParam(
-                new Param("VReportO", "VReport_TitleFont", LoadResources.LoadPack.Translate("Police du titre"), ParamType.TFont, new Font("comic sans ms", 16, FontStyle.Bold), ParamLocation.System, LoadResources.LoadPack.Translate("Police de caractères utilisée pour le rendu du titre de l'édition"))
+                new Param("VReportO", "VReport_TitleFont", LoadResources.LoadPack.Translate("Police du titre"), ParamType.Font, new Font("comic sans ms", 16, FontStyle.Bold), ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Police de caractères utilisée pour le rendu du titre de l'édition"))
             );
             // This is the only per-user setting here. All the others are system-wide.
             Params.AddParam(
-                new Param("VReportO", "VReport_UniDateTime", LoadResources.LoadPack.Translate("Indiquer l'heure UTC au lieu de l'heure locale"), ParamType.TBoolean, false, ParamLocation.CurrentUserPref, LoadResources.LoadPack.Translate("Indique l'heure UTC pour les dates de générations des analyses, plutôt que l'heure GMT"))
+                new Param("VReportO", "VReport_UniDateTime", LoadResources.LoadPack.Translate("Indiquer l'heure UTC au lieu de l'heure locale"), ParamType.Bool, false, ParamLocation.CurrentProfil, LoadResources.LoadPack.Translate("Indique l'heure UTC pour les dates de générations des analyses, plutôt que l'heure GMT"))
             );
             // The parameter name suggests the opposite of its label and description. Code that
             // reads it must follow the description: when true, the page header and footer text is
             // swapped on even pages.
             Params.AddParam(
-                new Param("VReportO", "VReport_NoBookFormat", LoadResources.LoadPack.Translate("Format livre (pages paires et impaires inversées)"), ParamType.TBoolean, true, ParamLocation.System, LoadResources.LoadPack.Translate("Si vrai, les mentions de haut et bas de pages seront inversées sur les pages paires"))
+                new Param("VReportO", "VReport_NoBookFormat", LoadResources.LoadPack.Translate("Format livre (pages paires et impaires inversées)"), ParamType.Bool, true, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Si vrai, les mentions de haut et bas de pages seront inversées sur les pages paires"))
             );
 
             Params.AddCategory(
                new ParamCategory("VReport", "VReportCD", LoadResources.LoadPack.Translate("Couleurs de dessin"), "")
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_PenColorSep", LoadResources.LoadPack.Translate("Couleur séparateur"), ParamType.TColor, Color.Gray, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du séparateur de colonnes/lignes"))
+                new Param("VReportCD", "VReport_PenColorSep", LoadResources.LoadPack.Translate("Couleur séparateur"), ParamType.Color, Color.Gray, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du séparateur de colonnes/lignes"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_TextColorHeader", LoadResources.LoadPack.Translate("Couleur entêtes/pieds de page"), ParamType.TColor, Color.Sienna, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du texte composant les entêtes et les pieds de page"))
+                new Param("VReportCD", "VReport_TextColorHeader", LoadResources.LoadPack.Translate("Couleur entêtes/pieds de page"), ParamType.Color, Color.Sienna, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du texte composant les entêtes et les pieds de page"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_TextColor", LoadResources.LoadPack.Translate("Texte de l'édition"), ParamType.TColor, Color.Black, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du texte de l'édition"))
+                new Param("VReportCD", "VReport_TextColor", LoadResources.LoadPack.Translate("Texte de l'édition"), ParamType.Color, Color.Black, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du texte de l'édition"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_LegendColor", LoadResources.LoadPack.Translate("Couleur de la légende"), ParamType.TColor, Color.Tomato, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du texte de la légende"))
+                new Param("VReportCD", "VReport_LegendColor", LoadResources.LoadPack.Translate("Couleur de la légende"), ParamType.Color, Color.Tomato, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du texte de la légende"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_LegendTColor", LoadResources.LoadPack.Translate("Couleur du titre légende"), ParamType.TColor, Color.White, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du titre de la légende"))
+                new Param("VReportCD", "VReport_LegendTColor", LoadResources.LoadPack.Translate("Couleur du titre légende"), ParamType.Color, Color.White, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du titre de la légende"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_SortsLegendColor", LoadResources.LoadPack.Translate("Couleur de la légende des tris"), ParamType.TColor, Color.DarkGreen, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du texte de la légende des tris"))
+                new Param("VReportCD", "VReport_SortsLegendColor", LoadResources.LoadPack.Translate("Couleur de la légende des tris"), ParamType.Color, Color.DarkGreen, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du texte de la légende des tris"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_SortsLegendTColor", LoadResources.LoadPack.Translate("Couleur du titre légende des tris"), ParamType.TColor, Color.White, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du titre de la légende des tris"))
+                new Param("VReportCD", "VReport_SortsLegendTColor", LoadResources.LoadPack.Translate("Couleur du titre légende des tris"), ParamType.Color, Color.White, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du titre de la légende des tris"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_FilterColor", LoadResources.LoadPack.Translate("Couleur des filtres"), ParamType.TColor, Color.ForestGreen, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du texte des filtres"))
+                new Param("VReportCD", "VReport_FilterColor", LoadResources.LoadPack.Translate("Couleur des filtres"), ParamType.Color, Color.ForestGreen, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du texte des filtres"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_FilterCompColor", LoadResources.LoadPack.Translate("Couleur des filtres comparatifs"), ParamType.TColor, Color.Orange, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du texte des filtres"))
+                new Param("VReportCD", "VReport_FilterCompColor", LoadResources.LoadPack.Translate("Couleur des filtres comparatifs"), ParamType.Color, Color.Orange, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du texte des filtres"))
             );
             Params.AddParam(
-                new Param("VReportCD", "VReport_FilterTColor", LoadResources.LoadPack.Translate("Couleur du titre des filtres"), ParamType.TColor, Color.White, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur du titre des filtres"))
+                new Param("VReportCD", "VReport_FilterTColor", LoadResources.LoadPack.Translate("Couleur du titre des filtres"), ParamType.Color, Color.White, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur du titre des filtres"))
             );
 
             Params.AddCategory(
                new ParamCategory("VReport", "VReportB", LoadResources.LoadPack.Translate("Couleurs de fonds"), "")
             );
             Params.AddParam(
-                new Param("VReportB", "VReport_BackColorTitle", LoadResources.LoadPack.Translate("Couleur du titre"), ParamType.TColor, Color.Tan, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur de fond du titre de l'édition"))
+                new Param("VReportB", "VReport_BackColorTitle", LoadResources.LoadPack.Translate("Couleur du titre"), ParamType.Color, Color.Tan, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur de fond du titre de l'édition"))
             );
             Params.AddParam(
-                new Param("VReportB", "VReport_BackColorHeader", LoadResources.LoadPack.Translate("Couleur des entêtes"), ParamType.TColor, Color.Peru, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur de fond des entêtes"))
+                new Param("VReportB", "VReport_BackColorHeader", LoadResources.LoadPack.Translate("Couleur des entêtes"), ParamType.Color, Color.Peru, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur de fond des entêtes"))
             );
             Params.AddParam(
-                new Param("VReportB", "VReport_BackColorSubHeader", LoadResources.LoadPack.Translate("Couleur des entêtes secondaires"), ParamType.TColor, Color.Tan, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur de fond des entêtes secondaires"))
+                new Param("VReportB", "VReport_BackColorSubHeader", LoadResources.LoadPack.Translate("Couleur des entêtes secondaires"), ParamType.Color, Color.Tan, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur de fond des entêtes secondaires"))
             );
             Params.AddParam(
-                new Param("VReportB", "VReport_BackColorAltLine", LoadResources.LoadPack.Translate("Couleur des fonds d'alternance"), ParamType.TColor, Color.Wheat, ParamLocation.System, LoadResources.LoadPack.Translate("Couleur de fond des colonnes/lignes d'alternance"))
+                new Param("VReportB", "VReport_BackColorAltLine", LoadResources.LoadPack.Translate("Couleur des fonds d'alternance"), ParamType.Color, Color.Wheat, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Couleur de fond des colonnes/lignes d'alternance"))
             );
 
             Params.AddCategory(
@@ -95,40 +95,40 @@ namespace VReport
             // The number after each name is passed to Param along with the other values. It steps
             // by 10 from 10 to 120 across color0 to color11.
             Params.AddParam(
-                new Param("Graph2D", "color0", 10, LoadResources.LoadPack.Translate("Couleur 1"), ParamType.TColor, Color.RoyalBlue, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color0", 10, LoadResources.LoadPack.Translate("Couleur 1"), ParamType.Color, Color.RoyalBlue, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color1", 20, LoadResources.LoadPack.Translate("Couleur 2"), ParamType.TColor, Color.Red, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color1", 20, LoadResources.LoadPack.Translate("Couleur 2"), ParamType.Color, Color.Red, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color2", 30, LoadResources.LoadPack.Translate("Couleur 3"), ParamType.TColor, Color.Green, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color2", 30, LoadResources.LoadPack.Translate("Couleur 3"), ParamType.Color, Color.Green, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color3", 40, LoadResources.LoadPack.Translate("Couleur 4"), ParamType.TColor, Color.Orange, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color3", 40, LoadResources.LoadPack.Translate("Couleur 4"), ParamType.Color, Color.Orange, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color4", 50, LoadResources.LoadPack.Translate("Couleur 5"), ParamType.TColor, Color.Violet, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color4", 50, LoadResources.LoadPack.Translate("Couleur 5"), ParamType.Color, Color.Violet, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color5", 60, LoadResources.LoadPack.Translate("Couleur 6"), ParamType.TColor, Color.Maroon, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color5", 60, LoadResources.LoadPack.Translate("Couleur 6"), ParamType.Color, Color.Maroon, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color6", 70, LoadResources.LoadPack.Translate("Couleur 7"), ParamType.TColor, Color.Pink, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color6", 70, LoadResources.LoadPack.Translate("Couleur 7"), ParamType.Color, Color.Pink, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color7", 80, LoadResources.LoadPack.Translate("Couleur 8"), ParamType.TColor, Color.Olive, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color7", 80, LoadResources.LoadPack.Translate("Couleur 8"), ParamType.Color, Color.Olive, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color8", 90, LoadResources.LoadPack.Translate("Couleur 9"), ParamType.TColor, Color.Purple, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color8", 90, LoadResources.LoadPack.Translate("Couleur 9"), ParamType.Color, Color.Purple, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color9", 100, LoadResources.LoadPack.Translate("Couleur 10"), ParamType.TColor, Color.Tan, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color9", 100, LoadResources.LoadPack.Translate("Couleur 10"), ParamType.Color, Color.Tan, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color10", 110, LoadResources.LoadPack.Translate("Couleur 11"), ParamType.TColor, Color.Teal, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color10", 110, LoadResources.LoadPack.Translate("Couleur 11"), ParamType.Color, Color.Teal, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
             Params.AddParam(
-                new Param("Graph2D", "color11", 120, LoadResources.LoadPack.Translate("Couleur 12"), ParamType.TColor, Color.Yellow, ParamLocation.System, LoadResources.LoadPack.Translate(""))
+                new Param("Graph2D", "color11", 120, LoadResources.LoadPack.Translate("Couleur 12"), ParamType.Color, Color.Yellow, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate(""))
             );
         }
 

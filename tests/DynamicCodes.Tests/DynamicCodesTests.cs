@@ -1,27 +1,10 @@
-using System.CodeDom.Compiler;
-using System.IO;
 using DynamicCodes;
-using Microsoft.CSharp;
 using Xunit;
 
 namespace DynamicCodes.Tests
 {
     public class DynamicCodesTests
     {
-        static DynamicCodesTests()
-        {
-            // DynamicClass compiles against TemplateObjet.dll beside DynamicCodes.dll. Until
-            // 088_TemplateObjet is in the build, an empty assembly of that name stands in for it.
-            string dir = Path.GetDirectoryName(typeof(DynamicClass).Assembly.Location);
-            string templateObjet = Path.Combine(dir, "TemplateObjet.dll");
-            if (!File.Exists(templateObjet))
-            {
-                CompilerParameters p = new CompilerParameters();
-                p.OutputAssembly = templateObjet;
-                new CSharpCodeProvider().CompileAssemblyFromSource(p, "namespace TemplateObjet { }");
-            }
-        }
-
         [Fact]
         public void CachedFormulaIsCompiledOnceAndEvaluated()
         {

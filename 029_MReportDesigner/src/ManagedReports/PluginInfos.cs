@@ -38,7 +38,7 @@ namespace ManagedReports
             Params.AddCategory(new ParamCategory("VReport", "VReportDiv", LoadPack.Translate("Divers"), ""));
 
             Params.AddParam(new Param("VReportDiv", "VReport_WheelToZoom", LoadPack.Translate("Utiliser la roulette pour contrôler le zoom plutôt que le défilement vertical"),
-                ParamType.Bool, false, ParamLocation.User, LoadPack.Translate("Utiliser la roulette pour contrôler le zoom plutôt que le défilement vertical")));
+                ParamType.Bool, false, ParamLocation.CurrentProfil, LoadPack.Translate("Utiliser la roulette pour contrôler le zoom plutôt que le défilement vertical")));
         }        
     }
 }

@@ -24,7 +24,7 @@ namespace NetworkLayer.Comm
         public VNWTypeNetPath TypeNetwork;
         public bool IsFromZALVAREN;
         public bool IsNetworkSure;
-        public const string _DESIV = "Rensaren."; // 8 octets
+        public const string _DESIV = "Rensaren"; // 8 octets
         public const string _AESIV = "RensarenIsTheBestOfTheWorld.YesSir,IamSure!";
         VNWCryptingMethod _CryptMethod = VNWCryptingMethod.None;
 

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using logger;
 using NetworkLayer.Stats;
 using TemplateObjet;
-using TemplateObjet.XMLAble.Struct;
 
 namespace NetworkLayer.Comm
 {
@@ -17,14 +16,22 @@ namespace NetworkLayer.Comm
         Regular = 0,
         Crypted = 1,
         GZipped = 2,
-        Raw = 4
+        Raw = 4,
+        None = Regular
     }
 
     public enum VNWCrypting
     {
         Never,
         IfNetworkUnsure,//If received with LAN VNWPacketProperties then respond without cryption else with !
-        Always
+        Always,
+        Auto,//Sans exigence : le paquet part en clair
+        Challenging,
+        NoCrypting,//Ne doit jamais être crypté, l'emporte sur tous les autres niveaux
+        Clear = Never,
+        NonCrypte = Never,
+        Crypted = IfNetworkUnsure,
+        FerCrypte = Always
     }
 
     public delegate bool NetworkNoticeHandler(VNWClient Source, string Notice, string NoticeMsg);

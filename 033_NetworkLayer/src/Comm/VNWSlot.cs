@@ -153,7 +153,7 @@ namespace NetworkLayer.Comm
       IPEndPoint endPoint = _Socket.RemoteEndPoint as IPEndPoint;
       _EndPointCaps.TypeNetwork = GetTypeNetPath(parent.NetworkMasks, endPoint);
 
-      _EndPointCaps.IsFromVEGA = Utilitaires.X509Utils.IsVEGA(endPoint);
+      _EndPointCaps.IsFromZALVAREN = Utilitaires.X509Utils.IsZALVAREN(endPoint);
 
       Stats.VNWDaemonStats stats = ParentDaemon.GetStatAppropriateCollector(_EndPointCaps.TypeNetwork);
       this._StatsCollector = new Stats.VNWLinkDuplexStats(stats, this.ToString());

@@ -12,6 +12,7 @@ namespace NetworkLayer.Comm
         /// <summary>
         /// si les envoie de packets non compressée sont trop long alors on bascule en packets compressé
         /// </summary>
-        Auto//send compressed packet when needed
+        Auto,//send compressed packet when needed
+        None = Never
     }
 }

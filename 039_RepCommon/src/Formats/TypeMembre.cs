@@ -8,10 +8,10 @@ namespace RepCommon.Formats
     public enum TypeMembre
     {
         /// <summary>
-        /// NomPremom is 0 and is the default when no format is set.
+        /// NomPrenom is 0 and is the default when no format is set.
         /// </summary>
         [Description("Nom et prénom")]
-        NomPremom,
+        NomPrenom,
         /// <summary>
         /// Prénom et nom
         /// </summary>

@@ -33,27 +33,27 @@ namespace Parametrage.Controls
  
             switch (TypeLocation)
             {
-                case TemplateObjet.ParamsControl.ParamLocation.GroupOwner:
+                case TemplateObjet.ParamsControl.ParamLocation.CurrentBase:
                     BrushToUse = Brushes.Pink;
                     if(ToolTip!=null)
                         ToolTip.SetToolTip(this, LoadResources.LoadPack.Translate("Ce paramétrage concerne tous les utilisateurs de tous les services de réplication"));
                     break;
-                case TemplateObjet.ParamsControl.ParamLocation.Machine:
+                case TemplateObjet.ParamsControl.ParamLocation.CurrentMachine:
                     BrushToUse = Brushes.DarkSeaGreen;
                     if (ToolTip != null)
                         ToolTip.SetToolTip(this, LoadResources.LoadPack.Translate("Ce paramétrage concerne cette machine uniquement"));
                     break;
-                case TemplateObjet.ParamsControl.ParamLocation.User:
+                case TemplateObjet.ParamsControl.ParamLocation.CurrentProfil:
                     BrushToUse = Brushes.LightSteelBlue;
                     if (ToolTip != null)
                         ToolTip.SetToolTip(this, LoadResources.LoadPack.Translate("Ce paramétrage concerne ce profil d'utilisation uniquement"));
                     break;
-                case TemplateObjet.ParamsControl.ParamLocation.UserForGroup:
+                case TemplateObjet.ParamsControl.ParamLocation.CurrentProfilForThisSite:
                     BrushToUse = Brushes.Thistle;
                     if (ToolTip != null)
                         ToolTip.SetToolTip(this, LoadResources.LoadPack.Translate("Ce paramétrage concerne ce profil d'utilisation sur ce service de réplication"));
                     break;
-                case TemplateObjet.ParamsControl.ParamLocation.VegaGroup:
+                case TemplateObjet.ParamsControl.ParamLocation.CurrentSite:
                     BrushToUse = Brushes.NavajoWhite;
                     if (ToolTip != null)
                         ToolTip.SetToolTip(this, LoadResources.LoadPack.Translate("Ce paramétrage concerne tous les utilisateurs de votre service de réplication"));

@@ -30,7 +30,7 @@ namespace sydaZo.Importation
             Params.AddCategory(new ParamCategory("OptionsVente", "VAD", LoadResources.LoadPack.Translate("Vente à distance"), ""));
             // Stored in the database; defaults to true, so an invoice is produced when a parcel is
             // ready to ship unless turned off.
-            Params.AddParam(new Param("VAD", "AutoGenerateFacture", LoadResources.LoadPack.Translate("Sortir automatiquement une facture lors de l'envoi d'un colis"), ParamType.Boolean, true, ParamLocation.Database, LoadResources.LoadPack.Translate("Génère automatiquement la facture lorsque le colis est prêt à être envoyé.")));
+            Params.AddParam(new Param("VAD", "AutoGenerateFacture", LoadResources.LoadPack.Translate("Sortir automatiquement une facture lors de l'envoi d'un colis"), ParamType.Bool, true, ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Génère automatiquement la facture lorsque le colis est prêt à être envoyé.")));
         }
 
         protected override PluginEntry[] GetEntries()

@@ -1,6 +1,5 @@
 using System;
 
-using System.DrawingEx;
 
 namespace TemplateObjet.API
 {

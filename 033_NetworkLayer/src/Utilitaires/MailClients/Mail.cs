@@ -33,8 +33,8 @@ namespace NetworkLayer.Utilitaires.MailClients
 
     public string GetHeaderValue(string Header, string DefaultValue)
     {
-      // The header name goes into the regex as is, and lines must end with CRLF. AppendLine uses
-      // the platform newline, which is CRLF on Windows.
+      // The header name goes into the regex as is, and lines must end with CRLF, as AddHeader
+      // stores them.
       Regex reg = new Regex(Header + ": (.*)\r\n", RegexOptions.IgnoreCase);
       Match match = reg.Match(_Headers.ToString());
       if (match.Success && match.Groups.Count > 1 && match.Groups[1].Success)
@@ -46,7 +46,7 @@ namespace NetworkLayer.Utilitaires.MailClients
     internal void AddHeader(string Header)
     {
       _Retrieved = true; // Au moins l'entête du message.
-      this._Headers.AppendLine(Header);
+      this._Headers.Append(Header + "\r\n");
       string LCHeader = Header.ToLower();
       // Only the text/plain charsets listed here change the body encoding. Any other content-type
       // keeps the current encoding, UTF-8 by default.

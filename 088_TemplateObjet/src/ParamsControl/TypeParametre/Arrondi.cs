@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace TemplateObjet.ParamsControl.TypeParametre
 {
-    [TypeConverter(typeof(TemplateObjet.API.TypeConverterXml<Arrondi>))]
+    [TypeConverter(typeof(TemplateObjet.ParamsControl.TypeParametre.TypeConverterXml<Arrondi>))]
     [Serializable]
     public class Arrondi : SerializableXml<Arrondi>
     {
