@@ -645,7 +645,7 @@ namespace JaldaNex
         private Dictionary<string, bool> ComputeSpecificsCache()
         {
             var res = new Dictionary<string, bool>();
-            string specifics = _licence_options[JaldaNexOptions.Specifics];
+            string specifics; _licence_options.TryGetValue(JaldaNexOptions.Specifics, out specifics);
             if (specifics == null || specifics == "") return res;
             string[] Specs = specifics.Split(new char[] { ',', ';', ' ' });
             foreach (string s in Specs)
