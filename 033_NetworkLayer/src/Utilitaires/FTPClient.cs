@@ -897,7 +897,7 @@ namespace NetworkLayer.Utilitaires
                 //Si on a utilisé l'enregistrement de reprise il est désenregistré.
                 if (this.ResumePoint != null)
                 {
-                    this.ResumePoint.UnregisterJob(LocalFileName);
+                    this.ResumePoint.UnregisterJob(FTPFileName);
                 }
 
             }
