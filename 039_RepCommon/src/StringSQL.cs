@@ -164,7 +164,8 @@ namespace RepCommon
 			[System.ComponentModel.Description("La table spécifiée n'existe pas !")]UndefinedTable,
 			[System.ComponentModel.Description("La colonne spécifiée n'existe pas !")]UndefinedColumn,
 			[System.ComponentModel.Description("Annulation par l'utilisateur")]UserCancel,
-			[System.ComponentModel.Description("La relation existe déjà")]RelationAlreadyExist
+			[System.ComponentModel.Description("La relation existe déjà")]RelationAlreadyExist,
+			RaiseErrorOrWarning
 		}
 		
 		/// <summary>
@@ -443,6 +444,8 @@ namespace RepCommon
 							return SqlCommonError.RelationAlreadyExist;
 						case "42703":
 							return SqlCommonError.UndefinedColumn;
+						case "P0001":
+							return SqlCommonError.RaiseErrorOrWarning;
 						case "57014":
 							return SqlCommonError.UserCancel;
 						default:
@@ -544,10 +547,8 @@ namespace RepCommon
 		/// <returns>Résultat</returns>
 		public static string FormatSQLTime(TimeSpan Time)
 		{
-			// DateTime is immutable and the result of Add is discarded, so this formats the
-			// current time of day, not Time.
-			DateTime date = DateTime.Now;
-			date.Add(Time);
+			DateTime date = DateTime.Today;
+			date = date.Add(Time);
 			string res = Null;
 			res = String.Format("{0:00}:{1:00}:{2:00}",date.Hour, date.Minute, date.Second);
 			return res;

@@ -67,10 +67,10 @@ namespace RepCommon
 	public class CodeBars
 	{
 		/// <summary>
-		/// Returns the check digit as a character, or char 0 when Ean is not a number. Digits at
-		/// even positions weigh 1 and digits at odd positions weigh 3. The key is (10 - sum mod 10)
-		/// mod 10. For example, "12345" gives 1+3+5 = 9 and (2+4)*3 = 18, so the total is 27 and
-		/// the key is '3'.
+		/// Returns the check digit as a character, or char 0 when Ean is not a number. Ean is padded
+		/// with zeros to 12 digits; digits at even positions weigh 1 and digits at odd positions
+		/// weigh 3. The key is (10 - sum mod 10) mod 10. For example, "400638133393" gives 20 and
+		/// 23*3 = 69, so the total is 89 and the key is '1'.
 		/// </summary>
 		public static char Cle(string Ean)
 		{
@@ -79,7 +79,7 @@ namespace RepCommon
 			try
 			{
 				//'Complete Ean sur 12 posiitions
-				string tmpF = Convert.ToDecimal(Ean).ToString("g12");
+				string tmpF = Convert.ToDecimal(Ean).ToString("000000000000");
 				
 				int tmpT = 0;
 				int tmpF1;

@@ -38,7 +38,7 @@ namespace RepGestionSQL
       // when that connection is null.
       IDbConnection RC = GetConnection(ConnectTraitment, -1);
       if (RC == null)
-        throw new UEG_Exception(UEG_Errors.NoConnectionGranted);
+        throw new UEG_Exception(16777252);
       return RC;
     }
     public IDbConnection GetConnection(ProgressTraitment ConnectTraitment, int TimeOut)

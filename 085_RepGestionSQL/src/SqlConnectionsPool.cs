@@ -487,7 +487,7 @@ namespace RepGestionSQL
 						{
 							StringSQL.BaseType baseType = StringSQL.GetConnectionType(_dbUrl);
 
-						  if(baseType==StringSQL.BaseType.postgreSQL)
+						  if(baseType==StringSQL.BaseType.PostgreSQL8)
 						  {
                 BaseVersionOk = LoadPack.PostgreSQL_Conseillee;
                 // The server version string is split on spaces, dots, commas and semicolons.

@@ -60,6 +60,24 @@ namespace RepCommon.SchemaHandler
             }
         }
         /// <summary>
+        /// Column read as text, as older Npgsql's GetString gave it for any type: null for NULL,
+        /// the items of an array (indkey) separated by spaces.
+        /// </summary>
+        private static string _GetString(IDataReader Reader, string Column)
+        {
+            object Value = Reader.GetValue(Reader.GetOrdinal(Column));
+            if (Value is DBNull)
+                return null;
+            if (Value is Array)
+            {
+                List<string> Items = new List<string>();
+                foreach (object Item in (Array)Value)
+                    Items.Add(Convert.ToString(Item, System.Globalization.CultureInfo.InvariantCulture));
+                return string.Join(" ", Items.ToArray());
+            }
+            return Convert.ToString(Value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+        /// <summary>
         /// One column of one key constraint, as read from key_column_usage.
         /// </summary>
         private class _infoKey
@@ -167,8 +185,8 @@ namespace RepCommon.SchemaHandler
 
                         if (defChamps.TypeChamp.ToLower() == "numeric")
                         {
-                            int precision = Convert.ToInt32(reader.GetString(reader.GetOrdinal("numeric_precision")));
-                            int scale = Convert.ToInt32(reader.GetString(reader.GetOrdinal("numeric_scale")));
+                            int precision = Convert.ToInt32(_GetString(reader, "numeric_precision"));
+                            int scale = Convert.ToInt32(_GetString(reader, "numeric_scale"));
                             // Precision and scale are packed into one decimal, for example
                             // numeric(10,2) gives 10.02. This only holds while scale stays below
                             // 100.
@@ -176,12 +194,12 @@ namespace RepCommon.SchemaHandler
                         }
                         else
                         {
-                            string res = reader.GetString(reader.GetOrdinal("character_maximum_length"));
+                            string res = _GetString(reader, "character_maximum_length");
                             if (res == "" || res == null)
                             {
                                 // Without a character length the size is the bit precision divided
                                 // by 8, so an int4 with precision 32 gives 4.
-                                defChamps.Taille = Convert.ToInt32(reader.GetString(reader.GetOrdinal("numeric_precision"))) / 8;
+                                defChamps.Taille = Convert.ToInt32(_GetString(reader, "numeric_precision")) / 8;
                                 
                             }
                             else
@@ -371,12 +389,12 @@ namespace RepCommon.SchemaHandler
                         {
                             DescriptionCle cle = new DescriptionCle();
                             cle.Cle = reader2.GetString(reader2.GetOrdinal("indexname")).ToLower();
-                            cle.Unique = Convert.ToBoolean(reader2.GetString(reader2.GetOrdinal("indisunique")));
+                            cle.Unique = Convert.ToBoolean(_GetString(reader2, "indisunique"));
                             List<int> keys = new List<int>();
                             // indkey is a space-separated list of column numbers. A value of 0
                             // stands for an expression column, which matches no field and is
                             // dropped.
-                            foreach (string chaine in reader2.GetString(reader2.GetOrdinal("indkey")).Split(' '))
+                            foreach (string chaine in _GetString(reader2, "indkey").Split(' '))
                             {
                                 int index = Convert.ToInt32(chaine);
                                 // Only unique indexes report this, because their uniqueness is
