@@ -55,10 +55,10 @@ namespace RepClient
         /// Returns null when Config has no listen address in Family. AddService then skips that
         /// family.
         /// </summary>
-        public TemplateObjet.Xml.Announce GetAnnounceFor(JaldaNex.JaldaNex Licence, RepConfig Config, AddressFamily Family)
+        public Announce GetAnnounceFor(JaldaNex.JaldaNex Licence, RepConfig Config, AddressFamily Family)
         {
             Utilitaires.RepRemoteConfig RemoteConfig = Config.RemoteConfiguration;
-            TemplateObjet.Xml.Announce Ann = new TemplateObjet.Xml.Announce();
+            Announce Ann = new Announce();
             Ann.Hostname = Config.HostName;
             Ann.Port = Config.ListenPort;
             if (RemoteConfig != null && RemoteConfig.RepAlias != "")
@@ -85,12 +85,12 @@ namespace RepClient
         public void AddService(JaldaNex.JaldaNex Licence, RepConfig Config)
         {
             {
-                TemplateObjet.Xml.Announce Ann = GetAnnounceFor(Licence, Config, AddressFamily.InterNetwork);
+                Announce Ann = GetAnnounceFor(Licence, Config, AddressFamily.InterNetwork);
                 if (Ann != null)
                     _IPv4Announces.Add(Encoding.UTF8.GetBytes("ANSWER " + Ann.ToXml()));
             }
             {
-                TemplateObjet.Xml.Announce Ann = GetAnnounceFor(Licence, Config, AddressFamily.InterNetworkV6);
+                Announce Ann = GetAnnounceFor(Licence, Config, AddressFamily.InterNetworkV6);
                 if (Ann != null)
                     _IPv6Announces.Add(Encoding.UTF8.GetBytes("ANSWER " + Ann.ToXml()));
             }
@@ -106,6 +106,7 @@ namespace RepClient
                     try
                     {
                         Socket s = new Socket(Family, SocketType.Dgram, ProtocolType.Udp);
+                        s.ExclusiveAddressUse = true; // Mono réutilise les adresses par défaut : un port déjà pris doit échouer
                         switch (Family)
                         {
                             case AddressFamily.InterNetwork:
@@ -204,7 +205,7 @@ namespace RepClient
                         {
                             // An "ANSWER " datagram holds an Announce in XML. Listeners are called
                             // only when it parses.
-                            TemplateObjet.Xml.Announce Ann = TemplateObjet.SerializableXml<TemplateObjet.Xml.Announce>.LoadFromXML(Str.Substring(7));
+                            Announce Ann = TemplateObjet.SerializableXml<Announce>.LoadFromXML(Str.Substring(7));
                             if (_ServiceDiscovered != null && Ann != null)
                             {
                                 // The sender's actual IP address replaces the hostname it
@@ -346,8 +347,8 @@ namespace RepClient
                     }
                 }
         }
-        private TemplateObjet.Xml.AnnouncerRepDiscoverEventHandler _ServiceDiscovered;
-        public event TemplateObjet.Xml.AnnouncerRepDiscoverEventHandler ServiceDiscovered
+        private AnnouncerRepDiscoverEventHandler _ServiceDiscovered;
+        public event AnnouncerRepDiscoverEventHandler ServiceDiscovered
         {
             // Synchronized accessors keep subscribe and unsubscribe from racing each other.
             [MethodImpl(MethodImplOptions.Synchronized)]

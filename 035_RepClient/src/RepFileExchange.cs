@@ -143,7 +143,7 @@ namespace RepClient
          URL.Host = ProxyURL;
          URL.Protocol = "pftps";
          URL.User = "proxy" + Licence.LicenceID;
-         URL.Password = Licence.GetOption(JaldaNexOptions.ProxyPassword);
+         URL.Password = Licence.GetOption(JaldaNexOptions.Passphrase);
          try
          {
             if (File.Exists(@"/etc/Rensaren/proxy-ssl-disabled"))
@@ -162,6 +162,7 @@ namespace RepClient
          DeleteTraitment.CancelableWaitOne(Repli.ShouldSuspendIdleCheckMutex);
          try
          {
+            Repli.ShouldSuspendIdleCheckCounter++;
             RepMessage answer;
             answer = Replicateur.Send(DeleteTraitment,
                   VNWPacket.BuildQuery(string.Format("FILE DELETE \"{0}\"", RemoteName)));
@@ -184,6 +185,7 @@ namespace RepClient
          Traitment.CancelableWaitOne(Repli.ShouldSuspendIdleCheckMutex);
          try
          {
+            Repli.ShouldSuspendIdleCheckCounter++;
             int i;
             for (i = 0; i < Filenames.Length; i++)
             {

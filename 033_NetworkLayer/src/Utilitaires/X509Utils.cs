@@ -68,9 +68,8 @@ namespace NetworkLayer.Utilitaires
 		{
 			// The argument must be bare base64 with no PEM BEGIN/END lines;
 			// Convert.FromBase64String throws on those.
-			X509Certificate2 Cert = new X509Certificate2();
-			
-			Cert.Import(Convert.FromBase64String(PEMFormat));
+			// Built from the bytes: Mono refuses Import on an existing certificate.
+			X509Certificate2 Cert = new X509Certificate2(Convert.FromBase64String(PEMFormat));
 			
 			return Cert;
 		}

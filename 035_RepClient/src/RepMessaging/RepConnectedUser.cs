@@ -90,7 +90,7 @@ namespace RepClient.RepMessaging
 		public string Type = "";
 		public string Name = "";
 		public string Email = "";
-		public TokenKind ProfilToken = TokenKind.UnKnown;
+		public TokenKind ProfilToken = TokenKind.Caisse;
 		public string UsedToken = "";
 		public string macHash = "";
 
