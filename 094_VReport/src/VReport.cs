@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
-using TemplateObjet.Forms;
 using VReport.Formaters;
 using VReport.Configuration;
 using VReport.Constantes;

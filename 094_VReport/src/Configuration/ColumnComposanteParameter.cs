@@ -1,6 +1,6 @@
 namespace VReport.Configuration
 {
-  using VReport.Constantes;
+  using global::VReport.Constantes;
   using System;
   [Serializable]
   public class ColumnComposanteParameter : ElementParameter

@@ -1,12 +1,11 @@
 using System;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using LoadResources;
 using VReport.Configuration;
 using System.Globalization;
-using VReport.Processes;
 using RepGestionSQL;
 using VReport.Constantes;
-using VReport.UserControlParams;
 using VReport.Utilitaires;
 using logger;
 using DynamicCodes;
@@ -122,7 +121,7 @@ namespace VReport.Configuration
 			string ShowLegend = "";
 			// With no aggregation, or with a formula, the aggregation word would be misleading, so
 			// only the name is shown.
-			if(Composantes[0].AgregatMode==VReportAgregatMode.None || Formula!="")
+			if(Composantes[0].AgregatMode==VReportAgregatMode.Invariant || Formula!="")
 			{
 				ShowLegend = Name[Culture];
 			}
@@ -466,7 +465,7 @@ namespace VReport.Configuration
 				ExDataInfosSortedKeys = new List<object>();
 				// Explicit details follow the order given by the detail element; other kinds are
 				// sorted by the merge value itself.
-				if(this.DetailsElement.Type == DetailType.ExplicitDetail)
+				if(this.DetailsElement.Type == ElementFieldType.Reference)
 				{
 					List<object[]> subKeys = new List<object[]>();
 					foreach(ExtendedInfo subInfo in ExDataInfos)

@@ -123,7 +123,7 @@ namespace VReport.Configuration {
 		/// </list></returns>
 		public int Sorter(DataSetLine Line1, DataSetLine Line2) {
 			foreach (Descriptor sort_descriptor in ToSort) {
-				if (sort_descriptor.Order != ReportSortOrder.Nothing) {
+				if (sort_descriptor.Order != ReportSortOrder.NotSorted) {
 					int cmp = 0;
 					if (sort_descriptor.ColumnUID == "") {
 						cmp = InternalSorterOnKey(sort_descriptor,Line1,Line2);
@@ -146,7 +146,7 @@ namespace VReport.Configuration {
 			int result = 0;
 			if (Line1.DetailLevel > 0) {
 				DetailParameter det = this.ParentReportDS._DetailsDef[Line1.DetailLevel - 1];
-				if (sort_descriptor.Order != ReportSortOrder.Nothing) {
+				if (sort_descriptor.Order != ReportSortOrder.NotSorted) {
 					object val1;
 					object val2;
 					// Descending order is obtained by swapping the operands rather than negating
@@ -187,7 +187,7 @@ namespace VReport.Configuration {
 				}
 			} else {
 				LevelParameter lDef = this.ParentReportDS._LevelsDef[Line1.Level - 1];
-				if (sort_descriptor.Order != ReportSortOrder.Nothing) {
+				if (sort_descriptor.Order != ReportSortOrder.NotSorted) {
 					object val1;
 					object val2;
 					if (sort_descriptor.Order == ReportSortOrder.Ascending) {
@@ -229,7 +229,7 @@ namespace VReport.Configuration {
 			int result = 0;
 			ColumnParameter col = sort_descriptor.Column;
 			ReportSortOrder order = sort_descriptor.Order;
-			if (order != ReportSortOrder.Nothing) {
+			if (order != ReportSortOrder.NotSorted) {
 				object val1;
 				object val2;
 				

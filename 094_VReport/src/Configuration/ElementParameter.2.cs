@@ -4,7 +4,6 @@ using VReport.Constantes;
 using VReport.ReportDatas;
 using TemplateObjet.ParamsControl;
 using System.ComponentModel;
-using VReport.RepBase.TypeEnum;
 using LoadResources;
 
 namespace VReport.Configuration

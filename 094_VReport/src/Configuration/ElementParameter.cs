@@ -13,6 +13,7 @@ using System.Globalization;
 
 using TemplateObjet;
 using TemplateObjet.API;
+using ParamsControl = TemplateObjet.ParamsControl;
 using LoadResources;
 using RepGestionSQL;
 using RepCommon;

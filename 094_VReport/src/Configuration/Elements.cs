@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using TemplateObjet;
-using SQLReport;
 
 namespace VReport.Configuration
 {

@@ -209,7 +209,7 @@ namespace VReport.Configuration
         /// Résoud les opérandes en leur lien d'adresage dans la collection de colonnes du jeu de données passé en paramètre
         /// </summary>
         /// <param name="Set"></param>
-        public void ResolveOperandes(VReport.ReportDatas.DataSet Set)
+        public void ResolveOperandes(global::VReport.ReportDatas.DataSet Set)
         {
             // Both operands are cleared first, so a failed resolution never keeps a stale column.
             ResolvedOp1 = null;

@@ -295,7 +295,15 @@ namespace VReport.Constantes
 		/// These values go past 16 bits; the enum's int type still holds every bit up to 30.
 		/// </summary>
 		NoSpecialFirstPage			= 131072,   
-		SkipPagesHeader				= 262144
+		SkipPagesHeader				= 262144,
+		[Description("Première ligne masquée")]
+		HiddenFirstLine				= 524288,
+		[Description("Total général détaillé")]
+		GT_DetailedLines			= 1048576,
+		[Description("Total général sans libellé")]
+		HasSameTotalLines			= 2097152,
+		[Description("Noir et blanc")]
+		NoirAndBlanc				= 4194304
 	}
 
 	// -----------------------------------------

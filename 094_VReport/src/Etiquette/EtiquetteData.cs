@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using TemplateObjet.Etiquette;
-using TemplateObjet.GestionSQL;
 using System.Data.SqlClient;
 using RepGestionSQL;
 

@@ -2,6 +2,7 @@ namespace VReport.Etiquette
 {
   using LoadResources;
   using PdfSharp.Drawing;
+  using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
   using RepCommon;
   using System;
   using System.Collections.Generic;
@@ -11,7 +12,7 @@ namespace VReport.Etiquette
   using System.Xml.Serialization;
   using TemplateObjet;
   using TemplateObjet.Interfaces;
-  using VReport.Constantes;
+  using global::VReport.Constantes;
 
   /// <summary>
   /// Represente une zone d'affichage d'un texte ou d'une image sur un emplacement de l'étiquette
@@ -19,6 +20,7 @@ namespace VReport.Etiquette
   [Serializable]
     public class EtiquetteField : IObjectDesignable
   {
+    static EtiquetteField() { Utilitaires.MachineFontResolver.Register(); }
         #region "Attributs"
 
     [NonSerialized]
@@ -79,7 +81,7 @@ namespace VReport.Etiquette
     [NonSerialized]
     [XmlIgnore]
     [NonClone]
-    public XColor BackColor1 = Color.Transparent;
+    public XColor BackColor1 = XColors.Transparent;
 
     /// <summary>
     /// Couleur2 de l'arriere plan
@@ -87,7 +89,7 @@ namespace VReport.Etiquette
     [NonSerialized]
     [XmlIgnore]
     [NonClone]
-    public XColor BackColor2 = Color.Transparent;
+    public XColor BackColor2 = XColors.Transparent;
 
     /// <summary>
     /// Mode de degradé
@@ -100,7 +102,7 @@ namespace VReport.Etiquette
     [NonSerialized]
     [XmlIgnore]
     [NonClone]
-    public XColor ForeColor1 = Color.Black;
+    public XColor ForeColor1 = XColors.Black;
 
     /// <summary>
     /// Couleur2 du texte
@@ -108,7 +110,7 @@ namespace VReport.Etiquette
     [NonSerialized]
     [XmlIgnore]
     [NonClone]
-    public XColor ForeColor2 = Color.Black;
+    public XColor ForeColor2 = XColors.Black;
 
     /// <summary>
     /// Mode de degradé
@@ -121,7 +123,7 @@ namespace VReport.Etiquette
     [NonSerialized]
     [XmlIgnore]
     [NonClone]
-    public XColor FrameColor1 = Color.Black;
+    public XColor FrameColor1 = XColors.Black;
 
     /// <summary>
     /// Couleur2 de la bordure
@@ -129,7 +131,7 @@ namespace VReport.Etiquette
     [NonSerialized]
     [XmlIgnore]
     [NonClone]
-    public XColor FrameColor2 = Color.Black;
+    public XColor FrameColor2 = XColors.Black;
 
     /// <summary>
     /// Mode de degradé
@@ -191,7 +193,7 @@ namespace VReport.Etiquette
     {
       get
       {
-        string[] arrStrings = new string[5] { this.Font.Name, ";", Convert.ToString(this.Font.Size, CultureInfo.InvariantCulture), ";", this.Font.Style.ToString() };
+        string[] arrStrings = new string[5] { this.Font.FontFamily.Name, ";", Convert.ToString(this.Font.Size, CultureInfo.InvariantCulture), ";", this.Font.Style.ToString() };
         return string.Concat(arrStrings);
       }
       set
@@ -311,7 +313,7 @@ namespace VReport.Etiquette
       XRect Rect = new XRect(0 - Maring, 0 - Maring, this.Bounds.Width + Maring * 2, this.Bounds.Height + Maring * 2);
 
       // Fond
-      if (this.BackColor1 != Color.Transparent || this.BackColor2 != Color.Transparent)
+      if (this.BackColor1 != XColors.Transparent || this.BackColor2 != XColors.Transparent)
       {
         // Identical colours give a solid brush; otherwise a linear gradient is built over the
         // field's size with the origin at 0,0.
@@ -322,7 +324,7 @@ namespace VReport.Etiquette
       }
 
       // Texte
-      if (this.ForeColor1 != Color.Transparent || this.ForeColor2 != Color.Transparent)
+      if (this.ForeColor1 != XColors.Transparent || this.ForeColor2 != XColors.Transparent)
       {
         if (this.ForeColor1 == this.ForeColor2)
           this.BrushFore = new XSolidBrush(this.ForeColor1);
@@ -331,7 +333,7 @@ namespace VReport.Etiquette
       }
 
       // Bord
-      if (this.FrameColor1 != Color.Transparent || this.FrameColor2 != Color.Transparent)
+      if (this.FrameColor1 != XColors.Transparent || this.FrameColor2 != XColors.Transparent)
       {
         // Only FrameColor1 is used for the pen; FrameColor2 only decides whether a frame is drawn
         // at all.
@@ -343,7 +345,7 @@ namespace VReport.Etiquette
       }
 
       // Ombre ; brush interne seulement
-      this.BrushShadow = new XLinearGradientBrush(Rect, Color.White, Color.Black, XLinearGradientMode.Vertical);
+      this.BrushShadow = new XLinearGradientBrush(Rect, XColors.White, XColors.Black, XLinearGradientMode.Vertical);
 
       // Alignement du texte
       this.TxtAlignement = new XStringFormat();
@@ -540,7 +542,7 @@ namespace VReport.Etiquette
 					{
 						try
 						{
-							SizeF ImgBestSize = StringSQL.ImgScale((Value as Image).Size, Rect.Size.ToSizeF());
+							SizeF ImgBestSize = StringSQL.ImgScale((Value as Image).Size, new SizeF((float)Rect.Width, (float)Rect.Height));
 							double dblWidth;
 							switch (this.Alignment)
 							{
@@ -630,12 +632,12 @@ namespace VReport.Etiquette
 				// at the bottom, so empty fields can still be seen.
 				if (DesignMode)
 				{
-					XPen DesignPen = new XPen(Color.Gray, 0.1f);
+					XPen DesignPen = new XPen(XColors.Gray, 0.1f);
 					DesignPen.DashStyle = XDashStyle.Dot;
 					Graph.DrawRectangle(DesignPen, Rect.X, Rect.Y, Rect.Width, Rect.Height);
 
-					XFont Fnt = new Font("arial", 3, FontStyle.Regular, GraphicsUnit.World);
-					XBrush Brush = new XSolidBrush(Color.Gray);
+					XFont Fnt = new XFont("arial", 3, XFontStyle.Regular);
+					XBrush Brush = new XSolidBrush(XColors.Gray);
 					XSize Sz = Graph.MeasureString("Wy", Fnt);
 					this.DrawString(Graph, this.Name, Fnt, Brush, new XRect(Rect.X + (Sz.Width / 3), Rect.Bottom - Sz.Height
 									  , Rect.Width - (Sz.Width / 1.5), Sz.Height), null);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using RepGestionSQL;
 using VReport.Constantes;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using System.Globalization;
 using VReport.ReportDatas;
 using TemplateObjet;
@@ -232,7 +233,7 @@ namespace VReport.Etiquette
 							break;
 					}
 
-					if (Col.LibFormat == Formats.NoFormat && Col.MoneyCulture != null)
+					if (Col.LibFormat == ReportLibFormat.Shortest && Col.MoneyCulture != null)
 					{
 						try
 						{

@@ -161,7 +161,7 @@ namespace VReport.Etiquette
         top += DecalageLine * etiquetteSize.Height;
       }
 
-      XPen penDebugCoupe = new XPen(XColor.FromArgb(System.Drawing.Color.DarkGray), XUnit.FromMillimeter(0.1).Point);
+      XPen penDebugCoupe = new XPen(XColors.DarkGray, XUnit.FromMillimeter(0.1).Point);
 
       XUnit biaisLigneMarquee = XUnit.FromMillimeter(5);
       // Despite the name, this is the full 5 mm length of each corner tick (about 14.2 pt), not
@@ -413,7 +413,7 @@ namespace VReport.Etiquette
     /// <summary>
     /// define specific action on report formater
     /// </summary>   
-    public override void Render(VReport.ReportDatas.DataSet DataSet)
+    public override void Render(global::VReport.ReportDatas.DataSet DataSet)
     {
       base.Render(DataSet);
     }

@@ -5,10 +5,10 @@ namespace VReport.Formaters
   using System.Globalization;
   using System.IO;
   using System.Text;
-  using VReport.Configuration;
-  using VReport.Constantes;
-  using VReport.ReportDatas;
-  using VReport.Utilitaires;
+  using global::VReport.Configuration;
+  using global::VReport.Constantes;
+  using global::VReport.ReportDatas;
+  using global::VReport.Utilitaires;
 
   /// <summary>
   /// Writes only the deepest grouping lines as CSV rows, with one column for each level key, each

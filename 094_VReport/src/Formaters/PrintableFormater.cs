@@ -9,19 +9,16 @@ using logger;
 using UEG_Exception = logger.UEG_Exception;
 
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using PdfSharp.Drawing.Layout;
 
 using PdfSharp;
-using VReport.Composants;
 using VReport.Configuration;
 using VReport.Constantes;
-using VReport.DLL;
-using VReport.DynamicCode;
 using VReport.Formaters.PrintableUtils;
 using VReport.Formaters.PrintableUtils.P;
 using VReport.Graphs.ObjectGraphique;
 using VReport.Graphs.TypeDonnees;
-using VReport.Languages;
 using VReport.ReportDatas;
 using VReport.Utilitaires;
 using VReport.Formaters.PrintableUtils.C;
@@ -645,7 +642,7 @@ namespace VReport.Formaters
             }
             else
             {
-                double BaseLineHeight_WOLeading = font.GetHeight(Renderer);
+                double BaseLineHeight_WOLeading = font.GetHeight();
 
                 // The multiplier is zero, so a centred format gives the same rectangle as the
                 // non-centred branch.
@@ -1036,7 +1033,7 @@ namespace VReport.Formaters
             // When NoSpecialFirstPage is not set, page 1 gets the title header and later pages the
             // running header. When it is set, every page gets the running header. SkipPagesHeader
             // removes the running header in both cases.
-            if ((Report.Options & VReport.Constantes.ReportOptions.NoSpecialFirstPage) != VReport.Constantes.ReportOptions.NoSpecialFirstPage)
+            if ((Report.Options & global::VReport.Constantes.ReportOptions.NoSpecialFirstPage) != global::VReport.Constantes.ReportOptions.NoSpecialFirstPage)
             {
                 if (_NoPage < 2)
                 {
@@ -1044,7 +1041,7 @@ namespace VReport.Formaters
                 }
                 else
                 {
-                    if ((Report.Options & VReport.Constantes.ReportOptions.SkipPagesHeader) != VReport.Constantes.ReportOptions.SkipPagesHeader)
+                    if ((Report.Options & global::VReport.Constantes.ReportOptions.SkipPagesHeader) != global::VReport.Constantes.ReportOptions.SkipPagesHeader)
                     {
                         Position += BeginPageDrawHeader(Evaluate, Position);
                     }
@@ -1052,7 +1049,7 @@ namespace VReport.Formaters
             }
             else
             {
-                if ((Report.Options & VReport.Constantes.ReportOptions.SkipPagesHeader) != VReport.Constantes.ReportOptions.SkipPagesHeader)
+                if ((Report.Options & global::VReport.Constantes.ReportOptions.SkipPagesHeader) != global::VReport.Constantes.ReportOptions.SkipPagesHeader)
                 {
                     Position += BeginPageDrawHeader(Evaluate, Position);
                 }
@@ -1076,7 +1073,7 @@ namespace VReport.Formaters
             {
                 RenderHSep();
 
-                if ((Report.Options & ReportOptions.Draft) > 0)
+                if ((Report.Options & ReportOptions.Brouillon) > 0)
                 {
                     XStringFormat format = new XStringFormat();
 
@@ -1263,7 +1260,7 @@ namespace VReport.Formaters
             XFont TextFont = Styles.GetFont(Style.FontModifier).Font;
             XFont CatFont = Styles.GetFont(Style.FontModifier.MergeWith(new PFontModifier(XFontStyle.Bold))).Font;
 
-            double BoxSize = CatFont.GetHeight(Renderer);
+            double BoxSize = CatFont.GetHeight();
             double SpaceSep = BoxSize / 4;
             // The width left after the leading box and its gap. The category label gets at most a
             // third of it, and the text takes the rest.
@@ -1330,7 +1327,7 @@ namespace VReport.Formaters
                 XFont TitleFont = Styles.GetFont(Style.FontModifier.MergeWith(new PFontModifier(XFontStyle.Bold))).Font;
                 // The rectangle is as long as the filter block is tall. It is rotated 270° so the
                 // title reads vertically along the block's left edge.
-                XRect bounds = new XRect(PageBounds.X, _StartFilterPosition - Styles.BoundsForRectangle.Height / 2, Position - _StartFilterPosition, TitleFont.GetHeight(Renderer));
+                XRect bounds = new XRect(PageBounds.X, _StartFilterPosition - Styles.BoundsForRectangle.Height / 2, Position - _StartFilterPosition, TitleFont.GetHeight());
 
                 XStringFormat Format = new XStringFormat();
 
@@ -1379,7 +1376,7 @@ namespace VReport.Formaters
             Graphics GImg = Graphics.FromImage(Img);
             Graphique.OnPaint(BaseReport.UserParams, new Rectangle(0, 0, Img.Width, Img.Height), GImg);
 
-            return XImage.FromGdiPlusImage(Img);
+            return GdiXImage.FromGdiPlusImage(Img);
         }
 
         protected override double RenderGraphique(double Position, XImage Graphique, bool Evaluate)
@@ -1414,7 +1411,7 @@ namespace VReport.Formaters
             XFont TextFont = Styles.GetFont(Style.FontModifier).Font;
             XFont CatFont = Styles.GetFont(Style.FontModifier.MergeWith(new PFontModifier(XFontStyle.Bold))).Font;
 
-            double BoxSize = CatFont.GetHeight(Renderer);
+            double BoxSize = CatFont.GetHeight();
             double SpaceSep = BoxSize / 4;
             double PageSizeWOB = PageBounds.Width - BoxSize - SpaceSep;
 
@@ -1477,7 +1474,7 @@ namespace VReport.Formaters
                 XBrush RBrush = Styles.GetPreferedForeground("VReport_LegendTColor");
 
                 XFont TitleFont = Styles.GetFont(Styles.Legend.FontModifier.MergeWith(new PFontModifier(XFontStyle.Bold))).Font;
-                XRect bounds = new XRect(PageBounds.X, _StartLegendPosition - Styles.BoundsForRectangle.Height / 2, Lenght, TitleFont.GetHeight(Renderer));
+                XRect bounds = new XRect(PageBounds.X, _StartLegendPosition - Styles.BoundsForRectangle.Height / 2, Lenght, TitleFont.GetHeight());
 
                 XStringFormat Format = new XStringFormat();
 
@@ -1513,7 +1510,7 @@ namespace VReport.Formaters
             XFont TextFont = Styles.GetFont(Style.FontModifier).Font;
             XFont CatFont = Styles.GetFont(Style.FontModifier.MergeWith(new PFontModifier(XFontStyle.Bold))).Font;
 
-            double BoxSize = CatFont.GetHeight(Renderer);
+            double BoxSize = CatFont.GetHeight();
             double SpaceSep = BoxSize / 4;
             double PageSizeWOB = PageBounds.Width - BoxSize - SpaceSep;
 
@@ -1572,7 +1569,7 @@ namespace VReport.Formaters
                 XBrush RBrush = Styles.GetPreferedForeground("VReport_SortsLegendTColor");
 
                 XFont TitleFont = Styles.GetFont(Styles.SortsLegend.FontModifier.MergeWith(new PFontModifier(XFontStyle.Bold))).Font;
-                XRect bounds = new XRect(PageBounds.X, _StartSortsPosition - Styles.BoundsForRectangle.Height / 2, Lenght, TitleFont.GetHeight(Renderer));
+                XRect bounds = new XRect(PageBounds.X, _StartSortsPosition - Styles.BoundsForRectangle.Height / 2, Lenght, TitleFont.GetHeight());
 
                 XStringFormat Format = new XStringFormat();
 
@@ -1828,7 +1825,7 @@ namespace VReport.Formaters
                     DestRect.X += (Rect.Width - DestRect.Width) / 2;
                     DestRect.Y += (Rect.Height - DestRect.Height) / 2;
 
-                    Renderer.DrawImage((XImage)Img, DestRect);
+                    Renderer.DrawImage(GdiXImage.FromGdiPlusImage(Img), DestRect);
                 }
             }
         }

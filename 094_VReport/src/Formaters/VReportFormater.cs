@@ -13,11 +13,7 @@ using LoadResources;
 using VReport.ReportDatas;
 using VReport.Constantes;
 using VReport.Configuration;
-using VReport.Formaters.ReportSubstanciatorAction;
 using VReport.Utilitaires;
-using VReport.Tableau;
-using VReport.Traductions;
-using VReport.Forms.ComparedFilterForm;
 
 using Consts = VReport.Constantes;
 using VReport.Graphs.TypeDonnees;
@@ -706,7 +702,7 @@ namespace VReport.Formaters
             double OriginalAvailable = PageSizeAvailable;
 
             // rendu des filtres principaux
-            if (this._WhatIamDoing == WhatIamDoingType.RenderFilters && Report.TextualShowedFilters.Count > 0 && (Report.Options & ReportOptions.FilterDetails) != 0)
+            if (this._WhatIamDoing == WhatIamDoingType.RenderFilters && Report.TextualShowedFilters.Count > 0 && (Report.Options & ReportOptions.Filters) != 0)
             {
                 double TodoGoal;
                 this.StartRenderFilters(Position, true, Simulate);
@@ -766,7 +762,7 @@ namespace VReport.Formaters
             }
 
             // rendu des filtres comparatifs principaux
-            if (this._WhatIamDoing == WhatIamDoingType.RenderComparativeFilters && Report.TextualShowedComparativeFilters.Count > 0 && (Report.Options & ReportOptions.FilterDetails) != 0)
+            if (this._WhatIamDoing == WhatIamDoingType.RenderComparativeFilters && Report.TextualShowedComparativeFilters.Count > 0 && (Report.Options & ReportOptions.Filters) != 0)
             {
                 this.StartRenderFilters(Position, false, Simulate);
                 while (PageSizeAvailable > 0)
@@ -820,7 +816,7 @@ namespace VReport.Formaters
             }
 
             // rendu de la légende générée par les sorts
-            if (this._WhatIamDoing == WhatIamDoingType.RenderSortsLegend && (Report.Options & ReportOptions.SortsDetails) != 0)
+            if (this._WhatIamDoing == WhatIamDoingType.RenderSortsLegend && (Report.Options & ReportOptions.SortLegend) != 0)
             {
                 this.StartRenderSortsLegend(Position, Simulate);
                 while (PageSizeAvailable > 0)
@@ -1317,7 +1313,7 @@ namespace VReport.Formaters
                 {
                     // Descriptors with no order are left out; so are descriptors with no column
                     // and a non-empty ColumnUID.
-                    if (SD.Order != SortOrder.None)
+                    if (SD.Order != ReportSortOrder.NotSorted)
                     {
                         if (SD.Column != null)
                         {

@@ -1,5 +1,3 @@
-using VReport.Graphs.Design.Utility.GraphGraphique.GrapheObject;
-using VReport.Graphs.Design.Utility.GraphGraphique;
 
 namespace VReport.Graphs
 {

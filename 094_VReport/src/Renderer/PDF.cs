@@ -190,7 +190,7 @@ namespace VReport.Renderer
           }
 
           // Verouille l'orientation à paysage
-          if ((_Formater.BaseReport.Options & Config.RenderReportOptions.OrientationPaysage) > 0)
+          if ((_Formater.BaseReport.Options & Constantes.ReportOptions.Landscape) > 0)
             CurrentPage.Orientation = PdfSharp.PageOrientation.Landscape;
           else
             CurrentPage.Orientation = PdfSharp.PageOrientation.Portrait;
@@ -207,9 +207,7 @@ namespace VReport.Renderer
 
           XGraphics Dc;
           Dc = XGraphics.FromPdfPage(CurrentPage, XGraphicsUnit.Point);
-          // Both XGraphics and the underlying GDI+ graphics are set to points, so formatter
-          // coordinates match the PDF page units.
-          Dc.Graphics.PageUnit = GraphicsUnit.Point;
+          // XGraphics is set to points, so formatter coordinates match the PDF page units.
           Dc.SmoothingMode = XSmoothingMode.HighQuality;
 
           // RenderNextPage returns true once the last page has been drawn, so a document always

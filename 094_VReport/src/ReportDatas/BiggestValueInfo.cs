@@ -1,5 +1,4 @@
 using System;
-using SQLReport;
 using VReport.Configuration;
 using VReport.Constantes;
 using System.Drawing;

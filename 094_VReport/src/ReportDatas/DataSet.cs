@@ -145,7 +145,7 @@ namespace VReport.ReportDatas
 		/// </summary>
 		public DataSetLine MainTotalLevelLine { get { return _TotalLevel; } }
 
-		internal TraitRate _ComputeTraitment;
+		internal ProgressTraitment _ComputeTraitment;
 
 		/// <summary>
 		/// Indique qu'il faut traiter les sous total générale.
@@ -271,7 +271,7 @@ namespace VReport.ReportDatas
 		{
 			foreach (ColumnParameter cp in _ColumnsDef)
 			{
-				if (cp.Presentation != ReportRelativeOp.None)
+				if (cp.Presentation != ReportRelativeOp.Normal)
 				{
 					DataSetCalculInfosAttribute dsc = DataSetCalculInfosAttribute.ReturnAttribute(cp.Presentation);
 					if (dsc != null)

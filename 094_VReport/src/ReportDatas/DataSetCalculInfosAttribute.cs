@@ -51,7 +51,7 @@ namespace VReport.ReportDatas
 		/// <param name="set">Jeu de donnees du rapport</param>
 		/// <param name="column">Colonne concernee par le calcul</param>
 		/// <returns>l'objet DataSetCalcul</returns>
-		public DataSetCalcul CreateDataSetCalcul(DataSet set, VReport.Configuration.ColumnParameter column)
+		public DataSetCalcul CreateDataSetCalcul(DataSet set, global::VReport.Configuration.ColumnParameter column)
 		{
 			// Activator picks the constructor matching a DataSet and a ColumnParameter; if
 			// CalculType has none, the call throws at run time instead of at compile time.

@@ -258,7 +258,7 @@ namespace VReport.ReportDatas
 		{
 			Set._ComputeTraitment.CancelCheck();
 
-			VReport.Constantes.PositionTotal PositionTotal = PositionTotal.Haut;
+			global::VReport.Constantes.PositionTotal PositionTotal = PositionTotal.Haut;
 
 			if (Level > 0)
 			{
@@ -282,7 +282,7 @@ namespace VReport.ReportDatas
 
 			if (Childs != null)
 			{
-				if ((Set._parentReport.Options & VReport.Constantes.ReportOptions.NoSort) == 0
+				if ((Set._parentReport.Options & global::VReport.Constantes.ReportOptions.NoSort) == 0
 					&& Level < Set._LevelsDef.Length)
 					Childs.Sort(Set._LevelsDef[Level].SortDescription.Sorter);
 				foreach (DataSetLine Line in Childs)
@@ -313,7 +313,7 @@ namespace VReport.ReportDatas
 						&& MyLevel.ShowCondition.Evaluate(this) == ElementCondition.ConditionResult.isFalse)
 						return false;
 				}
-				if ((Set.Report.Options & VReport.Constantes.ReportOptions.FilterEmptyAndZeroLines) > 0)
+				if ((Set.Report.Options & global::VReport.Constantes.ReportOptions.ClearEmptyLines) > 0)
 				{
 					foreach (ColumnParameter ColumnDef in Set._ColumnsDef)
 					{
@@ -382,7 +382,7 @@ namespace VReport.ReportDatas
 				}
 			}
 			else
-				FromLevel = (Set.Report.Options & VReport.Constantes.ReportOptions.NoMainTotalLine) == 0;
+				FromLevel = (Set.Report.Options & global::VReport.Constantes.ReportOptions.NoMainTotalLine) == 0;
 			if (FromLevel)
 			{
 				int cLimit;
@@ -587,7 +587,7 @@ namespace VReport.ReportDatas
 
 		public string ToString(bool Format)
 		{
-			LoadResources.LoadPack MyLang = LoadResources.LoadPack.CurrentCulture;
+			System.Globalization.CultureInfo MyLang = LoadResources.LoadPack.CurrentCulture;
 			// Key must not be null here.
 			string s = Key.ToString();
 			if (DetailLevel != 0)

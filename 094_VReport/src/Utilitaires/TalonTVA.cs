@@ -5,6 +5,7 @@ using VReport.Formaters;
 
 using TemplateObjet.ParamsControl;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using VReport.Configuration;
 using LoadResources;
 

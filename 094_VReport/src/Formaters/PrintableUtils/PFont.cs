@@ -1,6 +1,7 @@
 using System.Drawing;
 
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 
 namespace VReport.Formaters.PrintableUtils
 {

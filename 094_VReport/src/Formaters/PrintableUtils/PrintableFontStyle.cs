@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using PdfSharp.Pdf;
 
 namespace VReport.Formaters.PrintableUtils
 {
 	public class PrintableFontStyle
 	{
+		static PrintableFontStyle() { Utilitaires.MachineFontResolver.Register(); }
 		public class FontData
 		{
 			public XFont Font;
@@ -19,7 +21,7 @@ namespace VReport.Formaters.PrintableUtils
                 {
                     // The height is measured against the first graphics context passed in and
                     // reused for later ones until ResetBaseLine is called.
-                    _BaseLineHeight = this.Font.GetHeight(gfx);
+                    _BaseLineHeight = this.Font.GetHeight();
                 }
 
                 return _BaseLineHeight;

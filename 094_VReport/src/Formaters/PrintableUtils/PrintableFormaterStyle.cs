@@ -33,7 +33,6 @@ namespace VReport.Formaters.PrintableUtils {
 			style.FontModifier = this.FontModifier;
 			style.StringFormat = new XStringFormat();
 			style.StringFormat.Alignment = this.StringFormat.Alignment;
-			style.StringFormat.FormatFlags = this.StringFormat.FormatFlags;
 			style.StringFormat.LineAlignment = this.StringFormat.LineAlignment;
 
 			return style;

@@ -2,6 +2,7 @@
 
 using System.Drawing;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 
 #endregion
 

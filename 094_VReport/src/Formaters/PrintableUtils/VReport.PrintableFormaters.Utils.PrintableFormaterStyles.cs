@@ -6,6 +6,7 @@ using System.Drawing;
 
 using PdfSharp;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using PdfSharp.Pdf;
 
 using VReport.Formaters;
@@ -97,7 +98,7 @@ namespace VReport.Formaters.PrintableUtils
 		public XBrush GetPreferedForeground(XBrush Brush)
 		{
 			// Any set black-and-white flag forces black text whatever brush is passed in.
-			if ((this._Report.Options&RenderingOptions.ExportIsBlackAndWhite)>0)
+			if ((this._Report.Options&ReportOptions.NoirAndBlanc)>0)
 				return XBrushes.Black;
 			else
 				return Brush;
@@ -106,7 +107,7 @@ namespace VReport.Formaters.PrintableUtils
 		public XBrush GetPreferedBackground(XBrush Brush)
 		{
 			// Null means no background is painted.
-			if ((this._Report.Options&RenderingOptions.ExportIsBlackAndWhite)>0)
+			if ((this._Report.Options&ReportOptions.NoirAndBlanc)>0)
 				return null;
 			else
 				return Brush;
@@ -114,7 +115,7 @@ namespace VReport.Formaters.PrintableUtils
 
 		public XBrush GetPreferedForeground(string ColorName)
 		{
-			if ((this._Report.Options&RenderingOptions.ExportIsBlackAndWhite)>0)
+			if ((this._Report.Options&ReportOptions.NoirAndBlanc)>0)
 				return XBrushes.Black;
 			else
 			{
@@ -126,7 +127,7 @@ namespace VReport.Formaters.PrintableUtils
 
 		public XColor GetPreferedForecolor(string ColorName)
 		{
-			if ((this._Report.Options&RenderingOptions.ExportIsBlackAndWhite)>0)
+			if ((this._Report.Options&ReportOptions.NoirAndBlanc)>0)
 				return XColors.Black;
 			else
 			{
@@ -137,7 +138,7 @@ namespace VReport.Formaters.PrintableUtils
 
 		public XBrush GetPreferedBackground(string ColorName)
 		{
-			if ((this._Report.Options&RenderingOptions.ExportIsBlackAndWhite)>0)
+			if ((this._Report.Options&ReportOptions.NoirAndBlanc)>0)
 				return null;
 			else
 			{
@@ -199,11 +200,11 @@ namespace VReport.Formaters.PrintableUtils
 			Mark.StringFormat.Alignment=XStringAlignment.Near;
 
 			MainTitle=new PrintableFormaterStyle();
-			MainTitle.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyle.Bold); 
+			MainTitle.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyleEx.Bold); 
 			MainTitle.BrushBackground=GetPreferedBackground("VReport_BackColorTitle");
 
 			Headers=new PrintableFormaterStyle();
-			Headers.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyle.Italic);
+			Headers.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyleEx.Italic);
 			Headers.StringFormat.Alignment=XStringAlignment.Near;
 			Headers.BrushForeground=GetPreferedForeground("VReport_TextColorHeader");
 
@@ -224,17 +225,17 @@ namespace VReport.Formaters.PrintableUtils
 			SortsLegend.StringFormat.Alignment=XStringAlignment.Near;
 
 			ColumnHeaders=new PrintableFormaterStyle();
-			ColumnHeaders.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyle.Bold);
+			ColumnHeaders.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyleEx.Bold);
 			ColumnHeaders.BrushForeground=GetPreferedForeground("VReport_TextColor");
 			ColumnHeaders.BrushBackground=GetPreferedBackground("VReport_BackColorHeader");
 
 			SubColumnHeaders=new PrintableFormaterStyle();
-			SubColumnHeaders.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyle.Bold);
+			SubColumnHeaders.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyleEx.Bold);
 			SubColumnHeaders.BrushForeground=GetPreferedForeground("VReport_TextColor");
 			SubColumnHeaders.BrushBackground=GetPreferedBackground("VReport_BackColorSubHeader");
 
 			InlineHeaders=new PrintableFormaterStyle();
-			InlineHeaders.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyle.Italic);
+			InlineHeaders.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyleEx.Italic);
 			InlineHeaders.StringFormat.Alignment=XStringAlignment.Far;
 
 			BrushAlternativeBackgroundColor=GetPreferedBackground("VReport_BackColorAltLine");
@@ -244,7 +245,7 @@ namespace VReport.Formaters.PrintableUtils
 				// Conifgure columns
 				{
 					PrintableFormaterStyle Style=new PrintableFormaterStyle();
-					Style.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyle.Bold);
+					Style.FontModifier=new PFontModifier(PdfSharp.Drawing.XFontStyleEx.Bold);
 					Style.StringFormat.Alignment=XStringAlignment.Near;
 					PrintableConditionStyle PCStyle=new PrintableConditionStyle(Style);
 					// Key -1 holds the style used for a null column.
@@ -254,7 +255,7 @@ namespace VReport.Formaters.PrintableUtils
 					// Conifgure levels
 					Levels=new PrintableConditionStyle[Report.LevelsDesc.Count+1];
 					Levels[i]=new PrintableConditionStyle(new PrintableFormaterStyle());
-					Levels[i++].Normal.FontModifier=new PFontModifier( PdfSharp.Drawing.XFontStyle.Bold);
+					Levels[i++].Normal.FontModifier=new PFontModifier( PdfSharp.Drawing.XFontStyleEx.Bold);
 					foreach (LevelParameter Level in Report.LevelsDesc)
 					{
 						PCStyle=new PrintableConditionStyle(new PrintableFormaterStyle());

@@ -587,7 +587,7 @@ namespace VReport.Graphs.ObjectGraphique
             //Les batons !!
             for (int i = 0; i < SerieLegende.Valeurs.Length; i++)
             {
-                if (SerieLegende.Series[i] == null || SerieLegende.Series[i].TypeGraph != TypeGraphSerie.Barre || !SerieLegende.Series[i].Visible)
+                if (SerieLegende.Series[i] == null || SerieLegende.Series[i].TypeGraph != TypeGraphSerie.Histogramme || !SerieLegende.Series[i].Visible)
                     continue;
 
                 // A zero value draws nothing but still consumes its place. This keeps the

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using VReport.Graphs.Design.Utility.GraphGraphique.GrapheObject;
 using VReport.Graphs.TypeDonnees;
 using TemplateObjet.ParamsControl;
 using System.Collections.Generic;

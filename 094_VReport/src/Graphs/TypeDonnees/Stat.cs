@@ -134,7 +134,7 @@ namespace VReport.Graphs.TypeDonnees
                 int NbCote = 0;
                 // At least 1 is returned so that dividing by the number of side-by-side series
                 // never divides by zero.
-                foreach (Serie Serie in _Series) if(Serie.TypeGraph==enumTypeRepresentation.C && Serie.Visible) NbCote++;
+                foreach (Serie Serie in _Series) if(Serie.TypeGraph==TypeGraphSerie.Histogramme && Serie.Visible) NbCote++;
                 if (NbCote == 0) NbCote = 1;
                 return NbCote;
             }

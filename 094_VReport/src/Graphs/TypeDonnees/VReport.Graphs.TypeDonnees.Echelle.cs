@@ -68,7 +68,7 @@ namespace VReport.Graphs.TypeDonnees
 	
                     // The format of the last visible series wins. If there is none, the caller's
                     // Format is left untouched.
-                    Format = Serie.Definition.FormatText;
+                    Format = Serie.FormatText;
 					
 					NbSeries++;
 				}

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Drawing;
 using PdfSharp.Drawing;
 using VReport.Configuration;
@@ -124,7 +123,7 @@ namespace VReport.Formaters.PrintableUtils.C
                 }
                 // Expresses the image width in text lines so the row grows to fit. For example, a
                 // 56.7-point image with a 10-point line height gives 5.67.
-                MinHeightMultiply = Width / BigMama.GetHeight(Painter);
+                MinHeightMultiply = Width / BigMama.GetHeight();
             }
             else if (DataType == TypeCell.Icon)
             {

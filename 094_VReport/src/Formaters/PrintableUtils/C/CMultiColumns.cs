@@ -1,9 +1,8 @@
 namespace VReport.Formaters.PrintableUtils.C
 {
   using System.Collections.Generic;
-  using VReport.Formaters.PrintableUtils.V;
-  using VReport.ReportDatas;
-  using VReport.Utilitaires;
+  using global::VReport.ReportDatas;
+  using global::VReport.Utilitaires;
 
   public class CMultiColumns : CColumn
   {

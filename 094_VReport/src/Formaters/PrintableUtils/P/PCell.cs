@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using VReport.Formaters.PrintableUtils.C;
 using VReport.Utilitaires;
 using VReport.ReportDatas;
@@ -8,6 +9,7 @@ using VReport.Configuration;
 using System.Drawing;
 using LoadResources;
 using VReport.Constantes;
+using Options = VReport.Constantes.ReportOptions;
 
 namespace VReport.Formaters.PrintableUtils.P
 {
@@ -228,7 +230,7 @@ namespace VReport.Formaters.PrintableUtils.P
                     }
                     r.X += (rect.Width - r.Width) / 2;
                     r.Y += (rect.Height - r.Height) / 2;
-                    BaseColumn.Schema.Renderer.DrawImage((XImage)img, r);
+                    BaseColumn.Schema.Renderer.DrawImage(GdiXImage.FromGdiPlusImage(img), r);
                 }
             }
         }
@@ -269,7 +271,7 @@ namespace VReport.Formaters.PrintableUtils.P
                     }
                     r.X += (rect.Width - r.Width) / 2;
                     r.Y += (rect.Height - r.Height) / 2;
-                    BaseColumn.Schema.Renderer.DrawImage((XImage)img, r);
+                    BaseColumn.Schema.Renderer.DrawImage(GdiXImage.FromGdiPlusImage(img), r);
                 }
             }
         }
@@ -332,7 +334,7 @@ namespace VReport.Formaters.PrintableUtils.P
                     {
                         // Values flagged Deleted are drawn struck out, keeping the chosen font and
                         // size.
-                        DrawFont = BaseColumn.Schema.Styles.FontCollection.Get(DrawFont.Name, DrawFont.Size, DrawFont.Style | XFontStyle.Strikeout);
+                        DrawFont = BaseColumn.Schema.Styles.FontCollection.Get(DrawFont.FontFamily.Name, DrawFont.Size, DrawFont.Style | XFontStyle.Strikeout);
                     }
                     PrintableFormater.AdvancedDrawString(this.BaseColumn.Schema.Styles,this.BaseColumn.Schema.Renderer, PValue.Text, DrawFont, MyStyle.BrushForeground, RectMinusMarge(MyRect, MyStyles.HConvSpace, 0), MyStyle.StringFormat);
                 }
@@ -372,7 +374,6 @@ namespace VReport.Formaters.PrintableUtils.P
                     g.DrawRectangle(MyStyle.BrushBackground, MyRect);
                 XStringFormat MyFormat = new XStringFormat();
                 MyFormat.Alignment = MyStyle.StringFormat.Alignment;
-                MyFormat.FormatFlags = MyStyle.StringFormat.FormatFlags;
                 MyFormat.LineAlignment = MyStyle.StringFormat.LineAlignment;
                 // The detail label shows the detail title in the render culture followed by its
                 // formatted key, aligned far.
@@ -400,7 +401,7 @@ namespace VReport.Formaters.PrintableUtils.P
                         }
                         if (PValue.Deleted)
                         {
-                            DrawFont = BaseColumn.Schema.Styles.FontCollection.Get(DrawFont.Name, DrawFont.Size, DrawFont.Style | XFontStyle.Strikeout);
+                            DrawFont = BaseColumn.Schema.Styles.FontCollection.Get(DrawFont.FontFamily.Name, DrawFont.Size, DrawFont.Style | XFontStyle.Strikeout);
                         }
                         PrintableFormater.AdvancedDrawString(this.BaseColumn.Schema.Styles,this.BaseColumn.Schema.Renderer, PValue.Text, DrawFont, MyStyle.BrushForeground, RectMinusMarge(MyRect,MyStyles.HConvSpace,0), MyFormat);
                     }
@@ -453,7 +454,7 @@ namespace VReport.Formaters.PrintableUtils.P
                         }
                         if (PValue.Deleted)
                         {
-                            DrawFont = BaseColumn.Schema.Styles.FontCollection.Get(DrawFont.Name, DrawFont.Size, DrawFont.Style | XFontStyle.Strikeout);
+                            DrawFont = BaseColumn.Schema.Styles.FontCollection.Get(DrawFont.FontFamily.Name, DrawFont.Size, DrawFont.Style | XFontStyle.Strikeout);
                         }
                         PrintableFormater.AdvancedDrawString(MyStyles, g, PValue.Text, DrawFont, MyStyle.BrushForeground, RectMinusMarge(MyRect, MyStyles.HConvSpace, 0), MyStyle.StringFormat);
                     }

@@ -151,9 +151,9 @@ namespace VReport.Formaters.PrintableUtils.P
 				PColumn created_column;
 				foreach (CColumn ccolumn in Base.Columns) {
 					if (ccolumn is CSingleColumn)
-						created_column = new VReport.Formaters.PrintableUtils.P.PSingleColumn(this, (CSingleColumn)ccolumn, next_pos);
+						created_column = new global::VReport.Formaters.PrintableUtils.P.PSingleColumn(this, (CSingleColumn)ccolumn, next_pos);
 					else if (ccolumn is CMultiColumns)
-						created_column = new VReport.Formaters.PrintableUtils.P.PMultiColumns(this, (CMultiColumns)ccolumn, next_pos);
+						created_column = new global::VReport.Formaters.PrintableUtils.P.PMultiColumns(this, (CMultiColumns)ccolumn, next_pos);
 					else
 						throw new ArgumentException(LoadPack.Translate("Paramètre non pris en charge"), ccolumn.GetType().ToString());
 

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using PdfSharp.Drawing;
+using TemplateObjet;
+using VReport.Configuration;
+using VReport.Constantes;
+using VReport.Formaters;
+using VReport.Formaters.PrintableUtils;
+using VReport.ReportDatas;
+using Xunit;
+
+namespace VReport.Tests
+{
+    public class RulesTests
+    {
+        static string[] Csv(global::VReport.VReport R)
+        {
+            string File = Path.GetTempFileName();
+            ReportTests.Build(R, new CSVFormater(File));
+            return System.IO.File.ReadAllLines(File);
+        }
+
+        [Fact]
+        public void RowOfWrongWidthIsRejected()
+        {
+            VentesParMagasin R = ReportTests.Report();
+            R.Rows = new object[][] { new object[] { "Lyon", 120.5m } };
+            Assert.Throws<ArgumentException>(() => ReportTests.Build(R, new CSVFormater(Path.GetTempFileName())));
+        }
+
+        [Fact]
+        public void SummingTextRaisesMergeError()
+        {
+            VentesParMagasin R = ReportTests.Report();
+            R.Rows = new object[][] { new object[] { "Lyon", 1m, 1 }, new object[] { "Lyon", "beaucoup", 1 } };
+            logger.UEG_Exception E = Assert.Throws<logger.UEG_Exception>(() => ReportTests.Build(R, new CSVFormater(Path.GetTempFileName())));
+            Assert.Equal(ExceptionType.DataMergeParametersInvalid, E.UError.IdErr);
+        }
+
+        [Fact]
+        public void LevelsSortOnColumnAndEmptyLinesAreDropped()
+        {
+            VentesParMagasin R = ReportTests.Report();
+            R.Rows = new object[][] { new object[] { "Brest", 0m, 0 }, new object[] { "Lyon", 120.5m, 3 }, new object[] { "Paris", 150.25m, 3 } };
+            R.LevelsDesc[0].SortDescription = new DataSetSorter(new DataSetSorter.Descriptor[] { new DataSetSorter.Descriptor("CA", ReportSortOrder.Descending) });
+            Assert.Equal(new string[] { "\"Paris\",150.25,3", "\"Lyon\",120.5,3", "\"Brest\",0,0" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(Csv(R), 1)));
+
+            R.Options |= ReportOptions.ClearEmptyLines;
+            Assert.Equal(3, Csv(R).Length);
+        }
+
+        [Fact]
+        public void BlackAndWhiteDrawsBlackOnNoBackground()
+        {
+            VentesParMagasin R = ReportTests.Report();
+            R.Options |= ReportOptions.NoirAndBlanc;
+            PrintableFormaterStyles Styles = new PrintableFormaterStyles(R);
+            Assert.Equal(XColors.Black, ((XSolidBrush)Styles.GetPreferedForeground("VReport_TextColorHeader")).Color);
+            Assert.Null(Styles.GetPreferedBackground("VReport_BackColorTitle"));
+        }
+    }
+}
