@@ -223,11 +223,11 @@ namespace PlugIns
         #region IEnumerable Membres
 
       /// <summary>
-      /// Gives the assembly holding this code, not the assembly of the derived plugin.
+      /// Gives the assembly of the derived plugin.
       /// </summary>
       public Assembly Assembly
       {
-        get { return Assembly.GetExecutingAssembly(); }
+        get { return GetType().Assembly; }
       }
 
       public IEnumerator GetEnumerator()

@@ -15,12 +15,12 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using RepCommon;
 using RepGestionSQL;
 using LoadResources;
 using VReport;
 
-using logger = global::logger;
 
 using PlugIns;
 

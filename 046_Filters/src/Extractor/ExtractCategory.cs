@@ -6,6 +6,7 @@ using System.IO;
 using RepClient;
 using System.Collections;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using System.Threading;
 using System.Reflection;
 using System.ComponentModel;
