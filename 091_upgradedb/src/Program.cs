@@ -562,7 +562,7 @@ namespace upgrade_db
                 client.Open(Source, Host, Port);
 
                 var ret = client.Send(Source, VNWPacket.BuildQuery("localresync check"));
-                if (ret.AnswerCode != 250)
+                if ((int)ret.AnswerCode != 250)
                     throw new Exception("Impossible de déclencher la resynchronisation du réplicateur ! " + ret.StrErr);    
             }
             finally
@@ -593,7 +593,7 @@ namespace upgrade_db
             string[] adminData = new string[2] { "", "" };
             var cnxString = new Npgsql.NpgsqlConnectionStringBuilder();
 
-            cnxString.UserName = User;
+            cnxString.Username = User;
             cnxString.Password = Password;
             cnxString.Host = Host;
 
@@ -665,7 +665,7 @@ namespace upgrade_db
             {
                 client.Open(new TemplateObjet.ProgressTraitment(), Host, "", "", oc ,Port);
                 var ret = client.Send(new TemplateObjet.ProgressTraitment(), "profiles");
-                if (ret.AnswerCode == 250)
+                if ((int)ret.AnswerCode == 250)
                 {
                     return "";
                 }
@@ -690,7 +690,7 @@ namespace upgrade_db
                 {
                     client.Open(new TemplateObjet.ProgressTraitment(), Host, "", "", oc, Port);
                     var ret = client.Send(new TemplateObjet.ProgressTraitment(), "profiles");
-                    if (ret.AnswerCode == 250)
+                    if ((int)ret.AnswerCode == 250)
                     {
                         return "";
                     }
