@@ -7,6 +7,7 @@ using System.Media;
 using System.Windows.Forms;
 using TemplateObjet;
 using TemplateObjet.API;
+using API = TemplateObjet.API;
 using MelnoBex;
 using utilitaires;
 

@@ -25,7 +25,7 @@ namespace ObnoTor
             // vButtonClose
             // 
             this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonClose.IconSize = 32;
             this.vButtonClose.Image = null;
@@ -72,7 +72,7 @@ namespace ObnoTor
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.vPanel1.BackColor = System.Drawing.SystemColors.Control;
             this.vPanel1.Controls.Add(this.vWebBrowser1);
-            this.vPanel1.ExStyle = MelnoBex.PanelExStyle.Sunken;
+            this.vPanel1.ExStyle = MelnoBex.PanelExStyle.LightDown;
             this.vPanel1.Location = new System.Drawing.Point(12, 12);
             this.vPanel1.Name = "vPanel1";
             this.vPanel1.Padding = new System.Windows.Forms.Padding(2);

@@ -15,7 +15,7 @@ namespace MelnoBex
 	/// Collection that owner-draws the items of a menu. Only items added through Add(VMMenuItem) or
 	/// AddRange get the draw and measure handlers.
 	/// </summary>
-	public class VMMenuItemCollection : System.Windows.Forms.Menu.MenuItemCollection
+	public class VMMenuItemCollection : System.Windows.Forms.Menu.MenuItemCollection, System.Collections.IEnumerable
 	{
 		/// <summary>
 		/// These renderers are static, so every collection shares them. They are created on the
@@ -794,8 +794,26 @@ namespace MelnoBex
 			get
 			{
 				// Returns null when the item at that index is not a VMMenuItem.
-				return base[index] as VMMenuItem;
+				return _Menu.MenuItems[index] as VMMenuItem;
 			}
+		}
+		// The items are kept by the menu's own collection (Add writes there), so counting,
+		// listing and removing go through it too.
+		new public int Count
+		{
+			get { return _Menu.MenuItems.Count; }
+		}
+		new public System.Collections.IEnumerator GetEnumerator()
+		{
+			return _Menu.MenuItems.GetEnumerator();
+		}
+		public override void Clear()
+		{
+			_Menu.MenuItems.Clear();
+		}
+		public override void Remove(MenuItem item)
+		{
+			_Menu.MenuItems.Remove(item);
 		}
 		/// <summary>
 		/// <b>Ajoute plusieurs options de menu</b>

@@ -13,7 +13,7 @@ namespace MelnoBex
 	/// Collection that makes every VMenuItem added through Add(VMenuItem) owner-drawn, wiring its
 	/// DrawItem and MeasureItem to the painters below.
 	/// </summary>
-	public class VMenuItemCollection: Menu.MenuItemCollection
+	public class VMenuItemCollection: Menu.MenuItemCollection, System.Collections.IEnumerable
 	{
         /// <summary>
         /// Theme renderers shared by every instance, created once on the first draw with an active
@@ -641,8 +641,26 @@ public VMenuItemCollection(System.Windows.Forms.Menu pmenu):base(pmenu)
 
 			get
 			{
-                return base[index] as VMenuItem;
+                return this.menu.MenuItems[index] as VMenuItem;
 			}
+		}
+		// The items are kept by the menu's own collection (Add writes there), so counting,
+		// listing and removing go through it too.
+		new public int Count
+		{
+			get { return this.menu.MenuItems.Count; }
+		}
+		new public System.Collections.IEnumerator GetEnumerator()
+		{
+			return this.menu.MenuItems.GetEnumerator();
+		}
+		public override void Clear()
+		{
+			this.menu.MenuItems.Clear();
+		}
+		public override void Remove(MenuItem item)
+		{
+			this.menu.MenuItems.Remove(item);
 		}
 		public virtual void AddRange(VMenuItem[] menuItem)
 		{
