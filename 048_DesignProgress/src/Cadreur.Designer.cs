@@ -108,7 +108,7 @@ namespace DesignProgress
 			// vOk
 			// 
 			this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vOk.IconSize = 32;
 			this.vOk.Image = null;

@@ -1,5 +1,4 @@
 using ObnoTor;
-using Vega.ControlLibrary;
 using System.Drawing.PieChart;
 
 namespace DesignProgress

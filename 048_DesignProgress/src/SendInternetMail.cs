@@ -1,8 +1,6 @@
 using System;
 using System.Net.Mail;
 using TemplateObjet;
-using Vega.LogProvider;
-using Vega.ControlLibrary;
 
 namespace DesignProgress
 {

@@ -276,7 +276,7 @@ namespace DesignProgress
                 // on signale que l'on peut partir
                 _ManualResetEvent.Set();
                 // on specifie que il n'ya pas d'annulation
-                base._CancelFlag = TemplateObjet.ProgressTraitment.CancelExecutionFlag.Continue;
+                base._CancelFlag = TemplateObjet.ProgressTraitment.CancelExecutionFlag.NoAbort;
                 // execution du traitement
                 try
                 {
@@ -517,7 +517,7 @@ namespace DesignProgress
                 int CptScrut = 400;
                 // on attent que la fenetre soit bien crée (c'est long quand meme 4 secondes !)
                 while (!this._InvokeCtrl.IsHandleCreated &&
-                        this._CancelFlag == TemplateObjet.ProgressTraitment.CancelExecutionFlag.Continue)
+                        this._CancelFlag == TemplateObjet.ProgressTraitment.CancelExecutionFlag.NoAbort)
                 {
                     Thread.Sleep(10);
                     if (CptScrut-- < 0)

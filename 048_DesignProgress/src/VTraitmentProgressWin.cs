@@ -1,6 +1,5 @@
 using System;
 using ObnoTor;
-using Vega.ControlLibrary;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
