@@ -288,6 +288,13 @@ namespace HttpServer
             try
             {
                 int ret = s.EndReceive(ar);
+                // Zero bytes: the client closed the connection before a whole request came.
+                if (ret == 0)
+                {
+                    Close();
+                    Clean();
+                    return;
+                }
                 // Traitement de la requete
                 if (_Request.ReadRequestFromBuffer(_ReadBuffer, ret))
                 {
