@@ -1,6 +1,7 @@
 namespace RensarenRepConsole {
 	using System;
 	using RepDaemon;
+	using RepDaemon = RepDaemon.RepDaemon;
 	using RepDaemon.Utilitaires.AdConsole;
 	using RepGestionBase;
 	using NetworkLayer.Comm;
@@ -110,7 +111,7 @@ namespace RensarenRepConsole {
 						case "debug":
 						foreach (RepDaemon RD in Farm) {
 							RD.ForceDebug = true;
-							((ReplicationDaemon)RD).Config.RemoteConfiguration.LogLevel = LogType.LogDebug;
+							((ReplicationDaemon)RD).Config.RemoteConfiguration.LogLevel = LogType.Debug;
 							RD.SetLogLevel(((ReplicationDaemon)RD).Config.RemoteConfiguration.LogLevel);
 							// Debug entries are subscribed only here, so without "debug" they
 							// never reach the console handler.
@@ -206,23 +207,23 @@ namespace RensarenRepConsole {
 
 					// Types not listed keep the grey set after " : ".
 					switch (Msg.lType) {
-						case LogType.LogCritical:
+						case LogType.Critical:
 						xCon.SetForeGroundColour(AdConsoleColors.DarkBlue, true);
 						break;
 
-						case LogType.LogDebug:
+						case LogType.Debug:
 						xCon.SetForeGroundColour(AdConsoleColors.Green, false);
 						break;
 
-						case LogType.LogError:
+						case LogType.Error:
 						xCon.SetForeGroundColour(AdConsoleColors.DarkBlue, true);
 						break;
 
-						case LogType.LogNotice:
+						case LogType.Info:
 						xCon.SetForeGroundColour(AdConsoleColors.Grey, false);
 						break;
 
-						case LogType.LogWarning:
+						case LogType.Warning:
 						xCon.SetForeGroundColour(AdConsoleColors.Cyan, true);
 						break;
 					}

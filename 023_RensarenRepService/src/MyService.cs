@@ -107,7 +107,7 @@ namespace RensarenRepService
             // start-up times out.
             RequestAdditionalTime(1000*300);
 
-            RepDaemon.RepDaemon._ExecutingMethod = UpdateParams.ExecutingMethod.SERVICE;
+            RepDaemon.RepDaemon._ExecutingMethod = UpdateParams.ExecutingMethod.Service;
             string lPathName = RepDaemon.RepDaemon._ConfPath + "repdconf.xml";
             _ServicesFarm = new RepServicesFarm(lPathName, RensarenLogs.logs);
 

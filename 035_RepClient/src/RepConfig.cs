@@ -54,7 +54,7 @@ namespace RepClient
 		public string LicencePath = Path.DirectorySeparatorChar +"etc"+ Path.DirectorySeparatorChar + LoadPack.ProductName + Path.DirectorySeparatorChar;
 		public string LogFile = "";
 		public VNWURL Proxy;
-		public short ListenPort = 2000;
+		public short ListenPort = 3000;
 		public VNWURL SQLServerURL = new VNWURL();
 		public VNWURL SQLServerROURL = new VNWURL();
 		public bool SkipMaxTablePreLoading;

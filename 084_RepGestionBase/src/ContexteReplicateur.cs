@@ -1,3 +1,4 @@
+using Constantes = RepCommon.Constantes;
 using TemplateObjet;
 using RepGestionBase;
 using RepCommon;
@@ -15,10 +16,10 @@ namespace RepGestionBase
 	public class ContexteReplicateur : ContexteMetier
 	{
 		string _TransactionName;
-		public readonly RepGestionBase.Replication.RepEnvironment RepEnvironment;
+		public readonly RepGestionBase.RepEnvironment RepEnvironment;
 		System.Threading.Mutex _Mutex = new System.Threading.Mutex();
 
-		public ContexteReplicateur(ProgressTraitment ProgressTraitment, RepGestionBase.Replication.RepEnvironment RepEnvironment, IDbConnection SqlConnection)
+		public ContexteReplicateur(ProgressTraitment ProgressTraitment, RepGestionBase.RepEnvironment RepEnvironment, IDbConnection SqlConnection)
 			: base(ProgressTraitment, new SqlDirectConnection(RepEnvironment.Daemon.SqlPool,SqlConnection), RepEnvironment.UserParams, RepEnvironment.UserRights)
 		{
 			this.RepEnvironment = RepEnvironment;

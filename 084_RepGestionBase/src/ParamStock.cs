@@ -64,7 +64,7 @@ namespace RepGestionBase
                 {
                     while (rdParam.Read())
                     {
-                        Options.Username = rdParam.GetString(0).StylePrenom();
+                        Options.Username = FormatString.StylePrenom(rdParam.GetString(0));
                     }
                     // SELECT utilisateur FROM profil WHERE no_profil = '{0}'
                 }

@@ -27,7 +27,7 @@ namespace RepGestionBase
 			// InvPreparationCtrl control, and usable only with the STK_INVP right.
 			return new PluginEntry[] 
 			{
-				new PluginCronTache(LoadPack.Translate("Préparation d'inventaire"),typeof(TacheCronPrepInv),"Inventaires.InvPreparationCtrl",new CSTRights[] { CSTRights.STK_INVP})
+				new PluginCronTache(LoadPack.Translate("Préparation d'inventaire"),typeof(TacheCronPrepInv),"Inventaires.InvPreparationCtrl",new CSTRights[] { CSTRights.Inventaire_write})
 			};
 		}
 
@@ -70,10 +70,10 @@ namespace RepGestionBase
 			Params.AddCategory(new ParamCategory("OptionsGeneralesClassif","OptionsGeneralesCat3",LoadPack.Translate("Catégorie n°3"),""));
 			Params.AddCategory(new ParamCategory("OptionsGeneralesClassif","OptionsGeneralesCat4",LoadPack.Translate("Catégorie n°4"),""));
 
-			Params.AddParam(new Param("OptionsGeneralesCat1","ParamsClassUseCat1", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
-			Params.AddParam(new Param("OptionsGeneralesCat2","ParamsClassUseCat2", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
-			Params.AddParam(new Param("OptionsGeneralesCat3","ParamsClassUseCat3", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
-			Params.AddParam(new Param("OptionsGeneralesCat4","ParamsClassUseCat4", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
+			Params.AddParam(new Param("OptionsGeneralesCat1","ParamsClassUseCat1", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
+			Params.AddParam(new Param("OptionsGeneralesCat2","ParamsClassUseCat2", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
+			Params.AddParam(new Param("OptionsGeneralesCat3","ParamsClassUseCat3", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
+			Params.AddParam(new Param("OptionsGeneralesCat4","ParamsClassUseCat4", LoadPack.Translate("Utiliser cette catégorie"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette catégorie")));
 
 			Params.AddParam(new Param("OptionsGeneralesCat1","ParamsClassNameCat1",LoadPack.Translate("Titre de la catégorie"), ParamType.Text, LoadPack.Translate("Catégorie n°1"), ParamLocation.CurrentBase, LoadPack.Translate("Définit une appellation pour la catégorie n°1")));
 			Params.AddParam(new Param("OptionsGeneralesCat2","ParamsClassNameCat2",LoadPack.Translate("Titre de la catégorie"), ParamType.Text, LoadPack.Translate("Catégorie n°2"), ParamLocation.CurrentBase, LoadPack.Translate("Définit une appellation pour la catégorie n°2")));
@@ -185,10 +185,10 @@ namespace RepGestionBase
 			Params.AddCategory(new ParamCategory("OptionsGeneralesDeclin","OptionsGeneralesCrit3",LoadPack.Translate("Déclinaison/Niveau n°3"),""));
 			Params.AddCategory(new ParamCategory("OptionsGeneralesDeclin","OptionsGeneralesCrit4",LoadPack.Translate("Déclinaison/Niveau n°4"),""));
 
-			Params.AddParam(new Param("OptionsGeneralesCrit1","ParamsClassUseNiv1", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
-			Params.AddParam(new Param("OptionsGeneralesCrit2","ParamsClassUseNiv2", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
-			Params.AddParam(new Param("OptionsGeneralesCrit3","ParamsClassUseNiv3", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
-			Params.AddParam(new Param("OptionsGeneralesCrit4","ParamsClassUseNiv4", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
+			Params.AddParam(new Param("OptionsGeneralesCrit1","ParamsClassUseNiv1", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
+			Params.AddParam(new Param("OptionsGeneralesCrit2","ParamsClassUseNiv2", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
+			Params.AddParam(new Param("OptionsGeneralesCrit3","ParamsClassUseNiv3", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
+			Params.AddParam(new Param("OptionsGeneralesCrit4","ParamsClassUseNiv4", LoadPack.Translate("Utiliser cette déclinaison"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser cette déclinaison")));
 
 			Params.AddParam(new Param("OptionsGeneralesCrit1","ParamsClassNameNiv1",LoadPack.Translate("Titre de la déclinaison"), ParamType.Text, LoadPack.Translate("Matière"), ParamLocation.CurrentBase, LoadPack.Translate("Définit une appellation pour la déclinaison n°1")));
 			Params.AddParam(new Param("OptionsGeneralesCrit2","ParamsClassNameNiv2",LoadPack.Translate("Titre de la déclinaison"), ParamType.Text, LoadPack.Translate("Couleur"), ParamLocation.CurrentBase, LoadPack.Translate("Définit une appellation pour la déclinaison n°2")));
@@ -210,10 +210,10 @@ namespace RepGestionBase
 			Params.AddParam(new Param("OptionsGeneralesSaisies","MonnaieDefaut", LoadPack.Translate("Monnaie"), ParamType.Monnaie, 16384.ToString(), ParamLocation.CurrentSite, LoadPack.Translate("Indiquez ici la monnaie par défaut utilisée dans les saisies")));
 			// Registered and stored, but not read in ApplyParams.
 			Params.AddParam(new Param("OptionsGeneralesSaisies","EtqClientDefaut", LoadPack.Translate("Etiquette client par défaut"), ParamType.EtiquetteClient, "", ParamLocation.CurrentSite, LoadPack.Translate("Indiquez ici l'étiquette à proposer par défaut lors d'une sortie d'étiquette client")));
-			Params.AddParam(new Param("OptionsGeneralesSaisies","TarificationDefautUse",LoadPack.Translate("Utiliser la tarification"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser la tarification")));
-			Params.AddParam(new Param("OptionsGeneralesSaisies","RFSUse", LoadPack.Translate("Utiliser les RFS"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser les RFS")));
-			Params.AddParam(new Param("OptionsGeneralesSaisies","LibCritereUse",LoadPack.Translate("Utiliser le libellé critère"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser le libellé critère")));
-			Params.AddParam(new Param("OptionsGeneralesSaisies","LibModeleUse", LoadPack.Translate("Utiliser le libellé modèle"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utilisé, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser le libellé modèle")));
+			Params.AddParam(new Param("OptionsGeneralesSaisies","TarificationDefautUse",LoadPack.Translate("Utiliser la tarification"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser la tarification")));
+			Params.AddParam(new Param("OptionsGeneralesSaisies","RFSUse", LoadPack.Translate("Utiliser les RFS"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser les RFS")));
+			Params.AddParam(new Param("OptionsGeneralesSaisies","LibCritereUse",LoadPack.Translate("Utiliser le libellé critère"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser le libellé critère")));
+			Params.AddParam(new Param("OptionsGeneralesSaisies","LibModeleUse", LoadPack.Translate("Utiliser le libellé modèle"), ParamType.Enum, PreParamsComportement.TypeUtilisation.Utiliser, ParamLocation.CurrentBase, LoadPack.Translate("Précise au logiciel que vous souhaitez utiliser le libellé modèle")));
 			Params.AddParam(new Param("OptionsGeneralesSaisies","EvenementClient1",LoadPack.Translate("Evènement client 1"), ParamType.Text, LoadPack.Translate("Evènement 1"), ParamLocation.CurrentBase, LoadPack.Translate("Définit un intitulé pour le premier évènement client")));
 			Params.AddParam(new Param("OptionsGeneralesSaisies","EvenementClient2",LoadPack.Translate("Evènement client 2"), ParamType.Text, LoadPack.Translate("Evènement 2"), ParamLocation.CurrentBase, LoadPack.Translate("Définit un intitulé pour le deuxième évènement client")));
 			Params.AddParam(new Param("OptionsGeneralesSaisies","MarqFournAssocies", LoadPack.Translate("Création fournisseur et marque associés"), ParamType.Bool, false, ParamLocation.CurrentBase, LoadPack.Translate("Crée automatiquement le fournisseur et sa marque associée et vice-versa")));
@@ -329,11 +329,11 @@ namespace RepGestionBase
 			#region Options sur les Listes
 			// Registered under OptionsListes, which this method does not create; ApplyParams reads
 			// these keys.
-			Params.AddParam(new Param("OptionsListes", "TypeModele", LoadPack.Translate("Type d'affichage des modèles"), ParamType.Enum, TypeModele.CodeLibelle, ParamLocation.CurrentProfil, LoadPack.Translate("Type d'affichage des modèles dans les listes adaptées")));
-			Params.AddParam(new Param("OptionsListes", "TypeMagasin", LoadPack.Translate("Type d'affichage des magasins"), ParamType.Enum, TypeMagasin.Code, ParamLocation.CurrentProfil, LoadPack.Translate("Type d'affichage des magasins dans les listes")));
+			Params.AddParam(new Param("OptionsListes", "TypeModele", LoadPack.Translate("Type d'affichage des modèles"), ParamType.Enum, TypeModele.ModeleLibModele, ParamLocation.CurrentProfil, LoadPack.Translate("Type d'affichage des modèles dans les listes adaptées")));
+			Params.AddParam(new Param("OptionsListes", "TypeMagasin", LoadPack.Translate("Type d'affichage des magasins"), ParamType.Enum, TypeMagasin.CodeMag, ParamLocation.CurrentProfil, LoadPack.Translate("Type d'affichage des magasins dans les listes")));
 			Params.AddParam(new Param("OptionsListes", "TypeVendeur", LoadPack.Translate("Type d'affichage des vendeurs"), ParamType.Enum, TypeVendeur.Code, ParamLocation.CurrentProfil, LoadPack.Translate("Type d'affichage des vendeurs dans les listes")));
-			Params.AddParam(new Param("OptionsListes", "ParamsPhoneDefaut",LoadPack.Translate("Type d'affichage des numéros de téléphone"), ParamType.Enum, TypePhone.Standard, ParamLocation.CurrentSite, LoadPack.Translate("Définit le type d'affichage des numéros de téléphone et fax")));
-			Params.AddParam(new Param("OptionsListes","TypeJdS",LoadPack.Translate("Format d'affichage des jours de la semaine"), ParamType.Enum, TypeJourSemaine.Abrege, ParamLocation.CurrentProfil, LoadPack.Translate("Format d'affichage des jours de la semaine")));
+			Params.AddParam(new Param("OptionsListes", "ParamsPhoneDefaut",LoadPack.Translate("Type d'affichage des numéros de téléphone"), ParamType.Enum, TypePhone.Francais, ParamLocation.CurrentSite, LoadPack.Translate("Définit le type d'affichage des numéros de téléphone et fax")));
+			Params.AddParam(new Param("OptionsListes","TypeJdS",LoadPack.Translate("Format d'affichage des jours de la semaine"), ParamType.Enum, TypeJourSemaine.Court, ParamLocation.CurrentProfil, LoadPack.Translate("Format d'affichage des jours de la semaine")));
 			
 			#endregion
 	
@@ -343,7 +343,7 @@ namespace RepGestionBase
 			// ParamsMajVenteAuto and ParamsMajNegatif are registered but not read in ApplyParams.
 			Params.AddParam(new Param("OptionsMAJ", "ParamsMajVenteAuto", LoadPack.Translate("Vente en temps réel"), ParamType.Bool, true, ParamLocation.CurrentSite,LoadPack.Translate("Détermine si les ventes seront mises à jour en temps réel")));
 			Params.AddParam(new Param("OptionsMAJ", "ParamsMajNegatif", LoadPack.Translate("Stock négatif autorisé"), ParamType.Bool, false, ParamLocation.CurrentBase, LoadPack.Translate("Détermine si les stocks négatifs sont autorisés lors des mises à jour")));
-			Params.AddParam(new Param("OptionsMAJ", "ParamsMajClient", LoadPack.Translate("Type de mise à jour client"), ParamType.Enum, PreParamsComportement.TypeAMajClient.MAJAutomatique, ParamLocation.CurrentSite, LoadPack.Translate("Définit le type de mise à jour client")));
+			Params.AddParam(new Param("OptionsMAJ", "ParamsMajClient", LoadPack.Translate("Type de mise à jour client"), ParamType.Enum, PreParamsComportement.TypeAMajClient.Full, ParamLocation.CurrentSite, LoadPack.Translate("Définit le type de mise à jour client")));
 			
 			#endregion
 			
@@ -353,7 +353,7 @@ namespace RepGestionBase
 			Params.AddCategory(new ParamCategory("GestionBon","ParamsChequecadeau", 0,LoadPack.Translate("Gestion des chèques cadeaux"),""));
 			// Voucher settings are registered per store, and ApplyParams reads none of them.
 			Params.AddParam(new Param("ParamsChequecadeau","ParamsChequecadeauJour", LoadPack.Translate("Nombre de jours de validité"), ParamType.Integer, 30, ParamLocation.CurrentSite, LoadPack.Translate("Nombre de jours de validité")));
-			Params.AddParam(new Param("ParamsChequecadeau","ParamsChequecadeauSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.BonPreImprime, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
+			Params.AddParam(new Param("ParamsChequecadeau","ParamsChequecadeauSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.Chéque, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
 			// The ticket start and end texts use the same parameter type as the barcode script
 			// parameters.
 			Params.AddParam(new Param("ParamsChequecadeau","ParamsChequecadeauTextdebut", LoadPack.Translate("Message du début du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant au début du ticket")));
@@ -362,28 +362,28 @@ namespace RepGestionBase
 
 			Params.AddCategory(new ParamCategory("GestionBon","ParamsArrhes", 0,LoadPack.Translate("Gestion des arrhes"),""));
 			Params.AddParam(new Param("ParamsArrhes","ParamsArrhesJour", LoadPack.Translate("Nombre de jours de validité"), ParamType.Integer, 30, ParamLocation.CurrentSite, LoadPack.Translate("Nombre de jours de validité")));
-			Params.AddParam(new Param("ParamsArrhes","ParamsArrhesSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.BonPreImprime, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
+			Params.AddParam(new Param("ParamsArrhes","ParamsArrhesSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.Chéque, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
 			Params.AddParam(new Param("ParamsArrhes","ParamsArrhesTextdebut", LoadPack.Translate("Message du début du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant au début du ticket")));
 			Params.AddParam(new Param("ParamsArrhes","ParamsArrhesTextFin", LoadPack.Translate("Message de la fin du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant à la fin du ticket")));
 			Params.AddParam(new Param("ParamsArrhes","ParamsArrhesTitre", LoadPack.Translate("Titre du bon"), ParamType.Text, "", ParamLocation.CurrentSite, LoadPack.Translate("Nom du bon")));
 
 			Params.AddCategory(new ParamCategory("GestionBon","ParamsAcomptes", 0,LoadPack.Translate("Gestion des acomptes"),""));
 			Params.AddParam(new Param("ParamsAcomptes","ParamsAcomptesJour", LoadPack.Translate("Nombre de jours de validité"), ParamType.Integer, 30, ParamLocation.CurrentSite, LoadPack.Translate("Nombre de jours de validité")));
-			Params.AddParam(new Param("ParamsAcomptes","ParamsAcomptesSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.BonPreImprime, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
+			Params.AddParam(new Param("ParamsAcomptes","ParamsAcomptesSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.Chéque, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
 			Params.AddParam(new Param("ParamsAcomptes","ParamsAcomptesTextdebut", LoadPack.Translate("Message du début du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant au début du ticket")));
 			Params.AddParam(new Param("ParamsAcomptes","ParamsAcomptesTextFin", LoadPack.Translate("Message de la fin du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant à la fin du ticket")));
 			Params.AddParam(new Param("ParamsAcomptes","ParamsAcomptesTitre", LoadPack.Translate("Titre du bon"), ParamType.Text, "", ParamLocation.CurrentSite, LoadPack.Translate("Nom du bon")));
 
 			Params.AddCategory(new ParamCategory("GestionBon","ParamsBonscadeaux", 0,LoadPack.Translate("Gestion des bons cadeaux"),""));
 			Params.AddParam(new Param("ParamsBonscadeaux","ParamsBonscadeauxJour", LoadPack.Translate("Nombre de jours de validité"), ParamType.Integer, 30, ParamLocation.CurrentSite, LoadPack.Translate("Nombre de jours de validité")));
-			Params.AddParam(new Param("ParamsBonscadeaux","ParamsBonscadeauxSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.BonPreImprime, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
+			Params.AddParam(new Param("ParamsBonscadeaux","ParamsBonscadeauxSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.Chéque, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
 			Params.AddParam(new Param("ParamsBonscadeaux","ParamsBonscadeauxTextdebut", LoadPack.Translate("Message du début du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant au début du ticket")));
 			Params.AddParam(new Param("ParamsBonscadeaux","ParamsBonscadeauxTextFin", LoadPack.Translate("Message de la fin du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant à la fin du ticket")));
 			Params.AddParam(new Param("ParamsBonscadeaux","ParamsBonscadeauxTitre", LoadPack.Translate("Titre du bon"), ParamType.Text, "", ParamLocation.CurrentSite, LoadPack.Translate("Nom du bon")));
 
 			Params.AddCategory(new ParamCategory("GestionBon","ParamsAvoirs", 0,LoadPack.Translate("Gestion des avoirs"),""));
 			Params.AddParam(new Param("ParamsAvoirs","ParamsAvoirsJour", LoadPack.Translate("Nombre de jours de validité"), ParamType.Integer, 30, ParamLocation.CurrentSite, LoadPack.Translate("Nombre de jours de validité")));
-			Params.AddParam(new Param("ParamsAvoirs","ParamsAvoirsSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.BonPreImprime, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
+			Params.AddParam(new Param("ParamsAvoirs","ParamsAvoirsSupport", LoadPack.Translate("Support d'impression"), ParamType.Enum, OptionsBon.TSupport.Chéque, ParamLocation.CurrentSite, LoadPack.Translate("Support d'impression du bon")));
 			Params.AddParam(new Param("ParamsAvoirs","ParamsAvoirsTextdebut", LoadPack.Translate("Message du début du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant au début du ticket")));
 			Params.AddParam(new Param("ParamsAvoirs","ParamsAvoirsTextFin", LoadPack.Translate("Message de la fin du ticket"), ParamType.Memo, "", ParamLocation.CurrentSite, LoadPack.Translate("Texte figurant à la fin du ticket")));
 			Params.AddParam(new Param("ParamsAvoirs","ParamsAvoirsTitre", LoadPack.Translate("Titre du bon"), ParamType.Text, "", ParamLocation.CurrentSite, LoadPack.Translate("Nom du bon")));

@@ -54,7 +54,7 @@ namespace RepGestionBase
 				{
 					if (RepDistantError.BaseError)
 					{
-						if (RepDistantError.BaseTypeError != StringSQL.SqlCommonError.OK)
+						if (RepDistantError.BaseTypeError != StringSQL.SqlCommonError.NotSpecified)
 						{
 							return RepDistantError.BaseStringError;
 						}

@@ -6,7 +6,6 @@ using LoadResources;
 using logger;
 
 using TemplateObjet;
-using TemplateObjet.ProgressCtrl;
 using TemplateObjet.ParamsControl;
 
 using VReport;
@@ -15,15 +14,11 @@ using RepClient;
 
 using RepCommon;
 using RepCommon.Constantes;
-using RepCommon.Protocoles;
-using RepCommon.Generics;
 using RepCommon.Utilitaires;
 
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionBase.Replication.Utilities;
-using RepGestionBase.Replication.Converters;
-using RepGestionBase.Replication.RepProtocoles;
 
 using RepGestionSQL;
 
@@ -135,7 +130,7 @@ namespace RepGestionBase
     /// <param name="Priority"></param>
     /// <param name="OpWay"></param>
     /// <param name="IdSlot"></param>
-    public abstract void SignalNewOperations(RepPriorities Priority, RepGestionBase.Replication.RepJob.OperationWay OpWay, int IdSlot);
+    public abstract void SignalNewOperations(RepPriorities Priority, RepGestionBase.Replication.RepJob.OperationWay OpWay, int IdSlot = -1);
 
     /// <summary>
     /// Réactualise les statistiques de la queue des opérations
@@ -804,7 +799,7 @@ namespace RepGestionBase
 
           // Counts every queued operation and, separately, those whose flag has the CopyFailed bit
           // set; COALESCE yields 0 instead of NULL on an empty table.
-          Reader = new SQLDirectReader(SqlConnection, "SELECT COUNT(*), COALESCE(SUM(CASE WHEN (flag&" + Convert.ToInt32(OperationFlag.CopyFailed).ToString() + ") <> 0 THEN 1 ELSE 0 END), 0) FROM operations");
+          Reader = new SQLDirectReader(SqlConnection, "SELECT COUNT(*), COALESCE(SUM(CASE WHEN (flag&" + Convert.ToInt32(OperationFlag.Erreur).ToString() + ") <> 0 THEN 1 ELSE 0 END), 0) FROM operations");
 
           Reader.DatasTraitment += delegate(SQLDirectReader Source, SQLReaderResult SqlDataResult)
           {

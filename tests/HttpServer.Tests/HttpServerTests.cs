@@ -68,6 +68,8 @@ namespace HttpServer.Tests
 
         public HttpServerTests()
         {
+            // Responses of one test may still hold their connection: no wait for a free one.
+            ServicePointManager.DefaultConnectionLimit = 64;
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             _Port = ((IPEndPoint)l.LocalEndpoint).Port;

@@ -6,11 +6,9 @@ using Npgsql;
 using LoadResources;
 
 using TemplateObjet.API;
-using TemplateObjet.DesignControl;
 using TemplateObjet.ParamsControl;
 
 using JaldaNex;
-using Networklayer;
 using RepCommon;
 using RepGestionBase.Utilitaire;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using RepGestionBase._internal;
 using System.Collections.Generic;
 
 namespace RepGestionBase.Replication

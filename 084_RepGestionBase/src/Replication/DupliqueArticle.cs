@@ -4,7 +4,6 @@ using System.Text;
 using System.Data;
 using RepGestionBase.Utilitaire;
 using RepCommon;
-using RepCommon.Utilitaire;
 using RepGestionBase;
 
 namespace RepGestionBase.Replication
@@ -47,7 +46,7 @@ namespace RepGestionBase.Replication
 
             NoReturn NoRet = new NoReturn(this, _Table);
 
-            if (this.TypeInstruction == TypeInstruction.Update)
+            if (this.TypeInstruction == TypeInstruction.Replicateur)
             {
                 // The key is renumbered only for updates; an insert keeps its incoming numbers.
                 _ChangeNumeroKey();
@@ -58,7 +57,7 @@ namespace RepGestionBase.Replication
             bool BPrixModele = false;
             string No_CritMod = _Fields.ValeurChamp("no_critmod");            
 
-            if (TypeInstruction == TypeInstruction.Insert)
+            if (TypeInstruction == TypeInstruction.Replicateur)
             {
                 #region Option duplication code articles
                 // Nothing is duplicated unless one of the two generation options is on;
@@ -192,7 +191,7 @@ namespace RepGestionBase.Replication
                     I._WriteSql(Operation, Version, NoReturns);
                 }
             }
-            TypeInstruction = TypeInstruction.Update;
+            TypeInstruction = TypeInstruction.Replicateur;
             // The return entry is added after the children, so their numbers are recorded first.
             NoReturns.Add(NoRet);
         }

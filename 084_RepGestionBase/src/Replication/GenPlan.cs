@@ -57,12 +57,12 @@ namespace RepGestionBase.Replication
         /// </summary>
         protected internal override void _WriteSql(Operation Operation, double Version, Replication.NoReturns NoReturns)
         {
-            if (TypeInstruction == TypeInstruction.Enregistrement && Operation._Environment.UserParams.Comportement.PlanAchatTempReel)
+            if (TypeInstruction == TypeInstruction.Replicateur && Operation._Environment.UserParams.Comportement.PlanAchatTempReel)
             {
                 if (!Operation._DicOperation.ContainsKey(RepCommon.TagOperation.PlanAchat)) Operation._DicOperation.Add(RepCommon.TagOperation.PlanAchat, new Instructions());
                 Operation._DicOperation[RepCommon.TagOperation.PlanAchat].Add(new InstPlantAchat(this.Fields, _NTailles, _TMvt));
             }
-            TypeInstruction = TypeInstruction.Ecriture;
+            TypeInstruction = TypeInstruction.Replicateur;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace RepGestionBase.Replication
 
 			base._WriteSql(Operation, Version, NoReturns);
 
-			if (typeInstruction == TypeInstruction.InsertLink)
+			if (typeInstruction == TypeInstruction.Replicateur)
 			{
 				string no_carte = this.Fields.ValeurChamp("No_Carte");
 				string no_code = this.Fields.ValeurChamp("No_Code");

@@ -41,7 +41,7 @@ namespace RepGestionBase.Replication
 
 			NoReturn nor = new NoReturn(this, this.Table);
 			// Already executed here: hand to the replicator instead of computing ids again.
-			if (this.TypeInstruction == RepCommon.TypeInstruction.Execution)
+			if (this.TypeInstruction == RepCommon.TypeInstruction.Replicateur)
 			{
 				WriteSqlReplicateur();
 			}
@@ -118,7 +118,7 @@ namespace RepGestionBase.Replication
 				
 				this._Execute();
 			}
-			this.TypeInstruction = TypeInstruction.Execution;
+			this.TypeInstruction = TypeInstruction.Replicateur;
 			NoReturns.Add(nor);
 		}
 		#endregion

@@ -11,7 +11,7 @@ namespace RepGestionBase.Replication
 
 	using RepClient;
 	using RepCommon;
-	using RepEnvironment = RepGestionSQL.Replication.RepEnvironment;
+	using RepEnvironment = RepGestionBase.RepEnvironment;
 	
 
 
@@ -197,7 +197,7 @@ namespace RepGestionBase.Replication
 
 			#region Gère les DicMagic ...
 
-			if (TypeInstruction == TypeInstruction.Creation)
+			if (TypeInstruction == TypeInstruction.Replicateur)
 			{	// Rechercher tous les magic possible...
 				List<Field> LstFields = new List<Field>();
 
@@ -263,7 +263,7 @@ namespace RepGestionBase.Replication
 
 				// On ne gère pas de reversion dans ces conditions..
 				// En effet, les mappages des no internes est réelle..
-				if (TypeInstruction != TypeInstruction.EnModif && _Operation._Environment.Daemon.IsTLR && this.MAJUpdate)
+				if (TypeInstruction != TypeInstruction.Replicateur && _Operation._Environment.Daemon.IsTLR && this.MAJUpdate)
 					// Rajouter instruction dans la suite pour les envois ...
 				{
 					Fields LstFields = new Fields();
@@ -278,7 +278,7 @@ namespace RepGestionBase.Replication
 				}
 
 				// L'ordre n'a plus d'importance ici...
-				TypeInstruction = RepCommon.TypeInstruction.EnModif;
+				TypeInstruction = RepCommon.TypeInstruction.Replicateur;
 				NoReturns.Add(NoReturn);
 			}
 		}

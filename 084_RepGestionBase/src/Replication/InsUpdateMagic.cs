@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 
 using logger;
 using RepCommon;
-using RepGestionBase.Replication.Interfaces;
 using RepGestionSQL;
 using TemplateObjet;
 
@@ -52,7 +51,7 @@ namespace RepGestionBase.Replication
         }
         public override bool CompareTo(Instruction Instr)
         {
-            return StaticCompareTo(this, Instr) == 0;
+            return AutoObject.StaticCompareTo(this, Instr) == 0;
         }
         protected internal override string _SqlQuery()
         {
@@ -100,7 +99,7 @@ namespace RepGestionBase.Replication
 
             NoReturn Return = new NoReturn(this, _Table);
 
-            if (TypeInstruction == TypeInstruction.Traitement)
+            if (TypeInstruction == TypeInstruction.Replicateur)
             {
                 Fields.Add(new Field(ChampInterne(), _Numero));
 
@@ -204,7 +203,7 @@ namespace RepGestionBase.Replication
                 _Execute();
             }
 
-            TypeInstruction = TypeInstruction.Traitement;
+            TypeInstruction = TypeInstruction.Replicateur;
 
             NoReturns.Add(Return);
         }
@@ -220,7 +219,7 @@ namespace RepGestionBase.Replication
         }
         public void SetReplicateurInstruction()
         {
-            TypeInstruction = TypeInstruction.Traitement;
+            TypeInstruction = TypeInstruction.Replicateur;
         }
         public Instruction GetInstruction()
         {

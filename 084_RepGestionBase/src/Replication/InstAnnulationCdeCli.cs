@@ -103,14 +103,14 @@ namespace RepGestionBase.Replication
 						throw new UEG_Exception(16777285, new object[] { expression });
 				}
 
-				if (TypeInstruction == TypeInstruction.Update && _Operation._Environment.Daemon.IsTLR && MAJUpdate)//Envoie dans la base principal
+				if (TypeInstruction == TypeInstruction.Replicateur && _Operation._Environment.Daemon.IsTLR && MAJUpdate)//Envoie dans la base principal
 				{
 					InstAnnulationCdeCli instAMVTotalArt = new InstAnnulationCdeCli(_No_Ligne);
 					AddUpdate(instAMVTotalArt);
 				}
 
 				//Ajoute aux valeurs de retour.
-				TypeInstruction = TypeInstruction.Update;
+				TypeInstruction = TypeInstruction.Replicateur;
 				NoReturns.Add(NoReturn);
 			}
 			catch (Exception ex)
@@ -133,7 +133,7 @@ namespace RepGestionBase.Replication
 
 		public void SetReplicateurInstruction()
 		{
-			TypeInstruction = TypeInstruction.Update;
+			TypeInstruction = TypeInstruction.Replicateur;
 		}
 
 		public Instruction GetInstruction()

@@ -102,7 +102,7 @@ namespace RepGestionBase.Replication
 			//Magic à remplacer
 			MagicField NoArticleMagic = null;
 
-			if (TypeInstruction == TypeInstruction.update)
+			if (TypeInstruction == TypeInstruction.Replicateur)
 			{
 				_ChangeNumeroKey();
 			}
@@ -143,7 +143,7 @@ namespace RepGestionBase.Replication
 			string No_CritMod = _Fields.ValeurChamp("no_critmod");
 			string No_LibTaille = _Fields.ValeurChamp("no_libtaille");
 
-			if (this.TypeInstruction == TypeInstruction.insert)
+			if (this.TypeInstruction == TypeInstruction.Replicateur)
 			{
 				//Vérification d'articles donc la création n'est pas demandée ...
 				if (!_Operation._EspaceOperation._DicCritmod.ContainsKey(No_CritMod))
@@ -152,7 +152,7 @@ namespace RepGestionBase.Replication
 
 					_Operation._EspaceOperation._DicCritmod.Add(No_CritMod, true);
 
-					string CommandStr = string.Format(@"SELECT DISTINCT cc.no_libtaille FROM critcode AS cc LEFT JOIN code AS c ON(cc.no_code = c.no_code) WHERE cc.no_critmod = '{1}' AND c.type = {0}", (int)TTypeDeCode.Code, _EscapeSql(No_CritMod));
+					string CommandStr = string.Format(@"SELECT DISTINCT cc.no_libtaille FROM critcode AS cc LEFT JOIN code AS c ON(cc.no_code = c.no_code) WHERE cc.no_critmod = '{1}' AND c.type = {0}", (int)TTypeDeCode.Ean13, _EscapeSql(No_CritMod));
 					IDbCommand command = _Operation._SqlConnection.CreateCommand();
 					command.CommandText = CommandStr;
 					IDataReader reader = null;
@@ -222,13 +222,13 @@ namespace RepGestionBase.Replication
 					Fields field1 = new Fields();
 					field1.Add(new Field("code", ""));
 					field1.Add(new Field("no_code", ""));
-					field1.Add(new Field("type", (int)TTypeDeCode.Code));
+					field1.Add(new Field("type", (int)TTypeDeCode.Ean13));
 					InstructionInsert instCode = new InstructionInsert("code", field1);
 
 					//On met le code autogénéré
 					instCode.AutoCalCuls.AddRange(
 						new AutoCalCul[]{
-							new AutoCodeBarres("00<id>______<key>", TTypeDeCode.Code,TTypeDeCode.CodeBarres)
+							new AutoCodeBarres("00<id>______<key>", TTypeDeCode.Ean13,TTypeDeCode.CodeBarres)
 						});
 
 					Fields field2 = new Fields();
@@ -263,7 +263,7 @@ namespace RepGestionBase.Replication
 
 						instCodeBarres.AutoCalCuls.AddRange(
 							new AutoCalCul[]{
-							new AutoCodeBarres(Operation._Environment.UserParams.Comportement.MaskGencod,TTypeDeCode.CodeBarres,TTypeDeCode.Code)
+							new AutoCodeBarres(Operation._Environment.UserParams.Comportement.MaskGencod,TTypeDeCode.CodeBarres,TTypeDeCode.Ean13)
 							});
 
 						Fields field2 = new Fields();
@@ -296,7 +296,7 @@ namespace RepGestionBase.Replication
 									if (Generation.FiltreALaTaille || !_Operation._EspaceOperation._DicCountTailleScriptGencodTaille.ContainsKey(Generation.Filtre))
 									{
 										bool ValiderFiltreTaille = false;
-										SQLDirectReader sqlDR = new SQLDirectReader(_Operation._SqlConnection, TypeQuery.ScalarMultiLignes, string.Format(Generation.Filtre, _EscapeSql(No_CritMod), _EscapeSql(No_LibTaille)));
+										SQLDirectReader sqlDR = new SQLDirectReader(_Operation._SqlConnection, TypeQuery.Scalar, string.Format(Generation.Filtre, _EscapeSql(No_CritMod), _EscapeSql(No_LibTaille)));
 										sqlDR.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 										{
 											ValiderFiltreTaille = (bool)SqlDataResult.ScalarResult;
@@ -324,7 +324,7 @@ namespace RepGestionBase.Replication
 								string MaskGen = Generation.MaskGencod.ToLower().Replace("<key>", "_").Replace("<id>", "____");
 
 								string CommandStrFiltreArt = string.Format(@"SELECT count(*) = 1 FROM code AS c LEFT JOIN critcode AS cc ON(cc.no_code = c.no_code) WHERE cc.no_critmod = '{0}' AND cc.no_libtaille = '{1}' AND c.type = 1 AND trim(both ' ' from code) like '{2}'", _EscapeSql(No_CritMod), _EscapeSql(No_LibTaille), _EscapeSql(MaskGen));
-								SQLDirectReader sqlDRFiltreArt = new SQLDirectReader(_Operation._SqlConnection, TypeQuery.ScalarMultiLignes, CommandStrFiltreArt);
+								SQLDirectReader sqlDRFiltreArt = new SQLDirectReader(_Operation._SqlConnection, TypeQuery.Scalar, CommandStrFiltreArt);
 								sqlDRFiltreArt.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 								{
 									ValiderFiltreArt = (bool)SqlDataResult.ScalarResult;
@@ -343,7 +343,7 @@ namespace RepGestionBase.Replication
 									//On met le code autogénéré
 									instCodeBarres.AutoCalCuls.AddRange(
 										new AutoCalCul[]{
-								new AutoCodeBarres(Generation.MaskGencod,TTypeDeCode.CodeBarres,TTypeDeCode.Code)
+								new AutoCodeBarres(Generation.MaskGencod,TTypeDeCode.CodeBarres,TTypeDeCode.Ean13)
 							});
 
 									Fields field2 = new Fields();
@@ -400,7 +400,7 @@ namespace RepGestionBase.Replication
 			bool ArticleIsInsert = false;
 			if (!Operation._EspaceOperation._DicExistArt.ContainsKey(ChampStrArticle))
 			{
-				if (TypeInstruction == TypeInstruction.update)
+				if (TypeInstruction == TypeInstruction.Replicateur)
 				{
 					//En mode update mais il n'existe pas je mets directement le good no_interne.
 					NoInterneLien.No_Interne = Convert.ToInt64(_Fields.ValeurChamp(_ChampInterne));
@@ -424,7 +424,7 @@ namespace RepGestionBase.Replication
 			}
 			else
 			{
-				if (TypeInstruction == TypeInstruction.update)
+				if (TypeInstruction == TypeInstruction.Replicateur)
 				{
 					string No_InterneCourant = _Fields.ValeurChamp(_ChampInterne);
 					if (_Operation._EspaceOperation._DicExistArt[ChampStrArticle] != No_InterneCourant)
@@ -460,7 +460,7 @@ namespace RepGestionBase.Replication
 				}
 			}
 
-			this.TypeInstruction = TypeInstruction.update;
+			this.TypeInstruction = TypeInstruction.Replicateur;
 			NoReturns.Add(NoInterneLien);
 		}
 		#endregion

@@ -97,7 +97,7 @@ namespace RepGestionBase.Replication
 
             _Execute();
 
-            TypeInstruction = RepCommon.TypeInstruction.TypeTLR;
+            TypeInstruction = RepCommon.TypeInstruction.Replicateur;
             // passage des sous-instructions
             if (Instructions.Count > 0)
             {

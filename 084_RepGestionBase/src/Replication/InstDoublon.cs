@@ -132,7 +132,7 @@ namespace RepGestionBase.Replication
                 }
             }
 
-            TypeInstruction = TypeInstruction.Ecriture;
+            TypeInstruction = TypeInstruction.Replicateur;
             NoReturns.Add(NoReturn);
         }
 
@@ -142,7 +142,7 @@ namespace RepGestionBase.Replication
         /// </summary>
         private void _LienCritCode()
         {
-            if (TypeInstruction == TypeInstruction.Enregistrement && _Instructions.Count == 0)
+            if (TypeInstruction == TypeInstruction.Replicateur && _Instructions.Count == 0)
             {
                 Fields Fields = new Fields();
 
@@ -196,7 +196,7 @@ namespace RepGestionBase.Replication
         {
             NoReturn NoReturn = new NoReturn(this, Table);
 
-            if (TypeInstruction == TypeInstruction.Ecriture)
+            if (TypeInstruction == TypeInstruction.Replicateur)
             {
                 _ChangeNumeroKey();
                 _Execute();
@@ -216,7 +216,7 @@ namespace RepGestionBase.Replication
                     AddUpdate(InstUpdate);
                 }
             }
-            else				//TypeInstruction.Enregistrement
+            else				//TypeInstruction.Replicateur
             {
                 foreach (AutoCalCul AutoCalCul in _AutoCalCuls)
                 {
@@ -233,7 +233,7 @@ namespace RepGestionBase.Replication
                 _Execute();
             }
 
-            TypeInstruction = TypeInstruction.Ecriture;
+            TypeInstruction = TypeInstruction.Replicateur;
 
             #region AddInstructions
             // Insertion des sous-instructions dans la liste des instructions 

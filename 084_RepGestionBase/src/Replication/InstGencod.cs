@@ -120,7 +120,7 @@ namespace RepGestionBase.Replication
                 string Select = string.Format(
                       "SELECT cc.no_critmod, cc.no_libtaille, c.no_code FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE c.code = '{0}' AND c.type = '{1}'"
                     , _SqlQuote(Code)
-                    , (int)TTypeDeCode.TYPE_PRIMAIRE);
+                    , (int)TTypeDeCode.Ean13);
 
                 // Each row holds one code with its critcode link; a LEFT JOIN gives null link
                 // columns when the code has no critcode row.
@@ -237,7 +237,7 @@ namespace RepGestionBase.Replication
                 {
                     _LienCritCode();
                     this.AutoCalCuls.AddRange(new AutoCalCul[]{
-                       new AutoCodeBarres("20<id>______<key>", new TTypeDeCode[] { TTypeDeCode.TYPE_PRIMAIRE, default(TTypeDeCode) })});
+                       new AutoCodeBarres("20<id>______<key>", new TTypeDeCode[] { TTypeDeCode.Ean13, default(TTypeDeCode) })});
                     base._WriteSql(Operation, Version, NoReturns);
                 }
                 else
@@ -251,13 +251,13 @@ namespace RepGestionBase.Replication
             }
             // Every path ends as an Update, so writing the instruction again does not insert it a
             // second time.
-            TypeInstruction = TypeInstruction.Update;
+            TypeInstruction = TypeInstruction.Replicateur;
         }
         private void _LienCritCode()
         {
             // The link is added only for a real insert that has no nested instruction, so an
             // existing critcode link is never added twice.
-            if (this.TypeInstruction == TypeInstruction.Insert &&
+            if (this.TypeInstruction == TypeInstruction.Replicateur &&
                 _Instructions.Count == 0)
             {
                 Fields F = new Fields();

@@ -76,12 +76,12 @@ namespace RepGestionBase.Replication
 					string date = StringSQL.FormatSQLDate(DateTime.Now.ToUniversalTime());
 
 					requete = _Operation._SqlConnection.CreateCommand();
-					requete.CommandText = "INSERT INTO rep_sync (no_rep_replicateur, date_request, date_modif, state, no_rep_sync) VALUES ('" + (no_rep ?? "").Replace("'", "''") + "', '" + date + "', '" + date + "', '" + System.Convert.ToString((int)RepSyncStates.Wanted) + "', '" + CalNoInterne() + "')";
+					requete.CommandText = "INSERT INTO rep_sync (no_rep_replicateur, date_request, date_modif, state, no_rep_sync) VALUES ('" + (no_rep ?? "").Replace("'", "''") + "', '" + date + "', '" + date + "', '" + System.Convert.ToString((int)RepSyncStates.Waiting) + "', '" + CalNoInterne() + "')";
 					requete.ExecuteNonQuery();
 				}
 			}
 
-			TypeInstruction = RepCommon.TypeInstruction.InsertLink;
+			TypeInstruction = RepCommon.TypeInstruction.Replicateur;
 
 			NoReturns.Add(noReturn);
 		}

@@ -112,7 +112,7 @@ namespace RepGestionBase.Replication
 
 			// The type changes even when nothing was inserted, and subclasses read it before this
 			// call.
-			TypeInstruction = TypeInstruction.InsertLink;
+			TypeInstruction = TypeInstruction.Replicateur;
 
 			if (Instructions.Count != 0)
 			{

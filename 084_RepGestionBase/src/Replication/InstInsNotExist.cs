@@ -65,7 +65,7 @@ namespace RepGestionBase.Replication
 			_InitEnvironement(Operation);
 
 			NoReturn NoInterneLien = new NoReturn(this, _Table);
-			if (TypeInstruction == TypeInstruction.update)
+			if (TypeInstruction == TypeInstruction.Replicateur)
 			{
 				_ChangeNumeroKey();
 
@@ -124,7 +124,7 @@ namespace RepGestionBase.Replication
 				}
 			}
 
-			this.TypeInstruction = TypeInstruction.update;
+			this.TypeInstruction = TypeInstruction.Replicateur;
 			if (this.Instructions.Count != 0)
 			{
 

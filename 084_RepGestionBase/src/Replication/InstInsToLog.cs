@@ -216,7 +216,7 @@ namespace RepGestionBase.Replication
 						iInsertLigne._WriteSql(Operation, Version, NoReturns);
 					}
 				}
-				TypeInstruction = TypeInstruction.Execution;
+				TypeInstruction = TypeInstruction.Replicateur;
 			}
 			finally
 			{

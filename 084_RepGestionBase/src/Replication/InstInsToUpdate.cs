@@ -35,7 +35,7 @@ namespace RepGestionBase.Replication
         {
             _InitEnvironement(Operation);
             NoReturn noreturn = new NoReturn(this, _Table);
-            if (TypeInstruction == RepCommon.TypeInstruction.AjoutOuModif)
+            if (TypeInstruction == RepCommon.TypeInstruction.Replicateur)
             {
                 // In add-or-modify mode the incoming internal number is kept instead of being
                 // recalculated. It must parse as Int64, or Convert throws.
@@ -96,7 +96,7 @@ namespace RepGestionBase.Replication
             }
             // After the first write the mode is forced to add-or-modify, so child instructions and
             // any rerun keep incoming numbers.
-            TypeInstruction = RepCommon.TypeInstruction.AjoutOuModif;
+            TypeInstruction = RepCommon.TypeInstruction.Replicateur;
             if (Instructions.Count != 0)
                 foreach (Instruction instruction in Instructions)
                     instruction._WriteSql(Operation, Version, NoReturns);

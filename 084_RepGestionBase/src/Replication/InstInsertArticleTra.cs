@@ -1,11 +1,9 @@
 using RepCommon;
 using LoadResources;
 using RepGestionBase.Replication;
-using RepGestionBase.StockageLocal;
 using RepGestionSQL;
 using TemplateObjet;
 using logger;
-using RepGestionBase.StockageLocal.Utilitaires;
 
 
 

@@ -128,7 +128,7 @@ namespace RepGestionBase.Replication
 			{
 				this._Execute();
 			}
-			this.TypeInstruction = TypeInstruction.Execution;
+			this.TypeInstruction = TypeInstruction.Replicateur;
 			NoReturns.Add(nor);
 		}
 		/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TemplateObjet;
-using RepEnvironment = RepGestionSQL.Replication.RepEnvironment;
+using RepEnvironment = RepGestionBase.RepEnvironment;
 using logger;
 using LoadResources;
 using RepCommon;
@@ -120,7 +120,7 @@ namespace RepGestionBase.Replication
 
 			NoReturn NoReturn = new NoReturn(this, _Table);
 
-			if (TypeInstruction == TypeInstruction.EnModif)
+			if (TypeInstruction == TypeInstruction.Replicateur)
 			{
 				// Initialiser le code...
 				_ChangeNumeroKey();
@@ -326,7 +326,7 @@ namespace RepGestionBase.Replication
 				}
 			}
 	
-			TypeInstruction = TypeInstruction.EnModif;
+			TypeInstruction = TypeInstruction.Replicateur;
 			NoReturns.Add(NoReturn);
 		}
 

@@ -145,7 +145,7 @@ namespace RepGestionBase.Replication
 				}
 			}
 
-			this.TypeInstruction = RepCommon.TypeInstruction.Modification;
+			this.TypeInstruction = RepCommon.TypeInstruction.Replicateur;
 			NoReturns.Add(noReturn);
 		}
 	}

@@ -478,7 +478,7 @@ namespace RepGestionBase.Replication
 				cmd1.CommandText = cmdStr;
 				cmd1.ExecuteNonQuery();
 
-				this.TypeInstruction = RepCommon.TypeInstruction.Modification;
+				this.TypeInstruction = RepCommon.TypeInstruction.Replicateur;
 				NoReturns.Add(noReturn);
 			}
 			catch (Exception ex)

@@ -137,7 +137,7 @@ namespace RepGestionBase.Replication
                 }
             }
 
-            TypeInstruction = TypeInstruction.TypeTLR;
+            TypeInstruction = TypeInstruction.Replicateur;
             NoReturns.Add(NoReturn);
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using logger;
 using RepCommon;
-using RepGestionBase.Replication.Interfaces;
 using RepGestionSQL;
 using System.Xml.Serialization;
 using System.ComponentModel;
@@ -88,7 +87,7 @@ namespace RepGestionBase.Replication
                 }
             }
 
-            TypeInstruction = TypeInstruction.Traitement;
+            TypeInstruction = TypeInstruction.Replicateur;
 
             NoReturns.Add(Return);
         }

@@ -320,7 +320,7 @@ namespace RepGestionBase.Replication
                 Command.CommandText = Req;
                 Command.ExecuteNonQuery();
 
-                TypeInstruction = TypeInstruction.REPCI_PeutBourriner;
+                TypeInstruction = TypeInstruction.Replicateur;
 
                 NoReturns.Add(LogResult);
             }

@@ -182,10 +182,10 @@ namespace RepGestionBase.Replication
                 cmd.ExecuteNonQuery();
 
 
-                if (rPlanning != null && TypeInstruction == TypeInstruction.Normal) rPlanning._WriteSql(Operation, Version, NoReturns);
+                if (rPlanning != null && TypeInstruction == TypeInstruction.Replicateur) rPlanning._WriteSql(Operation, Version, NoReturns);
                 
                 // Marked Replic so a replay does not write the cancellation planning twice.
-                TypeInstruction = TypeInstruction.Replic;
+                TypeInstruction = TypeInstruction.Replicateur;
                 NoReturns.Add(rNoRet);
 
             }

@@ -187,7 +187,7 @@ namespace RepGestionBase.Replication
         }
       }
 
-      TypeInstruction=TypeInstruction.Create;
+      TypeInstruction=TypeInstruction.Replicateur;
     }
 
     private class _detvte

@@ -6,17 +6,14 @@ using Npgsql;
 using LoadResources;
 
 using TemplateObjet.API;
-using TemplateObjet.DesignControl;
 using TemplateObjet.ParamsControl;
 
 using JaldaNex;
-using Networklayer;
 using RepCommon;
 using RepGestionBase.Utilitaire;
 using Filters;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using RepGestionBase.Properties;
 
 namespace RepGestionBase.Replication
 {
@@ -625,7 +622,7 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                 }
             }
 
-            TypeInstruction = TypeInstruction.Update;
+            TypeInstruction = TypeInstruction.Replicateur;
             NoReturns.Add(NRcompare);
         }
 

@@ -492,7 +492,7 @@ namespace RepGestionBase.Replication
 				{
 					// For a Trans instruction a missing invcode row is not an error and the line
 					// is skipped.
-					if (this.TypeInstruction == TypeInstruction.Trans) return; // ligne n'existe plus...
+					if (this.TypeInstruction == TypeInstruction.Replicateur) return; // ligne n'existe plus...
 					throw new Exception(LoadPack.Translate("Erreur au chargement des informations relatives au fichier d'inventaire"), err);
 				}
 
@@ -526,7 +526,7 @@ namespace RepGestionBase.Replication
 					}
 					// Setting Trans after a successful pass means a later load failure for this
 					// line is ignored instead of thrown.
-					this.TypeInstruction = TypeInstruction.Trans;
+					this.TypeInstruction = TypeInstruction.Replicateur;
 					NoReturns.Add(NoLibTaille);
 				}
 				catch (Exception err)
@@ -545,7 +545,7 @@ namespace RepGestionBase.Replication
 		{
 			// New items are recorded under ArticleInv only while this instruction is still an
 			// Insert.
-			if (TypeInstruction == TypeInstruction.Insert)
+			if (TypeInstruction == TypeInstruction.Replicateur)
 			{
 				if(!Operation._DicOperation.ContainsKey(TagOperation.ArticleInv))
 					Operation._DicOperation.Add(TagOperation.ArticleInv, new Instructions());

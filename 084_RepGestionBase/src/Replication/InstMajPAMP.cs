@@ -155,7 +155,7 @@ namespace RepGestionBase.Replication
 					requete.ExecuteNonQuery();
 				}
 
-				this.TypeInstruction = TypeInstruction.InsertLink;
+				this.TypeInstruction = TypeInstruction.Replicateur;
 				NoReturns.Add(noReturn);
 			}
 			catch (Exception e)

@@ -148,7 +148,7 @@ namespace RepGestionBase.Replication
                 }
                 // Marked Direct because the SQL has already been run here, not replicated as field
                 // values.
-                TypeInstruction = TypeInstruction.Direct;
+                TypeInstruction = TypeInstruction.Replicateur;
                 NoReturns.Add(NoReturn);
             }
             catch (Exception e)

@@ -100,14 +100,14 @@ namespace RepGestionBase.Replication
                 Command.ExecuteNonQuery();
 
 
-                if (TypeInstruction == TypeInstruction.TypeTLR && _Operation._Environment.Daemon.IsTLR && MAJUpdate)
+                if (TypeInstruction == TypeInstruction.Replicateur && _Operation._Environment.Daemon.IsTLR && MAJUpdate)
                 {
                     InstMajPrix CascadeInst = new InstMajPrix(No_CritMod, No_Magasin, Pa_HC, PA, PV, No_Tarification);
                     CascadeInst.DNRAM = DNRAM;
                     AddUpdate(CascadeInst);
                 }
 
-                TypeInstruction = TypeInstruction.TypeTLR;
+                TypeInstruction = TypeInstruction.Replicateur;
                 NoReturns.Add(NoReturn);
             }
             catch (Exception Exc_)
@@ -132,7 +132,7 @@ namespace RepGestionBase.Replication
 
         public void SetReplicateurInstruction()
         {
-            TypeInstruction = RepCommon.TypeInstruction.TypeTLR;
+            TypeInstruction = RepCommon.TypeInstruction.Replicateur;
         }
 
         public Replication.Instruction GetInstruction()

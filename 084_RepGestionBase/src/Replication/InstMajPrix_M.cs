@@ -76,7 +76,7 @@ namespace RepGestionBase.Replication
                 Command.CommandText = CurSql;
                 Command.ExecuteNonQuery();
 
-                TypeInstruction = TypeInstruction.TypeTLR;
+                TypeInstruction = TypeInstruction.Replicateur;
                 NoReturns.Add(NoReturn);
             }
             catch (Exception Exc_)

@@ -34,7 +34,7 @@ namespace RepGestionBase.Replication
         private bool _ChampExiste(string Champ)
         {
             InfoTable IfsTable = _Operation._Environment.Daemon.SqlPool.BaseSchema.ReturnObject(_Table);
-            foreach (var Info in IfsTable.Champs)
+            foreach (DescriptionChamp Info in IfsTable.Champs)
             {
                 if (String.Equals(Info.Nom, Champ, StringComparison.OrdinalIgnoreCase)) return true;
             }
@@ -104,7 +104,7 @@ namespace RepGestionBase.Replication
                 // Requires vno_interne, rno_interne and nomtable to be present in the fields.
                 _GestionMappage(_Fields.ReturnObject("vno_interne").Value, _Fields.ReturnObject("rno_interne").Value, _Fields.ReturnObject("nomtable").Value);
             }
-            TypeInstruction = TypeInstruction.Ecriture;
+            TypeInstruction = TypeInstruction.Replicateur;
             NoReturns.Add(NoReturn);
         }
 

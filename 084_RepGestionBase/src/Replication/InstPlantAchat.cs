@@ -105,7 +105,7 @@ namespace RepGestionBase.Replication
             // A freshly recorded instruction only carries no_critmod, so the product hierarchy
             // codes are read here and added as fields for the plan WHERE clause. If the critmod
             // row is missing, the method returns early and no NoReturn is added.
-            if (TypeInstruction == TypeInstruction.Enregistrement)                                                                  // Récup. info si pas encore dans l'instruction
+            if (TypeInstruction == TypeInstruction.Replicateur)                                                                  // Récup. info si pas encore dans l'instruction
             {
                 string Query = "SELECT c.no_niveau1, c.no_niveau2, c.no_niveau3, c.no_niveau4, m.no_categorie1, m.no_categorie2, m.no_categorie3, m.no_categorie4, m.no_marque, m.no_sous_famille, f.no_famille, f.no_rayon FROM critmod AS c LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN sous_famille AS sf ON(sf.no_sous_famille = m.no_sous_famille) LEFT JOIN famille AS f ON(f.no_famille = sf.no_famille) WHERE c.no_critmod = @no_critmod";  //Sélection des info nécessaire
                 Cmd.CommandText = Query;
@@ -346,7 +346,7 @@ namespace RepGestionBase.Replication
             }
             // Marks the instruction as written so a second _WriteSql call does not take the record
             // path again.
-            TypeInstruction = TypeInstruction.Ecriture;
+            TypeInstruction = TypeInstruction.Replicateur;
             NoReturns.Add(NoReturn);
         }
 

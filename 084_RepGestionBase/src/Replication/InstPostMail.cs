@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 
 using logger;
 using RepCommon;
-using RepGestionBase.Replication.Interfaces;
 using RepGestionBase.Replication.Utilities;
 using RepGestionSQL;
 using RepClient;
@@ -81,7 +80,7 @@ namespace RepGestionBase.Replication
                     PiecesJointes = new string[] { };
                     PiecesJointesName = new string[] { };
                 }
-                TypeInstruction = TypeInstruction.Traitement;
+                TypeInstruction = TypeInstruction.Replicateur;
 
                 NoReturns.Add(Return);
 

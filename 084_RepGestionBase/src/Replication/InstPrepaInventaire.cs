@@ -78,7 +78,7 @@ namespace RepGestionBase.Replication
 				// Initialisation de l'environnement ... en nouveau lignes invarticle
 				_InitEnvironement(Operation);
 				NoReturn NoReturn = new NoReturn(this, _Table);
-				if (TypeInstruction == TypeInstruction.Locale)
+				if (TypeInstruction == TypeInstruction.Replicateur)
 				{
 					// Récupération du no pour le client
 					this.NoInvent = _ReturnRNoInterne("no_invent", NoInvent, "invent");
@@ -140,7 +140,7 @@ namespace RepGestionBase.Replication
 				}
 
 				// Mets l'instruction en chaine
-				TypeInstruction = TypeInstruction.Locale;
+				TypeInstruction = TypeInstruction.Replicateur;
 				if (Instructions.Count != 0)
 				{
 					foreach (Instruction Instruction in Instructions)

@@ -52,7 +52,7 @@ namespace RepGestionBase.Replication
         protected internal override void _WriteSql(Operation Operation, double Version, NoReturns NoReturns)
         {
             _InitEnvironement(Operation);
-            if (base.TypeInstruction == TypeInstruction.Extract)
+            if (base.TypeInstruction == TypeInstruction.Replicateur)
             {
                 _ChangeNumeroKey();
             }
@@ -211,7 +211,7 @@ namespace RepGestionBase.Replication
             }
 
             // Marked as extracted so it is not treated as pending again.
-            base.TypeInstruction = TypeInstruction.Extract;
+            base.TypeInstruction = TypeInstruction.Replicateur;
         }
     }
 }

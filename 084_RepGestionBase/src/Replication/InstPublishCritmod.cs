@@ -68,7 +68,7 @@ namespace RepGestionBase.Replication
 		{
 			_InitEnvironement(Operation);
 
-			if (TypeInstruction == TypeInstruction.Insert)
+			if (TypeInstruction == TypeInstruction.Replicateur)
 			{
 				string no_critmod = _Fields.ValeurChamp("no_critmod");
 				string no_si_site = _Fields.ValeurChamp("no_si_site");

@@ -6,7 +6,7 @@ namespace RepGestionBase.Replication
 	using LoadResources;
 	using logger;
 	using RepCommon;
-	using RepEnvironment = RepGestionSQL.Replication.RepEnvironment;
+	using RepEnvironment = RepGestionBase.RepEnvironment;
 	
 	/// <summary>
 	/// InstQuanrantaineWithCondition : Permet de mettre en quarantaine des informations dans une table en fonction de conditions...
@@ -17,7 +17,7 @@ namespace RepGestionBase.Replication
 		/// Proprieté d'instance...
 		/// </summary>
 		[XmlAttribute("TQuarantaine")]
-		[DefaultValue(TypeQuarantaine.Changement)]
+		[DefaultValue(TypeQuarantaine.Enable)]
 		public TypeQuarantaine Quarantaine
 		{
 			get { return _Quarantaine; }
@@ -28,7 +28,7 @@ namespace RepGestionBase.Replication
 		/// <summary>
 		/// Informations membres...
 		/// </summary>
-		protected TypeQuarantaine _Quarantaine = TypeQuarantaine.Changement;
+		protected TypeQuarantaine _Quarantaine = TypeQuarantaine.Enable;
 
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace RepGestionBase.Replication
     /// </summary>
     public class InstQuarantaineMasse : InstructionDelete
     {
-        [System.ComponentModel.DefaultValueAttribute(TypeQuarantaine.Quarantine)]
+        [System.ComponentModel.DefaultValueAttribute(TypeQuarantaine.Enable)]
         [XmlAttribute("TQuarantaine")]
         public TypeQuarantaine Quarantaine
         {
@@ -24,7 +24,7 @@ namespace RepGestionBase.Replication
             set { _Quarantaine = value; }
         }
 
-        protected RepCommon.TypeQuarantaine _Quarantaine = TypeQuarantaine.Quarantine;
+        protected RepCommon.TypeQuarantaine _Quarantaine = TypeQuarantaine.Enable;
         protected List<string> _ListNo = new List<string>();
 
         public List<string> ListNo
@@ -47,7 +47,7 @@ namespace RepGestionBase.Replication
 
         // suppression normal, remise en quarantaine
         public InstQuarantaineMasse(string table, List<string> Numeros)
-            : this(table, Numeros, TypeQuarantaine.Quarantine)
+            : this(table, Numeros, TypeQuarantaine.Enable)
         {
         }
 
@@ -78,7 +78,7 @@ namespace RepGestionBase.Replication
                     _LogInfos(LoadPack.StringFormat("Aucun numéro trouver dans la liste de la table {0}", _Table, _Numero));
                 }
 
-                TypeInstruction = TypeInstruction.Extract;
+                TypeInstruction = TypeInstruction.Replicateur;
 
                 // Nested instructions run after the mass update, with the same operation and
                 // results.

@@ -186,7 +186,7 @@ namespace RepGestionBase.Replication
 
                         // Planning is written only on the first local run; replays find
                         // TypeInstruction already Replic.
-                        if (rPlanning != null && TypeInstruction == TypeInstruction.Normal) rPlanning._WriteSql(Operation, Version, NoReturns);
+                        if (rPlanning != null && TypeInstruction == TypeInstruction.Replicateur) rPlanning._WriteSql(Operation, Version, NoReturns);
 
                         break;
 
@@ -360,12 +360,12 @@ namespace RepGestionBase.Replication
 
                         // Receipt planning is reversed only for movement types GetTypeMvt accepts,
                         // and only on the first run.
-                        if (rPlanningRec != null && InstPlantAchat.GetTypeMvt(nWinCarre) && TypeInstruction == TypeInstruction.Normal)
+                        if (rPlanningRec != null && InstPlantAchat.GetTypeMvt(nWinCarre) && TypeInstruction == TypeInstruction.Replicateur)
                         {
                             rPlanningRec._WriteSql(Operation, Version, NoReturns);
                         }
 
-                        if (rPlanningCdeAutoRec != null && InstPlantAchat.GetTypeMvt(nWinCarre) && TypeInstruction == TypeInstruction.Normal)
+                        if (rPlanningCdeAutoRec != null && InstPlantAchat.GetTypeMvt(nWinCarre) && TypeInstruction == TypeInstruction.Replicateur)
                         {
                             rPlanningCdeAutoRec._WriteSql(Operation, Version, NoReturns);
                         }
@@ -487,7 +487,7 @@ namespace RepGestionBase.Replication
                             rPAMP._WriteSql(Operation, Version, NoReturns);
                         }
 
-                        if (rPlanningTra != null && TypeInstruction == TypeInstruction.Normal)
+                        if (rPlanningTra != null && TypeInstruction == TypeInstruction.Replicateur)
                         {
                             rPlanningTra._WriteSql(Operation, Version, NoReturns);
                             // Both sides are written together so the transfer planning stays
@@ -500,7 +500,7 @@ namespace RepGestionBase.Replication
 
                 // Only a replayed instruction is passed on, and only on the TLR daemon with
                 // cascade still enabled.
-                if (TypeInstruction == TypeInstruction.Replic)
+                if (TypeInstruction == TypeInstruction.Replicateur)
                 {
                     if (_Operation._Environment.Daemon.IsTLR && MAJUpdate)
                     {
@@ -510,7 +510,7 @@ namespace RepGestionBase.Replication
                 }
                 // Marking Replic after the first run keeps a later replay from writing planning
                 // again.
-                TypeInstruction = TypeInstruction.Replic;
+                TypeInstruction = TypeInstruction.Replicateur;
                 NoReturns.Add(rNoRet);
 
             }
@@ -539,7 +539,7 @@ namespace RepGestionBase.Replication
         }
         public void SetReplicateurInstruction()
         {
-            TypeInstruction = TypeInstruction.Replic;
+            TypeInstruction = TypeInstruction.Replicateur;
         }
         public Instruction GetInstruction()
         {

@@ -38,7 +38,7 @@ namespace RepGestionBase.Replication
 			_Execute();
 			// In TLR mode an executed update is queued again without its UField entries.
 			if (_Operation._Environment.Daemon.IsTLR 
-				&& this.TypeInstruction == RepCommon.TypeInstruction.Execution && MAJUpdate)
+				&& this.TypeInstruction == RepCommon.TypeInstruction.Replicateur && MAJUpdate)
 			{
 				Fields newFields = new Fields();
 
@@ -50,7 +50,7 @@ namespace RepGestionBase.Replication
 				InstUpdateNoInterne iUpdate = new InstUpdateNoInterne(this._Table, newFields, this._Numero);
 				AddUpdate(iUpdate);
 			}
-			this.TypeInstruction = TypeInstruction.Execution;
+			this.TypeInstruction = TypeInstruction.Replicateur;
 
 			// Child instructions run after this update and before its NoReturn is recorded.
 			if (this.Instructions.Count != 0)

@@ -19,7 +19,7 @@ namespace RepGestionBase.Replication
 
         public override bool CompareTo(Instruction Instr)
         {
-            return StaticCompareTo(this, Instr) == 0;
+            return AutoObject.StaticCompareTo(this, Instr) == 0;
         }
 
         public InstrCleanRep()
@@ -45,14 +45,14 @@ namespace RepGestionBase.Replication
                 if ((_RepMap != null) && (_RepMap != ""))
                 {
                     RepMap rpmap = RepMap.CreateFromString(_Operation._Environment.Daemon, _RepMap);
-                    _Operation._Environment.Daemon.SqlPool.SetInternalDataValue(_Operation._OperationProgressTraitment, _Operation._SqlConnection, SqlConnectionsPool.InternalDataTypes.DataOpsCleanMap, _RepMap);
+                    _Operation._Environment.Daemon.SqlPool.SetInternalDataValue(_Operation._OperationProgressTraitment, _Operation._SqlConnection, SqlConnectionsPool.InternalDataTypes.CleanRepMap, _RepMap);
                     _Operation._Environment.Daemon.LocalOldOpsReplicationMap = rpmap;
 
                     SQLDirectReader read = new SQLDirectReader(_Operation._SqlConnection, "DELETE FROM operations WHERE " + rpmap.GetCleanQuery());
                     read.Execute(_Operation._OperationProgressTraitment);
                 }
 
-                TypeInstruction = TypeInstruction.Traitement;
+                TypeInstruction = TypeInstruction.Replicateur;
 
                 if (Instructions.Count != 0)
                 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Xml.Serialization;
-using NetworkLayer.Tools;
 using RepCommon;
 using NetworkLayer.Comm;
 using System.ComponentModel;
@@ -10,7 +9,6 @@ using RepGestionBase.Utilitaire;
 using System.Data;
 using TemplateObjet;
 using RepGestionBase.Utilitaire.MessageLog;
-using RepGestionSQL.Npgsql;
 using System.Collections.Generic;
 using LoadResources;
 using logger;
@@ -66,7 +64,7 @@ namespace RepGestionBase.Replication
                 this._IdInsttruction = new MagicNumber(value);
             }
         }
-        [XmlAttribute("TIns"), DefaultValue(TypeInstruction.Dump)]
+        [XmlAttribute("TIns"), DefaultValue(TypeInstruction.Client)]
         public TypeInstruction TypeInstruction;
         protected Instructions _Instructions = new Instructions();
         [XmlArray("Ins"), XmlArrayItem("Inp")]
@@ -179,7 +177,7 @@ namespace RepGestionBase.Replication
                 try
                 {
                     SQLDirectReader SqlDirect = new SQLDirectReader(this._Operation._SqlConnection,
-                        RepGestionSQL.TypeQuery.Write, sql);
+                        RepGestionSQL.TypeQuery.NonQuery, sql);
                     SqlDirect.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(SQLDirectReader.ReadNbModifDataTraitment);
                     SqlDirect.Execute(this._Operation._OperationProgressTraitment);
                     // The reader reports the number of modified rows; zero rows is an error unless

@@ -90,7 +90,7 @@ namespace RepGestionBase.Replication
                 }
 
                 // Ecriture des sous-instructions modification
-                this.TypeInstruction = TypeInstruction.Delete;
+                this.TypeInstruction = TypeInstruction.Replicateur;
                 if (this.Instructions.Count != 0)
                 {
                     foreach (Instruction Instruction in this.Instructions)

@@ -173,7 +173,7 @@ namespace RepGestionBase.Replication
 				_Execute();
 			}
 
-			this.TypeInstruction = TypeInstruction.update;
+			this.TypeInstruction = TypeInstruction.Replicateur;
 
 			//Sous instructions
 			if (this.Instructions.Count != 0)

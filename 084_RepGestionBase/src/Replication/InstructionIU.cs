@@ -54,7 +54,7 @@ namespace RepGestionBase.Replication
 		{
 		}
 
-		public InstructionIU(string table, Field[] fields)
+		public InstructionIU(string table, params Field[] fields)
 			: base(table)
 		{
 			if (fields != null)
@@ -555,11 +555,13 @@ namespace RepGestionBase.Replication
 			
 			foreach (Instruction inst in this.Instructions)
 			{
-				if (inst is InstMajCde)
-				{
-					((InstructionIU)inst).Fields.Add(new Field("no_detmvt", NoInterne));
-				}
-				else if (inst is InstructionIU)
+				// InstMajCde is left out (see RepGestionBase.csproj) and comes back with InstPlantAchat:
+				//if (inst is InstMajCde)
+				//{
+				//	((InstructionIU)inst).Fields.Add(new Field("no_detmvt", NoInterne));
+				//}
+				//else
+				if (inst is InstructionIU)
 				{
 					InfoTable infoTable = _Operation._Environment.Daemon.SqlPool.BaseSchema.ReturnObject(inst.Table);
 					if (infoTable != null && infoTable.Champs.ReturnObject(_ChampInterne) != null)
@@ -608,7 +610,7 @@ namespace RepGestionBase.Replication
 		// -------------------------------
 		protected virtual void _ChangeNumeroKey()
 		{
-			if (TypeInstruction == TypeInstruction.Import)
+			if (TypeInstruction == TypeInstruction.Replicateur)
 				return;
 
 			foreach (Cle cle in _ChampControl)

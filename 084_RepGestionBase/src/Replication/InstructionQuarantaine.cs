@@ -16,14 +16,14 @@ namespace RepGestionBase.Replication
     {
         #region Attributs publiques
 
-        [System.ComponentModel.DefaultValue(TypeQuarantaine.Mis)]
+        [System.ComponentModel.DefaultValue(TypeQuarantaine.Enable)]
         [XmlAttribute("TQuarantaine")]
         public TypeQuarantaine Quarantaine
         {
             get { return this._Quarantaine; }
             set { this._Quarantaine = value; }
         }
-        protected TypeQuarantaine _Quarantaine = TypeQuarantaine.Mis;
+        protected TypeQuarantaine _Quarantaine = TypeQuarantaine.Enable;
 
 		#endregion
 
@@ -72,7 +72,7 @@ namespace RepGestionBase.Replication
                 }
 
                 // Ecriture des sous-instructions modification
-                this.TypeInstruction = TypeInstruction.Delete;
+                this.TypeInstruction = TypeInstruction.Replicateur;
                 if (this.Instructions.Count != 0)
                 {
                     foreach (Instruction Instruction in this.Instructions)

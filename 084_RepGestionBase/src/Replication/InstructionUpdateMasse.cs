@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 
 using logger;
 using RepCommon;
-using RepGestionBase.Replication.Interfaces;
 using RepGestionSQL;
 using TemplateObjet;
 
@@ -36,7 +35,7 @@ namespace RepGestionBase.Replication
         }
         public override bool CompareTo(Instruction Instr)
         {
-            return StaticCompareTo(this, Instr) == 0;
+            return AutoObject.StaticCompareTo(this, Instr) == 0;
         }
         protected internal override string _SqlQuery()
         {
@@ -86,7 +85,7 @@ namespace RepGestionBase.Replication
 
             _ChangeNumeroKey();
 
-            if (TypeInstruction == TypeInstruction.Traitement)
+            if (TypeInstruction == TypeInstruction.Replicateur)
             {
                 _Execute();
 
@@ -116,7 +115,7 @@ namespace RepGestionBase.Replication
                 _Execute();
             }
 
-            TypeInstruction = TypeInstruction.Traitement;
+            TypeInstruction = TypeInstruction.Replicateur;
 
             if (Instructions.Count != 0)
             {
@@ -139,7 +138,7 @@ namespace RepGestionBase.Replication
         }
         public void SetReplicateurInstruction()
         {
-            TypeInstruction = TypeInstruction.Traitement;
+            TypeInstruction = TypeInstruction.Replicateur;
         }
         public Instruction GetInstruction()
         {

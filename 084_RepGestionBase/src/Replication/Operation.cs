@@ -426,7 +426,7 @@ namespace RepGestionBase.Replication {
                                             throw new Exception(LoadPack.Translate("Impossible de déserialiser le travail !"));
                                         Job.NomDeTransation = "";
 
-                                        if ((Job.F & OperationFlag.DeferOperation) == OperationFlag.DeferOperation)
+                                        if ((Job.F & OperationFlag.Differee) == OperationFlag.Differee)
                                         {
                                             Job.StoreForLater(OperationTraitment, Environment, SqlTransaction.Connection);
                                             HaveDelayedOperation = true;
@@ -468,7 +468,7 @@ namespace RepGestionBase.Replication {
                         if (!_OpContext._CommitDone)
                         {
                             Npgsql.NpgsqlException npe = (Npgsql.NpgsqlException)logger.UEG_Exception.ContainsExceptionType(ex, typeof(Npgsql.NpgsqlException));
-                            if (npe != null && npe.Code == "40P01")
+                            if (npe is Npgsql.PostgresException && ((Npgsql.PostgresException)npe).SqlState == "40P01")
                             {
                                 Rejouer = true;
                             }
@@ -652,8 +652,8 @@ namespace RepGestionBase.Replication {
                 _EspaceOperation._DicInfoTableMax.Clear();
                 _EspaceOperation._DicInfoCodeMax.Clear();
 
-                _Job.F &= ~OperationFlag.DeferOperation;
-                _Job.F &= ~OperationFlag.Error;
+                _Job.F &= ~OperationFlag.Differee;
+                _Job.F &= ~OperationFlag.Erreur;
 
                 _Environment.Daemon.ALogs.ChangeStep("Vérification existence opération");
                 OperationFlag AttrOperation;
@@ -676,13 +676,13 @@ namespace RepGestionBase.Replication {
                 }
                 else
                 {
-                    if (AttrOperation == OperationFlag.Error || AttrOperation == OperationFlag.DeferOperation)
+                    if (AttrOperation == OperationFlag.Erreur || AttrOperation == OperationFlag.Differee)
                     {
-                        if (AttrOperation == OperationFlag.Error)
+                        if (AttrOperation == OperationFlag.Erreur)
                         {
                             _Environment.Daemon.ALogs.Replace(true, "Repassage de l'opération en erreur {0}", this.ToString());
                         }
-                        else if (AttrOperation == OperationFlag.DeferOperation)
+                        else if (AttrOperation == OperationFlag.Differee)
                         {
                             _Environment.Daemon.ALogs.Replace(true, "Exécution de l'opération différée {0}", this.ToString());
                         }
@@ -808,16 +808,16 @@ namespace RepGestionBase.Replication {
                         {
                             //Création du job
                             RepJob job = new RepJob(kvp.Value);
-                            job.F = OperationFlag.DeferOperation;
+                            job.F = OperationFlag.Differee;
                             switch (kvp.Key)
                             {
                                 case TagOperation.PlanAchat:
                                     job.No_Magasins = _Job.No_Magasins;
-                                    job.Priority = RepPriorities.OperationAchat;
+                                    job.Priority = RepPriorities.Low;
                                     break;
                                 case TagOperation.ArticleInv:
                                     job.No_Magasins = _Job.No_Magasins;
-                                    job.Priority = RepPriorities.OperationCourante;
+                                    job.Priority = RepPriorities.Medium;
                                     break;
                                 default:
                                     job.No_Magasins = _Job.No_Magasins;

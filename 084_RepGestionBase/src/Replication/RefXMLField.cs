@@ -7,7 +7,6 @@ using System.Data;
 
 using Filters;
 using Filters.Extractor;
-using Filters.Extractor.HTML;
 
 using logger;
 

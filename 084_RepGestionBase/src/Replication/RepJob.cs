@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using LoadResources;
 using TemplateObjet;
 using RepCommon;
+using RepCommon.Constantes;
 using RepGestionSQL;
 using logger;
 using NetworkLayer.Comm;
@@ -47,9 +48,9 @@ namespace RepGestionBase.Replication
         public VNWCrypting RS = VNWCrypting.NonCrypte;
 
         // Priorité
-        public RepPriorities Priority = RepPriorities.UpdateData;
+        public RepPriorities Priority = RepPriorities.Medium;
         // Type travail
-        public JobTypes JobType = JobTypes.tjNetworkJob;
+        public JobTypes JobType = JobTypes.Standard;
 
         public string RInsts
         {
@@ -184,7 +185,7 @@ namespace RepGestionBase.Replication
         {
             if (Id == 0)
             {
-                FlagOp = OperationFlag.opfNoFlag;
+                FlagOp = OperationFlag.None;
                 return false;
             }
 
@@ -236,7 +237,7 @@ namespace RepGestionBase.Replication
 
                         if (Id <= 0)
                             Id = Environment.Daemon.GetNewOPID(SaveTraitment, SqlConnection);
-                        F = OperationFlag.opfParkedJob;
+                        F = OperationFlag.Differee;
                         _InsertBase(SaveTraitment, Environment, SqlConnection, OperationWay.Inner, StatCache, false);
                     }
                     finally
@@ -274,7 +275,7 @@ namespace RepGestionBase.Replication
                 try
                 {
                     Environment.Daemon.ALogs.ChangeStep("Verification");
-                    F = OperationFlag.opfCannotUnderstand;
+                    F = OperationFlag.Erreur;
                     StringBuilder AllErrors = new StringBuilder();
                     for (Exception scanErr = Error; scanErr != null; scanErr = scanErr.InnerException)
                     {
@@ -329,13 +330,13 @@ namespace RepGestionBase.Replication
             bool HaveInstructions = true;
             ulong NPK = Environment.Daemon.GetNewPKID(SaveTraitment, SqlConnection);
 
-            if (F == OperationFlag.opfNoFlag &&
+            if (F == OperationFlag.None &&
                 !Environment.Daemon.HaveChild &&
                 (Environment.Daemon.IsTLR || Origin == OperationWay.OuterFromParent)
             )
                 HaveInstructions = false;
 
-            if (((JobType & JobTypes.tjTLRJob) != 0 && Environment.Daemon.IsTLR || (JobType & JobTypes.tjUpdateBaseJob) != 0) && F == OperationFlag.opfNoFlag)
+            if (((JobType & JobTypes.BlockedToTLR) != 0 && Environment.Daemon.IsTLR || (JobType & JobTypes.Private) != 0) && F == OperationFlag.None)
                 HaveInstructions = false;
             
             StringBuilder Req = new StringBuilder();
@@ -425,7 +426,7 @@ namespace RepGestionBase.Replication
                 Req.Append("'");
             }
             Req.Append(")");
-            SQLDirectReader Direct = new RepGestionSQL.SQLDirectReader(SqlConnection, "", new RepGestionSQL.SQLQuery(0, RepGestionSQL.TypeQuery.TQUpdate, Req.ToString()));
+            SQLDirectReader Direct = new RepGestionSQL.SQLDirectReader(SqlConnection, "", new RepGestionSQL.SQLQuery(0, RepGestionSQL.TypeQuery.NonQuery, Req.ToString()));
             if (Updated)
                 UT = DateTime.Now;
             Direct.DatasTraitment += new RepGestionSQL.SQLDirectReader.DataTraitmentEventHandler(delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
@@ -440,7 +441,7 @@ namespace RepGestionBase.Replication
             if (StatsToUpdate != null)
             {
                 StatsToUpdate.Nb++;
-                if (F == OperationFlag.opfCannotUnderstand)
+                if (F == OperationFlag.Erreur)
                     StatsToUpdate.NbErr++;
                 StatsToUpdate.Size += InstructionSize;
             }
@@ -456,7 +457,7 @@ namespace RepGestionBase.Replication
             StringBuilder Req = new StringBuilder();
             bool HaveInstructions = true;
 
-            if (F == OperationFlag.opfNoFlag && !Environment.Daemon.HaveChild)
+            if (F == OperationFlag.None && !Environment.Daemon.HaveChild)
                 if (Environment.Daemon.IsTLR || Origin == OperationWay.OuterFromParent)
                     HaveInstructions = false;
 
@@ -465,7 +466,7 @@ namespace RepGestionBase.Replication
                 Req.AppendFormat("UPDATE operations SET flag = '{0}', version = '{1}', maj = '{2}', rs = '{3}'", Convert.ToUInt32(F), V, StringSQL.FormatSQLDateTime(UT), Convert.ToInt32(RS));
             else
                 Req.AppendFormat("UPDATE operations SET instruction = '', opsize = 0, flag = '{0}', version = '{1}', maj = '{2}', rs = '{3}'", Convert.ToUInt32(F), V, StringSQL.FormatSQLDateTime(UT), Convert.ToInt32(RS));
-            if (((int)F & (int)OperationFlag.opfCannotUnderstand) == (int)OperationFlag.opfCannotUnderstand &&
+            if (((int)F & (int)OperationFlag.Erreur) == (int)OperationFlag.Erreur &&
                 LastError != null && LastError != "")
             {
                 Req.Append(", erreur = '");
@@ -477,9 +478,9 @@ namespace RepGestionBase.Replication
             Req.AppendFormat(" WHERE op_id = {0}", Id);
             SQLDirectReader Direct;
             if (SqlLink == null)
-                Direct = new SQLDirectReader(Environment.Daemon.SqlPool, "", new SQLQuery(0, TypeQuery.TQUpdate, Req.ToString()));
+                Direct = new SQLDirectReader(Environment.Daemon.SqlPool, "", new SQLQuery(0, TypeQuery.NonQuery, Req.ToString()));
             else
-                Direct = new SQLDirectReader(SqlLink, "", new SQLQuery(0, TypeQuery.TQUpdate, Req.ToString()));
+                Direct = new SQLDirectReader(SqlLink, "", new SQLQuery(0, TypeQuery.NonQuery, Req.ToString()));
             if (Updated)
                 UT = DateTime.Now;
             Direct.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)

@@ -22,7 +22,7 @@ namespace RepGestionBase.Replication
 		{
 		}
 
-		public InstructionInsert(string table, Field[] fields)
+		public InstructionInsert(string table, params Field[] fields)
 			: base(table, fields)
 		{
 		}
@@ -88,7 +88,7 @@ namespace RepGestionBase.Replication
 			foreach (Field Field in _Fields)
 			{
 				// On a besoin d'assurer la unicite de ces noms pour les instructions générique.
-				if (Field is AutoIncrementStringField && TypeInstruction == TypeInstruction.Generique)
+				if (Field is AutoIncrementStringField && TypeInstruction == TypeInstruction.Replicateur)
 				{
 					(Field as AutoIncrementStringField).AssureUnicity(_Operation._OperationProgressTraitment, _Operation._SqlConnection, Table);
 				}
@@ -256,12 +256,12 @@ namespace RepGestionBase.Replication
 
 		public static long PreLoadMaxNoInterne(IDbConnection SqlConnection, string Table, string NoInterneField, string LicenceID, int NUR)
 		{
+			long NoInterneMax = 0;
 			_MutexMaxNoInterne.WaitOne();
 			try
 			{
 				IDbCommand Cmd = SqlConnection.CreateCommand();
 				long NoInterneMaxTable = 0;
-				long NoInterneMax = 0;
 				int NbRows = 0;
 				try
 				{

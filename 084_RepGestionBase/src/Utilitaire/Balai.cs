@@ -11,7 +11,7 @@ namespace RepGestionBase.Utilitaire
 	using LoadResources;
 	using RepClient;
 	using RepCommon;
-	using RepEnvironment = RepGestionSQL.Replication.RepEnvironment;
+	using RepEnvironment = RepGestionBase.RepEnvironment;
 	
 
 

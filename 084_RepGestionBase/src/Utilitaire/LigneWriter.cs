@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using RepCommon;
 using TemplateObjet;
-using RepGestionSQL.Remoting;
 using System.Runtime.CompilerServices;
 using RepGestionSQL;
 using logger;
@@ -56,7 +55,6 @@ namespace RepGestionBase.Utilitaire
             {
                 case TypeMessage.String:
                     return Donnees;
-                case TypeMessage.Sql:
                 // Any TypeMessage other than String is parsed as serialized XML, so Donnees must
                 // then hold a valid MsgSerialliseur document.
                 default:
@@ -72,7 +70,6 @@ namespace RepGestionBase.Utilitaire
                     // Only the first letter of the line type is written, and bold tags are
                     // stripped so HTML markup does not leak into the CSV cell.
                     return new List<string>() { string.Format("T;{0:yyyyMMdd} {0:T};{1};", this.DateTime.ToLocalTime(), this.Typeligne.ToString()[0]) + entete + Donnees.Replace("<b>", "").Replace("</b>", "") };
-                case TypeMessage.Sql:
                 default:
                     MsgSerialliseur Msg = TemplateObjet.SerializableXml<MsgSerialliseur>.LoadFromXML(Donnees);
                     return Msg.ToStringForCSV(UserParam, this.DateTime, this.Typeligne, entete);

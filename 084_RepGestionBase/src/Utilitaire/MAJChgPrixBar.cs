@@ -9,7 +9,6 @@ using System.Data;
 using System.Text;
 using TemplateObjet;
 using TemplateObjet.API;
-using TemplateObjet.Actions;
 using TemplateObjet.Interfaces;
 using Filters;
 using PlugIns;

@@ -68,7 +68,7 @@ namespace RepGestionBase.Utilitaire
         }
         public virtual CSTRights[] NeedRights()
         {
-            return new CSTRights[]{CSTRights.TechnicalOnly};
+            return new CSTRights[]{CSTRights.NeverAccess};
         }
         public virtual string GetTraitmentName()
         {

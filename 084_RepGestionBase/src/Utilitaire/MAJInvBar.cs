@@ -34,7 +34,7 @@ namespace RepGestionBase.Utilitaire
         }
         public override JaldaNex.CSTRights[] NeedRights()
         {
-            return new[] { JaldaNex.CSTRights.MajInvBar };
+            return new[] { JaldaNex.CSTRights.SaisieParCodeBarre_MiseAJourInv };
         }
         public override string GetTraitmentName()
         {

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using RepGestionBase.BddProvider;
 using RepGestionBase.Replication;
-using RepGestionBase.Replication.InstPlantAchat;
-using RepGestionBase.ScriptsRepGestion;
 using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.API;

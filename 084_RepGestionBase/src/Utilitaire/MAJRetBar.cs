@@ -83,7 +83,7 @@ namespace RepGestionBase.Utilitaire
 		/// </summary>
 		public override CSTRights[] NeedRights()
 		{
-			return new CSTRights[] { CSTRights.CodesABarre };
+			return new CSTRights[] { CSTRights.SaisieParCodeBarre_MiseAJourRet };
 		}
 
 		/// <summary>

@@ -50,7 +50,7 @@ namespace RepGestionBase.Utilitaire
         /// <returns></returns>
         public override CSTRights[] NeedRights()
         {
-            return new CSTRights[] { CSTRights.UTILITE_MAJTRABAR };
+            return new CSTRights[] { CSTRights.SaisieParCodeBarre_MiseAJourTra };
         }
 
         /// <summary>

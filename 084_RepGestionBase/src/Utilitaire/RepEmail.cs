@@ -14,7 +14,6 @@ using RepCommon;
 using NetworkLayer;
 using NetworkLayer.Comm;
 using LoadResources;
-using RepGestionSQL.Connector;
 using RepGestionSQL;
 
 namespace RepGestionBase.Utilitaire

@@ -132,12 +132,18 @@ namespace RepGestionBase.Utilitaires
 				// The collapse limits are raised to at least the join count, never below 8, so the
 				// planner can reorder every join in these wide queries; geqo_threshold is fixed at
 				// 12. The four statements run in order 0 to 3 on the same connection.
-				SQLDirectReader reader = new SQLDirectReader(RepEnv.Daemon.SqlPool, new SQLQuery(0, string.Format("SET geqo_threshold = {0}", 12)), new SQLQuery(1, string.Format("SET join_collapse_limit = {0}", Math.Max(8, nbJoin))), new SQLQuery(2, string.Format("SET from_collapse_limit = {0}", Math.Max(8, nbJoin))), new SQLQuery(3, string.Format(SqlAtt.SqlQuery.Replace("'{", "E'{"), EscapeArgs(Args))));
+				SQLDirectReader reader = new SQLDirectReader(RepEnv.Daemon.SqlPool, new SQLQuery[] { new SQLQuery(0, string.Format("SET geqo_threshold = {0}", 12)), new SQLQuery(1, string.Format("SET join_collapse_limit = {0}", Math.Max(8, nbJoin))), new SQLQuery(2, string.Format("SET from_collapse_limit = {0}", Math.Max(8, nbJoin))), new SQLQuery(3, string.Format(SqlAtt.SqlQuery.Replace("'{", "E'{"), EscapeArgs(Args))) });
 				
 				// resultats.lignes is never initialised in this class, so the list has to exist
 				// before the first row arrives.
-				reader.DatasTraitment += delegate(SQLDirectReader Reader, object[] datas) {
-					resultats.lignes.Add(datas);
+				reader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Res) {
+					while (Res.Query.UID == 3 && Res.DataReader.Read())
+					{
+						string[] datas = new string[Res.DataReader.FieldCount];
+						for (int i = 0; i < datas.Length; i++)
+							datas[i] = Convert.ToString(Res.DataReader.GetValue(i));
+						resultats.lignes.Add(datas);
+					}
 				};
 
 				reader.RawTraitement += delegate(SQLDirectReader Reader) {

@@ -1,3 +1,4 @@
+using Constantes = RepCommon.Constantes;
 using RepCommon;
 
 namespace RepGestionBase.Replication.Utilities

@@ -1,3 +1,4 @@
+using Constantes = RepCommon.Constantes;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -91,7 +92,7 @@ namespace RepGestionBase.Replication.Utilities
         public static bool InBaseExists(TemplateObjet.ProgressTraitment CheckTraitment, ReplicationDaemon parentDaemon,System.Data.IDbConnection SqlConnection, Constantes.RepPriorities Priority, ulong OpId, out OperationFlag FlagOp)
         {
             int nbOp=0;
-            OperationFlag flag = OperationFlag.FLAG_NONE;
+            OperationFlag flag = OperationFlag.None;
 
             RepGestionSQL.SQLDirectReader sqlReader = new RepGestionSQL.SQLDirectReader(
                 SqlConnection,
@@ -103,7 +104,7 @@ namespace RepGestionBase.Replication.Utilities
                 {
                     nbOp = rdSources.GetInt32(0);
                     // SUM is NULL when no row matches, so that case is read as FLAG_NONE.
-                    flag = rdSources.IsDBNull(1) ? OperationFlag.FLAG_NONE : (OperationFlag)rdSources.GetInt32(1);
+                    flag = rdSources.IsDBNull(1) ? OperationFlag.None : (OperationFlag)rdSources.GetInt32(1);
                 }
             };
             sqlReader.Execute(CheckTraitment);
@@ -116,7 +117,7 @@ namespace RepGestionBase.Replication.Utilities
             }
             else
             {
-                FlagOp = OperationFlag.FLAG_NONE;
+                FlagOp = OperationFlag.None;
             }
 
             RepMap ReceivedOp = parentDaemon.LocalOldOpsReplicationMap;

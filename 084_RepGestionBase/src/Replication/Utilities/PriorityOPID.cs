@@ -1,6 +1,7 @@
 namespace RepGestionBase.Replication.Utilities
 {
 	using RepCommon;
+	using Constantes = RepCommon.Constantes;
 	using System;
 	using System.Text;
 

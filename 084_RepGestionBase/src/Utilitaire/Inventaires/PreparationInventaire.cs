@@ -337,7 +337,7 @@ namespace RepGestionBase.Utilitaire.Inventaires
                         new Field("date_derniere_prepa", StringSQL.FormatSQLDateTime(DateTime.Now)),
                         new Field("percentprepa", 0),
                         new Field("priv", Convert.ToInt32(this.Inventaire.Private)),
-                        new Field("State", Convert.ToString(Convert.ToInt32(InventaireStates.Preparation)))
+                        new Field("State", Convert.ToString(Convert.ToInt32(InventaireStates.Opening)))
                         });
                 }
                 else
@@ -349,10 +349,10 @@ namespace RepGestionBase.Utilitaire.Inventaires
                         new Field("no_monnaies", this.Inventaire.NoMonnaies),
                         new Field("date_derniere_prepa", StringSQL.FormatSQLDateTime(DateTime.Now)),
                         new Field("percentprepa", 0),
-                        new Field("State", Convert.ToString(Convert.ToInt32(InventaireStates.Preparation)))
+                        new Field("State", Convert.ToString(Convert.ToInt32(InventaireStates.Opening)))
                     }, this.Inventaire.NoInvent);
                 }
-                this.Inventaire.State = InventaireStates.Preparation;
+                this.Inventaire.State = InventaireStates.Opening;
                 WriteInstructionsEventArgs InventArgs = new WriteInstructionsEventArgs(PreparationTraitment, SqlConnection, inst, null,
                     this.Inventaire.Private);
                 this.WriteInstructions(this, InventArgs);
@@ -667,8 +667,8 @@ namespace RepGestionBase.Utilitaire.Inventaires
                 #endregion
 
                 //On annonce le changementd'état de l'inventaire
-                this.WriteInstructions(this, new WriteInstructionsEventArgs(PreparationTraitment, SqlConnection, InventChangeState(InventaireStates.Ready, this.Inventaire.NoInvent), null, this.Inventaire.Private));
-                this.Inventaire.State = InventaireStates.Ready;
+                this.WriteInstructions(this, new WriteInstructionsEventArgs(PreparationTraitment, SqlConnection, InventChangeState(InventaireStates.Open, this.Inventaire.NoInvent), null, this.Inventaire.Private));
+                this.Inventaire.State = InventaireStates.Open;
 
                 // Forces the bar to its end, since the per-shop total was only an estimate.
                 PreparationTraitment.Stats.CurrentNbMade = PreparationTraitment.Stats.CurrentNbToDo;
@@ -680,9 +680,9 @@ namespace RepGestionBase.Utilitaire.Inventaires
                 // count never saved is only marked unmodified.
                 if (this.Inventaire.NoInvent != "")
                 {
-                    this.Inventaire.State = InventaireStates.None;
+                    this.Inventaire.State = InventaireStates.New;
                     this.WriteInstructions(this, new WriteInstructionsEventArgs(new SQLDirectReader(SqlConnection), SqlConnection,
-                        InventChangeState(InventaireStates.None, this.Inventaire.NoInvent), null, this.Inventaire.Private));
+                        InventChangeState(InventaireStates.New, this.Inventaire.NoInvent), null, this.Inventaire.Private));
                 }
                 else
                 {

@@ -76,7 +76,7 @@ namespace RepGestionBase.Utilitaire.Inventaires
             }
             else
             {
-                op.JobType = JobTypes.Analyze;
+                op.JobType = JobTypes.Inventaire;
             }
             Args.NoReturns = op.TraitementOperation(Args.WriteTraitment, Environment, Args.SqlConnection);
         }

@@ -200,7 +200,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 // Rendu is tested before CalculDevise, both here and for the amount below. A
                 // payment with both flags is therefore labelled and priced as Rendu, with the
                 // store-suffixed type and the -2 symbol.
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     TypeR = string.Format("[(REG {0}-{1})]", reg.Type_Reg.ToUpper(), Code_Magasin);
                 }
@@ -210,7 +210,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 }
 
                 string DiffOuDevise = "";
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     var _FormatMTR = (NumberFormatInfo)LoadResources.LoadPack.CurrentCulture.NumberFormat.Clone();
                     // Rendu amounts use the store's -2 symbol, while ordinary amounts use -1. This
@@ -221,7 +221,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
 
                     DiffOuDevise = string.Format(_FormatMTR, "{0:c}", reg.ValeurDevise);
                 }
-                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.CalculDevise) != 0)
+                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Devise) != 0)
                 {
                     var _FormatMTR = (NumberFormatInfo)LoadResources.LoadPack.CurrentCulture.NumberFormat.Clone();
                     // A foreign-currency amount is labelled with the payment's currency code in
@@ -234,7 +234,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                     
                 // The deferred date is appended after any currency amount. This means a Differe
                 // payment that is also Rendu or CalculDevise shows both.
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Differe) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Date) != 0)
                 {
                     DiffOuDevise += string.Format(" {0:d}", reg.Date_Dif);
                 }
@@ -361,7 +361,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 }
 
                 string TypeR = "";
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     TypeR = string.Format("[(REG {0}-{1})]", reg.Type_Reg.ToUpper(), Code_Magasin); 
                 }
@@ -371,7 +371,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 }
 
                 string DiffOuDevise = "";
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     var _FormatMTR = (NumberFormatInfo)LoadResources.LoadPack.CurrentCulture.NumberFormat.Clone();
                     _FormatMTR.CurrencySymbol = String.Format("[(SYM {0}-2)]", Code_Magasin); ;
@@ -380,7 +380,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
 
                     DiffOuDevise = string.Format(_FormatMTR, "{0:c}", reg.ValeurDevise);
                 }
-                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.CalculDevise) != 0)
+                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Devise) != 0)
                 {
                     var _FormatMTR = (NumberFormatInfo)LoadResources.LoadPack.CurrentCulture.NumberFormat.Clone();
                     _FormatMTR.CurrencySymbol = String.Format("[(SYM {0})]", reg.Monnaies.ToUpper());
@@ -390,7 +390,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                     DiffOuDevise = string.Format(_FormatMTR, "{0:c}", reg.ValeurDevise);
                 }
                     
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Differe) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Date) != 0)
                 {
                     DiffOuDevise += string.Format(" {0:d}", reg.Date_Dif);
                 }
@@ -588,7 +588,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 sb = new StringBuilder();
                 sb.Append("R;");
 
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     sb.AppendFormat("[(REG {0}-{1})]",  reg.Type_Reg.ToUpper(), Code_Magasin);
                 }
@@ -600,7 +600,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 sb.Append(";");
 
                 
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     // The first amount field depends on the payment behaviour. Rendu and
                     // CalculDevise payments write ValeurDevise with their own symbol; every other
@@ -608,7 +608,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                     // field after the deferred date.
                     sb.AppendFormat("[(SYM {0}-2)];{1};",Code_Magasin, reg.ValeurDevise);
                 }
-                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.CalculDevise) != 0)
+                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Devise) != 0)
                 {
                     sb.AppendFormat("[(SYM {0})];{1};" , reg.Monnaies.ToUpper(), reg.ValeurDevise);
                 }
@@ -619,7 +619,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
 
                 // Only payments flagged Differe get a date here, written as yyyyMMdd. All others
                 // leave the field empty so the columns stay aligned.
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Differe) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Date) != 0)
                 {
                     sb.AppendFormat("{0:yyyyMMdd};", reg.Date_Dif);
                 }
@@ -708,7 +708,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 sb = new StringBuilder();
                 sb.Append("SR;");
 
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     sb.AppendFormat("[(REG {0}-{1})]", reg.Type_Reg.ToUpper(), Code_Magasin);
                 }
@@ -720,11 +720,11 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 sb.Append(";");
 
 
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Rendu) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.SDMonnaies) != 0)
                 {
                     sb.AppendFormat("[(SYM {0}-2)];{1};", Code_Magasin, reg.ValeurDevise);
                 }
-                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.CalculDevise) != 0)
+                else if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Devise) != 0)
                 {
                     sb.AppendFormat("[(SYM {0})];{1};", reg.Monnaies.ToUpper(), reg.ValeurDevise);
                 }
@@ -733,7 +733,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                     sb.AppendFormat("[(SYM {0}-1)];{1};", Code_Magasin, reg.Rg);
                 }
 
-                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Differe) != 0)
+                if ((reg.GetComportementReglement() & RepCommon.ComportementReglement.Date) != 0)
                 {
                     sb.AppendFormat("{0:yyyyMMdd};", reg.Date_Dif);
                 }

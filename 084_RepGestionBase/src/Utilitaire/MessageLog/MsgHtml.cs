@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RepCommon.Traitements;
 using TemplateObjet.ParamsControl;
 
 namespace RepGestionBase.Utilitaire.MessageLog

@@ -43,7 +43,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
             string LibelleRights;
             // HORSPROFIL has no enum description of its own, so a plain system-connection label is
             // translated instead. The CSV path repeats the same choice so both outputs agree.
-            if (CSTRights == CSTRights.HORSPROFIL)
+            if (CSTRights == CSTRights.Connected)
                 LibelleRights = LoadResources.LoadPack.Translate("Connexion au système");
             else
                 LibelleRights = EnumDescription.ReturnDescription(CSTRights);
@@ -77,7 +77,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
             strbuilder.Append(";");
 
             string LibelleRights;
-            if (CSTRights == CSTRights.HORSPROFIL)
+            if (CSTRights == CSTRights.Connected)
                 LibelleRights = LoadResources.LoadPack.Translate("Connexion au système");
             else
                 LibelleRights = EnumDescription.ReturnDescription(CSTRights);

@@ -6,17 +6,11 @@ using RepCommon.Formats;
 using RepGestionBase.Utilitaire;
 using LoadResources;
 using System.ComponentModel;
-using RepCommon.Modeles;
-using TemplateObjet.Handlers;
-using TemplateObjet.TemplateClass;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Security.Cryptography;
 using VReport;
 using logger;
 using RepGestionBase.Utilitaire.TacheCron;
-using VReport.Reports.ReceiptTicked;
-using VReport.Reports.Receipt;
-using ICSharpCode.SharpZipLib.Checksums;
 
 namespace RepGestionBase.Utilitaire.TacheCron
 {
@@ -112,7 +106,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
         public bool EquivSecondeMonnaie = false;
         public bool Traduire = false;
         public bool UseTTC = false;
-        public TypeModele DesignationModele = TypeModele.Standard;
+        public TypeModele DesignationModele = TypeModele.Modele;
         public bool SeulementClientAvecAchat = true;
         /// <summary>
         /// By default only customers with purchases and invoices with a non-zero balance are

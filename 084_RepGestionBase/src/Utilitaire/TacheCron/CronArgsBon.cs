@@ -24,7 +24,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
         }
         public RepCommon.TypeBon TBon;
         public TypeEditionBon TEditionBon;
-        public RepCommon.ParamMvtEdition Options = RepCommon.ParamMvtEdition.TraiterTarif;
+        public RepCommon.ParamMvtEdition Options = RepCommon.ParamMvtEdition.PVTTC;
         public bool TraPrixHT = false;
         public bool TraPrixReception = false;
         public CronArgsReport ReportOptions = new CronArgsReport();
@@ -45,21 +45,21 @@ namespace RepGestionBase.Utilitaire.TacheCron
                 // An empty Start, as left by the parameterless constructor, makes this throw
                 // FormatException.
                 Int64 i = Convert.ToInt64(this.Start);
-                Int64 numBonSL = i & (Int64)RepCommon.ConstId.ConstIdL;
-                Int64 numBonM = i >> (int)RepCommon.ConstId.NbBitL;
+                Int64 numBonSL = i & (Int64)RepCommon.ConstId.Masque;
+                Int64 numBonM = i >> (int)RepCommon.ConstId.DecalageDroit;
                 // This is a string comparison, so "5" and "05" take the range branch.
                 if (Start == End)
                 {
-                    return "(" + FieldNo + "&" + Convert.ToInt32(RepCommon.ConstId.ConstIdL).ToString() + " = " + numBonSL.ToString() +
-                           " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.NbBitL).ToString() + " = " + numBonM.ToString() + ")";
+                    return "(" + FieldNo + "&" + Convert.ToInt32(RepCommon.ConstId.Masque).ToString() + " = " + numBonSL.ToString() +
+                           " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.DecalageDroit).ToString() + " = " + numBonM.ToString() + ")";
                 }
                 else
                 {
                     Int64 i2 = Convert.ToInt64(End);
-                    Int64 numBonM2 = i2 >> (int)RepCommon.ConstId.NbBitL;
-                    return "(" + FieldNo + "&" + Convert.ToInt32(RepCommon.ConstId.ConstIdL).ToString() + " = " + numBonSL.ToString() +
-                        " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.NbBitL).ToString() + " >= " + numBonM.ToString() +
-                        " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.NbBitL).ToString() + " <= " + numBonM2.ToString() + ")";
+                    Int64 numBonM2 = i2 >> (int)RepCommon.ConstId.DecalageDroit;
+                    return "(" + FieldNo + "&" + Convert.ToInt32(RepCommon.ConstId.Masque).ToString() + " = " + numBonSL.ToString() +
+                        " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.DecalageDroit).ToString() + " >= " + numBonM.ToString() +
+                        " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.DecalageDroit).ToString() + " <= " + numBonM2.ToString() + ")";
                 }
             }
             public PlageBon(string Start, string End)

@@ -87,10 +87,10 @@ namespace RepGestionBase.Utilitaire.TacheCron
         /// </summary>
         public void ApplyOptions(VReport.VReport report)
         {
-            if (this.DrawOptionClearEmptyLines) report.Options |= VReport.Constantes.ReportOptions.ClearEmptyLinesPlannedReport;
-            if (this.DrawOptionFax) report.Options |= VReport.Constantes.ReportOptions.FaxOK;
-            if (this.DrawOptionFilters) report.Options |= VReport.Constantes.ReportOptions.RenderFilters;
-            if (this.DrawOptionLegends) report.Options |= VReport.Constantes.ReportOptions.RenderLegends;
+            if (this.DrawOptionClearEmptyLines) report.Options |= VReport.Constantes.ReportOptions.ClearEmptyLines;
+            if (this.DrawOptionFax) report.Options |= VReport.Constantes.ReportOptions.Fax;
+            if (this.DrawOptionFilters) report.Options |= VReport.Constantes.ReportOptions.Filters;
+            if (this.DrawOptionLegends) report.Options |= VReport.Constantes.ReportOptions.Legends;
         }
     }
 }

@@ -858,9 +858,9 @@ namespace RepGestionBase.Utilitaire.TacheCron
                 progression = 0;
             // SendToOsdETUsers takes priority; SendToOSD pushes progress only for this task's
             // profile.
-            if ((Flags & CronTabOptions.SendToOsdETUsers) > 0)
+            if ((Flags & CronTabOptions.OSDInformAll) > 0)
                 Environment.Daemon.PushProgression(CronTraitment, FormatString.Style(Libelle), progression);
-            else if ((Flags & CronTabOptions.SendToOSD) > 0)
+            else if ((Flags & CronTabOptions.OSDInform) > 0)
                 Environment.Daemon.PushProgression(CronTraitment, FormatString.Style(Libelle), NoProfil, progression);
         }
 
@@ -890,7 +890,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
             {
                 // Single quotes in NoProfil are doubled because the value is embedded in the SQL
                 // text.
-                SQLDirectReader NewRead = new SQLDirectReader(SqlConnection, TypeQuery.Select, "SELECT datafilters FROM profil WHERE no_profil = '" + NoProfil.Replace("'", "''") + "'");
+                SQLDirectReader NewRead = new SQLDirectReader(SqlConnection, TypeQuery.Query, "SELECT datafilters FROM profil WHERE no_profil = '" + NoProfil.Replace("'", "''") + "'");
                 NewRead.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(filtersLoad_DatasTraitment);
                 NewRead.Execute(Traitment);
                 if (NewRead.ContextReturnData != null)
@@ -1113,7 +1113,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
         }
         public Instruction InstructionDelete()
         {
-            TypeQuarantaine tyqua = TypeQuarantaine.DonneeRAM;
+            TypeQuarantaine tyqua = TypeQuarantaine.Disable;
             return new InstructionQuarantaine("crontab", NoTache, tyqua);
         }
         /// <summary>
@@ -1121,9 +1121,9 @@ namespace RepGestionBase.Utilitaire.TacheCron
         /// </summary>
         public static Instruction InstructionDelete(string numero, string Quarantaine)
         {
-            TypeQuarantaine tyqua = TypeQuarantaine.DonneeRAM;
+            TypeQuarantaine tyqua = TypeQuarantaine.Disable;
             if (Quarantaine != "0")
-                tyqua = TypeQuarantaine.DonneeDisque;
+                tyqua = TypeQuarantaine.Enable;
             return new InstructionQuarantaine("crontab", numero, tyqua);
         }
         #endregion

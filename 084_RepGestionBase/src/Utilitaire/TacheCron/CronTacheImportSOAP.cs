@@ -88,7 +88,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
 						}
 						catch (Exception ex)
 						{
-							LogEntry lEx = new LogEntry(ex, DateTime.Now, LoadResources.LoadPack.Translate("Importation SOAP Site Internet"), LogType.Erreur);
+							LogEntry lEx = new LogEntry(ex, DateTime.Now, LoadResources.LoadPack.Translate("Importation SOAP Site Internet"), LogType.Error);
 							OutArgs.Message += lEx.ExMessage + "\n\n";
 							OutArgs.IsError = true;
 						}

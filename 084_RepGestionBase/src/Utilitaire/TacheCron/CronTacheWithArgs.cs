@@ -1,5 +1,4 @@
 using RepGestionBase.Utilitaire.TacheCron;
-using RepGestionBase.Utilitaire.dbAdmin;
 using TemplateObjet;
 using System.Data.OleDb;
 

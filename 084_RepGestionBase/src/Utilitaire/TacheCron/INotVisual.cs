@@ -1,12 +1,9 @@
 using System;
 using System.IO;
 
-using TemplateObjet.Visual;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
-using TemplateObjet.Controls;
 
-using ReportingBase;
 
 namespace RepGestionBase.Utilitaire.TacheCron {
     /// <summary>

@@ -1,0 +1,195 @@
+namespace RepDaemon.Queries
+{
+	using System;
+	using System.Data;
+	using System.Diagnostics;
+	using System.IO;
+	using NetworkLayer.Comm;
+	using NetworkLayer.Utilitaires;
+	using RepClient.RepMessaging;
+	using RepCommon;
+	using RepGestionBase;
+	using RepGestionBase.Replication;
+	using RepGestionBase.Utilitaire.TacheCron;
+	using RepGestionBase.Utilitaires;
+
+	/// <summary>
+	/// WRITEBASE RepJob : écriture dans la base par Operation ; un travail qui nomme une
+	/// transaction est mis de côté jusqu'au COMMIT. Réponse : les numéros attribués (NoReturns).
+	/// </summary>
+	public class WriteBaseQuery : RepQuery
+	{
+		public WriteBaseQuery() : base("WRITEBASE", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			RepJob Job = RepJob.LoadFromXML(Query.Data);
+			Operation Op = new Operation(Job);
+			NoReturns Results = Job.NomDeTransation != ""
+				? Op.TraitementOperation(Session.Environment, Job.NomDeTransation)
+				: Op.TraitementOperation(Session.Traitment, Session.Environment, Session.SqlConnection);
+			((RepDaemon)Session.Daemon).LastWrite = DateTime.Now;
+			return Answer(Query, RepProtocol.OK, Results.ToXml());
+		}
+	}
+
+	/// <summary>
+	/// TRANSACTION : ouvre une transaction (un fichier de TmpPath) et en donne le nom.
+	/// </summary>
+	public class TransactionQuery : RepQuery
+	{
+		public TransactionQuery() : base("TRANSACTION", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			return Answer(Query, RepProtocol.OK, Operation.BeginTransaction(Session.Environment));
+		}
+	}
+
+	/// <summary>
+	/// COMMIT nom : exécute les travaux mis de côté dans la transaction.
+	/// </summary>
+	public class CommitQuery : RepQuery
+	{
+		public CommitQuery() : base("COMMIT", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			NoReturns Results = Operation.CommitTransaction(Session.Traitment, Session.Environment, Session.SqlConnection, RepJob.OperationWay.Inner, Query.Data.Trim());
+			((RepDaemon)Session.Daemon).LastWrite = DateTime.Now;
+			return Answer(Query, RepProtocol.OK, Results.ToXml());
+		}
+	}
+
+	/// <summary>
+	/// ROLLBACK nom : abandonne la transaction (son fichier de TmpPath).
+	/// </summary>
+	public class RollbackQuery : RepQuery
+	{
+		public RollbackQuery() : base("ROLLBACK", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			string Name = Path.GetFileName(Query.Data.Trim());
+			if (Name != "")
+				Operation.RollBackTransaction(Session.Daemon.Config.TmpPath.TrimEnd(new char[] { '/', '\\' }) + Path.DirectorySeparatorChar + Name);
+			return Answer(Query, RepProtocol.OK, "");
+		}
+	}
+
+	/// <summary>
+	/// LAUNCHCRON no_crontab : exécute tout de suite la tâche CRON ; réponse : son compte rendu.
+	/// </summary>
+	public class LaunchCronQuery : RepQuery
+	{
+		public LaunchCronQuery() : base("LAUNCHCRON", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			CronTache[] Taches = CronTache.LoadFromNo(Session.Traitment, Session.SqlConnection, Query.Data.Trim());
+			if (Taches.Length == 0)
+				return Answer(Query, RepProtocol.FileNotFound, "");
+			return Answer(Query, RepProtocol.OK, Taches[0].Run(new TemplateObjet.ProgressTraitment(), Session.Environment, Session.SqlConnection, Session.Daemon.Config.ToString()));
+		}
+	}
+
+	/// <summary>
+	/// querycache tables : dates qui invalident les caches de données des postes. Réponse : les
+	/// tables, la dernière écriture (par ce service ou dans la file des opérations), puis la
+	/// dernière restauration de la base.
+	/// </summary>
+	public class QueryCacheQuery : RepQuery
+	{
+		public QueryCacheQuery() : base("querycache", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			IDbCommand Cmd = Session.SqlConnection.CreateCommand();
+			Cmd.CommandText = "SELECT COALESCE(MAX(maj), '') FROM operations";
+			DateTime LastWrite = StringSQL.FromSQLDateTime(Convert.ToString(Cmd.ExecuteScalar()));
+			if (((RepDaemon)Session.Daemon).LastWrite > LastWrite)
+				LastWrite = ((RepDaemon)Session.Daemon).LastWrite;
+			return Answer(Query, RepProtocol.OK, new string[] { Query.Data.Trim(), StringSQL.FormatSQLDateTime(LastWrite), StringSQL.FormatSQLDateTime(Session.Daemon.SqlPool.LastRestore) });
+		}
+	}
+
+	/// <summary>
+	/// LIVEQUERY LiveQuery : requête de consultation calculée par le service ; réponse : les lignes
+	/// (LiveResults).
+	/// </summary>
+	public class LiveQueryQuery : RepQuery
+	{
+		public LiveQueryQuery() : base("LIVEQUERY", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			LiveQuery Live = LiveQuery.LoadFromXML(Query.Data);
+			return Answer(Query, RepProtocol.OK, Live.ComputeLocally(Session.Traitment, Session.Environment).ToXml());
+		}
+	}
+
+	/// <summary>
+	/// BACKUP : sauvegarde SQL de la base par pg_dump (outils de BddSaveUtilities) dans un fichier
+	/// de TmpPath ; réponse : le nom du fichier.
+	/// </summary>
+	public class BackupQuery : RepQuery
+	{
+		public BackupQuery() : base("BACKUP", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			string File = Session.Daemon.GetNewTmpFilename();
+			File = Path.ChangeExtension(File, ".sql");
+			PgTools.Run(Session.Daemon, "pg_dump", "--no-owner --no-privileges -f \"" + File + "\"");
+			Session.Daemon.SqlPool.SetInternalDataValue(Session.Traitment, Session.SqlConnection, RepGestionSQL.SqlConnectionsPool.InternalDataTypes.LastBackup, StringSQL.FormatSQLDateTime(DateTime.Now));
+			return Answer(Query, RepProtocol.OK, Path.GetFileName(File));
+		}
+	}
+
+	/// <summary>
+	/// restore fichier : recharge une sauvegarde de TmpPath dans la base par psql, la base étant
+	/// d'abord vidée (schéma public recréé), sous accès exclusif.
+	/// </summary>
+	public class RestoreQuery : RepQuery
+	{
+		public RestoreQuery() : base("restore", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			string File = Session.Daemon.Config.TmpPath.TrimEnd(new char[] { '/', '\\' }) + Path.DirectorySeparatorChar + Path.GetFileName(Query.Data.Trim());
+			if (!System.IO.File.Exists(File))
+				return Answer(Query, RepProtocol.FileNotFound, "");
+			PgTools.Run(Session.Daemon, "psql", "-q -v ON_ERROR_STOP=1 -c \"DROP SCHEMA public CASCADE; CREATE SCHEMA public;\"");
+			PgTools.Run(Session.Daemon, "psql", "-q -v ON_ERROR_STOP=1 -f \"" + File + "\"");
+			Session.Daemon.SqlPool.InvalidateSchema();
+			Session.Daemon.SqlPool.SetInternalDataValue(Session.Traitment, Session.SqlConnection, RepGestionSQL.SqlConnectionsPool.InternalDataTypes.LastRestore, StringSQL.FormatSQLDateTime(DateTime.Now));
+			return Answer(Query, RepProtocol.OK, "");
+		}
+	}
+
+	/// <summary>
+	/// Outils PostgreSQL en ligne de commande sur la base du service.
+	/// </summary>
+	static class PgTools
+	{
+		public static void Run(ReplicationDaemon Daemon, string Tool, string Args)
+		{
+			VNWURL Url = Daemon.Config.SQLServerURL;
+			string Exe = Tool;
+			string Local = Path.Combine(Daemon.Config.BddSaveUtilities, Tool);
+			if (System.IO.File.Exists(Local) || System.IO.File.Exists(Local + ".exe"))
+				Exe = Local;
+			ProcessStartInfo Info = new ProcessStartInfo(Exe, string.Format("-h {0} -p {1} -U \"{2}\" -d \"{3}\" {4}", Url.Host, Url.Port == 0 ? 5432 : Url.Port, Url.User, Url.Path.Trim('/'), Args));
+			Info.UseShellExecute = false;
+			Info.RedirectStandardError = true;
+			Info.EnvironmentVariables["PGPASSWORD"] = Url.Password;
+			using (Process P = Process.Start(Info))
+			{
+				string Errors = P.StandardError.ReadToEnd();
+				P.WaitForExit();
+				if (P.ExitCode != 0)
+					throw new Exception(Tool + " : " + Errors);
+			}
+		}
+	}
+}

@@ -1,0 +1,414 @@
+namespace RepDaemon
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Data;
+	using System.IO;
+	using System.Net;
+	using JaldaNex;
+	using LoadResources;
+	using logger;
+	using NetworkLayer.Comm;
+	using RepClient;
+	using RepClient.RepMessaging;
+	using RepClients.Utilitaires;
+	using RepCommon;
+	using RepCommon.Constantes;
+	using RepCommon.Utilitaires;
+	using global::RepDaemon.Queries;
+	using global::RepDaemon.Utilitaires.AdConsole;
+	using RepGestionBase;
+	using RepGestionBase.Replication;
+	using RepGestionBase.Utilitaire.IMessage;
+	using RepGestionBase.Utilitaire.TacheCron;
+	using TemplateObjet;
+	using TemplateObjet.ParamsControl;
+
+	/// <summary>
+	/// Service de réplication : un démon VNW à l'écoute de l'adresse et du port de son RepConfig,
+	/// relié à sa base PostgreSQL, qui répond aux commandes des postes (RepDaemon.Queries).
+	/// </summary>
+	public class RepDaemon : ReplicationDaemon
+	{
+		#region Statiques
+		/// <summary>
+		/// Mode de lancement (console ou service Windows), repris par les mises à jour.
+		/// </summary>
+		public static UpdateParams.ExecutingMethod _ExecutingMethod = UpdateParams.ExecutingMethod.Console;
+
+		/// <summary>
+		/// Répertoire de repdconf.xml : /etc/rensaren/ sous Unix, C:\etc\rensaren\ sous Windows.
+		/// </summary>
+		public static string _ConfPath = (System.Environment.OSVersion.Platform == PlatformID.Unix || System.Environment.OSVersion.Platform == PlatformID.MacOSX)
+			? "/etc/rensaren/" : @"C:\etc\rensaren\";
+
+		/// <summary>
+		/// A appeler une fois avant de construire la ferme : les exceptions qui échappent aux
+		/// threads des services finissent dans le journal.
+		/// </summary>
+		public static void InitRepDaemon()
+		{
+			AppDomain.CurrentDomain.UnhandledException -= _UnhandledException;
+			AppDomain.CurrentDomain.UnhandledException += _UnhandledException;
+		}
+
+		static void _UnhandledException(object sender, UnhandledExceptionEventArgs e)
+		{
+			if (e.ExceptionObject is Exception)
+				RensarenLogs.logs.AddCritical((Exception)e.ExceptionObject);
+		}
+		#endregion
+
+		#region Options de lancement
+		/// <summary>Accepter le certificat du service parent sans vérification ("force").</summary>
+		public bool AutoAcceptCertificateValidating = false;
+		/// <summary>Console colorée des messages ("color", "bcolor").</summary>
+		public ExtConsole ExtConsole;
+		/// <summary>Lancé par une mise à jour ("update").</summary>
+		public bool StartByAnUpdate = false;
+		/// <summary>Journaliser le débogage quelle que soit la configuration ("debug").</summary>
+		public bool ForceDebug = false;
+		#endregion
+
+		readonly RepConfigsCollection _Configs;
+		readonly string _ConfFile;
+		bool _LicenceLoaded = false;
+		NewAnnouncer _Announcer;
+		readonly ProgressTraitment _GeneralTraitment = new ProgressTraitment();
+
+		/// <summary>
+		/// La licence du service a-t-elle été chargée depuis LicencePath ? Sans elle le service ne
+		/// répond qu'aux commandes anonymes.
+		/// </summary>
+		public bool LicenceLoaded { get { return _LicenceLoaded; } }
+
+		/// <summary>
+		/// Dernière écriture reçue des postes (WRITEBASE, COMMIT), pour querycache.
+		/// </summary>
+		public DateTime LastWrite = DateTime.MinValue;
+
+		public RepDaemon(RepConfig Config, RepConfigsCollection Configs, string ConfFile, VLogger Logs)
+			: base(Logs, RepQuery.CreateAll())
+		{
+			_config = Config;
+			_Configs = Configs;
+			_ConfFile = ConfFile;
+			_environment = new JaldaNexKeeper();
+			DaemonStart += new DaemonStartEventHandler(_DaemonStart);
+			DaemonStop += new DaemonStopEventHandler(_DaemonStop);
+			AskPacket += new AskPacketEventHandler(_AskPacket);
+			CreateContext += new CreateContextEventHandler(_CreateContext);
+			SlotDetached += new AttachmentSlotEventHandler(_SlotDetached);
+		}
+
+		#region Préparation et lancement
+		/// <summary>
+		/// Charge la licence, crée le répertoire temporaire et ouvre la base de données.
+		/// </summary>
+		public void Prepare()
+		{
+			_LoadLicence();
+			if (Config.TmpPath != "" && !Directory.Exists(Config.TmpPath))
+				Directory.CreateDirectory(Config.TmpPath);
+
+			SqlPool.MaxConcurrentConnect = Config.RemoteConfiguration.MaxSqlConnections;
+			SqlPool.DbURL = Config.SQLServerURL;
+			IDbConnection SqlConnection = SqlPool.GetConnection(_GeneralTraitment);
+			try
+			{
+				Information(LoadPack.StringFormat("Base de données {0} ouverte sur {1}", Config.SQLServerURL.Path, Config.SQLServerURL.Host));
+			}
+			finally
+			{
+				SqlPool.Close(SqlConnection);
+			}
+		}
+
+		/// <summary>
+		/// Licence du service : le fichier licence.xml de LicencePath, validé par la clé publique de
+		/// JaldaNex. Sans licence valide, l'identifiant de la machine seul sert au MagicNumber.
+		/// </summary>
+		void _LoadLicence()
+		{
+			string LicenceFile = Path.Combine(Config.LicencePath, "licence.xml");
+			try
+			{
+				Licence.LoadLicenceFromDisk(LicenceFile);
+				_environment = new JaldaNexKeeper(Licence, SqlPool.BDD_NUR);
+				_LicenceLoaded = true;
+			}
+			catch (Exception E)
+			{
+				_LicenceLoaded = false;
+				Logs.AddWarning(new UEG_Exception(E, 33554491, LicenceFile));
+				Information(LoadPack.StringFormat("Aucune licence valide dans {0} : seules les commandes anonymes sont servies (MagicNumber {1}).", Config.LicencePath, Environment.GetMagicNumber()));
+			}
+		}
+
+		/// <summary>
+		/// Met le service à l'écoute et annonce sa présence sur le réseau local.
+		/// </summary>
+		public void Run()
+		{
+			Start();
+			_CronStop.Reset();
+			System.Threading.Thread CronThread = new System.Threading.Thread(_CronLoop);
+			CronThread.IsBackground = true;
+			CronThread.Name = "CRON/" + Config.ToString();
+			CronThread.Start();
+			try
+			{
+				_Announcer = new NewAnnouncer(Logs);
+				_Announcer.AddService(_LicenceLoaded ? Licence : null, Config);
+				_Announcer.Start();
+			}
+			catch (Exception E)
+			{
+				AddLogWarning(E);
+			}
+		}
+
+		void _DaemonStart(VNWDaemon Daemon, ref bool bCancel, out IPAddress[] IpListen, out short Port)
+		{
+			IpListen = Config.GetListenAdresses();
+			Port = Config.ListenPort;
+		}
+
+		void _DaemonStop(VNWDaemon Daemon, ref bool bCancel)
+		{
+			_CronStop.Set();
+			if (_Announcer != null)
+				_Announcer.Stop();
+			_Announcer = null;
+		}
+
+		readonly System.Threading.ManualResetEvent _CronStop = new System.Threading.ManualResetEvent(false);
+
+		/// <summary>
+		/// Planificateur : chaque minute, lance les tâches de crontab dont une exécution tombe
+		/// depuis le passage précédent.
+		/// </summary>
+		void _CronLoop()
+		{
+			DateTime LastCheck = DateTime.Now;
+			while (!_CronStop.WaitOne(60000))
+			{
+				DateTime Now = DateTime.Now;
+				try
+				{
+					IDbConnection SqlConnection = SqlPool.GetConnection(_GeneralTraitment);
+					try
+					{
+						List<CronTache> Taches = new List<CronTache>();
+						IDbCommand Cmd = SqlConnection.CreateCommand();
+						Cmd.CommandText = "SELECT " + CronTache.GetSQLFields("c") + " FROM crontab AS c WHERE c.quarantaine = 0";
+						using (IDataReader Reader = Cmd.ExecuteReader())
+							while (Reader.Read())
+							{
+								try
+								{
+									Taches.Add(CronTache.LoadCronFromDataReader(Reader, "c"));
+								}
+								catch (Exception E)
+								{
+									AddLogWarning(E);
+								}
+							}
+						foreach (CronTache Tache in Taches)
+							if (Tache.NeedExecute(LastCheck, Now))
+								Tache.Run(new ProgressTraitment(), CreateEnvironment(), SqlConnection, Config.ToString());
+					}
+					finally
+					{
+						SqlPool.Close(SqlConnection);
+					}
+				}
+				catch (Exception E)
+				{
+					AddLogError(E);
+				}
+				LastCheck = Now;
+			}
+		}
+
+		void _CreateContext(VNWDaemon Daemon, out object Context)
+		{
+			Context = new RepSession(this);
+		}
+
+		void _SlotDetached(VNWDaemon Daemon, VNWSlot Slot)
+		{
+			RepSession Session = Slot.ContextData as RepSession;
+			if (Session != null)
+				Session.Close();
+		}
+
+		/// <summary>
+		/// Réponses du protocole aux incidents de la liaison (commande inconnue, erreur, ...).
+		/// </summary>
+		void _AskPacket(VNWDaemon Daemon, VNWSlot Slot, VNWPacket SourcePacket, VNWDaemonAction Action, out VNWPacket PacketToReturn)
+		{
+			RepProtocol Code;
+			switch (Action)
+			{
+				case VNWDaemonAction.NoError: Code = RepProtocol.OK; break;
+				case VNWDaemonAction.UnknowedCmd: Code = RepProtocol.UnknowedCmd; break;
+				case VNWDaemonAction.BadArgs: Code = RepProtocol.BadParams; break;
+				case VNWDaemonAction.BadFormattedCmd: Code = RepProtocol.BadFormat; break;
+				case VNWDaemonAction.TooBadMsgNumber: Code = RepProtocol.LinkInstabilityDetected; break;
+				case VNWDaemonAction.PacketLoose: Code = RepProtocol.BadFormat; break;
+				default: Code = RepProtocol.Failed; break;
+			}
+			PacketToReturn = VNWPacket.BuildResponse(SourcePacket, (int)Code, EnumDescription.ReturnDescription(Code));
+		}
+		#endregion
+
+		#region Options
+		/// <summary>
+		/// Recopie les entrées du journal de ce service sur Writer ("verbose").
+		/// </summary>
+		public void AddLogsStreams(TextWriter Writer)
+		{
+			LogMsgEventHandler Write = delegate(LogEntry Entry)
+			{
+				if (!ForceDebug && Entry.lType < Config.RemoteConfiguration.LogLevel)
+					return;
+				lock (Writer)
+				{
+					Writer.WriteLine(LoadPack.StringFormat("{0} ({1}) {2} - {3} : {4}", Config.ToString(), Entry.Instance, Entry.Date, Entry.lType, Entry.ExMessage));
+					Writer.Flush();
+				}
+			};
+			Logs.NewLogDebug += Write;
+			Logs.NewLogNotice += Write;
+			Logs.NewLogWarning += Write;
+			Logs.NewLogError += Write;
+			Logs.NewLogCritical += Write;
+		}
+
+		/// <summary>
+		/// Niveau de journalisation du service (partie distante de la configuration).
+		/// </summary>
+		public void SetLogLevel(LogType Level)
+		{
+			Config.RemoteConfiguration.LogLevel = Level;
+		}
+
+		/// <summary>
+		/// Réécrit repdconf.xml à partir de la configuration chargée ("rebuildconf").
+		/// </summary>
+		public void SaveConfig()
+		{
+			_Configs.SaveToXmlFile(_ConfFile);
+		}
+
+		/// <summary>
+		/// Fichier temporaire neuf dans TmpPath.
+		/// </summary>
+		public override string GetNewTmpFilename()
+		{
+			return Config.TmpPath.TrimEnd(new char[] { '/', '\\' }) + Path.DirectorySeparatorChar + Guid.NewGuid().ToString("N") + ".tmp";
+		}
+		#endregion
+
+		#region ReplicationDaemon
+		public override bool IsTLR { get { return Config.IsMasterRep; } }
+
+		/// <summary>Aucun service inférieur ne se relie à ce service dans cette version.</summary>
+		public override bool HaveChild { get { return false; } }
+
+		public override ParamsSet ParamsSet { get { return Parametre.Params.Set; } }
+
+		/// <summary>
+		/// Les travaux confiés au service tournent chacun sur son propre fil.
+		/// </summary>
+		public override void EnqueueWork(ProgressTraitment Traitment, RepQueuedWork Work)
+		{
+			System.Threading.Thread WorkThread = new System.Threading.Thread(delegate()
+			{
+				try
+				{
+					Work.Run(new ProgressTraitment(), this);
+				}
+				catch (Exception E)
+				{
+					AddLogError(E);
+				}
+			});
+			WorkThread.IsBackground = true;
+			WorkThread.Name = Work.GetWorkTitle();
+			WorkThread.Start();
+		}
+
+		public override void SignalNewOperations(RepPriorities Priority, RepJob.OperationWay OpWay, int IdSlot = -1)
+		{
+			RefreshQueueStats();
+		}
+
+		public override void RefreshQueueStats()
+		{
+		}
+
+		public override void OnNewDelayedOperations()
+		{
+		}
+
+		public override void BroadCast(ProgressTraitment BroadcastTraitment, string NoticeMsg, string NoticeData, SessionType MaskSend, bool ReachDownside, bool ReachUpside, VNWSlot Exception)
+		{
+			foreach (RepSession Session in RepSession.Sessions(this))
+				if (Session.Slot != null && Session.Slot != Exception && Session.IsLogged)
+					Session.Slot.TrySendPacket(VNWPacket.BuildNotice(NoticeMsg, NoticeData));
+		}
+
+		public override void OptionalBroadCast(ProgressTraitment BroadcastTraitment, string NoticeMsg, string NoticeData, SessionType MaskSend, bool ReachDownside, bool ReachUpside, VNWSlot Exception)
+		{
+			BroadCast(BroadcastTraitment, NoticeMsg, NoticeData, MaskSend, ReachDownside, ReachUpside, Exception);
+		}
+
+		public override void PushProgression(ProgressTraitment BroadcastTraitment, string InProgressTraitment, int Percent)
+		{
+			BroadCast(BroadcastTraitment, "PROGRESSMSG", Percent + " " + InProgressTraitment, (SessionType)0, false, false, null);
+		}
+
+		public override void PushProgression(ProgressTraitment BroadcastTraitment, string InProgressTraitment, string NoProfil, int Percent)
+		{
+			foreach (RepSession Session in RepSession.Sessions(this))
+				if (Session.Slot != null && Session.IsLogged && Session.NoProfil == NoProfil)
+					Session.Slot.TrySendPacket(VNWPacket.BuildNotice("PROGRESSMSG", Percent + " " + InProgressTraitment));
+		}
+
+		public override ProgressTraitment GetGeneralTraitment()
+		{
+			return _GeneralTraitment;
+		}
+
+		/// <summary>
+		/// Environnement du service lui-même (tâches CRON, travaux) : tous les droits, les
+		/// paramètres de la base.
+		/// </summary>
+		public override RepEnvironment CreateEnvironment()
+		{
+			return new RepEnvironment(this, -1, Licence.Replicateurs, Config.RemoteConfiguration.NoMagasin, new Rights(true), ParamsValues.CreateFromSet(ParamsSet, Licence, ""));
+		}
+
+		/// <summary>
+		/// Pas de déclencheurs de réplication dans cette version : Operation n'en appelle aucun.
+		/// </summary>
+		public override ReplicationTriggers CreateNewTriggersEnv()
+		{
+			return null;
+		}
+
+		/// <summary>
+		/// Message interne : enregistré dans la base par le poste qui le lit, ici seulement notifié
+		/// aux profils destinataires connectés.
+		/// </summary>
+		public override void SendIMessage(ProgressTraitment SendTraitment, RepEnvironment RepEnv, IDbConnection SqlConnection, string Expediteur, string[] NosProfilDestinataire, string Destinataires, string Subject, string MessageBody, string TargetDirectory, IEnumerable<MetierMsgAttachement> Attachements)
+		{
+			foreach (RepSession Session in RepSession.Sessions(this))
+				if (Session.Slot != null && Session.IsLogged && Array.IndexOf(NosProfilDestinataire, Session.NoProfil) >= 0)
+					Session.Slot.TrySendPacket(VNWPacket.BuildNotice("MESSAGE", Subject));
+		}
+		#endregion
+	}
+}
