@@ -262,27 +262,35 @@ namespace HttpServer
         /// <param name="ar">Le résultat asynchrone</param>
         private void OnNewConnection(IAsyncResult ar)
         {
-            TcpListener tcpSocket = _HttpServerListener;
-            if (tcpSocket != null)
+            // Held like in PushClientToFreeClients, so Stop cannot close the listener between the
+            // null check and EndAcceptSocket/BeginAcceptSocket.
+            _HttpServerMutex.WaitOne();
+            try
             {
-                // EndAcceptSocket throws if the listener was stopped between the null check and
-                // this call. That exception is not caught here.
-                Socket acceptSocket = tcpSocket.EndAcceptSocket(ar);
-                if (acceptSocket != null)
+                TcpListener tcpSocket = _HttpServerListener;
+                if (tcpSocket != null)
                 {
-                    HttpClient client = _NextFreeClient;
-                    if (client != null)
+                    Socket acceptSocket = tcpSocket.EndAcceptSocket(ar);
+                    if (acceptSocket != null)
                     {
-                        client.Prepare(acceptSocket);
-                        MoveToFreeClient();
-                        // When no free slot remains, no new accept is posted.
-                        // PushClientToFreeClients restarts accepting once a slot is released.
-                        if (_NextFreeClient != null)
-                            tcpSocket.BeginAcceptSocket(OnNewConnection, tcpSocket);
+                        HttpClient client = _NextFreeClient;
+                        if (client != null)
+                        {
+                            client.Prepare(acceptSocket);
+                            MoveToFreeClient();
+                            // When no free slot remains, no new accept is posted.
+                            // PushClientToFreeClients restarts accepting once a slot is released.
+                            if (_NextFreeClient != null)
+                                tcpSocket.BeginAcceptSocket(OnNewConnection, tcpSocket);
+                        }
+                        else
+                            acceptSocket.Close();
                     }
-                    else
-                        acceptSocket.Close();
                 }
+            }
+            finally
+            {
+                _HttpServerMutex.ReleaseMutex();
             }
         }
         /// <summary>

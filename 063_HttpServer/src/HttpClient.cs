@@ -96,7 +96,9 @@ namespace HttpServer
         public void Close()
         {
             // The socket is detached under its mutex so that concurrent Close calls shut it down
-            // only once.
+            // only once. Clean runs after the mutex is released: it takes the server's mutex, which
+            // Stop holds while it closes every slot.
+            bool DoClean = false;
             _SocketMutex.WaitOne();
             try
             {
@@ -110,7 +112,7 @@ namespace HttpServer
                     // cleanup is already under way.
                     if (_State != ClientState.Cleaning && _State != ClientState.Reading)
                     {
-                        Clean();
+                        DoClean = true;
                     }
                 }
             }
@@ -118,6 +120,8 @@ namespace HttpServer
             {
                 _SocketMutex.ReleaseMutex();
             }
+            if (DoClean)
+                Clean();
         }
 
         /// <summary>

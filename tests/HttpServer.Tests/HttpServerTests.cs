@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using HttpServer;
 using HttpServer.Constantes.HTTP;
 using logger;
@@ -80,7 +81,8 @@ namespace HttpServer.Tests
 
         public void Dispose()
         {
-            _Server.Stop();
+            // Stop closes every slot while requests may still be finishing: bounded, a deadlock fails.
+            Assert.True(Task.Run(() => _Server.Stop()).Wait(10000), "Stop hangs");
         }
 
         private HttpWebResponse Get(string PathAndQuery, string Cookie = null, string UserAgent = "ua1")
@@ -150,7 +152,9 @@ namespace HttpServer.Tests
             using (TcpClient c = new TcpClient())
             {
                 c.ReceiveTimeout = 10000;
-                c.Connect(IPAddress.Loopback, _Port);
+                IAsyncResult connect = c.BeginConnect(IPAddress.Loopback, _Port, null, null);
+                Assert.True(connect.AsyncWaitHandle.WaitOne(10000));
+                c.EndConnect(connect);
                 byte[] req = Encoding.ASCII.GetBytes("POST / HTTP/1.1\r\nHost: x\r\n\r\n");
                 c.GetStream().Write(req, 0, req.Length);
                 Assert.Equal(0, c.GetStream().Read(new byte[256], 0, 256));
