@@ -1,12 +1,23 @@
 -- Schema of the Rensaren database (PostgreSQL), in its plainest working form: the tables that
 -- the jobs of the parts in the build read and write. Each table has a primary key: the schema
 -- loader of the connection pool (039 Npgsql_Handler) refuses a table without one.
+-- Data tables: table class TXxx of 017 -> table xxx, its _C_ fields -> columns, its _I_ field ->
+-- primary key, plus the columns that the SQL of the parts reads or writes. Keys and the no_xxx
+-- columns that hold them are bigint: the replicator numbers new rows on the first key column
+-- (084 InstructionInsert.CalNoInterne, no & 16383 = NUR), and the code puts key lists into
+-- IN (...) unquoted (039 StringSQL.GenerationIN). quarantaine (0 = live) is the soft delete of
+-- every data table (084 InstructionQuarantaine); reads filter on it.
 -- Load it into an empty database: psql -d <base> -f db/schema.sql
 
 -- The schema loader calls this function of information_schema, which PostgreSQL 10 and later
 -- no longer have.
 CREATE OR REPLACE FUNCTION information_schema._pg_keysequal(smallint[], smallint[]) RETURNS boolean
   LANGUAGE sql IMMUTABLE AS 'select $1 operator(pg_catalog.<@) $2 and $2 operator(pg_catalog.<@) $1';
+
+-- Concatenation called by the accounting journals of 074 valsaNo ('compte|libelle'); a NULL part
+-- counts as ''.
+CREATE OR REPLACE FUNCTION addstr(text, text, text) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, '''') || coalesce($2, '''') || coalesce($3, '''')';
 
 -- Values the pool keeps for the database (BDDNUR, UPGRADEDB, ...): 085 SqlConnectionsPool, which
 -- creates it the same way when it is missing.
@@ -27,36 +38,52 @@ CREATE TABLE profil (
   type_prog integer NOT NULL DEFAULT 0,
   email varchar(255) NOT NULL DEFAULT '',
   datafilters text NOT NULL DEFAULT '',
+  no_sequencephoto bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_profil)
 );
 
+-- Parameters by level (084 ParamStock reads them by params_key and writes them through
+-- InstInsToUpdate, which numbers a new row on the first key column and finds an existing one by
+-- the UNIQUE key; 043 obteLin keeps 'histodate' in params_base the same way).
 CREATE TABLE params_base (
+  no_params_base bigint NOT NULL,
   params_key varchar(255) NOT NULL,
   params_value text NOT NULL DEFAULT '',
-  PRIMARY KEY (params_key)
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (params_key),
+  PRIMARY KEY (no_params_base)
 );
 
 CREATE TABLE params_magasin (
-  no_magasin varchar(50) NOT NULL,
+  no_params_magasin bigint NOT NULL,
+  no_magasin bigint NOT NULL,
   params_key varchar(255) NOT NULL,
   params_value text NOT NULL DEFAULT '',
-  PRIMARY KEY (no_magasin, params_key)
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (no_magasin, params_key),
+  PRIMARY KEY (no_params_magasin)
 );
 
 CREATE TABLE params_profil (
+  no_params_profil bigint NOT NULL,
   no_profil varchar(50) NOT NULL,
   params_key varchar(255) NOT NULL,
   params_value text NOT NULL DEFAULT '',
-  PRIMARY KEY (no_profil, params_key)
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (no_profil, params_key),
+  PRIMARY KEY (no_params_profil)
 );
 
 CREATE TABLE params_magasin_profil (
-  no_magasin varchar(50) NOT NULL,
+  no_params_magasin_profil bigint NOT NULL,
+  no_magasin bigint NOT NULL,
   no_profil varchar(50) NOT NULL,
   params_key varchar(255) NOT NULL,
   params_value text NOT NULL DEFAULT '',
-  PRIMARY KEY (no_magasin, no_profil, params_key)
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (no_magasin, no_profil, params_key),
+  PRIMARY KEY (no_params_magasin_profil)
 );
 
 -- Queue of the operations written through the replicator (084 RepJob, ReplicationDaemon, RepMap).
@@ -79,11 +106,28 @@ CREATE TABLE operations (
   PRIMARY KEY (pk_id)
 );
 
--- Highest internal number given per table (084 InstructionInsert, ReplicationDaemon).
+-- Highest internal number given per table (084 InstructionInsert, ReplicationDaemon) and highest
+-- barcode given per code type (084 AutoCodeBarres, Operation); 011 TechUtils empties both after
+-- a restore.
 CREATE TABLE maxtable (
   nomtable varchar(255) NOT NULL,
   max_no_interne bigint NOT NULL DEFAULT 0,
   PRIMARY KEY (nomtable)
+);
+
+CREATE TABLE maxcodebarre (
+  type integer NOT NULL,
+  max_code varchar(50) NOT NULL DEFAULT '',
+  PRIMARY KEY (type)
+);
+
+-- Numbers of this base that stand for numbers of another (084 Instruction mapping; used by
+-- InstQuarantaineMasse, 028 solreVo).
+CREATE TABLE mappage (
+  nomtable varchar(255) NOT NULL,
+  vno_interne varchar(50) NOT NULL,
+  rno_interne varchar(50) NOT NULL,
+  PRIMARY KEY (nomtable, vno_interne)
 );
 
 -- Scheduled tasks of the replicator (084 CronTache).
@@ -107,10 +151,13 @@ CREATE TABLE crontab (
   PRIMARY KEY (no_crontab)
 );
 
--- Replicators of the network, their seat tokens and the tokens they ask for.
+-- Replicators of the network (their numbers are read as strings, as crontab's: 084
+-- InstGeneralResync), their seat tokens (written by 017 Add, numbered), the tokens they ask for
+-- (011 TechUtils empties both on regeneration) and their sync requests (084 InstGeneralResync,
+-- numbered).
 CREATE TABLE rep_replicateur (
-  no_rep_replicateur integer NOT NULL,
-  no_replicateur_maitre integer,
+  no_rep_replicateur varchar(50) NOT NULL,
+  no_replicateur_maitre varchar(50),
   no_magasin varchar(50),
   no_groupe_magasins varchar(50),
   url varchar(255) NOT NULL DEFAULT '',
@@ -123,15 +170,16 @@ CREATE TABLE rep_replicateur (
 );
 
 CREATE TABLE rep_token (
-  no_rep_token integer NOT NULL,
+  no_rep_token bigint NOT NULL,
   no_rep_replicateur integer,
+  uid varchar(255),
   type integer,
   xml_def text,
   PRIMARY KEY (no_rep_token)
 );
 
 CREATE TABLE rep_wanted_token (
-  no_rep_wanted_token integer NOT NULL,
+  no_rep_wanted_token bigint NOT NULL,
   no_rep_replicateur integer,
   no_rep_replicateur_from integer,
   date timestamp,
@@ -140,10 +188,1442 @@ CREATE TABLE rep_wanted_token (
 );
 
 CREATE TABLE rep_sync (
-  no_rep_sync varchar(50) NOT NULL,
+  no_rep_sync bigint NOT NULL,
   no_rep_replicateur integer,
   date_request varchar(30) NOT NULL DEFAULT '',
   date_modif varchar(30) NOT NULL DEFAULT '',
   state integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_rep_sync)
+);
+
+-- Data tables, by name. Each comment names the table classes of 017 that map the table and the
+-- parts whose jobs need it.
+-- 028 solreVo
+CREATE TABLE achats (
+  no_achats bigint NOT NULL,
+  no_modcrit bigint,
+  date_vte timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_achats)
+);
+
+-- 017 TAdresses
+CREATE TABLE adresses (
+  no_adresses bigint NOT NULL,
+  no_membre bigint,
+  libelle varchar,
+  adresse1 varchar,
+  adresse2 varchar,
+  adresse3 varchar,
+  code_postal varchar,
+  ville varchar,
+  no_pays bigint,
+  raisonsociale varchar,
+  memo varchar,
+  tel1 varchar,
+  fax varchar,
+  typeadresse integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_adresses)
+);
+
+-- 017 AArticle, LArticle, RArticle, TArticle, TarificationArticle; 043 obteLin
+CREATE TABLE article (
+  no_critmod bigint,
+  no_magasin bigint,
+  no_libtaille bigint,
+  cde integer,
+  std integer,
+  qlv integer,
+  qrc integer,
+  qrd integer,
+  qvt integer,
+  qvs integer,
+  qsm integer,
+  qrev integer,
+  qloc integer,
+  qret integer,
+  no_article bigint NOT NULL,
+  premiere_date_vte timestamp,
+  derniere_date_vte timestamp,
+  premier_pa numeric,
+  pa_hc numeric,
+  pa numeric,
+  pamp numeric DEFAULT 0,
+  stock integer DEFAULT 0,
+  pampok boolean DEFAULT false,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_article)
+);
+
+-- 017 TBanque
+CREATE TABLE banque (
+  no_banque bigint NOT NULL,
+  no_pays bigint,
+  nom varchar,
+  adresse1 varchar,
+  adresse2 varchar,
+  adresse3 varchar,
+  code_postal varchar,
+  ville varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_banque)
+);
+
+-- 017 TBon; 028 solreVo, 024 RepMetier
+CREATE TABLE bon (
+  no_bon bigint NOT NULL,
+  no_code bigint,
+  no_membre bigint,
+  no_ligvte bigint,
+  no_monnaies bigint,
+  date_emis timestamp,
+  date_retour timestamp,
+  montant numeric,
+  type_bon integer,
+  n_retour integer,
+  flag integer,
+  date_validite timestamp,
+  no_modreg bigint,
+  libelle varchar,
+  no_si_entcdecli bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_bon)
+);
+
+-- 017 LCarte, TCarte
+CREATE TABLE carte (
+  no_carte bigint NOT NULL,
+  no_membre bigint,
+  no_typecarte bigint,
+  date_validite timestamp,
+  n_article integer,
+  vente numeric,
+  n_passage integer,
+  montant_cadeaux numeric,
+  total_vente numeric,
+  total_article numeric,
+  total_passage numeric,
+  n_point integer,
+  date_passage timestamp,
+  date_emit timestamp,
+  p_rem numeric,
+  flag integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_carte)
+);
+
+-- 017 TCarteMagasin
+CREATE TABLE cartemagasin (
+  no_typecarte bigint,
+  no_magasin bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_magasin)
+);
+
+-- 017 LCategorie1
+CREATE TABLE categorie1 (
+  no_categorie1 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_categorie1)
+);
+
+-- 017 LCategorie2
+CREATE TABLE categorie2 (
+  no_categorie2 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_categorie2)
+);
+
+-- 017 LCategorie3
+CREATE TABLE categorie3 (
+  no_categorie3 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_categorie3)
+);
+
+-- 017 LCategorie4
+CREATE TABLE categorie4 (
+  no_categorie4 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_categorie4)
+);
+
+-- 017 ACode, BCode, CCode, PCode, TCode; 028 solreVo
+CREATE TABLE code (
+  no_code bigint NOT NULL,
+  code varchar DEFAULT '',
+  type integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_code)
+);
+
+-- 017 TCodeCarte
+CREATE TABLE codecarte (
+  no_code bigint NOT NULL,
+  no_carte bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_code)
+);
+
+-- 017 LCollection; 028 solreVo
+CREATE TABLE collection (
+  no_collection bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  date_debut date,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_collection)
+);
+
+-- 028 solreVo
+CREATE TABLE compte (
+  no_compte bigint NOT NULL,
+  no_membre bigint,
+  no_reglement bigint,
+  date_vte timestamp,
+  rg numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_compte)
+);
+
+-- 017 TCompteBanque
+CREATE TABLE comptebanque (
+  no_comptebanque bigint NOT NULL,
+  no_banque bigint,
+  nom varchar,
+  domiciliation varchar,
+  codebanque varchar,
+  codeguichet varchar,
+  numerocompte varchar,
+  clerib varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_comptebanque)
+);
+
+-- 028 solreVo
+CREATE TABLE compterpassage (
+  no_compterpassage bigint NOT NULL,
+  date timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_compterpassage)
+);
+
+-- 017 TContactFournisseur
+CREATE TABLE contactfournisseur (
+  no_pays bigint,
+  nom varchar,
+  prenom varchar,
+  adresse1 varchar,
+  adresse2 varchar,
+  adresse3 varchar,
+  code_postal varchar,
+  ville varchar,
+  tel1 varchar,
+  tel2 varchar,
+  tel3 varchar,
+  fax varchar,
+  mail1 varchar,
+  mail2 varchar,
+  no_contactfournisseur bigint NOT NULL,
+  no_fournisseur bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_contactfournisseur)
+);
+
+-- 017 TContactMarque
+CREATE TABLE contactmarque (
+  no_pays bigint,
+  nom varchar,
+  prenom varchar,
+  adresse1 varchar,
+  adresse2 varchar,
+  adresse3 varchar,
+  code_postal varchar,
+  ville varchar,
+  tel1 varchar,
+  tel2 varchar,
+  tel3 varchar,
+  fax varchar,
+  mail1 varchar,
+  mail2 varchar,
+  no_contactmarque bigint NOT NULL,
+  no_marque bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_contactmarque)
+);
+
+-- 017 TCP_Carte
+CREATE TABLE cp_carte (
+  no_cp_carte bigint NOT NULL,
+  no_code bigint,
+  no_cp_param bigint,
+  date_emit timestamp,
+  date_depart timestamp,
+  valeur numeric,
+  code varchar,
+  vendue boolean,
+  verrou boolean,
+  no_membre bigint,
+  date_validite timestamp,
+  date_passage timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_cp_carte)
+);
+
+-- 017 TCP_Magasin
+CREATE TABLE cp_magasin (
+  no_cp_param bigint,
+  no_magasin bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_magasin)
+);
+
+-- 017 TCP_Param
+CREATE TABLE cp_param (
+  no_cp_param bigint NOT NULL,
+  no_critmod bigint,
+  paramobject varchar,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_cp_param)
+);
+
+-- 017 TCpt_Compte; 074 valsaNo
+CREATE TABLE cpt_compte (
+  no_cpt_compte bigint NOT NULL,
+  no_fournisseur bigint,
+  no_societe bigint,
+  no_magasin bigint,
+  no_membre bigint,
+  no_familleclient bigint,
+  no_reglement bigint,
+  no_groupe_taxe bigint,
+  compte varchar DEFAULT '',
+  libelle varchar DEFAULT '',
+  lien integer DEFAULT 0,
+  sens integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_cpt_compte)
+);
+
+-- 017 TCpt_Journal; 074 valsaNo
+CREATE TABLE cpt_journal (
+  no_cpt_journal bigint NOT NULL,
+  no_societe bigint,
+  no_magasin bigint,
+  type integer DEFAULT 0,
+  caisse integer DEFAULT -1,
+  codejournal varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_cpt_journal)
+);
+
+-- 017 TCpt_LienComptaRFS; 074 valsaNo
+CREATE TABLE cpt_liencomptarfs (
+  no_cpt_liencomptarfs bigint NOT NULL,
+  no_societe bigint,
+  no_magasin bigint,
+  no_sous_famille bigint,
+  no_cpt_compte bigint,
+  sens integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_cpt_liencomptarfs)
+);
+
+-- 017 TCritCode
+CREATE TABLE critcode (
+  no_code bigint NOT NULL,
+  no_libtaille bigint,
+  no_critmod bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_code)
+);
+
+-- 017 ACritmod, LCritmod, SCritMod, TCritMod; 043 obteLin
+CREATE TABLE critmod (
+  no_critmod bigint NOT NULL,
+  no_modele bigint,
+  no_collection bigint,
+  libelle varchar,
+  no_saison bigint,
+  no_sequencephoto bigint,
+  no_niveau1 bigint,
+  no_niveau2 bigint,
+  no_niveau3 bigint,
+  no_niveau4 bigint,
+  premiere_date_liv timestamp,
+  derniere_date_liv timestamp,
+  pm boolean,
+  n_artenstock integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_critmod)
+);
+
+-- 017 TDetCde
+CREATE TABLE detcde (
+  no_ligcde bigint,
+  no_article bigint,
+  qt_cde integer,
+  qt_liv integer,
+  qt_ann integer,
+  pa_hc numeric,
+  pa numeric,
+  pv numeric,
+  pa_hc2 numeric,
+  pa2 numeric,
+  pv2 numeric,
+  taxe1 numeric,
+  taxe2 numeric,
+  qtegratuite integer,
+  no_detcde bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_detcde)
+);
+
+-- 028 solreVo
+CREATE TABLE detlog (
+  no_detlog bigint NOT NULL,
+  no_logapplicatif bigint,
+  datetime timestamp,
+  message text DEFAULT '',
+  type integer DEFAULT 0,
+  refsolution bigint DEFAULT 0,
+  typemessage integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_detlog)
+);
+
+-- 017 RDetMvt, TDetMvt; 043 obteLin
+CREATE TABLE detmvt (
+  no_detmvt bigint NOT NULL,
+  no_ligmvt bigint,
+  no_article bigint,
+  qt_liv integer DEFAULT 0,
+  pa_hc numeric,
+  pa numeric DEFAULT 0,
+  pv numeric DEFAULT 0,
+  pa_hc2 numeric,
+  pa2 numeric,
+  pv2 numeric,
+  taxe1 numeric,
+  taxe2 numeric,
+  qtegratuite integer,
+  flag_type integer DEFAULT 0,
+  qt_lcde integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_detmvt)
+);
+
+-- 017 TDetTra; 043 obteLin
+CREATE TABLE dettra (
+  no_ligtra bigint,
+  no_articlec bigint,
+  no_articled bigint,
+  qt_t integer DEFAULT 0,
+  qt_d integer,
+  qt_a integer,
+  pad numeric DEFAULT 0,
+  pvd numeric DEFAULT 0,
+  pac numeric DEFAULT 0,
+  pvc numeric DEFAULT 0,
+  taxed1 numeric,
+  taxed2 numeric,
+  taxec1 numeric,
+  taxec2 numeric,
+  no_dettra bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_dettra)
+);
+
+-- 017 TDetVte; 043 obteLin
+CREATE TABLE detvte (
+  qt_vte integer DEFAULT 0,
+  pv numeric DEFAULT 0,
+  pvt numeric DEFAULT 0,
+  flag integer,
+  taxe1 numeric,
+  taxe2 numeric,
+  remise numeric DEFAULT 0,
+  pamp numeric DEFAULT 0,
+  no_detvte bigint NOT NULL,
+  no_ligvte bigint,
+  no_vendeur bigint,
+  code varchar,
+  no_critmod bigint,
+  maj integer DEFAULT 0,
+  no_article bigint,
+  no_sous_famille bigint,
+  pointcadeaux integer,
+  statutvte integer DEFAULT 0,
+  defectueux boolean,
+  heure varchar,
+  date_vte timestamp,
+  qteres integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_detvte)
+);
+
+-- 017 TEntCde
+CREATE TABLE entcde (
+  no_entcde bigint NOT NULL,
+  no_collection bigint,
+  no_magasin bigint,
+  no_double_monnaie bigint,
+  no_fournisseur bigint,
+  entmulti varchar,
+  code_ent varchar,
+  libelle varchar,
+  date_ent timestamp,
+  flag_type integer,
+  multi boolean,
+  parite numeric,
+  coef_pa numeric,
+  maj integer,
+  tag varchar,
+  pa numeric,
+  pv numeric,
+  patheo_ann numeric,
+  pvht numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entcde)
+);
+
+-- 028 solreVo
+CREATE TABLE entinvbar (
+  no_entinvbar bigint NOT NULL,
+  no_magasin bigint,
+  no_invent bigint,
+  libelle varchar,
+  date timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entinvbar)
+);
+
+-- 017 TEntMail
+CREATE TABLE entmail (
+  no_entmail bigint NOT NULL,
+  date_exp timestamp,
+  date_clo timestamp,
+  n_cl_lus integer,
+  n_cl_sel integer,
+  n_cl_ret integer,
+  n_fam_sel integer,
+  n_fam_ret integer,
+  n_article integer,
+  ca numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entmail)
+);
+
+-- 017 AEntMvt, REntMvt, TEntMvt; 043 obteLin
+CREATE TABLE entmvt (
+  no_entmvt bigint NOT NULL,
+  no_collection bigint,
+  no_magasin bigint,
+  no_entcde bigint,
+  no_double_monnaie bigint,
+  no_entech bigint,
+  no_fournisseur bigint,
+  entmulti varchar,
+  code_ent varchar,
+  libelle varchar,
+  date_ent timestamp,
+  flag_type integer,
+  frais numeric,
+  multi boolean,
+  parite numeric,
+  coef_pa numeric,
+  maj integer,
+  flag integer,
+  tag varchar,
+  pa numeric,
+  pv numeric,
+  pvht numeric,
+  lastmodif timestamp,
+  compta boolean DEFAULT false,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entmvt)
+);
+
+-- 028 solreVo
+CREATE TABLE entmvtbar (
+  no_entmvtbar bigint NOT NULL,
+  no_magasin bigint,
+  no_collection bigint,
+  libelle varchar,
+  date timestamp,
+  flag integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entmvtbar)
+);
+
+-- 028 solreVo
+CREATE TABLE entplan (
+  no_entplan bigint NOT NULL,
+  no_collection bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entplan)
+);
+
+-- 028 solreVo
+CREATE TABLE entprixbar (
+  no_entprixbar bigint NOT NULL,
+  no_magasin bigint,
+  no_collection bigint,
+  no_entsol bigint,
+  no_tarification bigint,
+  libelle varchar,
+  date timestamp,
+  flag integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entprixbar)
+);
+
+-- 028 solreVo
+CREATE TABLE entrecbar (
+  no_entrecbar bigint NOT NULL,
+  no_magasin bigint,
+  no_collection bigint,
+  libelle varchar,
+  date timestamp,
+  coef_pa numeric,
+  flag integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entrecbar)
+);
+
+-- 017 TEntRemiseBanque
+CREATE TABLE entremisebanque (
+  no_comptebanque bigint,
+  libelle varchar,
+  date timestamp,
+  code_remise varchar,
+  no_entremisebanque bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entremisebanque)
+);
+
+-- 017 AEntSol, LEntSol, TEntSol
+CREATE TABLE entsol (
+  no_entsol bigint NOT NULL,
+  date_debut timestamp,
+  date_fin timestamp,
+  libelle varchar,
+  code varchar,
+  internet boolean,
+  magasin boolean,
+  promotion boolean,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entsol)
+);
+
+-- 017 TEntsolMagasin
+CREATE TABLE entsolmagasin (
+  no_magasin bigint NOT NULL,
+  no_entsol bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_magasin)
+);
+
+-- 017 TEntTra; 043 obteLin
+CREATE TABLE enttra (
+  no_enttra bigint NOT NULL,
+  tag varchar,
+  no_collection bigint,
+  code_ent varchar,
+  date_ent timestamp,
+  libelle varchar,
+  coef_pa numeric,
+  flag integer,
+  maj integer,
+  lastmodif timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_enttra)
+);
+
+-- 028 solreVo
+CREATE TABLE enttrabar (
+  no_enttrabar bigint NOT NULL,
+  no_collection bigint,
+  libelle varchar,
+  date timestamp,
+  coef_pa numeric,
+  flag integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_enttrabar)
+);
+
+-- 043 obteLin, 074 valsaNo
+CREATE TABLE entvte (
+  no_entvte bigint NOT NULL,
+  no_magasin bigint,
+  caisse smallint DEFAULT 0,
+  date_vte timestamp,
+  lastmodif timestamp,
+  cloture boolean DEFAULT false,
+  compta boolean DEFAULT false,
+  n_detail integer DEFAULT 0,
+  n_maj integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entvte)
+);
+
+-- 017 AFamilleClient, LFamilleClient, TFamilleClient
+CREATE TABLE familleclient (
+  no_familleclient bigint NOT NULL,
+  no_magasin bigint,
+  no_adresses bigint,
+  no_secteurcom bigint,
+  date_create timestamp,
+  flag integer,
+  totalavoir numeric,
+  totalcredit numeric,
+  totalarrhes numeric,
+  totalacompte numeric,
+  totalboncad numeric,
+  totalchcad numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_familleclient)
+);
+
+-- 017 TFournisseur
+CREATE TABLE fournisseur (
+  no_fournisseur bigint NOT NULL,
+  no_pays bigint,
+  nom varchar,
+  adresse1 varchar,
+  adresse2 varchar,
+  adresse3 varchar,
+  code_postal varchar,
+  ville varchar,
+  tel1 varchar,
+  tel2 varchar,
+  fax varchar,
+  mail_sc varchar,
+  mail_sl varchar,
+  mail_su varchar,
+  code_compta varchar,
+  mult numeric,
+  code_client varchar,
+  no_marque bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_fournisseur)
+);
+
+-- 017 TGencod
+CREATE TABLE gencod (
+  no_code bigint NOT NULL,
+  code varchar,
+  type integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_code)
+);
+
+-- 017 LGestionCaisse
+CREATE TABLE gestioncaisse (
+  no_gestioncaisse bigint NOT NULL,
+  no_monnaies bigint,
+  no_entvte bigint,
+  fondcaisse numeric,
+  remiseespece numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_gestioncaisse)
+);
+
+-- 017 TGrille_Qte
+CREATE TABLE grille_qte (
+  no_grille_qte bigint NOT NULL,
+  no_groupe_taille bigint,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_grille_qte)
+);
+
+-- 017 TGrille_Taille
+CREATE TABLE grille_taille (
+  no_grille_taille bigint NOT NULL,
+  libelle varchar,
+  no_groupe_taille bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_grille_taille)
+);
+
+-- 017 TGroupe_Profils
+CREATE TABLE groupe_profils (
+  no_groupe_profils bigint NOT NULL,
+  groupname varchar,
+  rights varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_groupe_profils)
+);
+
+-- 017 TGroupe_Profils_Composition
+CREATE TABLE groupe_profils_composition (
+  no_profil bigint NOT NULL,
+  no_groupe_profils bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_profil)
+);
+
+-- 017 LGroupe_Taxe
+CREATE TABLE groupe_taxe (
+  no_groupe_taxe bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_groupe_taxe)
+);
+
+-- 043 obteLin
+CREATE TABLE historique (
+  no_historique bigint NOT NULL,
+  no_modele bigint,
+  code_modele varchar,
+  no_categorie1 bigint,
+  no_categorie2 bigint,
+  no_categorie3 bigint,
+  no_categorie4 bigint,
+  no_sous_famille bigint,
+  no_marque bigint,
+  no_magasin bigint,
+  date date,
+  qt_vte integer DEFAULT 0,
+  qt_vts integer DEFAULT 0,
+  qt_liv integer DEFAULT 0,
+  qt_st integer DEFAULT 0,
+  v_pa numeric DEFAULT 0,
+  v_pv_t numeric DEFAULT 0,
+  v_pv_r numeric DEFAULT 0,
+  r_pa numeric DEFAULT 0,
+  r_pv numeric DEFAULT 0,
+  s_pa numeric DEFAULT 0,
+  s_pv numeric DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_historique)
+);
+
+-- 017 TLibTaille
+CREATE TABLE libtaille (
+  libelle varchar,
+  ordre integer,
+  no_libtaille bigint NOT NULL,
+  no_grille_taille bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_libtaille)
+);
+
+-- 017 FLienFourMarque, TLienFourMarque
+CREATE TABLE lienfourmarque (
+  no_fournisseur bigint NOT NULL,
+  no_marque bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_fournisseur)
+);
+
+-- 017 TLienLigmvtCritmod
+CREATE TABLE lienligmvtcritmod (
+  no_ligmulti bigint NOT NULL,
+  no_critmod bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_ligmulti)
+);
+
+-- 017 TLigCde
+CREATE TABLE ligcde (
+  no_ligcde bigint NOT NULL,
+  date_liv timestamp,
+  no_entcde bigint,
+  no_critmod bigint,
+  code_ligne varchar,
+  ligmulti varchar,
+  qtreel_liv integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_ligcde)
+);
+
+-- 017 ALigMvt, LLigMvt, RLigMvt, TLigMvt; 043 obteLin
+CREATE TABLE ligmvt (
+  no_ligmvt bigint NOT NULL,
+  no_entmvt bigint,
+  no_critmod bigint,
+  no_ligcde bigint,
+  code_ligne varchar,
+  ligmulti varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_ligmvt)
+);
+
+-- 017 TLigTra; 043 obteLin
+CREATE TABLE ligtra (
+  no_ligtra bigint NOT NULL,
+  no_magasinc bigint,
+  no_magasind bigint,
+  no_enttra bigint,
+  no_critmod bigint,
+  code_ligne varchar,
+  date_tra timestamp,
+  maj integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_ligtra)
+);
+
+-- 017 TLigVte; 043 obteLin, 074 valsaNo
+CREATE TABLE ligvte (
+  flag integer,
+  maj integer,
+  no_ligvte bigint NOT NULL,
+  no_entvte bigint,
+  no_vendeur bigint,
+  no_carte bigint,
+  libelle varchar DEFAULT '',
+  n_debit bigint DEFAULT 0,
+  majcarte boolean,
+  n_point integer,
+  n_passage integer,
+  n_article integer,
+  vente numeric,
+  montantcadeaux numeric,
+  code_postal varchar,
+  typevente integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_ligvte)
+);
+
+-- 017 TLigVteCdeCli
+CREATE TABLE ligvtecdecli (
+  no_si_entcdecli bigint NOT NULL,
+  no_ligvte bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_entcdecli)
+);
+
+-- 017 TListe_Grille_Qte
+CREATE TABLE liste_grille_qte (
+  no_liste_grille_qte bigint NOT NULL,
+  no_grille_qte bigint,
+  ordre integer,
+  qt_liv integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_liste_grille_qte)
+);
+
+-- 017 TListeSequencePhoto
+CREATE TABLE listesequencephoto (
+  no_photo bigint NOT NULL,
+  no_sequencephoto bigint,
+  index integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_photo)
+);
+
+-- 028 solreVo
+CREATE TABLE logapplicatif (
+  no_logapplicatif bigint NOT NULL,
+  datetime timestamp,
+  date date,
+  no_magasin bigint,
+  titre varchar DEFAULT '',
+  type integer DEFAULT 0,
+  flag integer DEFAULT 0,
+  caisse integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_logapplicatif)
+);
+
+-- 028 solreVo
+CREATE TABLE lot (
+  no_lot bigint NOT NULL,
+  no_lotplan bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_lot)
+);
+
+-- 028 solreVo
+CREATE TABLE lotplan (
+  no_lotplan bigint NOT NULL,
+  datefin timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_lotplan)
+);
+
+-- 074 valsaNo
+CREATE TABLE magasin (
+  no_magasin bigint NOT NULL,
+  code_magasin integer DEFAULT 0,
+  no_societe bigint,
+  no_monnaies bigint,
+  nom varchar,
+  ville varchar,
+  no_pays bigint,
+  no_double_monnaie bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_magasin)
+);
+
+-- 028 solreVo
+CREATE TABLE magasinphoto (
+  no_magasinphoto bigint NOT NULL,
+  no_magasin bigint,
+  no_sequencephoto bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_magasinphoto)
+);
+
+-- 017 TMarque
+CREATE TABLE marque (
+  no_marque bigint NOT NULL,
+  no_fournisseur bigint,
+  no_pays bigint,
+  nom varchar,
+  adresse1 varchar,
+  adresse2 varchar,
+  adresse3 varchar,
+  code_postal varchar,
+  ville varchar,
+  tel1 varchar,
+  tel2 varchar,
+  fax varchar,
+  mail_sc varchar,
+  mail_sl varchar,
+  mail_su varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_marque)
+);
+
+-- 074 valsaNo, 028 solreVo
+CREATE TABLE membre (
+  no_membre bigint NOT NULL,
+  no_familleclient bigint,
+  nom varchar,
+  prenom varchar,
+  chef boolean DEFAULT false,
+  no_sequencephoto bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_membre)
+);
+
+-- 028 solreVo
+CREATE TABLE modcrit (
+  no_modcrit bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_modcrit)
+);
+
+-- 017 AModele, LModele, SModele, TModele; 043 obteLin
+CREATE TABLE modele (
+  no_modele bigint NOT NULL,
+  no_sous_famille bigint,
+  no_marque bigint,
+  no_grille_taille bigint,
+  no_groupe_taxe bigint,
+  no_etiquette bigint,
+  flag integer,
+  code_modele varchar DEFAULT '',
+  libelle varchar,
+  encombrement integer,
+  no_categorie1 bigint,
+  no_categorie2 bigint,
+  no_categorie3 bigint,
+  no_categorie4 bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_modele)
+);
+
+-- 017 TModReg; 074 valsaNo
+CREATE TABLE modreg (
+  no_modreg bigint NOT NULL,
+  no_ligvte bigint,
+  no_reglement bigint,
+  no_bon bigint,
+  rg numeric DEFAULT 0,
+  valeurdevise numeric,
+  date_reg timestamp,
+  transacid varchar,
+  date_dif timestamp,
+  no_cp_carte bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_modreg)
+);
+
+-- 017 LMonnaies
+CREATE TABLE monnaies (
+  no_monnaies bigint NOT NULL,
+  nom varchar,
+  symbole varchar,
+  code_int varchar,
+  flag bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_monnaies)
+);
+
+-- 017 LNiveau1
+CREATE TABLE niveau1 (
+  no_niveau1 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_niveau1)
+);
+
+-- 017 LNiveau2
+CREATE TABLE niveau2 (
+  no_niveau2 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_niveau2)
+);
+
+-- 017 LNiveau3
+CREATE TABLE niveau3 (
+  no_niveau3 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_niveau3)
+);
+
+-- 017 LNiveau4
+CREATE TABLE niveau4 (
+  no_niveau4 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (libelle),
+  PRIMARY KEY (no_niveau4)
+);
+
+-- 017 TObjectif
+CREATE TABLE objectif (
+  no_objectif bigint NOT NULL,
+  no_magasin bigint,
+  date_vte timestamp,
+  ca_prev numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_objectif)
+);
+
+-- 028 solreVo
+CREATE TABLE objectifs_vendeur (
+  no_objectifs_vendeur bigint NOT NULL,
+  date_vte timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_objectifs_vendeur)
+);
+
+-- 017 TPaMonnaies
+CREATE TABLE pamonnaies (
+  no_article bigint,
+  no_monnaies bigint,
+  pa_hc numeric,
+  pa numeric,
+  no_pamonnaies bigint NOT NULL,
+  pamp numeric,
+  pampok boolean DEFAULT false,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (no_article, no_monnaies),
+  PRIMARY KEY (no_pamonnaies)
+);
+
+-- 017 TParamChAuto
+CREATE TABLE paramchauto (
+  no_paramchauto bigint NOT NULL,
+  paramobject varchar,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_paramchauto)
+);
+
+-- 017 TParamChAutoMagasin
+CREATE TABLE paramchautomagasin (
+  no_paramchauto bigint,
+  no_magasin bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_magasin)
+);
+
+-- 017 LParites
+CREATE TABLE parites (
+  no_parites bigint NOT NULL,
+  no_monnaies bigint,
+  date_validite timestamp,
+  parite numeric,
+  flag bigint,
+  date_debut timestamp,
+  date_fin timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_parites)
+);
+
+-- 017 APays, TPays
+CREATE TABLE pays (
+  no_pays bigint NOT NULL,
+  pays varchar,
+  province varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_pays)
+);
+
+-- 017 TPhoto
+CREATE TABLE photo (
+  no_photo bigint NOT NULL,
+  md5 varchar,
+  size integer,
+  data varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (md5),
+  PRIMARY KEY (no_photo)
+);
+
+-- 028 solreVo
+CREATE TABLE planguelte (
+  no_planguelte bigint NOT NULL,
+  datefin timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_planguelte)
+);
+
+-- 017 LPrix_Solde
+CREATE TABLE prix_solde (
+  no_prix_solde bigint NOT NULL,
+  no_entsol bigint,
+  no_tarification bigint,
+  no_article bigint,
+  pvs numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_prix_solde)
+);
+
+-- 017 APrix_Tarification, LPrix_Tarification, TPrix_Tarification; 043 obteLin
+CREATE TABLE prix_tarification (
+  no_prix_tarification bigint NOT NULL,
+  no_tarification bigint,
+  no_article bigint,
+  pv numeric DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (no_article, no_tarification),
+  PRIMARY KEY (no_prix_tarification)
+);
+
+-- 028 solreVo
+CREATE TABLE promogroup (
+  no_promogroup bigint NOT NULL,
+  no_lotplan bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_promogroup)
+);
+
+-- 017 TReglement; 074 valsaNo
+CREATE TABLE reglement (
+  no_reglement bigint NOT NULL,
+  no_monnaies bigint,
+  type_reg varchar DEFAULT '',
+  libelle varchar DEFAULT '',
+  libellecourt varchar,
+  flag integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_reglement)
+);
+
+-- 017 LRemiseAveugle
+CREATE TABLE remiseaveugle (
+  no_remiseaveugle bigint NOT NULL,
+  no_reglement bigint,
+  no_entvte bigint,
+  montant numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_remiseaveugle)
+);
+
+-- 028 solreVo
+CREATE TABLE remisebanque (
+  no_remisebanque bigint NOT NULL,
+  date_vte timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_remisebanque)
+);
+
+-- 017 LSaison
+CREATE TABLE saison (
+  no_saison bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_saison)
+);
+
+-- 017 TSelecteur
+CREATE TABLE selecteur (
+  no_typecarte bigint,
+  libelle varchar,
+  paramselecteur varchar,
+  arrondi varchar,
+  donnee numeric,
+  type integer,
+  no_selecteur bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_selecteur)
+);
+
+-- 017 TSelecteurChAuto
+CREATE TABLE selecteurchauto (
+  no_selecteurchauto bigint NOT NULL,
+  libelle varchar,
+  paramselecteur varchar,
+  no_paramchauto bigint,
+  arrondi varchar,
+  donnee numeric,
+  type integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_selecteurchauto)
+);
+
+-- 017 TSequencePhoto
+CREATE TABLE sequencephoto (
+  no_sequencephoto bigint NOT NULL,
+  nom varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_sequencephoto)
+);
+
+-- 017 TSequenceTouches
+CREATE TABLE sequencetouches (
+  no_sequencetouches bigint NOT NULL,
+  no_touches bigint,
+  touche integer,
+  ordre varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_sequencetouches)
+);
+
+-- 028 solreVo
+CREATE TABLE si_colis (
+  no_si_colis bigint NOT NULL,
+  date_recu timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_colis)
+);
+
+-- 028 solreVo
+CREATE TABLE si_entcdecli (
+  no_si_entcdecli bigint NOT NULL,
+  date_cde timestamp,
+  etat integer,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_entcdecli)
+);
+
+-- 028 solreVo
+CREATE TABLE societe (
+  no_societe bigint NOT NULL,
+  nom varchar,
+  no_sequencephoto bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_societe)
+);
+
+-- 017 TSous_Famille, VSous_Famille
+CREATE TABLE sous_famille (
+  no_sous_famille bigint NOT NULL,
+  no_famille bigint,
+  no_grille_taille bigint,
+  no_groupe_taxe bigint,
+  libelle varchar,
+  no_etiquette bigint,
+  no_gamme_prix bigint,
+  code_rfs varchar,
+  code_sous_famille varchar,
+  no_saison bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_sous_famille)
+);
+
+-- 017 ASous_Familles
+CREATE TABLE sous_familles (
+  no_sous_famille bigint NOT NULL,
+  no_famille bigint,
+  no_grille_taille bigint,
+  no_groupe_taxe bigint,
+  libelle varchar,
+  no_etiquette bigint,
+  no_gamme_prix bigint,
+  code_rfs varchar,
+  code_sous_famille varchar,
+  no_saison bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_sous_famille)
+);
+
+-- 017 LTauxTaxe
+CREATE TABLE tauxtaxe (
+  no_tauxtaxe bigint NOT NULL,
+  no_taxe bigint,
+  date timestamp,
+  taux numeric,
+  date_debut timestamp,
+  date_fin timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_tauxtaxe)
+);
+
+-- 017 LTaxe
+CREATE TABLE taxe (
+  no_taxe bigint NOT NULL,
+  no_groupe_taxe bigint,
+  no_pays bigint,
+  libelle varchar,
+  ordre varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_taxe)
+);
+
+-- 017 TTheme
+CREATE TABLE theme (
+  no_theme bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_theme)
+);
+
+-- 017 TThemeModele
+CREATE TABLE thememodele (
+  no_theme bigint NOT NULL,
+  no_modele bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_theme)
+);
+
+-- 017 TTouches
+CREATE TABLE touches (
+  no_touches bigint NOT NULL,
+  no_typeclaviers bigint,
+  touche integer,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_touches)
+);
+
+-- 017 TTypeCarte
+CREATE TABLE typecarte (
+  libelle varchar,
+  paramobject varchar,
+  no_typecarte bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_typecarte)
+);
+
+-- 017 LVendeur
+CREATE TABLE vendeur (
+  no_vendeur bigint NOT NULL,
+  code_vendeur integer,
+  nom varchar,
+  prenom varchar,
+  no_code bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_vendeur)
 );

@@ -92,7 +92,8 @@ namespace TechUtils
                                             Champs += String.Format(", {0}", Champ);
                                             // Nulls become a bare null; dates, decimals, doubles
                                             // and times go through the StringSQL formatters;
-                                            // strings are escaped, with newlines written as \n and
+                                            // strings are escaped (backslashes doubled, since the
+                                            // script reads them as escapes), with newlines written as \n and
                                             // carriage returns dropped, so CRLF comes back as LF;
                                             // any other type is quoted from its ToString text.
                                             if (Reader.IsDBNull(i))
@@ -111,7 +112,7 @@ namespace TechUtils
                                                                 Valeurs += String.Format(", '{0}'", StringSQL.FormatSQLTime((TimeSpan)Reader.GetValue(i)));
                                                             else
                                                                 if (Reader.GetValue(i) is String)
-                                                                    Valeurs += String.Format(", '{0}'", StringSQL.AddSlash((String)Reader.GetValue(i)).Replace("\n", "\\n").Replace("\r", ""));
+                                                                    Valeurs += String.Format(", '{0}'", StringSQL.AddSlash((String)Reader.GetValue(i)).Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", ""));
                                                                 else
                                                                     Valeurs += String.Format(", '{0}'", Reader.GetValue(i));
                                         }

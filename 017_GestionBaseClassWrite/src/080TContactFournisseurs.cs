@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using GestionBase.Divers;
 using RepGestionSQL;
 using GestionBase.ClassWrite.StuctureTable;
 

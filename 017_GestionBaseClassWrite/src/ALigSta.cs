@@ -5,7 +5,6 @@ using RepGestionSQL;
 using TemplateObjet;
 using RepGestionBase;
 using RepGestionBase.Replication;
-using RepGestionBase.Reference;
 using GestionBase.ClassWrite.StuctureTable;
 
 namespace GestionBase.ClassWrite

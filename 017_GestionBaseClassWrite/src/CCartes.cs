@@ -542,7 +542,7 @@ namespace GestionBase.ClassWrite
         	Instructions Instructions = new Instructions();
         	
         	// Writes a link row keyed by both fields instead of the base write.
-        	Instructions.Add(new InstInsLien( this.GetNameTable(), new Field("No_TypeCarte", this._C_No_TypeCarte), new Field("No_Magasin", this._I_No_Magasin)));
+        	Instructions.Add(new InstInsLien( this.GetNameTable(), new Field[] { new Field("No_TypeCarte", this._C_No_TypeCarte), new Field("No_Magasin", this._I_No_Magasin) }));
         	
             return Instructions;
         }

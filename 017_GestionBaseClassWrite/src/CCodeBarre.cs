@@ -304,7 +304,7 @@ namespace GestionBase.ClassWrite
             TBon Bon = new TBon();
             Bon.Traitment = Source;
             // Only codes of type BON match.
-            Bon.Read(string.Format("bon.no_code  = (SELECT no_code FROM code WHERE code = '{0}' AND type = '{1}')", (Code ?? "").Replace("'", "''"), (int)RepCommon.TypeCode.BON));
+            Bon.Read(string.Format("bon.no_code  = (SELECT no_code FROM code WHERE code = '{0}' AND type = '{1}')", (Code ?? "").Replace("'", "''"), (int)RepCommon.TTypeDeCode.Bon));
 
             return Bon;
         }

@@ -148,8 +148,8 @@ namespace GestionBase.ClassWrite
                 }
             }
 
-            // Relies on the order of TypeMvt: only types up to AchatSim feed the purchase plan.
-            if (Flag_Type <= TypeMvt.AchatSim)
+            // Relies on the order of TypeMvt: only types up to AV feed the purchase plan.
+            if (Flag_Type <= TypeMvt.AV)
             {
                 foreach (RLigMvt lig in LigMvts)
                 {
@@ -169,7 +169,7 @@ namespace GestionBase.ClassWrite
                         {
                             niveau.Add(niv);
                             // niveauOld mirrors niveau with the signs flipped, to be queued as an
-                            // "ann" movement on the same keys.
+                            // order (Cde) movement on the same keys.
                             InstPlantAchat.NiveauTaille nivO = new InstPlantAchat.NiveauTaille();
                             nivO.No_LibTaille = niv.No_LibTaille;
                             nivO.Qte = -niv.Qte;
@@ -185,7 +185,7 @@ namespace GestionBase.ClassWrite
                                                 new Field("no_collection", No_Collection),
                                                 new Field("date", Date_Ent)
                                             };
-                        GenPlan insPa = new GenPlan(allFields, niveau);
+                        GenPlan insPa = new GenPlan(allFields, niveau, InstPlantAchat.TypeMouvement.Mvt);
                         lig.Instruction.Instructions.Add(insPa);
                         // A fresh field array is built for the second GenPlan instead of reusing
                         // the first.
@@ -195,7 +195,7 @@ namespace GestionBase.ClassWrite
                                                 new Field("no_collection", No_Collection),
                                                 new Field("date", Date_Ent)
                                             };
-                        insPa = new GenPlan(allFields, niveauOld, InstPlantAchat.TypeMouvement.ann);
+                        insPa = new GenPlan(allFields, niveauOld, InstPlantAchat.TypeMouvement.Cde);
                         lig.Instruction.Instructions.Add(insPa);
                     }
                 }
@@ -568,10 +568,10 @@ namespace GestionBase.ClassWrite
             {
                 switch (tax.TypeTaxe)
                 {
-                    case TypeTaxe.Taxe1:
+                    case TypeTaxe.Inclus:
                         Taxe1 += tax.TauxTaxe.Taux;
                         break;
-                    case TypeTaxe.Taxe2:
+                    case TypeTaxe.Exclus:
                         Taxe2 += tax.TauxTaxe.Taux;
                         break;
                 }

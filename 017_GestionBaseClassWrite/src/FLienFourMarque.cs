@@ -1,7 +1,6 @@
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using RepGestionSQL.DataBase;
 using System;
 
 namespace GestionBase.ClassWrite

@@ -35,7 +35,7 @@ namespace GestionBase.ClassWrite
             // Only a category without a number yields an insert-if-absent keyed on the label.
             if (No_Interne == "")
             {
-                InstInsNotExist Instruction = new InstInsNotExist(GetNameTable(), new Field("Libelle", _C_Libelle));
+                InstInsNotExist Instruction = new InstInsNotExist(GetNameTable(), new Field[] { new Field("Libelle", _C_Libelle) });
                 Collect.Add(Instruction);
             }
             return Collect;

@@ -54,7 +54,7 @@ namespace GestionBase.ClassWrite
 			// is never updated from here.
 			if (No_Interne == "")
 			{
-				InstInsNotExist instins = new InstInsNotExist(GetNameTable(), new Field("Libelle", _C_Libelle));
+				InstInsNotExist instins = new InstInsNotExist(GetNameTable(), new Field[] { new Field("Libelle", _C_Libelle) });
 				ins.Add(instins);
 			}
 			return ins;

@@ -2,7 +2,6 @@ using RepCommon;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using RepGestionSQL.DataBase;
 using System;
 using System.Data;
 
@@ -54,7 +53,7 @@ namespace GestionBase.ClassWrite
         public decimal CalculHT(decimal PV, int Round)
         {
             foreach (LTaxe Tax in _Taxes)
-                if (Tax.TypeTaxe == TypeTaxe.HT)
+                if (Tax.TypeTaxe == TypeTaxe.Inclus)
                 {
                     return Math.Round(PV / (Tax.TauxTaxe.Taux + 1), Round);
                 }
@@ -67,7 +66,7 @@ namespace GestionBase.ClassWrite
         public decimal CalculTTC(decimal PV, int Round)
         {
             foreach (LTaxe Tax in _Taxes)
-                if (Tax.TypeTaxe == TypeTaxe.TTC)
+                if (Tax.TypeTaxe == TypeTaxe.Exclus)
                 {
                     return Math.Round(PV * (Tax.TauxTaxe.Taux + 1), Round);
                 }

@@ -2,9 +2,7 @@ using System;
 using TemplateObjet;
 using GestionBase.ClassWrite.StuctureTable;
 using RepCommon;
-using RepGestionBase.ClassRead;
 using RepGestionBase.Replication;
-using RepGestionBase.Mvt;
 using RepGestionSQL;
 
 namespace GestionBase.ClassWrite

@@ -42,7 +42,7 @@ namespace GestionBase.ClassWrite
             // updated.
             if (No_Interne == "")
             {
-                InstInsNotExist Inst = new InstInsNotExist(GetNameTable(), new Field("Libelle", _C_Libelle));
+                InstInsNotExist Inst = new InstInsNotExist(GetNameTable(), new Field[] { new Field("Libelle", _C_Libelle) });
                 Instruction.Add(Inst);
             }
             return Instruction;

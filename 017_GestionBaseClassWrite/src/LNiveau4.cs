@@ -39,7 +39,7 @@ namespace GestionBase.ClassWrite
 			if (No_Interne == "")
 			{
 				InstInsNotExist Instruction = new InstInsNotExist(GetNameTable(),
-					new Field("Libelle", _C_Libelle));
+					new Field[] { new Field("Libelle", _C_Libelle) });
 				Collect.Add(Instruction);
 			}
 			return Collect;

@@ -131,7 +131,7 @@ namespace GestionBase.ClassWrite
         /// </summary>
         internal decimal ToDevise(decimal Montant, int Round)
         {
-            if (CalculParite == CalculParite.Diviser)
+            if (CalculParite == CalculParite.Div)
             {
                 // A zero rate gives 0 instead of a division by zero.
                 if (_C_Parite != 0)
@@ -145,7 +145,7 @@ namespace GestionBase.ClassWrite
 
         internal decimal ToDevise(double Montant, int Round)
         {
-            if (CalculParite == CalculParite.Diviser)
+            if (CalculParite == CalculParite.Div)
             {
                 if (_C_Parite != 0)
                     return System.Math.Round(Convert.ToDecimal(Montant) / _C_Parite, Round);
@@ -162,7 +162,7 @@ namespace GestionBase.ClassWrite
         /// </summary>
         internal decimal ToNormal(decimal Devise)
         {
-            if (CalculParite != CalculParite.Diviser)
+            if (CalculParite != CalculParite.Div)
             {
                 if (_C_Parite != 0)
                     return Devise / _C_Parite;
@@ -175,7 +175,7 @@ namespace GestionBase.ClassWrite
 
         internal decimal ToNormal(double Devise)
         {
-            if (CalculParite != CalculParite.Diviser)
+            if (CalculParite != CalculParite.Div)
             {
                 if (_C_Parite != 0)
                     return Convert.ToDecimal(Devise) / _C_Parite;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using RepCommon;
 using RepGestionSQL;
 using RepGestionBase.Replication;
-using RepGestionBase.Replication.InstPlantAchat;
 
 namespace GestionBase.ClassWrite
 {

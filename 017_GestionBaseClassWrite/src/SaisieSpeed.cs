@@ -1,7 +1,5 @@
 using System;
 using Parametre;
-using Parametre.MessageLinker;
-using GestionBase.Lang;
 using TemplateObjet;
 using TemplateObjet.API;
 using RepCommon;

@@ -1,7 +1,5 @@
 using RepCommon;
 using RepGestionBase;
-using RepGestionBase.ClassRead;
-using RepGestionBase.Economat;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using TemplateObjet;

@@ -198,8 +198,8 @@ namespace GestionBase.ClassWrite
             AutoClean();
             Instructions result = new Instructions();
             _Instruction = new InstInsLien("cp_magasin",
-                new Field("No_CP_Param", _C_No_CP_Param),
-                new Field("No_Magasin", _I_No_Magasin));
+                new Field[] { new Field("No_CP_Param", _C_No_CP_Param),
+                new Field("No_Magasin", _I_No_Magasin) });
             result.Add(_Instruction);
             return result;
         }

@@ -466,7 +466,7 @@ namespace GestionBase.ClassWrite
 					
 					if (fi.FieldType == typeof(string))
 					{
-						string S = Reader.GetString(Index);
+						string S = Reader.IsDBNull(Index) ? null : Convert.ToString(Reader.GetValue(Index));
 						if (S == null)
 							S = "%nil%";
 
@@ -793,7 +793,7 @@ namespace GestionBase.ClassWrite
 					    {
                             if (SqlDataResult.DataReader.Read())
 							{
-								Geqo_threshold = SqlDataResult.DataReader.GetInt32(0);
+								Geqo_threshold = int.Parse(SqlDataResult.DataReader.GetString(0));
 							}
 						}
 					);

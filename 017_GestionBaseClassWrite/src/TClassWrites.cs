@@ -8,7 +8,6 @@ using RepGestionSQL;
 
 using TemplateObjet;
 using RepGestionBase.Replication;
-using RepCommon.Field;
 
 namespace GestionBase.ClassWrite
 {
@@ -512,6 +511,76 @@ namespace GestionBase.ClassWrite
         public override string ReturnLien(string LienRef)
         {
             return _DonneeDeRef.ReturnLien(LienRef);
+        }
+
+        public override void Construction(IDataReader Reader, HashTableClone ListeChampRequete, List<ITClassWrites> ListSDs)
+        {
+            // Une ligne lue = un nouvel enregistrement, copie de lecture de la donnée de référence
+            ClassWrite x = (ClassWrite)this._DonneeDeRef.CloneLecture();
+            x.Traitment = this._Traitment;
+            x.Construction(Reader, ListeChampRequete, ListSDs);
+            this.Add(x);
+        }
+
+        public override void ExecuteReader()
+        {
+            lock (this)
+            {
+                string Table = GetNameTable();
+                if (this.AliasTable.Length != 0)
+                    Table += " AS " + this.AliasTable;
+                string Champs = this._DonneeDeRef.BuildChampsSql(GetAliasTable());
+                string Join = "";
+
+                int Cpt = 1;
+
+                foreach (ITClassWrite CW in this._DonneeDeRef._ListClass)
+                {
+                    if (!(CW is ITClassWrites))
+                    {
+                        Champs += CW.SqlChamp();
+                        Join += CW.SqlJoin(GetAliasTable(), this.ListChamps[0].Name.ToLower(), ref Cpt);
+                    }
+                }
+                Join = string.Format("{0} {1} {2}", Table, this.AddJoin, Join);
+
+                IDbConnection Connection = GetConnection();
+
+                TClassWrite.GetGeqo(_Traitment, Connection);
+                TClassWrite.SetGeqo(_Traitment, Connection, Cpt);
+
+                string SQL = "SELECT " + Champs.TrimEnd(new char[] { ' ', ',' }) + " FROM " + Join + " WHERE " + this._Conditions;
+                if (this.AddOn != "")
+                    SQL += string.Format(" AND ({0})", this.AddOn);
+
+                List<ITClassWrites> ListSDs = new List<ITClassWrites>();
+                SQLDirectReader Reader = new SQLDirectReader(Connection, SQL);
+
+                Reader.DatasTraitment += delegate(SQLDirectReader Lecteur, SQLReaderResult SqlDataResult)
+                {
+                    Lecteur.CancelCheck();
+                    HashTableClone HT = this._DonneeDeRef.GetListeChampRequete(SqlDataResult.Query.Query);
+
+                    while (SqlDataResult.DataReader.Read())
+                    {
+                        Lecteur.CancelCheck();
+                        Construction(SqlDataResult.DataReader, HT, ListSDs);
+                    }
+                };
+
+                Reader.Execute(this._Traitment);
+
+                TClassWrite.RestaureGeqo(_Traitment, Connection, Cpt);
+
+                for (int i = 0; i < ListSDs.Count; i++)
+                {
+                    ListSDs[i].Traitment = this._Traitment;
+                    this._Traitment.CancelCheck();
+                    ListSDs[i].ExecuteReader();
+                }
+
+                this._LectureTermier = true;
+            }
         }
 
         #region Clone IClone Members

@@ -43,7 +43,7 @@ namespace GestionBase.ClassWrite
         {
             Instructions Ret = new Instructions();
             // A link row is always produced, even when nothing was modified.
-            InstInsLien Ins = new InsCodeLienClient(new Field("No_Carte", _C_No_Carte),new Field("No_Code", _I_No_Code));
+            InstInsLien Ins = new InsCodeLienClient(new Field[] { new Field("No_Carte", _C_No_Carte),new Field("No_Code", _I_No_Code) });
             // When the code has no number yet (empty, null or %nil%), the link is attached to the
             // code's insert instruction so that it picks up the generated number. That instruction
             // must then exist.

@@ -1,6 +1,5 @@
 using RepCommon;
 using RepGestionBase.Replication;
-using GestionBase.ClasseRead;
 
 namespace GestionBase.ClassWrite
 {
@@ -129,7 +128,7 @@ namespace GestionBase.ClassWrite
                         _C_No_Membre = "%nil%";
                         _C_No_Reglement = "%nil%";
                         _C_No_Groupe_Taxe = "%nil%";
-                        _C_Lien = (int)LienCompta.Familleclient;
+                        _C_Lien = (int)LienCompta.FClient;
                     }
                 }
             }
@@ -171,7 +170,7 @@ namespace GestionBase.ClassWrite
                         _C_No_Membre = "%nil%";
                         _C_No_FamilleClient = "%nil%";
                         _C_No_Reglement = "%nil%";
-                        _C_Lien = (int)LienCompta.GroupTaxe;
+                        _C_Lien = (int)LienCompta.TVA;
                     }
                 }
             }

@@ -1,11 +1,8 @@
 using System;
 
 using Parametre;
-using Parametre.MessageLinker;
-using GestionBase.Lang;
 using TemplateObjet;
 using RepGestionSQL;
-using TemplateObjet.AdditionalData;
 using System.Collections.Generic;
 
 namespace GestionBase.ClassWrite

@@ -1,4 +1,3 @@
-using GestionBase.ClasseRead;
 using RepCommon;
 using RepGestionBase.Replication;
 using System;
@@ -272,7 +271,7 @@ namespace GestionBase.ClassWrite
         /// Stores taxes as multipliers (rate + 1), reset to 1 first so a missing tax type means no
         /// tax. Example: a rate of 0.2 gives 1.2. If a type appears twice, the last one wins.
         /// </summary>
-        public void SetTaxes(RepCommon.Collections.LTaxes Taxes)
+        public void SetTaxes(LTaxes Taxes)
         {
             Taxe1 = 1;
             Taxe2 = 1;
@@ -280,10 +279,10 @@ namespace GestionBase.ClassWrite
             {
                 switch (item.TypeTaxe)
                 {
-                    case TypeTaxe.TVA:
+                    case TypeTaxe.Inclus:
                         Taxe1 = item.TauxTaxe.Taux + 1;
                         break;
-                    case TypeTaxe.HC:
+                    case TypeTaxe.Exclus:
                         Taxe2 = item.TauxTaxe.Taux + 1;
                         break;
                     default:

@@ -173,11 +173,11 @@ namespace GestionBase.ClassWrite
                 switch (Taxe.TypeTaxe)
                 {
                     // Sur la base du prix d'achat
-                    case TypeTaxe.Taxe1:
+                    case TypeTaxe.Inclus:
                         Taxe1 += Taxe.TauxTaxe.Taux;
                         break;
                     // Sur la base du prix HC
-                    case TypeTaxe.Taxe2:
+                    case TypeTaxe.Exclus:
                         Taxe2 += Taxe.TauxTaxe.Taux;
                         break;
                 }

@@ -355,10 +355,10 @@ namespace GestionBase.ClassWrite
         	foreach(LTaxe taxe in TaxesD) {
                 switch (taxe.TypeTaxe)
                 {
-        			case TypeTaxe.TVA_I:
+        			case TypeTaxe.Inclus:
                         TaxeD1 = taxe.TauxTaxe.Taux + 1;
         				break;
-                    case TypeTaxe.TVA_L:
+                    case TypeTaxe.Exclus:
                         TaxeD2 = taxe.TauxTaxe.Taux + 1;
         				break;
         		}
@@ -367,10 +367,10 @@ namespace GestionBase.ClassWrite
             foreach(LTaxe taxe in TaxesC) {
                 switch (taxe.TypeTaxe)
                 {
-        			case TypeTaxe.TVA_I:
+        			case TypeTaxe.Inclus:
                         TaxeC1 = taxe.TauxTaxe.Taux + 1;
         				break;
-                    case TypeTaxe.TVA_L:
+                    case TypeTaxe.Exclus:
                         TaxeC2 = taxe.TauxTaxe.Taux + 1;
         				break;
         		}

@@ -600,11 +600,11 @@ namespace GestionBase.ClassWrite
             {
                 switch (taxe.TypeTaxe)
                 {
-                    case TypeTaxe.Tva:
+                    case TypeTaxe.Inclus:
                         Taxe1 += taxe.TauxTaxe.Taux;
                         break;
 
-                    case TypeTaxe.Tvac:
+                    case TypeTaxe.Exclus:
                         Taxe2 += taxe.TauxTaxe.Taux;
                         break;
                 }
@@ -667,7 +667,7 @@ namespace GestionBase.ClassWrite
             }
             else inss = new Instructions();
             //Si Maj on met a jour la table détail de vente.
-            if (MajAuto && Quarantaine == TypeQuarantaine.NonApurer)
+            if (MajAuto && Quarantaine == TypeQuarantaine.Disable)
             {
                 InstMajDetvte insmaj = new InstMajDetvte(_I_No_DetVte);
                 insmaj.Negatif = Negatif;

@@ -19,5 +19,15 @@ namespace GestionBase.ClassWrite
 		{
 
 		}
+
+		/// <summary>
+		/// Retire les détails de vente pas encore enregistrés dont la quantité est à zéro.
+		/// </summary>
+		public void AutoCleanMAJ()
+		{
+			for (int i = Count - 1; i >= 0; i--)
+				if (!this[i].ReadOk() && this[i].QT_Vte == 0)
+					Remove(this[i]);
+		}
 	}
 }

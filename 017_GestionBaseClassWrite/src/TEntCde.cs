@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using RepCommon;
 using RepGestionSQL;
 using RepGestionBase.Replication;
-using RepGestionBase.Replication.InstPlantAchat;
+using static RepGestionBase.Replication.InstPlantAchat;
 
 namespace GestionBase.ClassWrite
 {
@@ -131,11 +131,11 @@ namespace GestionBase.ClassWrite
                 if (At.Count > 0)
                 {
                     Plan = new GenPlan
-                            (new Field("no_magasin", No_Magasin),
+                            (new[] { new Field("no_magasin", No_Magasin),
                             new Field("no_critmod", LigCde.No_Critmod),
                             new Field("no_collection", No_Collection),
-                            new Field("date", Date_Ent),
-                        At, TypeMouvement.NonStock);
+                            new Field("date", Date_Ent) },
+                        At, TypeMouvement.Cde);
                     // When the line's criterion is being inserted, it is linked to the plan so the
                     // plan depends on that insert.
                     if ((LigCde._CritMod != null) && (LigCde._CritMod._Instruction is InstructionInsert))

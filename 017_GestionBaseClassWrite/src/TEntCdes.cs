@@ -4,7 +4,6 @@ using RepGestionBase.Replication;
 using RepCommon;
 using RepGestionBase;
 using RepGestionSQL;
-using GestionBase.DonneeDeRef;
 using Parametre;
 
 namespace GestionBase.ClassWrite
@@ -132,7 +131,7 @@ namespace GestionBase.ClassWrite
             {
                 // Only insert instructions whose table alias is that of the order lines are
                 // linked.
-                if (ins.Table == LigCdes.GetAliasTable() && ins is InstructionInsert)
+                if (ins.Table == DonneeDeRef.LigCdes.GetAliasTable() && ins is InstructionInsert)
                 {
                     if (Instruction2 == null)
                         Instruction2 = ins as InstructionInsert;

@@ -263,10 +263,10 @@ namespace GestionBase.ClassWrite
                 }
 
                 // Mouvements de stock et encours
-                if (this.Flag_Type <= TypeMvt.SorEET)
+                if (this.Flag_Type <= TypeMvt.AV)
                 {
                     var niveautailles = new List<RepGestionBase.Replication.InstPlantAchat.NiveauTaille>();
-                    foreach (var detMvt in LigMvt.DetMvts)
+                    foreach (TDetMvt detMvt in LigMvt.DetMvts)
                     {
                         RepGestionBase.Replication.InstPlantAchat.NiveauTaille niveauTaille = new RepGestionBase.Replication.InstPlantAchat.NiveauTaille();
                         niveauTaille.No_LibTaille = detMvt.No_LibTaille;
@@ -289,7 +289,7 @@ namespace GestionBase.ClassWrite
                                     new Field("no_critmod", LigMvt.No_Critmod),
                                     new Field("no_collection", this.No_Collection),
                                     new Field("date", this.Date_Ent)
-                                }, niveautailles, RepGestionBase.Replication.InstPlantAchat.TypeMouvement.VENTE);
+                                }, niveautailles, RepGestionBase.Replication.InstPlantAchat.TypeMouvement.Mvt);
                         // Ajout d'un lien sur la instruction d'ajout d'article
                         if (LigMvt._CritMod._Instruction is InstructionInsert)
                             ((LigMvt._CritMod._Instruction as InstructionInsert).Liens).Add(instGenPlan.IdInsttruction);
@@ -311,10 +311,10 @@ namespace GestionBase.ClassWrite
         {
             switch (Flag_Type)
             {
-                case TypeMvt.ModifVente:
+                case TypeMvt.AV:
                 case TypeMvt.ModifAchat:
-                case TypeMvt.InvDira:
-                case TypeMvt.Transfert:
+                case TypeMvt.AI:
+                case TypeMvt.AT:
                     return false;
             }
 
@@ -325,10 +325,10 @@ namespace GestionBase.ClassWrite
         {
             switch (Flag_Type)
             {
-                case TypeMvt.ModifVente:
+                case TypeMvt.AV:
                 case TypeMvt.ModifAchat:
                 case TypeMvt.AchatTransforme:
-                case TypeMvt.Transfert:
+                case TypeMvt.AT:
                     return false;
             }
 
@@ -337,7 +337,7 @@ namespace GestionBase.ClassWrite
 
         private bool _IsForcePamp()
         {
-            if ((Flag_Type == TypeMvt.InvDira) && ForcePA)
+            if ((Flag_Type == TypeMvt.AI) && ForcePA)
                 return true;
             return false;
         }

@@ -221,7 +221,7 @@ namespace GestionBase.ClassWrite
                             new Field("date", Date_Ent),
                         },
                         lm,
-                        InstPlantAchat.TypeMouvement.Transfert);
+                        InstPlantAchat.TypeMouvement.Tra);
                     Inst.Add(z);
 
                     var u = new GenPlan(
@@ -233,7 +233,7 @@ namespace GestionBase.ClassWrite
                             new Field("date", Date_Ent),
                         },
                         dm,
-                        InstPlantAchat.TypeMouvement.Transfert);
+                        InstPlantAchat.TypeMouvement.Tra);
                     Inst.Add(u);
                 }
             }

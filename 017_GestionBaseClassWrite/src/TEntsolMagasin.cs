@@ -1,6 +1,5 @@
 using RepCommon;
 using RepGestionSQL;
-using RepGestionBase.Tools;
 using RepGestionBase.Replication;
 using GestionBase.ClassWrite.StuctureTable;
 
@@ -47,7 +46,7 @@ namespace GestionBase.ClassWrite
             AutoClean();
 
             Instructions Instructions = new Instructions();
-            _Instruction = new InstInsLien("EntsolMagasin", new Field("No_Magasin", _I_No_Magasin), new Field("No_Entsol", _C_No_EntSol));
+            _Instruction = new InstInsLien("EntsolMagasin", new Field[] { new Field("No_Magasin", _I_No_Magasin), new Field("No_Entsol", _C_No_EntSol) });
             Instructions.Add(_Instruction);
 
             return Instructions;

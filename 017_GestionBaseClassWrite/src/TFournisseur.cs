@@ -1,7 +1,6 @@
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using RepGestionSQL.DataBase;
 using System;
 using System.Collections.Generic;
 using System.Data;

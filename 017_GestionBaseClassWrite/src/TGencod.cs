@@ -29,7 +29,7 @@ namespace GestionBase.ClassWrite
 
         public TGencod()
         {
-            _C_Type = (int)RepCommon.TypeCode.gencod;
+            _C_Type = (int)RepCommon.TTypeDeCode.Gencod;
         }
 
         public void SetNo_Code(string No_Code)
@@ -50,7 +50,7 @@ namespace GestionBase.ClassWrite
 
                 // Both branches store the instruction in _Instruction so callers can reach it
                 // through Instruction.
-                if (_C_Type == (int)RepCommon.TypeCode.doublon)
+                if (_C_Type == (int)RepCommon.TTypeDeCode.Doublon)
                 {
                     instr = new InstDoublon(ListChamps, _No_CritMod, _No_LibTaille);
                     _Instruction = instr;

@@ -1,6 +1,5 @@
 using System;
 using RepCommon;
-using RepCommon.Security;
 using RepGestionBase;
 using RepGestionSQL;
 using RepGestionBase.Replication;

@@ -123,7 +123,7 @@ namespace GestionBase.ClassWrite
 						 * de la table libtaille pour lesquels, il n'y a plus de tailles.
 						 */
 						List.Add(new InstUpdateNoInterne("LibTaille",
-							new Field("Ordre", "%nil%"),
+							new Field[] { new Field("Ordre", "%nil%") },
 							LibTaille._I_No_LibTaille));
 					}
 				}

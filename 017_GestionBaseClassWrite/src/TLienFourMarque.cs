@@ -40,8 +40,8 @@ namespace GestionBase.ClassWrite
 			AutoClean ();
 			Instructions _Instructions = new Instructions ();
 			_Instruction = new InstInsLien ("lienfourmarque",
-				new Field ("No_Marque", _I_No_Marque),
-				new Field ("No_Fournisseur", _C_No_Fournisseur));
+				new Field[] { new Field ("No_Marque", _I_No_Marque),
+				new Field ("No_Fournisseur", _C_No_Fournisseur) });
 			_Instructions.Add (_Instruction);
 			return _Instructions;
 		}

@@ -9,7 +9,7 @@ namespace GestionBase.ClassWrite
     /// <summary>
     /// Collection of transfer lines.
     /// </summary>
-    public class TLigTras : TClassWrites<TLigTra>
+    public partial class TLigTras : TClassWrites<TLigTra>
     {
     }
 }

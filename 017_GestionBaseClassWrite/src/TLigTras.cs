@@ -9,7 +9,7 @@ namespace GestionBase.ClassWrite
     ///<summary>
     /// Objet Table Ligne de Transfert Multiple
     ///</summary>
-    public class TLigTras : TClassWrites<TLigTra> 
+    public partial class TLigTras : TClassWrites<TLigTra> 
     {
     }
 }

@@ -14,7 +14,6 @@ using RepGestionSQL;
 using RepGestionBase.Replication;
 using Replication = RepGestionBase.Replication;
 
-using RepGestionBase.TransfertParse;
 
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.MessageLog;
@@ -23,9 +22,7 @@ using MsgDebit = RepGestionBase.Utilitaire.MessageLog.MsgDebit;
 using MsgReg = RepGestionBase.Utilitaire.MessageLog.MsgDebit.MsgReg;
 using MsgDetVte = RepGestionBase.Utilitaire.MessageLog.MsgDebit.MsgDetVte;
 
-using RepGestionBase.Output;
 
-using RepGestionBase.Sous_Famille;
 
 #pragma warning disable 1591, 618
 
@@ -213,10 +210,10 @@ namespace GestionBase.ClassWrite {
 
                 if (_ModificationDebit) {
                     foreach (TDetVte detvte in _DetVtes) {
-                        detvte.MAJ = OpMaj.Aucun;
+                        detvte.MAJ = OpMaj.Aucune;
                     }
 
-                    this.MAJ = OpMaj.Aucun;
+                    this.MAJ = OpMaj.Aucune;
                 }
             }
         }
@@ -309,7 +306,7 @@ namespace GestionBase.ClassWrite {
                 TModReg modreg = ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
 
                 // Pour suppression
-                if (modreg != null && modreg.Quarantaine == TypeQuarantaine.Inactif) {
+                if (modreg != null && modreg.Quarantaine == TypeQuarantaine.Disable) {
                     SuppressionReglement(modreg);
                 }
             }
@@ -444,7 +441,7 @@ namespace GestionBase.ClassWrite {
             tmp._ReCalculMaxCarteInterne();
             // On met le remboursement CB en premier afin de limiter les confélits
 
-            TModReg ModReg = tmp.ModRegs.RechercherReg(ComportementReglement.Comp_RemboursementCB);
+            TModReg ModReg = tmp.ModRegs.RechercherReg(ComportementReglement.CarteCredit);
             // Card refunds are moved to the front first, but the sort that follows reorders the
             // whole list by amount, so this position is kept only among payments of equal amount.
             if (ModReg != null) {
@@ -484,7 +481,7 @@ namespace GestionBase.ClassWrite {
             tmp._ReCalculMaxCarteInterne();
             // On met le remboursement CB en premier afin de limiter les confélits
 
-            TModReg ModReg = tmp.ModRegs.RechercherReg(ComportementReglement.Comp_RemboursementCB);
+            TModReg ModReg = tmp.ModRegs.RechercherReg(ComportementReglement.CarteCredit);
             if (ModReg != null) {
                 tmp.ModRegs.Remove(ModReg);
                 tmp.ModRegs.Insert(0, ModReg);
@@ -579,7 +576,7 @@ namespace GestionBase.ClassWrite {
             // lines when the card excludes them.
             if (Carte != null && Carte.ReadOk()) {
                 foreach (TDetVte detvte in DetVtes) {
-                    if (detvte.Quarantaine != TypeQuarantaine.Actif && detvte.OptionCarte == TDetVte.TOptionCarte.Oui) {
+                    if (detvte.Quarantaine != TypeQuarantaine.Enable && detvte.OptionCarte == TDetVte.TOptionCarte.Oui) {
                         if (!Carte.TypeCarte.OptionCarte.SansSolde || !detvte.IsSoldeOrPromo) {
                             if (Carte.TypeCarte.OptionCarte.ActionCarte != GestionBase.Carte.TypeCarte.CarteRemise) {
                                 CadeauxMarque |= detvte.MontantCadeaux > 0;
@@ -595,10 +592,10 @@ namespace GestionBase.ClassWrite {
                                 // selectors, so it must lie inside that list.
                                 TSelecteur LSA = Carte.TypeCarte.Selecteurs[detvte.TypeMC];
                                 switch (LSA.Type) {
-                                    case TypeSelecteur.CadeaxQt:
+                                    case TypeSelecteur.ArticleFix:
                                         Cadeaux_Marque += detvte.QT_Vte * LSA.Donnee;
                                         break;
-                                    case TypeSelecteur.CadeauxPourcent:
+                                    case TypeSelecteur.ArticleP100:
                                         Cadeaux_Marque += LSA.GetArrondi.Round(detvte.PVT * LSA.Donnee / 100, Round);
                                         break;
                                 }
@@ -632,7 +629,7 @@ namespace GestionBase.ClassWrite {
                 foreach (TDetVte detvte in DetVtes) {
                     // Only live lines with a non-zero total share the spread. The others have
                     // their discounts cleared so no leftover value from earlier stays on them.
-                    if (detvte.Quarantaine != TypeQuarantaine.Actif && detvte.PVT != 0) {
+                    if (detvte.Quarantaine != TypeQuarantaine.Enable && detvte.PVT != 0) {
                         MontantDebit += detvte.PVT;
                         MontantDebitAuto += detvte.RemiseAuto;
                         _Detvte.Add(detvte);
@@ -686,7 +683,7 @@ namespace GestionBase.ClassWrite {
             if (CadeauxMarque) {
                 List<TDetVte> ListArticle = new List<TDetVte>();
                 foreach (TDetVte detvte in DetVtes) {
-                    if (detvte.Quarantaine != TypeQuarantaine.Actif && detvte.OptionCarte == TDetVte.TOptionCarte.Oui) {
+                    if (detvte.Quarantaine != TypeQuarantaine.Enable && detvte.OptionCarte == TDetVte.TOptionCarte.Oui) {
                         if (!Carte.TypeCarte.OptionCarte.SansSolde || !detvte.IsSoldeOrPromo) {
                             ListArticle.Add(detvte);
                         }
@@ -700,14 +697,14 @@ namespace GestionBase.ClassWrite {
                         else {
                             TSelecteur LSA = Carte.TypeCarte.Selecteurs[detvte.TypeMC];
                             switch (LSA.Type) {
-                                case TypeSelecteur.CadeaxQt:
+                                case TypeSelecteur.ArticleFix:
                                     // The per-quantity case is rounded with Math.Round here, while
                                     // the first pass added the unrounded product. The total over
                                     // the lines can therefore differ slightly from the amount
                                     // taken off the spread.
                                     detvte.Remise += Math.Round(detvte.QT_Vte * LSA.Donnee, Round);
                                     break;
-                                case TypeSelecteur.CadeauxPourcent:
+                                case TypeSelecteur.ArticleP100:
                                     detvte.Remise += LSA.GetArrondi.Round(detvte.PVT * LSA.Donnee / 100, Round);
                                     break;
                             }
@@ -797,8 +794,8 @@ namespace GestionBase.ClassWrite {
                 }
             }
 
-            Replication.InstInsToLog LogTicket = new Replication.InstInsToLog(InfoEntete.Date_Vte, InfoEntete.No_Magasin, InfoEntete.Caisse, TypeLogApplicatif.Ticket,
-                new Field("Datetime", StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new Field("type", UtilLog.CategorieLog.Info.GetHashCode().ToString()), new Field("TypeMessage", UtilLog.NoMessage.Ticket.GetHashCode().ToString()));
+            Replication.InstInsToLog LogTicket = new Replication.InstInsToLog(InfoEntete.Date_Vte, InfoEntete.No_Magasin, InfoEntete.Caisse, TypeLogApplicatif.Vente,
+                new Field("Datetime", StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new Field("type", Typeligne.Information.GetHashCode().ToString()), new Field("TypeMessage", TypeMessage.Debit.GetHashCode().ToString()));
 
             MsgDebit Debit = new MsgDebit();
             Debit.No_Profil = InfoEntete.No_Profil;
@@ -838,7 +835,7 @@ namespace GestionBase.ClassWrite {
                 DetVtes.Negatif = OptionMaj.Negatif;
 
                 //Messages
-                if (DetVtes.Quarantaine == TypeQuarantaine.Inactif) {
+                if (DetVtes.Quarantaine == TypeQuarantaine.Disable) {
                     Debit.MsgDetVtes.Add(this._MessageLogDetVte(DetVtes));
                 }
             }
@@ -998,7 +995,7 @@ namespace GestionBase.ClassWrite {
             }
 
             foreach (TModReg modreg in _ModRegs) {
-                if (modreg.Quarantaine == TypeQuarantaine.Inactif) {
+                if (modreg.Quarantaine == TypeQuarantaine.Disable) {
                     if (modreg._BonEmit != null && modreg._BonEmit.Code.Instruction != null) {
                         // Lien <=> Log
                         LogTicket.Liens.Add(modreg._BonEmit.Code.Instruction.IdInsttruction);
@@ -1012,7 +1009,7 @@ namespace GestionBase.ClassWrite {
             decimal Vente = 0;
             int QteVente = 0;
             foreach (TDetVte detvte in _DetVtes) {
-                if (detvte.Quarantaine == TypeQuarantaine.Inactif) {
+                if (detvte.Quarantaine == TypeQuarantaine.Disable) {
                     Vente += detvte.PVT;
                     QteVente += detvte.QT_Vte;
                 }
@@ -1095,7 +1092,7 @@ namespace GestionBase.ClassWrite {
             // On rembourse les bons si nessecaire
             if (!DebitEnAttente && !Annulation) {
                 foreach (TModReg modreg in _ModRegs) {
-                    if (modreg.Quarantaine == TypeQuarantaine.Inactif && modreg._BonRetour != null && modreg._BonRetour.ReadOk()) {
+                    if (modreg.Quarantaine == TypeQuarantaine.Disable && modreg._BonRetour != null && modreg._BonRetour.ReadOk()) {
                         Insts.Add(modreg._BonRetour.InstructionWrite());
 
                         Replication.InstMajBon instAddBon = new Replication.InstMajBon(modreg._BonRetour.No_Interne);
@@ -1114,7 +1111,7 @@ namespace GestionBase.ClassWrite {
         /// later logging does not report a voucher that has been withdrawn.
         /// </summary>
         private void _SupBonEmis(Replication.Instructions inst, TModReg modreg) {
-            Replication.InstructionUpdateWithCondition SupBon = new Replication.InstructionUpdateWithCondition("bon", new Replication.Field[] { new Replication.Field("quarantaine", (int)TypeQuarantaine.Actif) }, "no_modreg = '{0}'", new Replication.Field("no_modreg", modreg.No_Interne));
+            Replication.InstructionUpdateWithCondition SupBon = new Replication.InstructionUpdateWithCondition("bon", new Replication.Field[] { new Replication.Field("quarantaine", (int)TypeQuarantaine.Enable) }, "no_modreg = '{0}'", new Replication.Field("no_modreg", modreg.No_Interne));
 
             SupBon.Erreur = false; // Peut pas etre justifier, si pas BON
             inst.Add(SupBon);
@@ -1136,11 +1133,11 @@ namespace GestionBase.ClassWrite {
                 // Only lines that are being deleted and were still live count toward the amounts
                 // reversed on the card. Their operation is cleared so they are not processed a
                 // second time.
-                if (detvte.MAJ == OpMaj.Delete && detvte.Quarantaine == TypeQuarantaine.Inactif) {
+                if (detvte.MAJ == OpMaj.Delete && detvte.Quarantaine == TypeQuarantaine.Disable) {
                     QTeDetVte += detvte.QT_Vte;
                     PVTDetVte += detvte.PVT;
 
-                    detvte.MAJ = OpMaj.Aucun;
+                    detvte.MAJ = OpMaj.Aucune;
 
                     // Stock is put back only for lines tied to an article. The sold quantity is
                     // reduced, and for sale or promo lines so is the discounted sold quantity.
@@ -1163,7 +1160,7 @@ namespace GestionBase.ClassWrite {
                     }
 
                     if (Carte != null && Carte.Membre != null) {
-                        Replication.InstructionUpdateWithCondition instAchatQuarantaine = new InstructionUpdateWithCondition("achats", new Field[] { new Field("quarantaine", (int)TypeQuarantaine.Actif) }, "no_detvte = {0}", new Field("no_detvte", detvte.No_Interne));
+                        Replication.InstructionUpdateWithCondition instAchatQuarantaine = new InstructionUpdateWithCondition("achats", new Field[] { new Field("quarantaine", (int)TypeQuarantaine.Enable) }, "no_detvte = {0}", new Field("no_detvte", detvte.No_Interne));
                         instAchatQuarantaine.Erreur = false;
                         instAchatQuarantaine.MAJUpdate = false;
                         Insts.Add(instAchatQuarantaine);
@@ -1211,7 +1208,7 @@ namespace GestionBase.ClassWrite {
                 if (Carte.Membre != null) {
                     foreach (TModReg MR in ModRegs) {
                         // Mise a jour du compte
-                        Replication.InstructionUpdateWithCondition CLInst = new Replication.InstructionUpdateWithCondition("compte", new Replication.Field[] { new Replication.Field("quarantaine", (int)TypeQuarantaine.Actif) }, "no_modreg = '{0}'", new Replication.Field("no_modreg", MR.No_Interne));
+                        Replication.InstructionUpdateWithCondition CLInst = new Replication.InstructionUpdateWithCondition("compte", new Replication.Field[] { new Replication.Field("quarantaine", (int)TypeQuarantaine.Enable) }, "no_modreg = '{0}'", new Replication.Field("no_modreg", MR.No_Interne));
                         CLInst.MAJUpdate = false;
                         CLInst.Erreur = false;
                         Insts.Add(CLInst);
@@ -1221,7 +1218,7 @@ namespace GestionBase.ClassWrite {
 
             // These values are reset after they have been read above. Resetting them earlier would
             // make the card reversal cancel nothing.
-            MAJ = OpMaj.Aucun;
+            MAJ = OpMaj.Aucune;
             MajCarte = false;
             
             // On desactive toutes les inscriptions comme MAJ
@@ -1283,7 +1280,7 @@ namespace GestionBase.ClassWrite {
                             Decimal CadeauxArticle = 0;
                             if (carteFidelite.Avantage == GestionBase.Carte.Avantage.SelonArticle) {
                                 foreach (TDetVte _Vte in DetVtes) {
-                                    if (_Vte.Quarantaine != TypeQuarantaine.Actif && _Vte.OptionCarte == TDetVte.TOptionCarte.Oui) {
+                                    if (_Vte.Quarantaine != TypeQuarantaine.Enable && _Vte.OptionCarte == TDetVte.TOptionCarte.Oui) {
                                         if (_Vte.TypeMC == -1) {
                                             CadeauxArticle += _Vte.QT_Vte * _Vte.MontantCadeaux;
                                             continue;
@@ -1291,10 +1288,10 @@ namespace GestionBase.ClassWrite {
 
                                         TSelecteur LSA = Carte.TypeCarte.Selecteurs[_Vte.TypeMC];
                                         switch (LSA.Type) {
-                                            case TypeSelecteur.CadeaxQt:
+                                            case TypeSelecteur.ArticleFix:
                                                 CadeauxArticle += _Vte.QT_Vte * LSA.Donnee;
                                                 break;
-                                            case TypeSelecteur.CadeauxPourcent:
+                                            case TypeSelecteur.ArticleP100:
                                                 CadeauxArticle += LSA.GetArrondi.Round(_Vte.PVT * LSA.Donnee / 100, Rd);
                                                 break;
                                         }
@@ -1373,7 +1370,7 @@ namespace GestionBase.ClassWrite {
 
                                                     foreach (TDetVte detvte in DetVtes) {
                                                         if (detvte.OptionCarte == TDetVte.TOptionCarte.Oui || !tCarte.OptionCarte.Filtre) {
-                                                            if (detvte.Quarantaine != TypeQuarantaine.Actif) {
+                                                            if (detvte.Quarantaine != TypeQuarantaine.Enable) {
                                                                 if (tCarte.OptionCarte.SansSolde) {
                                                                     if (!detvte.IsSoldeOrPromo && CalculArticle(ref LocalMontant, detvte, QteAccepte, ref Art))
                                                                         break;
@@ -1485,12 +1482,12 @@ namespace GestionBase.ClassWrite {
                                             }
                                         }
 
-                                        if (Montant != Telem.Rg || Telem.Quarantaine == TypeQuarantaine.Actif) {
+                                        if (Montant != Telem.Rg || Telem.Quarantaine == TypeQuarantaine.Enable) {
                                             // The reward is capped at the sale amount, so the
                                             // discount can never be larger than what is paid.
                                             Telem.Rg = ControlRemise(Montant, QteDebit);
 
-                                            Telem.Quarantaine = TypeQuarantaine.Inactif; //Si le bon était en supprimé.
+                                            Telem.Quarantaine = TypeQuarantaine.Disable; //Si le bon était en supprimé.
 
                                             if (Telem.Rg == 0)
                                                 BonsCadeaux = true;
@@ -1513,7 +1510,7 @@ namespace GestionBase.ClassWrite {
                                 if (BonsCadeaux) {
                                     TModReg Telem = ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
 
-                                    if (Telem != null && Telem.Quarantaine == TypeQuarantaine.Inactif) {
+                                    if (Telem != null && Telem.Quarantaine == TypeQuarantaine.Disable) {
                                         // Il faut supprimer le reglement.
                                         SuppressionReglement(Telem);
                                     }
@@ -1688,9 +1685,9 @@ namespace GestionBase.ClassWrite {
                                 Remise = CarteRemise.Arrondi.Round(Math.Abs(QteDebit) * Carte.P_Rem / 100, Rd) * (QteDebit >= 0 ? 1 : -1);
                             }
 
-                            if (Remise != Reglement.Rg || Reglement.Quarantaine == TypeQuarantaine.Actif) {
+                            if (Remise != Reglement.Rg || Reglement.Quarantaine == TypeQuarantaine.Enable) {
                                 Reglement.Rg = Remise;
-                                Reglement.Quarantaine = TypeQuarantaine.Inactif;
+                                Reglement.Quarantaine = TypeQuarantaine.Disable;
 
                                 if (Remise == 0)
                                     AnnuleBonnusCarte();
@@ -1761,7 +1758,7 @@ namespace GestionBase.ClassWrite {
                 // A line counts when it is flagged for the card, or when the card has no filter.
                 // Lines in active quarantine never count.
                 if (_Vte.OptionCarte == TDetVte.TOptionCarte.Oui || !TypeCarte.OptionCarte.Filtre) {
-                    if (_Vte.Quarantaine != TypeQuarantaine.Actif) {
+                    if (_Vte.Quarantaine != TypeQuarantaine.Enable) {
                         if (TypeCarte.OptionCarte.SansSolde) {
                             if (!_Vte.IsSoldeOrPromo) {
                                 MontantDeb += _Vte.PVT;
@@ -1784,7 +1781,7 @@ namespace GestionBase.ClassWrite {
             foreach (TModReg modreg in ModRegs) {
                 // This assumes every payment read has a card object, even payments that do not use
                 // a card.
-                if (modreg.Quarantaine != TypeQuarantaine.Actif && modreg.CP_Carte.ReadOk()) {
+                if (modreg.Quarantaine != TypeQuarantaine.Enable && modreg.CP_Carte.ReadOk()) {
                     modreg.CP_Carte.Valeur += modreg.Rg;
                 }
             }
@@ -1846,8 +1843,8 @@ namespace GestionBase.ClassWrite {
         /// </summary>
         public Instruction LogAt() {
             // Ajout Ticket
-            Replication.InstInsToLog LogTicket = new Replication.InstInsToLog(InfoEntete.Date_Vte, InfoEntete.No_Magasin, InfoEntete.Caisse, TypeLogApplicatif.Ticket,
-                new Field("Datetime", StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new Field("type", UtilLog.CategorieLog.Info.GetHashCode().ToString()), new Field("TypeMessage", UtilLog.NoMessage.Ticket.GetHashCode().ToString()));
+            Replication.InstInsToLog LogTicket = new Replication.InstInsToLog(InfoEntete.Date_Vte, InfoEntete.No_Magasin, InfoEntete.Caisse, TypeLogApplicatif.Vente,
+                new Field("Datetime", StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new Field("type", Typeligne.Information.GetHashCode().ToString()), new Field("TypeMessage", TypeMessage.Debit.GetHashCode().ToString()));
 
             MsgDebit Debit = new MsgDebit();
             Debit.No_Profil = InfoEntete.No_Profil;
@@ -1876,14 +1873,14 @@ namespace GestionBase.ClassWrite {
 
             foreach (TDetVte DetVtes in _DetVtes) {
                 //Messages
-                if (DetVtes.Quarantaine == TypeQuarantaine.Inactif) {
+                if (DetVtes.Quarantaine == TypeQuarantaine.Disable) {
                     // Messages de Sauvegarde.
                     Debit.MsgDetVtes.Add(this._MessageLogDetVte(DetVtes));
                 }
             }
 
             foreach (TModReg modreg in _ModRegs) {
-                if (modreg.Quarantaine == TypeQuarantaine.Inactif) {
+                if (modreg.Quarantaine == TypeQuarantaine.Disable) {
                     Debit.MsgRegs.Add(this._MessageLogModReg(modreg));
                 }
             }
@@ -1905,12 +1902,12 @@ namespace GestionBase.ClassWrite {
             Dictionary<string, List<TDetVte>> AVendre = new Dictionary<string, List<TDetVte>>();
 
             foreach (TDetVte detvte in _DetVtes) {
-                if (detvte.Quarantaine != TypeQuarantaine.Actif) {
+                if (detvte.Quarantaine != TypeQuarantaine.Enable) {
                     // Zero-quantity lines are put in quarantine before the key is built. This is
                     // also needed because the key divides by the quantity.
                     if (detvte.QT_Vte == 0) {
                         detvte.PVT = 0;
-                        detvte.Quarantaine = TypeQuarantaine.Actif;
+                        detvte.Quarantaine = TypeQuarantaine.Enable;
                         continue;
                     }
 
@@ -1969,7 +1966,7 @@ namespace GestionBase.ClassWrite {
                     if (detvte.ReadOk()) {
                         detvte.MAJ = OpMaj.Delete;
                         detvte.NoMAJ = false;
-                        detvte.Quarantaine = TypeQuarantaine.Actif;
+                        detvte.Quarantaine = TypeQuarantaine.Enable;
                         detvte.QT_Vte = 0;
                         detvte.PVT = 0;
 
@@ -1979,7 +1976,7 @@ namespace GestionBase.ClassWrite {
                     } else {
                         detvte.MAJ = OpMaj.Delete;
                         detvte.NoMAJ = false;
-                        detvte.Quarantaine = TypeQuarantaine.Actif;
+                        detvte.Quarantaine = TypeQuarantaine.Enable;
                         detvte.QT_Vte = 0;
                         detvte.PVT = 0;
                         detvte.RemiseAuto = 0;
@@ -2017,7 +2014,7 @@ namespace GestionBase.ClassWrite {
             // Si le reglement a déja été vendu
             if (ModReg.ReadOk()) {
                 // Pour les reglement differé on met le montant a 0
-                ModReg.Quarantaine = TypeQuarantaine.Actif;
+                ModReg.Quarantaine = TypeQuarantaine.Enable;
                 ModReg.Rg = 0;
                 ModReg.ValeurDevise = 0;
             } else {
@@ -2028,7 +2025,7 @@ namespace GestionBase.ClassWrite {
             foreach (TDetVte Vte in DetVtes) {
                 // The line that sold the prepaid card is unlinked before it is deleted. Otherwise
                 // deleting it would call this method again.
-                if (Vte.Quarantaine != TypeQuarantaine.Actif && Vte.DonneeCarteInterne != null && Vte.DonneeCarteInterne.ModReg == ModReg) {
+                if (Vte.Quarantaine != TypeQuarantaine.Enable && Vte.DonneeCarteInterne != null && Vte.DonneeCarteInterne.ModReg == ModReg) {
                     Vte.DonneeCarteInterne = null;
                     SuppressionDetVte(Vte);
                     break;
@@ -2055,7 +2052,7 @@ namespace GestionBase.ClassWrite {
                 // back.
                 DetVte.MAJ = OpMaj.Delete; // On doit le laisser a suppr pour la suppresion des stocks.
                 DetVte.NoMAJ = false;
-                DetVte.Quarantaine = TypeQuarantaine.Actif;
+                DetVte.Quarantaine = TypeQuarantaine.Enable;
                 DetVte.QT_Vte = 0;
                 DetVte.PVT = 0;
                 DetVte.RemiseAuto = 0;
@@ -2063,7 +2060,7 @@ namespace GestionBase.ClassWrite {
             } else {
                 DetVte.MAJ = OpMaj.Delete;
                 DetVte.NoMAJ = false;
-                DetVte.Quarantaine = TypeQuarantaine.Actif;
+                DetVte.Quarantaine = TypeQuarantaine.Enable;
                 DetVte.QT_Vte = 0;
                 DetVte.PVT = 0;
                 DetVte.RemiseAuto = 0;
@@ -2072,7 +2069,7 @@ namespace GestionBase.ClassWrite {
             }
 
             // Si il est lié a une carte interne on la supprime aussi.
-            if (DetVte.DonneeCarteInterne != null && DetVte.DonneeCarteInterne.ModReg != null && DetVte.DonneeCarteInterne.ModReg.Quarantaine == TypeQuarantaine.Inactif) {
+            if (DetVte.DonneeCarteInterne != null && DetVte.DonneeCarteInterne.ModReg != null && DetVte.DonneeCarteInterne.ModReg.Quarantaine == TypeQuarantaine.Disable) {
                 SuppressionReglement(DetVte.DonneeCarteInterne.ModReg);
             }
 
@@ -2190,7 +2187,7 @@ namespace GestionBase.ClassWrite {
             string ListSFam = "";
             foreach (TDetVte Vte in DetVtes) {
                 // An option value of 0 marks lines not yet checked. Lines are checked once.
-                if (Vte.OptionCarte == 0 && Vte.Quarantaine != TypeQuarantaine.Actif) {
+                if (Vte.OptionCarte == 0 && Vte.Quarantaine != TypeQuarantaine.Enable) {
                     if (Vte.No_Critmod != "" && Vte.No_Critmod != "%nil%") listeCrit += ", " + Vte.No_Critmod;
 
                     if (Vte.Code == null || Vte.Code == "" || Vte.Code == "%nil%") {
@@ -2346,7 +2343,7 @@ namespace GestionBase.ClassWrite {
             TTypeCarte tCarte = Carte.TypeCarte;
 
             foreach (TDetVte Vte in DetVtes) {
-                if (Vte.OptionCarte == 0 && Vte.Quarantaine != TypeQuarantaine.Actif) {
+                if (Vte.OptionCarte == 0 && Vte.Quarantaine != TypeQuarantaine.Enable) {
                     bool Opt = true;
                     TypeSA SA = null;
                     if (tCarte.OptionCarte.Filtre || (Carte.TypeCarte.OptionCarte is GestionBase.Carte.TFidelite && ((GestionBase.Carte.TFidelite)Carte.TypeCarte.OptionCarte).Avantage == GestionBase.Carte.Avantage.SelonArticle)) {
@@ -2380,11 +2377,11 @@ namespace GestionBase.ClassWrite {
 
                             TSelecteur SelSA = Carte.TypeCarte.Selecteurs[SA.type];
                             switch (SelSA.Type) {
-                                case TypeSelecteur.CadeaxQt:
+                                case TypeSelecteur.ArticleFix:
                                     Vte.MontantCadeaux = SelSA.Donnee;
                                     Vte.TypeMC = SA.type;
                                     break;
-                                case TypeSelecteur.CadeauxPourcent:
+                                case TypeSelecteur.ArticleP100:
                                     Vte.MontantCadeaux = SelSA.Donnee; Vte.TypeMC = SA.type;
                                     break;
                             }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RepCommon;
-using RepCommon.Data;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 

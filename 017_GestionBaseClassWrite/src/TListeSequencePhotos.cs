@@ -51,9 +51,9 @@ namespace GestionBase.ClassWrite
 			Collect.Add(Photo.InstructionWrite());
 			
 			_Instruction = new InstInsLien ("ListeSequencePhoto",
-			                                new Field("no_photo", _I_No_Photo),
+			                                new Field[] { new Field("no_photo", _I_No_Photo),
 											new Field("No_SequencePhoto", _C_No_SequencePhoto),
-											new Field ("index", _C_Index));
+											new Field ("index", _C_Index) });
 
 			// The link's id is registered on the photo instruction, tying the two together; this
 			// is skipped when the photo produced no instruction.

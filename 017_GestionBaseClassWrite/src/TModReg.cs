@@ -1,5 +1,4 @@
 using RepGestionBase.Replication;
-using GestionBase.ClasseRead;
 using RepCommon;
 using System;
 

@@ -6,7 +6,7 @@ using RepCommon;
 namespace GestionBase.ClassWrite
 {
     /// <summary>
-    /// Payments of a document, searched by behaviour group through the GroupeComportement mask. The
+    /// Payments of a document, searched by behaviour group through the Type_Reglement mask. The
     /// first match wins.
     /// </summary>
     public class TModRegs : TClassWrites<TModReg>
@@ -22,7 +22,7 @@ namespace GestionBase.ClassWrite
             {
                 // Also requires a zero or positive amount. A zero amount satisfies this search and
                 // RechercherRegMoins alike.
-                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)RC && Tmr.Rg >= 0)
+                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)RC && Tmr.Rg >= 0)
                     return Tmr;
             }
             return null;
@@ -37,7 +37,7 @@ namespace GestionBase.ClassWrite
         {
             foreach (TModReg Tmr in this)
             {
-                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)RC && Tmr.Rg <= 0)
+                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)RC && Tmr.Rg <= 0)
                     return Tmr;
             }
             return null;
@@ -53,7 +53,7 @@ namespace GestionBase.ClassWrite
         {
             foreach (TModReg Tmr in this)
             {
-                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)RC && (Tmr._Reglement.ComportementReglement & autre) == autre)
+                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)RC && (Tmr._Reglement.ComportementReglement & autre) == autre)
                     return Tmr;
             }
             return null;
@@ -68,7 +68,7 @@ namespace GestionBase.ClassWrite
         {
             foreach (TModReg Tmr in this)
             {
-                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)RC)
+                if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)RC)
                     return Tmr;
             }
             return null;
@@ -101,11 +101,11 @@ namespace GestionBase.ClassWrite
             foreach (TModReg Tmr in this)
             {
                 // Quarantined payments are left out of the total.
-                if (Tmr.Quarantaine != TypeQuarantaine.Oui)
-                    if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)ComportementReglement.Remise ||
-                        ((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)ComportementReglement.RemiseNegGB ||
-                        ((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)(ComportementReglement.RemiseNeg | ComportementReglement.RemiseNegGB) ||
-                        (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)ComportementReglement.RemiseNeg && RbRemise == true))
+                if (Tmr.Quarantaine != TypeQuarantaine.Enable)
+                    if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)ComportementReglement.Remise ||
+                        ((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)ComportementReglement.RemiseNegGB ||
+                        ((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)(ComportementReglement.RemiseNeg | ComportementReglement.RemiseNegGB) ||
+                        (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)ComportementReglement.RemiseNeg && RbRemise == true))
                     {
                         Mt += Tmr.Rg;
                     }
@@ -124,8 +124,8 @@ namespace GestionBase.ClassWrite
 
             foreach (TModReg Tmr in this)
             {
-                if (Tmr.Quarantaine != TypeQuarantaine.Oui)
-                    if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)ComportementReglement.Remise)
+                if (Tmr.Quarantaine != TypeQuarantaine.Enable)
+                    if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)ComportementReglement.Remise)
                     {
                         Mt += Tmr.Rg;
                     }
@@ -147,7 +147,7 @@ namespace GestionBase.ClassWrite
                     TModReg myTModReg = null;
                     foreach (TModReg Tmr in this)
                     {
-                        if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.GroupeComportement) == (int)Remise)
+                        if (((int)Tmr._Reglement.ComportementReglement & (int)ComportementReglement.Type_Reglement) == (int)Remise)
                         {
                             myTModReg = Tmr;
                             break;

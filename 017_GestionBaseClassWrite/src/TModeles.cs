@@ -270,7 +270,7 @@ namespace GestionBase.ClassWrite
 					CritMod._Niveau4._Modifier) {
 					// A new variant in quarantine is never written; one already stored is always
 					// updated.
-					if(CritMod._I_No_CritMod.Length != 0 || CritMod._C_Quarantaine != TypeQuarantaine.Quarantaine)
+					if(CritMod._I_No_CritMod.Length != 0 || CritMod._C_Quarantaine != TypeQuarantaine.Enable)
 					{
 						Instruction Inst = null;
 

@@ -1,6 +1,5 @@
 using System;
 using RepCommon;
-using RepCommon.Data;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 

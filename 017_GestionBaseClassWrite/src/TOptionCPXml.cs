@@ -2,7 +2,6 @@ using System;
 using GestionBase.Carte;
 using RepCommon;
 using TemplateObjet;
-using RepCommon.DonneeDate;
 
 namespace GestionBase.ClassWrite
 {

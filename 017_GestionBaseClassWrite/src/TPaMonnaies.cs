@@ -1,6 +1,5 @@
 using RepCommon;
 using RepGestionBase.Replication;
-using GestionBase.ClasseRead;
 namespace GestionBase.ClassWrite
 {
     public class TPaMonnaiess:TClassWrites<TPaMonnaies>

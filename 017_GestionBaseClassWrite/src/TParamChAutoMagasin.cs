@@ -2,7 +2,6 @@ using RepCommon;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using RepGestionSQL.DataBase;
 using System;
 
 namespace GestionBase.ClassWrite

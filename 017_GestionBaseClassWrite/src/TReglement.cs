@@ -130,7 +130,7 @@ namespace GestionBase.ClassWrite
             Repertoire.Monnaies.Parites.Date_Ref = DateParite;
 
             // Matches a payment whose behaviour group, taken from the masked flag, equals CR.
-            Repertoire.Read(string.Format("reglement.flag & {0} = '{1}'", (int)ComportementReglement.GroupeComportement, (int)CR)); ;
+            Repertoire.Read(string.Format("reglement.flag & {0} = '{1}'", (int)ComportementReglement.Type_Reglement, (int)CR)); ;
 
             return Repertoire;
         }
@@ -144,7 +144,7 @@ namespace GestionBase.ClassWrite
             Repertoire.Monnaies.Parites.Date_Ref = DateParite;
 
             // Also requires every bit of Autre to be set in the flag.
-            Repertoire.Read(string.Format("reglement.flag & {0} = '{1}' AND reglement.flag & {2} = '{2}'", (int)ComportementReglement.GroupeComportement, (int)CR, (int)Autre)); ;
+            Repertoire.Read(string.Format("reglement.flag & {0} = '{1}' AND reglement.flag & {2} = '{2}'", (int)ComportementReglement.Type_Reglement, (int)CR, (int)Autre)); ;
 
             return Repertoire;
         }

@@ -1,5 +1,4 @@
 using System;
-using RepCommon.Security;
 using RepGestionSQL;
 using RepGestionBase.Replication;
 using RepCommon;

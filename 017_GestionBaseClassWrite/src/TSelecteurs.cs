@@ -10,9 +10,9 @@ namespace GestionBase.ClassWrite
         public TSelecteurs CloneCadeaux()
         {
             var ListCadeau = new TSelecteurs();
-            foreach (var item in this)
+            foreach (TSelecteur item in this)
             {
-                if (item.Type == RepCommon.TypeSelecteur.Groupe)
+                if (item.Type == RepCommon.TypeSelecteur.Cadeaux)
                     ListCadeau.Add((TSelecteur)item.Clone());
             }
             return ListCadeau;
@@ -24,9 +24,9 @@ namespace GestionBase.ClassWrite
         public TSelecteurs CloneArticle()
         {
             var ListPromo = new TSelecteurs();
-            foreach (var item in this)
+            foreach (TSelecteur item in this)
             {
-                if (item.Type != RepCommon.TypeSelecteur.Groupe)
+                if (item.Type != RepCommon.TypeSelecteur.Cadeaux)
                     ListPromo.Add((TSelecteur)item.Clone());
             }
             return ListPromo;

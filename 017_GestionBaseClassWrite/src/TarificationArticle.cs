@@ -3,7 +3,6 @@ using System.Data;
 using RepCommon;
 using GestionBase.ClassWrite;
 using RepGestionSQL;
-using GestionBase.DonneeDeRef;
 
 namespace GestionBase.ClassWrite
 {

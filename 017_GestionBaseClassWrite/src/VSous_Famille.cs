@@ -3,7 +3,6 @@ using System;
 using RepCommon;
 using RepGestionSQL;
 using GestionBase.ClassWrite.StuctureTable;
-using GestionBase.ClassRead.VirtualTable;
 
 namespace GestionBase.ClassWrite
 {

@@ -52,7 +52,8 @@ namespace RensarenRepService
             // ServiceBase pour le service
             //
             this.serviceController = new System.ServiceProcess.ServiceController();
-            this.serviceController.ServiceName = "PolaREP";
+            // Mono's ServiceController (mono-service) cannot close its unset handle and throws.
+            try { this.serviceController.ServiceName = "PolaREP"; } catch (NotImplementedException) { }
 
             this.CanShutdown = true;
 
@@ -105,7 +106,8 @@ namespace RensarenRepService
         {
             // Asks the service control manager for 1000*300 = 300000 ms (5 minutes) more before
             // start-up times out.
-            RequestAdditionalTime(1000*300);
+            // Mono's ServiceBase (mono-service) has no service control manager to ask and throws.
+            try { RequestAdditionalTime(1000*300); } catch (NotImplementedException) { }
 
             RepDaemon.RepDaemon._ExecutingMethod = UpdateParams.ExecutingMethod.Service;
             string lPathName = RepDaemon.RepDaemon._ConfPath + "repdconf.xml";
@@ -179,7 +181,7 @@ namespace RensarenRepService
            // seconds ahead until the flag is cleared.
            while (_KeepServiceResponding)
            {
-              RequestAdditionalTime(5000);
+              try { RequestAdditionalTime(5000); } catch (NotImplementedException) { }
               Thread.Sleep(1000);
            }
         }

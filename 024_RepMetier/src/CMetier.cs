@@ -7,8 +7,6 @@ using System.Threading;
 using RepCommon;
 using RepCommon.Constantes;
 using RepGestionBase;
-using RepGestionBase.Dico;
-using RepGestionBase.Pool;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
 using RepGestionSQL;
@@ -28,7 +26,7 @@ namespace RepMetier
         /// Null until InitialiseLog runs; the AddLog methods assume it has been set.
         /// </summary>
         LogWriter _LogWriter;
-        private RepPriorities _RepPriorities = RepPriorities.Standard;
+        private RepPriorities _RepPriorities = RepPriorities.Medium;
         private bool _TransactionClient = true;
 
         /// <summary>
@@ -194,7 +192,7 @@ namespace RepMetier
                     if (this._LogWriter != null)
                     {
                         // The log is sent in the same transaction, so a rollback also discards it.
-                        Replication.Add(ContexteMetier.SendToReplicateur(this._LogWriter.InstructionsWrite(), this._RepPriorities));
+                        Replication.Add(ContexteMetier.SendToReplicateur(this._LogWriter.InstructionsWrite(), this._RepPriorities, null));
                         // Récupération d'un niveau d'erreur en retour
                         NoReturn noReturn = Replication.ReturnNoReturn("logapplicatif");
                         if (noReturn != null)
@@ -319,7 +317,7 @@ namespace RepMetier
         /// </summary>
         protected void AddLogInformation(string Text)
         {
-            this._LogWriter.Add(Text, Typeligne.information);
+            this._LogWriter.Add(Text, Typeligne.Information);
         }
 
         /// <summary>
@@ -327,7 +325,7 @@ namespace RepMetier
         /// </summary>
         protected void AddLogWarning(string Text)
         {
-            this._LogWriter.Add(Text, Typeligne.avertissement);
+            this._LogWriter.Add(Text, Typeligne.Warning);
         }
 
         /// <summary>
@@ -335,7 +333,7 @@ namespace RepMetier
         /// </summary>
         protected void AddLogErreur(string Text)
         {
-            this._LogWriter.Add(Text, Typeligne.erreur);
+            this._LogWriter.Add(Text, Typeligne.Erreur);
         }
 
         /// <summary>
@@ -343,7 +341,7 @@ namespace RepMetier
         /// </summary>
         protected void AddLogCritique(string Text)
         {
-            this._LogWriter.Add(Text, Typeligne.critique);
+            this._LogWriter.Add(Text, Typeligne.Critique);
         }
         //-------------------------------------------------------------------------------
         // Méthodes virtual

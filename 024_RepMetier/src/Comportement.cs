@@ -157,7 +157,7 @@ namespace RepMetier
             this._ListChamps = new List<string>();
             foreach (TClassChampStruct TClassChampStruct in this._ChampsStructure.Values)
             {
-                if ((TClassChampStruct.TypeChamp & TypeRW.Lecture) == TypeRW.Lecture)
+                if ((TClassChampStruct.TypeChamp & TypeRW.Read) == TypeRW.Read)
                 {
                     // With alias "a" and field "code", the column alias is "a_code".
                     string AliasChamp = string.Format("{0}_{1}", this._Alias, TClassChampStruct.Champ);
@@ -212,7 +212,7 @@ namespace RepMetier
             this._ListChamps = new List<string>();
             foreach (TClassChampStruct TClassChampStruct in this._ChampsStructure.Values)
             {
-                if ((TClassChampStruct.TypeChamp & TypeRW.Lecture) == TypeRW.Lecture)
+                if ((TClassChampStruct.TypeChamp & TypeRW.Read) == TypeRW.Read)
                 {
                     string AliasChamp = string.Format("{0}_{1}", this._Alias, TClassChampStruct.Champ);
                     // Every column ends with ", ", so the caller must deal with the trailing

@@ -76,7 +76,7 @@ namespace RepMetier
                 {
                     // Only rows whose quarantine value is Aucune are kept. The cast throws if the
                     // value is null or not a boxed int.
-                    if ((int)TClassTable._TableDonnee["quarantaine"].Valeur == (int)TypeQuarantaine.Aucune)
+                    if ((int)TClassTable._TableDonnee["quarantaine"].Valeur == (int)TypeQuarantaine.Disable)
                         _ListNonQuarantaine.Add(TClassTable);
                 }
                 else

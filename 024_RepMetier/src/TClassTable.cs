@@ -12,7 +12,6 @@ using RepCommon;
 using System.Data.Common;
 using RepGestionBase;
 using RepMetier.Lecteur;
-using RepGestionBase.Conversion;
 using LoadResources;
 using TemplateObjet;
 
@@ -87,7 +86,7 @@ namespace RepMetier
             {
                 // Only database fields are sent. Unique-key and primary-key fields are always
                 // included, even if unchanged, so that the target row can be identified.
-                if ((item.TypeChamp & TClassChampStruct.TypeDeChamp.ChampBdd) == TClassChampStruct.TypeDeChamp.ChampBdd && (_TableDonnee[item.Champ].IsModification(issqlput) || item.UseCleUnique || item.ClePrimaire))
+                if ((item.TypeChamp & TypeRW.Write) == TypeRW.Write && (_TableDonnee[item.Champ].IsModification(issqlput) || item.UseCleUnique || item.ClePrimaire))
                 {
                     Field f = null;
                     if (item.ClePrimaire)
@@ -126,17 +125,17 @@ namespace RepMetier
                                 f = new Field(item.Champ, "%nil%");
                             }
                             else
-                                if (item.Type ==  TClassChampStruct.TypeDeChamps.STRING)
+                                if (item.Type ==  TClassChampStruct.TypeDeChamps.String)
                                 {
                                     f = new Field(item.Champ, _TableDonnee[item.Champ].Valeur.ToString());
                                 }
                                 else
-                                    if (item.Type == TClassChampStruct.TypeDeChamps.DECIMAL)
+                                    if (item.Type == TClassChampStruct.TypeDeChamps.Numeric)
                                     {
                                         f = new Field(item.Champ, StringSQL.FormatSQLDecimal((decimal)_TableDonnee[item.Champ].Valeur));
                                     }
                                     else
-                                        if (item.Type == TClassChampStruct.TypeDeChamps.DATE)
+                                        if (item.Type == TClassChampStruct.TypeDeChamps.Date)
                                         {
                                             if ((DateTime)_TableDonnee[item.Champ].Valeur == DateTime.MinValue)
                                             {
@@ -149,12 +148,12 @@ namespace RepMetier
                                             
                                         }
                                         else
-                                            if (item.Type == TClassChampStruct.TypeDeChamps.BOOLEEN)
+                                            if (item.Type == TClassChampStruct.TypeDeChamps.Bool)
                                             {
                                                 f = new Field(item.Champ, _TableDonnee[item.Champ].Valeur.ToString());
                                             }
                                             else
-                                                if (item.Type == TClassChampStruct.TypeDeChamps.DATETIME)
+                                                if (item.Type == TClassChampStruct.TypeDeChamps.Timestamp)
                                                 {
                                                     f = new Field(item.Champ, StringSQL.FormatSQLDateTime((DateTime)_TableDonnee[item.Champ].Valeur));
                                                 }
@@ -168,7 +167,7 @@ namespace RepMetier
                                                         f = new Field(item.Champ, ((int)_TableDonnee[item.Champ].Valeur).ToString());
                                                     }
                                                     else
-                                                        if (item.Type == TClassChampStruct.TypeDeChamps.DOUBLE)
+                                                        if (item.Type == TClassChampStruct.TypeDeChamps.Double)
                                                         {
                                                             f = new Field(item.Champ, StringSQL.FormatSQLDouble((Double)_TableDonnee[item.Champ].Valeur));
                                                         }
@@ -220,7 +219,7 @@ namespace RepMetier
             {
                 foreach (TClassTable c in _DicTable.Values)
                 {
-                    if ((c.TypeRW & RepCommon.TypeRW.Ecriture) == RepCommon.TypeRW.Ecriture)
+                    if ((c.TypeRW & RepCommon.TypeRW.Write) == RepCommon.TypeRW.Write)
                     {
                         if (No != null)
                         {
@@ -237,7 +236,7 @@ namespace RepMetier
             {
                 foreach (TClassTables c in _DicTables.Values)
                 {
-                    if ((c.TypeRW & RepCommon.TypeRW.Ecriture) == RepCommon.TypeRW.Ecriture)
+                    if ((c.TypeRW & RepCommon.TypeRW.Write) == RepCommon.TypeRW.Write)
                     {
                         
                         
@@ -261,7 +260,7 @@ namespace RepMetier
         {
 
             // A table that is not writable gives null rather than an empty block.
-            if ((this.TypeRW & RepCommon.TypeRW.Ecriture) != RepCommon.TypeRW.Ecriture)
+            if ((this.TypeRW & RepCommon.TypeRW.Write) != RepCommon.TypeRW.Write)
             {
                 return null;
             }
@@ -572,7 +571,7 @@ namespace RepMetier
             // A table that is not readable takes no columns from the row. It can still pick up the
             // data of a record of the same table already read in this context, found through the
             // number held by the parent.
-            if ((TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 if (_Parent != null && _Parent._DicTable != null && ContexteDeLecture.DicClassTable.ContainsKey(_Comportement.Table) && _Parent._Comportement.IsChampExist(_Comportement.NomNo_Interne))
                 {
@@ -773,7 +772,7 @@ namespace RepMetier
         /// <param name="Query"></param>
         private void _AddChamp(StringBuilder Query)
         {
-            if ((TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 return;
             }
@@ -782,7 +781,7 @@ namespace RepMetier
             {
                 foreach (TClassTable classtable in _DicTable.Values)
                 {
-                    if ((classtable.TypeRW & RepCommon.TypeRW.Lecture) == RepCommon.TypeRW.Lecture)
+                    if ((classtable.TypeRW & RepCommon.TypeRW.Read) == RepCommon.TypeRW.Read)
                     {
                         classtable._AddChamp(Query);
                     }
@@ -796,7 +795,7 @@ namespace RepMetier
         /// <param name="Query"></param>
         private void _AddFrom(StringBuilder Query)
         {
-            if ((_Comportement.TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((_Comportement.TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 return;
             }
@@ -811,7 +810,7 @@ namespace RepMetier
             {
                 foreach (TClassTable classtable in _DicTable.Values)
                 {
-                    if ((classtable.TypeRW & RepCommon.TypeRW.Lecture) == RepCommon.TypeRW.Lecture)
+                    if ((classtable.TypeRW & RepCommon.TypeRW.Read) == RepCommon.TypeRW.Read)
                     {
                         classtable._AddLeft(Query, _Comportement.Table, _Comportement.Alias);
                     }
@@ -822,7 +821,7 @@ namespace RepMetier
 
         private void _AddLeft(StringBuilder Query, string table, string Alias)
         {
-            if ((TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 return;
             }
@@ -845,7 +844,7 @@ namespace RepMetier
             {
                 foreach (TClassTable classtable in _DicTable.Values)
                 {
-                    if ((classtable.TypeRW & RepCommon.TypeRW.Lecture) == RepCommon.TypeRW.Lecture)
+                    if ((classtable.TypeRW & RepCommon.TypeRW.Read) == RepCommon.TypeRW.Read)
                     {
                         classtable._AddLeft(Query, _Comportement.Table, _Comportement.Alias);
                     }
@@ -860,7 +859,7 @@ namespace RepMetier
         /// <param name="DicMorpionWheres"></param>
         private void _AddWhere(StringBuilder Query, Dictionary<string, ChampWhere> DicMorpionWheres)
         {
-            if ((TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 return;
             }
@@ -873,7 +872,7 @@ namespace RepMetier
             {
                 foreach (TClassTable classtable in _DicTable.Values)
                 {
-                    if ((classtable.TypeRW & RepCommon.TypeRW.Lecture) == RepCommon.TypeRW.Lecture)
+                    if ((classtable.TypeRW & RepCommon.TypeRW.Read) == RepCommon.TypeRW.Read)
                     {
                         classtable._AddWhere(Query, DicMorpionWheres);
                     }
@@ -899,7 +898,7 @@ namespace RepMetier
         /// <param name="Reader"></param>
         public virtual void Read(SQLDirectReader Reader, ContexteDeLecture ContexteDeLecture, params ChampWhere[] ChampWheres)
         {
-            if ((TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 return;
             }
@@ -1041,7 +1040,7 @@ namespace RepMetier
         /// <param name="ChampWheres">Valeurs restrictives</param>
         public void Read(TemplateObjet.ProgressTraitment Traitement, ISqlConnectionsPool Pool, ContexteDeLecture ContexteDeLecture, params ChampWhere[] ChampWheres)
         {
-            if ((TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 return;
             }
@@ -1061,7 +1060,7 @@ namespace RepMetier
         /// <param name="ChampWheres">Valeurs restrictives</param>
         public void Read(TemplateObjet.ProgressTraitment Traitement, IDbConnection SqlConnection, ContexteDeLecture ContexteDeLecture, params ChampWhere[] ChampWheres)
         {
-            if ((TypeRW & RepCommon.TypeRW.Lecture) != RepCommon.TypeRW.Lecture)
+            if ((TypeRW & RepCommon.TypeRW.Read) != RepCommon.TypeRW.Read)
             {
                 return;
             }
@@ -1275,7 +1274,7 @@ namespace RepMetier
                 }
                 foreach (TClassChampStruct item in _Comportement._ChampsStructure.Values)
                 {
-                    if ((item.TypeChamp & TClassChampStruct.TypeDeChamp.ChampBdd) == TClassChampStruct.TypeDeChamp.ChampBdd && _TableDonnee[item.Champ].IsModification())
+                    if ((item.TypeChamp & TypeRW.Write) == TypeRW.Write && _TableDonnee[item.Champ].IsModification())
                     {
                         return true;
                     }
@@ -1286,7 +1285,7 @@ namespace RepMetier
                     {
                         // Children and child lists count only if they are writable, which matches
                         // what _WriteFils actually writes.
-                        if ((c.TypeRW & RepCommon.TypeRW.Ecriture) == RepCommon.TypeRW.Ecriture && c.IsModification)
+                        if ((c.TypeRW & RepCommon.TypeRW.Write) == RepCommon.TypeRW.Write && c.IsModification)
                         {
                             return true;
                         }
@@ -1296,7 +1295,7 @@ namespace RepMetier
                 {
                     foreach (TClassTables c in _DicTables.Values)
                     {
-                        if ((c.TypeRW & RepCommon.TypeRW.Ecriture) == RepCommon.TypeRW.Ecriture && c.IsModification)
+                        if ((c.TypeRW & RepCommon.TypeRW.Write) == RepCommon.TypeRW.Write && c.IsModification)
                         {
                             return true;
                         }
@@ -1319,7 +1318,7 @@ namespace RepMetier
                 }
                 foreach (TClassChampStruct item in _Comportement._ChampsStructure.Values)
                 {
-                    if ((item.TypeChamp & TClassChampStruct.TypeDeChamp.ChampBdd) == TClassChampStruct.TypeDeChamp.ChampBdd && _TableDonnee[item.Champ].IsModification())
+                    if ((item.TypeChamp & TypeRW.Write) == TypeRW.Write && _TableDonnee[item.Champ].IsModification())
                     {
                         return true;
                     }
@@ -1660,7 +1659,7 @@ namespace RepMetier
         /// <param name="obj"></param>
         public virtual void SetTable(string Nom, TClassTable TClass)
         {
-            if (TClass._Comportement.TypeRW == RepCommon.TypeRW.Lecture)
+            if (TClass._Comportement.TypeRW == RepCommon.TypeRW.Read)
             {
                 if (_DicTable != null)
                 {
@@ -1686,7 +1685,7 @@ namespace RepMetier
         /// </summary>
         public void LectureOFF()
         {
-            this.Comportement.TypeRW = RepCommon.TypeRW.Aucun;
+            this.Comportement.TypeRW = RepCommon.TypeRW.Ignore;
         }
 
         /// <summary>
@@ -1694,7 +1693,7 @@ namespace RepMetier
         /// </summary>
         public void LectureON()
         {
-            this.Comportement.TypeRW = RepCommon.TypeRW.Lecture | RepCommon.TypeRW.Ecriture;
+            this.Comportement.TypeRW = RepCommon.TypeRW.Read | RepCommon.TypeRW.Write;
         }
 
         /// <summary>

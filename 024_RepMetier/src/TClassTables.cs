@@ -285,7 +285,7 @@ namespace RepMetier
         {
             // A collection without the read flag keeps its current content: it is not cleared and
             // no query runs.
-            if ((this.TypeRW & TypeRW.Lecture) != TypeRW.Lecture) return;
+            if ((this.TypeRW & TypeRW.Read) != TypeRW.Read) return;
             // Clearing both indexes before loading stops stale magic numbers and internal numbers
             // from the previous read from surviving.
             this.Clear();
@@ -320,7 +320,7 @@ namespace RepMetier
         public override BlockInstructions Write()
         {
             // A table without the write flag returns null, and the save loop skips it.
-            if ((this.TypeRW & TypeRW.Ecriture) != TypeRW.Ecriture) return null;
+            if ((this.TypeRW & TypeRW.Write) != TypeRW.Write) return null;
             BlockInstructions Instructions = new BlockInstructions();
             foreach (TClassTable ClassTable in this)
             {

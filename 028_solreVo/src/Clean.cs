@@ -78,9 +78,9 @@ namespace solreVo
                 // rules of pass 1.
                 ControlCollection();
 
-                LogWriter journal = new LogWriter("Résultat de traitement".Translate(), TypeLogApplicatif.ImportationExportation);
+                LogWriter journal = new LogWriter(LoadPack.Translate("Résultat de traitement"), TypeLogApplicatif.TravauxFinSaisons);
 
-                journal.Add("Rapport des travaux de fin de saisons...".Translate());
+                journal.Add(LoadPack.Translate("Rapport des travaux de fin de saisons..."));
                 Instructions inst = journal.InstructionsWrite();
 
                 // The header is sent first so that the internal number exists before any table is
@@ -169,10 +169,10 @@ namespace solreVo
                                             // Empty level labels are dropped before joining, so
                                             // missing levels leave no gaps.
                                             string caracteristiques = FormatString.SansChaineVide(new string[] {
-                                                                    SqlDataResult.DataReader.GetString(2).Style(),
-                                                                    SqlDataResult.DataReader.GetString(3).Style(),
-                                                                    SqlDataResult.DataReader.GetString(4).Style(),
-                                                                    SqlDataResult.DataReader.GetString(5).Style() });
+                                                                    FormatString.Style(SqlDataResult.DataReader.GetString(2)),
+                                                                    FormatString.Style(SqlDataResult.DataReader.GetString(3)),
+                                                                    FormatString.Style(SqlDataResult.DataReader.GetString(4)),
+                                                                    FormatString.Style(SqlDataResult.DataReader.GetString(5)) });
 
                                             StrBuilder.Append(FormatString.SansChaineVide(new string[] { SqlDataResult.DataReader.GetString(1).ToUpper(),
                                                                                        caracteristiques })
@@ -316,10 +316,10 @@ namespace solreVo
                                     ReaderMembre.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
                                     {
                                         StringBuilder StrBuilder = new StringBuilder();
-                                        StrBuilder.Append("Les clients suivants ont été marqués pour suppression : ".Translate());
+                                        StrBuilder.Append(LoadPack.Translate("Les clients suivants ont été marqués pour suppression : "));
                                         while (SqlDataResult.DataReader.Read())
                                         {
-                                            StrBuilder.Append(SqlDataResult.DataReader.GetString(0).ToUpper() + " " + SqlDataResult.DataReader.GetString(1).StylePrenom() + ", ");
+                                            StrBuilder.Append(SqlDataResult.DataReader.GetString(0).ToUpper() + " " + FormatString.StylePrenom(SqlDataResult.DataReader.GetString(1)) + ", ");
                                         }
                                         // Drops the final ", " and ends with a period. With no
                                         // rows, it trims the header's own ": " instead, leaving
@@ -339,7 +339,7 @@ namespace solreVo
                                     ReaderBon.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
                                     {
                                         StringBuilder StrBuilder = new StringBuilder();
-                                        StrBuilder.Append("Les bons suivants ont été marqués pour suppression : ".Translate());
+                                        StrBuilder.Append(LoadPack.Translate("Les bons suivants ont été marqués pour suppression : "));
                                         while (SqlDataResult.DataReader.Read())
                                         {
                                             StrBuilder.Append(SqlDataResult.DataReader.GetString(0).Trim() + ", ");
@@ -597,7 +597,7 @@ namespace solreVo
                 // used by the date-based rules of pass 1. COALESCE turns a missing start date into
                 // the lowest possible date, so such rows never win the MAX and never pass the
                 // comparison.
-                SQLDirectReader ReaderCollection = new SQLDirectReader(_SqlConnection, String.Format("SELECT UPPER(MIN(date_debut)) FROM collection WHERE COALESCE(date_debut,  '0001-01-01'::date) > (SELECT MAX(COALESCE(date_debut,  '0001-01-01'::date)) FROM collection WHERE no_collection IN({0}))", StringSQL.GenerationIN(_DonneeTFS.ListeDesCollection)));
+                SQLDirectReader ReaderCollection = new SQLDirectReader(_SqlConnection, String.Format("SELECT UPPER(MIN(date_debut)::text) FROM collection WHERE COALESCE(date_debut,  '0001-01-01'::date) > (SELECT MAX(COALESCE(date_debut,  '0001-01-01'::date)) FROM collection WHERE no_collection IN({0}))", StringSQL.GenerationIN(_DonneeTFS.ListeDesCollection)));
                 ReaderCollection.QueryTimeOut = 172800000;
                 ReaderCollection.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
                 {
@@ -912,10 +912,10 @@ namespace solreVo
                                 // and GetArticlesASupprimer.
                                 if (Df.ForeignTable[0] != '_')
                                 {
-                                    // Only relations whose delete rule is Coupure or Erreur
+                                    // Only relations whose delete rule is SetToNull or Restrict
                                     // protect a critmod from quarantine. Other delete rules do not
                                     // block it.
-                                    if (Df.TypeDelete == ActionRule.Coupure || Df.TypeDelete == ActionRule.Erreur)
+                                    if (Df.TypeDelete == ActionRule.SetToNull || Df.TypeDelete == ActionRule.Restrict)
                                     {
                                         // lotcomposant is deliberately left out of the blocking
                                         // relations even when its rule would include it.
@@ -1100,7 +1100,7 @@ namespace solreVo
         {
             // Builds the LEFT JOIN chain upward from Table until a parent table that has a
             // quarantaine column is reached, and adds a "quarantaine = 0" filter on that parent.
-            // The recursion ends only when every Aucune chain in the schema reaches such a table
+            // The recursion ends only when every NoAction chain in the schema reaches such a table
             // or a table without upward relations.
             InfoTable Fils = ((RepCommon.TChamps<InfoTable>)_RepEnvironment.Daemon.SqlPool.BaseSchema).ReturnObject(Table);
 
@@ -1108,7 +1108,7 @@ namespace solreVo
             {
                 if (Df.ForeignTable[0] != '_')
                 {
-                    if (Df.TypeDelete == ActionRule.Aucune)
+                    if (Df.TypeDelete == ActionRule.NoAction)
                     {
                         // The join assumes both tables name the key no_<parent>. For a parent
                         // "magasin" this gives "Table.no_magasin = magasin.no_magasin".
@@ -1159,7 +1159,7 @@ namespace solreVo
             {
                 if (r.ForeignTable[0] != '_')
                 {
-                    if (r.TypeDelete == ActionRule.Coupure || r.TypeDelete == ActionRule.Erreur)
+                    if (r.TypeDelete == ActionRule.SetToNull || r.TypeDelete == ActionRule.Restrict)
                     {
                         // Relation subqueries are joined by UNION inside one NOT IN. If no
                         // relation qualifies, the list closed at 1022 stays empty.

@@ -95,8 +95,7 @@ namespace solreVo {
 				List<string> Nos = new List<string>();
 				while (SqlDataResult.DataReader.Read()) {
 					Reader.CancelCheck();
-					// The first column is read as a string, so the query must return a text key.
-					Nos.Add(SqlDataResult.DataReader.GetString(0));
+					Nos.Add(Convert.ToString(SqlDataResult.DataReader.GetValue(0)));
 
 					// Toutes les 20 inserts on relache, pour ne pas saturer les transactions
 					if (Nos.Count >= 20) {

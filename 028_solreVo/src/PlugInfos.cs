@@ -21,7 +21,7 @@ namespace solreVo {
 				typeof(TacheTFS),
 				"CleanBase.CleanOptions, CleanBase",
 				LoadPack.Translate("Historiques"),
-				new JaldaNex.CSTRights[] { JaldaNex.CSTRights.DroitCleanBase })
+				new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Admin_TFS })
 			};
 			return ret;
 		}

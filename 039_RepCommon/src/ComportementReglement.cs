@@ -80,6 +80,16 @@ namespace RepCommon
 		ReChargeCarte	= 0x00800000,
 		[System.ComponentModel.Description("Cartes interne")]
 		CarteInterne	= 0x00880000,
+		[System.ComponentModel.Description("Remise négative")]
+		RemiseNeg		= 0x01000000,
+		[System.ComponentModel.Description("Remise négative GB")]
+		RemiseNegGB		= 0x02000000,
+		/// <summary>
+		/// The loyalty discount of a card: both negative-discount bits, one of the three discount
+		/// groups that TModRegs.RechercherRemise searches.
+		/// </summary>
+		[System.ComponentModel.Description("Remise fidélité de carte")]
+		Comp_Remise_fidelite	= RemiseNeg | RemiseNegGB,
 		/// <summary>
 		/// A mask over the debit-state values. EnAttente (0x18000000) is the bits of Annulation and
 		/// Fin together, so test with equality after masking.

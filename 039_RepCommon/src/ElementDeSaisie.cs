@@ -68,6 +68,11 @@ namespace RepCommon
 		[System.ComponentModel.Description("Taille")]
 		[TagNInterne("no_libtaille")]
 		[TagFiltre("")]
-		Taille = 8192
+		Taille = 8192,
+		/// <summary>
+		/// Not a column: a plan whose detail level has this bit also counts the transfers.
+		/// </summary>
+		[System.ComponentModel.Description("Transferts")]
+		barreTra = 16384
 	}
 }

@@ -36,5 +36,18 @@ namespace RepCommon
 		BonObjet = 20,
 		Vendeur = 21,
 		CarteInterneObjet = 22,
+		NonDefini = 23,
+		CodeAXEPTA = 24,
+		EANUPC = 25,
+		Article = 26,
+		Boite = 27,
+		Marque = 28,
+		AchatProducteur = 29,
+		Ean13Court = 30,
+		Generique = 31,
+		Interne_Article = 32,
+		Collectivite = 33,
+		PARTIELARTICLE = 34,
+		QuantiteCodeBarresSaisie = 35,
 	}
 }

@@ -1,7 +1,7 @@
 namespace RepCommon
 {
 	/// <summary>
-	/// Order source, from 0 to 3.
+	/// Order source, from 0 to 4.
 	/// </summary>
 	public enum TypeCdeClient
 	{
@@ -12,6 +12,8 @@ namespace RepCommon
 		[System.ComponentModel.Description("Commande client")]
 		Negoce = 2,
 		[System.ComponentModel.Description("Devis")]
-		Devis = 3
+		Devis = 3,
+		[System.ComponentModel.Description("Transfert")]
+		Transfert = 4
 	}
 }

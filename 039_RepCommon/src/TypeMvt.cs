@@ -12,6 +12,8 @@ namespace RepCommon
         /// adjustments and returns at 127, label and price requests from 256. Stored values must
         /// keep their numbers, so new kinds need unused values.
         /// </summary>
+        [Description("Type inconnu")]
+        Unknown = 0,
         [Description("LD = Réception directe de saison")]
         LD = 1,
         [Description("LC = Réception sur commande de saison")]
@@ -66,6 +68,26 @@ namespace RepCommon
         LOT = 138,
         [Description("ECL = Éclatement des lots vers leur modèle d'origine")]
         ECL = 139,
+        /// <summary>
+        /// Purchase kinds, exits and absences: numbered above RF, so they do not feed the
+        /// purchase plans (InstPlantAchat.GetTypeMvt).
+        /// </summary>
+        [Description("Modification d'achat")]
+        ModifAchat = 140,
+        [Description("Achat transformé")]
+        AchatTransforme = 141,
+        [Description("Sortie")]
+        Sortie = 142,
+        [Description("Absence")]
+        Absence = 143,
+        [Description("Bon de réception")]
+        BonReception = 144,
+        [Description("Finalisation d'ordre d'achat")]
+        OrdreAchatFinalisation = 145,
+        [Description("Entrée d'achat")]
+        EntreeAchat = 146,
+        [Description("Ordre d'achat")]
+        OrdreAchat = 147,
         [Description("AAU = Ajustement d'un ajustement par l'utilisateur")]
         AAU = 255,
         [Description("CP = Changement de prix")]

@@ -15,7 +15,9 @@ namespace RepCommon
         [Description("Pourcentage du prix de l'article")]
         ArticleP100 = 1,
         [Description("Montant fixe")]
-        ArticleFix = 2
+        ArticleFix = 2,
+        [Description("Aucun")]
+        Aucun = 3
     }
 
     /// <summary>

@@ -23,7 +23,19 @@ namespace RepCommon
 		/// <summary>
 		/// Tout est OK
 		/// </summary>
-		Totale
+		Totale,
+		/// <summary>
+		/// détail de vente à ajouter au stock
+		/// </summary>
+		Ajouter,
+		/// <summary>
+		/// détail de vente supprimé, à retirer du stock
+		/// </summary>
+		Delete,
+		/// <summary>
+		/// ligne modifiée après sa mise à jour
+		/// </summary>
+		MiseAJour
 	}
 
 	public enum OpMvt

@@ -16,10 +16,10 @@ namespace obteLin
         protected override PluginEntry[] GetEntries()
         {
             // This registers one scheduled task. Its arguments type is given by assembly-qualified
-            // name, and it requires the IS_HISTODAY right.
+            // name, and it requires the Admin_Historique right.
             return new PluginEntry[] 
             {
-                new PluginCronTache (LoadResources.LoadPack.Translate("Travaux d'historique"), typeof( TacheHistorique ) , "Historique.ArgsHistorique, Historique", LoadResources.LoadPack.Translate("Historiques"),  new CSTRights[] { CSTRights.SysInt.IS_HISTODAY} ),
+                new PluginCronTache (LoadResources.LoadPack.Translate("Travaux d'historique"), typeof( TacheHistorique ) , "Historique.ArgsHistorique, Historique", LoadResources.LoadPack.Translate("Historiques"),  new CSTRights[] { CSTRights.Admin_Historique} ),
             };
         }
     }

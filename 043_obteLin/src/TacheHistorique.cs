@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 using RepGestionBase.Utilitaire.TacheCron;
 using TemplateObjet;
 using RepGestionBase;
-using RepGestionBase.Core;
 
 using RepCommon;
 using RepGestionSQL;
@@ -404,7 +403,7 @@ namespace obteLin
                         // is weekly.
                         if (KvpHi.Value.Date.Date != refDate.Date && KvpHi.Value.No_Historique != "" && KvpHi.Value.Quarantaine == 0)
                         {
-                            InstructionsList.Add(new InstructionQuarantaine("historique", KvpHi.Value.No_Historique, TypeQuarantaine.VRAIE_QUARANTAINE));
+                            InstructionsList.Add(new InstructionQuarantaine("historique", KvpHi.Value.No_Historique, TypeQuarantaine.Enable));
                             if (InstructionsList.Count > 30)
                             {
                                 SendToReplicateur(CronTraitment, SqlConnection, InstructionsList);
@@ -416,9 +415,9 @@ namespace obteLin
                 }
                 while (lastDate < d);
 
-                InstInsToUpdate instIsSWriteDate = new InstInsToUpdate("params_base",
+                InstInsToUpdate instIsSWriteDate = new InstInsToUpdate("params_base", new Field[] {
                             new Field("params_key", "histodate")
-                            , new Field("params_value", StringSQL.FormatSQLDate(InitHisto)));
+                            , new Field("params_value", StringSQL.FormatSQLDate(InitHisto)) });
                 // The run date goes into the last batch, so it is recorded only after every
                 // history instruction has been sent.
                 InstructionsList.Add(instIsSWriteDate);
@@ -463,7 +462,7 @@ namespace obteLin
             while (SqlDataResult.DataReader.Read())
             {
                 ((ProgressTraitment)Reader).CancelCheck();
-                FirstDate = (StringSQL.FromSQLDateTime(SqlDataResult.DataReader.GetString(0)));
+                FirstDate = (StringSQL.FromSQLDateTime(Convert.ToString(SqlDataResult.DataReader.GetValue(0))));
             }
 
             Reader.ContextReturnData = FirstDate;
@@ -482,20 +481,20 @@ namespace obteLin
                 s.Stock = SqlDataResult.DataReader.GetInt32(0);
                 s.Pa = SqlDataResult.DataReader.GetDecimal(1);
                 s.Pv = SqlDataResult.DataReader.GetDecimal(2);
-                s.No_Categorie1 = SqlDataResult.DataReader.GetString(3);
-                s.No_Categorie2 = SqlDataResult.DataReader.GetString(4);
-                s.No_Categorie3 = SqlDataResult.DataReader.GetString(5);
-                s.No_Categorie4 = SqlDataResult.DataReader.GetString(6);
-                s.No_Sous_famille = SqlDataResult.DataReader.GetString(7);
-                s.No_Marque = SqlDataResult.DataReader.GetString(8);
-                s.No_Magasin = SqlDataResult.DataReader.GetString(9);
+                s.No_Categorie1 = Convert.ToString(SqlDataResult.DataReader.GetValue(3));
+                s.No_Categorie2 = Convert.ToString(SqlDataResult.DataReader.GetValue(4));
+                s.No_Categorie3 = Convert.ToString(SqlDataResult.DataReader.GetValue(5));
+                s.No_Categorie4 = Convert.ToString(SqlDataResult.DataReader.GetValue(6));
+                s.No_Sous_famille = Convert.ToString(SqlDataResult.DataReader.GetValue(7));
+                s.No_Marque = Convert.ToString(SqlDataResult.DataReader.GetValue(8));
+                s.No_Magasin = Convert.ToString(SqlDataResult.DataReader.GetValue(9));
 
                 if (_Configuration.HPermanent)
                 {
                     if (!SqlDataResult.DataReader.IsDBNull(10))
                     {
-                        s.No_Modele = SqlDataResult.DataReader.GetString(10);
-                        s.Code_Modele = SqlDataResult.DataReader.GetString(11);
+                        s.No_Modele = Convert.ToString(SqlDataResult.DataReader.GetValue(10));
+                        s.Code_Modele = Convert.ToString(SqlDataResult.DataReader.GetValue(11));
                     }
                 }
 
@@ -516,29 +515,29 @@ namespace obteLin
             {
                 ((ProgressTraitment)Reader).CancelCheck();
                 CHistorique el = new CHistorique();
-                el.No_Historique = SqlDataResult.DataReader.GetString(0);
+                el.No_Historique = Convert.ToString(SqlDataResult.DataReader.GetValue(0));
                 if (!SqlDataResult.DataReader.IsDBNull(1))
-                    el.No_Modele = SqlDataResult.DataReader.GetString(1);
+                    el.No_Modele = Convert.ToString(SqlDataResult.DataReader.GetValue(1));
                 if (!SqlDataResult.DataReader.IsDBNull(2))
-                    el.No_Categorie1 = SqlDataResult.DataReader.GetString(2);
+                    el.No_Categorie1 = Convert.ToString(SqlDataResult.DataReader.GetValue(2));
                 if (!SqlDataResult.DataReader.IsDBNull(3))
-                    el.No_Categorie2 = SqlDataResult.DataReader.GetString(3);
+                    el.No_Categorie2 = Convert.ToString(SqlDataResult.DataReader.GetValue(3));
                 if (!SqlDataResult.DataReader.IsDBNull(4))
-                    el.No_Categorie3 = SqlDataResult.DataReader.GetString(4);
+                    el.No_Categorie3 = Convert.ToString(SqlDataResult.DataReader.GetValue(4));
                 if (!SqlDataResult.DataReader.IsDBNull(5))
-                    el.No_Categorie4 = SqlDataResult.DataReader.GetString(5);
+                    el.No_Categorie4 = Convert.ToString(SqlDataResult.DataReader.GetValue(5));
                 if (!SqlDataResult.DataReader.IsDBNull(6))
-                    el.No_Sous_famille = SqlDataResult.DataReader.GetString(6);
+                    el.No_Sous_famille = Convert.ToString(SqlDataResult.DataReader.GetValue(6));
                 if (!SqlDataResult.DataReader.IsDBNull(7))
-                    el.No_Marque = SqlDataResult.DataReader.GetString(7);
+                    el.No_Marque = Convert.ToString(SqlDataResult.DataReader.GetValue(7));
                 if (!SqlDataResult.DataReader.IsDBNull(8))
-                    el.No_Magasin = SqlDataResult.DataReader.GetString(8);
+                    el.No_Magasin = Convert.ToString(SqlDataResult.DataReader.GetValue(8));
                 
                 // The date is read without a null check, so every history row must have a date.
                 el.Date = SqlDataResult.DataReader.GetDateTime(9);
                 
                 if (!SqlDataResult.DataReader.IsDBNull(10))
-                    el.Code_Modele = SqlDataResult.DataReader.GetString(10);
+                    el.Code_Modele = Convert.ToString(SqlDataResult.DataReader.GetValue(10));
 
                 el.Vente = SqlDataResult.DataReader.GetInt32(11);
                 el.Solde = SqlDataResult.DataReader.GetInt32(12);
@@ -571,24 +570,24 @@ namespace obteLin
             while (SqlDataResult.DataReader.Read())
             {
                 ((ProgressTraitment)Reader).CancelCheck();
-                string Type = SqlDataResult.DataReader.GetString(0);
+                string Type = Convert.ToString(SqlDataResult.DataReader.GetValue(0));
 
                 CHistorique el = new CHistorique();
 
-                el.No_Categorie1 = SqlDataResult.DataReader.GetString(6);
-                el.No_Categorie2 = SqlDataResult.DataReader.GetString(7);
-                el.No_Categorie3 = SqlDataResult.DataReader.GetString(8);
-                el.No_Categorie4 = SqlDataResult.DataReader.GetString(9);
-                el.No_Sous_famille = SqlDataResult.DataReader.GetString(10);
-                el.No_Marque = SqlDataResult.DataReader.GetString(11);
-                el.No_Magasin = SqlDataResult.DataReader.GetString(12);
+                el.No_Categorie1 = Convert.ToString(SqlDataResult.DataReader.GetValue(6));
+                el.No_Categorie2 = Convert.ToString(SqlDataResult.DataReader.GetValue(7));
+                el.No_Categorie3 = Convert.ToString(SqlDataResult.DataReader.GetValue(8));
+                el.No_Categorie4 = Convert.ToString(SqlDataResult.DataReader.GetValue(9));
+                el.No_Sous_famille = Convert.ToString(SqlDataResult.DataReader.GetValue(10));
+                el.No_Marque = Convert.ToString(SqlDataResult.DataReader.GetValue(11));
+                el.No_Magasin = Convert.ToString(SqlDataResult.DataReader.GetValue(12));
 
                 if (_Configuration.HPermanent)
                 {
                     if (!SqlDataResult.DataReader.IsDBNull(13))
                     {
-                        el.No_Modele = SqlDataResult.DataReader.GetString(13);
-                        el.Code_Modele = SqlDataResult.DataReader.GetString(14);
+                        el.No_Modele = Convert.ToString(SqlDataResult.DataReader.GetValue(13));
+                        el.Code_Modele = Convert.ToString(SqlDataResult.DataReader.GetValue(14));
                     }
                 }
 
@@ -645,7 +644,7 @@ namespace obteLin
             Operation Op = new Operation();
             Op.Instructions.Add(Instructions);
             // Every batch from this job is sent with high replication priority.
-            Op.Priority = RepCommon.Constantes.RepPriorities.Hight;
+            Op.Priority = RepCommon.Constantes.RepPriorities.High;
             NoReturns r = Op.TraitementOperation(Source, this.Environment, SqlConnection);
             return r;
         }

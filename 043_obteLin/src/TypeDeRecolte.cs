@@ -2,10 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 using System.Xml.XPath;
-using nsCliDataEntryModuleIHM;
-using nsPlatformPluginsLoader;
 using TemplateObjet;
-using nsCCDBUserRequest;
 
 
 namespace obteLin

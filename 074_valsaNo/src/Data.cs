@@ -12,7 +12,7 @@ namespace valsaNo
         public ProgressTraitment CronTraitment;
         public IDbConnection SqlConnection;
         public CronArgsCompta CronArgsCompta;
-        public ParamsControl.ParamsValues UserParam;
+        public TemplateObjet.ParamsControl.ParamsValues UserParam;
 
         /// <summary>
         /// Returns the argument as is; callers get the same string back.

@@ -19,9 +19,9 @@ namespace valsaNo
         /// <summary>
         /// This selects the cash journal among the export journals.
         /// </summary>
-        protected override JournauxCompta JournauxCompta { get { return JournauxCompta.Espèce; } }
+        protected override JournauxCompta JournauxCompta { get { return JournauxCompta.Espece; } }
 
-        public JEspece(TemplateObjet.Data Data): base(Data) {}
+        public JEspece(Data Data): base(Data) {}
 
         /// <summary>
         /// This builds the five-branch UNION read by both writers. Its column positions and its
@@ -57,9 +57,9 @@ namespace valsaNo
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.Append("SUM(mr.rg), ");
             Sqlbuilder.Append("e.no_entvte,'', ");
             Sqlbuilder.Append("r.type_reg, ");
@@ -88,7 +88,7 @@ namespace valsaNo
             Sqlbuilder.Append("AND l.typevente = 0 ");
             // The mask keeps only the type bits of r.flag, so other flag bits do not stop a cash
             // mode from matching.
-            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ModesReglement.AllType, (Int32)ModesReglement.RegEspece);
+            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ComportementReglement.Type_Reglement, (Int32)ComportementReglement.Espece);
             if (!_Data.CronArgsCompta.EntVte)
             {
                 Sqlbuilder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, l.n_debit, e.no_entvte, r.type_reg, r.libelle, ");
@@ -102,9 +102,9 @@ namespace valsaNo
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             //les divers espèces
             Sqlbuilder.Append(" UNION ");
             Sqlbuilder.Append("SELECT ");
@@ -121,9 +121,9 @@ namespace valsaNo
             // label, so the value is never shown.
             Sqlbuilder.AppendFormat("{0}, ", Int64.MaxValue);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.Append("SUM(mr.rg), ");
             Sqlbuilder.Append("e.no_entvte,'', ");
             Sqlbuilder.Append("r.type_reg, ");
@@ -146,12 +146,12 @@ namespace valsaNo
             }
             // Only typevente 0 lines count here. The expense branch (type 3) has no such filter.
             Sqlbuilder.Append("AND l.typevente = 0 ");
-            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ModesReglement.AllType, (Int32)ModesReglement.RegEspece);
+            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ComportementReglement.Type_Reglement, (Int32)ComportementReglement.Espece);
             Sqlbuilder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, e.no_entvte, r.type_reg, r.libelle, ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             //les dépenses espèces
             Sqlbuilder.Append(" UNION ");
             Sqlbuilder.Append("SELECT ");
@@ -170,9 +170,9 @@ namespace valsaNo
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.Append("SUM(mr.rg), ");
             Sqlbuilder.Append("e.no_entvte, ");
             // For expenses, column 8 carries the line label. The writer appends it after "Frais de
@@ -198,7 +198,7 @@ namespace valsaNo
             }
             // The expense branch selects payment modes whose type bits equal RegDepense instead of
             // RegEspece.
-            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ModesReglement.AllType, (Int32)ModesReglement.RegDepense);
+            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ComportementReglement.Type_Reglement, (Int32)ComportementReglement.FraisCaisse);
             if (!_Data.CronArgsCompta.EntVte)
             {
                 Sqlbuilder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, l.n_debit, e.no_entvte, l.libelle, r.type_reg, r.libelle, ");
@@ -210,9 +210,9 @@ namespace valsaNo
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             //Les remises espèces
             Sqlbuilder.Append(" UNION ");
             Sqlbuilder.Append("SELECT ");
@@ -224,9 +224,9 @@ namespace valsaNo
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE r.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE r.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.Append("SUM(gc.remiseespece), ");
             Sqlbuilder.Append("e.no_entvte, ");
             Sqlbuilder.Append("'', ");
@@ -254,9 +254,9 @@ namespace valsaNo
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE r.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             Sqlbuilder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE r.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             // Sessions with no deposit, or with deposits that add up to zero, produce no type 4
             // line.
             Sqlbuilder.Append(" HAVING SUM(gc.remiseespece) <> 0");
@@ -269,9 +269,9 @@ namespace valsaNo
             Sqlbuilder.Append("e.caisse, ");
             Sqlbuilder.AppendFormat("{0}, ", Int64.MaxValue);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.Append("SUM(depence.rg), ");
             Sqlbuilder.Append("e.no_entvte,'', ");
             Sqlbuilder.Append("depence.type_reg, ");
@@ -299,7 +299,7 @@ namespace valsaNo
             {
                 Sqlbuilder.Append("AND e.compta = false ");
             }
-            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ModesReglement.AllType, (Int32)ModesReglement.RegDepense);
+            Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ComportementReglement.Type_Reglement, (Int32)ComportementReglement.FraisCaisse);
             // UNION without ALL drops rows that are identical in rg, no_entvte, type_reg and
             // libelle.
             Sqlbuilder.Append(" UNION ");
@@ -312,7 +312,7 @@ namespace valsaNo
             Sqlbuilder.Append("LEFT JOIN magasin AS m ON(m.no_magasin = e.no_magasin) ");
             Sqlbuilder.Append("LEFT JOIN gestioncaisse AS gc ON(e.no_entvte = gc.no_entvte AND gc.no_monnaies = m.no_monnaies) ");
             Sqlbuilder.AppendFormat("LEFT JOIN reglement AS r ON(r.flag & {0} = {1}) ",
-                (Int32)ModesReglement.AllType, (Int32)ModesReglement.RegEspece);
+                (Int32)ComportementReglement.Type_Reglement, (Int32)ComportementReglement.Espece);
             Sqlbuilder.Append("WHERE e.quarantaine = 0 AND e.cloture ");
             Sqlbuilder.AppendFormat("AND e.no_magasin IN({0}) ", StringSQL.GenerationIN(_Data.CronArgsCompta.ListeMagasin));
             if (_Data.CronArgsCompta.ForceExport)
@@ -338,9 +338,9 @@ namespace valsaNo
             }
             Sqlbuilder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, e.no_entvte, depence.type_reg, depence.libelle, ");
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             Sqlbuilder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))",
-                (Int32)CptLien.No_Cpt);
+                (Int32)LienCompta.Reglement);
             // A session whose expenses and deposits add up to zero produces no type 5 line.
             Sqlbuilder.Append(" HAVING SUM(depence.rg) <> 0");
 

@@ -4,8 +4,6 @@ using System.Text;
 using TemplateObjet.API;
 using LoadResources;
 using RepCommon;
-using RepGestionBase.Compta;
-using RepGestionBase.Log;
 using logger;
 
 namespace valsaNo
@@ -20,7 +18,7 @@ namespace valsaNo
         {
             get
             {
-                return JournauxCompta.Factures;
+                return JournauxCompta.Facture;
             }
         }
 
@@ -56,8 +54,8 @@ namespace valsaNo
             // ignored at every level.
             SQL.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE f.no_fournisseur = cc1.no_fournisseur AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             SQL.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE f.no_fournisseur = cc2.no_fournisseur AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_fournisseur IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (int)LienCompteComptable.CompteClient);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_fournisseur IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ", (int)LienCompteComptable.CompteAchatFournisseur);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_fournisseur IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (int)LienCompta.FClient);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_fournisseur IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ", (int)LienCompta.Fournisseur);
             // Supplier amount includes tax. For example, qt_liv 2, pa 10.00 and taxe1 1.20 give
             // 24.00. Rounding is done per detail line before summing.
             SQL.Append("SUM(ROUND(d.qt_liv * d.pa * d.taxe1, 2)), ");
@@ -75,7 +73,7 @@ namespace valsaNo
             // the selected stores are exported. The same filter is repeated in each part of the
             // union.
             SQL.Append("WHERE e.quarantaine = 0 AND e.maj = 2 ");
-            SQL.AppendFormat("AND (e.flag_type = {0} OR e.flag_type = {1} OR e.flag_type = {2} OR e.flag_type = {3} OR e.flag_type = {4} OR e.flag_type = {5} OR e.flag_type = {6}) ", (int)TypeTable.BonLivraison, (int)TypeTable.RetourLivraison, (int)TypeTable.Facture, (int)TypeTable.BonPreparation, (int)TypeTable.RetourPreparation, (int)TypeTable.InstallationFournisseur, (int)TypeTable.BonCommandeFournisseur);
+            SQL.AppendFormat("AND (e.flag_type = {0} OR e.flag_type = {1} OR e.flag_type = {2} OR e.flag_type = {3} OR e.flag_type = {4} OR e.flag_type = {5} OR e.flag_type = {6}) ", (int)TypeMvt.LD, (int)TypeMvt.RF, (int)TypeMvt.LC, (int)TypeMvt.LB, (int)TypeMvt.RB, (int)TypeMvt.RLD, (int)TypeMvt.RLC);
             SQL.AppendFormat("AND e.no_magasin IN({0}) ", StringSQL.GenerationIN(_Data.CronArgsCompta.ListeMagasin));
             // A forced export selects by date range and ignores the compta flag, so documents that
             // were already exported can be written again. Otherwise only documents not yet marked
@@ -96,8 +94,8 @@ namespace valsaNo
             SQL.Append("GROUP BY e.date_ent, m.code_magasin, m.no_magasin, e.code_ent, c.libelle, e.no_entmvt, d.taxe1, ");
             SQL.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE f.no_fournisseur = cc1.no_fournisseur AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             SQL.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE f.no_fournisseur = cc2.no_fournisseur AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_fournisseur IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (int)LienCompteComptable.CompteClient);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_fournisseur IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))", (int)LienCompteComptable.CompteAchatFournisseur);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_fournisseur IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (int)LienCompta.FClient);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_fournisseur IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))", (int)LienCompta.Fournisseur);
             SQL.Append(" UNION ");
             SQL.Append("SELECT ");
             SQL.Append("'2' As type, ");
@@ -108,10 +106,10 @@ namespace valsaNo
             // VAT account lookup by the model's tax group, restricted to the credit direction:
             // store level, then company, then the store and company defaults for CompteTVAAchat.
             // If nothing is found the result is '', and the row is rejected when written.
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mo.no_groupe_taxe = cc1.no_groupe_taxe AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mo.no_groupe_taxe = cc2.no_groupe_taxe AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_groupe_taxe IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompteComptable.CompteTVAAchat, (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_groupe_taxe IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), '')))), ", (int)LienCompteComptable.CompteTVAAchat, (int)SensCompte.SensCompteCredit);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mo.no_groupe_taxe = cc1.no_groupe_taxe AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mo.no_groupe_taxe = cc2.no_groupe_taxe AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_groupe_taxe IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompta.TVA, (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_groupe_taxe IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), '')))), ", (int)LienCompta.TVA, (int)SensCompta.Achats);
             // VAT amount only. With the same line (2 × 10.00 × 0.20) this gives 4.00, which
             // matches the supplier total minus the product total of 20.00.
             SQL.Append("SUM(ROUND(d.qt_liv * d.pa * (d.taxe1 - 1), 2)) , ");
@@ -125,7 +123,7 @@ namespace valsaNo
             SQL.Append("LEFT JOIN critmod AS cm ON(cm.no_critmod = l.no_critmod) ");
             SQL.Append("LEFT JOIN modele AS mo ON(cm.no_modele = mo.no_modele) ");
             SQL.Append("WHERE e.quarantaine = 0 AND e.maj = 2 ");
-            SQL.AppendFormat("AND (e.flag_type = {0} OR e.flag_type = {1} OR e.flag_type = {2} OR e.flag_type = {3} OR e.flag_type = {4} OR e.flag_type = {5} OR e.flag_type = {6}) ", (int)TypeTable.BonLivraison, (int)TypeTable.RetourLivraison, (int)TypeTable.Facture, (int)TypeTable.BonPreparation, (int)TypeTable.RetourPreparation, (int)TypeTable.InstallationFournisseur, (int)TypeTable.BonCommandeFournisseur);
+            SQL.AppendFormat("AND (e.flag_type = {0} OR e.flag_type = {1} OR e.flag_type = {2} OR e.flag_type = {3} OR e.flag_type = {4} OR e.flag_type = {5} OR e.flag_type = {6}) ", (int)TypeMvt.LD, (int)TypeMvt.RF, (int)TypeMvt.LC, (int)TypeMvt.LB, (int)TypeMvt.RB, (int)TypeMvt.RLD, (int)TypeMvt.RLC);
             SQL.AppendFormat("AND e.no_magasin IN({0}) ", StringSQL.GenerationIN(_Data.CronArgsCompta.ListeMagasin));
             if (_Data.CronArgsCompta.ForceExport)
             {
@@ -136,10 +134,10 @@ namespace valsaNo
                 SQL.Append("AND e.compta = false ");
             }
             SQL.Append("GROUP BY e.date_ent, m.code_magasin, m.no_magasin, e.code_ent, c.libelle, e.no_entmvt, d.taxe1, ");
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mo.no_groupe_taxe = cc1.no_groupe_taxe AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mo.no_groupe_taxe = cc2.no_groupe_taxe AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_groupe_taxe IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompteComptable.CompteTVAAchat, (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_groupe_taxe IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompteComptable.CompteTVAAchat, (int)SensCompte.SensCompteCredit);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mo.no_groupe_taxe = cc1.no_groupe_taxe AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mo.no_groupe_taxe = cc2.no_groupe_taxe AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_groupe_taxe IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompta.TVA, (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_groupe_taxe IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompta.TVA, (int)SensCompta.Achats);
             SQL.Append(" UNION ");
             SQL.Append("SELECT ");
             SQL.Append("'3' As type, ");
@@ -151,10 +149,10 @@ namespace valsaNo
             // at store level and then company level. After that it tries the CompteFamilleAchat
             // accounts linked with a null sub-family. The IS NOT NULL filter drops link rows whose
             // account failed the LEFT JOIN conditions, so they cannot hide the next fallback.
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc1 ON(lc.no_cpt_compte = cc1.no_cpt_compte AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0) WHERE addstr(cc1.compte, '|', cc1.libelle) IS NOT NULL AND  lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc2 ON(lc.no_cpt_compte = cc2.no_cpt_compte AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0) WHERE addstr(cc2.compte, '|', cc2.libelle) IS NOT NULL AND lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompteComptable.CompteFamilleAchat, (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompteComptable.CompteFamilleAchat, (int)SensCompte.SensCompteCredit);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc1 ON(lc.no_cpt_compte = cc1.no_cpt_compte AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0) WHERE addstr(cc1.compte, '|', cc1.libelle) IS NOT NULL AND  lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc2 ON(lc.no_cpt_compte = cc2.no_cpt_compte AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0) WHERE addstr(cc2.compte, '|', cc2.libelle) IS NOT NULL AND lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompta.Marchandises, (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompta.Marchandises, (int)SensCompta.Achats);
             // Product amount is net of tax and is not rounded here. The three parts balance only
             // as far as the per-line rounding in the other two allows.
             SQL.Append(", SUM(d.qt_liv * d.pa) , ");
@@ -168,7 +166,7 @@ namespace valsaNo
             SQL.Append("LEFT JOIN critmod AS cm ON(cm.no_critmod = l.no_critmod) ");
             SQL.Append("LEFT JOIN modele AS mo ON(cm.no_modele = mo.no_modele) ");
             SQL.Append("WHERE e.quarantaine = 0 AND e.maj = 2 ");
-            SQL.AppendFormat("AND (e.flag_type = {0} OR e.flag_type = {1} OR e.flag_type = {2} OR e.flag_type = {3} OR e.flag_type = {4} OR e.flag_type = {5} OR e.flag_type = {6}) ", (int)TypeTable.BonLivraison, (int)TypeTable.RetourLivraison, (int)TypeTable.Facture, (int)TypeTable.BonPreparation, (int)TypeTable.RetourPreparation, (int)TypeTable.InstallationFournisseur, (int)TypeTable.BonCommandeFournisseur);
+            SQL.AppendFormat("AND (e.flag_type = {0} OR e.flag_type = {1} OR e.flag_type = {2} OR e.flag_type = {3} OR e.flag_type = {4} OR e.flag_type = {5} OR e.flag_type = {6}) ", (int)TypeMvt.LD, (int)TypeMvt.RF, (int)TypeMvt.LC, (int)TypeMvt.LB, (int)TypeMvt.RB, (int)TypeMvt.RLD, (int)TypeMvt.RLC);
             SQL.AppendFormat("AND e.no_magasin IN({0}) ", StringSQL.GenerationIN(_Data.CronArgsCompta.ListeMagasin));
             if (_Data.CronArgsCompta.ForceExport)
             {
@@ -179,10 +177,10 @@ namespace valsaNo
                 SQL.Append("AND e.compta = false ");
             }
             SQL.Append("GROUP BY e.date_ent, m.code_magasin, m.no_magasin, e.code_ent, c.libelle, e.no_entmvt, d.taxe1, ");
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc1 ON(lc.no_cpt_compte = cc1.no_cpt_compte AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0) WHERE addstr(cc1.compte, '|', cc1.libelle) IS NOT NULL AND  lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc2 ON(lc.no_cpt_compte = cc2.no_cpt_compte AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0) WHERE addstr(cc2.compte, '|', cc2.libelle) IS NOT NULL AND lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompteComptable.CompteFamilleAchat, (int)SensCompte.SensCompteCredit);
-            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompteComptable.CompteFamilleAchat, (int)SensCompte.SensCompteCredit);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc1 ON(lc.no_cpt_compte = cc1.no_cpt_compte AND cc1.no_magasin = m.no_magasin AND cc1.sens = {0} AND cc1.quarantaine = 0) WHERE addstr(cc1.compte, '|', cc1.libelle) IS NOT NULL AND  lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_liencomptarfs AS lc LEFT JOIN cpt_compte AS cc2 ON(lc.no_cpt_compte = cc2.no_cpt_compte AND cc2.no_societe = m.no_societe AND cc2.sens = {0} AND cc2.quarantaine = 0) WHERE addstr(cc2.compte, '|', cc2.libelle) IS NOT NULL AND lc.no_sous_famille = mo.no_sous_famille), ", (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompta.Marchandises, (int)SensCompta.Achats);
+            SQL.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompta.Marchandises, (int)SensCompta.Achats);
             // The union is wrapped in parentheses so this ORDER BY sorts all three parts together.
             // Sorting on type last keeps each document's rows contiguous with its supplier line
             // ("1") first, then VAT ("2"), then product ("3"). SQLWriteEBP depends on this order

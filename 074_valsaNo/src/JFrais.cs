@@ -8,6 +8,7 @@ namespace valsaNo
     using System.Data;
     using System.Text;
     using TemplateObjet;
+    using API = TemplateObjet.API;
 
     /// <summary>
     /// Journal of expense payments: the same reading and layouts as sales, with lien 2 for the
@@ -15,7 +16,7 @@ namespace valsaNo
     /// </summary>
     internal class JFrais: ExportJournal
     {
-        protected override RepCommon.JournauxCompta JournauxCompta { get { return RepCommon.JournauxCompta.FRAIS; } }
+        protected override RepCommon.JournauxCompta JournauxCompta { get { return RepCommon.JournauxCompta.Frais; } }
 
         public JFrais(Data Data) : base(Data) { }
 
@@ -57,7 +58,7 @@ namespace valsaNo
             // not yet flagged compta.
             if (_Data.CronArgsCompta.ForceExport) builder.AppendFormat("AND e.date_vte >= '{0}' AND e.date_vte <= '{1}' ", StringSQL.FormatSQLDate(_Data.CronArgsCompta.DateDeb), StringSQL.FormatSQLDate(_Data.CronArgsCompta.DateFin));
             else builder.Append("AND e.compta = false ");
-            builder.AppendFormat("AND r.flag & {0} = {1}", 0x07F80000, 0x00100000);                 // Exclusion des modes de règlement fonctionnel
+            builder.AppendFormat("AND r.flag & {0} = {1} ", 0x07F80000, 0x00100000);                 // Exclusion des modes de règlement fonctionnel
             // The grouping must repeat the column 5 expression exactly and follow the same n_debit
             // choice as the select list.
             if (!_Data.CronArgsCompta.EntVte) builder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, l.n_debit, e.no_entvte, r.type_reg, r.libelle, ");
@@ -118,7 +119,7 @@ namespace valsaNo
             line.Append(Reader.GetString(10));
             ListLine.Add(line.ToString());
             // Sales are recorded once under "v-" plus their number, whatever the number of rows.
-            if (!_Data.DicEnt.ContainsKey("v-" + Reader.GetString(7))) _Data.DicEnt.Add("v-" + Reader.GetString(7), true);
+            if (!_Data.DicEnt.ContainsKey("v-" + Convert.ToString(Reader.GetValue(7)))) _Data.DicEnt.Add("v-" + Convert.ToString(Reader.GetValue(7)), true);
             return ListLine;
         }
 
@@ -171,7 +172,7 @@ namespace valsaNo
             line.Append(",");
             ListLine.Add(line.ToString());
             // Same once-only "v-" sale record as in the semicolon layout.
-            if (!_Data.DicEnt.ContainsKey("v-" + Reader.GetString(7))) _Data.DicEnt.Add("v-" + Reader.GetString(7), true);
+            if (!_Data.DicEnt.ContainsKey("v-" + Convert.ToString(Reader.GetValue(7)))) _Data.DicEnt.Add("v-" + Convert.ToString(Reader.GetValue(7)), true);
             return ListLine;
         }
     }

@@ -20,7 +20,7 @@ namespace valsaNo
     {
         private const int RbRemiseFlag = 5767168;
 
-        protected override JournauxCompta JournauxCompta { get { return JournauxCompta.ReglementClient; } }
+        protected override JournauxCompta JournauxCompta { get { return JournauxCompta.Reglement; } }
 
         public JReglementClient(Data Data) : base(Data){ }
 
@@ -69,11 +69,11 @@ namespace valsaNo
 
             // Compte par lien
             Sql.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 ");
-            Sql.AppendFormat("WHERE cc3.no_familleclient IS null AND cc3.no_membre IS null AND cc3.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteClient);
+            Sql.AppendFormat("WHERE cc3.no_familleclient IS null AND cc3.no_membre IS null AND cc3.lien = {0} ", (int)LienCompta.FClient);
             Sql.Append("AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ");
 
             Sql.AppendFormat("COALESCE((SELECT addstr(cc3_2.compte, '|', cc3_2.libelle) FROM cpt_compte AS cc3_2 ");
-            Sql.AppendFormat("WHERE cc3_2.no_familleclient IS null AND cc3_2.no_membre IS null AND cc3_2.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteClient);
+            Sql.AppendFormat("WHERE cc3_2.no_familleclient IS null AND cc3_2.no_membre IS null AND cc3_2.lien = {0} ", (int)LienCompta.FClient);
             // The six closing parentheses match the six nested COALESCE calls opened above.
             Sql.Append("AND cc3_2.no_societe = m.no_societe AND cc3_2.quarantaine = 0), '')))))), ");
 
@@ -119,8 +119,8 @@ namespace valsaNo
                 /// Exule type remises ...
                 Sql.AppendFormat("AND r.flag & {0} != {1} AND r.flag & {0} != {2} " +
                                         "AND r.flag & {0} != {3}",
-                    (int)Reglement.RegFlag.RemiseAuto, (int)Reglement.RegFlag.RemiseDeMontant,
-                    (int)Reglement.RegFlag.RemiseDePoids, (int)Reglement.RegFlag.RemiseDeQuantite);
+                    (int)ComportementReglement.RemiseAuto, (int)ComportementReglement.Remise,
+                    (int)ComportementReglement.Remisefidelite, (int)ComportementReglement.ChequeAuto);
 
                 // From the activation date on, rows whose RemiseAuto bits equal RbRemiseFlag are
                 // also left out. Sales before that date keep them.
@@ -128,7 +128,7 @@ namespace valsaNo
                 {
                     Sql.AppendFormat(" AND (e.date_vte < '{0}' OR r.flag & {1} != {2})",
                         (StringSQL.FormatSQLDate(_Data.UserParam.Comportement.DateDActivation.Date)),
-                        (int)Reglement.RegFlag.RemiseAuto,
+                        (int)ComportementReglement.RemiseAuto,
                         RbRemiseFlag);
                 }
 
@@ -148,8 +148,8 @@ namespace valsaNo
             // Grouper les remises lot
             if (!_Data.CronArgsCompta.EntVte)
                 Sql.AppendFormat("CASE WHEN r.flag & {0} != {1} THEN mr.no_modreg ELSE 0 END, ",
-                                    (int)Reglement.RegFlag.RemiseAuto,
-                                    (int)Reglement.RegFlag.RemiseLot);
+                                    (int)ComportementReglement.RemiseAuto,
+                                    (int)ComportementReglement.RemiseAuto);
 
             /// Compte par defaut
             Sql.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 ");
@@ -166,11 +166,11 @@ namespace valsaNo
 
             // Compte par lien
             Sql.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 ");
-            Sql.AppendFormat("WHERE cc3.no_familleclient IS null AND cc3.no_membre IS null AND cc3.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteClient);
+            Sql.AppendFormat("WHERE cc3.no_familleclient IS null AND cc3.no_membre IS null AND cc3.lien = {0} ", (int)LienCompta.FClient);
             Sql.Append("AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ");
 
             Sql.AppendFormat("COALESCE((SELECT addstr(cc3_2.compte, '|', cc3_2.libelle) FROM cpt_compte AS cc3_2 ");
-            Sql.AppendFormat("WHERE cc3_2.no_familleclient IS null AND cc3_2.no_membre IS null AND cc3_2.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteClient);
+            Sql.AppendFormat("WHERE cc3_2.no_familleclient IS null AND cc3_2.no_membre IS null AND cc3_2.lien = {0} ", (int)LienCompta.FClient);
             Sql.Append("AND cc3_2.no_societe = m.no_societe AND cc3_2.quarantaine = 0), ''))))))");
 
             Sql.Append(" UNION ");
@@ -202,11 +202,11 @@ namespace valsaNo
 
             // Par lien
             Sql.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 ");
-            Sql.AppendFormat("WHERE cc3.no_reglement IS null AND cc3.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteReglement);
+            Sql.AppendFormat("WHERE cc3.no_reglement IS null AND cc3.lien = {0} ", (int)LienCompta.Reglement);
             Sql.Append("AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ");
 
             Sql.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  ");
-            Sql.AppendFormat("WHERE cc4.no_reglement IS null AND cc4.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteReglement);
+            Sql.AppendFormat("WHERE cc4.no_reglement IS null AND cc4.lien = {0} ", (int)LienCompta.Reglement);
             Sql.Append("AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ");
 
             /// Methode d'agregation pour Somme (Attention a descendre)
@@ -242,14 +242,14 @@ namespace valsaNo
                 /// Exule type remise ...
                 Sql.AppendFormat("AND r.flag & {0} != {1} AND r.flag & {0} != {2} " +
                                         "AND r.flag & {0} != {3}",
-                    (int)Reglement.RegFlag.RemiseAuto, (int)Reglement.RegFlag.RemiseDeMontant,
-                    (int)Reglement.RegFlag.RemiseDePoids, (int)Reglement.RegFlag.RemiseDeQuantite);
+                    (int)ComportementReglement.RemiseAuto, (int)ComportementReglement.Remise,
+                    (int)ComportementReglement.Remisefidelite, (int)ComportementReglement.ChequeAuto);
 
                 if (_Data.UserParam.Comportement.RbRemise)
                 {
                     Sql.AppendFormat(" AND (e.date_vte < '{0}' OR r.flag & {1} != {2})",
                         (StringSQL.FormatSQLDate(_Data.UserParam.Comportement.DateDActivation.Date)),
-                        (int)Reglement.RegFlag.RemiseAuto,
+                        (int)ComportementReglement.RemiseAuto,
                         RbRemiseFlag);
                 }
 
@@ -265,8 +265,8 @@ namespace valsaNo
             // Grouper les remises lot
             if (!_Data.CronArgsCompta.EntVte)
                 Sql.AppendFormat("CASE WHEN r.flag & {0} != {1} THEN mr.no_modreg ELSE 0 END, ",
-                                    (int)Reglement.RegFlag.RemiseAuto,
-                                    (int)Reglement.RegFlag.RemiseLot);
+                                    (int)ComportementReglement.RemiseAuto,
+                                    (int)ComportementReglement.RemiseAuto);
 
             /// Compte par defaut
             Sql.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 ");
@@ -276,11 +276,11 @@ namespace valsaNo
             Sql.Append("WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
 
             Sql.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 ");
-            Sql.AppendFormat("WHERE cc3.no_reglement IS null AND cc3.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteReglement);
+            Sql.AppendFormat("WHERE cc3.no_reglement IS null AND cc3.lien = {0} ", (int)LienCompta.Reglement);
             Sql.Append("AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ");
 
             Sql.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  ");
-            Sql.AppendFormat("WHERE cc4.no_reglement IS null AND cc4.lien = {0} ", (int)CptLiensData.TypeLien.ComptabiliteReglement);
+            Sql.AppendFormat("WHERE cc4.no_reglement IS null AND cc4.lien = {0} ", (int)LienCompta.Reglement);
             Sql.Append("AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))");
 
             // The type is sorted after the ticket key, so within each ticket the '1' customer row
@@ -332,8 +332,8 @@ namespace valsaNo
             if (Reader.IsDBNull(5) || Reader.GetString(5).Trim() == "")
                 switch (Type)
                 {
-                    case "1": throw new UEG_Exception((int)IdError.Exportcompta_ErrorCpt_Pers,  LoadPack.StringFormat("Erreur sur le compte client du {0} à la date du {1:d}", Libelle, Reader.GetDateTime(1)));
-                    case "2": throw new UEG_Exception((int)IdError.Exportcompta_ErrorCpt_Pers, LoadPack.Translate("Erreur sur le compte règlement du ") + Libelle);
+                    case "1": throw new UEG_Exception(150995031,  LoadPack.StringFormat("Erreur sur le compte client du {0} à la date du {1:d}", Libelle, Reader.GetDateTime(1)));
+                    case "2": throw new UEG_Exception(150995031, LoadPack.Translate("Erreur sur le compte règlement du ") + Libelle);
                 }
 
             // The text before '|' is the account, stored in upper case. The label after it is
@@ -436,8 +436,8 @@ namespace valsaNo
             if (Reader.IsDBNull(5) || Reader.GetString(5).Trim() == "")
                 switch (Type)
                 {
-                    case "1": throw new UEG_Exception((int)IdError.Exportcompta_ErrorCpt_Pers, LoadPack.StringFormat("Erreur sur le compte client du {0} à la date du {1:d}", Libelle, Reader.GetDateTime(1)));
-                    case "2": throw new UEG_Exception((int)IdError.Exportcompta_ErrorCpt_Pers, LoadPack.Translate("Erreur sur le compte règlement du ") + Libelle);
+                    case "1": throw new UEG_Exception(150995031, LoadPack.StringFormat("Erreur sur le compte client du {0} à la date du {1:d}", Libelle, Reader.GetDateTime(1)));
+                    case "2": throw new UEG_Exception(150995031, LoadPack.Translate("Erreur sur le compte règlement du ") + Libelle);
                 }
 
             string[] cptLib = Reader.GetString(5).Split('|');

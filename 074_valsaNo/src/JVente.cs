@@ -8,6 +8,7 @@ namespace valsaNo
     using System.Data;
     using System.Text;
     using TemplateObjet;
+    using API = TemplateObjet.API;
 
     /// <summary>
     /// Journal of expenses: reads the closed sales' payments for the selected shops and writes one
@@ -15,7 +16,7 @@ namespace valsaNo
     /// </summary>
     internal class JVente : ExportJournal
     {
-        protected override RepCommon.JournauxCompta JournauxCompta { get { return RepCommon.JournauxCompta.VENTE; } }
+        protected override RepCommon.JournauxCompta JournauxCompta { get { return RepCommon.JournauxCompta.Vente; } }
 
         public JVente(Data Data) : base(Data) { }
 
@@ -60,7 +61,7 @@ namespace valsaNo
             // exported; otherwise only sales not yet flagged compta are read.
             if (_Data.CronArgsCompta.ForceExport) builder.AppendFormat("AND e.date_vte >= '{0}' AND e.date_vte <= '{1}' ", StringSQL.FormatSQLDate(_Data.CronArgsCompta.DateDeb), StringSQL.FormatSQLDate(_Data.CronArgsCompta.DateFin));
             else builder.Append("AND e.compta = false ");
-            builder.AppendFormat("AND r.flag & {0} = {1}", 0x7f800000, 0x00100000);                            // Exclusion des modes de règlement fonctionnel
+            builder.AppendFormat("AND r.flag & {0} = {1} ", 0x7f800000, 0x00100000);                            // Exclusion des modes de règlement fonctionnel
             // The GROUP BY must repeat the account expression of column 5 word for word and match
             // the n_debit choice above, or the query no longer groups.
             if (!_Data.CronArgsCompta.EntVte) builder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, l.n_debit, e.no_entvte, r.type_reg, r.libelle, ");

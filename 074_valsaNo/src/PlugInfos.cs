@@ -31,7 +31,7 @@ namespace valsaNo
             return (new[] { new PlugIns.PluginCronTache(LoadPack.Translate("Exportation comptabilité"),
                                                    typeof(TacheCompta),
                                                    "ECompta.ComptaOptions, ECompta",
-                                                   LoadPack.Translate("Import - Export"), CSTRights.C_COMPTABILITE) });
+                                                   LoadPack.Translate("Import - Export"), CSTRights.Params_ReadCompta) });
         }
         #endregion
 

@@ -240,7 +240,7 @@ namespace RepGestionBase
 
 					// Correction data exists only when an automatic option is chosen; every later
 					// use is behind the same test.
-					if  (_ParameCaisse.OptionAuto != ParameCaisse.TOptionAuto.No)
+					if  (_ParameCaisse.OptionAuto != ParameCaisse.TOptionAuto.Aucun)
 					{
 						_StuctureCorrection = new StuctureCorrection();
 						_StuctureCorrection.No_Sous_Famille = _ParameCaisse.No_SousFamille;
@@ -355,7 +355,7 @@ namespace RepGestionBase
 						}
 					}
 					
-					if (_ParameCaisse.OptionAuto != ParameCaisse.TOptionAuto.No)
+					if (_ParameCaisse.OptionAuto != ParameCaisse.TOptionAuto.Aucun)
 					{
 						//Création des articles manquants
 						if (_StuctureCorrection.ListCodeACreer.Count > 0)
@@ -401,13 +401,13 @@ namespace RepGestionBase
 
 
 						//Mise à jour par transfert
-						if (_ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.Auto || _ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.Transfert)
+						if (_ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.TraAju || _ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.Transfert)
 						{
 							_Transfert(ListErreur);
 						}
 
 						//Mise à jour par ajustement
-						if (_ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.Auto || _ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.Ajustement)
+						if (_ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.TraAju || _ParameCaisse.OptionAuto == ParameCaisse.TOptionAuto.Ajustement)
 						{
 							_Ajustement(ListErreur);
 						}
@@ -570,7 +570,7 @@ namespace RepGestionBase
 				_LogWriter.Add(LoadPack.StringFormat("Contrôle des codes barres magasins [(MAG {0})]", _Code_Magasin[No_Magasin]), Typeligne.Information);
 				
 				Instructions Inst = new Instructions();
-				// Finds sales lines with a code but no article. Return lines and lines already
+				// Finds sales lines with a code but no article. Pending or cancelled debits and lines already
 				// exported are left out.
 				string Sql = string.Format("SELECT d.no_detvte, a.no_article, cc.no_critmod "+
 				                           " FROM detvte AS d "+ 
@@ -580,7 +580,7 @@ namespace RepGestionBase
 				                           " LEFT JOIN critcode AS cc ON(cc.no_code = c.no_code) "+ 
 				                           " LEFT JOIN article AS a ON(a.no_critmod = cc.no_critmod AND a.no_libtaille = cc.no_libtaille AND a.no_magasin = e.no_magasin) "+ 
 				                           " WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin = @no_magasin AND d.no_article IS NULL AND d.code IS NOT NULL AND ((d.no_critmod IS NOT NULL AND d.no_critmod = cc.no_critmod) OR d.no_critmod IS NULL) AND d.maj <> '{5}' AND (l.flag & {6}) = 0", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), 
-				                           StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse,ConditionCode.RetourWhereArticle("c"),(int)TypeStadeMaj.Export,(int)TypelignevteFlag.TypeRetour);
+				                           StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse,ConditionCode.RetourWhereArticle("c"),(int)OpMaj.Totale,(int)TypelignevteFlag.TypeRetour);
           
 				try
 				{
@@ -630,7 +630,7 @@ namespace RepGestionBase
 								
 				// Every sales line for the period not yet exported becomes one stock update
 				// instruction.
-				string Sql = string.Format("SELECT d.no_detvte FROM detvte AS d LEFT JOIN ligvte AS l ON(l.no_ligvte = d.no_ligvte) LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin = @no_magasin AND d.maj <> '{4}' AND (l.flag & {5}) = 0", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse,(int)TypeStadeMaj.Export,(int)TypelignevteFlag.TypeRetour);
+				string Sql = string.Format("SELECT d.no_detvte FROM detvte AS d LEFT JOIN ligvte AS l ON(l.no_ligvte = d.no_ligvte) LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin = @no_magasin AND d.maj <> '{4}' AND (l.flag & {5}) = 0", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse,(int)OpMaj.Totale,(int)TypelignevteFlag.TypeRetour);
 
 				try
 				{
@@ -680,7 +680,7 @@ namespace RepGestionBase
 				
 				_LogWriter.Add(LoadPack.StringFormat("Mise à jour des achats et des comptes des clients du magasin [(MAG {0})]", _Code_Magasin[No_Magasin]), Typeligne.Information);
 
-				string Sql = string.Format("SELECT l.no_ligvte FROM ligvte AS l LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin = @no_magasin AND l.maj <> '{4}' AND (l.flag & {5}) = 0", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse,(int)TypeStadeMaj.Export,(int)TypelignevteFlag.TypeRetour);
+				string Sql = string.Format("SELECT l.no_ligvte FROM ligvte AS l LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin = @no_magasin AND l.maj <> '{4}' AND (l.flag & {5}) = 0", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse,(int)OpMaj.Totale,(int)TypelignevteFlag.TypeRetour);
 
 				
 				try
@@ -722,7 +722,7 @@ namespace RepGestionBase
 				_LogWriter.Add(LoadPack.Translate("Vérification des débits en attente"), Typeligne.Information);
 
 				// Lists lines still flagged as debit pending, for every shop in a single query.
-				string Sql = string.Format("SELECT l.no_ligvte, e.date_vte, e.caisse, ma.code_magasin, l.n_debit FROM ligvte AS l LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) LEFT JOIN magasin AS ma ON(ma.no_magasin = e.no_magasin) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin IN ({2}) AND (l.flag & {5}) <> 0", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), _IN, _WhereCaisse,(int)TypeStadeMaj.Export,(int)TypelignevteFlag.DebardageAttente);
+				string Sql = string.Format("SELECT l.no_ligvte, e.date_vte, e.caisse, ma.code_magasin, l.n_debit FROM ligvte AS l LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) LEFT JOIN magasin AS ma ON(ma.no_magasin = e.no_magasin) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin IN ({2}) AND (l.flag & {5}) <> 0", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), _IN, _WhereCaisse,(int)OpMaj.Totale,(int)TypelignevteFlag.DebardageAttente);
 
 				try
 				{
@@ -1007,7 +1007,7 @@ namespace RepGestionBase
 
 					// One transfer header for the whole run; it is inserted only if at least one
 					// line was made.
-					InstEnt = new InstructionInsert("enttra", new Field[] {new Field("no_collection", _No_Collection), new Field("date_ent", _ParameCaisse.DateDeb), new Field("coef_pa", 1d), new Field("libelle", Libelle), new Field("flag", 1280), new Field("maj", (int)TypeStadeMaj.Export)}, new AutoCalCul[] { new AutoCode("code_ent", "no_collection") });
+					InstEnt = new InstructionInsert("enttra", new Field[] {new Field("no_collection", _No_Collection), new Field("date_ent", _ParameCaisse.DateDeb), new Field("coef_pa", 1d), new Field("libelle", Libelle), new Field("flag", 1280), new Field("maj", (int)OpMaj.Totale)}, new AutoCalCul[] { new AutoCode("code_ent", "no_collection") });
 
 					// Transfert à l'origine des collections de transfert
 					Dictionary<string, InstructionInsert> CollectionIJ = new Dictionary<string, InstructionInsert>();
@@ -1080,7 +1080,7 @@ namespace RepGestionBase
 
 											if (!CollectionIJ.ContainsKey(Key2))
 											{
-												InstructionInsert InstLig = new InstructionInsert("ligtra", new Field[] {new Field("no_magasind", CurrentInfoTra.No_Magasin), new Field("no_magasinc", No_Magasin), new Field("no_critmod", No_CritMod), new Field("date_tra", _ParameCaisse.DateDeb), new Field("maj", (int)TypeStadeMaj.Export)}, new AutoCalCul [] { new AutoCode("code_ligne", "no_enttra")});
+												InstructionInsert InstLig = new InstructionInsert("ligtra", new Field[] {new Field("no_magasind", CurrentInfoTra.No_Magasin), new Field("no_magasinc", No_Magasin), new Field("no_critmod", No_CritMod), new Field("date_tra", _ParameCaisse.DateDeb), new Field("maj", (int)OpMaj.Totale)}, new AutoCalCul [] { new AutoCode("code_ligne", "no_enttra")});
 												InstTra.Add(InstLig);
 												CollectionIJ.Add(Key2, InstLig);
 											}
@@ -1231,7 +1231,7 @@ namespace RepGestionBase
 							Info.Taxe2 = (Reader.GetDecimal(12) + 100) / 100;
 							// Only the model-type bits of m.flag are kept; the other flag bits are
 							// masked off before the cast to TypeModeles.
-							Info.TypeModele = (TypeModeles)(Reader.GetInt32(13) & (int)MaskMod.TypeModele);
+							Info.TypeModele = (TypeModeles)(Reader.GetInt32(13) & (int)TypeModeles.Mask);
 							Buffer.Add(Info);
 						}
 					}
@@ -1299,9 +1299,9 @@ namespace RepGestionBase
 														  new Field("no_collection", _No_Collection),
 														  new Field("date_ent", _ParameCaisse.DateDeb),
 														  new Field("coef_pa", 1d),
-														  new Field("flag_type", (int)TypeRegMvt.Corrections),
+														  new Field("flag_type", (int)TypeMvt.AN),
 														  new Field("libelle", Libelle),
-														  new Field("maj", (int)TypeStadeMaj.Export)},
+														  new Field("maj", (int)OpMaj.Totale)},
 										 new AutoCalCul[] { new AutoCode("code_ent", "no_collection"), new AutoMulti("entmulti") });
                                     
 									Operation MoveEnt = new Operation();
@@ -1436,7 +1436,7 @@ namespace RepGestionBase
 				public string No_Article = "";
 				public string No_Magasin = "";
 				public string No_Critmod = "";
-				public TypeModeles TypeModele = TypeModeles.AttenteLibelle;
+				public TypeModeles TypeModele = TypeModeles.Normal;
 			}
 
 			private Instructions _Cloture(string No_Magasin)
@@ -1445,7 +1445,7 @@ namespace RepGestionBase
 
 				Instructions Inst = new Instructions();
 
-				string Sql = string.Format("SELECT e.no_entvte, m.code_magasin, e.date_vte, e.caisse, controlevente(e.no_entvte) FROM entvte AS e LEFT JOIN magasin AS m ON(m.no_magasin = e.no_magasin) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin = @no_magasin AND e.cloture = false AND e.quarantaine = 0 AND e.n_detail = e.n_maj", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse, ConditionCode.RetourWhereArticle("c"), (int)TypeStadeMaj.Export, (int)TypelignevteFlag.TypeRetour);
+				string Sql = string.Format("SELECT e.no_entvte, m.code_magasin, e.date_vte, e.caisse, controlevente(e.no_entvte) FROM entvte AS e LEFT JOIN magasin AS m ON(m.no_magasin = e.no_magasin) WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin = @no_magasin AND e.cloture = false AND e.quarantaine = 0 AND e.n_detail = e.n_maj", StringSQL.FormatSQLDate(_ParameCaisse.DateDeb), StringSQL.FormatSQLDate(_ParameCaisse.DateFin), No_Magasin, _WhereCaisse, ConditionCode.RetourWhereArticle("c"), (int)OpMaj.Totale, (int)TypelignevteFlag.TypeRetour);
 
 				try
 				{

@@ -11,11 +11,13 @@ using RepClient;
 namespace RepGestionBase.Tests
 {
 	/// <summary>
-	/// A database of its own (RENSAREN_TEST_DB + "_repgestionbase") loaded from db/schema.sql, and a
-	/// repdconf.xml for one service on 127.0.0.1 with an empty LicencePath.
+	/// A database of its own (RENSAREN_TEST_DB + "_repgestionbase_" + a random suffix, dropped at
+	/// the end) loaded from db/schema.sql, and a repdconf.xml for one service on 127.0.0.1 with an
+	/// empty LicencePath.
 	/// </summary>
 	public class BaseServeur : IDisposable
 	{
+		readonly VNWURL _Admin;
 		public readonly VNWURL Url;
 		public readonly string Dir = Path.Combine(Path.GetTempPath(), "repgestionbase-tests-" + Guid.NewGuid().ToString("N"));
 		public readonly string ConfFile;
@@ -24,10 +26,9 @@ namespace RepGestionBase.Tests
 
 		public BaseServeur()
 		{
-			VNWURL Admin = VNWURL.FromString(Environment.GetEnvironmentVariable("RENSAREN_TEST_DB") ?? "pgsql://rensaren:rensaren@127.0.0.1:5432/rensaren_test");
+			VNWURL Admin = _Admin = VNWURL.FromString(Environment.GetEnvironmentVariable("RENSAREN_TEST_DB") ?? "pgsql://rensaren:rensaren@127.0.0.1:5432/rensaren_test");
 			Url = Admin.Clone();
-			Url.Path = Admin.Path + "_repgestionbase";
-			Run(Admin, "DROP DATABASE IF EXISTS " + Url.Path + " WITH (FORCE)");
+			Url.Path = Admin.Path + "_repgestionbase_" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			Run(Admin, "CREATE DATABASE " + Url.Path);
 			Sql(File.ReadAllText(SchemaFile()));
 
@@ -85,6 +86,7 @@ namespace RepGestionBase.Tests
 		public void Dispose()
 		{
 			try { Directory.Delete(Dir, true); } catch { }
+			Run(_Admin, "DROP DATABASE IF EXISTS " + Url.Path + " WITH (FORCE)");
 		}
 	}
 }

@@ -8,6 +8,9 @@ using RepClient.RepMessaging;
 using RepDaemon;
 using RepDaemon.Queries;
 using RepGestionBase.Replication;
+using RepGestionBase.Utilitaire;
+using RepGestionBase.Utilitaire.TacheCron;
+using RepGestionBase.Utilitaires;
 using TemplateObjet;
 using Xunit;
 
@@ -17,6 +20,39 @@ namespace RepGestionBase.Tests
 	/// The commands behind the login, run as the service runs them once a user is logged in: a
 	/// session holding the user's environment and a connection of the pool.
 	/// </summary>
+	/// <summary>
+	/// A TRAITMENT module for the tests: writes its first argument under the key "Traitment".
+	/// </summary>
+	public class MajTest : MAJGeneric
+	{
+		string _Valeur;
+
+		protected override void SetParams(string Args)
+		{
+			_Valeur = Args.Split(' ')[0];
+		}
+
+		public override JaldaNex.CSTRights[] NeedRights()
+		{
+			return new[] { JaldaNex.CSTRights.SaisieParCodeBarre_MiseAJourInv };
+		}
+
+		protected override NoReturns Run()
+		{
+			return new Operation(new RepJob(new InstructionInsert("params_base", new Field("params_key", "Traitment"), new Field("params_value", _Valeur)))).TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);
+		}
+	}
+
+	public class PluginTests : PlugIns.Plugin
+	{
+		protected override string GetName() { return "Tests"; }
+
+		protected override PlugIns.PluginEntry[] GetEntries()
+		{
+			return new PlugIns.PluginEntry[] { new PlugIns.PluginMAJTraitment("MAJTEST", typeof(MajTest)) };
+		}
+	}
+
 	[Collection("serveur")]
 	public class CommandesTests : IDisposable
 	{
@@ -32,6 +68,7 @@ namespace RepGestionBase.Tests
 		public CommandesTests()
 		{
 			File.WriteAllText(Path.Combine(_Base.Configs.RepServices[0].LicencePath, "licence.xml"), JaldaNex.Tests.TestKeys.Licence("T-1", 2));
+			_Base.Sql("INSERT INTO internaldatas VALUES ('BDDNUR', '3')");
 			_Daemon = new RepDaemon.RepDaemon(_Base.Configs.RepServices[0], _Base.Configs, _Base.ConfFile, RensarenLogs.logs);
 			_Daemon.Prepare();
 			Assert.True(_Daemon.LicenceLoaded);
@@ -113,6 +150,62 @@ namespace RepGestionBase.Tests
 			Assert.Equal(RepProtocol.OK, Answer.AnswerCode);
 			Assert.False(File.Exists(Vieux));
 			Assert.Equal(RepProtocol.FileNotFound, Envoi(new LaunchCronQuery(), "LAUNCHCRON", "8").AnswerCode);
+
+			// "LAUNCHCRON new": a task the client describes, run without a crontab row.
+			File.WriteAllText(Vieux, "");
+			File.SetLastWriteTime(Vieux, DateTime.Now.AddDays(-2));
+			CronTacheLaunchArgs Nouvelle = new CronTacheLaunchArgs("Purge", "RepDaemon", typeof(RepDaemon.TachesCron.PurgeTempFiles), 0, "");
+			Assert.Equal(RepProtocol.OK, Envoi(new LaunchCronQuery(), "LAUNCHCRON", "new " + Nouvelle.ToXml()).AnswerCode);
+			Assert.False(File.Exists(Vieux));
+		}
+
+		/// <summary>
+		/// TRAITMENT runs the update module named by its first word with the rest of the line, if
+		/// the user holds one of its rights.
+		/// </summary>
+		[Fact]
+		public void TraitmentLanceLeModuleNommeSelonLesDroits()
+		{
+			PlugIns.PluginManager.DefaultManager.LookForPlugins(Path.GetDirectoryName(typeof(MajTest).Assembly.Location), Path.GetFileName(typeof(MajTest).Assembly.Location), false, null, true);
+			RepMessage Answer = Envoi(new TraitmentQuery(), "TRAITMENT", "MAJTEST 42 ON ");
+			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
+			Assert.NotNull(SerializableXml<NoReturns>.LoadFromXML(Answer.StrErr));
+			Assert.Equal("42", Valeur("Traitment"));
+			Assert.Equal(RepProtocol.UnknowedCmd, Envoi(new TraitmentQuery(), "TRAITMENT", "MAJINCONNU 1 ON").AnswerCode);
+
+			_Session.Login("2", new RepEnvironment(_Daemon, -1, 1, "", new JaldaNex.Rights(false), null), _Session.SqlConnection);
+			Assert.Equal(RepProtocol.NeedRights, Envoi(new TraitmentQuery(), "TRAITMENT", "MAJTEST 43 ON").AnswerCode);
+			Assert.Equal("42", Valeur("Traitment"));
+		}
+
+		/// <summary>
+		/// ISOLATE saves the base; RESET gives it back, REJOIN keeps what was written meanwhile.
+		/// </summary>
+		[Fact]
+		public void LIsolationRendLaBaseOuGardeLesModifications()
+		{
+			Assert.Equal(RepProtocol.ServiceIsNonIsolated, Envoi(new IsolationQuery(), "ISOLATION", "REJOIN").AnswerCode);
+			Assert.Equal(RepProtocol.OK, Envoi(new IsolationQuery(), "ISOLATION", "ISOLATE").AnswerCode);
+			Assert.Equal(RepProtocol.ServiceAlreadyIsolated, Envoi(new IsolationQuery(), "ISOLATION", "ISOLATE").AnswerCode);
+			Assert.True(SerializableXml<RepServerInfos>.LoadFromXML(Envoi(new HelloQuery(), "HELLO", "").StrErr).IsolatedMode);
+			Envoi(new WriteBaseQuery(), "WRITEBASE", Job("", "Isole", "1"));
+			Assert.Equal(RepProtocol.OK, Envoi(new IsolationQuery(), "ISOLATION", "RESET").AnswerCode);
+			Assert.Null(Valeur("Isole"));
+
+			Envoi(new IsolationQuery(), "ISOLATION", "ISOLATE");
+			Envoi(new WriteBaseQuery(), "WRITEBASE", Job("", "Garde", "1"));
+			Assert.Equal(RepProtocol.OK, Envoi(new IsolationQuery(), "ISOLATION", "REJOIN").AnswerCode);
+			Assert.Equal("1", Valeur("Garde"));
+			Assert.False(SerializableXml<RepServerInfos>.LoadFromXML(Envoi(new HelloQuery(), "HELLO", "").StrErr).IsolatedMode);
+		}
+
+		[Fact]
+		public void LiveQueryRepondDepuisLaBase()
+		{
+			_Base.Sql("INSERT INTO article (no_article, no_magasin) VALUES ('7', '7'), ('8', '7')");
+			RepMessage Answer = Envoi(new LiveQueryQuery(), "LIVEQUERY", new LiveQuery(LiveQuery.Queries.StockTailleMagasin, "7").ToXml());
+			Assert.Equal(RepProtocol.OK, Answer.AnswerCode);
+			Assert.Single(LiveQuery.LiveResults.LoadFromXML(Answer.StrErr).lignes);
 		}
 
 		[Fact]
@@ -124,13 +217,25 @@ namespace RepGestionBase.Tests
 			Assert.True(RepCommon.StringSQL.FromSQLDateTime(Lignes[1]) > DateTime.Now.AddMinutes(-5));
 		}
 
+		/// <summary>
+		/// One sync request per service out of quarantine, numbered on the NUR of the database
+		/// (read before the licence), two inserts of one operation apart.
+		/// </summary>
+		[Fact]
+		public void GeneralResyncDemandeUneSynchroParService()
+		{
+			_Base.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, quarantaine) VALUES ('1', 0), ('2', 0), ('3', 1)");
+			_Daemon.GeneralResync(new ProgressTraitment(), _Session.Environment, _Session.SqlConnection);
+			Assert.Equal(2L, _Base.Sql("SELECT COUNT(DISTINCT no_rep_sync) FROM rep_sync WHERE no_rep_replicateur IN ('1', '2') AND CAST(no_rep_sync AS bigint) & 16383 = 3"));
+		}
+
 		[Fact]
 		public void BackupPuisRestoreRendLaBase()
 		{
 			Envoi(new WriteBaseQuery(), "WRITEBASE", Job("", "Avant", "1"));
 			RepMessage Sauvegarde = Envoi(new BackupQuery(), "BACKUP", "");
 			Assert.Equal(RepProtocol.OK, Sauvegarde.AnswerCode);
-			_Base.Sql("INSERT INTO params_base VALUES ('Apres', '2')");
+			_Base.Sql("INSERT INTO params_base (no_params_base, params_key, params_value) VALUES (1, 'Apres', '2')");
 
 			Assert.Equal(RepProtocol.OK, Envoi(new RestoreQuery(), "restore", Sauvegarde.StrErr).AnswerCode);
 			Assert.Equal("1", Valeur("Avant"));

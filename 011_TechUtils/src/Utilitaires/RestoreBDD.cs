@@ -167,7 +167,8 @@ namespace TechUtils.Utilitaires
                 psqlFileName += "psql.exe";
                 if (!File.Exists(psqlFileName))
                 {
-                    String CommonPlace = Path.GetPathRoot(Environment.SystemDirectory) + Path.DirectorySeparatorChar + "Program Files" + Path.DirectorySeparatorChar + "PostgreSQL";
+                    // Unix has no system directory (GetPathRoot would throw) and searches its own places.
+                    String CommonPlace = Environment.OSVersion.Platform == PlatformID.Unix ? "" : Path.GetPathRoot(Environment.SystemDirectory) + Path.DirectorySeparatorChar + "Program Files" + Path.DirectorySeparatorChar + "PostgreSQL";
                     // Reached only when psql.exe is missing from the configured folder; a
                     // successful search updates Configuration.BddSaveUtilities.
                     CheckOrFindUtilityTool(ref Configuration.BddSaveUtilities, CommonPlace, "psql");
@@ -351,7 +352,7 @@ namespace TechUtils.Utilitaires
                         //Ensuite on enregistre la date d'import
                         CancelCheck();
                         Connexion.SetInternalDataValue(RestoreTraitment, base.SqlConnection,
-                            SqlConnectionsPool.InternalDataTypes.DateImport,
+                            SqlConnectionsPool.InternalDataTypes.LastRestore,
                             StringSQL.FormatSQLDateTime(DateTime.Now));
 
                         //Et on écrit les droits pour l'utilisateur en lecture
@@ -383,7 +384,7 @@ namespace TechUtils.Utilitaires
                         // restore still ends as finished.
                         if (LicenceEnvironment != null)
                             Connexion.SetInternalDataValue(RestoreTraitment, base.SqlConnection,
-                                SqlConnectionsPool.InternalDataTypes.Nur,
+                                SqlConnectionsPool.InternalDataTypes.BddNUR,
                                 LicenceEnvironment.NUR.ToString());
                         else
                             Log("Impossible de trouver le NUR, le gravage dans la base n'a pas eu lieu !", LogType.Infos);

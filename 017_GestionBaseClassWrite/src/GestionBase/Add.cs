@@ -27,7 +27,7 @@ namespace GestionBase
 		public static Instruction Replicateur(string url, int Port, string no_profil, string no_magasin, string PEMCertif, string RepConfiguration, string no_rep_master, bool Propagate, string no_groupe_magasins)
 		{
 			var Fields = new Fields();
-			Fields.Add(new Field("url", url), new Field("port", Convert.ToString(Port)), new Field("no_magasin", no_magasin), new Field("propagate", Propagate ? 1 : 0), new Field("pem_certificate", PEMCertif), new Field("repconf", RepConfiguration));
+			Fields.Add(new Field[] {new Field("url", url), new Field("port", Convert.ToString(Port)), new Field("no_magasin", no_magasin), new Field("propagate", Propagate ? 1 : 0), new Field("pem_certificate", PEMCertif), new Field("repconf", RepConfiguration)});
 			if (no_groupe_magasins == "")
 			{
 				Fields.Add(new Field("no_groupe_magasins", "%nil%"));
@@ -140,15 +140,15 @@ namespace GestionBase
 			var Inst = new InstInsertMagasin("magasin",new Field[] { new Field("code_magasin",code_magasin.ToString()),new Field("no_societe",no_societe),new Field("no_pays",No_Pays),new Field("no_monnaies",no_monnaies),new Field("no_double_monnaie",no_double_monnaie),new Field("nom",(Nom).ToLower()),new Field("adresse1",Adresse1),new Field("adresse2",Adresse2),new Field("adresse3",Adresse3),new Field("code_postal",(Code_Postal).ToLower()),new Field("ville",(Ville).ToLower()),new Field("Tel1",(Tel1).ToLower()),new Field("Tel2",(Tel2).ToLower()),new Field("Tel3",(Tel3).ToLower()),new Field("Fax",(Fax).ToLower()),new Field("Mail1",(Mail1).ToLower()),new Field("Web1",(Web1).ToLower()),new Field("code_depot",code_depot),new Field("JourOuverture",JourOuverture.ToString()),new Field("Attrs",Convert.ToInt32(Attrs)),new Field("SituationGeo",Convert.ToInt32(Geo)),new Field("Taille",Convert.ToInt32(Taille)) });
 			if (LogoTicket != "" && LogoTicket != "%nil%")
 			{
-				Inst.Instructions.Add(new InstructionInsert("magasinphoto",new Field[] { new Field("type",((int)MagasinPhotoType.Ticket).ToString()),new Field("No_SequencePhoto",LogoTicket) }));
+				Inst.Instructions.Add(new InstructionInsert("magasinphoto",new Field[] { new Field("type",((int)RepCommon.LogoMagasin.Ticket).ToString()),new Field("No_SequencePhoto",LogoTicket) }));
 			}
 			if (LogoEtiquette != "" && LogoEtiquette != "%nil%")
 			{
-				Inst.Instructions.Add(new InstructionInsert("magasinphoto",new Field[] { new Field("type",((int)MagasinPhotoType.Etiquette).ToString()),new Field("No_SequencePhoto",LogoEtiquette) }));
+				Inst.Instructions.Add(new InstructionInsert("magasinphoto",new Field[] { new Field("type",((int)RepCommon.LogoMagasin.Etiquette).ToString()),new Field("No_SequencePhoto",LogoEtiquette) }));
 			}
 			if (LogoMagasin != "" && LogoMagasin != "%nil%")
 			{
-				Inst.Instructions.Add(new InstructionInsert("magasinphoto",new Field[] { new Field("type",((int)MagasinPhotoType.Entreprise).ToString()),new Field("No_SequencePhoto",LogoMagasin) }));
+				Inst.Instructions.Add(new InstructionInsert("magasinphoto",new Field[] { new Field("type",((int)RepCommon.LogoMagasin.Magasin).ToString()),new Field("No_SequencePhoto",LogoMagasin) }));
 			}
 			return Inst;
 		}

@@ -19,11 +19,11 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntInvBar(string numero, string Quarantaine) {
 			
-			// The default is outright deletion; the check below can only switch it to RAF, never
+			// The default puts the row in quarantine (Enable); the check below can only switch it to RAF, never
 			// back.
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
-			// Only the exact string "0" gives an outright deletion. Any other value, including
+			// Only the exact string "0" (a live row) is put in quarantine. Any other value, including
 			// "1", an empty string or null, sets the record aside (RAF) for later processing. The
 			// same rule holds in every builder below that takes the flag.
 			if (Quarantaine != "0")
@@ -42,7 +42,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete InvCode(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -61,7 +61,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntTraBar(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -78,7 +78,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete TraCode(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -97,7 +97,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntRecBar(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -115,7 +115,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete RecCode(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -133,7 +133,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntMvtBar(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -150,7 +150,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete MvtCode(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -170,7 +170,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntPrixBar(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -185,7 +185,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete PrixCode(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -203,7 +203,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Si_EntCdeCli(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -222,7 +222,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Achats(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -241,7 +241,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Alerte(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -258,7 +258,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Adresse(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -276,7 +276,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Banque(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -293,7 +293,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete CompteBanque(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -311,7 +311,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Cpt_Compte(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -330,7 +330,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Cpt_Journal(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -348,7 +348,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete CP_Param(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -367,7 +367,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete CP_Carte(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -384,7 +384,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntRemiseBanque(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -402,7 +402,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Categorie1(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -419,7 +419,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Categorie2(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -436,7 +436,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Categorie3(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -453,7 +453,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Categorie4(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -470,7 +470,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Collection(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -488,7 +488,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete CommentUser(string numero, string Quarantaine)
 		{
-            RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+            RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
             if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -506,7 +506,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Compte(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -523,7 +523,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete ContactFournisseur(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -540,7 +540,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete ContactMarque(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -559,7 +559,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Code_Postal(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -578,7 +578,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Etiquette(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -596,7 +596,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Fournisseur(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -615,7 +615,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Groupe_Taille(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -635,7 +635,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Invent(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -652,7 +652,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete ListeDiffusion(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -670,7 +670,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Magasin(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -699,7 +699,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Marque(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -716,7 +716,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Membre(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -734,7 +734,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete ModeReglement(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -752,7 +752,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Monnaies(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -769,7 +769,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Niveau1(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -787,7 +787,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Niveau2(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -804,7 +804,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Niveau3(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -821,7 +821,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Niveau4(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -838,7 +838,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Parites(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -855,7 +855,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Pays(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -889,7 +889,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Profil(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -916,7 +916,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete RFSRayon(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -934,7 +934,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete RFSFamille(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -950,7 +950,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete RFSRFS(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -969,7 +969,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Saison(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -986,7 +986,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete SecteurCom(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1050,7 +1050,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete SiteInternet(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1069,7 +1069,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Societe(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1087,7 +1087,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Tarification(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1105,7 +1105,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Taxe(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1124,7 +1124,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete TauxTaxe(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1142,7 +1142,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Template(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1162,7 +1162,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static Instruction Groupe_Magasins(string No_GroupeMags, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1182,7 +1182,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Groupe_Taxe(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1199,7 +1199,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete ThemesGroupe(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1217,7 +1217,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Themes(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1234,7 +1234,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete TypeReglEcheancier(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1252,7 +1252,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Vendeur(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1269,7 +1269,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Grille_Taille(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1286,7 +1286,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Grille_QTE(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1303,7 +1303,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Modele(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1320,7 +1320,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Carte(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1338,7 +1338,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Critmod(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1357,7 +1357,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntVte(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1390,7 +1390,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete TypeClaviers(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1407,7 +1407,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete TypeCarte(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1424,7 +1424,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete ParamChAuto(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1441,7 +1441,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Touches(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1458,7 +1458,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete ClaviersTactile(string numero, string Quarantaine) {
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1476,7 +1476,7 @@ namespace GestionBase
 		public static InstructionDelete LogApplicatif(string numero, string Quarantaine)
 		{
 			
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1492,7 +1492,7 @@ namespace GestionBase
 		public static InstructionDelete Bon(string numero, string Quarantaine)
         {
             
-            RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+            RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
             if(Quarantaine != "0")
                 Q=RepCommon.TypeQuarantaine.RAF;
@@ -1511,7 +1511,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntSol(string numero, string Quarantaine) {
 
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1527,7 +1527,7 @@ namespace GestionBase
 		/// </summary>
 		public static InstructionDelete Mr_Filtre(string numero, string Quarantaine)
 		{
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1544,7 +1544,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete LotPlan(string numero, string Quarantaine) 
 		{
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1562,7 +1562,7 @@ namespace GestionBase
 		/// <param name="Quarantaine"></param>
 		/// <returns></returns>
 		public static InstructionDelete RechModele(string numero, string Quarantaine) {
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1575,7 +1575,7 @@ namespace GestionBase
 		/// The four grid levels map one to one onto tables grilleniveau1 to grilleniveau4.
 		/// </summary>
 		public static InstructionDelete GrilleNiveau1(string numero, string Quarantaine) {
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1585,7 +1585,7 @@ namespace GestionBase
 		#endregion
 		#region GrilleNiveau2
 		public static InstructionDelete GrilleNiveau2(string numero, string Quarantaine) {
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1595,7 +1595,7 @@ namespace GestionBase
 		#endregion
 		#region GrilleNiveau3
 		public static InstructionDelete GrilleNiveau3(string numero, string Quarantaine) {
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1605,7 +1605,7 @@ namespace GestionBase
 		#endregion
 		#region GrilleNiveau4
 		public static InstructionDelete GrilleNiveau4(string numero, string Quarantaine) {
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1623,7 +1623,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntMail(string numero, string Quarantaine)
 		{
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1641,7 +1641,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete EntPlan(string numero, string Quarantaine) 
 		{
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if(Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1658,7 +1658,7 @@ namespace GestionBase
 		/// <returns></returns>
 		public static InstructionDelete Lot(string numero, string Quarantaine)
 		{
-			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.SUPPRESSION;
+			RepCommon.TypeQuarantaine Q = RepCommon.TypeQuarantaine.Enable;
 
 			if (Quarantaine != "0")
 				Q = RepCommon.TypeQuarantaine.RAF;
@@ -1675,8 +1675,8 @@ namespace GestionBase
 		public static InstSuppMouvement SuppLigMvt(string numero, string Quarantaine)
 		{
 			// The Quarantaine argument is not used. A movement line goes through InstSuppMouvement
-			// with the Mouvement line type, whatever the flag says.
-			return new InstSuppMouvement(InstSuppMouvement.TTypeLigne.Mouvement, numero);
+			// with the Reception (ligmvt) line type, whatever the flag says.
+			return new InstSuppMouvement(InstSuppMouvement.TTypeLigne.Reception, numero);
 		}
 		#endregion
 		#region Suppression ligne commande
@@ -1690,9 +1690,9 @@ namespace GestionBase
 		#region Suppression ligne transformation
 		public static InstSuppMouvement SuppLigTra(string numero, string Quarantaine)
 		{
-			// The Quarantaine argument is not used. The line type Transformation picks which kind
+			// The Quarantaine argument is not used. The line type Transfert (ligtra) picks which kind
 			// of line is removed for this number.
-			return new InstSuppMouvement(InstSuppMouvement.TTypeLigne.Transformation, numero);
+			return new InstSuppMouvement(InstSuppMouvement.TTypeLigne.Transfert, numero);
 		}
 		#endregion
 	}

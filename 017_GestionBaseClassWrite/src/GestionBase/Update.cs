@@ -60,7 +60,7 @@ namespace GestionBase
 			, string no_groupe_magasins)
 		{
 			Fields Flds = new Fields();
-			Flds.Add(
+			Flds.Add(new Field[] {
 
 				new Field("url", url) 
 				, new Field("port", Port.ToString()) 
@@ -68,7 +68,7 @@ namespace GestionBase
 				, new Field("propagate",Propagate ? 1 : 0)
 				, new Field("pem_certificate",PEMCertif) 
 				, new Field("repconf",RepConfiguration) 
-				);
+				});
 
 			if (no_groupe_magasins == "")
 			{
@@ -605,7 +605,7 @@ namespace GestionBase
 			if (LogoTicket != "" && LogoTicket != "%nil%")
 			{
 				Instruction.Instructions.Add(new InstructionInsert("magasinphoto", new Field[] {
-					new Field("type", ((int)eSequencePhoto.eTicket).ToString()),
+					new Field("type", ((int)RepCommon.LogoMagasin.Ticket).ToString()),
 					new Field("No_Magasin", no_magasin),
 					new Field("No_SequencePhoto", LogoTicket)
 				}));
@@ -613,7 +613,7 @@ namespace GestionBase
 			if (LogoEtiquette != "" && LogoEtiquette != "%nil%")
 			{
 				Instruction.Instructions.Add(new InstructionInsert("magasinphoto", new Field[] {
-					new Field("type", ((int)eSequencePhoto.eEtiquette).ToString()),
+					new Field("type", ((int)RepCommon.LogoMagasin.Etiquette).ToString()),
 					new Field("No_Magasin", no_magasin),
 					new Field("No_SequencePhoto", LogoEtiquette)
 				}));
@@ -621,7 +621,7 @@ namespace GestionBase
 			if (LogoMagasin != "" && LogoMagasin != "%nil%")
 			{
 				Instruction.Instructions.Add(new InstructionInsert("magasinphoto", new Field[] {
-					new Field("type", ((int)eSequencePhoto.eMagasin).ToString()),
+					new Field("type", ((int)RepCommon.LogoMagasin.Magasin).ToString()),
 					new Field("No_Magasin", no_magasin),
 					new Field("No_SequencePhoto", LogoMagasin)
 				}));
@@ -946,7 +946,7 @@ namespace GestionBase
 			, string no_si_site)
 		{
 			Fields f = new Fields();
-			f.Add(
+			f.Add(new Field[] {
 				new Field("no_vendeur", no_vendeur)
 				, new Field("flags", flags)
 				, new Field("caisse", caisse) 
@@ -969,7 +969,7 @@ namespace GestionBase
 				, new Field("contact_mail", contact_mail)
 				, new Field("payment_config", paymentArgs)
 				, new Field("params", paramsArgs)
-				);
+				});
 			if ((idKey != null) && (idKey != ""))
 				f.Add(new Field("auth_id", idKey));
 				
@@ -1317,7 +1317,7 @@ namespace GestionBase
 												, string No_Profil)
 		{
 			Fields Flds = new Fields();
-			Flds.Add(
+			Flds.Add(new Field[] {
 				  new Field("no_magasin", no_magasin)
 				, new Field("utilisateur", utilisateur.Trim().ToLower())
 				, new Field("type_prog", TypeProfil)
@@ -1334,7 +1334,7 @@ namespace GestionBase
 				, new Field("poste", Poste)
 				, new Field("email", Email)
                     , new Field("outside_allowed", Convert.ToInt32(OutsideAllowed))
-			);
+			});
 
 			if (no_sequencephoto != 0)
 			{

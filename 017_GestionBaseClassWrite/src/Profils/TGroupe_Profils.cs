@@ -1,6 +1,4 @@
-using Parametre.MessageLinker;
 using Parametre;
-using GestionBase.Lang;
 
 namespace GestionBase.ClassWrite.Profils
 {

@@ -50,7 +50,7 @@ namespace GestionBase.ClassWrite.Profils
         {
             AutoClean();
             Instructions List = new Instructions();
-            _Instruction = new InstInsLien("groupe_profils_composition", new Field("No_Profil", _I_No_Profil), new Field("No_Groupe_Profils", _C_No_Groupe_Profils));
+            _Instruction = new InstInsLien("groupe_profils_composition", new Field[] { new Field("No_Profil", _I_No_Profil), new Field("No_Groupe_Profils", _C_No_Groupe_Profils) });
             List.Add(_Instruction);
             return List;
         }

@@ -7,7 +7,7 @@ using Parametre;
 #pragma warning disable 1591
 namespace GestionBase.ClassWrite.StuctureTable
 {
-    public abstract class AArticle : TClassWrite
+    public abstract partial class AArticle : TClassWrite
     {
         internal string _C_No_Critmod;
         internal string _C_No_Magasin;

@@ -87,6 +87,12 @@ namespace RepDaemon
 		/// </summary>
 		public DateTime LastWrite = DateTime.MinValue;
 
+		/// <summary>
+		/// Sauvegarde de la base prise à l'isolation du service (ISOLATION ISOLATE) ; null quand
+		/// le service n'est pas isolé.
+		/// </summary>
+		public string IsolationBackup = null;
+
 		public RepDaemon(RepConfig Config, RepConfigsCollection Configs, string ConfFile, VLogger Logs)
 			: base(Logs, RepQuery.CreateAll())
 		{
@@ -107,7 +113,6 @@ namespace RepDaemon
 		/// </summary>
 		public void Prepare()
 		{
-			_LoadLicence();
 			if (Config.TmpPath != "" && !Directory.Exists(Config.TmpPath))
 				Directory.CreateDirectory(Config.TmpPath);
 
@@ -117,6 +122,8 @@ namespace RepDaemon
 			try
 			{
 				Information(LoadPack.StringFormat("Base de données {0} ouverte sur {1}", Config.SQLServerURL.Path, Config.SQLServerURL.Host));
+				// Le NUR de la base (BDDNUR) n'est lu qu'à la première connexion du pool.
+				_LoadLicence();
 			}
 			finally
 			{
@@ -143,6 +150,15 @@ namespace RepDaemon
 				Logs.AddWarning(new UEG_Exception(E, 33554491, LicenceFile));
 				Information(LoadPack.StringFormat("Aucune licence valide dans {0} : seules les commandes anonymes sont servies (MagicNumber {1}).", Config.LicencePath, Environment.GetMagicNumber()));
 			}
+		}
+
+		/// <summary>
+		/// Resynchronisation générale : une demande de synchronisation pour chaque service hors
+		/// quarantaine (InstGeneralResync), écrite par une opération.
+		/// </summary>
+		public void GeneralResync(ProgressTraitment Traitment, RepEnvironment Environment, IDbConnection SqlConnection)
+		{
+			new Operation(new RepJob(new InstGeneralResync(true))).TraitementOperation(Traitment, Environment, SqlConnection);
 		}
 
 		/// <summary>

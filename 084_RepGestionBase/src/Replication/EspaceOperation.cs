@@ -51,7 +51,7 @@ namespace RepGestionBase.Replication {
         /// <summary>
         /// Informations prévisions de reapprovisionnement à imprimer
         /// </summary>
-        //internal List<InstPlantAchat._InfoPlan> _InfoPlans; left out with InstPlantAchat, see RepGestionBase.csproj
+        internal List<InstPlantAchat._InfoPlan> _InfoPlans;
         /// <summary>
         /// Liste de collections de démarque
         /// </summary>

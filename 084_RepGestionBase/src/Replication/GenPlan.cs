@@ -59,8 +59,8 @@ namespace RepGestionBase.Replication
         {
             if (TypeInstruction == TypeInstruction.Replicateur && Operation._Environment.UserParams.Comportement.PlanAchatTempReel)
             {
-                if (!Operation._DicOperation.ContainsKey(RepCommon.TagOperation.PlanAchat)) Operation._DicOperation.Add(RepCommon.TagOperation.PlanAchat, new Instructions());
-                Operation._DicOperation[RepCommon.TagOperation.PlanAchat].Add(new InstPlantAchat(this.Fields, _NTailles, _TMvt));
+                if (!Operation._DicOperation.ContainsKey(TagOperation.PlanAchat)) Operation._DicOperation.Add(TagOperation.PlanAchat, new Instructions());
+                Operation._DicOperation[TagOperation.PlanAchat].Add(new InstPlantAchat(this.Fields, _NTailles, _TMvt));
             }
             TypeInstruction = TypeInstruction.Replicateur;
         }

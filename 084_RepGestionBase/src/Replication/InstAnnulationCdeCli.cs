@@ -82,7 +82,7 @@ namespace RepGestionBase.Replication
 
 				if (update)
 				{
-					defaultEtat = CdeClientState.EnCoursTotalementExp;
+					defaultEtat = CdeClientState.Finie;
 				}
 
 				//Permet de mettre a jour si jamais pas de ligne a mettre a jour.
@@ -92,7 +92,7 @@ namespace RepGestionBase.Replication
 				}
 				else
 				{
-					lstCommandSql.Add(string.Format("UPDATE si_entcdecli SET etat = {1} WHERE no_si_entcdecli = '{0}' AND  typecommande = {2}", noEntete, (int)CdeClientState.Annulee, (int)TypeCommande.Transfert));
+					lstCommandSql.Add(string.Format("UPDATE si_entcdecli SET etat = {1} WHERE no_si_entcdecli = '{0}' AND  typecommande = {2}", noEntete, (int)CdeClientState.Annulee, (int)TypeCdeClient.Transfert));
 				}
 
 				foreach (string expression in lstCommandSql)

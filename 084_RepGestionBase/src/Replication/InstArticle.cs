@@ -46,7 +46,7 @@ namespace RepGestionBase.Replication
 		/// Constructeur d'instruction sur la table article
 		/// </summary>
 		/// <param name="fields">Liste des sous-énnuméré des champs</param>
-		public InstArticle(Field[] fields)
+		public InstArticle(params Field[] fields)
 			: base("article", fields)
 		{
 		}

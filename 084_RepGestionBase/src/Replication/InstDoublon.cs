@@ -87,7 +87,7 @@ namespace RepGestionBase.Replication
             if (CodeBarre != "") 
             {
                 // Code de référenc
-                string Query = String.Format("SELECT cc.no_critmod, cc.no_libtaille, c.no_code FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE c.code = @code AND c.type = '{0}'", (int)ElementDeSaisie.CResa);
+                string Query = String.Format("SELECT cc.no_critmod, cc.no_libtaille, c.no_code FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE c.code = @code AND c.type = '{0}'", (int)TTypeDeCode.Doublon);
                 List<_ControlCrit> ControlCrit = new List<_ControlCrit>();
 
                 IDbCommand Cmd = _Operation._SqlConnection.CreateCommand();

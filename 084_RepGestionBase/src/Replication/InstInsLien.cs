@@ -12,7 +12,7 @@ namespace RepGestionBase.Replication
 		{
 		}
 
-		public InstInsLien(string table, Field[] fields) : 
+		public InstInsLien(string table, params Field[] fields) : 
 				base(table, fields)
 		{
 		}

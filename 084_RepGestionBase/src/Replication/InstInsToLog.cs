@@ -42,7 +42,7 @@ namespace RepGestionBase.Replication
 		public InstInsToLog()
 		{
 		}
-		public InstInsToLog(DateTime Date, string No_Magasin, int Caisse, TypeLogApplicatif TypeLogApplicatif, Field[] Fields)
+		public InstInsToLog(DateTime Date, string No_Magasin, int Caisse, TypeLogApplicatif TypeLogApplicatif, params Field[] Fields)
 			: base("detlog", Fields)
 		{
 			this.Date = Date;

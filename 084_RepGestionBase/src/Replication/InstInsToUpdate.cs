@@ -11,7 +11,7 @@ namespace RepGestionBase.Replication
     {
         public string[] LocalKeys = null;
         public InstInsToUpdate() : base() { }
-        public InstInsToUpdate(string table, Field[] fields) : base(table, fields) { }
+        public InstInsToUpdate(string table, params Field[] fields) : base(table, fields) { }
         public InstInsToUpdate(string table, Fields fields) : base(table, fields) { }
         /// <summary>
         /// Keys are lower-cased in place, which also changes the array passed in by the caller.

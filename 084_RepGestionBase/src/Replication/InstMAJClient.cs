@@ -110,9 +110,9 @@ namespace RepGestionBase.Replication
 
 				if (blnNoMembreFind)
 				{
-					// Purchases are rebuilt only in Ajouts mode; payments are handled in the three
+					// Purchases are rebuilt only in Full mode; payments are handled in the three
 					// modes below.
-					if (_Operation._Environment.UserParams.Comportement.AMajClient == TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Ajouts)
+					if (_Operation._Environment.UserParams.Comportement.AMajClient == TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Full)
 					{
 						//===================================================================
 						//Count the tickets (cf_achats)
@@ -250,7 +250,7 @@ namespace RepGestionBase.Replication
 								{
 									string no_detvte = r.GetString(0);
 									Fields f = new Fields();
-									f.Add(
+									f.Add(new Field[] {
 									new Field("No_Membre", no_membre),
 									new Field("No_Magasin", r.GetString(1)),
 									new Field("No_Detvte ", no_detvte),
@@ -260,7 +260,7 @@ namespace RepGestionBase.Replication
 									new Field("QT_Vte", r.GetString(5)),
 									new Field("PV", r.GetDecimal(6)),
 									new Field("PVT", r.GetDecimal(7)),
-									new Field("Quarantaine", 0));
+									new Field("Quarantaine", 0) });
 									// The "%nil%" value stands for a null column in the written
 									// field.
 									if (r.IsDBNull(8)) f.Add(new Field("No_Sous_famille", "%nil%"));
@@ -345,9 +345,9 @@ namespace RepGestionBase.Replication
 					//Count the payments (cf_compte) 
 					switch (_Operation._Environment.UserParams.Comportement.AMajClient)
 					{
-						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Ajouts:
-						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.ModifsAvecVerification:
-						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.ModifsSansVerification:
+						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Full:
+						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Compte:
+						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.CompteFull:
 							{
 								Dictionary<string, string> requestQuarantaine = new Dictionary<string, string>();
 								cmdStr = string.Format("SELECT c.no_modreg, c.no_compte FROM compte AS c WHERE c.no_modreg IN (SELECT m.no_modreg FROM modreg AS m WHERE m.no_ligvte = '{0}')", SqlText(no_ligvte));
@@ -369,10 +369,10 @@ namespace RepGestionBase.Replication
 									r = null;
 								}
 
-								// In ModifsAvecVerification only payment types whose masked flag
+								// In Compte mode only payment types whose masked flag
 								// equals one of the four listed values are synced.
 								string andSqlFlagTypeReg = "";
-								if (_Operation._Environment.UserParams.Comportement.AMajClient == TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.ModifsAvecVerification)
+								if (_Operation._Environment.UserParams.Comportement.AMajClient == TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Compte)
 								{
 									andSqlFlagTypeReg = string.Format(" AND ((r.flag & {0}) = {1} OR (r.flag & {0}) = {2} OR (r.flag & {0}) = {3} OR (r.flag & {0}) = {4})", 0x7F80000, 0x380000, 0x500000, 0x480000, 0x400000);
 								}
@@ -392,7 +392,7 @@ namespace RepGestionBase.Replication
 										string no_modreg = r.GetString(0);
 
 										Fields f = new Fields();
-										f.Add(
+										f.Add(new Field[] {
 										new Field("No_Membre", no_membre),
 										new Field("No_Magasin", r.GetString(1)),
 										new Field("No_Reglement", r.GetString(6)),
@@ -402,7 +402,7 @@ namespace RepGestionBase.Replication
 										new Field("N_Debit", r.GetString(4)),
 										new Field("Type_Reg", r.GetString(7)),
 										new Field("Rg", r.GetDecimal(5)),
-										new Field("Quarantaine", 0));
+										new Field("Quarantaine", 0) });
 										if (r.IsDBNull(8)) f.Add(new Field("Date_dif", "%nil%"));
 										else f.Add(new Field("Date_dif", r.GetDateTime(8)));
 
@@ -455,7 +455,7 @@ namespace RepGestionBase.Replication
 				{
 					// Without a member, every purchase and payment of the line is quarantined,
 					// under the same mode rules as above.
-					if (_Operation._Environment.UserParams.Comportement.AMajClient == TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Ajouts)
+					if (_Operation._Environment.UserParams.Comportement.AMajClient == TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Full)
 					{
 						cmdStr = string.Format("UPDATE achats SET quarantaine = '{0}' WHERE no_detvte IN (SELECT d.no_detvte FROM detvte AS d WHERE d.no_ligvte = '{1}')", 1, SqlText(no_ligvte));
 						cmd1.CommandText = cmdStr;
@@ -463,9 +463,9 @@ namespace RepGestionBase.Replication
 					}
 					switch (_Operation._Environment.UserParams.Comportement.AMajClient)
 					{
-						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Ajouts:
-						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.ModifsAvecVerification:
-						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.ModifsSansVerification:
+						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Full:
+						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Compte:
+						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.CompteFull:
 							cmdStr = string.Format("UPDATE compte SET quarantaine = '{0}' WHERE no_modreg IN (SELECT m.no_modreg FROM modreg AS m WHERE m.no_ligvte = '{1}')", 1, SqlText(no_ligvte));
 							cmd1.CommandText = cmdStr;
 							cmd1.ExecuteNonQuery();

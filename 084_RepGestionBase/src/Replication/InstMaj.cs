@@ -38,7 +38,7 @@ namespace RepGestionBase.Replication
         /// <param name="No_Interne">No_Interne</param>
         /// <param name="Fixe">État du champ à modifier</param>
         /// <param name="Field">Champ de la MAJ</param>
-        public InstMaj(string table, string No_Interne, bool Fixe, Field[] Field)
+        public InstMaj(string table, string No_Interne, bool Fixe, params Field[] Field)
             : base(table, Field)
 
 

@@ -20,7 +20,7 @@ namespace RepGestionBase.Replication
         {
         }
 
-        public InstMajArticle(string No_Interne, bool Fixe, Field[] Field)
+        public InstMajArticle(string No_Interne, bool Fixe, params Field[] Field)
             : base("article", new Field("no_article", No_Interne))
         {
             Fields.Add(Field);

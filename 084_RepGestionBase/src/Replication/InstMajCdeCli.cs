@@ -150,7 +150,7 @@ namespace RepGestionBase.Replication
           {
             CoFirst.CommandText=cm;
             // Each update must touch at least one row; zero rows aborts with an update error.
-            if(CoFirst.ExecuteNonQuery()<1) throw new UEG_Exception(ErreurREP.ERR_SQL_MAJ_TAB, cm);
+            if(CoFirst.ExecuteNonQuery()<1) throw new UEG_Exception(RepGestionSQL.CodeErreurSQL.NoUpdate, cm);
           }
 
           string Req=string.Format("SELECT COALESCE(SUM(d.qte_cde-d.qte_exp-d.qte_annul), 0) FROM si_detcdecli AS d LEFT JOIN si_ligcdecli AS l ON(d.no_si_ligcdecli = l.no_si_ligcdecli) WHERE l.no_si_entcdecli = '{0}' AND d.qte_cde-d.qte_exp-d.qte_annul > 0 ", _SqlText(No_Entcdecli));
@@ -164,17 +164,17 @@ namespace RepGestionBase.Replication
             // covered and the order becomes fully reserved; otherwise it is partially reserved.
             if(Convert.ToInt64(CoFirst.ExecuteScalar())<=0)
             {
-              comm=string.Format(comm, _SqlText(No_Entcdecli), (int)Gs_Etatentcde.RESERVE);
+              comm=string.Format(comm, _SqlText(No_Entcdecli), (int)CdeClientState.Finie);
               msg=string.Format("Validation complète de la réservation {0}", ProcedureFormatage.PCode(_Operation._Environment.UserParams, No_Entcdecli));
             }
             else
             {
-              comm=string.Format(comm, _SqlText(No_Entcdecli), (int)Gs_Etatentcde.RESERVEPARTIEL);
+              comm=string.Format(comm, _SqlText(No_Entcdecli), (int)CdeClientState.PartiellementEnvoyee);
               msg=string.Format("Validation partiel de la réservation {0}", ProcedureFormatage.PCode(_Operation._Environment.UserParams, No_Entcdecli));
             }
 
             CoFirst.CommandText=comm;
-            if(CoFirst.ExecuteNonQuery()<1) throw new UEG_Exception(ErreurREP.ERR_SQL_MAJ_TAB, comm);
+            if(CoFirst.ExecuteNonQuery()<1) throw new UEG_Exception(RepGestionSQL.CodeErreurSQL.NoUpdate, comm);
 
             _LogInformation(msg);
 

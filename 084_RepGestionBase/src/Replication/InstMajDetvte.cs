@@ -136,28 +136,28 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                     // breaks every read below.
                     if (Reader.IsDBNull(14))
                     {
-                        SqlQueryDetvte = string.Format("UPDATE detvte SET maj = '{0}' WHERE no_detvte = @no_detvte", (int)TypeReplication.Valider);
+                        SqlQueryDetvte = string.Format("UPDATE detvte SET maj = '{0}' WHERE no_detvte = @no_detvte", (int)OpMaj.Totale);
                     }
                     else if (Reader.IsDBNull(1) && (Reader.IsDBNull(18) || Reader.IsDBNull(22)))
                     {
                         if (No_Sous_Famille != "")
                         {
-                            string msg = ("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
-                                              "{0}] est inexistant. Le détail de la vente a été transformé en vente sous-famille").StringFormat(
-                                              Reader.GetString(14).FormatageCodeBarre(), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
-                                              _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)));
+                            string msg = LoadPack.StringFormat("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
+                                              "{0}] est inexistant. Le détail de la vente a été transformé en vente sous-famille",
+                                              FormatString.FormatageCodeBarre(Reader.GetString(14)), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
+                                              ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)));
 
                             SqlQueryDetvte = string.Format("UPDATE detvte SET maj = '{0}', no_sous_famille = @no_sous_famille, no_critmod = null, no_article = null, " +
-                            "code = null, pamp = 0 WHERE no_detvte = @no_detvte", (int)TypeReplication.Valider);
+                            "code = null, pamp = 0 WHERE no_detvte = @no_detvte", (int)OpMaj.Totale);
 
                             _LogInformation(msg);
                         }
                         else
                         {
-                            string msg = ("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
-                                          "{0}] est inexistant.").StringFormat(
-                                          Reader.GetString(14).FormatageCodeBarre(), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
-                                          _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)));
+                            string msg = LoadPack.StringFormat("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
+                                          "{0}] est inexistant.",
+                                          FormatString.FormatageCodeBarre(Reader.GetString(14)), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
+                                          ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)));
                             _LogWarning(msg);
                         }
                     }
@@ -165,10 +165,10 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                     {
                         if (_GetAutoCorrection())
                         {
-                            string msg = ("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
-                                          "{0}] est inexistant dans ce magasin. Demande de transfert ou d'ajustment automatique demandé !").StringFormat(
-                                          Reader.GetString(14).FormatageCodeBarre(), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
-                                          _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)));
+                            string msg = LoadPack.StringFormat("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
+                                          "{0}] est inexistant dans ce magasin. Demande de transfert ou d'ajustment automatique demandé !",
+                                          FormatString.FormatageCodeBarre(Reader.GetString(14)), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
+                                          ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)));
 
                             // The store number groups the detail lines to replay once the
                             // correction has run.
@@ -202,10 +202,10 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                         }
                         else
                         {
-                            String msg = ("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
-                                          "{0}] est inexistant dans ce magasin.").StringFormat(
-                                          Reader.GetString(14).FormatageCodeBarre(), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
-                                          _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)));
+                            String msg = LoadPack.StringFormat("{1:d} [(MAG {2})] caisse {3} débit {4} : Le code [" +
+                                          "{0}] est inexistant dans ce magasin.",
+                                          FormatString.FormatageCodeBarre(Reader.GetString(14)), Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
+                                          ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)));
                             _LogWarning(msg);
                         }
                     }
@@ -213,27 +213,27 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                     {
                         if (No_Sous_Famille != "")
                         {
-                            string msg = ("{0:d} [(MAG {1})] caisse {2} débit {3} : Erreur sur le numéro de critmod (0x1000034).").StringFormat(
+                            string msg = LoadPack.StringFormat("{0:d} [(MAG {1})] caisse {2} débit {3} : Erreur sur le numéro de critmod (0x1000034).",
                                               Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
-                                              _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)));
+                                              ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)));
 
                             SqlQueryDetvte = string.Format("UPDATE detvte SET maj = '{0}', no_sous_famille = @no_sous_famille, no_critmod = null, no_article = null, " +
-                            "code = null, pamp = 0 WHERE no_detvte = @no_detvte", (int)TypeReplication.Valider);
+                            "code = null, pamp = 0 WHERE no_detvte = @no_detvte", (int)OpMaj.Totale);
 
                             _LogInformation(msg);
                         }
                         else
                         {
-                            _LogErreur(("{0:d} [(MAG {1})] caisse {2} débit {3} : Erreur sur le numéro de critmod (0x1000034). Contacter votre revendeur").StringFormat(
+                            _LogErreur(LoadPack.StringFormat("{0:d} [(MAG {1})] caisse {2} débit {3} : Erreur sur le numéro de critmod (0x1000034). Contacter votre revendeur",
                                               Reader.GetDateTime(15), Reader.GetInt32(17), Reader.GetInt32(16),
-                                              _Operation._Environment.UserParams.PCode(Reader.GetInt64(19))));
+                                              ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19))));
                         }
                     }
                     else
                     {
-                        // A line already marked Valider is skipped so a replayed instruction does
+                        // A line already marked Totale (done) is skipped so a replayed instruction does
                         // not count the sale twice.
-                        if (Reader.GetInt32(0) != (int)TypeReplication.Valider)
+                        if (Reader.GetInt32(0) != (int)OpMaj.Totale)
                         {
                             // Only the low four bits of the model flag carry the model type.
                             TypeModeles TypeModele = (TypeModeles)(Reader.GetInt32(25) & 0xF);
@@ -284,7 +284,7 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                             /// Requete permettant de mettre a jour les détails de ventes
                             /// </summary>
                             SqlQueryDetvte = string.Format(@"UPDATE detvte SET pamp = '{0}', maj = '{1}' WHERE no_detvte = @no_detvte",
-                                Reader.GetDecimal(20).FormatSQLDecimal(), (int)TypeReplication.Valider);
+                                StringSQL.FormatSQLDecimal(Reader.GetDecimal(20)), (int)OpMaj.Totale);
 
                             /// <summary>
                             /// Si quantité de la vente est positive(c-a-d un achat)
@@ -301,24 +301,24 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                                         /// <summary>
                                         /// Stock du modèle est négatif
                                         /// </summary>
-                                        _LogWarning("{4:d} [(MAG {5})] caisse {6} débit {7} : Le stock du modèle ({0} de la taille {1} [{3}]) est négatif <b>({2})</b>".StringFormat(
+                                        _LogWarning(LoadPack.StringFormat("{4:d} [(MAG {5})] caisse {6} débit {7} : Le stock du modèle ({0} de la taille {1} [{3}]) est négatif <b>({2})</b>",
                                             new object[]
 									{
                                             FormatString.SansChaineVide(new string[]
                                             {
-                                                @"<b>" + Reader.GetString(8).Trim().Style() + "</b>",
-                                                Reader.GetString(9).Style(),
-                                                Reader.GetString(10).Style(),
-                                                Reader.GetString(11).Style(),
-                                                Reader.GetString(12).Style()
+                                                @"<b>" + FormatString.Style(Reader.GetString(8).Trim()) + "</b>",
+                                                FormatString.Style(Reader.GetString(9)),
+                                                FormatString.Style(Reader.GetString(10)),
+                                                FormatString.Style(Reader.GetString(11)),
+                                                FormatString.Style(Reader.GetString(12))
                                             }), 
                                                 Reader.GetString(13).ToUpper(),
                                                 Stock - VenteTaille,
-												Reader.GetString(14).FormatageCodeBarre(),
+												FormatString.FormatageCodeBarre(Reader.GetString(14)),
 												Reader.GetDateTime(15),
                                                 Reader.GetInt32(17),
                                                 Reader.GetInt32(16),
-                                                _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)) 
+                                                ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)) 
                                             }));
                                     }
                                     else
@@ -326,24 +326,24 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                                         /// <summary>
                                         /// Stock du modèle est insufisant pour la vente
                                         /// </summary>
-                                        String TxtLog = ("{4:d} [(MAG {5})] caisse {6} débit {7} : Le stock <b>({2})</b> du modèle ({0} de la taille {1} [{3}]) est insuffisant pour une vente de {8} pièces").StringFormat(
+                                        String TxtLog = LoadPack.StringFormat("{4:d} [(MAG {5})] caisse {6} débit {7} : Le stock <b>({2})</b> du modèle ({0} de la taille {1} [{3}]) est insuffisant pour une vente de {8} pièces",
                                             new object[]
 									{
                                             FormatString.SansChaineVide(new string[]
                                             {
-                                                @"<b>" + Reader.GetString(8).Trim().Style() + "</b>",
-                                                Reader.GetString(9).Style(),
-                                                Reader.GetString(10).Style(),
-                                                Reader.GetString(11).Style(),
-                                                Reader.GetString(12).Style()
+                                                @"<b>" + FormatString.Style(Reader.GetString(8).Trim()) + "</b>",
+                                                FormatString.Style(Reader.GetString(9)),
+                                                FormatString.Style(Reader.GetString(10)),
+                                                FormatString.Style(Reader.GetString(11)),
+                                                FormatString.Style(Reader.GetString(12))
                                             }),
                                                 Reader.GetString(13).ToUpper(),
                                                 Stock,
-                                                Reader.GetString(14).FormatageCodeBarre(),
+                                                FormatString.FormatageCodeBarre(Reader.GetString(14)),
                                                 Reader.GetDateTime(15),
                                                 Reader.GetInt32(17),
                                                 Reader.GetInt32(16),
-                                                _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)),
+                                                ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)),
                                                 VenteTaille
                                             });
 
@@ -390,24 +390,24 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                                             /// <summary>
                                             /// Les ventes du modèle sont négatives
                                             /// </summary>
-                                            _LogWarning("{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes du modèle ({0} de la taille {1} [{3}]) sont négatives <b>({2})</b>".StringFormat(
+                                            _LogWarning(LoadPack.StringFormat("{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes du modèle ({0} de la taille {1} [{3}]) sont négatives <b>({2})</b>",
                                             new object[]
 										{
                                                 FormatString.SansChaineVide(new string[]
                                                 {
-                                                    @"<b>" + Reader.GetString(8).Trim().Style() + "</b>",
-                                                    Reader.GetString(9).Style(),
-                                                    Reader.GetString(10).Style(),
-                                                    Reader.GetString(11).Style(),
-                                                    Reader.GetString(12).Style()
+                                                    @"<b>" + FormatString.Style(Reader.GetString(8).Trim()) + "</b>",
+                                                    FormatString.Style(Reader.GetString(9)),
+                                                    FormatString.Style(Reader.GetString(10)),
+                                                    FormatString.Style(Reader.GetString(11)),
+                                                    FormatString.Style(Reader.GetString(12))
                                                 }),
                                                 Reader.GetString(13).ToUpper(),
                                                 VenteTailleArticle - VenteTaille,
-                                                Reader.GetString(14).FormatageCodeBarre(),
+                                                FormatString.FormatageCodeBarre(Reader.GetString(14)),
                                                 Reader.GetDateTime(15),
                                                 Reader.GetInt32(17),
                                                 Reader.GetInt32(16),
-                                                _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)) 
+                                                ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)) 
                                             }));
                                         }
                                         else
@@ -419,24 +419,24 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                                                 /// <summary>
                                                 /// Les ventes du modèle sont inssufisant pour réaliser le retour
                                                 /// </summary>
-                                                String strRetour = (@"{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes <b>({2})</b> du modèle ({0} de la taille {1} [{3}]) sont insuffisant pour un retour de {8} pièces)").StringFormat(
+                                                String strRetour = LoadPack.StringFormat(@"{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes <b>({2})</b> du modèle ({0} de la taille {1} [{3}]) sont insuffisant pour un retour de {8} pièces)",
                                                                 new object[]
                                     {
                                                 FormatString.SansChaineVide(new string[]
                                                 {
-                                                    @"<b>" + Reader.GetString(8).Trim().Style() + "</b>",
-                                                    Reader.GetString(9).Style(),
-                                                    Reader.GetString(10).Style(),
-                                                    Reader.GetString(11).Style(),
-                                                    Reader.GetString(12).Style()
+                                                    @"<b>" + FormatString.Style(Reader.GetString(8).Trim()) + "</b>",
+                                                    FormatString.Style(Reader.GetString(9)),
+                                                    FormatString.Style(Reader.GetString(10)),
+                                                    FormatString.Style(Reader.GetString(11)),
+                                                    FormatString.Style(Reader.GetString(12))
                                                 }),
                                                 Reader.GetString(13).ToUpper(),
                                                 VenteTailleArticle,
-                                                Reader.GetString(14).FormatageCodeBarre(),
+                                                FormatString.FormatageCodeBarre(Reader.GetString(14)),
                                                 Reader.GetDateTime(15),
                                                 Reader.GetInt32(17),
                                                 Reader.GetInt32(16),
-                                                _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)),
+                                                ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)),
                                                 Math.Abs(VenteTaille)
                                                                     });
 
@@ -483,23 +483,23 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                                             /// <summary>
                                             /// Les ventes du modèle sont dans le négatif
                                             /// </summary>
-                                            _LogWarning(("{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes soldées du modèle" +
-                                                " ({0} de la taille {1} [{3}]) sont négatives <b>({2})</b>").StringFormat(
+                                            _LogWarning(LoadPack.StringFormat("{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes soldées du modèle" +
+                                                " ({0} de la taille {1} [{3}]) sont négatives <b>({2})</b>",
                                                 FormatString.SansChaineVide(new string[]
                                                 {
-                                                    @"<b>" + Reader.GetString(8).Trim().Style() + "</b>",
-                                                    Reader.GetString(9).Style(),
-                                                    Reader.GetString(10).Style(),
-                                                    Reader.GetString(11).Style(),
-                                                    Reader.GetString(12).Style()
+                                                    @"<b>" + FormatString.Style(Reader.GetString(8).Trim()) + "</b>",
+                                                    FormatString.Style(Reader.GetString(9)),
+                                                    FormatString.Style(Reader.GetString(10)),
+                                                    FormatString.Style(Reader.GetString(11)),
+                                                    FormatString.Style(Reader.GetString(12))
                                                 }),
                                                 Reader.GetString(13).ToUpper(),
                                                 VenteTailleArticleSoldee - VenteTaille,
-                                                Reader.GetString(14).FormatageCodeBarre(),
+                                                FormatString.FormatageCodeBarre(Reader.GetString(14)),
                                                 Reader.GetDateTime(15),
                                                 Reader.GetInt32(17),
                                                 Reader.GetInt32(16),
-                                                _Operation._Environment.UserParams.PCode(Reader.GetInt64(19))
+                                                ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19))
                                             ));
                                         }
                                         else
@@ -507,23 +507,23 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                                             /// <summary>
                                             /// Les ventes du modèle sont inssufisant pour réaliser le retour
                                             /// </summary>
-                                            String strRetour = ("{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes soldées <b>({2})</b> du" +
-                                                " modèle ({0} de la taille {1} [{3}]) sont insuffisant pour un retour soldé de {8} pièces").StringFormat(
+                                            String strRetour = LoadPack.StringFormat("{4:d} [(MAG {5})] caisse {6} débit {7} : Les ventes soldées <b>({2})</b> du" +
+                                                " modèle ({0} de la taille {1} [{3}]) sont insuffisant pour un retour soldé de {8} pièces",
                                                 FormatString.SansChaineVide(new string[]
                                                 {
-                                                    @"<b>" + Reader.GetString(8).Trim().Style() + "</b>",
-                                                    Reader.GetString(9).Style(),
-                                                    Reader.GetString(10).Style(),
-                                                    Reader.GetString(11).Style(),
-                                                    Reader.GetString(12).Style()
+                                                    @"<b>" + FormatString.Style(Reader.GetString(8).Trim()) + "</b>",
+                                                    FormatString.Style(Reader.GetString(9)),
+                                                    FormatString.Style(Reader.GetString(10)),
+                                                    FormatString.Style(Reader.GetString(11)),
+                                                    FormatString.Style(Reader.GetString(12))
                                                 }),
                                                 Reader.GetString(13).ToUpper(),
                                                 VenteTailleArticleSoldee,
-                                                Reader.GetString(14).FormatageCodeBarre(),
+                                                FormatString.FormatageCodeBarre(Reader.GetString(14)),
                                                 Reader.GetDateTime(15),
                                                 Reader.GetInt32(17),
                                                 Reader.GetInt32(16),
-                                                _Operation._Environment.UserParams.PCode(Reader.GetInt64(19)),
+                                                ProcedureFormatage.PCode(_Operation._Environment.UserParams, Reader.GetInt64(19)),
                                                 Math.Abs(VenteTaille));
 
                                             // Same as above, but the correction also raises the
@@ -583,7 +583,7 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                 Reader = null;
             }
 
-            // The article update runs before the detail is marked Valider; if it changes no row,
+            // The article update runs before the detail is marked Totale (done); if it changes no row,
             // an exception is thrown and the detail stays pending.
             if (SqlQueryArticle.Length > 0)
             {

@@ -303,7 +303,7 @@ namespace RepGestionBase.Replication
 				"WHERE (c.code = @code AND {0})";
 			string Requete = String.Format(RequeteBase, ConditionCode.RetourWhereArticle("c"), ConditionCode.RetourWhereArticle("c1"));
 			
-			UserFilterComponent UserInvFilter = new UserFilterComponent(new SqlDirectConnection(this._Operation._Environment.Daemon.SqlPool, 
+			UserFilterComponent UserInvFilter = new UserFilterComponent(new RepGestionSQL.SqlDirectConnection(this._Operation._Environment.Daemon.SqlPool, 
 				this._Operation._SqlConnection), this._Operation._Environment.UserParams, "");
 			// The store criterion is excluded from the filter, so items of other stores can still
 			// be found and copied.
@@ -500,7 +500,7 @@ namespace RepGestionBase.Replication
 				{
 					// Only lines marked new or updated are applied, unless ForceReMaj replays them
 					// all.
-					if(Args.EtatMaj == OpMaj.Nouveau || Args.EtatMaj == OpMaj.MiseAJour || ForceReMaj)
+					if(Args.EtatMaj == OpMaj.Aucune || Args.EtatMaj == OpMaj.MiseAJour || ForceReMaj)
 					{
 						if (!Args.Quarantaine)
 						{

@@ -136,7 +136,7 @@ namespace RepGestionBase.Replication
                 }
                 catch (Exception e)
                 {
-                    throw new UEG_Exception(e, (int)Errors.UnhandleSqlException, LoadPack.Translate("Lecture des plans"));
+                    throw new UEG_Exception(e, ErreurREP.ERR_SQL, LoadPack.Translate("Lecture des plans"));
                 }
                 finally
                 {
@@ -184,7 +184,7 @@ namespace RepGestionBase.Replication
                 }
                 catch (Exception e)
                 {
-                    throw new UEG_Exception(e, (int)Errors.UnhandleSqlException, LoadPack.Translate("Lecture des plans"));
+                    throw new UEG_Exception(e, ErreurREP.ERR_SQL, LoadPack.Translate("Lecture des plans"));
                 }
                 finally
                 {
@@ -226,7 +226,7 @@ namespace RepGestionBase.Replication
                     }
                     catch (Exception e)
                     {
-                        throw new UEG_Exception(e, (int)Errors.UnhandleSqlException, LoadPack.Translate("Lecture des plans"));
+                        throw new UEG_Exception(e, ErreurREP.ERR_SQL, LoadPack.Translate("Lecture des plans"));
                     }
                     finally
                     {
@@ -293,7 +293,7 @@ namespace RepGestionBase.Replication
 
                                 foreach (ElementDeSaisie Element in Enum.GetValues(typeof(ElementDeSaisie)))
                                 {
-                                    if (Element != ElementDeSaisie.magasin && (InfoPlan.NiveauDetail & Element) != 0 && (int)Element != (int)ElementDeSaisie.taille)
+                                    if (Element != ElementDeSaisie.Magasin && (InfoPlan.NiveauDetail & Element) != 0 && (int)Element != (int)ElementDeSaisie.Taille)
                                     {
                                         String Champ = TagNInterne.Return(InfoPlan.NiveauDetail & Element);
                                         Condition += String.Format(" AND {0} = @{0}", Champ);
@@ -304,7 +304,7 @@ namespace RepGestionBase.Replication
                                 // total. For example, sizes with Qte 2/PA 10 and Qte 3/PA 15 give
                                 // one row with Qte 5, PA 25. That row has an empty No_LibTaille,
                                 // so no size key is added.
-                                if ((InfoPlan.NiveauDetail & ElementDeSaisie.taille) == 0)
+                                if ((InfoPlan.NiveauDetail & ElementDeSaisie.Taille) == 0)
                                 {
                                     int Qte = 0; decimal PA = 0;
                                     foreach (NiveauTaille Taille in _NTailles)
@@ -377,7 +377,7 @@ namespace RepGestionBase.Replication
                 _AddParam(Cmd, "@no_entplan", InfoPlan.No_EntPlan);
                 foreach (ElementDeSaisie Element in Enum.GetValues(typeof(ElementDeSaisie)))
                 {
-                    if (Element != ElementDeSaisie.magasin && (InfoPlan.NiveauDetail & Element) != 0 && (int)Element != (int)ElementDeSaisie.taille)
+                    if (Element != ElementDeSaisie.Magasin && (InfoPlan.NiveauDetail & Element) != 0 && (int)Element != (int)ElementDeSaisie.Taille)
                     {
                         String Champ = TagNInterne.Return(InfoPlan.NiveauDetail & Element);
                         _AddParam(Cmd, "@" + Champ, this.Fields.ValeurChamp(Champ));
@@ -403,7 +403,7 @@ namespace RepGestionBase.Replication
 
                 // More than one row matching the key means the plan key is ambiguous, so the
                 // operation is aborted rather than counting the amount twice.
-                if (Ret > 1) throw new UEG_Exception((int)Errors.UnhandleSqlException, LoadPack.Translate("Ecriture de plan multiple"));
+                if (Ret > 1) throw new UEG_Exception(ErreurREP.ERR_SQL, LoadPack.Translate("Ecriture de plan multiple"));
                 if (Ret == 0)   // Doit insert
                 {
                     Fields Values = new Fields();
@@ -411,7 +411,7 @@ namespace RepGestionBase.Replication
 
                     foreach (ElementDeSaisie Element in Enum.GetValues(typeof(ElementDeSaisie)))
                     {
-                        if (Element != ElementDeSaisie.magasin && (InfoPlan.NiveauDetail & Element) != 0 && (int)Element != (int)ElementDeSaisie.taille)
+                        if (Element != ElementDeSaisie.Magasin && (InfoPlan.NiveauDetail & Element) != 0 && (int)Element != (int)ElementDeSaisie.Taille)
                         {
                             String Champ = TagNInterne.Return(InfoPlan.NiveauDetail & Element);
                             Values.Add(new Field(Champ, this.Fields.ValeurChamp(Champ)));
@@ -480,7 +480,7 @@ namespace RepGestionBase.Replication
         /// </summary>
         internal class _InfoPlan
         {
-            public ElementDeSaisie NiveauDetail = ElementDeSaisie.magasin;
+            public ElementDeSaisie NiveauDetail = ElementDeSaisie.Magasin;
             public string No_EntPlan = "";
             public string SQLFiltrer = "";
             public string No_Collection = "";
@@ -492,7 +492,7 @@ namespace RepGestionBase.Replication
         /// </summary>
         public static bool GetTypeMvt(TypeMvt Type)
         {
-            if ((int)Type >= (int)TypeMvt.Retour ||
+            if ((int)Type >= (int)TypeMvt.RF ||
                 Type == TypeMvt.BonReception ||
                 Type == TypeMvt.OrdreAchatFinalisation ||
                 Type == TypeMvt.EntreeAchat ||
@@ -506,8 +506,8 @@ namespace RepGestionBase.Replication
         public static string SqlTypeMvt(string Alias)
         {
             // SQL form of GetTypeMvt on the flag_type column of the given alias. For example,
-            // alias "m" gives "m.flag_type < <Retour> AND m.flag_type <> ...".
-            return String.Format("{0}.flag_type < {1} AND {0}.flag_type <> {2} AND {0}.flag_type <> {3} AND {0}.flag_type <> {4} AND {0}.flag_type <> {5}", Alias, (int)TypeMvt.Retour, (int)TypeMvt.BonReception, (int)TypeMvt.OrdreAchatFinalisation, (int)TypeMvt.EntreeAchat, (int)TypeMvt.OrdreAchat);
+            // alias "m" gives "m.flag_type < <RF> AND m.flag_type <> ...".
+            return String.Format("{0}.flag_type < {1} AND {0}.flag_type <> {2} AND {0}.flag_type <> {3} AND {0}.flag_type <> {4} AND {0}.flag_type <> {5}", Alias, (int)TypeMvt.RF, (int)TypeMvt.BonReception, (int)TypeMvt.OrdreAchatFinalisation, (int)TypeMvt.EntreeAchat, (int)TypeMvt.OrdreAchat);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace RepGestionBase.Replication
 		/// <summary>
 		/// Constructeur surchargé...
 		/// </summary>
-		public InstQuanrantaineWithCondition(string table, string condition, TypeQuarantaine Quarantaine, Field[] no_internes)
+		public InstQuanrantaineWithCondition(string table, string condition, TypeQuarantaine Quarantaine, params Field[] no_internes)
 			: base(table, condition, no_internes)
 		{
 			_Quarantaine = Quarantaine;

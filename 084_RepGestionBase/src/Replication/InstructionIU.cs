@@ -555,13 +555,11 @@ namespace RepGestionBase.Replication
 			
 			foreach (Instruction inst in this.Instructions)
 			{
-				// InstMajCde is left out (see RepGestionBase.csproj) and comes back with InstPlantAchat:
-				//if (inst is InstMajCde)
-				//{
-				//	((InstructionIU)inst).Fields.Add(new Field("no_detmvt", NoInterne));
-				//}
-				//else
-				if (inst is InstructionIU)
+				if (inst is InstMajCde)
+				{
+					((InstructionIU)inst).Fields.Add(new Field("no_detmvt", NoInterne));
+				}
+				else if (inst is InstructionIU)
 				{
 					InfoTable infoTable = _Operation._Environment.Daemon.SqlPool.BaseSchema.ReturnObject(inst.Table);
 					if (infoTable != null && infoTable.Champs.ReturnObject(_ChampInterne) != null)

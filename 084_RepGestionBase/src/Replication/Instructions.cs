@@ -31,18 +31,18 @@ namespace RepGestionBase.Replication
     [XmlInclude(typeof(InstructionUpdateWithCondition))]
     [XmlInclude(typeof(InstInsToUpdate))]
     [XmlInclude(typeof(InstQuanrantaineWithCondition))]
-    //[XmlInclude(typeof(InstMajDetvte))] left out, see RepGestionBase.csproj
-    //[XmlInclude(typeof(InstInsToLog))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstMajDetvte))]
+    [XmlInclude(typeof(InstInsToLog))]
     [XmlInclude(typeof(InstInsertArticleTra))]
     [XmlInclude(typeof(InstGeneralResync))]
-    //[XmlInclude(typeof(InstMajClient))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstMajClient))]
     [XmlInclude(typeof(InstMajBon))]
     [XmlInclude(typeof(InstMajCarte))]
     [XmlInclude(typeof(InstMajPAMP))]
     [XmlInclude(typeof(InstMajPrix))]
-    //[XmlInclude(typeof(InstMajCde))] left out, see RepGestionBase.csproj
-    //[XmlInclude(typeof(InstMajInvCode))] left out, see RepGestionBase.csproj
-    //[XmlInclude(typeof(InstSuppMouvement))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstMajCde))]
+    [XmlInclude(typeof(InstMajInvCode))]
+    [XmlInclude(typeof(InstSuppMouvement))]
     [XmlInclude(typeof(InstArticle))]
     [XmlInclude(typeof(InstCommande))]
     [XmlInclude(typeof(InstGencod))]
@@ -51,9 +51,9 @@ namespace RepGestionBase.Replication
     [XmlInclude(typeof(UField))]
     [XmlInclude(typeof(InstMajArticle))]
     [XmlInclude(typeof(IUDetPlan))]
-    //[XmlInclude(typeof(InstPlantAchat))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstPlantAchat))]
     [XmlInclude(typeof(GenerationInst))]
-    //[XmlInclude(typeof(GenPlan))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(GenPlan))]
     [XmlInclude(typeof(InstPostMail))]
     [XmlInclude(typeof(InstPrix))]
     [XmlInclude(typeof(InstMappage))]
@@ -61,12 +61,12 @@ namespace RepGestionBase.Replication
     [XmlInclude(typeof(InstMajPAMP_M))]
     [XmlInclude(typeof(InsCodeLienClient))]
     [XmlInclude(typeof(InstQuarantaineMasse))]
-    //[XmlInclude(typeof(InstDoublon))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstDoublon))]
     [XmlInclude(typeof(InstructionUpdateMasse))]
     [XmlInclude(typeof(InstMaj))]
     [XmlInclude(typeof(InstArticleSansPrix))]
-    //[XmlInclude(typeof(InstMajCdeCli))] left out, see RepGestionBase.csproj
-    //[XmlInclude(typeof(InstAnnulationCdeCli))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstMajCdeCli))]
+    [XmlInclude(typeof(InstAnnulationCdeCli))]
     [XmlInclude(typeof(InstructionTache))]
     [XmlInclude(typeof(DupliqueArticle))]
     [XmlInclude(typeof(InstUpdateMagasin))]
@@ -85,7 +85,7 @@ namespace RepGestionBase.Replication
         /// </summary>
         public static void AppeleMoiApresRestauration()
         {
-            //RepGestionBase.Replication.InstInsToLog.ClearBuffer(); left out, see RepGestionBase.csproj
+            RepGestionBase.Replication.InstInsToLog.ClearBuffer();
             RepGestionBase.Replication.InstructionIU.ClearBuffer();
             RepGestionBase.Replication.InstructionInsert.ClearBuffer();
             AutoCodeBarres.ClearBuffer();
@@ -357,8 +357,8 @@ namespace RepGestionBase.Replication
     /// 
 
     [Serializable]
-    //[XmlInclude(typeof(InstMajClient))] left out, see RepGestionBase.csproj
-    //[XmlInclude(typeof(InstSuppMouvement))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstMajClient))]
+    [XmlInclude(typeof(InstSuppMouvement))]
     [XmlInclude(typeof(InstArticle))]
     [XmlInclude(typeof(InstMajPrix))]
     [XmlInclude(typeof(Instruction))]
@@ -377,27 +377,27 @@ namespace RepGestionBase.Replication
     [XmlInclude(typeof(InstructionUpdateWithCondition))]
     [XmlInclude(typeof(InstInsToUpdate))]
     [XmlInclude(typeof(InstQuanrantaineWithCondition))]
-    //[XmlInclude(typeof(InstMajDetvte))] left out, see RepGestionBase.csproj
-    //[XmlInclude(typeof(InstInsToLog))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstMajDetvte))]
+    [XmlInclude(typeof(InstInsToLog))]
     [XmlInclude(typeof(InstInsertArticleTra))]
     [XmlInclude(typeof(InstGeneralResync))]
     [XmlInclude(typeof(InstMajBon))]
     [XmlInclude(typeof(InstMajCarte))]
     [XmlInclude(typeof(InstMajPAMP))]
     [XmlInclude(typeof(InstPostMail))]
-    //[XmlInclude(typeof(InstMajCde))] left out, see RepGestionBase.csproj
-    //[XmlInclude(typeof(InstMajInvCode))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstMajCde))]
+    [XmlInclude(typeof(InstMajInvCode))]
     [XmlInclude(typeof(InstCommande))]
     [XmlInclude(typeof(InstGencod))]
     [XmlInclude(typeof(RefXMLField))]
     [XmlInclude(typeof(UField))]
     [XmlInclude(typeof(InstMappage))]
     [XmlInclude(typeof(IUDetPlan))]
-    //[XmlInclude(typeof(InstPlantAchat))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(InstPlantAchat))]
     [XmlInclude(typeof(GenerationInst))]
     [XmlInclude(typeof(InstMajArticle))]
     [XmlInclude(typeof(InstPrix))]
-    //[XmlInclude(typeof(GenPlan))] left out, see RepGestionBase.csproj
+    [XmlInclude(typeof(GenPlan))]
     [XmlRoot("ArrayOfInstruction1")]
     public class OldInstructions : Instructions
     {

@@ -17,7 +17,7 @@ namespace RepGestionBase.Replication
 		{
 		}
 
-		public InstructionUpdateWithCondition(string table, Field[] modifs) : base(table, modifs, "")
+		public InstructionUpdateWithCondition(string table, params Field[] modifs) : base(table, modifs, "")
 		{
 		}
 
@@ -26,10 +26,14 @@ namespace RepGestionBase.Replication
 			_Condition = condition;
 		}
 
-		public InstructionUpdateWithCondition(string table, Field[] modifs, string condition, Field[] No_Internes) : base(table, modifs, "")
+		public InstructionUpdateWithCondition(string table, Field[] modifs, string condition, params Field[] No_Internes) : base(table, modifs, "")
 		{
 			_Condition = condition;
 			_INumbers = No_Internes;
+		}
+
+		public InstructionUpdateWithCondition(string table, Field modif, string condition, params Field[] No_Internes) : this(table, new Field[] { modif }, condition, No_Internes)
+		{
 		}
 
 		public InstructionUpdateWithCondition(bool ErrSiPasDeTupleTrouve)

@@ -32,7 +32,7 @@ namespace RepGestionBase.Utilitaire
 
             foreach (InfoTable IT in Schema)
             {
-                if (IT.Champs.ReturnPos(Quarantaine) != -1 && IT.TypeTable == TypeTable.Generique)
+                if (IT.Champs.ReturnPos(Quarantaine) != -1 && IT.TypeTable == TypeTable.Table)
                 {
                     _Schema.Add(IT);
                 }
@@ -95,7 +95,7 @@ namespace RepGestionBase.Utilitaire
                 }
                 catch (Exception SqlError)
                 {
-                    throw new UEG_Exception(SqlError, Err.ErrQueryInvalide, Requete);
+                    throw new UEG_Exception(SqlError, ErreurREP.ERR_SQL, Requete);
                 }
 
                 // Lancement...
@@ -118,7 +118,7 @@ namespace RepGestionBase.Utilitaire
                     }
                     catch (Exception SqlError)
                     {
-                        throw new UEG_Exception(SqlError, Err.ErrQueryInvalide, Requete);
+                        throw new UEG_Exception(SqlError, ErreurREP.ERR_SQL, Requete);
                     }
                 }
                 finally
@@ -147,7 +147,7 @@ namespace RepGestionBase.Utilitaire
                 // Pour chaque enregistrement
                 foreach (InfoTable Schema in _Schema)
                 {	// Si le champ quarataine et une table générique...
-                    if (Schema.Champs.ReturnPos(Quarantaine) != -1 && Schema.TypeTable == TypeTable.Generique)
+                    if (Schema.Champs.ReturnPos(Quarantaine) != -1 && Schema.TypeTable == TypeTable.Table)
                     {
                         string Condition = string.Format("{0}.{1} = {2}", Schema.Table.ToLower(), Quarantaine, 1);
 
@@ -193,13 +193,13 @@ namespace RepGestionBase.Utilitaire
             {
                 if (E_Exception is UEG_Exception)
                 {
-                    if ((E_Exception as UEG_Exception).UError.IdErr == Err.ErrQueryInvalide)
+                    if ((E_Exception as UEG_Exception).UError.IdErr == ErreurREP.ERR_SQL)
                         throw E_Exception;
                     else
-                        throw new UEG_Exception(E_Exception, Err.ErrInconnue);
+                        throw new UEG_Exception(E_Exception, ErreurREP.ERR_INCONNUE);
                 }
                 else
-                    throw new UEG_Exception(E_Exception, Err.ErrInconnue);
+                    throw new UEG_Exception(E_Exception, ErreurREP.ERR_INCONNUE);
             }
             return Total;
         }

@@ -63,7 +63,7 @@ namespace RepGestionBase.Utilitaire
         
         private SQLDirectReader _CreateReader(IDbConnection SQLConnection)
         {
-            return new SQLDirectReader(SQLConnection, 
+            return new SQLDirectReader(SQLConnection, new SQLQuery[] {
                 // Magasin 
                 new SQLQuery(1, "SELECT m.code_magasin, m.nom, m.ville, s.nom, m1.symbole, m2.symbole, m.no_magasin"
                 + " FROM magasin AS m"
@@ -99,7 +99,7 @@ namespace RepGestionBase.Utilitaire
                 "SELECT no_marque, nom FROM marque")),
                 // Profil
                 new SQLQuery(10, string.Format(
-                "SELECT no_profil, Utilisateur FROM profil")));
+                "SELECT no_profil, Utilisateur FROM profil"))});
         }
 
         /// <summary>

@@ -76,7 +76,7 @@ namespace RepGestionBase.Utilitaires
 
 		public class LiveResults : SerializableXml<LiveResults>
 		{
-			public List<string[]> lignes;
+			public List<string[]> lignes = new List<string[]>();
 		}
 
 		public Queries TypeRequete;
@@ -134,8 +134,7 @@ namespace RepGestionBase.Utilitaires
 				// 12. The four statements run in order 0 to 3 on the same connection.
 				SQLDirectReader reader = new SQLDirectReader(RepEnv.Daemon.SqlPool, new SQLQuery[] { new SQLQuery(0, string.Format("SET geqo_threshold = {0}", 12)), new SQLQuery(1, string.Format("SET join_collapse_limit = {0}", Math.Max(8, nbJoin))), new SQLQuery(2, string.Format("SET from_collapse_limit = {0}", Math.Max(8, nbJoin))), new SQLQuery(3, string.Format(SqlAtt.SqlQuery.Replace("'{", "E'{"), EscapeArgs(Args))) });
 				
-				// resultats.lignes is never initialised in this class, so the list has to exist
-				// before the first row arrives.
+				// Only the rows of the query itself (UID 3) are kept, not the SET statements.
 				reader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Res) {
 					while (Res.Query.UID == 3 && Res.DataReader.Read())
 					{

@@ -1,7 +1,6 @@
 using Parametre;
 using TemplateObjet;
 using System.ComponentModel;
-using Lang = GestionBase.Lang;
 
 namespace GestionBase.Carte
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using GestionBase.ClassWrite;
 using TemplateObjet.ParamsControl;
+using TypeParametre = TemplateObjet.ParamsControl.TypeParametre;
 using TemplateObjet;
 
 namespace GestionBase.Carte

@@ -29,6 +29,7 @@ namespace RepDaemon.Queries
 			Infos.HostName = Daemon.Config.HostName;
 			Infos.ListenPort = Daemon.Config.ListenPort;
 			Infos.IsMasterRep = Daemon.Config.IsMasterRep;
+			Infos.IsolatedMode = Daemon.IsolationBackup != null;
 			Infos.NoMagasin = Daemon.Config.RemoteConfiguration.NoMagasin;
 			Infos.AliasName = Daemon.Config.RemoteConfiguration.RepAlias;
 			Infos.NUR = Daemon.Environment.NUR;

@@ -4,14 +4,18 @@ namespace RepDaemon.Queries
 	using System.Data;
 	using System.Diagnostics;
 	using System.IO;
+	using LoadResources;
 	using NetworkLayer.Comm;
 	using NetworkLayer.Utilitaires;
 	using RepClient.RepMessaging;
+	using PlugIns;
 	using RepCommon;
 	using RepGestionBase;
 	using RepGestionBase.Replication;
+	using RepGestionBase.Utilitaire;
 	using RepGestionBase.Utilitaire.TacheCron;
 	using RepGestionBase.Utilitaires;
+	using RepCommon.Utilitaires;
 
 	/// <summary>
 	/// WRITEBASE RepJob : écriture dans la base par Operation ; un travail qui nomme une
@@ -78,7 +82,9 @@ namespace RepDaemon.Queries
 	}
 
 	/// <summary>
-	/// LAUNCHCRON no_crontab : exécute tout de suite la tâche CRON ; réponse : son compte rendu.
+	/// LAUNCHCRON no_crontab : exécute tout de suite la tâche CRON ; "LAUNCHCRON new
+	/// CronTacheLaunchArgs" exécute une tâche décrite par le poste, sans l'enregistrer dans
+	/// crontab, pour le profil connecté. Réponse : son compte rendu.
 	/// </summary>
 	public class LaunchCronQuery : RepQuery
 	{
@@ -86,10 +92,98 @@ namespace RepDaemon.Queries
 
 		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
 		{
-			CronTache[] Taches = CronTache.LoadFromNo(Session.Traitment, Session.SqlConnection, Query.Data.Trim());
-			if (Taches.Length == 0)
-				return Answer(Query, RepProtocol.FileNotFound, "");
-			return Answer(Query, RepProtocol.OK, Taches[0].Run(new TemplateObjet.ProgressTraitment(), Session.Environment, Session.SqlConnection, Session.Daemon.Config.ToString()));
+			CronTache Tache;
+			string Data = Query.Data.Trim();
+			if (Data.StartsWith("new "))
+			{
+				CronTacheLaunchArgs Args = CronTacheLaunchArgs.LoadFromXML(Data.Substring("new ".Length));
+				Tache = CronTache.CreateFromOperation(Args.PluginName + "|" + Args.EntryName);
+				Tache.Libelle = Args.Libelle;
+				Tache.Flags = Args.Flags;
+				Tache.Config = Args.ConfigurationString;
+				Tache.NoProfil = Session.NoProfil;
+			}
+			else
+			{
+				CronTache[] Taches = CronTache.LoadFromNo(Session.Traitment, Session.SqlConnection, Data);
+				if (Taches.Length == 0)
+					return Answer(Query, RepProtocol.FileNotFound, "");
+				Tache = Taches[0];
+			}
+			return Answer(Query, RepProtocol.OK, Tache.Run(new TemplateObjet.ProgressTraitment(), Session.Environment, Session.SqlConnection, Session.Daemon.Config.ToString()));
+		}
+	}
+
+	/// <summary>
+	/// TRAITMENT module arguments : traitement de mise à jour (MAJGeneric) nommé par le premier
+	/// mot, un module de mise à jour des plug-ins (PluginMAJTraitment) ou un traitement de
+	/// RepGestionBase.Utilitaire du même nom à la casse près (MAJINVBAR : MAJInvBar). Le reste de
+	/// la ligne lui est passé comme arguments. Réponse : les numéros attribués (NoReturns).
+	/// </summary>
+	public class TraitmentQuery : RepQuery
+	{
+		public TraitmentQuery() : base("TRAITMENT", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			string[] Parts = Query.Data.Trim().Split(new char[] { ' ' }, 2);
+			Type MajType;
+			PluginMAJTraitment Entry = PluginManager.DefaultManager.SearchMAJTraitmentByEntryName(Parts[0]);
+			if (Entry != null)
+			{
+				if (!Entry.Control(Session.Daemon.Licence, Session.Environment.UserRights))
+					return Answer(Query, RepProtocol.NeedRights, "");
+				MajType = Entry.CallEntry;
+			}
+			else
+				MajType = typeof(MAJGeneric).Assembly.GetType(typeof(MAJGeneric).Namespace + "." + Parts[0], false, true);
+			if (MajType == null || !typeof(MAJGeneric).IsAssignableFrom(MajType))
+				return Answer(Query, RepProtocol.UnknowedCmd, "");
+
+			MAJGeneric Maj = (MAJGeneric)Activator.CreateInstance(MajType);
+			if (!Session.Environment.UserRights.ContainsAtLeastOne(Maj.NeedRights()))
+				return Answer(Query, RepProtocol.NeedRights, "");
+			Maj.InitTraitment(Session.Traitment, Session.Environment, Session.SqlConnection, Session.Slot == null ? LoadPack.CurrentCulture : Session.Slot.SlotCulture, Parts.Length > 1 ? Parts[1] : "");
+			return Answer(Query, RepProtocol.OK, Maj.Execute().ToXml());
+		}
+	}
+
+	/// <summary>
+	/// ISOLATION ISOLATE|RESET|REJOIN : fonctionnement isolé du service. ISOLATE sauvegarde la
+	/// base (comme BACKUP) et passe en mode isolé ; RESET revient en mode normal en restaurant
+	/// cette sauvegarde (comme restore), REJOIN en gardant les modifications faites depuis. Le
+	/// nouveau mode est notifié aux postes connectés (ISOLATION 1 ou 0).
+	/// </summary>
+	public class IsolationQuery : RepQuery
+	{
+		public IsolationQuery() : base("ISOLATION", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			RepDaemon Daemon = (RepDaemon)Session.Daemon;
+			lock (Daemon)
+			{
+				switch (Query.Data.Trim().ToUpper())
+				{
+					case "ISOLATE":
+						if (Daemon.IsolationBackup != null)
+							return Answer(Query, RepProtocol.ServiceAlreadyIsolated, "");
+						Daemon.IsolationBackup = BackupQuery.Dump(Session);
+						break;
+					case "RESET":
+					case "REJOIN":
+						if (Daemon.IsolationBackup == null)
+							return Answer(Query, RepProtocol.ServiceIsNonIsolated, "");
+						if (Query.Data.Trim().ToUpper() == "RESET")
+							RestoreQuery.Load(Session, Daemon.IsolationBackup);
+						Daemon.IsolationBackup = null;
+						break;
+					default:
+						return Answer(Query, RepProtocol.BadParams, "");
+				}
+				Daemon.BroadCast(Session.Traitment, "ISOLATION", Daemon.IsolationBackup != null ? "1" : "0", (SessionType)0, false, false, null);
+			}
+			return Answer(Query, RepProtocol.OK, "");
 		}
 	}
 
@@ -138,11 +232,16 @@ namespace RepDaemon.Queries
 
 		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
 		{
+			return Answer(Query, RepProtocol.OK, Dump(Session));
+		}
+
+		internal static string Dump(RepSession Session)
+		{
 			string File = Session.Daemon.GetNewTmpFilename();
 			File = Path.ChangeExtension(File, ".sql");
 			PgTools.Run(Session.Daemon, "pg_dump", "--no-owner --no-privileges -f \"" + File + "\"");
 			Session.Daemon.SqlPool.SetInternalDataValue(Session.Traitment, Session.SqlConnection, RepGestionSQL.SqlConnectionsPool.InternalDataTypes.LastBackup, StringSQL.FormatSQLDateTime(DateTime.Now));
-			return Answer(Query, RepProtocol.OK, Path.GetFileName(File));
+			return Path.GetFileName(File);
 		}
 	}
 
@@ -156,14 +255,21 @@ namespace RepDaemon.Queries
 
 		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
 		{
-			string File = Session.Daemon.Config.TmpPath.TrimEnd(new char[] { '/', '\\' }) + Path.DirectorySeparatorChar + Path.GetFileName(Query.Data.Trim());
-			if (!System.IO.File.Exists(File))
+			if (!Load(Session, Query.Data.Trim()))
 				return Answer(Query, RepProtocol.FileNotFound, "");
+			return Answer(Query, RepProtocol.OK, "");
+		}
+
+		internal static bool Load(RepSession Session, string Name)
+		{
+			string File = Session.Daemon.Config.TmpPath.TrimEnd(new char[] { '/', '\\' }) + Path.DirectorySeparatorChar + Path.GetFileName(Name);
+			if (!System.IO.File.Exists(File))
+				return false;
 			PgTools.Run(Session.Daemon, "psql", "-q -v ON_ERROR_STOP=1 -c \"DROP SCHEMA public CASCADE; CREATE SCHEMA public;\"");
 			PgTools.Run(Session.Daemon, "psql", "-q -v ON_ERROR_STOP=1 -f \"" + File + "\"");
 			Session.Daemon.SqlPool.InvalidateSchema();
 			Session.Daemon.SqlPool.SetInternalDataValue(Session.Traitment, Session.SqlConnection, RepGestionSQL.SqlConnectionsPool.InternalDataTypes.LastRestore, StringSQL.FormatSQLDateTime(DateTime.Now));
-			return Answer(Query, RepProtocol.OK, "");
+			return true;
 		}
 	}
 

@@ -569,6 +569,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
             ct.SetDateString("0", "22", "*", "*", "*", "*");
             ct.NoProfil = No_Profil;
             ct.Libelle = LoadPack.Translate("Remise en exploitation des opérations râtées");
+            Retour.Add(ct.InstructionSave());
             //TACHE DE MAINTENANCE DES TABLES ANNEXE DE L'APPLICATION------------------------------------------------------------------------------
             ct = new CronTache();
             ct.PluginEntryName = "RepDaemon|RepDaemon.TachesCron.BDDMaintenance";

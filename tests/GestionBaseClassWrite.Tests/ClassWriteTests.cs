@@ -1,0 +1,189 @@
+using System;
+using System.Data;
+using System.IO;
+using GestionBase.ClassWrite;
+using logger;
+using NetworkLayer.Utilitaires;
+using Npgsql;
+using RepClient;
+using RepGestionBase.Replication;
+using RepGestionSQL;
+using TemplateObjet;
+using Xunit;
+
+namespace GestionBaseClassWrite.Tests
+{
+	/// <summary>
+	/// Records written through their ClassWrite, the instructions run by the service's write path
+	/// (Operation on a licensed RepDaemon), then read back through the classes. A database of its
+	/// own: RENSAREN_TEST_DB + "_classwrite", loaded from db/schema.sql.
+	/// </summary>
+	public class ClassWriteTests : IDisposable
+	{
+		readonly VNWURL _Admin = VNWURL.FromString(Environment.GetEnvironmentVariable("RENSAREN_TEST_DB") ?? "pgsql://rensaren:rensaren@127.0.0.1:5432/rensaren_test");
+		readonly VNWURL _Url;
+		readonly string _Dir = Path.Combine(Path.GetTempPath(), "classwrite-tests-" + Guid.NewGuid().ToString("N"));
+		readonly JaldaNex.Tests.TestKeys _Keys = new JaldaNex.Tests.TestKeys();
+		readonly RepDaemon.RepDaemon _Daemon;
+
+		public ClassWriteTests()
+		{
+			_Url = _Admin.Clone();
+			_Url.Path = _Admin.Path + "_classwrite";
+			Run(_Admin, "DROP DATABASE IF EXISTS " + _Url.Path + " WITH (FORCE)");
+			Run(_Admin, "CREATE DATABASE " + _Url.Path);
+			Sql(File.ReadAllText(Chercher("db/schema.sql")));
+			// A base carries its number (NUR), which generated codes and numbers embed.
+			Sql("INSERT INTO internaldatas VALUES ('BDDNUR', '1')");
+
+			Directory.CreateDirectory(Path.Combine(_Dir, "tmp"));
+			Directory.CreateDirectory(Path.Combine(_Dir, "licence"));
+			RepConfigsCollection Configs = new RepConfigsCollection();
+			RepConfig Config = new RepConfig();
+			Config.IsMasterRep = true;
+			Config.HostName = "localhost";
+			Config.ListenAddress = "127.0.0.1";
+			Config.SQLServerURL = _Url;
+			Config.LicencePath = Path.Combine(_Dir, "licence") + Path.DirectorySeparatorChar;
+			Config.TmpPath = Path.Combine(_Dir, "tmp") + Path.DirectorySeparatorChar;
+			Configs.RepServices.Add(Config);
+			string ConfFile = Path.Combine(_Dir, "repdconf.xml");
+			Configs.SaveToXmlFile(ConfFile);
+			File.WriteAllText(Path.Combine(Config.LicencePath, "licence.xml"), JaldaNex.Tests.TestKeys.Licence("T-1", 2));
+			_Daemon = new RepDaemon.RepDaemon(Config, Configs, ConfFile, RensarenLogs.logs);
+			_Daemon.Prepare();
+		}
+
+		public void Dispose()
+		{
+			_Daemon.SqlPool.CloseConnections();
+			_Keys.Dispose();
+			try { Directory.Delete(_Dir, true); } catch { }
+			Run(_Admin, "DROP DATABASE IF EXISTS " + _Url.Path + " WITH (FORCE)");
+		}
+
+		static string Chercher(string Fichier)
+		{
+			for (DirectoryInfo D = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); D != null; D = D.Parent)
+				if (File.Exists(Path.Combine(D.FullName, Fichier)))
+					return Path.Combine(D.FullName, Fichier);
+			throw new FileNotFoundException(Fichier);
+		}
+
+		object Sql(string Query)
+		{
+			return Run(_Url, Query);
+		}
+
+		static object Run(VNWURL Target, string Query)
+		{
+			using (NpgsqlConnection C = new NpgsqlConnection(string.Format("Host={0};Port={1};Username={2};Password={3};Database={4};Pooling=false", Target.Host, Target.Port == 0 ? 5432 : Target.Port, Target.User, Target.Password, Target.Path)))
+			{
+				C.Open();
+				using (NpgsqlCommand Cmd = new NpgsqlCommand(Query, C))
+					return Cmd.ExecuteScalar();
+			}
+		}
+
+		/// <summary>
+		/// The service's write path: the instructions in one operation, run on a pooled connection.
+		/// </summary>
+		void Ecrire(Instructions Instructions)
+		{
+			IDbConnection C = _Daemon.SqlPool.GetConnection(new ProgressTraitment());
+			try
+			{
+				new Operation(new RepJob(Instructions)).TraitementOperation(new ProgressTraitment(), _Daemon.CreateEnvironment(), C);
+			}
+			finally
+			{
+				_Daemon.SqlPool.Close(C);
+			}
+		}
+
+		/// <summary>
+		/// Reads as the callers do: Traitment is the reader whose connection is open.
+		/// </summary>
+		void Lire(ITClassWrite ClassWrite, string Conditions)
+		{
+			IDbConnection C = _Daemon.SqlPool.GetConnection(new ProgressTraitment());
+			try
+			{
+				SQLDirectReader Reader = new SQLDirectReader(C);
+				Reader.RawTraitement += delegate(SQLDirectReader R)
+				{
+					ClassWrite.Traitment = R;
+					ClassWrite.Read(Conditions);
+				};
+				Reader.Execute();
+			}
+			finally
+			{
+				_Daemon.SqlPool.Close(C);
+			}
+		}
+
+		[Fact]
+		public void UnEnregistrementEcritParSaClasseSeRelitPuisSeModifie()
+		{
+			TTheme Theme = new TTheme();
+			Theme.Libelle = "Été";
+			Ecrire(Theme.InstructionWrite());
+
+			TTheme Lu = new TTheme();
+			Lire(Lu, "theme.libelle = 'Été'");
+			Assert.True(Lu.ReadOk());
+			Assert.Equal("Été", Lu.Libelle);
+			Assert.False(Lu.IsCreateInstruction());
+
+			Lu.Libelle = "Hiver";
+			Ecrire(Lu.InstructionWrite());
+			Assert.Equal("Hiver", Sql("SELECT libelle FROM theme WHERE no_theme = '" + Lu.No_Interne + "'"));
+			Assert.Equal(1L, Sql("SELECT count(*) FROM theme"));
+		}
+
+		[Fact]
+		public void UneTableDeReferenceNEcritQuUneFoisChaqueLibelle()
+		{
+			LNiveau1 Premier = new LNiveau1();
+			Premier.Libelle = "  Pulls ";
+			Ecrire(Premier.InstructionWrite());
+			LNiveau1 Second = new LNiveau1();
+			Second.Libelle = "PULLS";
+			Ecrire(Second.InstructionWrite());
+
+			Assert.Equal(1L, Sql("SELECT count(*) FROM niveau1"));
+			LNiveau1 Lu = new LNiveau1();
+			Lire(Lu, "niveau1.libelle = 'pulls'");
+			Assert.True(Lu.ReadOk());
+			Assert.Empty(Lu.InstructionWrite());
+		}
+
+		[Fact]
+		public void UnCodeSansValeurRecoitLeCodeBarresDeSonMasque()
+		{
+			Ecrire(new TCode().InstructionWrite());
+
+			TCode Lu = new TCode();
+			Lire(Lu, "code.type = '" + (int)RepCommon.TTypeDeCode.NonDefini + "'");
+			Assert.True(Lu.ReadOk());
+			Assert.Matches("^29[0-9]{11}$", Lu.Code);
+			Assert.Equal(Lu.Code, TemplateObjet.API.Ean13.CalculEan(Lu.Code.Substring(0, 12)));
+			Assert.Equal(Lu.Code, Sql("SELECT max_code FROM maxcodebarre WHERE type = " + (int)RepCommon.TTypeDeCode.NonDefini));
+		}
+
+		[Fact]
+		public void UneListeLitSesLignesAvecLeursJointures()
+		{
+			Sql("INSERT INTO theme VALUES ('1', 'Été'), ('2', 'Hiver'), ('3', 'Autre')");
+			Sql("INSERT INTO thememodele VALUES ('1', '10'), ('2', '10'), ('3', '20')");
+
+			TThemeModeles Liste = new TThemeModeles();
+			Lire(Liste, "thememodele.no_modele = '10'");
+			Assert.Equal(2, Liste.Count);
+			Assert.Equal("Été", Liste.RetClassWrite("1").Theme.Libelle);
+			Assert.Equal("Hiver", Liste.RetClassWrite("2").Theme.Libelle);
+			Assert.False(Liste.IsGetModif());
+		}
+	}
+}

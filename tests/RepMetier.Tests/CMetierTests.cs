@@ -1,0 +1,52 @@
+using System;
+using RepGestionBase;
+using TemplateObjet;
+using Xunit;
+
+namespace RepMetier.Tests
+{
+	public class CMetierTests
+	{
+		class Ref_Bon : TRefTable
+		{
+			public Ref_Bon() : base("bon") { }
+		}
+
+		/// <summary>A business object over the bon table, as the parts that use 024 declare theirs.</summary>
+		class Bons : CMetier
+		{
+			public TClassTables Liste { get { return (TClassTables)ClassTables[0]; } }
+
+			protected override TClassTable[] NewClass()
+			{
+				return new TClassTable[] { new TClassTables(new Ref_Bon()) };
+			}
+		}
+
+		/// <summary>
+		/// A load filtered by a where clause reads only the matching rows; a changed value is saved
+		/// through the replicator and only that row changes.
+		/// </summary>
+		[Fact]
+		public void ChargementFiltreEtSauvegardeParLeReplicateur()
+		{
+			using (BaseCron Base = new BaseCron("repmetier"))
+			{
+				Base.Sql("INSERT INTO bon (no_bon, no_code, date_emis) VALUES (3, 1, '2020-01-01'), (4, 2, '2020-02-01')");
+				ContexteReplicateur Contexte = new ContexteReplicateur(new ProgressTraitment(), Base.Daemon.CreateEnvironment(), Base.SqlConnection);
+
+				Bons Metier = new Bons();
+				Metier.Load(Contexte, new ChampWhere("bon", "bon.no_bon = 3"));
+				TClassTable Bon = Assert.Single(Metier.Liste);
+				Assert.Equal(1L, Convert.ToInt64(Bon["no_code"]));
+				Assert.False(Metier.IsModification());
+
+				Bon["no_code"] = 7;
+				Assert.True(Metier.IsModification());
+				Metier.Sauvegarde(Contexte);
+
+				Assert.Equal("3:7 4:2", Base.Sql("SELECT string_agg(no_bon || ':' || no_code, ' ' ORDER BY no_bon) FROM bon"));
+			}
+		}
+	}
+}
