@@ -132,7 +132,7 @@ CREATE TABLE mappage (
 
 -- Scheduled tasks of the replicator (084 CronTache).
 CREATE TABLE crontab (
-  no_crontab varchar(50) NOT NULL,
+  no_crontab bigint NOT NULL,
   no_profil varchar(50) NOT NULL DEFAULT '',
   no_rep_replicateur varchar(50) NOT NULL DEFAULT '',
   libelle varchar(255) NOT NULL DEFAULT '',

@@ -511,7 +511,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
             // The concrete subclass comes from the plugin named in the operation column, so the
             // row is rejected if that plugin cannot be found.
             CronTache nt = CronTache.CreateFromOperation(Operation);
-            nt.NoTache = DataReader.GetString(DataReader.GetOrdinal(alias_crontab + "_no_crontab"));
+            nt.NoTache = Convert.ToString(DataReader.GetValue(DataReader.GetOrdinal(alias_crontab + "_no_crontab")));
             nt.NoReplicateur = DataReader.GetString(DataReader.GetOrdinal(alias_crontab + "_no_rep_replicateur"));
             nt.NoProfil = DataReader.GetString(DataReader.GetOrdinal(alias_crontab + "_no_profil"));
             nt.Libelle = DataReader.GetString(DataReader.GetOrdinal(alias_crontab + "_libelle"));
