@@ -6,7 +6,8 @@
 -- columns that hold them are bigint: the replicator numbers new rows on the first key column
 -- (084 InstructionInsert.CalNoInterne, no & 16383 = NUR), and the code puts key lists into
 -- IN (...) unquoted (039 StringSQL.GenerationIN). quarantaine (0 = live) is the soft delete of
--- every data table (084 InstructionQuarantaine); reads filter on it.
+-- every data table (084 InstructionQuarantaine); reads filter on it. code_ent, code_ligne, entmulti
+-- and ligmulti are numbered like keys (084 AutoCode, AutoMulti: max(x & ~16383)), so bigint too.
 -- Load it into an empty database: psql -d <base> -f db/schema.sql
 
 -- The schema loader calls this function of information_schema, which PostgreSQL 10 and later
@@ -18,6 +19,20 @@ CREATE OR REPLACE FUNCTION information_schema._pg_keysequal(smallint[], smallint
 -- counts as ''.
 CREATE OR REPLACE FUNCTION addstr(text, text, text) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, '''') || coalesce($2, '''') || coalesce($3, '''')';
+
+-- 022 InfosCollection reads UPPER(collection.date_debut) as text (the date as the older PostgreSQL
+-- gave it by its implicit cast to text), which PostgreSQL 8.3 and later no longer cast.
+CREATE OR REPLACE FUNCTION upper(date) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';
+-- The same for timestamps (077 sydaZo reads UPPER(e.date_cde) of si_entcdecli).
+CREATE OR REPLACE FUNCTION upper(timestamp) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';
+
+-- A text column compared with a number, as in "no_profil IN (7)" (022 InfosProfil, whose
+-- StringSQL.GenerationIN leaves numbers unquoted): PostgreSQL before 8.3 cast the number to text.
+CREATE OR REPLACE FUNCTION text_eq_bigint(text, bigint) RETURNS boolean
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::text';
+CREATE OPERATOR = (LEFTARG = text, RIGHTARG = bigint, PROCEDURE = text_eq_bigint);
 
 -- Values the pool keeps for the database (BDDNUR, UPGRADEDB, ...): 085 SqlConnectionsPool, which
 -- creates it the same way when it is missing.
@@ -39,6 +54,13 @@ CREATE TABLE profil (
   email varchar(255) NOT NULL DEFAULT '',
   datafilters text NOT NULL DEFAULT '',
   no_sequencephoto bigint,
+  -- 065 IMailer: the address book (AnnuaireCtrl: tel, poste) and the sender's picture of a
+  -- message (MetierMsg.LoadProfilIcon: icon, an image as StringSQL.ImgToSQL writes it)
+  tel varchar DEFAULT '',
+  poste varchar DEFAULT '',
+  icon text DEFAULT '',
+  -- 022 InfosProfil (077 sydaZo)
+  flag integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_profil)
 );
@@ -223,6 +245,8 @@ CREATE TABLE adresses (
   tel1 varchar,
   fax varchar,
   typeadresse integer,
+  -- 022 InfosAdresse (077 sydaZo)
+  flag integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_adresses)
 );
@@ -373,6 +397,10 @@ CREATE TABLE codecarte (
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_code)
 );
+-- A card's code is linked through 084 InstInsLien (017 TCodeCarte), which checks the row on the
+-- foreign keys of the table; the code and the card are written in the same transaction.
+ALTER TABLE codecarte ADD FOREIGN KEY (no_code) REFERENCES code (no_code) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE codecarte ADD FOREIGN KEY (no_carte) REFERENCES carte (no_carte) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 
 -- 017 LCollection; 028 solreVo
 CREATE TABLE collection (
@@ -678,8 +706,8 @@ CREATE TABLE entcde (
   no_magasin bigint,
   no_double_monnaie bigint,
   no_fournisseur bigint,
-  entmulti varchar,
-  code_ent varchar,
+  entmulti bigint,
+  code_ent bigint,
   libelle varchar,
   date_ent timestamp,
   flag_type integer,
@@ -696,13 +724,14 @@ CREATE TABLE entcde (
   PRIMARY KEY (no_entcde)
 );
 
--- 028 solreVo
+-- 028 solreVo; 084 MAJ*Bar (maj: an OpMaj state)
 CREATE TABLE entinvbar (
   no_entinvbar bigint NOT NULL,
   no_magasin bigint,
   no_invent bigint,
   libelle varchar,
   date timestamp,
+  maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entinvbar)
 );
@@ -732,8 +761,8 @@ CREATE TABLE entmvt (
   no_double_monnaie bigint,
   no_entech bigint,
   no_fournisseur bigint,
-  entmulti varchar,
-  code_ent varchar,
+  entmulti bigint,
+  code_ent bigint,
   libelle varchar,
   date_ent timestamp,
   flag_type integer,
@@ -753,7 +782,7 @@ CREATE TABLE entmvt (
   PRIMARY KEY (no_entmvt)
 );
 
--- 028 solreVo
+-- 028 solreVo; 084 MAJ*Bar (maj: an OpMaj state)
 CREATE TABLE entmvtbar (
   no_entmvtbar bigint NOT NULL,
   no_magasin bigint,
@@ -761,6 +790,7 @@ CREATE TABLE entmvtbar (
   libelle varchar,
   date timestamp,
   flag integer,
+  maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entmvtbar)
 );
@@ -773,7 +803,7 @@ CREATE TABLE entplan (
   PRIMARY KEY (no_entplan)
 );
 
--- 028 solreVo
+-- 028 solreVo; 084 MAJ*Bar (maj: an OpMaj state)
 CREATE TABLE entprixbar (
   no_entprixbar bigint NOT NULL,
   no_magasin bigint,
@@ -783,11 +813,12 @@ CREATE TABLE entprixbar (
   libelle varchar,
   date timestamp,
   flag integer,
+  maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entprixbar)
 );
 
--- 028 solreVo
+-- 028 solreVo; 084 MAJ*Bar (maj: an OpMaj state)
 CREATE TABLE entrecbar (
   no_entrecbar bigint NOT NULL,
   no_magasin bigint,
@@ -796,6 +827,7 @@ CREATE TABLE entrecbar (
   date timestamp,
   coef_pa numeric,
   flag integer,
+  maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entrecbar)
 );
@@ -833,23 +865,26 @@ CREATE TABLE entsolmagasin (
   PRIMARY KEY (no_magasin)
 );
 
--- 017 TEntTra; 043 obteLin
+-- 017 TEntTra; 043 obteLin; 084 MAJTraBar (qt_d, qt_t, qt_a: the totals of the transfer)
 CREATE TABLE enttra (
   no_enttra bigint NOT NULL,
   tag varchar,
   no_collection bigint,
-  code_ent varchar,
+  code_ent bigint,
   date_ent timestamp,
   libelle varchar,
   coef_pa numeric,
   flag integer,
   maj integer,
+  qt_d integer DEFAULT 0,
+  qt_t integer DEFAULT 0,
+  qt_a integer DEFAULT 0,
   lastmodif timestamp,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_enttra)
 );
 
--- 028 solreVo
+-- 028 solreVo; 084 MAJ*Bar (maj: an OpMaj state)
 CREATE TABLE enttrabar (
   no_enttrabar bigint NOT NULL,
   no_collection bigint,
@@ -857,6 +892,7 @@ CREATE TABLE enttrabar (
   date timestamp,
   coef_pa numeric,
   flag integer,
+  maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_enttrabar)
 );
@@ -872,6 +908,8 @@ CREATE TABLE entvte (
   compta boolean DEFAULT false,
   n_detail integer DEFAULT 0,
   n_maj integer DEFAULT 0,
+  -- 017 GestionBase.Add.EntVte (077 sydaZo: the till sale of a web order)
+  libelle varchar DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entvte)
 );
@@ -956,6 +994,15 @@ CREATE TABLE grille_taille (
   PRIMARY KEY (no_grille_taille)
 );
 
+-- Size groups: 017 GestionBase Add/Update/Delete.Groupe_Taille, 004 ParamGroupeTailleModif
+-- (089 RecordSQLObject)
+CREATE TABLE groupe_taille (
+  no_groupe_taille bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_groupe_taille)
+);
+
 -- 017 TGroupe_Profils
 CREATE TABLE groupe_profils (
   no_groupe_profils bigint NOT NULL,
@@ -1009,6 +1056,69 @@ CREATE TABLE historique (
   PRIMARY KEY (no_historique)
 );
 
+-- 065 IMailer (068 piuSysteme.IMail.MetierMsg): internal messages between profiles. One
+-- imessageprofil row per profile holding the message: its box (INBOX, SENT, TRASH, ANNOUNCE or a
+-- box of the user) and shown (1 = read); no_profil as in profil. priority: 10, 50 or 90
+-- (IMailPriorities); dateposted in UTC; destinataires: the names of the recipients, ";" between.
+CREATE TABLE imessage (
+  no_imessage bigint NOT NULL,
+  fromname varchar DEFAULT '',
+  subject varchar DEFAULT '',
+  message text DEFAULT '',
+  priority integer DEFAULT 50,
+  havepj integer DEFAULT 0,
+  dateposted timestamp,
+  destinataires varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_imessage)
+);
+
+CREATE TABLE imessageprofil (
+  no_imessageprofil bigint NOT NULL,
+  no_imessage bigint,
+  no_profil varchar(50),
+  directory varchar DEFAULT 'INBOX',
+  shown integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_imessageprofil)
+);
+
+-- 084 barcode-terminal updates (MAJInvBar, InstMajInvCode): the counted stock of an inventory
+CREATE TABLE invarticle (
+  no_invarticle bigint NOT NULL,
+  no_invent bigint,
+  no_article bigint,
+  qsr integer DEFAULT 0,
+  qsb integer DEFAULT 0,
+  qsi integer DEFAULT 0,
+  pamp numeric DEFAULT 0,
+  decote numeric DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_invarticle)
+);
+
+-- 084 MAJInvBar: the scanned lines of an inventory file (entinvbar); maj is an OpMaj state
+CREATE TABLE invcode (
+  no_invcode bigint NOT NULL,
+  no_entinvbar bigint,
+  code varchar,
+  qte_d integer DEFAULT 0,
+  qte_m integer DEFAULT 0,
+  maj integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_invcode)
+);
+
+-- 084 MAJInvBar, InstMajInvCode
+CREATE TABLE invent (
+  no_invent bigint NOT NULL,
+  libelle varchar,
+  filtre text DEFAULT '',
+  priv integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_invent)
+);
+
 -- 017 TLibTaille
 CREATE TABLE libtaille (
   libelle varchar,
@@ -1035,14 +1145,28 @@ CREATE TABLE lienligmvtcritmod (
   PRIMARY KEY (no_ligmulti)
 );
 
+-- 084 MAJRecCdeBar: the orders a reception file (entrecbar) receives
+CREATE TABLE lienrecbar (
+  no_entrecbar bigint NOT NULL,
+  no_entcde bigint NOT NULL,
+  PRIMARY KEY (no_entrecbar, no_entcde)
+);
+
+-- 084 MAJTraBar: the transfers a transfer file (enttrabar) controls or validates
+CREATE TABLE lientrabar (
+  no_enttrabar bigint NOT NULL,
+  no_enttra bigint NOT NULL,
+  PRIMARY KEY (no_enttrabar, no_enttra)
+);
+
 -- 017 TLigCde
 CREATE TABLE ligcde (
   no_ligcde bigint NOT NULL,
   date_liv timestamp,
   no_entcde bigint,
   no_critmod bigint,
-  code_ligne varchar,
-  ligmulti varchar,
+  code_ligne bigint,
+  ligmulti bigint,
   qtreel_liv integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligcde)
@@ -1054,8 +1178,8 @@ CREATE TABLE ligmvt (
   no_entmvt bigint,
   no_critmod bigint,
   no_ligcde bigint,
-  code_ligne varchar,
-  ligmulti varchar,
+  code_ligne bigint,
+  ligmulti bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligmvt)
 );
@@ -1067,7 +1191,7 @@ CREATE TABLE ligtra (
   no_magasind bigint,
   no_enttra bigint,
   no_critmod bigint,
-  code_ligne varchar,
+  code_ligne bigint,
   date_tra timestamp,
   maj integer,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -1102,6 +1226,18 @@ CREATE TABLE ligvtecdecli (
   no_ligvte bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_si_entcdecli)
+);
+
+-- 065 IMailer (017 GestionBase Add/Update/Delete.ListeDiffusion): distribution lists of a profile
+-- (shared: seen by every profile); destinataires: names of profiles, ";" between.
+CREATE TABLE listediffusion (
+  no_listediffusion bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  destinataires varchar DEFAULT '',
+  shared boolean DEFAULT false,
+  no_profil varchar(50),
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_listediffusion)
 );
 
 -- 017 TListe_Grille_Qte
@@ -1153,7 +1289,7 @@ CREATE TABLE lotplan (
   PRIMARY KEY (no_lotplan)
 );
 
--- 074 valsaNo
+-- 074 valsaNo; 022 InfosMagasin (code_depot: the depot store that supplies it)
 CREATE TABLE magasin (
   no_magasin bigint NOT NULL,
   code_magasin integer DEFAULT 0,
@@ -1163,9 +1299,24 @@ CREATE TABLE magasin (
   ville varchar,
   no_pays bigint,
   no_double_monnaie bigint,
+  code_depot bigint,
+  adresse1 varchar DEFAULT '',
+  adresse2 varchar DEFAULT '',
+  adresse3 varchar DEFAULT '',
+  code_postal varchar DEFAULT '',
+  tel1 varchar DEFAULT '',
+  fax varchar DEFAULT '',
+  mail1 varchar DEFAULT '',
+  web1 varchar DEFAULT '',
+  jourouverture integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_magasin)
 );
+
+-- The stores seen as receiving (magasinc) and as sending (magasind) end of a transfer: 022
+-- InfosMagasin, 004 ParamMagasinsc/d, 046 FilterComponent.
+CREATE VIEW _view_magasinc AS SELECT no_magasin AS no_magasinc, magasin.* FROM magasin;
+CREATE VIEW _view_magasind AS SELECT no_magasin AS no_magasind, magasin.* FROM magasin;
 
 -- 028 solreVo
 CREATE TABLE magasinphoto (
@@ -1205,6 +1356,34 @@ CREATE TABLE membre (
   prenom varchar,
   chef boolean DEFAULT false,
   no_sequencephoto bigint,
+  -- 017 AMembre (TMembre: 077 SOAPRequestMembre), 022 InfosClient
+  no_tarification bigint,
+  ident varchar DEFAULT '',
+  tel1 varchar DEFAULT '',
+  tel2 varchar DEFAULT '',
+  sexe integer DEFAULT 0,
+  mail varchar DEFAULT '',
+  memo varchar DEFAULT '',
+  motdepasse varchar DEFAULT '',
+  jj1 integer DEFAULT 0,
+  jj2 integer DEFAULT 0,
+  jj3 integer DEFAULT 0,
+  mm1 integer DEFAULT 0,
+  mm2 integer DEFAULT 0,
+  mm3 integer DEFAULT 0,
+  aa1 integer DEFAULT 0,
+  aa2 integer DEFAULT 0,
+  aa3 integer DEFAULT 0,
+  crit1 integer DEFAULT 0,
+  crit2 integer DEFAULT 0,
+  crit3 integer DEFAULT 0,
+  flag integer DEFAULT 0,
+  totalavoir numeric DEFAULT 0,
+  totalcredit numeric DEFAULT 0,
+  totalarrhes numeric DEFAULT 0,
+  totalacompte numeric DEFAULT 0,
+  totalboncad numeric DEFAULT 0,
+  totalchcad numeric DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_membre)
 );
@@ -1261,6 +1440,56 @@ CREATE TABLE monnaies (
   flag bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_monnaies)
+);
+
+-- 037 ManagedReports: the report bricks (xml_def of an EMSQLElement, type_element 0, or of an
+-- EMOperationElement, 1), the profiles that may use each (can > 0) and the saved reports
+-- (EMEdition.GetSaveInstruction; libelle and loc_path are localizable fields)
+CREATE TABLE mr_element (
+  no_mr_element bigint NOT NULL,
+  uid varchar,
+  type_element integer DEFAULT 0,
+  xml_def text,
+  original integer DEFAULT 0,
+  libelle varchar DEFAULT '',
+  loc_titre varchar DEFAULT '',
+  loc_legend varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_mr_element)
+);
+
+CREATE TABLE mr_element_right (
+  no_mr_element_right bigint NOT NULL,
+  no_mr_element bigint,
+  no_profil varchar(50),
+  can smallint DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_mr_element_right)
+);
+
+CREATE TABLE mr_report (
+  no_mr_report bigint NOT NULL,
+  uid_export varchar,
+  options integer DEFAULT 0,
+  xml_def text,
+  libelle varchar DEFAULT '',
+  loc_path varchar DEFAULT '',
+  no_profil varchar(50),
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_mr_report)
+);
+
+-- 084 MAJRetBar: the scanned lines of a supplier return or adjustment file (entmvtbar); maj is
+-- an OpMaj state
+CREATE TABLE mvtcode (
+  no_mvtcode bigint NOT NULL,
+  no_entmvtbar bigint,
+  code varchar,
+  qte_d integer DEFAULT 0,
+  qte_m integer DEFAULT 0,
+  maj integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_mvtcode)
 );
 
 -- 017 LNiveau1
@@ -1366,8 +1595,37 @@ CREATE TABLE pays (
   no_pays bigint NOT NULL,
   pays varchar,
   province varchar,
+  codeiso varchar DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_pays)
+);
+
+-- 065 IMailer (068 MetierMsg, ListePJ): attachments of the internal messages, kept in Base64
+-- blocks numbered by ordre from 0 (complete when MAX(ordre) + 1 = total_block); taille in bytes.
+CREATE TABLE piece_jointe (
+  no_piece_jointe bigint NOT NULL,
+  total_block integer DEFAULT 0,
+  taille integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_piece_jointe)
+);
+
+CREATE TABLE piece_jointe_data (
+  no_piece_jointe_data bigint NOT NULL,
+  no_piece_jointe bigint,
+  ordre integer DEFAULT 0,
+  data text DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_piece_jointe_data)
+);
+
+CREATE TABLE piece_jointe_imessage (
+  no_piece_jointe_imessage bigint NOT NULL,
+  no_piece_jointe bigint,
+  no_imessage bigint,
+  nom varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_piece_jointe_imessage)
 );
 
 -- 017 TPhoto
@@ -1376,6 +1634,8 @@ CREATE TABLE photo (
   md5 varchar,
   size integer,
   data varchar,
+  -- 017 GestionBase.Update.Photo (021 CollectionSqlPhotos.ReplacePhoto)
+  last_modified timestamp,
   quarantaine integer NOT NULL DEFAULT 0,
   UNIQUE (md5),
   PRIMARY KEY (no_photo)
@@ -1411,12 +1671,39 @@ CREATE TABLE prix_tarification (
   PRIMARY KEY (no_prix_tarification)
 );
 
+-- 084 MAJChgPrixBar: the scanned codes of a price-change file (entprixbar) with their new price;
+-- maj is an OpMaj state
+CREATE TABLE prixcode (
+  no_prixcode bigint NOT NULL,
+  no_entprixbar bigint,
+  code varchar,
+  pv numeric DEFAULT 0,
+  maj integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_prixcode)
+);
+
 -- 028 solreVo
 CREATE TABLE promogroup (
   no_promogroup bigint NOT NULL,
   no_lotplan bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_promogroup)
+);
+
+-- 084 MAJRecBar, MAJRecCdeBar: the scanned lines of a reception file (entrecbar), with the
+-- purchase and sale prices read; maj is an OpMaj state
+CREATE TABLE reccode (
+  no_reccode bigint NOT NULL,
+  no_entrecbar bigint,
+  code varchar,
+  qte_d integer DEFAULT 0,
+  qte_m integer DEFAULT 0,
+  pa numeric DEFAULT 0,
+  pv numeric DEFAULT 0,
+  maj integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_reccode)
 );
 
 -- 017 TReglement; 074 valsaNo
@@ -1491,6 +1778,12 @@ CREATE TABLE sequencephoto (
   PRIMARY KEY (no_sequencephoto)
 );
 
+-- 021 SqlPhotosCollection: a photo joins its collection through 084 InstInsLien, which checks the
+-- row on the foreign keys of the table (its upward relations); a deleted photo or collection
+-- takes its list rows with it.
+ALTER TABLE listesequencephoto ADD FOREIGN KEY (no_photo) REFERENCES photo (no_photo) ON DELETE CASCADE;
+ALTER TABLE listesequencephoto ADD FOREIGN KEY (no_sequencephoto) REFERENCES sequencephoto (no_sequencephoto) ON DELETE CASCADE;
+
 -- 017 TSequenceTouches
 CREATE TABLE sequencetouches (
   no_sequencetouches bigint NOT NULL,
@@ -1501,21 +1794,160 @@ CREATE TABLE sequencetouches (
   PRIMARY KEY (no_sequencetouches)
 );
 
--- 028 solreVo
+-- 028 solreVo; 077 sydaZo Colis (parcels of a web order)
 CREATE TABLE si_colis (
   no_si_colis bigint NOT NULL,
   date_recu timestamp,
+  no_profil varchar(50),
+  no_si_entcdecli bigint,
+  no_adresses bigint,
+  id_colis varchar DEFAULT '',
+  no_ligvte bigint,
+  no_si_transporteur bigint,
+  date_envoi timestamp,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_si_colis)
 );
 
--- 028 solreVo
+-- 077 sydaZo DetailColis
+CREATE TABLE si_colisdet (
+  no_si_colisdet bigint NOT NULL,
+  no_si_colis bigint,
+  no_si_detcdecli bigint,
+  no_profil varchar(50),
+  qte_liv integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_colisdet)
+);
+
+-- 077 sydaZo CommandeClient, LigneCommandeClient, DetailLigneCommandeClient: web orders and
+-- reservations, their delivery address, lines (one per product) and details (one per size)
+CREATE TABLE si_detcdecli (
+  no_si_detcdecli bigint NOT NULL,
+  no_si_ligcdecli bigint,
+  no_article bigint,
+  pvuttc numeric DEFAULT 0,
+  pvuttc_normal numeric DEFAULT 0,
+  qte_cde integer DEFAULT 0,
+  qte_exp integer DEFAULT 0,
+  qte_annul integer DEFAULT 0,
+  taxe1 numeric DEFAULT 1,
+  taxe2 numeric DEFAULT 1,
+  date_pre timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_detcdecli)
+);
+
+CREATE TABLE si_entcde_adr_liv (
+  no_si_entcde_adr_liv bigint NOT NULL,
+  no_adresses bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_entcde_adr_liv)
+);
+
+-- 028 solreVo; 077 sydaZo CommandeClient (code_ent numbered per type and year by AutoNumFacture)
 CREATE TABLE si_entcdecli (
   no_si_entcdecli bigint NOT NULL,
   date_cde timestamp,
   etat integer,
+  no_si_site bigint,
+  no_magasin bigint,
+  no_adresses bigint,
+  no_membre bigint,
+  no_profil varchar(50),
+  no_si_entcde_adr_liv bigint,
+  no_si_transporteur bigint,
+  remise_client numeric DEFAULT 0,
+  frais_de_port numeric DEFAULT 0,
+  totalttc numeric DEFAULT 0,
+  texte varchar DEFAULT '',
+  no_external bigint DEFAULT 0,
+  typecommande integer DEFAULT 0,
+  date_annulation timestamp,
+  code_ent bigint,
+  date_cde_year integer,
+  fianet_sac integer DEFAULT 0,
+  fianet_sac_info varchar DEFAULT '',
+  ip varchar DEFAULT '',
+  flags integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_si_entcdecli)
+);
+
+CREATE TABLE si_ligcdecli (
+  no_si_ligcdecli bigint NOT NULL,
+  no_si_entcdecli bigint,
+  no_critmod bigint,
+  codeligne bigint,
+  date_pre timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_ligcdecli)
+);
+
+-- 077 sydaZo InfosCdeCliReglement: payments of a web order (prisencompte: copied onto its sale)
+CREATE TABLE si_modreg (
+  no_si_modreg bigint NOT NULL,
+  no_si_entcdecli bigint,
+  no_reglement bigint,
+  no_bon bigint,
+  rg numeric DEFAULT 0,
+  valeurdevise numeric DEFAULT 0,
+  date_reg timestamp,
+  transacid varchar DEFAULT '',
+  prisencompte integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_modreg)
+);
+
+-- 077 sydaZo ConfigSiteInternet (022 InfosProduit, InfosTransporteur): the web sites, their
+-- carriers and the per-site labels of models and products
+CREATE TABLE si_site (
+  no_si_site bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  title varchar DEFAULT '',
+  flags integer DEFAULT 0,
+  no_vendeur bigint,
+  caisse integer DEFAULT 0,
+  no_magasin bigint,
+  no_profil varchar(50),
+  no_typecarte bigint,
+  mails_template text DEFAULT '',
+  stock_method integer DEFAULT 0,
+  stock_differe boolean DEFAULT false,
+  params text DEFAULT '',
+  main_domain_name varchar DEFAULT '',
+  auth_id varchar DEFAULT '',
+  ips_sync integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_site)
+);
+
+CREATE TABLE si_critmod (
+  no_si_critmod bigint NOT NULL,
+  no_critmod bigint,
+  no_si_site bigint,
+  libelle varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_critmod)
+);
+
+CREATE TABLE si_modele (
+  no_si_modele bigint NOT NULL,
+  no_modele bigint,
+  no_si_site bigint,
+  libelle varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_modele)
+);
+
+CREATE TABLE si_transporteur (
+  no_si_transporteur bigint NOT NULL,
+  nom varchar DEFAULT '',
+  no_si_site bigint,
+  no_sous_famille bigint,
+  type_transporteur integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_transporteur)
 );
 
 -- 028 solreVo
@@ -1523,6 +1955,20 @@ CREATE TABLE societe (
   no_societe bigint NOT NULL,
   nom varchar,
   no_sequencephoto bigint,
+  -- 022 InfosSociete (date_exercice: start of the financial year, an SQL date as text)
+  no_pays bigint,
+  adresse1 varchar DEFAULT '',
+  adresse2 varchar DEFAULT '',
+  adresse3 varchar DEFAULT '',
+  code_postal varchar DEFAULT '',
+  ville varchar DEFAULT '',
+  tel1 varchar DEFAULT '',
+  fax varchar DEFAULT '',
+  mail1 varchar DEFAULT '',
+  web1 varchar DEFAULT '',
+  siret varchar DEFAULT '',
+  ordrecheque varchar DEFAULT '',
+  date_exercice varchar DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_societe)
 );
@@ -1559,6 +2005,16 @@ CREATE TABLE sous_familles (
   PRIMARY KEY (no_sous_famille)
 );
 
+-- Price schemes: 022 InfosTarification, 030 AvTarification / AvRechFile
+CREATE TABLE tarification (
+  no_tarification bigint NOT NULL,
+  libelle varchar,
+  date_debut timestamp,
+  date_fin timestamp,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_tarification)
+);
+
 -- 017 LTauxTaxe
 CREATE TABLE tauxtaxe (
   no_tauxtaxe bigint NOT NULL,
@@ -1571,13 +2027,13 @@ CREATE TABLE tauxtaxe (
   PRIMARY KEY (no_tauxtaxe)
 );
 
--- 017 LTaxe
+-- 017 LTaxe (ordre: 1 or 10, compared as a number by the SQL of 084)
 CREATE TABLE taxe (
   no_taxe bigint NOT NULL,
   no_groupe_taxe bigint,
   no_pays bigint,
   libelle varchar,
-  ordre varchar,
+  ordre integer,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_taxe)
 );
@@ -1608,6 +2064,21 @@ CREATE TABLE touches (
   PRIMARY KEY (no_touches)
 );
 
+-- 084 MAJTraBar: the scanned lines of a transfer file (enttrabar), from the sending store
+-- (magasind) to the receiving one (magasinc); maj is an OpMaj state
+CREATE TABLE tracode (
+  no_tracode bigint NOT NULL,
+  no_enttrabar bigint,
+  code varchar,
+  qte_d integer DEFAULT 0,
+  qte_m integer DEFAULT 0,
+  no_magasind bigint,
+  no_magasinc bigint,
+  maj integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_tracode)
+);
+
 -- 017 TTypeCarte
 CREATE TABLE typecarte (
   libelle varchar,
@@ -1617,13 +2088,24 @@ CREATE TABLE typecarte (
   PRIMARY KEY (no_typecarte)
 );
 
--- 017 LVendeur
+-- 017 LVendeur; 022 InfosVendeur (030 AvVendeur) reads the shop, address and country columns
 CREATE TABLE vendeur (
   no_vendeur bigint NOT NULL,
   code_vendeur integer,
   nom varchar,
   prenom varchar,
   no_code bigint,
+  no_magasin bigint,
+  adresse1 varchar,
+  adresse2 varchar,
+  adresse3 varchar,
+  code_postal varchar,
+  ville varchar,
+  tel1 varchar,
+  tel2 varchar,
+  mail1 varchar,
+  info varchar,
+  no_pays bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_vendeur)
 );

@@ -81,7 +81,7 @@ namespace LanveTo
             this.bColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.UpperFirst;
+            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.Normal;
             this.bColumnHeader1.IconPackImg = null;
             this.bColumnHeader1.ListView = this.listeBons;
             this.bColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -96,7 +96,7 @@ namespace LanveTo
             this.bColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.UpperFirst;
+            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Normal;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.listeBons;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -108,7 +108,7 @@ namespace LanveTo
             // vButtonDelBon
             // 
             this.vButtonDelBon.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonDelBon.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.TailleImageDefaut;
+            this.vButtonDelBon.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonDelBon.IconSize = 32;
             this.vButtonDelBon.Image = null;
             this.vButtonDelBon.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -6,7 +6,6 @@ using MelnoBex;
 using Listes;
 using ObnoTor;
 using RepClient;
-using GestionBase.Mvts.ListeMvts;
 using System.ComponentModel;
 
 namespace LanveTo
@@ -318,11 +317,11 @@ namespace LanveTo
         {
             switch (_TypeBon)
             {
-                case TypeBon.CDE:
+                case TypeBon.Commande:
                     return new ListeCDE();
-                case TypeBon.REC:
+                case TypeBon.Reception:
                     return new ListeREC();
-                case TypeBon.TRA:
+                case TypeBon.Transfert:
                     return new ListeTRA();
             }
 

@@ -60,7 +60,7 @@ namespace LanveTo
 			// vButtonSupprimer
 			// 
 			this.vButtonSupprimer.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-			this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.DefautMoyenRond;
+			this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonSupprimer.IconSize = 32;
 			this.vButtonSupprimer.Image = null;
 			this.vButtonSupprimer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -151,7 +151,7 @@ namespace LanveTo
 			this.bColNiveau1.ColonneEdit = true;
 			this.bColNiveau1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColNiveau1.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColNiveau1.FormatChamp = Listes.ColumnCasing.PremiereLettreMajuscule;
+			this.bColNiveau1.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bColNiveau1.IconPackImg = null;
 			this.bColNiveau1.ImageIndex = 0;
 			this.bColNiveau1.ListView = this.browseCriteres;
@@ -168,7 +168,7 @@ namespace LanveTo
 			this.bColNiveau2.ColonneEdit = true;
 			this.bColNiveau2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColNiveau2.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColNiveau2.FormatChamp = Listes.ColumnCasing.PremiereLettreMajuscule;
+			this.bColNiveau2.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bColNiveau2.IconPackImg = null;
 			this.bColNiveau2.ImageIndex = 0;
 			this.bColNiveau2.ListView = this.browseCriteres;
@@ -185,7 +185,7 @@ namespace LanveTo
 			this.bColNiveau3.ColonneEdit = true;
 			this.bColNiveau3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColNiveau3.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColNiveau3.FormatChamp = Listes.ColumnCasing.PremiereLettreMajuscule;
+			this.bColNiveau3.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bColNiveau3.IconPackImg = null;
 			this.bColNiveau3.ImageIndex = 0;
 			this.bColNiveau3.ListView = this.browseCriteres;
@@ -202,7 +202,7 @@ namespace LanveTo
 			this.bColNiveau4.ColonneEdit = true;
 			this.bColNiveau4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColNiveau4.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColNiveau4.FormatChamp = Listes.ColumnCasing.PremiereLettreMajuscule;
+			this.bColNiveau4.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bColNiveau4.IconPackImg = null;
 			this.bColNiveau4.ImageIndex = 0;
 			this.bColNiveau4.ListView = this.browseCriteres;
@@ -219,7 +219,7 @@ namespace LanveTo
 			this.bColCollection.ColonneEdit = true;
 			this.bColCollection.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColCollection.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColCollection.FormatChamp = Listes.ColumnCasing.PremiereLettreMajuscule;
+			this.bColCollection.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bColCollection.IconPackImg = null;
 			this.bColCollection.ListView = this.browseCriteres;
 			this.bColCollection.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -235,7 +235,7 @@ namespace LanveTo
 			this.bColSaison.ColonneEdit = true;
 			this.bColSaison.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColSaison.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColSaison.FormatChamp = Listes.ColumnCasing.PremiereLettreMajuscule;
+			this.bColSaison.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bColSaison.IconPackImg = null;
 			this.bColSaison.ListView = this.browseCriteres;
 			this.bColSaison.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -253,7 +253,7 @@ namespace LanveTo
 			this.bColPrixMultiples.ColForeColor = System.Drawing.Color.Black;
 			this.bColPrixMultiples.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColPrixMultiples.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColPrixMultiples.FormatChamp = Listes.ColumnCasing.Booleen;
+			this.bColPrixMultiples.FormatChamp = Listes.ColumnCasing.Boolean;
 			this.bColPrixMultiples.IconPackImg = null;
 			this.bColPrixMultiples.ListView = this.browseCriteres;
 			this.bColPrixMultiples.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -304,7 +304,7 @@ namespace LanveTo
 			// vButtonCreer
 			// 
 			this.vButtonCreer.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-			this.vButtonCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ValideMoyenRond;
+			this.vButtonCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreer.IconSize = 32;
 			this.vButtonCreer.Image = null;
 			this.vButtonCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -358,38 +358,38 @@ namespace LanveTo
 			browseCriteres.AppelLigneParLigne = new Browse.BrowseClassWrites.TAppelLigneParLigne(this.BuildList);
 
             RenraLix.AvRechFile avRechFile11 = new RenraLix.AvRechFile();
-            avRechFile11.TableToUse = RenraLix.AvRechFile.table.Betas;
+            avRechFile11.TableToUse = RenraLix.AvRechFile.table.Niveau1;
             avRechFile11.ModeCreation = true;
             // Each column's TypeSaisie is used as an index into ControlSaisies, and the label
             // reads ControlSaisies[0]. These six additions must stay in this order to line up with
             // TypeSaisie 1 to 6 (levels 1-4, then collection, then season).
             browseCriteres.ControlSaisies.Add(new RenraLix.AvRControlSaisie(avRechFile11));
             RenraLix.AvRechFile avRechFile1 = new RenraLix.AvRechFile();
-            avRechFile1.TableToUse = RenraLix.AvRechFile.table.Filmiere;
+            avRechFile1.TableToUse = RenraLix.AvRechFile.table.Niveau2;
             avRechFile1.ModeCreation = true;
             browseCriteres.ControlSaisies.Add(new RenraLix.AvRControlSaisie(avRechFile1));
             RenraLix.AvRechFile avRechFile2 = new RenraLix.AvRechFile();
-            avRechFile2.TableToUse = RenraLix.AvRechFile.table.EAN13_ITF0;
+            avRechFile2.TableToUse = RenraLix.AvRechFile.table.Niveau3;
             avRechFile2.ModeCreation = true;
             browseCriteres.ControlSaisies.Add(new RenraLix.AvRControlSaisie(avRechFile2));
             RenraLix.AvRechFile avRechFile3 = new RenraLix.AvRechFile();
-            avRechFile3.TableToUse = RenraLix.AvRechFile.table.Genre;
+            avRechFile3.TableToUse = RenraLix.AvRechFile.table.Niveau4;
             avRechFile3.ModeCreation = true;
             browseCriteres.ControlSaisies.Add(new RenraLix.AvRControlSaisie(avRechFile3));
             // Collection and season are not in creation mode, so only existing entries can be
             // picked there, unlike the four levels.
             RenraLix.AvRechFile avRechFile5 = new RenraLix.AvRechFile();
-            avRechFile5.TableToUse = RenraLix.AvRechFile.table.Collections;
+            avRechFile5.TableToUse = RenraLix.AvRechFile.table.Collection;
             browseCriteres.ControlSaisies.Add(new RenraLix.AvRControlSaisie(avRechFile5));
             RenraLix.AvRechFile avRechFile6 = new RenraLix.AvRechFile();
-            avRechFile6.TableToUse = RenraLix.AvRechFile.table.Saisons;
+            avRechFile6.TableToUse = RenraLix.AvRechFile.table.Saison;
             browseCriteres.ControlSaisies.Add(new RenraLix.AvRControlSaisie(avRechFile6));
 
-            Browse.AutoFormat.ForceFormat(bColLibelleCrit, Browse.FormatHeaderType.String, "");
-            Browse.AutoFormat.ForceFormat(bColNiveau1, Browse.FormatHeaderType.betas, "");
-            Browse.AutoFormat.ForceFormat(bColNiveau2, Browse.FormatHeaderType.filmiere, "");
-            Browse.AutoFormat.ForceFormat(bColNiveau3, Browse.FormatHeaderType.EAN13, "");
-            Browse.AutoFormat.ForceFormat(bColNiveau4, Browse.FormatHeaderType.Genre, "");
+            Browse.AutoFormat.ForceFormat(bColLibelleCrit, Browse.FormatHeaderType.Critere, "");
+            Browse.AutoFormat.ForceFormat(bColNiveau1, Browse.FormatHeaderType.Niveau1, "");
+            Browse.AutoFormat.ForceFormat(bColNiveau2, Browse.FormatHeaderType.Niveau2, "");
+            Browse.AutoFormat.ForceFormat(bColNiveau3, Browse.FormatHeaderType.Niveau3, "");
+            Browse.AutoFormat.ForceFormat(bColNiveau4, Browse.FormatHeaderType.Niveau4, "");
             bColNiveau1.procStyle = new RepCommon.ProcedureFormatage.PTransform(this.FormatColumns);
             bColNiveau2.procStyle = new RepCommon.ProcedureFormatage.PTransform(this.FormatColumns);
             bColNiveau3.procStyle = new RepCommon.ProcedureFormatage.PTransform(this.FormatColumns);
@@ -820,7 +820,7 @@ namespace LanveTo
 				// going into quarantine now.
 				if (critEdited.Quarantaine == 0)
 				{
-					critEdited.Quarantaine = RepCommon.TypeQuarantaine.Quarantaine;
+					critEdited.Quarantaine = RepCommon.TypeQuarantaine.Enable;
 					if (EvCritereRemoved != null)
 						EvCritereRemoved(critEdited, EventArgs.Empty);
 				}
@@ -831,10 +831,10 @@ namespace LanveTo
 						EvCritereRestored(critEdited, EventArgs.Empty);
 				}
 
-				if(vButtonSupprimer.ButtonTemplate == MelnoBex.Templates.VButtonTemplateType.DefautMoyenRond)
-					vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.VButtonErreur;
+				if(vButtonSupprimer.ButtonTemplate == MelnoBex.Templates.VButtonTemplateType.Delete)
+					vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Restauration;
 				else
-					vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.DefautMoyenRond;
+					vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			}
 			else
 			{ // Sinon on le supprime pour de bon
@@ -863,12 +863,12 @@ namespace LanveTo
 				// quarantined row it keeps pointing to the previous criterion.
 				if (critEdited.Quarantaine == 0)
 				{
-					this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.DefautMoyenRond;
+					this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 					this._CritmodSelected = critEdited;
 				}
 				else
 				{
-					this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.VButtonErreur;
+					this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Restauration;
 				}
 			}
 
@@ -923,7 +923,7 @@ namespace LanveTo
 		{
 			GestionBase.ClassWrite.TCritMod critEdited = (GestionBase.ClassWrite.TCritMod)browseCriteres.GetChampDeReference(e.Ligne);
 			// A quarantined row is never editable, whatever EditExistingCritere says.
-			if (critEdited.Quarantaine == RepCommon.TypeQuarantaine.Quarantaine)
+			if (critEdited.Quarantaine == RepCommon.TypeQuarantaine.Enable)
 			{
 				e.Valide = false;
 				return;

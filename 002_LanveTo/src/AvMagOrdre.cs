@@ -62,7 +62,7 @@ namespace LanveTo
         public AvMagOrdre()
         {
             InitializeComponent();
-            AutoFormat.ForceFormat(browseColumnHeader1, FormatHeaderType.GrilleSate, "m","s");
+            AutoFormat.ForceFormat(browseColumnHeader1, FormatHeaderType.Magasin, "m","s");
         }
         #endregion
         #region Mise en ordre 
@@ -380,7 +380,7 @@ namespace LanveTo
             // listDragDropper1
             // 
             this.listDragDropper1.ParentListView = this.browseMag;
-            this.listDragDropper1.Restriction = ListDragDropper.RestrictMode.Interne;
+            this.listDragDropper1.Restriction = ListDragDropper.RestrictMode.AcceptOnlyFromThis;
             // 
             // boutonSwap1
             // 

@@ -9,16 +9,12 @@ using System.Threading;
 using LanveTo;
 using ObnoTor;
 using ObnoTor.VirtualForms;
-using AvForm.VControls;
 using MelnoBex;
 using Browse;
 using ObnoTor.FormFlottante;
 using Listes;
-using UtilsProgress;
 using Filters;
 using LoadResources;
-using SqlSyntax;
-using MsgBox;
 using Templates;
 using Parametre;
 
@@ -171,7 +167,7 @@ namespace LanveTo
                 this.avTreeSelect1.CalculMax = new ThreadStart(_CalculMax);
                 if (!Params.DesignMode)
                 {
-                    AutoFormat.ForceFormat(this.browseColumnHeader1, FormatHeaderType.HEADER_MAGASIN, "m", "s");
+                    AutoFormat.ForceFormat(this.browseColumnHeader1, FormatHeaderType.Magasin, "m", "s");
                     // The company selector is placed inside the header of the store column, so it
                     // must be resized with that header.
                     this.browseColumnHeader1.Control.Controls.Add(this.avTreeSelect1);

@@ -58,7 +58,7 @@ namespace LanveTo
                 InitializeComponent();
                 if (!Params.DesignMode)
                 {
-                    AutoFormat.ForceFormat(browseColumnHeader1, FormatHeaderType.BROWSE, new string[] { "v" });
+                    AutoFormat.ForceFormat(browseColumnHeader1, FormatHeaderType.Vendeur, new string[] { "v" });
                     Control_Resize(this.browseColumnHeader1, EventArgs.Empty);
                     this.browseColumnHeader1.Control.Resize += Control_Resize;
                 }

@@ -682,7 +682,7 @@ namespace LanveTo
                 SizeF szLab = g.MeasureString(label, this.Font);
                 // Token lines are sized from a sample string, not from the real texts, so every
                 // token row has the same height.
-                SizeF szReq = g.MeasureString(String.Format(JetonsStr, EnumDescription.ReturnDescription(TokenKind.Replicateur), 999, 999), this.Font);  // À titre d'exemple
+                SizeF szReq = g.MeasureString(String.Format(JetonsStr, EnumDescription.ReturnDescription(TokenKind.Central), 999, 999), this.Font);  // À titre d'exemple
                 string[] labReqs = new string[Replicateur.TokensInfos.Count];
                 int count = 0;
                 foreach (KeyValuePair<TokenKind, TokenInfos> vref in Replicateur.TokensInfos)
@@ -793,7 +793,7 @@ namespace LanveTo
                     url = url + " (" + Replicateur.Port.ToString() + ")";
                     SizeF szUrl = g.MeasureString(url, this._NameFont);
                     SizeF szLab = g.MeasureString(label, this.Font);
-                    SizeF szReq = g.MeasureString(String.Format(JetonsStr, EnumDescription.ReturnDescription(TokenKind.Replicateur), 999, 999), this.Font);  // À titre d'exemple
+                    SizeF szReq = g.MeasureString(String.Format(JetonsStr, EnumDescription.ReturnDescription(TokenKind.Central), 999, 999), this.Font);  // À titre d'exemple
                     string[] labReqs = new string[Replicateur.TokensInfos.Count];
                     int count = 0;
                     foreach (KeyValuePair<TokenKind, TokenInfos> vref in Replicateur.TokensInfos)
@@ -1350,7 +1350,7 @@ namespace LanveTo
                     }
                     // Repair items need the repair right, a non-root node, and a link that is not
                     // Offline.
-                    if (SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.ORDRE_REPAIR_TABLE_FROM_CHILD }) &&
+                    if (SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.Admin_Resync }) &&
                         _LastPointedRep.Master != null && 
                         _LastPointedRep.GetLinkState() != ReplicateurOperation.Offline)
                     {
@@ -1442,7 +1442,7 @@ namespace LanveTo
         {
             // Token counts are polled every 10 s because they are not pushed with status changes.
             // Polling is skipped in design mode or when the replicateur link is offline.
-            if (Parametre.Params.DesignMode || ((SGBDM.Replicateur.LinkState & RepStream.ReplicateurState.Online) == RepStream.ReplicateurState.Offline))
+            if (Parametre.Params.DesignMode || ((SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Connected) == (RepClient.Constantes.RepLinkStatus)0))
                 return;
 
             // _Refreshing keeps at most one poll in flight. It is cleared in TraitmentComplete,
@@ -1515,7 +1515,7 @@ namespace LanveTo
                     worker.TraitmentProc += (Source, Stats) =>
                         {
                             RepMessage rmsg = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("CTRLREP REPAIR", repName));
-                            if (rmsg.AnswerCode != 250)
+                            if (rmsg.AnswerCode != RepProtocol.OK)
                                 throw new RepException(rmsg);
                         };
                     worker.BeginExecute(FindForm());
@@ -1548,7 +1548,7 @@ namespace LanveTo
                         worker.TraitmentProc += (Source, Stats) =>
                         {
                             RepMessage rmsg = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("CTRLREP FULLREPAIR", repName));
-                            if (rmsg.AnswerCode != 250)
+                            if (rmsg.AnswerCode != RepProtocol.OK)
                                 throw new RepException(rmsg);
                         };
                         worker.BeginExecute(FindForm());

@@ -37,7 +37,7 @@ namespace LanveTo {
             this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.CASSE_PREMIERE_LETTRE_UNIQUEMENT;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ListView = this.browse;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -246,7 +246,7 @@ namespace LanveTo
         private void vAutoCompleteSearch1_Search(VAutoCompleteSearch Source, VAutoCompleteSearch.SearchEventArgs Args)
         {
             string Find = this.RemoveAccents(Args.SearchString);
-            List<ICategorizableItem> BaseItems = this.vListViewIcones1.Root.GetAllItems();
+            ICategorizableItem[] BaseItems = this.vListViewIcones1.Root.GetAllItems();
 
             foreach (ICategorizableItem rd in BaseItems)
             {

@@ -1,6 +1,5 @@
 using System;
 using MelnoBex;
-using LienSGBDM.SGBDM;
 
 namespace LanveTo
 {

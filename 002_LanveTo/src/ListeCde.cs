@@ -22,20 +22,20 @@ namespace LanveTo
         {
             InitializeComponent();
             browseCde.procGT = IconMaj;
-            AutoFormat.ForceFormat(bColumnCdeNoCom, FormatHeaderType.CodeEntete, "e");
-            AutoFormat.ForceFormat(bColumnCdeType, FormatHeaderType.TypeEntete, "e");
+            AutoFormat.ForceFormat(bColumnCdeNoCom, FormatHeaderType.Code_Ent, "e");
+            AutoFormat.ForceFormat(bColumnCdeType, FormatHeaderType.TypeCde, "e");
             AutoFormat.ForceFormat(bColumnCdeMag, FormatHeaderType.Magasin, "m", "soc");
-            AutoFormat.ForceFormat(bColumnCdePa, FormatHeaderType.Monnaie, "mon");
-            AutoFormat.ForceFormat(bColumnCdePaRest, FormatHeaderType.Monnaie, "mon");
-            AutoFormat.ForceFormat(bColumnCdePaTheo, FormatHeaderType.Monnaie, "mon");
-            AutoFormat.ForceFormat(bColumnCdePvTheo, FormatHeaderType.Monnaie, "mon");
+            AutoFormat.ForceFormat(bColumnCdePa, FormatHeaderType.MonnaieMag, "mon");
+            AutoFormat.ForceFormat(bColumnCdePaRest, FormatHeaderType.MonnaieMag, "mon");
+            AutoFormat.ForceFormat(bColumnCdePaTheo, FormatHeaderType.MonnaieMag, "mon");
+            AutoFormat.ForceFormat(bColumnCdePvTheo, FormatHeaderType.MonnaieMag, "mon");
             // The collection filter may not be extracted, so a restriction set by SetCollection
             // cannot be removed from the filter UI.
             browseCde.CurrentFilter.AddImpossibleExtraction(new[] { "collection" });
             var expfiltre = LienSGBDM.SGBDM.Replicateur.CurrentRights;
             // Without the purchase price right, the three PA columns are hidden. The PV column
             // stays visible.
-            if (!expfiltre.ContainsAll(new[] { CSTRights.VoirPrixAchat }))
+            if (!expfiltre.ContainsAll(new[] { CSTRights.PaFicheST }))
             {
                 bColumnCdePa.NonVisible = true;
                 bColumnCdePaRest.NonVisible = true;

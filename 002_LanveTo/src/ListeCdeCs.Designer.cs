@@ -158,7 +158,7 @@ namespace LanveTo
             // vButtonTemplate1
             // 
             this.vButtonTemplate1.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Default;
+            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
             this.vButtonTemplate1.IconSize = 8;
             this.vButtonTemplate1.Image = null;
             this.vButtonTemplate1.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -210,7 +210,7 @@ namespace LanveTo
             this.bColumnCdeNoCom.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCdeNoCom.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCdeNoCom.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCdeNoCom.FormatChamp = Listes.ColumnCasing.Article;
+            this.bColumnCdeNoCom.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnCdeNoCom.IconPackImg = null;
             this.bColumnCdeNoCom.ImageIndex = 0;
             this.bColumnCdeNoCom.ListView = this.browseCde;
@@ -284,7 +284,7 @@ namespace LanveTo
             this.bColumnCdeQtCom.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCdeQtCom.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCdeQtCom.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCdeQtCom.FormatChamp = Listes.ColumnCasing.Article;
+            this.bColumnCdeQtCom.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnCdeQtCom.IconPackImg = null;
             this.bColumnCdeQtCom.ListView = this.browseCde;
             this.bColumnCdeQtCom.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -300,7 +300,7 @@ namespace LanveTo
             this.bColumnCdeQtRest.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCdeQtRest.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCdeQtRest.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCdeQtRest.FormatChamp = Listes.ColumnCasing.Article;
+            this.bColumnCdeQtRest.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnCdeQtRest.IconPackImg = null;
             this.bColumnCdeQtRest.ListView = this.browseCde;
             this.bColumnCdeQtRest.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -316,7 +316,7 @@ namespace LanveTo
             this.bColumnCdeQtRec.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCdeQtRec.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCdeQtRec.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCdeQtRec.FormatChamp = Listes.ColumnCasing.Article;
+            this.bColumnCdeQtRec.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnCdeQtRec.IconPackImg = null;
             this.bColumnCdeQtRec.ListView = this.browseCde;
             this.bColumnCdeQtRec.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -332,7 +332,7 @@ namespace LanveTo
             this.bColumnCdeQtAnn.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCdeQtAnn.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCdeQtAnn.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCdeQtAnn.FormatChamp = Listes.ColumnCasing.Article;
+            this.bColumnCdeQtAnn.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnCdeQtAnn.IconPackImg = null;
             this.bColumnCdeQtAnn.ListView = this.browseCde;
             this.bColumnCdeQtAnn.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ObnoTor;
-using AvBonsSelect;
+using static LanveTo.AvBonsSelect;
 using RepCommon;
 using Parametre;
 using Browse;
@@ -35,15 +35,15 @@ namespace LanveTo
             this.browseRec.procGT = new Browse.PTransformeGT(this.IconMaj);
 
             ////Forcage du format Magasin
-            Browse.AutoFormat.ForceFormat(this.bColumnRecCodeEnt, FormatHeaderType.ChampEntier, "e");
+            Browse.AutoFormat.ForceFormat(this.bColumnRecCodeEnt, FormatHeaderType.Code_Ent, "e");
             // The aliases given here ("e", "ecde", "mag") match the table prefixes in each
             // column's ChampSQL.
-            Browse.AutoFormat.ForceFormat(this.bColumnRecCodeEntCde, FormatHeaderType.ChampEntier, "ecde");
-            Browse.AutoFormat.ForceFormat(this.bColumnRecMag, FormatHeaderType.ChampAlpha, new string[] { "mag","soc"});
-            Browse.AutoFormat.ForceFormat(this.bColumnRecType, FormatHeaderType.Lib_Mouv, "e");
-            Browse.AutoFormat.ForceFormat(this.bColumnRecPa, FormatHeaderType.ChampMonnaie, "mon");
-            Browse.AutoFormat.ForceFormat(this.bColumnRecPv, FormatHeaderType.ChampMonnaie, "mon");
-            Browse.AutoFormat.ForceFormat(this.bColumnRecFrais, FormatHeaderType.ChampMonnaie, "mon");
+            Browse.AutoFormat.ForceFormat(this.bColumnRecCodeEntCde, FormatHeaderType.Code_Ent, "ecde");
+            Browse.AutoFormat.ForceFormat(this.bColumnRecMag, FormatHeaderType.Magasin, new string[] { "mag","soc"});
+            Browse.AutoFormat.ForceFormat(this.bColumnRecType, FormatHeaderType.TypeRecep, "e");
+            Browse.AutoFormat.ForceFormat(this.bColumnRecPa, FormatHeaderType.MonnaieMag, "mon");
+            Browse.AutoFormat.ForceFormat(this.bColumnRecPv, FormatHeaderType.MonnaieMag, "mon");
+            Browse.AutoFormat.ForceFormat(this.bColumnRecFrais, FormatHeaderType.MonnaieMag, "mon");
 
             // Keeps the collection field out of extraction, since the list is filtered on
             // collection through SetCollection.
@@ -52,7 +52,7 @@ namespace LanveTo
             JaldaNex.Rights droits = SGBDM.Replicateur.CurrentRights;
             // The rights set must contain StockAchat. Without it the purchase price and
             // coefficient columns are hidden.
-            if( !droits.ContainsAll(new CSTRights[] { CSTRights.StockAchat }))
+            if( !droits.ContainsAll(new CSTRights[] { CSTRights.PaFicheST }))
             {
                 //Mode location, pas de réapprovisionnement possible
                 bColumnRecPa.NonVisible = true;
@@ -461,7 +461,7 @@ namespace LanveTo
             this.bColumnRecDateLiv.ColForeColor = System.Drawing.Color.Black;
             this.bColumnRecDateLiv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnRecDateLiv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnRecDateLiv.FormatChamp = Listes.ColumnCasing.ChampDateYDSH;
+            this.bColumnRecDateLiv.FormatChamp = Listes.ColumnCasing.Date;
             this.bColumnRecDateLiv.IconPackImg = null;
             this.bColumnRecDateLiv.ImageIndex = 0;
             this.bColumnRecDateLiv.ListView = this.browseRec;
@@ -477,7 +477,7 @@ namespace LanveTo
             this.bColumnRecCodeEnt.ColForeColor = System.Drawing.Color.Black;
             this.bColumnRecCodeEnt.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnRecCodeEnt.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnRecCodeEnt.FormatChamp = Listes.ColumnCasing.ChampNoEntierAvecTravail_e;
+            this.bColumnRecCodeEnt.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnRecCodeEnt.IconPackImg = null;
             this.bColumnRecCodeEnt.ImageIndex = 0;
             this.bColumnRecCodeEnt.ListView = this.browseRec;
@@ -507,7 +507,7 @@ namespace LanveTo
             this.bColumnRecCodeEntCde.ColForeColor = System.Drawing.Color.Black;
             this.bColumnRecCodeEntCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnRecCodeEntCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnRecCodeEntCde.FormatChamp = Listes.ColumnCasing.ChampNoEntierAvecTravail_d;
+            this.bColumnRecCodeEntCde.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnRecCodeEntCde.IconPackImg = null;
             this.bColumnRecCodeEntCde.ListView = this.browseRec;
             this.bColumnRecCodeEntCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -551,7 +551,7 @@ namespace LanveTo
             this.bColumnRecFrais.ColForeColor = System.Drawing.Color.Black;
             this.bColumnRecFrais.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnRecFrais.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnRecFrais.FormatChamp = Listes.ColumnCasing.ChampMonetaireAvecTravail_mon_e;
+            this.bColumnRecFrais.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColumnRecFrais.IconPackImg = null;
             this.bColumnRecFrais.ListView = this.browseRec;
             this.bColumnRecFrais.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -567,7 +567,7 @@ namespace LanveTo
             this.bColumnRecQtLiv.ColForeColor = System.Drawing.Color.Black;
             this.bColumnRecQtLiv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnRecQtLiv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnRecQtLiv.FormatChamp = Listes.ColumnCasing.ChampNoEntierAvecTravail_d;
+            this.bColumnRecQtLiv.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnRecQtLiv.IconPackImg = null;
             this.bColumnRecQtLiv.ListView = this.browseRec;
             this.bColumnRecQtLiv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -597,7 +597,7 @@ namespace LanveTo
             this.bColumnRecCoeff.ColForeColor = System.Drawing.Color.Black;
             this.bColumnRecCoeff.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnRecCoeff.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnRecCoeff.FormatChamp = Listes.ColumnCasing.ChampNoEntierAvTravail_e;
+            this.bColumnRecCoeff.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnRecCoeff.IconPackImg = null;
             this.bColumnRecCoeff.ListView = this.browseRec;
             this.bColumnRecCoeff.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

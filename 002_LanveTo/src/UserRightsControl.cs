@@ -46,7 +46,7 @@ namespace LanveTo
 			set { UserRightsString = value.SaveToString(); }
 		}
 
-		TokenKind _RestrictToToken = TokenKind.MasterKey;
+		TokenKind _RestrictToToken = TokenKind.Central;
         public TokenKind RestrictToToken
 		{
 			get { return _RestrictToToken; }
@@ -436,7 +436,7 @@ namespace LanveTo
 			{
 				JaldaNex.Rights userRights = null;
 				Dictionary<string, JaldaNex.Rights> groups = new Dictionary<string, Rights>();
-				TokenKind tokenKind = TokenKind.MasterKey;
+				TokenKind tokenKind = TokenKind.Central;
 				// Single quotes are doubled because the profile number is embedded in the SQL
 				// text; a null number becomes an empty string.
 				string escapedProfil = (NoProfil ?? "").Replace("'", "''");
@@ -571,7 +571,7 @@ namespace LanveTo
 						// signed-in user may hand it on: either their profile number equals the
 						// fixed value held in supAdm, or they hold both CommandeComplete and that
 						// right.
-						if(_TokenRights[itRights] && (supAdm || (LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.CommandeComplete) && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(itRights))))
+						if(_TokenRights[itRights] && (supAdm || (LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Admin_ChangeOtherRigths) && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(itRights))))
 						{
 							// Apparence indexes the list's StyleCase styles; 4 and 5 use the grey
 							// check-mark icon that marks a right inherited from a group.
@@ -625,7 +625,7 @@ namespace LanveTo
                     {
                         if (!supAdm)
                         {
-                            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.CommandeComplete))
+                            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Admin_ChangeOtherRigths))
                                 continue;
                             if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(enRights))
                                 continue;

@@ -25,7 +25,7 @@ namespace LanveTo
         public MsgLogin MsgLogin { get { return _MsgLogin; } }
 
         [Description("Droit associé pour vérification")]
-        [DefaultValue(CSTRights.Aucun)]
+        [DefaultValue(CSTRights.NoRightsNeeded)]
         [Category("Droit")]
         public CSTRights Droit
         {
@@ -34,7 +34,7 @@ namespace LanveTo
         }
 
         [Description("Question associée pour vérification")]
-        [DefaultValue(CSTRights.Aucun)]
+        [DefaultValue(CSTRights.NoRightsNeeded)]
         [Category("Droit")]
         public CSTRights Question
         {
@@ -117,7 +117,7 @@ namespace LanveTo
                     // forces the password prompt.
                     if (SGBDM.Replicateur.CurrentRights.ContainsAll(this._Droit))
                     {
-                        if (_Question != CSTRights.Aucun)
+                        if (_Question != CSTRights.NoRightsNeeded)
                         {
                             if (!SGBDM.Replicateur.CurrentRights.ContainsAll(this._Question))
                             {
@@ -194,7 +194,7 @@ namespace LanveTo
 
         public static Boolean Autorisation(CSTRights Droit, Form Form, MsgLogin MsgLogin, TemplateDelegateP<object> ProcedureDeValidation, params object[] ContextData)
         {
-            return VBVerrou.Autorisation(Droit, CSTRights.Aucun, Form, MsgLogin, ProcedureDeValidation, null, ContextData);
+            return VBVerrou.Autorisation(Droit, CSTRights.NoRightsNeeded, Form, MsgLogin, ProcedureDeValidation, null, ContextData);
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace LanveTo
                 Boolean DemandeMotDePasse = true;
                 if (SGBDM.Replicateur.CurrentRights.ContainsAll(Droit))
                 {
-                    if (Question != CSTRights.Aucun)
+                    if (Question != CSTRights.NoRightsNeeded)
                     {
                         if (!SGBDM.Replicateur.CurrentRights.ContainsAll(Question))
                         {
@@ -245,10 +245,10 @@ namespace LanveTo
                     InstInsToLog MonTraitement = new InstInsToLog(System.DateTime.Today,
                                                                 SGBDM.Replicateur.CurrentToken.NoMagasin,
                                                                 SGBDM.Replicateur.CurrentToken.CodeCaisse,
-                                                                TypeLogApplicatif.Utilitaire,
+                                                                TypeLogApplicatif.Login,
                         new Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(System.DateTime.UtcNow)),
-                        new Field("type", ((int)TypeLog.Information).ToString()),
-                        new Field("TypeMessage", ((int)TypeMessage.Session).ToString()),
+                        new Field("type", ((int)Typeligne.Information).ToString()),
+                        new Field("TypeMessage", ((int)TypeMessage.Login).ToString()),
                         new Field("Message", new MsgSerialliseur(MsgLogin).ToXml()));
 
                     DesignProgress.Traitment progressHelper = new DesignProgress.Traitment();
@@ -257,7 +257,7 @@ namespace LanveTo
                         RepMessage RepServeur = SGBDM.SendToReplicateur(Source, MonTraitement, SGBDM.Replicateur.CurrentService.NoMagasin);
                         // A non-OK server answer becomes an exception that the progress helper
                         // passes to TraitmentComplete.
-                        if (RepServeur.AnswerCode != AnswerCode.OK)
+                        if (RepServeur.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                             throw new RepException(RepServeur);
                     };
                     progressHelper.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref Boolean ExceptionHandled)
@@ -291,17 +291,17 @@ namespace LanveTo
                     InstInsToLog MonTraitement = new InstInsToLog(System.DateTime.Today,
                                                                 SGBDM.Replicateur.CurrentToken.NoMagasin,
                                                                 SGBDM.Replicateur.CurrentToken.CodeCaisse,
-                                                                TypeLogApplicatif.Utilitaire,
+                                                                TypeLogApplicatif.Login,
                         new Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(System.DateTime.UtcNow)),
-                        new Field("type", ((int)TypeLog.Information).ToString()),
-                        new Field("TypeMessage", ((int)TypeMessage.Session).ToString()),
+                        new Field("type", ((int)Typeligne.Information).ToString()),
+                        new Field("TypeMessage", ((int)TypeMessage.Login).ToString()),
                         new Field("Message", new MsgSerialliseur(MsgLogin).ToXml()));
 
                     DesignProgress.Traitment progressHelper = new DesignProgress.Traitment();
                     progressHelper.TraitmentProc += (Source, Stats) =>
                     {
                         RepMessage RepServeur = SGBDM.SendToReplicateur(Source, MonTraitement, SGBDM.Replicateur.CurrentService.NoMagasin);
-                        if (RepServeur.AnswerCode != AnswerCode.OK)
+                        if (RepServeur.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                             throw new RepException(RepServeur);
                     };
                     progressHelper.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref Boolean ExceptionHandled)

@@ -272,20 +272,17 @@ namespace Browse
 					{
 						a.ChampSQL = RepCommon.ProcedureFormatage.ChampSqlMagasin(alias);
 					}
-					// The user setting is stored as a number and cast to TypeMagasin. The Casse
-					// variants use Nom casing. Nom_et_Code, Nom_Code and any value outside the
+					// The user setting is stored as a number and cast to TypeMagasin. The displays
+					// that start with a name use Nom casing. CodeMag_NomMag and any value outside the
 					// listed members fall to Code.
 					RepCommon.Formats.TypeMagasin TempMagasin = (RepCommon.Formats.TypeMagasin)Parametre.CurrentUser.Params.Comportement.TypeMagasin;
 					switch(TempMagasin)
 					{
-						case RepCommon.Formats.TypeMagasin.Casse_et_Nom:
-						case RepCommon.Formats.TypeMagasin.Casse_et_Code:
-						case RepCommon.Formats.TypeMagasin.Casse_Nom_Code:
-						case RepCommon.Formats.TypeMagasin.Casse_Nom_Code_sans_Parenthese:
+						case RepCommon.Formats.TypeMagasin.NomMag_VilleMag:
+						case RepCommon.Formats.TypeMagasin.NomSoc_VilleMag:
 							Column.FormatChamp	= Listes.ColumnCasing.Nom;
 							break;
-						case RepCommon.Formats.TypeMagasin.Nom_et_Code:
-						case RepCommon.Formats.TypeMagasin.Nom_Code:
+						case RepCommon.Formats.TypeMagasin.CodeMag_NomMag:
 						default:
 							Column.FormatChamp	= Listes.ColumnCasing.Code;
 							break;
@@ -300,15 +297,11 @@ namespace Browse
 					{
 						a.ChampSQL = RepCommon.ProcedureFormatage.ChampSqlMembre(alias);
 					}
-					// Nom_Prénom, and any value not listed, leaves FormatChamp as it was before
-					// this call.
+					// Every TypeMembre display is a name: FormatChamp stays as it was before this
+					// call.
 					switch ((RepCommon.Formats.TypeMembre)Parametre.CurrentUser.Params.Comportement.TypeMembre)
 					{
-						case RepCommon.Formats.TypeMembre.Numérique:
-						case RepCommon.Formats.TypeMembre.Alphanumerique:
-							Column.FormatChamp	= Listes.ColumnCasing.Code;
-							break;
-						case RepCommon.Formats.TypeMembre.Nom_Prénom:
+						case RepCommon.Formats.TypeMembre.NomPrenom:
 						default:
 							break;
 					}
@@ -764,17 +757,15 @@ namespace Browse
 					RepCommon.Formats.TypeVendeur TempVendeur = (RepCommon.Formats.TypeVendeur)Parametre.CurrentUser.Params.Comportement.TypeVendeur;
 					switch(TempVendeur)
 					{
-						case RepCommon.Formats.TypeVendeur.Prénom:
+						case RepCommon.Formats.TypeVendeur.Prenom:
 						case RepCommon.Formats.TypeVendeur.Nom:
 						case RepCommon.Formats.TypeVendeur.Code:
-						case RepCommon.Formats.TypeVendeur.Numérique:
-						case RepCommon.Formats.TypeVendeur.Alphanumerique:
 							Column.FormatChamp	= Listes.ColumnCasing.Nom;
 							break;
-						case RepCommon.Formats.TypeVendeur.Prénom_et_Nom:
-						case RepCommon.Formats.TypeVendeur.Prénom_et_Code:
-						case RepCommon.Formats.TypeVendeur.Prénom_Nom_Code:
-						case RepCommon.Formats.TypeVendeur.Prénom_Nom_Code_sans_Parenthese:
+						case RepCommon.Formats.TypeVendeur.Prenom_Nom:
+						case RepCommon.Formats.TypeVendeur.Code_Prenom:
+						case RepCommon.Formats.TypeVendeur.Code_Prenom_Nom:
+						case RepCommon.Formats.TypeVendeur.Code_Nom_Prenom:
 							Column.FormatChamp	= Listes.ColumnCasing.Code;
 							break;
 					}

@@ -15,7 +15,6 @@ using ObnoTor;
 using ObnoTor.FormFlottante;
 using Listes;
 using LienSGBDM;
-using Utilitaires;
 using MelnoBex;
 using MelnoBex.Templates;
 using VReport;
@@ -1890,6 +1889,7 @@ namespace Browse
 
                                         case ColumnCasing.Unknown:
                                         case ColumnCasing.UnknowNull:
+                                        case ColumnCasing.Icone:
                                         case ColumnCasing.MonnaieConverti:
                                         case ColumnCasing.MonnaieConvertieString:
                                             {
@@ -2069,7 +2069,7 @@ namespace Browse
                 catch(Exception ee)
                 {
                 	// A query cancelled by the user is not logged as an error.
-                	if (ee is System.Data.Common.DbException && StringSQL.GetSqlCommonError((System.Data.Common.DbException)ee) == StringSQL.SqlCommonError.QueryCanceled)
+                	if (ee is System.Data.Common.DbException && StringSQL.GetSqlCommonError((System.Data.Common.DbException)ee) == StringSQL.SqlCommonError.UserCancel)
 						return;
 
 
@@ -2275,13 +2275,13 @@ namespace Browse
                 {
                     if (ChampDeQuarantaine() == "0")
                     {
-                        if ((this.BSupprimer as VButtonTemplate).ButtonTemplate != VButtonTemplateType.SuppAMD16)
-                            (this.BSupprimer as VButtonTemplate).ButtonTemplate = VButtonTemplateType.SuppAMD16;
+                        if ((this.BSupprimer as VButtonTemplate).ButtonTemplate != VButtonTemplateType.Delete)
+                            (this.BSupprimer as VButtonTemplate).ButtonTemplate = VButtonTemplateType.Delete;
                     }
                     else
                     {
-                        if ((this.BSupprimer as VButtonTemplate).ButtonTemplate != VButtonTemplateType.SuppRestaure16)
-                            (this.BSupprimer as VButtonTemplate).ButtonTemplate = VButtonTemplateType.SuppRestaure16;
+                        if ((this.BSupprimer as VButtonTemplate).ButtonTemplate != VButtonTemplateType.Restauration)
+                            (this.BSupprimer as VButtonTemplate).ButtonTemplate = VButtonTemplateType.Restauration;
                     }
                 }
 				

@@ -147,7 +147,7 @@ namespace Browse
                     if (Quarantaine)
                         if (NewLigne.data[Columns.Count + 1].donnee.ToString() != "0")
                             for (int i = 0; i < NewLigne.data.Length; i++)
-                                NewLigne.data[i].Apparence = EnumApparence.Important;
+                                NewLigne.data[i].Apparence = 1;
 
                     //-- Calcul de la ligne total avecau passage	
                     if (LigneTotal)
@@ -279,7 +279,7 @@ namespace Browse
                                 if (Quarantaine)
                                     if (NewLigne.data[Columns.Count + 1].donnee.ToString() != "0")
                                         for (int i = 0; i < NewLigne.data.Length; i++)
-                                            NewLigne.data[i].Apparence = EnumApparence.Important;
+                                            NewLigne.data[i].Apparence = 1;
 
 
                                 //-- Calcul de la ligne total avecau passage	

@@ -137,13 +137,13 @@ namespace Browse
             {
                 _Browse.ActifFiltre = true;
                 timerBlink.Enabled = true;
-                ToolTip.SetToolTip(vBoutonFiltre1, "Un filtre est actuellement activé, cliquez ici pour le modifier.".Translate());
+                ToolTip.SetToolTip(vBoutonFiltre1, LoadPack.Translate("Un filtre est actuellement activé, cliquez ici pour le modifier."));
             }
             else
             {
                 timerBlink.Enabled = false;
                 _Browse.ActifFiltre = false;
-                ToolTip.SetToolTip(vBoutonFiltre1, "Configure le filtre avancé des informations présentées ci-dessous.".Translate());
+                ToolTip.SetToolTip(vBoutonFiltre1, LoadPack.Translate("Configure le filtre avancé des informations présentées ci-dessous."));
             }
         }
 

@@ -55,7 +55,7 @@ namespace CronDesigner
 
             // Only admin tokens may reveal system tasks; everyone else always gets the non-system
             // filter.
-            if (SGBDM.Replicateur.CurrentToken.OriginalToken.Kind != TokenKind.Admin)
+            if (SGBDM.Replicateur.CurrentToken.OriginalToken.Kind != TokenKind.Central)
             {
                 this.vCheckBoxShowAll.Checked = false;
                 this.vCheckBoxShowAll.Visible = false;
@@ -129,7 +129,7 @@ namespace CronDesigner
 
                 // Bit test on the options flags: a row is hidden when its Systeme bit is set, e.g.
                 // options 5 with Systeme 4 gives 4, not 0.
-                this.browse.SqlAddWhere += "(ct.options & " + Convert.ToString(Convert.ToInt32(CronTabOptions.Systeme)) + ") = 0";
+                this.browse.SqlAddWhere += "(ct.options & " + Convert.ToString(Convert.ToInt32(CronTabOptions.SystemTask)) + ") = 0";
             }
 
             // Skips reloading while hidden; the list is generated when the window appears.
@@ -166,7 +166,7 @@ namespace CronDesigner
                         // are not sent.
                         RepMessage rm = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("LAUNCHCRON", no_crontab));
 
-                        if (rm.AnswerCode != RepMessage._Code.AnswerOK)
+                        if (rm.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                             throw new RepException(rm);
                     }
                 };
@@ -293,7 +293,7 @@ namespace CronDesigner
 																			 this.browseColumnHeader4,
 																			 this.browseColumnHeader6,
 																			 this.browseColumnHeader7});
-			this.browse.Rights = ((JaldaNex.CSTRights)(JaldaNex.CSTRights.CanVisudu | JaldaNex.CSTRights.CanSelect | JaldaNex.CSTRights.CanDelete | JaldaNex.CSTRights.CanModify));
+			this.browse.Rights = ((JaldaNex.CSTRights)(JaldaNex.CSTRights.Admin_TacheCron_Write | JaldaNex.CSTRights.Admin_TacheCron_Write | JaldaNex.CSTRights.Admin_TacheCron_Write | JaldaNex.CSTRights.Admin_TacheCron_Write));
 			this.browse.Size = new System.Drawing.Size(694, 151);
 			this.browse.SqlAddColSelect = "\'\'";
 			this.browse.SqlAddTable = "crontab AS ct LEFT JOIN rep_replicateur AS r ON (r.no_rep_replicateur = ct.no_rep_" +
@@ -327,7 +327,7 @@ namespace CronDesigner
 			this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.SongeConverteNull;
+			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.browseColumnHeader2.IconPackImg = null;
 			this.browseColumnHeader2.ListView = this.browse;
 			this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -356,7 +356,7 @@ namespace CronDesigner
 			this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.SongeConverteNull;
+			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.browseColumnHeader4.IconPackImg = null;
 			this.browseColumnHeader4.ListView = this.browse;
 			this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -371,7 +371,7 @@ namespace CronDesigner
 			this.browseColumnHeader5.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader5.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.NetDate;
+			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.DateTime;
 			this.browseColumnHeader5.IconPackImg = null;
 			this.browseColumnHeader5.ImageIndex = 1;
 			this.browseColumnHeader5.ListView = this.browse;
@@ -387,7 +387,7 @@ namespace CronDesigner
 			this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.NetDate;
+			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.DateTime;
 			this.browseColumnHeader6.IconPackImg = null;
 			this.browseColumnHeader6.ListView = this.browse;
 			this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -402,7 +402,7 @@ namespace CronDesigner
 			this.browseColumnHeader7.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader7.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.SongeConverteNull;
+			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.browseColumnHeader7.IconPackImg = null;
 			this.browseColumnHeader7.ListView = this.browse;
 			this.browseColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -448,7 +448,7 @@ namespace CronDesigner
 			this.Controls.Add(this.vCheckBoxShowAll);
 			this.MinimumSize = new System.Drawing.Size(700, 320);
 			this.Name = "CronTab";
-			this.Rights = ((JaldaNex.CSTRights)(JaldaNex.CSTRights.CanVisudu | JaldaNex.CSTRights.CanSelect | JaldaNex.CSTRights.CanDelete | JaldaNex.CSTRights.CanModify));
+			this.Rights = ((JaldaNex.CSTRights)(JaldaNex.CSTRights.Admin_TacheCron_Write | JaldaNex.CSTRights.Admin_TacheCron_Write | JaldaNex.CSTRights.Admin_TacheCron_Write | JaldaNex.CSTRights.Admin_TacheCron_Write));
 			this.Text = "CronTab";
 			this.vToolTip.SetToolTip(this, "");
 			this.Controls.SetChildIndex(this.vSeparator2, 0);

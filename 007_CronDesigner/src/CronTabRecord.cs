@@ -914,7 +914,7 @@ namespace CronDesigner
 
 			// Only administrators may change the owner; others keep their own profile set just
 			// above.
-			if (SGBDM.Replicateur.CurrentUser.ProfilToken != JaldaNex.TokenKind.ADMINISTRATOR)
+			if (SGBDM.Replicateur.CurrentUser.ProfilToken != JaldaNex.TokenKind.Central)
 				avRechFile2.Enabled	= false;
 		}
 
@@ -996,13 +996,13 @@ namespace CronDesigner
 
 			vTextBox1.TextChanged	+= vTextBox1_TextChanged;
 
-			vCheckBoxSOE.Checked	= (_Tache.Flags & CronTabOptions.SendOnlyOnError) > 0;
-			vCheckBoxSTP.Checked	= (_Tache.Flags & CronTabOptions.SendTache) > 0;
-			vCheckBoxWEB.Checked	= (_Tache.Flags & CronTabOptions.NotifyWebUsers) > 0;
-			vCheckBoxOSDProfil.Checked	= (_Tache.Flags & CronTabOptions.OSDOwner) > 0;
-			vCheckBoxOSDAll.Checked	= (_Tache.Flags & CronTabOptions.OSDAll) > 0;
-			vCheckBoxKill.Checked	= (_Tache.Flags & CronTabOptions.KillLastTask) > 0;
-			vCheckBoxInLate.Checked	= (_Tache.Flags & CronTabOptions.InLate) > 0;
+			vCheckBoxSOE.Checked	= (_Tache.Flags & CronTabOptions.SendOnlyWhenError) > 0;
+			vCheckBoxSTP.Checked	= (_Tache.Flags & CronTabOptions.SendToProfil) > 0;
+			vCheckBoxWEB.Checked	= (_Tache.Flags & CronTabOptions.WarnEverybody) > 0;
+			vCheckBoxOSDProfil.Checked	= (_Tache.Flags & CronTabOptions.OSDInform) > 0;
+			vCheckBoxOSDAll.Checked	= (_Tache.Flags & CronTabOptions.OSDInformAll) > 0;
+			vCheckBoxKill.Checked	= (_Tache.Flags & CronTabOptions.DeleteAfterExecution) > 0;
+			vCheckBoxInLate.Checked	= (_Tache.Flags & CronTabOptions.DoNotIfInLate) > 0;
 
 			SelectTache(_Tache.PluginEntryName);
 
@@ -1110,33 +1110,33 @@ namespace CronDesigner
 
 			// Each option bit is cleared before being set from its checkbox, so unchecking a box
 			// removes a bit loaded from the database while bits with no checkbox are kept.
-			_Tache.Flags	&= ~CronTabOptions.SendTache;
+			_Tache.Flags	&= ~CronTabOptions.SendToProfil;
 			if (vCheckBoxSTP.Checked)
-				_Tache.Flags	|= CronTabOptions.SendTache;
+				_Tache.Flags	|= CronTabOptions.SendToProfil;
 
-			_Tache.Flags	&= ~CronTabOptions.SendOnlyOnError;
+			_Tache.Flags	&= ~CronTabOptions.SendOnlyWhenError;
 			if (vCheckBoxSOE.Checked)
-				_Tache.Flags	|= CronTabOptions.SendOnlyOnError;
+				_Tache.Flags	|= CronTabOptions.SendOnlyWhenError;
 
-			_Tache.Flags	&= ~CronTabOptions.NotifyWebUsers;
+			_Tache.Flags	&= ~CronTabOptions.WarnEverybody;
 			if (vCheckBoxWEB.Checked)
-				_Tache.Flags	|= CronTabOptions.NotifyWebUsers;
+				_Tache.Flags	|= CronTabOptions.WarnEverybody;
 
-			_Tache.Flags	&= ~CronTabOptions.KillLastTask;
+			_Tache.Flags	&= ~CronTabOptions.DeleteAfterExecution;
 			if (vCheckBoxKill.Checked)
-				_Tache.Flags	|= CronTabOptions.KillLastTask;
+				_Tache.Flags	|= CronTabOptions.DeleteAfterExecution;
 
-			_Tache.Flags	&= ~CronTabOptions.OSDOwner;
+			_Tache.Flags	&= ~CronTabOptions.OSDInform;
 			if (vCheckBoxOSDProfil.Checked)
-				_Tache.Flags	|= CronTabOptions.OSDOwner;
+				_Tache.Flags	|= CronTabOptions.OSDInform;
 
-			_Tache.Flags	&= ~CronTabOptions.OSDAll;
+			_Tache.Flags	&= ~CronTabOptions.OSDInformAll;
 			if (vCheckBoxOSDAll.Checked)
-				_Tache.Flags	|= CronTabOptions.OSDAll;
+				_Tache.Flags	|= CronTabOptions.OSDInformAll;
 
-			_Tache.Flags	&= ~CronTabOptions.InLate;
+			_Tache.Flags	&= ~CronTabOptions.DoNotIfInLate;
 			if (vCheckBoxInLate.Checked)
-				_Tache.Flags	|= CronTabOptions.InLate;
+				_Tache.Flags	|= CronTabOptions.DoNotIfInLate;
 
 			// The stored label is always lower-cased and trimmed, so a name of spaces alone fails
 			// the length check in CheckData.
@@ -1472,7 +1472,7 @@ namespace CronDesigner
 
 			// Any answer other than 250 from the service is raised as an error and ends the test
 			// run.
-			if (M.AnswerCode != 250)
+			if ((int)M.AnswerCode != 250)
 				throw	new	RepGestionBase.RepException(M);
 		}
 

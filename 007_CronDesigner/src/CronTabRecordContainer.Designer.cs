@@ -47,7 +47,7 @@ namespace CronDesigner
             // vButtonOk
             // 
             this.vButtonOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonOk.ButtonTemplate = VButtonTemplateType.TrueButton;
+            this.vButtonOk.ButtonTemplate = VButtonTemplateType.OK;
             this.vButtonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonOk.IconSize = 32;
             this.vButtonOk.Image = null;
@@ -65,7 +65,7 @@ namespace CronDesigner
             // vButtonCancel
             // 
             this.vButtonCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonCancel.ButtonTemplate = VButtonTemplateType.CancelButton;
+            this.vButtonCancel.ButtonTemplate = VButtonTemplateType.Cancel;
             this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonCancel.IconSize = 32;
             this.vButtonCancel.Image = null;

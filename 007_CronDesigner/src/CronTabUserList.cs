@@ -100,7 +100,7 @@ namespace CronDesigner
 			this.browseColumnHeader5.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader5.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.UpperCase;
+			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.Upper;
 			this.browseColumnHeader5.IconPackImg = null;
 			this.browseColumnHeader5.ImageIndex = 1;
 			this.browseColumnHeader5.ListView = this.browse;
@@ -116,7 +116,7 @@ namespace CronDesigner
 			this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.TitleCase;
+			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader2.IconPackImg = null;
 			this.browseColumnHeader2.ListView = this.browse;
 			this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -145,7 +145,7 @@ namespace CronDesigner
 			this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.TitleCase;
+			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader4.IconPackImg = null;
 			this.browseColumnHeader4.ListView = this.browse;
 			this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -160,7 +160,7 @@ namespace CronDesigner
 			this.browseColumnHeader7.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader7.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.TitleCase;
+			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader7.IconPackImg = null;
 			this.browseColumnHeader7.ListView = this.browse;
 			this.browseColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -175,7 +175,7 @@ namespace CronDesigner
 			this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.UpperCase;
+			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Upper;
 			this.browseColumnHeader6.IconPackImg = null;
 			this.browseColumnHeader6.ListView = this.browse;
 			this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -263,7 +263,7 @@ namespace CronDesigner
 			// Shows only this profile's tasks whose options lack the UserPlanning bit, so
 			// user-planned tasks stay out. The profile key is put inside quotes with each quote
 			// doubled; a null reference becomes an empty key.
-			browse.SqlAddWhere = "(ct.options & " + Convert.ToString( Convert.ToInt32(RepGestionBase.Utilitaire.TacheCron.CronTabOptions.UserPlanning)) + ") = 0 AND ct.no_profil = '" + (no_profil ?? "").Replace("'", "''") + "'";
+			browse.SqlAddWhere = "(ct.options & " + Convert.ToString( Convert.ToInt32(RepGestionBase.Utilitaire.TacheCron.CronTabOptions.SystemTask)) + ") = 0 AND ct.no_profil = '" + (no_profil ?? "").Replace("'", "''") + "'";
 			ObnoTor.WindowsManager.Manager.MainWindow.BeginInvoke(new System.Threading.ThreadStart(browse.Refresh));
 		}
 

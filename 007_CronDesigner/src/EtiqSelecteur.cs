@@ -118,20 +118,20 @@ namespace CronDesigner
 				RepCommon.PlancheEtiquettesOptions v = new RepCommon.PlancheEtiquettesOptions();
 
 				if (vCheckBoxNCB.Checked)
-					v |= RepCommon.PlancheEtiquettesOptions.NoCodeBarres;
+					v |= RepCommon.PlancheEtiquettesOptions.SansCodeBarres;
 				if (vCheckBoxSecondPrix.Checked)
-					v |= RepCommon.PlancheEtiquettesOptions.NoSecondPrix;
+					v |= RepCommon.PlancheEtiquettesOptions.Sans2ndPrix;
 				if (vCheckBoxSwapMoney.Checked)
-					v |= RepCommon.PlancheEtiquettesOptions.SwapMoney;
+					v |= RepCommon.PlancheEtiquettesOptions.InverserMonnaies;
 				return (v);
 			}
 			set
 			{
 				// Each flag is tested on its own, so a combined value such as NoCodeBarres |
 				// SwapMoney ticks both boxes.
-				vCheckBoxNCB.Checked = (((int)value & (int)RepCommon.PlancheEtiquettesOptions.NoCodeBarres) > 0);
-				vCheckBoxSecondPrix.Checked = (((int)value & (int)RepCommon.PlancheEtiquettesOptions.NoSecondPrix) > 0);
-				vCheckBoxSwapMoney.Checked = (((int)value & (int)RepCommon.PlancheEtiquettesOptions.SwapMoney) > 0);
+				vCheckBoxNCB.Checked = (((int)value & (int)RepCommon.PlancheEtiquettesOptions.SansCodeBarres) > 0);
+				vCheckBoxSecondPrix.Checked = (((int)value & (int)RepCommon.PlancheEtiquettesOptions.Sans2ndPrix) > 0);
+				vCheckBoxSwapMoney.Checked = (((int)value & (int)RepCommon.PlancheEtiquettesOptions.InverserMonnaies) > 0);
 			}
 		}
 

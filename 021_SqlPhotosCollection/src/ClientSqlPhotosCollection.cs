@@ -16,7 +16,6 @@ using DesignProgress;
 using MelnoBex;
 using LoadResources;
 using ParamXml;
-using ParamXml.Forms;
 using TemplateObjet;
 using logger;
 using RepGestionSQL;
@@ -546,7 +545,7 @@ namespace SqlPhotosCollection
 		/// <summary>
 		/// Creation d'une collection photos
 		/// </summary>
-		public void CreateNew(Traitment CreatingTraitment , string Name , Image FirstPhoto , Replication.Instruction InstPlus)
+		public void CreateNew(Traitment CreatingTraitment , string Name , Image FirstPhoto , RepGestionBase.Replication.Instruction InstPlus)
 		{
 			//Nom du diaporama est vide sinon on renvoi un Exception
 			if (Name == "")
@@ -575,7 +574,7 @@ namespace SqlPhotosCollection
 			RepClient.RepMessage idM = LienSGBDM.SGBDM.SendToReplicateur(CreatingTraitment, rep);
 
 			// Any answer code other than 250 is treated as a failure.
-			if( idM.AnswerCode != 250 )
+			if( (int)idM.AnswerCode != 250 )
 				throw new RepException( idM ); 
 
 			NoReturns nRep = SerializableXml<NoReturns>.LoadFromXML( idM.StrErr );
@@ -605,7 +604,7 @@ namespace SqlPhotosCollection
 		/// <summary>
 		/// Supprime le lien dans la base et lance l'évennement vevSauveSql
 		/// </summary>
-		public void SupprimerLien(Traitment CreatingTraitment , Replication.Instruction InstPlus)
+		public void SupprimerLien(Traitment CreatingTraitment , RepGestionBase.Replication.Instruction InstPlus)
 		{
 			if( InstPlus == null )
 				return;
@@ -617,7 +616,7 @@ namespace SqlPhotosCollection
 			// execution
 			RepClient.RepMessage idM = LienSGBDM.SGBDM.SendToReplicateur(CreatingTraitment, rep);
 
-			if( idM.AnswerCode != 250 )
+			if( (int)idM.AnswerCode != 250 )
 				throw new RepException( idM );
 
 			// lecture du retour
@@ -648,7 +647,7 @@ namespace SqlPhotosCollection
 			// execution
 			RepClient.RepMessage idM = LienSGBDM.SGBDM.SendToReplicateur(InsertTraitment, rep);
 
-			if( idM.AnswerCode != 250 )
+			if( (int)idM.AnswerCode != 250 )
 				throw new RepException( idM );
 
 			// recuperation de l'id de l'element
@@ -694,7 +693,7 @@ namespace SqlPhotosCollection
 			// execution
 			RepClient.RepMessage idM = LienSGBDM.SGBDM.SendToReplicateur(InsertTraitment, rep);
 
-			if( idM.AnswerCode != 250 )
+			if( (int)idM.AnswerCode != 250 )
 				throw new RepException( idM );
 
 			lock(this)
@@ -725,7 +724,7 @@ namespace SqlPhotosCollection
 			// execution
 			RepClient.RepMessage idM = LienSGBDM.SGBDM.SendToReplicateur(DeleteTraitment, GestionBase.Delete.Photo( Photo.PhotoID.ToString() ) );
 
-			if( idM.AnswerCode != 250 )
+			if( (int)idM.AnswerCode != 250 )
 				throw new RepException( idM );
 
 			lock(this)
@@ -745,7 +744,7 @@ namespace SqlPhotosCollection
 			if(_noCollection > 0)
 			{
 				RepClient.RepMessage idM = LienSGBDM.SGBDM.SendToReplicateur(DeleteTraitment, GestionBase.Delete.ListeSequencePhoto( _noCollection.ToString() ) );
-				if( idM.AnswerCode != 250 )
+				if( (int)idM.AnswerCode != 250 )
 					throw new RepException( idM );
 
 				this._InitCollection();

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using RensarenLogs = logger.RensarenLogs;
 using LogType = logger.LogType;
 using LoadPack = LoadResources.LoadPack;
-using WindowsManager = AvForm.WindowsManager;
+using WindowsManager = ObnoTor.WindowsManager;
 using IMessage = RepGestionBase.Utilitaire.IMessage;
 using Traitment = DesignProgress.Traitment;
 using ProgressTraitment = TemplateObjet.ProgressTraitment;
@@ -128,7 +128,7 @@ namespace SqlPhotosCollection
 			get
 			{
 				if (_Modifiable == DiaporamaModifiableState.Always ||
-					(_Modifiable == DiaporamaModifiableState.AsParameter &&
+					(_Modifiable == DiaporamaModifiableState.Auto &&
 						Parametre.CurrentUser.Params.Comportement.DiaporamaModificationEnLigne)) return true;
 				return false;
 			}
@@ -558,7 +558,7 @@ namespace SqlPhotosCollection
 			{
 				// The loading bar shows until the collection reports IsInitialized. After that the
 				// image is shown, or the message in _StrOut when there is no image.
-				if ((_Collection.Status & CollectionSqlPhotos.fsDiaporamaStatus.IsInitialized) > 0)
+				if ((_Collection.Status & SqlPCState.Ready) > 0)
 				{
 					if (_cmpDst_Img != null)
 						PaintImages(e.Graphics);
@@ -866,7 +866,7 @@ namespace SqlPhotosCollection
 				{
 					// Needs a linked collection that has finished loading and holds at least one
 					// photo.
-					if (_Collection._noCollection != 0 && ((_Collection.Status & CollectionSqlPhotos.fsDiaporamaStatus.IsInitialized) > 0) && _Collection.Length > 0)
+					if (_Collection._noCollection != 0 && ((_Collection.Status & SqlPCState.Ready) > 0) && _Collection.Length > 0)
 					{
 						GoToNextPhoto();
 					}
@@ -1148,7 +1148,7 @@ namespace SqlPhotosCollection
 
 				// A collection that cannot yet be saved is created first, under the default title,
 				// with this photo as its content.
-				if ((_Collection.Status & CollectionSqlPhotos.fsDiaporamaStatus.IsSavable) > 0)
+				if ((_Collection.Status & SqlPCState.DiaporamaExist) > 0)
 				{
 					Traitment trait = new Traitment();
 					if (photo_to_replace != null)
@@ -1181,7 +1181,7 @@ namespace SqlPhotosCollection
 			}
 			catch (Exception ex)
 			{
-				RensarenLogs.logs.AddEntry(LogType.Exception, ex);
+				RensarenLogs.logs.AddEntry(LogType.Error, ex);
 			}
 		}
 

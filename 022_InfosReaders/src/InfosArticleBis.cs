@@ -481,7 +481,7 @@ namespace InfosReaders
         /// Retourne une chaine de caractère représentant les informations.
         /// </summary>
         /// <returns>Chaine</returns>
-        public string ToString(ParamsControl.ParamsValues UserParam)
+        public string ToString(TemplateObjet.ParamsControl.ParamsValues UserParam)
         {
             // Only the article number is returned, in upper case.
             return _No_Article.ToUpper();

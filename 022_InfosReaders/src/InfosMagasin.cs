@@ -636,7 +636,7 @@ namespace InfosReaders
         /// Retourne une chaine de caractère représentant les informations.
         /// </summary>
         /// <returns>Chaine</returns>
-        public string ToString(ParamsControl.ParamsValues UserParam)
+        public string ToString(TemplateObjet.ParamsControl.ParamsValues UserParam)
         {
             return ProcedureFormatage.NomMagasin(UserParam, _CodeMagasin.ToString(), _Libelle, _Ville, _Societe.Libelle);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using GestionBase;
-using GestionBase.Drivers;
 
 using RepGestionSQL;
 
@@ -14,8 +13,6 @@ using TemplateObjet.API;
 using TemplateObjet.ParamsControl;
 
 using Filters.Extractor;
-using Filters.Proprietes;
-using Filters.Proprietes.BasesInfos;
 
 namespace InfosReaders
 {

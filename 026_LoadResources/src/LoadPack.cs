@@ -585,6 +585,19 @@ namespace LoadResources
         }
 
         #endregion // Traductions
+
+        /// <summary>
+        /// Error message texts; added for 021 SqlPhotosCollection (CollectionSqlPhotos.CreateNew),
+        /// which names it and its TransPassive.
+        /// </summary>
+        public static class ERR_MESSAGE
+        {
+            /// <summary>The message for a value left empty: "Le nom du diaporama de photos n'a pas été renseigné !".</summary>
+            public static string TransPassive(string Sujet, string Complement)
+            {
+                return StringFormat("Le {0} {1} n'a pas été renseigné !", Sujet, Complement);
+            }
+        }
     }
 
 }

@@ -6,10 +6,8 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 
-using SOURCE.ExtractionWindow;
 using MelnoBex;
-using MelnoBex.Table;
-using MelnoBex.Designer;
+using MelnoBex.Designers;
 
 using LoadResources;
 using LienSGBDM;
@@ -24,8 +22,6 @@ using Listes;
 
 using TemplateObjet;
 using TemplateObjet.API;
-using TemplateObjet.Repository;
-using Repository;
 
 using Parametre;
 
@@ -372,7 +368,7 @@ namespace RenraLix
             int k = 0;
             #region Traitement
             // The list is cleared first, so a reload replaces the collections and does not add to
-            // them. Both columns are read with GetString, so a null value raises an error.
+            // them.
             HListeColl.Clear();
             while (SqlDataResult.DataReader.Read())
             {

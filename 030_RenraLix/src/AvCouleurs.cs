@@ -150,7 +150,7 @@ namespace RenraLix
             // vSelect
             // 
             this.vSelect.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.vSelect.IconSize = LoadResources.eIconSize.is16x16;
+            this.vSelect.IconSize = 16;
             this.vSelect.ImageFromIconPack = null;
             this.vSelect.Location = new System.Drawing.Point(104, 3);
             this.vSelect.MultiLineLabel = true;
@@ -166,7 +166,7 @@ namespace RenraLix
             // vDefault
             // 
             this.vDefault.Enabled = false;
-            this.vDefault.IconSize = LoadResources.eIconSize.is16x16;
+            this.vDefault.IconSize = 16;
             this.vDefault.ImageFromIconPack = "defaulticon";
             this.vDefault.Location = new System.Drawing.Point(126, 3);
             this.vDefault.MultiLineLabel = true;

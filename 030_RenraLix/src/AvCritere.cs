@@ -404,6 +404,7 @@ namespace RenraLix
 					 Critere.Niveau4.Libelle} );
 
 				_CritModSelected = Critere;
+				_Index = index;
 
 				if (DataChanged != null)
 				{

@@ -370,7 +370,7 @@ namespace RenraLix
 
 			// Every header is re-formatted against the "_v" alias, the one SqlAddTable gives the
 			// criteria view, so the columns resolve to that view.
-			Browse.AutoFormat.ForceFormat(browseColumnHeaderMod1, Browse.FormatHeaderType.Code_modele, new string[] {"_v"} );
+			Browse.AutoFormat.ForceFormat(browseColumnHeaderMod1, Browse.FormatHeaderType.Code_Modele, new string[] {"_v"} );
 			Browse.AutoFormat.ForceFormat(browseColumnHeaderMod2, Browse.FormatHeaderType.Niveau1, new string[] {"_v"} );
 			Browse.AutoFormat.ForceFormat(browseColumnHeaderMod3, Browse.FormatHeaderType.Niveau2, new string[] {"_v"} );
 			Browse.AutoFormat.ForceFormat(browseColumnHeaderMod4, Browse.FormatHeaderType.Niveau3, new string[] {"_v"} );
@@ -387,7 +387,7 @@ namespace RenraLix
 			// The two editable text columns, model label and criterion, are formatted last like
 			// the rest; the order of these calls does not change the column order, which comes
 			// from Columns.AddRange.
-			Browse.AutoFormat.ForceFormat(browseColumnHeaderMod7, Browse.FormatHeaderType.Libelle_Modele, new string[] {"_v"} );
+			Browse.AutoFormat.ForceFormat(browseColumnHeaderMod7, Browse.FormatHeaderType.Modele, new string[] {"_v"} );
 		}
 	}
 }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Drawing.Drawing2D;
-using LienSGBDM.SqlClient;
 using LienSGBDM.UIs;
 using Browse;using Parametre;using Listes;using Filters;using InfosReaders;using MelnoBex;using System.Xml;using ObnoTor;using ExtractionWindow;using DesignProgress;using System.Diagnostics;
 

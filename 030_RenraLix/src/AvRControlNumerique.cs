@@ -188,9 +188,9 @@ namespace RenraLix
             // Integer and percent columns get 0 decimals. Double, monetary and double-percent
             // columns use the user's TailleDecimal. Percent-bar columns get 2. Any other format
             // keeps whatever DecimalPlaces was last set.
-            if (Column.FormatChamp == ColumnCasing.ENTIER || Column.FormatChamp == ColumnCasing.PERCENT)
+            if (Column.FormatChamp == ColumnCasing.Entier || Column.FormatChamp == ColumnCasing.Pourcentage)
                 _AvNumerique.DecimalPlaces = 0;
-            else if (Column.FormatChamp == ColumnCasing.DOUBLE || Column.FormatChamp == ColumnCasing.MONETAIRE ||
+            else if (Column.FormatChamp == ColumnCasing.DOUBLE || Column.FormatChamp == ColumnCasing.Monetaire ||
                      Column.FormatChamp == ColumnCasing.DOUBLEPERCENT)
                 _AvNumerique.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
             else if (Column.FormatChamp == ColumnCasing.PERCENTBAR)

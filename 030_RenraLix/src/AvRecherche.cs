@@ -6,7 +6,7 @@ namespace RenraLix {
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;
-    using AvForm.WindowsManager;
+    using static ObnoTor.WindowsManager;
     using Browse;
     using DesignProgress;
     using Filters;

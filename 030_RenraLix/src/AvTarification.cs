@@ -42,7 +42,7 @@ namespace RenraLix
             // 
             this.vSuivant.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.vSuivant.Enabled = false;
-            this.vSuivant.IconSize = LoadResources.eIconSize.is16x16;
+            this.vSuivant.IconSize = 16;
             this.vSuivant.ImageFromIconPack = "sqlpc_fast";
             this.vSuivant.Location = new System.Drawing.Point(331, 0);
             this.vSuivant.MultiLineLabel = true;
@@ -56,7 +56,7 @@ namespace RenraLix
             // 
             this.vPrecedent.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.vPrecedent.Enabled = false;
-            this.vPrecedent.IconSize = LoadResources.eIconSize.is16x16;
+            this.vPrecedent.IconSize = 16;
             this.vPrecedent.ImageFromIconPack = "sqlpc_slow";
             this.vPrecedent.Location = new System.Drawing.Point(310, 0);
             this.vPrecedent.MultiLineLabel = true;

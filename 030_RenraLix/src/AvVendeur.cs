@@ -177,7 +177,7 @@ namespace RenraLix
 			base.SetStyle(ControlStyles.ContainerControl, true);
 			BrowseColumnHeader	entete	= new BrowseColumnHeader();	// Juste pour les AutoFormat
 			AutoFormat.ForceFormat
-				(entete, FormatHeaderType.Complet, "v");
+				(entete, FormatHeaderType.Vendeur, "v");
 			avSimpleVd1.Filtre = this;
 			// Placeholder list so the lookup box has a source before the background load replaces
 			// it.
@@ -256,7 +256,7 @@ namespace RenraLix
 			// vPrecedent
 			// 
 			this.vPrecedent.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right));
-			this.vPrecedent.IconSize = TypeWinIconSize.WinIconSize_32;
+			this.vPrecedent.IconSize = 32;
 			this.vPrecedent.ImageFromIconPack = "sqlpc_slow";
 			this.vPrecedent.Location = new System.Drawing.Point(231, 0);
 			this.vPrecedent.MultiLineLabel = true;
@@ -269,7 +269,7 @@ namespace RenraLix
 			// vSuivant
 			// 
 			this.vSuivant.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right));
-			this.vSuivant.IconSize = TypeWinIconSize.WinIconSize_32;
+			this.vSuivant.IconSize = 32;
 			this.vSuivant.ImageFromIconPack = "sqlpc_fast";
 			this.vSuivant.Location = new System.Drawing.Point(252, 0);
 			this.vSuivant.MultiLineLabel = true;

@@ -5,7 +5,6 @@ using System.Drawing;
 using ObnoTor;
 using MelnoBex;
 using MelnoBex.Templates;
-using MelnoBex.Table;
 
 
 
@@ -137,7 +136,7 @@ namespace RenraLix
             // vButtonFermer
             // 
             this.vButtonFermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Quitter;
+            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonFermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonFermer.IconSize = 32;
             this.vButtonFermer.Image = null;
@@ -156,7 +155,7 @@ namespace RenraLix
             // vButtonSelect
             // 
             this.vButtonSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Accepter;
+            this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
             this.vButtonSelect.IconSize = 32;
             this.vButtonSelect.Image = null;
             this.vButtonSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -109,7 +109,7 @@ namespace RenraLix
             // vBannuler
             // 
             this.vBannuler.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right));
-            this.vBannuler.ButtonTemplate = VButtonTemplateType.BAnnuler;
+            this.vBannuler.ButtonTemplate = VButtonTemplateType.Cancel;
             this.vBannuler.DialogResult = DialogResult.Cancel;
             this.vBannuler.IconSize = 32;
             this.vBannuler.Image = null;
@@ -128,7 +128,7 @@ namespace RenraLix
             // vBok
             // 
             this.vBok.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right));
-            this.vBok.ButtonTemplate = VButtonTemplateType.BOk;
+            this.vBok.ButtonTemplate = VButtonTemplateType.Select;
             this.vBok.IconSize = 32;
             this.vBok.Image = null;
             this.vBok.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

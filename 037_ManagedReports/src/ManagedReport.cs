@@ -21,12 +21,12 @@ using ManagedReports;
 using ManagedReports.QueryComputer;
 using ManagedReports.Constantes;
 using Filters.Extractor;
-using Filters.Extractor.Filters;
+using static Filters.Extractor.Filters;
 using VReport.Graphs.TypeDonnees;
 using InfosReaders;
 using JaldaNex.Distribution;
 using logger;
-using PlugIns.PluginSelectList;
+using static PlugIns.PluginSelectList;
 using VReport.Formaters;
 using System.Globalization;
 
@@ -404,7 +404,7 @@ namespace ManagedReports
 				}
 				catch(Exception exp)
 				{
-					RensarenLogs.logs.AddEntry(LogType.ExceptionThrow,exp);
+					RensarenLogs.logs.AddEntry(LogType.Error,exp);
 				}
 			}
 			foreach (EMEditionLevel Lev in _Params.Levels)
@@ -415,7 +415,7 @@ namespace ManagedReports
 				}
 				catch(Exception exp)
 				{
-					RensarenLogs.logs.AddEntry(LogType.ExceptionThrow,exp);
+					RensarenLogs.logs.AddEntry(LogType.Error,exp);
 				}
 			}
 			foreach (EMEditionDetail Det in _Params.Details)
@@ -426,7 +426,7 @@ namespace ManagedReports
 				}
 				catch(Exception exp)
 				{
-					RensarenLogs.logs.AddEntry(LogType.ExceptionThrow,exp);
+					RensarenLogs.logs.AddEntry(LogType.Error,exp);
 				}
 			}
 		}
@@ -465,7 +465,7 @@ namespace ManagedReports
 			// A single buffer is reused for every row. This relies on AddData2 not keeping the
 			// array reference.
 			object[] Data=new object[_EditionSet.NbDataWaited];
-			DataRelevance Relevance = DataRelevance.Normal;
+			DataRelevance Relevance = DataRelevance.Primary;
 			if (ReaderResult.Query is MRSQLSelectQuery)
 				Relevance=(ReaderResult.Query as MRSQLSelectQuery).Relevance;
 
@@ -575,7 +575,7 @@ namespace ManagedReports
 			{
 				if (Level.Compute)
 				{
-					if (Level._Element.Type==ElementFieldType.BusinesReferenceFromDB || Level._Element.Type==ElementFieldType.CalculatedPriceFromDB)
+					if (Level._Element.Type==ElementFieldType.Reference || Level._Element.Type==ElementFieldType.Money)
 						Used = true;
 				}
 			}
@@ -583,7 +583,7 @@ namespace ManagedReports
 			{
 				if (Level.Compute)
 				{
-					if (Level._Element.Type==ElementFieldType.BusinesReferenceFromDB || Level._Element.Type==ElementFieldType.CalculatedPriceFromDB)
+					if (Level._Element.Type==ElementFieldType.Reference || Level._Element.Type==ElementFieldType.Money)
 						Used = true;
 				}
 			}
@@ -591,7 +591,7 @@ namespace ManagedReports
 			{
 				if (Level.Compute)
 				{
-					if (Level._Element.Type==ElementFieldType.BusinesReferenceFromDB || Level._Element.Type==ElementFieldType.CalculatedPriceFromDB)
+					if (Level._Element.Type==ElementFieldType.Reference || Level._Element.Type==ElementFieldType.Money)
 						Used = true;
 				}
 			}
@@ -658,19 +658,19 @@ namespace ManagedReports
 			if (this._EditionSet!=null && this._EditionSet.Report!=null)
 			{
 				if ((_Params.EMOptions & EMEditionOptions.PrimaryHistogramme)!=0) 
-					_EditionSet.Report.Options |= ReportOptions.HistogrammeVisible;
+					_EditionSet.Report.Options |= ReportOptions.PrimaryHistogramme;
 				else
-					_EditionSet.Report.Options &= ~ReportOptions.HistogrammeVisible;
+					_EditionSet.Report.Options &= ~ReportOptions.PrimaryHistogramme;
 				
 				if ((_Params.EMOptions & EMEditionOptions.PrimaryCourbe)!=0) 
-					_EditionSet.Report.Options |= ReportOptions.CourbesVisible;
+					_EditionSet.Report.Options |= ReportOptions.PrimaryCourbe;
 				else
-					_EditionSet.Report.Options &= ~ReportOptions.CourbesVisible;
+					_EditionSet.Report.Options &= ~ReportOptions.PrimaryCourbe;
 				
 				if ((_Params.EMOptions & EMEditionOptions.PrimaryCamembert)!=0) {
-					_EditionSet.Report.Options |= ReportOptions.CamembertsVisible;
+					_EditionSet.Report.Options |= ReportOptions.PrimaryCamembert;
 				} else {
-					_EditionSet.Report.Options &= ~ReportOptions.CamembertsVisible;
+					_EditionSet.Report.Options &= ~ReportOptions.PrimaryCamembert;
 				}
 			}
         }
@@ -687,9 +687,9 @@ namespace ManagedReports
 				Report.SetName(Parametres.Title);
 			
 			if ((_Params.EMOptions & EMEditionOptions.HideChart) > 0)
-				Report.Options &= ~VReport.Constantes.ReportOptions.DonneesVisibles;
+				Report.Options &= ~VReport.Constantes.ReportOptions.PrimaryGraph;
 			else
-				Report.Options |= VReport.Constantes.ReportOptions.DonneesVisibles;
+				Report.Options |= VReport.Constantes.ReportOptions.PrimaryGraph;
 
 			int NbData=0;
 
@@ -799,7 +799,7 @@ namespace ManagedReports
 							CloneColumn.DetailsElement=null;
 							CloneColumn.DataAreDiff=true;
 							CloneColumn.ShowOnGraphics=false;
-							CloneColumn.Type=ElementFieldType.NumericalPureData;
+							CloneColumn.Type=ElementFieldType.Quantity;
 
 							foreach (System.Globalization.CultureInfo Culture in LoadResources.LoadPack.NeutralCultures)
 							{
@@ -813,7 +813,7 @@ namespace ManagedReports
 							ColumnParameter CloneColumn = (ColumnParameter)AutoObject.StaticClone(Column._Element);
 							CloneColumn.DetailsElement=null;
 							CloneColumn.DataAreDiff=true;
-							CloneColumn.Type=ElementFieldType.StatisticsPureData;
+							CloneColumn.Type=ElementFieldType.Percentage;
 							foreach (System.Globalization.CultureInfo Culture in LoadResources.LoadPack.NeutralCultures)
 							{
 								CloneColumn.Header[Culture] = LoadResources.LoadPack.Translate(Culture,"Evolutions FC > FP");
@@ -864,7 +864,7 @@ namespace ManagedReports
 			// On teste si un Debug est requis (mode debug uniquement !)
 			if (DebugLog==null)
 			{
-				if (RensarenLogs.logs.WorstMode==LogType.Debug_Only)
+				if (RensarenLogs.logs.WorstMode==LogType.Debug)
 				{
 					DebugLog = CreateQueryPlanDebugger(Traitment);
 				}
@@ -917,7 +917,7 @@ namespace ManagedReports
 				{
 					try
 					{
-						if (DL.TemplateElement.Type==ElementFieldType.BusinesReferenceFromDB)
+						if (DL.TemplateElement.Type==ElementFieldType.Reference)
 							DebugLog.AddInner(new QueryPlanDebugger(string.Format(LoadResources.LoadPack.Translate("Niveau «{0}» : {1}"),DL,DL._Element.LibRequest)));
 					}
 					catch 
@@ -928,7 +928,7 @@ namespace ManagedReports
 				{
 					try
 					{
-						if (DL.TemplateElement.Type==ElementFieldType.BusinesReferenceFromDB)
+						if (DL.TemplateElement.Type==ElementFieldType.Reference)
 							DebugLog.AddInner(new QueryPlanDebugger(string.Format(LoadResources.LoadPack.Translate("Détail «{0}» : {1}"),DL,DL._Element.LibRequest)));
 					}
 					catch 
@@ -939,9 +939,9 @@ namespace ManagedReports
 				{
 					try
 					{
-						if (DL.ColumnsDetail!=null && DL.ColumnsDetail.TemplateElement.Type==ElementFieldType.BusinesReferenceFromDB) 
+						if (DL.ColumnsDetail!=null && DL.ColumnsDetail.TemplateElement.Type==ElementFieldType.Reference) 
 							DebugLog.AddInner(new QueryPlanDebugger(string.Format(LoadResources.LoadPack.Translate("Détail «{0} » de colonne «{1}» : {2}"),DL.ColumnsDetail,DL,DL.ColumnsDetail._Element.LibRequest)));
-						if (DL.TemplateElement.Type==ElementFieldType.BusinesReferenceFromDB) 
+						if (DL.TemplateElement.Type==ElementFieldType.Reference) 
 							DebugLog.AddInner(new QueryPlanDebugger(string.Format(LoadResources.LoadPack.Translate("Colonne «{0}» : {1}"),DL,DL._Element.LibRequest)));
 					}
 					catch 
@@ -1050,7 +1050,7 @@ namespace ManagedReports
 				// Si le XMLFilter est vide, le Filter query sera aussi réinitialisé !
 
 				if ((_Params.EMOptions & EMEditionOptions.RQ) == 0) {
-					mainFilterExtraComponent.IncludeQuarantineDatas = QuarantineState.ControlOnly;
+					mainFilterExtraComponent.IncludeQuarantineDatas = QuarantineState.Yes;
 					mainFilterExtraComponent.Invalidate();
 				}
 
@@ -1194,7 +1194,7 @@ namespace ManagedReports
 					comparativeFilterExtraComponent.XMLFilter = this._Params.EditionBasicFilters;
 
 					if ((_Params.EMOptions & EMEditionOptions.RQ) == 0) {
-						comparativeFilterExtraComponent.IncludeQuarantineDatas = QuarantineState.ControlOnly;
+						comparativeFilterExtraComponent.IncludeQuarantineDatas = QuarantineState.Yes;
 						comparativeFilterExtraComponent.Invalidate();
 					}
 

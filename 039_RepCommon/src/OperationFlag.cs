@@ -10,6 +10,8 @@ namespace RepCommon
 	{
 		None = 0,
 		Erreur = 1 << 0,
-		Differee = 1 << 1
+		Differee = 1 << 1,
+		// set by 068 LienSGBDM's SendToReplicateurDiffOp sends (the job is only to insert or replace)
+		ONLY_INSERTREPLACE = 1 << 2
 	}
 }

@@ -22,6 +22,13 @@ namespace RepCommon
         FullRFS = 0x00000800,
         Marque = 0x00001000,
         MonnaieSecIfPossible = 0x00002000,
-        Categories = 0x00004000
+        Categories = 0x00004000,
+        // Forced by the slips of 075 EditionsSpec (ForceParams of BonsLivraison, MultiBonsLivraison,
+        // MultiBonsCommande); no edition reads them back.
+        BlAvecVrac = 0x00008000,
+        Multibon = 0x00010000,
+        TriParModele = 0x00020000,
+        // 007 CronDesigner (UIParamBon): no option chosen, read as "take the user's defaults".
+        Standard = 0
 	}
 }

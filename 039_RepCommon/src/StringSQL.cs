@@ -670,7 +670,10 @@ namespace RepCommon
 					Bitmap Res = new Bitmap(ret.Width, ret.Height);
 					// Keeps the DPI so DrawImageUnscaled draws at the same physical size without
 					// rescaling.
-					Res.SetResolution(ret.HorizontalResolution, ret.VerticalResolution);
+					// Mono's GDI+ reads 0 dpi from an image that carries none (Windows reads 96),
+					// which SetResolution refuses: such an image keeps the bitmap's own.
+					if (ret.HorizontalResolution > 0 && ret.VerticalResolution > 0)
+						Res.SetResolution(ret.HorizontalResolution, ret.VerticalResolution);
 					using (Graphics GImage = Graphics.FromImage(Res))
 					{
 						GImage.DrawImageUnscaled(ret, new Point(0,0));

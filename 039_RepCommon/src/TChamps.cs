@@ -45,7 +45,7 @@ namespace RepCommon
 			}
 			return res;
 		}
-		public virtual void Add(Champ[] value)
+		public virtual void Add(params Champ[] value)
 		{
 			foreach (Champ x in value)
 				this.Add(x);

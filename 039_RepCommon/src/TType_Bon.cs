@@ -14,6 +14,11 @@ namespace RepCommon
 		[System.ComponentModel.Description("Arrhes")]
 		Arrhes = 3,
 		[System.ComponentModel.Description("Acompte")]
-		Acompte = 4
+		Acompte = 4,
+		// Named by 077 sydaZo (CommandeClient.addRegBon_RawTraitement): return and discount vouchers.
+		[System.ComponentModel.Description("Bon retour")]
+		BonRetour = 5,
+		[System.ComponentModel.Description("Bon de réduction")]
+		BonReduction = 6
 	}
 }

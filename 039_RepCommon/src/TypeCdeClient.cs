@@ -14,6 +14,10 @@ namespace RepCommon
 		[System.ComponentModel.Description("Devis")]
 		Devis = 3,
 		[System.ComponentModel.Description("Transfert")]
-		Transfert = 4
+		Transfert = 4,
+		// Named by 077 sydaZo (AVOIR in DetailLigneCommandeClient, Retour in SiFacturesLike): a
+		// return, whose ordered quantities count as shipped.
+		[System.ComponentModel.Description("Retour")]
+		Retour = 5
 	}
 }

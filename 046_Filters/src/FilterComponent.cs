@@ -761,7 +761,9 @@ namespace Filters
 				}
 				CatToAdd.Add(CurCategory);
 			}
-			AddPossibleExtraction(CatToAdd);
+			// With no category to add, FilterQuery (which calls this while it has none) would be
+			// called again by AddPossibleExtraction and recurse without end.
+			if (CatToAdd.Count > 0) AddPossibleExtraction(CatToAdd);
 		}
 
 		public void FilterQuery(string SqlQuery)

@@ -17,7 +17,7 @@ namespace JaldaNex
 		/// <summary>
 		/// Every value in this enum is written out except one, because the numbers are the fixed
 		/// identifiers of the rights. C# accepts two members with the same value without complaint,
-		/// so check that a new number is not already used. The highest number shown here is 406.
+		/// so check that a new number is not already used. The highest number shown here is 407.
 		/// </summary>
 		[System.ComponentModel.Description("")]NeverAccess							= 2,
 
@@ -1898,5 +1898,10 @@ namespace JaldaNex
 		Saconsommer                               = 406,
 
 		#endregion
+
+		// Added for 080 zenbeVex: the right its update routine MAJTransfert asks for.
+		[Description("Importation brute de données (mise à jour des transferts)")]
+		[Category("Utilitaires")]
+		RawImport                                 = 407,
    	}
 }

@@ -148,7 +148,20 @@ namespace JaldaNex
         /// Option de l'interface web
         /// </summary>
         [Description("Interface web")]
-        OptionElectryon
+        OptionElectryon,
+        // Named by 077 sydaZo (FIAnet_SAC.Submit sends orders only when it is "3").
+        [Description("Contrôle FIA-NET des commandes internet")]
+        OptionsFianet,
+        // Named by 029 MReportDesigner: the report-elements plug-in, adding columns, the "new
+        // analysis" entry and the import of unsigned distributions.
+        [Description("Gestionnaire des éléments d'analyses")]
+        hcReportManager,
+        [Description("Conception des analyses")]
+        ReportDesigner,
+        [Description("Version LITE")]
+        Version_LITE,
+        [Description("Import de distributions non signées")]
+        RepConc
     }
 
     /// <summary>

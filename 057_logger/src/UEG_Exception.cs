@@ -103,5 +103,15 @@ namespace logger
                     return (UEG_Exception)e;
             return null;
         }
+
+        /// <summary>
+        /// Numbers of a plain error and a plain warning, named by 068 LienSGBDM's schema controls
+        /// (FileSchema, SchemaTextBox); the table of numbers is not in the tree.
+        /// </summary>
+        public static class Erreurs
+        {
+            public const int erreur = 0x01000000;
+            public const int avertissement = 0x01000001;
+        }
     }
 }

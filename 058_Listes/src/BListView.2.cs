@@ -9,7 +9,6 @@ using System.Collections;
 
 using LoadResources;
 
-using Printing;
 
 using MelnoBex;
 
@@ -322,9 +321,9 @@ namespace Listes
             // event, with this list as sender. Nothing is raised when no handler is attached.
             this.bPanel.GraphicWaiter.EvAffichageProgress += new EventHandler((object sender, EventArgs e) =>
             {
-                if (VLgAffichageProgress != null)
+                if (p != null)
                 {
-                    VLgAffichageProgress(this, EventArgs.Empty);
+                    p(this, EventArgs.Empty);
                 }
             });
 
@@ -397,9 +396,9 @@ namespace Listes
                 }
                 UpdateColumns();
                 // utilisé pour le mode Desktop uniquement
-                if (EvRestaureColList != null)
+                if (n != null)
                 {
-                    EvRestaureColList(this, EventArgs.Empty);
+                    n(this, EventArgs.Empty);
                 }
             }
         }
@@ -708,14 +707,14 @@ namespace Listes
 
         }
         /// <summary>
-        /// Raises VLgListPainted with the paint arguments it was given. Nothing is raised when no
+        /// Raises ListViewPainted with the paint arguments it was given. Nothing is raised when no
         /// handler is attached.
         /// </summary>
         internal void ListPainted(PaintEventArgs pe)
         {
-            if (VLgListPainted != null)
+            if (am != null)
             {
-                VLgListPainted(this, pe);
+                am(this, pe);
             }
         }
         

@@ -759,10 +759,10 @@ namespace Listes
 			bPanel.ResumeLayout();
 			bhScrollBar.ResumeLayout();
 			bvScrollBar.ResumeLayout();
-			// PageListRefreshed is raised only after layout has resumed, so handlers see the final
+			// EventResizeColonne (aa) is raised only after layout has resumed, so handlers see the final
 			// geometry.
-			if (_PageListRefreshed!=null)
-				_PageListRefreshed(this,EventArgs.Empty);
+			if (aa!=null)
+				aa(this,EventArgs.Empty);
 		}
 		/// <summary>
 		/// méthode à utiliser juste avant un "chargement" virtuel du browser
@@ -1246,7 +1246,7 @@ namespace Listes
 				_Form.Activated += new System.EventHandler(BListView_InvalidateFocus);
 				_Form.Deactivate+=new System.EventHandler(BListView_InvalidateFocus);
 				_Form.Activated += new System.EventHandler(OldForm_Activated);
-				if (_FormLinked != null) _FormLinked(this, EventArgs.Empty);
+				if (al != null) al(this, EventArgs.Empty);
 			}
 			else if (parent1 !=null)
 			{

@@ -4,8 +4,8 @@ using System.ComponentModel.Design;
 using ObnoTor;
 using TemplateObjet;
 using utilitaires;
-using Outils;
 using logger;
+using MelnoBex;
 
 namespace Listes
 {

@@ -679,7 +679,7 @@ namespace Listes
             LevelParameter _NumLgParam = new LevelParameter();
             _NumLgParam.Name[LoadPack.CurrentCulture] = LoadPack.Translate("Numéro de ligne");
             _NumLgParam.Title[LoadPack.CurrentCulture] = LoadPack.Translate("No. Lg.");
-            _NumLgParam.Type = ElementFieldType.Number;
+            _NumLgParam.Type = ElementFieldType.Quantity;
             _Report.LevelsDesc.Add(_NumLgParam);
             // The quarantine column is hidden but kept as the operand of each visible column's
             // strike-out condition, matched through its UID.
@@ -688,7 +688,7 @@ namespace Listes
             _QuarantaineChamp.UID = "{QUARANTAINE}";
             _QuarantaineChamp.Title[LoadPack.CurrentCulture] = LoadPack.Translate("Eff.");
             _QuarantaineChamp.Name[LoadPack.CurrentCulture] = LoadPack.Translate("Elément en quarantaine");
-            _QuarantaineChamp.CreateNoFormulaColumns(ElementFieldType.Boolean, VReportAgregatMode.None);
+            _QuarantaineChamp.CreateNoFormulaColumns(ElementFieldType.Bool, VReportAgregatMode.Invariant);
             _Report.ColumnsDesc.Add(_QuarantaineChamp);
             #endregion
             // Starts at 1 for the quarantine column; the line number is added separately in
@@ -703,44 +703,44 @@ namespace Listes
                     switch (Col._FormatChamp)
                     {
                         case ColumnCasing.Boolean:
-                            _DestinationFieldType = ElementFieldType.Boolean;
+                            _DestinationFieldType = ElementFieldType.Bool;
                             break;
                         case ColumnCasing.Date:
                         case ColumnCasing.DateTime:
                         case ColumnCasing.LocalizedDateTime:
                         case ColumnCasing.Heure:
                         case ColumnCasing.DateSiFuture:
-                            _DestinationFieldType = ElementFieldType.String;
+                            _DestinationFieldType = ElementFieldType.Texte;
                             break;
                         case ColumnCasing.Entier:
                         case ColumnCasing.Entier0:
-                            _DestinationFieldType = ElementFieldType.Number;
+                            _DestinationFieldType = ElementFieldType.Quantity;
                             break;
                         case ColumnCasing.Numeric:
                         case ColumnCasing.Numeric0:
-                            _DestinationFieldType = ElementFieldType.comptable;
+                            _DestinationFieldType = ElementFieldType.Multiplic;
                             break;
                         case ColumnCasing.Monetaire:
-                            _DestinationFieldType = ElementFieldType.monetaire;
+                            _DestinationFieldType = ElementFieldType.Money;
                             break;
                         case ColumnCasing.Pourcentage:
-                            _DestinationFieldType = ElementFieldType.Percent;
+                            _DestinationFieldType = ElementFieldType.Percentage;
                             break;
                         case ColumnCasing.Lower:
                         default:
-                            _DestinationFieldType = ElementFieldType.String;
+                            _DestinationFieldType = ElementFieldType.Texte;
                             break;
                     }
                     ColumnParameter _Column = new ColumnParameter();
                     _Column.Title[LoadPack.CurrentCulture] = Col.Text;
                     _Column.Name[LoadPack.CurrentCulture] = Col.Text;
-                    _Column.CreateNoFormulaColumns(_DestinationFieldType, VReportAgregatMode.None);
+                    _Column.CreateNoFormulaColumns(_DestinationFieldType, VReportAgregatMode.Invariant);
                     // Quarantined rows are struck out in every exported column.
                     _Column.StyleOnCondition.TextStyle = System.Drawing.FontStyle.Strikeout;
                     _Column.StyleCondition.IsActive = true;
                     _Column.StyleCondition.Operand1 = _QuarantaineChamp.UID;
                     _Column.StyleCondition.Operand2 = "true";
-                    _Column.StyleCondition.Operator = ConditionOperator.Equals;
+                    _Column.StyleCondition.Operator = ConditionOperator.Equality;
                     _Report.ColumnsDesc.Add(_Column);
                     NbColumns++;
                 }

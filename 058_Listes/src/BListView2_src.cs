@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using TemplateObjet;
 using MelnoBex;
 using ObnoTor;
-using Utilitaires;
 using LoadResources;
 using ParamXml;
 using Parametre;

@@ -245,7 +245,7 @@ namespace Listes
         /// Constructeur par donnée multiple
         /// </summary>
         /// <param name="donnee"></param>
-        public BListViewItem(BListViewModule[] donnee)
+        public BListViewItem(params BListViewModule[] donnee)
         {
             // The array is kept as given, not copied, so later changes to it show in the row.
             this.data = donnee;

@@ -107,7 +107,7 @@ namespace Listes
                                     catch (Exception e)
                                     {
                                         result = LoadResources.LoadPack.Translate("Err.");
-                                        logger.RensarenLogs.logs.AddEntry(logger.LogType.SEVERE, new logger.UEG_Exception(e, 33554574));
+                                        logger.RensarenLogs.logs.AddEntry(logger.LogType.Error, new logger.UEG_Exception(e, 33554574));
                                     }
                                 }
                                 else
@@ -119,10 +119,12 @@ namespace Listes
                                     catch (Exception e)
                                     {
                                         result = LoadResources.LoadPack.Translate("Err.");
-                                        logger.RensarenLogs.logs.AddEntry(logger.LogType.SEVERE, new logger.UEG_Exception(e, 33554574));
+                                        logger.RensarenLogs.logs.AddEntry(logger.LogType.Error, new logger.UEG_Exception(e, 33554574));
                                     }
                                 }
                             }
+                            break;
+                        case ColumnCasing.Icone:
                             break;
                         case ColumnCasing.ProcGT:
                         case ColumnCasing.SelonType:

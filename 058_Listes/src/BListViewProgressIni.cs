@@ -3,8 +3,6 @@ using DesignProgress;
 using TemplateObjet;
 using System.Windows.Forms;
 using System.Data.Common;
-using AccesDonnees.AccesData;
-using Utils;
 
 namespace Listes
 {

@@ -272,8 +272,9 @@ namespace Listes
 		protected override void OnPaint(PaintEventArgs pe)
 		{
 			// While the list is not in immediate modification mode nothing is painted at all, not
-			// even the cached buffer.
-			if(!List._ImediateModification)
+			// even the cached buffer. Nor is a header already taken out of its list (Mono still
+			// paints it after the list's columns are cleared on close).
+			if(Parent==null || !List._ImediateModification)
 				return;
 
 			CalBuffPaint();
@@ -868,6 +869,7 @@ namespace Listes
 									}
 									else
 										column.PosIndex=colAv.PosIndex;
+									break;
 								}
 							}
 						}
@@ -901,6 +903,7 @@ namespace Listes
 								else
 									column.PosIndex=0;
 							}
+							break;
 						}
 					}
 				}

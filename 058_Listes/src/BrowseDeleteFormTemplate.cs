@@ -1,5 +1,4 @@
 using System;
-using Data;
 using System.Windows.Forms ;
 
 namespace Listes

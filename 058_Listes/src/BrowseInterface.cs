@@ -102,7 +102,20 @@ namespace Listes
         /// <summary>
         /// Pour les dates, si la date est postérieure ŕ aujourd'hui, la date est affichée avec sa mise en forme, et en dessous  de celle ci la date réelle est affichée en rouge ŕ côté d'une icone information.
         /// </summary>
-        DateSiFuture
+        DateSiFuture,
+        // Formats des colonnes de 005 Browse (Browse, AutoFormat, BrowseClassWrites), ajoutés après
+        // les valeurs existantes pour garder les numéros enregistrés par les designers.
+        Calcule, Code, Casse, Taille, Nom, Norme, Prix, PrixSymbole,
+        Decimal, Decimal3, Decimal5, Integer10, Integer19,
+        AlphaNumeric, AlphaNumericUpper, String, StringMulti, PlainText,
+        DateOnly, TimeOnly, Timestamp, TimestampISO, TimestampUS,
+        Monnaie, MonnaieConverti, MonnaieConvertieString, Unknown, UnknowNull,
+        NOT_UPDATE_DATETIME, NOT_UPDATE_TRUEDATETIME, DOUBLE, INT64, INTEGER, MONNAIE, MONTEUR, REEL,
+        // Pourcentage à décimales et barre de pourcentage (030 AvRControlNumerique.SelectEdit).
+        DOUBLEPERCENT, PERCENTBAR,
+        // Colonne d'icône (065 MsgReceiptBox : la priorité) : ses champs sont gardés ensemble et
+        // aucun texte n'est écrit, l'icône vient du style de la case.
+        Icone
     }
 
     /// <summary>

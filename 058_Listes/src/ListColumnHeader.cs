@@ -3,11 +3,6 @@ using System.Collections;
 using System.Windows;
 using System.Windows.Forms.VisualStyles;
 using System.Windows.Forms.Layout;
-using Utils;
-using Transfert;
-using AccesDonnees;
-using Outils;
-using Data;
 using System.Windows.Forms;
 
 namespace Listes

@@ -172,8 +172,8 @@ namespace Listes
 			get{ return _BSupprimer;}
 			set{_BSupprimer=value;}
 		}
-		private JaldaNex.CSTRights _Rights = JaldaNex.CSTRights.Aucun;
-        [DefaultValue(JaldaNex.CSTRights.Aucun)]
+		private JaldaNex.CSTRights _Rights = JaldaNex.CSTRights.NoRightsNeeded;
+        [DefaultValue(JaldaNex.CSTRights.NoRightsNeeded)]
         [Description("Retourne ou définit le droit de modification du browse")]
         [Category("ListeAvecBouton.Bouton")]
         [Browsable(true)]
@@ -423,7 +423,7 @@ namespace Listes
             {
                 this.EnteteList.Images.Add(LoadResources.LoadPack.Images("FlecheDown"));
                 this.EnteteList.Images.Add(LoadResources.LoadPack.Images("FlecheUp"));
-                if (LienSGBDM.SGBDM.Replicateur.CurrentRights != null && LienSGBDM.SGBDM.Replicateur.CurrentRights[JaldaNex.CSTRights.ExportCSV])
+                if (LienSGBDM.SGBDM.Replicateur.CurrentRights != null && LienSGBDM.SGBDM.Replicateur.CurrentRights[JaldaNex.CSTRights.PermitBrowseDataExportation])
                 {
                     // Export entries are placed at menu index 16 onward, after the base menu
                     // items; they are added only when the current rights allow CSV export.
@@ -705,7 +705,7 @@ namespace Listes
 			// When a right is set it overrides AutorisationDeModification with the current user's
 			// right, so assigning AutorisationDeModification directly has no lasting effect once
 			// Rights is set.
-			if(_Rights!=JaldaNex.CSTRights.Aucun)
+			if(_Rights!=JaldaNex.CSTRights.NoRightsNeeded)
 			{
 				_AutorisationDeModification = LienSGBDM.SGBDM.Replicateur.CurrentRights[(JaldaNex.CSTRights)_Rights];
 			}else{}
@@ -844,7 +844,7 @@ namespace Listes
 					_ApresConstructionListe(this,new EventBrowseArgs(Items));
 				}else{}
 			}
-			catch(Exception e){RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,new UEG_Exception(e,50331650,new object[] {Name}));}
+			catch(Exception e){RensarenLogs.logs.AddEntry(LogType.Error,new UEG_Exception(e,50331650,new object[] {Name}));}
 		}
 		public virtual void ThreadProc(Traitment Source, TemplateObjet.ProgressStats Stats)
 		{
@@ -984,7 +984,7 @@ namespace Listes
                     _Traitment.Restart(_ParentForm, -1);
                 }
             }
-            catch (Exception e) { RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE, new Exception(LoadResources.LoadPack.Translate("Erreur lors de la regénération du browse"), e)); }
+            catch (Exception e) { RensarenLogs.logs.AddEntry(LogType.Error, new Exception(LoadResources.LoadPack.Translate("Erreur lors de la regénération du browse"), e)); }
         }
         private void PControlfocus()
         {
@@ -1070,7 +1070,7 @@ namespace Listes
                         PControlfocus();
                         ThreadProc(this._Traitment, new TemplateObjet.ProgressStats());
                     }
-                    catch (Exception e) { RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE, new Exception(LoadResources.LoadPack.Translate("Erreur lors de la regénération du browse"), e)); }
+                    catch (Exception e) { RensarenLogs.logs.AddEntry(LogType.Error, new Exception(LoadResources.LoadPack.Translate("Erreur lors de la regénération du browse"), e)); }
                     if (visible == true)
                     {
                         this.EditPremiereCase();
@@ -1095,7 +1095,7 @@ namespace Listes
 					AppelCreation(sender);
 				}else{}
 			}
-			catch(Exception EG){RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,EG);}
+			catch(Exception EG){RensarenLogs.logs.AddEntry(LogType.Error,EG);}
 
 		}
 
@@ -1117,7 +1117,7 @@ namespace Listes
 					RecF.LoadData("");
                     _FlagBuild = false;
 				}
-				catch(Exception EG){RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,new UEG_Exception(EG,33554454));}
+				catch(Exception EG){RensarenLogs.logs.AddEntry(LogType.Error,new UEG_Exception(EG,33554454));}
 			}else{}
 		}
         private void myBox_ApresParentReactivecreation(object sender, System.EventArgs e)
@@ -1156,7 +1156,7 @@ namespace Listes
                                 RecF.LoadData("");
                                 _FlagBuild = true;
                             }
-                            catch (Exception EG) { RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE, new UEG_Exception(EG, 33554454)); }
+                            catch (Exception EG) { RensarenLogs.logs.AddEntry(LogType.Error, new UEG_Exception(EG, 33554454)); }
                         }
                         else
                         { }
@@ -1179,7 +1179,7 @@ namespace Listes
                     }
                 }
             }
-            catch (Exception EG) { RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE, EG); }
+            catch (Exception EG) { RensarenLogs.logs.AddEntry(LogType.Error, EG); }
         }
         protected virtual bool IsReference() { return true; }
 		protected virtual void ClickModification(object sender, System.EventArgs e)
@@ -1266,7 +1266,7 @@ namespace Listes
                         catch (Exception EG)
                         {
                             _TempsListeMulti = null;
-                            RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE, new UEG_Exception(EG, 33554455));
+                            RensarenLogs.logs.AddEntry(LogType.Error, new UEG_Exception(EG, 33554455));
                         }
                     }
                     else
@@ -1277,7 +1277,7 @@ namespace Listes
                 else
                 { }
             }
-            catch (Exception EG) { _TempsListeMulti = null; RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE, EG); }
+            catch (Exception EG) { _TempsListeMulti = null; RensarenLogs.logs.AddEntry(LogType.Error, EG); }
 
 		}
 
@@ -1349,7 +1349,7 @@ namespace Listes
 			catch(Exception EG)
 			{
                 _TempsListeMulti = null;
-				RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,EG);
+				RensarenLogs.logs.AddEntry(LogType.Error,EG);
 			}
 		}
 protected virtual void ClickSuppression(object sender, System.EventArgs e)
@@ -1392,7 +1392,7 @@ protected virtual void ClickSuppression(object sender, System.EventArgs e)
 						if(args.BrowseContext!=null){Recf.SetBrowseContext(args.BrowseContext);}else{}
 						Recf.DeleteRecord(Tableau_All_Reference , Tableau_All_ReferenceQuarantaine , new EventHandler(RefreshAfterDelete));
 					}
-					catch(SystemException EG){RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,new UEG_Exception(EG,33554456));}
+					catch(SystemException EG){RensarenLogs.logs.AddEntry(LogType.Error,new UEG_Exception(EG,33554456));}
 				}else{}
 			}
 			else
@@ -1401,7 +1401,7 @@ protected virtual void ClickSuppression(object sender, System.EventArgs e)
 			}
 		}else{}
 	}
-	catch(Exception EG){ RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,EG);}
+	catch(Exception EG){ RensarenLogs.logs.AddEntry(LogType.Error,EG);}
 }
 public virtual void RefreshAfterDelete(object Source, EventArgs args)
 {
@@ -1473,7 +1473,7 @@ protected virtual void ClickSelection(object sender, System.EventArgs e)
 		}else{}
 				
 	}
-	catch(Exception EG){RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,EG);}
+	catch(Exception EG){RensarenLogs.logs.AddEntry(LogType.Error,EG);}
 }
 protected virtual string MessageSuppression(bool Multi)
 {
@@ -1750,7 +1750,7 @@ public virtual void FinDeConstruction(ref Listes.BListViewItem IndexDeSelection 
 				_ApresConstructionListe(this,new EventBrowseArgs(Items));
 			}else{}
 		}
-		catch(Exception e){RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,new UEG_Exception(e,50331650,new object[] {Name}));}
+		catch(Exception e){RensarenLogs.logs.AddEntry(LogType.Error,new UEG_Exception(e,50331650,new object[] {Name}));}
 				 
 								
 		// Clears the requested reference so the next reload keeps the current selection unless a
@@ -1773,7 +1773,7 @@ public virtual void FinDeConstruction(ref Listes.BListViewItem IndexDeSelection 
 	}
 	catch(Exception EG)
 	{
-		RensarenLogs.logs.AddEntry(LogType.ERREUR_RECUPEREE,new UEG_Exception(EG,16777345));
+		RensarenLogs.logs.AddEntry(LogType.Error,new UEG_Exception(EG,16777345));
 	}
 }
 protected override void MBrowse_Popup()

@@ -239,7 +239,7 @@ namespace IMailer
 
 										cli = CommandeClient.CreateFromNoCdeClient(p, action[1]);
 
-										if(((int)cli.Flags & 1) == 0 || cli.Etat == CdeClientState.AnnuleeClient)
+										if(((int)cli.Flags & 1) == 0 || cli.Etat == CdeClientState.Annulee)
 											throw new Exception(LoadPack.Translate("La réservation a déjà été traitée."));
 										
 										cli.ConfirmationEtSauvegarde(p);
@@ -265,7 +265,7 @@ namespace IMailer
 										ContexteMetier p = new LienSGBDM.ContexteFrontEnd(src);
 										cli = CommandeClient.CreateFromNoCdeClient(p, action[1]);
 
-										if(cli.Etat == CdeClientState.AnnuleeClient)
+										if(cli.Etat == CdeClientState.Annulee)
 											throw new Exception(LoadPack.Translate("La réservation a déjà été annulée."));
 
 										cli.AnnulationEtSauvegarde(p);

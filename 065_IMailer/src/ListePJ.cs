@@ -19,12 +19,12 @@ using LienSGBDM;
 using TemplateObjet;
 using RepGestionSQL;
 using DesignProgress;
-using ralrifenSysteme.IMail;
-using ralrifen_Systeme.IMail;
+using piuSysteme.IMail;
 using MelnoBex;
 using LoadResources;
 using NetworkLayer.Comm;
 using RepClient;
+using RepMessaging = RepClient.RepMessaging;
 using RepGestionBase.Utilitaire.IMessage;
 
 namespace IMailer

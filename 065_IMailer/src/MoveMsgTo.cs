@@ -5,7 +5,7 @@ using MelnoBex.Templates;
 using DesignProgress;
 using TemplateObjet;
 using LoadResources;
-using ralrifenSysteme.IMail;
+using piuSysteme.IMail;
 using LienSGBDM;
 using System.Windows.Forms;
 
@@ -121,7 +121,7 @@ namespace IMailer
             // vButtonTemplate1
             // 
             this.vButtonTemplate1.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplate1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplate1.IconSize = 32;
             this.vButtonTemplate1.Image = null;
@@ -140,7 +140,7 @@ namespace IMailer
             // vButtonTemplate2
             // 
             this.vButtonTemplate2.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplate2.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplate2.IconSize = 32;
             this.vButtonTemplate2.Image = null;

@@ -258,7 +258,7 @@ namespace IMailer
             this.browseColumnHeaderDateSent.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderDateSent.Font = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ( (byte)( 0 ) ) );
             this.browseColumnHeaderDateSent.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderDateSent.FormatChamp = Listes.ColumnCasing.DateHeure;
+            this.browseColumnHeaderDateSent.FormatChamp = Listes.ColumnCasing.LocalizedDateTime;
             this.browseColumnHeaderDateSent.IconPackImg = null;
             this.browseColumnHeaderDateSent.ImageIndex = 1;
             this.browseColumnHeaderDateSent.ListView = this.browseListMsg;

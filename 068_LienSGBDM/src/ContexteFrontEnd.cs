@@ -1,6 +1,7 @@
 using RepGestionSQL;
 using System.Data;
 using RepGestionBase;
+using Replication = RepGestionBase.Replication;
 using TemplateObjet;
 using logger;
 using RepClient;
@@ -55,7 +56,7 @@ namespace LienSGBDM
             {
                 //Création du message
                 RepMessage Message = SGBDM.SendToReplicateur(ProgressTraitment, _NomFile, RepPriorities, Instructions, No_Magasins);
-                if (Message.AnswerCode != RepMessage.AnswerCodes.Executed)
+                if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepException(Message);
                 // On success the server returns its payload as XML in StrErr.
                 return SerializableXml<Replication.NoReturns>.LoadFromXML(Message.StrErr);
@@ -86,7 +87,7 @@ namespace LienSGBDM
 
                 //Création du message
                 RepMessage Message = SGBDM.SendToReplicateur(ProgressTraitment, Job);
-                if (Message.AnswerCode != RepMessage.AnswerCodes.Executed)
+                if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepException(Message);
                 return SerializableXml<Replication.NoReturns>.LoadFromXML(Message.StrErr);
             }
@@ -119,7 +120,7 @@ namespace LienSGBDM
                 VNWPacket Query = VNWPacket.BuildQuery("COMMIT", _NomFile);
                 Query.SetEncryption(VNWCrypting.Clear);
                 RepMessage Message = SGBDM.Replicateur.Send(ProgressTraitment, Query);
-                if (Message.AnswerCode != RepMessage.AnswerCodes.Executed)
+                if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepException(Message);
                 return SerializableXml<Replication.NoReturns>.LoadFromXML(Message.StrErr);
             }
@@ -140,7 +141,7 @@ namespace LienSGBDM
                 VNWPacket Query = VNWPacket.BuildQuery("ROLLBACK", _NomFile);
                 Query.SetEncryption(VNWCrypting.Clear);
                 RepMessage Message = SGBDM.Replicateur.Send(ProgressTraitment, Query);
-                if (Message.AnswerCode != RepMessage.AnswerCodes.Executed)
+                if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepException(Message);
             }
             finally
@@ -166,7 +167,7 @@ namespace LienSGBDM
                     VNWPacket Query = VNWPacket.BuildQuery("TRANSACTION", "");
                     Query.SetEncryption(VNWCrypting.Clear);
                     RepMessage Message = SGBDM.Replicateur.Send(ProgressTraitment, Query);
-                    if (Message.AnswerCode != RepMessage.AnswerCodes.Executed)
+                    if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         throw new RepException(Message);
                     // Only a confirmed reply opens the transaction; any failure leaves the name
                     // empty.

@@ -261,48 +261,48 @@ namespace LienSGBDM
         /// </summary>
         public static RepClient.RepMessage SendToReplicateurDiffOp(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instruction instruction)
         {
-            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instruction);
+            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instruction);
         }
         public static RepClient.RepMessage SendToReplicateurDiffOp(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instructions instructions)
         {
-            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instructions);
+            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instructions);
         }
         public static RepClient.RepMessage SendToReplicateur(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instruction instruction)
         {
-            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instruction);
+            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instruction);
         }
         public static RepClient.RepMessage SendToReplicateur(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instruction[] instructions)
         {
-            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instructions);
+            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instructions);
         }
         public static RepClient.RepMessage SendToReplicateur(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instructions instructions)
         {
-            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instructions);
+            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instructions);
         }
 
         public static RepClient.RepMessage SendToReplicateurDiffOp(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instruction instruction, params string[] No_Magasins)
         {
-            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instruction, No_Magasins);
+            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instruction, No_Magasins);
         }
         public static RepClient.RepMessage SendToReplicateurDiffOp(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instructions instructions, params string[] No_Magasins)
         {
-            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instructions, No_Magasins);
+            return SendToReplicateurDiffOp(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instructions, No_Magasins);
         }
         public static RepClient.RepMessage SendToReplicateur(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instruction instruction, params string[] No_Magasins)
         {
-            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instruction, No_Magasins);
+            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instruction, No_Magasins);
         }
         public static RepClient.RepMessage SendToReplicateur(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instruction[] instructions, params string[] No_Magasins)
         {
-            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, instructions, No_Magasins);
+            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, instructions, No_Magasins);
         }
         public static RepClient.RepMessage SendToReplicateur(ProgressTraitment SendTraitment, string NomDeTransaction, RepGestionBase.Replication.Instructions Instructions, params string[] No_Magasins)
         {
-            return SendToReplicateur(SendTraitment, NomDeTransaction, RepCommon.Constantes.RepPriorities.Normal, Instructions, No_Magasins);
+            return SendToReplicateur(SendTraitment, NomDeTransaction, RepCommon.Constantes.RepPriorities.Medium, Instructions, No_Magasins);
         }
         public static RepClient.RepMessage SendToReplicateur(ProgressTraitment SendTraitment, RepGestionBase.Replication.Instructions Instructions, params string[] No_Magasins)
         {
-            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Normal, Instructions, No_Magasins);
+            return SendToReplicateur(SendTraitment, RepCommon.Constantes.RepPriorities.Medium, Instructions, No_Magasins);
         }
 
         /// <summary>
@@ -425,7 +425,7 @@ namespace LienSGBDM
             public SendToReplicateurEndOperationHandler EndOpHandler;
 
             public object Instructions;
-            public RepCommon.Constantes.RepPriorities Priority = RepCommon.Constantes.RepPriorities.Normal;
+            public RepCommon.Constantes.RepPriorities Priority = RepCommon.Constantes.RepPriorities.Medium;
 
             public TraitmentParams(SendToReplicateurEndOperationHandler EndOpHandler, RepCommon.Constantes.RepPriorities Priority, object Instr)
             {
@@ -448,27 +448,27 @@ namespace LienSGBDM
         public delegate void SendToReplicateurEndOperationHandler(RepClient.RepMessage Message);
         public static void SendToReplicateurDiffOp(Form Parent, string Title, SendToReplicateurEndOperationHandler FinishMethod, params RepGestionBase.Replication.Instruction[] Instructions)
         {
-            SendToReplicateurDiffOp(Parent, Title, RepCommon.Constantes.RepPriorities.Normal, FinishMethod, Instructions);
+            SendToReplicateurDiffOp(Parent, Title, RepCommon.Constantes.RepPriorities.Medium, FinishMethod, Instructions);
         }
         public static void SendToReplicateurDiffOp(Form Parent, string Title, SendToReplicateurEndOperationHandler FinishMethod, RepGestionBase.Replication.Instructions Instructions)
         {
-            SendToReplicateurDiffOp(Parent, Title, RepCommon.Constantes.RepPriorities.Normal, FinishMethod, Instructions);
+            SendToReplicateurDiffOp(Parent, Title, RepCommon.Constantes.RepPriorities.Medium, FinishMethod, Instructions);
         }
         public static void SendToReplicateur(Form Parent, string Title, SendToReplicateurEndOperationHandler FinishMethod, RepGestionBase.Replication.Instruction Instruction)
         {
-            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Normal, FinishMethod, Instruction);
+            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Medium, FinishMethod, Instruction);
         }
         public static void SendToReplicateur(Form Parent, string Title, SendToReplicateurEndOperationHandler FinishMethod, RepGestionBase.Replication.Instruction[] Instructions)
         {
-            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Normal, FinishMethod, Instructions);
+            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Medium, FinishMethod, Instructions);
         }
         public static void SendToReplicateur(Form Parent, string Title, SendToReplicateurEndOperationHandler FinishMethod, RepGestionBase.Replication.Instructions Instructions)
         {
-            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Normal, FinishMethod, Instructions);
+            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Medium, FinishMethod, Instructions);
         }
         private static void SendToReplicateur(Form Parent, string Title, SendToReplicateurEndOperationHandler FinishMethod, object Instructions)
         {
-            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Normal, FinishMethod, Instructions);
+            SendToReplicateur(Parent, Title, RepCommon.Constantes.RepPriorities.Medium, FinishMethod, Instructions);
         }
 
         /// <summary>

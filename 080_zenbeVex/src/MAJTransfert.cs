@@ -5,7 +5,6 @@ using RepCommon;
 using RepGestionSQL;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
-using RepGestionBase.Utilitaire.DataSet;
 using IOs=System.IO;
 using static LoadResources.LoadPack;
 using static TemplateObjet.API.FormatString;
@@ -32,7 +31,7 @@ namespace zenbeVex
 
 		protected override TypeLogApplicatif GetTypeLog()
 		{
-			return TypeLogApplicatif.Replication;
+			return TypeLogApplicatif.MajTransfert;
 		}
 
 		protected override void SetParams(string Args)
@@ -83,7 +82,7 @@ namespace zenbeVex
 		
 		protected override void RunInsideLog(LogWriter logWriter)
 		{
-			string codeEntDT = "";
+			string codeEntDT = null;
 			List<string> codesEntCde = new List<string>();
 			//L'instruction n'a pas encore de commit, donc on ne l'execute pas
 			Instructions instrMAJ = this._workingTransfert.MiseAJour(this._MAJTraitment, new SqlDirectConnection(
@@ -106,9 +105,9 @@ namespace zenbeVex
 				this._Enregistrement(instrToProcess, ref codeEntDT, codesEntCde);
 				instrToProcess.Clear();
 			}
-			// Cleared only after every batch has been posted, just before the warning is built.
-			this._workingTransfert.Clear();
+			// Cleared only after every batch has been posted and the warning is built from its lines.
 			this.UpdateLogwriter(logWriter, codeEntDT, codesEntCde.ToArray());
+			this._workingTransfert.Clear();
 		}
 		
 		private static string EscapeSql(string value)

@@ -289,8 +289,8 @@ namespace zenbeVex
         /// </summary>
         public int GetQteEnStockApresTransfert(InfosArticle article)
         {
-            if (this._EnteteTra.Flag_OpTra == OpTra.DemandeTransfert
-             || this._EnteteTra.Flag_OpTra == OpTra.CommandeInterne)
+            if (this._EnteteTra.Flag_OpTra == OpTra.DT
+             || this._EnteteTra.Flag_OpTra == OpTra.CI)
             {
                 return article.QteEnStock
                      - this.GetQteATransferer(article.Magasin, article.Critmod, article.Taille, true)
@@ -710,7 +710,7 @@ namespace zenbeVex
             Instructions result = new Instructions();
             lock (this._MutexTransfert)
             {
-                this._LogWriter = new LogWriter(LoadResources.LoadPack.Translate("Enregistrement du bon de transfert"), TypeLogApplicatif.BonTransfert);
+                this._LogWriter = new LogWriter(LoadResources.LoadPack.Translate("Enregistrement du bon de transfert"), TypeLogApplicatif.MajTransfert);
                 this._LogWriter.DateTime = DateTime.Now;
 
                 // LigTras is used only as scratch space for this call. It is cleared before and
@@ -727,7 +727,7 @@ namespace zenbeVex
                             this._LogWriter.Add(
                                 LoadResources.LoadPack.StringFormat("Vous avez effectué un transfert entre deux magasins ayant des monnaies différentes : "
                                     + "du magasin «{0}» vers «{1}»", ligne.MagE.ToString(this.UserParams), ligne.MagR.ToString(this.UserParams)),
-                                Typeligne.Avertissement);
+                                Typeligne.Warning);
                         }
 
                         LigTra.No_EntTra = this._EnteteTra.No_Interne;
@@ -758,7 +758,7 @@ namespace zenbeVex
                                                 , new Field[] 
                                                     { 
                                                         new Field("no_enttra", this._EnteteTra.No_Interne),
-                                                        new Field("maj", (int)OpMaj.Mis_A_Jour)
+                                                        new Field("maj", (int)OpMaj.Totale)
                                                     }
                                                 , this._EnteteTra.No_Interne));
 
@@ -865,7 +865,7 @@ namespace zenbeVex
             foreach (ManageTransfertLigne ligne in this._LignesTra.Values)
             {
                 // Si la ligne est déja mise à jour, on ne la prend pas en compte.
-                if (ligne.Statut == OpMaj.Mis_A_Jour)
+                if (ligne.Statut == OpMaj.Totale)
                 {
                     continue;
                 }
@@ -931,8 +931,8 @@ namespace zenbeVex
                 throw new Exception(LoadResources.LoadPack.Translate("Le transfert doit être sauvé avant d'être mis à jour !"));
             }
 
-            if (this._EnteteTra.Flag_OpTra != OpTra.DemandeTransfert
-                && this._EnteteTra.Flag_OpTra != OpTra.CommandeInterne)
+            if (this._EnteteTra.Flag_OpTra != OpTra.DT
+                && this._EnteteTra.Flag_OpTra != OpTra.CI)
             {
                 throw new Exception(LoadResources.LoadPack.Translate("Seules les demandes de transferts et les commandes internes peuvent être mises à jour !"));
             }
@@ -946,7 +946,7 @@ namespace zenbeVex
             {
                 if (logWriter != null)
                 {
-                    logWriter.Add(LoadResources.LoadPack.Translate("Aucune ligne de transfert à mettre à jour !"), Typeligne.Avertissement);
+                    logWriter.Add(LoadResources.LoadPack.Translate("Aucune ligne de transfert à mettre à jour !"), Typeligne.Warning);
                 }
                 return new Instructions();
             }
@@ -982,7 +982,7 @@ namespace zenbeVex
             result.Add(this.Enregistrer(majTraitment, sqlPool));
 
             // Génération d'une commande d'achat.
-            if ((args.Options & MiseAJourOptions.CdeFournisseur) > 0)
+            if ((args.Options & OptionsMiseAJour.GenererDemandeTransfertAvecReliquats) > 0)
             {
                 // Instructions pour la création de la commande d'achat.
                 Dictionary<MiseAJourEntCdeKey, InstructionInsert> DicEntCde = new Dictionary<MiseAJourEntCdeKey, InstructionInsert>();
@@ -994,7 +994,7 @@ namespace zenbeVex
                 Dictionary<string, string> dicMarqueToFournisseur = null;
                 // Builds brand → supplier by going through suppliers in priority order. The first
                 // supplier that carries a brand wins.
-                if ((args.Options & MiseAJourOptions.PrioriteFournisseurs) > 0)
+                if ((args.Options & OptionsMiseAJour.GenererCommandesFournisseur) > 0)
                 {
                     dicMarqueToFournisseur = new Dictionary<string, string>();
 
@@ -1049,7 +1049,7 @@ namespace zenbeVex
                 bonTra._EnteteTra.Coef_Pa = this._EnteteTra.Coef_Pa;
                 bonTra._EnteteTra.Date_Ent = args.DateNouvelleDemandeTransfert;
                 bonTra._EnteteTra.Code_Ent = "";
-                bonTra._EnteteTra.Flag_OpTra = OpTra.DemandeTransfert;    // On parle bien d'une demande de transfert à chaque fois.
+                bonTra._EnteteTra.Flag_OpTra = OpTra.DT;    // On parle bien d'une demande de transfert à chaque fois.
                 bonTra._EnteteTra.Flag_TypeTra = this._EnteteTra.Flag_TypeTra;
                 bonTra._EnteteTra.Libelle = LoadResources.LoadPack.StringFormat("Reliquats du transfert n°{0}", ProcedureFormatage.PCode(this.UserParams, this._EnteteTra.Code_Ent));
                 bonTra._EnteteTra.No_Collection = this._EnteteTra.No_Collection;
@@ -1077,7 +1077,7 @@ namespace zenbeVex
                         // dicMarqueToFournisseur is only built when PrioriteFournisseurs is set.
                         // Without that option, CdeFournisseur produces empty order maps but still
                         // saves bonTra.
-                        if ((args.Options & MiseAJourOptions.PrioriteFournisseurs) > 0)
+                        if ((args.Options & OptionsMiseAJour.GenererCommandesFournisseur) > 0)
                         {
                             foreach (ManageTransfertDetail detail in ligne)
                             {
@@ -1107,8 +1107,8 @@ namespace zenbeVex
                                                     new Field("date_ent", DateTime.Now),
                                                     new Field("libelle", LoadResources.LoadPack.StringFormat("Commande pour reliquats du transfert n°{0}", ProcedureFormatage.PCode(this.UserParams, this._EnteteTra.Code_Ent))),
                                                     new Field("coef_pa", 1 /* Pas de coef PA, on reprend tout à l'identique ! */),
-                                                    new Field("maj", Convert.ToInt32(OpMaj.Mis_A_Jour)),
-                                                    new Field("flag_type", ((Int32)TypeCde.Reliquat).ToString())
+                                                    new Field("maj", Convert.ToInt32(OpMaj.Totale)),
+                                                    new Field("flag_type", ((Int32)TypeCde.RCD).ToString())
                                                 },
                                                 new AutoCalCul[]
                                                     {
@@ -1161,11 +1161,11 @@ namespace zenbeVex
                                         decimal taxe1 = 1, taxe2 = 1;
                                         foreach (LTaxe taxe in article.Taxes)
                                         {
-                                            if (taxe.TypeTaxe == TypeTaxe.Type1)
+                                            if (taxe.TypeTaxe == TypeTaxe.Inclus)
                                             {
                                                 taxe1 = 1 + taxe.TauxTaxe.Taux;
                                             }
-                                            else if (taxe.TypeTaxe == TypeTaxe.Type2)
+                                            else if (taxe.TypeTaxe == TypeTaxe.Exclus)
                                             {
                                                 taxe2 = 1 + taxe.TauxTaxe.Taux;
                                             }

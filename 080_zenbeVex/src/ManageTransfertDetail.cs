@@ -67,10 +67,10 @@ namespace zenbeVex
                 // type throws.
                 switch(this._LigneParente.TransfertParent.TypeTransfert )
                 {
-                    case OpTra.Transfert:
+                    case OpTra.TD:
                         return this._Detail.Qt_T - this._Detail.Qt_A;
-                    case OpTra.DemandeTransfert:
-                    case OpTra.Reassort:
+                    case OpTra.DT:
+                    case OpTra.CI:
                         return this._Detail.Qt_D - this._Detail.Qt_A;
                     default:
                         throw new NotSupportedException();
@@ -205,12 +205,12 @@ namespace zenbeVex
             // For a Transfert, Qt_D follows Qt_T, so requested and transferred stay equal.
             switch(this._LigneParente.TransfertParent.TypeTransfert )
             {
-                case OpTra.Transfert:
+                case OpTra.TD:
                     this._Detail.Qt_T = qte;
                     this._Detail.Qt_D = this._Detail.Qt_T;
                     break;
-                case OpTra.DemandeTransfert:
-                case OpTra.Reassort:
+                case OpTra.DT:
+                case OpTra.CI:
                     // On an existing line with ModificationAvecAnnulation, reducing the quantity
                     // records the difference as cancelled and leaves Qt_D alone. For example, Qt_D
                     // 10 and qte 7 give Qt_A 3. Any increase, or a new line, rewrites Qt_D and
@@ -240,14 +240,14 @@ namespace zenbeVex
         {
             switch (this._LigneParente.TransfertParent.TypeTransfert)
             {                
-                case OpTra.Transfert:
+                case OpTra.TD:
                     // qte is a delta and may be negative. Nothing stops Qt_T from falling below
                     // zero.
                     this._Detail.Qt_T = this._Detail.Qt_T + qte;
                     this._Detail.Qt_D = this._Detail.Qt_T;
                     break;
-                case OpTra.DemandeTransfert:
-                case OpTra.Reassort:
+                case OpTra.DT:
+                case OpTra.CI:
                     if (_LigneParente.Exists
                         && _LigneParente.TransfertParent.ModificationAvecAnnulation
                         && qte <= this._Detail.Qt_D)
@@ -272,14 +272,14 @@ namespace zenbeVex
         {
             switch (this._LigneParente.TransfertParent.TypeTransfert)
             {
-                case OpTra.Transfert:
+                case OpTra.TD:
                     // For a Transfert, the whole requested quantity becomes cancelled and nothing
                     // is transferred.
                     this._Detail.Qt_T = 0;
                     this._Detail.Qt_A = this._Detail.Qt_D;
                     break;
-                case OpTra.DemandeTransfert:
-                case OpTra.Reassort:
+                case OpTra.DT:
+                case OpTra.CI:
                     if (_LigneParente.Exists
                         && _LigneParente.TransfertParent.ModificationAvecAnnulation)
                     {
@@ -625,7 +625,7 @@ namespace zenbeVex
                     }
                     this._Detail.PAC =this._Detail.Article.PA;
                 }
-                logWriter.Add(string.Format("Le prix d'achat de l'article de taille {0} dans le magasin «{1}» a été affecté depuis l'article émetteur.", libTaille, magasinR.Libelle), Typeligne.ecr);
+                logWriter.Add(string.Format("Le prix d'achat de l'article de taille {0} dans le magasin «{1}» a été affecté depuis l'article émetteur.", libTaille, magasinR.Libelle), Typeligne.Information);
             }
             else
             {
@@ -643,11 +643,11 @@ namespace zenbeVex
                     this._Detail.PAC = this._Detail.Article.PA;
                     this._Detail.PVC = guessPrice.PV;
                     
-                    logWriter.Add(string.Format("Le prix d'achat de l'article de taille {0} dans le magasin «{1}» a été affecté depuis un article similaire. Il se peut que le prix ne soit pas le bon.", libTaille, magasinR.Libelle), Typeligne.war);
+                    logWriter.Add(string.Format("Le prix d'achat de l'article de taille {0} dans le magasin «{1}» a été affecté depuis un article similaire. Il se peut que le prix ne soit pas le bon.", libTaille, magasinR.Libelle), Typeligne.Warning);
                 }
                 else
                 {
-                    logWriter.Add(string.Format("Aucun prix n'a pu être trouvé pour l'article de taille {0} dans le magasin «{1}»", libTaille, magasinR.Libelle), Typeligne.err);
+                    logWriter.Add(string.Format("Aucun prix n'a pu être trouvé pour l'article de taille {0} dans le magasin «{1}»", libTaille, magasinR.Libelle), Typeligne.Erreur);
                 }
             }
         }

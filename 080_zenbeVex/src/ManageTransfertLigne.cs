@@ -11,7 +11,6 @@ using logger;
 using LoadResources;
 using GestionBase;
 using System.Collections;
-using Filters.Data;
 
 namespace zenbeVex
 {
@@ -305,7 +304,7 @@ namespace zenbeVex
         public void AnnulerQteATransferer()
         {
             // Ne pas permettre la réinitialisation si le transfert a déjà été mis à jour.
-            if ((Exists) && (Statut == OpMaj.ETAT_MAJ)) 
+            if ((Exists) && (Statut == OpMaj.Totale)) 
                 throw new Exception(LoadPack.Translate("Il n'est pas possible d'annuler des quantités d'une demande de transfert ou d'une commande interne qui ont déjà été traitées !"));
                     
             // Cancellation runs with ModificationAvecAnnulation forced on; the previous value is
@@ -327,7 +326,7 @@ namespace zenbeVex
         public void RestaurerQteATransferer()
         {
             // Ne pas permettre la réinitialisation si le transfert a déjà été mis à jour.
-            if ((Exists) && (Statut == OpMaj.ETAT_MAJ)) throw new Exception(LoadPack.Translate("Il n'est pas possible de restaurer des quantités d'une demande de transfert ou d'une commande interne qui ont déjà été traitées !"));
+            if ((Exists) && (Statut == OpMaj.Totale)) throw new Exception(LoadPack.Translate("Il n'est pas possible de restaurer des quantités d'une demande de transfert ou d'une commande interne qui ont déjà été traitées !"));
 
             bool bOldStateAvecAnnulation = TransfertParent.ModificationAvecAnnulation;
             try
@@ -353,7 +352,7 @@ namespace zenbeVex
             // transfer, so only the change is checked. Example: 10 left, 4 already asked, new
             // quantity 12 gives 10 + 4 - 12 = 2, accepted. Internal orders skip the check.
             if (((TransfertParent.GetQteEnStockApresTransfert(articleE) + GetQteATransferer(articleE.Taille)) - qte) < 0
-                && _TransfertParent.TypeTransfert != OpTra.CommandeInterne) return false;
+                && _TransfertParent.TypeTransfert != OpTra.CI) return false;
             ModifierQteATransfererSansControle(articleE, articleR, qte);
             return true;
         }
@@ -370,7 +369,7 @@ namespace zenbeVex
             // Here qte is added to the current quantity, so it is compared directly with the stock
             // left after the transfer.
             if (((TransfertParent.GetQteEnStockApresTransfert(articleE))- qte) < 0
-                && _TransfertParent.TypeTransfert != OpTra.CommandeInterne) return false;
+                && _TransfertParent.TypeTransfert != OpTra.CI) return false;
             ModifierQteATransfererSansControleRealtif(articleE, articleR, qte);
             return true;
         }
@@ -545,7 +544,7 @@ namespace zenbeVex
             }
             // Set after all details are updated; if a detail throws, the line keeps its previous
             // state.
-            _Ligne.Maj = OpMaj.ETAT_MAJ;
+            _Ligne.Maj = OpMaj.Totale;
         }
         #endregion
 

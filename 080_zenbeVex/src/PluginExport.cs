@@ -1,7 +1,6 @@
 using PlugIns;
 using RepCommon;
 using static LoadResources.LoadPack;
-using RepGestionBase.ObjetBusiness;
 using JaldaNex;
 
 namespace zenbeVex

@@ -7,7 +7,6 @@ using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
 using RepGestionSQL;
 using TemplateObjet;
-using GestionBase.ClassRead;
 using GestionBase.ClassWrite;
 
 namespace zenbeVex
@@ -200,7 +199,7 @@ namespace zenbeVex
         public Instructions SaveCommandes(out LogWriter logWriter)
         {
             TEntCdes CdesAFaire = new TEntCdes();
-            logWriter = new LogWriter(string.Format("Conversion de la CI «{0}»", RepCommon.ProcedureFormatage.PCode(Parametre.CurrentUser.Params, Convert.ToInt64(this._Transfert.CodeTransfert))),TypeLogApplicatif.TransfertCie);
+            logWriter = new LogWriter(string.Format("Conversion de la CI «{0}»", RepCommon.ProcedureFormatage.PCode(Parametre.CurrentUser.Params, Convert.ToInt64(this._Transfert.CodeTransfert))),TypeLogApplicatif.ConvertCItoCommande);
             logWriter.DateTime = DateTime.Now;
 
             foreach(ManageTransfertLigne TraLig in this._Transfert.LignesTra)
@@ -310,7 +309,7 @@ namespace zenbeVex
 
                         // Logged once per matching line, even if some of its details were not
                         // short of stock.
-                        logWriter.Add(LoadResources.LoadPack.StringFormat("Ligne «{0}» à destination du magasin [(MAG {1})] convertie.",RepCommon.ProcedureFormatage.PCode(Parametre.CurrentUser.Params, Convert.ToInt64(TraLig.CodeLigne)), TraLig.NoMagasinR), Typeligne.Valid);
+                        logWriter.Add(LoadResources.LoadPack.StringFormat("Ligne «{0}» à destination du magasin [(MAG {1})] convertie.",RepCommon.ProcedureFormatage.PCode(Parametre.CurrentUser.Params, Convert.ToInt64(TraLig.CodeLigne)), TraLig.NoMagasinR), Typeligne.Information);
                     }
                 }
 

@@ -389,7 +389,7 @@ namespace Port
             options.XmlFilter = Planche.XMLFilter;
             // True when the Intercalaire flag is set in CalculOptions. The bit test still works
             // when other flags are combined with it.
-            options.Intercalaire = (Planche.CalculOptions & EditionsSpec.Etiquettes.CalculationOptions.Intercalaire) != 0;
+            options.Intercalaire = (Planche.CalculOptions & RepCommon.PlancheEtiquettesOptions.EtiquetteSeparation) != 0;
             return options;
         }
         /// <summary>

@@ -39,7 +39,7 @@ namespace Port
 			// vAnnule
 			// 
 			this.vAnnule.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Retour;
+			this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vAnnule.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vAnnule.IconSize = 32;
 			this.vAnnule.Image = null;
@@ -58,7 +58,7 @@ namespace Port
 			// vOk
 			// 
 			this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vOk.IconSize = 32;
 			this.vOk.Image = null;

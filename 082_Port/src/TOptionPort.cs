@@ -271,7 +271,7 @@ namespace Port
         public virtual void PrintAveugle(Decimal Montant, Decimal Ancien, String reglement, String Monnaies, OptionVente OptionVente, ProgressTraitment Source)
         {
             if (!IsParametrage) return;
-            IEditPort Pr = (IEditPort)Activator.CreateInstance(Type.GetType(ParamPort.OptionPort.Assembly[(int)TypePortParam].RemiseBanque));
+            IEditPort Pr = (IEditPort)Activator.CreateInstance(Type.GetType(ParamPort.OptionPort.Assembly[(int)TypePortParam].Aveugle));
             Pr.Port = CreatePort();
             Pr.Source = Source;
             Pr.Print(Source, Montant, Ancien, reglement, Monnaies, OptionVente);
@@ -284,7 +284,7 @@ namespace Port
         /// <param name="OptionsBon">Option du bon</param>
 		/// <param name="OptionVente">Paramètres liés aux ventes</param>
         /// <param name="Source">Zone de notifiaction dans la barre d'état</param>
-        public virtual void PrintBon(TBon Bon, TMembre Membre, TypeParametre.OptionsBon OptionsBon, OptionVente OptionVente, ProgressTraitment Source)
+        public virtual void PrintBon(TBon Bon, TMembre Membre, TemplateObjet.ParamsControl.TypeParametre.OptionsBon OptionsBon, OptionVente OptionVente, ProgressTraitment Source)
         {
             if (!IsParametrage) return;
             IEditPort Pr = (IEditPort)Activator.CreateInstance(Type.GetType(ParamPort.OptionPort.Assembly[(int)TypePortParam].Bon));

@@ -80,8 +80,8 @@ namespace RepGestionSQL
       switch (Query.Type)
       {
         case TypeQuery.Query:
-          // DataReader stays null if Obj is not an IDataReader.
-          DataReader = Obj as IDataReader;
+          // DataReader stays null if Obj is not an IDataReader; handlers read it as text (TextDataReader).
+          DataReader = Obj is IDataReader ? new TextDataReader((IDataReader)Obj) : null;
           break;
         case TypeQuery.NonQuery:
           // The unboxing cast throws unless Obj is a boxed int.

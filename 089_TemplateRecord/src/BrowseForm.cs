@@ -140,7 +140,7 @@ namespace TemplateRecord
 		// <returns>La priorité</returns>
 		protected virtual RepCommon.Constantes.RepPriorities GetOpPriority()
 		{
-			return RepCommon.Constantes.RepPriorities.HIGH;
+			return RepCommon.Constantes.RepPriorities.High;
 		}
 
 		public virtual void DeleteRecord( object [] reference, object [] Quarantaine, EventHandler WhenFinishCall )
@@ -208,7 +208,7 @@ namespace TemplateRecord
 
 			// Any answer other than SENDED throws; the exception reaches traitment_DeleteComplete
 			// as ex.
-			if( answer.AnswerCode != RepClient.EReplanswerCode.SENDED )
+			if( answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK )
 				throw new RepGestionBase.RepException( answer );
 		}
 

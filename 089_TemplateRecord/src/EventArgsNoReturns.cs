@@ -1,6 +1,7 @@
 using System;
 
 using RepGestionBase;
+using Replication = RepGestionBase.Replication;
 using DesignProgress;
 
 namespace TemplateRecord

@@ -10,7 +10,6 @@ using GestionBase.ClassWrite;
 using PlugIns.Addons;
 using DesignProgress;
 using TemplateObjet;
-using LanveTo;
 
 namespace TemplateRecord
 {
@@ -189,7 +188,7 @@ namespace TemplateRecord
                 foreach (object addon in GetWindow().LoadedAddons)
                 {
                     if (addon is IPluginSupportMessage)
-                        (addon as IPluginSupportMessage).GetPluginParentMessage(WritingTraitment, this, PluginMessage.TModulePosted, _Reference);
+                        (addon as IPluginSupportMessage).GetPluginParentMessage(WritingTraitment, this, PluginMessage.DataSaved, _Reference);
                 }
 
                 // Once set, this flag is never cleared here, so the form is never reported as

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using LienSGBDM;
 using RepMetier;
 using RepGestionBase;
+using Replication = RepGestionBase.Replication;
 using RepCommon;
 using TemplateObjet;
 using logger;
@@ -114,7 +115,7 @@ namespace TemplateRecord
 
             // Nothing after this is run on failure; the exception carries the replication server's
             // message.
-            if (rm.AnswerCode != RepClient.RepMessage.M_OK)//Une erreur s'est produite, on envoie un exception qui sera catché proporement en fin de traitment en cour
+            if (rm.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)//Une erreur s'est produite, on envoie un exception qui sera catché proporement en fin de traitment en cour
             {
                 throw new RepException(rm);
             }

@@ -14,19 +14,15 @@ using TemplateObjet;
 using DesignProgress;
 using LienSGBDM;
 using RepGestionSQL;
-using RepGestionSQL.Edition;
 using RepCommon.Constantes;
 
-using Listes.Construction.DynText;
 using GestionBase;
 
 using PlugIns;
-using PlugIns.ObjectPlugIn;
 
 using Listes;
 using MelnoBex;
 using PlugIns.Addons;
-using Listes.Construction;
 using logger;
 
 namespace TemplateRecord
@@ -384,7 +380,7 @@ namespace TemplateRecord
                 foreach (object Addon in MainWindow.LoadedAddons)
                 {
                     if (Addon is IPluginSupportMessage)
-                        Ret[i++] = (Addon as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.RecordContainer_LoadData, this._Reference);
+                        Ret[i++] = (Addon as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.DataLoad, this._Reference);
                 }
             }
         }
@@ -420,7 +416,7 @@ namespace TemplateRecord
                     foreach (object Addon in GetWindow().LoadedAddons)
                     {
                         if (Addon is IPluginSupportMessage)
-                            (Addon as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.RecordContainer_DataLoaded, data[i++]);
+                            (Addon as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.DataShow, data[i++]);
                     }
                 }
                 MainContainer.SetTitle(this.GetTitleOnUpdate());
@@ -610,7 +606,7 @@ namespace TemplateRecord
 
         protected virtual RepPriorities GetOpPriority()
         {
-            return RepPriorities.AFTER_USER_INTERFACE;
+            return RepPriorities.High;
         }
 
         public virtual string[] No_Magasins

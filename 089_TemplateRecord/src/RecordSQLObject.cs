@@ -7,12 +7,12 @@ using System.Windows.Forms;
 using logger;
 
 using RepGestionBase;
+using Replication = RepGestionBase.Replication;
 using RepGestionSQL;
 using LienSGBDM;
 using DesignProgress;
 using TemplateObjet;
 
-using Time = TemplateObjet.FonctionSupp;
 namespace TemplateRecord{
 	/// <summary>
 	/// Cette classe permet de créer un template d'objet enregistré dans des tables
@@ -286,7 +286,7 @@ namespace TemplateRecord{
             
             // Nothing after this is run on failure; the exception carries the replication server's
             // message.
-            if (rm.AnswerCode != RepClient.RepMessage.M_OK)//Une erreur s'est produite, on envoie un exception qui sera catché proporement en fin de traitment en cour
+            if (rm.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)//Une erreur s'est produite, on envoie un exception qui sera catché proporement en fin de traitment en cour
             {
                 throw new RepException(rm);
             }
@@ -432,7 +432,7 @@ namespace TemplateRecord{
                 Replication.Instructions ins = Data as Replication.Instructions;
                 RepClient.RepMessage rm = SGBDM.SendToReplicateur(WritingTraitment, GetOpPriority(), ins, No_Magasins);
 
-                if (rm.AnswerCode != RepClient.RepMessage.M_OK)//Une erreur s'est produite, on envoie un exception qui sera catché proporement en fin de traitment en cour
+                if (rm.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)//Une erreur s'est produite, on envoie un exception qui sera catché proporement en fin de traitment en cour
                 {
                     throw new RepException(rm);
                 }

@@ -8,7 +8,6 @@ using LienSGBDM;
 using DesignProgress;
 using TemplateObjet;
 
-using Time = TemplateObjet.FonctionSupp;
 namespace TemplateRecord{
     public partial class RecordSQLObject : RecordObjectControl
     {

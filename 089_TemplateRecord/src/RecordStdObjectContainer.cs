@@ -83,7 +83,7 @@ namespace TemplateRecord
 			}
 			catch( Exception ex )
 			{
-				RensarenLogs.logs.AddEntry( LogType.ERRORE_UTILISATEUR, ex );
+				RensarenLogs.logs.AddEntry( LogType.Error, ex );
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace TemplateRecord
 			}
 			catch( Exception ex )
 			{
-				RensarenLogs.logs.AddEntry( LogType.ERRORE_UTILISATEUR, ex );
+				RensarenLogs.logs.AddEntry( LogType.Error, ex );
 			}
 		}
 	#endregion
@@ -173,7 +173,7 @@ namespace TemplateRecord
 			// vButtonOk
 			// 
 			this.vButtonOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Standard;
+			this.vButtonOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vButtonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vButtonOk.IconSize = 32;
 			this.vButtonOk.Image = null;
@@ -191,7 +191,7 @@ namespace TemplateRecord
 			// vButtonCancel
 			// 
 			this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Red;
+			this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonCancel.IconSize = 32;
 			this.vButtonCancel.Image = null;

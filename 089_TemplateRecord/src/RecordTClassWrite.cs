@@ -207,7 +207,7 @@ namespace TemplateRecord
                 if (instructions.Count >= 0)
                 {
                     RepMessage answer = SGBDM.SendToReplicateur(WritingTraitment, GetOpPriority(), instructions, No_Magasins);
-                    if (answer.AnswerCode != RepMessage.CODEMESSAGE.RM_ANSWEROK)
+                    if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepGestionBase.RepException(answer);
                     }
@@ -228,7 +228,7 @@ namespace TemplateRecord
                     {
                         if (addon is PlugIns.Addons.IPluginSupportMessage)
                         {
-                            (addon as PlugIns.Addons.IPluginSupportMessage).GetPluginParentMessage(WritingTraitment, this, PluginMessage.PM_LASTSAVED, _Reference);
+                            (addon as PlugIns.Addons.IPluginSupportMessage).GetPluginParentMessage(WritingTraitment, this, PluginMessage.DataSaved, _Reference);
                         }
                     }
                     // Set before the events fire, so handlers already see the record as saved.
@@ -288,7 +288,7 @@ namespace TemplateRecord
                 }
             }
             RepMessage answer = SGBDM.SendToReplicateur(DeleteTraitment, GetOpPriority(), instructions, No_Magasins);
-            if (answer.AnswerCode != RepMessage.CODEMESSAGE.RM_ANSWEROK)
+            if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 throw new RepGestionBase.RepException(answer);
             }

@@ -145,7 +145,7 @@ namespace TemplateRecord
 				{
 					RepClient.RepMessage answer = LienSGBDM.SGBDM.SendToReplicateur( WritingTraitment, GetOpPriority(), instructions, No_Magasins );
 
-					if( answer.AnswerCode != RepClient.EReplanswerCode.SENDED )
+					if( answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK )
 						throw new RepGestionBase.RepException( answer );
 					else
 					{
@@ -162,7 +162,7 @@ namespace TemplateRecord
 
 						foreach( object oAddon in GetWindow().LoadedAddons )
 							if( oAddon is PlugIns.Addons.IPluginSupportMessage )
-								(oAddon as PlugIns.Addons.IPluginSupportMessage).GetPluginParentMessage(WritingTraitment, this, PlugIns.Addons.PluginMessage.ACTION_VALIDATING, _Reference);
+								(oAddon as PlugIns.Addons.IPluginSupportMessage).GetPluginParentMessage(WritingTraitment, this, PlugIns.Addons.PluginMessage.DataSaved, _Reference);
 
 						// Set before the handlers run; from here on ContainHasBeenModified returns
 						// false.
@@ -215,7 +215,7 @@ namespace TemplateRecord
 
 			RepClient.RepMessage answer = LienSGBDM.SGBDM.SendToReplicateur( DeleteTraitment, GetOpPriority(), instructions, No_Magasins );
 
-			if( answer.AnswerCode != RepClient.EReplanswerCode.SENDED )
+			if( answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK )
 				throw new RepGestionBase.RepException( answer );
 		}
 

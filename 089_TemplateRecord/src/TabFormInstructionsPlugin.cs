@@ -1,6 +1,7 @@
 using ObnoTor.FormFlottante;
 
 using RepGestionBase;
+using Replication = RepGestionBase.Replication;
 using DesignProgress;
 using TemplateObjet;
 

@@ -172,14 +172,14 @@ namespace Templates
 		#region variables d'instance
 		ArrayList BrowseModifiers = new ArrayList();
 
-		CSTRights WriteRight = CSTRights.Modification;
+		CSTRights WriteRight = CSTRights.Connected;
 		#endregion
 
 		public ManagingWindow()
 		{
 			InitializeComponent();
 			this.browse.Focus();
-			// Until Rights is assigned, editing depends on the default Modification right.
+			// Until Rights is assigned, editing depends on the default Connected right.
 			browse.AutorisationDeModification = SGBDM.Replicateur.CurrentRights[WriteRight];
 
 			browse.EventSelection += EventSelection;
@@ -236,7 +236,7 @@ namespace Templates
 			// vButtonClose
 			// 
 			this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.RoundShadow;
+			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonClose.IconSize = 32;
 			this.vButtonClose.Image = null;
@@ -254,7 +254,7 @@ namespace Templates
 			// vButtonSelect
 			// 
 			this.vButtonSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.RoundOk;
+			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
 			this.vButtonSelect.IconSize = 32;
 			this.vButtonSelect.Image = null;
 			this.vButtonSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -271,7 +271,7 @@ namespace Templates
 			// vButtonCreate
 			// 
 			this.vButtonCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.RoundNew;
+			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreate.IconSize = 32;
 			this.vButtonCreate.Image = null;
 			this.vButtonCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -287,7 +287,7 @@ namespace Templates
 			// vButtonModify
 			// 
 			this.vButtonModify.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.RoundModif;
+			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vButtonModify.IconSize = 32;
 			this.vButtonModify.Image = null;
 			this.vButtonModify.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -303,7 +303,7 @@ namespace Templates
 			// vButtonDelete
 			// 
 			this.vButtonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.RoundDelete;
+			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDelete.IconSize = 32;
 			this.vButtonDelete.Image = null;
 			this.vButtonDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

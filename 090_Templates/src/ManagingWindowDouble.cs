@@ -146,7 +146,7 @@ namespace Templates
 		private event ManagingParent.SelectEventHandler _OnSelect;
 
 		ArrayList BrowseModifiers = new ArrayList();
-		CSTRights WriteRight = CSTRights.Write;
+		CSTRights WriteRight = CSTRights.Connected;
 
 		public ManagingWindowDouble()
 		{
@@ -155,7 +155,7 @@ namespace Templates
 			//gestion des droits
 			this.browse.Focus();
 
-			// Until Rights is set, edit permission comes from the default CSTRights.Write.
+			// Until Rights is set, edit permission comes from the default CSTRights.Connected.
 			if (SGBDM.Replicateur.CurrentRights[this.WriteRight] == true)
 			{
 				this.browse.AutorisationDeModification = true;
@@ -233,7 +233,7 @@ namespace Templates
 			// vButtonClose
 			// 
 			this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Exit;
+			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonClose.IconSize = 32;
 			this.vButtonClose.Image = null;
@@ -251,7 +251,7 @@ namespace Templates
 			// vButtonSelect
 			// 
 			this.vButtonSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
 			this.vButtonSelect.IconSize = 32;
 			this.vButtonSelect.Image = null;
 			this.vButtonSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -66,7 +66,7 @@ namespace Templates
 
 			//Autorisation de modifier
 			this.browse.AutorisationDeModification=LienSGBDM.SGBDM.Replicateur.CurrentRights[this.WriteRight];
-			// Rights are read here with the default WriteRights level. Setting Rights later
+			// Rights are read here with the default Connected level. Setting Rights later
 			// evaluates them again for all three lists.
 			this.browseSD.AutorisationDeModification=LienSGBDM.SGBDM.Replicateur.CurrentRights[this.WriteRight];
 			this.browse3.AutorisationDeModification=LienSGBDM.SGBDM.Replicateur.CurrentRights[this.WriteRight];
@@ -157,7 +157,7 @@ namespace Templates
 			// vButtonClose
 			// 
 			this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonCancel;
+			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonClose.IconSize = 32;
 			this.vButtonClose.Image = null;
@@ -175,7 +175,7 @@ namespace Templates
 			// vButtonSelect
 			// 
 			this.vButtonSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonOk;
+			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
 			this.vButtonSelect.IconSize = 32;
 			this.vButtonSelect.Image = null;
 			this.vButtonSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -192,7 +192,7 @@ namespace Templates
 			// vButtonCreate
 			// 
 			this.vButtonCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonCreate;
+			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreate.IconSize = 32;
 			this.vButtonCreate.Image = null;
 			this.vButtonCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -208,7 +208,7 @@ namespace Templates
 			// vButtonModify
 			// 
 			this.vButtonModify.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonModifier;
+			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vButtonModify.IconSize = 32;
 			this.vButtonModify.Image = null;
 			this.vButtonModify.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -224,7 +224,7 @@ namespace Templates
 			// vButtonDelete
 			// 
 			this.vButtonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonDelete;
+			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDelete.IconSize = 32;
 			this.vButtonDelete.Image = null;
 			this.vButtonDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -352,7 +352,7 @@ namespace Templates
 			// vButtonCreateSD
 			// 
 			this.vButtonCreateSD.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonCreateSD.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonCreate;
+			this.vButtonCreateSD.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreateSD.IconSize = 32;
 			this.vButtonCreateSD.Image = null;
 			this.vButtonCreateSD.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -410,7 +410,7 @@ namespace Templates
 			// vButtonCreate3
 			// 
 			this.vButtonCreate3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonCreate3.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonCreate;
+			this.vButtonCreate3.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreate3.IconSize = 32;
 			this.vButtonCreate3.Image = null;
 			this.vButtonCreate3.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -427,7 +427,7 @@ namespace Templates
 			// vButtonModify3
 			// 
 			this.vButtonModify3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonModify3.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonModifier;
+			this.vButtonModify3.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vButtonModify3.IconSize = 32;
 			this.vButtonModify3.Image = null;
 			this.vButtonModify3.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -444,7 +444,7 @@ namespace Templates
 			// vButtonDelete3
 			// 
 			this.vButtonDelete3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDelete3.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonDelete;
+			this.vButtonDelete3.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDelete3.IconSize = 32;
 			this.vButtonDelete3.Image = null;
 			this.vButtonDelete3.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -461,7 +461,7 @@ namespace Templates
 			// vButtonModifySD
 			// 
 			this.vButtonModifySD.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonModifySD.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonModifier;
+			this.vButtonModifySD.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vButtonModifySD.IconSize = 32;
 			this.vButtonModifySD.Image = null;
 			this.vButtonModifySD.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -478,7 +478,7 @@ namespace Templates
 			// vButtonDeleteSD
 			// 
 			this.vButtonDeleteSD.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDeleteSD.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.buttonDelete;
+			this.vButtonDeleteSD.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDeleteSD.IconSize = 32;
 			this.vButtonDeleteSD.Image = null;
 			this.vButtonDeleteSD.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -670,7 +670,7 @@ namespace Templates
 		/// <summary>
 		/// Default level used by the constructor before any Rights assignment.
 		/// </summary>
-		private JaldaNex.CSTRights WriteRight= JaldaNex.CSTRights.WriteRights;
+		private JaldaNex.CSTRights WriteRight= JaldaNex.CSTRights.Connected;
 
         /// <summary>
 		/// Permet de définir le niveau de droit en écriture nécessaire pour avoir accès aux boutons de modifications (créer, associer, modifier, supprimer)

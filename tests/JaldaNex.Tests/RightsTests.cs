@@ -30,11 +30,11 @@ namespace JaldaNex.Tests
         [Fact]
         public void RightsStringKeepsEveryPosition()
         {
-            Rights r = new Rights(CSTRights.Admin_KillUsers, CSTRights.Saconsommer);
+            Rights r = new Rights(CSTRights.Admin_KillUsers, CSTRights.RawImport);
             string s = r.SaveToString();
-            Assert.Equal((int)CSTRights.Saconsommer + 1, s.Length);
+            Assert.Equal((int)CSTRights.RawImport + 1, s.Length);
             Rights back = Rights.FromString(s, false);
-            Assert.True(back.ContainsAll(CSTRights.Admin_KillUsers, CSTRights.Saconsommer));
+            Assert.True(back.ContainsAll(CSTRights.Admin_KillUsers, CSTRights.RawImport));
             Assert.False(back[CSTRights.Admin_ChangeProfils]);
             // A short (older) string leaves the rights beyond its end at the default.
             Assert.True(Rights.FromString("Y", true)[CSTRights.RenduEchange]);

@@ -192,8 +192,11 @@ namespace TechUtils.Tests
                 "INSERT INTO maxtable VALUES ('theme', 12);\n" +
                 "INSERT INTO maxcodebarre VALUES (1, '200000000012');\n" +
                 "INSERT INTO theme (no_theme, libelle) VALUES (1, 'L''été'), (2, 'hiver');\n");
+            // As a new user's repdconf.xml: no psql folder given, the restore looks for this machine's
+            _Conf.BddSaveUtilities = new RepConfig().BddSaveUtilities;
 
             List<string> Log = Executer(Restauration(Fichier, true));
+            Assert.True(File.Exists(_Conf.BddSaveUtilities + "psql"), _Conf.BddSaveUtilities);
 
             Assert.Contains("Restauration terminée !", Log);
             Assert.Equal(0L, Sql("SELECT count(*) FROM pg_tables WHERE tablename = 'ancienne'"));
@@ -205,6 +208,22 @@ namespace TechUtils.Tests
             Assert.NotNull(Sql("SELECT data_value FROM internaldatas WHERE data_name = 'BDDTAG'"));
             // No licence here: the NUR is not written, and that is only logged
             Assert.Contains("Impossible de trouver le NUR, le gravage dans la base n'a pas eu lieu !", Log);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task TheSearchForPsqlEndsOnATreeWhoseFolderLinksLoopBack()
+        {
+            // As /usr/lib/llvm-14/build/{Release,Debug+Asserts} -> .. on Debian
+            string Arbre = Path.Combine(_Dir, "usr");
+            Directory.CreateDirectory(Path.Combine(Arbre, "lib", "llvm", "build"));
+            foreach (string Lien in new[] { "Release", "Debug+Asserts" })
+                System.Diagnostics.Process.Start("ln", "-s .. " + Path.Combine(Arbre, "lib", "llvm", "build", Lien)).WaitForExit();
+            System.Reflection.MethodInfo LookForFile = typeof(RestoreBDD).GetMethod("LookForFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+            System.Threading.Tasks.Task<object> Recherche = System.Threading.Tasks.Task.Run(() => LookForFile.Invoke(new RestoreBDD(), new object[] { Arbre, "psql" }));
+
+            Assert.Same(Recherche, await System.Threading.Tasks.Task.WhenAny(Recherche, System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(30))));
+            Assert.Equal("", await Recherche);
         }
 
         [Fact]

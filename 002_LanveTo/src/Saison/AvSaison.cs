@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using RepCommon;
 using RepGestionSQL;
 using System.ComponentModel;
-using GestionBase.ListeForms;
 using Listes;
 using LienSGBDM;
 using Templates;

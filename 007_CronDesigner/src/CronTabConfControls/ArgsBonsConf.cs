@@ -160,8 +160,8 @@ namespace CronDesigner.CronTabConfControls
             this.bonEditConfigurator1.SelectTypeBon = true;
             this.bonEditConfigurator1.Size = new System.Drawing.Size(645, 509);
             this.bonEditConfigurator1.TabIndex = 0;
-            this.bonEditConfigurator1.TBon = RepCommon.TypeBon.Avoir;
-            this.bonEditConfigurator1.TEditionBon = RepGestionBase.Utilitaire.TacheCron.CronArgsBon.TypeEditionBon.Args;
+            this.bonEditConfigurator1.TBon = RepCommon.TypeBon.Commande;
+            this.bonEditConfigurator1.TEditionBon = RepGestionBase.Utilitaire.TacheCron.CronArgsBon.TypeEditionBon.Bon;
             this.vTooltip1.SetToolTip(this.bonEditConfigurator1, "");
             this.bonEditConfigurator1.TraPrixHT = false;
             this.bonEditConfigurator1.TraPrixRec = false;

@@ -125,7 +125,7 @@ namespace CronDesigner.CronTabConfControls
             this.brouillardCaisseParam1.BackColor = System.Drawing.SystemColors.Control;
             this.brouillardCaisseParam1.Location = new System.Drawing.Point(25, 70);
             this.brouillardCaisseParam1.Name = "brouillardCaisseParam1";
-            this.brouillardCaisseParam1.Options = RepGestionBase.Utilitaire.TacheCron.CronArgsBrouillard.BrouillardOptions.Brouillard;
+            this.brouillardCaisseParam1.Options = RepGestionBase.Utilitaire.TacheCron.CronArgsBrouillard.BrouillardOptions.Details;
             this.brouillardCaisseParam1.Padding = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.brouillardCaisseParam1.Size = new System.Drawing.Size(271, 162);
             this.brouillardCaisseParam1.TabIndex = 0;

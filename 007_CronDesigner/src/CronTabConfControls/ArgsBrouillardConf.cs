@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using MelnoBex;
-using MelnoBex.Filters;
 
 using RepGestionBase.Utilitaire.TacheCron;
 using TemplateObjet;

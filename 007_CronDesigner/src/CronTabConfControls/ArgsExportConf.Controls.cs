@@ -87,16 +87,16 @@ namespace CronDesigner.CronTabConfControls
 
             switch (this.sendWorkControl1.SelectedMethod)
             {
-                case SendWorkMethods.FileThenArchived:
+                case SendWorkMethods.File:
                     _data.FTP_URL.Protocol = "file";
                     _data.FTP_URL.Path = this.sendWorkControl1.FilePath;
                     break;
 
-                case SendWorkMethods.FTP_SFTP_FTPS_SFTPS:
+                case SendWorkMethods.FTP:
                     _data.FTP_URL = this.sendWorkControl1.URLAddress;
                     break;
 
-                case SendWorkMethods.EmailAttachment:
+                case SendWorkMethods.Email:
                     _data.FTP_URL.Protocol = "email";
                     _data.EmailAddress = this.sendWorkControl1.EMail;
                     _data.EmailSubject = this.sendWorkControl1.Subject;
@@ -177,17 +177,17 @@ namespace CronDesigner.CronTabConfControls
                 case "pftp":
                 case "ftps":
                 case "pftps":
-                    this.sendWorkControl1.SelectedMethod = SendWorkMethods.FTP_SFTP_FTPS_SFTPS;
+                    this.sendWorkControl1.SelectedMethod = SendWorkMethods.FTP;
                     break;
 
                 case "file":
-                    this.sendWorkControl1.SelectedMethod = SendWorkMethods.FileThenArchived;
+                    this.sendWorkControl1.SelectedMethod = SendWorkMethods.File;
                     this.sendWorkControl1.FilePath = _data.FTP_URL.Path;
                     break;
 
                 case "email":
                 default:
-                    this.sendWorkControl1.SelectedMethod = SendWorkMethods.EmailAttachment;
+                    this.sendWorkControl1.SelectedMethod = SendWorkMethods.Email;
                     this.sendWorkControl1.EMail = _data.EmailAddress;
                     this.sendWorkControl1.Subject = _data.EmailSubject;
                     break;

@@ -136,7 +136,7 @@ namespace CronDesigner.CronTabConfControls
             // 
             // frontEndFilterComponent1
             // 
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Exclude;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";
@@ -294,7 +294,7 @@ namespace CronDesigner.CronTabConfControls
             this.sendWorkControl1.Location = new System.Drawing.Point(336, 85);
             this.sendWorkControl1.Name = "sendWorkControl1";
             this.sendWorkControl1.SaisieFilename = true;
-            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FileThenArchived;
+            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File;
             this.sendWorkControl1.Size = new System.Drawing.Size(341, 366);
             this.sendWorkControl1.Subject = "";
             this.sendWorkControl1.TabIndex = 1;
@@ -334,7 +334,7 @@ namespace CronDesigner.CronTabConfControls
             // vCreer
             // 
             this.vCreer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creation;
+            this.vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vCreer.IconSize = 32;
             this.vCreer.Image = null;
             this.vCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -351,7 +351,7 @@ namespace CronDesigner.CronTabConfControls
             // vSupprimer
             // 
             this.vSupprimer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Deletion;
+            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupprimer.IconSize = 32;
             this.vSupprimer.Image = null;
             this.vSupprimer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -368,7 +368,7 @@ namespace CronDesigner.CronTabConfControls
             // vModifier
             // 
             this.vModifier.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modification;
+            this.vModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vModifier.IconSize = 32;
             this.vModifier.Image = null;
             this.vModifier.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

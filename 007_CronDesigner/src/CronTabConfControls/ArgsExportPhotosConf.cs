@@ -104,7 +104,7 @@ namespace CronDesigner.CronTabConfControls
             // 
             // frontEndFilterComponent1
             // 
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.All;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Yes;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";
@@ -121,7 +121,7 @@ namespace CronDesigner.CronTabConfControls
             this.sendWorkControl1.Location = new System.Drawing.Point(336, 73);
             this.sendWorkControl1.Name = "sendWorkControl1";
             this.sendWorkControl1.SaisieFilename = true;
-            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.InExplorer;
+            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File;
             this.sendWorkControl1.Size = new System.Drawing.Size(341, 363);
             this.sendWorkControl1.Subject = "";
             this.sendWorkControl1.TabIndex = 1;

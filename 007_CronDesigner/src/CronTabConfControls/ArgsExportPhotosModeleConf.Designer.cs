@@ -2,7 +2,6 @@ using MelnoBex;
 using Filters;
 using ExtractionWindow;
 using Filters.Extractor;
-using Filters.Extractor.Filters;
 using CronDesigner.LocalControls;
 
 namespace CronDesigner.CronTabConfControls {
@@ -89,7 +88,7 @@ namespace CronDesigner.CronTabConfControls {
             //
             // frontEndFilterComponent1
             //
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Hide;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";
@@ -105,7 +104,7 @@ namespace CronDesigner.CronTabConfControls {
             this.sendWorkControl1.Location = new System.Drawing.Point( 336, 64 );
             this.sendWorkControl1.Name = "sendWorkControl1";
             this.sendWorkControl1.SaisieFilename = true;
-            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.phFile;
+            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File;
             this.sendWorkControl1.Size = new System.Drawing.Size( 341, 372 );
             this.sendWorkControl1.Subject = "";
             this.sendWorkControl1.TabIndex = 1;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using MelnoBex;
 using Filters;
 using Filters.Extractor;
-using Filters.Extractor.Filters;
 using RepCommon;
 using RepGestionBase.Utilitaire.TacheCron;
 using EditionsSpec.Cron;
@@ -18,7 +17,7 @@ namespace CronDesigner.CronTabConfControls {
             InitializeComponent();
 
             // Only file and FTP delivery are offered in this panel.
-            sendWorkControl1.ConsiderOnly(SendWorkMethods.phFile | SendWorkMethods.phFtp);
+            sendWorkControl1.ConsiderOnly(SendWorkMethods.File | SendWorkMethods.FTP);
             sendWorkControl1.SetText(LoadResources.LoadPack.Translate( "Vous pouvez utiliser dans le nom les raccourcis suivants : <Modele>, <Niveau1>, <Niveau2>, <Niveau3>, <Niveau4> et <Ordre>. Les caractères «\\» et «/» sont interdits." ));
         }
 
@@ -54,14 +53,14 @@ namespace CronDesigner.CronTabConfControls {
             _data.Filters = frontEndFilterComponent1.XMLFilter;
 
             switch ( sendWorkControl1.SelectedMethod ) {
-                case SendWorkMethods.phFile:
+                case SendWorkMethods.File:
                     _data.URL.Protocol = "file";
                     _data.URL.Path = sendWorkControl1.FilePath;
                     break;
-                case SendWorkMethods.phFtp:
+                case SendWorkMethods.FTP:
                     _data.URL = sendWorkControl1.URLAddress;
                     break;
-                case SendWorkMethods.phEmail:
+                case SendWorkMethods.Email:
                     _data.URL.Protocol = "email";
                     _data.EmailAddress = sendWorkControl1.EMail;
                     _data.EmailSubject = sendWorkControl1.Subject;
@@ -101,15 +100,15 @@ namespace CronDesigner.CronTabConfControls {
             // "ftp" and "pftp" both map to the FTP method.
             switch ( _data.URL.Protocol ) {
                 case "file":
-                    sendWorkControl1.SelectedMethod = SendWorkMethods.phFile;
+                    sendWorkControl1.SelectedMethod = SendWorkMethods.File;
                     sendWorkControl1.FilePath = _data.URL.Path;
                     break;
                 case "ftp":
                 case "pftp":
-                    sendWorkControl1.SelectedMethod = SendWorkMethods.phFtp;
+                    sendWorkControl1.SelectedMethod = SendWorkMethods.FTP;
                     break;
                 default:
-                    sendWorkControl1.SelectedMethod = SendWorkMethods.phEmail;
+                    sendWorkControl1.SelectedMethod = SendWorkMethods.Email;
                     sendWorkControl1.EMail = _data.EmailAddress;
                     sendWorkControl1.Subject = _data.EmailSubject;
                     break;

@@ -252,7 +252,7 @@ namespace CronDesigner.LocalControls
 			this.uiBonSelecteur1.Padding = new System.Windows.Forms.Padding(0, 0, 8, 0);
 			this.uiBonSelecteur1.Size = new System.Drawing.Size(388, 577);
 			this.uiBonSelecteur1.TabIndex = 3;
-			this.uiBonSelecteur1.TypeBon = RepCommon.TypeBon.BonComB;
+			this.uiBonSelecteur1.TypeBon = RepCommon.TypeBon.Commande;
 			// 
 			// uiParamBon1
 			// 
@@ -262,7 +262,7 @@ namespace CronDesigner.LocalControls
 			this.uiParamBon1.Name = "uiParamBon1";
 			this.uiParamBon1.Size = new System.Drawing.Size(312, 305);
 			this.uiParamBon1.TabIndex = 5;
-			this.uiParamBon1.TypeBon = RepCommon.TypeBon.BonComB;
+			this.uiParamBon1.TypeBon = RepCommon.TypeBon.Commande;
 			// 
 			// BonEditConfigurator
 			// 

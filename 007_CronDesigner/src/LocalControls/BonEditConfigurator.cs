@@ -52,7 +52,7 @@ namespace CronDesigner.LocalControls
 
 					String TableSearch = "entcde";
 					switch (value) {
-						case RepCommon.TypeBon.BonMvtB:
+						case RepCommon.TypeBon.Reception:
 							TableSearch = "entmvt";
 							if( Filters != null ) {
 								Filters.ExcludeId = new List<string>();
@@ -61,7 +61,7 @@ namespace CronDesigner.LocalControls
 							}
 							break;
 
-						case RepCommon.TypeBon.BonComB:
+						case RepCommon.TypeBon.Commande:
 							TableSearch = "entcde";
 							vGroupBoxCde.Visible = true;
 							if( Filters != null ) {
@@ -71,7 +71,7 @@ namespace CronDesigner.LocalControls
 							}
 							break;
 
-						case RepCommon.TypeBon.BonTraB:
+						case RepCommon.TypeBon.Transfert:
 							TableSearch = "enttra";
 							if( Filters != null ) {
 								// Transfers involve two stores, so the store field is excluded
@@ -145,39 +145,39 @@ namespace CronDesigner.LocalControls
 		/// </summary>
 		public CronArgsBon.TypeEditionBon TEditionBon {
 			get {
-				if (TBon != RepCommon.TypeBon.BonComB)
-					return CronArgsBon.TypeEditionBon.EditionBonInitial;
+				if (TBon != RepCommon.TypeBon.Commande)
+					return CronArgsBon.TypeEditionBon.Bon;
 
 				if (vRadioButton1.Checked)
-					return CronArgsBon.TypeEditionBon.EditionBonInitial;
+					return CronArgsBon.TypeEditionBon.Bon;
 
 				if (vRadioButton2.Checked)
-					return CronArgsBon.TypeEditionBon.EditionBonRelances;
+					return CronArgsBon.TypeEditionBon.Reliquats;
 
 				if (vRadioButton3.Checked)
-					return CronArgsBon.TypeEditionBon.EditionBonAnnulations;
+					return CronArgsBon.TypeEditionBon.Annulation;
 
 				if (vRadioButton4.Checked)
-					return CronArgsBon.TypeEditionBon.EditionBonReceptionnes;
+					return CronArgsBon.TypeEditionBon.Reception;
 
-				return CronArgsBon.TypeEditionBon.EditionBonInitial;
+				return CronArgsBon.TypeEditionBon.Bon;
 			}
 			set {
 				// Values outside these four cases leave the radio buttons unchanged.
 				switch (value) {
-					case CronArgsBon.TypeEditionBon.EditionBonAnnulations:
+					case CronArgsBon.TypeEditionBon.Annulation:
 						vRadioButton3.Checked = true;
 						break;
 
-					case CronArgsBon.TypeEditionBon.EditionBonInitial:
+					case CronArgsBon.TypeEditionBon.Bon:
 						vRadioButton1.Checked = true;
 						break;
 
-					case CronArgsBon.TypeEditionBon.EditionBonReceptionnes:
+					case CronArgsBon.TypeEditionBon.Reception:
 						vRadioButton4.Checked = true;
 						break;
 
-					case CronArgsBon.TypeEditionBon.EditionBonRelances:
+					case CronArgsBon.TypeEditionBon.Reliquats:
 						vRadioButton2.Checked = true;
 						break;
 				}
@@ -199,7 +199,7 @@ namespace CronDesigner.LocalControls
 		public BonEditConfigurator()
 		{
 			InitializeComponent();
-			avComboBoxEnumTB.Filter( TypeBon.BonComB, TypeBon.BonMvtB, TypeBon.BonTraB );
+			avComboBoxEnumTB.Filter( TypeBon.Commande, TypeBon.Reception, TypeBon.Transfert );
 		}
 		#endregion
 

@@ -84,7 +84,7 @@ namespace CronDesigner.LocalControls
 			}
 
 			avComboBoxEnumPageSize.SelectedItem = PageSize.A4;
-			avComboBoxEnumSF.SelectedItem = ReportSpecialFormats.Aucun;
+			avComboBoxEnumSF.SelectedItem = ReportSpecialFormats.Standard;
 
 		}
 
@@ -154,19 +154,19 @@ namespace CronDesigner.LocalControls
 					// For FILE, EMAIL and IMSG only the protocol (and, for files, the path) is set
 					// on the object CronArgsReport already holds; FTP replaces it with the
 					// control's whole URL.
-					case SendWorkMethods.FILE:
+					case SendWorkMethods.File:
 						CAR.FTP_URL.Protocol = "file";
 						CAR.FTP_URL.Path = sendWorkControl1.FilePath;
 						break;
 					case SendWorkMethods.FTP:
 						CAR.FTP_URL = sendWorkControl1.URLAddress;
 						break;
-					case SendWorkMethods.EMAIL:
+					case SendWorkMethods.Email:
 						CAR.FTP_URL.Protocol = "email";
 						CAR.EmailAddress = sendWorkControl1.EMail;
 						CAR.EmailSubject = sendWorkControl1.Subject;
 						break;
-					case SendWorkMethods.IMSG:
+					case SendWorkMethods.IMsg:
 						CAR.FTP_URL.Protocol = "imsg";
 						CAR.Destinataires = sendWorkControl1.Destinataires;
 						break;
@@ -196,7 +196,7 @@ namespace CronDesigner.LocalControls
 				{
 					case "email":
 					default:
-						this.sendWorkControl1.SelectedMethod = SendWorkMethods.EMAIL;
+						this.sendWorkControl1.SelectedMethod = SendWorkMethods.Email;
 						this.sendWorkControl1.EMail = CAR.EmailAddress;
 						this.sendWorkControl1.Subject = CAR.EmailSubject;
 						break;
@@ -207,11 +207,11 @@ namespace CronDesigner.LocalControls
 						this.sendWorkControl1.SelectedMethod = SendWorkMethods.FTP;
 						break;
 					case "file":
-						this.sendWorkControl1.SelectedMethod = SendWorkMethods.FILE;
+						this.sendWorkControl1.SelectedMethod = SendWorkMethods.File;
 						this.sendWorkControl1.FilePath = CAR.FTP_URL.Path;
 						break;
 					case "imsg":
-						this.sendWorkControl1.SelectedMethod = SendWorkMethods.IMSG;
+						this.sendWorkControl1.SelectedMethod = SendWorkMethods.IMsg;
 						// With a recipient number, the recipient list is resolved through the
 						// form, but only outside design mode; with none, the stored text is shown
 						// as is.
@@ -244,7 +244,7 @@ namespace CronDesigner.LocalControls
 				// The CSV box is enabled only when the licence option reads "1"; its checked state
 				// is restored first, so a saved CSV export stays checked even when the box is
 				// disabled.
-				vCSV.Enabled = (LienSGBDM.SGBDM.Replicateur.CurrentLicence.GetOption(JaldaNexOptions.exportcsv)=="1");
+				vCSV.Enabled = (LienSGBDM.SGBDM.Replicateur.CurrentLicence.GetOption(JaldaNexOptions.OptionCsvExportReports)=="1");
 			}
 		}
 
@@ -377,7 +377,7 @@ namespace CronDesigner.LocalControls
 			this.avLangage1.Name = "avLangage1";
 			this.avLangage1.Size = new System.Drawing.Size(373, 21);
 			this.avLangage1.TabIndex = 11;
-			this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.OnlySupported;
+			this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.RensarenLanguages;
 			// 
 			// vLabel2
 			// 
@@ -399,7 +399,7 @@ namespace CronDesigner.LocalControls
 			this.vButtonFilters.Name = "vButtonFilters";
 			this.vButtonFilters.Size = new System.Drawing.Size(112, 34);
 			this.vButtonFilters.TabIndex = 14;
-			this.FilterComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.noQuarantine;
+			this.FilterComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
 			this.FilterComponent.Name_OwnedFilter = "";
 			this.FilterComponent.No_OwnedFilter = "";
 			this.FilterComponent.XMLFilter = "";
@@ -466,7 +466,7 @@ namespace CronDesigner.LocalControls
 			this.vButtonComparativeFilters.Name = "vButtonComparativeFilters";
 			this.vButtonComparativeFilters.Size = new System.Drawing.Size(112, 40);
 			this.vButtonComparativeFilters.TabIndex = 20;
-			this.FilterComponentComparative.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.noQuarantine;
+			this.FilterComponentComparative.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
 			this.FilterComponentComparative.Name_OwnedFilter = "";
 			this.FilterComponentComparative.No_OwnedFilter = "";
 			this.FilterComponentComparative.XMLFilter = "";
@@ -499,7 +499,7 @@ namespace CronDesigner.LocalControls
 			this.sendWorkControl1.Location = new System.Drawing.Point(0, 187);
 			this.sendWorkControl1.Name = "sendWorkControl1";
 			this.sendWorkControl1.SaisieFilename = true;
-			this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FILE;
+			this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File;
 			this.sendWorkControl1.Size = new System.Drawing.Size(564, 245);
 			this.sendWorkControl1.Subject = "";
 			this.sendWorkControl1.TabIndex = 20;

@@ -182,7 +182,7 @@ namespace CronDesigner.LocalControls
                 case TypeBon.Commande:
                     tableBon = "entcde";
                     break;
-                case TypeBon.Mouvement:
+                case TypeBon.Reception:
                     tableBon = "entmvt";
                     break;
                 case TypeBon.Transfert:

@@ -64,10 +64,10 @@ namespace CronDesigner.LocalControls
                     // keeps its Checked value, and _refresh does not look at Enabled.
                     switch (this._typeBon)
                     {
-                        case TypeBon.Achat:
+                        case TypeBon.Commande:
                             this.vCB_PAMP.Enabled = false;
                             break;
-                        case TypeBon.Dp:
+                        case TypeBon.Transfert:
                             this.vCheckBoxMSec.Enabled = false;
                             break;
                     }
@@ -111,29 +111,29 @@ namespace CronDesigner.LocalControls
                 // is therefore lost after a round trip through this panel.
                 _args = ParamMvtEdition.Standard;
                 if (this.vCB_PAHT.Checked)
-                    this._args |= ParamMvtEdition.PrixAchatHTTotal;
+                    this._args |= ParamMvtEdition.PAHT;
                 if (this.vCB_PAMP.Checked)
                     _args |= ParamMvtEdition.PAMP;
                 if (this.vCB_PAUHT.Checked)
-                    _args |= ParamMvtEdition.PrixAchatHT;
+                    _args |= ParamMvtEdition.PAUHT;
                 if (this.vCB_PVTTC.Checked)
-                    _args |= ParamMvtEdition.PrixVenteTotal;
+                    _args |= ParamMvtEdition.PVTTC;
                 if (this.vCB_PVUHT.Checked)
-                    _args |= ParamMvtEdition.PrixVenteTTC;
+                    _args |= ParamMvtEdition.PVUHT;
                 if (this.vCB_DateLiv.Checked)
-                    _args |= ParamMvtEdition.DateLivPrevisionnelle;
+                    _args |= ParamMvtEdition.DateLivPrev;
                 if (this.vCB_Mult.Checked)
-                    _args |= ParamMvtEdition.Multiplicateur;
+                    _args |= ParamMvtEdition.Mult;
                 if (this.vCB_LibMod.Checked)
                     _args |= ParamMvtEdition.LibelleModele;
                 if (this.vCB_LibCrit.Checked)
-                    _args |= ParamMvtEdition.LibelleCritere;
+                    _args |= ParamMvtEdition.LibelleCrit;
                 if (this.vCheckBoxFullRFS.Checked)
-                    _args |= ParamMvtEdition.RfsFull;
+                    _args |= ParamMvtEdition.FullRFS;
                 if (this.vCheckBoxMarque.Checked)
-                    _args |= ParamMvtEdition.InfoMarque;
+                    _args |= ParamMvtEdition.Marque;
                 if (this.vCheckBoxMSec.Checked)
-                    _args |= ParamMvtEdition.EditionEnMonnaieSecondaire;
+                    _args |= ParamMvtEdition.MonnaieSecIfPossible;
                 if (this.vCheckBoxCategories.Checked)
                     _args |= ParamMvtEdition.Categories;
             }
@@ -150,18 +150,18 @@ namespace CronDesigner.LocalControls
         {
             // Each box is checked when its flag's bit is present in _args. This mirrors _refresh,
             // so each flag must be mapped in both methods.
-            this.vCB_PAHT.Checked = (_args & ParamMvtEdition.PrixAchatHTTotal ) > 0;
+            this.vCB_PAHT.Checked = (_args & ParamMvtEdition.PAHT ) > 0;
             this.vCB_PAMP.Checked = (_args & ParamMvtEdition.PAMP ) > 0;
-            this.vCB_PAUHT.Checked = (_args & ParamMvtEdition.PrixAchatHT ) > 0;
-            this.vCB_PVTTC.Checked = (_args & ParamMvtEdition.PrixVenteTotal ) > 0;
-            this.vCB_PVUHT.Checked = (_args & ParamMvtEdition.PrixVenteTTC ) > 0;
-            this.vCB_DateLiv.Checked = (_args & ParamMvtEdition.DateLivPrevisionnelle ) > 0;
-            this.vCB_Mult.Checked = (_args & ParamMvtEdition.Multiplicateur ) > 0;
+            this.vCB_PAUHT.Checked = (_args & ParamMvtEdition.PAUHT ) > 0;
+            this.vCB_PVTTC.Checked = (_args & ParamMvtEdition.PVTTC ) > 0;
+            this.vCB_PVUHT.Checked = (_args & ParamMvtEdition.PVUHT ) > 0;
+            this.vCB_DateLiv.Checked = (_args & ParamMvtEdition.DateLivPrev ) > 0;
+            this.vCB_Mult.Checked = (_args & ParamMvtEdition.Mult ) > 0;
             this.vCB_LibMod.Checked = (_args & ParamMvtEdition.LibelleModele ) > 0;
-            this.vCB_LibCrit.Checked = (_args & ParamMvtEdition.LibelleCritere ) > 0;
-            this.vCheckBoxMarque.Checked = (_args & ParamMvtEdition.InfoMarque) > 0;
-            this.vCheckBoxFullRFS.Checked = (_args & ParamMvtEdition.RfsFull) > 0;
-            this.vCheckBoxMSec.Checked = (_args & ParamMvtEdition.EditionEnMonnaieSecondaire) > 0;
+            this.vCB_LibCrit.Checked = (_args & ParamMvtEdition.LibelleCrit ) > 0;
+            this.vCheckBoxMarque.Checked = (_args & ParamMvtEdition.Marque) > 0;
+            this.vCheckBoxFullRFS.Checked = (_args & ParamMvtEdition.FullRFS) > 0;
+            this.vCheckBoxMSec.Checked = (_args & ParamMvtEdition.MonnaieSecIfPossible) > 0;
             this.vCheckBoxCategories.Checked = (_args & ParamMvtEdition.Categories) > 0;
         }
 

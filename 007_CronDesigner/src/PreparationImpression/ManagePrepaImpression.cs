@@ -1,33 +1,24 @@
 using System;
 using System.Windows.Forms;
 using RepGestionBase;
-using RepGestionBase.Charts;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.TacheCron;
-using RepGestionBase.RepGestion;
 using System.Collections;
 using System.Collections.Generic;
-using LorlatixMReport;
 using RepClient;
 using TemplateObjet;
 using TemplateObjet.API;
-using TemplateObjet.ExtractionData;
-using TemplateObjet.ExtractionData.Object;
+using ParamsControl = TemplateObjet.ParamsControl;
 using LienSGBDM;
-using Port.Print;
 using EditionsSpec;
 using RepGestionSQL;
 using ObnoTor;
 using LanveTo;
 using Parametre;
-using Ralrifen;
 using LoadResources;
 using Browse;
 using Filters;
-using EditionsSpec.FicheGestionFichier;
 using RepCommon;
-using CommonTools;
-using RepGestion.PreparationImpression;
 using System.Data.SqlClient;
 
 namespace CronDesigner.PreparationImpression
@@ -105,8 +96,8 @@ namespace CronDesigner.PreparationImpression
                                                             FormatString.Style(Parametre.CurrentUser.Params.Username),
                                                             nbpages
                                                       );
-            LogWriter lw = new LogWriter(EnumDescription.ReturnDescription(action).Split('=')[0].Trim(), TypeLogApplicatif.PreparationImpression);
-            lw.Add(mes, Typeligne.Info);
+            LogWriter lw = new LogWriter(EnumDescription.ReturnDescription(action).Split('=')[0].Trim(), TypeLogApplicatif.PrepasImpressions);
+            lw.Add(mes, Typeligne.Information);
 
             // The send runs in the background under parent, so Log returns before the server has
             // answered.
@@ -114,7 +105,7 @@ namespace CronDesigner.PreparationImpression
             t.TraitmentProc += (Source, Stats) =>
             {
                 RepMessage message = SGBDM.SendToReplicateur(Source, lw.InstructionsWrite());
-                if (message.AnswerCode != MessageCode.MessageDone)
+                if (message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     // A refused answer is raised as RepException inside the background processing,
                     // never to the caller of Log.
@@ -130,7 +121,7 @@ namespace CronDesigner.PreparationImpression
         /// </summary>
         public static void Log(ProgressTraitment LogTraitment, TypeAction action, IEnumerable<ParamsImpression> prepas)
         {
-            LogWriter lw = new LogWriter(EnumDescription.ReturnDescription(action).Split('=')[0].Trim(), TypeLogApplicatif.PreparationImpression);
+            LogWriter lw = new LogWriter(EnumDescription.ReturnDescription(action).Split('=')[0].Trim(), TypeLogApplicatif.PrepasImpressions);
 
             string mes;
             foreach (var pprint in prepas)
@@ -143,10 +134,10 @@ namespace CronDesigner.PreparationImpression
                                                                 FormatString.Style(Parametre.CurrentUser.Params.Username),
                                                                 pprint.nbpages
                                                           );
-                lw.Add(mes, Typeligne.Info);
+                lw.Add(mes, Typeligne.Information);
             }
             RepMessage message = SGBDM.SendToReplicateur(LogTraitment, lw.InstructionsWrite());
-            if (message.AnswerCode != MessageCode.MessageDone)
+            if (message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 // A refused answer is thrown straight to the caller.
                 throw new RepException(message);

@@ -20,6 +20,7 @@ using Templates;
 using Browse;
 using ObnoTor;
 using EditionsSpec;
+using TravailPrepare = EditionsSpec.TravailPrepare;
 using MelnoBex;
 using MelnoBex.Templates;
 
@@ -317,7 +318,7 @@ namespace CronDesigner.PreparationImpression
             // vButtonClose
             // 
             this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonClose.IconSize = 32;
             this.vButtonClose.Image = null;
@@ -342,7 +343,7 @@ namespace CronDesigner.PreparationImpression
             // vButtonDelete
             // 
             this.vButtonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonDelete.IconSize = 32;
             this.vButtonDelete.Image = null;
             this.vButtonDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -398,7 +399,7 @@ namespace CronDesigner.PreparationImpression
         {
             InitializeComponent();
 
-            AutoFormat.ForceFormat(this.bColMagDest, FormatHeaderType.TwoLine, new string[] { "m", "s" });
+            AutoFormat.ForceFormat(this.bColMagDest, FormatHeaderType.Magasin, new string[] { "m", "s" });
 
             this.bColTypeImpression.procStyle = ManagePrepaImpression.PTypeImpression;
             this.bColStatut.procStyle = ManagePrepaImpression.PStatutImpression;
@@ -406,7 +407,7 @@ namespace CronDesigner.PreparationImpression
             this.bColNoPrepa.procStyle = ProcedureFormatage.PCode;
 
             // Sécurité afin que le magasin ne puisse pas voir la préparation des autres magasins
-            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.CAddPrepaImpressionToOthers))
+            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.PrepaImpression_Gestion))
             {
                 // Users without the wider right only see their own store's rows. The store number
                 // is embedded in SQL text, so single quotes are doubled to keep the literal
@@ -427,7 +428,7 @@ namespace CronDesigner.PreparationImpression
             // A separate right governs printing. Without it the button starts disabled, but for
             // users without _Rights, CheckPrepasSelect can enable it again on the next selection
             // change.
-            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.CReprintPrepaImpressionFromOthers))
+            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.PrepaImpression_Impression))
             {
                 this.vButtonImprimer.Enabled = false;
             }
@@ -497,10 +498,10 @@ namespace CronDesigner.PreparationImpression
                     // be printed again.
                     RepMessage rep = SGBDM.SendToReplicateur(Source,
                         new RepGestionBase.Replication.InstructionUpdateMasse("prepaimpression",
-                        new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("statut", (int)StatutImpression.Prepared) },
+                        new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("statut", (int)StatutImpression.ToPrint) },
                         new List<string>(nos_prepa.Keys)));
 
-                    if (rep.AnswerCode != (int)RepMessage.RepAnswerCode.ReqOK)
+                    if (rep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepGestionBase.RepException(rep);
                     }
@@ -641,7 +642,7 @@ namespace CronDesigner.PreparationImpression
 
                         // A job already printed stops the whole run for users without the wider
                         // right. The run throws before any job is printed.
-                        if (statut == StatutImpression.Printed && /* Vérif que la personne est pas habilité à re-imprimer */ !SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.CAddPrepaImpressionToOthers))
+                        if (statut == StatutImpression.Printed && /* Vérif que la personne est pas habilité à re-imprimer */ !SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.PrepaImpression_Gestion))
                         {
                             throw new Exception(LoadPack.Translate("La préparation vient d'être imprimée par un autre utilisateur !"));
                         }
@@ -694,7 +695,7 @@ namespace CronDesigner.PreparationImpression
                             {
                                 // With no port configured the run stops before the status is
                                 // changed.
-                                if (ImpressionDirect.ParamIDirect.OptionIDirect.PortEltron.TypeDePort == Port.TypeDePort.NAUCUN)
+                                if (ImpressionDirect.ParamIDirect.OptionIDirect.PortEltron.TypeDePort == Port.TypeDePort.Aucun)
                                 {
                                     throw new Exception(LoadPack.Translate("Aucun port d'imprimante paramétré"));
                                 }
@@ -708,7 +709,7 @@ namespace CronDesigner.PreparationImpression
                             new RepGestionBase.Replication.Field("dateimpression", DateTime.Now)},
                            item.Key));
 
-                                if (rep.AnswerCode != (int)RepMessage.RepAnswerCode.ReqOK)
+                                if (rep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                                 {
                                     throw new RepGestionBase.RepException(rep);
                                 }
@@ -785,7 +786,7 @@ namespace CronDesigner.PreparationImpression
                                             new RepGestionBase.Replication.Field("dateimpression", DateTime.Now)},
                                         item.Key));
 
-                                    if (rep.AnswerCode != (int)RepMessage.RepAnswerCode.ReqOK)
+                                    if (rep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                                     {
                                         throw new RepGestionBase.RepException(rep);
                                     }
@@ -820,7 +821,7 @@ namespace CronDesigner.PreparationImpression
 
                         default:
                             // Only label jobs can be printed here; any other type aborts the run.
-                            throw new NotSupportedException(LoadPack.StringFormat("L'impression des {0} n'est pas supportée !", item.Value.typeImpression.ReturnDescription()));
+                            throw new NotSupportedException(LoadPack.StringFormat("L'impression des {0} n'est pas supportée !", EnumDescription.ReturnDescription(item.Value.typeImpression)));
                     }
                 }
 
@@ -834,7 +835,7 @@ namespace CronDesigner.PreparationImpression
         {
             // The button's template, set by the selection handler, decides between quarantine and
             // restore.
-            if (this.vButtonDelete.ButtonTemplate == MelnoBex.Templates.VButtonTemplateType.Supprimer)
+            if (this.vButtonDelete.ButtonTemplate == MelnoBex.Templates.VButtonTemplateType.Delete)
             {
                 // On place en quarantaine
                 this.DeleteRestore(true);
@@ -852,10 +853,10 @@ namespace CronDesigner.PreparationImpression
         /// </summary>
         private void DeleteRestore(bool setInQuarantine)
         {
-            RepCommon.TypeQuarantaine quarantaine = RepCommon.TypeQuarantaine.Aucune;
+            RepCommon.TypeQuarantaine quarantaine = RepCommon.TypeQuarantaine.Disable;
             if (setInQuarantine)
             {
-                quarantaine = RepCommon.TypeQuarantaine.Inactif;
+                quarantaine = RepCommon.TypeQuarantaine.Enable;
             }
 
             RepGestionBase.Replication.Instructions instsQuarantaine = new RepGestionBase.Replication.Instructions();
@@ -876,7 +877,7 @@ namespace CronDesigner.PreparationImpression
             {
                 // The quarantine state comes from the extra slot after the reference key.
                 RepCommon.TypeQuarantaine oldQuarantaine = (RepCommon.TypeQuarantaine)Convert.ToInt32(item.data[this.listeAvecBouton1.Columns.Count + 1].donnee);
-                if ((setInQuarantine && oldQuarantaine == TypeQuarantaine.Aucune) || (!setInQuarantine && oldQuarantaine == TypeQuarantaine.Inactif))
+                if ((setInQuarantine && oldQuarantaine == TypeQuarantaine.Disable) || (!setInQuarantine && oldQuarantaine == TypeQuarantaine.Enable))
                 {
                     instsQuarantaine.Add(new RepGestionBase.Replication.InstructionQuarantaine(
                         "prepaimpression", Convert.ToString(this.listeAvecBouton1.GetChampDeReference(item)), quarantaine));
@@ -887,7 +888,7 @@ namespace CronDesigner.PreparationImpression
             traitment.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
             {
                 RepMessage rep = SGBDM.SendToReplicateur(Source, instsQuarantaine);
-                if (rep.AnswerCode != (int)RepMessage.RepAnswerCode.ReqOK)
+                if (rep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(rep);
                 }
@@ -914,16 +915,16 @@ namespace CronDesigner.PreparationImpression
                 // row is checked, not the whole multi-selection.
                 if (Convert.ToInt32(item.data[this.listeAvecBouton1.Columns.Count + 1].donnee) == 1)
                 {
-                    if (this.vButtonDelete.ButtonTemplate != VButtonTemplateType.Restaurer)
+                    if (this.vButtonDelete.ButtonTemplate != VButtonTemplateType.Restauration)
                     {
-                        this.vButtonDelete.ButtonTemplate = VButtonTemplateType.Restaurer;
+                        this.vButtonDelete.ButtonTemplate = VButtonTemplateType.Restauration;
                     }
                 }
                 else
                 {
-                    if (this.vButtonDelete.ButtonTemplate != VButtonTemplateType.Supprimer)
+                    if (this.vButtonDelete.ButtonTemplate != VButtonTemplateType.Delete)
                     {
-                        this.vButtonDelete.ButtonTemplate = VButtonTemplateType.Supprimer;
+                        this.vButtonDelete.ButtonTemplate = VButtonTemplateType.Delete;
                     }
                 }
             }

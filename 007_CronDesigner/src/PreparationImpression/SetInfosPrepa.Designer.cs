@@ -72,7 +72,7 @@ namespace CronDesigner.PreparationImpression
             // vButtonCancel
             // 
             this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonCancel.IconSize = 32;
             this.vButtonCancel.Image = null;
@@ -91,7 +91,7 @@ namespace CronDesigner.PreparationImpression
             // vButtonValider
             // 
             this.vButtonValider.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonValider.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonValider.IconSize = 32;
             this.vButtonValider.Image = null;

@@ -67,7 +67,7 @@ namespace CronDesigner.TransfertCumule
             this.uiBonSelecteur1.Padding = new System.Windows.Forms.Padding(0, 0, 8, 0);
             this.uiBonSelecteur1.Size = new System.Drawing.Size(262, 423);
             this.uiBonSelecteur1.TabIndex = 0;
-            this.uiBonSelecteur1.TypeBon = RepCommon.TypeBon.BL;
+            this.uiBonSelecteur1.TypeBon = RepCommon.TypeBon.Transfert;
             // 
             // vGroupBox1
             // 
@@ -425,7 +425,7 @@ namespace CronDesigner.TransfertCumule
             // 
             // frontEndFilterComponent1
             // 
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.All;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Yes;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";
@@ -539,18 +539,18 @@ namespace CronDesigner.TransfertCumule
 			// not clear its Checked value, which Options still returns.
 			switch (eTris)
 			{
-				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.CodeSectionMarque:
-				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.CodeSectionRayon:
+				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.Marque_RFS_Modele:
+				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.RFS_Marque_Modele:
 					vCheckBoxTotalFourn.Enabled = true;
 					vCheckBoxTotalRay.Enabled = true;
 					vCheckBoxTotalRFS.Enabled = true;
 					break;
-				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.CodeMarque:
+				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.Marque_Modele:
 					vCheckBoxTotalFourn.Enabled = true;
 					vCheckBoxTotalRay.Enabled = false;
 					vCheckBoxTotalRFS.Enabled = false;
 					break;
-				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.CodeRayon:
+				case EditionsSpec.FactureTraCumulee.FactureTraCumuleeTris.RFS_Modele:
 					vCheckBoxTotalFourn.Enabled = false;
 					vCheckBoxTotalRay.Enabled = true;
 					vCheckBoxTotalRFS.Enabled = true;

@@ -141,6 +141,8 @@ namespace TechUtils.Utilitaires
                 //Si on n'a rien trouvé, on cherche dans les sous dossiers
                 foreach (String ChercherDans in Directory.GetDirectories(DirectoryName))
                 {
+                    // A linked folder may point back above itself (/usr/lib/llvm-14/build/Release -> ..): not followed.
+                    if ((File.GetAttributes(ChercherDans) & FileAttributes.ReparsePoint) != 0) continue;
                     String Found = LookForFile(ChercherDans, Filename);
                     if (Found != "") return Found;
                 }
@@ -164,7 +166,7 @@ namespace TechUtils.Utilitaires
                 // Ensures exactly one separator before the executable name.
                 if (!psqlFileName.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     psqlFileName += Path.DirectorySeparatorChar;
-                psqlFileName += "psql.exe";
+                psqlFileName += Environment.OSVersion.Platform == PlatformID.Unix ? "psql" : "psql.exe";
                 if (!File.Exists(psqlFileName))
                 {
                     // Unix has no system directory (GetPathRoot would throw) and searches its own places.

@@ -1237,7 +1237,7 @@ namespace GestionBase
 				}, no_vendeur);
 		}
 
-		public static InstInsToUpdate Photo(string no_photo, System.Drawing.Image Img, int PhotosSizeMax, out System.Drawing.Image Image_out)
+		public static InstructionUpdate Photo(string no_photo, System.Drawing.Image Img, int PhotosSizeMax, out System.Drawing.Image Image_out)
 		{
 			System.Drawing.Image im = Img;
 
@@ -1266,13 +1266,13 @@ namespace GestionBase
 
 				string md5 = Md5Hash.HexaHash(buffer);
 
-				InstInsToUpdate Instruction = new InstInsToUpdate("photo",
+				InstructionUpdate Instruction = new InstructionUpdate("photo",
 					new Field[] { 
 			        new Field("md5", md5), 
 			        new Field("size", buffer.Length), 
 			        new Field("last_modified", StringSQL.FormatSQLDateTime(DateTime.Now)), 
 			        new Field("data", Convert.ToBase64String(buffer)) 
-				}); ;
+				}, no_photo); ;
 
 				return Instruction;
 			}

@@ -43,7 +43,7 @@ namespace SqlPhotosCollection.MiniPhoto
 /// </summary>
 		private void InitializeComponent()
 		{
-			this.diaporama1 = new SqlPhotosCollection.DiaporamaModele();
+			this.diaporama1 = new SqlPhotosCollection.MiniPhoto.DiaporamaModele();
 			this.SuspendLayout();
 			// 
 			// diaporama1

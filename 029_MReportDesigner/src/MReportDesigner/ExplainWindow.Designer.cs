@@ -38,7 +38,7 @@ namespace MReportDesigner
             // button1
             // 
             this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.button1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.button1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.button1.IconSize = 32;
             this.button1.Image = null;

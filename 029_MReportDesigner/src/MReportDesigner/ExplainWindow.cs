@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ManagedReports.QueryComputer;
 using PlugIns.Addons;
-using PlugIns.Tools;
 
 namespace MReportDesigner
 {

@@ -34,7 +34,7 @@ namespace MReportDesigner
             // vButtonCancel
             // 
             this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonCancel.IconSize = 32;
             this.vButtonCancel.Image = null;
@@ -51,7 +51,7 @@ namespace MReportDesigner
             // vButtonOk
             // 
             this.vButtonOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vButtonOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonOk.IconSize = 32;
             this.vButtonOk.Image = null;

@@ -33,12 +33,12 @@ namespace ManagedReports
             string menu2 = menu + LoadPack.Translate("&Eléments d'édition") + "|";
             return new PluginEntry[]{
             new ObnoTor.VFormPluginEntry("", menu2 + LoadPack.Translate("&Briques élémentaires"), "", 
-                typeof(MReportDesigner.UI.SQLElementsManager) ,new CSTRights[] { CSTRights.SpecOption }),
+                typeof(MReportDesigner.UI.SQLElementsManager) ,new CSTRights[] { CSTRights.ManagedReport_ManageReportElements }),
             new ObnoTor.VFormPluginEntry("", menu2 + LoadPack.Translate("&Calculs d'édition"), "", 
-                typeof(MReportDesigner.UI.OperationElementsManager) , new CSTRights[] { CSTRights.SpecOption }),
-            new ObnoTor.PluginMenuSeparator(menu , new CSTRights[] { CSTRights.SpecOption }),
+                typeof(MReportDesigner.UI.OperationElementsManager) , new CSTRights[] { CSTRights.ManagedReport_ManageReportElements }),
+            new ObnoTor.PluginMenuSeparator(menu , new CSTRights[] { CSTRights.ManagedReport_ManageReportElements }),
             new ObnoTor.VFormPluginEntry("", menu + LoadPack.Translate("&Exporter des éléments"), "", 
-                typeof(MReportDesigner.UI.ElementExportForm) , new CSTRights[] { CSTRights.SpecOption }),
+                typeof(MReportDesigner.UI.ElementExportForm) , new CSTRights[] { CSTRights.ManagedReport_ManageReportElements }),
             };
         }
     }
@@ -61,7 +61,7 @@ namespace ManagedReports
             string menu = LoadPack.Translate("&Base de travail") + "|" + LoadPack.Translate("&Configuration des analyses") + "|";
             return new PluginEntry[]{
             new ObnoTor.VFormPluginEntry("", menu + LoadPack.Translate("&Importer des éléments"), "",
-                typeof(MReportDesigner.UI.ElementImportForm) , new CSTRights[] { CSTRights.SpecOption })
+                typeof(MReportDesigner.UI.ElementImportForm) , new CSTRights[] { CSTRights.ManagedReport_ManageReportElements })
             };
         }
     }

@@ -1,7 +1,6 @@
 using ObnoTor;
 using LanveTo;
 using LoadResources;
-using TemplateObjet.StringControl;
 using JaldaNex;
 using PlugIns;
 using TemplateObjet.ParamsControl;
@@ -24,10 +23,10 @@ namespace ManagedReports
             string strMenuPath = LoadPack.Translate ("&Analyses") + @"|";
             return new PluginEntry[] 
             { 
-				new PluginMenuSeparator(strMenuPath, new CSTRights [] {CSTRights.RightToBaseConfiguration}),
-                new PluginMenuEntry("", strMenuPath+ LoadPack.Translate("&Gestionnaire d'analyses") , "analyses", typeof(MReportDesigner.UI.Manager.ReportBuilder), new CSTRights [] {CSTRights.RightToOpenManager}),
-				new PluginMenuEntry("", strMenuPath + LoadPack.Translate("&Interrogation de la base de données") , "executesql", typeof(ManagedReports.QueryLauncher), new CSTRights [] {CSTRights.RightToOpenExecuteQuery}),
-                new PluginWindowsAddonTab("BaseSetup.ParamProfilsModif", "vContainer", "-", "",  typeof (MReportDesigner.UI.ProfilCompletePage),  new CSTRights [] {CSTRights.RightToRead}),
+				new PluginMenuSeparator(strMenuPath, new CSTRights [] {CSTRights.ManagedReport_GestionEdition}),
+                new PluginMenuEntry("", strMenuPath+ LoadPack.Translate("&Gestionnaire d'analyses") , "analyses", typeof(MReportDesigner.UI.Manager.ReportBuilder), new CSTRights [] {CSTRights.ManagedReport_GestionEdition}),
+				new PluginMenuEntry("", strMenuPath + LoadPack.Translate("&Interrogation de la base de données") , "executesql", typeof(ManagedReports.QueryLauncher), new CSTRights [] {CSTRights.ManagedReport_RequeteSQL}),
+                new PluginWindowsAddonTab("BaseSetup.ParamProfilsModif", "vContainer", "-", "",  typeof (MReportDesigner.UI.ProfilCompletePage),  new CSTRights [] {CSTRights.Admin_ChangeProfils}),
             };
         }
 

@@ -400,7 +400,7 @@ namespace ManagedReports
                         string strTmp = SqlDataResult.DataReader.GetName(i);
                         header.Text = strTmp.Length > 0 ? strTmp.Substring(0, 1).ToUpper() + strTmp.Substring(1) : strTmp;
                         header.Width = 75;
-                        header.FormatChamp = ColumnCasing.OneLetterEachWord;
+                        header.FormatChamp = ColumnCasing.StylePrenom;
                         listHeaders.Add(header);
                     }
                     item.data[i].donnee = SqlDataResult.DataReader.GetString(i);

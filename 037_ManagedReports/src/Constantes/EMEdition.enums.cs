@@ -33,6 +33,12 @@ namespace ManagedReports.Constantes
         /// Highest bit in use; a new option should take 1 &lt;&lt; 9.
         /// </summary>
         RQ = 1 << 8,
+        /// <summary>
+        /// Named by ScratchFromThis (cleared on a copy) and PreCompute (hides the chart); no bit
+        /// stood for them.
+        /// </summary>
+        EditModeEnabled = 1 << 9,
+        HideChart = 1 << 10,
     }
 
     /// <summary>

@@ -107,7 +107,7 @@ public abstract class EMElement : IAutoObject, ICloneable, IComparable
 	/// <summary>
 	/// Type du champ
 	/// </summary>
-	public ElementFieldType Type=ElementFieldType.Numeric;
+	public ElementFieldType Type=ElementFieldType.Quantity;
 	/// <summary>
 	/// Indique le mode d'utilisation préféré de l'élément dans les briques pour l'éditeur :
 	/// il faut prendre les propriétés de l'objet

@@ -60,7 +60,7 @@ namespace ManagedReports.Elements
 				// A UID already present means the database holds two blocks under one key; loading
 				// stops with an exception naming both rather than keeping either.
 				if (Collection.Contains(Element))
-					throw new UEG_Exception(UEG_Exception.ErrorTypes.IncohérenceDonnéeApplicatif, Element.ToString(), Collection[Element.UID].ToString());
+					throw new UEG_Exception(UEG_Exception.Erreurs.erreur, Element.ToString(), Collection[Element.UID].ToString());
 				Element.InternalNo = Results.DataReader.GetValue(2).ToString();
 				Collection.Add(Element);
 			}

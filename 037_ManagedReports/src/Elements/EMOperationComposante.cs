@@ -21,7 +21,7 @@ namespace ManagedReports.Elements
     /// <summary>
     /// Ne marche que au premier niveau
     /// </summary>
-    public VReportAgregatMode AgregatMode = VReportAgregatMode.Default;
+    public VReportAgregatMode AgregatMode = VReportAgregatMode.Sum;
 
     #region Constructeurs
     public EMOperationComposante()

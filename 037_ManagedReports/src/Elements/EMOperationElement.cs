@@ -117,9 +117,9 @@ namespace ManagedReports.Elements
                         pos = replacer[opeCompo.UID];
                     // Date and string fields read from the texte array, all other types from
                     // nombre; the index is the component position in PrimaryData.
-                    if (SQLElmt.Type == ElementFieldType.CDATE)
+                    if (SQLElmt.Type == ElementFieldType.Date)
                         remplacement = "texte[" + pos.ToString() + "]";
-                    else if (SQLElmt.Type == ElementFieldType.CHAIN)
+                    else if (SQLElmt.Type == ElementFieldType.Texte)
                         remplacement = "texte[" + pos.ToString() + "]";
                     else
                         remplacement = "nombre[" + pos.ToString() + "]";
@@ -149,9 +149,9 @@ namespace ManagedReports.Elements
                     }
                     else
                         pos = replacer[opeCompo.UID];
-                    if (SQLElmt.Type == ElementFieldType.CDATE)
+                    if (SQLElmt.Type == ElementFieldType.Date)
                         remplacement = "texte[" + pos.ToString() + "]";
-                    else if (SQLElmt.Type == ElementFieldType.CHAIN)
+                    else if (SQLElmt.Type == ElementFieldType.Texte)
                         remplacement = "texte[" + pos.ToString() + "]";
                     else
                         remplacement = "nombre[" + pos.ToString() + "]";

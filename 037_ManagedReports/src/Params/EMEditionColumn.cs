@@ -24,7 +24,7 @@ namespace ManagedReports.Params
     /// <summary>
     /// Ne marche que au premier niveau (SQL). Pas de niveau 3++ (opération de 3 à N termes).
     /// </summary>
-    public VReportAgregatMode Agregate = VReportAgregatMode.Default;
+    public VReportAgregatMode Agregate = VReportAgregatMode.Sum;
     public EMEditionDetail ColumnsDetail = null;
     public DataRelevance Relevance;
     public ReportRelativeOp Presentation;
@@ -50,12 +50,12 @@ namespace ManagedReports.Params
     public EMEditionColumn()
       : base()
     {
-      this.LibFormat = ReportLibFormat.LongWithParent;
+      this.LibFormat = ReportLibFormat.Longest;
     }
     public EMEditionColumn(string UID)
       : base(UID)
     {
-      this.LibFormat = ReportLibFormat.LongWithParent;
+      this.LibFormat = ReportLibFormat.Longest;
     }
     #endregion
 
@@ -101,7 +101,7 @@ namespace ManagedReports.Params
 
       if(this.ColumnsDetail!=null)
       {
-        this.ColumnsDetail.LibFormat = ReportLibFormat.Short;
+        this.ColumnsDetail.LibFormat = ReportLibFormat.Shortest;
 
         this.ColumnsDetail.Initialize(Collection);
 

@@ -43,7 +43,7 @@ namespace ManagedReports.Params
 		/// <summary>
 		/// Format d'affichage du libellé
 		/// </summary>
-		public ReportLibFormat LibFormat=ReportLibFormat.Close1;
+		public ReportLibFormat LibFormat=ReportLibFormat.Longest;
 		/// <summary>
 		/// Condition d'utilisation du style conditionnel
 		/// </summary>
@@ -207,7 +207,7 @@ namespace ManagedReports.Params
 
 			// Récupération de la première requête de récupération des libellés
 			_Element.LibRequest="";
-			if (this.TemplateElement.Type==ElementFieldType.String)
+			if (this.TemplateElement.Type==ElementFieldType.Reference)
 			{
 				if (UID_LibRetriever!="")
 				{

@@ -86,7 +86,7 @@ public class MRSQLSelectQuery : RepGestionSQL.SQLSelectQuery
 			return RootMissSorter(Query1, Query2);
 		// Primordial queries sort first; any other pair of differing relevances puts Query1 after
 		// Query2.
-		if (Query1.Relevance==DataRelevance.Primordial)
+		if (Query1.Relevance==DataRelevance.Primary)
 			return -1;
 		return 1;
 	}

@@ -132,7 +132,7 @@ namespace ManagedReports.QueryComputer
                 Filters.FilterQuery(Query.Query);
                 // Any query whose filter does not exclude quarantined data makes the whole plan
                 // count as having quarantines.
-                haveQuarantines |= Filters.IncludeQuarantineDatas != global::Filters.Extractor.Filters.QuarantineState.ExcludeQuarantine;
+                haveQuarantines |= Filters.IncludeQuarantineDatas != global::Filters.Extractor.Filters.QuarantineState.No;
                 if (Filters.SQLFilter != "")
                 {
                     // Without Addon, the new filter replaces any earlier clause. With Addon, both
@@ -786,20 +786,20 @@ namespace ManagedReports.QueryComputer
                     string Details = "(-)";
                     switch (Query.Relevance)
                     {
-                        case DataRelevance.RelevantData:
+                        case DataRelevance.Primary:
                             Details = "(P)";
                             break;
-                        case DataRelevance.SecondaryData:
+                        case DataRelevance.PropertiesOnLevel:
                             Details = "(n)";
                             break;
-                        case DataRelevance.ComparativeData:
+                        case DataRelevance.PropertiesOnTotal:
                             Details = "(t)";
                             break;
                     }
                     Dbg.AddInner(new QueryPlanDebugger(LoadPack.StringFormat("Requête retenue {0}: {1}", Details, Query.Query)));
                     // Only tables of primary-data queries make up the filter FROM clause, each
                     // listed once.
-                    if (Query.Relevance == DataRelevance.RelevantData)
+                    if (Query.Relevance == DataRelevance.Primary)
                     {
                         foreach (Filters.Extractor.TableFromQuery TFQ in Filters.FilterComponent.ExtractTablesFromQuery("FROM " + Query.FromClause))
                             if (!Dico.ContainsKey(TFQ.Table))

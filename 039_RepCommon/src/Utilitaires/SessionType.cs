@@ -28,6 +28,10 @@ namespace RepCommon.Utilitaires
         /// All = 0x1|0x2|0x4|0x8 = 0xF. NoSessionYet is a bit, not zero, so a zero value matches no
         /// member.
         /// </summary>
-        All= NoSessionYet|RepService|FrontEnd|SOAP
+        All= NoSessionYet|RepService|FrontEnd|SOAP,
+        /// <summary>
+        /// No mask (named by 077 sydaZo ipsPushToServer; the server broadcasts with (SessionType)0).
+        /// </summary>
+        None = 0
     }
 }

@@ -310,7 +310,7 @@ namespace LienSGBDM
 				SQLReaderResult rResult;
 				switch (Query.Type)
 				{
-				case RepGestionSQL.TypeQuery.Reader:
+				case RepGestionSQL.TypeQuery.Query:
 					rResult = new RepGestionSQL.SQLReaderResult(Query, cmSql.ExecuteReader());
 					break;
 				case RepGestionSQL.TypeQuery.Scalar:
@@ -383,7 +383,7 @@ namespace LienSGBDM
 				// A server error that reports a cancel counts as an ordinary cancel: CancelCheck
 				// raises the cancel if one was requested, otherwise the query is treated as
 				// finished with no result.
-				if (tEx is System.Data.Common.DbException && StringSQL.GetSqlCommonError((System.Data.Common.DbException)tEx) == StringSQL.SqlCommonError.Cancel)
+				if (tEx is System.Data.Common.DbException && StringSQL.GetSqlCommonError((System.Data.Common.DbException)tEx) == StringSQL.SqlCommonError.UserCancel)
 				{
 					base.CancelCheck();
 					return;

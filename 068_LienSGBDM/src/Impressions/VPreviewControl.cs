@@ -862,12 +862,12 @@ namespace LienSGBDM.Impressions
 
             if (this._Renderer != null)
             {
-                // The AutoDetectPageSize report option follows the document's orientation: set for
+                // The Landscape report option follows the document's orientation: set for
                 // landscape, cleared for portrait.
                 if (this._Renderer.WindowsDocument.DefaultPageSettings.Landscape)
-                    this._Renderer.Formater.BaseReport.Options |= VReport.Constantes.ReportOptions.AutoDetectPageSize;
+                    this._Renderer.Formater.BaseReport.Options |= VReport.Constantes.ReportOptions.Landscape;
                 else
-                    this._Renderer.Formater.BaseReport.Options &= ~VReport.Constantes.ReportOptions.AutoDetectPageSize;
+                    this._Renderer.Formater.BaseReport.Options &= ~VReport.Constantes.ReportOptions.Landscape;
 
             }
 
@@ -1000,7 +1000,7 @@ namespace LienSGBDM.Impressions
         private void mIFullPage_Click(object sender, EventArgs e)
         {
             printPreviewControl.AutoZoom = true;
-            printPreviewControl.AutoZoomMode = MelnoBex.EnumAutoZoomMode.FullPage;
+            printPreviewControl.AutoZoomMode = MelnoBex.EnumAutoZoomMode.FitAll;
         }
 
         /// <summary>
@@ -1011,7 +1011,7 @@ namespace LienSGBDM.Impressions
         private void mIZoomAuto_Click(object sender, EventArgs e)
         {
             printPreviewControl.AutoZoom = true;
-            printPreviewControl.AutoZoomMode = MelnoBex.EnumAutoZoomMode.AutoPage;
+            printPreviewControl.AutoZoomMode = MelnoBex.EnumAutoZoomMode.FitWidth;
         }
 
         /// <summary>

@@ -101,7 +101,7 @@ namespace LienSGBDM.Impressions
                         Control VControl = null;
                         switch (item.Action)
                         {
-                            case VReport.Formaters.ReportFormaterPreviewAction.TypeAction.SpinUpDown:
+                            case VReport.Formaters.ReportFormaterPreviewAction.TypeAction.Integer:
                                 VControl = new VNumericUpDown();
                                 VControl.Width = 50;
                                 VControl.Location = new Point(PosX, 5);

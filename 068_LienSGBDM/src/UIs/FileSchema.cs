@@ -2,16 +2,13 @@ using System;
 using System.ComponentModel;
 
 using MelnoBex;
-using MelnoBex.PlugIns;
 using TemplateObjet;
-using TemplateObjet.IO;
 using NetworkLayer;
-using LienSGBDM.Plugin;
-using Document_Structure;
 
 using LoadResources;
 using RepCommon;
 using Parametre;
+using logger;
 
 namespace LienSGBDM.UIs
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using MelnoBex;
-using MelnoBex.Renderer;
 using LoadResources;
 using RepCommon;
 using logger;

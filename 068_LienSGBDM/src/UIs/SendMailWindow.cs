@@ -8,9 +8,7 @@ using LoadResources;
 using NetworkLayer.Comm;
 using RepCommon;
 using logger;
-using RepCommon.ClientServer;
 using RepGestionBase.Replication;
-using RepCommon.DataBank;
 using MelnoBex;
 
 namespace LienSGBDM.UIs

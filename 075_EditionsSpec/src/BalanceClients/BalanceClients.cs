@@ -6,8 +6,6 @@ using System.Text;
 using LoadResources;
 using PdfSharp.Drawing;
 using RepCommon;
-using RepGestionBase.Clients;
-using RepGestionBase.FormatEtiquettes;
 using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
@@ -17,8 +15,6 @@ using VReport.Constantes;
 using VReport.Formaters;
 using VReport.Formaters.PrintableUtils;
 using VReport.ReportDatas;
-using LocalParamsControl = TemplateObjet.ParamsControl.ParamsControl;
-using VReport.JPAGES;
 
 namespace EditionsSpec.BalanceClients
 {
@@ -96,7 +92,7 @@ namespace EditionsSpec.BalanceClients
 			// Client
 			client = new LevelParameter();
 			client.Order = vOrder++;
-			client.Type = ElementFieldType.Text;
+			client.Type = ElementFieldType.Texte;
 			client.Title[Culture] = LoadPack.Translate(Culture, "Client");
 			client.Name[Culture] = LoadPack.Translate(Culture, "Client");
 			client.LibRequest = _Args.ClientsLib;
@@ -128,7 +124,7 @@ namespace EditionsSpec.BalanceClients
 						client.StyleCondition.IsActive = true;
 						client.StyleCondition.Operand1 = "{SOLDE_FINAL}";
 						client.StyleCondition.Operand2 = "0";
-						client.StyleCondition.Operator = ConditionOperator.LessThan;
+						client.StyleCondition.Operator = ConditionOperator.Op1LowerThanOp2;
 					}
 					// The show condition is built only when at least one exclusion option is set;
 					// with none, every client is shown.
@@ -142,19 +138,19 @@ namespace EditionsSpec.BalanceClients
 						if ((_Args.Options & (BalanceClientsOptions.ExclureSoldeNul | BalanceClientsOptions.ExclureSoldeCrediteur))
 							== (BalanceClientsOptions.ExclureSoldeNul | BalanceClientsOptions.ExclureSoldeCrediteur))
 						{
-							client.ShowCondition.Operator = ConditionOperator.LessThan;
+							client.ShowCondition.Operator = ConditionOperator.Op1LowerThanOp2;
 						}
 						else if ((_Args.Options & BalanceClientsOptions.ExclureSoldeCrediteur) == BalanceClientsOptions.ExclureSoldeCrediteur)
 						{
 							// Credit exclusion alone keeps zero balances, showing only values less
 							// than or equal to zero.
-							client.ShowCondition.Operator = ConditionOperator.LessThanOrEqual;
+							client.ShowCondition.Operator = ConditionOperator.Op1LowerOrEqualThanOp2;
 						}
 						else if ((_Args.Options & BalanceClientsOptions.ExclureSoldeNul) == BalanceClientsOptions.ExclureSoldeNul)
 						{
 							// Zero exclusion alone shows every non-zero balance, positive or
 							// negative.
-							client.ShowCondition.Operator = ConditionOperator.NotEquals;
+							client.ShowCondition.Operator = ConditionOperator.NotEqual;
 						}
 					}
 					// The level is registered only here, so both fall-through cases depend on the
@@ -168,9 +164,9 @@ namespace EditionsSpec.BalanceClients
 
 			// Solde au datedeb
 			column = new ColumnParameter();
-			column.CreateNoFormulaColumns(ElementFieldType.Number, VReportAgregatMode.Sum);
+			column.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
 			column.Order = hOrder++;
-			column.Type = ElementFieldType.Number;
+			column.Type = ElementFieldType.Money;
 			column.Title[Culture] = LoadPack.StringLangFormat(Culture, "Solde au {0}", _DateDeb.ToString("d", Culture));
 			column.Name[Culture] = LoadPack.StringLangFormat(Culture, "Solde au {0}", _DateDeb.ToString("d", Culture));
 			column.Legend[Culture] = LoadPack.Translate(Culture, "un montant positif indique un solde créditeur, i.e., vous devez de l'argent au client.");
@@ -184,9 +180,9 @@ namespace EditionsSpec.BalanceClients
 
 			// Débits sur periode
 			column = new ColumnParameter();
-			column.CreateNoFormulaColumns(ElementFieldType.Number, VReportAgregatMode.Sum);
+			column.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
 			column.Order = hOrder++;
-			column.Type = ElementFieldType.Number;
+			column.Type = ElementFieldType.Money;
 			column.Title[Culture] = LoadPack.Translate(Culture, "Débits");
 			column.Name[Culture] = LoadPack.Translate(Culture, "Débits");
 			column.Visible = true;
@@ -194,9 +190,9 @@ namespace EditionsSpec.BalanceClients
 
 			// Crédits sur periode
 			column = new ColumnParameter();
-			column.CreateNoFormulaColumns(ElementFieldType.Number, VReportAgregatMode.Sum);
+			column.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
 			column.Order = hOrder++;
-			column.Type = ElementFieldType.Number;
+			column.Type = ElementFieldType.Money;
 			column.Title[Culture] = LoadPack.Translate(Culture, "Crédits");
 			column.Name[Culture] = LoadPack.Translate(Culture, "Crédits");
 			column.Visible = true;
@@ -204,12 +200,12 @@ namespace EditionsSpec.BalanceClients
 
 			// Solde au datefin
 			column = new ColumnParameter();
-			column.CreateNoFormulaColumns(ElementFieldType.Number, VReportAgregatMode.Sum);
+			column.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
 			// This UID is the "{SOLDE_FINAL}" key used by the sort, colour and show conditions
 			// above, so they depend on it.
 			column.UID = "{SOLDE_FINAL}";
 			column.Order = hOrder++;
-			column.Type = ElementFieldType.Number;
+			column.Type = ElementFieldType.Money;
 			column.Title[Culture] = LoadPack.StringLangFormat(Culture, "Solde au {0}", _DateFin.ToString("d", Culture));
 			column.Name[Culture] = LoadPack.StringLangFormat(Culture, "Solde au {0}", _DateFin.ToString("d", Culture));
 			column.Legend[Culture] = LoadPack.Translate(Culture, "un montant positif indique un solde créditeur, i.e., vous devez de l'argent au client.");
@@ -253,7 +249,7 @@ namespace EditionsSpec.BalanceClients
 			SQL.Append(" GROUP BY c.no_membre");
 
 			// Controle des monnaies
-			InfosReaders.InfosMonnaie[] InfosMonaies = InfosReaders.InfosMagasin.CreateFromBase(LoadTraitment, SqlPool).GetSelectedMonnaies(filter);
+			InfosReaders.InfosMonnaie[] InfosMonaies = InfosReaders.InfosMagasin.CreateFromBase(LoadTraitment, SqlPool, null).GetSelectedMonnaies(filter);
 			// A balance cannot mix currencies, so a filter covering stores with different
 			// currencies is refused.
 			if (InfosMonaies.Length > 1)
@@ -314,7 +310,7 @@ namespace EditionsSpec.BalanceClients
             SafeFilter(filter);
             // Suppressions des conditions de filtre sur les dates afin de calculer les soldes de la période précédente
             // Il y a contradiction de filtre entre les dates.
-            filter.AddImpossibleExtraction("Date.Compte"); 
+            filter.AddImpossibleExtraction(new string[] { "Date.Compte" }); 
 			filter.FilterQuery(SQL.ToString());
 			filter.XMLFilter = _Args.Filter;
 
@@ -385,7 +381,7 @@ namespace EditionsSpec.BalanceClients
             // Configuration du rapport
             Options &= ~ReportOptions.ShowDetails;
             Options |= ReportOptions.AutoLevelTotals;
-            Options &= ~ReportOptions.ShowGrandTotals;
+            Options |= ReportOptions.NoMainTotalLine;
             Options |= ReportOptions.ShowCounters;
             Options &= ~ReportOptions.ShowNoData;
             Options |= ReportOptions.MultiSheet;
@@ -440,7 +436,7 @@ namespace EditionsSpec.BalanceClients
 		{
 			// Keeps these filter fields out of extraction in every query built for this report,
 			// whatever the user selects.
-			filter.AddImpossibleExtraction("Decimal.CompteRg", "CaisseCompte", "Reglements", "Date.CompteDiff");
+			filter.AddImpossibleExtraction(new string[] { "Decimal.CompteRg", "CaisseCompte", "Reglements", "Date.CompteDiff" });
 		}
 		#endregion
 	}

@@ -1,8 +1,7 @@
-using GestionDesTaches;
 using TemplateObjet;
 using RepGestionBase;
+using Utilitaire = RepGestionBase.Utilitaire;
 using RepClient;
-using RepGestionSQL.GestionProgs;
 
 using LoadResources;
 

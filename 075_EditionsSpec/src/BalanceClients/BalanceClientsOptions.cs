@@ -4,9 +4,8 @@ using Filters;
 using VReport.ReportDatas;
 using VReport;
 using TemplateObjet.ParamsControl;
-using RepGestionBase.Utilitaire.Tools.SaveParams;
 using LoadResources;
-using RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
+using static RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
 using System.ComponentModel;
 
 namespace EditionsSpec.BalanceClients

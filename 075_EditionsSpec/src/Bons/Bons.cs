@@ -1,11 +1,11 @@
 namespace EditionsSpec.Bons
 {
-    using Filters.Extractor.Filters;
+    using static Filters.Extractor.Filters;
     using InfosReaders;
     using LoadResources;
     using RepClient;
     using RepCommon;
-    using RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
+    using static RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
     using RepGestionSQL;
     using System;
     using System.Collections.Generic;
@@ -24,7 +24,7 @@ namespace EditionsSpec.Bons
     /// columns; this class builds the SELECT, the grouping levels and the price columns, then loads
     /// header details and currencies.
     /// </summary>
-    public abstract class Bons : VReport.VReport
+    public abstract class Bons : global::VReport.VReport
     {
         /// <summary>
         /// Not read in this class. Row position 1 holds the voucher key, as
@@ -73,7 +73,7 @@ namespace EditionsSpec.Bons
             this.NoBons = NoBons;
         }
 
-        protected virtual string AddSomeColumns(ref int Order, CultureInfo Culture, VReport.VReport Edition)
+        protected virtual string AddSomeColumns(ref int Order, CultureInfo Culture, global::VReport.VReport Edition)
         {
             return "";
         }
@@ -105,7 +105,7 @@ namespace EditionsSpec.Bons
             item = new LevelParameter();
             item.UID = "{NO_MONNAIE}";
             item.Order = num++;
-            item.Type = ElementFieldType.TextLine;
+            item.Type = ElementFieldType.Reference;
             item.Title[Culture] = "";
             item.ProvideTotal = false;
             item.Visible = false;
@@ -116,7 +116,7 @@ namespace EditionsSpec.Bons
             item = new LevelParameter();
             item.UID = "{NO_BON}";
             item.Order = num++;
-            item.Type = ElementFieldType.TextLine;
+            item.Type = ElementFieldType.Reference;
             item.Title[Culture] = LoadPack.Translate(Culture, "Bon");
             item.ProvideTotal = true;
             item.GetLibelle += new ElementParameter.GetLibelleHandler(this.Level_GetLibelle);
@@ -127,7 +127,7 @@ namespace EditionsSpec.Bons
             str = (str3 != "") ? (str + ", " + str3) : (str + ", " + noEnt);
             item = new LevelParameter();
             item.Order = num++;
-            item.Type = ElementFieldType.TextLine;
+            item.Type = ElementFieldType.Reference;
             item.Title[Culture] = "";
             item.GetLibelle += new ElementParameter.GetLibelleHandler(this.levelCodeProd_GetLibelle);
             item.SortDescription = this.GetSort();
@@ -137,7 +137,7 @@ namespace EditionsSpec.Bons
             str = str + ", ADDSTR(UPPER(" + this.GetCodeLigne() + "), '-', UPPER(" + this.GetProduit() + "))";
             item = new LevelParameter();
             item.Order = num++;
-            item.Type = ElementFieldType.ColContents;
+            item.Type = ElementFieldType.Reference;
             this.FinishCodeLigneLevel(item);
             item.Title[Culture] = LoadPack.Translate(Culture, "Ligne");
             this.LevelsDesc.Add(item);
@@ -151,13 +151,13 @@ namespace EditionsSpec.Bons
             str = str + ", taille.no_grille_taille";
             this.GetOtherSurvey(Culture, ref str, this.SurveysDesc);
             num = 0;
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "RFS"), ElementFieldType.TextLine, VReportAgregatMode.No);
+            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "RFS"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
             parameter2.UID = "{RFS}";
             parameter2.ProvideTotal = false;
             this.ColumnsDesc.Add(parameter2);
             // A flag is set when its bit is present. "> None" holds because no flag takes the sign
             // bit.
-            if ((this.Params & ParamMvtEdition.FullRFS) > ParamMvtEdition.None)
+            if ((this.Params & ParamMvtEdition.FullRFS) > 0)
             {
                 parameter2.LibRequest = "SELECT no_sous_famille, code_rfs, ADDSTR(upper(code_rfs), '-', ucfirst(libelle)) FROM sous_famille";
             }
@@ -166,28 +166,28 @@ namespace EditionsSpec.Bons
                 parameter2.LibRequest = "SELECT no_sous_famille, code_rfs, code_rfs FROM sous_famille";
             }
             str = str + ", " + this.GetRFS();
-            if ((this.Params & ParamMvtEdition.Marque) > ParamMvtEdition.None)
+            if ((this.Params & ParamMvtEdition.Marque) > 0)
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Marque"), ElementFieldType.TextLine, VReportAgregatMode.No);
+                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Marque"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
                 parameter2.UID = "{MARQUE}";
                 parameter2.ProvideTotal = false;
                 this.ColumnsDesc.Add(parameter2);
                 parameter2.LibRequest = "SELECT no_marque, '', ucfirst(nom) FROM marque";
                 str = str + ", " + this.GetMarque();
             }
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Modèle"), ElementFieldType.TextLine, VReportAgregatMode.No);
+            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Modèle"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
             parameter2.UID = "{NO_CRITMOD}";
             parameter2.NormalStyle.TextStyle = FontStyle.Bold;
             parameter2.ProvideTotal = false;
             string str4 = string.Empty;
-            if ((this.Params & ParamMvtEdition.LibCats) > ParamMvtEdition.None)
+            if ((this.Params & ParamMvtEdition.Categories) > 0)
             {
                 str4 = "ADDSTR(UPPER(m.code_modele), '-', ADDSTR(n1.libelle,' ', ADDSTR(n2.libelle, ' ', ADDSTR(n3.libelle, ' ', ADDSTR(n4.libelle, ' ', ADDSTR(c1.libelle,' ', ADDSTR(c2.libelle, ' ', ADDSTR(c3.libelle, ' ', c4.libelle))))))))";
-                if ((this.Params & ParamMvtEdition.LibMod) > ParamMvtEdition.None)
+                if ((this.Params & ParamMvtEdition.LibelleModele) > 0)
                 {
                     str4 = "EMPILESTR(" + str4 + ", m.libelle)";
                 }
-                if ((this.Params & ParamMvtEdition.LibCrit) > ParamMvtEdition.None)
+                if ((this.Params & ParamMvtEdition.LibelleCrit) > 0)
                 {
                     str4 = "EMPILESTR(" + str4 + ", c.libelle)";
                 }
@@ -197,11 +197,11 @@ namespace EditionsSpec.Bons
             else
             {
                 str4 = "ADDSTR(UPPER(m.code_modele), '-', ADDSTR(n1.libelle,' ', ADDSTR(n2.libelle, ' ', ADDSTR(n3.libelle, ' ', n4.libelle))))";
-                if ((this.Params & ParamMvtEdition.LibMod) > ParamMvtEdition.None)
+                if ((this.Params & ParamMvtEdition.LibelleModele) > 0)
                 {
                     str4 = "EMPILESTR(" + str4 + ", m.libelle)";
                 }
-                if ((this.Params & ParamMvtEdition.LibCrit) > ParamMvtEdition.None)
+                if ((this.Params & ParamMvtEdition.LibelleCrit) > 0)
                 {
                     str4 = "EMPILESTR(" + str4 + ", c.libelle)";
                 }
@@ -214,46 +214,46 @@ namespace EditionsSpec.Bons
             this.ColumnsDesc.Add(parameter2);
             str = str + ", " + this.GetProduit();
             this.GetOtherDatas(Culture, ref str, ref num, this.ColumnsDesc);
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Quantités"), ElementFieldType.GrpTaille, VReportAgregatMode.Add);
+            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Quantités"), ElementFieldType.Quantity, VReportAgregatMode.Sum);
             this.ColumnsDesc.Add(parameter2);
             parameter2.DetailsElement = new DetailParameter();
             parameter2.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
             parameter2.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
-            parameter2.DetailsElement.Type = ElementFieldType.GrpLigne;
+            parameter2.DetailsElement.Type = ElementFieldType.Reference;
             str = str + ", " + this.GetTaille();
             str = str + ", " + this.GetQte();
             // Hidden per-line value. The unit price columns below only spread across sizes when it
             // equals "1".
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PM"), ElementFieldType.Numeric, VReportAgregatMode.Multiply);
+            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PM"), ElementFieldType.Quantity, VReportAgregatMode.Invariant);
             parameter2.Visible = false;
             this.ColumnsDesc.Add(parameter2);
             str = str + ", " + this.GetPM();
             // Kept so the unit price columns can refer to the PM column in their show condition.
             string uID = parameter2.UID;
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PAUHT) > ParamMvtEdition.None) && this.CanShowPA())
+            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PAUHT) > 0) && this.CanShowPA())
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.Numeric, VReportAgregatMode.Multiply);
+                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
                 this.ColumnsDesc.Add(parameter2);
                 parameter2.ShowLineMultiColumnsCondition.IsActive = true;
                 parameter2.ShowLineMultiColumnsCondition.Operand1 = uID;
-                parameter2.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equal;
+                parameter2.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equality;
                 parameter2.ShowLineMultiColumnsCondition.Operand2 = "1";
                 parameter2.DetailsElement = new DetailParameter();
                 parameter2.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
                 parameter2.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
-                parameter2.DetailsElement.Type = ElementFieldType.GrpLigne;
+                parameter2.DetailsElement.Type = ElementFieldType.Reference;
                 str = str + ", " + this.GetTaille();
                 str = str + ", " + this.GetPA();
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.Numeric, VReportAgregatMode.Multiply);
+                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
                 // Unit purchase price on total rows is the total divided by the quantity. If the
                 // quantity is 0 or null it falls back to the raw unit price. Example: total 120
                 // over 8 units gives 10.
-                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Numeric), new ColumnComposanteParameter(ElementFieldType.Numeric), new ColumnComposanteParameter(ElementFieldType.GrpTaille) };
-                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Add;
+                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.Quantity) };
+                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
                 parameter2.Composantes[0].RestrictAgregat();
-                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Add;
+                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
                 parameter2.Composantes[1].RestrictAgregat();
-                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Add;
+                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
                 parameter2.Composantes[2].RestrictAgregat();
                 parameter2.Formula = "(nombre[2] == 0 || nombre[2] == null)?nombre[1]:(nombre[0]/nombre[2])";
                 parameter2.FormulaHandleNull = true;
@@ -261,45 +261,45 @@ namespace EditionsSpec.Bons
                 // Three values, fed to the three parts in the same order: total, unit, quantity.
                 str = str + ", " + this.GetTPA() + ", " + this.GetPA() + ", " + this.GetQte();
             }
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PVUHT) > ParamMvtEdition.None))
+            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PVUHT) > 0))
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.Numeric, VReportAgregatMode.Multiply);
+                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
                 parameter2.NormalStyle.TextStyle = FontStyle.Italic;
                 this.ColumnsDesc.Add(parameter2);
                 parameter2.ShowLineMultiColumnsCondition.IsActive = true;
                 parameter2.ShowLineMultiColumnsCondition.Operand1 = uID;
-                parameter2.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equal;
+                parameter2.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equality;
                 parameter2.ShowLineMultiColumnsCondition.Operand2 = "1";
                 parameter2.DetailsElement = new DetailParameter();
                 parameter2.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
                 parameter2.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
-                parameter2.DetailsElement.Type = ElementFieldType.GrpLigne;
+                parameter2.DetailsElement.Type = ElementFieldType.Reference;
                 str = str + ", " + this.GetTaille();
                 str = str + ", " + this.GetPV();
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.Numeric, VReportAgregatMode.Multiply);
+                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
                 parameter2.UID = "{PVU}";
                 parameter2.NormalStyle.TextStyle = FontStyle.Italic;
-                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Numeric), new ColumnComposanteParameter(ElementFieldType.Numeric), new ColumnComposanteParameter(ElementFieldType.GrpTaille) };
-                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Add;
+                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.Quantity) };
+                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
                 parameter2.Composantes[0].RestrictAgregat();
-                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Add;
+                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
                 parameter2.Composantes[1].RestrictAgregat();
-                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Add;
+                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
                 parameter2.Composantes[2].RestrictAgregat();
                 parameter2.Formula = "(nombre[2] == 0 || nombre[2] == null)?nombre[1]:(nombre[0]/nombre[2])";
                 parameter2.FormulaHandleNull = true;
                 this.ColumnsDesc.Add(parameter2);
                 str = str + ", " + this.GetTPV() + ", " + this.GetPV() + ", " + this.GetQte();
             }
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PAHT) > ParamMvtEdition.None) && this.CanShowPA())
+            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PAHT) > 0) && this.CanShowPA())
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nTotal"), ElementFieldType.Numeric, VReportAgregatMode.Add);
+                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nTotal"), ElementFieldType.Money, VReportAgregatMode.Sum);
                 this.ColumnsDesc.Add(parameter2);
                 str = str + ", " + this.GetTPA();
             }
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PVTTC) > ParamMvtEdition.None))
+            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PVTTC) > 0))
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nTotal"), ElementFieldType.Numeric, VReportAgregatMode.Add);
+                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nTotal"), ElementFieldType.Money, VReportAgregatMode.Sum);
                 parameter2.UID = "{PVTU}";
                 parameter2.NormalStyle.TextStyle = FontStyle.Italic;
                 this.ColumnsDesc.Add(parameter2);
@@ -308,15 +308,15 @@ namespace EditionsSpec.Bons
             // The multiple is the total sale price over the total purchase price. If the purchase
             // total is 0 or null it uses unit sale over unit purchase. Example: 300 / 120 gives
             // 2.5.
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.Multiples) > ParamMvtEdition.None) && this.CanShowPA())
+            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.Mult) > 0) && this.CanShowPA())
             {
                 parameter2 = new ColumnParameter();
-                parameter2.Type = ElementFieldType.Formula;
-                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Numeric), new ColumnComposanteParameter(ElementFieldType.Numeric), new ColumnComposanteParameter(ElementFieldType.Numeric), new ColumnComposanteParameter(ElementFieldType.Numeric) };
-                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Add;
-                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Add;
-                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Add;
-                parameter2.Composantes[3].AgregatMode = VReportAgregatMode.Add;
+                parameter2.Type = ElementFieldType.Multiplic;
+                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.UnitPrice) };
+                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
+                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
+                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
+                parameter2.Composantes[3].AgregatMode = VReportAgregatMode.Sum;
                 parameter2.Formula = "(nombre[1] == 0 || nombre[1] == null)?(nombre[2]/nombre[3]):(nombre[0]/nombre[1])";
                 parameter2.Order = num++;
                 parameter2.ClearZeros = true;
@@ -332,7 +332,7 @@ namespace EditionsSpec.Bons
             // with AND.
             str = "SELECT" + str.Substring(1) + " FROM " + this.GetFromClause() + " WHERE True ";
             // This test works only while HideNullQty is the single bit 0x400.
-            if (((int)(this.Params & ParamMvtEdition.HideNullQty)) == 0x400)
+            if (((int)(this.Params & ParamMvtEdition.DontShowEmptyQuantity)) == 0x400)
             {
                 // A subclass may keep zero-quantity lines that match its own condition.
                 string str5 = this.DoNotFilterQtyOnFlag();
@@ -375,7 +375,7 @@ namespace EditionsSpec.Bons
             {
                 // Filtered items in quarantine are hidden. The filter reads the built query before
                 // its own condition is added.
-                this.Filter.RAWFilter.QuarantineMethod = QuarantineState.Hide;
+                this.Filter.RAWFilter.QuarantineMethod = QuarantineState.No;
                 this.Filter.FilterQuery(str);
                 string sQLFilter = this.Filter.SQLFilter;
                 if (sQLFilter.Length > 0)
@@ -601,7 +601,7 @@ namespace EditionsSpec.Bons
         /// </summary>
         public static ParamMvtEdition LoadDefaultParams(ParamsValues UserParams)
         {
-            ParamMvtEdition none = ParamMvtEdition.None;
+            ParamMvtEdition none = 0;
             try
             {
                 if (UserParams.GetBool("BI_PAUHT"))
@@ -622,23 +622,23 @@ namespace EditionsSpec.Bons
                 }
                 if (UserParams.GetBool("BI_PAMP"))
                 {
-                    none |= ParamMvtEdition.AMP;
+                    none |= ParamMvtEdition.PAMP;
                 }
                 if (UserParams.GetBool("BI_DateLiv"))
                 {
-                    none |= ParamMvtEdition.DateLiv;
+                    none |= ParamMvtEdition.DateLivPrev;
                 }
                 if (UserParams.GetBool("BI_Mult"))
                 {
-                    none |= ParamMvtEdition.Multiples;
+                    none |= ParamMvtEdition.Mult;
                 }
                 if (UserParams.GetBool("BI_LibMod"))
                 {
-                    none |= ParamMvtEdition.LibMod;
+                    none |= ParamMvtEdition.LibelleModele;
                 }
                 if (UserParams.GetBool("BI_LibCrit"))
                 {
-                    none |= ParamMvtEdition.LibCrit;
+                    none |= ParamMvtEdition.LibelleCrit;
                 }
                 if (UserParams.GetBool("BI_FullRFS"))
                 {
@@ -650,7 +650,7 @@ namespace EditionsSpec.Bons
                 }
                 if (UserParams.GetBool("BI_LibCats"))
                 {
-                    none |= ParamMvtEdition.LibCats;
+                    none |= ParamMvtEdition.Categories;
                 }
             }
             catch
@@ -715,7 +715,7 @@ namespace EditionsSpec.Bons
                 // The header query is split into several queries over the collected keys, each
                 // with a WHERE on the grouping expression. GetEntInfos must begin with the select
                 // list and contain the FROM clause.
-                string[] queries = SQLQuery.GetQueriesForWhere("SELECT DISTINCT " + str2 + " AS no, " + this.GetEntInfos() + " WHERE {0}", str2, this.EntInfos.Keys);
+                SQLQuery[] queries = SQLQuery.GetQueriesForWhere("SELECT DISTINCT " + str2 + " AS no, " + this.GetEntInfos() + " WHERE {0}", str2, this.EntInfos.Keys);
                 SQLDirectReader reader2 = new SQLDirectReader(SQLLink, queries);
                 reader2.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.EntDataReader_DatasTraitment);
                 reader2.Execute(BuildTraitment, new object[0]);

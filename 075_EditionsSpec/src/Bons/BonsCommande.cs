@@ -7,11 +7,8 @@ using PlugIns;
 using RepCommon;
 using RepGestionSQL;
 using TemplateObjet.ParamsControl;
-using VReport.Compiler;
 using RepGestionBase.Utilitaire.TacheCron;
 using System.Windows.Forms;
-using VReport.Data;
-using VReport.Printer;
 using System.Globalization;
 using logger;
 namespace EditionsSpec.Bons
@@ -51,7 +48,7 @@ namespace EditionsSpec.Bons
 					return "d.qt_ann";
 				case CronArgsBon.TypeEditionBon.Reception:
 					return "d.qt_liv";
-				case CronArgsBon.TypeEditionBon.Recomplement:
+				case CronArgsBon.TypeEditionBon.Reliquats:
 					return "(d.qt_cde - d.qt_ann - d.qt_liv)";
 				default:
 					return "(d.qt_cde - d.qt_ann)";
@@ -65,7 +62,7 @@ namespace EditionsSpec.Bons
 		{
 			// With the dual-currency option, orders that carry a second currency use the
 			// second-currency price columns. Other orders keep the base prices.
-			if ((this.Params & ParamMvtEdition.AlsoDevise) == ParamMvtEdition.AlsoDevise)
+			if ((this.Params & ParamMvtEdition.MonnaieSecIfPossible) == ParamMvtEdition.MonnaieSecIfPossible)
 				return "CASE WHEN (e.no_double_monnaie IS NOT NULL) THEN d.PV2 ELSE d.PV END";
 			return "d.PV";
 		}
@@ -75,7 +72,7 @@ namespace EditionsSpec.Bons
 		}
 		protected override string GetPA()
 		{
-			if ((this.Params & ParamMvtEdition.AlsoDevise) == ParamMvtEdition.AlsoDevise)
+			if ((this.Params & ParamMvtEdition.MonnaieSecIfPossible) == ParamMvtEdition.MonnaieSecIfPossible)
 				return "CASE WHEN (e.no_double_monnaie IS NOT NULL) THEN d.PA2 ELSE d.PA END";
 			return "d.PA";
 		}
@@ -83,7 +80,7 @@ namespace EditionsSpec.Bons
 		{
 			// Adds a delivery-date survey and its matching column. The appended select expression
 			// must line up with the survey just added.
-			if ((Params & ParamMvtEdition.AfficherDateLivReelle) > 0)
+			if ((Params & ParamMvtEdition.DateLivPrev) > 0)
 			{
 				Surveys.Add(new SurveyDateLiv());
 				Query += ", UPPER(l.date_liv)";

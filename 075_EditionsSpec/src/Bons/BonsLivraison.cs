@@ -5,7 +5,8 @@ using Filters;
 using VReport;
 using RepCommon;
 using LoadResources;
-using RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
+using RepGestionBase.Utilitaire.TacheCron;
+using static RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
 using VReport.Constantes;
 
 namespace EditionsSpec.Bons
@@ -79,7 +80,7 @@ namespace EditionsSpec.Bons
         {
             // With the secondary-price option, headers carrying a second currency use PV2; others
             // keep PV.
-            if (((int)Params & (int)RepCommon.ParamMvtEdition.UtiliserPrixSecondaire) == (int)RepCommon.ParamMvtEdition.UtiliserPrixSecondaire)
+            if (((int)Params & (int)RepCommon.ParamMvtEdition.MonnaieSecIfPossible) == (int)RepCommon.ParamMvtEdition.MonnaieSecIfPossible)
                 return "CASE WHEN (e.no_double_monnaie IS NOT NULL) THEN d.PV2 ELSE d.PV END";
             return "d.PV";
         }
@@ -92,7 +93,7 @@ namespace EditionsSpec.Bons
         protected override string GetPA()
         {
             // The secondary price option is checked before bit 16, so it overrides pamp.
-            if (((int)Params & (int)RepCommon.ParamMvtEdition.UtiliserPrixSecondaire) == (int)RepCommon.ParamMvtEdition.UtiliserPrixSecondaire)
+            if (((int)Params & (int)RepCommon.ParamMvtEdition.MonnaieSecIfPossible) == (int)RepCommon.ParamMvtEdition.MonnaieSecIfPossible)
                 return "CASE WHEN (e.no_double_monnaie IS NOT NULL) THEN d.PA2 ELSE d.PA END";
             else if (((int)Params & 16) == 16)
                 return "art.PAMP";

@@ -1,10 +1,13 @@
 using TemplateObjet.ParamsControl;
 using Filters;
-using RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
+using RepGestionBase.Utilitaire.TacheCron;
+using static RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
 using RepGestionSQL;
 using LoadResources;
 using System.Globalization;
 using VReport;
+using VReport.Formaters;
+using TemplateObjet;
 using VReport.Configuration;
 using VReport.Constantes;
 using RepCommon;
@@ -136,9 +139,9 @@ namespace EditionsSpec.Bons
             {
                 case CronArgsBon.TypeEditionBon.Annulation:
                     return "d.qt_a";
-                case CronArgsBon.TypeEditionBon.PreuveTransfert:
+                case CronArgsBon.TypeEditionBon.Reception:
                     return "d.qt_t";
-                case CronArgsBon.TypeEditionBon.Reliquat:
+                case CronArgsBon.TypeEditionBon.Reliquats:
                     return "(d.qt_d - d.qt_t - d.qt_a)";
             }
             return "(d.qt_d - d.qt_a)";
@@ -182,7 +185,7 @@ namespace EditionsSpec.Bons
         {
             // Proof slips hide purchase prices when BTI_PAsurPreuve is off; otherwise the base
             // rule decides.
-            if (_TypeBon == CronArgsBon.TypeEditionBon.PreuveTransfert && !PrixAchatsSurPreuveTransfert)
+            if (_TypeBon == CronArgsBon.TypeEditionBon.Reception && !PrixAchatsSurPreuveTransfert)
                 return false;
             return base.CanShowPA();
         }
@@ -197,8 +200,8 @@ namespace EditionsSpec.Bons
                 ColumnParameter SumPAHT = NewColumn(
                         Culture, ref Order,
                         LoadPack.Translate(Culture, "PAHT Total"),
-                        ElementFieldType.fDecimal,
-                        VReport.Constantes.VReportAgregatMode.apSum);
+                        ElementFieldType.Money,
+                        VReport.Constantes.VReportAgregatMode.Sum);
                 SumPAHT.UID = "{PAHT_PR_TAXE}";
                 SumPAHT.Visible = false;
                 Edition.ColumnsDesc.Add(SumPAHT);
@@ -212,8 +215,8 @@ namespace EditionsSpec.Bons
 
                 ColumnParameter pTaux = NewColumn(Culture, ref Order,
                          LoadPack.Translate(Culture, "Taxe"),
-                         ElementFieldType.fDecimal,
-                         VReport.Constantes.VReportAgregatMode.apNone);
+                         ElementFieldType.Percentage,
+                         VReport.Constantes.VReportAgregatMode.Invariant);
                 pTaux.UID = "{TAUX_TAXE}";
                 pTaux.Visible = false;
                 Edition.ColumnsDesc.Add(pTaux);
@@ -239,10 +242,10 @@ namespace EditionsSpec.Bons
                 case CronArgsBon.TypeEditionBon.Annulation:
                     Result = LoadPack.Translate("Qtés. Annulées du transfert");
                     break;
-                case CronArgsBon.TypeEditionBon.PreuveTransfert:
+                case CronArgsBon.TypeEditionBon.Reception:
                     Result = LoadPack.Translate("Preuve de transfert");
                     break;
-                case CronArgsBon.TypeEditionBon.Reliquat:
+                case CronArgsBon.TypeEditionBon.Reliquats:
                     Result = LoadPack.Translate("Reliquats de transfert");
                     break;
                 case CronArgsBon.TypeEditionBon.Bon:

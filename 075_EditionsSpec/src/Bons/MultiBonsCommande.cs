@@ -47,7 +47,7 @@ namespace EditionsSpec.Bons
 		}
 		protected override void FinishCodeLigneLevel(VReport.Configuration.LevelParameter level)
 		{
-			level.Type = ElementFieldType.Text;
+			level.Type = ElementFieldType.Texte;
 			level.GetLibelle += new VReport.Configuration.ElementParameter.GetLibelleHandler(level_GetLibelle);
 		}
 

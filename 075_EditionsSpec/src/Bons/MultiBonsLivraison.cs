@@ -39,12 +39,12 @@ namespace EditionsSpec.Bons
 
         protected override DataSetSorter GetSort()
         {
-            return new DataSetSorter(new DataSetSorter.Descriptor("{NO_CRITMOD}", ReportSortOrder.soAscending));
+            return new DataSetSorter(new DataSetSorter.Descriptor("{NO_CRITMOD}", ReportSortOrder.Ascending));
         }
 
         protected override void FinishCodeLigneLevel(LevelParameter level)
         {
-            level.Type = ElementFieldType.fString;
+            level.Type = ElementFieldType.Texte;
             level.GetLibelle += new ElementParameter.GetLibelleHandler(level_GetLibelle);
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using RepClient;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using RepCommon;
 using EditionsSpec.Utils;
 using TemplateObjet.API;
@@ -9,6 +10,7 @@ using VReport.Constantes;
 using VReport.Configuration;
 using VReport.Formaters.PrintableUtils;
 using VReport.Formaters.PrintableUtils.P;
+using P = VReport.Formaters.PrintableUtils.P;
 using VReport.Formaters;
 using VReport.ReportDatas;
 using TemplateObjet;
@@ -198,7 +200,7 @@ namespace EditionsSpec.Bons
 			Result += name.Height;
 			
 			//Print adress under name
-			XSize add = CorrectSizeWithMultilines(Addr, FontStd, StrComputer, WidthBlock);
+			XSize add = CorrectSizeWithMultilines(Addr, FontStd, StrComputer, WidthBlock, 0);
 			if (!Evaluate)
 				AdvancedMLDrawString(Styles, Renderer, Addr, FontStd, Styles.Headers.BrushForeground, new XRect(XPos, Position + Result, WidthBlock, add.Height), StrComputer);
 			
@@ -206,7 +208,7 @@ namespace EditionsSpec.Bons
 			Result += add.Height + add.Height / 10;
 
 			//Print tel under adress
-			XSize tel = CorrectSizeWithMultilines(Tel, FontStd, StrComputer, WidthBlock);
+			XSize tel = CorrectSizeWithMultilines(Tel, FontStd, StrComputer, WidthBlock, 0);
 			if(!Evaluate)
 				AdvancedMLDrawString(Styles, Renderer, Tel, FontStd, Styles.Headers.BrushForeground, new XRect(XPos, Position +Result , WidthBlock, tel.Height), StrComputer);
 			
@@ -223,7 +225,7 @@ namespace EditionsSpec.Bons
 			double BlocWidthArea = Convert.ToInt32(PageBounds.Width / 4);
 			double Result = 0;
 			string Tag;
-			if ((_bons.Params & BonsParams.RECUP_MAG) == 0)
+			if ((_bons.Params & ParamMvtEdition.Societe) == 0)
 				Tag = LoadResources.LoadPack.Translate("Magasin:");
 			else				
 				Tag = LoadResources.LoadPack.Translate("Société:");
@@ -242,7 +244,7 @@ namespace EditionsSpec.Bons
 
 			double hmag;
 			//Magasin header?
-			if ((_bons.Params & BonsParams.RECUP_MAG) == 0)
+			if ((_bons.Params & ParamMvtEdition.Societe) == 0)
 				hmag = HeaderBlocPut(Evaluate, FormatMag("mag1").ToUpper(), GetAddrBlock("mag1"), GetTelBlock("mag1"), PageBounds.Left, PageBounds.Top + Result, BlocWidthArea);
 			else
 				hmag = HeaderBlocPut(Evaluate, ((string)CurrentEntInfos["soc1nom"]).ToUpper(), GetAddrBlock("soc1"), GetTelBlock("soc1"), PageBounds.Left, PageBounds.Top + Result, BlocWidthArea);
@@ -320,7 +322,7 @@ namespace EditionsSpec.Bons
 			if (CurrentEntInfos.ContainsKey("maj"))
 				_CurrentMaj = (OpMaj)(Convert.ToInt32(CurrentEntInfos["maj"]));
 			else
-				_CurrentMaj = OpMaj.NO_ACTION;
+				_CurrentMaj = OpMaj.Aucune;
 
 			double Result = Position;
 			try 
@@ -348,7 +350,7 @@ namespace EditionsSpec.Bons
 		{			
 			// The watermark is drawn only on real pages, unless NO_WATERMARK is set or the note is
 			// validated.
-			if (!Evaluate && ((Report.Options & ReportOptions.NO_WATERMARK) == 0) && _CurrentMaj != OpMaj.VALIDATION_BDC)
+			if (!Evaluate && ((Report.Options & ReportOptions.NO_WATERMARK) == 0) && _CurrentMaj != OpMaj.Totale)
 			{
 				XStringFormat StrComputer = new XStringFormat();
 				StrComputer.Alignment = XStringAlignment.Center;

@@ -31,7 +31,7 @@ namespace EditionsSpec.Bons
 		/// </summary>
 		void PFormatBonCde_SurveyAlert (VReportFormater Source, SurveyAlertEventArgs Args)
 		{
-			if (Args.Survey is SurveyDateLiv)
+			if (Args.Survey is Bons.SurveyDateLiv)
 			{
 				PrintableFormaterStyle mainstyle = Styles.Levels [0].Normal;
 				PrintableFontStyle.FontData fd = Styles.GetFont (mainstyle.FontModifier);
@@ -84,13 +84,13 @@ namespace EditionsSpec.Bons
 				string Doc;
 				switch (_bons.TypeBon)
 				{
-					case CronArgsBon.TypeEditionBon.Annulations:
+					case CronArgsBon.TypeEditionBon.Annulation:
 						Doc = LoadResources.LoadPack.Translate ("Qtés. Annulées de {0}");
 						break;
-					case CronArgsBon.TypeEditionBon.Receptions:
+					case CronArgsBon.TypeEditionBon.Reception:
 						Doc = LoadResources.LoadPack.Translate ("Réception de {0}");
 						break;
-					case CronArgsBon.TypeEditionBon.BonsLiv:
+					case CronArgsBon.TypeEditionBon.Reliquats:
 						Doc = LoadResources.LoadPack.Translate ("Reliquats de {0}");
 						break;
 					default:

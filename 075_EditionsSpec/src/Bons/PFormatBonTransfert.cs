@@ -2,23 +2,18 @@ using System;
 using System.Xml.Serialization;
 using LoadResources;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using RepCommon;
-using RepCommon.StringExpressions;
 using RepGestionBase;
-using RepGestionBase.Distributions;
-using RepGestionBase.FormatEtiquettes;
 using RepGestionSQL;
-using RepGestionSQL.Tables;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
 using VReport.Configuration;
 using VReport.Constantes;
 using VReport.Formaters;
 using VReport.Formaters.PrintableUtils;
-using VReport.JPAGES;
 using VReport.ReportDatas;
 using VReport.Utilitaires;
-using LocalParamsControl = TemplateObjet.ParamsControl.ParamsControl;
 
 namespace EditionsSpec.Bons
 {
@@ -92,7 +87,7 @@ namespace EditionsSpec.Bons
 			string descCompteurRecepteur;
 			// Either store or company labels and blocks are used, chosen by the same flag at both
 			// places below.
-			if ((_bons.Params & BonsParams.GPrintBonTransfert_AlwaysSocieteAsCompteurText) == 0)
+			if ((_bons.Params & ParamMvtEdition.Societe) == 0)
 			{
 				descCompteurEmetteur = LoadPack.Translate("Magasin émetteur:");
 				descCompteurRecepteur = LoadPack.Translate("Magasin récepteur:");
@@ -119,7 +114,7 @@ namespace EditionsSpec.Bons
 			// Affiche les blocs émetteur et récepteur
 			double ret1;
 			double ret2;
-			if ((_bons.Params & BonsParams.GPrintBonTransfert_AlwaysSocieteAsCompteurText) == 0)
+			if ((_bons.Params & ParamMvtEdition.Societe) == 0)
 			{
 				ret1 = HeaderBlocPut(Evaluate, FormatMag("magd"), GetAddrBlock("magd"), GetTelBlock("magd"), PageBounds.Left, PageBounds.Top + localHeight, maxWidth);
 				ret2 = HeaderBlocPut(Evaluate, FormatMag("magc"), GetAddrBlock("magc"), GetTelBlock("magc"), PageBounds.Right - maxWidth, PageBounds.Top + localHeight, maxWidth);
@@ -154,10 +149,10 @@ namespace EditionsSpec.Bons
 					case RepGestionBase.Utilitaire.TacheCron.CronArgsBon.TypeEditionBon.Annulation:
 						TitreBon = LoadPack.Translate("Qtés. Annulées du transfert");
 						break;
-					case RepGestionBase.Utilitaire.TacheCron.CronArgsBon.TypeEditionBon.Preuve:
+					case RepGestionBase.Utilitaire.TacheCron.CronArgsBon.TypeEditionBon.Reception:
 						TitreBon = LoadPack.Translate("Preuve de transfert");
 						break;
-					case RepGestionBase.Utilitaire.TacheCron.CronArgsBon.TypeEditionBon.Reliquat:
+					case RepGestionBase.Utilitaire.TacheCron.CronArgsBon.TypeEditionBon.Reliquats:
 						TitreBon = LoadPack.Translate("Reliquats de transfert");
 						break;
 					default:
@@ -187,9 +182,9 @@ namespace EditionsSpec.Bons
 			double TalonTVAHeight = 0;
 
 			//Affichage récap tva
-			if (_LastTotal != null && ((_bons.Params & (BonsParams.PrintBonsVente_ActiverTVA |
-							BonsParams.PrintBonsVente_ActiverTVASpec |
-							BonsParams.PrintBonsVente_HT)) > 0))
+			if (_LastTotal != null && ((_bons.Params & (ParamMvtEdition.PAHT |
+							ParamMvtEdition.PAHT |
+							ParamMvtEdition.PAHT)) > 0))
 			{
 				// Placed just below what the base method rendered; its height is added to the
 				// returned height.

@@ -5,7 +5,6 @@ using VReport.ReportDatas;
 using TemplateObjet;
 using TemplateObjet.API;
 using RepCommon;
-using TemplateObjet.API.Data;
 using NetworkLayer;
 using LoadResources;
 
@@ -167,7 +166,7 @@ namespace EditionsSpec.Brouillard
 
             // The "-2" accumulator gathers only the first run of spreadable lines. Once it is
             // written and set to null, a later spreadable line would dereference null.
-            Detail_Comptable Current = new Detail_Comptable("-2", true, ComportementReglement.RepartirLOCAL);
+            Detail_Comptable Current = new Detail_Comptable("-2", true, ComportementReglement.Normal);
 
             foreach (Detail_Comptable Ligne in DocumentComptable)
             {
@@ -237,7 +236,7 @@ namespace EditionsSpec.Brouillard
                          // foreign payments flagged as outside the total are added afterwards, so
                          // the second TOTAL C.A. T.T.C includes them.
                          foreach (ZCaisse.InfoReglement Reglement in detail.Reglements.Values)
-                             if ((Reglement.Flag & (ZCaisse.InfoReglementFlag.MonnaieHorsTotal | ZCaisse.InfoReglementFlag.DeviseHorsTotal)) == 0)
+                             if ((Reglement.Flag & (ComportementReglement.SDMonnaies | ComportementReglement.Devise)) == 0)
                              {
                                  Lines.Add(AddTotalLine(Set, Key, string.Format(FormatString.Style(Reglement.Libelle), Reglement.NomMonnaie2), "", Reglement.EnPlus, Reglement.EnMoins, Reglement.Montant));
                                  Total += Reglement.Montant;
@@ -246,7 +245,7 @@ namespace EditionsSpec.Brouillard
                          Lines.Add(AddTotalLine(Set, Key, "-", "", 0, 0, 0));
                          Lines.Add(AddTotalLine(Set, Key, LoadPack.Translate(Z.RenderCulture, "TOTAL Caisse"), "=", 0, 0, Total));
                          foreach (ZCaisse.InfoReglement Reglement in detail.Reglements.Values)
-                             if ((Reglement.Flag & (ZCaisse.InfoReglementFlag.MonnaieHorsTotal | ZCaisse.InfoReglementFlag.DeviseHorsTotal)) != 0)
+                             if ((Reglement.Flag & (ComportementReglement.SDMonnaies | ComportementReglement.Devise)) != 0)
                              {
                                  Lines.Add(AddTotalLine(Set, Key, string.Format(FormatString.Style(Reglement.Libelle), Reglement.NomMonnaie2), "", Reglement.EnPlus, Reglement.EnMoins, Reglement.Montant));
                                  Total += Reglement.Montant;
@@ -282,8 +281,8 @@ namespace EditionsSpec.Brouillard
 
                                  foreach (ZCaisse.InfoReglement Reglement in detail.Reglements.Values)
                                  {
-                                     if (((Reglement.Flag & ZCaisse.InfoReglementFlag.Monnaie) != 0 && Reglement.No_Monnaies == Mags[0].No_Double_Monnaie)
-                                         || ((Reglement.Flag & (ZCaisse.InfoReglementFlag.Monnaie | ZCaisse.InfoReglementFlag.Devise))==ZCaisse.InfoReglementFlag.Devise))
+                                     if (((Reglement.Flag & ComportementReglement.SDMonnaies) != 0 && Reglement.No_Monnaies == Mags[0].No_Double_Monnaie)
+                                         || ((Reglement.Flag & (ComportementReglement.SDMonnaies | ComportementReglement.Devise))==ComportementReglement.Devise))
                                      {
                                          if (!AddInfo.ContainsKey(Reglement.No_Monnaies))
                                              AddInfo.Add(Reglement.No_Monnaies, Reglement.Devise);
@@ -351,7 +350,7 @@ namespace EditionsSpec.Brouillard
                                  Lines.Add(AddTotalLine(Set, Key, LoadPack.StringLangFormat(Z.RenderCulture, "Règlement en {0}", s), "", 0, 0, 0));
                                  Total = 0;
                                  foreach (ZCaisse.InfoReglement Reglement in detail.Reglements.Values)
-                                     if ((Reglement.Flag & ZCaisse.InfoReglementFlag.Monnaie) != 0 && Reglement.NomMonnaie2 == s)
+                                     if ((Reglement.Flag & ComportementReglement.SDMonnaies) != 0 && Reglement.NomMonnaie2 == s)
                                      {
                                          // Shows the amount in the currency itself (Devise) while
                                          // totalling the converted amount (Montant), so the block
@@ -370,7 +369,7 @@ namespace EditionsSpec.Brouillard
                              bool FirstRender = false;
                              foreach (ZCaisse.InfoReglement Reglement in detail.Reglements.Values)
                              {
-                                 if ((Reglement.Flag & (ZCaisse.InfoReglementFlag.Monnaie | ZCaisse.InfoReglementFlag.Devise)) == ZCaisse.InfoReglementFlag.Devise)
+                                 if ((Reglement.Flag & (ComportementReglement.SDMonnaies | ComportementReglement.Devise)) == ComportementReglement.Devise)
                                  {
                                      if (!FirstRender)
                                      {
@@ -488,7 +487,7 @@ namespace EditionsSpec.Brouillard
                 }
 
                 // Détail comptable
-                if (addComptable && (((BrouillardCaisse)Set.Report).BrouillardOptions & BrouillardCaisse.BrouillardOption.ECRITURES_COMPTABLES) == BrouillardCaisse.BrouillardOption.ECRITURES_COMPTABLES)
+                if (addComptable && (((BrouillardCaisse)Set.Report).BrouillardOptions & RepGestionBase.Utilitaire.TacheCron.CronArgsBrouillard.BrouillardOptions.Comptable) == RepGestionBase.Utilitaire.TacheCron.CronArgsBrouillard.BrouillardOptions.Comptable)
                     LinearizeDetailComptable(Set, Lines, DocumentComptable);
             }
         }

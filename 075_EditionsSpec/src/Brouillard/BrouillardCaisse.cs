@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Globalization;
 
 using TemplateObjet.API;
-using TemplateObjet.ISqlConnection;
 using VReport;
 using VReport.Configuration;
 using VReport.Constantes;
 using VReport.Formaters;
 using VReport.ReportDatas;
 using Filters;
-using FiltersBrowserPlugIn;
 using TemplateObjet.ParamsControl;
-using VReport.ReportDatas.Lines;
 
 using RepGestionSQL;
 using LoadResources;
@@ -20,7 +17,6 @@ using TemplateObjet;
 using BrouillardOptions = RepGestionBase.Utilitaire.TacheCron.CronArgsBrouillard.BrouillardOptions;
 using RepCommon;
 
-using VReport.ReportDatas.Lines.Clients;
 
 
 namespace EditionsSpec.Brouillard
@@ -55,7 +51,7 @@ namespace EditionsSpec.Brouillard
         /// By default the receipt details (B) and the page shells with Z data (C) are produced;
         /// seller totals (A) and method totals (D) have to be asked for.
         /// </summary>
-        private BrouillardOptions _BrouillardOptions = BrouillardOptions.Datas_B | BrouillardOptions.Datas_C;
+        private BrouillardOptions _BrouillardOptions = BrouillardOptions.Details | BrouillardOptions.ZA4;
 
         public BrouillardOptions BrouillardOptions
         {
@@ -142,7 +138,7 @@ namespace EditionsSpec.Brouillard
             {
                 // Quarantine exclusion is set on the shared Filters object before the first
                 // FilterQuery call and stays set for all the later queries built from it.
-                Filters.IncludeQuarantineDatas = global::Filters.Extractor.Filters.QuarantineState.EnsureExclusion;
+                Filters.IncludeQuarantineDatas = global::Filters.Extractor.Filters.QuarantineState.No;
                 Filters.FilterQuery("FROM " + DatasJourneesParMagasin.FromClause);
                 DatasJourneesParMagasin.FiltersClause = Filters.SQLFilter;
             }
@@ -154,7 +150,7 @@ namespace EditionsSpec.Brouillard
             #region Table A
 
             // Each table is only queried when its option bit is set. By default these are B and C.
-            if ((_BrouillardOptions & BrouillardOptions.Datas_A) > 0)
+            if ((_BrouillardOptions & BrouillardOptions.Vendeurs) > 0)
             {
                 SQLSelectQuery DatasVendeursParMagasin = new SQLSelectQuery(80);
                 DatasVendeursParMagasin.AddSelectField("UPPER(e.date_vte)");
@@ -191,7 +187,7 @@ namespace EditionsSpec.Brouillard
             #endregion
 
             #region Table C
-            if ((_BrouillardOptions & BrouillardOptions.Datas_C) > 0)
+            if ((_BrouillardOptions & BrouillardOptions.ZA4) > 0)
             {
                 SQLSelectQuery Debits = new SQLSelectQuery(40);
                 Debits.AddSelectField("UPPER(e.date_vte)");
@@ -215,7 +211,7 @@ namespace EditionsSpec.Brouillard
 
             #region Table B
 
-	        if ((_BrouillardOptions & BrouillardOptions.Datas_B) > 0)
+	        if ((_BrouillardOptions & BrouillardOptions.Details) > 0)
 	        {
 	            #region Détails des débits.
 
@@ -322,7 +318,7 @@ namespace EditionsSpec.Brouillard
 
             #region Table D
 
-            if ((_BrouillardOptions & BrouillardOptions.Datas_D) > 0)
+            if ((_BrouillardOptions & BrouillardOptions.Comptable) > 0)
 	        {
 	            #region Requète sur les sous totaux
 
@@ -344,8 +340,8 @@ namespace EditionsSpec.Brouillard
 	            // Only non-compensating methods are read here; compensating methods are read by
 	            // the next query with a per-receipt grouping. Both share UID 160 so the reader
 	            // folds them into the same accounting lines.
-	            Totaux.WhereClause = string.Format("COALESCE(mr.quarantaine, 0) = 0 AND (r.flag & {0}) <> {1}", (long)ComportementReglement.FamilleReglement,
-	                                                        (long)ComportementReglement.Compensatoire);
+	            Totaux.WhereClause = string.Format("COALESCE(mr.quarantaine, 0) = 0 AND (r.flag & {0}) <> {1}", (long)ComportementReglement.Type_Reglement,
+	                                                        (long)ComportementReglement.Avoir);
 
 	            if (Filters != null)
 	            {
@@ -373,8 +369,8 @@ namespace EditionsSpec.Brouillard
 
                 Totaux.FromClause = "modreg AS mr LEFT JOIN ligvte AS l ON (mr.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON (e.no_entvte = l.no_entvte) " +
                                             "LEFT JOIN reglement AS r ON (r.no_reglement = mr.no_reglement)";
-	            Totaux.WhereClause = string.Format("COALESCE(mr.quarantaine, 0) = 0 AND (r.flag & {0}) = {1}", (long)ComportementReglement.FamilleReglement,
-	                                               (long)ComportementReglement.Compensatoire);
+	            Totaux.WhereClause = string.Format("COALESCE(mr.quarantaine, 0) = 0 AND (r.flag & {0}) = {1}", (long)ComportementReglement.Type_Reglement,
+	                                               (long)ComportementReglement.Avoir);
 
 	            if (Filters != null)
 	            {
@@ -431,12 +427,12 @@ namespace EditionsSpec.Brouillard
 
             // Options are set here before the columns are built. The page header is kept off after
             // the first page.
-            base.DeleteOptions(ReportOptions.LineSubTotal);
+            base.Options &= ~ReportOptions.LineSubTotal;
             base.SetName(LoadPack.StringFormat("Edition des {0}", ToString()));
-            base.DeleteOptions(ReportOptions.PageHeaderOnAllPages);
-            base.DeleteOptions(ReportOptions.PageNumberingRelativeToHeaderAndFooter);
-            base.DeleteOptions(ReportOptions.NoPageFooterOnLastPage);
-            base.DeleteOptions(ReportOptions.ColsCaptionAlignInCenter);
+            base.Options |= ReportOptions.SkipPagesHeader;
+            base.Options &= ~ReportOptions.PageNumberingRelativeToHeaderAndFooter;
+            base.Options &= ~ReportOptions.NoPageFooterOnLastPage;
+            base.Options &= ~ReportOptions.ColsCaptionAlignInCenter;
 
 
             #region Colonnes du détail par vendeur
@@ -449,42 +445,42 @@ namespace EditionsSpec.Brouillard
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "{REF.0}",
                 LoadPack.Translate(RenderCulture, "Total par vendeur"), "", "",
-                ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                LoadPack.Translate(RenderCulture, "Rep. C.A."), "",
-               "", ElementFieldType.Text, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+               "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                LoadPack.Translate(RenderCulture, "Nb. Tickets."), "",
-               "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+               "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                LoadPack.Translate(RenderCulture, "Panier Moyen"), "",
-               "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+               "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                LoadPack.Translate(RenderCulture, "Q. Vts"), "",
-               "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+               "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Q. Retour"), "",
-                "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "C.A. Brut"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Solde"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Remise"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "C.A. Net"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             // Each column-count field holds the width of its own table. The formatter uses these
             // widths to slice the shared ColumnsDesc list.
@@ -498,55 +494,55 @@ namespace EditionsSpec.Brouillard
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "{REF.1}",
                 LoadPack.Translate(RenderCulture, "Débit"), "",
-                "", ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Vd."), "",
-                "", ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Code"), "",
-                "", ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             
 	        ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "{REDIM.1}",
                 LoadPack.Translate(RenderCulture, "Référence"), "",
-                "", ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Taille"), "",
-                "", ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Qté."), "",
-                "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "C.A. Brut"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Promo/Soldes"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Remises"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "C.A. Net"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Remise\nCaisse"), "",
-                 "", ElementFieldType.Currency,
-                VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                 "", ElementFieldType.Money,
+                VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Mouvements\nCaisse"), "",
-                 "", ElementFieldType.Currency,
-                VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                 "", ElementFieldType.Money,
+                VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Montant"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             _nbColsDetailsBrouillard = NbCols;
 
@@ -558,20 +554,20 @@ namespace EditionsSpec.Brouillard
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "{REF.2}",
                 LoadPack.Translate(RenderCulture, "Z de caisse"), "",
-                "", ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "  En +  "), "",
-                "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "  En -  "), "",
-                "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, ""), "",
-                "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Montant"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             
 	        _nbColsTotalBrouillard = NbCols;
 
@@ -585,39 +581,39 @@ namespace EditionsSpec.Brouillard
 
             ColumnsDesc.Add(CpMontant = new ColumnParameter(RenderCulture, NoColumn++, "{REF.3}",
                 LoadPack.Translate(RenderCulture, "Document comptable"), "",
-                "", ElementFieldType.Column, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Reference, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
             
             // The method number is the key, and the label is listed twice.
             CpMontant.LibRequest = "SELECT no_reglement, libelle, libelle FROM reglement";
-            CpMontant.TextTransformation = TextTransformations.ApplyRsCpl1;
+            CpMontant.TextTransformation = TextTransformations.None;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Répartition"), "",
-                "", ElementFieldType.Text, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Qté."), "",
-                "", ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Entrées"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Sorties"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Solde"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Remises en banque"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "",
                 LoadPack.Translate(RenderCulture, "Différence"), "",
-                "", ElementFieldType.Currency, VReport.Constantes.VReportAgregatMode.None)); NbCols++;
+                "", ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant)); NbCols++;
 
             ((ColumnParameter)ColumnsDesc[ColumnsDesc.Count - 1]).DataAreDiff = true;
 
@@ -627,7 +623,7 @@ namespace EditionsSpec.Brouillard
             // stops at the Différence column. It is not counted in _nbColsDocComptable.
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, NoColumn++, "{REF.X}",
                 "", "",
-                "", ElementFieldType.Libelle, VReport.Constantes.VReportAgregatMode.None));
+                "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant));
 
             #endregion
 
@@ -658,9 +654,9 @@ namespace EditionsSpec.Brouillard
 
             // The Z data is loaded before the SQL queries run. It takes in the bank-deposit and
             // cash-movement choices from the options.
-            if ((_BrouillardOptions & BrouillardOptions.Datas_C) > 0)
+            if ((_BrouillardOptions & BrouillardOptions.ZA4) > 0)
             {
-                Result.Z = new ZCaisse(UserParams, RenderCulture, Filters, true, (_BrouillardOptions & BrouillardOptions.Remises_Banques) > 0, (_BrouillardOptions & BrouillardOptions.Mouvements_Caisses) > 0);
+                Result.Z = new ZCaisse(UserParams, RenderCulture, Filters, true, (_BrouillardOptions & BrouillardOptions.RemiseBanque) > 0, (_BrouillardOptions & BrouillardOptions.Bons) > 0);
                 Result.Z.Load(BuildTraitment, SQLLink);
             }
 
@@ -770,10 +766,10 @@ namespace EditionsSpec.Brouillard
                             // table. The Remise family is dropped only when the RbRemise behaviour
                             // is on and the page date is on or after its activation date; before
                             // that date discount rows are still counted.
-                            if ((ReglementFlags & ComportementReglement.FamilleReglement) == (ComportementReglement)0x80000
-                                || (ReglementFlags & ComportementReglement.FamilleReglement) == ComportementReglement.MoyenReglementEchangeMarchandise
-                                || ((UserParams.Comportement.RbRemise && UserParams.Comportement.DateDActivation.Date <= Page.Key.date) && (ReglementFlags & ComportementReglement.FamilleReglement) == ComportementReglement.Remise)
-                                || (ReglementFlags & ComportementReglement.FamilleReglement) == ComportementReglement.MoyenReglementRenduMonnaieDeFacture)
+                            if ((ReglementFlags & ComportementReglement.Type_Reglement) == (ComportementReglement)0x80000
+                                || (ReglementFlags & ComportementReglement.Type_Reglement) == ComportementReglement.BonCadeaux
+                                || ((UserParams.Comportement.RbRemise && UserParams.Comportement.DateDActivation.Date <= Page.Key.date) && (ReglementFlags & ComportementReglement.Type_Reglement) == ComportementReglement.Remise)
+                                || (ReglementFlags & ComportementReglement.Type_Reglement) == ComportementReglement.Credit)
                                 break;
 
                             Detail_Comptable Detail = Page.DocumentComptable.GetDetail(NoDocument, nRemiseAveugle, ReglementFlags);
@@ -842,9 +838,9 @@ namespace EditionsSpec.Brouillard
                                 EnteteDebit.CodeClient = SqlDataResult.DataReader.GetString(NoCol++);
                                 EnteteDebit.Motif = SqlDataResult.DataReader.GetString(NoCol++);
                                 EnteteDebit.DebitEnAttente = (SqlDataResult.DataReader.GetInt32(NoCol) &
-                                    (int)TypeValidation.X5_EnAttente) == (int)TypeValidation.X5_EnAttente;
+                                    (int)OptionVte.DebitEnAttente) == (int)OptionVte.DebitEnAttente;
                                 EnteteDebit.DebitAnnule = (SqlDataResult.DataReader.GetInt32(NoCol) &
-                                    (int)TypeValidation.X5_Supprime) == (int)TypeValidation.X5_Supprime;
+                                    (int)OptionVte.DebitAnnuler) == (int)OptionVte.DebitAnnuler;
                                 NoCol++;
                             }
                             else

@@ -4,6 +4,7 @@ using System.Globalization;
 
 using RepGestionSQL;
 using RepCommon;
+using BrouillardOptions = RepGestionBase.Utilitaire.TacheCron.CronArgsBrouillard.BrouillardOptions;
 
 using LoadResources;
 using TemplateObjet;
@@ -92,7 +93,7 @@ namespace EditionsSpec.Brouillard
         /// </summary>
         protected void LinearizeDetailComptable(PageResult pr, List<DataSetLine> List, List<KeyValuePair<int, DetailsComptables>> Details)
         {
-            if( (((BrouillardCaisse)this.Report).BrouillardOptions & BrouillardOptions.WithDetailComptable) == BrouillardOptions.WithDetailComptable)
+            if( (((BrouillardCaisse)this.Report).BrouillardOptions & BrouillardOptions.Comptable) == BrouillardOptions.Comptable)
             {
                 // Accumulates every register's detail so the combined total can be printed after
                 // the loop.
@@ -147,8 +148,8 @@ namespace EditionsSpec.Brouillard
             // pages are linearized alone, and the last argument to Linearize lets each page handle
             // its own detail.
             bool NeedAddDetailComptable = 
-                ((((BrouillardCaisse)this.Report).BrouillardOptions & BrouillardOptions.WithDetailComptable) == BrouillardOptions.WithDetailComptable)
-                &&((((BrouillardCaisse)this.Report).BrouillardOptions & BrouillardOptions.WithJourneeMagCaisse) == BrouillardOptions.WithJourneeMagCaisse);
+                ((((BrouillardCaisse)this.Report).BrouillardOptions & BrouillardOptions.Comptable) == BrouillardOptions.Comptable)
+                &&((((BrouillardCaisse)this.Report).BrouillardOptions & BrouillardOptions.GroupCaisseOnComptable) == BrouillardOptions.GroupCaisseOnComptable);
             List<KeyValuePair<int, DetailsComptables>> DetailsPage = new List<KeyValuePair<int, DetailsComptables>>();
             PageResult LastPR = null;
 

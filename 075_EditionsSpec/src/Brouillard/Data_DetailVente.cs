@@ -201,10 +201,10 @@ namespace EditionsSpec.Brouillard
         /// </summary>
         public decimal GetRemise(bool RbRemise)
         {
-            if ( (Flags & ComportementReglement.Mouvement_CA) == ComportementReglement.CA_Points_paiements
-                || (Flags & ComportementReglement.Mouvement_CA) == ComportementReglement.CA_lache
-                || (Flags & ComportementReglement.Mouvement_CA) == ComportementReglement.CA_Decaisse
-                || (Flags & ComportementReglement.Mouvement_CA) == ComportementReglement.CA_lachebis && RbRemise != false )
+            if ( (Flags & ComportementReglement.Type_Reglement) == ComportementReglement.Remisefidelite
+                || (Flags & ComportementReglement.Type_Reglement) == ComportementReglement.Remise
+                || (Flags & ComportementReglement.Type_Reglement) == ComportementReglement.RemiseNeg
+                || (Flags & ComportementReglement.Type_Reglement) == ComportementReglement.RemiseAuto && RbRemise != false )
                 return -Montant;
             return 0;
         }
@@ -217,7 +217,7 @@ namespace EditionsSpec.Brouillard
         {
             get
             {
-                if ((Flags & ComportementReglement.Mouvement_CA) == ComportementReglement.CA_recupere_caisse)
+                if ((Flags & ComportementReglement.Type_Reglement) == ComportementReglement.FraisCaisse)
                     return Montant;
 
                 return 0;

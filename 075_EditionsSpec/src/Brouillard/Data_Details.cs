@@ -82,8 +82,8 @@ namespace EditionsSpec.Brouillard
         {
             get
             {
-                return (Comportement & RepCommon.ComportementReglement.NonPrisEnCompte) != RepCommon.ComportementReglement.NonPrisEnCompte
-                    && !((Comportement & RepCommon.ComportementReglement.Mouvement_CA) == RepCommon.ComportementReglement.CA_recupere_caisse);
+                return (Comportement & RepCommon.ComportementReglement.Virtuel) != RepCommon.ComportementReglement.Virtuel
+                    && !((Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.FraisCaisse);
             }
         }
 

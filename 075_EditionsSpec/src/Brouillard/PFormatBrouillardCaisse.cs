@@ -445,7 +445,7 @@ namespace EditionsSpec.Brouillard
                 type = (int) BDataSet.BrouillardLines[_IndexRender].ColumnsDatas[0];
                 // Accounting document pages drop the till line from the title when documents are
                 // not linked.
-                if (type == 3 && ((BrouillardCaisse)BaseReport).BrouillardOptions.HasFlag(BrouillardOptions.NoLinkDocuments))
+                if (type == 3 && ((BrouillardCaisse)BaseReport).BrouillardOptions.HasFlag(RepGestionBase.Utilitaire.TacheCron.CronArgsBrouillard.BrouillardOptions.GroupCaisseOnComptable))
                 {
                     rendertitle = false;
                 }

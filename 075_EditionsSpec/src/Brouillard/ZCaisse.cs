@@ -7,6 +7,7 @@ using LoadResources;
 using logger;
 
 using Filters;
+using Extractor = Filters.Extractor;
 using RepCommon;
 
 using TemplateObjet;
@@ -419,10 +420,10 @@ namespace EditionsSpec.Brouillard
                         // discount, quantity times price minus line total.
                         switch (statutvte)
                         {
-                            case StatutVte.VenteSolde:
+                            case StatutVte.Solde:
                                 totalsolde = SqlDataResult.DataReader.GetDecimal(4);
                                 break;
-                            case StatutVte.VentePromo:
+                            case StatutVte.Promo:
                                 totalpromo = SqlDataResult.DataReader.GetDecimal(4);
                                 break;
                         }
@@ -761,7 +762,7 @@ namespace EditionsSpec.Brouillard
 								case (int)TType_Bon.Acompte:
                                     result.ListAcompte.Add(emission);
 									break;
-								case (int)TType_Bon.Arhes:
+								case (int)TType_Bon.Arrhes:
                                     result.ListArrhes.Add(emission);
                                     break;
 							}

@@ -4,6 +4,7 @@ using System.Drawing.Printing;
 using PlugIns;
 using LoadResources;
 using RepCommon;
+using Formats = RepCommon.Formats;
 using TemplateObjet.ParamsControl;
 using JaldaNex;
 
@@ -55,7 +56,7 @@ namespace EditionsSpec.Common
 				typeof(EditionsSpec.Cron.EditBalanceClients),
 				"CronDesigner.CronTabConfControls.ArgsBalanceClientsConf",
 				LoadPack.Translate("Editions"),
-				CSTRights.A59
+				CSTRights.Client_Balance
 				);
 
             //Cron photos modele
@@ -63,7 +64,7 @@ namespace EditionsSpec.Common
                 typeof(EditionsSpec.Cron.ExportPhotosModele),
                 "CronDesigner.CronTabConfControls.ArgsExportPhotosModeleConf",
                 LoadPack.Translate("Import - Export"),
-                CSTRights.EXPPhotosModele
+                CSTRights.DataExport
                 );
 
 			//Return all cron
@@ -161,7 +162,7 @@ namespace EditionsSpec.Common
 			// formatted.
 			Params.AddParam(
 				new Param("Factures", "FacturesC_Design", LoadPack.Translate("Designation des articles"),
-					ParamType.Enum, Formats.TypeModele.ModelRFSLibArt, ParamLocation.CurrentSite,
+					ParamType.Enum, Formats.TypeModele.ModeleLibModele, ParamLocation.CurrentSite,
 					LoadPack.Translate("Format des désignations pour les références articles")));
 			Params.AddParam(
 				new Param("Factures", "FacturesC_RFS", LoadPack.Translate("Présenter la RFS sur les factures clients"),

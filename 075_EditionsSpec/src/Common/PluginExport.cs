@@ -18,7 +18,7 @@ namespace EditionsSpec.Common
 
         protected override JaldaNexOptions[] GetLicenceNeed()
         {
-            return new JaldaNexOptions[] { JaldaNexOptions.DataExport };
+            return new JaldaNexOptions[] { JaldaNexOptions.PluginDataExport };
         }
 
         protected override PluginEntry[] GetEntries()

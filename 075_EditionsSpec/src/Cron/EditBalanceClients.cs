@@ -3,9 +3,8 @@ using RepGestionBase.Utilitaire.TacheCron;
 using TemplateObjet.ParamsControl;
 using Filters;
 using System.Data;
+using TemplateObjet;
 using RepGestionSQL;
-using EditionsSpec.EditionsRepDiff;
-using EditionsSpec.Bordereau;
 using EditionsSpec.BalanceClients;
 using System.Globalization;
 using System.Data.SqlTypes;
@@ -28,7 +27,7 @@ namespace EditionsSpec.Cron
             string filter = base.LoadFilters(CronTraitment, SqlConnection);
             FilterComponent fil = new UserFilterComponent(new RepGestionSQL.SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), Environment.UserParams, filter);
             BalanceClients.BalanceClients edt = new BalanceClients.BalanceClients(Environment.UserParams, filter, new RepGestionSQL.SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), this._Configuration.BalanceOptions);
-            formater = edt.Build(new RepGestionSQL.SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), CronTraitment, System.Globalization.CultureInfo.GetCultureInfoByIetfLanguageTag(_Configuration.ReportOptions.RenderCultureCode));
+            formater = (VReport.Formaters.PrintableFormater)edt.Build(new RepGestionSQL.SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), CronTraitment, System.Globalization.CultureInfo.GetCultureInfoByIetfLanguageTag(_Configuration.ReportOptions.RenderCultureCode));
             // Strips headers, footers, group and level rows so the configured report options start
             // from a bare table.
             formater.BaseReport.Options &= ~(VReport.Constantes.ReportOptions.Header

@@ -2,7 +2,7 @@ using System;
 using RepGestionBase.Utilitaire.TacheCron;
 using System.Select.Attribut;
 using System.Data;
-using RepGestionBase.Classes;
+using RepCommon;
 using VReport.Formaters;
 using TemplateObjet;
 
@@ -35,7 +35,7 @@ namespace EditionsSpec.Cron
 					case TypeBon.Commande:
 						bons=new EditionsSpec.Bons.BonsCommande(Environment.UserParams,filter,_Configuration.NoCollection,_Configuration.NoBons);
 						break;
-					case TypeBon.Livraison:
+					case TypeBon.Reception:
 						bons=new EditionsSpec.Bons.BonsLivraison(Environment.UserParams,filter,_Configuration.NoCollection,_Configuration.NoBons);
 						break;
 					case TypeBon.Transfert:

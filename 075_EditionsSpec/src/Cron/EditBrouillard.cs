@@ -36,7 +36,7 @@ namespace EditionsSpec.Cron
 					FeuilleJournee.FeuilleJournee f = new FeuilleJournee.FeuilleJournee(Environment.UserParams);
 					f.Filter = Filter;
 					f.Filter.XMLFilter = _Configuration.XMLFilters;
-					Render = f.Build(new SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), CronTraitment, CultureInfo.GetCultureInfoByIetfLanguageTag(_Configuration.ReportOptions.RenderCultureCode), new VReportFormater[0]);
+					Render = (PrintableFormater)f.Build(new SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), CronTraitment, CultureInfo.GetCultureInfoByIetfLanguageTag(_Configuration.ReportOptions.RenderCultureCode), new VReportFormater[0]);
 				}
 				else
 				{
@@ -45,17 +45,17 @@ namespace EditionsSpec.Cron
 					caisse.BrouillardOptions = _Configuration.Options;
 					caisse.Filters.XMLFilter = _Configuration.XMLFilters;
 
-					Render = caisse.Build(new SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), CronTraitment, CultureInfo.GetCultureInfoByIetfLanguageTag(_Configuration.ReportOptions.RenderCultureCode), new VReportFormater[0]);
-					Render.BaseReport.Options &= ~(VReport.Constantes.ReportOptions.StarWithPage | VReport.Constantes.ReportOptions.MergeAdjacentColumns | VReport.Constantes.ReportOptions.FaxOption | VReport.Constantes.ReportOptions.OptionIgnoreEmptyLines);
+					Render = (PrintableFormater)caisse.Build(new SqlDirectConnection(Environment.Daemon.SqlPool, SqlConnection), CronTraitment, CultureInfo.GetCultureInfoByIetfLanguageTag(_Configuration.ReportOptions.RenderCultureCode), new VReportFormater[0]);
+					Render.BaseReport.Options &= ~(VReport.Constantes.ReportOptions.StarWithPage | VReport.Constantes.ReportOptions.MergeAdjacentColumns | VReport.Constantes.ReportOptions.Fax | VReport.Constantes.ReportOptions.ClearEmptyLines);
 				}
 
 				// These flags are set after the branch, so in the cash journal branch they
 				// override the flags it has just cleared.
 				if (_Configuration.ReportOptions.DrawOptionClearEmptyLines)
-					Render.BaseReport.Options |= VReport.Constantes.ReportOptions.OptionIgnoreEmptyLines;
+					Render.BaseReport.Options |= VReport.Constantes.ReportOptions.ClearEmptyLines;
 
 				if (_Configuration.ReportOptions.DrawOptionFax)
-					Render.BaseReport.Options |= VReport.Constantes.ReportOptions.FaxOption;
+					Render.BaseReport.Options |= VReport.Constantes.ReportOptions.Fax;
 			}
 			catch (Exception exc)
 			{

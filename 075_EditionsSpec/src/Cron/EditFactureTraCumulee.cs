@@ -7,7 +7,6 @@ using Filters;
 using System.Globalization;
 using VReport.Formaters;
 using VReport.Constantes;
-using VReport.Printer;
 namespace EditionsSpec.Cron
 {
 	public class EditFactureTraCumulee : CronTacheWithArgs<EditionsSpec.FactureTraCumulee.CronFactureTraArgs>
@@ -40,7 +39,7 @@ namespace EditionsSpec.Cron
 				this.Environment,
 				document,
 				_Configuration.ReportOptions);
-			OutArgs.Message = StringSeparators.EMPTY;
+			OutArgs.Message = string.Empty;
 		}
 	}
 }

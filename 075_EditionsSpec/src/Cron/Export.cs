@@ -6,15 +6,12 @@ using Filters;
 using TemplateObjet;
 using RepGestionBase.Utilitaire.TacheCron;
 using RepGestionSQL;
-using VReport.Data;
 using VReport.Configuration;
 using VReport.Formaters;
 using VReport.Constantes;
 using RepCommon;
 using System.IO;
 using System.Globalization;
-using VReport.Report;
-using VReport.Printer;
 namespace EditionsSpec.Cron
 {
 	public class Export : CronTacheWithArgs<ExportCronArgs>
@@ -134,7 +131,7 @@ namespace EditionsSpec.Cron
 				// no store restriction and number 0 for the file name.
 				if (OutMagasin.Count == 0)
 				{
-					OutMagasin.Add(StringSeparators.EMPTY, 0);
+					OutMagasin.Add(string.Empty, 0);
 				}
 				Filter.XMLFilter = this._Configuration.Filters;
 				List<string> TempFilenames = new List<string>();
@@ -275,7 +272,7 @@ namespace EditionsSpec.Cron
 					{
 						FinalSubject = LoadResources.LoadPack.Translate("Exportation de données Rensaren terminée");
 					}
-					base.SendFiles(CronTraitment, SqlConnection, this._Configuration.FTP_URL, this._Configuration.EmailAddress, NoProfil, StringSeparators.EMPTY, FinalSubject, Body.ToString(), TempFilenames.ToArray(), MailFilenames.ToArray(), true, this._Configuration.Compression);
+					base.SendFiles(CronTraitment, SqlConnection, this._Configuration.FTP_URL, this._Configuration.EmailAddress, NoProfil, string.Empty, FinalSubject, Body.ToString(), TempFilenames.ToArray(), MailFilenames.ToArray(), true, this._Configuration.Compression);
 				}
 				finally
 				{

@@ -1,5 +1,4 @@
-using RepGestionBase.Utilitaire.Tools.SaveParams;
-using RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
+using static RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
 using TemplateObjet.ParamsControl;
 using RepCommon;
 using NetworkLayer.Utilitaires;

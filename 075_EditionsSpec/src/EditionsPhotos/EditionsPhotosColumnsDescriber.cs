@@ -2,11 +2,8 @@ using VReport;
 using VReport.Configuration;
 using VReport.Constantes;
 using VReport.Formaters;
-using VReport.Formaters.Elements.Utils;
 using VReport.ReportDatas;
-using VReport.ReportDatas.Writers;
 using System.Drawing.Printing;
-using VReport.Formaters.Utils;
 using TemplateObjet;
 using LoadResources;
 
@@ -84,7 +81,7 @@ namespace EditionsSpec.EditionsPhotos
 				// Applied after the column has been added; it changes the same object that the
 				// report already holds.
 				if (EAN13 != null)
-					EAN13.TextTransformation = VReport.Constantes.TextTransformations.UppercaseNoSpaces;
+					EAN13.TextTransformation = VReport.Constantes.TextTransformations.Upper;
 			}
 		}
 

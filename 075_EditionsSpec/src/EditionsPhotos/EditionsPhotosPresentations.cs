@@ -10,7 +10,6 @@ using VReport.Formaters.PrintableUtils;
 using VReport;
 using VReport.Formaters;
 using LoadResources;
-using TemplateObjet.PluginHelpers;
 
 namespace EditionsSpec.EditionsPhotos
 {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using TemplateObjet.ParamsControl;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using PdfSharp.Pdf;
 using VReport;
 using VReport.ReportDatas;
@@ -66,7 +67,6 @@ namespace EditionsSpec.EditionsPhotos
                             Graph.DrawRectangle(DataLineStyle.BrushBackground, RectLine);
                         XStringFormat strFormat = new XStringFormat();
                         strFormat.Alignment = XStringAlignment.Far;
-                        strFormat.FormatFlags = DataLineStyle.StringFormat.FormatFlags;
                         strFormat.LineAlignment = XLineAlignment.Center;
                         AdvancedDrawString
                             ((Args.Cell.BaseColumn as PColumn).Schema.Styles,
@@ -110,12 +110,12 @@ namespace EditionsSpec.EditionsPhotos
             // else bit 4 makes it a date, else string.
             if (Data.Level == BaseDataSet.Report.LevelsDesc.Count)
             {
-                ElementFieldType type = ElementFieldType.fString;
+                ElementFieldType type = ElementFieldType.Texte;
                 int value = Convert.ToInt32(Data.Key);
                 if ((value & 0x2) == 2)
-                    type = ElementFieldType.fDecimal;
+                    type = ElementFieldType.Quantity;
                 else if ((value & 0x04) == 4)
-                    type = ElementFieldType.fDate;
+                    type = ElementFieldType.Date;
 
                 // Keys from 4000 to 6100 keep the previous alternation; outside that range odd
                 // keys clear it and even keys set it.
@@ -167,7 +167,7 @@ namespace EditionsSpec.EditionsPhotos
                 if (!Evaluate)
                 {
                     // Every section other than Historique gets a separator line above its title.
-                    if ((EditionsSpec.Historiques.HistoriquePar.HistoParts)Data.Key != EditionsSpec.Historiques.HistoriquePar.HistoParts.Historique)
+                    if ((EditionsSpec.Historiques.HistoriquePar.HistoParts)Data.Key != EditionsSpec.Historiques.HistoriquePar.HistoParts.Ventes)
                     {
                         Renderer.DrawLine(Styles.PenSeparator, PageBounds.X, rectSmall.Y, PageBounds.X + PageBounds.Width, rectSmall.Y);
                     }

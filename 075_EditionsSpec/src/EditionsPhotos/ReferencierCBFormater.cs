@@ -5,15 +5,12 @@ using PdfSharp.Drawing;
 using PdfSharp.Drawing.Layout;
 using PdfSharp;
 using VReport;
-using VReport.Bookmarks;
 using VReport.Formaters;
 using VReport.Formaters.PrintableUtils;
 using VReport.Formaters.PrintableUtils.P;
 using VReport.Formaters.PrintableUtils.C;
 using VReport.ReportDatas;
 using System.Drawing;
-using VReport.Formaters.FullTextUtils;
-using TemplateObjet.API.Logic;
 using TemplateObjet.API;
 
 namespace EditionsSpec.EditionsPhotos

@@ -37,7 +37,7 @@ namespace EditionsSpec.Etiquettes
 
 		public PlancheEtiquettes.TypePlanche TypeGeneration;
 		public TypeBon TypeBon = TypeBon.Commande;
-		public PlancheEtiquettesOptions CalculOptions=PlancheEtiquettesOptions.SansOptions;
+		public PlancheEtiquettesOptions CalculOptions=0;
 		/// <summary>
 		/// Defaults to the literal '1' in quotes.
 		/// </summary>

@@ -1,4 +1,3 @@
-using RepGestionBase.Utilitaire.InfoAEditerSurEtiquette;
 using LoadResources;
 
 namespace EditionsSpec.Etiquettes

@@ -1,25 +1,17 @@
 using System;
 
 using LoadResources;
-using LoadResources.BarCodes;
 using PdfSharp.Drawing;
 using RepCommon;
-using RepCommon.StringExpressions;
 using RepGestionBase;
-using RepGestionBase.FormatEtiquettes;
-using RepGestionBase.Magasins;
-using RepGestionBase.Rattrapages;
 using RepGestionSQL;
-using RepGestionSQL.Tables;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
 using VReport.Constantes;
 using VReport.Formaters.PrintableUtils;
-using LocalParamsControl = TemplateObjet.ParamsControl.ParamsControl;
 
 using VReport.Formaters;
 using VReport.Configuration;
-using VReport.JPAGES;
 namespace EditionsSpec.Etiquettes
 {
 	/// <summary>

@@ -6,14 +6,13 @@ using System.Reflection;
 
 using RepCommon;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using VReport;
-using VReport.Exceptions;
 using VReport.Constantes;
 using VReport.ReportDatas;
 using VReport.Renderer;
 using VReport.Formaters;
 using VReport.Configuration;
-using VReport.CustomFormater;
 using VReport.Etiquette;
 
 using VReport.Utilitaires;
@@ -25,8 +24,7 @@ using ManagedReports.QueryComputer;
 
 using Filters;
 using Filters.Extractor;
-using Filters.Extractor.Filters;
-using Filters.Extractor.Fields;
+using static Filters.Extractor.Filters;
 
 using RepGestionSQL;
 using LoadResources;
@@ -98,15 +96,15 @@ false)[0];
 
         public enum TypePlanche
         {
-            [PlancheAttribute(TypeEtiquette.Stock, "custom_no_art", "article.stock")]
+            [PlancheAttribute(TypeEtiquette.Article, "custom_no_art", "article.stock")]
             Article,
-            [PlancheAttribute(TypeEtiquette.Stock, "", "")]
+            [PlancheAttribute(TypeEtiquette.Article, "", "")]
             BL,
-            [PlancheAttribute(TypeEtiquette.Stock, "EntSol", "(SELECT ___art.stock FROM article AS ___art WHERE ___art.no_article = prix_solde.no_article)", "prix_solde.no_entsol", new String[] { "prix_solde" })]
+            [PlancheAttribute(TypeEtiquette.Article, "EntSol", "(SELECT ___art.stock FROM article AS ___art WHERE ___art.no_article = prix_solde.no_article)", "prix_solde.no_entsol", new String[] { "prix_solde" })]
             Solde,
-            [PlancheAttribute(TypeEtiquette.Standard, "Client", "'1'")]
+            [PlancheAttribute(TypeEtiquette.Client, "Client", "'1'")]
             Client,
-            [PlancheAttribute(TypeEtiquette.Standard, "Mailing", "'1'", "climailing.no_entmail", new String[] { "climailing" })]
+            [PlancheAttribute(TypeEtiquette.Client, "Mailing", "'1'", "climailing.no_entmail", new String[] { "climailing" })]
             Mailing
         }
         
@@ -245,7 +243,7 @@ false)[0];
                     // cancelled.
                     qt = "detcde.qt_cde - detcde.qt_liv - detcde.qt_ann";
                     break;
-                case TypeBon.Mouvement:
+                case TypeBon.Reception:
                     qt = "detmvt.qt_liv";
                     break;
                 case TypeBon.Transfert:
@@ -288,7 +286,7 @@ false)[0];
                         case TypeBon.Commande:
                             fc.AddPossibleExtraction(new ExtractCategory[] { GetNoLignesExtraction("ligcde") });
                             break;
-                        case TypeBon.Mouvement:
+                        case TypeBon.Reception:
                             fc.AddPossibleExtraction(new ExtractCategory[] { GetNoLignesExtraction("ligmvt") });
                             break;
                         case TypeBon.Transfert:
@@ -319,7 +317,7 @@ false)[0];
                 case TypeBon.Commande:
                     fc.AddPossibleExtraction(new ExtractCategory[] { GetNoLignesExtraction("ligcde") });
                     break;
-                case TypeBon.Mouvement:
+                case TypeBon.Reception:
                     fc.AddPossibleExtraction(new ExtractCategory[] { GetNoLignesExtraction("ligmvt") });
                     break;
                 case TypeBon.Transfert:
@@ -369,7 +367,7 @@ false)[0];
                 element.SQLField = new EMSQLField();
                 element.SQLField.SQLField = plancheAttributes.EtiquetteAttributes.SQLField;
                 element.UID = "{ETIQ_NO_OBJECT}";
-                element.Type = ElementFieldType.Identifier;
+                element.Type = ElementFieldType.Reference;
                 this.EMCollection.Add(element);
 
                 // The quantity element is added only when absent. An entry already in the
@@ -426,7 +424,7 @@ false)[0];
                     addon.SQLField = new EMSQLField();
                     addon.SQLField.SQLField = plancheAttributes.No_Addon;
                     addon.UID = addonUID;
-                    addon.Type = ElementFieldType.Identifier;
+                    addon.Type = ElementFieldType.Reference;
                     this.EMCollection.Add(addon);
                 }
                 report.Parametres.Levels.Add(new EMEditionLevel(addonUID));
@@ -449,13 +447,13 @@ false)[0];
                 codeEntete.UID = "{ETIQ_CODE_ENTETE}";
                 codeEntete.Title[LoadPack.CurrentCulture] = LoadPack.Translate("Code de l'entête à sortir");
                 codeEntete.SQLField = new EMSQLField();
-                codeEntete.Type = ElementFieldType.Code;
+                codeEntete.Type = ElementFieldType.Reference;
 
                 EMSQLElement codeLigne = new EMSQLElement();
                 codeLigne.UID = "{ETIQ_CODE_LIGNE}";
                 codeLigne.Title[LoadPack.CurrentCulture] = LoadPack.Translate("Code de la ligne à sortir");
                 codeLigne.SQLField = new EMSQLField();
-                codeLigne.Type = ElementFieldType.Code;
+                codeLigne.Type = ElementFieldType.Reference;
 
                 switch (this.ConfigurationTravail.TypeBon)
                 {
@@ -466,7 +464,7 @@ false)[0];
                         noLigne.SQLField.SQLField = "ligcde.no_ligcde";
                         noLigne.SQLGetRowLibs[0].SQLQuery = "SELECT l.no_ligcde, '', ADDSTR(e.code_ent, '|', ADDSTR(l.code_ligne, '|', ADDSTR(c.no_collection, '|', c.libelle))) FROM ligcde AS l LEFT JOIN entcde AS e ON (e.no_entcde = l.no_entcde) LEFT JOIN collection AS c ON (c.no_collection = e.no_collection)";
                         break;
-                    case TypeBon.Mouvement:
+                    case TypeBon.Reception:
                         codeEntete.SQLField.SQLField = "entmvt.code_ent";
                         codeLigne.SQLField.SQLField = "ligmvt.code_ligne";
                         noEntete.SQLField.SQLField = "entmvt.no_entmvt";
@@ -484,9 +482,9 @@ false)[0];
                         throw new NotSupportedException();
                 }
                 noEntete.UID = "{ETIQ_NO_ENTETE}";
-                noEntete.Type = ElementFieldType.Identifier;
+                noEntete.Type = ElementFieldType.Reference;
                 noLigne.UID = "{ETIQ_NO_LIGNE}";
-                noLigne.Type = ElementFieldType.Identifier;
+                noLigne.Type = ElementFieldType.Reference;
 
                 EMElement[] blElements = new EMElement[] { noEntete, noLigne, codeEntete, codeLigne };
                 this.EMCollection.LockCollection.WaitOne();
@@ -510,17 +508,17 @@ false)[0];
                 // With separator labels, rows are grouped by header, then by line. Both codes are
                 // carried as non-aggregated columns so they can be sorted on and shown on the
                 // separator.
-                if ((this.ConfigurationTravail.CalculOptions & CalculOptions.IntercalaireBL) == CalculOptions.IntercalaireBL)
+                if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.EtiquetteSeparation) == PlancheEtiquettesOptions.EtiquetteSeparation)
                 {
                     report.Parametres.Levels.Add(new EMEditionLevel("{ETIQ_NO_ENTETE}"));
                     report.Parametres.Levels.Add(new EMEditionLevel("{ETIQ_NO_LIGNE}"));
                     report.Parametres.Columns.Add(new EMEditionColumn("{ETIQ_CODE_ENTETE}"));
-                    report.Parametres.Columns[report.Parametres.Columns.Count - 1].Agregate = VReportAgregatMode.None;
+                    report.Parametres.Columns[report.Parametres.Columns.Count - 1].Agregate = VReportAgregatMode.Invariant;
                     report.Parametres.Columns.Add(new EMEditionColumn("{ETIQ_CODE_LIGNE}"));
-                    report.Parametres.Columns[report.Parametres.Columns.Count - 1].Agregate = VReportAgregatMode.None;
+                    report.Parametres.Columns[report.Parametres.Columns.Count - 1].Agregate = VReportAgregatMode.Invariant;
                 }
                 report.Parametres.Columns.Add(new EMEditionColumn("NO_ENTETE"));
-                report.Parametres.Columns[report.Parametres.Columns.Count - 1].Agregate = VReportAgregatMode.None;
+                report.Parametres.Columns[report.Parametres.Columns.Count - 1].Agregate = VReportAgregatMode.Invariant;
             }
 
             // The object identifier is always the innermost level, so each object gives its own
@@ -557,7 +555,7 @@ false)[0];
                                     case TypeBon.Commande:
                                         sqlField.SQLField = sqlField.SQLField.Replace("prix_tarification.pv", "detcde.pv").Replace("article.pa", "detcde.pa").Replace("article.pa_hc", "detcde.pa_hc").Replace("_view_article_monnaie2.", "_view_detcde_monnaie2.").Replace("_view_u_art_taxes.taxe1", "detcde.taxe1").Replace("_view_u_art_taxes.taxe2", "detcde.taxe2").Replace("_view_u_art_taxes.no_article", "detcde.no_article").Replace("critmod.no_collection", "entcde.no_collection").Replace("collection.no_collection", "entcde.no_collection");
                                         break;
-                                    case TypeBon.Mouvement:
+                                    case TypeBon.Reception:
                                         sqlField.SQLField = sqlField.SQLField.Replace("prix_tarification.pv", "detmvt.pv").Replace("article.pa", "detmvt.pa").Replace("article.pa_hc", "detmvt.pa_hc").Replace("_view_article_monnaie2.", "_view_detmvt_monnaie2.").Replace("_view_u_art_taxes.taxe1", "detmvt.taxe1").Replace("_view_u_art_taxes.taxe2", "detmvt.taxe2").Replace("_view_u_art_taxes.no_article", "detmvt.no_article").Replace("critmod.no_collection", collectionMvt).Replace("collection.no_collection", collectionMvt);
                                         break;
                                     case TypeBon.Transfert:
@@ -579,19 +577,19 @@ false)[0];
                 }
 
                 Boolean hidden = false;
-                if ((this.ConfigurationTravail.CalculOptions & CalculOptions.HideSpecialFields) == CalculOptions.HideSpecialFields)
+                if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.SansCodeBarres) == PlancheEtiquettesOptions.SansCodeBarres)
                 {
                     if (field.FieldUID == "{b58fc05d-5cce-4f40-9fa2-76524aaec39c}" || field.FieldUID == "{c691cae2-561a-4c08-b681-7ef0df2f9bdd}" || field.FieldUID == "{e129dac8-ae42-4aa5-a5b4-873268216fc4}")
                         hidden = true;
                 }
                 // Hiding the secondary money takes priority, so the swap below only happens when
                 // the secondary money is shown.
-                if ((this.ConfigurationTravail.CalculOptions & CalculOptions.HideSecondaryMoney) == CalculOptions.HideSecondaryMoney)
+                if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.Sans2ndPrix) == PlancheEtiquettesOptions.Sans2ndPrix)
                 {
                     if (field.FieldUID == "{a0abfd9f-52f4-4e7d-a1d8-daecc747ab43}" || field.FieldUID == "{cefa60be-0f31-467d-9827-9b912ba47bed}")
                         hidden = true;
                 }
-                else if ((this.ConfigurationTravail.CalculOptions & CalculOptions.SwapMoney) == CalculOptions.SwapMoney)
+                else if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.InverserMonnaies) == PlancheEtiquettesOptions.InverserMonnaies)
                 {
                     // The money UIDs are exchanged in pairs, and the field's currency symbol is
                     // switched with them so the figure and its symbol stay matched. The field
@@ -620,11 +618,11 @@ false)[0];
                     {
                         switch (field.Symbole)
                         {
-                            case EtiquetteMoneyMode.Principale:
+                            case EtiquetteMoneyMode.Principal:
                                 field.Symbole = EtiquetteMoneyMode.Secondaire;
                                 break;
                             case EtiquetteMoneyMode.Secondaire:
-                                field.Symbole = EtiquetteMoneyMode.Principale;
+                                field.Symbole = EtiquetteMoneyMode.Principal;
                                 break;
                         }
                     }
@@ -633,8 +631,8 @@ false)[0];
                 if (!hidden)
                 {
                     EMEditionColumn fieldColumn = new EMEditionColumn(field.FieldUID);
-                    fieldColumn.Relevance = DataRelevance.Required;
-                    fieldColumn.Agregate = VReportAgregatMode.None;
+                    fieldColumn.Relevance = DataRelevance.Primary;
+                    fieldColumn.Agregate = VReportAgregatMode.Invariant;
                     fieldColumn.UID_LibRetriever = field.FieldUIDLibs;
                     fieldColumn.LibFormat = field.LibFormat;
                     fieldColumn.TTransform = field.TextTransformation;
@@ -644,29 +642,29 @@ false)[0];
             }
 
             EMSQLElement sortElement = null;
-            if (plancheAttributes.EtiquetteType == TypeEtiquette.Stock)
+            if (plancheAttributes.EtiquetteType == TypeEtiquette.Article)
             {
                 sortElement = new EMSQLElement();
                 sortElement.SQLField = new EMSQLField();
                 // With separators, each order line is already grouped, so labels are sorted by
                 // size order only. The chosen stock sort options are not used in that case.
-                if (this.ConfigurationTravail.TypeGeneration == TypePlanche.BL && (this.ConfigurationTravail.CalculOptions & CalculOptions.IntercalaireBL) == CalculOptions.IntercalaireBL)
+                if (this.ConfigurationTravail.TypeGeneration == TypePlanche.BL && (this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.EtiquetteSeparation) == PlancheEtiquettesOptions.EtiquetteSeparation)
                     sortElement.SQLField.SQLField = "TO_CHAR(libtaille.ordre, '999')";
                 else
                     sortElement.SQLField.SQLField = FormatSortAttributes(this.ConfigurationTravail.SortingStock);
 
                 EMEditionColumn stockColumn = new EMEditionColumn("{5f546330-d907-4227-9ba5-1980110f9a88}");
                 stockColumn.UID_LibRetriever = "{22126d71-45fd-4a7b-a175-e45c15d9afc4}";
-                stockColumn.Relevance = DataRelevance.Required;
-                stockColumn.Agregate = VReportAgregatMode.None;
+                stockColumn.Relevance = DataRelevance.Primary;
+                stockColumn.Agregate = VReportAgregatMode.Invariant;
                 report.Parametres.Columns.Add(stockColumn);
                 stockColumn = new EMEditionColumn("{15e2e0de-7562-40b4-a1c2-85ad5ead2109}");
-                stockColumn.Relevance = DataRelevance.Required;
+                stockColumn.Relevance = DataRelevance.Primary;
                 stockColumn.UID_LibRetriever = "{97a8d72b-979b-4cc0-9110-2aa6dafe3b2c}";
-                stockColumn.Agregate = VReportAgregatMode.None;
+                stockColumn.Agregate = VReportAgregatMode.Invariant;
                 report.Parametres.Columns.Add(stockColumn);
             }
-            else if (plancheAttributes.EtiquetteType == TypeEtiquette.Standard)
+            else if (plancheAttributes.EtiquetteType == TypeEtiquette.Client)
             {
                 sortElement = new EMSQLElement();
                 sortElement.SQLField = new EMSQLField();
@@ -698,12 +696,12 @@ false)[0];
                 }
 
                 EMEditionColumn clientColumn = new EMEditionColumn("{ddf7a3a6-8d68-47f6-99c0-41ffdb47ef61}");
-                clientColumn.Relevance = DataRelevance.Required;
-                clientColumn.Agregate = VReportAgregatMode.None;
+                clientColumn.Relevance = DataRelevance.Primary;
+                clientColumn.Agregate = VReportAgregatMode.Invariant;
                 report.Parametres.Columns.Add(clientColumn);
                 clientColumn = new EMEditionColumn("{ddf7a3a6-8d68-47f6-99c0-41ffdb47ef61}");
-                clientColumn.Relevance = DataRelevance.Required;
-                clientColumn.Agregate = VReportAgregatMode.None;
+                clientColumn.Relevance = DataRelevance.Primary;
+                clientColumn.Agregate = VReportAgregatMode.Invariant;
                 report.Parametres.Columns.Add(clientColumn);
             }
 
@@ -713,19 +711,19 @@ false)[0];
                 try
                 {
                     sortElement.UID = "{ETIQ_SORT}";
-                    sortElement.Type = ElementFieldType.Text;
+                    sortElement.Type = ElementFieldType.Texte;
                     if (this.EMCollection.ContainsKey("{ETIQ_SORT}"))
                         this.EMCollection.Remove(this.EMCollection["{ETIQ_SORT}"]);
                     this.EMCollection.Add(sortElement);
 
                     EMEditionColumn sortColumn = new EMEditionColumn("{ETIQ_SORT}");
-                    sortColumn.Relevance = DataRelevance.Required;
-                    sortColumn.Agregate = VReportAgregatMode.None;
+                    sortColumn.Relevance = DataRelevance.Primary;
+                    sortColumn.Agregate = VReportAgregatMode.Invariant;
                     report.Parametres.Columns.Add(sortColumn);
 
                     // With separators, the sort is header code, then line code, then the label
                     // sort. That keeps each order line's labels contiguous behind their separator.
-                    if (this.ConfigurationTravail.TypeGeneration == TypePlanche.BL && (this.ConfigurationTravail.CalculOptions & CalculOptions.IntercalaireBL) == CalculOptions.IntercalaireBL)
+                    if (this.ConfigurationTravail.TypeGeneration == TypePlanche.BL && (this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.EtiquetteSeparation) == PlancheEtiquettesOptions.EtiquetteSeparation)
                     {
                         report.Parametres.SortUID = new DataSetSorter.Descriptor[]
                         {
@@ -760,10 +758,10 @@ false)[0];
                 this.Filters.Exclude("SoldesValidesMag", "false");
                 this.Filters.ExcludeAll("Date.SoldeDeb");
                 this.Filters.ExcludeAll("Date.SoldeFin");
-                this.Filters.GetRawDateFilter("Date.SoldeDeb").DateMode = FilterDateData.Between;
+                this.Filters.GetRawDateFilter("Date.SoldeDeb").DateMode = FilterDateData.Personalized;
                 this.Filters.GetRawDateFilter("Date.SoldeDeb").FirstDate = DateTime.MinValue;
                 this.Filters.GetRawDateFilter("Date.SoldeDeb").LastDate = DateTime.Now;
-                this.Filters.GetRawDateFilter("Date.SoldeFin").DateMode = FilterDateData.Between;
+                this.Filters.GetRawDateFilter("Date.SoldeFin").DateMode = FilterDateData.Personalized;
                 this.Filters.GetRawDateFilter("Date.SoldeFin").FirstDate = DateTime.Now;
                 DateFilter dateFin = this.Filters.GetRawDateFilter("Date.SoldeFin");
                 dateFin.LastDate = new DateTime(DateTime.MaxValue.Year, 1, 1);
@@ -811,7 +809,7 @@ false)[0];
         
         void report_AlterCervoWork(ManagedReport Report, QueryPlan Plan)
         {
-            Plan.JoinConditionEvent += new ManagedReports.QueryComputer.QueryPlan.AlterCervoJoinConditionEventHandler(Plan_JoinConditionEvent);
+            Plan.JoinConditionEvent += new ManagedReports.QueryComputer.QueryPlan.AlterDalsavexJoinConditionEventHandler(Plan_JoinConditionEvent);
         }
 
         void Plan_JoinConditionEvent(QueryPlan QueryPlanner, String Table1, String Table2, String Alias1, String Alias2, ref String Condition)
@@ -889,7 +887,7 @@ false)[0];
                 case TypeBon.Commande:
                     sb.Append("detcde AS d LEFT JOIN ligcde AS l ON (d.no_ligcde = l.no_ligcde) LEFT JOIN entcde AS e ON (e.no_entcde = l.no_entcde)");
                     break;
-                case TypeBon.Mouvement:
+                case TypeBon.Reception:
                     sb.Append("detmvt AS d LEFT JOIN ligmvt AS l ON (d.no_ligmvt = l.no_ligmvt) LEFT JOIN entmvt AS e ON (e.no_entmvt = l.no_entmvt)");
                     break;
                 case TypeBon.Transfert:
@@ -954,7 +952,7 @@ false)[0];
                 fc = CreateFilter(this.UserParams, SQLLink);
             }
             // Data in quarantine is never put on labels.
-            fc.IncludeQuarantineDatas = QuarantineState.Deny;
+            fc.IncludeQuarantineDatas = QuarantineState.No;
 
             AcceleratorByFilters(SQLLink, fc);
             
@@ -969,7 +967,7 @@ false)[0];
             dsResult = (PlancheEtiquettesDataSet)report.Compute(BuildTraitment, stats, new ManagedReport.MngReportArgs(null));
             if (dsResult == null) return null;
 
-            if ((this.ConfigurationTravail.CalculOptions & CalculOptions.ShowMarquee) == CalculOptions.ShowMarquee)
+            if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.Marquee) == PlancheEtiquettesOptions.Marquee)
             {
                 dsResult.ShowMarquee = true;
             }
@@ -979,7 +977,7 @@ false)[0];
             }
             dsResult.ConstructMappage();
 
-            if ((this.ConfigurationTravail.CalculOptions & CalculOptions.IntercalaireBL) == CalculOptions.IntercalaireBL)
+            if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.EtiquetteSeparation) == PlancheEtiquettesOptions.EtiquetteSeparation)
             {
                 dsResult.FormatEtiqIntercalaire += new PlancheEtiquettesDataSet.FormatEtiqIntercalaireEventHandler(result_FormatEtiqIntercalaire);
                 dsResult.ActiveEtiquetteIntercalaire();
@@ -1011,7 +1009,7 @@ false)[0];
             PlancheEtiquettesDataSet pe = new PlancheEtiquettesDataSet(Traitment, DbLinker, ParentReport, ConfigurationTravail.Etiquette, RenderCulture);
 
             // ForceBreakOnOrder starts a new page whenever the sort value changes.
-            if ((this.ConfigurationTravail.CalculOptions & CalculOptions.ForceBreakOnOrder) == CalculOptions.ForceBreakOnOrder)
+            if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.PageBreak) == PlancheEtiquettesOptions.PageBreak)
                 pe.PageBreakOn = "{ETIQ_SORT}";
             else
                 pe.PageBreakOn = "";

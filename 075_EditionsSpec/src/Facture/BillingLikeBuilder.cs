@@ -68,7 +68,7 @@ namespace EditionsSpec.Facture
                 // With an empty name the boolean picks Fournisseur, and Magasin otherwise.
                 if (customadr != "")
                 {
-                    Res.Emetteur = CronArgsFactures.FacturesAdrMethods.Choisir;
+                    Res.Emetteur = CronArgsFactures.FacturesAdrMethods.Autre;
                     Res.CustomNom = customadr;
                     Res.CustomAdr1 = UserParams.GetString("FacturesC_EmetteurC_ADR1");
                     Res.CustomAdr2 = UserParams.GetString("FacturesC_EmetteurC_ADR2");
@@ -82,7 +82,7 @@ namespace EditionsSpec.Facture
                     Res.CustomSIRET = UserParams.GetString("FacturesC_EmetteurC_RCS");
                 }
                 else if (UserParams.GetBool("FacturesC_Emetteur"))
-                    Res.Emetteur = CronArgsFactures.FacturesAdrMethods.Fournisseur;
+                    Res.Emetteur = CronArgsFactures.FacturesAdrMethods.Societe;
                 else
                     Res.Emetteur = CronArgsFactures.FacturesAdrMethods.Magasin;
 
@@ -120,7 +120,7 @@ namespace EditionsSpec.Facture
             // Only the logo whose type matches LogoMagasin.Light is joined. The enum's integer
             // value is written as a quoted SQL literal.
             cmd_txt.Append("LEFT JOIN magasinphoto AS mp ON (mp.no_magasin = m.no_magasin AND mp.type = '");
-            cmd_txt.Append(Convert.ToInt32(LogoMagasin.Light).ToString());
+            cmd_txt.Append(Convert.ToInt32(LogoMagasin.Magasin).ToString());
             cmd_txt.Append("') ");
             cmd_txt.Append("LEFT JOIN listesequencephoto AS lsp ON (lsp.no_sequencephoto = mp.no_sequencephoto) ");
             cmd_txt.Append("LEFT JOIN photo AS ph ON (ph.no_photo = lsp.no_photo)");
@@ -174,7 +174,7 @@ namespace EditionsSpec.Facture
                     Contact.Province = SqlDataResult.DataReader.GetString(PostBegin++);
                     string LData = SqlDataResult.DataReader.GetString(PostBegin++);
                     if (LData != "")
-                        Contact.Logo = (XImage)StringSQL.ImgFromSQL(LData);
+                        Contact.Logo = VReport.Utilitaires.GdiXImage.FromGdiPlusImage(StringSQL.ImgFromSQL(LData));
                     Datas.Add(Contact.No, Contact);
                 }
             }
@@ -238,7 +238,7 @@ namespace EditionsSpec.Facture
                     Contact.Province = SqlDataResult.DataReader.GetString(PostBegin++);
                     string LData = SqlDataResult.DataReader.GetString(PostBegin++);
                     if (LData != "")
-                        Contact.Logo = (XImage)StringSQL.ImgFromSQL(LData);
+                        Contact.Logo = VReport.Utilitaires.GdiXImage.FromGdiPlusImage(StringSQL.ImgFromSQL(LData));
                     Datas.Add(Contact.No, Contact);
                 }
             }
@@ -416,11 +416,11 @@ namespace EditionsSpec.Facture
             switch (MethodeSelectionVendeur)
             {
                 case CronArgsFactures.FacturesAdrMethods.Magasin:
-                case CronArgsFactures.FacturesAdrMethods.Site:
+                case CronArgsFactures.FacturesAdrMethods.MagasinVendeur:
                     Contacts = GetContactMagasins(LoadTraitment, SqlConnection, Ids.ToArray());
                     break;
-                case CronArgsFactures.FacturesAdrMethods.Fournisseur:
-                case CronArgsFactures.FacturesAdrMethods.Group:
+                case CronArgsFactures.FacturesAdrMethods.Societe:
+                case CronArgsFactures.FacturesAdrMethods.SocieteVendeuse:
                     Contacts = GetContactSocietes(LoadTraitment, SqlConnection, Ids.ToArray());
                     break;
             }
@@ -468,7 +468,7 @@ namespace EditionsSpec.Facture
                 #region Mise à jours des véditeurs
                 switch (OptionsFactures.Emetteur)
                 {
-                    case CronArgsFactures.FacturesAdrMethods.Choisir:
+                    case CronArgsFactures.FacturesAdrMethods.Autre:
                         EmetteurPerso = new Facture.ContactFacture();
                         // CustomNo is not read in GetDefaultOptions, so it keeps whatever value it
                         // was given elsewhere.
@@ -506,7 +506,7 @@ namespace EditionsSpec.Facture
             SetName(GetReportName());
             Options &= ~ReportOptions.AddLeftCol;
             Options &= ~ReportOptions.Duplicate;
-            Options &= ~ReportOptions.GrandTotal;
+            Options |= ReportOptions.NoMainTotalLine;
             Options &= ~ReportOptions.GroupBy;
             Options |= ReportOptions.StretchToFit;
             Options &= ~ReportOptions.ThreeBlocs;
@@ -524,47 +524,47 @@ namespace EditionsSpec.Facture
             int LevelIndex = 0;
             // Two row levels: bill number, then line number. They match the first two arguments of
             // every AddData call.
-            LevelsDesc.Add(new LevelParameter(RenderCulture, LevelIndex++, "", LoadPack.Translate("No."), "", "", ElementFieldType.Text));
-            LevelsDesc.Add(new LevelParameter(RenderCulture, LevelIndex++, "", LoadPack.Translate("No. Ligne"), "", "", ElementFieldType.Text));
+            LevelsDesc.Add(new LevelParameter(RenderCulture, LevelIndex++, "", LoadPack.Translate("No."), "", "", ElementFieldType.Reference));
+            LevelsDesc.Add(new LevelParameter(RenderCulture, LevelIndex++, "", LoadPack.Translate("No. Ligne"), "", "", ElementFieldType.Reference));
 
             int ColIndex = 0;
             // When photos are on, the photo column comes first and every later column shifts by
             // one. The AddData call with NoSequencePhoto must stay in step with this.
-            if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.Non)
+            if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.None)
             {
-                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Photo"), "", "", VReport.Constantes.ElementFieldType.Image, VReport.Constantes.VReportAgregatMode.No));
+                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Photo"), "", "", VReport.Constantes.ElementFieldType.Image, VReport.Constantes.VReportAgregatMode.Invariant));
                 string Wn = null;
                 switch (OptionsFactures.TypePhoto)
                 {
-                    case CronArgsFactures.PhotoFacture.TresPetite:
+                    case CronArgsFactures.PhotoFacture.Min:
                         Wn = "WWWW";
                         break;
-                    case CronArgsFactures.PhotoFacture.Petite:
+                    case CronArgsFactures.PhotoFacture.Max:
                         Wn = "WWWWWWWW";
                         break;
                 }
                 // For any other photo size, Wn stays null and is assigned as it is.
                 ColumnsDesc[ColumnsDesc.Count - 1].FixedSizeTo = Wn;
             }
-            ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Réf."), "", "", ElementFieldType.Text, VReport.Constantes.VReportAgregatMode.No));
+            ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Réf."), "", "", ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant));
             ColumnsDesc[ColumnsDesc.Count - 1].NormalStyle.TextStyle |= FontStyle.Bold;
             // Set before the next increment, so it points to the Désignation column.
             AutoSizeableColumn = ColIndex;
-            ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Désignation"), "", "", VReport.Constantes.ElementFieldType.Text, VReport.Constantes.VReportAgregatMode.No));
-            ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("%TVA"), "", LoadPack.Translate("Taux de TVA appliqué à cet article"), ElementFieldType.Pourcentage, VReport.Constantes.VReportAgregatMode.No));
+            ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Désignation"), "", "", VReport.Constantes.ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant));
+            ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("%TVA"), "", LoadPack.Translate("Taux de TVA appliqué à cet article"), ElementFieldType.Percentage, VReport.Constantes.VReportAgregatMode.Invariant));
             // The TTC and HT branches add the same three columns. Only the labels differ, so the
             // data order is the same either way.
             if (OptionsFactures.UseTTC)
             {
-                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("P.U.TTC."), "", "", VReport.Constantes.ElementFieldType.Numeric, VReport.Constantes.VReportAgregatMode.No));
-                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Qté."), "", "", VReport.Constantes.ElementFieldType.Float, VReport.Constantes.VReportAgregatMode.No));
-                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Montant TTC."), "", LoadPack.Translate("Montant toutes taxes comprises"), VReport.Constantes.ElementFieldType.Numeric, VReport.Constantes.VReportAgregatMode.No));
+                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("P.U.TTC."), "", "", VReport.Constantes.ElementFieldType.UnitPrice, VReport.Constantes.VReportAgregatMode.Invariant));
+                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Qté."), "", "", VReport.Constantes.ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant));
+                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Montant TTC."), "", LoadPack.Translate("Montant toutes taxes comprises"), VReport.Constantes.ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant));
             }
             else
             {
-                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("P.U.HT."), "", "", VReport.Constantes.ElementFieldType.Numeric, VReport.Constantes.VReportAgregatMode.No));
-                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Qté."), "", "", VReport.Constantes.ElementFieldType.Float, VReport.Constantes.VReportAgregatMode.No));
-                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Montant HT."), "", LoadPack.Translate("Montant hors taxes"), VReport.Constantes.ElementFieldType.Numeric, VReport.Constantes.VReportAgregatMode.No));
+                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("P.U.HT."), "", "", VReport.Constantes.ElementFieldType.UnitPrice, VReport.Constantes.VReportAgregatMode.Invariant));
+                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Qté."), "", "", VReport.Constantes.ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant));
+                ColumnsDesc.Add(new ColumnParameter(RenderCulture, ColIndex++, "", LoadPack.Translate("Montant HT."), "", LoadPack.Translate("Montant hors taxes"), VReport.Constantes.ElementFieldType.Money, VReport.Constantes.VReportAgregatMode.Invariant));
             }
             #endregion
             BuildTraitment.Stats.CurrentNbMade++;
@@ -594,7 +594,7 @@ namespace EditionsSpec.Facture
 
                     // The argument order must match the column order built above. The photo value
                     // comes right after the two level keys.
-                    if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.Non)
+                    if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.None)
                         Datas.AddData(LaFacture.NoFacture, LigneI++, LaLigne.NoSequencePhoto,
                             LaLigne.Ref, LaLigne.Designation,
                             LaLigne.TauxTVA, PU, LaLigne.Qte, Montant);

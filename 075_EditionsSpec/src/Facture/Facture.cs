@@ -34,12 +34,12 @@ namespace EditionsSpec.Facture
 		/// <summary>
 		/// Default parity of 1 with multiplication on both sides, which leaves amounts unchanged.
 		/// </summary>
-		public Parite PariteMonnaie = new Parite(1, CalculParite.Multiply, 1, CalculParite.Multiply);
+		public Parite PariteMonnaie = new Parite(1, CalculParite.Multi, 1, CalculParite.Multi);
 		public string Monnaie2ndLibelle = "";
 
 		public string MonnaieDeviseLibelle = "";
 		public decimal PariteMonnaieDevise = 1.0m;
-		public CalculParite CalculPariteDevise = CalculParite.Multiply;
+		public CalculParite CalculPariteDevise = CalculParite.Multi;
 
 		public List<DetailReg> Reglements = new List<DetailReg>();
 
@@ -159,7 +159,7 @@ namespace EditionsSpec.Facture
 		#region Paritées
 		private decimal NormalToDevise(decimal Montant, int Round)
 		{
-			if (CalculPariteDevise == CalculParite.Divide)
+			if (CalculPariteDevise == CalculParite.Div)
 			{
 				// With a zero divisor the result is 0 rather than an exception.
 				if (PariteMonnaieDevise != 0)

@@ -171,7 +171,7 @@ namespace EditionsSpec.Facture
             SQLReq.Append(ProcedureFormatage.ChampSqlMagasin("m", "s"));
             SQLReq.Append(", m.adresse1, m.adresse2, m.adresse3, m.code_postal, m.ville, m.tel1, m.fax, m.mail1, m.web1, p.pays, p.province, COALESCE(ph.data, '') ");
             SQLReq.Append("FROM magasin AS m LEFT JOIN societe AS s ON (s.no_societe = m.no_societe) LEFT JOIN pays AS p ON (p.no_pays = m.no_pays) LEFT JOIN magasinphoto AS mp ON (mp.no_magasin = m.no_magasin AND mp.type = '");
-            SQLReq.Append(Convert.ToInt32(LogoMagasin.Facture).ToString());
+            SQLReq.Append(Convert.ToInt32(LogoMagasin.Magasin).ToString());
             SQLReq.Append("') LEFT JOIN listesequencephoto AS lsp ON (lsp.no_sequencephoto = mp.no_sequencephoto) ");
             SQLReq.Append("LEFT JOIN photo AS ph ON (ph.no_photo = lsp.no_photo)");
             SQLReq.Append("WHERE {0}");
@@ -223,7 +223,7 @@ namespace EditionsSpec.Facture
                     string logostring = SqlDataResult.DataReader.GetString(i++);
                     if (logostring != "")
                     {
-                        Contact.Logo = (XImage)StringSQL.ImgFromSQL(logostring);
+                        Contact.Logo = VReport.Utilitaires.GdiXImage.FromGdiPlusImage(StringSQL.ImgFromSQL(logostring));
                     }
                     Datas.Add(Contact.No, Contact);
                 }
@@ -285,7 +285,7 @@ namespace EditionsSpec.Facture
                     string logostring = SqlDataResult.DataReader.GetString(i++);
                     if (logostring != "")
                     {
-                        Contact.Logo = (XImage)StringSQL.ImgFromSQL(logostring);
+                        Contact.Logo = VReport.Utilitaires.GdiXImage.FromGdiPlusImage(StringSQL.ImgFromSQL(logostring));
                     }
                     Datas.Add(Contact.No, Contact);
                 }
@@ -634,7 +634,7 @@ namespace EditionsSpec.Facture
                         // Only the FidAvoir bits of the flag are compared. The three
                         // ticket-discount kinds are summed as discounts instead of being listed as
                         // payments.
-                        if ((einfo & ComportementReglement.FidAvoir) == ComportementReglement.RemiseTicket || (einfo & ComportementReglement.FidAvoir) == ComportementReglement.DemiRemiseTicket || (einfo & ComportementReglement.FidAvoir) == ComportementReglement.DoubleRemiseTicket)
+                        if ((einfo & ComportementReglement.Type_Reglement) == ComportementReglement.Remise || (einfo & ComportementReglement.Type_Reglement) == ComportementReglement.RemiseAuto || (einfo & ComportementReglement.Type_Reglement) == ComportementReglement.Remisefidelite)
                         {
                             if (totalRemisesParFacture.ContainsKey(No_Debit))
                             {
@@ -645,9 +645,9 @@ namespace EditionsSpec.Facture
                                 totalRemisesParFacture.Add(No_Debit, Montant);
                             }
                         }
-                        else if ((einfo & ComportementReglement.FidAvoir) != ComportementReglement.Rendu)
+                        else if ((einfo & ComportementReglement.Type_Reglement) != ComportementReglement.Credit)
                         {
-                            if ((einfo & ComportementReglement.FidAvoir) == ComportementReglement.Avoir && UserParams.Comportement.RbRemise && UserParams.Comportement.DateDActivation.Date <= tmpFact.DateCreation.Date)
+                            if ((einfo & ComportementReglement.Type_Reglement) == ComportementReglement.Avoir && UserParams.Comportement.RbRemise && UserParams.Comportement.DateDActivation.Date <= tmpFact.DateCreation.Date)
                             {
                                 // Ne pas prendre les avoir si la date d'activation est antérieure à la date de la facture
                                 continue;
@@ -744,11 +744,11 @@ namespace EditionsSpec.Facture
             switch (OptionsFactures.Emetteur)
             {
                 case CronArgsFactures.FacturesAdrMethods.Magasin:
-                case CronArgsFactures.FacturesAdrMethods.MessageBox:
+                case CronArgsFactures.FacturesAdrMethods.MagasinVendeur:
                     Fournisseurs = GetContactMagasins(LoadTraitment, SqlPool, NoFournisseurs.ToArray());
                     break;
                 case CronArgsFactures.FacturesAdrMethods.Societe:
-                case CronArgsFactures.FacturesAdrMethods.SocieteSiege:
+                case CronArgsFactures.FacturesAdrMethods.SocieteVendeuse:
                     Fournisseurs = GetContactSocietes(LoadTraitment, SqlPool, NoFournisseurs.ToArray());
                     break;
             }
@@ -777,9 +777,9 @@ namespace EditionsSpec.Facture
             // an empty contact is returned and its No is set later from the sale row.
             switch (FacturesOptions.Emetteur)
             {
-                case CronArgsFactures.FacturesAdrMethods.SocieteSiege:
-                case CronArgsFactures.FacturesAdrMethods.MessageBox:
-                case CronArgsFactures.FacturesAdrMethods.Libre:
+                case CronArgsFactures.FacturesAdrMethods.SocieteVendeuse:
+                case CronArgsFactures.FacturesAdrMethods.MagasinVendeur:
+                case CronArgsFactures.FacturesAdrMethods.Autre:
                     Ret.No = FacturesOptions.CustomNo;
                     Ret.Nom = FacturesOptions.CustomNom;
                     Ret.Adresse1 = FacturesOptions.CustomAdr1;
@@ -855,9 +855,9 @@ namespace EditionsSpec.Facture
                 // free-address issuers, while BindFournisseurs groups it with the shop lookup.
                 switch (OptionsFactures.Emetteur)
                 {
-                    case CronArgsFactures.FacturesAdrMethods.SocieteSiege:
-                    case CronArgsFactures.FacturesAdrMethods.MessageBox:
-                    case CronArgsFactures.FacturesAdrMethods.Libre:
+                    case CronArgsFactures.FacturesAdrMethods.SocieteVendeuse:
+                    case CronArgsFactures.FacturesAdrMethods.MagasinVendeur:
+                    case CronArgsFactures.FacturesAdrMethods.Autre:
                         tmpFact.Fournisseur = defaultInfo;
                         // The free-address issuers still step over the shop and company columns so
                         // that the notes column after them is read at the right index.
@@ -915,7 +915,7 @@ namespace EditionsSpec.Facture
                 // Emetteur
                 if (EmetteurRS != "")
 				{
-					ret.Emetteur = CronArgsFactures.FacturesAdrMethods.Libre;
+					ret.Emetteur = CronArgsFactures.FacturesAdrMethods.Autre;
                     ret.CustomNom = EmetteurRS;
                     ret.CustomAdr1 = UserParams.GetString("FacturesC_EmetteurC_ADR1");
                     ret.CustomAdr2 = UserParams.GetString("FacturesC_EmetteurC_ADR2");
@@ -1006,36 +1006,36 @@ namespace EditionsSpec.Facture
             int i = 0;
 
             LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "", LoadPack.Translate("No. Facture"),
-                "", "", ElementFieldType.Text));
+                "", "", ElementFieldType.Reference));
             LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "", LoadPack.Translate("No. Ligne"),
-                "", "", ElementFieldType.Text));
+                "", "", ElementFieldType.Reference));
             i = 0;
             // The row built below must add values in exactly this column order. The photo and
             // Rayon columns appear in both places under the same conditions.
-            if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.AucunePhoto)
+            if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.None)
             {
                 ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("Photo"),
-                    "", "", ElementFieldType.VisualElement, VReportAgregatMode.NoAgregat));
+                    "", "", ElementFieldType.RefPhoto, VReportAgregatMode.Invariant));
 
                 string fixedsize = null;
                 switch (OptionsFactures.TypePhoto)
                 {
-                    case CronArgsFactures.PhotoFacture.PhotoGrande:
+                    case CronArgsFactures.PhotoFacture.Max:
                         fixedsize = "WWWWWWWW";
                         break;
-                    case CronArgsFactures.PhotoFacture.PhotoPetite:
+                    case CronArgsFactures.PhotoFacture.Min:
                         fixedsize = "WWWW";
                         break;
                 }
                 ColumnsDesc[ColumnsDesc.Count - 1].FixedSizeTo = fixedsize;
             }
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("Réf."),
-                "", "", ElementFieldType.Text, VReportAgregatMode.NoAgregat));
+                "", "", ElementFieldType.Texte, VReportAgregatMode.Invariant));
             ColumnsDesc[ColumnsDesc.Count - 1].NormalStyle.TextStyle |= System.Drawing.FontStyle.Bold;
             if (UserParams.GetBool("FacturesC_RFS"))
             {
                 var colRFS = new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("Rayon"), "", "",
-                    ElementFieldType.LibReference, VReportAgregatMode.NoAgregat);
+                    ElementFieldType.Reference, VReportAgregatMode.Invariant);
                 colRFS.LibRequest = "SELECT no_sous_famille::varchar, '', CONCAT(code_rfs::varchar, CONCAT(' - '::varchar, libelle::varchar)::varchar) FROM sous_famille";
                 ColumnsDesc.Add(colRFS);
             }
@@ -1043,26 +1043,26 @@ namespace EditionsSpec.Facture
             // columns are shown.
             AutoSizeableColumn = i;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("Désignation"), "",
-                "", ElementFieldType.Text, VReportAgregatMode.NoAgregat));
+                "", ElementFieldType.Texte, VReportAgregatMode.Invariant));
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("%TVA"), "",
-                            LoadPack.Translate("Taux de TVA appliqué à cet article"), ElementFieldType.NumericPercent, VReportAgregatMode.NoAgregat));
+                            LoadPack.Translate("Taux de TVA appliqué à cet article"), ElementFieldType.Percentage, VReportAgregatMode.Invariant));
             if (OptionsFactures.UseTTC)
                 ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("P.U.TTC."), "",
-                    "", ElementFieldType.NumAgrege, VReportAgregatMode.NoAgregat));
+                    "", ElementFieldType.UnitPrice, VReportAgregatMode.Invariant));
             else
                 ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("P.U.HT."), "",
-                    "", ElementFieldType.NumAgrege, VReportAgregatMode.NoAgregat));
+                    "", ElementFieldType.UnitPrice, VReportAgregatMode.Invariant));
 
             ColumnsDesc[ColumnsDesc.Count - 1].ClearZeros = false;
             ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("Qté."), "",
-                "", ElementFieldType.Num, VReportAgregatMode.NoAgregat));
+                "", ElementFieldType.Quantity, VReportAgregatMode.Invariant));
             ColumnsDesc[ColumnsDesc.Count - 1].ClearZeros = false;
             if (OptionsFactures.UseTTC)
                 ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("Montant TTC."), "",
-                    LoadPack.Translate("Montant toutes taxes comprises"), ElementFieldType.NumAgrege, VReportAgregatMode.NoAgregat));
+                    LoadPack.Translate("Montant toutes taxes comprises"), ElementFieldType.Money, VReportAgregatMode.Invariant));
             else
                 ColumnsDesc.Add(new ColumnParameter(RenderCulture, i++, "", LoadPack.Translate("Montant HT."), "",
-                    LoadPack.Translate("Montant hors taxes"), ElementFieldType.NumAgrege, VReportAgregatMode.NoAgregat));
+                    LoadPack.Translate("Montant hors taxes"), ElementFieldType.Money, VReportAgregatMode.Invariant));
             ColumnsDesc[ColumnsDesc.Count - 1].ClearZeros = false;
 
             BuildTraitment.Stats.CurrentNbMade++;
@@ -1075,9 +1075,9 @@ namespace EditionsSpec.Facture
             // Name and postcode sorting fail on a null Nom, Prenom or CP.
             switch (OptionsFactures.Sorting)
             {
-                case CronArgsFactures.FacturesSortMethods.ByCP: ListeFactures.Sort(new SortFactByCodePostal()); break;
-                case CronArgsFactures.FacturesSortMethods.ByName: ListeFactures.Sort(new SortFactByName()); break;
-                case CronArgsFactures.FacturesSortMethods.ByDate: ListeFactures.Sort(new SortFactByDate()); break;
+                case CronArgsFactures.FacturesSortMethods.CodePostaux: ListeFactures.Sort(new SortFactByCodePostal()); break;
+                case CronArgsFactures.FacturesSortMethods.Nom: ListeFactures.Sort(new SortFactByName()); break;
+                case CronArgsFactures.FacturesSortMethods.Date: ListeFactures.Sort(new SortFactByDate()); break;
                 default: throw new NotSupportedException(LoadPack.StringFormat("«{0}» n'est pas un tri implémenté !", OptionsFactures.Sorting));
             }
 
@@ -1109,7 +1109,7 @@ namespace EditionsSpec.Facture
                         List<object> AddedInfos = new List<object>();
                         AddedInfos.Add(tmpFact.NoFacture);
                         AddedInfos.Add(lg++);
-                        if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.AucunePhoto)
+                        if (OptionsFactures.TypePhoto != CronArgsFactures.PhotoFacture.None)
                             AddedInfos.Add(tmpDet.NoSequencePhoto);
                         AddedInfos.Add(tmpDet.Ref);
                         if (UserParams.GetBool("FacturesC_RFS"))

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
 using VReport.Formaters.PrintableUtils;
-using VReport.Builder;
 using VReport.Formaters;
 using VReport.ReportDatas;
 using TemplateObjet.API;
@@ -11,6 +10,7 @@ using VReport.Constantes;
 using RepCommon;
 using RepGestionBase.Utilitaire.TacheCron;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 
 namespace EditionsSpec.Facture
 {

@@ -3,6 +3,7 @@ using System.Text;
 using RepGestionSQL;
 using RepGestionBase.Utilitaire.TacheCron;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using VReport;
 using VReport.Configuration;
 using Constantes = VReport.Constantes;
@@ -91,7 +92,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("l.code_ligne, ");
 			ColumnsDesc.Add(
 				new ColumnParameter(RenderCulture, Ordre++, "{CODE_LIGNE}", LoadPack.Translate(RenderCulture, "Lg. trsf."),
-				LoadPack.Translate(RenderCulture, "Code de la ligne du bon de transfert"), "", Constantes.ElementFieldType.Integer, Constantes.VReportAgregatMode.None));
+				LoadPack.Translate(RenderCulture, "Code de la ligne du bon de transfert"), "", Constantes.ElementFieldType.Reference, Constantes.VReportAgregatMode.Invariant));
 		}
 		/// <summary>
 		/// Construit une colonne de la date d'entrée fin
@@ -104,7 +105,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("e.date_ent, ");
 			ColumnsDesc.Add(
 				new ColumnParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Date"),
-				LoadPack.Translate(RenderCulture, "Date du bon de transfert"), "", Constantes.ElementFieldType.DateTime, Constantes.VReportAgregatMode.None));
+				LoadPack.Translate(RenderCulture, "Date du bon de transfert"), "", Constantes.ElementFieldType.Date, Constantes.VReportAgregatMode.Invariant));
 		}
 		/// <summary>
 		/// Retourne la chaine de requete de code éclaté de modèle
@@ -132,7 +133,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("e.date_ent, ");
 			LevelsDesc.Add(
 				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Date"),
-				LoadPack.Translate(RenderCulture, "Date du bon de transfert"), "", Constantes.ElementFieldType.DateTime, ""));
+				LoadPack.Translate(RenderCulture, "Date du bon de transfert"), "", Constantes.ElementFieldType.Date, ""));
 		}
 		/// <summary>
 		/// Construit une colonne de modèle
@@ -147,7 +148,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("c.no_critmod, ");
 			ColumnsDesc.Add(
 				Col = new ColumnParameter(RenderCulture, Ordre++, "{MODELE}", LoadPack.Translate(RenderCulture, "Modèle"),
-				LoadPack.Translate(RenderCulture, "Désignation du modèle"), "", Constantes.ElementFieldType.String, Constantes.VReportAgregatMode.None));
+				LoadPack.Translate(RenderCulture, "Désignation du modèle"), "", Constantes.ElementFieldType.Texte, Constantes.VReportAgregatMode.Invariant));
 			// The model column and the model level share the same label query, which joins the
 			// code to up to four level labels.
 			Col.LibRequest = this._GetLibCodeModele();
@@ -164,7 +165,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("c.no_critmod, ");
 			ColumnsDesc.Add(
 				Col = new ColumnParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Libellé"),
-				LoadPack.Translate(RenderCulture, "Libellé du modèle"), "", Constantes.ElementFieldType.String, Constantes.VReportAgregatMode.None));
+				LoadPack.Translate(RenderCulture, "Libellé du modèle"), "", Constantes.ElementFieldType.Texte, Constantes.VReportAgregatMode.Invariant));
 			Col.LibRequest = "SELECT no_critmod, '', EMPILESTR(m.libelle, c.libelle) FROM critmod AS c " +
 				"LEFT JOIN modele AS m ON (m.no_modele = c.no_modele)";
 			// The label column is the one allowed to stretch. Ordre has already been incremented,
@@ -183,7 +184,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("m.no_marque, ");
 			ColumnsDesc.Add(
 				Col = new ColumnParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Marque"),
-				LoadPack.Translate(RenderCulture, "Marque du modèle"), "", Constantes.ElementFieldType.String, Constantes.VReportAgregatMode.None));
+				LoadPack.Translate(RenderCulture, "Marque du modèle"), "", Constantes.ElementFieldType.Texte, Constantes.VReportAgregatMode.Invariant));
 			Col.LibRequest = "SELECT no_marque, '', UCFirst(nom) FROM marque";
 		}
 		/// <summary>
@@ -196,7 +197,7 @@ namespace EditionsSpec.FactureTraCumulee
 		{
 			sqlQuery.Append("c.no_critmod, ");
 			LevelsDesc.Add(
-				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Modèle"), LoadPack.Translate(RenderCulture, "Modèle"), "", Constantes.ElementFieldType.String, this._GetLibCodeModele()));
+				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Modèle"), LoadPack.Translate(RenderCulture, "Modèle"), "", Constantes.ElementFieldType.Reference, this._GetLibCodeModele()));
 		}
 		/// <summary>
 		/// Construit une niveau de marque
@@ -208,7 +209,7 @@ namespace EditionsSpec.FactureTraCumulee
 		{
 			sqlQuery.Append("m.no_marque, ");
 			LevelsDesc.Add(
-				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Marque"), LoadPack.Translate(RenderCulture, "Marque du modèle"), "", Constantes.ElementFieldType.String, "SELECT no_marque, nom, UCFirst(nom) FROM marque"));
+				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Marque"), LoadPack.Translate(RenderCulture, "Marque du modèle"), "", Constantes.ElementFieldType.Reference, "SELECT no_marque, nom, UCFirst(nom) FROM marque"));
 		}
 		/// <summary>
 		/// Construit une niveau de code d'entête de transfert et de ligne
@@ -221,7 +222,7 @@ namespace EditionsSpec.FactureTraCumulee
 			LevelParameter Lvl;
 			sqlQuery.Append("l.no_ligtra, ");
 			LevelsDesc.Add(
-				Lvl = new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Bon"), "", "", Constantes.ElementFieldType.String, "SELECT l.no_ligtra, '', e.code_ent FROM ligtra AS l LEFT JOIN enttra AS e ON (e.no_enttra = l.no_enttra)"));
+				Lvl = new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Bon"), "", "", Constantes.ElementFieldType.Reference, "SELECT l.no_ligtra, '', e.code_ent FROM ligtra AS l LEFT JOIN enttra AS e ON (e.no_enttra = l.no_enttra)"));
 			Lvl.GetLibelle += new ElementParameter.GetLibelleHandler(CodeEntCodeLigne_GetLibelle);
 			// The reference title of the report takes the title of this document level for the
 			// current culture.
@@ -237,7 +238,7 @@ namespace EditionsSpec.FactureTraCumulee
 		{
 			sqlQuery.Append("m.no_sous_famille, ");
 			LevelsDesc.Add(
-				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Rayon"), LoadPack.Translate(RenderCulture, "Rayon"), "", Constantes.ElementFieldType.String, 
+				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "Rayon"), LoadPack.Translate(RenderCulture, "Rayon"), "", Constantes.ElementFieldType.Reference, 
 				"SELECT rfs.no_sous_famille, r.code_rayon, ADDSTR(UPPER(r.code_rayon), '-', UCFirst(r.libelle)) "+
 				"FROM sous_famille AS rfs LEFT JOIN famille AS f ON (f.no_famille = rfs.no_famille) "+
 				"LEFT JOIN rayon AS r ON (r.no_rayon = f.no_rayon)"));
@@ -253,7 +254,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("m.no_sous_famille, ");
 			LevelsDesc.Add(
 				new LevelParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "RFS"),
-					LoadPack.Translate(RenderCulture, "Code RFS"), "", Constantes.ElementFieldType.String,
+					LoadPack.Translate(RenderCulture, "Code RFS"), "", Constantes.ElementFieldType.Reference,
 				"SELECT no_sous_famille, code_rfs, ADDSTR(UPPER(code_rfs), '-', UCFirst(libelle)) FROM sous_famille"));
 		}
 		/// <summary>
@@ -268,7 +269,7 @@ namespace EditionsSpec.FactureTraCumulee
 			sqlQuery.Append("m.no_sous_famille, ");
 			ColumnsDesc.Add(
 				Col = new ColumnParameter(RenderCulture, Ordre++, "", LoadPack.Translate(RenderCulture, "RFS"),
-				LoadPack.Translate(RenderCulture, "Sous-famille du modèle"), "", Constantes.ElementFieldType.String, Constantes.VReportAgregatMode.None));
+				LoadPack.Translate(RenderCulture, "Sous-famille du modèle"), "", Constantes.ElementFieldType.Texte, Constantes.VReportAgregatMode.Invariant));
 			Col.LibRequest = "SELECT no_sous_famille, code_rfs, UPPER(code_rfs) FROM sous_famille";
 		}
 
@@ -314,17 +315,17 @@ namespace EditionsSpec.FactureTraCumulee
 
 			// The sender and recipient levels both resolve their labels through LibSoc, so they
 			// always use the same entity kind: company or store.
-			this.LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "{FACTURE_EXP}", "entitéExp", "", "", Constantes.ElementFieldType.String));
+			this.LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "{FACTURE_EXP}", "entitéExp", "", "", Constantes.ElementFieldType.Reference));
 			// The sender, recipient and currency levels are used as page grouping only, so they
 			// print no totals.
 			this.LevelsDesc[this.LevelsDesc.Count - 1].ProvideTotal = false;
 			this.LevelsDesc[this.LevelsDesc.Count - 1].LibRequest = LibSoc;
 
-			this.LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "{FACTURE_DST}", "entitéDst", "", "", Constantes.ElementFieldType.String));
+			this.LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "{FACTURE_DST}", "entitéDst", "", "", Constantes.ElementFieldType.Reference));
 			this.LevelsDesc[this.LevelsDesc.Count - 1].ProvideTotal = false;
 			this.LevelsDesc[this.LevelsDesc.Count - 1].LibRequest = LibSoc;
 
-			this.LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "{FACTURE_MON}", "monnaie", "", "", Constantes.ElementFieldType.String,
+			this.LevelsDesc.Add(new LevelParameter(RenderCulture, i++, "{FACTURE_MON}", "monnaie", "", "", Constantes.ElementFieldType.Reference,
 				"SELECT no_monnaies, nom, UCFirst(nom) FROM monnaies"));
 			// Each currency starts a new page, so one invoice never mixes sender, recipient and
 			// currency combinations.
@@ -510,12 +511,12 @@ namespace EditionsSpec.FactureTraCumulee
 			// The tax rate is fetched but hidden, which keeps it available to the formatter
 			// without printing it.
 			ColumnParameter Col = new ColumnParameter(RenderCulture, i++, "{TAUX_TAXE}", LoadPack.Translate("Taxes"), "", "",
-				Constantes.ElementFieldType.Real, Constantes.VReportAgregatMode.None);
+				Constantes.ElementFieldType.Percentage, Constantes.VReportAgregatMode.Invariant);
 			Col.Visible = false;
 			this.ColumnsDesc.Add(Col);
 			sqlQuery.Append("d.taxed1, ");
 			Col = new ColumnParameter(RenderCulture, i++, "{QTY}", LoadPack.Translate(RenderCulture, "Qté."), LoadPack.Translate(RenderCulture, "Quantité"), "",
-				Constantes.ElementFieldType.Number, Constantes.VReportAgregatMode.Sum);
+				Constantes.ElementFieldType.Quantity, Constantes.VReportAgregatMode.Sum);
 			this.ColumnsDesc.Add(Col);
 			// Size detail adds the size order field right after the tax field and before the
 			// quantity. That position must match the place of the detail in the descriptor list.
@@ -525,7 +526,7 @@ namespace EditionsSpec.FactureTraCumulee
 				Col.DetailsElement = new DetailParameter();
 				Col.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
 				Col.DetailsElement.Title[RenderCulture] = LoadPack.Translate(RenderCulture, "Taille");
-				Col.DetailsElement.Type = Constantes.ElementFieldType.Text;
+				Col.DetailsElement.Type = Constantes.ElementFieldType.Reference;
 				sqlQuery.Append("lt.ordre, ");
 			}
 			string QtyRequest;
@@ -572,7 +573,7 @@ namespace EditionsSpec.FactureTraCumulee
 			// The unit price aggregates by MaxOccur rather than Sum, because adding unit prices
 			// across lines has no meaning.
 			Col = new ColumnParameter(RenderCulture, i++, "", LibPrixVente,
-				LibPrixVente, "", Constantes.ElementFieldType.Currency, Constantes.VReportAgregatMode.MaxOccur);
+				LibPrixVente, "", Constantes.ElementFieldType.Money, Constantes.VReportAgregatMode.Maximum);
 			this.ColumnsDesc.Add(Col);
 			string PrixVente;
 			switch (this.FactureOptions.MethodPrix)
@@ -605,7 +606,7 @@ namespace EditionsSpec.FactureTraCumulee
 			// level that provides totals. For example, 12 × 3 gives 36.
 			this.ColumnsDesc.Add(Col = new ColumnParameter(RenderCulture, i++, "{PVHT}",
 				LoadPack.Translate(RenderCulture, "Total"), LoadPack.Translate(RenderCulture, "Total de la ligne"), "",
-				Constantes.ElementFieldType.Currency, Constantes.VReportAgregatMode.Sum));
+				Constantes.ElementFieldType.Money, Constantes.VReportAgregatMode.Sum));
 			// This is the last selected field, so it ends with a space instead of a comma before
 			// FROM.
 			sqlQuery.Append(PrixVente);

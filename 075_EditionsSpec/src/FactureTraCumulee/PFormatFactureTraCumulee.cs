@@ -1,15 +1,7 @@
 using VReport;
-using VReport.Filters;
-using VReport.Sorts;
-using VReport.Data.DataSource;
-using RepGestionSQL.GestionProgs;
 using VReport.Configuration;
-using VReport.Data.IDData;
-using VReport.Serialization;
-using VReport.Printable;
 using VReport.ReportDatas;
 using VReport.Utilitaires;
-using VReport.Audit;
 
 using System.Collections.Generic;
 using System.Drawing;
@@ -25,6 +17,7 @@ using VReport.Formaters.PrintableUtils;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using PdfSharp.Drawing.Layout;
 
 namespace EditionsSpec.FactureTraCumulee

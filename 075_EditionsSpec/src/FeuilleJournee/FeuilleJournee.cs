@@ -6,6 +6,7 @@ using System.Text;
 using RepGestionSQL;
 using RepCommon;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using TemplateObjet.API;
 using VReport;
 
@@ -16,7 +17,7 @@ using VReport.Constantes;
 using VReport.Formaters;
 using VReport.ReportDatas;
 using Filters;
-using Filters.Extractor.Filters;
+using static Filters.Extractor.Filters;
 using InfosReaders;
 using Debug = System.Diagnostics.Debug;
 using EditionsSpec.Utils;
@@ -49,7 +50,7 @@ namespace EditionsSpec.FeuilleJournee
             public string Id = "";
             public string Code = "";
             public string Libelle = "";
-            public ComportementReglement Comportement = ComportementReglement.Inconnu;
+            public ComportementReglement Comportement = ComportementReglement.Normal;
 
             public ReglementDesc(string Id, string Code, string Libelle, ComportementReglement Comportement)
             {
@@ -92,7 +93,7 @@ namespace EditionsSpec.FeuilleJournee
             Options |= ReportOptions.TriDescendant;
 
             Options &= ~(ReportOptions.WithWeek);
-            Options &= ~(ReportOptions.AllowSort);
+            Options |= ReportOptions.NoSort;
             Options &= ~(ReportOptions.WithOutPuceAndIndent);
 
 
@@ -107,26 +108,26 @@ namespace EditionsSpec.FeuilleJournee
             int ColumnIndex = 0;
             // The first two levels both carry the entvte number. The first breaks the page; the
             // second prints header and footer totals for the same day.
-            LevelParameter lr = new LevelParameter(RenderCulture, ColumnIndex, "{DAY}", LoadPack.Translate("Journée"), "", "");
+            LevelParameter lr = new LevelParameter(RenderCulture, ColumnIndex, "{DAY}", LoadPack.Translate("Journée"), "", "", ElementFieldType.Reference);
             lr.GetLibelle += new ElementParameter.GetLibelleHandler(level_GetLibelle);
             lr.BreakPage = true;
             lr.DataIndex = ColumnIndex++;
             LevelsDesc.Add(lr);
 
-            lr = new LevelParameter(RenderCulture, ColumnIndex, "{DAY}", LoadPack.Translate("Journée"), "", "");
+            lr = new LevelParameter(RenderCulture, ColumnIndex, "{DAY}", LoadPack.Translate("Journée"), "", "", ElementFieldType.Reference);
             lr.GetLibelle += new ElementParameter.GetLibelleHandler(level_GetLibelle);
-            lr.PositionTotal = PositionTotal.WithHeaderAndFooter;
+            lr.PositionTotal = PositionTotal.LesDeux;
             lr.DataIndex = ColumnIndex++;
             LevelsDesc.Add(lr);
 
             // The third level is the debit (ticket) number, with its own header and footer totals.
-            lr = new LevelParameter(RenderCulture, ColumnIndex, "{VTE/DEB}", LoadPack.Translate("Débit"), "", "", ElementFieldType.Custom);
-            lr.PositionTotal = PositionTotal.WithHeaderAndFooter;
+            lr = new LevelParameter(RenderCulture, ColumnIndex, "{VTE/DEB}", LoadPack.Translate("Débit"), "", "", ElementFieldType.Reference);
+            lr.PositionTotal = PositionTotal.LesDeux;
             lr.DataIndex = ColumnIndex++;
             LevelsDesc.Add(lr);
 
             // De façon à ne faire apparaître que le sous détail correspondant. (même niveau, sous-intitulé différent)
-            lr = new LevelParameter(RenderCulture, ColumnIndex, "{VTE/DET}", LoadPack.Translate("Détail vte."), "", "", ElementFieldType.Custom);
+            lr = new LevelParameter(RenderCulture, ColumnIndex, "{VTE/DET}", LoadPack.Translate("Détail vte."), "", "", ElementFieldType.Reference);
             lr.DataIndex = ColumnIndex++;
             LevelsDesc.Add(lr);
             #endregion
@@ -140,26 +141,26 @@ namespace EditionsSpec.FeuilleJournee
             _ColumnsDescriber.RFS = EasyCreateColumn(RenderCulture, "{c89dca8f-b44e-46be-ac46-c83b59352965}", "{a4260d07-9418-4aa1-894c-3604a5bf440d}");
             _ColumnsDescriber.Critere = EasyCreateColumn(RenderCulture, "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}", "{6ea3523a-52cc-419f-9640-221114d3fea5}");
             _ColumnsDescriber.Taille = EasyCreateColumn(RenderCulture, "{e6aba08d-ab2e-4949-9627-bd06008bd7b5}", "{66503acd-cca1-41a2-9fef-5db2ecf41a03}");
-            _ColumnsDescriber.Taille.TextTransformation = TextTransformations.ToUpper;
-            _ColumnsDescriber.Qte = new ColumnParameter(RenderCulture, ColumnIndex++, "{QTY}", LoadPack.Translate("Qté."), "", "", ElementFieldType.Int32, VReportAgregatMode.Sum);
-            _ColumnsDescriber.Qte.CreateNoFormulaColumns(ElementFieldType.Int32, VReportAgregatMode.Sum);
+            _ColumnsDescriber.Taille.TextTransformation = TextTransformations.Upper;
+            _ColumnsDescriber.Qte = new ColumnParameter(RenderCulture, ColumnIndex++, "{QTY}", LoadPack.Translate("Qté."), "", "", ElementFieldType.Quantity, VReportAgregatMode.Sum);
+            _ColumnsDescriber.Qte.CreateNoFormulaColumns(ElementFieldType.Quantity, VReportAgregatMode.Sum);
 
-            _ColumnsDescriber.PrixTheorique = new ColumnParameter(RenderCulture, ColumnIndex++, "{PT}", LoadPack.Translate("PVThéo."), "", "", ElementFieldType.Decimal, VReportAgregatMode.Sum);
-            _ColumnsDescriber.PrixTheorique.CreateNoFormulaColumns(ElementFieldType.Decimal, VReportAgregatMode.Sum);
+            _ColumnsDescriber.PrixTheorique = new ColumnParameter(RenderCulture, ColumnIndex++, "{PT}", LoadPack.Translate("PVThéo."), "", "", ElementFieldType.Money, VReportAgregatMode.Sum);
+            _ColumnsDescriber.PrixTheorique.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
 
-            _ColumnsDescriber.PrixVente = new ColumnParameter(RenderCulture, ColumnIndex++, "{PV}", LoadPack.Translate("PVTTC."), "", "", ElementFieldType.Decimal, VReportAgregatMode.Sum);
-            _ColumnsDescriber.PrixVente.CreateNoFormulaColumns(ElementFieldType.Decimal, VReportAgregatMode.Sum);
-            _ColumnsDescriber.Ecart = new ColumnParameter(RenderCulture, ColumnIndex++, "{ECART}", LoadPack.Translate("Ecart"), "", "", ElementFieldType.Decimal, VReportAgregatMode.Sum);
-            _ColumnsDescriber.Ecart.CreateNoFormulaColumns(ElementFieldType.Decimal, VReportAgregatMode.Sum);
-            _ColumnsDescriber.NatureVente = new ColumnParameter(RenderCulture, ColumnIndex++, "{NATURE}", LoadPack.Translate("Nature"), "", "", ElementFieldType.Enum, VReportAgregatMode.None);
-            _ColumnsDescriber.NatureVente.CreateNoFormulaColumns(ElementFieldType.Enum, VReportAgregatMode.None);
+            _ColumnsDescriber.PrixVente = new ColumnParameter(RenderCulture, ColumnIndex++, "{PV}", LoadPack.Translate("PVTTC."), "", "", ElementFieldType.Money, VReportAgregatMode.Sum);
+            _ColumnsDescriber.PrixVente.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
+            _ColumnsDescriber.Ecart = new ColumnParameter(RenderCulture, ColumnIndex++, "{ECART}", LoadPack.Translate("Ecart"), "", "", ElementFieldType.Money, VReportAgregatMode.Sum);
+            _ColumnsDescriber.Ecart.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
+            _ColumnsDescriber.NatureVente = new ColumnParameter(RenderCulture, ColumnIndex++, "{NATURE}", LoadPack.Translate("Nature"), "", "", ElementFieldType.Enum, VReportAgregatMode.Invariant);
+            _ColumnsDescriber.NatureVente.CreateNoFormulaColumns(ElementFieldType.Enum, VReportAgregatMode.Invariant);
             _ColumnsDescriber.NatureVente.EnumType = typeof(FeuilleJourneeTypeLigne);
 
-            _ColumnsDescriber.RemiseCaisse = new ColumnParameter(RenderCulture, ColumnIndex++, "{REM.C.}", LoadPack.Translate("Remise Caisse"), "", "", ElementFieldType.Decimal, VReportAgregatMode.Sum);
-            _ColumnsDescriber.RemiseCaisse.CreateNoFormulaColumns(ElementFieldType.Decimal, VReportAgregatMode.Sum);
+            _ColumnsDescriber.RemiseCaisse = new ColumnParameter(RenderCulture, ColumnIndex++, "{REM.C.}", LoadPack.Translate("Remise Caisse"), "", "", ElementFieldType.Money, VReportAgregatMode.Sum);
+            _ColumnsDescriber.RemiseCaisse.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
 
-            _ColumnsDescriber.MontantReglement = new ColumnParameter(RenderCulture, ColumnIndex++, "{REG}", LoadPack.Translate("Reglement"), "", "", ElementFieldType.Decimal, VReportAgregatMode.Sum);
-            _ColumnsDescriber.MontantReglement.CreateNoFormulaColumns(ElementFieldType.Decimal, VReportAgregatMode.Sum);
+            _ColumnsDescriber.MontantReglement = new ColumnParameter(RenderCulture, ColumnIndex++, "{REG}", LoadPack.Translate("Reglement"), "", "", ElementFieldType.Money, VReportAgregatMode.Sum);
+            _ColumnsDescriber.MontantReglement.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
             _ColumnsDescriber.AddToReport(this);
             #endregion
 
@@ -211,7 +212,7 @@ namespace EditionsSpec.FeuilleJournee
             {
                 // Set before the first FilterQuery; the later queries reuse the same filter
                 // object.
-                Filter.IncludeQuarantineDatas = QuarantineState.WithQuarantineDatas;
+                Filter.IncludeQuarantineDatas = QuarantineState.Yes;
                 Filter.FilterQuery(sb.ToString());
                 // WHERE is only added when the filter produced a condition, so an empty filter
                 // leaves the query unfiltered.

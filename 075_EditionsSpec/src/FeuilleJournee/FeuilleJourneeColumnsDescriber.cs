@@ -1,7 +1,6 @@
 using LoadResources;
 
 using VReport;
-using VReport.Data;
 using VReport.Configuration;
 
 namespace EditionsSpec.FeuilleJournee

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using VReport.Configuration;
-using VReport.DataProcess;
-using VReport.Declarations;
 using VReport.Formaters.PrintableUtils;
 using VReport.ReportDatas;
 using VReport.Formaters;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 
 namespace EditionsSpec.FeuilleJournee
 {
@@ -36,7 +35,7 @@ namespace EditionsSpec.FeuilleJournee
 
             // In ForzaPrintMode every status colour falls back to the normal foreground, so
             // returns, free items and so on are no longer told apart by colour.
-            if ((this.Report.Options & VReportOptions.ForzaPrintMode) == 0)
+            if ((this.Report.Options & VReport.Constantes.ReportOptions.NoirAndBlanc) == 0)
             {
                 this._ClrNormal = this.Styles.DefaultStyle.BrushForeground;
                 this._ClrGratuit = XBrushes.DarkGreen;
@@ -378,7 +377,7 @@ namespace EditionsSpec.FeuilleJournee
             // second pass and the cash-drawer block both need _Frais already complete.
             foreach (KeyValuePair<object, FeuilleJourneeJourneeData.Reglement> _kp in this._CurrentJournee.Reglements)
             {
-                RepCommon.ComportementReglement _Comportement = RepCommon.ComportementReglement.Reference;
+                RepCommon.ComportementReglement _Comportement = RepCommon.ComportementReglement.Normal;
 
                 FeuilleJournee.ReglementDesc _Desc = _Report.GetReglementDesc(_kp.Key);
                 if (_Desc != null)
@@ -387,11 +386,11 @@ namespace EditionsSpec.FeuilleJournee
                 // Only the bits under FragmentFolioEspecesHorsMonnaieCaisse classify the mode, so
                 // the masked value is compared rather than the raw flags. A key with no
                 // description falls back to Reference, which matches neither branch.
-                if ((_Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) == RepCommon.ComportementReglement.Frais)
+                if ((_Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.FraisCaisse)
                 {
                     _Frais += _kp.Value.Amount;
                 }
-                else if ((_Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) == RepCommon.ComportementReglement.Encaissement)
+                else if ((_Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Credit)
                 {
                     _Encaissements += _kp.Value.Amount;
                 }
@@ -417,7 +416,7 @@ namespace EditionsSpec.FeuilleJournee
                 // Modes whose behaviour masks to Frais are never listed here; their sum already
                 // went into _Frais in the first pass. _Desc is used without a null check here,
                 // unlike the first pass, so every payment key must resolve to a description.
-                if ((_Desc.Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) != RepCommon.ComportementReglement.Frais)
+                if ((_Desc.Comportement & RepCommon.ComportementReglement.Type_Reglement) != RepCommon.ComportementReglement.FraisCaisse)
                 {
                     Position += this.DrawBlockLine(Position, _Bloc, Evaluate, _Desc.Libelle, _DispQty, _DispAmount);
     
@@ -426,11 +425,11 @@ namespace EditionsSpec.FeuilleJournee
                     // transfer and direct-debit modes.
                     _RemiseEnBanqueEspece += _DispAmount;
 
-                    if ((_Desc.Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) == RepCommon.ComportementReglement.Cheque
-                        || (_Desc.Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) == RepCommon.ComportementReglement.Espece
-                        || (_Desc.Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) == RepCommon.ComportementReglement.CarteBancaire
-                        || (_Desc.Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) == RepCommon.ComportementReglement.Virement
-                        || (_Desc.Comportement & RepCommon.ComportementReglement.FragmentFolioEspecesHorsMonnaieCaisse) == RepCommon.ComportementReglement.Prelevement)
+                    if ((_Desc.Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Cheque
+                        || (_Desc.Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Espece
+                        || (_Desc.Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteCredit
+                        || (_Desc.Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteCredit
+                        || (_Desc.Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteCredit)
                     {
                         _TotalReglements += _DispAmount;
                     }

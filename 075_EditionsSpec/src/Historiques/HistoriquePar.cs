@@ -712,7 +712,7 @@ namespace EditionsSpec.Historiques
 			int Indice = 0;
 
 			LevelParameter Level = EasyCreateLevel(RenderCulture, choix.UID, choix.LibUID);
-			Level.TextTransformation = TextTransformations.FirstUppercase;
+			Level.TextTransformation = TextTransformations.Capitalize;
 			Level.BreakPage = true;
 			// The data index order (reference, section, line) follows the first three cells built
 			// by HistoCalculParDate.GenerateDataSet.
@@ -720,13 +720,13 @@ namespace EditionsSpec.Historiques
 			LevelsDesc.Add(Level);
 
 			// Section
-			Level = new LevelParameter(RenderCulture, Indice, "{PARTS}", LoadPack.Translate("Section"), LoadPack.Translate("Section"), "", ElementFieldType.Integer);
+			Level = new LevelParameter(RenderCulture, Indice, "{PARTS}", LoadPack.Translate("Section"), LoadPack.Translate("Section"), "", ElementFieldType.Reference);
 			Level.DataIndex = Indice++;
 			Level.GetLibelle += new ElementParameter.GetLibelleHandler(GetPartsCb);
 			LevelsDesc.Add(Level);
 
 			// Type de ligne
-			Level = new LevelParameter(RenderCulture, Indice, "{LIGNES}", LoadPack.Translate("Détails"), LoadPack.Translate("Détails"), "", ElementFieldType.Integer);
+			Level = new LevelParameter(RenderCulture, Indice, "{LIGNES}", LoadPack.Translate("Détails"), LoadPack.Translate("Détails"), "", ElementFieldType.Reference);
 			Level.DataIndex = Indice++;
 			Level.GetLibelle += new ElementParameter.GetLibelleHandler(GetLigneCb);
 			LevelsDesc.Add(Level);
@@ -748,9 +748,9 @@ namespace EditionsSpec.Historiques
 				ColumnParameter Column = new ColumnParameter(RenderCulture, Count++, "{MONTH " + i + "}",
 					FormatString.Style(_DateRef.AddMonths(-i).ToString("MMM", RenderCulture)),
 					FormatString.Style(_DateRef.AddMonths(-i).ToString("MMM", RenderCulture)),
-					"", ElementFieldType.Float, VReportAgregatMode.Sum);
+					"", ElementFieldType.Quantity, VReportAgregatMode.Sum);
 				// Les colonnes pour les pourcentages
-				Column.CreateNoFormulaColumns(ElementFieldType.Pourcents, VReportAgregatMode.Sum);
+				Column.CreateNoFormulaColumns(ElementFieldType.Percentage, VReportAgregatMode.Sum);
 				ColumnsDesc.Add(Column);
 			}
 

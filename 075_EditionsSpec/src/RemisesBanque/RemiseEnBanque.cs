@@ -66,7 +66,7 @@ namespace EditionsSpec.RemisesBanque
 					// Level 0 is the deposit number, the first field of the query; its keys are
 					// later read back to load deposit information.
 					NewLevel.Order = DataLevel++;
-					NewLevel.Type = ElementFieldType.Integer;
+					NewLevel.Type = ElementFieldType.Reference;
 					NewLevel.Title[Culture] = LoadPack.Translate(Culture, "Remise");
 					NewLevel.Name[Culture] = LoadPack.Translate(Culture, "Remise en banque");
 					NewLevel.LibRequest = "";
@@ -78,34 +78,34 @@ namespace EditionsSpec.RemisesBanque
 				NewLevel = new LevelParameter();
 				{
 					NewLevel.Order = DataLevel++;
-					NewLevel.Type = ElementFieldType.Integer;
+					NewLevel.Type = ElementFieldType.Reference;
 					NewLevel.Title[Culture] = LoadPack.Translate(Culture, "Monnaie");
 					// Label lookup: the number in the first field is matched against the currency
 					// level key, and the third field supplies the shown text.
 					NewLevel.LibRequest = "SELECT no_monnaies, '', nom FROM monnaies";
 					NewLevel.ProvideTotal = true;
 					NewLevel.Visible = true;
-					NewLevel.TextTransformation = TextTransformations.Uppercase;
+					NewLevel.TextTransformation = TextTransformations.Upper;
 				}
 				LevelsDesc.Add(NewLevel);
 
 				NewLevel = new LevelParameter();
 				{
 					NewLevel.Order = DataLevel++;
-					NewLevel.Type = ElementFieldType.Integer;
+					NewLevel.Type = ElementFieldType.Reference;
 					NewLevel.Title[Culture] = LoadPack.Translate(Culture, "Type");
 					// Same lookup shape for payment types, shown by their short label.
 					NewLevel.LibRequest = "SELECT no_reglement, '', libellecourt FROM reglement";
 					NewLevel.ProvideTotal = true;
 					NewLevel.Visible = true;
-					NewLevel.TextTransformation = TextTransformations.Lowercase;
+					NewLevel.TextTransformation = TextTransformations.Lower;
 				}
 				LevelsDesc.Add(NewLevel);
 
 				NewLevel = new LevelParameter();
 				{
 					NewLevel.Order = DataLevel++;
-					NewLevel.Type = ElementFieldType.Integer;
+					NewLevel.Type = ElementFieldType.Reference;
 					NewLevel.Title[Culture] = LoadPack.Translate(Culture, "Détail remise");
 					NewLevel.LibRequest = "";
 					NewLevel.ProvideTotal = true;
@@ -120,39 +120,39 @@ namespace EditionsSpec.RemisesBanque
 				{
 					// Text columns count rather than sum; only the amount column below is summed
 					// into level totals.
-					NewColumn.CreateNoFormulaColumns(ElementFieldType.String, VReportAgregatMode.Count);
+					NewColumn.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
 					NewColumn.Order = DataColumn++;
-					NewColumn.Type = ElementFieldType.String;
+					NewColumn.Type = ElementFieldType.Texte;
 					NewColumn.Title[Culture] = LoadPack.Translate(Culture, "Banque");
 					NewColumn.Name[Culture] = LoadPack.Translate(Culture, "Banque");
 					NewColumn.Legend[Culture] = "";
 					NewColumn.Visible = true;
 					NewColumn.ClearZeros = true;
-					NewColumn.TextTransformation = TextTransformations.FirstCharUppercase;
+					NewColumn.TextTransformation = TextTransformations.Capitalize;
 				}
 				ColumnsDesc.Add(NewColumn);
 
 				NewColumn = new ColumnParameter();
 				{
-					NewColumn.CreateNoFormulaColumns(ElementFieldType.String, VReportAgregatMode.Count);
+					NewColumn.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
 					NewColumn.Order = DataColumn++;
-					NewColumn.Type = ElementFieldType.String;
+					NewColumn.Type = ElementFieldType.Texte;
 					NewColumn.Title[Culture] = LoadPack.Translate(Culture, "Nom");
 					NewColumn.Name[Culture] = LoadPack.Translate(Culture, "Nom du client");
 					NewColumn.Visible = true;
-					NewColumn.TextTransformation = TextTransformations.FirstCharUppercase;
+					NewColumn.TextTransformation = TextTransformations.Capitalize;
 				}
 				ColumnsDesc.Add(NewColumn);
 
 				NewColumn = new ColumnParameter();
 				{
-					NewColumn.CreateNoFormulaColumns(ElementFieldType.String, VReportAgregatMode.Count);
+					NewColumn.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
 					NewColumn.Order = DataColumn++;
-					NewColumn.Type = ElementFieldType.String;
+					NewColumn.Type = ElementFieldType.Texte;
 					NewColumn.Title[Culture] = LoadPack.Translate(Culture, "Prénom");
 					NewColumn.Name[Culture] = LoadPack.Translate(Culture, "Prénom du client");
 					NewColumn.Visible = true;
-					NewColumn.TextTransformation = TextTransformations.Lowercase;
+					NewColumn.TextTransformation = TextTransformations.Lower;
 				}
 				ColumnsDesc.Add(NewColumn);
 
@@ -161,9 +161,9 @@ namespace EditionsSpec.RemisesBanque
 					// Fixed UID so this column can be found by identifier rather than by position.
 					NewColumn.UID = "{NOTES}";
 
-					NewColumn.CreateNoFormulaColumns(ElementFieldType.String, VReportAgregatMode.Count);
+					NewColumn.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
 					NewColumn.Order = DataColumn++;
-					NewColumn.Type = ElementFieldType.String;
+					NewColumn.Type = ElementFieldType.Texte;
 					NewColumn.Title[Culture] = LoadPack.Translate(Culture, "Notes");
 					NewColumn.Name[Culture] = LoadPack.Translate(Culture, "Notes sur la remise en banque");
 					NewColumn.Visible = true;
@@ -172,9 +172,9 @@ namespace EditionsSpec.RemisesBanque
 
 				NewColumn = new ColumnParameter();
 				{
-					NewColumn.CreateNoFormulaColumns(ElementFieldType.SDate, VReportAgregatMode.Count);
+					NewColumn.CreateNoFormulaColumns(ElementFieldType.Date, VReportAgregatMode.Invariant);
 					NewColumn.Order = DataColumn++;
-					NewColumn.Type = ElementFieldType.SDate;
+					NewColumn.Type = ElementFieldType.Date;
 					NewColumn.Title[Culture] = LoadPack.Translate(Culture, "Date");
 					NewColumn.Name[Culture] = LoadPack.Translate(Culture, "Date de la vente");
 					NewColumn.Visible = true;
@@ -183,9 +183,9 @@ namespace EditionsSpec.RemisesBanque
 
 				NewColumn = new ColumnParameter();
 				{
-					NewColumn.CreateNoFormulaColumns(ElementFieldType.Numeric, VReportAgregatMode.Sum);
+					NewColumn.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Sum);
 					NewColumn.Order = DataColumn++;
-					NewColumn.Type = ElementFieldType.Numeric;
+					NewColumn.Type = ElementFieldType.Money;
 					NewColumn.Title[Culture] = LoadPack.Translate(Culture, "Montant");
 					NewColumn.Name[Culture] = LoadPack.Translate(Culture, "Montant");
 					NewColumn.Visible = true;

@@ -6,7 +6,7 @@ namespace EditionsSpec.TravailPrepare
 {
 	public class TravailImpressionPreparee : SerializableXml<TravailImpressionPreparee>
 	{
-		public string b64PDF = StringSeparators.EMPTY;
+		public string b64PDF = string.Empty;
 		public TypeBon TypeBon;
 		public List<InfoEtiquetteEltron> EltronData = new List<InfoEtiquetteEltron>();
 

@@ -6,6 +6,7 @@ using ManagedReports.Elements;
 using RepCommon;
 using RepGestionSQL;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using VReport;
 using VReport.Configuration;
 using VReport.Constantes;
@@ -75,7 +76,7 @@ namespace EditionsSpec.Utils
 		}
 		protected ColumnParameter EasyCreateColumn(CultureInfo RenderCulture, string ElementUID, string ElementLibUID)
 		{
-			return EasyCreateColumn(RenderCulture, ElementUID, ElementLibUID, VReportAgregatMode.NOT);
+			return EasyCreateColumn(RenderCulture, ElementUID, ElementLibUID, VReportAgregatMode.Invariant);
 		}
 		protected ColumnParameter EasyCreateColumn(CultureInfo RenderCulture, string ElementUID, VReportAgregatMode Aggregat)
 		{
@@ -100,7 +101,7 @@ namespace EditionsSpec.Utils
 			// keeps the same shape.
 			Result.Visible = Element.RightsAreOKAY;
 
-			if ((Result.Type == ElementFieldType.DATA) && (ElementUID != null) && (ElementUID != ""))
+			if ((Result.Type == ElementFieldType.Reference) && (ElementUID != null) && (ElementUID != ""))
 				Result.LibRequest = EasyFindLibRequest(Element, ElementLibUID, true);
 
 			return Result;
@@ -118,7 +119,7 @@ namespace EditionsSpec.Utils
 			
 			Result.Visible = Element.RightsAreOKAY;
 
-			if ((Result.Type == ElementFieldType.DATA) && (ElementUID != null) && (ElementUID != ""))
+			if ((Result.Type == ElementFieldType.Reference) && (ElementUID != null) && (ElementUID != ""))
 				Result.LibRequest = EasyFindLibRequest(Element, ElementLibUID, true);
 
 			return Result;
@@ -136,7 +137,7 @@ namespace EditionsSpec.Utils
 			Result.Visible = Element.RightsAreOKAY;
 			// Levels check ElementLibUID rather than ElementUID, so a DATA level with no label UID
 			// gets no label request.
-			if ((Result.Type == ElementFieldType.DATA) && (ElementLibUID != null) && (ElementLibUID != ""))
+			if ((Result.Type == ElementFieldType.Reference) && (ElementLibUID != null) && (ElementLibUID != ""))
 				Result.LibRequest = EasyFindLibRequest(Element, ElementLibUID, true);
 			return Result;
 		}

@@ -137,7 +137,7 @@ namespace sydaZo.Bons
             Param = new LevelParameter();
             Param.UID = "{NO_BON}";
             Param.Order = Order++;
-            Param.Type = VReport.Constantes.ElementFieldType.Text;
+            Param.Type = VReport.Constantes.ElementFieldType.Texte;
             Param.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Bon");
             // Only the order-number and size levels give totals; the product level does not.
             Param.ProvideTotal = true;
@@ -146,7 +146,7 @@ namespace sydaZo.Bons
             Param = new LevelParameter();
             Param.UID = "{NOCRITMOD}";
             Param.Order = Order++;
-            Param.Type = VReport.Constantes.ElementFieldType.Integer;
+            Param.Type = VReport.Constantes.ElementFieldType.Quantity;
             Param.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Produit");
             Param.ProvideTotal = false;
             LevelsDesc.Add(Param);
@@ -154,7 +154,7 @@ namespace sydaZo.Bons
             Param = new LevelParameter();
             Param.UID = "{TAILLE}";
             Param.Order = Order++;
-            Param.Type = VReport.Constantes.ElementFieldType.Integer;
+            Param.Type = VReport.Constantes.ElementFieldType.Quantity;
             Param.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Article");
             Param.ProvideTotal = true;
             LevelsDesc.Add(Param);
@@ -162,7 +162,7 @@ namespace sydaZo.Bons
             // Première colonne
             ColTmpl = new ColumnParameter();
             ColTmpl.UID = "{PHOTO}";
-            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Image, VReport.Constantes.VReportAgregatMode.None);
+            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Image, VReport.Constantes.VReportAgregatMode.Invariant);
             ColTmpl.Order = Order++;
             ColTmpl.ClearZeros = true;
             ColTmpl.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Photo");
@@ -171,7 +171,7 @@ namespace sydaZo.Bons
 
             ColTmpl = new ColumnParameter();
             ColTmpl.UID = "{CODE_MODELE}";
-            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None);
+            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant);
             ColTmpl.Order = Order++;
             ColTmpl.ClearZeros = true;
             ColTmpl.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Référence");
@@ -182,7 +182,7 @@ namespace sydaZo.Bons
 
             ColTmpl = new ColumnParameter();
             ColTmpl.UID = "{DESC_MODELE}";
-            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Text, VReport.Constantes.VReportAgregatMode.None);
+            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Texte, VReport.Constantes.VReportAgregatMode.Invariant);
             ColTmpl.Order = Order++;
             ColTmpl.ClearZeros = true;
             ColTmpl.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Description");
@@ -216,7 +216,7 @@ namespace sydaZo.Bons
 
             ColTmpl = new ColumnParameter();
             ColTmpl.UID = "{TAILLE}";
-            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Integer, VReport.Constantes.VReportAgregatMode.None);
+            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Invariant);
             ColTmpl.Order = Order++;
             ColTmpl.ClearZeros = true;
             ColTmpl.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Taille");
@@ -226,7 +226,7 @@ namespace sydaZo.Bons
             ColumnsDesc.Add(ColTmpl);
 
             ColTmpl = new ColumnParameter();
-            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Real, VReport.Constantes.VReportAgregatMode.Sum);
+            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Sum);
             ColTmpl.Order = Order++;
             ColTmpl.ClearZeros = true;
             ColTmpl.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Qté. commandée");
@@ -235,7 +235,7 @@ namespace sydaZo.Bons
             ColumnsDesc.Add(ColTmpl);
 
             ColTmpl = new ColumnParameter();
-            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Real, VReport.Constantes.VReportAgregatMode.Sum);
+            ColTmpl.CreateNoFormulaColumns(VReport.Constantes.ElementFieldType.Quantity, VReport.Constantes.VReportAgregatMode.Sum);
             ColTmpl.Order = Order++;
             ColTmpl.ClearZeros = true;
             ColTmpl.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Qté. annulée");

@@ -181,7 +181,7 @@ namespace sydaZo.Bons
             LevelTmp = new LevelParameter();
             LevelTmp.UID = "{NO_BON}";
             LevelTmp.Order = Cpt++;
-            LevelTmp.Type = VReport.Constantes.ElementFieldType.Text;
+            LevelTmp.Type = VReport.Constantes.ElementFieldType.Texte;
             LevelTmp.Title[Culture] = LoadPack.Translate(Culture, "Bon");
             LevelTmp.ProvideTotal = true;
             this.LevelsDesc.Add(LevelTmp);
@@ -189,7 +189,7 @@ namespace sydaZo.Bons
             LevelTmp = new LevelParameter();
             LevelTmp.UID = "{NOCRITMOD}";
             LevelTmp.Order = Cpt++;
-            LevelTmp.Type = VReport.Constantes.ElementFieldType.Char;
+            LevelTmp.Type = VReport.Constantes.ElementFieldType.Texte;
             LevelTmp.Title[Culture] = LoadPack.Translate(Culture, "Produit");
             LevelTmp.ProvideTotal = false;
             this.LevelsDesc.Add(LevelTmp);
@@ -197,29 +197,29 @@ namespace sydaZo.Bons
             LevelTmp = new LevelParameter();
             LevelTmp.UID = "{NOLIGNE}";
             LevelTmp.Order = Cpt++;
-            LevelTmp.Type = VReport.Constantes.ElementFieldType.Char;
+            LevelTmp.Type = VReport.Constantes.ElementFieldType.Texte;
             LevelTmp.Title[Culture] = LoadPack.Translate(Culture, "Article");
             LevelTmp.ProvideTotal = true;
             this.LevelsDesc.Add(LevelTmp);
 
             ColumnTmp = new ColumnParameter();
             ColumnTmp.UID = "{CODE_MODELE}";
-            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Char, VReportAgregatMode.None);
+            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
             ColumnTmp.Order = Cpt++;
             ColumnTmp.ClearZeros = true;
             ColumnTmp.Title[Culture] = LoadPack.Translate(Culture, "Référence");
-            ColumnTmp.TextTransformation = TextTransformations.Uppercase;
+            ColumnTmp.TextTransformation = TextTransformations.Upper;
             ColumnTmp.NormalStyle.TextStyle = FontStyle.Bold;
             ColumnTmp.ProvideTotal = true;
             this.ColumnsDesc.Add(ColumnTmp);
 
             ColumnTmp = new ColumnParameter();
             ColumnTmp.UID = "{DESC_MODELE}";
-            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Char, VReportAgregatMode.None);
+            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
             ColumnTmp.Order = Cpt++;
             ColumnTmp.ClearZeros = true;
             ColumnTmp.Title[Culture] = LoadPack.Translate(Culture, "Description");
-            ColumnTmp.TextTransformation = TextTransformations.Capitalise;
+            ColumnTmp.TextTransformation = TextTransformations.Capitalize;
             ColumnTmp.ProvideTotal = true;
             // The description column is the one that stretches, so its index is taken just before
             // it is added.
@@ -228,17 +228,17 @@ namespace sydaZo.Bons
 
             ColumnTmp = new ColumnParameter();
             ColumnTmp.UID = "{TAILLE}";
-            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Char, VReportAgregatMode.None);
+            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
             ColumnTmp.Order = Cpt++;
             ColumnTmp.ClearZeros = true;
             ColumnTmp.Title[Culture] = LoadPack.Translate(Culture, "Taille");
-            ColumnTmp.TextTransformation = TextTransformations.Uppercase;
+            ColumnTmp.TextTransformation = TextTransformations.Upper;
             ColumnTmp.NormalStyle.TextStyle = FontStyle.Bold;
             ColumnTmp.ProvideTotal = true;
             this.ColumnsDesc.Add(ColumnTmp);
 
             ColumnTmp = new ColumnParameter();
-            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Number, VReportAgregatMode.Sum);
+            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Quantity, VReportAgregatMode.Sum);
             ColumnTmp.Order = Cpt++;
             ColumnTmp.ClearZeros = true;
             ColumnTmp.Title[Culture] = LoadPack.Translate(Culture, "Qté Livrée.");
@@ -247,7 +247,7 @@ namespace sydaZo.Bons
             this.ColumnsDesc.Add(ColumnTmp);
 
             ColumnTmp = new ColumnParameter();
-            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Number, VReportAgregatMode.Sum);
+            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Quantity, VReportAgregatMode.Sum);
             ColumnTmp.Order = Cpt++;
             ColumnTmp.ClearZeros = true;
             ColumnTmp.Title[Culture] = LoadPack.Translate(Culture, "Reste à Livrer");
@@ -257,7 +257,7 @@ namespace sydaZo.Bons
 
             ColumnTmp = new ColumnParameter();
             // Unit price is not summed in totals, unlike quantities and the delivered amount.
-            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.None);
+            ColumnTmp.CreateNoFormulaColumns(ElementFieldType.Money, VReportAgregatMode.Invariant);
             ColumnTmp.Order = Cpt++;
             ColumnTmp.ClearZeros = true;
             ColumnTmp.Title[Culture] = LoadPack.Translate(Culture, "P.V.U. TTC");

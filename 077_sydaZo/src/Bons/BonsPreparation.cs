@@ -142,7 +142,7 @@ namespace sydaZo.Bons
             newLevel = new LevelParameter();
             newLevel.UID = "{NO_BON}";
             newLevel.Order = Order++;
-            newLevel.Type = ElementFieldType.AlphaNumeric;
+            newLevel.Type = ElementFieldType.Texte;
             newLevel.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Bon");
             newLevel.ProvideTotal = true;
             LevelsDesc.Add(newLevel);
@@ -151,7 +151,7 @@ namespace sydaZo.Bons
             newLevel = new LevelParameter();
             newLevel.UID = "{NOCRITMOD}";
             newLevel.Order = Order++;
-            newLevel.Type = ElementFieldType.Numeric;
+            newLevel.Type = ElementFieldType.Quantity;
             newLevel.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Produit");
             newLevel.ProvideTotal = false;
             LevelsDesc.Add(newLevel);
@@ -160,7 +160,7 @@ namespace sydaZo.Bons
             newLevel = new LevelParameter();
             newLevel.UID = "{TAILLE}";
             newLevel.Order = Order++;
-            newLevel.Type = ElementFieldType.Numeric;
+            newLevel.Type = ElementFieldType.Quantity;
             newLevel.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Article");
             newLevel.ProvideTotal = true;
             LevelsDesc.Add(newLevel);
@@ -170,7 +170,7 @@ namespace sydaZo.Bons
             #region Colonnes
             newColonne = new ColumnParameter();
             newColonne.UID = "{PHOTO}";
-            newColonne.CreateNoFormulaColumns(ElementFieldType.Image, VReportAgregatMode.NoAgregat);
+            newColonne.CreateNoFormulaColumns(ElementFieldType.Image, VReportAgregatMode.Invariant);
             newColonne.Order = Order++;
             newColonne.ClearZeros = true;
             newColonne.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Photo");
@@ -179,7 +179,7 @@ namespace sydaZo.Bons
 
             newColonne = new ColumnParameter();
             newColonne.UID = "{CODE_MODELE}";
-            newColonne.CreateNoFormulaColumns(ElementFieldType.Numeric, VReportAgregatMode.NoAgregat);
+            newColonne.CreateNoFormulaColumns(ElementFieldType.Quantity, VReportAgregatMode.Invariant);
             newColonne.Order = Order++;
             newColonne.ClearZeros = true;
             newColonne.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Référence");
@@ -190,7 +190,7 @@ namespace sydaZo.Bons
 
             newColonne = new ColumnParameter();
             newColonne.UID = "{DESC_MODELE}";
-            newColonne.CreateNoFormulaColumns(ElementFieldType.Alpha, VReportAgregatMode.NoAgregat);
+            newColonne.CreateNoFormulaColumns(ElementFieldType.Texte, VReportAgregatMode.Invariant);
             newColonne.Order = Order++;
             newColonne.ClearZeros = true;
             newColonne.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Description");
@@ -215,7 +215,7 @@ namespace sydaZo.Bons
 
             newColonne = new ColumnParameter();
             newColonne.UID = "{TAILLE}";
-            newColonne.CreateNoFormulaColumns(ElementFieldType.Numeric, VReportAgregatMode.NoAgregat);
+            newColonne.CreateNoFormulaColumns(ElementFieldType.Quantity, VReportAgregatMode.Invariant);
             newColonne.Order = Order++;
             newColonne.ClearZeros = true;
             newColonne.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Taille");
@@ -227,7 +227,7 @@ namespace sydaZo.Bons
 
             newColonne = new ColumnParameter();
             // Quantity is the only summed column, giving totals per slip and per article.
-            newColonne.CreateNoFormulaColumns(ElementFieldType.Integer, VReportAgregatMode.Sum);
+            newColonne.CreateNoFormulaColumns(ElementFieldType.Quantity, VReportAgregatMode.Sum);
             newColonne.Order = Order++;
             newColonne.ClearZeros = true;
             newColonne.Title[Culture] = LoadResources.LoadPack.Translate(Culture, "Qté. à préparer");
@@ -238,7 +238,7 @@ namespace sydaZo.Bons
 
 
             newColonne = new ColumnParameter();
-            newColonne.CreateNoFormulaColumns(ElementFieldType.Numeric, VReportAgregatMode.NoAgregat);
+            newColonne.CreateNoFormulaColumns(ElementFieldType.Quantity, VReportAgregatMode.Invariant);
             newColonne.Order = Order++;
             newColonne.ClearZeros = true;
             // Blank-titled notes column left for handwritten marks on the printed slip.

@@ -7,6 +7,7 @@ using System.Drawing;
 using VReport.Formaters.PrintableUtils;
 using VReport.Formaters.PrintableUtils.P;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using LoadResources;
 using InfosReaders;
 using TemplateObjet;
@@ -106,7 +107,7 @@ namespace sydaZo.Bons
             RealWidthBlock = 0;
 
             VReport.Formaters.PrintableUtils.PrintableFontStyle.FontData NormalFont = Styles.GetFont(new PFontModifier(1.3));
-            VReport.Formaters.PrintableUtils.PrintableFontStyle.FontData BiggerFont = Styles.GetFont(new PFontModifier(1.3, PdfSharp.Drawing.XFontStyle.Bold));
+            VReport.Formaters.PrintableUtils.PrintableFontStyle.FontData BiggerFont = Styles.GetFont(new PFontModifier(1.3, PdfSharp.Drawing.XFontStyleEx.Bold));
 
             XStringFormat Alignment = new XStringFormat();
      

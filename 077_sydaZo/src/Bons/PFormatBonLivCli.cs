@@ -6,6 +6,7 @@ using VReport.Formaters.PrintableUtils;
 using System.Drawing;
 using VReport.ReportDatas;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 
 namespace sydaZo.Bons
 {
@@ -128,7 +129,7 @@ namespace sydaZo.Bons
                 new XRect(XPos, Position, WidthBlock, dims.Height), xsf);
             ret += dims.Height;
 
-            dims = CorrectSizeWithMultilines(Addr, ft, xsf, WidthBlock);
+            dims = CorrectSizeWithMultilines(Addr, ft, xsf, WidthBlock, 0);
             if (!Evaluate)
                 AdvancedMLDrawString(Styles, Renderer, Addr, ft, Styles.Headers.BrushForeground,
                 new XRect(XPos,
@@ -138,7 +139,7 @@ namespace sydaZo.Bons
             // A tenth of the address height is added as a gap before the phone line.
             ret += dims.Height + dims.Height / 10;
 
-            dims = CorrectSizeWithMultilines(Tel, ft, xsf, WidthBlock);
+            dims = CorrectSizeWithMultilines(Tel, ft, xsf, WidthBlock, 0);
             if (!Evaluate)
                 AdvancedMLDrawString(Styles, Renderer, Tel, ft, Styles.Headers.BrushForeground,
                 new XRect(XPos,

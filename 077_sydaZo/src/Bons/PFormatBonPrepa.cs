@@ -99,7 +99,7 @@ namespace sydaZo.Bons
 		{
 			double Delta = 0.0f;
 			PdfSharp.Drawing.XFont NormalFont = Styles.GetFont(new PFontModifier(1.0)).Font;
-			PdfSharp.Drawing.XFont HeaderFont = Styles.GetFont(new PFontModifier(1.0, PdfSharp.Drawing.XFontStyle.Bold)).Font;
+			PdfSharp.Drawing.XFont HeaderFont = Styles.GetFont(new PFontModifier(1.0, PdfSharp.Drawing.XFontStyleEx.Bold)).Font;
 			PdfSharp.Drawing.XStringFormat fmt = new PdfSharp.Drawing.XStringFormat();
 			fmt.LineAlignment = PdfSharp.Drawing.XLineAlignment.Center;
 			fmt.Alignment = PdfSharp.Drawing.XStringAlignment.Near;
@@ -124,7 +124,7 @@ namespace sydaZo.Bons
 			double LimiteMilieu = Convert.ToInt32(this.PageBounds.Width / 4d);
 			double DeltaPositionY = 0.0f;
 
-			PdfSharp.Drawing.XFont HeaderFont = Styles.GetFont(new PFontModifier(0.8, PdfSharp.Drawing.XFontStyle.Bold)).Font;
+			PdfSharp.Drawing.XFont HeaderFont = Styles.GetFont(new PFontModifier(0.8, PdfSharp.Drawing.XFontStyleEx.Bold)).Font;
 			PdfSharp.Drawing.XStringFormat fmt = new PdfSharp.Drawing.XStringFormat();
 			fmt.Alignment = PdfSharp.Drawing.XStringAlignment.Near;
 			fmt.LineAlignment = PdfSharp.Drawing.XLineAlignment.Center;

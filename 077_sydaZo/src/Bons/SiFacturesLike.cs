@@ -80,21 +80,21 @@ namespace sydaZo.Bons
                             Fac.FactureTypeName = LoadResources.LoadPack.Translate("Devis n°{0}");
                             Fac.ExiDateTypeName = LoadResources.LoadPack.Translate("Le présent devis est valide jusqu'au {0}");
                             Fac.FactureMonnaieDescription = LoadResources.LoadPack.Translate("Ce devis est édité en {0}");
-                            Fac.ExiDateShow = Facture.ExiDateVisibility.OnlyWhenValue;
+                            Fac.ExiDateShow = Facture.ExiDateVisibility.IfAmount;
                             break;
 
-                        case TypeCdeClient.Commande:
+                        case TypeCdeClient.Negoce:
                         case TypeCdeClient.Retour:
                             Fac.FactureTypeName = LoadResources.LoadPack.Translate("Commande n°{0}");
                             Fac.FactureMonnaieDescription = LoadResources.LoadPack.Translate("Cette commande est éditée en {0})");
-                            Fac.ExiDateShow = Facture.ExiDateVisibility.AllAlways;
+                            Fac.ExiDateShow = Facture.ExiDateVisibility.Always;
                             break;
 
                         case TypeCdeClient.Reservation:
                             Fac.FactureTypeName = LoadResources.LoadPack.Translate("Réservation n°{0}");
                             Fac.FactureMonnaieDescription = LoadResources.LoadPack.Translate("Cette réservation est éditée en {0}");
                             Fac.ExiDateTypeName = LoadResources.LoadPack.Translate("Vos articles sont réservés jusqu'au {0}. Après cette date, leur disponibilité n'est plus garantie.");
-                            Fac.ExiDateShow = Facture.ExiDateVisibility.OnlyWhenValue;
+                            Fac.ExiDateShow = Facture.ExiDateVisibility.IfAmount;
                             break;
                     }
 
@@ -105,12 +105,12 @@ namespace sydaZo.Bons
                     // issuer address is used.
                     switch (OptionsFactures.Emetteur)
                     {
-                        case CronArgsFactures.FacturesAdrMethods.CatalogAddressSelected:
+                        case CronArgsFactures.FacturesAdrMethods.Magasin:
                             Fac.Fournisseur.No = SqlDataResult.DataReader.GetString(fieldCpt++);
                             fieldCpt++;
                             break;
 
-                        case CronArgsFactures.FacturesAdrMethods.HeadOffice:
+                        case CronArgsFactures.FacturesAdrMethods.Societe:
                             fieldCpt++;
                             Fac.Fournisseur.No = SqlDataResult.DataReader.GetString(fieldCpt++);
                             break;
@@ -140,7 +140,7 @@ namespace sydaZo.Bons
                     if (ExiDateStr != null && ExiDateStr != "")
                         Fac.DateExigible = StringSQL.FromSQLDateTime(ExiDateStr);
                     else
-                        Fac.ExiDateShow = Facture.ExiDateVisibility.AllAlways;
+                        Fac.ExiDateShow = Facture.ExiDateVisibility.Always;
                     Fac.InformationsSupplementaires = SqlDataResult.DataReader.GetString(fieldCpt++);
 					Fac.MonnaieDeviseLibelle = Fac.MonnaieLibelle;
 					Factures.Add(No_si_entcdecli, Fac);

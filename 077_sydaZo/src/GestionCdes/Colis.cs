@@ -8,7 +8,6 @@ using System.Text;
 using RepGestionSQL;
 using RepGestionBase.Replication;
 using TemplateObjet;
-using TemplateObjet.ProgressTraitment;
 using TemplateObjet.ParamsControl;
 using LoadResources;
 using RepCommon;
@@ -726,7 +725,7 @@ namespace sydaZo.GestionCdes
             det.Code = code;
             det.No_Vendeur = _Debit.Vendeur.No_Interne;
             det.No_Critmod = DetailColis.DetailCdeClient.LigneCdeClient.Produit.NoCritmod;
-            det.TypeVente = TTypeVente.VDen;
+            det.TypeVente = TTypeVente.Normal;
             det.Heure = DateTime.Now;
             det.Taxe1 = DetailColis.DetailCdeClient.Taxe1;
             det.Taxe2 = DetailColis.DetailCdeClient.Taxe2;
@@ -757,7 +756,7 @@ namespace sydaZo.GestionCdes
             det.PV = Commande.TotalFraisDePortTTC;
             det.PVS = Commande.TotalFraisDePortTTC;
             det.No_Vendeur = _Debit.Vendeur.No_Interne;
-            det.TypeVente = TTypeVente.VDen;
+            det.TypeVente = TTypeVente.Normal;
             det.Heure = DateTime.Now;
 
             // Both tax fields start at 1 and the rates found for the carrier's sub-family are

@@ -14,18 +14,16 @@ using sydaZo.GestionFP;
 using sydaZo.GestionCdes.Enums;
 using sydaZo.Parametrage;
 using RepCommon;
-using RepCommon.RepSQL;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.IMessage;
 using RepGestionBase.Utilitaire.TacheCron;
-using RepGestionBase.Utilitaire.Traitement;
 using RepGestionSQL;
 using InfosReaders;
-using ralrifenSysteme.IMail;
 using TemplateObjet;
 using TemplateObjet.API;
+using piuSysteme.IMail;
 using TemplateObjet.ParamsControl;
 using VReport;
 using VReport.Formaters;
@@ -202,7 +200,7 @@ namespace sydaZo.GestionCdes
             // even though it ranks before their current state.
             return new CommandeClient(UserParams)
             {
-                _CurrentData = { EtatCde = CdeClientState.Creation },
+                _CurrentData = { EtatCde = CdeClientState.Nouvelle },
                 _DateCde = Date_Cde
             };
         }
@@ -216,7 +214,7 @@ namespace sydaZo.GestionCdes
             DateTime Date_Annulation,
             string No_Profil)
         {
-            _CurrentData.EtatCde = CdeClientState.EnSaisie;
+            _CurrentData.EtatCde = CdeClientState.Nouvelle;
             // Store orders set here have no web site and no carrier, recorded as "%nil%".
             // Sauvegarde only requires a site for Cde orders.
             _CurrentData.NoSite = "%nil%";
@@ -271,7 +269,7 @@ namespace sydaZo.GestionCdes
             _Exists = false;
             _ExternalNoCdeClient = ExternalNoCdeClient;
             _CurrentData.Code_Ent = 0;
-            _CurrentData.EtatCde = CdeClientState.EnSaisie;
+            _CurrentData.EtatCde = CdeClientState.Nouvelle;
             _CurrentData.CdeClient = TypeClient;
             _DateCde = DateCde;
             _CurrentData.Date_Annulation = DateAnnulation;
@@ -581,9 +579,9 @@ namespace sydaZo.GestionCdes
             {
                 switch (CdeClient)
                 {
-                    case TypeCdeClient.Cde:
+                    case TypeCdeClient.Internet:
                         break;
-                    case TypeCdeClient.Resa:
+                    case TypeCdeClient.Reservation:
                         SendMail(TypeMailSiteInternet.AnnulationResa);
                         break;
                 }
@@ -594,7 +592,7 @@ namespace sydaZo.GestionCdes
 
             Instructions instrsCli = new Instructions();
             instrsCli.Add(new InstAnnulationCdeCli(NoCde));
-            ctx.SendToReplicateur(instrsCli, RepCommon.Constantes.RepPriorities.Basse, No_Magasin);
+            ctx.SendToReplicateur(instrsCli, RepCommon.Constantes.RepPriorities.Low, new string[] { No_Magasin });
         }
 
         public void ConfirmationEtSauvegarde(ContexteMetier ctx)
@@ -603,9 +601,9 @@ namespace sydaZo.GestionCdes
             {
                 switch (CdeClient)
                 {
-                    case TypeCdeClient.Cde:
+                    case TypeCdeClient.Internet:
                         break;
-                    case TypeCdeClient.Resa:
+                    case TypeCdeClient.Reservation:
                         SendMail(TypeMailSiteInternet.ConfirmationResa);
                         break;
                 }
@@ -620,7 +618,7 @@ namespace sydaZo.GestionCdes
         public void ConvertToReservation(ContexteMetier ctx, string no_magasin, int validDays, bool automatic)
         {
             // Orders that already have payments, and reservations, are never converted.
-            if (TotalReglement > 0 || CdeClient == TypeCdeClient.Resa)
+            if (TotalReglement > 0 || CdeClient == TypeCdeClient.Reservation)
                 return;
 
             bool exists = false;
@@ -628,7 +626,7 @@ namespace sydaZo.GestionCdes
             // one exists the conversion is dropped to avoid a duplicate.
             SQLDirectReader readerResa = new SQLDirectReader(ctx.Pool,
                 string.Format("SELECT no_si_entcdecli FROM si_entcdecli WHERE code_ent = {0} AND date_cde_year = {1} AND typecommande = {2}",
-                    _CurrentData.Code_Ent, _DateCde.Year, (int)TypeCdeClient.Resa));
+                    _CurrentData.Code_Ent, _DateCde.Year, (int)TypeCdeClient.Reservation));
             readerResa.DatasTraitment += delegate(SQLDirectReader reader, SQLReaderResult result)
             {
                 while (result.DataReader.Read())
@@ -641,7 +639,7 @@ namespace sydaZo.GestionCdes
             if (exists)
                 return;
 
-            _CurrentData.CdeClient = TypeCdeClient.Resa;
+            _CurrentData.CdeClient = TypeCdeClient.Reservation;
             _CurrentData.No_Magasin = no_magasin;
             // The reservation lapses validDays from now, for example 7 means one week from now.
             _CurrentData.Date_Annulation = DateTime.Now.AddDays(validDays);
@@ -656,7 +654,7 @@ namespace sydaZo.GestionCdes
 
             if (saveInstrs.Instructions.Count > 0)
             {
-                nos = Context.SendToReplicateur(saveInstrs.Instructions, RepCommon.Constantes.RepPriorities.Basse, null);
+                nos = Context.SendToReplicateur(saveInstrs.Instructions, RepCommon.Constantes.RepPriorities.Low, null);
                 // New orders only get their internal number back from the replicator once the
                 // instructions have been sent.
                 if (_NoCdeClient == "")
@@ -683,14 +681,14 @@ namespace sydaZo.GestionCdes
             // The check request is only set once, and only for web orders of sites with the check
             // configured. It happens when the order reaches Attente or Payée and no check has been
             // requested yet.
-            if (_CurrentData.CdeClient == TypeCdeClient.Cde)
+            if (_CurrentData.CdeClient == TypeCdeClient.Internet)
             {
                 if (SiteInternet.ExtendedConfig.FIAnet_Id != "")
                 {
-                    if (_CurrentData.FIAnetSAC == FIAnet.FIAnet_SAC.CtrlState.NONE)
+                    if (_CurrentData.FIAnetSAC == FIAnet.FIAnet_SAC.CtrlState.Aucun)
                     {
-                        if (Etat == CdeClientState.Attente
-                            || Etat == CdeClientState.Payée)
+                        if (Etat == CdeClientState.AttentePaiement
+                            || Etat == CdeClientState.PaiementComplet)
                         {
                             _CurrentData.FIAnetSAC = FIAnet.FIAnet_SAC.CtrlState.Demande;
                         }
@@ -707,7 +705,7 @@ namespace sydaZo.GestionCdes
                 _CurrentData.NoAdresseFacturation = _CurrentData.NoAdresseLivraison;
             if (_CurrentData.NoAdresseLivraison == "")
                 _CurrentData.NoAdresseLivraison = _CurrentData.NoAdresseFacturation;
-            if (_CurrentData.NoSite == "" && _CurrentData.CdeClient == TypeCdeClient.Cde)
+            if (_CurrentData.NoSite == "" && _CurrentData.CdeClient == TypeCdeClient.Internet)
                 throw new ArgumentException(LoadPack.Translate("Une propriété obligatoire à l'enregistrement n'a pas été renseignée"), "NoSite");
             if (_CurrentData.NoMembre == "")
                 throw new ArgumentException(LoadPack.Translate("Une propriété obligatoire à l'enregistrement n'a pas été renseignée"), "NoMembre");
@@ -799,7 +797,7 @@ namespace sydaZo.GestionCdes
             }
             // Le calcul de la carte et la création du ticket de vente 
             // doit se faire en dernier, sinon ça plante pas mal.
-            if (_CurrentData.CdeClient == TypeCdeClient.Cde)
+            if (_CurrentData.CdeClient == TypeCdeClient.Internet)
             {
                 RepGestionBase.Replication.Instructions insrtVte = LinkVte(SaveTraitment, SqlPool, UserParams);
                 if (insrtVte != null) instrEnteteCom.Instructions.Add(insrtVte);
@@ -815,8 +813,8 @@ namespace sydaZo.GestionCdes
 
             // Notifications
             //
-            if (_CurrentData.EtatCde != CdeClientState.EnSaisie &&
-                _CurrentData.EtatCde != CdeClientState.Annulée &&
+            if (_CurrentData.EtatCde != CdeClientState.Nouvelle &&
+                _CurrentData.EtatCde != CdeClientState.Annulee &&
                 _CurrentData.EtatCde != CdeClientState.PaiementPartiel)
             {
                 MetierMsg msgAffectationSite = _AffecteMsg(SaveTraitment, UserParams, SqlPool);
@@ -911,17 +909,17 @@ namespace sydaZo.GestionCdes
             {
                 switch (_OriginData.EtatCde)
                 {
-                    case CdeClientState.EnSaisie:
-                    case CdeClientState.Annulée:
+                    case CdeClientState.Nouvelle:
+                    case CdeClientState.Annulee:
                         break;
                     default:
                         switch (_CurrentData.EtatCde)
                         {
-                            case CdeClientState.EnSaisie:
-                            case CdeClientState.Annulée:
+                            case CdeClientState.Nouvelle:
+                            case CdeClientState.Annulee:
                                 break;
                             default:
-                                if (CdeClient == TypeCdeClient.Cde)
+                                if (CdeClient == TypeCdeClient.Internet)
                                     SendMail(TypeMailSiteInternet.ModificationCde);
                                 break;
                         }
@@ -944,7 +942,7 @@ namespace sydaZo.GestionCdes
             }
             // Le calcul de la carte et la création du ticket de vente 
             // doit se faire en dernier, sinon ça plante pas mal.
-            if (_CurrentData.CdeClient == TypeCdeClient.Cde)
+            if (_CurrentData.CdeClient == TypeCdeClient.Internet)
             {
                 RepGestionBase.Replication.Instructions insrtVte = LinkVte(SaveTraitment, SqlPool, UserParams);
                 if (insrtVte != null)
@@ -963,8 +961,8 @@ namespace sydaZo.GestionCdes
             //
             if (_CurrentData.NoProfil != _OriginData.NoProfil)
             {
-                if (_CurrentData.EtatCde != CdeClientState.EnSaisie &&
-                _CurrentData.EtatCde != CdeClientState.Annulée &&
+                if (_CurrentData.EtatCde != CdeClientState.Nouvelle &&
+                _CurrentData.EtatCde != CdeClientState.Annulee &&
                 _CurrentData.EtatCde != CdeClientState.PaiementPartiel)
                 {
                     MetierMsg msgAffectationSite = _AffecteMsg(SaveTraitment, UserParams, SqlPool);
@@ -988,7 +986,7 @@ namespace sydaZo.GestionCdes
             // order's shop. When there is no recipient, null is returned.
             switch (CdeClient)
             {
-                case TypeCdeClient.Cde:
+                case TypeCdeClient.Internet:
                     if (!UserParams.GetBool("ParamsSitesAlertProfil")) return null;
                     if (_CurrentData.NoProfil != "" && _CurrentData.NoProfil != null)
                     {
@@ -1025,7 +1023,7 @@ namespace sydaZo.GestionCdes
                         return ret;
                     }
                     break;
-                case TypeCdeClient.Resa:
+                case TypeCdeClient.Reservation:
                     List<string> dest = new List<string>();
                     {
                         SQLDirectReader readerAffect = new SQLDirectReader(SqlConnectionPool, string.Format(@"SELECT no_profil FROM profil WHERE no_magasin = '{0}'", EscapeSql(No_Magasin)));
@@ -1131,7 +1129,7 @@ namespace sydaZo.GestionCdes
         public void AddColis(Colis colis)
         {
             // Adding a parcel moves the order to EnPrepa, unless it is already further along.
-            ChangeEtatCde(CdeClientState.EnPrepa);
+            ChangeEtatCde(CdeClientState.EnPreparation);
             _Colis.Add(colis);
         }
 
@@ -1155,7 +1153,7 @@ namespace sydaZo.GestionCdes
                     {
                         _ColisToDelete.Add(MonColisOrigin);
                         _Colis.Remove(MonColisOrigin);
-                        ChangeEtatCde(CdeClientState.Partiellelivrée);
+                        ChangeEtatCde(CdeClientState.PartiellementEnvoyee);
                     }
                 }
                 else
@@ -1274,11 +1272,11 @@ namespace sydaZo.GestionCdes
             Colis.ConfirmationEnvoi();
             if (PlusRienALivrer())
             {
-                ChangeEtatCde(CdeClientState.Livrée);
+                ChangeEtatCde(CdeClientState.Finie);
             }
             else
             {
-                ChangeEtatCde(CdeClientState.Partiellelivrée);
+                ChangeEtatCde(CdeClientState.PartiellementEnvoyee);
             }
         }
         /// <summary>
@@ -1427,7 +1425,7 @@ namespace sydaZo.GestionCdes
             _CurrentData.NoSite = Site.NoSite;
             // Web orders follow the shop of their site. Reservations keep the shop that was chosen
             // for them.
-            if (CdeClient == TypeCdeClient.Cde)
+            if (CdeClient == TypeCdeClient.Internet)
                 _CurrentData.No_Magasin = Site.Magasin.NoMagasin;
         }
 
@@ -1440,15 +1438,15 @@ namespace sydaZo.GestionCdes
         {
             // Confirmation only applies to orders still being entered. Only web orders get a
             // confirmation mail.
-            if (Etat == CdeClientState.EnSaisie)
+            if (Etat == CdeClientState.Nouvelle)
             {
-                ChangeEtatCde(CdeClientState.Confirmée);
+                ChangeEtatCde(CdeClientState.AttentePaiement);
                 switch (CdeClient)
                 {
-                    case TypeCdeClient.Cde:
+                    case TypeCdeClient.Internet:
                         SendMail(TypeMailSiteInternet.ConfirmationCde);
                         break;
-                    case TypeCdeClient.Resa:
+                    case TypeCdeClient.Reservation:
                         break;
                 }
             }
@@ -1528,7 +1526,7 @@ namespace sydaZo.GestionCdes
         public void Annulation(ProgressTraitment Traitment, IDbConnection SqlConnection, ParamsValues UserParams)
         {
             // Orders already partly delivered, delivered or cancelled cannot be cancelled.
-            if (Etat == CdeClientState.Partiellelivrée || Etat == CdeClientState.Livrée || Etat == CdeClientState.Annulée)
+            if (Etat == CdeClientState.PartiellementEnvoyee || Etat == CdeClientState.Finie || Etat == CdeClientState.Annulee)
                 throw new Exception(LoadPack.Translate("Impossible d'annuler cette commande : elle a déjà commencée à être traitée !"));
 
             // Shipping is dropped so the cancelled order's general total only reflects what
@@ -1538,13 +1536,13 @@ namespace sydaZo.GestionCdes
             foreach (KeyValuePair<string, LigneCommandeClient> p in _LignesCommande)
                 p.Value.Annulation();
 
-            ChangeEtatCde(CdeClientState.Annulée);
+            ChangeEtatCde(CdeClientState.Annulee);
             switch (CdeClient)
             {
-                case TypeCdeClient.Cde:
+                case TypeCdeClient.Internet:
                     SendMail(TypeMailSiteInternet.AnnulationCde);
                     break;
-                case TypeCdeClient.Resa:
+                case TypeCdeClient.Reservation:
                     SendMail(TypeMailSiteInternet.AnnulationResa);
                     break;
             }
@@ -1627,7 +1625,7 @@ namespace sydaZo.GestionCdes
                 {
                     OptionsFactures =
                     {
-                        TypePhoto = CronArgsFactures.PhotoFacture.Aucune,
+                        TypePhoto = CronArgsFactures.PhotoFacture.None,
                         Traduire = false,
                         SeulementClientAvecAchat = false,
                         SeulementFactureAvecSoldeNonNul = false
@@ -1671,22 +1669,22 @@ namespace sydaZo.GestionCdes
             switch (bon.Type_Bon)
             {
                 case TType_Bon.BonRetour:
-                    reglement = TReglement.CreateOnCR(ComportementReglement.BonRetour, ComportementReglement.Encaissement, DateTime.Now, Reader);
+                    reglement = TReglement.CreateOnCR(ComportementReglement.Avoir, ComportementReglement.Positif, DateTime.Now, Reader);
                     break;
                 case TType_Bon.Acompte:
-                    reglement = TReglement.CreateOnCR(ComportementReglement.Acompte, ComportementReglement.Encaissement, DateTime.Now, Reader);
+                    reglement = TReglement.CreateOnCR(ComportementReglement.Acompte, ComportementReglement.Positif, DateTime.Now, Reader);
                     break;
                 case TType_Bon.Avoir:
-                    reglement = TReglement.CreateOnCR(ComportementReglement.Avoir, ComportementReglement.Encaissement, DateTime.Now, Reader);
+                    reglement = TReglement.CreateOnCR(ComportementReglement.Avoir, ComportementReglement.Positif, DateTime.Now, Reader);
                     break;
                 case TType_Bon.BonReduction:
-                    reglement = TReglement.CreateOnCR(ComportementReglement.BonReduction, ComportementReglement.Encaissement, DateTime.Now, Reader);
+                    reglement = TReglement.CreateOnCR(ComportementReglement.Remise, ComportementReglement.Positif, DateTime.Now, Reader);
                     // With this type the excess is not refunded, so it is recorded below under a
                     // different payment number with no transaction id.
                     rembourseExcedent = false;
                     break;
-                case TType_Bon.ChequeCadeau:
-                    reglement = TReglement.CreateOnCR(ComportementReglement.ChequeCadeau, ComportementReglement.Encaissement, DateTime.Now, Reader);
+                case TType_Bon.ChequeCadeaux:
+                    reglement = TReglement.CreateOnCR(ComportementReglement.ChequeCadeaux, ComportementReglement.Positif, DateTime.Now, Reader);
                     rembourseExcedent = false;
                     break;
                 default:
@@ -1743,7 +1741,7 @@ namespace sydaZo.GestionCdes
             }
             else
             {
-                ChangeEtatCde(CdeClientState.Payée);
+                ChangeEtatCde(CdeClientState.PaiementComplet);
                 SendMail(TypeMailSiteInternet.EnPreparation);
                 // Blanking the original profile makes _Modification see a profile change on the
                 // next save. That triggers the assignment message, which includes the preparation
@@ -1766,7 +1764,7 @@ namespace sydaZo.GestionCdes
             // The sale header is looked up per shop, till and the current day.
             SQLDirectReader readerEntVte = new SQLDirectReader(SqlConnection,
                 string.Format("SELECT no_entvte FROM entvte WHERE no_magasin = '{0}' AND caisse = '{1}' AND date_vte = '{2}'",
-                    EscapeSql(No_Magasin), EscapeSql(SiteInternet.Caisse), StringSQL.FormatSQLDate(DateTime.Now)));
+                    EscapeSql(No_Magasin), EscapeSql(SiteInternet.Caisse.ToString()), StringSQL.FormatSQLDate(DateTime.Now)));
             readerEntVte.DatasTraitment += readerEntVte_DatasTraitment;
             readerEntVte.Execute(LookTraitment);
             return (string)readerEntVte.ContextReturnData;
@@ -1859,10 +1857,10 @@ namespace sydaZo.GestionCdes
 
                     // A negative credit-note payment is given back to the customer as a new credit
                     // voucher on the loyalty card, for the absolute amount.
-                    if ((modReg.Reglement.ComportementReglement & ComportementReglement.MasqueType) == ComportementReglement.Avoir && modReg.Rg < 0)
+                    if ((modReg.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.Avoir && modReg.Rg < 0)
                     {
                         TBon avoir = new TBon();
-                        avoir.Quarantaine = TypeQuarantaine.Aucune;
+                        avoir.Quarantaine = TypeQuarantaine.Disable;
                         avoir.Date_Emis = DateTime.Now;
                         // The validity is the configured number of days when that setting is
                         // positive, otherwise one year.
@@ -2228,9 +2226,9 @@ namespace sydaZo.GestionCdes
             // The status only moves forward in enum order, with two exceptions. Partiellelivrée is
             // always accepted, so cancelling a parcel can step a delivered order back. Attente is
             // accepted from EnPrepa or Creation. Any other backward request is silently ignored.
-            if (etatCde < Etat && etatCde != CdeClientState.Partiellelivrée)
+            if (etatCde < Etat && etatCde != CdeClientState.PartiellementEnvoyee)
             {
-                if (etatCde != CdeClientState.Attente || (Etat != CdeClientState.EnPrepa && Etat != CdeClientState.Creation))
+                if (etatCde != CdeClientState.AttentePaiement || (Etat != CdeClientState.EnPreparation && Etat != CdeClientState.Nouvelle))
                     return;
             }
             _CurrentData.EtatCde = etatCde;
@@ -2379,7 +2377,7 @@ namespace sydaZo.GestionCdes
 
         public bool IsModifiable
         {
-            get { return Etat != CdeClientState.Annulée && Etat != CdeClientState.Livrée; }
+            get { return Etat != CdeClientState.Annulee && Etat != CdeClientState.Finie; }
         }
 
         public decimal ResteAPayer

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using RepCommon;
-using RepCommon.Argus;
 using RepGestionBase.Replication;
-using VReport.Reflexion;
 using InfosReaders;
 using LoadResources;
 
@@ -271,7 +269,7 @@ namespace sydaZo.GestionCdes
 					InstArticleSansPrix artSansPrix = new InstArticleSansPrix(No_CritMod, No_Magasin, this._Taille.NoLibTaille);
 					// For an AVOIR order the ordered quantity counts as already shipped before the
 					// insert is built.
-					if(this._LigneCdeClient._CommandeClient.CdeClient == TypeCdeClient.AVOIR
+					if(this._LigneCdeClient._CommandeClient.CdeClient == TypeCdeClient.Retour
 					)
 					{
 						this._CurrentData.Qte_exp = this._CurrentData.Qte_cde;
@@ -318,7 +316,7 @@ namespace sydaZo.GestionCdes
 				{
 					this._HasBeenModified = true;
 					flds.Add(new Field("qte_cde", this._CurrentData.Qte_cde));
-					if(this._LigneCdeClient._CommandeClient.CdeClient == TypeCdeClient.AVOIR
+					if(this._LigneCdeClient._CommandeClient.CdeClient == TypeCdeClient.Retour
 					)
 					{
 						flds.Add(new Field("qte_exp", this._CurrentData.Qte_cde));
@@ -326,7 +324,7 @@ namespace sydaZo.GestionCdes
 				}
 				// A change in shipped quantity alone is written but does not set _HasBeenModified.
 				// AVOIR orders skip it, because their qte_exp follows qte_cde.
-				if(this._CurrentData.Qte_exp != this._OriginData.Qte_exp && this._LigneCdeClient._CommandeClient.CdeClient != TypeCdeClient.AVOIR
+				if(this._CurrentData.Qte_exp != this._OriginData.Qte_exp && this._LigneCdeClient._CommandeClient.CdeClient != TypeCdeClient.Retour
 				)
 				{
 					flds.Add(new Field("qte_exp", this._CurrentData.Qte_exp));

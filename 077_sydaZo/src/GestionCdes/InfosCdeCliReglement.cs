@@ -6,7 +6,6 @@ using System.Data;
 using TemplateObjet;
 
 using RepCommon;
-using RepGestionCommon;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;

@@ -6,7 +6,6 @@ using RepGestionSQL;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using TemplateObjet;
-using ralrifen_Systeme;
 using sydaZo.GestionCdes;
 
 namespace sydaZo.GestionFP
@@ -314,7 +313,7 @@ namespace sydaZo.GestionFP
                     else
                     {
                         if (palier.Zombie)
-                            Result.Instructions.Add(new InstructionQuarantaine("si_det_fports", palier.NoPalier, TypeQuarantaine.Quarantaine));
+                            Result.Instructions.Add(new InstructionQuarantaine("si_det_fports", palier.NoPalier, TypeQuarantaine.Enable));
                         else if ((palier.ValeurOriginal != palier.Valeur) || (palier.MontantPalier != palier.MontantPalierOriginal))
                             Result.Instructions.Add(new InstructionUpdate("si_det_fports", new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("no_si_grille_fports", this._No_Grille), new RepGestionBase.Replication.Field("valeurpalier", palier.MontantPalier), new RepGestionBase.Replication.Field("montantfrais", palier.Valeur) }, palier.NoPalier));
                     }

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Text;
 using RepCommon;
 using System.IO;
-using sydaZo.ModelsNetwork;
 using System.Security.Cryptography;
 using System.IO.Compression;
 
@@ -63,7 +62,7 @@ namespace sydaZo.IPSIO
             // a string.
             Stream StreamResult = new CryptoStream(this._BinaryData, new ToBase64Transform(), CryptoStreamMode.Write);
 
-            RijndaelManaged AESProvider = null;
+            SymmetricAlgorithm AESProvider = null;
             if ((this.Opt & 2) == 2)
             {
                 AESProvider = Site.AESProvider;

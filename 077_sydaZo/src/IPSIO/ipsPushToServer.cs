@@ -14,7 +14,6 @@ using System.Data;
 using RepGestionBase;
 using RepGestionSQL;
 using RepGestionBase.Replication;
-using RepCommon.Fonctions;
 using RepCommon.Utilitaires;
 using NetworkLayer.Comm;
 using TemplateObjet;
@@ -817,7 +816,7 @@ namespace sydaZo.IPSIO
                         new RepJob(
                             new InstructionUpdate(
                                 "si_site",
-                                new Field("ips_sync", (20 + TypeSync).ToString()),
+                                new Field[] { new Field("ips_sync", (20 + TypeSync).ToString()) },
                                 Site.NoSiSite
                                 )
                             )
@@ -892,7 +891,7 @@ namespace sydaZo.IPSIO
                         new RepJob(
                             new InstructionUpdate(
                                 "si_site",
-                                new Field("ips_sync", (30 + TypeSync).ToString()),
+                                new Field[] { new Field("ips_sync", (30 + TypeSync).ToString()) },
                                 Site.NoSiSite
                                 )
                             )
@@ -1115,7 +1114,7 @@ namespace sydaZo.IPSIO
                                         Operation oper = new Operation(
                                             new RepJob(
                                                 new InstructionUpdate("si_site",
-                                                    new Field("ips_sync", "0"),
+                                                    new Field[] { new Field("ips_sync", "0") },
                                                     site.NoSiSite
                                                     )
                                                 )

@@ -137,7 +137,7 @@ namespace sydaZo.IPSIO
         {
             using (System.Security.Cryptography.MD5 Hasher = System.Security.Cryptography.MD5.Create())
             {
-                using (System.Security.Cryptography.CryptoStream HashStream = new System.Security.Cryptography.CryptoStream(new DummyStream(), Hasher, System.Security.Cryptography.CryptoStreamMode.Write))
+                using (System.Security.Cryptography.CryptoStream HashStream = new System.Security.Cryptography.CryptoStream(System.IO.Stream.Null, Hasher, System.Security.Cryptography.CryptoStreamMode.Write))
                 {
                     using (System.IO.StreamWriter Writer = new System.IO.StreamWriter(HashStream))
                     {
@@ -176,7 +176,7 @@ namespace sydaZo.IPSIO
             {
                 Daemon.OptionalBroadCast(InformTraitment, "IPSNOTICE",
                     string.Format("({0}) START_PUSH {1} ({2})", SiteName, Pusher.HumanName, SizeInBytes),
-                    RepCommon.Utilitaires.SessionType.Poste, false, false, null);
+                    RepCommon.Utilitaires.SessionType.FrontEnd, false, false, null);
                 _LastInformTADate = DateTime.Now;
             }
         }

@@ -1,24 +1,15 @@
 using System.Xml.Serialization;
 using TemplateObjet;
-using TemplateObjet.Network.HTTP;
 using RepGestionSQL;
 using RepGestionBase;
-using GestionBase.BaseDesc;
-using RepGestionBase.BaseDesc;
 using RepCommon;
-using ralrifen_EditionsSpec;
 using RepGestionBase.Replication;
 using GestionBase.ClassWrite;
-using RepGestionBase.Logger;
-using TemplateObjet.Persistent.Logger;
-using GestionBase.ClassRead;
 using InfosReaders;
 using sydaZo.Importation;
 using RepGestionBase.Utilitaire.TacheCron;
 using LoadResources;
 using PlugIns;
-using PlugIns.PluginSOAP;
-using RepCommon.Network;
 
 namespace sydaZo.IPSIO
 {

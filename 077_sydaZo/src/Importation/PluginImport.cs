@@ -19,7 +19,7 @@ namespace sydaZo.Importation
 
         protected override JaldaNexOptions[] GetLicenceNeed()
         {
-            return new JaldaNexOptions[] { JaldaNexOptions.SiteDeVente };
+            return new JaldaNexOptions[] { JaldaNexOptions.OptionSiteInternet };
         }
 
         public override void SetParamsList(ParamsSet Params)

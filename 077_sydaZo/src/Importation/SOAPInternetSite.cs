@@ -3,18 +3,12 @@ using System;
 using TemplateObjet;
 using RepGestionSQL;
 using RepGestionBase;
-using RepGestionBase.Classes;
-using RepGestionBase.BaseDesc;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire.TacheCron;
 using InfosReaders;
 using LoadResources;
-using GestionBase.ClassRead;
-using GestionBase.BaseDesc;
 using System.Text;
-using TemplateObjet.Network;
 using PlugIns;
-using PlugIns.PluginSOAP;
 
 
 namespace sydaZo.Importation

@@ -404,7 +404,10 @@ namespace RepDaemon
 		/// </summary>
 		public override RepEnvironment CreateEnvironment()
 		{
-			return new RepEnvironment(this, -1, Licence.Replicateurs, Config.RemoteConfiguration.NoMagasin, new Rights(true), ParamsValues.CreateFromSet(ParamsSet, Licence, ""));
+			ParamsValues Valeurs = ParamsValues.CreateFromSet(ParamsSet, Licence, "");
+			// Les modules en tirent leurs réglages (Comportement : monnaie, tarification par défaut...).
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Valeurs);
+			return new RepEnvironment(this, -1, Licence.Replicateurs, Config.RemoteConfiguration.NoMagasin, new Rights(true), Valeurs);
 		}
 
 		/// <summary>

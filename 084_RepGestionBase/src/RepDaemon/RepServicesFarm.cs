@@ -54,6 +54,10 @@ namespace RepDaemon
 				throw new ArgumentException(LoadPack.StringFormat("Aucun service de réplication n'est configuré dans {0} !", _ConfPath));
 			string PluginDir = Path.GetDirectoryName(typeof(RepServicesFarm).Assembly.Location);
 			PluginManager.DefaultManager.LookForPlugins(PluginDir, "*.dll", true, null, true);
+			// Les paramètres que déclarent les modules (le client fait de même à son démarrage).
+			PluginManager.DefaultManager.SetParamsList(Parametre.Params.Set);
+			// Les catégories de filtres des modules, que lisent les filtres des tâches CRON (le client aussi).
+			Filters.FilterComponent.ReconstructBuildinCategories();
 
 			foreach (RepConfig Config in _Configs.RepServices)
 			{

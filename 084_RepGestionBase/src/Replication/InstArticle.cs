@@ -158,7 +158,7 @@ namespace RepGestionBase.Replication
 					IDataReader reader = null;
 					try
 					{
-						reader = command.ExecuteReader();
+						reader = new RepGestionSQL.TextDataReader(command.ExecuteReader());
 						while (reader.Read())
 						{
 							string Champ = string.Format("{0}-{1}", No_CritMod, reader.GetString(0));
@@ -184,7 +184,7 @@ namespace RepGestionBase.Replication
 						reader = null;
 						try
 						{
-							reader = command.ExecuteReader();
+							reader = new RepGestionSQL.TextDataReader(command.ExecuteReader());
 							while (reader.Read())
 							{
 								string Champ = string.Format("{0}-{1}", No_CritMod, reader.GetString(0));
@@ -379,7 +379,7 @@ namespace RepGestionBase.Replication
 				IDataReader reader = null;
 				try
 				{
-					reader = command.ExecuteReader();
+					reader = new RepGestionSQL.TextDataReader(command.ExecuteReader());
 					while (reader.Read())
 					{
 						string ChampStr2 = string.Format(@"{0}-{1}-{2}", No_Magasin, No_CritMod, reader.GetString(0));

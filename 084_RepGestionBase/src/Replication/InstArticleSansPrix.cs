@@ -82,7 +82,7 @@ namespace RepGestionBase.Replication
 			IDataReader reader = null;
 			try
 			{
-				reader = command.ExecuteReader();
+				reader = new RepGestionSQL.TextDataReader(command.ExecuteReader());
 				while (reader.Read())
 				{
 					PM = reader.GetBoolean(0);
@@ -103,7 +103,7 @@ namespace RepGestionBase.Replication
 			reader = null;
 			try
 			{
-				reader = command.ExecuteReader();
+				reader = new RepGestionSQL.TextDataReader(command.ExecuteReader());
 				while (reader.Read())
 				{
 					NoMonnaies = reader.GetString(0);

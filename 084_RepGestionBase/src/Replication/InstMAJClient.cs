@@ -93,7 +93,7 @@ namespace RepGestionBase.Replication
 				IDataReader r = null;
 				try
 				{
-					r = cmd1.ExecuteReader();
+					r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
 					if (r.Read())
 					{
 						blnNoMembreFind = true;
@@ -127,7 +127,7 @@ namespace RepGestionBase.Replication
 
 							try
 							{
-								r = cmd1.ExecuteReader();
+								r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
 								while (r.Read())
 								{
 									requestQuarantaine2.Add(r.GetString(0), r.GetString(1));
@@ -191,7 +191,7 @@ namespace RepGestionBase.Replication
 
 									try
 									{
-										rdr3 = cmd3.ExecuteReader();
+										rdr3 = new RepGestionSQL.TextDataReader(cmd3.ExecuteReader());
 										if (rdr3.Read())
 										{
 											//on lui crée un ModCrit  //Il faut le clé Unique pour ne pas le redéclarer
@@ -244,7 +244,7 @@ namespace RepGestionBase.Replication
 							try
 							{
 								Instructions insts = new Instructions();
-								r = cmd1.ExecuteReader();
+								r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
 
 								while (r.Read())
 								{
@@ -356,7 +356,7 @@ namespace RepGestionBase.Replication
 
 								try
 								{
-									r = cmd1.ExecuteReader();
+									r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
 									while (r.Read())
 									{
 										requestQuarantaine.Add(r.GetString(0), r.GetString(1));
@@ -385,7 +385,7 @@ namespace RepGestionBase.Replication
 								try
 								{
 									Instructions insts = new Instructions();
-									r = cmd1.ExecuteReader();
+									r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
 
 									while (r.Read())
 									{

@@ -98,7 +98,7 @@ namespace RepGestionBase.Replication
                 IDataReader dr = null;
                 try
                 {
-                    dr = cmd.ExecuteReader();
+                    dr = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
                     // With no matching detail all values stay zero, so only the receipt's previous
                     // credit is handled.
                     if (dr.Read())

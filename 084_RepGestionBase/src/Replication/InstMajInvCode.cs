@@ -85,6 +85,9 @@ namespace RepGestionBase.Replication
 			IDbDataParameter Param = Cmd.CreateParameter();
 			Param.ParameterName = Name;
 			Param.Value = Value;
+			// Npgsql sends a string as text, which PostgreSQL does not compare with the bigint
+			// numbers: a string goes untyped, as the quoted value it stands for.
+			if (Value is string) ((Npgsql.NpgsqlParameter)Param).NpgsqlDbType = NpgsqlTypes.NpgsqlDbType.Unknown;
 			Cmd.Parameters.Add(Param);
 		}
 
@@ -114,7 +117,7 @@ namespace RepGestionBase.Replication
 				"LEFT JOIN magasin AS m ON (m.no_magasin = e.no_magasin) "+
 				"WHERE ic.no_invcode = @no_invcode";
 			AddParameter(Cmd, "@no_invcode", No_InvCode);
-			IDataReader Cursor = Cmd.ExecuteReader();
+			IDataReader Cursor = new RepGestionSQL.TextDataReader(Cmd.ExecuteReader());
 			try
 			{
 				if (Cursor.Read())
@@ -155,7 +158,7 @@ namespace RepGestionBase.Replication
 			IDataReader Cursorqute = null;
 			try
 			{
-				Cursorqute = CmdQute.ExecuteReader();
+				Cursorqute = new RepGestionSQL.TextDataReader(CmdQute.ExecuteReader());
 				while (Cursorqute.Read()) return Cursorqute.GetInt32(0);
 				return 0;
 			}
@@ -191,7 +194,7 @@ namespace RepGestionBase.Replication
 			bool ExecInvArtRecorded = false;
 			try
 			{
-				Cursor = Cmd.ExecuteReader();
+				Cursor = new RepGestionSQL.TextDataReader(Cmd.ExecuteReader());
 				while (Cursor.Read())
 				{
 					ExecInvArtRecorded = true;
@@ -328,7 +331,7 @@ namespace RepGestionBase.Replication
 				Cmd.CommandText = Requete;
 				AddParameter(Cmd, "@code", Args.CodeBarres.Trim().TrimStart(new char[] { '0' }));
 				Cmd.CommandTimeout = 120000;
-				Cursor = Cmd.ExecuteReader();
+				Cursor = new RepGestionSQL.TextDataReader(Cmd.ExecuteReader());
 				while (Cursor.Read())
 				{
 					// A code shared by more than one item cannot be resolved, so each such row is

@@ -619,7 +619,7 @@ namespace RepGestionBase.Replication
 				{
 					if (old != "" && old != "%nil%")
 					{
-						string New = _ReturnRNoInterne(cle[0], old, cle[1]);
+						string New = _ReturnRNoInterne(cle[0], old, cle.Contrainte);
 						if (New != old)
 							_Fields.Add(new Field(cle[0], New));
 					}

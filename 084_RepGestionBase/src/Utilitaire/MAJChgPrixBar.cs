@@ -127,7 +127,7 @@ namespace RepGestionBase.Utilitaire
 		}
 		public override CSTRights[] NeedRights()
 		{
-			return new CSTRights[]{CSTRights.MAJBase};
+			return new CSTRights[]{CSTRights.SaisieParCodeBarre_MiseAJourChgPrix};
 		}
         public override string GetTraitmentName()
 		{
@@ -181,20 +181,20 @@ namespace RepGestionBase.Utilitaire
             sqlRequest.Append("LEFT JOIN tauxtaxe AS tt1 ON (tt1.no_taxe = tax1.no_taxe AND ");
             // Takes the most recent rate dated on or before the batch date, counting only rows
             // with the DataOK state.
-            sqlRequest.AppendFormat("tt1.date IN (SELECT MAX(ttx1.date) FROM tauxtaxe AS ttx1 WHERE ttx1.date <= entt.date AND ttx1.no_taxe = tax1.no_taxe AND ttx1.quarantaine = '{0}')) ", (int)CSTComStateData.DataOK);
+            sqlRequest.AppendFormat("tt1.date IN (SELECT MAX(ttx1.date) FROM tauxtaxe AS ttx1 WHERE ttx1.date <= entt.date AND ttx1.no_taxe = tax1.no_taxe AND ttx1.quarantaine = '{0}')) ", (int)TypeQuarantaine.Disable);
             sqlRequest.Append("LEFT JOIN taxe AS tax2 ON (mod.no_groupe_taxe = tax2.no_groupe_taxe AND mag.no_pays = tax2.no_pays AND tax2.ordre = 10) ");
             sqlRequest.Append("LEFT JOIN tauxtaxe AS tt2 ON (tt2.no_taxe = tax2.no_taxe AND ");
-            sqlRequest.AppendFormat("tt2.date IN (SELECT MAX(ttx2.date) FROM tauxtaxe AS ttx2 WHERE ttx2.date <= entt.date AND ttx2.no_taxe = tax2.no_taxe AND ttx2.quarantaine = '{0}')) ", (int)CSTComStateData.DataOK);
+            sqlRequest.AppendFormat("tt2.date IN (SELECT MAX(ttx2.date) FROM tauxtaxe AS ttx2 WHERE ttx2.date <= entt.date AND ttx2.no_taxe = tax2.no_taxe AND ttx2.quarantaine = '{0}')) ", (int)TypeQuarantaine.Disable);
             // Both date bounds are strict. A batch dated exactly on a start or end date finds no
             // exchange rate.
             sqlRequest.Append("LEFT JOIN parites AS par1 ON (mag.no_monnaies = par1.no_monnaies AND par1.date_debut < entt.date AND par1.date_fin > entt.date) ");
             sqlRequest.Append("LEFT JOIN parites AS par2 ON (mag.no_double_monnaie = par2.no_monnaies AND par2.date_debut < entt.date AND par2.date_fin > entt.date) ");
-            sqlRequest.AppendFormat("WHERE p.no_entprixbar = '{0}' AND p.quarantaine = '{1}' ", this._NoEntPrixBar, (int)CSTComStateData.DataOK);
+            sqlRequest.AppendFormat("WHERE p.no_entprixbar = '{0}' AND p.quarantaine = '{1}' ", this._NoEntPrixBar, (int)TypeQuarantaine.Disable);
             // Without the forced update, only codes still marked Aucun or CreationArt are read, so
             // codes already applied are not applied again.
             if (false == _ForceMaj)
             {
-                sqlRequest.AppendFormat("AND (p.maj = '{0}' OR p.maj = '{1}') ", (int)CSTMajCode.Aucun, (int)CSTMajCode.CreationArt);
+                sqlRequest.AppendFormat("AND (p.maj = '{0}' OR p.maj = '{1}') ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
             }
             // Rows must arrive grouped by model. The reader groups consecutive rows into one line
             // per No_Critmod.
@@ -240,7 +240,7 @@ namespace RepGestionBase.Utilitaire
 									const string prixCodeTable = "prixcode";
 									fields = new Field[]
 									{
-										new Field("maj",(int)CSTMajCode.MAJBase),
+										new Field("maj",(int)OpMaj.Totale),
 										new Field("pv",detail.PV),
 									};
 									// Marks the code as applied, so later runs without the forced
@@ -282,7 +282,7 @@ namespace RepGestionBase.Utilitaire
 						const string tableEntPrixBar = "entprixbar";
 						Field[] entPrixBarFields = new Field[]
 						{
-							new Field("maj",(int)CSTMajCode.MAJBase),
+							new Field("maj",(int)OpMaj.Totale),
 						};
 						// The batch header is marked only in the last block, after all of its
 						// lines have been sent.
@@ -311,8 +311,8 @@ namespace RepGestionBase.Utilitaire
 								new Field("no_magasin", entCB.No_Magasin),
 								new Field("libelle", entCB.Libelle),
 								new Field("date_ent", entCB.Date),
-								new Field("flag_type", (int)(CSTEntMvtFlagType.REEVALUATION)),
-								new Field("maj", (int)CSTMajCode.EnAttenteMajBase),
+								new Field("flag_type", (int)(TypeMvt.CP)),
+								new Field("maj", (int)OpMaj.Encours),
                                 new Field("flag", OpPrix.Flag(entCB.No_Magasin, entCB.No_Entsol))
 							};
 
@@ -402,7 +402,7 @@ namespace RepGestionBase.Utilitaire
 									const string prixCodeTable = "prixcode";
 									Field[] fields = new Field[]
 									{
-										new Field("maj",(int)CSTMajCode.MAJBase),
+										new Field("maj",(int)OpMaj.Totale),
 										new Field("pv",detail.PV),
 									};
 									// Code price updates go straight into the operation, not under
@@ -493,14 +493,14 @@ namespace RepGestionBase.Utilitaire
 						const string entmvtTable = "entmvt";
 						Field[] entmvtFields = new Field[]
 						{
-							new Field("maj",(int)CSTMajCode.MAJBase),
+							new Field("maj",(int)OpMaj.Totale),
 						};
 						InstUpdateNoInterne instEntmvtUpdate = new InstUpdateNoInterne(entmvtTable, entmvtFields, No_EntmvtInsert);
 
 						const string entprixbarTable = "entprixbar";
 						Field[] entprixbarFields = new Field[]
 						{
-							new Field("maj",(int)CSTMajCode.MAJBase),
+							new Field("maj",(int)OpMaj.Totale),
 						};
 						InstUpdateNoInterne instEntprixbarUpdate = new InstUpdateNoInterne(entprixbarTable, entprixbarFields, this._NoEntPrixBar);
 

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Text;
 using RepCommon;
 using TemplateObjet;
+using Constantes = RepCommon.Constantes;
 
 namespace RepGestionBase.Utilitaire
 {
@@ -54,7 +55,7 @@ namespace RepGestionBase.Utilitaire
             string NoMag = "";
             string CodeMag = "";
             string LibelleInvent = "";
-            Constantes.JobTypes jobType = Constantes.JobTypes.ReplicChangeOneMagasin;
+            Constantes.JobTypes jobType = Constantes.JobTypes.Inventaire;
 
             cmdReadLibs.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
             {
@@ -67,7 +68,7 @@ namespace RepGestionBase.Utilitaire
 
                     if (Convert.ToBoolean(SqlDataResult.DataReader.GetInt32(4)))
                     {
-                        jobType = Constantes.JobTypes.ReplicChangePriveMagasin;
+                        jobType = Constantes.JobTypes.Private;
                     }
                 }
                 else
@@ -98,7 +99,7 @@ namespace RepGestionBase.Utilitaire
                     }
                     else
                     {
-                        read = new SQLDirectReader(_SqlConnection, string.Format("SELECT no_invcode FROM invcode WHERE no_entinvbar = '{0}' AND maj <> '{1}'", _NoEntInvBar, Convert.ToInt32(OpMaj.Insert)));
+                        read = new SQLDirectReader(_SqlConnection, string.Format("SELECT no_invcode FROM invcode WHERE no_entinvbar = '{0}' AND maj <> '{1}'", _NoEntInvBar, Convert.ToInt32(OpMaj.Totale)));
                     }
                     read.DatasTraitment += readNoInvCode_DatasTraitment;
                     read.Execute(_MAJTraitment);
@@ -115,7 +116,7 @@ namespace RepGestionBase.Utilitaire
                             Operation opMajInvCodes = new Operation();
                             opMajInvCodes.No_Magasins = new[] { NoMag };
                             opMajInvCodes.JobType = jobType;
-                            opMajInvCodes.Priority = Constantes.RepPriorities.PRIVHIGH;
+                            opMajInvCodes.Priority = Constantes.RepPriorities.High;
                             opMajInvCodes.Instructions.Add(majInvCodes);
                             opMajInvCodes.TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);
                             start = 1;
@@ -132,7 +133,7 @@ namespace RepGestionBase.Utilitaire
                         Operation opMajInvCodes = new Operation();
                         opMajInvCodes.No_Magasins = new[] { NoMag };
                         opMajInvCodes.JobType = jobType;
-                        opMajInvCodes.Priority = Constantes.RepPriorities.PRIVHIGH;
+                        opMajInvCodes.Priority = Constantes.RepPriorities.High;
                         opMajInvCodes.Instructions.Add(majInvCodes);
                         opMajInvCodes.TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);
                     }
@@ -156,7 +157,7 @@ namespace RepGestionBase.Utilitaire
             Operation op = new Operation();
             op.No_Magasins = new[] { NoMag };
             op.JobType = jobType;
-            op.Priority = Constantes.RepPriorities.PRIVHIGH;
+            op.Priority = Constantes.RepPriorities.High;
 
             op.Instructions.Add(_LogWriter.InstructionsWrite(NoMag));
             NoReturns returns = null;

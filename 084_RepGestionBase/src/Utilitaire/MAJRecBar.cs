@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using RepGestionBase.Replication;
+using static RepGestionBase.Replication.InstPlantAchat;
 using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.API;
@@ -280,7 +281,7 @@ namespace RepGestionBase.Utilitaire
                             _EnteteCB.CoefPA = 		    SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("e_coef_pa"));
                             _EnteteCB.Type = 		    (OpRec)SqlDataResult.DataReader.GetInt32(SqlDataResult.DataReader.GetOrdinal("e_flag"));
                             _EnteteCB.No_Double_Monnaie=SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("m_no_double_monnaie"));
-                            _EnteteCB.TypeMvt = TypeMvt.Reception;
+                            _EnteteCB.TypeMvt = TypeMvt.LBD;
                             _LogWriter.Add(LoadPack.StringFormat("Mise à jour du fichier «{0}»...", intermarque), Typeligne.Information);
                         }
                         break;
@@ -592,7 +593,7 @@ namespace RepGestionBase.Utilitaire
                             new Field("date_ent", _EnteteCB.Date),
                             new Field("flag_type", ((int)_EnteteCB.TypeMvt).ToString()),
                             new Field("coef_pa", _EnteteCB.CoefPA),
-                            new Field("maj", Convert.ToInt32(OpMaj.CreationFinDeBonEnCours)),
+                            new Field("maj", Convert.ToInt32(OpMaj.Encours)),
                             new Field("flag", ((int)_EnteteCB.Type).ToString())
                         },
                         new AutoCalCul[] {
@@ -691,7 +692,7 @@ namespace RepGestionBase.Utilitaire
                             {
                                 var upod = new InstructionUpdate("reccode",
                                     new[] {
-                                        new Field("maj", (int)OpMaj.LeBonEstDansLeFichier),
+                                        new Field("maj", (int)OpMaj.Totale),
                                         new Field("qte_m", valueZ.Qte_D)
                                     },
                                     valueZ.No_RecCode);
@@ -845,10 +846,10 @@ namespace RepGestionBase.Utilitaire
 
                     #region Met à jour l'entête de bon
                     var upEntMvt = new InstUpdateNoInterne("entmvt",
-                        new[] { new Field("maj", (int)OpMaj.LeBonEstDansLeFichier) }, no_entmvt);
+                        new[] { new Field("maj", (int)OpMaj.Totale) }, no_entmvt);
 
                     var upEntCB = new InstUpdateNoInterne("entrecbar",
-                        new[] { new Field("maj", (int)OpMaj.LeBonEstDansLeFichier) }, _NoEntRecBar);
+                        new[] { new Field("maj", (int)OpMaj.Totale) }, _NoEntRecBar);
                     #endregion
 
                     // The header state change and the file state change go in the last block,

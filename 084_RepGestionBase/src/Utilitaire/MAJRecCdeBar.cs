@@ -182,7 +182,7 @@ namespace RepGestionBase.Utilitaire
         #region _MAJTraitment
         public override JaldaNex.CSTRights[] NeedRights() 
         {
-            return new JaldaNex.CSTRights[]{JaldaNex.CSTRights.Serveur_ImportationCodeBarreCommande}; 
+            return new JaldaNex.CSTRights[]{JaldaNex.CSTRights.SaisieParCodeBarre_MiseAJourRec}; 
         }
 
         public override string GetTraitmentName()
@@ -292,17 +292,17 @@ namespace RepGestionBase.Utilitaire
             // Without force, only scan rows that are not yet applied or were received in a store
             // are read.
             if (!_ForceMaj)
-                strBuilder4.AppendFormat("AND ( t.maj = '{0}' OR t.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.RecuDansMag);
+                strBuilder4.AppendFormat("AND ( t.maj = '{0}' OR t.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
 
             // The sort groups scans by model and size. Nothing later depends on this order.
             strBuilder4.Append("ORDER BY cc.no_critmod, cc.no_libtaille");
 
-            SQLDirectReader reader = new SQLDirectReader(_SqlConnection,
+            SQLDirectReader reader = new SQLDirectReader(_SqlConnection, new SQLQuery[] {
                                                          new SQLQuery(1, strBuilder.ToString(), "Récupération de l'entête de saisie des codes barres"),
                                                          new SQLQuery(4, strBuilder2.ToString(), "Récupération des marques"),
                                                          new SQLQuery(2, strBuilder3.ToString(), "Récupération des commandes liées"),
                                                          new SQLQuery(3, strBuilder4.ToString(), "Récupération des codes barres")
-                                                         );
+                                                         });
             reader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(reader_DatasTraitment);
             reader.Execute();
         }
@@ -350,7 +350,7 @@ namespace RepGestionBase.Utilitaire
 
 						    _EnteteCB.No_EntCde = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("et_no_entcde"));
 
-						    _EnteteCB.TypeMvt = (TypeMvt)RepCommon.TypeMvt.BonLivraison;
+						    _EnteteCB.TypeMvt = (TypeMvt)RepCommon.TypeMvt.LBC;
 
                             if (traitement != null)
                                 _LogWriter.Add(LoadResources.LoadPack.StringFormat("Mise à jour du fichier «{0}», concernant la réception «{1}»...", libelle, traitement), Typeligne.Information);
@@ -610,7 +610,7 @@ namespace RepGestionBase.Utilitaire
                 new Field("date_ent", _EnteteCB.Date),
                 new Field("flag_type", ((int)_EnteteCB.TypeMvt).ToString()),
                 new Field("coef_pa", _EnteteCB.CoefPA),
-                new Field("maj", Convert.ToInt32(OpMaj.En_Cours)),
+                new Field("maj", Convert.ToInt32(OpMaj.Encours)),
                 new Field("flag", ((int)_EnteteCB.Type).ToString()) },
                 //Insertion des auto calculs
                 new AutoCalCul[] {
@@ -977,7 +977,7 @@ namespace RepGestionBase.Utilitaire
                 // once all of its lines have been processed.
                 Operation operationFin = new Operation();
                 foreach (string no_bon in no_bons)
-                    operationFin.Instructions.Add(new InstUpdateNoInterne("entmvt", new Field[] { new Field("maj", (int)OpMaj.Valide) }, no_bon));
+                    operationFin.Instructions.Add(new InstUpdateNoInterne("entmvt", new Field[] { new Field("maj", (int)OpMaj.Totale) }, no_bon));
 
                 if (operationFin.Instructions.Count > 0)
                     operationFin.TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);

@@ -158,12 +158,12 @@ namespace RepGestionBase.Utilitaire
 			// Without forcing, only scans that are untouched or waiting for creation are taken.
 			// This keeps a rerun from returning the same scans twice.
 			if (!_ForceMaj)
-				query2.AppendFormat("AND ( m.maj = '{0}' OR m.maj = '{1}' ) ", (int)OpMaj.rien, (int)OpMaj.enAttenteCreation);
+				query2.AppendFormat("AND ( m.maj = '{0}' OR m.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
 			query2.Append("ORDER BY cc.no_critmod, cc.no_libtaille");
 
-			SQLDirectReader sqlDirect = new SQLDirectReader(_SqlConnection,
+			SQLDirectReader sqlDirect = new SQLDirectReader(_SqlConnection, new SQLQuery[] {
 				new SQLQuery(1, query.ToString(), "Récupération de l'entête de saisie des codes barres"),
-				new SQLQuery(2, query2.ToString(), "Récupération des codes barres"));
+				new SQLQuery(2, query2.ToString(), "Récupération des codes barres") });
 
 			Dictionary<string, _lRetour> listRetour = new Dictionary<string, _lRetour>();
 			sqlDirect.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
@@ -191,9 +191,9 @@ namespace RepGestionBase.Utilitaire
 							// A flag of 0 means a normal supplier return; any other value means an
 							// any-price return, which has no supplier grouping.
 							if (SqlDataResult.DataReader.GetInt32(SqlDataResult.DataReader.GetOrdinal("e_flag")) == 0)
-								_EnteteCB.TypeMvt = (TypeMvt)(int)TypeMvtFlag.retourFournisseur;
+								_EnteteCB.TypeMvt = TypeMvt.RB;
 							else
-								_EnteteCB.TypeMvt = (TypeMvt)(int)TypeMvtFlag.retBarToutPrix;
+								_EnteteCB.TypeMvt = TypeMvt.ABE;
 
 							_LogWriter.Add(LoadPack.StringFormat("Mise à jour du fichier «{0}»...", libelleBon), Typeligne.Information);
 						}
@@ -240,7 +240,7 @@ namespace RepGestionBase.Utilitaire
 							//	Détermine le No fournisseur par rapport aux marques
 							string no_fourn = "%nil%";
 							
-							if ((int)_EnteteCB.TypeMvt != (int)TypeMvtFlag.retBarToutPrix)
+							if ((int)_EnteteCB.TypeMvt != (int)TypeMvt.ABE)
 							{
 								string no_marq = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("marq_no_marque"));
 								if (no_marq == null)
@@ -459,7 +459,7 @@ namespace RepGestionBase.Utilitaire
 						new Field("no_fournisseur", retour.Key),
 						new Field("libelle", _EnteteCB.Libelle),
 						new Field("date_ent", _EnteteCB.Date),
-						new Field("maj", Convert.ToInt32(OpMaj.Nothing)),
+						new Field("maj", Convert.ToInt32(OpMaj.Aucune)),
 						new Field("coef_pa", 1),
 						new Field("flag_type", (int)_EnteteCB.TypeMvt)
 					},
@@ -522,7 +522,7 @@ namespace RepGestionBase.Utilitaire
 							// selection on a rerun. Its qte_m is set to the returned quantity.
 							InstructionUpdate instUpdateCode =
 								new InstructionUpdate("mvtcode", new Field[]{
-					new Field("maj",(int)OpMaj.Modifie),
+					new Field("maj",(int)OpMaj.Totale),
 					new Field("qte_m",d.Qte_D)
 									   }, d.No_MvtCode);
 							opBon.Instructions.Add(instUpdateCode);
@@ -587,14 +587,14 @@ namespace RepGestionBase.Utilitaire
 					}
 
 					InstUpdateNoInterne instHdrMvtBon = new InstUpdateNoInterne("entmvt",
-							new Field[] { new Field("maj", (int)OpMaj.Modifie), },
+							new Field[] { new Field("maj", (int)OpMaj.Totale), },
 							NoBon
 						);
 
 					// The batch header is marked as updated once for each supplier document, so it
 					// is updated as soon as any document is written.
 					InstUpdateNoInterne instHdrMvtBarBon = new InstUpdateNoInterne("entmvtbar",
-							new Field[] { new Field("maj", (int)OpMaj.Modifie), },
+							new Field[] { new Field("maj", (int)OpMaj.Totale), },
 							_NoEntRetBar
 						);
 

@@ -137,7 +137,7 @@ namespace RepGestionBase.Utilitaire
 
                                 // Only the log wording differs by mode. Every linked transfer is
                                 // recorded whatever the mode.
-                                if (this._EnteteCB.Type == OpTra.ControleMaj || this._EnteteCB.Type == OpTra.ControleMajOrdonnee)
+                                if (this._EnteteCB.Type == OpTra.CO || this._EnteteCB.Type == OpTra.VV)
                                 {
                                     this._LogWriter.Add(LoadPack.StringFormat("Contrôle du transfert {0} du {1:d} de la collection [(COL {2})]", ProcedureFormatage.PCode(null, miseTra.Code_Ent), miseTra.Date, miseTra.No_Collection), Typeligne.Information);
                                 }
@@ -159,9 +159,9 @@ namespace RepGestionBase.Utilitaire
 
             switch (_EnteteCB.Type)
             {
-                case OpTra.MajTra:
-                case OpTra.CreatePACodeBarres:
-                case OpTra.CreatePACodeBarresRetPA:
+                case OpTra.TD:
+                case OpTra.DT:
+                case OpTra.CI:
                     #region transfert générique
                     StringBuilder LigneTraSB = new StringBuilder();
                     LigneTraSB.Append("SELECT DISTINCT t.no_tracode AS t_no_tracode, t.no_magasind AS t_no_magasind, t.no_magasinc AS t_no_magasinc, ");
@@ -194,22 +194,22 @@ namespace RepGestionBase.Utilitaire
                     LigneTraSB.Append("LEFT JOIN tauxtaxe AS ttd1 ON (ttd1.no_taxe = taxd1.no_taxe AND ");
                     // The tax rate is the latest non-quarantined one dated on or before the
                     // barcode entry date.
-                    LigneTraSB.AppendFormat("ttd1.date IN (SELECT MAX(ttdx1.date) FROM tauxtaxe AS ttdx1 WHERE ttdx1.date <= entt.date AND ttdx1.no_taxe = taxd1.no_taxe AND ttdx1.quarantaine = '{0}')) ", (int)OpQuarantaine.NonQuarantaine);
+                    LigneTraSB.AppendFormat("ttd1.date IN (SELECT MAX(ttdx1.date) FROM tauxtaxe AS ttdx1 WHERE ttdx1.date <= entt.date AND ttdx1.no_taxe = taxd1.no_taxe AND ttdx1.quarantaine = '{0}')) ", (int)TypeQuarantaine.Disable);
                     LigneTraSB.Append("LEFT JOIN taxe AS taxd2 ON (mod.no_groupe_taxe = taxd2.no_groupe_taxe AND magd.no_pays = taxd2.no_pays AND taxd2.ordre = 10) ");
                     LigneTraSB.Append("LEFT JOIN tauxtaxe AS ttd2 ON (ttd2.no_taxe = taxd2.no_taxe AND ");
-                    LigneTraSB.AppendFormat("ttd2.date IN (SELECT MAX(ttdx2.date) FROM tauxtaxe AS ttdx2 WHERE ttdx2.date <= entt.date AND ttdx2.no_taxe = taxd2.no_taxe AND ttdx2.quarantaine = '{0}')) ", (int)OpQuarantaine.NonQuarantaine);
+                    LigneTraSB.AppendFormat("ttd2.date IN (SELECT MAX(ttdx2.date) FROM tauxtaxe AS ttdx2 WHERE ttdx2.date <= entt.date AND ttdx2.no_taxe = taxd2.no_taxe AND ttdx2.quarantaine = '{0}')) ", (int)TypeQuarantaine.Disable);
                     LigneTraSB.Append("LEFT JOIN taxe AS taxc1 ON (mod.no_groupe_taxe = taxc1.no_groupe_taxe AND magc.no_pays = taxc1.no_pays AND taxc1.ordre = 1) ");
                     LigneTraSB.Append("LEFT JOIN tauxtaxe AS ttc1 ON (ttc1.no_taxe = taxc1.no_taxe AND ");
-                    LigneTraSB.AppendFormat("ttc1.date IN (SELECT MAX(ttcx1.date) FROM tauxtaxe AS ttcx1 WHERE ttcx1.date <= entt.date AND ttcx1.no_taxe = taxc1.no_taxe AND ttcx1.quarantaine = '{0}')) ", (int)OpQuarantaine.NonQuarantaine);
+                    LigneTraSB.AppendFormat("ttc1.date IN (SELECT MAX(ttcx1.date) FROM tauxtaxe AS ttcx1 WHERE ttcx1.date <= entt.date AND ttcx1.no_taxe = taxc1.no_taxe AND ttcx1.quarantaine = '{0}')) ", (int)TypeQuarantaine.Disable);
                     LigneTraSB.Append("LEFT JOIN taxe AS taxc2 ON (mod.no_groupe_taxe = taxc2.no_groupe_taxe AND magc.no_pays = taxc2.no_pays AND taxc2.ordre = 10) ");
                     LigneTraSB.Append("LEFT JOIN tauxtaxe AS ttc2 ON (ttc2.no_taxe = taxc2.no_taxe AND ");
-                    LigneTraSB.AppendFormat("ttc2.date IN (SELECT MAX(ttcx2.date) FROM tauxtaxe AS ttcx2 WHERE ttcx2.date <= entt.date AND ttcx2.no_taxe = taxc2.no_taxe AND ttcx2.quarantaine = '{0}')) ", (int)OpQuarantaine.NonQuarantaine);
-                    LigneTraSB.AppendFormat("WHERE t.no_enttrabar = '{0}' AND t.quarantaine = '{1}' ", _NoEntTraBar, (int)OpQuarantaine.NonQuarantaine);
+                    LigneTraSB.AppendFormat("ttc2.date IN (SELECT MAX(ttcx2.date) FROM tauxtaxe AS ttcx2 WHERE ttcx2.date <= entt.date AND ttcx2.no_taxe = taxc2.no_taxe AND ttcx2.quarantaine = '{0}')) ", (int)TypeQuarantaine.Disable);
+                    LigneTraSB.AppendFormat("WHERE t.no_enttrabar = '{0}' AND t.quarantaine = '{1}' ", _NoEntTraBar, (int)TypeQuarantaine.Disable);
                     if (_ForceMaj == false)
                     {
                         // Without _ForceMaj, only scans still Waiting or PartialyUpdated are
                         // picked up. With it, already-updated scans are processed again.
-                        LigneTraSB.AppendFormat("AND ( t.maj = '{0}' OR t.maj = '{1}' ) ", (int)OpMaj.Waiting, (int)OpMaj.PartialyUpdated);
+                        LigneTraSB.AppendFormat("AND ( t.maj = '{0}' OR t.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
                     }
                     // The sort keeps rows of one store pair and criterion together, in size order.
                     LigneTraSB.Append("ORDER BY t.no_magasind, t.no_magasinc, cc.no_critmod, cc.no_libtaille");
@@ -297,7 +297,7 @@ namespace RepGestionBase.Utilitaire
                                     qte_cab.Add(t_code, qte_d);
                                 }
                                 //Pour les tra ticket on ne vérifie pas les stocks
-                                if (_EnteteCB.Type != OpTra.CreatePACodeBarresRetPA)
+                                if (_EnteteCB.Type != OpTra.CI)
                                 {
                                     if (stock_m < qte_cab[t_code])
                                     {
@@ -399,7 +399,7 @@ namespace RepGestionBase.Utilitaire
 			            new Field("libelle",_EnteteCB.Libelle),
 			            new Field("coef_pa",_EnteteCB.CoefPA),
 			            new Field("maj",-1),//auto mise a jour
-			            new Field("flag",StringSQL.ComputeFlagTra(_EnteteCB.Type,TypeTra.Valide).ToString())//valide
+			            new Field("flag",StringSQL.ComputeFlagTra(_EnteteCB.Type,TypeTra.Code_barres).ToString())//valide
 			        },
 			                                                        new AutoCode("code_ent", "no_collection")
                             );
@@ -432,9 +432,9 @@ namespace RepGestionBase.Utilitaire
 
                         // Creation modes leave lines Waiting with qt_t 0 until the ticket arrives.
                         // A plain MajTra marks them fully updated and ships the whole quantity.
-                        int cmaj = (int)OpMaj.FullyUpdated;
-                        if (_EnteteCB.Type == OpTra.CreatePACodeBarres || _EnteteCB.Type == OpTra.CreatePACodeBarresRetPA)
-                            cmaj = (int)OpMaj.Waiting;
+                        int cmaj = (int)OpMaj.Totale;
+                        if (_EnteteCB.Type == OpTra.DT || _EnteteCB.Type == OpTra.CI)
+                            cmaj = (int)OpMaj.Aucune;
 
                         foreach (KeyValuePair<CritMagsIndex, _lLigneTransfert> ligneTra in transfert.Lignes)
                         {
@@ -468,12 +468,12 @@ namespace RepGestionBase.Utilitaire
                                 Field qt_t = null, qt_d = null;
                                 switch (_EnteteCB.Type)
                                 {
-                                    case OpTra.MajTra:
+                                    case OpTra.TD:
                                         qt_t = new Field("qt_t", detailLigneTra.Qte_D);//on reexpedie tout
                                         qt_d = new Field("qt_d", detailLigneTra.Qte_D);
                                         break;
-                                    case OpTra.CreatePACodeBarres:
-                                    case OpTra.CreatePACodeBarresRetPA:
+                                    case OpTra.DT:
+                                    case OpTra.CI:
                                         qt_t = new Field("qt_t", 0);//zero pour attendre le ticket
                                         qt_d = new Field("qt_d", detailLigneTra.Qte_D);
                                         break;
@@ -628,7 +628,7 @@ namespace RepGestionBase.Utilitaire
                                 creationLigneTra.Instructions.Add(DetailLigneTra);
                                 //instruction pour mettre à jour le transfert par codes à barres
                                 InstUpdateNoInterne maj_cab = new InstUpdateNoInterne("tracode",
-                                                                                        new Field[] { new Field("maj", (int)OpMaj.FullyUpdated),
+                                                                                        new Field[] { new Field("maj", (int)OpMaj.Totale),
 						                                    new Field("qte_m",detailLigneTra.Qte_D)
                                                                                                     },
                                                                                         detailLigneTra.No_TraCode);
@@ -733,13 +733,13 @@ namespace RepGestionBase.Utilitaire
                         Field Statut = new Field();
                         // The entry header mirrors the line status: Waiting for the creation
                         // modes, FullyUpdated for MajTra.
-                        if (_EnteteCB.Type == OpTra.CreatePACodeBarres || _EnteteCB.Type == OpTra.CreatePACodeBarresRetPA)
+                        if (_EnteteCB.Type == OpTra.DT || _EnteteCB.Type == OpTra.CI)
                         {
-                            Statut = new Field("maj", (int)OpMaj.Waiting);
+                            Statut = new Field("maj", (int)OpMaj.Aucune);
                         }
                         else
                         {
-                            Statut = new Field("maj", (int)OpMaj.FullyUpdated);
+                            Statut = new Field("maj", (int)OpMaj.Totale);
                         }
 
                         InstUpdateNoInterne inst_maj = new InstUpdateNoInterne("enttra",
@@ -747,7 +747,7 @@ namespace RepGestionBase.Utilitaire
                                                                                                            no_enttra);
 
                         InstUpdateNoInterne miseAJourTItreOriginal = new InstUpdateNoInterne("enttrabar",
-                                                                                     new Field[] { new Field("maj", (int)OpMaj.FullyUpdated) },
+                                                                                     new Field[] { new Field("maj", (int)OpMaj.Totale) },
                                                                                      this._NoEntTraBar);
 
                         maj.Instructions.Add(inst_maj);
@@ -760,7 +760,7 @@ namespace RepGestionBase.Utilitaire
                     #endregion
                     break;
                 #endregion
-                case OpTra.ControleMaj:
+                case OpTra.CO:
                     #region Controle mise à jour
                     SQLDirectReader SqlControleDetail = null;
 
@@ -913,8 +913,8 @@ namespace RepGestionBase.Utilitaire
                     }
                     #endregion
                     break;
-                case OpTra.ControleMajOrdonnee:
-                case OpTra.ControleMajOrdonneeMono:
+                case OpTra.VV:
+                case OpTra.VD:
                     #region Controle mise à jour ordonnee
                     List<string> SubRequestsddTra = new List<string>();
                     foreach (var item in transfert.MiseTras)
@@ -963,7 +963,7 @@ namespace RepGestionBase.Utilitaire
                         // rerunning does not reallocate them.
                         if (_ForceMaj == false)
                         {
-                            StrBuilderDetailTra.AppendFormat("AND (db.maj = '{0}' OR db.maj = '{1}') ", (int)OpMaj.Waiting, (int)OpMaj.PartialyUpdated);
+                            StrBuilderDetailTra.AppendFormat("AND (db.maj = '{0}' OR db.maj = '{1}') ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
                         }
                         StrBuilderDetailTra.Append("UNION ");
                         StrBuilderDetailTra.Append("SELECT '2' AS lib, '', d.qt_d - d.qt_t - d.qt_a, ");
@@ -1172,13 +1172,13 @@ namespace RepGestionBase.Utilitaire
                                 //mise a jour des articles cables
                                 if (quantiter_t != 0)
                                 {
-                                    OpMaj up = OpMaj.PartialyUpdated;
+                                    OpMaj up = OpMaj.Partielle;
                                     // FullyUpdated only when the whole scanned quantity was
                                     // placed. Otherwise the line stays PartialyUpdated and counts
                                     // toward sommelignetra.
                                     if (item.QteSaisies[i].QteDemander - quantiter_t <= 0)
                                     {
-                                        up = OpMaj.FullyUpdated;
+                                        up = OpMaj.Totale;
                                     }
                                     else
                                     {
@@ -1199,7 +1199,7 @@ namespace RepGestionBase.Utilitaire
                             {
                                 var majDetTra = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", qte_cyb + item.QteTransferts[somme_Qte_t].QteAjour) }, item.QteTransferts[somme_Qte_t].No_Dettail);
                                 instruction.Add(majDetTra);
-                                _LogWriter.Add(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]",
+                                _LogWriter.Add(LoadPack.StringFormat("Modele {0} {1} ({2}) [{9}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]",
                                                                                   item.Code_Modele.ToUpper(),
                                                                                   FormatString.SansChaineVide(FormatString.Style(item.Niveau1), FormatString.Style(item.Niveau2), FormatString.Style(item.Niveau3), FormatString.Style(item.Niveau4)),
                                                                                   item.Taille.ToUpper(), item.No_MagasinD,
@@ -1229,14 +1229,14 @@ namespace RepGestionBase.Utilitaire
                         // Only the mono variant writes its results. In plain ControleMajOrdonnee,
                         // the instructions built above are never executed and only the log is
                         // saved.
-                        if (_EnteteCB.Type == OpTra.ControleMajOrdonneeMono)
+                        if (_EnteteCB.Type == OpTra.VD)
                         {
-                            OpMaj up = OpMaj.FullyUpdated;
+                            OpMaj up = OpMaj.Totale;
                             // Any scanned line left short or unallocated marks the barcode entry
                             // as partially updated, so a later run will pick it up again.
                             if (sommelignetra != 0)
                             {
-                                up = OpMaj.PartialyUpdated;
+                                up = OpMaj.Partielle;
                             }
                             InstUpdateNoInterne miseajourTra = new InstUpdateNoInterne("enttrabar", new Field[] { new Field("maj", (int)up) }, this._NoEntTraBar);
                             Operation majouvraTra = new Operation();
@@ -1265,9 +1265,9 @@ namespace RepGestionBase.Utilitaire
                                     // shipped keep their status.
                                     if (qteexpedie == qtetotal || qteexpedie != 0)
                                     {
-                                        OpMaj upd = OpMaj.PartialyUpdated;
+                                        OpMaj upd = OpMaj.Partielle;
                                         if (qteexpedie == qtetotal)
-                                            upd = OpMaj.FullyUpdated;
+                                            upd = OpMaj.Totale;
                                         InstUpdateNoInterne updatetra = new InstUpdateNoInterne("enttra", new Field[] { new Field("maj", (int)upd) }, no_enttraoriginal);
                                         maj_interne.Instructions.Add(updatetra);
                                     }

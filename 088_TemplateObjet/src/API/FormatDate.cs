@@ -24,7 +24,9 @@ namespace TemplateObjet.API
 			Mercredi	=	8,
 			Jeudi		=	16,
 			Vendredi	=	32,
-			Samedi		=	64
+			Samedi		=	64,
+			// no day known (022 InfosMagasin's default before a row is read)
+			Inconnu		=	0
 		}
 
 		#endregion

@@ -18,7 +18,7 @@ namespace VReport.Configuration {
 		/// </summary>
 		[Serializable]
 		public class Descriptor {
-			public Descriptor(string UID,ReportSortOrder Order) {
+			public Descriptor(string UID,ReportSortOrder Order = ReportSortOrder.Ascending) {
 				this.Order = Order;
 				this.ColumnUID = UID;
 			}
@@ -106,7 +106,7 @@ namespace VReport.Configuration {
 		public DataSetSorter() {
 		}
 
-		public DataSetSorter(Descriptor[] SortDescriptors) {
+		public DataSetSorter(params Descriptor[] SortDescriptors) {
 			this.ToSort.AddRange(SortDescriptors);
 		}
 

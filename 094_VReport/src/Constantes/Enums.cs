@@ -160,7 +160,17 @@ namespace VReport.Constantes
 		[Description("Moyenne arithmétique")]
 		Average		= 4,
 		[Description("Mise en liste")]
-		List		= 5
+		List		= 5,
+		// Named by 037 ManagedReports (QueryPlan.ComputeField): revenue and traffic columns take their
+		// starting tables from their own field only. No merging rule here treats them.
+		[Description("Chiffre d'affaires")]
+		CA			= 6,
+		[Description("Chiffre d'affaires cumulé")]
+		CumulativeCA	= 7,
+		[Description("Trafic")]
+		Trafic		= 8,
+		[Description("Trafic cumulé")]
+		CumulativeTrafic	= 9
 	}
 
 	// -----------------------------
@@ -303,7 +313,58 @@ namespace VReport.Constantes
 		[Description("Total général sans libellé")]
 		HasSameTotalLines			= 2097152,
 		[Description("Noir et blanc")]
-		NoirAndBlanc				= 4194304
+		NoirAndBlanc				= 4194304,
+
+		// Ce que l'aperçu permet à l'utilisateur (posé par l'impression d'une liste, 058 BListView.ConstructReport)
+		CanChangeFilters			= 8388608,
+		IsDragable					= 16777216,
+		CanUpdateSort				= 33554432,
+		CanAddSortOrAgregat			= 67108864,
+		CanIndependentAgregat		= 134217728,
+		// Set or cleared by the slips of 077 sydaZo (Bons/): options this engine does not have.
+		// They are 0, so setting or clearing them changes nothing.
+		ShowCumulativeTotal = 0,
+		UseBackColorsOnColumns = 0,
+		ViewAlmostFooters = 0,
+		ViewAlmostHeaders = 0,
+		ViewSubTotalOnHeaderPage = 0,
+		ViewableLastLevel = 0,
+		TitlesInUppercase = 0,
+		GraphsButtons = 0,
+		ActionButtons = 0,
+		ColumnsFiltering = 0,
+		AcceptWebSql = 0,
+		NoLevelsSelection = 0,
+		HasCalculatedRow = 0,
+		HasCalculatedLevel = 0,
+		ShowEmptyRowWithoutData = 0,
+		UseRestrictionBySelectorSelection = 0,
+		ShowPaginationColumn = 0,
+		IsPersonnalisableByUserSelector = 0,
+		ShowLogoWhenPrinting = 0,
+		POption2 = 0,
+		// Set or cleared by the editions of 075 EditionsSpec: options this engine does not have either;
+		// 0 like the ones above.
+		AccepteCount = 0, AccepteDetail = 0, AccepteLevels = 0, AccepteNewPage = 0,
+		AccepteSortAndFilter = 0, AccepteTotaux = 0, AddColumnMarginOption = 0, AddLeftCol = 0,
+		AddTheoricColumns = 0, Agregat = 0, AlignRight = 0, AllowConstructionStats = 0,
+		AllowExport = 0, AllowLevelRedim = 0, AllowNew = 0, AutoLevelTotals = 0,
+		CONDENSED = 0, ClearUnusedAgregats = 0, ColsCaptionAlignInCenter = 0, ColumnDescUsingLanguage = 0,
+		Crosstable = 0, DetailLevel = 0, DrawGroupNamesAtEveryPage = 0, Duplicate = 0,
+		ExportAllowCreate = 0, ExportFormulaDef = 0, Footer = 0, ForceDrillDown = 0,
+		FormulaPanel = 0, GroupBy = 0, GroupFooter = 0, GroupHeader = 0,
+		Grouping = 0, Header = 0, HideHtmlTableColumnHeaders = 0, HideZeroesCount = 0,
+		HorizontalScroll = 0, HtmlBackground = 0, KeepCacheIfPossible = 0, KeepReportEvenIfNoData = 0,
+		Levels = 0, LineSubTotal = 0, LinesPage = 0, MergeAdjacentColumns = 0,
+		MultiSheet = 0, NO_WATERMARK = 0, NoBlankBeforeLevel0 = 0, NoPageFooterOnLastPage = 0,
+		NoRepeatHeadersOnPageBreak = 0, OptimiseSize = 0, PageNumberingRelativeToHeaderAndFooter = 0, ReduceColumnWidth = 0,
+		RelativeLevels = 0, RemoveFormatSHTML = 0, RemoveLinePdf = 0, RemoveSepLinePdf = 0,
+		RepeatSubTotal = 0, SQLResults = 0, ShadowSubTotal = 0, ShowCounters = 0,
+		ShowDetails = 0, ShowNoData = 0, SimpleReport = 0, StarWithPage = 0,
+		StretchToFit = 0, TableHasTotal = 0, TableLine = 0, TablePage = 0,
+		ThreeBlocs = 0, TreeView = 0, TriDescendant = 0, UnRowPerGroup = 0,
+		UseQueryResultAsColumnCache = 0, VisibleOnlyColumns = 0, WithCurrency = 0, WithOutPuceAndIndent = 0,
+		WithWeek = 0, WithZ = 0
 	}
 
 	// -----------------------------------------

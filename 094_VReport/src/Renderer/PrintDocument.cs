@@ -167,7 +167,9 @@ namespace VReport.Renderer
                 // 595 points.
                 e.Graphics.PageUnit = GraphicsUnit.Point;
                 PdfSharp.Drawing.XSize Size = new PdfSharp.Drawing.XSize(PdfSharp.Drawing.XUnit.FromInch(e.PageBounds.Width/100.0d).Point, PdfSharp.Drawing.XUnit.FromInch(e.PageBounds.Height/100.0d).Point);
-                PdfSharp.Drawing.XGraphics Local = PdfSharp.Drawing.XGraphics.FromGraphics(e.Graphics, Size, PdfSharp.Drawing.XGraphicsUnit.Point);
+                // PDFsharp 6.2.4 (core) cannot draw on System.Drawing.Graphics (FromGraphics is in its GDI+ build only):
+                // the page is laid out in a measure context, so pages are counted but nothing is drawn on the printer's page.
+                PdfSharp.Drawing.XGraphics Local = PdfSharp.Drawing.XGraphics.CreateMeasureContext(Size, PdfSharp.Drawing.XGraphicsUnit.Point, PdfSharp.Drawing.XPageDirection.Downwards, new PdfSharp.Events.RenderEvents());
                 try
                 {
                     Local.PageOrigin = new PdfSharp.Drawing.XPoint(0.0d,0.0d);

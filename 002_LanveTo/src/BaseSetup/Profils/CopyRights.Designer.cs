@@ -61,7 +61,7 @@ namespace BaseSetup.Profils
             // vButtonTemplateOK
             // 
             this.vButtonTemplateOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.valider;
+            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateOK.IconSize = 32;
             this.vButtonTemplateOK.Image = null;
@@ -80,7 +80,7 @@ namespace BaseSetup.Profils
             // vButtonTemplateCancel
             // 
             this.vButtonTemplateCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.annuler;
+            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplateCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplateCancel.IconSize = 32;
             this.vButtonTemplateCancel.Image = null;

@@ -1,6 +1,6 @@
 using System;
 using RepGestionBase.Replication;
-using LienSGBDM.SGBDM;
+using LienSGBDM;
 
 namespace MReportDesigner.CodeEcriture
 {

@@ -294,12 +294,12 @@ namespace MReportDesigner.Manager
             // string.
             sbQuery.Append((CurrentUserNoProfil ?? "").Replace("'", "''"));
             sbQuery.Append("' OR (options&");
-            sbQuery.Append(Convert.ToInt16(EMEditionOptions.Publique));
+            sbQuery.Append(Convert.ToInt16(EMEditionOptions.Public));
             sbQuery.Append(">0)) ORDER BY ");
             sbQuery.Append(StringSQL.LangTransformField(LoadPack.CurrentCulture, "libelle"));
 
             SQLQuery[] Queries = new SQLQuery[] { new SQLQuery(
-                SQLQuery.QueryTypes.Select,
+                TypeQuery.Query,
                 sbQuery.ToString(),
                 LoadPack.Translate("Chargement de la liste des analyses"),
                 LoadPack.Translate("Le programme recherche les analyses installées sur votre système, et vos analyses personnelles...")) };
@@ -312,10 +312,10 @@ namespace MReportDesigner.Manager
             // The "new" entry needs GestionAnalyses rights, the LITE licence option and
             // _CanCreate. Its rights argument is always true here, because both conditions already
             // hold.
-            if (CurrentRights.ContainsAll(CSTRights.GestionAnalyses))
+            if (CurrentRights.ContainsAll(CSTRights.ManagedReport_GestionEdition))
             {
                 if (wUseLite && _CanCreate)
-                    Items.Add(new Edition("", "EditionType48", "new", LoadPack.Translate("Nouvelle analyse"), CurrentRights.ContainsAll(CSTRights.GestionAnalyses) ? wUseLite : false, "", EMEditionOptions.Original));
+                    Items.Add(new Edition("", "EditionType48", "new", LoadPack.Translate("Nouvelle analyse"), CurrentRights.ContainsAll(CSTRights.ManagedReport_GestionEdition) ? wUseLite : false, "", EMEditionOptions.Original));
             }
 
             // Chargement de la requête & Constitution de la liste des analyses
@@ -347,7 +347,7 @@ namespace MReportDesigner.Manager
                         {
                             image = "EditionOriginale48";
                         }
-                        else if ((Options & EMEditionOptions.Publique) > 0)
+                        else if ((Options & EMEditionOptions.Public) > 0)
                         {
                             image = "EditionPublique48";
                             rights = noProfil == CurrentUserNoProfil;

@@ -62,7 +62,7 @@ namespace MReportDesigner.Manager
         public MiniReporter()
         {
             InitializeComponent();
-            this.vPreviewControl1.SetZoomMode(EnumAutoZoomMode.Page);
+            this.vPreviewControl1.SetZoomMode(EnumAutoZoomMode.FitAll);
             this.vPreviewControl1.PageBorder = false;
         }
 

@@ -8,10 +8,9 @@ using Listes;
 using ManagedReports.Elements;
 using ManagedReports.Params;
 using RepCommon;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using VReport.Configuration;
 using VReport.Constantes;
-using VReport.Manager;
 
 namespace MReportDesigner.Manager
 {
@@ -122,7 +121,7 @@ namespace MReportDesigner.Manager
                 col_tmp.ColonneEdit = true;
                 col_tmp.TypeSaisie = _IndexComboControlNumber;
                 col_tmp.procStyle = new PTransform(AffSortOrder);
-                col_tmp.FormatChamp = ColumnCasing.TitleCase;
+                col_tmp.FormatChamp = ColumnCasing.StylePrenom;
                 ColumnList.Add(col_tmp);
 
                 foreach (EMEditionColumn col in ReportParam.Columns)
@@ -135,7 +134,7 @@ namespace MReportDesigner.Manager
                     col_tmp.ColonneEdit = true;
                     col_tmp.TypeSaisie = _IndexComboControlNumber;
                     col_tmp.procStyle = new PTransform(AffSortOrder);
-                    col_tmp.FormatChamp = ColumnCasing.TitleCase;
+                    col_tmp.FormatChamp = ColumnCasing.StylePrenom;
                     ColumnList.Add(col_tmp);
                 }
 
@@ -163,7 +162,7 @@ namespace MReportDesigner.Manager
                     if (desc != null)
                         item.data[col.Index].donnee = new object[] {desc.Order};
                     else
-                        item.data[col.Index].donnee = new object[] { ReportSortOrder.None };
+                        item.data[col.Index].donnee = new object[] { ReportSortOrder.NotSorted };
                 }
                 listeAvecBouton1.Items.Add(item);
             }
@@ -176,7 +175,7 @@ namespace MReportDesigner.Manager
         private string AffSortOrder(TemplateObjet.ParamsControl.ParamsValues UserParam, object[] data)
         {
             // An empty cell is shown as None, matching how Apply treats unsorted columns.
-            if (data[0] == null) return TemplateObjet.EnumDescription.ReturnDescription(ReportSortOrder.None);
+            if (data[0] == null) return TemplateObjet.EnumDescription.ReturnDescription(ReportSortOrder.NotSorted);
             return TemplateObjet.EnumDescription.ReturnDescription(data[0]);
         }
 
@@ -213,7 +212,7 @@ namespace MReportDesigner.Manager
                 // Cells are read by col.Index, the creation index, while the loop follows the
                 // display order.
                 Order = (ReportSortOrder)(((object[])listeAvecBouton1.Items[0].data[col.Index].donnee))[0];
-                if (Order != ReportSortOrder.None)
+                if (Order != ReportSortOrder.NotSorted)
                 {
                     if (col.Tag == null)
                         Sorter.ToSort.Add(new DataSetSorter.Descriptor("", Order));
@@ -368,7 +367,7 @@ namespace MReportDesigner.Manager
             // vButtonOK
             // 
             this.vButtonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Normal;
+            this.vButtonOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonOK.IconSize = 32;
             this.vButtonOK.Image = null;

@@ -228,7 +228,7 @@ namespace MReportDesigner.UI
             this.avLangage1.Size = new System.Drawing.Size(139, 21);
             this.avLangage1.TabIndex = 6;
             this.vToolTip.SetToolTip(this.avLangage1, "");
-            this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.Normal;
+            this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.RensarenLanguages;
             // 
             // renraLixLangue3
             // 
@@ -257,7 +257,7 @@ namespace MReportDesigner.UI
             // vButtonAccept
             // 
             this.vButtonAccept.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonAccept.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vButtonAccept.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonAccept.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonAccept.Enabled = false;
             this.vButtonAccept.IconSize = 32;
@@ -277,7 +277,7 @@ namespace MReportDesigner.UI
             // vButtonCancel
             // 
             this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonCancel.IconSize = 32;
             this.vButtonCancel.Image = null;

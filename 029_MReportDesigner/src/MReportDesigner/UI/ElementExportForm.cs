@@ -26,7 +26,7 @@ namespace MReportDesigner.UI
             // trimmed on export.
             vTextBox1.Text = SGBDM.Replicateur.CurrentLicence.Name;
             //Limitation des éléments aux éléments crées par le membre et/ou publics:
-            browse1.SqlAddWhere = "no_profil = '" + Convert.ToString(SGBDM.Replicateur.CurrentUser.No_Profil).Replace("'", "''") + "' OR (options&" + ((Int16)ManagedReports.Constantes.EMEditionOptions.OPT_Publique) + ">0)";
+            browse1.SqlAddWhere = "no_profil = '" + Convert.ToString(SGBDM.Replicateur.CurrentUser.No_Profil).Replace("'", "''") + "' OR (options&" + ((Int16)ManagedReports.Constantes.EMEditionOptions.Public) + ">0)";
         }
 
         #region Export data
@@ -130,12 +130,12 @@ namespace MReportDesigner.UI
 
                     // Signing reopens the file by path, which is why the writer is closed and
                     // nulled just before, so the finally block does not close it twice.
-                    if (JaldaNex.JaldaNex.VEGAPrivateKey != null)
+                    if (JaldaNex.JaldaNex.ZALVARENPrivateKey != null)
                         DistributionSignature.Sign(OutFile);
                 }
                 catch (Exception ex)
                 {
-                    RensarenLogs.logs.AddEntry(LogType.Erreur, ex);
+                    RensarenLogs.logs.AddEntry(LogType.Error, ex);
                 }
             }
             finally

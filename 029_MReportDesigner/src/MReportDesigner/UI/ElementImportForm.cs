@@ -9,7 +9,6 @@ using RepClient;
 using ManagedReports;
 using ManagedReports.Elements;
 using ManagedReports.Constantes;
-using ManagedReports.Filters;
 using ManagedReports.Params;
 using Listes;
 using DesignProgress;
@@ -422,7 +421,7 @@ namespace MReportDesigner.UI
 			//
 			InitializeComponent();
 
-			avFichier1.Mode =  RenraLix.AvFichier.AvFichierMode.Open;
+			avFichier1.Mode =  RenraLix.AvFichier.AvFichierMode.Read;
 			avFichier1.openFileDialog.DefaultExt = ".pereport.xml"; 
             avFichier1.openFileDialog.Filter = LoadResources.LoadPack.Translate("Distribution d'éléments d'édition") + "|*.pereport.xml"; 
 
@@ -570,12 +569,12 @@ namespace MReportDesigner.UI
                     // not-deletable flag they carry is kept.
                     if(Data.IsAuthentified)
                     {
-                        e.EMOptions |= EMEditionOptions.NotChangeable;
-                        e.EMOptions |= EMEditionOptions.NotDeletable;
+                        e.EMOptions |= EMEditionOptions.Original;
+                        e.EMOptions |= EMEditionOptions.Original;
                     }
                     else
                     {
-                        e.EMOptions &= ~EMEditionOptions.NotChangeable;
+                        e.EMOptions &= ~EMEditionOptions.Original;
                     }
 
                     // Definitions are always sent as add-or-replace, with no comparison to what

@@ -86,7 +86,7 @@ namespace MReportDesigner.UI
             this.InitializeComponent();
             // Gives the variant combo a value up front, so Variante can be cast even if the user
             // never touches the combo.
-            this.avEnumVariante.SelectedItem = VReportAgregatMode.Non;
+            this.avEnumVariante.SelectedItem = VReportAgregatMode.Invariant;
 
             // Only a single-flag value matches a case. Both flags (value 3), or none, fall to the
             // default branch, where no entry form is set and the create, modify and delete actions
@@ -185,7 +185,7 @@ namespace MReportDesigner.UI
             // elements right. Every other value is always read-only.
             if (aliment == 0 /* 0 = Officiel, zone MReportEditor (Studio) */)
             {
-                return SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.ManagedReport_MReportEditor_Elements);
+                return SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.ManagedReport_ManageReportElements);
             }
             else
                 return false;
@@ -206,12 +206,12 @@ namespace MReportDesigner.UI
             this.vButtonModify.Enabled = true;
             if (this.CanModify())
             {
-                this.vButtonModify.ButtonTemplate = VButtonTemplateType.Yellow;
+                this.vButtonModify.ButtonTemplate = VButtonTemplateType.Modify;
                 this.vButtonDelete.Enabled = true;
             }
             else
             {
-                this.vButtonModify.ButtonTemplate = VButtonTemplateType.YellowReadonly;
+                this.vButtonModify.ButtonTemplate = VButtonTemplateType.See;
                 this.vButtonDelete.Enabled = false;
             }
         }
@@ -268,10 +268,10 @@ namespace MReportDesigner.UI
         #region Designer generated code
 
         private System.ComponentModel.IContainer components = null;
-        private Browse.BrowseColumnHeader browseColumnHeader1;
-        private Browse.BrowseColumnHeader browseColumnHeader2;
-        private Browse.BrowseColumnHeader browseColumnHeader3;
-        private Browse.BrowseColumnHeader browseColumnHeader4;
+        private global::Browse.BrowseColumnHeader browseColumnHeader1;
+        private global::Browse.BrowseColumnHeader browseColumnHeader2;
+        private global::Browse.BrowseColumnHeader browseColumnHeader3;
+        private global::Browse.BrowseColumnHeader browseColumnHeader4;
         private MelnoBex.VLabel vLabelVariante;
         private MelnoBex.AvComboBoxEnum avEnumVariante;
 
@@ -280,10 +280,10 @@ namespace MReportDesigner.UI
         {
             this.components = new System.ComponentModel.Container();
             Listes.ORecherche oRecherche1 = new Listes.ORecherche();
-            this.browseColumnHeader2 = new Browse.BrowseColumnHeader();
-            this.browseColumnHeader1 = new Browse.BrowseColumnHeader();
-            this.browseColumnHeader3 = new Browse.BrowseColumnHeader();
-            this.browseColumnHeader4 = new Browse.BrowseColumnHeader();
+            this.browseColumnHeader2 = new global::Browse.BrowseColumnHeader();
+            this.browseColumnHeader1 = new global::Browse.BrowseColumnHeader();
+            this.browseColumnHeader3 = new global::Browse.BrowseColumnHeader();
+            this.browseColumnHeader4 = new global::Browse.BrowseColumnHeader();
             this.vLabelVariante = new MelnoBex.VLabel();
             this.avEnumVariante = new MelnoBex.AvComboBoxEnum();
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).BeginInit();
@@ -396,7 +396,7 @@ namespace MReportDesigner.UI
             this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ListView = this.browse;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -475,7 +475,7 @@ namespace MReportDesigner.UI
             this.MinimumSize = new System.Drawing.Size(608, 325);
             this.Name = "ElementsManager";
             this.Picture = "EditionType";
-            this.Rights = JaldaNex.CSTRights.ManagedReport_MReportEditor_Elements;
+            this.Rights = CSTRights.ManagedReport_ManageReportElements;
             this.Text = "Fenêtre des éléments d\'édition";
             this.vToolTip.SetToolTip(this, "");
             this.Controls.SetChildIndex(this.vSeparator2, 0);

@@ -19,7 +19,7 @@ using MReportDesigner.CodeEcriture;
 using VReport.SQLDesign.Elements;
 using DesignProgress;
 using RepGestionSQL;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using TemplateObjet;
 using VReport.Constantes;
 using RenraLix;
@@ -206,7 +206,7 @@ namespace MReportDesigner.UI
             this.vComboBoxLangue.Name = "vComboBoxLangue";
             this.vComboBoxLangue.Size = new System.Drawing.Size(157, 21);
             this.vComboBoxLangue.TabIndex = 7;
-            this.vComboBoxLangue.TypeList = RenraLix.AvLangage.AvLangageType.AvailableOnly;
+            this.vComboBoxLangue.TypeList = RenraLix.AvLangage.AvLangageType.RensarenLanguages;
             // 
             // vLabel1
             // 
@@ -439,7 +439,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateSupLibs
             // 
             this.vButtonTemplateSupLibs.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplateSupLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.delete;
+            this.vButtonTemplateSupLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonTemplateSupLibs.Enabled = false;
             this.vButtonTemplateSupLibs.IconSize = 32;
             this.vButtonTemplateSupLibs.Image = null;
@@ -458,7 +458,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateModifLibs
             // 
             this.vButtonTemplateModifLibs.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplateModifLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.update;
+            this.vButtonTemplateModifLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonTemplateModifLibs.Enabled = false;
             this.vButtonTemplateModifLibs.IconSize = 32;
             this.vButtonTemplateModifLibs.Image = null;
@@ -477,7 +477,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateCreateLibs
             // 
             this.vButtonTemplateCreateLibs.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplateCreateLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.create;
+            this.vButtonTemplateCreateLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vButtonTemplateCreateLibs.IconSize = 32;
             this.vButtonTemplateCreateLibs.Image = null;
             this.vButtonTemplateCreateLibs.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -651,7 +651,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateDel
             // 
             this.vButtonTemplateDel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplateDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.delete;
+            this.vButtonTemplateDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonTemplateDel.IconSize = 32;
             this.vButtonTemplateDel.Image = null;
             this.vButtonTemplateDel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -668,7 +668,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateAdd
             // 
             this.vButtonTemplateAdd.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateAdd.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.select;
+            this.vButtonTemplateAdd.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
             this.vButtonTemplateAdd.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateAdd.IconSize = 32;
             this.vButtonTemplateAdd.Image = null;
@@ -1092,7 +1092,7 @@ namespace MReportDesigner.UI
             bool b = base.CheckData();
             if (_element.Title.ToString() == "") { new VCtrlHotSpot(vTextBoxTitle, 150994945); b = false; }
             if (_element.Name.ToString() == "") { new VCtrlHotSpot(vTextBoxDesc, 150994945); b = false; }
-            if (_element.Type == ElementFieldType.Enumeration && _element.EnumType == null) { new VCtrlHotSpot(comboEnums1, 150994945); b = false; }
+            if (_element.Type == ElementFieldType.Enum && _element.EnumType == null) { new VCtrlHotSpot(comboEnums1, 150994945); b = false; }
             return b;
         }
 
@@ -1113,7 +1113,7 @@ namespace MReportDesigner.UI
             _element.Type = (ElementFieldType)vComboBoxTD.SelectedItem;
 
             bool e = false;
-            if (_element.Type == ElementFieldType.String)                  // Autorisé pour les chaines de caractères
+            if (_element.Type == ElementFieldType.Reference)                  // Autorisé pour les chaines de caractères
                 e = true;
 
             try
@@ -1145,7 +1145,7 @@ namespace MReportDesigner.UI
             _element.Type = (ElementFieldType)vComboBoxTD.SelectedItem;
 
             bool bEnum = false;
-            if (_element.Type == ElementFieldType.Enumeration)
+            if (_element.Type == ElementFieldType.Enum)
                 bEnum = true;
 
             vLabelComboEnum.Enabled = bEnum;
@@ -1257,11 +1257,11 @@ namespace MReportDesigner.UI
                 // Strings are compiled as they are. Logical formulas are wrapped in a string cast,
                 // and every other type in a decimal cast, so the cast expression has to compile
                 // for the chosen type.
-                if (_element.Type == ElementFieldType.String)
+                if (_element.Type == ElementFieldType.Reference)
                 {
                     S = _element.ExecutableFormula;
                 }
-                else if (_element.Type == ElementFieldType.Logical)
+                else if (_element.Type == ElementFieldType.Bool)
                 {
                     S = @"(string)(" + _element.ExecutableFormula + ")";
                 }

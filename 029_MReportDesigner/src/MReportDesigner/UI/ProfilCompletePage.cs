@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using PlugIns;
 using PlugIns.Addons;
 using TemplateObjet;
-using LienSGBDM.SGBDM;
+using LienSGBDM;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using Listes;

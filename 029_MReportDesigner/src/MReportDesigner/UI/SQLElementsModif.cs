@@ -185,7 +185,7 @@ namespace MReportDesigner.UI
             this.vComboBoxLangue.Name = "vComboBoxLangue";
             this.vComboBoxLangue.Size = new System.Drawing.Size(157, 21);
             this.vComboBoxLangue.TabIndex = 7;
-            this.vComboBoxLangue.TypeList = RenraLix.AvLangage.AvLangageType.Complet;
+            this.vComboBoxLangue.TypeList = RenraLix.AvLangage.AvLangageType.SystemCodesISO;
             // 
             // vLabel1
             // 
@@ -548,7 +548,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateSupLibs
             // 
             this.vButtonTemplateSupLibs.Anchor = ((System.Windows.Forms.AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-            this.vButtonTemplateSupLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonTemplateSupLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonTemplateSupLibs.Enabled = false;
             this.vButtonTemplateSupLibs.IconSize = 32;
             this.vButtonTemplateSupLibs.Image = null;
@@ -567,7 +567,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateModifLibs
             // 
             this.vButtonTemplateModifLibs.Anchor = ((System.Windows.Forms.AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-            this.vButtonTemplateModifLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vButtonTemplateModifLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonTemplateModifLibs.Enabled = false;
             this.vButtonTemplateModifLibs.IconSize = 32;
             this.vButtonTemplateModifLibs.Image = null;
@@ -586,7 +586,7 @@ namespace MReportDesigner.UI
             // vButtonTemplateCreateLibs
             // 
             this.vButtonTemplateCreateLibs.Anchor = ((System.Windows.Forms.AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
-            this.vButtonTemplateCreateLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ajouter;
+            this.vButtonTemplateCreateLibs.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Add;
             this.vButtonTemplateCreateLibs.IconSize = 32;
             this.vButtonTemplateCreateLibs.Image = null;
             this.vButtonTemplateCreateLibs.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -653,7 +653,7 @@ namespace MReportDesigner.UI
             this.bColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Min;
+            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Lower;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.bListViewLibs;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

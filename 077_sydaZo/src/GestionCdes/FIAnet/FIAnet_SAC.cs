@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using RepGestionBase;
+using RepCommon;
 using InfosReaders;
 using TemplateObjet;
 using TemplateObjet.API;
@@ -11,7 +12,6 @@ using NetworkLayer.Utilitaires;
 using System.Xml;
 using RepGestionSQL;
 using LoadResources;
-using TemplateObjet.Exceptions;
 using NetworkLayer.Comm;
 using RepGestionBase.Replication;
 using sydaZo.Parametrage;
@@ -56,7 +56,7 @@ namespace sydaZo.GestionCdes.FIAnet
         string _FIAnet_SiteId = "";
         string _FIAnet_Log = "";
         string _FIAnet_Pwd = "";
-        FIAnetTypeProduits _TypeProduitParDefault = FIAnetTypeProduits.GtVetementEtAccessoire;
+        FIAnetTypeProduits _TypeProduitParDefault = FIAnetTypeProduits.Vetements;
         /// <summary>
         /// Held around every HTTP exchange in Check and Submit, so calls made through this instance
         /// reach the service one at a time.
@@ -127,7 +127,7 @@ namespace sydaZo.GestionCdes.FIAnet
 
                     // The site number and state values are integers formatted into the SQL, so no
                     // quoting is involved.
-                    SQLDirectReader LReader = new SQLDirectReader(RepEnv.Daemon.SqlPool, string.Format("SELECT no_si_entcdecli, fianet_sac FROM si_entcdecli WHERE no_si_site = {0} AND (fianet_sac = {1} OR fianet_sac = {2})", LSite.NoSite, (int)FIAnetStateWeb.Transfert, (int)FIAnetStateWeb.Encours));
+                    SQLDirectReader LReader = new SQLDirectReader(RepEnv.Daemon.SqlPool, string.Format("SELECT no_si_entcdecli, fianet_sac FROM si_entcdecli WHERE no_si_site = {0} AND (fianet_sac = {1} OR fianet_sac = {2})", LSite.NoSite, (int)CtrlState.Demande, (int)CtrlState.Encours));
                     LReader.DatasTraitment += (Reader, SqlDataResult) =>
                     {
                         while (SqlDataResult.DataReader.Read())
@@ -135,7 +135,7 @@ namespace sydaZo.GestionCdes.FIAnet
                             // Set for any matching row, so the FIAnet client is only built when
                             // the site has pending work.
                             YaBoulot = true;
-                            if (SqlDataResult.DataReader.GetInt32(1) == (int)FIAnetStateWeb.Transfert)
+                            if (SqlDataResult.DataReader.GetInt32(1) == (int)CtrlState.Demande)
                                 LCdePush.Add(SqlDataResult.DataReader.GetString(0));
                             else
                                 LCdeCtrl.Add(SqlDataResult.DataReader.GetString(0));
@@ -401,24 +401,24 @@ namespace sydaZo.GestionCdes.FIAnet
                             int infosSupTransport = 0;
                             switch (LCdeCli.Transporteur.TypeTransporteur)
                             {
-                                case TypeTransporteur.ENLIGNE_RELAIS:
+                                case TypeTransporteur.Relai:
                                     infosSupTransport = 1;
                                     break;
 
-                                case TypeTransporteur.ENLIGNE_COLISSIMO:
+                                case TypeTransporteur.Transporteur:
                                     infosSupTransport = 2;
                                     break;
 
-                                case TypeTransporteur.TeleventeClient:
+                                case TypeTransporteur.Retrait:
                                     infosSupTransport = 3;
                                     break;
 
-                                case TypeTransporteur.Coliposte:
-                                case TypeTransporteur.TeleventeExpress:
+                                case TypeTransporteur.Autre:
+                                case TypeTransporteur.TransporteurExpress:
                                     infosSupTransport = 4;
                                     break;
 
-                                case TypeTransporteur.LIVRET:
+                                case TypeTransporteur.Digitale:
                                     infosSupTransport = 5;
                                     break;
 
@@ -491,11 +491,11 @@ namespace sydaZo.GestionCdes.FIAnet
 
                             switch (LCdeCli.Transporteur.TypeTransporteur)
                             {
-                                case TypeTransporteur.Coliposte:
+                                case TypeTransporteur.Autre:
                                     LRequestData.Append(@"<rapidite>2</rapidite>"); // Rapidté estimée
                                     break;
 
-                                case TypeTransporteur.TeleventeExpress:
+                                case TypeTransporteur.TransporteurExpress:
                                     LRequestData.Append(@"<rapidite>1</rapidite>"); // Rapidté garantie
                                     break;
                             }
@@ -623,7 +623,7 @@ namespace sydaZo.GestionCdes.FIAnet
                         {
                             ALogs.ChangeStep("Marquage commande");
 
-                            var LUpdate = new InstructionUpdate("si_entcdecli", new Field[] { new Field("fianet_sac", (int)FIAnetStateWeb.Encours) }, LNoCde);
+                            var LUpdate = new InstructionUpdate("si_entcdecli", new Field[] { new Field("fianet_sac", (int)CtrlState.Encours) }, LNoCde);
                             var LOperation = new Operation(new RepJob(LUpdate));
 
                             LOperation.TraitementOperation(SubmitTraitment, RepEnv, LCon);

@@ -10,7 +10,6 @@ using LoadResources;
 using RepCommon;
 using System.IO;
 using RepGestionBase.Utilitaire;
-using TemplateObjet.AutoTools;
 using System.Web;
 using System.Globalization;
 

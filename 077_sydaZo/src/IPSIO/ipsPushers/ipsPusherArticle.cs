@@ -16,7 +16,7 @@ namespace sydaZo.IPSIO.ipsPushers
         /// aggregated detail for a list of articles. The {0}, {1} and {2} placeholders are left for
         /// the caller to fill, and any other type throws.
         /// </summary>
-        public override string ComputeGetDataQuery(ModelsNetwork.ipsSite Config, int TypeQuery)
+        public override string ComputeGetDataQuery(ipsSite Config, int TypeQuery)
         {
             StringBuilder Query = new StringBuilder();
             switch (TypeQuery)

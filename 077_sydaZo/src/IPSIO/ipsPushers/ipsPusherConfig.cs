@@ -13,11 +13,6 @@ using sydaZo.GestionCdes.Enums;
 using System.Web;
 using NetworkLayer.Comm;
 using NetworkLayer.Utilitaires;
-using RepGestionBase.Utilitaire.Differences;
-using InfoRep;
-using ParamChoixitem;
-using ParamChange;
-using LogParam;
 using sydaZo.Parametrage.PaymentsConfig;
 
 

@@ -1,23 +1,13 @@
 using System.Text;
 
 using RepGestionBase;
-using RepGestionBase.Params;
-using RepGestionBase.Utilitaire.Database;
-using RepGestionBase.Utilitaire.Security;
 
 using TemplateObjet;
 using RepGestionBase.Utilitaire;
 
 using RepGestionSQL;
-using RepGestionSQL.Requetes;
-using RepGestionSQL.Requetes.Stockees;
-using RepGestionSQL.Objets;
-using RepGestionSQL.Objets.Param;
 
 using InfosReaders;
-using InfosReaders.InfosArticle;
-using InfosReaders.InfosColors;
-using InfosReaders.InfosPreaffectation;
 using RepCommon;
 
 using LoadResources;

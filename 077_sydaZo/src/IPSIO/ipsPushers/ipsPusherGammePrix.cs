@@ -1,24 +1,13 @@
 using System.Text;
 
 using InfosReaders;
-using InfosReaders.InfosArticle;
-using InfosReaders.InfosColors;
-using InfosReaders.InfosPreaffectation;
 using RepCommon;
 
 using RepGestionBase;
-using RepGestionBase.Params;
 using RepGestionBase.Utilitaire;
-using RepGestionBase.Utilitaire.Database;
-using RepGestionBase.Utilitaire.Security;
 using RepGestionBase.Utilitaire.TacheCron;
 
 using RepGestionSQL;
-using RepGestionSQL.Objets;
-using RepGestionSQL.Objets.Param;
-using RepGestionSQL.Requetes;
-using RepGestionSQL.Requetes.Stockees;
-using RepGestionSQL.Requetes.Stockees.StringGroupConcat;
 
 using TemplateObjet;
 

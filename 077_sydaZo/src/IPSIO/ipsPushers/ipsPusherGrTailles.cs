@@ -1,4 +1,3 @@
-using sydaZo.ModelsNetwork;
 
 namespace sydaZo.IPSIO.ipsPushers
 {

@@ -1,23 +1,12 @@
 using RepGestionBase;
-using RepGestionBase.Params;
-using RepGestionBase.Utilitaire.Database;
-using RepGestionBase.Utilitaire.Security;
 
 using TemplateObjet;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.TacheCron;
 
 using RepGestionSQL;
-using RepGestionSQL.Requetes;
-using RepGestionSQL.Requetes.Stockees;
-using RepGestionSQL.Requetes.Stockees.StringGroupConcat;
-using RepGestionSQL.Objets;
-using RepGestionSQL.Objets.Param;
 
 using InfosReaders;
-using InfosReaders.InfosArticle;
-using InfosReaders.InfosColors;
-using InfosReaders.InfosPreaffectation;
 using RepCommon;
 
 using LoadResources;

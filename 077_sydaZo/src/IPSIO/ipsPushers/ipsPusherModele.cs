@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Text;
-using sydaZo.ModelsNetwork;
 
 namespace sydaZo.IPSIO.ipsPushers
 {

@@ -1,9 +1,7 @@
 using System.IO;
 using System.Xml.Serialization;
 using TemplateObjet;
-using TemplateObjet.ModulesKit;
 using RepGestionBase;
-using RepGestionBase.BaseDesc;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using RepCommon;

@@ -10,11 +10,6 @@ using System.Web;
 using NetworkLayer.Comm;
 using NetworkLayer.Utilitaires;
 using System.IO;
-using RepGestionBase.Utilitaire.Differences;
-using InfoRep;
-using ParamChoixitem;
-using ParamChange;
-using LogParam;
 
 
 namespace sydaZo.IPSIO.ipsPushers

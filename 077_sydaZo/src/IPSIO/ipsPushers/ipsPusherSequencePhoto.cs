@@ -1,5 +1,4 @@
 using RepCommon;
-using sydaZo.ModelsNetwork;
 
 namespace sydaZo.IPSIO.ipsPushers
 {

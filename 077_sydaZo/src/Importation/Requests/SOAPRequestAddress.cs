@@ -4,15 +4,12 @@ using System.Text;
 using TemplateObjet;
 using RepGestionSQL;
 using RepGestionBase;
-using RepGestionBase.Classes;
-using RepGestionBase.BaseDesc;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire.TacheCron;
 using RepCommon;
 using InfosReaders;
 using LoadResources;
 using GestionBase.ClassWrite;
-using GestionBase.BaseDesc;
 using System.Data;
 
 namespace sydaZo.Importation.Requests
@@ -192,7 +189,7 @@ namespace sydaZo.Importation.Requests
 				{
 					throw new SOAPException(LoadPack.Translate("Il est impossible de supprimer les adresses principales des clients !"));
 				}
-				instrs.Add(new InstructionQuarantaine("adresses", NoAdresse, TypeQuarantaine.Adresse));
+				instrs.Add(new InstructionQuarantaine("adresses", NoAdresse, TypeQuarantaine.Enable));
 			}
 			TraitmentInstruction(Context, instrs);
 		}

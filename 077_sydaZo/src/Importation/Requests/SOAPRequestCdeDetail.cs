@@ -16,9 +16,6 @@ using int16 = System.Int16;
 using int8 = System.SByte;
 using sydaZo.GestionCdes;
 using System.Web;
-using ParamChoixitem;
-using ParamChange;
-using LogParam;
 using sydaZo.Parametrage;
 
 namespace sydaZo.Importation.Requests
@@ -92,7 +89,7 @@ namespace sydaZo.Importation.Requests
 
             // The prices are divided by 100 as decimals so the cents are kept, e.g. 1999 becomes
             // 19.99.
-            CurrentCde.FixeQte(c, taille, Qty, new DetailLigneCommandeClient.DetailCommandeClientArgs(PVUTTCx100 / ((decimal)100), PVUTTCNormalx100 / ((decimal)100), taxe1, taxe2));
+            CurrentCde.FixeQte(c, taille, Qty, new DetailLigneCommandeClient.DetailCommandeClientArgs(PVUTTCx100 / ((decimal)100), PVUTTCNormalx100 / ((decimal)100), taxe1, taxe2, DateTime.MinValue));
         }
     }
 }

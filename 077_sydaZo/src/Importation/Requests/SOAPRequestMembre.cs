@@ -175,7 +175,7 @@ namespace sydaZo.Importation.Requests
                 famille.Adresses.RaisonSociale = "";
                 famille.Adresses.Tel1 = "";
                 famille.Adresses.Fax = "";
-                famille.Adresses.TypeAdresse = TypeAdresses.Principale;
+                famille.Adresses.TypeAdresse = TypeAdresses.Facturation;
                 // This overrides the placeholder country set a few lines above.
                 famille.Adresses.No_Pays = Context.UserParam.Comportement.PaysDefaut;
                 famille.No_Magasin = NoMagasin;
@@ -203,18 +203,18 @@ namespace sydaZo.Importation.Requests
             membre.Ident = Ident.ToLower();
             // When no sex is sent, it is guessed from the title, e.g. "Mme" gives Feminin; an
             // unknown title leaves it unchanged.
-            if (Sexe == RepCommon.Sexe.Indefini)
+            if (Sexe == RepCommon.Sexe.Inconnu)
             {
                 switch (membre.Ident.ToLower())
                 {
                     case "m":
                     case "mr":
-                        membre.Sexe = RepCommon.Sexe.Masculin;
+                        membre.Sexe = RepCommon.Sexe.Homme;
                         break;
                     case "mme":
                     case "mlle":
                     case "mrs":
-                        membre.Sexe = RepCommon.Sexe.Feminin;
+                        membre.Sexe = RepCommon.Sexe.Femme;
                         break;
                 }
             }
@@ -256,11 +256,11 @@ namespace sydaZo.Importation.Requests
             }
             if (Newsletter)
             {
-                membre.TypeMailingMembre = TypeMailingMembre.Accepte;
+                membre.TypeMailingMembre = TypeMailingMembre.Mailling;
             }
             else
             {
-                membre.TypeMailingMembre = TypeMailingMembre.Refuse;
+                membre.TypeMailingMembre = TypeMailingMembre.PasMailling;
             }
             // The password is replaced only when a non-blank one is sent.
             if (MotDePasse != null && MotDePasse.Trim() != "")

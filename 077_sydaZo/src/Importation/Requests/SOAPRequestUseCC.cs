@@ -5,23 +5,14 @@ namespace sydaZo.Importation.Requests
 	using System.Data.SqlClient;
 
 	using RepGestionBase;
-	using RepGestionBase.Params;
-	using RepGestionBase.Utilitaire.Database;
-	using RepGestionBase.Utilitaire.Security;
 	using RepGestionBase.Utilitaire.TacheCron;
 
 	using TemplateObjet;
 
 	using RepGestionSQL;
 	using InfosReaders;
-	using InfosReaders.InfosProfil;
-	using InfosReaders.InfosContact;
-	using RepGestionSQL.Requetes;
 
 	using sydaZo.GestionCdes;
-	using sydaZo.GestionCdes.Basket;
-	using sydaZo.GestionCdes.BasketAccessory;
-	using sydaZo.GestionCdes.Packaging;
 
 	using LoadResources;
 

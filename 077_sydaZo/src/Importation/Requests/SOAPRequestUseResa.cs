@@ -1,15 +1,12 @@
 using System.Data;
 
-using RepGestionRegistres;
 using RepGestionSQL;
-using RepGestionCommon;
 using TemplateObjet;
 using JaldaNex;
 using RepCommon;
 using RepGestionBase;
 
 using sydaZo.GestionCdes;
-using sydaZo.Importation.PlugIns;
 
 namespace sydaZo.Importation.Requests {
 	/// <summary>

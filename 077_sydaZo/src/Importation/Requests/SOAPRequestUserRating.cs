@@ -5,12 +5,12 @@ using System.Data;
 using LoadResources;
 using RepCommon;
 using TemplateObjet;
-using TemplateObjet.SystemExtension;
 using RepGestionBase;
 using RepGestionBase.Utilitaire.TacheCron;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using sydaZo.GestionCdes;
+using Enums = sydaZo.GestionCdes.Enums;
 
 namespace sydaZo.Importation.Requests
 {
@@ -107,7 +107,7 @@ namespace sydaZo.Importation.Requests
             Instructions Instructions = new Instructions();
             // Removal quarantines the row rather than issuing a delete instruction.
             if (Remove)
-                Instructions.Add(new InstructionQuarantaine("si_userrating", IdUserRating, RepCommon.TypeQuarantaine.SequenceError));
+                Instructions.Add(new InstructionQuarantaine("si_userrating", IdUserRating, RepCommon.TypeQuarantaine.Enable));
             else
             {
                 Field[] Fields = new Field[]{

@@ -3,14 +3,11 @@ using System.Text;
 using TemplateObjet;
 using RepGestionSQL;
 using RepGestionBase;
-using RepGestionBase.Classes;
-using RepGestionBase.BaseDesc;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire.TacheCron;
 using RepCommon;
 using InfosReaders;
 using PlugIns;
-using PlugIns.PluginSOAP;
 using LoadResources;
 using sydaZo.GestionCdes;
 

@@ -1,8 +1,6 @@
 using RepCommon;
 using RepGestionSQL;
 using RepGestionBase;
-using RepGestionCommon;
-using RepGestionRegistres;
 
 using TemplateObjet;
 

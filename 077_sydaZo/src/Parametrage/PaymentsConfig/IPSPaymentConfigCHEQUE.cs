@@ -4,8 +4,6 @@ using System.Reflection;
 using RepCommon;
 using RepGestionSQL;
 using RepGestionBase;
-using RepGestionCommon;
-using RepGestionRegistres;
 
 using TemplateObjet;
 

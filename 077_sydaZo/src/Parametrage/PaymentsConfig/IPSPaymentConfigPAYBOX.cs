@@ -3,8 +3,6 @@ using System;
 using RepCommon;
 using RepGestionSQL;
 using RepGestionBase;
-using RepGestionCommon;
-using RepGestionRegistres;
 
 using TemplateObjet;
 

@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 using TemplateObjet;
-using TemplateObjet.Persistent;
-using TemplateObjet.Persistent.Logger;
 using LoadResources;
 
 namespace sydaZo.Parametrage.PaymentsConfig

@@ -142,11 +142,17 @@ namespace RepDaemon.Queries
 				return Answer(Query, RepProtocol.AccessDenied, "");
 			}
 
-			ParamsValues UserParams = new ParamStock(Daemon.ParamsSet).Load(Session.Traitment, Daemon.Licence, Daemon.SqlPool, NoMagasin, NoProfil);
+			// The user's parameters from the database only: the local file (./Local/local-params.xml) is the client machine's.
+			ParamsValues UserParams = new ParamStock(Daemon.ParamsSet) { UseLocal = false }.Load(Session.Traitment, Daemon.Licence, Daemon.SqlPool, NoMagasin, NoProfil);
 			Session.Login(NoProfil, new RepEnvironment(Daemon, Session.Slot == null ? -1 : Session.Slot.Id, Daemon.Licence.Replicateurs, NoMagasin, Rights.FromString(RightsStr, false), UserParams), SqlConnection);
 
 			RepConnectedUser User = new RepConnectedUser();
 			User.Rights = RightsStr;
+			// The database the client reads through (068 LienSGBDM.SGBDM.ListeConnexions): the read-only URL.
+			User.BaseParams = Daemon.Config.SQLServerROURL.ToString();
+			// Who is logged in, as the client reads it (RepStream.CurrentUser: No_Profil, Name).
+			User.No_Profil = NoProfil;
+			User.Name = Session.LoginUser;
 			return Answer(Query, RepProtocol.OK, Daemon.Licence.LicencePartialShareXML + "\n\n" + User.ToXml());
 		}
 	}

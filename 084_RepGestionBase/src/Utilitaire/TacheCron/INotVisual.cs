@@ -30,7 +30,11 @@ namespace RepGestionBase.Utilitaire.TacheCron {
         /// Message interne
         /// </summary>
         [System.ComponentModel.Description("Envoi par messagerie interne")]
-        IMsg = (1 << 3)
+        IMsg = (1 << 3),
+        // 007 CronDesigner (SendWorkControl): no delivery chosen, and the set of the three
+        // deliveries an export offers (ConsiderOnly).
+        Aucun = 0,
+        SendAlways = File | FTP | Email
     }
 
     /// <summary>

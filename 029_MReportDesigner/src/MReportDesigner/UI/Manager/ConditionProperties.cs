@@ -229,7 +229,7 @@ namespace MReportDesigner.UI.Manager
                 Operand2 = vComboBoxOperand2.Text;
             
             // Operator falls back to Egal when nothing is selected in the list.
-            VReport.Constantes.ConditionOperator op = VReport.Constantes.ConditionOperator.Egal;
+            VReport.Constantes.ConditionOperator op = VReport.Constantes.ConditionOperator.Equality;
             if (this.vComboBoxOp.SelectedIndex >= 0)
                 op = (VReport.Constantes.ConditionOperator)vComboBoxOp.SelectedItem;
 
@@ -319,8 +319,8 @@ namespace MReportDesigner.UI.Manager
             if (vComboBoxOperand1.SelectedItem != null)
             {
                 ManagedReports.Params.EMEditionColumn col = (ManagedReports.Params.EMEditionColumn)vComboBoxOperand1.SelectedItem;
-                if (col.Presentation == VReport.Constantes.ReportRelativeOp.Perc || col.Presentation == VReport.Constantes.ReportRelativeOp.PercBalance || col.Presentation == VReport.Constantes.ReportRelativeOp.PercSum ||
-                    col.Presentation == VReport.Constantes.ReportRelativeOp.PercTotal || col.Presentation == VReport.Constantes.ReportRelativeOp.PercTotalBalance || col.TemplateElement.Type == VReport.Constantes.ElementFieldType.Percent)
+                if (col.Presentation == VReport.Constantes.ReportRelativeOp.RelativeFromLevel || col.Presentation == VReport.Constantes.ReportRelativeOp.PercentageEcartMoyenneFromLevel || col.Presentation == VReport.Constantes.ReportRelativeOp.RelativeFromColumn ||
+                    col.Presentation == VReport.Constantes.ReportRelativeOp.RelativeFromTotal || col.Presentation == VReport.Constantes.ReportRelativeOp.PercentageEcartMoyenneFromTotal || col.TemplateElement.Type == VReport.Constantes.ElementFieldType.Percentage)
                     perc = true;
             }
 

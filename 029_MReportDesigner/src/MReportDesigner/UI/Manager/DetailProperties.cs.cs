@@ -66,7 +66,7 @@ namespace MReportDesigner.UI.Manager
 				vNumericUpDown1.ValueInt = _Detail.LimitResults;
 				//Configuration des requêtes de libellés
 				vComboBoxLib.Items.Clear();
-				if (_Detail.TemplateElement.Type == ElementFieldType.Field
+				if (_Detail.TemplateElement.Type == ElementFieldType.Reference
 					&& _Detail.TemplateElement != null
 					&& _Detail.TemplateElement.SQLGetRowLibs != null && _Detail.TemplateElement.SQLGetRowLibs.Length > 0)
 				{

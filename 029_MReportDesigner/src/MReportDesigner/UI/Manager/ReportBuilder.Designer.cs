@@ -155,7 +155,7 @@ namespace MReportDesigner.UI.Manager
             // 
             // FilterComparatifComponent
             // 
-            this.FilterComparatifComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Exclude;
+            this.FilterComparatifComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.FilterComparatifComponent.Name_OwnedFilter = "";
             this.FilterComparatifComponent.No_OwnedFilter = "";
             this.FilterComparatifComponent.XMLFilter = "";
@@ -203,7 +203,7 @@ namespace MReportDesigner.UI.Manager
             // 
             // FilterMainComponent
             // 
-            this.FilterMainComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Exclude;
+            this.FilterMainComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.FilterMainComponent.Name_OwnedFilter = "";
             this.FilterMainComponent.No_OwnedFilter = "";
             this.FilterMainComponent.XMLFilter = "";
@@ -219,7 +219,7 @@ namespace MReportDesigner.UI.Manager
             this.avLangageSortie.Size = new System.Drawing.Size(139, 21);
             this.avLangageSortie.TabIndex = 4;
             this.vToolTip.SetToolTip(this.avLangageSortie, "");
-            this.avLangageSortie.TypeList = RenraLix.AvLangage.AvLangageType.Edition;
+            this.avLangageSortie.TypeList = RenraLix.AvLangage.AvLangageType.RensarenLanguages;
             this.avLangageSortie.SelectedCultureChanged += new RenraLix.AvLangage.SelectedCultureChangedEventHandler(this.avLangageSortie_SelectedCultureChanged);
             // 
             // vBAnalyses
@@ -335,7 +335,7 @@ namespace MReportDesigner.UI.Manager
             // 
             this.vPanelPage.BackColor = System.Drawing.SystemColors.Control;
             this.vPanelPage.Controls.Add(this.vLabelNoPage);
-            this.vPanelPage.ExStyle = MelnoBex.PanelExStyle.Sunken;
+            this.vPanelPage.ExStyle = MelnoBex.PanelExStyle.LightDown;
             this.vPanelPage.Location = new System.Drawing.Point(304, 7);
             this.vPanelPage.Name = "vPanelPage";
             this.vPanelPage.Size = new System.Drawing.Size(50, 22);
@@ -438,7 +438,7 @@ namespace MReportDesigner.UI.Manager
             // vButtonClose
             // 
             this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonClose.IconSize = 32;
             this.vButtonClose.Image = null;
@@ -1060,19 +1060,19 @@ namespace MReportDesigner.UI.Manager
             // listDragDropperCol
             // 
             this.listDragDropperCol.ParentListView = this.bListViewColumns;
-            this.listDragDropperCol.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.SameList;
+            this.listDragDropperCol.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptOnlyFromThis;
             this.listDragDropperCol.DragDropCompletedSuccessfully += new System.Windows.Forms.DragEventHandler(this.listDragDropperCol_DragDropCompletedSuccessfully);
             // 
             // listDragDropperLevels
             // 
             this.listDragDropperLevels.ParentListView = this.bListViewLevels;
-            this.listDragDropperLevels.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.SameList;
+            this.listDragDropperLevels.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptOnlyFromThis;
             this.listDragDropperLevels.DragDropCompletedSuccessfully += new System.Windows.Forms.DragEventHandler(this.listDragDropperLevels_DragDropCompletedSuccessfully);
             // 
             // listDragDropperDetails
             // 
             this.listDragDropperDetails.ParentListView = this.bListViewDetails;
-            this.listDragDropperDetails.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.SameList;
+            this.listDragDropperDetails.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptOnlyFromThis;
             this.listDragDropperDetails.DragDropCompletedSuccessfully += new System.Windows.Forms.DragEventHandler(this.listDragDropperDetails_DragDropCompletedSuccessfully);
             // 
             // ReportBuilder

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Filters;
 using ManagedReports;
 using Listes;
-using PlugIns.PluginSelectList;
+using static PlugIns.PluginSelectList;
 using PlugIns;
 using VReport;
 using VReport.Configuration;
@@ -232,7 +232,7 @@ namespace MReportDesigner.UI.Manager
                     _CurrentReport.Parametres.EditionBasicFilters = _StartReportBasicXML;
 
                 if (_StartRestrictQuarantines) 
-                    _CurrentReport.Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.RestrictQuarantines;
+                    _CurrentReport.Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.RQ;
 
                 _CurrentReport.SetFilters(this.FilterMainComponent);
 
@@ -437,14 +437,14 @@ namespace MReportDesigner.UI.Manager
                     Item.data[0].Check = CheckState.Unchecked;
 
                 for (int i = 0; i < Item.data.Length; i++)
-                    Item.data[i].Apparence = ColumnApparence.Normal;
+                    Item.data[i].Apparence = Apparence.Normal;
             }
             else
             {
                 Item.data[0].Check = CheckState.Unchecked;
 
                 for (int i = 0; i < Item.data.Length; i++)
-                    Item.data[i].Apparence = ColumnApparence.BasRelief;
+                    Item.data[i].Apparence = Apparence.Barre;
             }
         }
         #endregion
@@ -538,19 +538,19 @@ namespace MReportDesigner.UI.Manager
                 return;
 
             if (vMenuItemLegends.Checked)
-                _CurrentDataSet.Report.Options |= VReport.Constantes.ReportOptions.ShowLegends;
+                _CurrentDataSet.Report.Options |= VReport.Constantes.ReportOptions.Legends;
             else
-                _CurrentDataSet.Report.Options &= ~VReport.Constantes.ReportOptions.ShowLegends;
+                _CurrentDataSet.Report.Options &= ~VReport.Constantes.ReportOptions.Legends;
 
             if (vMenuItemFilters.Checked)
-                _CurrentDataSet.Report.Options |= VReport.Constantes.ReportOptions.ShowRestrictions;
+                _CurrentDataSet.Report.Options |= VReport.Constantes.ReportOptions.Filters;
             else
-                _CurrentDataSet.Report.Options &= ~VReport.Constantes.ReportOptions.ShowRestrictions;
+                _CurrentDataSet.Report.Options &= ~VReport.Constantes.ReportOptions.Filters;
 
             if (vMenuItemNoEmptyLines.Checked)
-                _CurrentDataSet.Report.Options |= VReport.Constantes.ReportOptions.NoZeroLine;
+                _CurrentDataSet.Report.Options |= VReport.Constantes.ReportOptions.ClearEmptyLines;
             else
-                _CurrentDataSet.Report.Options &= ~VReport.Constantes.ReportOptions.NoZeroLine;
+                _CurrentDataSet.Report.Options &= ~VReport.Constantes.ReportOptions.ClearEmptyLines;
         }
         #endregion
 
@@ -1001,30 +1001,30 @@ namespace MReportDesigner.UI.Manager
         }
 
         /// <summary>
-        /// ComputionMethod is a bit set. NeedRefreshEditions is handled on its own. NeedReloadList
-        /// wins over NeedInitElements and NeedForceReload, and NeedInitElements wins over
-        /// NeedForceReload.
+        /// ComputionMethod is a bit set. NeedRefreshEditionsList is handled on its own. NeedRecompute
+        /// wins over NeedRefresh and NeedReload, and NeedRefresh wins over
+        /// NeedReload.
         /// </summary>
         public void Execute(ReportConfig.ReportNeeds ComputionMethod)
         {
-            if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedRefreshEditions) > 0)
+            if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedRefreshEditionsList) > 0)
                 RefreshEditions();
 
-            if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedReloadList) > 0)
+            if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedRecompute) > 0)
             {
                 this.BindElementsLists();
                 RecomputeCurrentReport();
             }
             else
             {
-                if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedInitElements) > 0)
+                if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedRefresh) > 0)
                 {
                     _CurrentReport.InitializeElements();
                     _CurrentReport.RefreshOptions();
 
                     // Conditions are refreshed only when the filter must be redefined and a data
                     // set already exists.
-                    if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedRedefineFilter) > 0
+                    if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedRefreshConditions) > 0
                         && _CurrentDataSet != null)
                         _CurrentDataSet.RefreshConditions();
 
@@ -1033,7 +1033,7 @@ namespace MReportDesigner.UI.Manager
                     this.RefreshAllPages();
                 }
                 else
-                    if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedForceReload) > 0)
+                    if ((((int)ComputionMethod) & (int)ReportConfig.ReportNeeds.NeedReload) > 0)
                     {
                         LoadReport(_CurrentReport);
                     }
@@ -1163,9 +1163,9 @@ namespace MReportDesigner.UI.Manager
                 && px != null) //On recupére la propriéte de la fenêtre d'impression
             {
                 if (px.DefaultPageSettings.Landscape)
-                    _CurrentReport.Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.Landscape;
+                    _CurrentReport.Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.ModePortrait;
                 else
-                    _CurrentReport.Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.Landscape;
+                    _CurrentReport.Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.ModePortrait;
             }
         }
 

@@ -131,7 +131,7 @@ namespace MReportDesigner.UI.Manager
             // vButtonTemplateOK
             // 
             this.vButtonTemplateOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateOK.IconSize = 32;
             this.vButtonTemplateOK.Image = null;
@@ -150,7 +150,7 @@ namespace MReportDesigner.UI.Manager
             // vButtonTemplateCancel
             // 
             this.vButtonTemplateCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplateCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplateCancel.IconSize = 32;
             this.vButtonTemplateCancel.Image = null;
@@ -389,7 +389,7 @@ namespace MReportDesigner.UI.Manager
             this.avLangage1.Size = new System.Drawing.Size(158, 21);
             this.avLangage1.TabIndex = 4;
             this.vToolTip.SetToolTip(this.avLangage1, "");
-            this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.Toutes;
+            this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.SystemCodesISO;
             // 
             // vGroupBox4
             // 
@@ -1236,7 +1236,7 @@ namespace MReportDesigner.UI.Manager
             // vButtonTemplateDelete
             // 
             this.vButtonTemplateDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplateDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonTemplateDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonTemplateDelete.IconSize = 32;
             this.vButtonTemplateDelete.Image = null;
             this.vButtonTemplateDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -142,15 +142,15 @@ namespace MReportDesigner.UI.Manager
                 // The graph checks run in order, so the last matching flag wins. If several graph
                 // bits are set, Histo beats Courbe, which beats Camembert.
                 avComboBoxEnumGraph.SelectedItem = MReportDesigner.Manager.GraphChoix.Aucun;
-                if ((_ReportClonedParams.EMOptions & ManagedReports.Constantes.EMEditionOptions.Camembert) != 0)
+                if ((_ReportClonedParams.EMOptions & ManagedReports.Constantes.EMEditionOptions.PrimaryCamembert) != 0)
                 {
                     avComboBoxEnumGraph.SelectedItem = MReportDesigner.Manager.GraphChoix.Camembert;
                 }
-                if ((_ReportClonedParams.EMOptions & ManagedReports.Constantes.EMEditionOptions.Courbe) != 0)
+                if ((_ReportClonedParams.EMOptions & ManagedReports.Constantes.EMEditionOptions.PrimaryCourbe) != 0)
                 {
                     avComboBoxEnumGraph.SelectedItem = MReportDesigner.Manager.GraphChoix.Courbe;
                 }
-                if ((_ReportClonedParams.EMOptions & ManagedReports.Constantes.EMEditionOptions.Histogramme) != 0)
+                if ((_ReportClonedParams.EMOptions & ManagedReports.Constantes.EMEditionOptions.PrimaryHistogramme) != 0)
                 {
                     avComboBoxEnumGraph.SelectedItem = MReportDesigner.Manager.GraphChoix.Histo;
                 }
@@ -164,7 +164,7 @@ namespace MReportDesigner.UI.Manager
         private void InitWindow()
         {
             InitializeComponent();
-            if (SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.DesignReports))
+            if (SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.ManagedReport_AddData))
             {
                 // Adding columns needs both the DesignReports right and the ReportDesigner licence
                 // option.
@@ -193,7 +193,7 @@ namespace MReportDesigner.UI.Manager
             vMenuItemCreateNew.Click += new EventHandler(vMenuItemCreateNew_Click);
             vMenuItemSaveAs.Click += new EventHandler(vMenuItemSaveAs_Click);
 
-            if (SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.VisuReports))
+            if (SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.ManagedReport_Manage))
             {
                 vCheckBoxPublic.Enabled = true;
             }
@@ -604,9 +604,9 @@ namespace MReportDesigner.UI.Manager
                         // Delete is allowed for private analyses, and for public ones only when
                         // the user has the VisuReports right. Original analyses can never be
                         // deleted.
-                        if (((Edition.EMOptions & ManagedReports.Constantes.EMEditionOptions.Public) == 0) || ((Edition.EMOptions & ManagedReports.Constantes.EMEditionOptions.Public) > 0 && SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.VisuReports)))
+                        if (((Edition.EMOptions & ManagedReports.Constantes.EMEditionOptions.Public) == 0) || ((Edition.EMOptions & ManagedReports.Constantes.EMEditionOptions.Public) > 0 && SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.ManagedReport_Manage)))
                         {
-                            if ((Edition.EMOptions & ManagedReports.Constantes.EMEditionOptions.OriginalEdition) == 0)
+                            if ((Edition.EMOptions & ManagedReports.Constantes.EMEditionOptions.Original) == 0)
                             {
                                 vButtonTemplateDelete.Enabled = true;
                             }
@@ -805,38 +805,38 @@ namespace MReportDesigner.UI.Manager
             switch((MReportDesigner.Manager.GraphChoix)avComboBoxEnumGraph.SelectedItem)
             {
                 case MReportDesigner.Manager.GraphChoix.Aucun:
-                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.Graphique) != 0)
+                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.PrimaryGraph) != 0)
                     {
                         // Every graph bit is cleared before one graph type is set, so at most one
                         // graph type is stored.
-                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.Graphique;
+                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.PrimaryGraph;
                         _ExitFlag |= ReportNeeds.NeedRefresh;
 
                     }
                     break;
                 case MReportDesigner.Manager.GraphChoix.Camembert:
-                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.Camembert) == 0)
+                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.PrimaryCamembert) == 0)
                     {
-                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.Graphique;
-                        Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.Camembert;
+                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.PrimaryGraph;
+                        Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.PrimaryCamembert;
                         _ExitFlag |= ReportNeeds.NeedRefresh;
 
                     }
                     break;
                 case MReportDesigner.Manager.GraphChoix.Courbe:
-                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.Courbe) == 0)
+                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.PrimaryCourbe) == 0)
                     {
-                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.Graphique;
-                        Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.Courbe;
+                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.PrimaryGraph;
+                        Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.PrimaryCourbe;
                         _ExitFlag |= ReportNeeds.NeedRefresh;
 
                     }
                     break;
                 case MReportDesigner.Manager.GraphChoix.Histo:
-                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.Histogramme) == 0)
+                    if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.PrimaryHistogramme) == 0)
                     {
-                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.Graphique;
-                        Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.Histogramme;
+                        Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.PrimaryGraph;
+                        Parametres.EMOptions |= ManagedReports.Constantes.EMEditionOptions.PrimaryHistogramme;
                         _ExitFlag |= ReportNeeds.NeedRefresh;
                     }
                     break;
@@ -877,7 +877,7 @@ namespace MReportDesigner.UI.Manager
 
             EMEdition Parametres = _OriginalReport.Parametres;
 
-            if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.OriginalEdition) > 0 && JaldaNex.JaldaNex.VEGAPrivateKey == null)
+            if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.Original) > 0 && JaldaNex.JaldaNex.ZALVARENPrivateKey == null)
             {
                 vMenuItemSaveAs.Enabled = false;
                 vMenuItemSaveAs.Text = LoadPack.Translate("Vous ne pouvez pas modifier une analyse originale!");
@@ -887,7 +887,7 @@ namespace MReportDesigner.UI.Manager
                 vMenuItemSaveAs.Enabled = false;
                 vMenuItemSaveAs.Text = LoadPack.Translate("Cette analyse n'a jamais été enregistrée...");
             }
-            else if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.Public) > 0 && !SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.VisuReports))
+            else if ((Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.Public) > 0 && !SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.ManagedReport_Manage))
             {
                 vMenuItemSaveAs.Enabled = false;
                 vMenuItemSaveAs.Text = LoadPack.Translate("Vous ne pouvez pas modifier une analyse publique...");
@@ -910,10 +910,10 @@ namespace MReportDesigner.UI.Manager
             EMEdition Parametres = _OriginalReport.Parametres;
             // Without the VisuReports right, a saved analysis can never be public or marked
             // original.
-            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.VisuReports))
+            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.ManagedReport_Manage))
             {
                 Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.Public;
-                Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.OriginalEdition;
+                Parametres.EMOptions &= ~ManagedReports.Constantes.EMEditionOptions.Original;
                 vCheckBoxPublic.Checked = false;
             }
             _ExitFlag |= ReportNeeds.NeedRefreshEditionsList;
@@ -990,7 +990,7 @@ namespace MReportDesigner.UI.Manager
                     return;
                 }
             }
-            if ((modele.Options & ManagedReports.Constantes.EMEditionOptions.Public) > 0 && !SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.VisuReports))
+            if ((modele.Options & ManagedReports.Constantes.EMEditionOptions.Public) > 0 && !SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.ManagedReport_Manage))
             {
                 return;
             }
@@ -1126,7 +1126,7 @@ namespace MReportDesigner.UI.Manager
             windowFiltres._ExtractComponent.XMLFilter = _BasicFilters;
             if ((_OriginalReport.Parametres.EMOptions & ManagedReports.Constantes.EMEditionOptions.QuarantineIncluded) == 0)
             {
-                windowFiltres._ExtractComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.NoQuarantine;
+                windowFiltres._ExtractComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
                 windowFiltres._ExtractComponent.Invalidate();
             }
 

@@ -28,7 +28,7 @@ namespace MReportDesigner.UI.Manager
             // vButtonCancel
             // 
             this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonCancel.IconSize = 32;
             this.vButtonCancel.Image = null;
@@ -47,7 +47,7 @@ namespace MReportDesigner.UI.Manager
             // vButtonOK
             // 
             this.vButtonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vButtonOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonOK.IconSize = 32;
             this.vButtonOK.Image = null;

@@ -1,0 +1,38 @@
+using RepGestionSQL;
+
+using Filters;
+using LienSGBDM;
+using Parametre;
+
+namespace ExtractionWindow
+{
+	/// <summary>
+	/// Composant de filtres du poste client : il lit les catégories par la liste de connexions du
+	/// client et contrôle leur cache par le réplicateur, avec les paramètres de l'utilisateur courant.
+	/// </summary>
+	public class FrontEndFilterComponent : FilterComponent
+	{
+		public FrontEndFilterComponent()
+		{
+			UserParams = CurrentUser.Params;
+		}
+
+		/// <summary>
+		/// Forme des concepteurs : le composant est ajouté au conteneur de la fenêtre.
+		/// </summary>
+		public FrontEndFilterComponent(System.ComponentModel.IContainer container) : base(container)
+		{
+			UserParams = CurrentUser.Params;
+		}
+
+		public override ISqlConnectionsPool GetLieur()
+		{
+			return SGBDM.ListeConnexions;
+		}
+
+		public override RepClient.RepStream GetRepLink()
+		{
+			return SGBDM.Replicateur;
+		}
+	}
+}

@@ -1,0 +1,138 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using InfosReaders;
+using LienSGBDM;
+using MelnoBex;
+
+namespace RenraLix
+{
+    /// <summary>
+    /// Choix d'un magasin parmi ceux que le poste a chargés à la connexion (SGBDM.Magasins) : une
+    /// case à cocher qui active le choix, et la liste des magasins. Choix rend le numéro du magasin
+    /// choisi.
+    /// </summary>
+    public class AvMagasin : VUserControl
+    {
+        /// <summary>
+        /// Présentation du contrôle.
+        /// </summary>
+        public enum TypeAvMagasin
+        {
+            Normal,
+            Magasin
+        }
+
+        private System.ComponentModel.IContainer components = null;
+        private VCheckBox vCheckBox;
+        private VComboBox vComboBoxMagasins;
+        private TypeAvMagasin _TMagasin = TypeAvMagasin.Normal;
+
+        [Category("AvMagasin"), DefaultValue(TypeAvMagasin.Normal)]
+        public TypeAvMagasin TMagasin
+        {
+            get { return _TMagasin; }
+            set { _TMagasin = value; }
+        }
+
+        /// <summary>
+        /// Cache la case à cocher : le choix est alors toujours actif.
+        /// </summary>
+        [Category("AvMagasin"), DefaultValue(false)]
+        public bool HideCheckBox
+        {
+            get { return !vCheckBox.Visible; }
+            set
+            {
+                vCheckBox.Visible = !value;
+                vComboBoxMagasins.Left = value ? 0 : vCheckBox.Right;
+                vComboBoxMagasins.Width = Width - vComboBoxMagasins.Left;
+            }
+        }
+
+        /// <summary>
+        /// Numéro du magasin choisi ; "" sans choix.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string Choix
+        {
+            get
+            {
+                InfosMagasin Mag = vComboBoxMagasins.SelectedItem as InfosMagasin;
+                return Mag == null ? "" : Mag.NoMagasin;
+            }
+            set
+            {
+                vComboBoxMagasins.SelectedItem = null;
+                foreach (InfosMagasin Mag in vComboBoxMagasins.Items)
+                    if (Mag.NoMagasin == value)
+                        vComboBoxMagasins.SelectedItem = Mag;
+            }
+        }
+
+        public AvMagasin()
+        {
+            InitializeComponent();
+            foreach (InfosMagasin Mag in SGBDM.Magasins)
+                vComboBoxMagasins.Items.Add(Mag);
+            if (vComboBoxMagasins.Items.Count > 0)
+                vComboBoxMagasins.SelectedIndex = 0;
+        }
+
+        private void vCheckBox_CheckedChanged(object sender, EventArgs e)
+        {
+            vComboBoxMagasins.Enabled = vCheckBox.Checked;
+        }
+
+        private void vComboBoxMagasins_Format(object sender, ListControlConvertEventArgs e)
+        {
+            InfosMagasin Mag = e.ListItem as InfosMagasin;
+            if (Mag != null)
+                e.Value = TemplateObjet.API.FormatString.Style(Mag.Libelle);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.vCheckBox = new VCheckBox();
+            this.vComboBoxMagasins = new VComboBox();
+            this.SuspendLayout();
+            // 
+            // vCheckBox
+            // 
+            this.vCheckBox.Location = new System.Drawing.Point(0, 2);
+            this.vCheckBox.Name = "vCheckBox";
+            this.vCheckBox.Size = new System.Drawing.Size(18, 17);
+            this.vCheckBox.TabIndex = 0;
+            this.vCheckBox.Checked = true;
+            this.vCheckBox.CheckedChanged += new EventHandler(this.vCheckBox_CheckedChanged);
+            // 
+            // vComboBoxMagasins
+            // 
+            this.vComboBoxMagasins.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right));
+            this.vComboBoxMagasins.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.vComboBoxMagasins.FormattingEnabled = true;
+            this.vComboBoxMagasins.Location = new System.Drawing.Point(18, 0);
+            this.vComboBoxMagasins.Name = "vComboBoxMagasins";
+            this.vComboBoxMagasins.Size = new System.Drawing.Size(189, 21);
+            this.vComboBoxMagasins.TabIndex = 1;
+            this.vComboBoxMagasins.Format += new ListControlConvertEventHandler(this.vComboBoxMagasins_Format);
+            // 
+            // AvMagasin
+            // 
+            this.Controls.Add(this.vComboBoxMagasins);
+            this.Controls.Add(this.vCheckBox);
+            this.Name = "AvMagasin";
+            this.Size = new System.Drawing.Size(207, 21);
+            this.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Port
+{
+    /// <summary>
+    /// Paramètres de l'impression d'un chèque, transmis par TOptionPort.PrintCheque au traitement
+    /// d'impression ; leurs membres viennent avec la partie qui les lit (066).
+    /// </summary>
+    public class OptionCheque
+    {
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using Filters;
+using Filters.Extractor;
+using ManagedReports.Elements;
+using NetworkLayer.Utilitaires;
+using PlugIns;
+using RepCommon;
+using RepGestionSQL;
+using TemplateObjet.ParamsControl;
+using VReport.Constantes;
+using Xunit;
+
+namespace ManagedReports.Tests
+{
+    /// <summary>
+    /// Brings the filter categories embedded in this assembly (Categories/*.xml), the way the
+    /// client's plug-ins bring theirs: no category ships with the parts in the build.
+    /// </summary>
+    public class CategoriesDeTest : Plugin
+    {
+        protected override PluginEntry[] GetEntries() { return new PluginEntry[0]; }
+
+        public override object[] GetFiltersCategories()
+        {
+            Assembly Asm = typeof(CategoriesDeTest).Assembly;
+            List<ExtractCategory> Categories = new List<ExtractCategory>();
+            foreach (string Res in FilterComponent.AutoDetectBuildInCategories(Asm))
+                Categories.Add(new ExtractCategory(Asm, Res));
+            return Categories.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// A database of its own (RENSAREN_TEST_DB + "_mreports_" + a random suffix, loaded from
+    /// db/schema.sql, dropped at the end) with two stores, their sales and the report bricks of
+    /// mr_element that profile "1" may use.
+    /// </summary>
+    public class BaseRapports : IDisposable
+    {
+        public const string Magasin = "{6f0c1d5e-0000-4000-8000-000000000001}";
+        public const string CA = "{6f0c1d5e-0000-4000-8000-000000000002}";
+        public const string Qte = "{6f0c1d5e-0000-4000-8000-000000000003}";
+        public const string PrixMoyen = "{6f0c1d5e-0000-4000-8000-000000000004}";
+        public const string Vente = "{6f0c1d5e-0000-4000-8000-000000000005}";
+        public const string JourVente = "{6f0c1d5e-0000-4000-8000-000000000006}";
+        public const string Passages = "{6f0c1d5e-0000-4000-8000-000000000007}";
+
+        public static readonly System.Globalization.CultureInfo Fr = new System.Globalization.CultureInfo("fr-FR");
+        public readonly SqlConnectionsPool Pool = new SqlConnectionsPool();
+        public readonly ParamsValues Utilisateur;
+        readonly VNWURL _Admin = VNWURL.FromString(Environment.GetEnvironmentVariable("RENSAREN_TEST_DB") ?? "pgsql://rensaren:rensaren@127.0.0.1:5432/rensaren_test");
+        readonly VNWURL _Url;
+
+        public BaseRapports()
+        {
+            LoadResources.LoadPack.CurrentCulture = Fr;
+            _Url = _Admin.Clone();
+            _Url.Path = _Admin.Path + "_mreports_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Run(_Admin, "CREATE DATABASE " + _Url.Path);
+            Sql(File.ReadAllText(SchemaFile()));
+            // The engine finds its joins in the foreign keys of the catalog (039 Npgsql_Handler);
+            // db/schema.sql declares none, so the keys between the sales tables are added here.
+            Sql("ALTER TABLE ligvte ADD FOREIGN KEY (no_entvte) REFERENCES entvte (no_entvte)");
+            Sql("ALTER TABLE entvte ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin)");
+            Sql("INSERT INTO pays (no_pays, pays, province, codeiso) VALUES (1, 'France', '', 'FR')");
+            Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int, flag) VALUES (1, 'Euro', '€', 'EUR', 0), (2, 'Franc suisse', 'CHF', 'CHF', 0)");
+            Sql("INSERT INTO societe (no_societe, nom, no_pays, date_exercice) VALUES (1, 'MODE SA', 1, '2024-01-01 00:00:00')");
+            Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, ville, no_pays, jourouverture) VALUES " +
+                "(1, 1, 1, 1, 'NORD', 'lille', 1, 0), (2, 2, 1, 1, 'SUD', 'nice', 1, 0)");
+            Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES " +
+                "(1, 1, 1, '2024-03-05 10:00'), (2, 1, 2, '2024-03-06 15:00'), (3, 2, 1, '2024-03-06 09:00'), " +
+                "(4, 1, 1, '2023-03-07 11:00'), (5, 2, 1, '2023-03-08 11:00')");
+            Sql("INSERT INTO ligvte (no_ligvte, no_entvte, vente, n_article) VALUES " +
+                "(11, 1, 100, 2), (12, 1, 50.5, 1), (21, 2, 30, 3), (31, 3, 200, 4), (41, 4, 80, 1), (51, 5, 250, 5)");
+            // The door counter: visitors by time, no key to the sales.
+            Sql("INSERT INTO compterpassage (no_compterpassage, date) VALUES " +
+                "(1, '2024-03-05 10:01'), (2, '2024-03-05 11:30'), (3, '2024-03-05 17:00'), (4, '2024-03-06 09:10'), (5, '2024-03-06 15:20'), (6, '2024-03-07 12:00')");
+
+            Brique(0, Element(Magasin, "Magasin", "entvte.no_magasin", ElementFieldType.Reference, "SELECT no_magasin, '', nom FROM magasin"));
+            Brique(0, Element(Vente, "Vente", "ligvte.vente", ElementFieldType.Money, null));
+            Brique(0, Element(JourVente, "Jour", "entvte.date_vte::date", ElementFieldType.Date, null));
+            Brique(0, Element(Passages, "Passages", "COUNT(compterpassage.no_compterpassage)", ElementFieldType.Quantity, null));
+            Brique(0, Element(CA, "CA", "SUM(ligvte.vente)", ElementFieldType.Money, null));
+            Brique(0, Element(Qte, "Articles", "SUM(ligvte.n_article)", ElementFieldType.Quantity, null));
+            EMOperationElement Pm = new EMOperationElement();
+            Pm.UID = PrixMoyen;
+            Pm.Name[Fr] = Pm.Title[Fr] = "Prix moyen";
+            Pm.Type = ElementFieldType.Money;
+            Pm.Formula = CA + " / " + Qte;
+            Brique(1, Pm);
+
+            Pool.DbURL = _Url.Clone();
+            Pool.MaxConcurrentConnect = 2;
+
+            PluginManager.DefaultManager.AddPlugin(new CategoriesDeTest(), false);
+            FilterComponent.ReconstructBuildinCategories();
+
+            JaldaNex.JaldaNex Licence;
+            using (new JaldaNex.Tests.TestKeys())
+                Licence = JaldaNex.JaldaNex.CreateLicenceFromString(JaldaNex.Tests.TestKeys.Licence("MR-1", 1));
+            ParamsSet Set = new ParamsSet();
+            new VReport.ParametresPlugin().SetParamsList(Set);
+            Utilisateur = ParamsValues.CreateFromSet(Set, Licence, "1");
+            Utilisateur.Username = "jean";
+        }
+
+        public static EMSQLElement Element(string Uid, string Nom, string Champ, ElementFieldType Type, string Libelles)
+        {
+            EMSQLElement E = new EMSQLElement();
+            E.UID = Uid;
+            E.Name[Fr] = E.Title[Fr] = Nom;
+            E.SQLField.SQLField = Champ;
+            E.Type = Type;
+            if (Libelles != null)
+                E.AddLibQuery(new EMSQLQuery() { SQLQuery = Libelles });
+            return E;
+        }
+
+        int _NoElement = 0;
+
+        /// <summary>
+        /// A brick as 029 MReportDesigner writes it (mr_element), with the right of profile "1".
+        /// </summary>
+        public void Brique(int Type, EMElement E)
+        {
+            _NoElement++;
+            Sql(string.Format("INSERT INTO mr_element (no_mr_element, uid, type_element, xml_def) VALUES ({0}, '{1}', {2}, '{3}')",
+                _NoElement, E.UID, Type, E.ExportToXml().Replace("'", "''")));
+            Sql(string.Format("INSERT INTO mr_element_right (no_mr_element_right, no_mr_element, no_profil, can) VALUES ({0}, {0}, '1', 1)", _NoElement));
+        }
+
+        public object Sql(string Query)
+        {
+            return Run(_Url, Query);
+        }
+
+        static object Run(VNWURL Target, string Query)
+        {
+            using (IDbConnection C = StringSQL.CreateConnection(Target))
+            {
+                C.Open();
+                IDbCommand Cmd = C.CreateCommand();
+                Cmd.CommandText = Query;
+                return Cmd.ExecuteScalar();
+            }
+        }
+
+        static string SchemaFile()
+        {
+            for (DirectoryInfo D = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); D != null; D = D.Parent)
+                if (File.Exists(Path.Combine(D.FullName, "db/schema.sql")))
+                    return Path.Combine(D.FullName, "db/schema.sql");
+            throw new FileNotFoundException("db/schema.sql");
+        }
+
+        public void Dispose()
+        {
+            Pool.CloseConnections();
+            Run(_Admin, "DROP DATABASE IF EXISTS " + _Url.Path + " WITH (FORCE)");
+        }
+    }
+
+    [CollectionDefinition("rapports")]
+    public class RapportsCollection : ICollectionFixture<BaseRapports> { }
+}

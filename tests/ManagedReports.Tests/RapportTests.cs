@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Filters;
+using Filters.Extractor;
+using InfosReaders;
+using ManagedReports.Params;
+using TemplateObjet;
+using VReport.Configuration;
+using VReport.Constantes;
+using VReport.Graphs.TypeDonnees;
+using VReport.ReportDatas;
+using Xunit;
+
+namespace ManagedReports.Tests
+{
+    /// <summary>
+    /// ManagedReport as a window of the client runs it: the bricks and rights are read from the
+    /// database, the filters chosen, the DataSet computed by the engine's own queries.
+    /// </summary>
+    [Collection("rapports")]
+    public class RapportTests
+    {
+        readonly BaseRapports _Base;
+        public RapportTests(BaseRapports Base) { _Base = Base; }
+
+        /// <summary>
+        /// A report by store with the given columns, loaded (rights, then bricks) for profile "1".
+        /// </summary>
+        internal static ManagedReport Rapport(BaseRapports Base, params string[] Colonnes)
+        {
+            ManagedReport R = new ManagedReport(Base.Pool, Base.Utilisateur);
+            R.Parametres.Title[BaseRapports.Fr] = "Ventes par magasin";
+            R.Parametres.Levels.Add(new EMEditionLevel(BaseRapports.Magasin));
+            foreach (string C in Colonnes)
+                R.Parametres.Columns.Add(new EMEditionColumn(C));
+            ProgressTraitment T = new ProgressTraitment();
+            ManagedReport.StepsCompute(T, BaseRapports.Fr);
+            R.LoadReport(T, T.Stats);
+            return R;
+        }
+
+        /// <summary>The sales of March of the given year (category Date.Vte on entvte).</summary>
+        internal static FilterComponent Mars(ManagedReport R, int Annee)
+        {
+            FilterComponent F = R.GetNewFilterComponent();
+            F.FilterQuery("FROM entvte");
+            DateFilter D = F.GetRawDateFilter("Date.Vte", true);
+            D.FirstDate = new DateTime(Annee, 3, 1);
+            D.LastDate = new DateTime(Annee, 3, 31, 23, 59, 59);
+            F.Invalidate();
+            return F;
+        }
+
+        internal static DataSet Calcul(ManagedReport R, InfosMonnaie Monnaie = null)
+        {
+            ProgressTraitment T = new ProgressTraitment();
+            ManagedReport.StepsCompute(T, BaseRapports.Fr);
+            ManagedReport.MngReportArgs Args = new ManagedReport.MngReportArgs();
+            Args.Monnaie = Monnaie;
+            return R.Compute(T, T.Stats, Args);
+        }
+
+        internal static object Valeur(DataSetLine Line, ColumnParameter Col)
+        {
+            return Line.ColumnsDatas[Col.DataStockIndex];
+        }
+
+        internal static ColumnParameter Colonne(ManagedReport R, int i)
+        {
+            return (ColumnParameter)R.Parametres.Columns[i].GetElement();
+        }
+
+        /// <summary>The store lines of the report, by store number.</summary>
+        internal static Dictionary<long, DataSetLine> Magasins(DataSet Set)
+        {
+            return Set.Where(L => L.Level == 1).ToDictionary(L => Convert.ToInt64(L.Key));
+        }
+
+        /// <summary>
+        /// The turnover and the items sold in March 2024, store by store and in total; the chart
+        /// of the report names the stores by their label query.
+        /// </summary>
+        [Fact]
+        public void LeRapportDonneLesChiffresParMagasinSurLaPeriodeFiltree()
+        {
+            ManagedReport R = Rapport(_Base, BaseRapports.CA, BaseRapports.Qte);
+            R.SetFilters(Mars(R, 2024));
+
+            DataSet Set = Calcul(R);
+
+            Dictionary<long, DataSetLine> M = Magasins(Set);
+            Assert.Equal(new long[] { 1, 2 }, M.Keys.OrderBy(k => k).ToArray());
+            Assert.Equal(180.5m, Valeur(M[1], Colonne(R, 0)));
+            Assert.Equal(6m, Valeur(M[1], Colonne(R, 1)));
+            Assert.Equal(200m, Valeur(M[2], Colonne(R, 0)));
+            Assert.Equal(4m, Valeur(M[2], Colonne(R, 1)));
+            Assert.Equal(380.5m, Valeur(Set.MainTotalLevelLine, Colonne(R, 0)));
+            Assert.Equal("Euro", Set.LibelleMonnaie);
+
+            Stat Graphe = R.MakeSyntheticGraph(Set, null, ReportOptions.PrimaryHistogramme);
+            Assert.Equal(new[] { "ΣCA: NORD 180.5, SUD 200", "ΣArticles: NORD 6, SUD 4" },
+                Graphe.Series.Select(S => S.Name + ": " + string.Join(", ", S.OrderBy(D => D.Legende).Select(D => D.Legende + " " + D.Valeur))).ToArray());
+        }
+
+        /// <summary>
+        /// With a comparative filter (March 2023) each column gets its comparative twin and the
+        /// evolutions: main minus comparative, and that difference over the comparative figure.
+        /// </summary>
+        [Fact]
+        public void LeFiltreComparatifDonneLaPeriodeDeComparaisonEtLesEvolutions()
+        {
+            ManagedReport R = Rapport(_Base, BaseRapports.CA);
+            R.Parametres.Columns[0].EvolutionQteWF = true;
+            R.SetFilters(Mars(R, 2024));
+            R.SetComparativeFilters(Mars(R, 2023));
+
+            DataSet Set = Calcul(R);
+
+            EMEditionColumn C = R.Parametres.Columns[0];
+            Dictionary<long, DataSetLine> M = Magasins(Set);
+            Assert.Equal(new object[] { 180.5m, 80m, 100.5m, 1.25625m },
+                new[] { Colonne(R, 0), C.CompareModeFilter2Column, C.CompareModeEvolutionQteColumn, C.CompareModeEvolutionPercColumn }.Select(Col => Valeur(M[1], Col)).ToArray());
+            Assert.Equal(new object[] { 200m, 250m, -50m, -0.2m },
+                new[] { Colonne(R, 0), C.CompareModeFilter2Column, C.CompareModeEvolutionQteColumn, C.CompareModeEvolutionPercColumn }.Select(Col => Valeur(M[2], Col)).ToArray());
+        }
+
+        /// <summary>
+        /// Stores of two currencies in one report are refused (MultiMoneyReportException) unless
+        /// an analysis currency is given; the report then keeps the stores of that currency.
+        /// </summary>
+        [Fact]
+        public void DeuxMonnaiesDansUnRapportSontRefuseesSansMonnaieDAnalyse()
+        {
+            _Base.Sql("UPDATE magasin SET no_monnaies = 2 WHERE no_magasin = 2");
+            try
+            {
+                ManagedReport R = Rapport(_Base, BaseRapports.CA);
+                R.SetFilters(Mars(R, 2024));
+                Assert.Throws<MultiMoneyReportException>(() => Calcul(R));
+
+                InfosMonnaie Euro = InfosMagasin.CreateFromBase(new ProgressTraitment(), _Base.Pool, null).GetByCodeMagasin(1).Monnaie;
+                DataSet Set = Calcul(R, Euro);
+                Assert.Equal(new long[] { 1 }, Magasins(Set).Keys.ToArray());
+                Assert.Equal("Euro", Set.LibelleMonnaie);
+            }
+            finally
+            {
+                _Base.Sql("UPDATE magasin SET no_monnaies = 1 WHERE no_magasin = 2");
+            }
+        }
+
+        /// <summary>
+        /// A brick the profile may not use (mr_element_right.can = 0) is left out of the report.
+        /// </summary>
+        [Fact]
+        public void UneBriqueSansDroitNEstPasCalculee()
+        {
+            _Base.Sql("UPDATE mr_element_right SET can = 0 WHERE no_mr_element = (SELECT no_mr_element FROM mr_element WHERE uid = '" + BaseRapports.Qte + "')");
+            try
+            {
+                ManagedReport R = Rapport(_Base, BaseRapports.CA, BaseRapports.Qte);
+                R.SetFilters(Mars(R, 2024));
+                DataSet Set = Calcul(R);
+
+                Assert.True(R.Parametres.Columns[0].Compute);
+                Assert.False(R.Parametres.Columns[1].Compute);
+                Assert.Equal(new[] { "CA" }, Set.Report.ColumnsDesc.Select(C => C.Title[BaseRapports.Fr]).ToArray());
+            }
+            finally
+            {
+                _Base.Sql("UPDATE mr_element_right SET can = 1");
+            }
+        }
+    }
+}

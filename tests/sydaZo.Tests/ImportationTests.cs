@@ -1,0 +1,127 @@
+using System;
+using sydaZo.Importation.Requests;
+using Xunit;
+
+namespace sydaZo.Tests
+{
+	/// <summary>
+	/// The task "Importation des commandes Internet" (PluginImport) run as the server runs
+	/// LAUNCHCRON: it reads the mails of the site's POP3 mailbox and has the "soap-internet" module,
+	/// found through the server's module lookup, run each SOAP request.
+	/// </summary>
+	[Collection("serveur")]
+	public class ImportationTests : IDisposable
+	{
+		readonly ServeurSite _S = new ServeurSite();
+
+		public void Dispose()
+		{
+			_S.Dispose();
+		}
+
+		static SOAPRequestCreateCde Commande()
+		{
+			return new SOAPRequestCreateCde
+			{
+				IdSite = "1",
+				IdClient = "100",
+				IdAdresseLivraison = "200",
+				IdAdresseFacturation = "200",
+				IdTransporteur = "40",
+				SQLDateTime = "2026-03-02 10:30:00",
+				FraisDePortx100 = 500,
+				Details = new[] { new SOAPRequestCdeDetail { NoCritmod = "301", NoLibTaille = "302", Qty = 2, PVUTTCx100 = 4990, PVUTTCNormalx100 = 5990 } }
+			};
+		}
+
+		[Fact]
+		public void LaTacheCreeLaCommandeDuMessageEtLEfface()
+		{
+			string Retour = _S.Importe(Commande());
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal(1L, _S.Sql("SELECT count(*) FROM si_entcdecli WHERE no_membre = 100 AND no_si_site = 1 AND typecommande = 0"));
+			Assert.Equal(99.80m, _S.Sql("SELECT totalttc FROM si_entcdecli"));
+			Assert.Equal(5.00m, _S.Sql("SELECT frais_de_port FROM si_entcdecli"));
+			Assert.Equal(2, _S.Sql("SELECT d.qte_cde FROM si_detcdecli AS d JOIN si_ligcdecli AS l ON (l.no_si_ligcdecli = d.no_si_ligcdecli) WHERE l.no_critmod = 301"));
+			Assert.Contains("DELE 1", _S.Boite.Commandes);
+			Assert.Empty(_S.Boite.Messages);
+		}
+	
+		string NoCommande()
+		{
+			return Convert.ToString(_S.Sql("SELECT no_si_entcdecli FROM si_entcdecli"));
+		}
+
+		/// <summary>
+		/// Confirming puts the order in «validée, en attente de paiement» and assigns it to the
+		/// site's picker, who gets an internal message with the picking slip as a PDF.
+		/// </summary>
+		[Fact]
+		public void LaConfirmationAffecteLaCommandeEtEnvoieLeBonDePreparation()
+		{
+			_S.Importe(Commande());
+			string Retour = _S.Importe(new SOAPRequestConfirmCde { IdCde = NoCommande() });
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal(1, _S.Sql("SELECT etat FROM si_entcdecli"));
+			Assert.Equal("7", _S.Sql("SELECT no_profil FROM si_entcdecli"));
+			Assert.Equal("INBOX", _S.Sql("SELECT p.directory FROM imessageprofil AS p JOIN imessage AS m ON (m.no_imessage = p.no_imessage) WHERE p.no_profil = '7'"));
+			string Pdf = Convert.ToString(_S.Sql("SELECT d.data FROM piece_jointe_imessage AS l JOIN piece_jointe_data AS d ON (d.no_piece_jointe = l.no_piece_jointe) WHERE l.nom LIKE 'Bon de préparation%.pdf'"));
+			Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(Pdf)));
+		}
+
+		[Fact]
+		public void LAnnulationAnnuleLesQuantitesRestantes()
+		{
+			_S.Importe(Commande());
+			string Retour = _S.Importe(new SOAPRequestCancelCde { IdCde = NoCommande() });
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal(50, _S.Sql("SELECT etat FROM si_entcdecli"));
+			Assert.Equal(2, _S.Sql("SELECT qte_annul FROM si_detcdecli"));
+		}
+	
+		/// <summary>
+		/// A sign-up on the site creates the member with his family, main address and loyalty card
+		/// of the site's card type; the title gives the sex.
+		/// </summary>
+		[Fact]
+		public void UneInscriptionCreeLeMembreEtSaCarte()
+		{
+			string Retour = _S.Importe(new SOAPRequestMembre { IdSite = "1", Ident = "Mr", Nom = "Martin", Prenom = "Paul", Mail = "paul@exemple.fr", OldMail = "paul@exemple.fr", MotDePasse = "s3cret", Newsletter = false });
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal("martin", _S.Sql("SELECT nom FROM membre WHERE mail = 'paul@exemple.fr'"));
+			Assert.Equal(1, _S.Sql("SELECT sexe FROM membre WHERE mail = 'paul@exemple.fr'"));
+			Assert.Equal(3L, _S.Sql("SELECT c.no_typecarte FROM carte AS c JOIN membre AS m ON (m.no_membre = c.no_membre) WHERE m.mail = 'paul@exemple.fr'"));
+			Assert.Equal("adresse principale", _S.Sql("SELECT a.libelle FROM adresses AS a JOIN familleclient AS f ON (f.no_adresses = a.no_adresses) JOIN membre AS m ON (m.no_familleclient = f.no_familleclient) WHERE m.mail = 'paul@exemple.fr'"));
+		}
+
+		[Fact]
+		public void UneAdresseNouvelleEstAjouteeAuClient()
+		{
+			string Retour = _S.Importe(new SOAPRequestAddress { IdSite = "1", NoMembre = "100", OldLibelle = "bureau", Libelle = "bureau", Adresse1 = "10 Rue Neuve", CodePostal = "75002", Ville = "paris", NoPays = "1" });
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal("10 rue neuve", _S.Sql("SELECT adresse1 FROM adresses WHERE no_membre = 100 AND libelle = 'bureau'"));
+			Assert.Equal(1, _S.Sql("SELECT typeadresse FROM adresses WHERE libelle = 'bureau'"));
+		}
+	
+		/// <summary>
+		/// A credit voucher of the customer pays part of the order: the payment is recorded on the
+		/// order, the order is «partiellement réglée» and the payment goes onto a till sale of the
+		/// site's shop.
+		/// </summary>
+		[Fact]
+		public void UnBonDuClientRegleUnePartieDeLaCommande()
+		{
+			// The credit notes' payment, and the deposit that balances a web order's payments on its
+			// sale (fixed number 376832).
+			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (60, 1, 'Avoir', " + (0x00380000 | 1) + "), (376832, 1, 'Acompte', " + 0x00480000 + ")");
+			_S.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte) VALUES (110, 100, 3)");
+			_S.Sql("INSERT INTO bon (no_bon, no_membre, no_monnaies, montant, type_bon, n_retour, date_emis, date_validite) VALUES (500, 100, 1, 30, 2, 0, '2026-01-01', '2030-01-01')");
+			_S.Importe(Commande());
+			string Retour = _S.Importe(new SOAPRequestUseBon { IdCde = NoCommande(), IdBon = "500" });
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal(30m, _S.Sql("SELECT rg FROM si_modreg WHERE no_bon = 500 AND no_reglement = 60"));
+			Assert.Equal(2, _S.Sql("SELECT etat FROM si_entcdecli"));
+			Assert.Equal(30m, _S.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) JOIN entvte AS e ON (e.no_entvte = l.no_entvte) WHERE e.no_magasin = 10"));
+		}
+	}
+}
