@@ -19,6 +19,12 @@ CREATE OR REPLACE FUNCTION information_schema._pg_keysequal(smallint[], smallint
 -- counts as ''.
 CREATE OR REPLACE FUNCTION addstr(text, text, text) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT coalesce($1, '''') || coalesce($2, '''') || coalesce($3, '''')';
+-- The same joining keys (075 EditionsSpec: ADDSTR(c.no_modele, '-', c.no_sequencephoto) of the photo
+-- catalogue, ADDSTR(e.no_enttra, '-', ADDSTR(l.no_magasinc, '-', l.no_magasind)) of the transfer slips).
+CREATE OR REPLACE FUNCTION addstr(bigint, text, bigint) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT addstr($1::text, $2, $3::text)';
+CREATE OR REPLACE FUNCTION addstr(bigint, text, text) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT addstr($1::text, $2, $3)';
 
 -- 022 InfosCollection reads UPPER(collection.date_debut) as text (the date as the older PostgreSQL
 -- gave it by its implicit cast to text), which PostgreSQL 8.3 and later no longer cast.
@@ -27,12 +33,26 @@ CREATE OR REPLACE FUNCTION upper(date) RETURNS text
 -- The same for timestamps (077 sydaZo reads UPPER(e.date_cde) of si_entcdecli).
 CREATE OR REPLACE FUNCTION upper(timestamp) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';
+-- And for keys (075 EditionsSpec reads COALESCE(UPPER(m.no_double_monnaie), '') of magasin).
+CREATE OR REPLACE FUNCTION upper(bigint) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';
+-- The labels of 075 EditionsSpec (slips, transfer invoices): UCFIRST capitalises the first
+-- letter; EMPILESTR stacks two texts on two lines, an empty or NULL one left out.
+CREATE OR REPLACE FUNCTION ucfirst(text) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT upper(left($1, 1)) || substr($1, 2)';
+CREATE OR REPLACE FUNCTION empilestr(text, text) RETURNS text
+  LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN coalesce($1, '''') = '''' THEN coalesce($2, '''') WHEN coalesce($2, '''') = '''' THEN $1 ELSE $1 || E''\n'' || $2 END';
 
 -- A text column compared with a number, as in "no_profil IN (7)" (022 InfosProfil, whose
 -- StringSQL.GenerationIN leaves numbers unquoted): PostgreSQL before 8.3 cast the number to text.
 CREATE OR REPLACE FUNCTION text_eq_bigint(text, bigint) RETURNS boolean
   LANGUAGE sql IMMUTABLE AS 'SELECT $1 = $2::text';
 CREATE OPERATOR = (LEFTARG = text, RIGHTARG = bigint, PROCEDURE = text_eq_bigint);
+-- The same the other way round: a numbered key (profil.no_profil) joined with a text column that
+-- holds it (crontab.no_profil, params_profil.no_profil, rep_replicateur.no_magasin).
+CREATE OR REPLACE FUNCTION bigint_eq_text(bigint, text) RETURNS boolean
+  LANGUAGE sql IMMUTABLE AS 'SELECT $1::text = $2';
+CREATE OPERATOR = (LEFTARG = bigint, RIGHTARG = text, PROCEDURE = bigint_eq_text);
 
 -- Values the pool keeps for the database (BDDNUR, UPGRADEDB, ...): 085 SqlConnectionsPool, which
 -- creates it the same way when it is missing.
@@ -45,10 +65,10 @@ CREATE TABLE internaldatas (
 -- Server (084 RepGestionBase, RepDaemon) and login: profiles, parameters, operations, CRON
 -- tasks, replicators and their tokens.
 CREATE TABLE profil (
-  no_profil varchar(50) NOT NULL,
+  no_profil bigint NOT NULL,
   utilisateur varchar(255) NOT NULL DEFAULT '',
   password varchar(255) NOT NULL DEFAULT '',
-  no_magasin varchar(50),
+  no_magasin bigint,
   rights text NOT NULL DEFAULT '',
   type_prog integer NOT NULL DEFAULT 0,
   email varchar(255) NOT NULL DEFAULT '',
@@ -225,6 +245,19 @@ CREATE TABLE achats (
   no_achats bigint NOT NULL,
   no_modcrit bigint,
   date_vte timestamp,
+  -- 084 InstMAJClient: the purchases of a member, one row per sale detail
+  no_membre bigint,
+  no_magasin bigint,
+  no_detvte bigint,
+  caisse integer,
+  n_debit bigint,
+  qt_vte integer,
+  pv numeric,
+  pvt numeric,
+  no_sous_famille bigint,
+  no_marque bigint,
+  no_libtaille bigint,
+  libtaille varchar,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_achats)
 );
@@ -290,6 +323,8 @@ CREATE TABLE banque (
   adresse3 varchar,
   code_postal varchar,
   ville varchar,
+  -- 022 InfosRemiseEnBanque (075 EditionsSpec)
+  flag integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_banque)
 );
@@ -381,6 +416,15 @@ CREATE TABLE categorie4 (
   PRIMARY KEY (no_categorie4)
 );
 
+-- 076 norteRo FusionClient3 (069 Mailing, 075 labels): the mailings a member is in
+CREATE TABLE climailing (
+  no_climailing bigint NOT NULL,
+  no_membre bigint,
+  no_entmail bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_climailing)
+);
+
 -- 017 ACode, BCode, CCode, PCode, TCode; 028 solreVo
 CREATE TABLE code (
   no_code bigint NOT NULL,
@@ -402,6 +446,21 @@ CREATE TABLE codecarte (
 ALTER TABLE codecarte ADD FOREIGN KEY (no_code) REFERENCES code (no_code) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE codecarte ADD FOREIGN KEY (no_carte) REFERENCES carte (no_carte) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 
+-- 076 norteRo TacheCronCoordonnees (004 ParamCPModif, 014 GeoVentes): postal codes and the
+-- coordinates of their city
+CREATE TABLE code_postal (
+  no_code_postal bigint NOT NULL,
+  code_poste varchar DEFAULT '',
+  ville varchar DEFAULT '',
+  bureau integer DEFAULT 0,
+  lieudit varchar DEFAULT '',
+  no_pays bigint,
+  lat numeric,
+  lng numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_code_postal)
+);
+
 -- 017 LCollection; 028 solreVo
 CREATE TABLE collection (
   no_collection bigint NOT NULL,
@@ -418,6 +477,13 @@ CREATE TABLE compte (
   no_reglement bigint,
   date_vte timestamp,
   rg numeric,
+  -- 084 InstMAJClient: the payments of a member, one row per sale payment
+  no_magasin bigint,
+  no_modreg bigint,
+  caisse integer,
+  n_debit bigint,
+  type_reg varchar,
+  date_dif timestamp,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_compte)
 );
@@ -432,6 +498,9 @@ CREATE TABLE comptebanque (
   codeguichet varchar,
   numerocompte varchar,
   clerib varchar,
+  -- 022 InfosRemiseEnBanque (075 EditionsSpec: the deposit slip's account)
+  typebanque integer DEFAULT 0,
+  flag integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_comptebanque)
 );
@@ -440,6 +509,10 @@ CREATE TABLE comptebanque (
 CREATE TABLE compterpassage (
   no_compterpassage bigint NOT NULL,
   date timestamp,
+  -- 075 EditionsSpec (ZCaisse: passages through a store's tills, by direction)
+  no_magasin bigint,
+  sens integer DEFAULT 0,
+  passage integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_compterpassage)
 );
@@ -657,7 +730,8 @@ CREATE TABLE dettra (
   no_articled bigint,
   qt_t integer DEFAULT 0,
   qt_d integer,
-  qt_a integer,
+  -- 0 when not given (076 norteRo ManageReappro counts qt_d - qt_t - qt_a of open transfers)
+  qt_a integer DEFAULT 0,
   pad numeric DEFAULT 0,
   pvd numeric DEFAULT 0,
   pac numeric DEFAULT 0,
@@ -720,6 +794,13 @@ CREATE TABLE entcde (
   pv numeric,
   patheo_ann numeric,
   pvht numeric,
+  -- 002 ListeCDE: ordered, received and cancelled quantities, theoretical received price
+  qt_cde integer DEFAULT 0,
+  qt_liv integer DEFAULT 0,
+  qt_ann integer DEFAULT 0,
+  patheo_liv numeric DEFAULT 0,
+  -- 075 EditionsSpec (Bons: last change of the slip)
+  lastmodif timestamp,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entcde)
 );
@@ -778,6 +859,8 @@ CREATE TABLE entmvt (
   pvht numeric,
   lastmodif timestamp,
   compta boolean DEFAULT false,
+  -- 002 ListeREC: received quantity
+  qt_liv integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entmvt)
 );
@@ -833,6 +916,18 @@ CREATE TABLE entrecbar (
 );
 
 -- 017 TEntRemiseBanque
+-- 075 EditionsSpec: the customer invoices BillMaker makes from sale lines (code_ent numbered per
+-- year, 084 AutoNumFacture).
+CREATE TABLE facture (
+  no_facture bigint NOT NULL,
+  code_ent bigint,
+  date_facture timestamp,
+  no_membre bigint,
+  no_magasin bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_facture)
+);
+
 CREATE TABLE entremisebanque (
   no_comptebanque bigint,
   libelle varchar,
@@ -876,6 +971,8 @@ CREATE TABLE enttra (
   coef_pa numeric,
   flag integer,
   maj integer,
+  -- 076 norteRo ManageReappro: how the transfer was made (an OpTypeGenerationTra)
+  flag2 integer DEFAULT 0,
   qt_d integer DEFAULT 0,
   qt_t integer DEFAULT 0,
   qt_a integer DEFAULT 0,
@@ -910,6 +1007,9 @@ CREATE TABLE entvte (
   n_maj integer DEFAULT 0,
   -- 017 GestionBase.Add.EntVte (077 sydaZo: the till sale of a web order)
   libelle varchar DEFAULT '',
+  -- 075 EditionsSpec (ZCaisse: day closed, control text)
+  findejournee boolean DEFAULT false,
+  controle varchar DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entvte)
 );
@@ -1076,7 +1176,7 @@ CREATE TABLE imessage (
 CREATE TABLE imessageprofil (
   no_imessageprofil bigint NOT NULL,
   no_imessage bigint,
-  no_profil varchar(50),
+  no_profil bigint,
   directory varchar DEFAULT 'INBOX',
   shown integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -1216,6 +1316,8 @@ CREATE TABLE ligvte (
   montantcadeaux numeric,
   code_postal varchar,
   typevente integer DEFAULT 0,
+  -- 075 EditionsSpec (BillMaker: the invoice a sale line is billed on)
+  no_facture bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligvte)
 );
@@ -1235,7 +1337,7 @@ CREATE TABLE listediffusion (
   libelle varchar DEFAULT '',
   destinataires varchar DEFAULT '',
   shared boolean DEFAULT false,
-  no_profil varchar(50),
+  no_profil bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_listediffusion)
 );
@@ -1285,6 +1387,8 @@ CREATE TABLE lot (
 CREATE TABLE lotplan (
   no_lotplan bigint NOT NULL,
   datefin timestamp,
+  -- 019 GestionLot / 018 ReActivation: the plan's state (OpMaj), set back by a reactivation
+  maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_lotplan)
 );
@@ -1309,6 +1413,12 @@ CREATE TABLE magasin (
   mail1 varchar DEFAULT '',
   web1 varchar DEFAULT '',
   jourouverture integer DEFAULT 0,
+  -- 004 ParamMagasinsModif (017 Add/Update.Magasin)
+  tel2 varchar DEFAULT '',
+  tel3 varchar DEFAULT '',
+  attrs integer DEFAULT 0,
+  situationgeo integer DEFAULT 0,
+  taille integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_magasin)
 );
@@ -1323,8 +1433,25 @@ CREATE TABLE magasinphoto (
   no_magasinphoto bigint NOT NULL,
   no_magasin bigint,
   no_sequencephoto bigint,
+  -- 004 ParamMagasinsModif: the logo's use (RepCommon.LogoMagasin: ticket, label, store)
+  type integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_magasinphoto)
+);
+
+-- 004 ParamGroupesMagasins(Modif): a group of stores and its stores (017 Add/Update.Groupe_Magasins)
+CREATE TABLE groupe_magasins (
+  no_groupe_magasins bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_groupe_magasins)
+);
+CREATE TABLE magasin_groupe (
+  no_magasin_groupe bigint NOT NULL,
+  no_groupe_magasins bigint,
+  no_magasin bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_magasin_groupe)
 );
 
 -- 017 TMarque
@@ -1391,6 +1518,20 @@ CREATE TABLE membre (
 -- 028 solreVo
 CREATE TABLE modcrit (
   no_modcrit bigint NOT NULL,
+  -- 084 InstMAJClient: the model and criteria of a member's purchase, in words
+  no_modele bigint,
+  no_critmod bigint,
+  code_modele varchar,
+  categorie1 varchar,
+  categorie2 varchar,
+  categorie3 varchar,
+  categorie4 varchar,
+  niveau1 varchar,
+  niveau2 varchar,
+  niveau3 varchar,
+  niveau4 varchar,
+  libmod varchar,
+  libcrit varchar,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_modcrit)
 );
@@ -1464,7 +1605,10 @@ CREATE TABLE mr_element_right (
   no_profil varchar(50),
   can smallint DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
-  PRIMARY KEY (no_mr_element_right)
+  PRIMARY KEY (no_mr_element_right),
+  -- 029 ProfilCompletePage writes a profile's right with InstInsToUpdate, which updates the row
+  -- of this key when there is one
+  UNIQUE (no_profil, no_mr_element)
 );
 
 CREATE TABLE mr_report (
@@ -1477,6 +1621,16 @@ CREATE TABLE mr_report (
   no_profil varchar(50),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_mr_report)
+);
+
+-- 029 MReportDesigner (MiniReporter): the quick analyses a profile added to a window's tab
+CREATE TABLE mini_report_profil (
+  no_mini_report_profil bigint NOT NULL,
+  location varchar DEFAULT '',
+  no_profil varchar(50),
+  no_mr_report bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_mini_report_profil)
 );
 
 -- 084 MAJRetBar: the scanned lines of a supplier return or adjustment file (entmvtbar); maj is
@@ -1718,6 +1872,24 @@ CREATE TABLE reglement (
   PRIMARY KEY (no_reglement)
 );
 
+-- 076 norteRo CalculPrioReapro: the saved order of the stores (codes joined by '.') per model
+CREATE TABLE prioreappro (
+  no_prioreappro bigint NOT NULL,
+  no_critmod bigint,
+  code_reappro varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_prioreappro)
+);
+
+-- 076 norteRo FusionClient3 (067 QueVeuxTu searches its champ): search words of a member
+CREATE TABLE re_client (
+  no_re_client bigint NOT NULL,
+  no_membre bigint,
+  champ varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_re_client)
+);
+
 -- 017 LRemiseAveugle
 CREATE TABLE remiseaveugle (
   no_remiseaveugle bigint NOT NULL,
@@ -1732,6 +1904,15 @@ CREATE TABLE remiseaveugle (
 CREATE TABLE remisebanque (
   no_remisebanque bigint NOT NULL,
   date_vte timestamp,
+  -- 075 EditionsSpec (RemiseEnBanque: the payments of a bank deposit, printed once: notedit)
+  no_entremisebanque bigint,
+  no_modreg bigint,
+  banque varchar DEFAULT '',
+  nom varchar DEFAULT '',
+  prenom varchar DEFAULT '',
+  note varchar DEFAULT '',
+  montant numeric DEFAULT 0,
+  notedit boolean DEFAULT false,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_remisebanque)
 );
@@ -1927,6 +2108,8 @@ CREATE TABLE si_critmod (
   no_critmod bigint,
   no_si_site bigint,
   libelle varchar DEFAULT '',
+  -- 077 SOAPRequestVisit: the product's page views on the site
+  nb_visits integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_si_critmod)
 );
@@ -1938,6 +2121,22 @@ CREATE TABLE si_modele (
   libelle varchar DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_si_modele)
+);
+
+-- 077 sydaZo SOAPRequestUserRating: the customers' reviews of a model (published: shown on the site);
+-- 076 norteRo FusionClient3 moves them to the kept customer
+CREATE TABLE si_userrating (
+  no_si_userrating bigint NOT NULL,
+  no_si_site bigint,
+  no_modele bigint,
+  no_membre bigint,
+  date_rating timestamp,
+  rate integer DEFAULT 0,
+  libelle varchar DEFAULT '',
+  avis text DEFAULT '',
+  published integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_userrating)
 );
 
 CREATE TABLE si_transporteur (
@@ -1971,6 +2170,90 @@ CREATE TABLE societe (
   date_exercice varchar DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_societe)
+);
+
+-- 002 AvGrilleNiveau (004 GrilleNiveau, SaisieGrilleNiveau): the level grids and their ordered levels
+CREATE TABLE grilleniveau1 (
+  no_grilleniveau1 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_grilleniveau1)
+);
+
+CREATE TABLE liengrilleniveau1 (
+  no_liengrilleniveau1 bigint NOT NULL,
+  no_grilleniveau1 bigint,
+  no_niveau1 bigint,
+  ordre integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_liengrilleniveau1)
+);
+
+CREATE TABLE grilleniveau2 (
+  no_grilleniveau2 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_grilleniveau2)
+);
+
+CREATE TABLE liengrilleniveau2 (
+  no_liengrilleniveau2 bigint NOT NULL,
+  no_grilleniveau2 bigint,
+  no_niveau2 bigint,
+  ordre integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_liengrilleniveau2)
+);
+
+CREATE TABLE grilleniveau3 (
+  no_grilleniveau3 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_grilleniveau3)
+);
+
+CREATE TABLE liengrilleniveau3 (
+  no_liengrilleniveau3 bigint NOT NULL,
+  no_grilleniveau3 bigint,
+  no_niveau3 bigint,
+  ordre integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_liengrilleniveau3)
+);
+
+CREATE TABLE grilleniveau4 (
+  no_grilleniveau4 bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_grilleniveau4)
+);
+
+CREATE TABLE liengrilleniveau4 (
+  no_liengrilleniveau4 bigint NOT NULL,
+  no_grilleniveau4 bigint,
+  no_niveau4 bigint,
+  ordre integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_liengrilleniveau4)
+);
+
+-- 002 AvRfsListe: departments and families above the sub-families (079 ISous_Famille reads them too)
+CREATE TABLE rayon (
+  no_rayon bigint NOT NULL,
+  code_rayon varchar,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_rayon)
+);
+
+CREATE TABLE famille (
+  no_famille bigint NOT NULL,
+  no_rayon bigint,
+  code_famille varchar,
+  code_rf varchar,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_famille)
 );
 
 -- 017 TSous_Famille, VSous_Famille
@@ -2108,4 +2391,49 @@ CREATE TABLE vendeur (
   no_pays bigint,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_vendeur)
+);
+
+-- The models by criterion in words (018 AvGencods, 030 AvCritmod, 004, 014, 064): the key, the
+-- model's code and label, the criterion's label and the four levels, joined as 030's AvCritmod.
+CREATE VIEW _view_critere AS
+  SELECT c.no_critmod, c.no_modele, m.code_modele, m.libelle AS mod_libelle, c.libelle AS crit_libelle,
+    n1.libelle AS niveau1, n2.libelle AS niveau2, n3.libelle AS niveau3, n4.libelle AS niveau4
+  FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele)
+    LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2)
+    LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4);
+
+-- The barcodes of each article (077 sydaZo SiFacturesLike): the codes of its product and size.
+CREATE VIEW _view_artcode AS
+  SELECT a.no_article, cc.no_code, code.code
+  FROM article AS a JOIN critcode AS cc ON (cc.no_critmod = a.no_critmod AND cc.no_libtaille = a.no_libtaille)
+    JOIN code ON (code.no_code = cc.no_code);
+
+-- 004 BaseSetup (the Work base windows): the columns and tables their records write and read.
+-- Categories 1-4: their default tax group, season, label and size grid (GestionBase.Add.CategorieN).
+ALTER TABLE categorie1 ADD COLUMN IF NOT EXISTS no_groupe_taxe bigint, ADD COLUMN IF NOT EXISTS no_saison bigint, ADD COLUMN IF NOT EXISTS no_etiquette bigint, ADD COLUMN IF NOT EXISTS no_grille_taille bigint;
+ALTER TABLE categorie2 ADD COLUMN IF NOT EXISTS no_groupe_taxe bigint, ADD COLUMN IF NOT EXISTS no_saison bigint, ADD COLUMN IF NOT EXISTS no_etiquette bigint, ADD COLUMN IF NOT EXISTS no_grille_taille bigint;
+ALTER TABLE categorie3 ADD COLUMN IF NOT EXISTS no_groupe_taxe bigint, ADD COLUMN IF NOT EXISTS no_saison bigint, ADD COLUMN IF NOT EXISTS no_etiquette bigint, ADD COLUMN IF NOT EXISTS no_grille_taille bigint;
+ALTER TABLE categorie4 ADD COLUMN IF NOT EXISTS no_groupe_taxe bigint, ADD COLUMN IF NOT EXISTS no_saison bigint, ADD COLUMN IF NOT EXISTS no_etiquette bigint, ADD COLUMN IF NOT EXISTS no_grille_taille bigint;
+-- Label templates (ParamEtiquettes; 094 Etiquettes.SqlFields: xml_def is the serialized
+-- VReport.Etiquette.Etiquettes, typeetiquette a RepCommon.TypeEtiquette).
+CREATE TABLE etiquette (
+  no_etiquette bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  reduction double precision DEFAULT 0,
+  debut_edition double precision DEFAULT 0,
+  decalage double precision DEFAULT 0,
+  xml_def text DEFAULT '',
+  typeetiquette integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_etiquette)
+);
+-- Payment methods: whether a blind drop applies (ParamModeRegl, its check column).
+ALTER TABLE reglement ADD COLUMN IF NOT EXISTS remiseaveugle boolean DEFAULT false;
+-- Sales sectors (ParamSecteurCom; GestionBase.Add/Update.SecteurCom), each led by a seller.
+CREATE TABLE secteurcom (
+  no_secteurcom bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  no_vendeur bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_secteurcom)
 );

@@ -27,9 +27,9 @@ namespace LanveTo
         private MelnoBex.VLabel vLabelDroit;
         private MelnoBex.VLabel vLabelUtilisateur;
         private MelnoBex.VLabel vLabelMdp;
-        internal MelnoBex.VTextBox vTextBoxUtilisateur;
-        internal MelnoBex.VTextBox vTextBoxMdp;
-        internal MelnoBex.Templates.VButtonTemplate vButtonTemplateOK;
+        private MelnoBex.VTextBox vTextBoxUtilisateur;
+        private MelnoBex.VTextBox vTextBoxMdp;
+        private MelnoBex.Templates.VButtonTemplate vButtonTemplateOK;
         private MelnoBex.Templates.VButtonTemplate vButtonTemplateCancel;
 
         public FormPW(MsgLogin MsgLogin)
@@ -142,7 +142,7 @@ namespace LanveTo
                 || !Rights.FromString(Droits, false).ContainsAll(_MsgLogin.CSTRights))
             {
                 new VCtrlHotSpot(this.vTextBoxMdp, LoadPack.Translate("Autorisation refusée"),
-                    LoadPack.Translate("Utilisateur inconnu, mot de passe incorrect ou droit insuffisant."), VCtrlHotSpotMode.PopAndStay);
+                    LoadPack.Translate("Utilisateur inconnu, mot de passe incorrect ou droit insuffisant."), ObnoTor.HotSpot.VCtrlHotSpotMode.PopAndStay);
                 return;
             }
 

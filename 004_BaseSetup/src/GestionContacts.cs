@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Forms;
 
 using Listes;
-using Browse;
 
 /// <summary>
 /// Contact list for the supplier or brand form it is shown beside. It switches its collection and
@@ -61,7 +60,7 @@ public class GestionContacts : ObnoTor.FormFlottante.TabForm
         // vButtonCreate
         // 
         this.vButtonCreate.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-        this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+        this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
         this.vButtonCreate.IconSize = 32;
         this.vButtonCreate.Image = null;
         this.vButtonCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -78,7 +77,7 @@ public class GestionContacts : ObnoTor.FormFlottante.TabForm
         // vButtonModify
         // 
         this.vButtonModify.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-        this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+        this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
         this.vButtonModify.IconSize = 32;
         this.vButtonModify.Image = null;
         this.vButtonModify.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -95,7 +94,7 @@ public class GestionContacts : ObnoTor.FormFlottante.TabForm
         // vButtonDelete
         // 
         this.vButtonDelete.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-        this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+        this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
         this.vButtonDelete.IconSize = 32;
         this.vButtonDelete.Image = null;
         this.vButtonDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -408,7 +407,7 @@ private void BuildContacts(GestionBase.ClassWrite.TClassWrites ClassWrites, Gest
     }
 
     // The country format is forced on every row before the cells are filled.
-    AutoFormat.ForceFormat(bColumnHeader8, FormatHeaderType.Pays, "");
+    Browse.AutoFormat.ForceFormat(bColumnHeader8, Browse.FormatHeaderType.Pays, "");
 
     Ligne.data[0].donnee = m.Nom;
     Ligne.data[1].donnee = m.Prenom;

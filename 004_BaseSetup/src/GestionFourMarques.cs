@@ -55,7 +55,7 @@ namespace BaseSetup
                 {
                     ParamFournisseursModif win = ContextControl as ParamFournisseursModif;
                     vGroupBox1.Text = LoadResources.LoadPack.Translate("Gestion des marques");
-                    avAddList1.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.MARQUE;
+                    avAddList1.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.Marque;
                     browseColumnHeader1.Text = LoadResources.LoadPack.Translate("Marque");
                     avAddList1.Browse.SqlAddTable = "marque";
                     avAddList1.Browse.SqlChampDeReference = "no_marque";
@@ -71,7 +71,7 @@ namespace BaseSetup
                 {
                     ParamMarquesModif win = ContextControl as ParamMarquesModif;
                     vGroupBox1.Text = LoadResources.LoadPack.Translate("Gestion des fournisseurs");
-                    avAddList1.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.FOURNISSEUR;
+                    avAddList1.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.Fournisseur;
                     browseColumnHeader1.Text = LoadResources.LoadPack.Translate("Fournisseur");
                     avAddList1.Browse.SqlAddTable = "fournisseur";
                     avAddList1.Browse.SqlChampDeReference = "no_fournisseur";
@@ -216,7 +216,7 @@ namespace BaseSetup
             this.avAddList1.AvRechFilePlus.PreActiveRechereche = false;
             this.avAddList1.AvRechFilePlus.Size = new System.Drawing.Size(220, 21);
             this.avAddList1.AvRechFilePlus.TabIndex = 5;
-            this.avAddList1.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.MARQUE;
+            this.avAddList1.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.Marque;
             this.avAddList1.AvRechFilePlus.Titre = "";
             this.avAddList1.BackColor = System.Drawing.SystemColors.Control;
             this.avAddList1.Browse.ActiveLecture = false;
@@ -298,7 +298,7 @@ namespace BaseSetup
             this.browseColumnHeader2.ColForeColor = System.Drawing.SystemColors.WindowText;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Capitaliser;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ListView = this.avAddList1.Browse;
             this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -313,7 +313,7 @@ namespace BaseSetup
             this.browseColumnHeader3.ColForeColor = System.Drawing.SystemColors.WindowText;
             this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Capitaliser;
+            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader3.IconPackImg = null;
             this.browseColumnHeader3.ListView = this.avAddList1.Browse;
             this.browseColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -328,7 +328,7 @@ namespace BaseSetup
             this.browseColumnHeader4.ColForeColor = System.Drawing.SystemColors.WindowText;
             this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Capitaliser;
+            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader4.IconPackImg = null;
             this.browseColumnHeader4.ListView = this.avAddList1.Browse;
             this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 
 using ObnoTor;
-using RepCommon.ProcedureFormatage;
-using RepCommon.Forms;
 using LoadResources;
 using RepClient;
 using RepGestionSQL;
@@ -12,13 +10,11 @@ using Listes;
 using Browse;
 using Templates;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using MelnoBex;
 using RepGestionBase;
-using RepGestionBase.Dataset;
-using RepGestionBase.Dataview;
 
 using GestionBase;
-using GestionBase.Stock;
 
 using TelleLio;
 
@@ -51,7 +47,7 @@ namespace BaseSetup
 			this.browseSD.EventApresCreation += new PEventArpreConstructeur(browseSD_EventApresCreation);
 			// The key column stores a Keys code; this formatter turns it into the enum description
 			// instead of the raw number.
-			this.bColHeaderTouche.procStyle = new PTransform(FormatTouche);
+			this.bColHeaderTouche.procStyle = new RepCommon.ProcedureFormatage.PTransform(FormatTouche);
 		}
 		
 		private string FormatTouche (ParamsControl.ParamsValues UserParam, object[] Reader)
@@ -278,7 +274,7 @@ namespace BaseSetup
             this.bColHeaderTouche.ColForeColor = System.Drawing.Color.Black;
             this.bColHeaderTouche.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColHeaderTouche.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.bColHeaderTouche.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.bColHeaderTouche.FormatChamp = Listes.ColumnCasing.Style;
             this.bColHeaderTouche.IconPackImg = null;
             this.bColHeaderTouche.ListView = this.browseSD;
             this.bColHeaderTouche.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -89,7 +89,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxVille
 			// 
-			this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage._Libelle;
+			this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
 			this.vTextBoxVille.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxVille.Champs = "ville";
@@ -112,7 +112,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr3
 			// 
-			this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage._File;
+			this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
 			this.vTextBoxAdr3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxAdr3.Champs = "adresse3";
@@ -125,7 +125,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr2
 			// 
-			this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage._File;
+			this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
 			this.vTextBoxAdr2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxAdr2.Champs = "adresse2";
@@ -138,7 +138,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr1
 			// 
-			this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage._File;
+			this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
 			this.vTextBoxAdr1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxAdr1.Champs = "adresse1";
@@ -306,7 +306,7 @@ namespace BaseSetup
 
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return Constantes.RepPriorities.OpPersonnel;
+            return RepCommon.Constantes.RepPriorities.Medium;
         }
 
 		protected override string GetSQLTableName()

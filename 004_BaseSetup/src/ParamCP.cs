@@ -171,10 +171,7 @@ namespace BaseSetup
 			this.MinimumSize = new System.Drawing.Size(446, 325);
 			this.Name = "ParamCP";
 			this.Picture = "paramCodePostal";
-			this.Rights = ((JaldaNex.CSTRights)(((((JaldaNex.CSTRights.Creer | JaldaNex.CSTRights.Lire)
-						| JaldaNex.CSTRights.Modif)
-						| JaldaNex.CSTRights.Suppr)
-						| JaldaNex.CSTRights.autres)));
+			this.Rights = JaldaNex.CSTRights.Params_WriteCP;
 			this.Text = "Fenêtre des codes postaux";
 			this.vToolTip.SetToolTip(this, "");
 			((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

@@ -102,7 +102,7 @@ namespace BaseSetup
 
         protected override RepPriorities GetOpPriority()
         {
-            return RepPriorities.CodePostaux;
+            return RepPriorities.Medium;
         }
 
         protected override string GetSQLTableName()
@@ -238,7 +238,7 @@ namespace BaseSetup
             this.AvRechFilePays.PreActiveRechereche = false;
             this.AvRechFilePays.Size = new System.Drawing.Size(0xc2, 0x15);
             this.AvRechFilePays.TabIndex = 7;
-            this.AvRechFilePays.TableToUse = AvRechFile.table.ListeDesPays;
+            this.AvRechFilePays.TableToUse = AvRechFile.table.Pays;
             this.AvRechFilePays.Titre = "Pays";
             this.browseColumnHeaderPays.ChampSQL = "pays";
             this.browseColumnHeaderPays.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);

@@ -237,7 +237,7 @@ namespace BaseSetup {
 			this.MinimumSize = new System.Drawing.Size(529, 325);
 			this.Name = "ParamCategorie";
 			this.Picture = "paramCategorie";
-			this.Rights = JaldaNex.CSTRights.ParamCategorie;
+			this.Rights = JaldaNex.CSTRights.Params_WriteCategorie;
 			this.Text = "Fenêtre des catégories";
 			this.vToolTip.SetToolTip(this, "");
 			((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

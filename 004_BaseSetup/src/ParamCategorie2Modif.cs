@@ -1,8 +1,7 @@
 using RepGestionBase.Replication;
+using Replication = RepGestionBase.Replication;
 using RepCommon;
 using RepGestionSQL;
-using RepGestionSQL.Sqlstatement;
-using RepGestionSQL.Result;
 using System.Data.SqlTypes;
 using LoadResources;
 using System.Drawing.Imaging;
@@ -11,8 +10,6 @@ using System.Drawing;
 using RepGestionBase;
 using RepClient;
 using LanveTo;
-using LoadResources.LangueGen;
-using Parametre.User;
 using PlugIns;
 namespace BaseSetup
 {

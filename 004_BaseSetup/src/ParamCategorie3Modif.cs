@@ -1,7 +1,6 @@
 using RepGestionBase.Replication;
+using Replication = RepGestionBase.Replication;
 using RepGestionSQL;
-using RepGestionSQL.Sqlstatement;
-using RepGestionSQL.Result;
 using System.Data.SqlTypes;
 using RepCommon;
 using System.Drawing.Imaging;
@@ -11,8 +10,6 @@ using RepGestionBase;
 using RepClient;
 using LanveTo;
 using LoadResources;
-using LoadResources.LangueGen;
-using Parametre.User;
 using PlugIns;
 
 namespace BaseSetup

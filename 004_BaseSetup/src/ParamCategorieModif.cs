@@ -2,23 +2,17 @@
 using System;
 using System.Windows.Forms;
 
-using Reflexion;
 
 using RepCommon.Constantes;
-using RepCommon.Tables;
-using RepCommon.Collections;
 
 using Parametre;
 using Parametrage;
 
 using GestionBase;
-using GestionBase.Constantes;
-using GestionBase.UIs;
 using ObnoTor.FormFlottante;
 using ObnoTor;
 using RenraLix;
 using Browse;
-using Browse.spec;
 using TelleLio;
 #endregion
 
@@ -115,7 +109,7 @@ namespace BaseSetup
 			this.avRechercheGT.PreActiveRechereche = false;
 			this.avRechercheGT.Size = new System.Drawing.Size(205, 21);
 			this.avRechercheGT.TabIndex = 9;
-			this.avRechercheGT.TableToUse = RenraLix.AvRechFile.table.GRILLE_TAILLE;
+			this.avRechercheGT.TableToUse = RenraLix.AvRechFile.table.Grille_tailles;
 			this.avRechercheGT.Titre = "";
 			// 
 			// avRechercheTVA
@@ -131,7 +125,7 @@ namespace BaseSetup
 			this.avRechercheTVA.PreActiveRechereche = false;
 			this.avRechercheTVA.Size = new System.Drawing.Size(205, 21);
 			this.avRechercheTVA.TabIndex = 3;
-			this.avRechercheTVA.TableToUse = RenraLix.AvRechFile.table.GRP_TAXE;
+			this.avRechercheTVA.TableToUse = RenraLix.AvRechFile.table.GroupeTaxe;
 			this.avRechercheTVA.Titre = "";
 			// 
 			// avRechercheSaison
@@ -147,7 +141,7 @@ namespace BaseSetup
 			this.avRechercheSaison.PreActiveRechereche = false;
 			this.avRechercheSaison.Size = new System.Drawing.Size(205, 21);
 			this.avRechercheSaison.TabIndex = 5;
-			this.avRechercheSaison.TableToUse = RenraLix.AvRechFile.table.SAISON;
+			this.avRechercheSaison.TableToUse = RenraLix.AvRechFile.table.Saison;
 			this.avRechercheSaison.Titre = "";
 			// 
 			// avRechercheEtiq
@@ -164,7 +158,7 @@ namespace BaseSetup
 			this.avRechercheEtiq.Size = new System.Drawing.Size(205, 21);
 			this.avRechercheEtiq.SQLAddCondition = "AND TypeEtiquette = \'0\'";
 			this.avRechercheEtiq.TabIndex = 7;
-			this.avRechercheEtiq.TableToUse = RenraLix.AvRechFile.table.ETIQUETTE;
+			this.avRechercheEtiq.TableToUse = RenraLix.AvRechFile.table.QuadrilleStock;
 			this.avRechercheEtiq.Titre = "";
 			// 
 			// vCheckBoxGT
@@ -308,7 +302,7 @@ namespace BaseSetup
 		#region Priorité dans les écritures d'opération
 		protected override RepCommon.Constantes.RepPriorities GetOpPriority()
 		{
-			return RepCommon.Constantes.RepPriorities.UrgentEnOperationStart;
+			return RepCommon.Constantes.RepPriorities.Urgent;
 		}
 		#endregion
 		#endregion

@@ -146,7 +146,7 @@ namespace BaseSetup
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.DateHour;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.DateTime;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ImageIndex = 1;
             this.browseColumnHeader2.ListView = this.browse;
@@ -163,7 +163,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(529, 325);
             this.Name = "ParamCollections";
             this.Picture = "paramCollection";
-            this.Rights = JaldaNex.CSTRights.SecurityAddOrModify;
+            this.Rights = JaldaNex.CSTRights.Params_WriteCollection;
             this.Text = "Fenêtre des collections";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

@@ -5,6 +5,7 @@ using LienSGBDM.UIs;
 using Listes;
 using LoadResources;
 using RepCommon;
+using Constantes = RepCommon.Constantes;
 using RepGestionBase.Replication;
 using System.Drawing;
 using System.Windows.Forms;
@@ -234,7 +235,7 @@ namespace BaseSetup
 
 		protected override RepGestionBase.Replication.Instruction InstructionUpdate(string reference)
 		{
-			return Update.Collection(this.vTextBoxLibelle.Text, this.avDate1.Date, reference);
+			return GestionBase.Update.Collection(this.vTextBoxLibelle.Text, this.avDate1.Date, reference);
 		}
 
 		protected override RepGestionBase.Replication.Instruction InstructionDelete(string reference, string Quarantaine)

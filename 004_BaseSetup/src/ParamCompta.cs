@@ -11,8 +11,9 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 
-namespace BaseSetup;
+namespace BaseSetup {
 
 public class ParamCompta : Templates.ManagingWindow
 {
@@ -31,7 +32,7 @@ public class ParamCompta : Templates.ManagingWindow
 	public ParamCompta()
 	{
 		this.InitializeComponent();
-		Browse.AutoFormat.ForceFormat(this.bMagasin, Browse.FormatHeaderType.AutoTailleCol, new string[2] { "m", "s" });
+		Browse.AutoFormat.ForceFormat(this.bMagasin, Browse.FormatHeaderType.Magasin, new string[2] { "m", "s" });
 		// Appends s1.nom to the shop column's query so _Transform receives it at index 4.
 		this.bMagasin.ChampSQL = $"{this.bMagasin.ChampSQL}, s1.nom";
 		this.bMagasin.procStyle = _Transform;
@@ -125,7 +126,7 @@ public class ParamCompta : Templates.ManagingWindow
 		this.bLien.ColForeColor = System.Drawing.Color.Black;
 		this.bLien.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
 		this.bLien.ForeColor = System.Drawing.SystemColors.ControlText;
-		this.bLien.FormatChamp = Listes.ColumnCasing.Translate;
+		this.bLien.FormatChamp = Listes.ColumnCasing.ProcString;
 		this.bLien.IconPackImg = null;
 		this.bLien.ListView = this.browse;
 		this.bLien.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -137,7 +138,7 @@ public class ParamCompta : Templates.ManagingWindow
 		this.bSens.ColForeColor = System.Drawing.Color.Black;
 		this.bSens.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
 		this.bSens.ForeColor = System.Drawing.SystemColors.ControlText;
-		this.bSens.FormatChamp = Listes.ColumnCasing.Translate;
+		this.bSens.FormatChamp = Listes.ColumnCasing.ProcString;
 		this.bSens.IconPackImg = null;
 		this.bSens.ListView = this.browse;
 		this.bSens.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -160,7 +161,7 @@ public class ParamCompta : Templates.ManagingWindow
 		this.bInfo.ColForeColor = System.Drawing.Color.Black;
 		this.bInfo.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
 		this.bInfo.ForeColor = System.Drawing.SystemColors.ControlText;
-		this.bInfo.FormatChamp = Listes.ColumnCasing.Capitalize;
+		this.bInfo.FormatChamp = Listes.ColumnCasing.Style;
 		this.bInfo.IconPackImg = null;
 		this.bInfo.ListView = this.browse;
 		this.bInfo.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -172,7 +173,7 @@ public class ParamCompta : Templates.ManagingWindow
 		base.MinimumSize = new System.Drawing.Size(676, 325);
 		base.Name = "ParamCompta";
 		base.Picture = "paramSociete";
-		base.Rights = JaldaNex.CSTRights.ParamCompta;
+		base.Rights = JaldaNex.CSTRights.Params_WriteCompta;
 		base.Text = "Fenêtre des comptes de comptabilité";
 		this.vToolTip.SetToolTip(this, "");
 		((System.ComponentModel.ISupportInitialize)this.vPictureBox).EndInit();
@@ -180,4 +181,5 @@ public class ParamCompta : Templates.ManagingWindow
 		this.vTabPageMain.ResumeLayout(false);
 		base.ResumeLayout(false);
 	}
+}
 }

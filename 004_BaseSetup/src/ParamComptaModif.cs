@@ -1,6 +1,5 @@
 using ObnoTor;
 using GestionBase;
-using GestionBase.ClassRead;
 using GestionBase.ClassWrite;
 using LoadResources;
 using RepCommon;
@@ -348,7 +347,7 @@ namespace BaseSetup
 
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return RepCommon.Constantes.RepPriorities.Parametres;
+            return RepCommon.Constantes.RepPriorities.High;
         }
 
         protected override string GetSQLTableName()
@@ -405,18 +404,18 @@ namespace BaseSetup
             // default and avRechNiveaux stays empty.
             if (_Cpt_Compte.No_Societe != "%nil%")
             {
-                avNiveaux.SelectedItem = RepCommon.LienCompte.enSociete;
+                avNiveaux.SelectedItem = RepCommon.LienCompte.Societe;
                 avRechNiveaux.Choix = _Cpt_Compte.No_Societe;
             }
             else if (_Cpt_Compte.No_Magasin != "%nil%")
             {
-                avNiveaux.SelectedItem = RepCommon.LienCompte.enMagasin;
+                avNiveaux.SelectedItem = RepCommon.LienCompte.Magasin;
                 avRechNiveaux.Choix = _Cpt_Compte.No_Magasin;
             }
             // An account counts as generic when every link key holds "%nil%"; sub-family links are
             // judged apart below, because an enRubRFS account keeps its links in
             // Cpt_LienComptaRFSs rather than in these keys.
-            if (_Cpt_Compte.No_FamilleClient == "%nil%" && _Cpt_Compte.No_Fournisseur == "%nil%" && _Cpt_Compte.No_Groupe_Taxe == "%nil%" && _Cpt_Compte.No_Reglement == "%nil%" && _Cpt_Compte.No_Membre == "%nil%" && _Cpt_Compte.Lien != RepCommon.LienCompta.enRubRFS)
+            if (_Cpt_Compte.No_FamilleClient == "%nil%" && _Cpt_Compte.No_Fournisseur == "%nil%" && _Cpt_Compte.No_Groupe_Taxe == "%nil%" && _Cpt_Compte.No_Reglement == "%nil%" && _Cpt_Compte.No_Membre == "%nil%" && _Cpt_Compte.Lien != RepCommon.LienCompta.Marchandises)
             {
                 vGenerique.Checked = true;
             }
@@ -424,29 +423,29 @@ namespace BaseSetup
             {
                 // For enRubRFS the checkbox is left for the switch below to set from the link
                 // rows.
-                if (_Cpt_Compte.Lien != RepCommon.LienCompta.enRubRFS)
+                if (_Cpt_Compte.Lien != RepCommon.LienCompta.Marchandises)
                 {
                     vGenerique.Checked = false;
                 }
 
                 switch (_Cpt_Compte.Lien)
                 {
-                    case RepCommon.LienCompta.enCategorieCpt:
+                    case RepCommon.LienCompta.FClient:
                         avLieur.Choix = _Cpt_Compte.No_FamilleClient;
                         break;
-                    case RepCommon.LienCompta.enFournisseur:
+                    case RepCommon.LienCompta.Fournisseur:
                         avLieur.Choix = _Cpt_Compte.No_Fournisseur;
                         break;
-                    case RepCommon.LienCompta.enGenre:
+                    case RepCommon.LienCompta.Membre:
                         avLieur.Choix = _Cpt_Compte.No_Membre;
                         break;
-                    case RepCommon.LienCompta.enGroupeTaxe:
+                    case RepCommon.LienCompta.TVA:
                         avLieur.Choix = _Cpt_Compte.No_Groupe_Taxe;
                         break;
-                    case RepCommon.LienCompta.enModeRegl:
+                    case RepCommon.LienCompta.Reglement:
                         avLieur.Choix = _Cpt_Compte.No_Reglement;
                         break;
-                    case RepCommon.LienCompta.enRubRFS:
+                    case RepCommon.LienCompta.Marchandises:
                         // A sub-family account with no link rows, or with one row whose sub-family
                         // is empty or "%nil%", is shown as generic; that single "%nil%" row is
                         // exactly what Implementation writes for a generic enRubRFS account.
@@ -527,18 +526,18 @@ namespace BaseSetup
             
             // Only the key for the chosen level is written; the other level's key keeps whatever
             // value it already had.
-            if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.enSociete)
+            if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.Societe)
             {
                 _Cpt_Compte_Local.No_Societe = avRechNiveaux.Choix;
             }
-            else if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.enMagasin)
+            else if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.Magasin)
             {
                 _Cpt_Compte_Local.No_Magasin = avRechNiveaux.Choix;
             }
             _Cpt_Compte_Local.Sens = (SensCompta)avSens.SelectedItem;
             // Generic, or no link at all: every link key is reset to "%nil%" so that a key from a
             // former link type does not survive on the record.
-            if (vGenerique.Checked || (RepCommon.LienCompta)avLien.SelectedItem == RepCommon.LienCompta.enNothing)
+            if (vGenerique.Checked || (RepCommon.LienCompta)avLien.SelectedItem == RepCommon.LienCompta.Aucun)
             {
                 _Cpt_Compte_Local.No_FamilleClient = "%nil%";
                 _Cpt_Compte_Local.No_Fournisseur = "%nil%";
@@ -549,7 +548,7 @@ namespace BaseSetup
                 // A generic sub-family account still gets one link row with sub-family "%nil%",
                 // carrying the sense and level, so that DataLoaded can tell it apart from an
                 // account with real sub-families.
-                if ((LienCompta)avLien.SelectedItem == LienCompta.enRubRFS)
+                if ((LienCompta)avLien.SelectedItem == LienCompta.Marchandises)
                 {
                     _Cpt_Compte_Local.Cpt_LienComptaRFSs.Clear();
                     TCpt_LienComptaRFSs _Lien = new TCpt_LienComptaRFSs();
@@ -558,11 +557,11 @@ namespace BaseSetup
                     _RFS.No_Sous_Famille = "%nil%";
                     _RFS.No_Cpt_Compte = _Cpt_Compte_Local.No_Interne;
                     _RFS.Sens = _Cpt_Compte_Local.Sens;
-                    if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.enSociete)
+                    if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.Societe)
                     {
                         _RFS.No_Societe = avRechNiveaux.Choix;
                     }
-                    else if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.enMagasin)
+                    else if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.Magasin)
                     {
                         _RFS.No_Magasin = avRechNiveaux.Choix;
                     }
@@ -577,25 +576,25 @@ namespace BaseSetup
                 // keep the values they already had on the record.
                 switch ((RepCommon.LienCompta)avLien.SelectedItem)
                 {
-                    case RepCommon.LienCompta.enCategorieCpt:
+                    case RepCommon.LienCompta.FClient:
                         _Cpt_Compte_Local.No_FamilleClient = avLieur.Choix;
                         break;
-                    case RepCommon.LienCompta.enFournisseur:
+                    case RepCommon.LienCompta.Fournisseur:
                         _Cpt_Compte_Local.No_Fournisseur = avLieur.Choix;
                         break;
-                    case RepCommon.LienCompta.enGenre:
+                    case RepCommon.LienCompta.Membre:
                         _Cpt_Compte_Local.No_Membre = avLieur.Choix;
                         break;
-                    case RepCommon.LienCompta.enGroupeTaxe:
+                    case RepCommon.LienCompta.TVA:
                         _Cpt_Compte_Local.No_Groupe_Taxe = avLieur.Choix;
                         break;
-                    case RepCommon.LienCompta.enModeRegl:
+                    case RepCommon.LienCompta.Reglement:
                         _Cpt_Compte_Local.No_Reglement = avLieur.Choix;
                         break;
                     // Sub-family links replace the whole collection. One row is built per selected
                     // sub-family, each copying the account's internal number, sense and company or
                     // store.
-                    case RepCommon.LienCompta.enRubRFS:
+                    case RepCommon.LienCompta.Marchandises:
                         _Cpt_Compte_Local.No_FamilleClient = "%nil%";
                         _Cpt_Compte_Local.No_Fournisseur = "%nil%";
                         _Cpt_Compte_Local.No_Groupe_Taxe = "%nil%";
@@ -613,10 +612,10 @@ namespace BaseSetup
                             _RFS.Sens = _Cpt_Compte_Local.Sens;
                             switch ((RepCommon.LienCompte)avNiveaux.SelectedItem)
                             {
-                                case RepCommon.LienCompte.enSociete:
+                                case RepCommon.LienCompte.Societe:
                                     _RFS.No_Societe = avRechNiveaux.Choix;
                                     break;
-                                case RepCommon.LienCompte.enMagasin:
+                                case RepCommon.LienCompte.Magasin:
                                     _RFS.No_Magasin = avRechNiveaux.Choix;
                                     break;
                             }
@@ -644,11 +643,11 @@ namespace BaseSetup
             avRechNiveaux.ResetObject();
             switch ((RepCommon.LienCompte)avNiveaux.SelectedItem)
             {
-                case RepCommon.LienCompte.enSociete:
+                case RepCommon.LienCompte.Societe:
                     avRechNiveaux.TableToUse = RenraLix.AvRechFile.table.Societe;
                     vLNiveau.Text = LoadPack.Translate("Société");
                     break;
-                case RepCommon.LienCompte.enMagasin:
+                case RepCommon.LienCompte.Magasin:
                     avRechNiveaux.TableToUse = RenraLix.AvRechFile.table.Magasin;
                     vLNiveau.Text = LoadPack.Translate("Magasin");
                     break;
@@ -675,31 +674,31 @@ namespace BaseSetup
             avLieur.ResetObject();
             switch ((LienCompta)avLien.SelectedItem)
             {
-                case LienCompta.enCategorieCpt:
+                case LienCompta.FClient:
                     avLieur.TableToUse = RenraLix.AvRechFile.table.FamilleClient;
                     avSens.Enabled = false;
-                    avSens.SelectedItem = SensCompta.compteSansSens;
+                    avSens.SelectedItem = SensCompta.Vente;
                     break;
-                case LienCompta.enFournisseur:
+                case LienCompta.Fournisseur:
                     avLieur.TableToUse = RenraLix.AvRechFile.table.Fournisseur;
                     avSens.Enabled = false;
-                    avSens.SelectedItem = SensCompta.compteCredit;
+                    avSens.SelectedItem = SensCompta.Achats;
                     break;
-                case LienCompta.enGenre:
-                    avLieur.TableToUse = RenraLix.AvRechFile.table.Genre;
+                case LienCompta.Membre:
+                    avLieur.TableToUse = RenraLix.AvRechFile.table.Membre;
                     avSens.Enabled = false;
-                    avSens.SelectedItem = SensCompta.compteSansSens;
+                    avSens.SelectedItem = SensCompta.Vente;
                     break;
-                case LienCompta.enGroupeTaxe:
+                case LienCompta.TVA:
                     avLieur.TableToUse = RenraLix.AvRechFile.table.GroupeTaxe;
                     avSens.Enabled = true;
                     break;
-                case LienCompta.enModeRegl:
+                case LienCompta.Reglement:
                     avLieur.TableToUse = RenraLix.AvRechFile.table.ModeReglement;
                     avSens.Enabled = false;
-                    avSens.SelectedItem = SensCompta.compteSansSens;
+                    avSens.SelectedItem = SensCompta.Vente;
                     break;
-                case LienCompta.enRubRFS:
+                case LienCompta.Marchandises:
                     RechEnabled = false;
                     // The sub-family list can be edited only for a non-generic enRubRFS account.
                     avRfsListe1.Enabled = !vGenerique.Checked;

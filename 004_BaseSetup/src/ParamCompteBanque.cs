@@ -147,7 +147,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(676, 325);
             this.Name = "ParamCompteBanque";
             this.Picture = "paramSociete";
-            this.Rights = ((JaldaNex.CSTRights)((JaldaNex.CSTRights.droitCreation | JaldaNex.CSTRights.droitVoir)));
+            this.Rights = JaldaNex.CSTRights.Params_WriteCptBanque;
             this.Text = "Fenêtre des comptes bancaires";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

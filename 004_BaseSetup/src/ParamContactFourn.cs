@@ -226,7 +226,7 @@ namespace BaseSetup
             this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.AllUpper;
+            this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader6.IconPackImg = null;
             this.browseColumnHeader6.ListView = this.browse;
             this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -312,7 +312,7 @@ namespace BaseSetup
             this.browseColumnHeaderMail1.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderMail1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeaderMail1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderMail1.FormatChamp = Listes.ColumnCasing.None;
+            this.browseColumnHeaderMail1.FormatChamp = Listes.ColumnCasing.StringOrdre;
             this.browseColumnHeaderMail1.IconPackImg = null;
             this.browseColumnHeaderMail1.ListView = this.browse;
             this.browseColumnHeaderMail1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -327,7 +327,7 @@ namespace BaseSetup
             this.browseColumnHeaderMail2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderMail2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeaderMail2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderMail2.FormatChamp = Listes.ColumnCasing.None;
+            this.browseColumnHeaderMail2.FormatChamp = Listes.ColumnCasing.StringOrdre;
             this.browseColumnHeaderMail2.IconPackImg = null;
             this.browseColumnHeaderMail2.ListView = this.browse;
             this.browseColumnHeaderMail2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -342,7 +342,7 @@ namespace BaseSetup
             this.browseColumnHeader14.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader14.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader14.FormatChamp = Listes.ColumnCasing.AllUpper;
+            this.browseColumnHeader14.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader14.IconPackImg = null;
             this.browseColumnHeader14.ImageIndex = 0;
             this.browseColumnHeader14.ListView = this.browse;
@@ -358,7 +358,7 @@ namespace BaseSetup
             this.browseColumnHeader15.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader15.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader15.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.AllUpper;
+            this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader15.IconPackImg = null;
             this.browseColumnHeader15.ListView = this.browse;
             this.browseColumnHeader15.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -373,7 +373,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(676, 325);
             this.Name = "ParamContactFourn";
             this.Picture = "paramContactFournisseur";
-            this.Rights = JaldaNex.CSTRights.Fou_GestionContact;
+            this.Rights = JaldaNex.CSTRights.Params_WriteContactFournisseur;
             this.Text = "Fenêtre des contacts fournisseur";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();
@@ -389,11 +389,11 @@ namespace BaseSetup
 
             // "f" matches the contactfournisseur alias in SqlAddTable.
             AutoFormat.ForceFormat(
-            browseColumnHeader8, FormatHeaderType.Phone, new string[] { "f" });
+            browseColumnHeader8, FormatHeaderType.Telephone1, new string[] { "f" });
             AutoFormat.ForceFormat(
-            browseColumnHeader9, FormatHeaderType.MobilePhone, new string[] { "f" });
+            browseColumnHeader9, FormatHeaderType.Telephone2, new string[] { "f" });
             AutoFormat.ForceFormat(
-            browseColumnHeader10, FormatHeaderType.Phone3, new string[] { "f" });
+            browseColumnHeader10, FormatHeaderType.Telephone3, new string[] { "f" });
             AutoFormat.ForceFormat(
             browseColumnHeader11, FormatHeaderType.Fax, new string[] { "f" });
 

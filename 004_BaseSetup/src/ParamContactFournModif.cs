@@ -93,7 +93,7 @@ namespace BaseSetup
 
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return RepCommon.Constantes.RepPriorities.NoPrioSurMesTransferts;
+            return RepCommon.Constantes.RepPriorities.Low;
         }
 
         protected override string GetTitleOnCreate()
@@ -435,7 +435,7 @@ namespace BaseSetup
             avPays1.PreActiveRechereche = false;
             avPays1.Size = new Size(234, 21);
             avPays1.TabIndex = 15;
-            avPays1.TableToUse = RenraLix.AvRechFile.table.PAYS;
+            avPays1.TableToUse = RenraLix.AvRechFile.table.Pays;
             avPays1.Titre = "";
             // 
             // avRechercheFourn
@@ -449,7 +449,7 @@ namespace BaseSetup
             avRechercheFourn.PreActiveRechereche = false;
             avRechercheFourn.Size = new Size(224, 21);
             avRechercheFourn.TabIndex = 1;
-            avRechercheFourn.TableToUse = RenraLix.AvRechFile.table.FOURNISSEUR;
+            avRechercheFourn.TableToUse = RenraLix.AvRechFile.table.Fournisseur;
             avRechercheFourn.Titre = "Fournisseurs";
             // 
             // vLabelFournisseur
@@ -465,7 +465,7 @@ namespace BaseSetup
             // 
             // vTextBoxPrenom
             // 
-            vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Maj_1ere;
+            vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             vTextBoxPrenom.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             vTextBoxPrenom.Champs = "prenom";
             vTextBoxPrenom.FileSchema = TableSchema;
@@ -501,7 +501,7 @@ namespace BaseSetup
             // 
             // vTextBoxVille
             // 
-            vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Maj_1ere;
+            vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             vTextBoxVille.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             vTextBoxVille.Champs = "ville";
             vTextBoxVille.FileSchema = TableSchema;
@@ -739,7 +739,7 @@ namespace BaseSetup
             // 
             // vTextBoxEmail2
             // 
-            vTextBoxEmail2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.minus;
+            vTextBoxEmail2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
             vTextBoxEmail2.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             vTextBoxEmail2.Champs = "mail2";
             vTextBoxEmail2.CharacterCasing = CharacterCasing.Lower;
@@ -752,7 +752,7 @@ namespace BaseSetup
             // 
             // vTextBoxEmail1
             // 
-            vTextBoxEmail1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.minus;
+            vTextBoxEmail1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
             vTextBoxEmail1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             vTextBoxEmail1.Champs = "mail1";
             vTextBoxEmail1.CharacterCasing = CharacterCasing.Lower;

@@ -131,7 +131,7 @@ namespace BaseSetup
             this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.FORCE_MAJUS;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ImageIndex = 0;
             this.browseColumnHeader1.ListView = this.browse;
@@ -147,7 +147,7 @@ namespace BaseSetup
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.FORCE_MINUS;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Lower;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ListView = this.browse;
             this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -162,7 +162,7 @@ namespace BaseSetup
             this.browseColumnHeader3.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.FORCE_MINUS;
+            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Lower;
             this.browseColumnHeader3.IconPackImg = null;
             this.browseColumnHeader3.ListView = this.browse;
             this.browseColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -177,7 +177,7 @@ namespace BaseSetup
             this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.FORCE_MINUS;
+            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Lower;
             this.browseColumnHeader4.IconPackImg = null;
             this.browseColumnHeader4.ListView = this.browse;
             this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -206,7 +206,7 @@ namespace BaseSetup
             this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.FORCE_CAPITALIZE;
+            this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader6.IconPackImg = null;
             this.browseColumnHeader6.ListView = this.browse;
             this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -221,7 +221,7 @@ namespace BaseSetup
             this.browseColumnHeader7.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader7.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.FORCE_MAJUS;
+            this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader7.IconPackImg = null;
             this.browseColumnHeader7.ListView = this.browse;
             this.browseColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -292,7 +292,7 @@ namespace BaseSetup
             this.browseColumnHeader12.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader12.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader12.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader12.FormatChamp = Listes.ColumnCasing.NORMAL;
+            this.browseColumnHeader12.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader12.IconPackImg = null;
             this.browseColumnHeader12.ListView = this.browse;
             this.browseColumnHeader12.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -307,7 +307,7 @@ namespace BaseSetup
             this.browseColumnHeader13.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader13.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader13.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader13.FormatChamp = Listes.ColumnCasing.NORMAL;
+            this.browseColumnHeader13.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader13.IconPackImg = null;
             this.browseColumnHeader13.ListView = this.browse;
             this.browseColumnHeader13.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -322,7 +322,7 @@ namespace BaseSetup
             this.browseColumnHeader14.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader14.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader14.FormatChamp = Listes.ColumnCasing.FORCE_CAPITALIZE;
+            this.browseColumnHeader14.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader14.IconPackImg = null;
             this.browseColumnHeader14.ImageIndex = 0;
             this.browseColumnHeader14.ListView = this.browse;
@@ -338,7 +338,7 @@ namespace BaseSetup
             this.browseColumnHeader15.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader15.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader15.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.FORCE_CAPITALIZE;
+            this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader15.IconPackImg = null;
             this.browseColumnHeader15.ListView = this.browse;
             this.browseColumnHeader15.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -353,7 +353,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(676, 325);
             this.Name = "ParamContactMarque";
             this.Picture = "paramContactMarque";
-            this.Rights = JaldaNex.CSTRights.READ_ONLY_RIGHT;
+            this.Rights = JaldaNex.CSTRights.Params_ReadContactMarque;
             this.Text = "Fenêtre des contacts marque";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

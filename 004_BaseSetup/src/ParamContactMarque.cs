@@ -9,10 +9,10 @@ namespace BaseSetup
             InitializeComponent();
             // Runs after InitializeComponent so the phone and fax headers already exist; "f"
             // matches the contactmarque alias in the browse's SqlAddTable join.
-            Browse.AutoFormat.ForceFormat(browseColumnHeader8, Browse.FormatHeaderType.PHONE, "f");
-            Browse.AutoFormat.ForceFormat(browseColumnHeader9, Browse.FormatHeaderType.MOBILE, "f");
-            Browse.AutoFormat.ForceFormat(browseColumnHeader10, Browse.FormatHeaderType.OTHER_PHONE, "f");
-            Browse.AutoFormat.ForceFormat(browseColumnHeader11, Browse.FormatHeaderType.FAX, "f");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader8, Browse.FormatHeaderType.Telephone1, "f");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader9, Browse.FormatHeaderType.Telephone2, "f");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader10, Browse.FormatHeaderType.Telephone3, "f");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader11, Browse.FormatHeaderType.Fax, "f");
         }
     }
 }

@@ -76,7 +76,7 @@ namespace BaseSetup
 		protected override RepPriorities GetOpPriority()
 		{
 			// The window's operations use normal priority.
-			return RepPriorities.Normal;
+			return RepPriorities.Medium;
 		}
 
 		/// <summary>
@@ -503,7 +503,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxPrenom
 			// 
-            this.vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.firstMajuscule;
+            this.vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextBoxPrenom.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxPrenom.Champs = "prenom";
@@ -540,7 +540,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxVille
 			// 
-            this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.firstMajuscule;
+            this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextBoxVille.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxVille.Champs = "ville";
@@ -563,7 +563,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr3
 			// 
-            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.general;
+            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxAdr3.Champs = "adresse3";
@@ -576,7 +576,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr2
 			// 
-            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.general;
+            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxAdr2.Champs = "adresse2";
@@ -589,7 +589,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr1
 			// 
-            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.general;
+            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxAdr1.Champs = "adresse1";
@@ -602,7 +602,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxNom
 			// 
-            this.vTextBoxNom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.firstMajuscule;
+            this.vTextBoxNom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextBoxNom.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                 | System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxNom.Champs = "nom";
@@ -789,7 +789,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxEmail2
 			// 
-			this.vTextBoxEmail2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.email;
+			this.vTextBoxEmail2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
 			this.vTextBoxEmail2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxEmail2.Champs = "mail2";
@@ -803,7 +803,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxEmail1
 			// 
-			this.vTextBoxEmail1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.email;
+			this.vTextBoxEmail1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
 			this.vTextBoxEmail1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxEmail1.Champs = "mail1";

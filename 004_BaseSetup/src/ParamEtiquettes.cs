@@ -13,8 +13,6 @@ using RepClient;
 using DesignProgress;
 using LienSGBDM;
 using LoadPack=LoadResources.LoadPack;
-using LienSGBDM.Licence;
-using Tables = RepCommon.TablesConstantes;
 
 using VReport;
 using VReport.Etiquette;
@@ -27,10 +25,9 @@ using JaldaNex.Distribution;
 using Browse;
 using System.IO;
 using MelnoBex;
-using Files = RepCommon.Constantes.RepFiles;
-using Files2 = RepCommon.Constantes.RepFiles2;
-using Messages = RepCommon.MessagesConstantes;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
+using IListe = Browse.Browse;
 
 
 namespace BaseSetup
@@ -77,7 +74,7 @@ namespace BaseSetup
 
       // Without settings rights, the export button is hidden, creation is disabled, and BCreer is
       // cleared so the list offers no create action either.
-      if (LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.DroitParametre))
+      if (LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Params_WriteEtiquette))
       {
         this.vButtonCreate.Enabled = true;
 				this.vButtonExport.Visible = true;
@@ -178,7 +175,7 @@ namespace BaseSetup
 				{
           // The licence check runs only once the file is known to be an instruction file, before
           // any instruction is sent.
-          if (!LienSGBDM.SGBDM.Replicateur.CurrentLicence.ContainsAll(JaldaNexOptions.ImportModeles))
+          if (!LienSGBDM.SGBDM.Replicateur.CurrentLicence.ContainsAll(JaldaNexOptions.OptionCreateEtiquette))
             throw new Exception("Vous n'avez pas l'autorisation de lire ce type de fichier !");
 
 					foreach (RepGestionBase.Replication.Instruction instr2 in instr)
@@ -236,10 +233,10 @@ namespace BaseSetup
 
 						if (lineToInsert != null)
 						{
-							RepMessage msg = LienSGBDM.SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.DESIGN, lineToInsert);
+							RepMessage msg = LienSGBDM.SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, lineToInsert);
 							// Any answer other than RMSG_GENESQL aborts the import. Instructions
 							// sent before this one are not taken back.
-							if (msg.AnswerCode != (int)Messages.MessagesCode.RMSG_GENESQL) 
+							if (msg.AnswerCode != RepClient.RepMessaging.RepProtocol.OK) 
                 throw new RepException(msg);
 						}
 					}
@@ -263,9 +260,9 @@ namespace BaseSetup
 				{
 					DistributionFile<EtiquettesExportFormat> distFile = DistributionFile<EtiquettesExportFormat>.ImportFromStdAuthArchiveXml(xmlFile);
 
-					JaldaNexInfos infos = LienSGBDM.SGBDM.Replicateur.CurrentLicence;
+					JaldaNex.JaldaNex infos = LienSGBDM.SGBDM.Replicateur.CurrentLicence;
 
-					string signLevel = infos.GetOption(JaldaNexOptions.ImportModeles);
+					string signLevel = infos.GetOption(JaldaNexOptions.OptionCreateEtiquette);
 
 					// Option level "2" allows unsigned archives. At any other level, an archive
 					// that fails authentication is refused before anything is written.
@@ -321,8 +318,8 @@ namespace BaseSetup
 
 								if (instr != null)
 								{
-									RepMessage msg = LienSGBDM.SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.DESIGN, instr);
-									if (msg.AnswerCode != (int)Messages.MessagesCode.RMSG_GENESQL)
+									RepMessage msg = LienSGBDM.SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, instr);
+									if (msg.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 										throw new RepGestionBase.RepException(msg);
 								}				
 							}
@@ -405,7 +402,7 @@ namespace BaseSetup
 				data.Decalage = SqlDataResult.DataReader.GetDouble(SqlDataResult.DataReader.GetOrdinal("decalage"));
 				data.TypeEtiquette = SqlDataResult.DataReader.GetInt32(SqlDataResult.DataReader.GetOrdinal("typeetiquette"));
 				data.Libelle = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("libelle"));
-				data.Format = SerializableXml<Etiquettes>.LoadFromXML(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("xml_def")));
+				data.Format = SerializableXml<VReport.Etiquette.Etiquettes>.LoadFromXML(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("xml_def")));
 
 				usbData.Data.Liste.Add(data);
 			}
@@ -581,7 +578,7 @@ namespace BaseSetup
       this.browseColumnHeader5.ColForeColor = System.Drawing.Color.Black;
       this.browseColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
       this.browseColumnHeader5.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.Procedure;
+      this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.ProcString;
       this.browseColumnHeader5.IconPackImg = null;
       this.browseColumnHeader5.ImageIndex = 1;
       this.browseColumnHeader5.ListView = this.browse;
@@ -702,7 +699,7 @@ namespace BaseSetup
       this.MinimumSize = new System.Drawing.Size(529, 325);
       this.Name = "ParamEtiquettes";
       this.Picture = "paramEtiquette";
-      this.Rights = JaldaNex.CSTRights.DroitParametre;
+      this.Rights = JaldaNex.CSTRights.Params_WriteEtiquette;
       this.Text = "Fenêtre des étiquettes";
       this.vToolTip.SetToolTip(this, "");
       this.Controls.SetChildIndex(this.vButtonImport, 0);
@@ -735,12 +732,12 @@ namespace BaseSetup
 
     private void vMenuItemEtqArticle_Click(object sender, EventArgs e)
     {
-      LaunchModifWin(new ParamEtiquettesModif(TypeEtiquette.article));
+      LaunchModifWin(new ParamEtiquettesModif(TypeEtiquette.Article));
     }
 
     private void vMenuItemEtqClient_Click(object sender, EventArgs e)
     {
-      LaunchModifWin(new ParamEtiquettesModif(TypeEtiquette.client));
+      LaunchModifWin(new ParamEtiquettesModif(TypeEtiquette.Client));
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ namespace BaseSetup
         /// stored in the record.
         /// </summary>
         public ParamEtiquettesModif()
-            : this(TypeEtiquette.Ficha)
+            : this(TypeEtiquette.Article)
         { }
 
         private VReport.Etiquette.Etiquettes _Etiquettes = new VReport.Etiquette.Etiquettes();
@@ -80,17 +80,17 @@ namespace BaseSetup
                 // enum's default on the first call.
                 switch (typeEtiquette)
                 {
-                    case TypeEtiquette.Ficha:
-                        _PlancheTypeButton1 = PlancheEtiquettes.TypePlanche.Standart;
+                    case TypeEtiquette.Article:
+                        _PlancheTypeButton1 = PlancheEtiquettes.TypePlanche.Article;
                         _PlancheTypeButton2 = PlancheEtiquettes.TypePlanche.Client;
                         // For this type the second and third buttons share the same sheet type;
                         // only their stored layout differs.
                         _PlancheTypeButton3 = PlancheEtiquettes.TypePlanche.Client;
                         break;
-                    case TypeEtiquette.InvendusDocument:
-                        _PlancheTypeButton1 = PlancheEtiquettes.TypePlanche.CarnetCommande;
-                        _PlancheTypeButton2 = PlancheEtiquettes.TypePlanche.CarnetCommande;
-                        _PlancheTypeButton3 = PlancheEtiquettes.TypePlanche.BonLivraison;
+                    case TypeEtiquette.Client:
+                        _PlancheTypeButton1 = PlancheEtiquettes.TypePlanche.Client;
+                        _PlancheTypeButton2 = PlancheEtiquettes.TypePlanche.Client;
+                        _PlancheTypeButton3 = PlancheEtiquettes.TypePlanche.BL;
                         break;
                 }
             }
@@ -151,7 +151,7 @@ namespace BaseSetup
 
         protected override RepGestionBase.Replication.Instruction InstructionUpdate(string reference)
         {
-            return Update.Etiquette(vTextBoxLibelle.Text, vNumericUpDownReduc.ValueDouble, vNumericUpDownDebEdition.ValueDouble, vNumericUpDownDecalage.ValueDouble, _Etiquettes.ToXml(), _EtiquetteType, reference);
+            return GestionBase.Update.Etiquette(vTextBoxLibelle.Text, vNumericUpDownReduc.ValueDouble, vNumericUpDownDebEdition.ValueDouble, vNumericUpDownDecalage.ValueDouble, _Etiquettes.ToXml(), _EtiquetteType, reference);
         }
 
         protected override RepGestionBase.Replication.Instruction InstructionDelete(string reference, string Quarantaine)
@@ -249,7 +249,7 @@ namespace BaseSetup
         private void vButtonClient_Click(object sender, EventArgs e)
         {
             // Always opens the normal layout on the CarnetCommande sheet, whatever the label type.
-            EtiquetteDesigner myEtqDesigner = new EtiquetteDesigner(PlancheEtiquettes.TypePlanche.CarnetCommande);
+            EtiquetteDesigner myEtqDesigner = new EtiquetteDesigner(PlancheEtiquettes.TypePlanche.Client);
             myEtqDesigner.LoadFormat(_Etiquettes.Normal);
             myEtqDesigner.ApresParentReactive += new EventHandler(etiq_designer_ApresParentReactive_normal);
             myEtqDesigner.ShowOwned(this.FindForm());

@@ -44,15 +44,15 @@ namespace BaseSetup
 		public ParamFournisseurs()
 		{
 			this.InitializeComponent();
-			AutoFormat.ForceFormat(this.browseColumnHeader8, FormatHeaderType.cFormSaisieuTelephone, new string[]
+			AutoFormat.ForceFormat(this.browseColumnHeader8, FormatHeaderType.Telephone1, new string[]
 			{
 				"f"
 			});
-			AutoFormat.ForceFormat(this.browseColumnHeader9, FormatHeaderType.cFormSaisieuCellulaire, new string[]
+			AutoFormat.ForceFormat(this.browseColumnHeader9, FormatHeaderType.Telephone2, new string[]
 			{
 				"f"
 			});
-			AutoFormat.ForceFormat(this.browseColumnHeader10, FormatHeaderType.cFormSaisieLower, new string[]
+			AutoFormat.ForceFormat(this.browseColumnHeader10, FormatHeaderType.Fax, new string[]
 			{
 				"f"
 			});
@@ -138,7 +138,7 @@ namespace BaseSetup
             this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.UcFirst;
+			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Normal;
 			this.browseColumnHeader1.IconPackImg = null;
 			this.browseColumnHeader1.ImageIndex = 0;
 			this.browseColumnHeader1.ListView = this.browse;
@@ -151,7 +151,7 @@ namespace BaseSetup
 			this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.UcFirstAll;
+			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader2.IconPackImg = null;
 			this.browseColumnHeader2.ListView = this.browse;
 			this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -163,7 +163,7 @@ namespace BaseSetup
 			this.browseColumnHeader3.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.UcFirstAll;
+			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader3.IconPackImg = null;
 			this.browseColumnHeader3.ListView = this.browse;
 			this.browseColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -175,7 +175,7 @@ namespace BaseSetup
 			this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.UcFirstAll;
+			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader4.IconPackImg = null;
 			this.browseColumnHeader4.ListView = this.browse;
 			this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -198,7 +198,7 @@ namespace BaseSetup
 			this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.UcFirst;
+			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Normal;
 			this.browseColumnHeader6.IconPackImg = null;
 			this.browseColumnHeader6.ListView = this.browse;
 			this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -210,7 +210,7 @@ namespace BaseSetup
 			this.browseColumnHeader7.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader7.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.UCFirstWord;
+			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader7.IconPackImg = null;
 			this.browseColumnHeader7.ListView = this.browse;
 			this.browseColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -302,7 +302,7 @@ namespace BaseSetup
 			this.browseColumnHeader15.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader15.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader15.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Integer;
+			this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader15.IconPackImg = null;
 			this.browseColumnHeader15.ListView = this.browse;
 			this.browseColumnHeader15.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -314,7 +314,7 @@ namespace BaseSetup
 			this.browseColumnHeader16.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader16.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
 			this.browseColumnHeader16.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader16.FormatChamp = Listes.ColumnCasing.UcFirst;
+			this.browseColumnHeader16.FormatChamp = Listes.ColumnCasing.Normal;
 			this.browseColumnHeader16.IconPackImg = null;
 			this.browseColumnHeader16.ListView = this.browse;
 			this.browseColumnHeader16.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -326,7 +326,7 @@ namespace BaseSetup
 			this.MinimumSize = new System.Drawing.Size(676, 325);
 			base.Name = "ParamFournisseurs";
 			base.Picture = "paramFournisseur";
-			base.Rights = JaldaNex.CSTRights.ParamFournisseurs;
+			base.Rights = JaldaNex.CSTRights.Params_WriteFournisseur;
 			this.Text = "Fenêtre des fournisseurs";
 			this.vToolTip.SetToolTip(this, "");
 			((System.ComponentModel.ISupportInitialize)this.vPictureBox).EndInit();

@@ -94,7 +94,7 @@ namespace BaseSetup
 
 		protected override RepCommon.Constantes.RepPriorities GetOpPriority()
 		{
-			return RepCommon.Constantes.RepPriorities.AvantPropagation;
+			return RepCommon.Constantes.RepPriorities.High;
 		}
 
 		protected override string GetSQLTableName()
@@ -443,7 +443,7 @@ object LoadedData)
 			// 
 			// vTextBoxVille
 			// 
-			this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Majuscule;
+			this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Upper;
 			this.vTextBoxVille.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
 								| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxVille.Champs = "ville";
@@ -682,7 +682,7 @@ object LoadedData)
 			// 
 			// vTextBoxEmailSU
 			// 
-			this.vTextBoxEmailSU.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MinusculeNoEspace;
+			this.vTextBoxEmailSU.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
 			this.vTextBoxEmailSU.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
 								| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxEmailSU.Champs = "mail_su";
@@ -697,7 +697,7 @@ object LoadedData)
 			// 
 			// vTextBoxEmailSL
 			// 
-			this.vTextBoxEmailSL.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MinusculeNoEspace;
+			this.vTextBoxEmailSL.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
 			this.vTextBoxEmailSL.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
 								| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxEmailSL.Champs = "mail_sl";
@@ -712,7 +712,7 @@ object LoadedData)
 			// 
 			// vTextBoxEmailSC
 			// 
-			this.vTextBoxEmailSC.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MinusculeNoEspace;
+			this.vTextBoxEmailSC.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
 			this.vTextBoxEmailSC.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
 								| System.Windows.Forms.AnchorStyles.Right)));
 			this.vTextBoxEmailSC.Champs = "mail_sc";
@@ -805,7 +805,7 @@ object LoadedData)
 			this.avRechFileMarqueDef.SQLAddJointure = "LEFT JOIN lienfourmarque As lf ON(lf.no_marque = marque.no_marque)";
 			this.avRechFileMarqueDef.Size = new System.Drawing.Size(143, 21);
 			this.avRechFileMarqueDef.TabIndex = 7;
-			this.avRechFileMarqueDef.TableToUse = RenraLix.AvRechFile.table.Marques;
+			this.avRechFileMarqueDef.TableToUse = RenraLix.AvRechFile.table.Marque;
 			this.avRechFileMarqueDef.Titre = "";
 			this.avRechFileMarqueDef.DataValidated += new System.EventHandler(this.avRechFileMarqueDef_DataValidated);
 			// 

@@ -102,7 +102,7 @@ namespace BaseSetup
             this.browseColumnHeader1,
             this.browseColumnHeader2});
             this.browse.CreeGT = true;
-            this.browse.FormatChamp = Listes.ColumnCasing.AllWordsFirstCharUp;
+            this.browse.FormatChamp = Listes.ColumnCasing.Style;
             this.browse.SauveIcone = true;
             this.browse.SqlAddOrder = "gt.no_grille_taille";
             this.browse.SqlAddTable = "libtaille AS lt LEFT JOIN grille_taille AS gt ON (lt.no_grille_taille = gt.no_grille" +
@@ -153,7 +153,7 @@ namespace BaseSetup
             this.Intro = "Gérez ici vos grilles de tailles.";
             this.Name = "ParamGT";
             this.Picture = "paramGrillesTailles";
-            this.Rights = JaldaNex.CSTRights.PARAM_SETUP;
+            this.Rights = JaldaNex.CSTRights.Params_WriteGT;
             this.Text = "Fenêtre des grilles de tailles";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

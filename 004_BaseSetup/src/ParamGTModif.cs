@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Vega;
 using ObnoTor;
 using GestionBase;
 using RepGestionBase.Replication;
@@ -70,7 +69,7 @@ namespace BaseSetup
 
         protected override RepPriorities GetOpPriority()
         {
-            return RepPriorities.Configuration;
+            return RepPriorities.High;
         }
 
         protected override TClassWrite CreationTClassWrite()
@@ -205,7 +204,7 @@ namespace BaseSetup
 			this.browseGTCompat.Enabled = false;
 			this.browseGTCompat.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
 			this.browseGTCompat.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
-			this.browseGTCompat.FormatChamp = Listes.ColumnCasing.MAJFirstLettrebyWord;
+			this.browseGTCompat.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseGTCompat.LinkedTabForms = null;
 			this.browseGTCompat.Location = new System.Drawing.Point(3, 3);
 			this.browseGTCompat.Name = "browseGTCompat";
@@ -307,7 +306,7 @@ namespace BaseSetup
 			this.browse1.FenetrePop = false;
 			this.browse1.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
 			this.browse1.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
-			this.browse1.FormatChamp = Listes.ColumnCasing.MAJFirstLettrebyWord;
+			this.browse1.FormatChamp = Listes.ColumnCasing.Style;
 			this.browse1.HeaderCliquable = false;
 			this.browse1.LinkedTabForms = null;
 			this.browse1.Location = new System.Drawing.Point(3, 40);
@@ -404,7 +403,7 @@ namespace BaseSetup
 			this.avRecherche1.PreActiveRechereche = false;
 			this.avRecherche1.Size = new System.Drawing.Size(179, 21);
 			this.avRecherche1.TabIndex = 3;
-			this.avRecherche1.TableToUse = RenraLix.AvRechFile.table.groupe_Taille;
+			this.avRecherche1.TableToUse = RenraLix.AvRechFile.table.GroupeTaille;
 			this.avRecherche1.Titre = "";
 			this.vTooltip1.SetToolTip(this.avRecherche1, "");
 			this.avRecherche1.DataValidated += new System.EventHandler(this.avRecherche1_DataValidated);
@@ -493,7 +492,7 @@ namespace BaseSetup
 			// Vérification libellé
 			if (this.vTextBoxGT.Text == "")
 			{
-				new VCtrlHotSpot(this.vTextBoxGT, (int)TxError.cTa_LeChampEstNecessaire); //"Vous devez Saisir un champ !"
+				new VCtrlHotSpot(this.vTextBoxGT, 150994945); //"Vous devez Saisir un champ !"
 				bReturn = false;
 			}
 			if (avRecherche1.CheckMustExist(true) == false)
@@ -546,7 +545,7 @@ namespace BaseSetup
 							// in the error style along with every size column.
 							for (int k = 0; k < Parametre.CurrentUser.Params.Comportement.NombreMaxTaille + 1; k++)
 							{
-								this.browseGTCompat.Items[i].data[k].Apparence = (int)Constantes.cl_StyleGTError;
+								this.browseGTCompat.Items[i].data[k].Apparence = Listes.Apparence.PremierAjoute;
 							}
 						}
 					}
@@ -554,14 +553,14 @@ namespace BaseSetup
 			}
 			else
 			{
-				new VCtrlHotSpot(this.browse1, (int)TxError.cTa_LeChampEstNecessaire); //"Vous devez Saisir un champ !"
+				new VCtrlHotSpot(this.browse1, 150994945); //"Vous devez Saisir un champ !"
 				bReturn = false;
 			}
 
 			// Il est impossible d'être á la fois compatible et non compatible !
 			if (bError)
 			{
-				new VCtrlHotSpot(this.browseGTCompat, (int)TxError.cTa_GrilleDeTaillesNonCompatible); //"Les grilles des tailles ne sont pas compatibles !"
+				new VCtrlHotSpot(this.browseGTCompat, 150994977); //"Les grilles des tailles ne sont pas compatibles !"
 				// The default button is Cancel, so pressing Enter sends the user back to the entry
 				// instead of changing any grid.
 				switch (MessageBox.Show(this.FindForm(), LoadResources.LoadPack.Translate("La grille de tailles n'est pas compatible avec le groupe !\n[OUI] pour rendre toutes les grilles compatibles entre elles.\n[NON] pour forcer la compatibilité sur la grille saisie.\n[Annuler] pour compléter votre saisie."), LoadResources.LoadPack.Translate("Question?"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3))
@@ -670,7 +669,7 @@ namespace BaseSetup
 				}
 				// Height is set to the header plus one row plus the borders, with 2 extra pixels,
 				// and the horizontal scrollbar height is added only when the bar is shown.
-				this.browse1.Height = this.browse1.TailleHeader + this.browse1.Tailleligne + this.browse1.DistanceAvecleBord * 2 + 2;
+				this.browse1.Height = this.browse1.TailleHeader + this.browse1.Tailleligne + (this.browse1.Height - this.browse1.ClientSize.Height) + 2;
 				if (this.browse1.IsHScrollVisible())
 				{
 					this.browse1.Height += this.browse1.HauteurScrollBarH;
@@ -796,9 +795,27 @@ namespace BaseSetup
 			return Convert.ToString(value).Replace("'", "''");
 		}
 
+        /// <summary>
+        /// Without a group of grids, no grid is compared (as OnOpeningCreation does).
+        /// </summary>
+        private void browseGTCompat_EventAvantGesliste(object sender, EventArgs e)
+        {
+            if (avRecherche1.Choix == "" && IsInCreation)
+                browseGTCompat.SqlAddWhere = string.Format("gt.quarantaine = 0 AND gt.no_groupe_taille = '{0}'", 0);
+        }
+
+        /// <summary>
+        /// The other grids of the group are shown for comparison, not edited.
+        /// </summary>
+        private void browseGTCompat_ApresConstructionListe(object sender, Listes.EventBrowseArgs e)
+        {
+            foreach (BColumnHeader col in this.browseGTCompat.Columns)
+                col.ColonneEdit = false;
+        }
+
         private void browseGTCompat_AvantAddColonneTaille(object sender, BrowseEventColonnneTaille e)
         {
-            e.ColonneTaille.FormatChamp = Listes.ColumnCasing.ListOnly;
+            e.ColonneTaille.FormatChamp = Listes.ColumnCasing.ProcString;
             e.ColonneTaille.procStyle = _Transform;
         }
 

@@ -87,7 +87,7 @@ namespace BaseSetup
             this.browseColumnHeader1,
             this.browseColumnHeader2});
             this.browse.CreeGT = true;
-            this.browse.FormatChamp = Listes.ColumnCasing.QuantiteGrilleTaille;
+            this.browse.FormatChamp = Listes.ColumnCasing.Entier;
             this.browse.SqlAddOrder = "gq.no_grille_qte";
             this.browse.SqlAddTable = "grille_qte AS gq LEFT JOIN groupe_taille AS gt ON (gt.no_groupe_taille = gq.no_gro" +
     "upe_taille) LEFT JOIN liste_grille_qte AS l ON (l.no_grille_qte = gq.no_grille_q" +
@@ -137,8 +137,7 @@ namespace BaseSetup
             this.Intro = "Gérer ici les quantités pour les grilles de tailles.";
             this.Name = "ParamGestionQtes";
             this.Picture = "paramGroupeTailles";
-            this.Rights = ((JaldaNex.CSTRights)(((JaldaNex.CSTRights.Rights_Creation | JaldaNex.CSTRights.Rights_Modif) 
-            | JaldaNex.CSTRights.Rights_Suppression)));
+            this.Rights = JaldaNex.CSTRights.Params_WriteGtQte;
             this.Text = "Fenêtre de gestion des quantités";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

@@ -58,9 +58,9 @@ namespace BaseSetup
 				Col.Text = "";
                 Col.Width = Parametre.CurrentUser.Params.Comportement.TailleDefaut;
 				Col.SauvWidth = Parametre.CurrentUser.Params.Comportement.TailleDefaut;
-				Col.FormatChamp = ColumnCasing.UpperCase;
+				Col.FormatChamp = ColumnCasing.Upper;
 				Col.ColonneEdit = true;
-				Col.TypeSaisie = Listes.BColumnHeader.TSaisie.SBox;
+				Col.TypeSaisie = 0; // SBox : la zone de saisie de la liste (ControlSaisies[0])
 
                 Col.Cacher();
 
@@ -75,7 +75,7 @@ namespace BaseSetup
 
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return RepCommon.Constantes.RepPriorities.Bloquant;
+            return RepCommon.Constantes.RepPriorities.Urgent;
         }
 
         void _Construction(ref BListViewItem IndexDeSelection, BListViewItemCollection ItemsTrie)
@@ -354,7 +354,7 @@ namespace BaseSetup
             this.avRechercheGroupeGT.Name = "avRechercheGroupeGT";
             this.avRechercheGroupeGT.Size = new System.Drawing.Size(186, 21);
             this.avRechercheGroupeGT.TabIndex = 3;
-            this.avRechercheGroupeGT.TableToUse = RenraLix.AvRechFile.table.groupe_de_taille;
+            this.avRechercheGroupeGT.TableToUse = RenraLix.AvRechFile.table.GroupeTaille;
             this.avRechercheGroupeGT.Titre = "";
             this.avRechercheGroupeGT.DataValidated += new System.EventHandler(this.avRechercheGroupeGT_DataValidated);
             // 

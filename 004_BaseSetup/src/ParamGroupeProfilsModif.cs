@@ -22,7 +22,6 @@ using LoadResources ;
 using JaldaNex;
 
 using LienSGBDM ;
-using LienSGBDM.Schema;
 using LienSGBDM.UIs ;
 
 namespace BaseSetup
@@ -203,7 +202,7 @@ namespace BaseSetup
             this.avAddListMembres.AvRechFilePlus.SqlAddTable = "profil";
             this.avAddListMembres.AvRechFilePlus.SqlChampDeReference = "no_profil";
             this.avAddListMembres.AvRechFilePlus.TabIndex = 4;
-            this.avAddListMembres.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.profil;
+            this.avAddListMembres.AvRechFilePlus.TableToUse = RenraLix.AvRechFile.table.PROFIL;
             this.avAddListMembres.AvRechFilePlus.Titre = "";
             this.avAddListMembres.BackColor = System.Drawing.SystemColors.Control;
             // 
@@ -296,7 +295,7 @@ namespace BaseSetup
             this.userRightsControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.userRightsControl1.Location = new System.Drawing.Point(0, 0);
             this.userRightsControl1.Name = "userRightsControl1";
-            this.userRightsControl1.RestrictToToken = JaldaNex.TokenKind.Serveur;
+            this.userRightsControl1.RestrictToToken = JaldaNex.TokenKind.Central;
             this.userRightsControl1.Size = new System.Drawing.Size(647, 427);
             this.userRightsControl1.TabIndex = 0;
             this.userRightsControl1.UserRightsString = resources.GetString("userRightsControl1.UserRightsString");
@@ -319,7 +318,7 @@ namespace BaseSetup
         #region GetOpPriority
         protected override RepPriorities GetOpPriority()
         {
-            return RepPriorities.Normal;
+            return RepPriorities.Medium;
         }
         #endregion
 
@@ -358,7 +357,7 @@ namespace BaseSetup
             // member set.
             avAddListMembres.Browse.GeneListe();
 
-            userRightsControl1.SetUserRights(_Groupe.Rights, TokenKind.Serveur, new Dictionary<string, Rights>()) ;
+            userRightsControl1.SetUserRights(_Groupe.Rights, TokenKind.Central, new Dictionary<string, Rights>()) ;
         }
         #endregion
 
@@ -445,11 +444,11 @@ namespace BaseSetup
         #region InstructionDelete
         protected override Instruction InstructionDelete(string reference, string Quarantaine)
 		{
-			TypeQuarantaine typeQuarantaine = TypeQuarantaine.NonProgressif;
+			TypeQuarantaine typeQuarantaine = TypeQuarantaine.Enable;
 			// Only the exact value "0" gives a non-progressive quarantine. Any other value,
 			// including an empty string, gives a progressive one.
 			if (Quarantaine != "0")
-				typeQuarantaine = TypeQuarantaine.Progressif;
+				typeQuarantaine = TypeQuarantaine.RAF;
 
 			return new InstructionQuarantaine("groupe_profils",reference,typeQuarantaine);
         }

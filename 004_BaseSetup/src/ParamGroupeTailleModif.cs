@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using RepGestionBase.Replication;
-using RepGestionBase.DataClasses;
 
 using LoadResources;
 using PlugIns;
@@ -57,7 +56,7 @@ namespace BaseSetup
 		// Priorité d'édition
 		protected override RepPriorities GetOpPriority()
 		{
-			return RepPriorities.Client;
+			return RepPriorities.Medium;
 		}
 
 		// Réception des données SQL

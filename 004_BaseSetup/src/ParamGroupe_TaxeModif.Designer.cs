@@ -6,7 +6,6 @@ namespace BaseSetup
     using LoadResources;
     using System.Windows.Forms;
     using System.Drawing;
-    using RepClient.DataCkeckingClasses;
     using MelnoBex;
 
     partial class ParamGroupe_TaxeModif
@@ -25,8 +24,8 @@ namespace BaseSetup
             this.vTextBoxLibelle = new LienSGBDM.UIs.SchemaTextBox();
             this.vLabelLibelle = new MelnoBex.VLabel();
             this.vGroupMain = new MelnoBex.VGroupBox();
-            this.browseColumnHeader1 = new Browse.BrowseColumnHeader();
-            this.browseColumnHeader2 = new Browse.BrowseColumnHeader();
+            this.browseColumnHeader1 = new BrowseColumnHeader();
+            this.browseColumnHeader2 = new BrowseColumnHeader();
             this.vGroupMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -90,7 +89,7 @@ namespace BaseSetup
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.TypeTaxe;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
             this.browseColumnHeader2.PosIndex = 1;

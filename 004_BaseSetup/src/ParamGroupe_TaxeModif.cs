@@ -42,7 +42,7 @@ namespace BaseSetup
 
         protected override RepPriorities GetOpPriority()
         {
-            return RepPriorities.Prior_Operation;
+            return RepPriorities.High;
         }
 
         protected override void ReceiptSQLData(string[] SqlData)
@@ -76,7 +76,7 @@ namespace BaseSetup
 
         protected override Instruction InstructionUpdate(string reference)
         {
-            return Update.Groupe_Taxe(vTextBoxLibelle.Text, reference);
+            return GestionBase.Update.Groupe_Taxe(vTextBoxLibelle.Text, reference);
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using LanveTo;
 using MelnoBex;
 
-using Utils;
 
 using LienSGBDM;
 using RepGestionSQL;
@@ -102,12 +101,12 @@ namespace BaseSetup
 			bool ret = true;
 			if (schemaTextBoxLibelle.Text == "")
 			{
-				new ObnoTor.VCtrlHotSpot (schemaTextBoxLibelle, LoadResources.LoadPack.GetIDForString ("{0} doit être renseigné:.booléen.{0}:.Cette zone contient la valeur d'un groupe de magasins.", "Libellé"));
+				new ObnoTor.VCtrlHotSpot (schemaTextBoxLibelle, 150994945);
 				ret = false;
 			}
 			if (this.AvMultiMag.GetListMags ().Count <1 )
 			{
-				new ObnoTor.VCtrlHotSpot (this.AvMultiMag, LoadResources.LoadPack.GetIDForString ("Les différents magasins doivent être renseignés.booléen.Les différents magasins.Cette zone contient au moins un magasin."));
+				new ObnoTor.VCtrlHotSpot (this.AvMultiMag, 150994985);
 				ret = false;
 			}
 			return ret;

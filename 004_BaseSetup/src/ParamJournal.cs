@@ -23,7 +23,7 @@ namespace BaseSetup
 
             // ForceFormat runs after InitializeComponent, because the designer would otherwise
             // overwrite the column setup.
-            AutoFormat.ForceFormat(bSociete, FormatHeaderType.NomAbrege, new string[] { "m", "s" });
+            AutoFormat.ForceFormat(bSociete, FormatHeaderType.Magasin, new string[] { "m", "s" });
 
             // Adds the journal's own company name as the last read field, which _Transform expects
             // at index 4.
@@ -147,7 +147,7 @@ namespace BaseSetup
             this.bJournal.ColForeColor = System.Drawing.Color.Black;
             this.bJournal.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bJournal.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bJournal.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bJournal.FormatChamp = Listes.ColumnCasing.Upper;
             this.bJournal.IconPackImg = null;
             this.bJournal.ListView = this.browse;
             this.bJournal.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -177,7 +177,7 @@ namespace BaseSetup
             this.bType2.ColForeColor = System.Drawing.Color.Black;
             this.bType2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bType2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bType2.FormatChamp = Listes.ColumnCasing.EnumString;
+            this.bType2.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bType2.IconPackImg = null;
             this.bType2.ListView = this.browse;
             this.bType2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -192,8 +192,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(676, 325);
             this.Name = "ParamJournal";
             this.Picture = "paramSociete";
-            this.Rights = ((JaldaNex.CSTRights)(((JaldaNex.CSTRights.droitCreation | JaldaNex.CSTRights.droitVoir) 
-            | JaldaNex.CSTRights.droitModif)));
+            this.Rights = JaldaNex.CSTRights.Params_WriteCompta;
             this.Text = "Fenêtre des journaux";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

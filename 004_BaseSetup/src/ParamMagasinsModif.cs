@@ -13,7 +13,6 @@ using DesignProgress;
 using System.Threading;
 using TemplateObjet;
 using RepGestionSQL;
-using LienSGBDM.SGBDM;
 using Parametre;
 using PlugIns;
 using logger;
@@ -237,7 +236,7 @@ namespace BaseSetup
             this.vPictureBoxLogo.AllowDrop = true;
             this.vPictureBoxLogo.BackColor = System.Drawing.SystemColors.Control;
             this.vPictureBoxLogo.Location = new System.Drawing.Point(6, 22);
-            this.vPictureBoxLogo.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.AllForMe;
+            this.vPictureBoxLogo.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.vPictureBoxLogo.Name = "vPictureBoxLogo";
             this.vPictureBoxLogo.OnePictureOnly = false;
             this.vPictureBoxLogo.PhotosSizeMax = 0;
@@ -249,7 +248,7 @@ namespace BaseSetup
             // 
             // vTextBoxVille
             // 
-            this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.TOUT_MAJUSCULE;
+            this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Upper;
             this.vTextBoxVille.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxVille.Champs = "ville";
             this.vTextBoxVille.FileSchema = this.TableSchema;
@@ -272,7 +271,7 @@ namespace BaseSetup
             // 
             // vTextBoxEnseigne
             // 
-            this.vTextBoxEnseigne.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.TOUT_MAJUSCULE;
+            this.vTextBoxEnseigne.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Upper;
             this.vTextBoxEnseigne.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxEnseigne.Champs = "nom";
@@ -305,7 +304,7 @@ namespace BaseSetup
             this.avPays1.PreActiveRechereche = false;
             this.avPays1.Size = new System.Drawing.Size(291, 21);
             this.avPays1.TabIndex = 18;
-            this.avPays1.TableToUse = RenraLix.AvRechFile.table.pays;
+            this.avPays1.TableToUse = RenraLix.AvRechFile.table.Pays;
             this.avPays1.Titre = "";
             // 
             // vLabelAdresse
@@ -333,7 +332,7 @@ namespace BaseSetup
             this.avSimpleMagCodeDepot.SqlAddColSelect = "nom";
             this.avSimpleMagCodeDepot.SqlAddTable = "magasin";
             this.avSimpleMagCodeDepot.TabIndex = 4;
-            this.avSimpleMagCodeDepot.TableToUse = RenraLix.AvRechFile.table.magasin;
+            this.avSimpleMagCodeDepot.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avSimpleMagCodeDepot.Titre = "Magasins";
             // 
             // vLabelCP
@@ -388,7 +387,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr1
             // 
-            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.DEFAUT;
+            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxAdr1.Champs = "adresse1";
@@ -413,12 +412,12 @@ namespace BaseSetup
             this.avRechercheSte.SqlAddColSelect = "nom";
             this.avRechercheSte.SqlAddTable = "societe";
             this.avRechercheSte.TabIndex = 8;
-            this.avRechercheSte.TableToUse = RenraLix.AvRechFile.table.societe;
+            this.avRechercheSte.TableToUse = RenraLix.AvRechFile.table.Societe;
             this.avRechercheSte.Titre = "Société";
             // 
             // vTextBoxAdr2
             // 
-            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.DEFAUT;
+            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxAdr2.Champs = "adresse2";
@@ -442,7 +441,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr3
             // 
-            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.DEFAUT;
+            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxAdr3.Champs = "adresse3";
@@ -776,7 +775,7 @@ namespace BaseSetup
             this.avRechercheMonnaie2.SqlAddColSelect = "nom";
             this.avRechercheMonnaie2.SqlAddTable = "monnaies";
             this.avRechercheMonnaie2.TabIndex = 2;
-            this.avRechercheMonnaie2.TableToUse = RenraLix.AvRechFile.table.monnaies;
+            this.avRechercheMonnaie2.TableToUse = RenraLix.AvRechFile.table.Monnaie;
             this.avRechercheMonnaie2.Titre = "Monnaie";
             // 
             // avRechercheMonnaie
@@ -791,7 +790,7 @@ namespace BaseSetup
             this.avRechercheMonnaie.SqlAddColSelect = "nom";
             this.avRechercheMonnaie.SqlAddTable = "monnaies";
             this.avRechercheMonnaie.TabIndex = 0;
-            this.avRechercheMonnaie.TableToUse = RenraLix.AvRechFile.table.monnaies;
+            this.avRechercheMonnaie.TableToUse = RenraLix.AvRechFile.table.Monnaie;
             this.avRechercheMonnaie.Titre = "Monnaie";
             // 
             // vContainer
@@ -857,7 +856,7 @@ namespace BaseSetup
             this.vLogoTicket.BackColor = System.Drawing.SystemColors.Window;
             this.vLogoTicket.Dock = System.Windows.Forms.DockStyle.Fill;
             this.vLogoTicket.Location = new System.Drawing.Point(3, 16);
-            this.vLogoTicket.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.AllForMe;
+            this.vLogoTicket.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.vLogoTicket.Name = "vLogoTicket";
             this.vLogoTicket.OnePictureOnly = true;
             this.vLogoTicket.PhotosSizeMax = 0;
@@ -884,7 +883,7 @@ namespace BaseSetup
             this.vLogoEtiquette.BackColor = System.Drawing.SystemColors.Window;
             this.vLogoEtiquette.Dock = System.Windows.Forms.DockStyle.Fill;
             this.vLogoEtiquette.Location = new System.Drawing.Point(3, 16);
-            this.vLogoEtiquette.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.AllForMe;
+            this.vLogoEtiquette.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.vLogoEtiquette.Name = "vLogoEtiquette";
             this.vLogoEtiquette.OnePictureOnly = true;
             this.vLogoEtiquette.PhotosSizeMax = 0;
@@ -1097,7 +1096,7 @@ namespace BaseSetup
 
 		protected override RepCommon.Constantes.RepPriorities GetOpPriority()
 		{
-			return RepCommon.Constantes.RepPriorities.Mineur;
+			return RepCommon.Constantes.RepPriorities.Low;
 		}
 
 		protected override string GetSQLTableName() 
@@ -1274,9 +1273,9 @@ namespace BaseSetup
             MagasinSituationsGeo situationGeo = (MagasinSituationsGeo)Convert.ToInt32(SqlData[24]);
             MagasinTailles taille = (MagasinTailles)Convert.ToInt32(SqlData[25]);
 
-            vCheckBoxMagPro.Checked = ((attrs & MagasinAttributes.MagPro) > 0);
-            vCheckBoxMagUsine.Checked = ((attrs & MagasinAttributes.MagUsine) > 0);
-            vCheckBoxMagGallerie.Checked = ((attrs & MagasinAttributes.MagGallerie) > 0);
+            vCheckBoxMagPro.Checked = ((attrs & MagasinAttributes.Pro) > 0);
+            vCheckBoxMagUsine.Checked = ((attrs & MagasinAttributes.Usine) > 0);
+            vCheckBoxMagGallerie.Checked = ((attrs & MagasinAttributes.Gallerie) > 0);
 
             avComboBoxEnumSituationGeo.SelectedItem = situationGeo;
             avComboBoxEnumTaille.SelectedItem = taille;
@@ -1375,11 +1374,11 @@ namespace BaseSetup
             // unchecked box always clears its flag.
             MagasinAttributes attrs = 0;
             if (vCheckBoxMagGallerie.Checked)
-                attrs |= MagasinAttributes.MagGallerie;
+                attrs |= MagasinAttributes.Gallerie;
             if (vCheckBoxMagPro.Checked)
-                attrs |= MagasinAttributes.MagPro;
+                attrs |= MagasinAttributes.Pro;
             if (vCheckBoxMagUsine.Checked)
-                attrs |= MagasinAttributes.MagUsine;
+                attrs |= MagasinAttributes.Usine;
 
             return GestionBase.Add.Magasin((int)vNumericUpDownCodeMag.ValueInt, avRechercheSte.Choix, avPays1.Choix, avRechercheMonnaie.Choix, _monnaie2,
                 vTextBoxEnseigne.Text.Trim(), vTextBoxAdr1.Text, vTextBoxAdr2.Text, vTextBoxAdr3.Text, vTextBoxCP.Text, vTextBoxVille.Text,
@@ -1396,11 +1395,11 @@ namespace BaseSetup
 
             MagasinAttributes attrs = 0;
             if (vCheckBoxMagGallerie.Checked)
-                attrs |= MagasinAttributes.MagGallerie;
+                attrs |= MagasinAttributes.Gallerie;
             if (vCheckBoxMagPro.Checked)
-                attrs |= MagasinAttributes.MagPro;
+                attrs |= MagasinAttributes.Pro;
             if (vCheckBoxMagUsine.Checked)
-                attrs |= MagasinAttributes.MagUsine;   
+                attrs |= MagasinAttributes.Usine;   
            
             return GestionBase.Update.Magasin((int)vNumericUpDownCodeMag.ValueInt, avRechercheSte.Choix, avPays1.Choix, avRechercheMonnaie.Choix, _monnaie2,
                 vTextBoxEnseigne.Text.Trim(), vTextBoxAdr1.Text, vTextBoxAdr2.Text, vTextBoxAdr3.Text, vTextBoxCP.Text, vTextBoxVille.Text,

@@ -2,15 +2,12 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using RepCommon.ComponentSet;
 using RepCommon.Constantes;
-using RepCommon.VariablesSet;
 using RepGestionSQL;
 using MelnoBex;
 using GestionBase;
 using GestionBase.ClassWrite;
 using LienSGBDM;
-using RepClient.UtilClient;
 using LoadResources;
 using ObnoTor;
 
@@ -83,7 +80,7 @@ namespace BaseSetup
 		}
         protected override RepPriorities GetOpPriority()
         {
-            return RepPriorities.Normal;
+            return RepPriorities.Medium;
         }
         protected override string GetSQLTableName()
         {
@@ -383,7 +380,7 @@ namespace BaseSetup
             this.avPays1.PreActiveRechereche = false;
             this.avPays1.Size = new System.Drawing.Size(244, 21);
             this.avPays1.TabIndex = 11;
-            this.avPays1.TableToUse = RenraLix.AvRechFile.table.pays;
+            this.avPays1.TableToUse = RenraLix.AvRechFile.table.Pays;
             this.avPays1.Titre = "";
             // 
             // vLabelPays
@@ -400,7 +397,7 @@ namespace BaseSetup
             // 
             // vTextBoxVille
             // 
-            this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJPremière;
+            this.vTextBoxVille.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextBoxVille.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextBoxVille.Champs = "ville";
@@ -425,7 +422,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr3
             // 
-            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJNormal;
+            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextBoxAdr3.Champs = "adresse3";
@@ -439,7 +436,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr2
             // 
-            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJNormal;
+            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextBoxAdr2.Champs = "adresse2";
@@ -453,7 +450,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr1
             // 
-            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJNormal;
+            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextBoxAdr1.Champs = "adresse1";
@@ -503,7 +500,7 @@ namespace BaseSetup
             // 
             // vTextMarque
             // 
-            this.vTextMarque.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJPremière;
+            this.vTextMarque.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextMarque.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextMarque.Champs = "nom";
@@ -659,7 +656,7 @@ namespace BaseSetup
             // 
             // vTextBoxEmailSU
             // 
-            this.vTextBoxEmailSU.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJFirstEmail;
+            this.vTextBoxEmailSU.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextBoxEmailSU.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextBoxEmailSU.CharacterCasing = System.Windows.Forms.CharacterCasing.Lower;
@@ -674,7 +671,7 @@ namespace BaseSetup
             // 
             // vTextBoxEmailSL
             // 
-            this.vTextBoxEmailSL.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJFirstEmail;
+            this.vTextBoxEmailSL.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextBoxEmailSL.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextBoxEmailSL.CharacterCasing = System.Windows.Forms.CharacterCasing.Lower;
@@ -689,7 +686,7 @@ namespace BaseSetup
             // 
             // vTextBoxEmailSC
             // 
-            this.vTextBoxEmailSC.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.MAJFirstEmail;
+            this.vTextBoxEmailSC.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Style;
             this.vTextBoxEmailSC.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right));
             this.vTextBoxEmailSC.CharacterCasing = System.Windows.Forms.CharacterCasing.Lower;
@@ -790,7 +787,7 @@ namespace BaseSetup
             this.avRechFileFourDef.SQLAddJointure = "LEFT JOIN lienfourmarque As lf ON(lf.no_fournisseur = fournisseur.no_fournisseur)" +
                 "";
             this.avRechFileFourDef.TabIndex = 13;
-            this.avRechFileFourDef.TableToUse = RenraLix.AvRechFile.table.fournisseur;
+            this.avRechFileFourDef.TableToUse = RenraLix.AvRechFile.table.Fournisseur;
             this.avRechFileFourDef.Titre = "";
             // 
             // ParamMarquesModif

@@ -335,7 +335,7 @@ namespace BaseSetup
         //----------------------------------------------------------------------------
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return RepCommon.Constantes.RepPriorities.PriorityNormal;
+            return RepCommon.Constantes.RepPriorities.Medium;
         }
 
         //-----------------------------------------------------------------------
@@ -375,7 +375,7 @@ namespace BaseSetup
 
             // When the Carte bit is set the method returns here, so the behaviour list stays empty
             // for card methods even if other bits are also set.
-            if ((this._Flag & ComportementReglement.Carte) == ComportementReglement.Carte)
+            if ((this._Flag & ComportementReglement.CarteCredit) == ComportementReglement.CarteCredit)
             {
                 this.vCarte.Checked = true;
                 return;
@@ -386,7 +386,7 @@ namespace BaseSetup
             // description; Aucun is skipped because any flag contains its bits.
             foreach (RepCommon.ComportementReglement comport in Enum.GetValues(typeof(RepCommon.ComportementReglement)))
             {
-                if ((this._Flag & comport) == comport && comport != ComportementReglement.Aucun)
+                if ((this._Flag & comport) == comport && comport != ComportementReglement.Normal)
                 {
                     string texte = TemplateObjet.EnumDescription.ReturnDescription(comport);
                     this.bListView1.Items.Add(new Listes.BListViewItem(texte));
@@ -426,19 +426,19 @@ namespace BaseSetup
             // hotspot, and all errors are shown before returning false.
             if (schemaTextBoxAbrev.Text == "")
             {
-                new VCtrlHotSpot(schemaTextBoxAbrev, (int)FormatSpe.Mask_Obl_Text);
+                new VCtrlHotSpot(schemaTextBoxAbrev, 150994945);
                 checkIsOK = false;
             }
             if (schemaTextBoxLibelle.Text == "")
             {
-                new VCtrlHotSpot(schemaTextBoxLibelle, (int)FormatSpe.Mask_Obl_Text);
+                new VCtrlHotSpot(schemaTextBoxLibelle, 150994945);
                 checkIsOK = false;
             }
             // The Invitation check runs after the field checks, so an invitation method throws
             // even when the other entries are valid and their hotspots were already raised.
-            if ((this._Flag & ComportementReglement.Invitation) != ComportementReglement.Aucun)
+            if ((this._Flag & ComportementReglement.Virtuel) != ComportementReglement.Normal)
             {
-                throw new UEG_Exception(UEGErrors.ERR_NO_903);
+                throw new UEG_Exception(903);
             }
 
             return checkIsOK;
@@ -463,15 +463,15 @@ namespace BaseSetup
                     // Only Carte or Aucun is written here, so behaviour bits read into _Flag are
                     // not carried into the new record.
                     return GestionBase.Add.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Carte);
+                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.CarteCredit);
                 }
                 return GestionBase.Add.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Aucun);
+                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Normal);
             }
             // A chosen currency always stores ReglementAMonnaie, and the card option is ignored in
             // that case.
             return GestionBase.Add.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.ReglementAMonnaie);
+                                this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Devise);
 
         }
 
@@ -493,13 +493,13 @@ namespace BaseSetup
                 if (this.vCarte.Checked)
                 {
                     return GestionBase.Update.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Carte, reference);
+                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.CarteCredit, reference);
                 }
                 return GestionBase.Update.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Aucun, reference);
+                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Normal, reference);
             }
             return GestionBase.Update.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.ReglementAMonnaie, reference);
+                                this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Devise, reference);
         }
         //-------------------------------------------------------------------
         /// <summary>

@@ -109,7 +109,7 @@ namespace BaseSetup
             this.browseColumnHeader1,
             this.browseColumnHeader2,
             this.browseColumnHeader3});
-            this.browse.Rights = JaldaNex.CSTRights.Administrateur;
+            this.browse.Rights = JaldaNex.CSTRights.Params_WriteMonnaies;
             this.browse.Size = new System.Drawing.Size(421, 97);
             this.browse.SqlAddTable = "monnaies";
             this.browse.SqlChampDeReference = "no_monnaies";
@@ -200,7 +200,7 @@ namespace BaseSetup
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Quotidien;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.StringOrdre;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ImageIndex = 0;
             this.browseColumnHeader2.ListView = this.browse;
@@ -265,7 +265,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(456, 434);
             this.Name = "ParamMonnaies";
             this.Picture = "paramParite";
-            this.Rights = JaldaNex.CSTRights.Consultation;
+            this.Rights = JaldaNex.CSTRights.Params_ReadMonnaies;
             this.Text = "Fenêtre des monnaies et parités";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

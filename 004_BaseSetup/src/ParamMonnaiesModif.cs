@@ -170,7 +170,7 @@ namespace BaseSetup
         /// </summary>
         protected override RepPriorities GetOpPriority()
         {
-            return RepPriorities.Idle;
+            return RepPriorities.Low;
         }
 
         /// <summary>

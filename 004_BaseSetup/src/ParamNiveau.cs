@@ -3,8 +3,6 @@ using MelnoBex;
 using Browse;
 using Listes;
 using JaldaNex;
-using RepCommon.Icones;
-using Logger;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -149,7 +147,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(529, 325);
             this.Name = "ParamNiveau";
             this.Picture = "paramNiveau";
-            this.Rights = JaldaNex.CSTRights.Window_Modification;
+            this.Rights = JaldaNex.CSTRights.Params_WriteNiveau;
             this.Text = "Fenêtre des niveaux";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

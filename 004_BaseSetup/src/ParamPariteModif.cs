@@ -11,7 +11,6 @@ using LienSGBDM;
 using MelnoBex;
 using MelnoBex.Templates;
 
-using MelnoBex.DataTables;
 
 using Browse;
 
@@ -31,7 +30,6 @@ using TemplateRecord;
 
 using RepGestionBase.Replication;
 
-using SQLRequested;
 
 using System.Text.RegularExpressions;
 
@@ -263,7 +261,7 @@ namespace BaseSetup
 			this.avRechercheMonnaie.SqlAddTable = "monnaies";
 			this.avRechercheMonnaie.SqlChampDeReference = "no_monnaies";
 			this.avRechercheMonnaie.TabIndex = 1;
-			this.avRechercheMonnaie.TableToUse = AvRechFile.table.monnaies;
+			this.avRechercheMonnaie.TableToUse = AvRechFile.table.Monnaie;
 			this.avRechercheMonnaie.Titre = "Monnaies";
 			this.avRechercheMonnaie.AvValidated += new EventHandler(avRechercheMonnaie_AvValidated);
 			this.avRechercheMonnaie.DataChanged += new EventHandler(avRechercheMonnaie_DataChanged);

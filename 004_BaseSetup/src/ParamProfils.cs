@@ -90,7 +90,7 @@ namespace BaseSetup
 				{
 					for (int j = 0; j < args.Items[i].data.Length; j ++)
 					{
-						args.Items[i].data[j].Apparence = VegaCodes.Apparences.Important1;
+						args.Items[i].data[j].Apparence = Listes.Apparence.PremierAjoute;
 					}
 				}
 			}
@@ -229,7 +229,7 @@ namespace BaseSetup
 			this.browseColumnHeader3.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Titlecase;
+			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader3.IconPackImg = null;
 			this.browseColumnHeader3.ImageIndex = 0;
 			this.browseColumnHeader3.ListView = this.browse;
@@ -243,7 +243,7 @@ namespace BaseSetup
 			this.ProfilPicture.AllowDrop = true;
 			this.ProfilPicture.BackColor = System.Drawing.Color.Transparent;
 			this.ProfilPicture.Location = new System.Drawing.Point(8, 56);
-			this.ProfilPicture.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Ecriture;
+			this.ProfilPicture.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
 			this.ProfilPicture.Name = "ProfilPicture";
 			this.ProfilPicture.OnePictureOnly = false;
 			this.ProfilPicture.PhotosSizeMax = 0;
@@ -261,7 +261,7 @@ namespace BaseSetup
 			this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Letter;
+			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.browseColumnHeader1.IconPackImg = null;
 			this.browseColumnHeader1.InfoToolTip = "Oui si le profil admet plusieurs connexions simultanées, non autrement";
 			this.browseColumnHeader1.ListView = this.browse;
@@ -277,7 +277,7 @@ namespace BaseSetup
 			this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Letter;
+			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.browseColumnHeader4.IconPackImg = null;
 			this.browseColumnHeader4.ListView = this.browse;
 			this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -292,7 +292,7 @@ namespace BaseSetup
 			this.browseColumnHeader5.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader5.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.Letter;
+			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.browseColumnHeader5.IconPackImg = null;
 			this.browseColumnHeader5.InfoToolTip = "Oui, si le profil est actif, non autrement";
 			this.browseColumnHeader5.ListView = this.browse;
@@ -324,7 +324,7 @@ namespace BaseSetup
 			this.MinimumSize = new System.Drawing.Size(570, 368);
 			this.Name = "ParamProfils";
 			this.Picture = "PasswordProfil";
-			this.Rights = ((JaldaNex.CSTRights)(JaldaNex.LicCibles.Special));
+			this.Rights = JaldaNex.CSTRights.Admin_ChangeProfils;
 			this.Text = "Liste des profils du système";
 			this.vToolTip.SetToolTip(this, "");
 			this.Controls.SetChildIndex(this.ProfilPicture, 0);

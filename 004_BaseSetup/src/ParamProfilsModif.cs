@@ -6,6 +6,7 @@ using MelnoBex;
 using TemplateObjet;
 using Parametrage;
 using RepCommon;
+using Constantes = RepCommon.Constantes;
 using LienSGBDM;
 using JaldaNex;
 
@@ -444,7 +445,7 @@ namespace BaseSetup
             // 
             // vTextBoxName
             // 
-            this.vTextBoxName.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Double;
+            this.vTextBoxName.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxName.Champs = "utilisateur";
@@ -929,7 +930,7 @@ namespace BaseSetup
             this.avRechFile1.PreActiveRechereche = false;
             this.avRechFile1.Size = new System.Drawing.Size(201, 21);
             this.avRechFile1.TabIndex = 3;
-            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.pouvoir;
+            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avRechFile1.Titre = "";
             // 
             // vLabel6
@@ -1116,7 +1117,7 @@ namespace BaseSetup
             // 
             // extractComponent1
             // 
-            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Excluded;
+            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.extractComponent1.Name_OwnedFilter = "";
             this.extractComponent1.No_OwnedFilter = "";
             this.extractComponent1.XMLFilter = "";
@@ -1136,7 +1137,7 @@ namespace BaseSetup
             this.userRightsControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.userRightsControl1.Location = new System.Drawing.Point(0, 0);
             this.userRightsControl1.Name = "userRightsControl1";
-            this.userRightsControl1.RestrictToToken = JaldaNex.TokenKind.Read;
+            this.userRightsControl1.RestrictToToken = JaldaNex.TokenKind.Consultation;
             this.userRightsControl1.Size = new System.Drawing.Size(788, 427);
             this.userRightsControl1.TabIndex = 0;
             this.userRightsControl1.UserRightsString = resources.GetString("userRightsControl1.UserRightsString");
@@ -1280,7 +1281,7 @@ namespace BaseSetup
 
             // This check runs after the 16384 block and overrides it for the password box. A user
             // holding all SQPGWRITERIGHTS can re-enable the password even on profile 16384.
-            if (SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.SQPGWRITERIGHTS))
+            if (SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Admin_ChangeProfils))
             {
                 vTextBox1.Enabled = true;
             }
@@ -1417,7 +1418,7 @@ namespace BaseSetup
 
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return Constantes.RepPriorities.Normal;
+            return Constantes.RepPriorities.Medium;
         }
 
         protected override bool CheckData()
@@ -1508,7 +1509,7 @@ namespace BaseSetup
                     SGBDM.Replicateur.CurrentUser.Name, new System.Collections.Generic.KeyValuePair<string, string>[0]));
                     // The welcome message is addressed to the new profile by its reference and is
                     // sent within the current write context.
-                    newMsg.SendToNoProfil(new LienSGBDM.ContexteFrontEnd(WritingTraitment), new string[] { _Reference.ToString() });
+                    newMsg.AddDestinataireNos(new string[] { _Reference.ToString() }); newMsg.Send(new LienSGBDM.ContexteFrontEnd(WritingTraitment));
                 }
                 catch (Exception ex)
                 {

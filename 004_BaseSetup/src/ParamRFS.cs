@@ -1,9 +1,9 @@
+using VODBControlsManageRecord = TemplateRecord.RecordObjectControl;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using AvControls;
 using Listes;
 using Templates;
 using Browse;
@@ -29,7 +29,7 @@ namespace BaseSetup
 			browse.EventModification += new Listes.EventData(browse_EventModification);
 			browse.EventSuppression += new Listes.EventData(browse_EventSuppression);
             browse.EventApresCreation += new Listes.PEventArpreConstructeur(browse_EventApresCreation);
-            Browse.AutoFormat.ForceFormat(browseColumnHeader2, Browse.FormatHeaderType.Chk, new string[] { "s" });
+            Browse.AutoFormat.ForceFormat(browseColumnHeader2, Browse.FormatHeaderType.Saison, new string[] { "s" });
 		}
 
         private void browse_EventApresCreation(object sender, Listes.EventRecord e)
@@ -420,7 +420,7 @@ namespace BaseSetup
             this.Intro = "Cette fenêtre vous permet d\'éditer vos rayons / familles / sous-familles.";
             this.Name = "ParamRFS";
             this.Picture = "paramRFS";
-            this.Rights = ((JaldaNex.CSTRights)((JaldaNex.CSTRights.Config | JaldaNex.CSTRights.Modification)));
+            this.Rights = JaldaNex.CSTRights.Params_WriteRFS;
             this.Text = "Fenêtre des sous-familles";
             this.vToolTip.SetToolTip(this, "");
             this.Controls.SetChildIndex(this.vButtonDelete, 0);

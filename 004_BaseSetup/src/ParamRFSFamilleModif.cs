@@ -276,7 +276,7 @@ namespace BaseSetup
         ///<inheritdoc/>
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return RepCommon.Constantes.RepPriorities.Items;
+            return RepCommon.Constantes.RepPriorities.Medium;
         }
         ///<inheritdoc/>
         protected override string GetSQLTableName()

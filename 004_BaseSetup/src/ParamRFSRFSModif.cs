@@ -177,7 +177,7 @@ namespace BaseSetup
             this.avRechercheEtiq.Size = new System.Drawing.Size(177, 21);
             this.avRechercheEtiq.SQLAddCondition = "AND TypeEtiquette = '0'";
             this.avRechercheEtiq.TabIndex = 13;
-            this.avRechercheEtiq.TableToUse = RenraLix.AvRechFile.table.Etiquette;
+            this.avRechercheEtiq.TableToUse = RenraLix.AvRechFile.table.QuadrilleStock;
             this.avRechercheEtiq.Titre = "";
             // 
             // vLabelEtiq
@@ -260,7 +260,7 @@ namespace BaseSetup
             this.avRechercheGT.Name = "avRechercheGT";
             this.avRechercheGT.Size = new System.Drawing.Size(177, 21);
             this.avRechercheGT.TabIndex = 7;
-            this.avRechercheGT.TableToUse = RenraLix.AvRechFile.table.GrilleTaille;
+            this.avRechercheGT.TableToUse = RenraLix.AvRechFile.table.Grille_tailles;
             this.avRechercheGT.Titre = "";
             // 
             // vLabelCRFS
@@ -403,7 +403,7 @@ namespace BaseSetup
         /// <returns></returns>
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return RepCommon.Constantes.RepPriorities.Normal;
+            return RepCommon.Constantes.RepPriorities.Medium;
         }
 
         /// <summary>

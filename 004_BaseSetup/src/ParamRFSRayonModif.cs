@@ -3,19 +3,10 @@ using ObnoTor;
 using LoadResources;
 using MelnoBex;
 using JaldaNex;
-using JaldaNex.SecurityCenter;
 using RepCommon.Constantes;
-using RepCommon.DataManager;
-using RepCommon.DOV;
-using RepCommon.Forms;
-using RepCommon.Icones;
-using RepCommon.IO;
-using RepCommon.Messages;
-using RepCommon.Packer;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using Logger;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
@@ -46,7 +37,7 @@ namespace BaseSetup
 		}
 
 		protected override RepPriorities GetOpPriority()
-        { return RepCommon.Constantes.RepPriorities.wCtMedPrio; }
+        { return RepCommon.Constantes.RepPriorities.Medium; }
 
 		protected override void Dispose( bool disposing )
 		{
@@ -229,8 +220,8 @@ namespace BaseSetup
 			bool res = true;
 			// Both fields are checked before returning so every empty field gets its marker in one
 			// pass; whitespace-only counts as empty.
-			if(vTextBoxRayon.Text.Trim() == "") {new VCtrlHotSpot(vTextBoxRayon,(Int32)CheckErrorCode.NoData); res = false;}
-			if(vTextBoxCodeR.Text.Trim() == "") {new VCtrlHotSpot(vTextBoxCodeR,(Int32)CheckErrorCode.NoData); res = false;}
+			if(vTextBoxRayon.Text.Trim() == "") {new VCtrlHotSpot(vTextBoxRayon,150994945); res = false;}
+			if(vTextBoxCodeR.Text.Trim() == "") {new VCtrlHotSpot(vTextBoxCodeR,150994945); res = false;}
 			return(res);
 		}
 

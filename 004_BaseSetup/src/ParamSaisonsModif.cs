@@ -1,12 +1,9 @@
 using System.Drawing;
 using System.Windows.Forms;
-using RepCommon.Forms;
 using TemplateRecord;
 using RepCommon.Constantes;
 using RepClient;
 using RepGestionBase;
-using RepGestionBase.Dataset;
-using RepGestionBase.Dataview;
 using ObnoTor;
 using LanveTo;
 using RepGestionSQL;
@@ -15,7 +12,6 @@ using Listes;
 using TemplateObjet;
 using LoadResources;
 using LienSGBDM.UIs;
-using GestionBase.Stock;
 using MelnoBex;
 
 
@@ -97,7 +93,7 @@ namespace BaseSetup
 
 		protected override  RepGestionBase.Replication.Instruction InstructionUpdate (string reference)
 		{
-			return Update.Saison(vTextBoxLibelle.Text, reference);
+			return GestionBase.Update.Saison(vTextBoxLibelle.Text, reference);
 		}
 		
 		protected override RepGestionBase.Replication.Instruction InstructionDelete(string reference, string Quarantaine)

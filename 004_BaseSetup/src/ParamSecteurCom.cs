@@ -165,7 +165,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(529, 325);
             this.Name = "ParamSecteurCom";
             this.Picture = "paramCodePostal";
-            this.Rights = ((JaldaNex.CSTRights)((JaldaNex.CSTRights.Browse|(JaldaNex.CSTRights.Modif|JaldaNex.CSTRights.Create))));
+            this.Rights = JaldaNex.CSTRights.Params_WriteSecteurCom;
             this.Text = "Fenêtre des secteurs commerciaux";
             this.vToolTip.SetToolTip(this, "");
             this.Controls.SetChildIndex(this.vButtonDelete, 0);

@@ -28,7 +28,7 @@ namespace BaseSetup
 			InitializeComponent();
 
 			// Force le formatage des colonnes des téléphones & fax.
-			Browse.AutoFormat.ForceFormat((Listes.BColumnHeader) browseColumnHeader5, Browse.FormatHeaderType.Telephone, new string[] { "s" });
+			Browse.AutoFormat.ForceFormat((Listes.BColumnHeader) browseColumnHeader5, Browse.FormatHeaderType.Telephone1, new string[] { "s" });
 			Browse.AutoFormat.ForceFormat((Listes.BColumnHeader) browseColumnHeader6, Browse.FormatHeaderType.Fax, new string[] { "s" });
 		}
 
@@ -142,7 +142,7 @@ namespace BaseSetup
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ImageIndex = 0;
             this.browseColumnHeader2.ListView = this.browse;
@@ -172,7 +172,7 @@ namespace BaseSetup
             this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader4.IconPackImg = null;
             this.browseColumnHeader4.ListView = this.browse;
             this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -187,7 +187,7 @@ namespace BaseSetup
             this.browseColumnHeader3.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.FirstUpper;
+            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader3.IconPackImg = null;
             this.browseColumnHeader3.ListView = this.browse;
             this.browseColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -244,7 +244,7 @@ namespace BaseSetup
             this.browseColumnHeader8.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader8.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader8.IconPackImg = null;
             this.browseColumnHeader8.ListView = this.browse;
             this.browseColumnHeader8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -259,7 +259,7 @@ namespace BaseSetup
             this.browseColumnHeader9.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader9.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader9.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.browseColumnHeader9.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader9.IconPackImg = null;
             this.browseColumnHeader9.ListView = this.browse;
             this.browseColumnHeader9.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -274,7 +274,7 @@ namespace BaseSetup
             this.browseColumnHeader10.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader10.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.browseColumnHeader10.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader10.IconPackImg = null;
             this.browseColumnHeader10.ListView = this.browse;
             this.browseColumnHeader10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -290,7 +290,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(647, 325);
             this.Name = "ParamSocietes";
             this.Picture = "paramSociete";
-            this.Rights = JaldaNex.CSTRights.UserSup;
+            this.Rights = JaldaNex.CSTRights.Params_WriteSociete;
             this.Text = "Fenêtre des sociétés";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

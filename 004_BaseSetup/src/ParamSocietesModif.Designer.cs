@@ -101,7 +101,7 @@ namespace BaseSetup
             avPays1.PreActiveRechereche = false;
             avPays1.Size = new System.Drawing.Size(274, 21);
             avPays1.TabIndex = 46;
-            avPays1.TableToUse = AvRechFile.table.UTI_PAYS;
+            avPays1.TableToUse = AvRechFile.table.Pays;
             avPays1.Titre = "";
             vToolTip.SetToolTip(avPays1, "Pays dont lequel dépend cette société");
             // 
@@ -119,7 +119,7 @@ namespace BaseSetup
             // 
             // vTextBoxVille
             // 
-            vTextBoxVille.Affichage = SchemaTextBox.TAffichage.LibelleMinuscule;
+            vTextBoxVille.Affichage = SchemaTextBox.TAffichage.Lower;
             vTextBoxVille.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             vTextBoxVille.Champs = "ville";
             vTextBoxVille.FileSchema = TableSchema;
@@ -143,7 +143,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr3
             // 
-            vTextBoxAdr3.Affichage = SchemaTextBox.TAffichage.LibelleNormal;
+            vTextBoxAdr3.Affichage = SchemaTextBox.TAffichage.Normal;
             vTextBoxAdr3.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             vTextBoxAdr3.Champs = "adresse3";
             vTextBoxAdr3.FileSchema = TableSchema;
@@ -156,7 +156,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr2
             // 
-            vTextBoxAdr2.Affichage = SchemaTextBox.TAffichage.LibelleNormal;
+            vTextBoxAdr2.Affichage = SchemaTextBox.TAffichage.Normal;
             vTextBoxAdr2.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             vTextBoxAdr2.Champs = "adresse2";
             vTextBoxAdr2.FileSchema = TableSchema;
@@ -169,7 +169,7 @@ namespace BaseSetup
             // 
             // vTextBoxAdr1
             // 
-            vTextBoxAdr1.Affichage = SchemaTextBox.TAffichage.LibelleNormal;
+            vTextBoxAdr1.Affichage = SchemaTextBox.TAffichage.Normal;
             vTextBoxAdr1.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             vTextBoxAdr1.Champs = "adresse1";
             vTextBoxAdr1.FileSchema = TableSchema;
@@ -218,7 +218,7 @@ namespace BaseSetup
             // 
             // vTextBoxRaisonSociale
             // 
-            vTextBoxRaisonSociale.Affichage = SchemaTextBox.TAffichage.LibelleMinuscule;
+            vTextBoxRaisonSociale.Affichage = SchemaTextBox.TAffichage.Lower;
             vTextBoxRaisonSociale.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             vTextBoxRaisonSociale.Champs = "nom";
             vTextBoxRaisonSociale.FileSchema = TableSchema;
@@ -292,7 +292,7 @@ namespace BaseSetup
             vbVerrou1.Appearance = System.Windows.Forms.Appearance.Button;
             vbVerrou1.BackColor = System.Drawing.Color.Transparent;
             vbVerrou1.ControlVerrouille = schemaTextOrdre;
-            vbVerrou1.Droit = JaldaNex.CSTRights.FICHE_SOCIETE_ORDRECHEQUE;
+            vbVerrou1.Droit = JaldaNex.CSTRights.Modif_OrdreCheque;
             vbVerrou1.FlatAppearance.BorderSize = 0;
             vbVerrou1.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             vbVerrou1.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -302,7 +302,7 @@ namespace BaseSetup
             vbVerrou1.ImageIndex = 0;
             vbVerrou1.Location = new System.Drawing.Point(341, 44);
             vbVerrou1.Name = "vbVerrou1";
-            vbVerrou1.Question = JaldaNex.CSTRights.FICHE_SOCIETE_ORDRECHEQUE_MODIF;
+            vbVerrou1.Question = JaldaNex.CSTRights.Question_OrdreCheque;
             vbVerrou1.Size = new System.Drawing.Size(21, 20);
             vbVerrou1.TabIndex = 6;
             vbVerrou1.TabStop = false;
@@ -310,7 +310,7 @@ namespace BaseSetup
             // 
             // schemaTextOrdre
             // 
-            schemaTextOrdre.Affichage = SchemaTextBox.TAffichage.LibelleMinuscule;
+            schemaTextOrdre.Affichage = SchemaTextBox.TAffichage.Lower;
             schemaTextOrdre.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             schemaTextOrdre.Champs = "ordrecheque";
             schemaTextOrdre.FileSchema = TableSchema;
@@ -448,7 +448,7 @@ namespace BaseSetup
             // 
             // schemaTextBoxEmail
             // 
-            schemaTextBoxEmail.Affichage = SchemaTextBox.TAffichage.LibelleMajuscule;
+            schemaTextBoxEmail.Affichage = SchemaTextBox.TAffichage.Upper;
             schemaTextBoxEmail.Anchor = ((AnchorStyles.Top | AnchorStyles.Left) | AnchorStyles.Right);
             schemaTextBoxEmail.Champs = "mail1";
             schemaTextBoxEmail.CharacterCasing = CharacterCasing.Lower;
@@ -500,7 +500,7 @@ namespace BaseSetup
             diaporama1.BackColor = System.Drawing.SystemColors.Window;
             diaporama1.Dock = DockStyle.Fill;
             diaporama1.Location = new System.Drawing.Point(6, 19);
-            diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Modifiable;
+            diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             diaporama1.Name = "diaporama1";
             diaporama1.OnePictureOnly = true;
             diaporama1.PhotosSizeMax = 0;

@@ -3,19 +3,15 @@ using System.Data.SqlClient;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using Browse;
-using Browse.Interfaces;
 using GestionBase;
-using GestionBase.Save;
 using LoadResources;
 using Parametre;
 using RepCommon;
 using RepCommon.Constantes;
 using RepGestionBase;
 using RepGestionBase.Replication;
-using RepGestionBase.Tokens;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.MessageLog;
-using RepGestionSQL.Tool;
 using TemplateObjet;
 using MelnoBex;
 using ObnoTor;
@@ -35,7 +31,7 @@ namespace BaseSetup {
         /// <summary>
         /// Saves for this record use the ThreadKO replication priority.
         /// </summary>
-        protected override RepPriorities GetOpPriority() { return RepPriorities.ThreadKO; }
+        protected override RepPriorities GetOpPriority() { return RepPriorities.Medium; }
 
         protected override void OnOpeningCreation()
         {
@@ -131,7 +127,7 @@ namespace BaseSetup {
                 // The lock control's message carries the change, and its serialised XML becomes
                 // the log message.
                 vbVerrou1.MsgLogin.Msg = msg;
-                var log = new InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.USER,
+                var log = new InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Login,
                     new Field("Datetime", StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new Field("type", "0" ), new Field("TypeMessage", "2" ),
                     new Field( "Message", new MsgSerialliseur( vbVerrou1.MsgLogin ).ToXml()) );
 

@@ -187,8 +187,7 @@ namespace BaseSetup
 			this.MinimumSize = new System.Drawing.Size(447, 325);
 			this.Name = "ParamTarifications";
 			this.Picture = "paramTarification";
-			this.Rights = ((JaldaNex.CSTRights)(((JaldaNex.LicCibles.Special|JaldaNex.LicCibles.EnService) 
-				| JaldaNex.LicCibles.visible)));
+			this.Rights = JaldaNex.CSTRights.Params_WriteTarifications;
 			this.Text = "Fenêtre des tarifications";
 			this.vToolTip.SetToolTip(this, "");
 			this.Shown += new System.EventHandler(this.ParamTarifications_Shown);

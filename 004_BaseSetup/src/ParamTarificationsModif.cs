@@ -9,9 +9,7 @@ using System.Data.SqlClient;
 using ObnoTor;
 
 using RepCommon;
-using RepCommon.CodeString;
 using RepCommon.Constantes;
-using RepGestionBase.UtilsSchemas;
 using ManagedReports;
 
 using LienSGBDM.UIs;
@@ -203,7 +201,7 @@ namespace BaseSetup
 
 		#region Fonctions publiques
 
-		protected override RepPriorities GetOpPriority() { return RepPriorities.Normal; }
+		protected override RepPriorities GetOpPriority() { return RepPriorities.Medium; }
 		protected override string GetSQLTableName() { return "tarification"; }
 		/// <summary>
 		/// Creating a pricing scheme is refused by throwing here, so this panel can only update or

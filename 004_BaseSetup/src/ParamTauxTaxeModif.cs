@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using RepCommon.Constantes;
-using RepCommon.IO;
 using RepCommon;
 using LoadResources;
 using TemplateRecord;
@@ -235,7 +234,7 @@ namespace BaseSetup {
 
         protected override RepCommon.Constantes.RepPriorities GetOpPriority() 
         {
-            return RepCommon.Constantes.RepPriorities.ModeSingle;
+            return RepCommon.Constantes.RepPriorities.Medium;
         }
 
         protected override void ReceiptSQLData(string[] SqlData)

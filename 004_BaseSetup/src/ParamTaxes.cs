@@ -4,7 +4,6 @@ namespace BaseSetup
     
     using Listes;
     using TemplateObjet.API;
-    using StringTable = Templates.StringTable;
     using ManagingWindowTriple = Templates.ManagingWindowTriple;
 
     public class ParamTaxes : ManagingWindowTriple
@@ -411,7 +410,7 @@ namespace BaseSetup
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.WindowText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.FirstUpper;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ListView = this.browseSD;
             this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -458,7 +457,7 @@ namespace BaseSetup
             this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Percent;
+            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.browseColumnHeader4.IconPackImg = null;
             this.browseColumnHeader4.ListView = this.browse3;
             this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -473,7 +472,7 @@ namespace BaseSetup
             this.MinimumSize = new System.Drawing.Size(400, 400);
             this.Name = "ParamTaxes";
             this.Picture = "paramMonnaies";
-            this.Rights = ((JaldaNex.CSTRights)((JaldaNex.CSTRights.Lecture | JaldaNex.CSTRights.Modifier)));
+            this.Rights = JaldaNex.CSTRights.Params_WriteTaxe;
             this.Text = "Fenêtre des taxes";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

@@ -9,9 +9,7 @@ using System.Data.SqlClient;
 using ObnoTor;
 
 using RepCommon;
-using RepCommon.CodeString;
 using RepCommon.Constantes;
-using RepGestionBase.UtilsSchemas;
 using ManagedReports;
 
 using LienSGBDM.UIs;
@@ -89,7 +87,7 @@ namespace BaseSetup
 		protected override string GetTitleOnCreate() { return LoadPack.Translate("Création d'une taxe"); }
 		protected override string GetTitleOnUpdate() { return LoadPack.Translate("Mise à jour d'une taxe"); }
 		protected override string GetSQLTableName() { return "taxe"; }
-		protected override RepPriorities GetOpPriority() { return RepPriorities.Normal; }
+		protected override RepPriorities GetOpPriority() { return RepPriorities.Medium; }
         /// <summary>
         /// Resets every field on creation so nothing from a previously loaded tax carries over. The
         /// country comes from the current user's default setting.
@@ -214,7 +212,7 @@ namespace BaseSetup
             this.avRechFileGTaxe.Name = "avRechFileGTaxe";
             this.avRechFileGTaxe.Size = new System.Drawing.Size(202, 21);
             this.avRechFileGTaxe.TabIndex = 1;
-            this.avRechFileGTaxe.TableToUse = RenraLix.AvRechFile.table.grpTaxe;
+            this.avRechFileGTaxe.TableToUse = RenraLix.AvRechFile.table.GroupeTaxe;
             this.avRechFileGTaxe.Titre = "";
             // 
             // vLabel2
@@ -271,7 +269,7 @@ namespace BaseSetup
             this.avPays1.Name = "avPays1";
             this.avPays1.Size = new System.Drawing.Size(202, 21);
             this.avPays1.TabIndex = 5;
-            this.avPays1.TableToUse = RenraLix.AvRechFile.table.pays;
+            this.avPays1.TableToUse = RenraLix.AvRechFile.table.Pays;
             this.avPays1.Titre = "";
             // 
             // vLabelPays

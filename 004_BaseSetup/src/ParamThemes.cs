@@ -143,7 +143,7 @@ namespace BaseSetup
 			this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.NormalCase;
+			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Normal;
 			this.browseColumnHeader1.IconPackImg = null;
 			this.browseColumnHeader1.ListView = this.browse;
 			this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -176,9 +176,7 @@ namespace BaseSetup
 			this.MinimumSize = new System.Drawing.Size(572, 325);
 			this.Name = "ParamThemes";
 			this.Picture = "paramTheme";
-			this.Rights = ((JaldaNex.CSTRights)((((JaldaNex.CSTRights.LecturePermitted | JaldaNex.CSTRights.CreationPermitted) 
-            | JaldaNex.CSTRights.ModificationPermitted) 
-            | JaldaNex.CSTRights.SuppressionPermitted)));
+			this.Rights = JaldaNex.CSTRights.Params_WriteTheme;
 			this.Text = "Fenêtre des thèmes";
 			this.vToolTip.SetToolTip(this, "");
 			this.Controls.SetChildIndex(this.vButtonCreate, 0);

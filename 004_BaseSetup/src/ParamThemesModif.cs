@@ -1,4 +1,5 @@
 using System;
+using Replication = RepGestionBase.Replication;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -142,7 +143,7 @@ namespace BaseSetup
 
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
-            return RepCommon.Constantes.RepPriorities.ANORMAL;
+            return RepCommon.Constantes.RepPriorities.Medium;
         }
 
         protected override void OnOpeningCreation()
@@ -162,7 +163,7 @@ namespace BaseSetup
         {
             // Single quotes are doubled so a value like O'Neil stays inside the literal; a null
             // No_Record queries for the empty string.
-            SQLReader Reader = new SQLReader(TypeQuery.SCALAR, String.Format("SELECT libelle FROM groupetheme WHERE no_groupetheme = '{0}'", (No_Record ?? "").Replace("'", "''")), new SQLReader.DataReadyEventHandler(InitGroupeT));
+            SQLReader Reader = new SQLReader(TypeQuery.Scalar, String.Format("SELECT libelle FROM groupetheme WHERE no_groupetheme = '{0}'", (No_Record ?? "").Replace("'", "''")), new SQLReader.DataReadyEventHandler(InitGroupeT));
             // A failing lookup closes the whole window, not just this field.
             Reader.CloseParentWindowOnError = true;
             Reader.BeginExecute(GetWindow());

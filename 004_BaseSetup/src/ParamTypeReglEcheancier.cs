@@ -23,7 +23,7 @@ namespace BaseSetup
             InitializeComponent();
             // Header format is forced after InitializeComponent so it applies to the created
             // column.
-            Browse.AutoFormat.ForceFormat(browseColumnHeader1, Browse.FormatHeaderType.RIGHTCENTER, new string[] { "r" });
+            Browse.AutoFormat.ForceFormat(browseColumnHeader1, Browse.FormatHeaderType.TypeReglement, new string[] { "r" });
         }
         #endregion
         protected override void Dispose(bool disposing)
@@ -134,8 +134,7 @@ namespace BaseSetup
                 "vos fournisseurs.";
             this.Name = "ParamTypeReglEcheancier";
             this.Picture = "paramModReg";
-            this.Rights = ((JaldaNex.CSTRights)(((JaldaNex.CSTRights.Ecriture_Read | JaldaNex.CSTRights.Ecriture_Add) 
-            | JaldaNex.CSTRights.Ecriture_Edit)));
+            this.Rights = JaldaNex.CSTRights.Params_WriteReglement;
             this.Text = "Fenêtre des types de réglement échéancier fournisseurs";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

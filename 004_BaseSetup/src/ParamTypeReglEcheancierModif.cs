@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using LoadResources;
 using TemplateRecord;
 using MelnoBex;
-using Utils;
 
 using LienSGBDM;
 using RepGestionSQL;
@@ -59,7 +58,7 @@ namespace BaseSetup
 
 		protected override RepCommon.Constantes.RepPriorities GetOpPriority()
 		{
-			return RepPriorities.Normal;
+			return RepPriorities.Medium;
 		}
 
 		/// <summary>
@@ -84,7 +83,7 @@ namespace BaseSetup
        
 			if (schemaTextBox.Text == "")
 			{
-				new ObnoTor.VCtrlHotSpot(schemaTextBox, LoadPack.GetIDForString("{0} doit être renseigné:.booléen.{0}:.Cette zone contient la valeur d'un type de règlement.", "Libellé"));
+				new ObnoTor.VCtrlHotSpot(schemaTextBox, 150994945);
 				ret = false;
 			}
 

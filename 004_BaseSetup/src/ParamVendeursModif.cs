@@ -159,7 +159,7 @@ namespace BaseSetup
 			this.avSimpleMag1.SqlAddColSelect = "nom";
 			this.avSimpleMag1.SqlAddTable = "magasin";
 			this.avSimpleMag1.TabIndex = 3;
-			this.avSimpleMag1.TableToUse = AvRechFile.table.magasin;
+			this.avSimpleMag1.TableToUse = AvRechFile.table.Magasin;
 			this.avSimpleMag1.Titre = "Magasins";
 			// 
 			// vCheckBoxMagLink
@@ -209,7 +209,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxVille
 			// 
-			this.vTextBoxVille.Affichage = SchemaTextBox.TAffichage.txtMAJCaractere;
+			this.vTextBoxVille.Affichage = SchemaTextBox.TAffichage.Style;
 			this.vTextBoxVille.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
 						| AnchorStyles.Right)));
 			this.vTextBoxVille.Champs = "ville";
@@ -232,7 +232,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr3
 			// 
-			this.vTextBoxAdr3.Affichage = SchemaTextBox.TAffichage.txtNormal;
+			this.vTextBoxAdr3.Affichage = SchemaTextBox.TAffichage.Normal;
 			this.vTextBoxAdr3.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
 						| AnchorStyles.Right)));
 			this.vTextBoxAdr3.Champs = "adresse3";
@@ -245,7 +245,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr2
 			// 
-			this.vTextBoxAdr2.Affichage = SchemaTextBox.TAffichage.txtNormal;
+			this.vTextBoxAdr2.Affichage = SchemaTextBox.TAffichage.Normal;
 			this.vTextBoxAdr2.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
 						| AnchorStyles.Right)));
 			this.vTextBoxAdr2.Champs = "adresse2";
@@ -258,7 +258,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxAdr1
 			// 
-			this.vTextBoxAdr1.Affichage = SchemaTextBox.TAffichage.txtNormal;
+			this.vTextBoxAdr1.Affichage = SchemaTextBox.TAffichage.Normal;
 			this.vTextBoxAdr1.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
 						| AnchorStyles.Right)));
 			this.vTextBoxAdr1.Champs = "adresse1";
@@ -332,7 +332,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxPrenom
 			// 
-			this.vTextBoxPrenom.Affichage = SchemaTextBox.TAffichage.txtMAJCaractere;
+			this.vTextBoxPrenom.Affichage = SchemaTextBox.TAffichage.Style;
 			this.vTextBoxPrenom.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
 						| AnchorStyles.Right)));
 			this.vTextBoxPrenom.Champs = "prenom";
@@ -418,7 +418,7 @@ namespace BaseSetup
 			// 
 			// vTextBoxEmail
 			// 
-			this.vTextBoxEmail.Affichage = SchemaTextBox.TAffichage.txtMAJ;
+			this.vTextBoxEmail.Affichage = SchemaTextBox.TAffichage.Upper;
 			this.vTextBoxEmail.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
 						| AnchorStyles.Right)));
 			this.vTextBoxEmail.Champs = "mail1";
@@ -500,7 +500,7 @@ namespace BaseSetup
 			this.avPays1.PreActiveRechereche = false;
 			this.avPays1.Size = new System.Drawing.Size(256, 21);
 			this.avPays1.TabIndex = 13;
-			this.avPays1.TableToUse = AvRechFile.table.pays;
+			this.avPays1.TableToUse = AvRechFile.table.Pays;
 			this.avPays1.Titre = "";
 			// 
 			// ParamVendeursModif
@@ -545,7 +545,7 @@ namespace BaseSetup
 			base.OnOpeningCreation();
 
 			//Gérer le champ code vendeur à l'ouverture du contrôle
-			SQLReader rdPay = new SQLReader(TypeQuery.SCALAR, "SELECT COALESCE(MAX(code_vendeur),0) FROM vendeur");
+			SQLReader rdPay = new SQLReader(TypeQuery.Scalar, "SELECT COALESCE(MAX(code_vendeur),0) FROM vendeur");
 			rdPay.DatasReady += new SQLReader.DataReadyEventHandler(this.MaxVendeur_DatasReady);
 			rdPay.BeginExecute(this.GetWindow().Owner);
 		}

@@ -6,14 +6,12 @@ using ExtractionWindow;
 using JaldaNex;
 using VReport;
 using RepGestionSQL;
-using RepGestionSQL.MReport.Designer.ReportElements;
 using RepCommon;
 using RepClient;
 using Parametrage;
 using PlugIns;
 using ObnoTor;
 using LoadResources;
-using BaseSetup.Paramfamselection;
 using Listes;
 using BaseSetup.AideSaisie;
 
@@ -81,18 +79,18 @@ namespace BaseSetup
             // ReloadTitle handlers can be attached by index before the entries are placed in the
             // returned menu.
             Entries = new PluginMenuEntry[] {
-                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie1, "", typeof(ParamCategorie1), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
-                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie2, "", typeof(ParamCategorie2), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
-                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie3, "", typeof(ParamCategorie3), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
-                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie4, "", typeof(ParamCategorie4), new CSTRights[] {CSTRights.RD_Categ1, CSTRights.ED_Categ1}),
-                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau1, "", typeof(ParamNiveau1), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
-                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau2, "", typeof(ParamNiveau2), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
-                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau3, "", typeof(ParamNiveau3), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
-                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau4, "", typeof(ParamNiveau4), new CSTRights[] {CSTRights.RD_Niveau1, CSTRights.ED_Niveau1}),
-                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau1), "", typeof(GrilleNiveau1), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1}),
-                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau2), "", typeof(GrilleNiveau2), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1}),
-                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau3), "", typeof(GrilleNiveau3), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1}),
-                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau4), "", typeof(GrilleNiveau4), new CSTRights[] {CSTRights.RD_GDN1, CSTRights.ED_GDN1})
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie1, "", typeof(ParamCategorie1), new CSTRights[] {CSTRights.Params_ReadCategorie, CSTRights.Params_WriteCategorie}),
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie2, "", typeof(ParamCategorie2), new CSTRights[] {CSTRights.Params_ReadCategorie, CSTRights.Params_WriteCategorie}),
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie3, "", typeof(ParamCategorie3), new CSTRights[] {CSTRights.Params_ReadCategorie, CSTRights.Params_WriteCategorie}),
+                new VFormPluginEntry("", Categories + Parametre.CurrentUser.Params.Comportement.Categorie4, "", typeof(ParamCategorie4), new CSTRights[] {CSTRights.Params_ReadCategorie, CSTRights.Params_WriteCategorie}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau1, "", typeof(ParamNiveau1), new CSTRights[] {CSTRights.Params_ReadNiveau, CSTRights.Params_WriteNiveau}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau2, "", typeof(ParamNiveau2), new CSTRights[] {CSTRights.Params_ReadNiveau, CSTRights.Params_WriteNiveau}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau3, "", typeof(ParamNiveau3), new CSTRights[] {CSTRights.Params_ReadNiveau, CSTRights.Params_WriteNiveau}),
+                new VFormPluginEntry("", Niveaux + Parametre.CurrentUser.Params.Comportement.Niveau4, "", typeof(ParamNiveau4), new CSTRights[] {CSTRights.Params_ReadNiveau, CSTRights.Params_WriteNiveau}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau1), "", typeof(GrilleNiveau1), new CSTRights[] {CSTRights.Params_ReadGrilleNiveau, CSTRights.Params_WriteGrilleNiveau}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau2), "", typeof(GrilleNiveau2), new CSTRights[] {CSTRights.Params_ReadGrilleNiveau, CSTRights.Params_WriteGrilleNiveau}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau3), "", typeof(GrilleNiveau3), new CSTRights[] {CSTRights.Params_ReadGrilleNiveau, CSTRights.Params_WriteGrilleNiveau}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.StringFormat("&Grille de \"{0}\"", Parametre.CurrentUser.Params.Comportement.Niveau4), "", typeof(GrilleNiveau4), new CSTRights[] {CSTRights.Params_ReadGrilleNiveau, CSTRights.Params_WriteGrilleNiveau})
             };
 
             // Each index here must match the position of the screen in the Entries array above.
@@ -125,48 +123,48 @@ namespace BaseSetup
                 Entries[6],
                 Entries[7],
 
-                new VFormPluginEntry("", Entites + LoadPack.Translate("&Sociétés"), "", typeof(ParamSocietes), new CSTRights[] { CSTRights.RD_Societes, CSTRights.ED_Societes}),
-                new VFormPluginEntry("", Entites + LoadPack.Translate("&Magasins"), "", typeof(ParamMagasins), new CSTRights[] { CSTRights.RD_Magasins, CSTRights.ED_Magasins}),
-                new VFormPluginEntry("", Entites + LoadPack.Translate("&Groupes de magasins"), "", typeof(ParamGroupesMagasins), new CSTRights[] {CSTRights.ED_GroupesMag, CSTRights.ED_GroupesMag}),
-                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
-                new VFormPluginEntry("", Entites + LoadPack.Translate("&Fournisseurs"), "", typeof(ParamFournisseurs), new CSTRights[] { CSTRights.RD_Fournisseurs, CSTRights.ED_Fournisseurs}),
-                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
-                new VFormPluginEntry("", Entites + LoadPack.Translate("Contacts des &fournisseurs"), "", typeof(ParamContactFourn), new CSTRights[] { CSTRights.RD_ContactFourn, CSTRights.ED_ContactFourn}),
-                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
-                new VFormPluginEntry("", Entites + LoadPack.Translate("&Vendeurs"), "", typeof(ParamVendeurs), new CSTRights[] { CSTRights.RD_Vendeurs, CSTRights.ED_Vendeurs}),
-                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.RD_Habilitation }),
-                new VFormPluginEntry("", Entites + LoadPack.Translate("&Banque"), "", typeof(ParamBanque), new CSTRights[] { CSTRights.RD_Banque, CSTRights.ED_Banque}),
-                new VFormPluginEntry("", Entites + LoadPack.Translate("&Comptes Bancaires"), "", typeof(ParamCompteBanque), new CSTRights[] { CSTRights.RD_CompteBanq, CSTRights.ED_CompteBanq}),
-                new VFormPluginEntry("", Compta + LoadPack.Translate("&Comptes de comptabilité"), "", typeof(ParamCompta), new CSTRights[] {CSTRights.RD_PlanComptable, CSTRights.ED_PlanComptable}),
-                new VFormPluginEntry("", Compta + LoadPack.Translate("&Journaux de comptabilité"), "", typeof(ParamJournal), new CSTRights[] {CSTRights.RD_PlanComptable, CSTRights.ED_PlanComptable}),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("C&ollections"), "", typeof(ParamCollections), new CSTRights[] { CSTRights.RD_Collections, CSTRights.ED_Collections}),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("Cont&acts des marques"), "", typeof(ParamContactMarque), new CSTRights[] { CSTRights.RD_Marques, CSTRights.ED_Marques}),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("G&rilles de tailles"), "", typeof(ParamGT), new CSTRights[] { CSTRights.RD_GrTailles, CSTRights.ED_GrTailles}),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("Gro&upes de tailles"), "", typeof(ParamGroupeTaille), new CSTRights[] { CSTRights.RD_GrTailles, CSTRights.ED_GrTailles }),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Marques"), "", typeof(ParamMarques), new CSTRights[] { CSTRights.RD_Marques, CSTRights.ED_Marques}),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Saisons"), "", typeof(ParamSaisons), new CSTRights[] { CSTRights.RD_Saisons, CSTRights.ED_Saisons}),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("Sous-&familles"), "", typeof(ParamRFS), new CSTRights[] { CSTRights.RD_RFS, CSTRights.ED_RFS}),
-                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Thèmes"), "", typeof(ParamThemes), new CSTRights[] { CSTRights.RD_Themes, CSTRights.ED_Themes}),
-                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("&Monnaies et parités"), "", typeof(ParamMonnaies), new CSTRights[] { CSTRights.RD_Monnaies, CSTRights.ED_Monnaies}),
-                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("Ta&rifications"), "", typeof(ParamTarifications), new CSTRights[] { CSTRights.RD_Tarifications, CSTRights.ED_Tarifications }),
-                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("&Taxes"), "", typeof(ParamTaxes), new CSTRights[] { CSTRights.RD_Taxes, CSTRights.ED_Taxes }),
-                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("Modes de &règlement"), "", typeof(ParamModeRegl), new CSTRights[] { CSTRights.RD_MiseACharge, CSTRights.ED_MiseACharge }),
-                new VFormPluginEntry("", Zones + LoadPack.Translate("&Pays"), "", typeof(ParamPays), new CSTRights[] { CSTRights.RD_Pays, CSTRights.ED_Pays}),
-                new VFormPluginEntry("", Zones + LoadPack.Translate("&Codes postaux"), "", typeof(ParamCP), new CSTRights[] { CSTRights.RD_CP, CSTRights.ED_CP}),
-                new VFormPluginEntry("", Zones + LoadPack.Translate("&Secteurs commerciaux"), "", typeof(ParamSecteurCom), new CSTRights[] { CSTRights.RD_SecteurCom, CSTRights.ED_SecteurCom}),
-                new VFormPluginEntry("", AideALaSaisie + LoadPack.Translate("&Gestion des quantités"), "", typeof(ParamGestionQtes), new CSTRights[] { CSTRights.RD_GestionQtes, CSTRights.ED_GestionQtes }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Sociétés"), "", typeof(ParamSocietes), new CSTRights[] { CSTRights.Params_ReadSociete, CSTRights.Params_WriteSociete}),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Magasins"), "", typeof(ParamMagasins), new CSTRights[] { CSTRights.Params_ReadMagasin, CSTRights.Params_WriteMagasin}),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Groupes de magasins"), "", typeof(ParamGroupesMagasins), new CSTRights[] {CSTRights.Admin_ConfigGroupesMag, CSTRights.Admin_ConfigGroupesMag}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.Connected }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Fournisseurs"), "", typeof(ParamFournisseurs), new CSTRights[] { CSTRights.Params_ReadFournisseur, CSTRights.Params_WriteFournisseur}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.Connected }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("Contacts des &fournisseurs"), "", typeof(ParamContactFourn), new CSTRights[] { CSTRights.Params_ReadContactFournisseur, CSTRights.Params_WriteContactFournisseur}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.Connected }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Vendeurs"), "", typeof(ParamVendeurs), new CSTRights[] { CSTRights.Params_ReadVendeur, CSTRights.Params_WriteVendeur}),
+                new PluginMenuSeparator("", Entites, new CSTRights[] { CSTRights.Connected }),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Banque"), "", typeof(ParamBanque), new CSTRights[] { CSTRights.Params_ReadBanque, CSTRights.Params_WriteBanque}),
+                new VFormPluginEntry("", Entites + LoadPack.Translate("&Comptes Bancaires"), "", typeof(ParamCompteBanque), new CSTRights[] { CSTRights.Params_ReadCptBanque, CSTRights.Params_WriteCptBanque}),
+                new VFormPluginEntry("", Compta + LoadPack.Translate("&Comptes de comptabilité"), "", typeof(ParamCompta), new CSTRights[] {CSTRights.Params_ReadCompta, CSTRights.Params_WriteCompta}),
+                new VFormPluginEntry("", Compta + LoadPack.Translate("&Journaux de comptabilité"), "", typeof(ParamJournal), new CSTRights[] {CSTRights.Params_ReadCompta, CSTRights.Params_WriteCompta}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("C&ollections"), "", typeof(ParamCollections), new CSTRights[] { CSTRights.Params_ReadCollection, CSTRights.Params_WriteCollection}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("Cont&acts des marques"), "", typeof(ParamContactMarque), new CSTRights[] { CSTRights.Params_ReadMarque, CSTRights.Params_WriteMarque}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("G&rilles de tailles"), "", typeof(ParamGT), new CSTRights[] { CSTRights.Params_ReadGT, CSTRights.Params_WriteGT}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("Gro&upes de tailles"), "", typeof(ParamGroupeTaille), new CSTRights[] { CSTRights.Params_ReadGT, CSTRights.Params_WriteGT }),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Marques"), "", typeof(ParamMarques), new CSTRights[] { CSTRights.Params_ReadMarque, CSTRights.Params_WriteMarque}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Saisons"), "", typeof(ParamSaisons), new CSTRights[] { CSTRights.Params_ReadSaison, CSTRights.Params_WriteSaison}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("Sous-&familles"), "", typeof(ParamRFS), new CSTRights[] { CSTRights.Params_ReadRFS, CSTRights.Params_WriteRFS}),
+                new VFormPluginEntry("", Classifications + LoadPack.Translate("&Thèmes"), "", typeof(ParamThemes), new CSTRights[] { CSTRights.Params_ReadTheme, CSTRights.Params_WriteTheme}),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("&Monnaies et parités"), "", typeof(ParamMonnaies), new CSTRights[] { CSTRights.Params_ReadMonnaies, CSTRights.Params_WriteMonnaies}),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("Ta&rifications"), "", typeof(ParamTarifications), new CSTRights[] { CSTRights.Params_ReadTarifications, CSTRights.Params_WriteTarifications }),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("&Taxes"), "", typeof(ParamTaxes), new CSTRights[] { CSTRights.Params_ReadTaxe, CSTRights.Params_WriteTaxe }),
+                new VFormPluginEntry("", TaxesEtMonnaies + LoadPack.Translate("Modes de &règlement"), "", typeof(ParamModeRegl), new CSTRights[] { CSTRights.Params_ReadReglement, CSTRights.Params_WriteReglement }),
+                new VFormPluginEntry("", Zones + LoadPack.Translate("&Pays"), "", typeof(ParamPays), new CSTRights[] { CSTRights.Params_ReadPays, CSTRights.Params_WritePays}),
+                new VFormPluginEntry("", Zones + LoadPack.Translate("&Codes postaux"), "", typeof(ParamCP), new CSTRights[] { CSTRights.Params_ReadCP, CSTRights.Params_WriteCP}),
+                new VFormPluginEntry("", Zones + LoadPack.Translate("&Secteurs commerciaux"), "", typeof(ParamSecteurCom), new CSTRights[] { CSTRights.Params_ReadSecteurCom, CSTRights.Params_WriteSecteurCom}),
+                new VFormPluginEntry("", AideALaSaisie + LoadPack.Translate("&Gestion des quantités"), "", typeof(ParamGestionQtes), new CSTRights[] { CSTRights.Params_ReadGtQte, CSTRights.Params_WriteGtQte }),
                 Entries[8],
                 Entries[9],
                 Entries[10],
                 Entries[11],
-                new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.RD_Habilitation }),
-                new VFormPluginEntry("", Parent + LoadPack.Translate("&Etiquettes"), "", typeof(ParamEtiquettes), new CSTRights[] { CSTRights.RD_MarqUnitaires, CSTRights.ED_MarqUnitaires}),
-                new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.RD_Habilitation }),
+                new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.Connected }),
+                new VFormPluginEntry("", Parent + LoadPack.Translate("&Etiquettes"), "", typeof(ParamEtiquettes), new CSTRights[] { CSTRights.Params_ReadEtiquette, CSTRights.Params_WriteEtiquette}),
+                new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.Connected }),
 
-                new PluginWindowsAddonTab(typeof (ParamFournisseursModif).ToString(), "vTabFormConteneur", "-", typeof(GestionContacts), new CSTRights[] {CSTRights.RD_Habilitation}),
-                new PluginWindowsAddonTab(typeof (ParamFournisseursModif).ToString(), "vTabFormConteneur", "-", typeof(GestionMarques), new CSTRights[] {CSTRights.RD_Habilitation}),
-                new PluginWindowsAddonTab(typeof (ParamMarquesModif).ToString(), "vTabFormConteneur", "-", typeof(GestionContacts), new CSTRights[] {CSTRights.RD_Habilitation}),
-                new PluginWindowsAddonTab(typeof (ParamMarquesModif).ToString(), "vTabFormConteneur", "-", typeof(GestionFournisseurs), new CSTRights[] {CSTRights.RD_Habilitation})
+                new PluginWindowsAddonTab(typeof (ParamFournisseursModif).ToString(), "vTabFormConteneur", "-", typeof(GestionContacts), new CSTRights[] {CSTRights.Connected}),
+                new PluginWindowsAddonTab(typeof (ParamFournisseursModif).ToString(), "vTabFormConteneur", "-", typeof(GestionMarques), new CSTRights[] {CSTRights.Connected}),
+                new PluginWindowsAddonTab(typeof (ParamMarquesModif).ToString(), "vTabFormConteneur", "-", typeof(GestionContacts), new CSTRights[] {CSTRights.Connected}),
+                new PluginWindowsAddonTab(typeof (ParamMarquesModif).ToString(), "vTabFormConteneur", "-", typeof(GestionFournisseurs), new CSTRights[] {CSTRights.Connected})
             };
 
             return Rv;

@@ -273,7 +273,7 @@ namespace BaseSetup {
             this.bColHeadTouches.ColForeColor = System.Drawing.Color.Black;
             this.bColHeadTouches.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColHeadTouches.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColHeadTouches.FormatChamp = Listes.ColumnCasing.CHAMP_STRING;
+            this.bColHeadTouches.FormatChamp = Listes.ColumnCasing.StringOrdre;
             this.bColHeadTouches.IconPackImg = null;
             this.bColHeadTouches.ListView = this.browseTouches;
             this.bColHeadTouches.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

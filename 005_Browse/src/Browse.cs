@@ -1911,7 +1911,18 @@ namespace Browse
                                             break;
 
                                         default:
-                                            row.data[i].Donnee = Reader.GetValue(j);
+                                            // A column formatted by its procStyle (a code, a store:
+                                            // code, name, town, company) keeps its fields as an array
+                                            // for it, as above; 002 ListeCDE/ListeREC read it so.
+                                            if (Columns[i].procStyle != null || Columns[i].NBChamp > 1)
+                                            {
+                                                object[] SousChamp = new object[Columns[i].NBChamp];
+                                                for (int k=0; k<Columns[i].NBChamp; k++) SousChamp[k] = Reader.GetValue(j+k);
+                                                j += (Columns[i].NBChamp - 1);
+                                                row.data[i].Donnee = SousChamp;
+                                            }
+                                            else
+                                                row.data[i].Donnee = Reader.GetValue(j);
                                             break;
                                     }
                                 }

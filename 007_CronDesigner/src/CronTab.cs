@@ -327,7 +327,7 @@ namespace CronDesigner
 			this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.ProcString;
+			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.UnknowNull;
 			this.browseColumnHeader2.IconPackImg = null;
 			this.browseColumnHeader2.ListView = this.browse;
 			this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -356,7 +356,7 @@ namespace CronDesigner
 			this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.ProcString;
+			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.UnknowNull;
 			this.browseColumnHeader4.IconPackImg = null;
 			this.browseColumnHeader4.ListView = this.browse;
 			this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -371,7 +371,7 @@ namespace CronDesigner
 			this.browseColumnHeader5.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader5.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.DateTime;
+			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.TimestampISO;
 			this.browseColumnHeader5.IconPackImg = null;
 			this.browseColumnHeader5.ImageIndex = 1;
 			this.browseColumnHeader5.ListView = this.browse;
@@ -387,7 +387,7 @@ namespace CronDesigner
 			this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.DateTime;
+			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.TimestampISO;
 			this.browseColumnHeader6.IconPackImg = null;
 			this.browseColumnHeader6.ListView = this.browse;
 			this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -402,7 +402,7 @@ namespace CronDesigner
 			this.browseColumnHeader7.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			this.browseColumnHeader7.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.ProcString;
+			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.UnknowNull;
 			this.browseColumnHeader7.IconPackImg = null;
 			this.browseColumnHeader7.ListView = this.browse;
 			this.browseColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

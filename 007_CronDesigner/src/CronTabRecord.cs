@@ -958,6 +958,7 @@ namespace CronDesigner
 			{
 				Selected	= true;
 
+				_Tache.PluginEntryName	= EntryName;
 				UpdateTabState();
 			}
 

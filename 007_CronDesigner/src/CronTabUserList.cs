@@ -116,7 +116,7 @@ namespace CronDesigner
 			this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Style;
+			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.UnknowNull;
 			this.browseColumnHeader2.IconPackImg = null;
 			this.browseColumnHeader2.ListView = this.browse;
 			this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -145,7 +145,7 @@ namespace CronDesigner
 			this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Style;
+			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.UnknowNull;
 			this.browseColumnHeader4.IconPackImg = null;
 			this.browseColumnHeader4.ListView = this.browse;
 			this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -160,7 +160,7 @@ namespace CronDesigner
 			this.browseColumnHeader7.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.browseColumnHeader7.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.Style;
+			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.UnknowNull;
 			this.browseColumnHeader7.IconPackImg = null;
 			this.browseColumnHeader7.ListView = this.browse;
 			this.browseColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -230,9 +230,10 @@ namespace CronDesigner
 
 		private string FormatOperationType(TemplateObjet.ParamsControl.ParamsValues UserParam, object[] RawData)
 		{
-			// The operation column arrives as a PluginCronTache; the cast throws on any other
-			// type.
-			return ((PlugIns.PluginCronTache)RawData[0]).Name;
+			// The operation column arrives as the entry name of the task's plug-in, looked up as
+			// the general list does; an entry no loaded plug-in has shows as unknown.
+			PluginEntry p = PluginManager.DefaultManager.SearchCronTaskByEntryName(Convert.ToString(RawData[0]));
+			return p == null ? LoadResources.LoadPack.Translate("Inconnue") : p.Name;
 		}
 
 		private string FormatReplicateur(TemplateObjet.ParamsControl.ParamsValues UserParam, object[] data)

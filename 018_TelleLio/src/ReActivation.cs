@@ -54,7 +54,7 @@ namespace TelleLio
             }
         }
 
-        [Category("ReActivation"), DefaultValue(OpMaj.Modif), Description("Valeur du flag du mise à jour")]
+        [Category("ReActivation"), DefaultValue(OpMaj.MiseAJour), Description("Valeur du flag du mise à jour")]
         public RepCommon.OpMaj ValeurDuFlag
         {
             get
@@ -94,7 +94,7 @@ namespace TelleLio
             }
         }
 
-        [Category("ReActivation"), DefaultValue(CSTRights.Menu_PRO_SG_Tables_Ref_AttributionRef_Consultation), Description("Droit à contrôler")]
+        [Category("ReActivation"), DefaultValue(CSTRights.Ref_Read), Description("Droit à contrôler")]
         public JaldaNex.CSTRights Droit
         {
             get
@@ -118,7 +118,7 @@ namespace TelleLio
             // triggers the reactivation path.
             OpMaj EstActive = (OpMaj)Convert.ToInt32(LeBrowse.GetCustomData(Args.Ligne, _PosFlag));
 
-            if (EstActive == OpMaj.Suppression)
+            if (EstActive == OpMaj.Delete)
             {
                 // Reactivation is offered only for a single selected row; with several rows
                 // selected the edit is refused silently.
@@ -174,14 +174,14 @@ namespace TelleLio
             // Any answer other than RepAnsOk is raised as an exception and reaches the completion
             // handler as Error.
             RepMessage Resultat = SGBDM.SendToReplicateur(Source, ITableau);  
-            if (Resultat.AnswerCode != RepAnswerCode.RepAnsOk)
+            if (Resultat.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 throw new RepException(Resultat);
         }
 
         private string _Reference = "";
-        private CSTRights _Droit = CSTRights.Menu_PRO_SG_Tables_Ref_AttributionRef_Consultation;
+        private CSTRights _Droit = CSTRights.Ref_Read;
         private string _Table = "";
         private string _Champ = "";
-        private OpMaj _ValeurDuFlag = OpMaj.Modif;
+        private OpMaj _ValeurDuFlag = OpMaj.MiseAJour;
 	}
 }

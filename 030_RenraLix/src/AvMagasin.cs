@@ -70,6 +70,32 @@ namespace RenraLix
             }
         }
 
+        /// <summary>
+        /// Named by 004 BaseSetup (ParamMagasinsc/d, the transfer store lists filtered by this
+        /// control): the stores offered.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public InfosMagasin[] MagasinsDispo
+        {
+            get
+            {
+                InfosMagasin[] Mags = new InfosMagasin[vComboBoxMagasins.Items.Count];
+                vComboBoxMagasins.Items.CopyTo(Mags, 0);
+                return Mags;
+            }
+        }
+
+        /// <summary>
+        /// Named by 004 BaseSetup: whether the store passes the filter of this control, that is
+        /// every store while the choice is not active (box shown and unchecked), else the chosen one.
+        /// </summary>
+        public bool IsActif(InfosMagasin Mag)
+        {
+            if (vCheckBox.Visible && !vCheckBox.Checked)
+                return true;
+            return Mag != null && Mag.NoMagasin == Choix;
+        }
+
         public AvMagasin()
         {
             InitializeComponent();

@@ -29,7 +29,40 @@ namespace RenraLix
             Niveau2,
             Niveau3,
             Niveau4,
-            Saison
+            Saison,
+            // 070 Parametrage (settings lookups, VisualRepRecord): stores, store groups,
+            // countries, currencies, companies, taxes, postal codes, card types, touch keyboards.
+            Magasin,
+            GroupeMagasins,
+            Pays,
+            Monnaie,
+            Societe,
+            Taxe,
+            CodePostal,
+            TypeCarte,
+            ClaviersTactile,
+            // 070 Parametrage: settings whose table stands in no SQL of the tree (no search set).
+            Caissier,
+            EtiquetteClient,
+            TypeClavier,
+            Depot,
+            // 004 BaseSetup (record windows): brands, suppliers, tax groups, size groups,
+            // customers, customer families, payment methods.
+            Marque,
+            Fournisseur,
+            GroupeTaxe,
+            GroupeTaille,
+            Membre,
+            FamilleClient,
+            ModeReglement
+        }
+
+        /// <summary>
+        /// Choix particuliers (070 Parametrage) : la liste des favoris.
+        /// </summary>
+        public enum choix
+        {
+            FAVORIS
         }
 
         private table _TableToUse;
@@ -103,6 +136,86 @@ namespace RenraLix
                     case table.Saison:
                         AutoFormat.ForceFormat(Colonne, FormatHeaderType.Saison, "saison");
                         _Fixe(Colonne, "saison", "no_saison", "no_saison", LoadPack.Translate("Sélection d'une saison"));
+                        break;
+                    case table.Magasin:
+                        Colonne.ChampSQL = "magasin.nom";
+                        Colonne.Text = LoadPack.Translate("Magasins");
+                        _Fixe(Colonne, "magasin", "no_magasin", "no_magasin", LoadPack.Translate("Sélection d'un magasin"));
+                        break;
+                    case table.GroupeMagasins:
+                        Colonne.ChampSQL = "groupe_magasins.libelle";
+                        Colonne.Text = LoadPack.Translate("Groupes de magasins");
+                        _Fixe(Colonne, "groupe_magasins", "no_groupe_magasins", "no_groupe_magasins", LoadPack.Translate("Sélection d'un groupe de magasins"));
+                        break;
+                    case table.Pays:
+                        Colonne.ChampSQL = "pays.pays";
+                        Colonne.Text = LoadPack.Translate("Pays");
+                        _Fixe(Colonne, "pays", "no_pays", "no_pays", LoadPack.Translate("Sélection d'un pays"));
+                        break;
+                    case table.Monnaie:
+                        Colonne.ChampSQL = "monnaies.nom";
+                        Colonne.Text = LoadPack.Translate("Monnaies");
+                        _Fixe(Colonne, "monnaies", "no_monnaies", "no_monnaies", LoadPack.Translate("Sélection d'une monnaie"));
+                        break;
+                    case table.Societe:
+                        Colonne.ChampSQL = "societe.nom";
+                        Colonne.Text = LoadPack.Translate("Sociétés");
+                        _Fixe(Colonne, "societe", "no_societe", "no_societe", LoadPack.Translate("Sélection d'une société"));
+                        break;
+                    case table.Taxe:
+                        Colonne.ChampSQL = "taxe.libelle";
+                        Colonne.Text = LoadPack.Translate("Taxes");
+                        _Fixe(Colonne, "taxe", "no_taxe", "no_taxe", LoadPack.Translate("Sélection d'une taxe"));
+                        break;
+                    case table.CodePostal:
+                        Colonne.ChampSQL = "code_postal.ville";
+                        Colonne.Text = LoadPack.Translate("Codes postaux");
+                        _Fixe(Colonne, "code_postal", "no_code_postal", "no_code_postal", LoadPack.Translate("Sélection d'un code postal"));
+                        break;
+                    case table.TypeCarte:
+                        Colonne.ChampSQL = "typecarte.libelle";
+                        Colonne.Text = LoadPack.Translate("Types de cartes");
+                        _Fixe(Colonne, "typecarte", "no_typecarte", "no_typecarte", LoadPack.Translate("Sélection d'un type de carte"));
+                        break;
+                    case table.ClaviersTactile:
+                        Colonne.ChampSQL = "clavierstactile.libelle";
+                        Colonne.Text = LoadPack.Translate("Claviers tactiles");
+                        _Fixe(Colonne, "clavierstactile", "no_clavierstactile", "no_clavierstactile", LoadPack.Translate("Sélection d'un clavier tactile"));
+                        break;
+                    case table.Marque:
+                        Colonne.ChampSQL = "marque.nom";
+                        Colonne.Text = LoadPack.Translate("Marques");
+                        _Fixe(Colonne, "marque", "no_marque", "no_marque", LoadPack.Translate("Sélection d'une marque"));
+                        break;
+                    case table.Fournisseur:
+                        Colonne.ChampSQL = "fournisseur.nom";
+                        Colonne.Text = LoadPack.Translate("Fournisseurs");
+                        _Fixe(Colonne, "fournisseur", "no_fournisseur", "no_fournisseur", LoadPack.Translate("Sélection d'un fournisseur"));
+                        break;
+                    case table.GroupeTaxe:
+                        Colonne.ChampSQL = "groupe_taxe.libelle";
+                        Colonne.Text = LoadPack.Translate("Groupes de taxes");
+                        _Fixe(Colonne, "groupe_taxe", "no_groupe_taxe", "no_groupe_taxe", LoadPack.Translate("Sélection d'un groupe de taxes"));
+                        break;
+                    case table.GroupeTaille:
+                        Colonne.ChampSQL = "groupe_taille.libelle";
+                        Colonne.Text = LoadPack.Translate("Groupes de tailles");
+                        _Fixe(Colonne, "groupe_taille", "no_groupe_taille", "no_groupe_taille", LoadPack.Translate("Sélection d'un groupe de tailles"));
+                        break;
+                    case table.Membre:
+                        Colonne.ChampSQL = "membre.nom";
+                        Colonne.Text = LoadPack.Translate("Clients");
+                        _Fixe(Colonne, "membre", "no_membre", "no_membre", LoadPack.Translate("Sélection d'un client"));
+                        break;
+                    case table.FamilleClient:
+                        Colonne.ChampSQL = "familleclient.no_familleclient";
+                        Colonne.Text = LoadPack.Translate("Familles de clients");
+                        _Fixe(Colonne, "familleclient", "no_familleclient", "no_familleclient", LoadPack.Translate("Sélection d'une famille de clients"));
+                        break;
+                    case table.ModeReglement:
+                        Colonne.ChampSQL = "reglement.libelle";
+                        Colonne.Text = LoadPack.Translate("Modes de règlement");
+                        _Fixe(Colonne, "reglement", "no_reglement", "no_reglement", LoadPack.Translate("Sélection d'un mode de règlement"));
                         break;
                 }
             }

@@ -217,5 +217,12 @@ namespace RepClient
 			Sanitize();
 		}
 
+		/// <summary>
+		/// Added for SEARCHFORUPDATE and the SearchUpdate task (084 RepDaemon.Utilitaires.MisesAJour):
+		/// where the updates are published, an URL (http://, file://) or a folder, holding updates.xml
+		/// (RensarenUpdatesDescriptions) and one package Version.zip per update.
+		/// </summary>
+		public string UpdateURL = "";
+
 	}
 }

@@ -41,6 +41,14 @@ namespace RepCommon
         /// AN=ANnulation
         /// </summary>
         [Description("AN = Annulation de transfert")]
-        Annulation = 255
+        Annulation = 255,
+        // Named by 076 norteRo (ManageReappro: the transfers it writes, and those it counts as under
+        // way); numbered after the others, inside the byte that ComputeFlagTra keeps.
+        [Description("EN = En cours")]
+        Enc = 6,
+        [Description("TS = En transit")]
+        Trs = 7,
+        [Description("PR = Préparé")]
+        Pre = 8
     }
 }

@@ -17,7 +17,7 @@ namespace JaldaNex
 		/// <summary>
 		/// Every value in this enum is written out except one, because the numbers are the fixed
 		/// identifiers of the rights. C# accepts two members with the same value without complaint,
-		/// so check that a new number is not already used. The highest number shown here is 407.
+		/// so check that a new number is not already used. The highest number shown here is 408.
 		/// </summary>
 		[System.ComponentModel.Description("")]NeverAccess							= 2,
 
@@ -1903,5 +1903,10 @@ namespace JaldaNex
 		[Description("Importation brute de données (mise à jour des transferts)")]
 		[Category("Utilitaires")]
 		RawImport                                 = 407,
+
+		// Added for 076 norteRo: the right its cron task "Localisation de villes" asks for.
+		[Description("Localisation des villes (coordonnées des codes postaux)")]
+		[Category("Utilitaires")]
+		GeoLocalisation                           = 408,
    	}
 }

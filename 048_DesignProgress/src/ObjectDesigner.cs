@@ -378,7 +378,9 @@ namespace DesignProgress
 
 			{
 		
-				XGraphics xGraph = XGraphics.FromGraphics(g, new XSize(1, 1));
+				// PDFsharp 6.2.4 (core) cannot draw on System.Drawing.Graphics (FromGraphics is in its GDI+ build only), as in
+				// 094 PrintDocument: the handlers lay the objects out in a measure context; the canvas shows the page and background.
+				XGraphics xGraph = XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, new PdfSharp.Events.RenderEvents());
 				xGraph.SmoothingMode = XSmoothingMode.HighQuality;
 				if ( this.BeginRender != null)
 				{
@@ -425,7 +427,7 @@ namespace DesignProgress
 						//dessin d'un rectangle autour de l'objet sélectionné
 						using (Pen bPe = new Pen(Color.FromArgb(160, Color.Crimson), 1f))
 						{
-							xGraph.DrawRectangle(bPe, rComponent);
+							xGraph.DrawRectangle(new XPen(XColor.FromArgb(bPe.Color.ToArgb()), bPe.Width), rComponent.X, rComponent.Y, rComponent.Width, rComponent.Height);
 						}
 					}
 				}

@@ -14,8 +14,6 @@ using MelnoBex.Templates;
 using DesignProgress;
 using NetworkLayer.Comm;
 using NetworkLayer.Utilitaires;
-using NetworkLayer.Parameters;
-using NetworkLayer.ObjectCryptoModel;
 using TemplateObjet.API;
 using RepClient.RepMessaging;
 using System.Net;
@@ -753,26 +751,26 @@ namespace Rensaren
                                 string xHelp = "";
                                 switch (p.TokenKind)
                                 {
-                                    case TokenKind.AccesConsultation:
+                                    case TokenKind.Consultation:
                                         xHelp = LoadPack.Translate("Profil de consultation");
                                         // These indexes follow the order the six default icons
                                         // were added in Initialize. A failed load there shifts
                                         // them.
                                         i.ImageIndex = 3;
                                         break;
-                                    case TokenKind.AccesFull:
+                                    case TokenKind.Central:
                                         xHelp = LoadPack.Translate("Profil d'administrateur");
                                         i.ImageIndex = 1;
                                         break;
-                                    case TokenKind.AccesGestion:
+                                    case TokenKind.Gestion:
                                         xHelp = LoadPack.Translate("Profil de gestion");
                                         i.ImageIndex = 5;
                                         break;
-                                    case TokenKind.AccesShowRoom:
+                                    case TokenKind.Showroom:
                                         xHelp = LoadPack.Translate("Profil de showroom");
                                         i.ImageIndex = 4;
                                         break;
-                                    case TokenKind.AccesConsole:
+                                    case TokenKind.Console:
                                         xHelp = LoadPack.Translate("Accès console");
                                         i.ImageIndex = 2;
                                         break;
@@ -1470,7 +1468,7 @@ namespace Rensaren
 		{
 			// The window closes only when the shared link ends up in replicator mode after an
 			// error-free run.
-			if ((ex == null) && (SGBDM.Replicateur.LinkState & RepClient.LinkState.ReplicateurMode) > 0)
+			if ((ex == null) && (SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 			{
 				this.Close();
 			}

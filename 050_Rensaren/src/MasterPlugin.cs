@@ -33,6 +33,7 @@ using PlugIns;
 using LogApplicatif;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
+using TypeParametre = TemplateObjet.ParamsControl.TypeParametre;
 
 namespace Rensaren
 {
@@ -90,7 +91,7 @@ namespace Rensaren
             _PreLoginMsg = 0;
         }
 
-        private void Replicateur_AfterLogin(ProgressTraitment Traitment, RepStream Replicateur, RepMessaging.RepConnectedUser Infos)
+        private void Replicateur_AfterLogin(ProgressTraitment Traitment, RepStream Replicateur, RepClient.RepMessaging.RepConnectedUser Infos)
         {
             // Replays a count held back by NewMsgAlerter once a user is logged in, then clears it
             // so it is shown only once.
@@ -179,7 +180,7 @@ namespace Rensaren
             string CurrentMenu = LoadPack.Translate("S&ystème") + "|";
             string SubCurrentMenu = CurrentMenu + LoadPack.Translate("&Configuration") + "|";
 
-            VFormPluginEntry FenetreActive = new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Fenêtres actives"), "", typeof(FenetreActive), CSTRights.None);
+            VFormPluginEntry FenetreActive = new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Fenêtres actives"), "", typeof(FenetreActive), CSTRights.NoRightsNeeded);
             FenetreActive.EvCreationMenuItem += new System.EventHandler(Rensaren.Utilitaires.FenetreActive.EvCreationMenuItem);
 
             // Kept in a field so DisplayNewMsg can post the unread count to this entry and
@@ -191,22 +192,22 @@ namespace Rensaren
             return new PluginEntry[] 
             {
                 FenetreActive,
-                new PluginMenuSeparator(CurrentMenu, CSTRights.None),
+                new PluginMenuSeparator(CurrentMenu, CSTRights.NoRightsNeeded),
 
                 _MailPluginEntry,
-                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Mes tâches &automatisées..."), "", typeof(UserCronTab), CSTRights.AutomatedTask, CSTRights.AutomatedTaskAdmin),
+                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Mes tâches &automatisées..."), "", typeof(UserCronTab), CSTRights.Admin_TacheCron_Read, CSTRights.Admin_TacheCron_Write),
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Changer mon mot de passe"), "", typeof(ChangePassword), CSTRights.Connected),
 
                 new PluginMenuSeparator("", CurrentMenu, CSTRights.Connected),
                 new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("&Paramétrages"), "", typeof(Parametrage.WinParams), CSTRights.Connected),
-                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("&Schéma de la réplication"), "", typeof(VisualRepConf), CSTRights.ParamsRepli, CSTRights.ManageRepli),
-                new PluginMenuSeparator("", CurrentMenu, CSTRights.ManageUsers),
-                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Gestion des &groupes d'utilisateurs"), "", typeof(ParamGroupeProfils), CSTRights.AdmGroupesUsers),
-                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Gestion des &utilisateurs"), "", typeof(ParamProfils), CSTRights.ManageUsers),
-                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("Gestion des &tâches automatisées..."), "", typeof(GeneralCronTab), CSTRights.ManageUsers),
+                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("&Schéma de la réplication"), "", typeof(VisualRepConf), CSTRights.Admin_ViewRep, CSTRights.Admin_ConfigRep),
+                new PluginMenuSeparator("", CurrentMenu, CSTRights.Admin_ChangeProfils),
+                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Gestion des &groupes d'utilisateurs"), "", typeof(ParamGroupeProfils), CSTRights.GroupeDroits),
+                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Gestion des &utilisateurs"), "", typeof(ParamProfils), CSTRights.Admin_ChangeProfils),
+                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("Gestion des &tâches automatisées..."), "", typeof(GeneralCronTab), CSTRights.Admin_ChangeProfils),
 
-                new PluginMenuSeparator("", CurrentMenu, CSTRights.ManageLog),
-                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Journaux du système"), "journal_appli", typeof(ListeLog), CSTRights.ManageLog),
+                new PluginMenuSeparator("", CurrentMenu, CSTRights.LogApplicatif_Read),
+                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Journaux du système"), "journal_appli", typeof(ListeLog), CSTRights.LogApplicatif_Read),
 
                 new PluginMenuSeparator("", CurrentMenu, CSTRights.Connected),
                 new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("Se &connecter..."), typeof(ConnectionUtilisateur), false),
@@ -289,35 +290,36 @@ namespace Rensaren
             // every user.
             return new PluginEntry[] 
             {
-                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Chercher les mises à jour..."), "", typeof(SearchUpdates), CSTRights.ConvertToSupport),
+                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Chercher les mises à jour..."), "", typeof(SearchUpdates), CSTRights.Admin_SearchUpdates),
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Mise à &jour du système de gestion de bases de données"), "", typeof(Rensaren.Utilitaires.Upgrade_db), CSTRights.Connected),
-                new PluginMenuSeparator("", CurrentMenu, CSTRights.ConvertToSupport),
+                new PluginMenuSeparator("", CurrentMenu, CSTRights.Admin_SearchUpdates),
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Impression écran"), "printscreen", typeof(Screenshot)),
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Support technique"), "", typeof(SupportForm)),
                 new PluginMenuSeparator("", CurrentMenu),
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Infos service"), "", typeof(WhoisBox), CSTRights.Connected),
                 new PluginMenuSeparator("", CurrentMenu, CSTRights.Connected),
-                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Sauvegarde de la base"), "", typeof(SaveBDD), CSTRights.BaseSave),
-                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Mode test/isolation"), "", typeof(GestionIsolation), CSTRights.IsolationSession),
-                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Resynchronisation totale && générale"), "", typeof(Resync), CSTRights.BaseResync),
-                new PluginMenuSeparator("", BaseMenu, CSTRights.SaveLabSession),
-                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Resynchronisation du service local"), "", typeof(LocalResync), CSTRights.SaveLabSession),
-                new PluginMenuSeparator("", BaseMenu, CSTRights.UserSupport),
-                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("R&estauration de la base"), "", typeof(RestoreBDD), CSTRights.UserSupport),
+                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Sauvegarde de la base"), "", typeof(SaveBDD), CSTRights.Admin_SaveBDD),
+                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Mode test/isolation"), "", typeof(GestionIsolation), CSTRights.Admin_ControlIsolation),
+                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Resynchronisation totale && générale"), "", typeof(Resync), CSTRights.Admin_Resync),
+                new PluginMenuSeparator("", BaseMenu, CSTRights.Admin_LocalResync),
+                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("&Resynchronisation du service local"), "", typeof(LocalResync), CSTRights.Admin_LocalResync),
+                new PluginMenuSeparator("", BaseMenu, CSTRights.Admin_RestoreBDD),
+                new PluginMenuEntry("", BaseMenu + LoadPack.Translate("R&estauration de la base"), "", typeof(RestoreBDD), CSTRights.Admin_RestoreBDD),
                 new PluginMenuSeparator("", BaseMenu, CSTRights.Connected),
-                new VFormPluginEntry("", BaseMenu + LoadPack.Translate("&Schéma de la base"), "", typeof(FormBaseInfo), CSTRights.ManageRights),
+                new VFormPluginEntry("", BaseMenu + LoadPack.Translate("&Schéma de la base"), "", typeof(FormBaseInfo), CSTRights.Admin_ChangeOtherRigths),
                 new VFormPluginEntry("", BaseMenu + LoadPack.Translate("&Benchmark SGBDM"), "", typeof(SGBDMBenchMark), CSTRights.Connected),
-                new PluginMenuSeparator("", CurrentMenu, CSTRights.UIThemeManagement),
-                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("Exporter mon &thème graphique..."), "", typeof(Parametrage.ExportTheme), CSTRights.UIThemeManagement),
-                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("Importer un &thème graphique..."), "", typeof(Parametrage.ImportTheme), CSTRights.UIThemeManagement),
+                new PluginMenuSeparator("", CurrentMenu, CSTRights.ImportExport_Themes),
+                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("Exporter mon &thème graphique..."), "", typeof(Parametrage.ExportTheme), CSTRights.ImportExport_Themes),
+                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("Importer un &thème graphique..."), "", typeof(Parametrage.ImportTheme), CSTRights.ImportExport_Themes),
                 new PluginMenuSeparator(CurrentMenu),
-                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Diffuser un message instantané"), "", typeof(SendLiveMsg), CSTRights.SendInstantMsg),
+                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Diffuser un message instantané"), "", typeof(SendLiveMsg), CSTRights.Admin_SayMsg),
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Annuaire"), "annuaire", typeof(Annuaire), CSTRights.Connected),
-                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Mini &Photos"), "miniphoto", typeof(MiniPhoto), CSTRights.Personalization),
+                new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Mini &Photos"), "miniphoto", typeof(MiniPhoto), CSTRights.Photo_Read),
                 new PluginMenuSeparator(CurrentMenu),
-                new PluginMenuEntry("", PocketMenu + LoadPack.Translate("&Communication"), "propa_in", typeof(SolveRio.SolveRio), CSTRights.ConsoleList),
+                // Waits for 041 SolveRio, which is not in the build yet:
+                // new PluginMenuEntry("", PocketMenu + LoadPack.Translate("&Communication"), "propa_in", typeof(SolveRio.SolveRio), CSTRights.SolveRio_Use),
                 new PluginMenuSeparator(CurrentMenu),
-                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("&Préparations d'impression"), "", typeof(CronDesigner.PreparationImpression.PrepasImpression), CSTRights.ManagePrepas)
+                new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("&Préparations d'impression"), "", typeof(CronDesigner.PreparationImpression.PrepasImpression), CSTRights.PrepaImpression_Gestion)
             };
         }
     }

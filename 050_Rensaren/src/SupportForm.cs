@@ -508,7 +508,7 @@ namespace Rensaren
 					myMsg.Body += "--- Client ---\r\n";
 					// Licence and user details are added only when the database link flag is set;
 					// otherwise the message says n/a.
-					if ((LienSGBDM.SGBDM.Replicateur.LinkState & LienSGBDM.Replicateur.rReplicateurLinkState.lDatabase) > 0)
+					if ((LienSGBDM.SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 					{
 						myMsg.Body += String.Format("Licence ID : {0}\r\n", LienSGBDM.SGBDM.Replicateur.CurrentLicence.LicenceID);
 						myMsg.Body += String.Format("Nom du client : {1} / {0}\r\n", LienSGBDM.SGBDM.Replicateur.CurrentLicence.Name, LienSGBDM.SGBDM.Replicateur.CurrentUser.Name);
@@ -542,7 +542,7 @@ namespace Rensaren
 				}
 				catch (Exception ex)
 				{
-					RensarenLogs.logs.AddEntry(LogType.lError, ex);
+					RensarenLogs.logs.AddEntry(LogType.Error, ex);
 				}
 			}
 		}

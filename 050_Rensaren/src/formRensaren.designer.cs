@@ -26,7 +26,6 @@ using JaldaNex;
 
 using ObnoTor;
 using ObnoTor.VirtualForms;
-using AvForm.Dialogs;
 
 using PlugIns;
 using Filters;
@@ -39,11 +38,11 @@ using TemplateObjet.ParamsControl;
 using NetworkLayer;
 using NetworkLayer.Comm;
 using NetworkLayer.Utilitaires;
-using NetworkLayer.Utilitaires.Cryptography.X509;
 
 using DesignProgress;
 
 using RepStream = RepClient.RepStream;
+using API = TemplateObjet.API;
 
 using ImpressionDirect.Afficheur;
 using InfosReaders;
@@ -166,7 +165,7 @@ namespace Rensaren
 				}
 				catch (Exception err)
 				{
-					logs_DialogBox (new LogEntry (err, DateTime.Now, "", LogType.CRITICAL));
+					logs_DialogBox (new LogEntry (err, DateTime.Now, "", LogType.Critical));
 					
 					return;
 				}
@@ -186,7 +185,7 @@ namespace Rensaren
 		    }
 		    catch (Exception e)
 		    {
-		        logs_DialogBox (new LogEntry (new UEG_Exception (e, 0, LoadPack.Translate ("Impossible de vider le répertoire «./update-tmp/», assurez-vous d'avoir les droits sur les répertoires «./Local/», «./Cache/» et «./update-tmp/»")), DateTime.Now, "", LogType.CRITICAL));
+		        logs_DialogBox (new LogEntry (new UEG_Exception (e, 0, LoadPack.Translate ("Impossible de vider le répertoire «./update-tmp/», assurez-vous d'avoir les droits sur les répertoires «./Local/», «./Cache/» et «./update-tmp/»")), DateTime.Now, "", LogType.Critical));
 
 		        return;
 		    }
@@ -250,7 +249,7 @@ namespace Rensaren
 				PlugInManager.SetParamsList (Parametre.Params.Set);
 
 				Parametre.CurrentUser.Params = ParamsValues.CreateFromSet (Parametre.Params.Set, null, "");
-				Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"] = LogType.ERROR;
+				Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"] = LogType.Error;
 				UpdateLogsLayer();
 			}
 			catch (Exception gErr)
@@ -265,7 +264,7 @@ namespace Rensaren
 			}
 			catch (Exception err)
 			{
-				RensarenLogs.logs.AddEntry (LogType.CRITICAL, new UEG_Exception (err, 0x2000084, new object [] {}));
+				RensarenLogs.logs.AddEntry (LogType.Critical, new UEG_Exception (err, 0x2000084, new object [] {}));
 				
 				return;
 			}
@@ -644,7 +643,7 @@ namespace Rensaren
             this.vPuce1.BackColor = System.Drawing.SystemColors.Control;
             this.vPuce1.Location = new System.Drawing.Point(642, 12);
             this.vPuce1.Name = "vPuce1";
-            this.vPuce1.Puce = MelnoBex.VPuceInformative.TypePuce.Cirle;
+            this.vPuce1.Puce = MelnoBex.VPuceInformative.TypePuce.Bubble;
             this.vPuce1.Size = new System.Drawing.Size(73, 27);
             this.vPuce1.TabIndex = 3;
             this.vToolTip.SetToolTip(this.vPuce1, "Erreurs de réplication !");
@@ -909,7 +908,7 @@ namespace Rensaren
             if (ForceClose)
             	return;
 
-            if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentified) == 0)
+            if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) == 0)
             {
             	LienSGBDM.SGBDM.ListeConnexions.CloseConnections ();
             	LienSGBDM.SGBDM.ListeConnexions.DbURL = null;
@@ -954,11 +953,11 @@ namespace Rensaren
 				}
 
 			
-				if ((Status & RepClient.Constantes.RepLinkStatus.Crypted) > 0)
+				if ((Status & RepClient.Constantes.RepLinkStatus.Securized) > 0)
 				{
 					_DiodeRepSecureImg = LoadPack.Images ("drpl_onc");
 					DiodeRepSecure.Image = _DiodeRepSecureImg;
-					if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.NetworkHostile) > 0)
+					if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.HazardousNetwork) > 0)
 					{
 						Puce = LoadPack.Translate ("Liaison sécurisée sur réseau suspect" + Cert);
 					}
@@ -971,7 +970,7 @@ namespace Rensaren
 				{
 					_DiodeRepSecureImg = LoadPack.Images ("drpl_on");
 					DiodeRepSecure.Image = _DiodeRepSecureImg;
-					if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.NetworkHostile) > 0)
+					if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.HazardousNetwork) > 0)
 					{
 						Puce = LoadPack.Translate ("Liaison non sécurisée sur réseau suspect" + Cert);
 					}
@@ -1009,7 +1008,7 @@ namespace Rensaren
 		    RepClient.RepStream Replicateur = LienSGBDM.SGBDM.Replicateur;
             string tmpstr = LoadPack.ProductName;
 
-			if (Replicateur != null && Replicateur.CurrentService != null && (Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentified) > 0)
+			if (Replicateur != null && Replicateur.CurrentService != null && (Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 			{
 				if (!Replicateur.CurrentService.IsolatedMode)
 				{
@@ -1101,7 +1100,7 @@ namespace Rensaren
 	            SuspendLayout();
 			ResizeWithToolBar ();
 			
-			if ((LienSGBDM.SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentified) > 0)
+			if ((LienSGBDM.SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 			{
 				int	lToolBarSize = Convert.ToInt32 (Parametre.CurrentUser.Params ["ToolBarSize"]);
 				string lToolBarCompo = (string)Parametre.CurrentUser.Params ["ToolBarCompo"];
@@ -1128,7 +1127,7 @@ namespace Rensaren
 					}
 					catch (Exception gErr)
 					{
-						RensarenLogs.logs.AddEntry (LogType.DEBUG, gErr);
+						RensarenLogs.logs.AddEntry (LogType.Debug, gErr);
 					}
 				}
 			}
@@ -1158,7 +1157,7 @@ namespace Rensaren
 		    if (ForceClose)
                 return;
 
-            if ((Status & RepClient.Constantes.RepLinkStatus.Authentified) > 0)
+            if ((Status & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 		    {
 				string Puce = LoadPack.Translate ("En marche");
 				
@@ -1222,7 +1221,7 @@ namespace Rensaren
 
 		    vGroupBoxRep.Enabled = false;
 
-            if ((Status & RepClient.Constantes.RepLinkStatus.Authentified) > 0 && Replicateur.CurrentToken != null)
+            if ((Status & RepClient.Constantes.RepLinkStatus.Authentificated) > 0 && Replicateur.CurrentToken != null)
 		    {
             	vGroupBoxRep.Enabled = true;
             	
@@ -1246,7 +1245,7 @@ namespace Rensaren
 					}
 					else
 					{
-						RensarenLogs.logs.AddEntry (logger.LogType.WARNING, new logger.UEG_Exception (0x2000083, new object[] {Replicateur.CurrentUser.StartPlugin}));
+						RensarenLogs.logs.AddEntry (logger.LogType.Warning, new logger.UEG_Exception (0x2000083, new object[] {Replicateur.CurrentUser.StartPlugin}));
 					}
 				}
 
@@ -1269,7 +1268,7 @@ namespace Rensaren
 				ApplyOptions ();
 				
 				
-				if (Replicateur.BrokeReason != RepClient.Constantes.RepBrokeReason.ServerInterruption)
+				if (Replicateur.BrokeReason != RepClient.Constantes.RepBrokeReason.NotBroken)
 				{
 					string Message = EnumDescription.ReturnDescription (Replicateur.BrokeReason);
 					
@@ -1313,7 +1312,7 @@ namespace Rensaren
 	                }
 	                else
 	                {
-	                	logs_DialogBox(new LogEntry(new Exception (Message), DateTime.Now, "", LogType.NOTICE));
+	                	logs_DialogBox(new LogEntry(new Exception (Message), DateTime.Now, "", LogType.Info));
 	                	
 	                    vButtonSession_Click (this, EventArgs.Empty);
 	                }
@@ -1340,7 +1339,7 @@ namespace Rensaren
 			{
 			    SuspendLayout ();
 
-				if ((ChangeLinkStatus & RepClient.Constantes.RepLinkStatus.Connected) > 0 || (ChangeLinkStatus & RepClient.Constantes.RepLinkStatus.Crypted) > 0)
+				if ((ChangeLinkStatus & RepClient.Constantes.RepLinkStatus.Connected) > 0 || (ChangeLinkStatus & RepClient.Constantes.RepLinkStatus.Securized) > 0)
 			    {
 				    Handle_LinkQuality (Replicateur, NStatus);
 			    }
@@ -1350,7 +1349,7 @@ namespace Rensaren
 				    Handle_LinkConnection (Replicateur, NStatus);
 			    }
 
-			    if ((ChangeLinkStatus & RepClient.Constantes.RepLinkStatus.Authentified) > 0)
+			    if ((ChangeLinkStatus & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 			    {
 				    Handle_LinkAuthentification (Replicateur, NStatus);
 			    }
@@ -1359,7 +1358,7 @@ namespace Rensaren
 			}
 			catch (Exception gErr)
 			{
-				RensarenLogs.logs.AddEntry (LogType.ERROR, gErr);
+				RensarenLogs.logs.AddEntry (LogType.Error, gErr);
 			}
 			finally
 			{
@@ -1375,13 +1374,13 @@ namespace Rensaren
 
                 RepClient.RepStream Replicateur = LienSGBDM.SGBDM.Replicateur;
 
-		        if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentified) > 0)
+		        if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 		        {
 		            vGroupBoxRep.Enabled = true;
 
 				    JaldaNex.Rights CurrentRights = Replicateur.CurrentRights;
 		        
-			        if (CurrentRights.ContainsAll (new CSTRights [] {CSTRights.REP_ROOT_RECEIVE}))
+			        if (CurrentRights.ContainsAll (new CSTRights [] {CSTRights.Admin_PauseReceive}))
 			        {
 				        vButtonPropReceive.Enabled = true;
 			        }
@@ -1390,7 +1389,7 @@ namespace Rensaren
 				        vButtonPropReceive.Enabled = false;
 			        }
 
-			        if (CurrentRights.ContainsAll (new CSTRights [] {CSTRights.REP_ROOT_SEND}))
+			        if (CurrentRights.ContainsAll (new CSTRights [] {CSTRights.Admin_PauseSend}))
 			        {
 				        vButtonPropSend.Enabled = true;
 			        }
@@ -1407,7 +1406,7 @@ namespace Rensaren
                         vToolTip.SetToolTip(vPuce1, "");
                         vPuce1.Value = 0;
 				        
-				        if (t != null && (t.OriginalToken.Kind == TokenKind.ADMIN || t.OriginalToken.Kind == TokenKind.RECEPTRICE))
+				        if (t != null && (t.OriginalToken.Kind == TokenKind.Central || t.OriginalToken.Kind == TokenKind.Console))
 				        {
 			                if (rs.RepErrCount > 0)
 			                {
@@ -1560,41 +1559,41 @@ namespace Rensaren
 	            // Gestion des logs
 	            LogType TmpDisk = (LogType)Parametre.CurrentUser.Params ["ParamsVegaLogsDisk"];
 	            
-	            if (TmpDisk <= LogType.DEBUG)
+	            if (TmpDisk <= LogType.Debug)
 	                RensarenLogs.logs.NewLogDebug += logs_Disk;
-	            if (TmpDisk <= LogType.NOTICE)
+	            if (TmpDisk <= LogType.Info)
 	                RensarenLogs.logs.NewLogNotice += logs_Disk;
-	            if (TmpDisk <= LogType.WARNING)
+	            if (TmpDisk <= LogType.Warning)
 	                RensarenLogs.logs.NewLogWarning += logs_Disk;
-	            if (TmpDisk <= LogType.ERROR)
+	            if (TmpDisk <= LogType.Error)
 	                RensarenLogs.logs.NewLogError += logs_Disk;
-	            if (TmpDisk <= LogType.CRITICAL)
+	            if (TmpDisk <= LogType.Critical)
 	                RensarenLogs.logs.NewLogCritical += logs_Disk;
 	
 	            LogType TmpWin = (LogType)Parametre.CurrentUser.Params ["ParamsVegaLogsWin"];
 	            
-	            if (TmpWin <= LogType.DEBUG)
+	            if (TmpWin <= LogType.Debug)
 	                RensarenLogs.logs.NewLogDebug += logs_LaunchWinBox;
-	            if (TmpWin <= LogType.NOTICE)
+	            if (TmpWin <= LogType.Info)
 	                RensarenLogs.logs.NewLogNotice += logs_LaunchWinBox;
-	            if (TmpWin <= LogType.WARNING)
+	            if (TmpWin <= LogType.Warning)
 	                RensarenLogs.logs.NewLogWarning += logs_LaunchWinBox;
-	            if (TmpWin <= LogType.ERROR)
+	            if (TmpWin <= LogType.Error)
 	                RensarenLogs.logs.NewLogError += logs_LaunchWinBox;
-	            if (TmpWin <= LogType.CRITICAL)
+	            if (TmpWin <= LogType.Critical)
 	                RensarenLogs.logs.NewLogCritical += logs_LaunchWinBox;
 	
 	            LogType TmpMess = (LogType)Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"];
 	            
-	            if (TmpMess <= LogType.DEBUG)
+	            if (TmpMess <= LogType.Debug)
 	                RensarenLogs.logs.NewLogDebug += logs_LaunchDialogBox;
-	            if (TmpMess <= LogType.NOTICE)
+	            if (TmpMess <= LogType.Info)
 	                RensarenLogs.logs.NewLogNotice += logs_LaunchDialogBox;
-	            if (TmpMess <= LogType.WARNING)
+	            if (TmpMess <= LogType.Warning)
 	                RensarenLogs.logs.NewLogWarning += logs_LaunchDialogBox;
-	            if (TmpMess <= LogType.ERROR)
+	            if (TmpMess <= LogType.Error)
 	                RensarenLogs.logs.NewLogError += logs_LaunchDialogBox;
-	            if (TmpMess <= LogType.CRITICAL)
+	            if (TmpMess <= LogType.Critical)
 	                RensarenLogs.logs.NewLogCritical += logs_LaunchDialogBox;				
 			}
 			finally
@@ -1769,7 +1768,7 @@ namespace Rensaren
 
 		    RepClient.RepStream Replicateur = LienSGBDM.SGBDM.Replicateur;
 		    if (Replicateur != null)
-		    if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentified) > 0)
+		    if ((Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
 		    {
 		    	System.TimeSpan Inactivity = utilitaires.ComputerShutterDown.GetUserInactivity();
 		    	
@@ -1789,7 +1788,7 @@ namespace Rensaren
 					if (Inactivity.TotalMinutes >= Parametre.CurrentUser.Params.Comportement.IdleMaxTime)
 					if (Replicateur.ShouldSuspendIdleCheckCounter == 0)
 				{
-				    Replicateur.Close (RepClient.Constantes.RepBrokeReason.ClientIdleTimeExceeded);
+				    Replicateur.Close (RepClient.Constantes.RepBrokeReason.IdleTime);
 				}
 		    }
         }
@@ -2006,7 +2005,7 @@ namespace Rensaren
 		    if (LienSGBDM.SGBDM.Replicateur.CurrentToken != null &&
 		        Parametre.CurrentUser.Params != null && LienSGBDM.SGBDM.Replicateur.CurrentLicence != null)
 		    {
-		        if (LienSGBDM.SGBDM.Replicateur.CurrentLicence.ContainsAll (JaldaNexOptions.IPS_MANAGER) && Parametre.CurrentUser.Params.GetBool ("ParamsShowIPSIndicator"))
+		        if (LienSGBDM.SGBDM.Replicateur.CurrentLicence.ContainsAll (JaldaNexOptions.OptionSiteInternet) && Parametre.CurrentUser.Params.GetBool ("ParamsShowIPSIndicator"))
 		        {
 		            vGroupBoxIPS.Visible = true;
 		            vPBIPSWaiter.Visible = false;
@@ -2132,7 +2131,7 @@ namespace Rensaren
 				}
 				catch (Exception ex)
     			{
-    				RensarenLogs.logs.AddEntry(logger.LogType.WARNING, new System.Exception(LoadResources.LoadPack.Translate("Erreur à la sauvegarde des paramètres de confort sur la machine locale !"), ex));
+    				RensarenLogs.logs.AddEntry(logger.LogType.Warning, new System.Exception(LoadResources.LoadPack.Translate("Erreur à la sauvegarde des paramètres de confort sur la machine locale !"), ex));
     			}
 
 		        try
@@ -2152,7 +2151,7 @@ namespace Rensaren
 		    }
 		    catch (Exception err)
 		    {
-		        RensarenLogs.logs.AddEntry(logger.LogType.CRITICAL, err);
+		        RensarenLogs.logs.AddEntry(logger.LogType.Critical, err);
 		        LienSGBDM.SGBDM.Replicateur.Close();
 		    }
 		}
@@ -2236,7 +2235,7 @@ namespace Rensaren
 		            ForcedDataFilter = "";
 		    }
 		    
-		    FrontEndFilterComponent.ApplySessionForcedDataFilters(new FrontEndFilterComponent(), ForcedDataFilter);
+		    new FrontEndFilterComponent().ApplyForcedDataFilters(new FrontEndFilterComponent(), ForcedDataFilter);
         }
 		#endregion
 

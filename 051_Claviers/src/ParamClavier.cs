@@ -182,7 +182,7 @@ namespace Claviers
         {
             // Reloads only when the replication link is up. Otherwise the keys already installed
             // stay in place.
-            if ((SGBDM.Replicateur.LinkState & SGBD_LinkState.ConnectForReplication) == SGBD_LinkState.ConnectForReplication)
+            if ((SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) == RepClient.Constantes.RepLinkStatus.Authentificated)
             {
                 Traitment traitment = new Traitment();
                 traitment.TraitmentProc += new Traitment.TraitmentEventHandler(Traitment_TraitmentProc);

@@ -60,7 +60,7 @@ namespace LogApplicatif
             // vSupp
             // 
             this.vSupp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupp.IconSize = 32;
             this.vSupp.Image = null;
             this.vSupp.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -77,7 +77,7 @@ namespace LogApplicatif
             // vClose
             // 
             this.vClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vClose.IconSize = 32;
             this.vClose.Image = null;
@@ -183,7 +183,7 @@ namespace LogApplicatif
             this.bdate.ColForeColor = System.Drawing.Color.Black;
             this.bdate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bdate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bdate.FormatChamp = Listes.ColumnCasing.DateTime;
+            this.bdate.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bdate.IconPackImg = null;
             this.bdate.ListView = this.browse1;
             this.bdate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -198,7 +198,7 @@ namespace LogApplicatif
             this.btype.ColForeColor = System.Drawing.Color.Black;
             this.btype.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btype.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.btype.FormatChamp = Listes.ColumnCasing.Enumeration;
+            this.btype.FormatChamp = Listes.ColumnCasing.ProcString;
             this.btype.IconPackImg = null;
             this.btype.ListView = this.browse1;
             this.btype.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -255,7 +255,7 @@ namespace LogApplicatif
             this.bCaisse.ColForeColor = System.Drawing.Color.Black;
             this.bCaisse.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bCaisse.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bCaisse.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bCaisse.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bCaisse.IconPackImg = null;
             this.bCaisse.ListView = this.browse1;
             this.bCaisse.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -325,7 +325,7 @@ namespace LogApplicatif
             this.vPanel1.BackColor = System.Drawing.SystemColors.Control;
             this.vPanel1.Controls.Add(this.vWebBrowser1);
             this.vPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.vPanel1.ExStyle = MelnoBex.PanelExStyle.Border;
+            this.vPanel1.ExStyle = MelnoBex.PanelExStyle.LightRaise;
             this.vPanel1.Location = new System.Drawing.Point(0, 0);
             this.vPanel1.Name = "vPanel1";
             this.vPanel1.Padding = new System.Windows.Forms.Padding(1);

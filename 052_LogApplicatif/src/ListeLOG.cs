@@ -23,9 +23,8 @@ using JaldaNex;
 using Parametre;
 using LoadResources;
 using DesignProgress;
-using LogApplicatif.Resource;
 using RepGestionBase.Utilitaire;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using RepClient;
 using logger;
 
@@ -39,6 +38,12 @@ namespace LogApplicatif
         private MemoryStream _Html;
         private int _pos;
         private BrowseColumnHeader bdate;
+
+        /// <summary>
+        /// Serveur SMTP par lequel part le rapport envoyé au support (setting: another relay can be
+        /// named here, such as a local stand-in).
+        /// </summary>
+        public static string ServeurSMTPSupport = "mail.support.example";
 
         public ListeLog()
         {
@@ -65,10 +70,10 @@ namespace LogApplicatif
                 "?IMG<Error> Le traitement s'est mal déroulé et a géréré au moins une erreur\n" +
                 "?IMG<CriticalError> Le traitement a généré une erreur critique");
             browse1.procGT = TransformeGT;
-            Browse.AutoFormat.ForceFormat(bMagasin, Browse.FormatHeaderType.CodePostal, new string[] { "m", "s" });
+            Browse.AutoFormat.ForceFormat(bMagasin, Browse.FormatHeaderType.Magasin, new string[] { "m", "s" });
 
             // par défaut lecture seule dans les listes
-            browse1.AutorisationDeModification = SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.BOLibreActionMiseAJourLog);
+            browse1.AutorisationDeModification = SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.LogApplicatif_Delete);
         }
 
         #region Méthodes standards
@@ -383,7 +388,7 @@ namespace LogApplicatif
                         Message.Body += "--- Client ---\r\n";
                         // The licence and user details are read only when the replicator's
                         // Connected bit is set.
-                        if ((SGBDM.Replicateur.LinkState & LinkState.Connected) > 0)
+                        if ((SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Connected) > 0)
                         {
                             Message.Body += string.Format("Licence ID : {0}\r\n", SGBDM.Replicateur.CurrentLicence.LicenceID);
                             // The user name comes first and the licence name second, because of
@@ -447,7 +452,7 @@ namespace LogApplicatif
                         Message.Body += body.ToString();
 
                         // 4) Envoi du message
-                        SendInternetMail mail = new SendInternetMail("mail.support.example", SGBDM.Replicateur.CurrentUser.Email);
+                        SendInternetMail mail = new SendInternetMail(ServeurSMTPSupport, SGBDM.Replicateur.CurrentUser.Email);
                         // The window closes only when sending succeeds. The attachment stream is
                         // closed in both cases.
                         mail.Finish += delegate(Traitment Source2, Exception Error, ref bool ExceptionHandled)
@@ -465,7 +470,7 @@ namespace LogApplicatif
                     {
                         // Any failure while preparing the mail is written to the application log
                         // only. The user sees no message for it.
-                        RensarenLogs.logs.AddEntry(LogType.Minor, Err);
+                        RensarenLogs.logs.AddEntry(LogType.Warning, Err);
                     }
                 };
                 Trait.BeginExecute(FindForm());
@@ -497,7 +502,7 @@ namespace LogApplicatif
             {
                 // A return without a tag counts as none, which takes the success path.
                 if (noRetour.Tag == null)
-                    noRetour.Tag = Typeligne.none;
+                    noRetour.Tag = Typeligne.Information;
                 ControlErreur(noReturns.ReturnNo_Interne("logapplicatif"), (Typeligne)noRetour.Tag, Form, BClose);
             }
         }
@@ -506,7 +511,7 @@ namespace LogApplicatif
         {
             // Any value above none is treated as warnings or errors and offers the journal.
             // Otherwise a success prompt follows.
-            if (Typeligne > Typeligne.none)
+            if (Typeligne > Typeligne.Information)
             {
                 DisplayJournalForWarnings(No_Log, Form, BClose);
             }
@@ -544,7 +549,7 @@ namespace LogApplicatif
         public void ControlErreurOnlyOnError(string No_Log, Typeligne Typeligne, Form Form, bool BClose)
         {
             // Si erreur en mode fatal
-            if (Typeligne > Typeligne.none)
+            if (Typeligne > Typeligne.Information)
                 DisplayJournalForWarnings(No_Log, Form, BClose);
         }
 
@@ -571,6 +576,9 @@ namespace LogApplicatif
         void ListeLog_ApresParentReactive(object sender, EventArgs e)
         {
             // la fenêtre parent est fermée despuis qu'on affiche le journal donc on ferme aussi
+            // ShowOwned disabled the owner until this window closes, and Mono ignores Close() on a
+            // disabled window: it is enabled first.
+            Owner.Enabled = true;
             Owner.Close();
         }
 

@@ -565,6 +565,8 @@ namespace Listes
         public int TailleEspace
         {
             get { return _TailleEspace; }
+            // Set by 052 ListeLog's designer.
+            set { _TailleEspace = value; }
         }
 
         /// <summary>Largeur de la barre de défilement verticale.</summary>
@@ -617,5 +619,28 @@ namespace Listes
         /// MsgReceiptBox, 087) ; ajouté pour 065 IMailer, rien dans l'arbre ne le lit.
         /// </summary>
         public bool ActiveColleEntete { get; set; }
+
+        /// <summary>
+        /// Ajouté pour 018 LieurMail : les colonnes par leur Index de départ (le numéro que donne
+        /// PreColSelect), quel que soit leur ordre d'affichage.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<int, BColumnHeader> ColumnsIndex
+        {
+            get
+            {
+                _ColumnsIndex.Clear();
+                foreach (BColumnHeader Colonne in _Columns)
+                    _ColumnsIndex[Colonne.Index] = Colonne;
+                return _ColumnsIndex;
+            }
+        }
+
+        /// <summary>
+        /// Ajouté pour 018 LieurMail et 042 : le panneau des lignes (bPanel).
+        /// </summary>
+        public Panel PanelPrincipal
+        {
+            get { return bPanel; }
+        }
     }
 }

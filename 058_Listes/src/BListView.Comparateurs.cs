@@ -30,6 +30,8 @@ namespace Listes
                     return ConvertDouble(Case.donnee);
                 case ColumnCasing.ProcNumeric:
                 case ColumnCasing.ProcMonnaies:
+                // {ordre, libellé} (018 ListeGencods : les tailles dans l'ordre de la grille).
+                case ColumnCasing.StringOrdre:
                     object[] Valeurs = Case.donnee as object[];
                     if (Valeurs != null && Valeurs.Length > 0)
                         return new object[] { ConvertDouble(Valeurs[0]), Valeurs.Length > 1 ? Convert.ToString(Valeurs[1]) : "" };

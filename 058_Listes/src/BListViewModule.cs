@@ -94,6 +94,10 @@ namespace Listes
                         case ColumnCasing.ProcNumeric:
                         case ColumnCasing.StringOrdre:
                         case ColumnCasing.ProcMonnaies:
+                        // 005 Browse reads every field of these columns into one array (Browse.cs,
+                        // "Unknown"/"UnknowNull"): the column's procedure formats it.
+                        case ColumnCasing.Unknown:
+                        case ColumnCasing.UnknowNull:
                             if (Column.procStyle != null)
                             {
                                 // An array is passed to the procedure as its parameters; any other
@@ -142,7 +146,12 @@ namespace Listes
                                 result = LoadResources.LoadPack.Translate("Non");
                             break;
                         default:
-                            result = Donnee.ToString();
+                            // The formats that 005 Browse's AutoFormat gives with a procedure (Code,
+                            // Nom, ...) keep their fields as an array: the procedure formats them.
+                            if (Column.procStyle != null && this.donnee is object[])
+                                result = Column.procStyle(Parametre.CurrentUser.Params, (object[])this.donnee);
+                            else
+                                result = Donnee.ToString();
                             break;
                     }
 

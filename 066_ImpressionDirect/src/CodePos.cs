@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using TemplateObjet;
 using System.Drawing;
-using ParamIDirect;
 
 namespace ImpressionDirect
 {

@@ -9,10 +9,7 @@ using TemplateObjet.API;
 using logger;
 using Parametre;
 using LienSGBDM;
-using ImpressionDirect.PortSortie.Distributeur;
-using ImpressionDirect.Escpos;
 using System.ComponentModel;
-using R4.Filters;
 
 namespace ImpressionDirect
 {

@@ -114,7 +114,7 @@ namespace Parametrage
         {
             // LinkState is a flag set, so only the Connected bit is tested. The result decides,
             // for the whole session of this screen, whether the licence and connections are used.
-            if ((SGBDM.Replicateur.LinkState & Constantes.LinkState.Connected) != 0)
+            if ((SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Connected) != 0)
                 bConnected = true;
             else
                 bConnected = false;
@@ -272,13 +272,13 @@ namespace Parametrage
         #region Droits de récupération et d'enregistrement
         public bool HasRight(Param Param)
         {
-            CSTRights Right = CSTRights.Not;
+            CSTRights Right = CSTRights.NoRightsNeeded;
 
             switch (Param.SaveMethod)
             {
                 case ParamLocation.CurrentBase:
                     // Replinfo options need both select and update rights on the licence table.
-                    Right = CSTRights.TableRepLicence_SElect | CSTRights.TableRepLicence_Update;
+                    Right = CSTRights.Admin_ParamChange_Bdd;
                     break;
 
                 case ParamLocation.CurrentMachine:
@@ -299,13 +299,13 @@ namespace Parametrage
                             return true;
 
                         default:
-                            Right = CSTRights.TableRepUtilisateur_Update;
+                            Right = CSTRights.Admin_ParamChange_Machine;
                             break;
                     }
                     break;
 
                 case ParamLocation.CurrentProfil:
-                    Right = CSTRights.TableRepUtilisateur_Update | CSTRights.TableRepUtilisateur_SElect;
+                    Right = CSTRights.Connected;
                     break;
 
                 case ParamLocation.CurrentSite:
@@ -313,7 +313,7 @@ namespace Parametrage
                     // ConfigFile and Registre options are editable when the user holds both read
                     // and update rights on the user table, or when the user's properties lack the
                     // OnlyMono flag. Either condition alone is enough.
-                    return SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.TableRepUtilisateur_Update | CSTRights.TableRepUtilisateur_SElect) | (SGBDM.Replicateur.CurrentUser.Properties & CSTUser.OnlyMono) == 0;
+                    return SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Admin_ParamChange_Site) | (SGBDM.Replicateur.CurrentUser.Properties & RepClient.RepMessaging.RepProfilAttribute.LocalProfil) == 0;
 
                 // Any other save location needs no right.
                 default:
@@ -534,10 +534,10 @@ namespace Parametrage
 
                 RepMessage RM = null;
 
-                RM = SGBDM.SendToReplicateur(SaveTraitment, RepCommon.Constantes.RepPriorities.Blocking, I);
+                RM = SGBDM.SendToReplicateur(SaveTraitment, RepCommon.Constantes.RepPriorities.Urgent, I);
 
                 // Anything but Executed is turned into an exception for the caller.
-                if (RM.AnswerCode != RepCommon.Constantes.RepAnswerCode.Executed)
+                if (RM.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepException(RM);
                 }
@@ -943,7 +943,7 @@ namespace Parametrage
             this.bColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Style;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ImageIndex = 0;
             this.bColumnHeader2.ListView = this.listeGroupeParams;

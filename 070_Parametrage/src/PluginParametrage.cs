@@ -4,6 +4,7 @@ using System.Drawing;
 using ObnoTor;
 using PlugIns;
 using TemplateObjet.ParamsControl;
+using TypeParametre = TemplateObjet.ParamsControl.TypeParametre;
 using Listes;
 using logger;
 using utilitaires;
@@ -91,7 +92,7 @@ namespace Parametrage
             Params.AddParam(new Param("ThemeWindows",                           "ParamsCouleurfond2",           "Couleur de début du dégradé"       .Translate(), ParamType.Color   , SystemColors.ControlLightLight, ParamLocation.CurrentMachine, "Couleur de début du dégradé du fond de la fenêtre"                        .Translate()));
             // The default comes from TypeParametre.IconPacks, so the choices offered for this enum
             // are that type's members.
-            Params.AddParam(new Param("ThemeWindows",                           "ParamsIconPack",               "Pack d'icônes"                     .Translate(), ParamType.Enum   , TypeParametre.IconPacks.Owl, ParamLocation.CurrentMachine, "Choix du pack d'icônes à utiliser"                                              .Translate()));
+            Params.AddParam(new Param("ThemeWindows",                           "ParamsIconPack",               "Pack d'icônes"                     .Translate(), ParamType.Enum   , TypeParametre.IconPacks.Normal, ParamLocation.CurrentMachine, "Choix du pack d'icônes à utiliser"                                              .Translate()));
 
             Params.AddCategory(new ParamCategory("Theme",                       "ThemeMenus",                   "Couleurs des menus"                .Translate(), ""));
             Params.AddCategory(new ParamCategory("ThemeMenus",                  "ThemeMenusColors",             "Style des menus"                   .Translate(), ""));
@@ -195,7 +196,7 @@ namespace Parametrage
 
             // The enum default is taken from PluginMenuEntry.IconSize, so the choices offered are
             // that enum's members.
-            Params.AddParam(new Param("OptionsToolBox",                         "ToolBarSize",                  "Format des icônes"                 .Translate(), ParamType.Enum, ObnoTor.PluginMenuEntry.IconSize.Size32x32, ParamLocation.CurrentMachine , "Format d'affichage des icônes."                                    .Translate()));
+            Params.AddParam(new Param("OptionsToolBox",                         "ToolBarSize",                  "Format des icônes"                 .Translate(), ParamType.Enum, ObnoTor.PluginMenuEntry.IconSize.Normal, ParamLocation.CurrentMachine , "Format d'affichage des icônes."                                    .Translate()));
             // The candidate entries are passed as an array snapshot, so entries added to plug-ins
             // after this call do not appear.
             Params.AddParam(new Param("OptionsToolBox",                         "ToolBarCompo",                 "Composition de la barre d'outils"  .Translate(), ParamType.SortedMultiList, str, ParamLocation.CurrentMachine , "Disposition et composition de votre boite à outils."     .Translate(), Entries.ToArray()));

@@ -103,10 +103,10 @@ namespace Parametrage
             {
                 RepClient.RepMessage EnsAnswer = null;
                 //Envoi des instructions au replicateur
-                EnsAnswer = LienSGBDM.SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.Normal, inst);
+                EnsAnswer = LienSGBDM.SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.Medium, inst);
                 // A refusal from the replicator is raised as an exception so that
                 // TraitmentComplete receives it in Error and the dialog stays open.
-                if (EnsAnswer.AnswerCode != RepCommon.Constantes.RepEnsAnswers.Ok)
+                if (EnsAnswer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(EnsAnswer);
                 }

@@ -58,8 +58,8 @@ namespace Parametrage {
 		}
 
 		private void WinParams_Shown(object sender, EventArgs e) {
-			if ((LienSGBDM.SGBDM.Replicateur.LinkState & LienSGBDM.OledbLink.LinkStateIntranet.OledbLinkIntranetCloud) > 0)
-				ParamsUsers.Chargement(LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil, TemplateObjet.ParamsControl.ParamLocation.CurrentProfilForThisSite);
+			if ((LienSGBDM.SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
+				ParamsUsers.Chargement(LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil, TemplateObjet.ParamsControl.ParamLocation.AllParam);
 			else
 				ParamsUsers.Chargement("", "", TemplateObjet.ParamsControl.ParamLocation.CurrentMachine);
 		}

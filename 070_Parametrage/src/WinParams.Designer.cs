@@ -43,7 +43,7 @@ namespace Parametrage
             // vButtonTemplateOk
             // 
             this.vButtonTemplateOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Validate;
+            this.vButtonTemplateOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplateOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateOk.IconSize = 32;
             this.vButtonTemplateOk.Image = null;

@@ -1,3 +1,5 @@
+using System;
+
 namespace Port
 {
     /// <summary>
@@ -6,5 +8,9 @@ namespace Port
     /// </summary>
     public class OptionCheque
     {
+        public DateTime Date;
+        public decimal Montant;
+        public string OrdreCheque = "";
+        public string Ville = "";
     }
 }

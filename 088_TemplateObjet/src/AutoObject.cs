@@ -811,8 +811,9 @@ namespace TemplateObjet
         private static List<System.Reflection.FieldInfo> ReturnAllMembre(Type type)
         {
             List<System.Reflection.FieldInfo> tmp = new List<System.Reflection.FieldInfo>();
-            // Namespace is null for a type with no namespace, and Split would then throw.
-            string[] NameSpace = type.Namespace.Split('.');
+            // Namespace is null for a type with no namespace (and, under Mono, for an array of a
+            // nested type such as DataSetSorter.Descriptor[]): it counts as no namespace.
+            string[] NameSpace = (type.Namespace ?? "").Split('.');
             #region ToolBox
             if (NameSpace.Length > 1 && NameSpace[0] == "System" && NameSpace[1] == "Collections")
             {

@@ -1,6 +1,9 @@
 using System;
+using NetworkLayer.Tests;
+using NetworkLayer.Utilitaires;
 using RepClient;
 using RepClient.RepMessaging;
+using RepCommon;
 using RepGestionBase.Utilitaire.TacheCron;
 using Xunit;
 
@@ -8,51 +11,142 @@ namespace EditionsSpec.Tests
 {
 	/// <summary>
 	/// The cron tasks of the "Editions" group (plug-in "EditionsSpec"), run by the service as
-	/// LAUNCHCRON runs them: each builds its VReport and mails it as a PDF (CronUtils.SendPDF).
+	/// LAUNCHCRON runs them: each builds its VReport and sends it as a PDF (CronUtils.SendPDF), by
+	/// mail to the SMTP stand-in or by FTP to the test FTP server of the NetworkLayer tests.
 	/// </summary>
 	[Collection("serveur")]
 	public class CronsEditionsTests : IDisposable
 	{
 		readonly ServiceEditions _Service = new ServiceEditions();
 
+		public CronsEditionsTests()
+		{
+			Donnees.Magasin(_Service);
+			Donnees.Modele(_Service);
+		}
+
 		public void Dispose()
 		{
 			_Service.Dispose();
 		}
 
-		/// <summary>
-		/// One day of till 1 of store 1: a receipt of 2 articles at 15.00 paid 30.00 in cash.
-		/// </summary>
-		void UneJourneeDeCaisse()
+		static void Reussi(RepMessage Answer)
 		{
-			_Service.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (1, 'Euro', '€', 'EUR')");
-			_Service.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'Société test')");
-			_Service.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, ville) VALUES (1, 1, 1, 1, 'Centre', 'Lyon')");
-			_Service.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'es', 'Espèces', 'ESP', " + (int)RepCommon.ComportementReglement.Espece + ")");
-			_Service.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (1, 7, 'Martin', 'Paul', 1)");
-			_Service.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2024-03-05')");
-			_Service.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit, vente, flag, libelle) VALUES (1, 1, 1, 1001, 30, 0, '')");
-			_Service.Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_vendeur, qt_vte, pv, pvt, remise, code, defectueux) VALUES (1, 1, 1, 2, 15, 30, 0, '3000000000017', false)");
-			_Service.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (1, 1, 1, 30, '2024-03-05')");
+			Assert.True(Answer.AnswerCode == RepProtocol.OK && Answer.StrErr == "", Answer.StrErr);
 		}
 
 		[Fact]
 		public void EditBrouillardEnvoieLeBrouillardDeCaisseEnPdf()
 		{
-			UneJourneeDeCaisse();
+			Donnees.JourneeDeCaisse(_Service);
 			CronArgsBrouillard Conf = new CronArgsBrouillard();
 			Conf.ReportOptions.FTP_URL = ServiceEditions.Mail();
 			Conf.ReportOptions.EmailAddress = "compta@magasin.test";
 			Conf.ReportOptions.Name = "brouillard";
 			Conf.ReportOptions.RenderCultureCode = "fr-FR";
 
-			RepMessage Answer = _Service.LancerCron(typeof(Cron.EditBrouillard), "EditionsSpec", Conf.ToXml());
+			Reussi(_Service.LancerCron(typeof(Cron.EditBrouillard), "EditionsSpec", Conf.ToXml()));
 
-			Assert.True(Answer.AnswerCode == RepProtocol.OK && Answer.StrErr == "", Answer.StrErr);
 			Assert.True(_Service.Smtp.Wait(1, 10000));
 			Assert.Contains("compta@magasin.test", _Service.Smtp.Recipients[0]);
-			byte[] Pdf = ServiceEditions.PieceJointe(_Service.Smtp.Messages[0], "brouillard.pdf");
-			Assert.True(ServiceEditions.PagesPdf(Pdf) >= 1);
+			Assert.True(ServiceEditions.PagesPdf(ServiceEditions.PieceJointe(_Service.Smtp.Messages[0], "brouillard.pdf")) >= 1);
+		}
+
+		/// <summary>
+		/// The same task set to the day sheet (FeuilleJournee) instead of the cash journal.
+		/// </summary>
+		[Fact]
+		public void EditBrouillardEnvoieLaFeuilleDeJourneeEnPdf()
+		{
+			Donnees.JourneeDeCaisse(_Service);
+			Donnees.BriquesDeLaFeuilleDeJournee(_Service);
+			CronArgsBrouillard Conf = new CronArgsBrouillard();
+			Conf.FeuilleJournee = true;
+			Conf.ReportOptions.FTP_URL = ServiceEditions.Mail();
+			Conf.ReportOptions.EmailAddress = "compta@magasin.test";
+			Conf.ReportOptions.Name = "journee";
+			Conf.ReportOptions.RenderCultureCode = "fr-FR";
+
+			Reussi(_Service.LancerCron(typeof(Cron.EditBrouillard), "EditionsSpec", Conf.ToXml()));
+
+			Assert.True(_Service.Smtp.Wait(1, 10000));
+			Assert.True(ServiceEditions.PagesPdf(ServiceEditions.PieceJointe(_Service.Smtp.Messages[0], "journee.pdf")) >= 1);
+		}
+
+		[Fact]
+		public void EditBonDeposeLeBonDeCommandeEnPdfSurLeFtp()
+		{
+			Donnees.Commande(_Service);
+			CronArgsBon Conf = new CronArgsBon();
+			Conf.TBon = TypeBon.Commande;
+			Conf.TEditionBon = CronArgsBon.TypeEditionBon.Bon;
+			Conf.NoCollection = "1";
+			Conf.NoBons = new[] { new CronArgsBon.PlageBon("16385") };
+			Conf.Options = ParamMvtEdition.PVTTC | ParamMvtEdition.PAUHT | ParamMvtEdition.PAHT;
+			Conf.ReportOptions.Name = "commande";
+			Conf.ReportOptions.RenderCultureCode = "fr-FR";
+			using (FakeFtp Ftp = new FakeFtp())
+			{
+				Conf.ReportOptions.FTP_URL = VNWURL.FromString("pftp://bob:pw@127.0.0.1:" + Ftp.Port + "/");
+
+				Reussi(_Service.LancerCron(typeof(Cron.EditBon), "EditionsSpec", Conf.ToXml()));
+
+				Assert.True(ServiceEditions.PagesPdf(Ftp.Files["commande.pdf"]) >= 1);
+			}
+		}
+	
+		[Fact]
+		public void EditFactureTraCumuleeEnvoieLaFactureDesTransfertsEnPdf()
+		{
+			Donnees.Commande(_Service);
+			Donnees.Transfert(_Service);
+			FactureTraCumulee.CronFactureTraArgs Conf = new FactureTraCumulee.CronFactureTraArgs();
+			Conf.FacturesOptions.Tri = FactureTraCumulee.FactureTraCumuleeTris.Bons_transfert;
+			Conf.ReportOptions.FTP_URL = ServiceEditions.Mail();
+			Conf.ReportOptions.EmailAddress = "compta@magasin.test";
+			Conf.ReportOptions.Name = "transferts";
+			Conf.ReportOptions.RenderCultureCode = "fr-FR";
+
+			Reussi(_Service.LancerCron(typeof(Cron.EditFactureTraCumulee), "EditionsSpec", Conf.ToXml()));
+
+			Assert.True(_Service.Smtp.Wait(1, 10000));
+			Assert.True(ServiceEditions.PagesPdf(ServiceEditions.PieceJointe(_Service.Smtp.Messages[0], "transferts.pdf")) >= 1);
+		}
+
+		[Fact]
+		public void EditBalanceClientsEnvoieLaBalanceEnPdf()
+		{
+			Donnees.ComptesClients(_Service);
+			BalanceClients.BalanceClientsCronArgs Conf = new BalanceClients.BalanceClientsCronArgs();
+			Conf.ReportOptions.FTP_URL = ServiceEditions.Mail();
+			Conf.ReportOptions.EmailAddress = "compta@magasin.test";
+			Conf.ReportOptions.Name = "balance";
+			Conf.ReportOptions.RenderCultureCode = "fr-FR";
+
+			Reussi(_Service.LancerCron(typeof(Cron.EditBalanceClients), "EditionsSpec", Conf.ToXml()));
+
+			Assert.True(_Service.Smtp.Wait(1, 10000));
+			Assert.True(ServiceEditions.PagesPdf(ServiceEditions.PieceJointe(_Service.Smtp.Messages[0], "balance.pdf")) >= 1);
+		}
+
+		/// <summary>
+		/// The balance task needs the right "Edition de la balance clients" (A59 in the code): for a
+		/// user without it the service runs nothing, mails nothing, and answers the refusal.
+		/// </summary>
+		[Fact]
+		public void EditBalanceClientsRefuseeSansLeDroit()
+		{
+			Donnees.ComptesClients(_Service);
+			_Service.Session.Login("2", new RepGestionBase.RepEnvironment(_Service.Daemon, -1, 1, "", new JaldaNex.Rights(false), _Service.Daemon.CreateEnvironment().UserParams), _Service.Session.SqlConnection);
+			BalanceClients.BalanceClientsCronArgs Conf = new BalanceClients.BalanceClientsCronArgs();
+			Conf.ReportOptions.FTP_URL = ServiceEditions.Mail();
+			Conf.ReportOptions.EmailAddress = "compta@magasin.test";
+
+			RepMessage Answer = _Service.LancerCron(typeof(Cron.EditBalanceClients), "EditionsSpec", Conf.ToXml());
+
+			Assert.Equal(RepProtocol.OK, Answer.AnswerCode);
+			Assert.Contains("0x02000095", Answer.StrErr);
+			Assert.False(_Service.Smtp.Wait(1, 1000));
 		}
 	}
 }

@@ -17,7 +17,8 @@ namespace EditionsSpec.Tests
 	/// <summary>
 	/// The service of issue 6 as the farm prepares it (every plug-in of its folder, their
 	/// parameters and filter categories), in this process: a database of its own (BaseServeur), a licence signed in memory
-	/// with the DataExport option, and a session logged in as profile "1" (all rights), through
+	/// with the DataExport option, and a session logged in as profile "1" (all rights, its
+	/// parameters), through
 	/// which the tests send their commands. Mail goes to the SMTP stand-in (stubs/SmtpServer).
 	/// </summary>
 	public class ServiceEditions : IDisposable
@@ -48,8 +49,12 @@ namespace EditionsSpec.Tests
 			Daemon.Prepare();
 			Daemon.Config.RemoteConfiguration.SmtpHost = "127.0.0.1";
 			Daemon.Config.RemoteConfiguration.SmtpPort = Smtp.Port;
+			// As the login builds the session (AnonymousQueries): the parameters of the user's profile
+			// applied to the plug-ins; here a profile holding every right.
+			TemplateObjet.ParamsControl.ParamsValues Parametres = new RepGestionBase.ParamStock(Daemon.ParamsSet) { UseLocal = false }.Load(new ProgressTraitment(), Daemon.Licence, Daemon.SqlPool, "", "1");
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametres);
 			Session = new RepSession(Daemon);
-			Session.Login("1", Daemon.CreateEnvironment(), Daemon.SqlPool.GetConnection(new ProgressTraitment()));
+			Session.Login("1", new RepGestionBase.RepEnvironment(Daemon, -1, Daemon.Licence.Replicateurs, "", new JaldaNex.Rights(true), Parametres), Daemon.SqlPool.GetConnection(new ProgressTraitment()));
 		}
 
 		public void Dispose()

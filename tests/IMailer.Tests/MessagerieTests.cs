@@ -91,6 +91,10 @@ namespace IMailer.Tests
 			SGBDM.Replicateur.OpenMultiHosts(new TemplateObjet.ProgressTraitment(), "127.0.0.1:" + _Serveur.Port, Utilisateur, ServeurDeTest.MotDePasse, new OpenConfig());
 			Parametre.CurrentUser.Params = new RepGestionBase.ParamStock(Parametre.Params.Set) { UseLocal = false }.Load(new TemplateObjet.ProgressTraitment(), SGBDM.Replicateur.CurrentLicence,
 				SGBDM.ListeConnexions, SGBDM.Replicateur.CurrentService.NoMagasin, SGBDM.Replicateur.CurrentUser.No_Profil);
+			// ...and applies them (068 PlugInfosUtils.ApplyParams): the client's SQL links, 4 by default
+			// ("ParamsRepSQLLinks"). With the pool's own 1, a query of the window's thread waits for the
+			// link a Browse thread holds while it Invokes that same thread.
+			SGBDM.ListeConnexions.MaxConcurrentConnect = 4;
 		}
 
 		static T Ouverte<T>() where T : Form
@@ -178,8 +182,11 @@ namespace IMailer.Tests
 				Assert.True(Attendre(() => "1" == Convert.ToString(_Serveur.Sql("SELECT shown FROM imessageprofil WHERE no_profil = '2'"))), "le message n'est pas marqué lu");
 				Assert.True(Attendre(() => (string)Champ<BListView>(Boite, "listeBox").Items[0].data[0].donnee == "Boîte de réception"), "le compte des non-lus ne baisse pas");
 
-				// The attachment, complete in the base, saved from the reader's list ("Enregistrer sous...").
+				// The attachment, complete in the base, saved from the reader's list ("Enregistrer sous...")
+				// once the mailbox has read its boxes again (it reloads the message).
+				Attendre(() => false, 2000);
 				ListView Pieces = Champ<ListView>(Champ<ListePJ>(Lecteur, "listPJ"), "listView1");
+				Assert.True(Attendre(() => Pieces.Items.Count == 1));
 				Assert.Equal(AttachmentStatus.OK, Champ<AttachmentStatus>(Pieces.Items[0], "Status"));
 				Pieces.Items[0].Selected = true;
 				Repond(DialogResult.OK);
@@ -306,7 +313,7 @@ namespace IMailer.Tests
 			Champ<VTextBox>(Listes, "vTextBoxDestinataires").Text = "gerant;vendeur";
 			Champ<VButton>(Listes, "vButtonEnregistrer").PerformClick();
 			Assert.True(Attendre(() => Champ<VListBox>(Listes, "vListBoxListes").Items.Count == 1), "la liste n'est pas créée " + _Journal);
-			Assert.Equal("1", _Serveur.Sql("SELECT no_profil FROM listediffusion WHERE libelle = 'equipe'"));
+			Assert.Equal(1L, _Serveur.Sql("SELECT no_profil FROM listediffusion WHERE libelle = 'equipe'"));
 			Listes.Close();
 
 			Champ<ToolStripButton>(Boite, "toolStripButtonNew").PerformClick();
@@ -336,30 +343,60 @@ namespace IMailer.Tests
 		}
 
 		/// <summary>
-		/// The address book finds a word in the members, the staff, the suppliers and their
-		/// contacts, and shows each answer with its phones, mails and address.
+		/// The address book (the control of the window Annuaire): a word typed in its box and the Tab
+		/// key search the members, the profiles, the suppliers and their contacts (one UNION); each
+		/// one found is written with its name (the word highlighted), phones, mails and address, a
+		/// profile's being its store's (magasin joined on profil.no_magasin).
 		/// </summary>
 		[Fact]
-		public void LAnnuaireTrouveLesContacts()
+		public void LAnnuaireMontreLesCoordonnees()
 		{
 			_Serveur.Sql("INSERT INTO pays (no_pays, pays) VALUES (1, 'france')");
+			_Serveur.Sql("INSERT INTO magasin (no_magasin, nom, adresse1, code_postal, ville, no_pays) VALUES (5, 'Boutique du port', '1 quai Tabarly', '29200', 'Brest', 1)");
+			_Serveur.Sql("INSERT INTO profil (no_profil, utilisateur, no_magasin, tel, email) VALUES (3, 'durand', 5, '0298', 'durand@boutique.example')");
 			_Serveur.Sql("INSERT INTO membre (no_membre, nom, prenom, mail, tel1) VALUES (1, 'durand', 'paul', 'paul@durand.example', '0102')");
-			_Serveur.Sql("INSERT INTO fournisseur (no_fournisseur, nom, ville, no_pays, mail_sc) VALUES (2, 'durand textile', 'lyon', 1, 'vente@textile.example')");
+			_Serveur.Sql("INSERT INTO fournisseur (no_fournisseur, nom, ville, no_pays, mail_sc, tel1) VALUES (2, 'durand textile', 'Lyon', 1, 'vente@textile.example', '0472')");
 			_Serveur.Sql("INSERT INTO contactfournisseur (no_contactfournisseur, nom, prenom, no_fournisseur) VALUES (3, 'martin', 'luc', 2)");
 			Connecte("caisse");
-			Annuaire Fenetre = new Annuaire();
+			AnnuaireDeTest Annuaire = new AnnuaireDeTest { Dock = DockStyle.Fill };
+			Form Fenetre = new Form();
+			Fenetre.Controls.Add(Annuaire);
 			Fenetre.Show();
-			AnnuaireCtrl Annuaire = Champ<AnnuaireCtrl>(Fenetre, "annuaireCtrl1");
-			WebBrowser Page = Champ<WebBrowser>(Annuaire, "webBrowser1");
-			Annuaire.DoSearch("durand");
+			VTextBox Mots = Champ<VTextBox>(Annuaire, "vTextBox1");
+			Mots.Text = "Durand";
+			System.Windows.Forms.Message Tab = System.Windows.Forms.Message.Create(Mots.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+			typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Mots, new object[] { Tab, Keys.Tab });
 
-			Assert.True(Attendre(() => Page.DocumentText.Contains("</html>")), "pas de réponse " + _Journal);
-			string Html = Page.DocumentText;
-			Assert.Contains("DURAND paul", Html);
-			Assert.Contains("paul@durand.example", Html);
-			Assert.Contains("DURAND TEXTILE", Html);
-			Assert.Contains("FRANCE", Html);
-			Assert.DoesNotContain("MARTIN", Html);
+			Assert.True(Attendre(() => Annuaire.Page != null && Annuaire.Page.ToString().Contains("</html>")), "pas de réponse " + _Journal);
+			string Page = Annuaire.Page.ToString();
+			Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(Page, "<li").Count);
+			// The profile, with its store's name and address.
+			Assert.Contains("Téléphone : 0298", Page);
+			Assert.Contains("<span class=\"hl\">durand</span>@boutique.example", Page);
+			Assert.Contains("Boutique du port<br/>\r\n1 quai Tabarly<br/>\r\n29200<br/>\r\nBrest<br/>\r\nFRANCE<br/>".Replace("\r\n", Environment.NewLine), Page);
+			// The supplier and the member.
+			Assert.Contains("<span class=\"hl\">DURAND</span> TEXTILE", Page);
+			Assert.Contains("Téléphone : 0472", Page);
+			Assert.Contains("Lyon<br/>", Page);
+			Assert.Contains("<span class=\"hl\">DURAND</span> paul", Page);
+			Assert.Contains("mailto:  DURAND paul &lt;paul@durand.example&gt;", Page);
+			// The supplier's contact does not hold the word.
+			Assert.DoesNotContain("MARTIN", Page);
+		}
+
+		/// <summary>
+		/// The address book control as the window holds it; keeps the page its search writes, which
+		/// Mono's WebBrowser does not keep to be read back.
+		/// </summary>
+		class AnnuaireDeTest : AnnuaireCtrl
+		{
+			public System.Text.StringBuilder Page;
+
+			protected override void FormatAnswer(System.Text.StringBuilder Html, System.Collections.Generic.Dictionary<string, bool> Mots, System.Data.IDataReader Ligne)
+			{
+				Page = Html;
+				base.FormatAnswer(Html, Mots, Ligne);
+			}
 		}
 	}
 }

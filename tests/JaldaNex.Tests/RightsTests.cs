@@ -30,11 +30,12 @@ namespace JaldaNex.Tests
         [Fact]
         public void RightsStringKeepsEveryPosition()
         {
-            Rights r = new Rights(CSTRights.Admin_KillUsers, CSTRights.RawImport);
+            CSTRights Dernier = System.Linq.Enumerable.Max((CSTRights[])Enum.GetValues(typeof(CSTRights)));
+            Rights r = new Rights(CSTRights.Admin_KillUsers, Dernier);
             string s = r.SaveToString();
-            Assert.Equal((int)CSTRights.RawImport + 1, s.Length);
+            Assert.Equal((int)Dernier + 1, s.Length);
             Rights back = Rights.FromString(s, false);
-            Assert.True(back.ContainsAll(CSTRights.Admin_KillUsers, CSTRights.RawImport));
+            Assert.True(back.ContainsAll(CSTRights.Admin_KillUsers, Dernier));
             Assert.False(back[CSTRights.Admin_ChangeProfils]);
             // A short (older) string leaves the rights beyond its end at the default.
             Assert.True(Rights.FromString("Y", true)[CSTRights.RenduEchange]);

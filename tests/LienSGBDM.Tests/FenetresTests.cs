@@ -95,10 +95,10 @@ namespace LienSGBDM.Tests
 		{
 			SchemaTextBox Saisie = new SchemaTextBox();
 			Saisie.FileSchema = Profil();
-			Saisie.Champs = "no_profil";
-			Assert.Equal(50, Saisie.MaxLength);
-			Saisie.Text = "DUPONT " + new string('x', 60);
-			Assert.Equal(50, Saisie.Text.Length);
+			Saisie.Champs = "utilisateur";
+			Assert.Equal(255, Saisie.MaxLength);
+			Saisie.Text = "DUPONT " + new string('x', 260);
+			Assert.Equal(255, Saisie.Text.Length);
 			Assert.StartsWith("Dupont x", Saisie.Text);
 			Assert.Throws<logger.UEG_Exception>(() => Saisie.Champs = "inconnu");
 		}

@@ -123,5 +123,93 @@ namespace sydaZo.Tests
 			Assert.Equal(2, _S.Sql("SELECT etat FROM si_entcdecli"));
 			Assert.Equal(30m, _S.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) JOIN entvte AS e ON (e.no_entvte = l.no_entvte) WHERE e.no_magasin = 10"));
 		}
+	
+		/// <summary>
+		/// A card payment of the whole amount (lines and shipping) settles the order: «totalement
+		/// réglée», the payment kept with its authorisation number.
+		/// </summary>
+		[Fact]
+		public void UnPaiementParCarteDuTotalSoldeLaCommande()
+		{
+			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (114688, 1, 'Carte bancaire', " + 0x00300000 + "), (376832, 1, 'Acompte', " + 0x00480000 + ")");
+			_S.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte) VALUES (110, 100, 3)");
+			_S.Importe(Commande());
+			string Retour = _S.Importe(new SOAPRequestUseCC { IdCde = NoCommande(), TypePayment = (int)EServicePaiement.CarteBancaire, Montantx100 = 10480, AuthorizationId = "A-991" });
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal(104.80m, _S.Sql("SELECT rg FROM si_modreg WHERE transacid = 'A-991' AND no_reglement = 114688"));
+			Assert.Equal(3, _S.Sql("SELECT etat FROM si_entcdecli"));
+		}
+
+		[Fact]
+		public void UnAvisEstEnregistreSiLeSiteLesAccepte()
+		{
+			SOAPRequestUserRating Avis = new SOAPRequestUserRating { IdSite = "1", IdModele = "300", IdMembre = "100", Libelle = "Parfaite", Texte = "Belle robe", Note = 5, Date = "2026-03-05 09:00:00" };
+			Assert.Contains("n'accepte pas les avis", _S.Importe(Avis));
+			_S.Sql("UPDATE si_site SET flags = 4");
+			_S.Boite.Messages.Clear();
+			string Retour = _S.Importe(Avis);
+			Assert.True(!Retour.Contains("Erreur") && !Retour.Contains("n'accepte"), Retour);
+			Assert.Equal(5, _S.Sql("SELECT rate FROM si_userrating WHERE no_modele = 300 AND no_membre = 100"));
+			// Without post-moderation the review waits for the shop before it is shown.
+			Assert.Equal(0, _S.Sql("SELECT published FROM si_userrating"));
+		}
+
+		[Fact]
+		public void UneVisiteCompteLaPageDuProduit()
+		{
+			_S.Sql("INSERT INTO si_critmod (no_si_critmod, no_critmod, no_si_site, nb_visits) VALUES (90, 301, 1, 4)");
+			string Retour = _S.Importe(new SOAPRequestVisit { IdSite = "1", IdCritmod = "301", IdSICritmod = "90" });
+			Assert.True(!Retour.Contains("Erreur"), Retour);
+			Assert.Equal(5, _S.Sql("SELECT nb_visits FROM si_critmod WHERE no_si_critmod = 90"));
+		}
+	
+		/// <summary>
+		/// The option of PluginInternet «Envoyer un message d'affectation de commande au profil
+		/// concerné» turned off: the confirmed order is still assigned, without a message.
+		/// </summary>
+		[Fact]
+		public void SansLOptionDuPluginInternetLAffectationNEnvoiePasDeMessage()
+		{
+			_S.Session.Environment.UserParams["ParamsSitesAlertProfil"] = false;
+			_S.Importe(Commande());
+			_S.Importe(new SOAPRequestConfirmCde { IdCde = NoCommande() });
+			Assert.Equal("7", _S.Sql("SELECT no_profil FROM si_entcdecli"));
+			Assert.Equal(0L, _S.Sql("SELECT count(*) FROM imessage"));
+		}
+
+		/// <summary>
+		/// A request that fails (an unknown site) is reported and its mail stays in the mailbox for
+		/// the next run; the other mails are still run.
+		/// </summary>
+		[Fact]
+		public void UnMessageEnErreurResteDansLaBoite()
+		{
+			SOAPRequestCreateCde Mauvaise = Commande();
+			Mauvaise.IdSite = "99";
+			_S.Boite.Depose("Mauvaise commande", new SOAPMsg { Requests = new SOAPRequest[] { Mauvaise } }.ToXml());
+			string Retour = _S.Importe(Commande());
+			Assert.Contains("Le site 99 n'existe pas", Retour);
+			Assert.Equal(1L, _S.Sql("SELECT count(*) FROM si_entcdecli"));
+			Assert.Contains("Mauvaise commande", Assert.Single(_S.Boite.Messages));
+		}
+	}
+
+	/// <summary>
+	/// PluginImport needs the web-site option of the licence (SiteDeVente): without it the task
+	/// refuses to run and leaves the mailbox as it is.
+	/// </summary>
+	[Collection("serveur")]
+	public class LicenceTests
+	{
+		[Fact]
+		public void SansLOptionSiteInternetLaTacheNeLitPasLaBoite()
+		{
+			using (ServeurSite S = new ServeurSite("OptionCompteursPassages", "1"))
+			{
+				Assert.Contains("0x02000095", S.Importe(new SOAPRequestVisit { IdSite = "1", IdCritmod = "301", IdSICritmod = "90" }));
+				Assert.Empty(S.Boite.Commandes);
+				Assert.Single(S.Boite.Messages);
+			}
+		}
 	}
 }

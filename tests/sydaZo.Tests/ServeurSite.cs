@@ -32,9 +32,10 @@ namespace sydaZo.Tests
 
 		public ServeurSite() : this("OptionSiteInternet", "1") { }
 
-		public ServeurSite(string Option, string Valeur)
+		/// <summary>Options of the licence, as pairs of name and value.</summary>
+		public ServeurSite(params string[] Options)
 		{
-			File.WriteAllText(Path.Combine(Base.Configs.RepServices[0].LicencePath, "licence.xml"), JaldaNex.Tests.TestKeys.Licence("T-1", 2, Option, Valeur));
+			File.WriteAllText(Path.Combine(Base.Configs.RepServices[0].LicencePath, "licence.xml"), Licence(Options));
 			Base.Sql("INSERT INTO internaldatas VALUES ('BDDNUR', '3')");
 			Base.Sql("INSERT INTO pays (no_pays, pays, province, codeiso) VALUES (1, 'France', '', 'FR')");
 			Base.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int, flag) VALUES (1, 'Euro', '€', 'EUR', 0)");
@@ -46,8 +47,8 @@ namespace sydaZo.Tests
 			Base.Sql("INSERT INTO si_site (no_si_site, libelle, title, flags, no_vendeur, caisse, no_magasin, no_profil, no_typecarte) VALUES (1, 'boutique', 'La boutique', 0, 5, 1, 10, '7', 3)");
 			Base.Sql("INSERT INTO si_transporteur (no_si_transporteur, nom, no_si_site, type_transporteur) VALUES (40, 'Colis', 1, 0)");
 			Base.Sql("INSERT INTO familleclient (no_familleclient, no_magasin, no_adresses) VALUES (100, 10, 200)");
-			Base.Sql("INSERT INTO membre (no_membre, no_familleclient, nom, prenom, chef, mail, motdepasse) VALUES (100, 100, 'durand', 'marie', true, 'marie@exemple.fr', 'x')");
-			Base.Sql("INSERT INTO adresses (no_adresses, no_membre, libelle, adresse1, code_postal, ville, no_pays, typeadresse) VALUES (200, 100, 'maison', '3 rue des Lilas', '69001', 'lyon', 1, 0)");
+			Base.Sql("INSERT INTO membre (no_membre, no_familleclient, ident, nom, prenom, chef, mail, motdepasse) VALUES (100, 100, 'mme', 'durand', 'marie', true, 'marie@exemple.fr', 'x')");
+			Base.Sql("INSERT INTO adresses (no_adresses, no_membre, libelle, adresse1, adresse2, adresse3, code_postal, ville, no_pays, tel1, fax, typeadresse) VALUES (200, 100, 'maison', '3 rue des Lilas', '', '', '69001', 'lyon', 1, '04 72 00 00 00', '', 0)");
 			Base.Sql("INSERT INTO taxe (no_taxe, no_groupe_taxe, no_pays, libelle, ordre) VALUES (1, 1, 1, 'TVA', 1)");
 			Base.Sql("INSERT INTO tauxtaxe (no_tauxtaxe, no_taxe, date, taux) VALUES (1, 1, '2020-01-01', 0.2)");
 			Base.Sql("INSERT INTO modele (no_modele, no_groupe_taxe, code_modele, libelle) VALUES (300, 1, 'R300', 'robe')");
@@ -65,6 +66,24 @@ namespace sydaZo.Tests
 			ImportSOAPInternetSiteCronArgs Args = new ImportSOAPInternetSiteCronArgs();
 			Args.ServerURL = NetworkLayer.Utilitaires.VNWURL.FromString("pop3://site:secret@127.0.0.1:" + Boite.Port);
 			Base.Sql("INSERT INTO crontab (no_crontab, no_profil, libelle, operation, args, lastexecution) VALUES (9, '1', 'Commandes internet', 'ImportSOAPInternetSite|sydaZo.Importation.ImportSOAPInternetSite', '" + Args.ToXml().Replace("'", "''") + "', '2026-01-01 00:00:00')");
+		}
+
+		/// <summary>A licence signed with the key of TestKeys, as TestKeys.Licence makes it, with these options.</summary>
+		static string Licence(string[] Options)
+		{
+			JaldaNex.JaldaNex l = new JaldaNex.JaldaNex();
+			l[JaldaNex.JaldaNexOptions.Serial] = "T-1";
+			l[JaldaNex.JaldaNexOptions.Name] = "Magasin test";
+			l[JaldaNex.JaldaNexOptions.NbMagasins] = "1";
+			l[JaldaNex.JaldaNexOptions.NbCaisses] = "2";
+			l[JaldaNex.JaldaNexOptions.NbPosteGestions] = "1";
+			l[JaldaNex.JaldaNexOptions.NbShowRooms] = "0";
+			l[JaldaNex.JaldaNexOptions.NbConsoles] = "0";
+			l[JaldaNex.JaldaNexOptions.NbPosteConsultations] = "0";
+			l[JaldaNex.JaldaNexOptions.NbNegoces] = "0";
+			for (int i = 0; i + 1 < Options.Length; i += 2)
+				l[(JaldaNex.JaldaNexOptions)Enum.Parse(typeof(JaldaNex.JaldaNexOptions), Options[i])] = Options[i + 1];
+			return l.GenerateLicence(null);
 		}
 
 		public RepMessage Envoi(IVNWQuery Query, string Cmd, string Data)

@@ -92,8 +92,10 @@ namespace ObnoTor.FormFlottante
             {
                 lock (this._TabForms)
                 {
+                    // Mono keeps a SelectedIndex of 0 set before any page exists (Windows answers -1 once
+                    // the handle exists), and its SelectedTab then throws: no page is no selected page.
                     foreach (TabForm tabf in this._TabForms)
-                        tabf.ContextControlChanged(Control, (tabf._DansBaladeuse || (tabf._TabPageInsert == base.SelectedTab)));
+                        tabf.ContextControlChanged(Control, (tabf._DansBaladeuse || (tabf._TabPageInsert == (base.TabCount > 0 ? base.SelectedTab : null))));
                     this._LastUpdatingControl = Control;
                 }
             }

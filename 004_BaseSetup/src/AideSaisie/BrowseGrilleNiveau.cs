@@ -1,5 +1,4 @@
 using Listes;
-using Listes.EventArguments;
 using System.Collections.Generic;
 
 namespace BaseSetup.AideSaisie

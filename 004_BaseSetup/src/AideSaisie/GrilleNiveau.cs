@@ -5,10 +5,8 @@ using System.Windows.Forms;
 
 using Listes;
 using Browse;
-using Utils;
 using Parametre;
 using Parametrage;
-using Services;
 
 using LanveTo;
 using ObnoTor;
@@ -190,9 +188,7 @@ namespace BaseSetup.AideSaisie {
 			// 
 			this.browse.Columns.AddRange(new Listes.BColumnHeader[] {
 																		this.browseColumnHeader1});
-			this.browse.Rights = ((JaldaNex.CSTRights)((((JaldaNex.CSTRights.CR_Consultation | JaldaNex.CSTRights.CR_Creation) 
-				| JaldaNex.CSTRights.CR_Modification) 
-				| JaldaNex.CSTRights.CR_Suppression)));
+			this.browse.Rights = JaldaNex.CSTRights.Params_WriteGrilleNiveau;
 			this.browse.TailleHeader = 20;
 			this.browse.Tailleligne = 18;
 			this.browse.TailleSupHeader = 20;

@@ -41,7 +41,7 @@ namespace BaseSetup.AideSaisie
             // listDragDropper1
             // 
             this.listDragDropper1.ParentListView = this.browseGrilleNiveau1;
-            this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.Child;
+            this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptOnlyFromThis;
             this.listDragDropper1.EvAvantSwap += new System.EventHandler<Listes.DragDroppers.SwapEventArgs>(this.listDragDropper1_EvAvantSwap);
             // 
             // browseGrilleNiveau1

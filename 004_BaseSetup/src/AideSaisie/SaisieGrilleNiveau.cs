@@ -12,14 +12,11 @@ using Listes;
 using Listes.DragDroppers;
 using GestionBase;
 using RepGestionSQL;
-using GestionCaisses;
-using GrilleNiveau;
 using RepGestionBase.Replication;
 using System.Drawing;
-using MelnoBex.Menu;
 using TemplateObjet;
-using TemplateRecord.Windows;
 using RenraLix;
+using TypeGrille = BaseSetup.AideSaisie.GrilleNiveau.TypeGrille;
 
 namespace BaseSetup.AideSaisie
 {
@@ -46,7 +43,7 @@ namespace BaseSetup.AideSaisie
                 switch (_Grille)
                 {
                     case TypeGrille.Niveau1:
-                        avRechFile1.TableToUse = AvRechFile.table.Rayons;
+                        avRechFile1.TableToUse = AvRechFile.table.Niveau1;
                         vLNiveaux.Text = Parametre.CurrentUser.Params.Comportement.Niveau1;
                         browseGrilleNiveau1.Columns[0].Text = Parametre.CurrentUser.Params.Comportement.Niveau1;
                         IdTable = "no_grilleniveau1";
@@ -61,7 +58,7 @@ namespace BaseSetup.AideSaisie
                                     "ORDER BY g.ordre";
                         break;
                     case TypeGrille.Niveau2:
-                        avRechFile1.TableToUse = AvRechFile.table.Marche;
+                        avRechFile1.TableToUse = AvRechFile.table.Niveau2;
                         vLNiveaux.Text = Parametre.CurrentUser.Params.Comportement.Niveau2;
                         browseGrilleNiveau1.Columns[0].Text = Parametre.CurrentUser.Params.Comportement.Niveau2;
                         IdTable = "no_grilleniveau2";
@@ -74,7 +71,7 @@ namespace BaseSetup.AideSaisie
                                     "ORDER BY g.ordre";
                         break;
                     case TypeGrille.Niveau3:
-                        avRechFile1.TableToUse = AvRechFile.table.famille1;
+                        avRechFile1.TableToUse = AvRechFile.table.Niveau3;
                         vLNiveaux.Text = Parametre.CurrentUser.Params.Comportement.Niveau3;
                         browseGrilleNiveau1.Columns[0].Text = Parametre.CurrentUser.Params.Comportement.Niveau3;
                         IdTable = "no_grilleniveau3";
@@ -87,7 +84,7 @@ namespace BaseSetup.AideSaisie
                                     "ORDER BY g.ordre";
                         break;
                     case TypeGrille.Niveau4:
-                        avRechFile1.TableToUse = AvRechFile.table.famille2;
+                        avRechFile1.TableToUse = AvRechFile.table.Niveau4;
                         vLNiveaux.Text = Parametre.CurrentUser.Params.Comportement.Niveau4;
                         browseGrilleNiveau1.Columns[0].Text = Parametre.CurrentUser.Params.Comportement.Niveau4;
                         IdTable = "no_grilleniveau4";
@@ -405,14 +402,14 @@ namespace BaseSetup.AideSaisie
                     break;
             }
 
-            InstructionUpdate Instruc = new InstructionUpdate(table, new Field ("libelle", schemaTextBox1.Text.ToLower()), _Reference);
+            InstructionUpdate Instruc = new InstructionUpdate(table, new Field[] { new Field ("libelle", schemaTextBox1.Text.ToLower()) }, reference);
 
             // An update first deletes every link row of the grid, then inserts the current list
             // again. The delete must come before the inserts, or the old links would remain next
             // to the new ones.
             InstructionDeleteWithCondition Sup = new InstructionDeleteWithCondition(tableLien,
                 whereclause,
-                new Field (refColNomTableLien, _Reference)
+                new Field[] { new Field (refColNomTableLien, reference) }
                 );
             Instruc.Instructions.Add(Sup);
 
@@ -424,7 +421,7 @@ namespace BaseSetup.AideSaisie
                 InstructionInsert Ins = new InstructionInsert(tableLien,
                 new Field (colConcerneTableLien, niveau.No_Niveau),
                 new Field ("ordre", ordre),
-                new Field (refColNomTableLien, _Reference)
+                new Field (refColNomTableLien, reference)
                 );
                 Instruc.Instructions.Add(Ins);
                 ordre += 1;
@@ -467,7 +464,7 @@ namespace BaseSetup.AideSaisie
         protected override RepCommon.Constantes.RepPriorities GetOpPriority()
         {
             // Saves from this panel are replicated with immediate priority.
-            return RepCommon.Constantes.RepPriorities.Immediat;
+            return RepCommon.Constantes.RepPriorities.Urgent;
         }
         VCtrlHotSpot _VCtrlHotSpot;
         private void SaisieGrilleNiveau_Load(object sender, EventArgs e)

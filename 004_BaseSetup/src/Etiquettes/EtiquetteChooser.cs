@@ -31,7 +31,7 @@ namespace BaseSetup.Etiquettes
 		/// Default constructor if no parameters are needed
 		/// </summary>
 		public EtiquetteChooser()
-			:this(RepCommon.TypeEtiquette.None)
+			:this(RepCommon.TypeEtiquette.Article)
 		{
 		}
 
@@ -221,7 +221,7 @@ namespace BaseSetup.Etiquettes
 			// vButtonTemplate1
 			// 
 			this.vButtonTemplate1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+			this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vButtonTemplate1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonTemplate1.IconSize = 32;
 			this.vButtonTemplate1.Image = null;
@@ -240,7 +240,7 @@ namespace BaseSetup.Etiquettes
 			// vButtonTemplate2
 			// 
 			this.vButtonTemplate2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+			this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vButtonTemplate2.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vButtonTemplate2.IconSize = 32;
 			this.vButtonTemplate2.Image = null;

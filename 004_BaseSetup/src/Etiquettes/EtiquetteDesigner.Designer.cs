@@ -635,7 +635,7 @@ namespace BaseSetup.Etiquettes {
 			//listDragDropper1
 			//
 			this.listDragDropper1.ParentListView = this.listeAvecBouton1;
-			this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.ParentListView;
+			this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptOnlyFromThis;
 			this.listDragDropper1.DragDropCompletedSuccessfully += new System.Windows.Forms.DragEventHandler(this.listDragDropper1_DragDropCompletedSuccessfully);
 			//
 			//vButtonReprendre
@@ -748,7 +748,7 @@ namespace BaseSetup.Etiquettes {
 
 		private ManagedReports.Elements.EMElementsCollection _CollectionToShow = new ManagedReports.Elements.EMElementsCollection();
 
-		public EtiquetteDesigner() : this(EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.PlancheAutoRef)
+		public EtiquetteDesigner() : this(EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Article)
 		{
 		}
 
@@ -802,12 +802,12 @@ namespace BaseSetup.Etiquettes {
 			this.Shown += EtiquetteDesigner_Shown;
 
 			JaldaNex.JaldaNex currentLicence = LienSGBDM.SGBDM.Replicateur.CurrentLicence;
-			bool allRights = LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.TitreEtat);
-			if (!allRights || currentLicence == null || !currentLicence.ContainsAll(JaldaNex.JaldaNexOptions.Etiquettes)) {
+			bool allRights = LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.Designer_Etiquettes);
+			if (!allRights || currentLicence == null || !currentLicence.ContainsAll(JaldaNex.JaldaNexOptions.OptionCreateEtiquette)) {
 				this.MakeReadOnly();
 			}
 
-			if (currentLicence == null || currentLicence.GetOption(JaldaNex.JaldaNexOptions.Etiquettes) != "2") {
+			if (currentLicence == null || currentLicence.GetOption(JaldaNex.JaldaNexOptions.OptionCreateEtiquette) != "2") {
 				this.vGroupBox1.Enabled = false;
 				this.vGroupBox2.Enabled = false;
 			}
@@ -1241,7 +1241,7 @@ namespace BaseSetup.Etiquettes {
 			var p = EditionsSpec.Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlancheByTypeEtq(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, (VReport.Etiquette.Etiquette)TemplateObjet.AutoObject.StaticClone(_CurrentFormatEtiquette), _TypePlancheDesign, _PlancheAttr.EtiquetteType, "'50'", new string[] { _Testeur.No_Test });
 			p.ConfigurationTravail.DecalageLine = 0;
 			p.ConfigurationTravail.DecalageColumn = 0;
-			p.ConfigurationTravail.CalculOptions |= RepCommon.PlancheEtiquettesOptions.ShowContours;
+			p.ConfigurationTravail.CalculOptions |= RepCommon.PlancheEtiquettesOptions.Marquee;
 			p.SetName(LoadResources.LoadPack.Translate("Planche d'étiquettes de test"));
 
 			LienSGBDM.Impressions.VReporter.BuildAndPreview(this, p, LoadResources.LoadPack.CurrentCulture);

@@ -6,6 +6,7 @@ using ObnoTor;
 using TelleLio;
 using MReportDesigner.UI.Manager;
 using PdfSharp.Drawing;
+using XFontStyle = PdfSharp.Drawing.XFontStyleEx;
 using VReport;
 using VReport.Constantes;
 using VReport.Etiquette;
@@ -100,7 +101,7 @@ namespace BaseSetup.Etiquettes
                 avCouleursBackColor2.Color = _Field.BackColor2.ToGdiColor();
                 // The checkbox means "short format", so it is checked for every LibFormat other
                 // than Long.
-                if (_Field.LibFormat == ReportLibFormat.Long)
+                if (_Field.LibFormat == ReportLibFormat.Longest)
                     vCheckBox1.Checked = false;
                 else
                     vCheckBox1.Checked = true;
@@ -109,15 +110,15 @@ namespace BaseSetup.Etiquettes
                 System.Drawing.FontStyle style = System.Drawing.FontStyle.Regular;
                 // PDFsharp and GDI+ font styles are separate flag enums, so each flag is copied
                 // one by one; a style flag not listed here is dropped.
-                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyle.Bold) > 0)
+                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyleEx.Bold) > 0)
                     style |= System.Drawing.FontStyle.Bold;
-                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyle.Italic) > 0)
+                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyleEx.Italic) > 0)
                     style |= System.Drawing.FontStyle.Italic;
-                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyle.Strikeout) > 0)
+                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyleEx.Strikeout) > 0)
                     style |= System.Drawing.FontStyle.Strikeout;
-                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyle.Underline) > 0)
+                if ((_Field.Font.Style & PdfSharp.Drawing.XFontStyleEx.Underline) > 0)
                     style |= System.Drawing.FontStyle.Underline;
-                avFont1.SelectFont = new System.Drawing.Font(_Field.Font.Name, System.Convert.ToSingle(_Field.Font.Size),
+                avFont1.SelectFont = new System.Drawing.Font(_Field.Font.FontFamily.Name, System.Convert.ToSingle(_Field.Font.Size),
                                                              style);
 
                 avCouleursForeColor1.Color = _Field.ForeColor1.ToGdiColor();
@@ -155,7 +156,7 @@ namespace BaseSetup.Etiquettes
                     }
                     else
                     {
-                        avComboBoxEnum3.Filter(ElementParameter.GetCompatibleTextTransformations(ElementFieldType.Text, true));
+                        avComboBoxEnum3.Filter(ElementParameter.GetCompatibleTextTransformations(ElementFieldType.Texte, true));
                     }
                     avComboBoxEnum3.SelectedItem = _Field.TextTransformation;
 
@@ -288,14 +289,14 @@ namespace BaseSetup.Etiquettes
         {
             if (!_loading)
             {
-                _Field.BackColor1 = avCouleursBackColor1.Color;
-                _Field.BackColor2 = avCouleursBackColor2.Color;
+                _Field.BackColor1 = XColor.FromArgb(avCouleursBackColor1.Color.ToArgb());
+                _Field.BackColor2 = XColor.FromArgb(avCouleursBackColor2.Color.ToArgb());
 
-                _Field.ForeColor1 = avCouleursForeColor1.Color;
-                _Field.ForeColor2 = avCouleursForeColor2.Color;
+                _Field.ForeColor1 = XColor.FromArgb(avCouleursForeColor1.Color.ToArgb());
+                _Field.ForeColor2 = XColor.FromArgb(avCouleursForeColor2.Color.ToArgb());
 
-                _Field.FrameColor1 = avCouleursFrameColor1.Color;
-                _Field.FrameColor2 = avCouleursFrameColor2.Color;
+                _Field.FrameColor1 = XColor.FromArgb(avCouleursFrameColor1.Color.ToArgb());
+                _Field.FrameColor2 = XColor.FromArgb(avCouleursFrameColor2.Color.ToArgb());
 
                 // Inverse of the Bind conversion: the combo's EtiquetteDegradMode passes through
                 // its integer to XLinearGradientMode.
@@ -354,7 +355,7 @@ namespace BaseSetup.Etiquettes
 
                 // A currency symbol only applies to Currency or Numeric data, so the symbol combo
                 // is enabled for those types alone.
-                if (SelectedElement.Type == ElementFieldType.Currency || SelectedElement.Type == ElementFieldType.Numeric)
+                if (SelectedElement.Type == ElementFieldType.Money || SelectedElement.Type == ElementFieldType.Quantity)
                 {
                     avComboBoxEnumMoney.Enabled = true;
                 }
@@ -502,9 +503,9 @@ namespace BaseSetup.Etiquettes
             if (!_loading)
             {
                 if (vCheckBox1.Checked)
-                    _Field.LibFormat = ReportLibFormat.Short;
+                    _Field.LibFormat = ReportLibFormat.Shortest;
                 else
-                    _Field.LibFormat = ReportLibFormat.Long;
+                    _Field.LibFormat = ReportLibFormat.Longest;
                 // The combo item is converted through its integer into TextTransformations.
                 _Field.TextTransformation = (TextTransformations)System.Convert.ToInt32(avComboBoxEnum3.SelectedItem);
                 OnValueChange();

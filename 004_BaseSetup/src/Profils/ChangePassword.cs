@@ -36,7 +36,7 @@ namespace BaseSetup.Profils
         {
             InitializeComponent();
             vLabelProfil.Text = TemplateObjet.API.FormatString.StylePrenom(SGBDM.Replicateur.CurrentUser.Name);
-            if ((SGBDM.Replicateur.CurrentUser.Properties & RepClient.ProfilProperties.ProfilGroup) > 0)
+            if ((SGBDM.Replicateur.CurrentUser.Properties & RepClient.RepMessaging.RepProfilAttribute.IsAGroup) > 0)
             {
                 vGroupBox1.Enabled = false;
                 vExplainations1.Text = LoadPack.Translate("Vous ne pouvez pas modifier le mot de passe de cette session car il s'agit d'une session de groupe !");
@@ -80,7 +80,7 @@ namespace BaseSetup.Profils
             p.SetEncryption(VNWCrypting.Challenging);
 
             RepMessage r = SGBDM.Replicateur.Send(Source, p);
-            if (r.AnswerCode != 250) {
+            if (r.AnswerCode != RepClient.RepMessaging.RepProtocol.OK) {
                 throw new UEG_Exception(150994965);
             }
         }
@@ -101,7 +101,7 @@ namespace BaseSetup.Profils
                     SGBDM.Replicateur.CurrentUser.No_Profil);
 
             SGBDM.SendToReplicateur(this, LoadPack.Translate("Enregistrement du mot de passe"),
-                RepCommon.Constantes.RepPriorities.Foreground, new SGBDM.SendToReplicateurEndOperationHandler(end_changepasswd), udt);
+                RepCommon.Constantes.RepPriorities.High, new SGBDM.SendToReplicateurEndOperationHandler(end_changepasswd), udt);
         }
 
         private void end_changepasswd(RepMessage msg)
@@ -268,7 +268,7 @@ namespace BaseSetup.Profils
             // vButtonTemplate1
             // 
             this.vButtonTemplate1.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.vButtonTemplate1.ButtonTemplate = VButtonTemplateType.Ok;
+            this.vButtonTemplate1.ButtonTemplate = VButtonTemplateType.OK;
             this.vButtonTemplate1.DialogResult = DialogResult.OK;
             this.vButtonTemplate1.IconSize = 32;
             this.vButtonTemplate1.Image = null;

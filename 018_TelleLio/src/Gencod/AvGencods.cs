@@ -16,7 +16,6 @@ using GestionBase.ClassWrite;
 using RepCommon;
 using DesignProgress;
 using LoadResources;
-using ExtractionWindow.ClassWrite;
 using RenraLix;
 
 namespace TelleLio.Gencod
@@ -91,9 +90,9 @@ namespace TelleLio.Gencod
         /// </summary>
         private void listeGencods1_ValideEdit(object sender, EventArgsEdit e)
         {
-            if (listeGencods1.ControlSaisies[BrowseElement.Gencod].OnValidating())
+            if (listeGencods1.ControlSaisies[bGencod.TypeSaisie].OnValidating())
             {
-                string Gencod = (string)listeGencods1.ControlSaisies[BrowseElement.Gencod].Donnee;
+                string Gencod = (string)listeGencods1.ControlSaisies[bGencod.TypeSaisie].Donnee;
                 TypeGencod Typage = (TypeGencod)listeGencods1.Items[e.Ligne].data[listeGencods1.Columns.Count].donnee;
                 
                 Typage.Gencod = Gencod.Trim();
@@ -349,7 +348,7 @@ namespace TelleLio.Gencod
                            + "LEFT JOIN libtaille AS lt ON(lt.no_libtaille = cc.no_libtaille) "
                            + "WHERE c.no_critmod IN ({0}) AND lt.quarantaine = 0 "
                            + "ORDER BY c.no_critmod, cc.no_libtaille, co.code"
-                          , CritMod, (int)TTypeCode.Gencod);
+                          , CritMod, (int)TTypeDeCode.Gencod);
             Dictionary<SCritMod, List<List<TypeGencod>>> DicPageCrit = new Dictionary<SCritMod, List<List<TypeGencod>>>();
             Communication Comm = new Communication();
             Comm.DicPageCrit = DicPageCrit;
@@ -414,7 +413,7 @@ namespace TelleLio.Gencod
             avCritere1.ListCriteres(Communication.SCritmods);
             this.Home();
         }
-        private void lecture_TraitmentProc(Traitment Source, ProgressStats Stats)
+        private void lecture_TraitmentProc(Traitment Source, TemplateObjet.ProgressStats Stats)
         {
             SQLDirectReader reader = new SQLDirectReader(SGBDM.ListeConnexions);
             reader.RawTraitement += new RepGestionSQL.SQLDirectReader.RawTraitementEventHandler(readall_RawTraitement);
@@ -442,7 +441,7 @@ namespace TelleLio.Gencod
                           + "LEFT JOIN libtaille AS lt ON(lt.no_libtaille = cc.no_libtaille) "
                           + "WHERE c.no_critmod = '{0}' "
                           + "ORDER BY cc.no_libtaille, co.code"
-                         , No_CritModSql, (int)TTypeCode.Gencod);
+                         , No_CritModSql, (int)TTypeDeCode.Gencod);
             SQLDirectReader reader = new SQLDirectReader(Reader.SQLConnection, Table);
             reader.DatasTraitment += new RepGestionSQL.SQLDirectReader.DataTraitmentEventHandler(reader_DatasTraitment);
             reader.Execute(Reader);

@@ -41,7 +41,7 @@ namespace TelleLio.Gencod
             // vAnnule
             // 
             this.vAnnule.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.None;
+            this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnule.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnule.IconSize = 32;
             this.vAnnule.Image = null;
@@ -60,7 +60,7 @@ namespace TelleLio.Gencod
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Default;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;

@@ -57,7 +57,7 @@ namespace TelleLio.Gencod
                         RepClient.RepMessage ans = LienSGBDM.SGBDM.SendToReplicateur(Source, _Instructions);
                         // Throwing leaves _EngOK false, so the changes are still reported as
                         // unsaved.
-                        if (ans.AnswerCode != RepClient.RepMessage.EnumAnswerCode.acDone)
+                        if (ans.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                             throw new RepGestionBase.RepException(ans);
                         _EngOK = true;
                     }

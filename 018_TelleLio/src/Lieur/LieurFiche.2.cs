@@ -6,7 +6,6 @@ using TemplateObjet;
 using GestionBase.ClassWrite;
 using System.ComponentModel;
 using RepGestionBase;
-using GestionBase.Requete;
 using RepGestionBase.Utilitaire;
 
 namespace TelleLio.Lieur

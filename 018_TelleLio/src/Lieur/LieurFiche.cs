@@ -131,9 +131,9 @@ namespace TelleLio.Lieur
             {
                 switch (TransfertEnCours.TypeTransfert)
                 {
-                    case RepCommon.OpTra.Preparation: _CloturerTransfert.Enabled = true; _FermerTransfert.Enabled = true; break;
-                    case RepCommon.OpTra.Reception:
-                    case RepCommon.OpTra.Controle: _CloturerTransfert.Enabled = false; _FermerTransfert.Enabled = true; break;
+                    case RepCommon.OpTra.TD: _CloturerTransfert.Enabled = true; _FermerTransfert.Enabled = true; break;
+                    case RepCommon.OpTra.VD:
+                    case RepCommon.OpTra.CO: _CloturerTransfert.Enabled = false; _FermerTransfert.Enabled = true; break;
                     default: break;
                 }
             }
@@ -166,7 +166,7 @@ namespace TelleLio.Lieur
                     if (WindowLinesTra != null)
                         WindowLinesTra.Close();
                     // Only move-type transfers open a store-to-store entry window here.
-                    if (TransfertEnCours.MethodeSaisie == RepCommon.TypeTra.Deplacement)
+                    if (TransfertEnCours.MethodeSaisie == RepCommon.TypeTra.Mag_a_mag)
                     {
                         IBrowseRecordFormTemplate NewEnteteTransfert = Activator.CreateInstance(Type.GetType("Mouvements.SaisieMagAMag, Mouvements")) as IBrowseRecordFormTemplate;
                         VForm window = NewEnteteTransfert.CreateRecordWindow(null);
@@ -193,7 +193,7 @@ namespace TelleLio.Lieur
 		{
 			if (TransfertEnCours != null)
 			{
-				if (TransfertEnCours.TypeTransfert != RepCommon.OpTra.Reception || TransfertEnCours.TypeTransfert != RepCommon.OpTra.Controle)
+				if (TransfertEnCours.TypeTransfert != RepCommon.OpTra.VD || TransfertEnCours.TypeTransfert != RepCommon.OpTra.CO)
 				{
 					Traitment Proc = new Traitment();
 					Proc.TraitmentProc += new Traitment.TraitmentEventHandler(cloturer_TraitmentProc);
@@ -313,7 +313,7 @@ namespace TelleLio.Lieur
             // catalogue and shopping-list profiles never see barcode, alert-stock or transfer
             // entries.
             TokenKind profilToken = SGBDM.Replicateur.CurrentUser.ProfilToken;
-            if (profilToken == TokenKind.tkCatalogue || profilToken == TokenKind.tkListeShopping)
+            if (profilToken == TokenKind.Showroom || profilToken == TokenKind.Consultation)
 			{
 				_MGencods.Visible = false;
 				_StockIdeaux.Visible = false;

@@ -121,6 +121,10 @@ namespace RepClient.RepMessaging
 		[Description("Erreur d'intégrité des données lors de la réplication !")]
 		RepSyncIntegrity = 702,
 		[Description("Cette opération n'est disponible qu'en mode maintenance !")]
-		MaintenanceModeNotEnabled = 703
+		MaintenanceModeNotEnabled = 703,
+		// Added for SEARCHFORUPDATE (050 SearchUpdates reads it as RepCodeAnswer.NoMajFound; its
+		// RensarenCommand is OK): the search went through and found no update newer than the service.
+		[Description("Aucune mise à jour n'a été trouvée")]
+		NoMajFound = 253
 	};
 }

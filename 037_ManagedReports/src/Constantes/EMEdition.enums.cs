@@ -39,6 +39,11 @@ namespace ManagedReports.Constantes
         /// </summary>
         EditModeEnabled = 1 << 9,
         HideChart = 1 << 10,
+        /// <summary>
+        /// Named by 029 MReportDesigner (ReportConfig): the fixed filters window keeps quarantined
+        /// data only when the analysis includes it.
+        /// </summary>
+        QuarantineIncluded = 1 << 11,
     }
 
     /// <summary>

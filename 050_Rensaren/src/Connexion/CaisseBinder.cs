@@ -71,7 +71,7 @@ namespace Rensaren.Connexion
 			// vButtonOK
 			// 
 			this.vButtonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.STANDARD;
+			this.vButtonOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vButtonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vButtonOK.IconSize = 32;
 			this.vButtonOK.Image = null;
@@ -90,7 +90,7 @@ namespace Rensaren.Connexion
 			// vButtonCancel
 			// 
 			this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CANCEL;
+			this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonCancel.IconSize = 32;
 			this.vButtonCancel.Image = null;

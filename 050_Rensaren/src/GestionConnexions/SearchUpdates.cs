@@ -14,6 +14,7 @@ using NetworkLayer.Comm;
 using RepClient;
 using RepGestionBase;
 using Rensaren.Utilitaires;
+using RepCodeAnswer = RepClient.RepMessaging.RepProtocol;
 
 namespace Rensaren.GestionConnexions
 {
@@ -72,7 +73,7 @@ namespace Rensaren.GestionConnexions
                 RepMessage _Res=(RepMessage)Source.ContextReturnData;
                 this.vPanelWaiter1.ShowProgress=false;
                 //Mises à jour disponibles
-                if(_Res.AnswerCode == RepCodeAnswer.RensarenCommand)
+                if(_Res.AnswerCode == RepCodeAnswer.OK)
                 {
                     try
                     {
@@ -148,7 +149,7 @@ namespace Rensaren.GestionConnexions
             {
                 RepMessage _Res=(RepMessage)Source.ContextReturnData;
                 //Téléchargement OK
-                if(_Res.AnswerCode == RepCodeAnswer.RensarenCommand)
+                if(_Res.AnswerCode == RepCodeAnswer.OK)
                 {
                     // vRadioButton2 is checked by default and means download then install at once.
                     // Installing is chained here, only after a successful download, and it
@@ -198,7 +199,7 @@ namespace Rensaren.GestionConnexions
                 // installing stays shown.
                 RepMessage _Res=(RepMessage)Source.ContextReturnData;
                 //Installation OK
-                if(_Res.AnswerCode == RepCodeAnswer.RensarenCommand)
+                if(_Res.AnswerCode == RepCodeAnswer.OK)
                 {
                 }
                 else//Erreur !

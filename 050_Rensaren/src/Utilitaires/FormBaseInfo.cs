@@ -12,7 +12,6 @@ using RepClient;
 using RepCommon;
 using RepGestionBase;
 using MelnoBex;
-using MelnoBex.InvokeCode;
 
 namespace Rensaren.Utilitaires
 {
@@ -272,7 +271,7 @@ namespace Rensaren.Utilitaires
             catch (Exception exp)
             {
                 // Errors are only logged and the user sees no message.
-                RensarenLogs.logs.AddEntry(LogType.LOG_ERROR, exp);
+                RensarenLogs.logs.AddEntry(LogType.Error, exp);
             }
         }
 
@@ -381,7 +380,7 @@ namespace Rensaren.Utilitaires
             // vButtonTemplate1
             // 
             this.vButtonTemplate1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplate1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplate1.IconSize = 32;
             this.vButtonTemplate1.Image = null;

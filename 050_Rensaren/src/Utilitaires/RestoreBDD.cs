@@ -89,7 +89,7 @@ namespace Rensaren.Utilitaires
 			// vButtonTemplateCancel
 			// 
 			this.vButtonTemplateCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-			this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CancelDefault;
+			this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vButtonTemplateCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonTemplateCancel.IconSize = 32;
 			this.vButtonTemplateCancel.Image = null;
@@ -108,7 +108,7 @@ namespace Rensaren.Utilitaires
 			// vButtonTemplateOK
 			// 
 			this.vButtonTemplateOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-			this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OkDefault;
+			this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vButtonTemplateOK.IconSize = 32;
 			this.vButtonTemplateOK.Image = null;
@@ -245,7 +245,7 @@ namespace Rensaren.Utilitaires
 				new VCtrlHotSpot(avFichier1, 150994993);
 				return;
 			}
-			FormPW f = new FormPW(new MsgLogin() { CSTRights = CSTRights.RestaureMASTER, Nom = SGBDM.Replicateur.CurrentUser.Name.ToLower() });
+			FormPW f = new FormPW(new MsgLogin() { CSTRights = CSTRights.Admin_RestoreBDD, Nom = SGBDM.Replicateur.CurrentUser.Name.ToLower() });
 			// The chosen path travels through the password form's Tag and then ContextData, so it
 			// is the path as it was when OK was clicked.
 			f.Tag = avFichier1.Fichier;
@@ -298,7 +298,7 @@ namespace Rensaren.Utilitaires
 				// "c:\b\x.rensaren.sav" becomes "restore-x.rensaren.sav". The same name is sent in
 				// the restore command and used for the cleanup.
 				string filename = "restore-" + Path.GetFileName(path);
-				exchanger.Upload(Source, new RepFileExchange.ExchangeFileName(path, filename));
+				exchanger.Upload(Source, new RepFileExchange.ExchangeFileName[] { new RepFileExchange.ExchangeFileName(path, filename) });
 				// on envoi la commande de restauration au serveur
 				try
 				{

@@ -90,7 +90,7 @@ namespace Rensaren.Utilitaires
                 Stats.ChangeToStep(0, 3);
                 Stats.CurrentNbMade++;
                 RepMessage returnMessage = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("BACKUP", "NOW"));
-                if (returnMessage.AnswerCode != RepMessage.AnswerCodes.OK)
+                if (returnMessage.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepGestionBase.RepException(returnMessage);
 
                 // On success the server returns the backup file location in StrErr.

@@ -192,7 +192,7 @@ namespace Rensaren.Utilitaires
 			// vButtonTemplateClose
 			// 
 			this.vButtonTemplateClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplateClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CORE;
+			this.vButtonTemplateClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButtonTemplateClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonTemplateClose.IconSize = 32;
 			this.vButtonTemplateClose.Image = null;

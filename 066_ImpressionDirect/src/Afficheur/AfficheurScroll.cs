@@ -29,7 +29,7 @@ namespace ImpressionDirect.Afficheur
             {
                 // eDessus: row 1 shows the current line and row 2 the next one; row 2 is blanked
                 // on the last line.
-                if (_TypeGestionLigne == TypeGestionLigne.eDessus)
+                if (_TypeGestionLigne == TypeGestionLigne.DHaut)
                 {
                     AfficheurEpson.TextLigne1(FormatString.PadRight(AfficheurUneLigne.Balise(_Lignes[_CptScroll]), AfficheurEpson.TailleX));
                     if (_CptScroll + 1 < _Lignes.Length)
@@ -41,7 +41,7 @@ namespace ImpressionDirect.Afficheur
                         AfficheurEpson.TextLigne2(" ".PadRight(AfficheurEpson.TailleX));
                     }
                 }
-                else if (_TypeGestionLigne == TypeGestionLigne.eBas)
+                else if (_TypeGestionLigne == TypeGestionLigne.DBas)
                 {
                     // eBas walks the list from its end; at _CptScroll 0 row 1 shows the last line
                     // and row 2 is blanked, because no later line exists.

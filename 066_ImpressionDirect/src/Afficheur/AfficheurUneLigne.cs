@@ -54,13 +54,13 @@ namespace ImpressionDirect.Afficheur
             string Result = "";
             switch (_TypeAffichage)
             {
-                case TypeAffichage.eGauche: // Gauche
+                case TypeAffichage.Gauche: // Gauche
                     Result = FormatString.PadRight(Balise(_Ligne), AfficheurEpson.TailleX);
                     break;
                 case TypeAffichage.Droite:
                     Result = FormatString.PadRight(Balise(_Ligne), AfficheurEpson.TailleX);
                     break;
-                case TypeAffichage.Centre:
+                case TypeAffichage.Centrer:
                     // Centering uses the raw length, before placeholders are expanded; with
                     // TailleX 20 and a 6-character line the offset is 7, and a line longer than
                     // the display gets offset 0.
@@ -74,7 +74,7 @@ namespace ImpressionDirect.Afficheur
                 // Each call advances one character. With TailleX 20 and offset 18, the 2 remaining
                 // characters are followed by a space and the first 18 characters, wrapping the
                 // text around.
-                case TypeAffichage.DefilGauche:
+                case TypeAffichage.DGauche:
                     Result = FormatString.PadRight(Balise(_Ligne), AfficheurEpson.TailleX);
                     if (_CptChaine >= Result.Length)
                     {
@@ -88,7 +88,7 @@ namespace ImpressionDirect.Afficheur
                     Result = ss;
                     _CptChaine++;
                     break;
-                case TypeAffichage.DefilDroite:
+                case TypeAffichage.DDroit:
                     Result = FormatString.PadRight(Balise(_Ligne), AfficheurEpson.TailleX);
                     if (_CptChaine >= Result.Length)
                     {
@@ -198,7 +198,7 @@ namespace ImpressionDirect.Afficheur
                 }
             }
             _CptDefilement -= Delay;
-            if ((_TypeAffichage == TypeAffichage.DefilGauche) || (_TypeAffichage == TypeAffichage.DefilDroite))
+            if ((_TypeAffichage == TypeAffichage.DGauche) || (_TypeAffichage == TypeAffichage.DDroit))
             {
                 if (_CptDefilement - Delay < -_Defilement)
                 {

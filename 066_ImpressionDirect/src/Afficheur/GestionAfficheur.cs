@@ -126,7 +126,7 @@ namespace ImpressionDirect.Afficheur
                                 // IndLigne indexes the current script; it is reset to 0 whenever
                                 // the script is replaced.
                                 CommandEnCours = _CommandeInterne.CommandeAffichages[IndLigne];
-                                if (CommandEnCours.TypeGestionLigne == TypeGestionLigne.DeuxLignes)
+                                if (CommandEnCours.TypeGestionLigne == TypeGestionLigne.UneAUne)
                                 {
                                     string[] ss = CommandEnCours.Text.Split(new string[] { "\n" }, StringSplitOptions.None);
                                     Ligne1.Init(CommandEnCours.TypeAffichage1, ss[0], CommandEnCours.Defilement1, CommandEnCours.Clignotement1, CommandEnCours.CliOff1, CommandEnCours.CliOn1);
@@ -142,7 +142,7 @@ namespace ImpressionDirect.Afficheur
                                 }
                             }
 
-                            if (CommandEnCours.TypeGestionLigne == TypeGestionLigne.DeuxLignes)
+                            if (CommandEnCours.TypeGestionLigne == TypeGestionLigne.UneAUne)
                             {
                                 Ligne1.Run1(Afficheur);
                                 Ligne2.Run2(Afficheur);

@@ -102,7 +102,7 @@ namespace ImpressionDirect.BandeCaisse
 				// neither printed nor counted.
 				foreach (TDetVte DetVte in LigVte.DetVtes)
 				{
-					if (DetVte.Quarantaine != TypeQuarantaine.Exclu)
+					if (DetVte.Quarantaine != TypeQuarantaine.Enable)
 					{																		
 						// A line billed below quantity times unit price is prefixed with "S"; for
 						// example 3 x 2.00 billed 5.00 prints "S" and the label.
@@ -121,24 +121,24 @@ namespace ImpressionDirect.BandeCaisse
 				// printed again in the payment list.
 				List<TModReg> ExclusRegl = new List<TModReg>();
 				//Total
-				TModReg MR = LigVte.ModRegs.RechercherRemise(ComportementReglement.CR_RemiseTicket);
+				TModReg MR = LigVte.ModRegs.RechercherRemise(ComportementReglement.Remise);
 				// Only discounts in the Normal state reduce the total; each is printed as a
 				// negative amount.
-				if (MR != null && MR.Quarantaine == TypeQuarantaine.Normal)
+				if (MR != null && MR.Quarantaine == TypeQuarantaine.Disable)
 				{
 					R -= MR.Rg;
 					WriteSommeBandeCaisseB(FormatString.Style(MR.Reglement.LibelleCourt), -MR.Rg);
 					ExclusRegl.Add(MR);
 				}
-				MR = LigVte.ModRegs.RechercherRemise(ComportementReglement.CR_RemiseGlobale);
-				if (MR != null && MR.Quarantaine == TypeQuarantaine.Normal)
+				MR = LigVte.ModRegs.RechercherRemise(ComportementReglement.RemiseNegGB);
+				if (MR != null && MR.Quarantaine == TypeQuarantaine.Disable)
 				{
 					R -= MR.Rg;
 					WriteSommeBandeCaisseB(FormatString.Style(MR.Reglement.LibelleCourt), -MR.Rg);
 					ExclusRegl.Add(MR);
 				}
-				MR = LigVte.ModRegs.RechercherRemise(ComportementReglement.CR_RemiseFinDeLigne);
-				if (MR != null && MR.Quarantaine == TypeQuarantaine.Normal)
+				MR = LigVte.ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
+				if (MR != null && MR.Quarantaine == TypeQuarantaine.Disable)
 				{
 					R -= MR.Rg;
 					WriteSommeBandeCaisseB(FormatString.Style(MR.Reglement.LibelleCourt), -MR.Rg);
@@ -152,8 +152,8 @@ namespace ImpressionDirect.BandeCaisse
                     {
                         // Matches payments whose masked behaviour is exactly remise-carte combined
                         // with livres-carte; these are subtracted like discounts.
-                        if ((MRGrc.Reglement.ComportementReglement & ComportementReglement.CR_Masque) == (ComportementReglement.RG_RemiseCarte | ComportementReglement.RG_LivresCarte)
-                            && MRGrc.Quarantaine == TypeQuarantaine.Normal)
+                        if ((MRGrc.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.RemiseNeg
+                            && MRGrc.Quarantaine == TypeQuarantaine.Disable)
                         {
                             R -= MRGrc.Rg;
                             WriteSommeBandeCaisseB(FormatString.Style(MRGrc.Reglement.LibelleCourt), -MRGrc.Rg);
@@ -167,13 +167,13 @@ namespace ImpressionDirect.BandeCaisse
 				{
 					// Uses reference identity through IndexOf to skip payments already shown as
 					// discounts.
-					if (CMR.Quarantaine != TypeQuarantaine.Exclu && ExclusRegl.IndexOf(CMR) == -1)
+					if (CMR.Quarantaine != TypeQuarantaine.Enable && ExclusRegl.IndexOf(CMR) == -1)
 					{
 						WriteSommeBandeCaisseB(FormatString.Style(CMR.Reglement.LibelleCourt), CMR.Rg);
 						// Deferred payments also print their deferral date on an indented line.
-						if ((CMR.Reglement.ComportementReglement & ComportementReglement.RG_Differe) != 0)
+						if ((CMR.Reglement.ComportementReglement & ComportementReglement.Date) != 0)
 							WriteDecaleBandeCaisseB(string.Format("{0:d}", CMR.Date_Dif));
-						if ((CMR.Reglement.ComportementReglement & ComportementReglement.CR_Masque) == (ComportementReglement.CE_CreationAvoir))
+						if ((CMR.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == (ComportementReglement.Avoir))
 							WriteDecaleBandeCaisseB(LigVte.Libelle);
 					}
 				}

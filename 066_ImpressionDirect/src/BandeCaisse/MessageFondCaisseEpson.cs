@@ -4,7 +4,6 @@ using logger;
 using RepCommon;
 using TemplateObjet;
 using TemplateObjet.API;
-using InformationIDirect;
 
 namespace ImpressionDirect.BandeCaisse
 {

@@ -60,7 +60,7 @@ namespace ImpressionDirect.Edition
                     SeparateurZB();
                 }
                 Command(Centrer);
-                WriteLn(LoadPack.StringFormat("Code de l'article : {0}", API.FormatString.FormatageCodeBarre(Code)));
+                WriteLn(LoadPack.StringFormat("Code de l'article : {0}", TemplateObjet.API.FormatString.FormatageCodeBarre(Code)));
                 //Edition du code barre à la place de l'article
                 this.PrintCodeBarre(Code);
                 SeparateurZB();

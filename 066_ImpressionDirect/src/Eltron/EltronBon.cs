@@ -9,11 +9,9 @@ using TemplateObjet;
 using TemplateObjet.API;
 using RepCommon;
 using RepGestionBase;
-using PluginsInterface;
 using LienSGBDM;
 using RepGestionSQL;
 using InfosReaders;
-using RepGestionBase.GridParametre;
 using Filters;
 using Parametrage;
 	// Affichage Etiquette Eltron
@@ -21,7 +19,7 @@ using Parametrage;
 using EditionsSpec.Etiquettes;
 namespace ImpressionDirect.Eltron
 {
-	public class EltronBon : Port.CodePos, Port.IEditPort
+	public class EltronBon : CodePos, Port.IEditPort
 	{
 		#region Attributs
 		
@@ -144,7 +142,7 @@ namespace ImpressionDirect.Eltron
 					CodePattern = String.Format("co.type = 1 AND co.code like '{0}%'", SqlText(ParamIDirect.OptionIDirect.EltronBonGencod));
 			}
 			// Query
-			if (OptionsBon.TypeBon == TypeBon.EtiquetteStock)
+			if (OptionsBon.TypeBon == TypeBon.Article)
 			{
 				// Counts how many times each article appears in Ligne. An article listed 3 times
 				// with OptionsBon.Qte = 2 gets 6 labels.
@@ -234,11 +232,11 @@ namespace ImpressionDirect.Eltron
 				// PV a imprimer
 				switch (OptionsBon.TypeBon)
 				{
-					case TypeBon.BonCommande :
-					case TypeBon.BonRetour :
+					case TypeBon.Commande :
+					case TypeBon.Reception :
 						query.Append("d.pv, ");
 						break;
-					case TypeBon.BonTransfert :
+					case TypeBon.Transfert :
 						query.Append("d.pvc, ");
 						break;
 				}
@@ -253,18 +251,18 @@ namespace ImpressionDirect.Eltron
 				// PA a imprimer
 				switch (OptionsBon.TypeBon)
 				{
-					case TypeBon.BonCommande :
-					case TypeBon.BonRetour :
+					case TypeBon.Commande :
+					case TypeBon.Reception :
 						query.Append("d.pa, ");
 						break;
-					case TypeBon.BonTransfert :
+					case TypeBon.Transfert :
 						query.Append("d.pac, ");
 						break;
 				}
 				query.Append("mag.code_magasin, et.libelle, ");
 				switch (OptionsBon.TypeBon)
 				{
-					case TypeBon.BonCommande :
+					case TypeBon.Commande :
 						// A fixed quantity replaces the per-line quantity. The quantity must stay
 						// the last column, because it is read with FieldCount - 1.
 						if (OptionsBon.Qte > 0) {
@@ -279,7 +277,7 @@ namespace ImpressionDirect.Eltron
 						query.Append("LEFT JOIN entcde AS e ON(e.no_entcde = l.no_entcde) ");
 						query.Append("LEFT JOIN article AS a ON(a.no_article = d.no_article) ");
 						break;
-					case TypeBon.BonRetour :
+					case TypeBon.Reception :
 						if (OptionsBon.Qte > 0) {
 							query.Append("'" + OptionsBon.Qte.ToString() + "'");
 						} else {
@@ -290,7 +288,7 @@ namespace ImpressionDirect.Eltron
 						query.Append("LEFT JOIN entmvt AS e ON(e.no_entmvt = l.no_entmvt) ");
 						query.Append("LEFT JOIN article AS a ON(a.no_article = d.no_article) ");
 						break;
-					case TypeBon.BonTransfert :
+					case TypeBon.Transfert :
 						if (OptionsBon.Qte > 0) {
 							query.Append("'" + OptionsBon.Qte.ToString() + "'");
 						} else {
@@ -320,13 +318,13 @@ namespace ImpressionDirect.Eltron
 				{
 					switch (OptionsBon.TypeBon)
 					{
-						case TypeBon.BonCommande :
+						case TypeBon.Commande :
 							query.AppendFormat("WHERE l.no_ligcde IN({0}) AND m.no_etiquette = '{1}' ", RepCommon.StringSQL.GenerationIN(OptionsBon.Ligne), SqlText(OptionsBon.No_Etiquette));
 							break;
-						case TypeBon.BonRetour :
+						case TypeBon.Reception :
 							query.AppendFormat("WHERE l.no_ligmvt IN({0}) AND m.no_etiquette = '{1}' ", RepCommon.StringSQL.GenerationIN(OptionsBon.Ligne), SqlText(OptionsBon.No_Etiquette));
 							break;
-						case TypeBon.BonTransfert :
+						case TypeBon.Transfert :
 							query.AppendFormat("WHERE l.no_ligtra IN({0}) AND m.no_etiquette = '{1}' ", RepCommon.StringSQL.GenerationIN(OptionsBon.Ligne), SqlText(OptionsBon.No_Etiquette));
 							break;
 					}
@@ -361,13 +359,13 @@ namespace ImpressionDirect.Eltron
 				query.Append("GROUP BY m.code_modele, m.libelle, c.libelle, n2.libelle, n3.libelle, lt.libelle, rfs.code_rfs, marque.nom, col.libelle, mag.code_magasin, et.libelle, e.code_ent, l.code_ligne, lt.ordre, c.no_critmod, a.no_libtaille, ");
 				switch (OptionsBon.TypeBon)
 				{
-					case TypeBon.BonCommande :
+					case TypeBon.Commande :
 						query.Append("d.qt_cde - d.qt_liv - d.qt_ann, d.pv, d.pa ");
 						break;
-					case TypeBon.BonRetour :
+					case TypeBon.Reception :
 						query.Append("d.qt_liv, d.pv, d.pa ");
 						break;
-					case TypeBon.BonTransfert :
+					case TypeBon.Transfert :
 						query.Append("d.qt_t, d.pvc, d.pac ");
 						break;
 				}

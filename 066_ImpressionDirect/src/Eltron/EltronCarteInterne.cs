@@ -7,7 +7,7 @@ using logger;
 using RepGestionSQL;
 using LoadResources;
 using System.Threading;
-using ParamIDirect;
+using static ImpressionDirect.ParamIDirect;
 
 namespace ImpressionDirect.Eltron
 {

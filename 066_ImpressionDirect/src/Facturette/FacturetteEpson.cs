@@ -11,11 +11,10 @@ using RepGestionSQL;
 using TemplateObjet.API;
 using RepCommon;
 using LoadResources;
-using CodeBarre.Module;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
 
-using ImpressionDirect.Ticket.TicketEpson;
+using static ImpressionDirect.Ticket.TicketEpson;
 using Parametrage;
 
 namespace ImpressionDirect.Facturette
@@ -283,7 +282,7 @@ namespace ImpressionDirect.Facturette
                 // the total, the item count and the VAT.
                 foreach (TDetVte DetVte in LigVte.DetVtes)
                 {
-                    if (DetVte.Quarantaine != TypeQuarantaine.Attente)
+                    if (DetVte.Quarantaine != TypeQuarantaine.Enable)
                     {
 
                         // Only positive quantities count as articles, so returned lines do not
@@ -340,7 +339,7 @@ namespace ImpressionDirect.Facturette
                 TModReg _Remises = LigVte.ModRegs.RechercherRemise(ComportementReglement.Remise);
                 if (_Remises != null)
                 {
-                    if (_Remises.Quarantaine == RepCommon.TypeQuarantaine.Validee)
+                    if (_Remises.Quarantaine == RepCommon.TypeQuarantaine.Disable)
                     {
                         _Total -= OptionVente.ToConvert(_Remises.Rg);
                         WriteSommeFacturetteB(_Remises.Reglement.LibelleCourt.Style(), -OptionVente.ToConvert(_Remises.Rg));
@@ -348,10 +347,10 @@ namespace ImpressionDirect.Facturette
                     }
                 }
 
-                _Remises = LigVte.ModRegs.RechercherRemise(ComportementReglement.Reprise);
+                _Remises = LigVte.ModRegs.RechercherRemise(ComportementReglement.RemiseNegGB);
                 if (_Remises != null)
                 {
-                    if (_Remises.Quarantaine == RepCommon.TypeQuarantaine.Validee)
+                    if (_Remises.Quarantaine == RepCommon.TypeQuarantaine.Disable)
                     {
                         _Total -= OptionVente.ToConvert(_Remises.Rg);
                         WriteSommeFacturetteB(_Remises.Reglement.LibelleCourt.Style(), -OptionVente.ToConvert(_Remises.Rg));
@@ -360,10 +359,10 @@ namespace ImpressionDirect.Facturette
                 }
 
 
-                _Remises = LigVte.ModRegs.RechercherRemise(ComportementReglement.CarteFidelite);
+                _Remises = LigVte.ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
                 if (_Remises != null)
                 {
-                    if (_Remises.Quarantaine == RepCommon.TypeQuarantaine.Validee)
+                    if (_Remises.Quarantaine == RepCommon.TypeQuarantaine.Disable)
                     {
                         _Total -= OptionVente.ToConvert(_Remises.Rg);
                         WriteSommeFacturetteB(_Remises.Reglement.LibelleCourt.Style(), -OptionVente.ToConvert(_Remises.Rg));
@@ -378,9 +377,9 @@ namespace ImpressionDirect.Facturette
 
                         foreach (TModReg RemiseModeAEditer in LigVte.ModRegs)
                         {
-                            if (((int)RemiseModeAEditer.Reglement.ComportementReglement & MasqueComportementReglement) == (int)ComportementReglement.Reduction)
+                            if (((int)RemiseModeAEditer.Reglement.ComportementReglement & MasqueComportementReglement) == (int)ComportementReglement.RemiseNeg)
                             {
-                                if (RemiseModeAEditer.Quarantaine == RepCommon.TypeQuarantaine.Validee)
+                                if (RemiseModeAEditer.Quarantaine == RepCommon.TypeQuarantaine.Disable)
                                 {
                                     _Total -= OptionVente.ToConvert(RemiseModeAEditer.Rg);
                                     WriteSommeFacturetteB(RemiseModeAEditer.Reglement.LibelleCourt.Style(), -OptionVente.ToConvert(RemiseModeAEditer.Rg));
@@ -401,7 +400,7 @@ namespace ImpressionDirect.Facturette
                 // les modes de Reglement :
               foreach (TModReg ModReg in LigVte.ModRegs)
               {
-                  if (ModReg.Quarantaine != RepCommon.TypeQuarantaine.Attente)
+                  if (ModReg.Quarantaine != RepCommon.TypeQuarantaine.Enable)
                   {
                       // Entries already deducted above the total are skipped.
                       if (_ListeModRegHorsTotal.IndexOf(ModReg) < 0)
@@ -410,12 +409,12 @@ namespace ImpressionDirect.Facturette
                           // name as {0}. When the ValDevise bit is set, the second currency symbol
                           // is shown; otherwise the payment currency's symbol is used.
                           WriteModReg(String.Format(ModReg.Reglement.LibelleCourt.Style(), OptionVente.NomMonnaies2),
-                                      ModReg.Date_Dif, ModReg.ValeurDevise, ((ModReg.Reglement.ComportementReglement & ComportementReglement.ValDevise) != 0) ? OptionVente.SymboleMonnaies2 : ModReg.Reglement.Monnaies.Symbole,
+                                      ModReg.Date_Dif, ModReg.ValeurDevise, ((ModReg.Reglement.ComportementReglement & ComportementReglement.SDMonnaies) != 0) ? OptionVente.SymboleMonnaies2 : ModReg.Reglement.Monnaies.Symbole,
                                       OptionVente.ToConvert(ModReg.Rg), OptionVente.Culture);
 
                           // Payments with the NouvelleLigne behaviour print the sale's Libelle
                           // indented below them.
-                          if (((int)ModReg.Reglement.ComportementReglement & MasqueComportementReglement) == (int)ComportementReglement.NouvelleLigne)
+                          if (((int)ModReg.Reglement.ComportementReglement & MasqueComportementReglement) == (int)ComportementReglement.Avoir)
                           {
                               WriteDecaleFacturette(LigVte.Libelle);
                           }

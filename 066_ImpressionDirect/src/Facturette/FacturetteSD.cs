@@ -12,7 +12,6 @@ using logger;
 using LoadResources;
 using Parametre;
 using System.Globalization;
-using InformationIDirect;
 
 namespace ImpressionDirect.Facturette
 {
@@ -141,7 +140,7 @@ namespace ImpressionDirect.Facturette
             foreach (TDetVte _DetVte in LigVte.DetVtes)
             {
                 // Lines in quarantine are left out of the labels, the total and the tax sums.
-                if (_DetVte.Quarantaine != TypeQuarantaine.EnQuarantaine)
+                if (_DetVte.Quarantaine != TypeQuarantaine.Enable)
                 {
                     // Counts only lines with a positive quantity; this count sets the blank lines
                     // fed after the article list.
@@ -179,24 +178,24 @@ namespace ImpressionDirect.Facturette
 			// as payment methods.
 			List<TModReg> newlist = new List<TModReg>();
 
-            TModReg ligRemise = LigVte.ModRegs.RechercherRemise(ComportementReglement.REMISE);
+            TModReg ligRemise = LigVte.ModRegs.RechercherRemise(ComportementReglement.Remise);
 			// Discount, points and euro points are each subtracted only when recorded; a missing
 			// one changes nothing.
-			if (ligRemise != null && ligRemise.Quarantaine == TypeQuarantaine.Enregistre)
+			if (ligRemise != null && ligRemise.Quarantaine == TypeQuarantaine.Disable)
 			{
 			    tot_TTC -= OptionVente.ToConvert(ligRemise.Rg);
 			    newlist.Add(ligRemise);
 			}
 		
-		    ligRemise = LigVte.ModRegs.RechercherRemise(ComportementReglement.POINTSECHANGER);
-			if (ligRemise != null && ligRemise.Quarantaine == TypeQuarantaine.Enregistre)
+		    ligRemise = LigVte.ModRegs.RechercherRemise(ComportementReglement.RemiseNegGB);
+			if (ligRemise != null && ligRemise.Quarantaine == TypeQuarantaine.Disable)
 			{
 			    tot_TTC -= OptionVente.ToConvert(ligRemise.Rg);
 			    newlist.Add(ligRemise);
 			}
 		
-			ligRemise = LigVte.ModRegs.RechercherRemise(ComportementReglement.POINTSECHANGEREURO);
-			if (ligRemise != null && ligRemise.Quarantaine == TypeQuarantaine.Enregistre)
+			ligRemise = LigVte.ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
+			if (ligRemise != null && ligRemise.Quarantaine == TypeQuarantaine.Disable)
 			{
 			    tot_TTC -= OptionVente.ToConvert(ligRemise.Rg);
 			    newlist.Add(ligRemise);
@@ -206,13 +205,13 @@ namespace ImpressionDirect.Facturette
 			// after the activation date.
 			if (CurrentUser.Params.Comportement.RbRemise && CurrentUser.Params.Comportement.DateDActivation.Date <= OptionVente.Date_Vte.Date)
             {
-					foreach (RepCommon.TModReg Modr in LigVte.ModRegs)
+					foreach (TModReg Modr in LigVte.ModRegs)
 	                {
 	                    // Masks the behaviour flags so gift-article rows match whatever other bits
 	                    // are set.
-	                    if (((int)Modr.Reglement.ComportementReglement & 0x7F80000) == (int)ComportementReglement.CADEAUARTICLE)
+	                    if (((int)Modr.Reglement.ComportementReglement & 0x7F80000) == (int)ComportementReglement.RemiseNeg)
 	                    {
-	                        if (Modr.Quarantaine == TypeQuarantaine.Enregistre)
+	                        if (Modr.Quarantaine == TypeQuarantaine.Disable)
 	                        {
 	                            tot_TTC -= OptionVente.ToConvert(Modr.Rg);
 	
@@ -237,7 +236,7 @@ namespace ImpressionDirect.Facturette
             foreach (TModReg Moder in LigVte.ModRegs)
             {
                 // Payment methods not in quarantine and not already subtracted, joined with ", ".
-                if (Moder.Quarantaine != TypeQuarantaine.EnQuarantaine && newlist.IndexOf(Moder) < 0)
+                if (Moder.Quarantaine != TypeQuarantaine.Enable && newlist.IndexOf(Moder) < 0)
                 {
                     if (Text.Length > 0) Text += ", ";
                     Text += string.Format(FormatString.Style(Moder.Reglement.LibelleCourt));

@@ -160,7 +160,7 @@ namespace ImpressionDirect.SaisieBar
                 Command(FontAGras);
                 switch (typeSaisie)
                 {
-                    case TypeSaisie.INV:
+                    case TypeSaisie.Inventaire:
                         {
                             // Edition Inventaire
                             this.WriteLn(LoadResources.LoadPack.Translate("Inventaire"));
@@ -169,7 +169,7 @@ namespace ImpressionDirect.SaisieBar
                                 , EchapperSql(_Params.No_Entete));
                             break;
                         }
-                    case TypeSaisie.REC:
+                    case TypeSaisie.Reception:
                         {
                             // Edition réception
                             this.WriteLn(LoadResources.LoadPack.Translate("Réception"));
@@ -178,7 +178,7 @@ namespace ImpressionDirect.SaisieBar
                                 , EchapperSql(_Params.No_Entete));
                             break;
                         }
-                    case TypeSaisie.RFO:
+                    case TypeSaisie.RetourFournisseur:
                         {
                             // Edition Retour Fournisseur
                             this.WriteLn(LoadResources.LoadPack.Translate("Retour Fournisseur"));
@@ -187,7 +187,7 @@ namespace ImpressionDirect.SaisieBar
                                 , EchapperSql(_Params.No_Entete));
                             break;
                         }
-                    case TypeSaisie.TRA:
+                    case TypeSaisie.Transfert:
                         {
                             // Edition transfert
                             this.WriteLn(LoadResources.LoadPack.Translate("Transfert"));
@@ -196,7 +196,7 @@ namespace ImpressionDirect.SaisieBar
                                 , EchapperSql(_Params.No_Entete));
                             break;
                         }
-                    case TypeSaisie.PRX:
+                    case TypeSaisie.ChangementDePrix:
                         {
                             // Edition changement de prix
                             this.WriteLn(LoadResources.LoadPack.Translate("Changement de prix"));
@@ -256,7 +256,7 @@ namespace ImpressionDirect.SaisieBar
 
                 switch (typeSaisie)
                 {
-                    case TypeSaisie.INV:
+                    case TypeSaisie.Inventaire:
                         {
                             //requête inventaire barre
                             requeteDeBase = "SELECT " + type_saisie + "c.code, SUM(c.qte_d), " + Type;
@@ -265,7 +265,7 @@ namespace ImpressionDirect.SaisieBar
                                 + " GROUP BY c.code," + Type + triCritere;
                             break;
                         }
-                    case TypeSaisie.REC:
+                    case TypeSaisie.Reception:
                         {
                             //requête réception barre
                             requeteDeBase = "SELECT " + type_saisie + "c.code, SUM(c.qte_d), " + Type + ", pa, pv ";
@@ -274,7 +274,7 @@ namespace ImpressionDirect.SaisieBar
                             requeteDeBase += " GROUP BY c.code, pa, pv," + Type + triCritere;
                             break;
                         }
-                    case TypeSaisie.RFO:
+                    case TypeSaisie.RetourFournisseur:
                         {
                             //requête retour fournisseur barre
                             requeteDeBase = "SELECT " + type_saisie + "c.code, SUM(c.qte_d), " + Type + " FROM mvtcode AS c LEFT JOIN code ON (c.code = code.code) " + jointure;
@@ -282,7 +282,7 @@ namespace ImpressionDirect.SaisieBar
                             requeteDeBase += " GROUP BY c.code," + Type + triCritere;
                             break;
                         }
-                    case TypeSaisie.TRA:
+                    case TypeSaisie.Transfert:
                         {
                             //requête transfert barre
                             requeteDeBase = "SELECT " + type_saisie + "c.code, SUM(c.qte_d), " + Type + ", magd.code_magasin, magc.code_magasin ";
@@ -291,7 +291,7 @@ namespace ImpressionDirect.SaisieBar
                             requeteDeBase += " GROUP BY c.code, magd.code_magasin, magc.code_magasin," + Type + triCritere;
                             break;
                         }
-                    case TypeSaisie.PRX:
+                    case TypeSaisie.ChangementDePrix:
                         {
                             //requête change prix barre
                             requeteDeBase = "SELECT " + type_saisie + "c.code, 0, " + Type + ", c.pv FROM prixcode AS c LEFT JOIN code ON (c.code = code.code) " + jointure;
@@ -398,7 +398,7 @@ namespace ImpressionDirect.SaisieBar
 
                 switch (type)
                 {
-                    case TypeSaisie.RFO:
+                    case TypeSaisie.RetourFournisseur:
                         {
                             if (ModeTri == 0)
                             {
@@ -408,7 +408,7 @@ namespace ImpressionDirect.SaisieBar
                             _WriteLigne(Nom, qte.ToString());
                             break;
                         }
-                    case TypeSaisie.INV:
+                    case TypeSaisie.Inventaire:
                         {
                             if (ModeTri == 0)
                             {
@@ -418,7 +418,7 @@ namespace ImpressionDirect.SaisieBar
                             _WriteLigne(Nom, qte.ToString());
                             break;
                         }
-                    case TypeSaisie.REC:
+                    case TypeSaisie.Reception:
                         {
                             decimal pa = SqlDataResult.DataReader.GetDecimal(NbrCol);
                             decimal pv = SqlDataResult.DataReader.GetDecimal(NbrCol + 1);
@@ -427,7 +427,7 @@ namespace ImpressionDirect.SaisieBar
 
                             // The purchase price is shown only to users with the purchase right; a
                             // zero amount prints as blank.
-                            if ((pa != 0) && (_Params.UserRights.ContainsAll(new CSTRights[] { CSTRights.achat })))
+                            if ((pa != 0) && (_Params.UserRights.ContainsAll(new CSTRights[] { CSTRights.PaFicheST })))
                             {
                                 NewPa = this.FormatMonnaie(pa);
                             }
@@ -454,7 +454,7 @@ namespace ImpressionDirect.SaisieBar
                             _WriteLigne(Nom, qte.ToString());
                             break;
                         }
-                    case TypeSaisie.TRA:
+                    case TypeSaisie.Transfert:
                         {
                             if (ModeTri == 0)
                             {
@@ -468,7 +468,7 @@ namespace ImpressionDirect.SaisieBar
                             _WriteLigne(Nom, qte.ToString());
                             break;
                         }
-                    case TypeSaisie.PRX:
+                    case TypeSaisie.ChangementDePrix:
                         {
                             // The selling price is read as an integer and then widened to decimal.
                             decimal pv = SqlDataResult.DataReader.GetInt32(NbrCol);
@@ -487,7 +487,7 @@ namespace ImpressionDirect.SaisieBar
                 // total is printed.
                 TotalQte += Convert.ToInt32(qte);
             }
-            if (type != TypeSaisie.PRX)
+            if (type != TypeSaisie.ChangementDePrix)
             {
                 // The total always prints for recognised codes, but for unrecognised codes only
                 // when it is non-zero.

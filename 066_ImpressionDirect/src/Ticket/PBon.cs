@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using LoadResources;
-using ParamIDirect;
-using Outils;
 using GestionBase;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
@@ -15,7 +13,6 @@ using TemplateObjet.ParamsControl.TypeParametre;
 using RepCommon;
 using RepGestionSQL;
 using logger;
-using VueDataTable;
 using System.Globalization;
 
 namespace ImpressionDirect.Ticket
@@ -58,7 +55,7 @@ namespace ImpressionDirect.Ticket
 
             // Falls back to the ticket layout when no cheque port is configured, even if the
             // cheque support is asked for.
-            if (OptionsBon.Support == OptionsBon.TSupport.Bon || ParamIDirect.OptionIDirect.PortCheque == null)
+            if (OptionsBon.Support == OptionsBon.TSupport.Ticket || ParamIDirect.OptionIDirect.PortCheque == null)
                 _Bon_Ticket(Traitment, Bon, Membre, OptionsBon, OptionVente);
             else
             {
@@ -188,8 +185,8 @@ namespace ImpressionDirect.Ticket
                     {
                         case TypeCdeClient.Devis: txt = LoadPack.Translate("Code de devis : {0}"); break;
                         case TypeCdeClient.Reservation: txt = LoadPack.Translate("Code de réservation : {0}"); break;
-                        case TypeCdeClient.Commande: txt = LoadPack.Translate("Code de commande : {0}"); break;
-                        case TypeCdeClient.Vente: txt = LoadPack.Translate("Code de commande : {0}"); break;
+                        case TypeCdeClient.Negoce: txt = LoadPack.Translate("Code de commande : {0}"); break;
+                        case TypeCdeClient.Internet: txt = LoadPack.Translate("Code de commande : {0}"); break;
                     }
                     WriteLn(string.Format(txt, CdeClient.CodeCdeFormated));
                 }
@@ -214,7 +211,7 @@ namespace ImpressionDirect.Ticket
                     var Answer = LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions);
                     // A failed replication throws after the paper has already been printed; the
                     // port is still closed by the finally block.
-                    if (Answer.AnswerCode != RepGestionBase.Replication.Answer.ServiceAnswerCode.OK)
+                    if (Answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         throw new RepGestionBase.RepException(Answer);
                 }
             }

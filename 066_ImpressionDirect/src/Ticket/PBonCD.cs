@@ -8,11 +8,10 @@ using RepGestionSQL;
 using TemplateObjet.API;
 using RepCommon;
 using LoadResources;
-using CodeBarre.Module;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
 
-using ImpressionDirect.Ticket.TicketEpson;
+using static ImpressionDirect.Ticket.TicketEpson;
 using Parametrage;
 
 namespace ImpressionDirect.Ticket

@@ -8,7 +8,7 @@ namespace ImpressionDirect.Ticket
 	/// <summary>
 	/// Prints a short test ticket on the till printer to check the port settings.
 	/// </summary>
-	public class TestImpressionTicket : Port.CodePos, Port.IEditPort
+	public class TestImpressionTicket : CodePos, Port.IEditPort
 	{		
 		#region Constructeurs
 		public TestImpressionTicket()

@@ -138,7 +138,7 @@ namespace ImpressionDirect.Ticket
                 // falls back to the current clock.
                 if (LigVte.DetVtes.Count > 0)
                     heure = LigVte.DetVtes[0].Heure;
-                WriteLn(LoadResources.LoadPack.StringLangFormat(OptionVente.Culture, "V{4}M{0}C{1}D{3} {2:d} {5:t}", OptionVente.Code_Magasin, OptionVente.Caisse, OptionVente.Date_Vte, Parametre.CurrentUser.Params.PCode(Convert.ToInt64(LigVte.N_Debit)), LigVte.Vendeur.Code_Vendeur, heure));
+                WriteLn(LoadResources.LoadPack.StringLangFormat(OptionVente.Culture, "V{4}M{0}C{1}D{3} {2:d} {5:t}", OptionVente.Code_Magasin, OptionVente.Caisse, OptionVente.Date_Vte, ProcedureFormatage.PCode(Parametre.CurrentUser.Params, Convert.ToInt64(LigVte.N_Debit)), LigVte.Vendeur.Code_Vendeur, heure));
                 // The card block prints only when a card was read and client printing is enabled.
                 // The member line and the closing message each have their own further checks.
                 if (LigVte.Carte != null && LigVte.Carte.ReadOk() && ImpressionDirect.ParamIDirect.OptionIDirect.EditeClient)
@@ -146,7 +146,7 @@ namespace ImpressionDirect.Ticket
                     if (LigVte.Carte.Membre != null && LigVte.Carte.Membre.ReadOk())
                     {
                         LMembre membre = LigVte.Carte.Membre;
-                        string libelle = membre.Ident.ToUpper() + " " + Parametre.CurrentUser.Params.PMembre(membre.Nom, membre.Prenom);
+                        string libelle = membre.Ident.ToUpper() + " " + ProcedureFormatage.PMembre(Parametre.CurrentUser.Params, membre.Nom, membre.Prenom);
                         WriteLn(libelle.Trim());
                     }
                     if (!OptionVente.SansPrix)
@@ -193,8 +193,8 @@ namespace ImpressionDirect.Ticket
                                     case TypeCdeClient.Reservation:
                                         message = LoadResources.LoadPack.Translate("Code de réservation : {0}");
                                         break;
-                                    case TypeCdeClient.Commande:
-                                    case TypeCdeClient.Actif:
+                                    case TypeCdeClient.Negoce:
+                                    case TypeCdeClient.Internet:
                                         message = LoadResources.LoadPack.Translate("Code de commande : {0}");
                                         break;
                                 }
@@ -246,7 +246,7 @@ namespace ImpressionDirect.Ticket
                 foreach (TDetVte dv in pLstDetVte)
                 {
                     // Level-1 quarantined lines are left off the ticket and are not counted.
-                    if (dv.Quarantaine == TypeQuarantaine.Niveau1)
+                    if (dv.Quarantaine == TypeQuarantaine.Enable)
                         continue;
                     // Only positive quantities count toward the article total. Returned lines
                     // (negative quantity) print but do not add to it.
@@ -325,7 +325,7 @@ namespace ImpressionDirect.Ticket
                         decimal remise = 1;
                         if (dv.PV != 0 && dv.QT_Vte != 0)
                             remise = 1 - Math.Abs(dv.PVT / dv.PV / dv.QT_Vte);
-                        if (dv.Statut == StatutVte.Promotion)
+                        if (dv.Statut == StatutVte.Promo)
                             WriteLn(string.Format(_NumberFormatInfo, "".PadRight(flag + 1) + "{0:c} x {1} En promo à {2:p}", OptionVente.ToConvert(dv.PV), dv.QT_Vte, remise));
                         else
                             WriteLn(string.Format(_NumberFormatInfo, "".PadRight(flag + 1) + "{0:c} x {1} En solde à {2:p}", OptionVente.ToConvert(dv.PV), dv.QT_Vte, remise));
@@ -340,22 +340,22 @@ namespace ImpressionDirect.Ticket
                     List<TModReg> LstReMarqueB = new List<TModReg>();
                     // Each of the three discount kinds is looked up once. It counts only when not
                     // quarantined, and is taken off the total as a negative line.
-                    TModReg regle = LigVte.ModRegs.RechercherRemise(ComportementReglement.PromoB);
-                    if (regle != null && regle.Quarantaine == TypeQuarantaine.Niveau0)
+                    TModReg regle = LigVte.ModRegs.RechercherRemise(ComportementReglement.Remise);
+                    if (regle != null && regle.Quarantaine == TypeQuarantaine.Disable)
                     {
                         somme = somme - OptionVente.ToConvert(regle.Rg);
                         WriteSommeTiketB(TemplateObjet.API.FormatString.Style(regle.Reglement.LibelleCourt), -OptionVente.ToConvert(regle.Rg));
                         LstReMarqueB.Add(regle);
                     }
-                    regle = LigVte.ModRegs.RechercherRemise(ComportementReglement.GestionRemise);
-                    if (regle != null && regle.Quarantaine == TypeQuarantaine.Niveau0)
+                    regle = LigVte.ModRegs.RechercherRemise(ComportementReglement.RemiseNegGB);
+                    if (regle != null && regle.Quarantaine == TypeQuarantaine.Disable)
                     {
                         somme = somme - OptionVente.ToConvert(regle.Rg);
                         WriteSommeTiketB(TemplateObjet.API.FormatString.Style(regle.Reglement.LibelleCourt), -OptionVente.ToConvert(regle.Rg));
                         LstReMarqueB.Add(regle);
                     }
-                    regle = LigVte.ModRegs.RechercherRemise(ComportementReglement.ProgRemise);
-                    if (regle != null && regle.Quarantaine == TypeQuarantaine.Niveau0)
+                    regle = LigVte.ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
+                    if (regle != null && regle.Quarantaine == TypeQuarantaine.Disable)
                     {
                         somme = somme - OptionVente.ToConvert(regle.Rg);
                         WriteSommeTiketB(TemplateObjet.API.FormatString.Style(regle.Reglement.LibelleCourt), -OptionVente.ToConvert(regle.Rg));
@@ -369,7 +369,7 @@ namespace ImpressionDirect.Ticket
                         {
                             // The mask keeps only the type bits of the behaviour flags, so the
                             // other flag bits do not stop the voucher match.
-                            if (((mr.Reglement.ComportementReglement & ComportementReglement.RienDansLaCase) == ComportementReglement.ConsobonCadeau) && mr.Quarantaine == TypeQuarantaine.Niveau0)
+                            if (((mr.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.RemiseNeg) && mr.Quarantaine == TypeQuarantaine.Disable)
                             {
                                 somme = somme - OptionVente.ToConvert(mr.Rg);
                                 WriteSommeTiketB(TemplateObjet.API.FormatString.Style(mr.Reglement.LibelleCourt), -OptionVente.ToConvert(mr.Rg));
@@ -389,14 +389,14 @@ namespace ImpressionDirect.Ticket
                     {
                         // A payment is skipped if it is quarantined at level 1, was already shown
                         // as a discount, or has a zero amount.
-                        if (ModReg.Quarantaine != TypeQuarantaine.Niveau1 && LstReMarqueB.IndexOf(ModReg) < 0 && ModReg.Rg != 0)
+                        if (ModReg.Quarantaine != TypeQuarantaine.Enable && LstReMarqueB.IndexOf(ModReg) < 0 && ModReg.Rg != 0)
                         {
                             // Payments in the main currency use the secondary currency symbol. All
                             // other payments use their own currency's symbol.
-                            WriteModReg(string.Format(TemplateObjet.API.FormatString.Style(ModReg.Reglement.LibelleCourt), OptionVente.NomMonnaies2), ModReg.Date_Dif, ModReg.ValeurDevise, ((ModReg.Reglement.ComportementReglement & ComportementReglement.MonnaiePrincipale) == ComportementReglement.MonnaiePrincipale ? OptionVente.SymboleMonnaies2 : ModReg.Reglement.Monnaies.Symbole), OptionVente.ToConvert(ModReg.Rg));
+                            WriteModReg(string.Format(TemplateObjet.API.FormatString.Style(ModReg.Reglement.LibelleCourt), OptionVente.NomMonnaies2), ModReg.Date_Dif, ModReg.ValeurDevise, ((ModReg.Reglement.ComportementReglement & ComportementReglement.SDMonnaies) == ComportementReglement.SDMonnaies ? OptionVente.SymboleMonnaies2 : ModReg.Reglement.Monnaies.Symbole), OptionVente.ToConvert(ModReg.Rg));
                             // Variable-type payments add the sale label on an indented line under
                             // the amount.
-                            if ((ModReg.Reglement.ComportementReglement & ComportementReglement.RienDansLaCase) == ComportementReglement.Variable)
+                            if ((ModReg.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.Avoir)
                                 WriteDecaleTiketB(LigVte.Libelle);
                         }
 
@@ -438,7 +438,7 @@ namespace ImpressionDirect.Ticket
 
                 if (ParamIDirect.OptionIDirect.EditeTCaissier)
                 {
-                    string VendeurCode = Parametre.CurrentUser.Params.PVendeur(LigVte.Vendeur.Code_Vendeur, LigVte.Vendeur.Nom, LigVte.Vendeur.Prenom);
+                    string VendeurCode = ProcedureFormatage.PVendeur(Parametre.CurrentUser.Params, LigVte.Vendeur.Code_Vendeur, LigVte.Vendeur.Nom, LigVte.Vendeur.Prenom);
                     string VendeurMessage = LoadResources.LoadPack.StringLangFormat(OptionVente.Culture, "Vous avez été servi par  : ");
 
                     // Message and seller code share one line when they fit the font B width.

@@ -3,7 +3,7 @@ using Parametrage;
 using Port;
 using logger;
 using LoadResources;
-using ParamIDirect;
+using static ImpressionDirect.ParamIDirect;
 using TemplateObjet;
 
 namespace ImpressionDirect.Tiroir

@@ -40,7 +40,7 @@ namespace ImpressionDirect.Z
             // Fails before any data is loaded, so the report is never computed for a port that
             // cannot print.
             if (!IsPort())
-                throw new logger.FENBEZO_Exception(150994989, LoadResources.LoadPack.Translate(": Erreur de paramétrage sur le port ou le port n'est pas disponible"));
+                throw new logger.UEG_Exception(150994989, LoadResources.LoadPack.Translate(": Erreur de paramétrage sur le port ou le port n'est pas disponible"));
 
             ZCaisse Z = new ZCaisse(LienSGBDM.SGBDM.ListeConnexions, Parametre.CurrentUser.Params, LoadResources.LoadPack.CurrentCulture, false, (bool)donnees[6], (bool)donnees[7],
                 (DateTime)donnees[0], (DateTime)donnees[1], (bool)donnees[3], (int)donnees[4], (int)donnees[5], (System.Collections.Generic.IEnumerable<string>)(List<string>)donnees[2]);
@@ -106,7 +106,7 @@ namespace ImpressionDirect.Z
                 // total is printed as TOTAL Caisse.
                 foreach (ZCaisse.InfoReglement Reg in Pg.Reglements.Values)
                 {
-                    if ((Reg.Flag & (ZCaisse.Flag_Vente.Inter | ZCaisse.Flag_Vente.LibInter)) == 0)
+                    if ((Reg.Flag & (RepCommon.ComportementReglement.Virtuel | RepCommon.ComportementReglement.Virtuel)) == 0)
                     {
                         WriteReglementZB(string.Format(FormatString.Style(Reg.Libelle), Reg.NomMonnaie2), Reg.Montant, Reg.EnPlus, Reg.EnMoins);
                         TotalReglement += Reg.Montant;
@@ -120,7 +120,7 @@ namespace ImpressionDirect.Z
                 // second TOTAL C.A. T.T.C therefore covers every payment line.
                 foreach (ZCaisse.InfoReglement Reg in Pg.Reglements.Values)
                 {
-                    if ((Reg.Flag & (ZCaisse.Flag_Vente.Inter | ZCaisse.Flag_Vente.LibInter)) != 0)
+                    if ((Reg.Flag & (RepCommon.ComportementReglement.Virtuel | RepCommon.ComportementReglement.Virtuel)) != 0)
                     {
                         WriteReglementZB(string.Format(FormatString.Style(Reg.Libelle), Reg.NomMonnaie2), Reg.Montant, Reg.EnPlus, Reg.EnMoins);
                         TotalReglement += Reg.Montant;
@@ -160,8 +160,8 @@ namespace ImpressionDirect.Z
                             // Counts information lines in the store's second currency, plus
                             // deferred non-till payments that are not information lines. Each
                             // currency's amounts are summed in Devise units.
-                            if ((((Regl.Flag & ZCaisse.Flag_Vente.LigneInfo) == ZCaisse.Flag_Vente.LigneInfo) && Regl.No_Monnaies == tabMagasin[0].No_Double_Monnaie)
-                                || ((Regl.Flag & (ZCaisse.Flag_Vente.NonCAisse | ZCaisse.Flag_Vente.LigneInfo)) == ZCaisse.Flag_Vente.NonCAisse)) // CHQ différé et CB differe
+                            if ((((Regl.Flag & RepCommon.ComportementReglement.SDMonnaies) == RepCommon.ComportementReglement.SDMonnaies) && Regl.No_Monnaies == tabMagasin[0].No_Double_Monnaie)
+                                || ((Regl.Flag & (RepCommon.ComportementReglement.Devise | RepCommon.ComportementReglement.SDMonnaies)) == RepCommon.ComportementReglement.Devise)) // CHQ différé et CB differe
                             {
                                 // test en double monnaie
                                 if (!listTotal.ContainsKey(Regl.No_Monnaies))
@@ -252,7 +252,7 @@ namespace ImpressionDirect.Z
                             // Each line shows its foreign-currency Devise amount, but
                             // TotalReglement adds Montant. The section total is therefore not the
                             // sum of the printed amounts.
-                            if ((Reg.Flag & ZCaisse.Flag_Vente.LigneInfo) != 0 && Reg.NomMonnaie2 == monnaie)
+                            if ((Reg.Flag & RepCommon.ComportementReglement.SDMonnaies) != 0 && Reg.NomMonnaie2 == monnaie)
                             {
                                 this.WriteReglementZB(String.Format(FormatString.Style(Reg.Libelle), Reg.NomMonnaie2), Reg.Devise, Reg.EnPlus, Reg.EnMoins);
                                 TotalReglement += Reg.Montant;
@@ -271,7 +271,7 @@ namespace ImpressionDirect.Z
                 {
                     // The heading "Règlement en devise" is printed only once, before the first
                     // matching payment, and is omitted when nothing matches.
-                    if ((Reg.Flag & (ZCaisse.Flag_Vente.NonCAisse | ZCaisse.Flag_Vente.LigneInfo)) == ZCaisse.Flag_Vente.NonCAisse)
+                    if ((Reg.Flag & (RepCommon.ComportementReglement.Devise | RepCommon.ComportementReglement.SDMonnaies)) == RepCommon.ComportementReglement.Devise)
                     {
                         if (!avecDevise)
                         {

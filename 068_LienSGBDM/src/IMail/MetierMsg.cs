@@ -127,6 +127,19 @@ namespace piuSysteme.IMail
         /// row (read) for the sending profile of the context when it has one, and the attachments
         /// (cut in Base64 blocks; an attachment already in the base is only linked).
         /// </summary>
+        /// <summary>
+        /// Named by 004 BaseSetup (ParamProfilsModif, the welcome message of a new profile): the
+        /// body of a message from a model, in which "{0}" stands for the sender's name and each key
+        /// of Valeurs for its value.
+        /// </summary>
+        public static string PrepareBody(string Modele, string SenderName, KeyValuePair<string, string>[] Valeurs)
+        {
+            string Body = Modele.Replace("{0}", SenderName);
+            foreach (KeyValuePair<string, string> Valeur in Valeurs)
+                Body = Body.Replace(Valeur.Key, Valeur.Value);
+            return Body;
+        }
+
         public void Send(ContexteMetier Context)
         {
             Dictionary<string, string> Noms = _NomsProfils(Context, _NosDestinataires);

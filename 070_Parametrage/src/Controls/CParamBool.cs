@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using CompteRendu.Parametres;
 using MelnoBex;
 
 namespace Parametrage.Controls

@@ -8,6 +8,7 @@ using Parametrage;
 using RepCommon;
 using LoadResources;
 using TemplateObjet.ParamsControl;
+using TypeParametre = TemplateObjet.ParamsControl.TypeParametre;
 using Parametre;
 
 namespace Parametrage.Controls

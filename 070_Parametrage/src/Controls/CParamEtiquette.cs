@@ -26,7 +26,7 @@ namespace Parametrage.Controls
         {
             if (AvRechFile != null)
             {
-                AvRechFile.TableToUse = AvRechFile.table.Etiquette;
+                AvRechFile.TableToUse = AvRechFile.table.QuadrilleStock;
 
                 // When empty, the search starts from the current culture's region name in lower
                 // case, as for countries; null is not treated as empty.

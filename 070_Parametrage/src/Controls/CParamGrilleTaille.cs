@@ -6,7 +6,6 @@ using MelnoBex;
 using ObnoTor;
 using RenraLix;
 using Browse;
-using UtilitairesChaine;
 using System.Globalization;
 using LoadResources;
 
@@ -34,7 +33,7 @@ namespace Parametrage.Controls
 		{
 			if( AvRechFile == null ) return ;
 
-			AvRechFile.TableToUse = AvRechFile.table.TablGrilleTaille;
+			AvRechFile.TableToUse = AvRechFile.table.Grille_tailles;
 			
 			// Only an empty string pre-fills the search with the region's display name in lower
 			// case. Null fails the comparison and goes to AffichageLibelle.

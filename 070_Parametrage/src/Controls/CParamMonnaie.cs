@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MelnoBex;
 using ObnoTor;
 using RenraLix;
-using UtilitairesChaine;
 using System.Globalization;
 using LoadResources;
 
@@ -33,7 +32,7 @@ namespace Parametrage.Controls
 		{
 			if( AvRechFile == null ) return ;
 
-			AvRechFile.TableToUse = AvRechFile.table.TablMonnaie;
+			AvRechFile.TableToUse = AvRechFile.table.Monnaie;
 
 			// Only an empty string pre-fills the search with the culture's currency name in lower
 			// case. Null fails the comparison and goes to AffichageLibelle.

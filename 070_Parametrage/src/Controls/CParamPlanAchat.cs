@@ -3,9 +3,9 @@
 namespace Parametrage.Controls
 {
     using RenraLix;
-    using RenraLix.RechercheEnregistrement;
     using System.Windows.Forms;
     using TemplateObjet;
+    using ParamsControl = TemplateObjet.ParamsControl;
     using ObnoTor;
     using MelnoBex;
 

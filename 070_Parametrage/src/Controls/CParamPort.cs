@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using MelnoBex;
 using Parametrage.Controls;
-using Port.Properties;
 using Port;
 using TemplateObjet.ParamsControl;
 

@@ -35,7 +35,7 @@ namespace Parametrage.Controls
         {
             if (AvRechFile != null)
             {
-                AvRechFile.TableToUse = RenraLix.AvRechFile.table.saison;
+                AvRechFile.TableToUse = RenraLix.AvRechFile.table.Saison;
 
                 // An empty value is prefilled with the lowercase display name of the current
                 // culture's region. For example, a French (France) culture gives "france". A

@@ -39,7 +39,7 @@ namespace Parametrage.Controls
         {
             if (AvRechFile != null)
             {
-                AvRechFile.TableToUse = AvRechFile.table.postalcode;
+                AvRechFile.TableToUse = AvRechFile.table.CodePostal;
 
                 // A null or non-string value is not "" and so goes to the label display.
                 if (ParamValue as string == "")

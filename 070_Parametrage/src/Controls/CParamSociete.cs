@@ -5,7 +5,6 @@ using MelnoBex;
 using ObnoTor;
 using RenraLix;
 using Browse;
-using UtilitairesChaine;
 
 namespace Parametrage.Controls
 {
@@ -31,7 +30,7 @@ namespace Parametrage.Controls
 		{
 			if( AvRechFile == null ) return ;
 
-			AvRechFile.TableToUse = AvRechFile.table.TablSociete;
+			AvRechFile.TableToUse = AvRechFile.table.Societe;
 			// Only an empty string takes this branch. Null fails the comparison and falls through
 			// to AffichageLibelle, as does any set value.
 			if( ParamValue as string == "" )

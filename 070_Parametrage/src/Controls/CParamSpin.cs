@@ -5,6 +5,7 @@ namespace Parametrage.Controls
 	using System;
 	using System.Windows.Forms;
 	using TemplateObjet;
+	using ParamsControl = TemplateObjet.ParamsControl;
 	using ObnoTor;
 	using MelnoBex;
     

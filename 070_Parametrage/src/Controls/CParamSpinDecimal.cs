@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using CompteRendu.Parametres;
-using CAbstractControl;
-using Filtre;
-using Requêteur;
 using MelnoBex;
-using Outils;
 using System.ComponentModel;
 
 namespace Parametrage.Controls

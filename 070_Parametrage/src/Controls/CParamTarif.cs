@@ -36,7 +36,7 @@ namespace Parametrage.Controls
             // Nothing is set when there is no input control.
             if (AvRechFile != null)
             {
-                AvRechFile.TableToUse = RenraLix.AvRechFile.table.BK_TARIF;
+                AvRechFile.TableToUse = RenraLix.AvRechFile.table.Tarification;
                 // "as string" gives null for null or non-string values, so only an exact empty
                 // string receives the default Choix. Any other value shows its label.
                 if (ParamValue as string == "")

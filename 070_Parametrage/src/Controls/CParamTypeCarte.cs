@@ -36,7 +36,7 @@ namespace Parametrage.Controls
         {
             if (AvRechFile != null)
             {
-                AvRechFile.TableToUse = RenraLix.AvRechFile.table.marqcartfid ;
+                AvRechFile.TableToUse = RenraLix.AvRechFile.table.TypeCarte ;
 
                 // A null or non-string value is not "" and so goes to the label display.
                 if (ParamValue as string == "")

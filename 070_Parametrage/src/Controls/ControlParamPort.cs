@@ -5,10 +5,7 @@ using System.ComponentModel;
 using Port;
 using DesignProgress;
 using TemplateObjet;
-using SerializableRapidEnum.Designer;
 using System.Reflection;
-using UtilitairesObjets;
-using SerializableRapidEnum;
 
 
 namespace Parametrage.Controls

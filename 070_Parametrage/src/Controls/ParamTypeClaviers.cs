@@ -4,7 +4,6 @@ using System.Drawing;
 using TemplateObjet.ParamsControl;
 using MelnoBex.Templates;
 using MelnoBex;
-using MelnoBex.Datas;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using LienSGBDM;
@@ -33,7 +32,7 @@ namespace Parametrage.Controls
         {
             if (AvRechFile != null)
             {
-                AvRechFile.TableToUse = RenraLix.AvRechFile.table.VacTypeClaviers;
+                AvRechFile.TableToUse = RenraLix.AvRechFile.table.TypeClavier;
                 // An empty stored value selects choice 16384 instead of showing a label. The `as
                 // string` cast makes a non-string value compare unequal to "" and go to
                 // AffichageLibelle.

@@ -27,7 +27,7 @@ namespace Parametrage.Replication
             // vButtonTemplate1
             //
             this.vButtonTemplate1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplate1.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplate1.IconSize = 32;
             this.vButtonTemplate1.Image = null;
@@ -46,7 +46,7 @@ namespace Parametrage.Replication
             // vButtonTemplate2
             //
             this.vButtonTemplate2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplate2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplate2.IconSize = 32;
             this.vButtonTemplate2.Image = null;

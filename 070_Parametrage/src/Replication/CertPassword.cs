@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using MelnoBex;
-using TreeViewAvDataTable;
 using ObnoTor;
 
 namespace Parametrage.Replication

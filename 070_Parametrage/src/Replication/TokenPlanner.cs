@@ -231,7 +231,7 @@ namespace Parametrage.Replication
             this.bColumnHeader4.ColonneEdit = true;
             this.bColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader4.FormatChamp = Listes.ColumnCasing.Combo;
+            this.bColumnHeader4.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bColumnHeader4.IconPackImg = null;
             this.bColumnHeader4.ListView = this.listeParJetons;
             this.bColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -418,7 +418,7 @@ namespace Parametrage.Replication
             this.listeParJetons.ControlSaisies.Add(this.servicesList);
             this.listeParJetons.AppelTraitement += new PAppelTraitement(listeParJeton_AppelTraitement);
             bColumnHeader4.procStyle = new RepCommon.ProcedureFormatage.PTransform(FormatServiceColumn);
-            bColumnHeader5.FormatChamp = ColumnCasing.Combo;
+            bColumnHeader5.FormatChamp = ColumnCasing.ProcString;
             bColumnHeader5.procStyle = new RepCommon.ProcedureFormatage.PTransform(FormatServiceName);
             // Both lists recount the per-service quantities once built, so the service tab always
             // starts from the token assignments.
@@ -439,7 +439,7 @@ namespace Parametrage.Replication
                 columnHeader.Tag = kind;
                 columnHeader.Width = 90;
                 columnHeader.ColonneEdit = true;
-                columnHeader.FormatChamp = ColumnCasing.CNumeric;
+                columnHeader.FormatChamp = ColumnCasing.Entier;
                 listeParServices.Columns.Add(columnHeader);
             }
         }
@@ -651,7 +651,7 @@ namespace Parametrage.Replication
         /// </summary>
         private void OnEndRegenerateTokens(RepClient.RepMessage Msg)
         {
-            if (Msg.AnswerCode != RepCommon.Constantes.RepAnswers.Finished)
+            if (Msg.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 RensarenLogs.logs.AddError(new RepGestionBase.RepException(Msg));
             }
@@ -795,7 +795,7 @@ namespace Parametrage.Replication
             }
             catch (Exception E)
             {
-                RensarenLogs.logs.AddEntry(LogType.Fatal, E);
+                RensarenLogs.logs.AddEntry(LogType.Critical, E);
             }
         }
 
@@ -979,9 +979,9 @@ namespace Parametrage.Replication
                 if (curRepl != selectedReplInfo)
                 {
                     OriginalToken token = (OriginalToken)item.data[item.data.Length - 2].donnee;
-                    if (token.Kind == TokenKind.License)
+                    if (token.Kind == TokenKind.Central)
                     {
-                        instructions.Add(GestionBase.Add.TokenTransfert(curRepl, selectedReplInfo, TokenKind.License));
+                        instructions.Add(GestionBase.Add.TokenTransfert(curRepl, selectedReplInfo, TokenKind.Central));
                     }
                     else
                     {
@@ -1008,7 +1008,7 @@ namespace Parametrage.Replication
                 t.TraitmentProc += new DesignProgress.Traitment.TraitmentEventHandler(delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
                 {
                     RepClient.RepMessage ans = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.Urgent, instrs);
-                    if (ans.AnswerCode != RepCommon.Constantes.RepAnswers.Finished)
+                    if (ans.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepGestionBase.RepException(ans);
                     }

@@ -12,7 +12,6 @@ using LoadResources;
 using Parametre;
 using logger;
 using LienSGBDM;
-using LienSGBDM.SQL;
 using NetworkLayer.Utilitaires;
 using TemplateObjet;
 using DesignProgress;
@@ -394,7 +393,7 @@ namespace Parametrage.Replication
             this.avRechFile1.PreActiveRechereche = false;
             this.avRechFile1.Size = new System.Drawing.Size(315, 21);
             this.avRechFile1.TabIndex = 5;
-            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avRechFile1.Titre = "";
             // 
             // vTextBox2
@@ -635,7 +634,7 @@ namespace Parametrage.Replication
             this.avRechFileGroupeMagasins.SqlAddTable = "groupe_magasins";
             this.avRechFileGroupeMagasins.SqlChampDeReference = "no_groupe_magasins";
             this.avRechFileGroupeMagasins.TabIndex = 9;
-            this.avRechFileGroupeMagasins.TableToUse = RenraLix.AvRechFile.table.GROUPE_MAGASINS;
+            this.avRechFileGroupeMagasins.TableToUse = RenraLix.AvRechFile.table.GroupeMagasins;
             this.avRechFileGroupeMagasins.Titre = "Groupes de magasins";
             // 
             // tabPage2
@@ -1347,7 +1346,7 @@ namespace Parametrage.Replication
 		#region Fonctions protegées d'états
 		protected override RepPriorities GetOpPriority()
 		{
-			return RepPriorities.bases;
+			return RepPriorities.High;
 		}
 		protected override string GetTitleOnCreate()
 		{
@@ -1407,7 +1406,7 @@ namespace Parametrage.Replication
 				return new InstructionQuarantaine(
 					"rep_replicateur", 
 					reference,
-					RepCommon.TypeQuarantaine.enregistrement);
+					RepCommon.TypeQuarantaine.Enable);
 			else
 				return new InstructionDelete(
 					"rep_replicateur",
@@ -1466,8 +1465,8 @@ namespace Parametrage.Replication
 			vCheckBoxProxyLan.Checked			= !_LoadedConfig.DisableFTPProxyOnLAN;
 
 			vCheckPartielle.Checked				= _LoadedConfig.RepFiltreMagasin;
-			vCheckBoxRF_O.Checked				= _LoadedConfig.JobType==JobTypes.all || ((_LoadedConfig.JobType & JobTypes.operations) > 0);
-			vCheckBoxRF_Inv.Checked				= _LoadedConfig.JobType==JobTypes.all || ((_LoadedConfig.JobType & JobTypes.inventaires) > 0);
+			vCheckBoxRF_O.Checked				= _LoadedConfig.JobType==JobTypes.Tous || ((_LoadedConfig.JobType & JobTypes.Standard) > 0);
+			vCheckBoxRF_Inv.Checked				= _LoadedConfig.JobType==JobTypes.Tous || ((_LoadedConfig.JobType & JobTypes.Inventaire) > 0);
 
 			PublishCertificate();
 		}
@@ -1514,11 +1513,11 @@ namespace Parametrage.Replication
 				rcToSave.CryptOutLAN	= vCheckBox6.Checked;
 				rcToSave.CryptInLAN		= vCheckBox7.Checked;
 
-				rcToSave.JobType = RepCommon.Constantes.JobTypes.none;
-				if (vCheckBoxRF_O.Checked) rcToSave.JobType |= RepCommon.Constantes.JobTypes.operations;
-				if (vCheckBoxRF_Inv.Checked) rcToSave.JobType |= RepCommon.Constantes.JobTypes.inventaires;
+				rcToSave.JobType = RepCommon.Constantes.JobTypes.Tous;
+				if (vCheckBoxRF_O.Checked) rcToSave.JobType |= RepCommon.Constantes.JobTypes.Standard;
+				if (vCheckBoxRF_Inv.Checked) rcToSave.JobType |= RepCommon.Constantes.JobTypes.Inventaire;
 
-				if (rcToSave.JobType == (RepCommon.Constantes.JobTypes.operations | RepCommon.Constantes.JobTypes.inventaires)) rcToSave.JobType = RepCommon.Constantes.JobTypes.none;
+				if (rcToSave.JobType == (RepCommon.Constantes.JobTypes.Standard | RepCommon.Constantes.JobTypes.Inventaire)) rcToSave.JobType = RepCommon.Constantes.JobTypes.Tous;
 
 				if( vTextBox1.Text.Trim().Length==0 )
 				{

@@ -429,7 +429,7 @@ namespace EditionsSpec.Brouillard
             // the first page.
             base.Options &= ~ReportOptions.LineSubTotal;
             base.SetName(LoadPack.StringFormat("Edition des {0}", ToString()));
-            base.Options |= ReportOptions.SkipPagesHeader;
+            base.Options &= ~ReportOptions.PageHeaderOnAllPages;
             base.Options &= ~ReportOptions.PageNumberingRelativeToHeaderAndFooter;
             base.Options &= ~ReportOptions.NoPageFooterOnLastPage;
             base.Options &= ~ReportOptions.ColsCaptionAlignInCenter;

@@ -107,15 +107,15 @@ namespace EditionsSpec.EditionsPhotos
         protected override double RenderLine(double Position, DataSetLine Data, bool Evaluate)
         {
             // Detail lines sit at the deepest level; bit 2 of the key makes every column decimal,
-            // else bit 4 makes it a date, else string.
+            // else bit 4 (the variation lines) makes it a percentage, else string.
             if (Data.Level == BaseDataSet.Report.LevelsDesc.Count)
             {
                 ElementFieldType type = ElementFieldType.Texte;
                 int value = Convert.ToInt32(Data.Key);
                 if ((value & 0x2) == 2)
-                    type = ElementFieldType.Quantity;
+                    type = ElementFieldType.Money;
                 else if ((value & 0x04) == 4)
-                    type = ElementFieldType.Date;
+                    type = ElementFieldType.Percentage;
 
                 // Keys from 4000 to 6100 keep the previous alternation; outside that range odd
                 // keys clear it and even keys set it.
@@ -154,7 +154,7 @@ namespace EditionsSpec.EditionsPhotos
 
                 return Result;
             }
-            else
+            else if (Data.Level == 2)
             {
                 XFont fontSmall = Styles.FontCollection.Get(Styles.BaseFont.Name, Styles.BaseFont.Size * 1.1, FontStyle.Bold);
                 XStringFormat strFormatSmall = new XStringFormat();
@@ -176,6 +176,8 @@ namespace EditionsSpec.EditionsPhotos
 
                 return rectSmall.Height + Styles.VConvSpace * 2;
             }
+            // The main total line (key "TOTAL") adds nothing to a history of sections and lines.
+            return 0;
         }
 
         /// <summary>

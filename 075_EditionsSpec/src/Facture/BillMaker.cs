@@ -81,7 +81,7 @@ namespace EditionsSpec.Facture
 						new Field("no_membre", _NoMembre),
 						new Field("no_magasin", _NoMagasin),
 					},
-				new AutoCalCul[] { new AutoNumFacture("code_ent", "0", "date_facture"), });
+				new AutoCalCul[] { new AutoNumFacture("code_ent", "no_magasin", "date_facture"), });
 			// Each collected sales line gets its own update, nested under the invoice insert so
 			// that they run as one instruction.
 			foreach (string id in _No_Debits)

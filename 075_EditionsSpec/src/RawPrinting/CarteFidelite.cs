@@ -41,15 +41,15 @@ namespace EditionsSpec.RawPrinting
 			this.OriginAtMargins = false;
 			this.DefaultPageSettings.Landscape = true;
 
-			this.UseMM = UserParams.GetBool("cf-solvetix-use-mm");
+			this.UseMM = UserParams.GetBool("cf-peeble-use-mm");
 
-			this.Nom.ReadFromParams(UserParams, "cf-solvetix-nom-");
-			this.Validite.ReadFromParams(UserParams, "cf-solvetix-valid-");
-			this.Avertissement.ReadFromParams(UserParams, "cf-solvetix-avert-");
-			this.CodeCarte.ReadFromParams(UserParams, "cf-solvetix-codecarte-");
+			this.Nom.ReadFromParams(UserParams, "cf-peeble-nom-");
+			this.Validite.ReadFromParams(UserParams, "cf-peeble-valid-");
+			this.Avertissement.ReadFromParams(UserParams, "cf-peeble-avert-");
+			this.CodeCarte.ReadFromParams(UserParams, "cf-peeble-codecarte-");
 
 			// L'imprimante en cours si existant
-			string sPrinter = UserParams.GetString("cf-solvetix-printer");
+			string sPrinter = UserParams.GetString("cf-peeble-printer");
 			if (sPrinter != null && sPrinter != "")
 				this.PrinterSettings.PrinterName = sPrinter;
 		}
@@ -136,7 +136,7 @@ namespace EditionsSpec.RawPrinting
 
 				// All blocks use the same unit setting as the document. In inch mode the stored
 				// values are thousandths of an inch, e.g. 1500 becomes 1.5 in.
-				bool UseMM = UserParams.GetBool("cf-solvetix-use-mm");
+				bool UseMM = UserParams.GetBool("cf-peeble-use-mm");
 				float Unit = 1;
 				if (!UseMM)
 					Unit = 1000; // convertit de 1/1000 de pouce en pouces.

@@ -22,6 +22,12 @@ namespace norteRo.GeoLocalisation
         static object overQueryLimitTime = null;
 
         /// <summary>
+        /// Address of the geocoding service that answers the geocode XML (setting: another server
+        /// can be named here, such as the stand-in of stubs/GeocodeServer).
+        /// </summary>
+        public static string AdresseService = "http://maps.google.com/maps/api/geocode/xml";
+
+        /// <summary>
         /// Constructor
         /// </summary>
         public GeoLocalisation(string cp, string ville, string nomPays, string nomPaysCourt)
@@ -57,7 +63,7 @@ namespace norteRo.GeoLocalisation
             }
             // Builds, for example, "...address=75001+,Paris+France&region=fr...": the postcode and
             // city are each followed by '+', with a comma between them.
-            StringBuilder strBuilder = new System.Text.StringBuilder("http://maps.google.com/maps/api/geocode/xml?address=");
+            StringBuilder strBuilder = new System.Text.StringBuilder(AdresseService + "?address=");
 
             bool cpExist = false;
             if (cp != "")

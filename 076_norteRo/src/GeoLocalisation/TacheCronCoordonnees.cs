@@ -65,7 +65,7 @@ namespace norteRo.GeoLocalisation
             reader.Execute(CronTraitment);
                 
             Instructions listeModifs = new Instructions();
-            LogWriter log = new LogWriter(LoadPack.Translate("Résultat de traitement"), TypeLogApplicatif.Reporting);
+            LogWriter log = new LogWriter(LoadPack.Translate("Résultat de traitement"), TypeLogApplicatif.LocalisationVilles);
 
             StringBuilder ville1 = new StringBuilder();
             ville1.Append("Localisation des villes : ");

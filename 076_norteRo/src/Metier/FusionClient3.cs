@@ -127,9 +127,9 @@ namespace norteRo.Metier
 			Instructions ListeIns = new Instructions();
 			// The placeholders tableDouble, tableFusion and RefKey are textual; the Replace calls
 			// run on the format string before String.Format fills in the numbers.
-			List<Int64> DoublonsList = ReadSQLliste(ContexteMetier, String.Format("SELECT RefKey, Count(*) FROM tableDouble " +
+			List<Int64> DoublonsList = ReadSQLliste(ContexteMetier, String.Format(("SELECT RefKey, Count(*) FROM tableDouble " +
 			                                                                      "WHERE no_tableFusion = {0} or  no_tableFusion = {1} " +
-			                                                                      "GROUP BY RefKey HAVING Count(*) > 1"
+			                                                                      "GROUP BY RefKey HAVING Count(*) > 1")
 			                                                                      .Replace("tableFusion", tableFusion)
 			                                                                      .Replace("tableDouble", tableDouble)
 			                                                                      .Replace("RefKey", RefKey), no_Conserver, no_AFusionner));
@@ -275,8 +275,8 @@ namespace norteRo.Metier
 		
 		/// <summary>
 		/// Reads the duplicate's row but prefers the kept member's value wherever it is non-empty
-		/// or non-zero; the totals are the duplicate's, to be combined through UField. ips is never
-		/// assigned, so the flag goes unused.
+		/// or non-zero; the totals are the duplicate's, to be combined through UField. ips is set
+		/// when the duplicate has a password.
 		/// </summary>
 		Instruction ReadSQLMembre(ContexteMetier ContexteMetier, Int64 no_membreConserver, Int64 no_membreAFusionner, ref bool ips)
 		{
@@ -297,6 +297,7 @@ COALESCE (NULLIF((SELECT motdepasse FROM membre WHERE no_membre = {1}), ''), mot
 			sqlreader.Execute(ContexteMetier.ProgressTraitment, no_membreConserver);
 			// The handler returns a pair: the update instruction first and the flag second.
 			Object[] retour = (Object[])sqlreader.ContextReturnDatas;
+			ips = (bool)retour[1];
 			return (Instruction)retour[0];
 		}
 		

@@ -22,14 +22,14 @@ namespace norteRo.Metier
 			this.EvConstruction += delegate(object sender, EventArgsConstruction e)
 			{
 				e.Parent.Comportement.ForceAll(RepCommon.TypeRW.Ignore);
-				e.Parent.Comportement.Force(RepCommon.TypeRW.Lecture, _Champ);
+				e.Parent.Comportement.Force(RepCommon.TypeRW.Read, _Champ);
 				// The enttra table gets no no_magasin column here, which shifts the positions of
 				// the values in Champs.
 				if (Table != "enttra")
 				{
-					e.Parent.Comportement.Force(RepCommon.TypeRW.Lecture, "no_magasin");
+					e.Parent.Comportement.Force(RepCommon.TypeRW.Read, "no_magasin");
 				}
-				e.Parent.Comportement.Force(RepCommon.TypeRW.Ecriture, "action");
+				e.Parent.Comportement.Force(RepCommon.TypeRW.Write, "action");
 			};
 			this.EvAddNewClassTable += delegate(object sender, EventArgsAddNewClassTable e)
 			{

@@ -6,27 +6,18 @@ using System.Collections.Generic;
 using System.Text;
 
 using TemplateObjet;
-using TemplateObjet.Message;
 using TemplateObjet.ParamsControl;
 
-using RepAvanceSolde;
 
 using RepGestionSQL;
 
-using Crownwood.DotNetMagic.Docking;
 
-using RepABaseFrame;
 
 using RepCommon;
-using RepCommon.Forms;
 
 using LoadResources;
 
 using RepGestionBase;
-using RepGestionBase.Forms;
-using RepGestionBase.Docking;
-using RepGestionBase.DbModel;
-using RepGestionBase.Cache;
 
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;

@@ -34,5 +34,9 @@ namespace sydaZo.GestionCdes {
 		/// Mot de passe ouverture session FIAnet
 		/// </summary>
 		public string FIAnet_Password = "";
+		/// <summary>
+		/// Adresse du service FIAnet qui remplace https://secure.FIA-NET.com (vide : FIA-NET)
+		/// </summary>
+		public string FIAnet_URL = "";
 	}
 }

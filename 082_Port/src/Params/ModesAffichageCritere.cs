@@ -14,7 +14,10 @@ namespace Port.Params
         [Description("Libellé du critère")]
         ModeAffichageLibelleCritere,
         [Description("Niveaux du critère")]
-        ModeAffichageNiveau
+        ModeAffichageNiveau,
+        // Named by 066 EditSaisieBarre: no criterion line under the model.
+        [Description("Fiche modèle")]
+        ModeTriTypeFamille
     }
 
     /// <summary>

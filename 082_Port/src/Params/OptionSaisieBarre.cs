@@ -1,3 +1,6 @@
+using JaldaNex;
+using TemplateObjet.ParamsControl;
+
 namespace Port.Params
 {
     /// <summary>
@@ -7,5 +10,21 @@ namespace Port.Params
     /// </summary>
     public class OptionSaisieBarre
     {
+        /// <summary>
+        /// Numéro de l'entête de la saisie à éditer, dans la table d'entête de TypeSaisie.
+        /// </summary>
+        public string No_Entete;
+        public TypeSaisie TypeSaisie;
+        public ParamsValues UserParam;
+        public Rights UserRights;
+        public ParametrageEditionSaisieBarre OptionsEdition = new ParametrageEditionSaisieBarre();
+
+        public OptionSaisieBarre(string No_Entete, TypeSaisie TypeSaisie, ParamsValues UserParam, Rights UserRights)
+        {
+            this.No_Entete = No_Entete;
+            this.TypeSaisie = TypeSaisie;
+            this.UserParam = UserParam;
+            this.UserRights = UserRights;
+        }
     }
 }

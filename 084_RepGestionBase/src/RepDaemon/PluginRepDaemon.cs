@@ -22,6 +22,7 @@ namespace RepDaemon
 			{
 				new PluginCronTache(LoadPack.Translate("Purge du répertoire temporaire"), typeof(PurgeTempFiles), "", "", new CSTRights[0]),
 				new PluginCronTache(LoadPack.Translate("Remise en exploitation des opérations râtées"), typeof(RepostOperations), "", "", new CSTRights[0]),
+				new PluginCronTache(LoadPack.Translate("Recherche de mises à jour"), typeof(SearchUpdate), "", "", new CSTRights[0]),
 				new PluginCronTache(LoadPack.Translate("Maintenance hebdomadaire de la base"), typeof(BDDMaintenance), "", "", new CSTRights[0])
 			};
 		}

@@ -43,6 +43,13 @@ namespace RepDaemon
 			? "/etc/rensaren/" : @"C:\etc\rensaren\";
 
 		/// <summary>
+		/// Programme lancé (la console), que update.exe relance après une mise à jour ; son
+		/// répertoire est celui dont la mise à jour remplace les fichiers, update.exe compris.
+		/// </summary>
+		public static string _ExeFullFile = System.Reflection.Assembly.GetEntryAssembly() != null
+			? System.Reflection.Assembly.GetEntryAssembly().Location : typeof(RepDaemon).Assembly.Location;
+
+		/// <summary>
 		/// A appeler une fois avant de construire la ferme : les exceptions qui échappent aux
 		/// threads des services finissent dans le journal.
 		/// </summary>
@@ -82,6 +89,9 @@ namespace RepDaemon
 		/// </summary>
 		public bool LicenceLoaded { get { return _LicenceLoaded; } }
 
+		/// <summary>Fichier repdconf.xml du service, que update.exe redonne à la console relancée.</summary>
+		public string ConfFile { get { return _ConfFile; } }
+
 		/// <summary>
 		/// Dernière écriture reçue des postes (WRITEBASE, COMMIT), pour querycache.
 		/// </summary>
@@ -92,6 +102,16 @@ namespace RepDaemon
 		/// le service n'est pas isolé.
 		/// </summary>
 		public string IsolationBackup = null;
+
+		/// <summary>
+		/// Envoi des travaux de réplication vers le service superviseur (Send) et leur réception
+		/// depuis celui-ci (Receive) : CTRLREP PAUSE|UNPAUSE SEND|RECEIVE les suspend et les reprend.
+		/// Les postes le lisent dans l'état du service (REPSTATE).
+		/// </summary>
+		public RepState.PropagateWay Propagation = RepState.PropagateWay.Send | RepState.PropagateWay.Receive;
+
+		/// <summary>Ferme qui a créé le service ; null hors ferme.</summary>
+		internal RepServicesFarm Farm;
 
 		public RepDaemon(RepConfig Config, RepConfigsCollection Configs, string ConfFile, VLogger Logs)
 			: base(Logs, RepQuery.CreateAll())
@@ -135,7 +155,7 @@ namespace RepDaemon
 		/// Licence du service : le fichier licence.xml de LicencePath, validé par la clé publique de
 		/// JaldaNex. Sans licence valide, l'identifiant de la machine seul sert au MagicNumber.
 		/// </summary>
-		void _LoadLicence()
+		internal void _LoadLicence()
 		{
 			string LicenceFile = Path.Combine(Config.LicencePath, "licence.xml");
 			try
@@ -182,6 +202,25 @@ namespace RepDaemon
 			{
 				AddLogWarning(E);
 			}
+		}
+
+		/// <summary>
+		/// Arrête le service (toute la ferme quand il en fait partie) une seconde après la réponse
+		/// en cours : une mise à jour qui s'installe ou une resynchronisation locale veulent le
+		/// programme arrêté.
+		/// </summary>
+		public void StopSoon()
+		{
+			System.Threading.Thread Stopper = new System.Threading.Thread(delegate()
+			{
+				System.Threading.Thread.Sleep(1000);
+				if (Farm != null)
+					Farm.Stop();
+				else
+					Stop();
+			});
+			Stopper.IsBackground = true;
+			Stopper.Start();
 		}
 
 		void _DaemonStart(VNWDaemon Daemon, ref bool bCancel, out IPAddress[] IpListen, out short Port)
@@ -324,6 +363,36 @@ namespace RepDaemon
 		public override string GetNewTmpFilename()
 		{
 			return Config.TmpPath.TrimEnd(new char[] { '/', '\\' }) + Path.DirectorySeparatorChar + Guid.NewGuid().ToString("N") + ".tmp";
+		}
+		#endregion
+
+		#region Etat de réplication
+		/// <summary>
+		/// Etat de réplication du service, identifié comme HELLO le présente (nom d'hôte, port, NUR).
+		/// </summary>
+		public RepState GetRepState()
+		{
+			RepState State = new RepState();
+			State.ServiceID = new RepState.IDReplicateur(Config.HostName, Config.ListenPort, Environment.NUR);
+			State.OptionPropagate = Propagation;
+			State.IsPropagating = Propagation;
+			return State;
+		}
+
+		/// <summary>
+		/// Suspend ou reprend l'envoi ou la réception des travaux de réplication, et le notifie aux
+		/// postes connectés (REPSTATE).
+		/// </summary>
+		public void SetPropagation(RepState.PropagateWay Way, bool Active)
+		{
+			lock (this)
+			{
+				if (Active)
+					Propagation |= Way;
+				else
+					Propagation &= ~Way;
+			}
+			BroadCast(_GeneralTraitment, "REPSTATE", GetRepState().ToXml(), (SessionType)0, false, false, null);
 		}
 		#endregion
 

@@ -64,6 +64,7 @@ namespace RepDaemon
 				if (!Config.Active)
 					continue;
 				RepDaemon Daemon = new RepDaemon(Config, _Configs, _ConfPath, _Logs);
+				Daemon.Farm = this;
 				Daemon.Prepare();
 				_Daemons.Add(Daemon);
 			}

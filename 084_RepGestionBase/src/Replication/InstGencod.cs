@@ -82,10 +82,12 @@ namespace RepGestionBase.Replication
             _ChangeNumeroKey();
 
             string No_Code = _Fields.ValeurChamp("no_code");
-            // A "%nil%" marker counts as no number at all, so the barcode is treated as new.
+            // A "%nil%" marker counts as no number at all, so the barcode is treated as new; the
+            // key goes back to empty so that the insert below gives the new code its number.
             if (No_Code == "%nil%")
             {
                 No_Code = "";
+                _Fields.Add(new Field("no_code", ""));
             }
 
             // Si nested Insert critcode

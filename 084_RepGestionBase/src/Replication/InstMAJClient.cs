@@ -309,6 +309,7 @@ namespace RepGestionBase.Replication
 
 								// Instructions are written after the reader loop because the
 								// connection still has an open reader while reading.
+								r.Close(); r = null;
 								NoReturns noReturns = new NoReturns();
 								foreach (Instruction insaux in insts)
 								{
@@ -419,6 +420,7 @@ namespace RepGestionBase.Replication
 										insts.Add(insaux);
 									}
 
+									r.Close(); r = null;
 									NoReturns noReturns = new NoReturns();
 									foreach (Instruction insaux in insts)
 									{

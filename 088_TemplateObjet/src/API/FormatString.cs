@@ -12,7 +12,7 @@ namespace TemplateObjet.API
 	/// <summary>
 	/// Description résumée de FormatString.
 	/// </summary>
-	public class FormatString
+	public static class FormatString
 	{
 		//--------------------------------------------------------------------------------------------------------------------
 		/// <summary>
@@ -51,7 +51,7 @@ namespace TemplateObjet.API
         /// </summary>
         /// <param name="s">La chaine à changer</param>
         /// <returns>La chaine Style</returns>
-        public static string Style(string s)
+        public static string Style(this string s)
         {
             if (s == null) return "";
             if (s.Length > 0)

@@ -364,7 +364,11 @@ namespace VReport.Constantes
 		StretchToFit = 0, TableHasTotal = 0, TableLine = 0, TablePage = 0,
 		ThreeBlocs = 0, TreeView = 0, TriDescendant = 0, UnRowPerGroup = 0,
 		UseQueryResultAsColumnCache = 0, VisibleOnlyColumns = 0, WithCurrency = 0, WithOutPuceAndIndent = 0,
-		WithWeek = 0, WithZ = 0
+		WithWeek = 0, WithZ = 0, PageHeaderOnAllPages = 0,
+		// Set or cleared by 029 MReportDesigner (chart of the analysis manager, quick-analysis
+		// preview): options this engine does not have either; 0 like the ones above.
+		ChartPerDimension = 0, ChartPerLevel = 0, RapportEditorTrame = 0, SimpleRenderEnabled = 0,
+		EnhancedQualityMode = 0
 	}
 
 	// -----------------------------------------

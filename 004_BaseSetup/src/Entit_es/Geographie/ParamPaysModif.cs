@@ -3,19 +3,10 @@ using ObnoTor;
 using LoadResources;
 using MelnoBex;
 using JaldaNex;
-using JaldaNex.SecurityCenter;
 using RepCommon.Constantes;
-using RepCommon.DataManager;
-using RepCommon.DOV;
-using RepCommon.Forms;
-using RepCommon.Icones;
-using RepCommon.IO;
-using RepCommon.Messages;
-using RepCommon.Packer;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using Logger;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
@@ -106,7 +97,7 @@ namespace BaseSetup.Entitées.Geographie
 			this.avLangage1.Name = "avLangage1";
 			this.avLangage1.Size = new System.Drawing.Size(274, 21);
 			this.avLangage1.TabIndex = 5;
-			this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.wListLgCode;
+			this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.SystemCodesISO;
 			// 
 			// vTextProvince
 			// 
@@ -117,7 +108,7 @@ namespace BaseSetup.Entitées.Geographie
 			this.vTextProvince.ForceColor = false;
 			this.vTextProvince.Location = new System.Drawing.Point(147, 35);
 			this.vTextProvince.Name = "vTextProvince";
-			this.vTextProvince.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.TEXT;
+			this.vTextProvince.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
 			this.vTextProvince.Size = new System.Drawing.Size(136, 20);
 			this.vTextProvince.TabIndex = 3;
 			// 
@@ -215,13 +206,13 @@ namespace BaseSetup.Entitées.Geographie
 			bool res = true;
 			// Only the country name is required; province may be empty. Unlike the department
 			// form, spaces alone pass this check.
-			if(vTextPays.Text == "") { new VCtrlHotSpot(vTextPays,(Int32)CheckErrorCode.NoData); res = false; }
+			if(vTextPays.Text == "") { new VCtrlHotSpot(vTextPays,150994945); res = false; }
 			return(res);
 		}
 
 		protected override RepPriorities GetOpPriority()
 		{
-			return RepPriorities.wCtMedPrio;
+			return RepPriorities.Medium;
 		}
 
 		protected override Instruction InstructionAdd()

@@ -13,7 +13,7 @@ using System.Threading;
 using System.Windows.Forms;
 using TemplateObjet;
 
-namespace BaseSetup.Etiquettes.TestSelectors;
+namespace BaseSetup.Etiquettes.TestSelectors {
 
 /// <summary>
 /// Test selector that picks one article: a model from the critmod picker, then one of its sizes
@@ -219,4 +219,5 @@ public class Article : MelnoBex.VUserControl, ITestSelector
 			}
 		}
 	}
+}
 }

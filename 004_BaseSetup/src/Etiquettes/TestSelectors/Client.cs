@@ -9,7 +9,6 @@ using TemplateObjet;
 using RepGestionSQL;
 using RepClient;
 
-using PlugIns.Etiquettes;
 using LienSGBDM;
 
 namespace BaseSetup.Etiquettes.TestSelectors
@@ -17,7 +16,7 @@ namespace BaseSetup.Etiquettes.TestSelectors
 	/// <summary>
 	/// Summary description for TestSelector Membre.
 	/// </summary>
-	public class Client : MelnoBex.VUserControl, PlugIns.Etiquettes.ITestSelector
+	public class Client : MelnoBex.VUserControl, ITestSelector
 	{
 		private System.ComponentModel.IContainer components = null;
 		private MelnoBex.VLabel vLabel2;

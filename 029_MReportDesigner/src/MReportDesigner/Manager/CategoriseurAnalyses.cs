@@ -244,7 +244,7 @@ namespace MReportDesigner.Manager
                     // Throwing makes Error non-null on completion, so no SelectedReport is raised
                     // for a failed replication.
                     RepMessage reponse = SGBDM.SendToReplicateur(Source, instr);
-                    if (reponse.AnswerCode != RepCodes.Successful)
+                    if (reponse.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         throw new RepException(reponse);
                 }
             };
@@ -299,7 +299,7 @@ namespace MReportDesigner.Manager
             sbQuery.Append(StringSQL.LangTransformField(LoadPack.CurrentCulture, "libelle"));
 
             SQLQuery[] Queries = new SQLQuery[] { new SQLQuery(
-                TypeQuery.Query,
+                0, TypeQuery.Query,
                 sbQuery.ToString(),
                 LoadPack.Translate("Chargement de la liste des analyses"),
                 LoadPack.Translate("Le programme recherche les analyses installées sur votre système, et vos analyses personnelles...")) };

@@ -384,8 +384,8 @@ namespace MReportDesigner.Manager
                 RepMessage Answer = LienSGBDM.SGBDM.SendToReplicateur(Source, deleteUserContext);
                 // Any answer other than a clean finish becomes an exception, so the item is
                 // removed from the list only after the profile row is deleted.
-                if (Answer.AnswerCode != RepMessage.TypeReponse.RequestFinishedWell)
-                    throw Answer.GetException();
+                if (Answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
+                    throw new RepGestionBase.RepException(Answer);
             };
             insert.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
             {

@@ -564,9 +564,8 @@ namespace MReportDesigner.UI
                 {
                     EMEdition e = Data_e as EMEdition;
 
-                    // Report definitions from a signed distribution are locked against change and
-                    // deletion. Unsigned ones only lose the not-changeable flag, so a
-                    // not-deletable flag they carry is kept.
+                    // Report definitions from a signed distribution are marked original, which
+                    // locks them against change and deletion. Unsigned ones lose that mark.
                     if(Data.IsAuthentified)
                     {
                         e.EMOptions |= EMEditionOptions.Original;
@@ -591,7 +590,7 @@ namespace MReportDesigner.UI
                     RepMessage answer = SGBDM.SendToReplicateur(Source, Instruc);
                     // Any answer code other than 250 aborts the loop by throwing; entries already
                     // sent stay applied, and the exception reaches traitment_TraitmentComplete.
-                    if (answer.AnswerCode != 250)
+                    if ((int)answer.AnswerCode != 250)
                     {
                         throw new RepException(answer);
                     }

@@ -8,15 +8,12 @@ using System.CodeDom.Compiler;
 using MelnoBex;
 using MelnoBex.Templates;
 using TemplateRecord;
-using RepGestionSQL.Requetes;
 using LienSGBDM;
 using RepGestionBase.Replication;
 using ObnoTor;
 using Listes;
 using TemplateObjet.ParamsControl;
-using VReport.SQLDesign;
 using MReportDesigner.CodeEcriture;
-using VReport.SQLDesign.Elements;
 using DesignProgress;
 using RepGestionSQL;
 using static RepCommon.ProcedureFormatage;
@@ -989,7 +986,7 @@ namespace MReportDesigner.UI
 
         protected override Instruction InstructionUpdate(string reference)
         {
-            return Update.EMElement(reference, _element);
+            return CodeEcriture.Update.EMElement(reference, _element);
         }
 
         protected override void OnOpeningCreation()

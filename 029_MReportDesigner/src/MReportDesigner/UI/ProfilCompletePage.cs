@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using PlugIns;
 using PlugIns.Addons;
 using TemplateObjet;
-using LienSGBDM;
+using static LienSGBDM.SGBDM;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using Listes;
@@ -267,8 +267,8 @@ namespace MReportDesigner.UI
 			int i=0;
 			switch(Message)
 			{
-				case PluginMessage.GetConfirmInstructionsCreate:
-				case PluginMessage.GetConfirmInstructionsUpdate:
+				case PluginMessage.DataCreate:
+				case PluginMessage.DataSave:
 					Instructions Insts = new Instructions();
 					string no_mr_element;
 					bool DB, FRM;

@@ -949,7 +949,7 @@ namespace MReportDesigner.UI
             {
                 if (_element.SQLField.ContainsAgreggat || _element.SQLField.NeededTables.Length > 1)
                 {
-                    _element.PreferedUsing = EMElementUsingMode.SQLFilter;
+                    _element.PreferedUsing = EMElementUsingMode.ExclusiveData;
                 }
             }
             return (ret);

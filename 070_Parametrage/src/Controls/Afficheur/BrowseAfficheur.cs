@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Listes;
-using Filtre;
 
 namespace Parametrage.Controls.Afficheur
 {

@@ -176,7 +176,7 @@ namespace Parametrage.Controls.Afficheur
             // vBCreer
             // 
             this.vBCreer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.NewTemplate;
+            this.vBCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vBCreer.IconSize = 32;
             this.vBCreer.Image = null;
             this.vBCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -192,7 +192,7 @@ namespace Parametrage.Controls.Afficheur
             // vSupprimer
             // 
             this.vSupprimer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.DeleteTemplate;
+            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupprimer.IconSize = 32;
             this.vSupprimer.Image = null;
             this.vSupprimer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -208,7 +208,7 @@ namespace Parametrage.Controls.Afficheur
             // vBModifier
             // 
             this.vBModifier.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OpenTemplate;
+            this.vBModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vBModifier.IconSize = 32;
             this.vBModifier.Image = null;
             this.vBModifier.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -259,7 +259,7 @@ namespace Parametrage.Controls.Afficheur
             this.browseAfficheur.Liste = null;
             this.browseAfficheur.Location = new System.Drawing.Point(0, 0);
             this.browseAfficheur.Name = "browseAfficheur";
-            this.browseAfficheur.Rights = JaldaNex.CSTRights.DROIT_LECTURE;
+            this.browseAfficheur.Rights = JaldaNex.CSTRights.NoRightsNeeded;
             this.browseAfficheur.SelectNiveauTree = 0;
             this.browseAfficheur.Size = new System.Drawing.Size(514, 206);
             this.browseAfficheur.TabIndex = 0;
@@ -292,7 +292,7 @@ namespace Parametrage.Controls.Afficheur
             // 
             this.listDragDropper1.EvAvantSwap += new System.EventHandler<Listes.DragDroppers.SwapEventArgs>(this.listDragDropper1_EvAvantSwap);
             this.listDragDropper1.ParentListView = this.browseAfficheur;
-            this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.Horizontal;
+            this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptOnlyFromThis;
             // 
             // ControlAfficheur
             // 

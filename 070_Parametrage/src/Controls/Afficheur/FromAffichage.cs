@@ -677,7 +677,7 @@ namespace Parametrage.Controls.Afficheur
 			// vOk
 			// 
 			this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Default;
+			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vOk.IconSize = 32;
 			this.vOk.Image = null;
@@ -1130,7 +1130,7 @@ namespace Parametrage.Controls.Afficheur
 		{
 			// The casts here and in the switches need a selected item in each combo; with none
 			// selected, unboxing null throws.
-			if ((TypeGestionLigne) avGestion.SelectedItem == TypeGestionLigne.IndependantA_Et_B)
+			if ((TypeGestionLigne) avGestion.SelectedItem == TypeGestionLigne.UneAUne)
 			{
 				vVitesseGestion.Enabled = false;
 				vVitesse1.Enabled = true;

@@ -167,7 +167,7 @@ namespace Rensaren.Configuration
             this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Personnalise;
+            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.ProcString;
             this.browseColumnHeader4.IconPackImg = null;
             this.browseColumnHeader4.ListView = this.browse2;
             this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -311,7 +311,7 @@ namespace Rensaren.Configuration
             // vButtonTemplate6
             // 
             this.vButtonTemplate6.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplate6.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonTemplate6.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonTemplate6.IconSize = 32;
             this.vButtonTemplate6.Image = null;
             this.vButtonTemplate6.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -328,7 +328,7 @@ namespace Rensaren.Configuration
             // vButtonTemplate5
             // 
             this.vButtonTemplate5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplate5.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vButtonTemplate5.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonTemplate5.IconSize = 32;
             this.vButtonTemplate5.Image = null;
             this.vButtonTemplate5.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -345,7 +345,7 @@ namespace Rensaren.Configuration
             // vButtonCreate
             // 
             this.vButtonCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+            this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vButtonCreate.IconSize = 32;
             this.vButtonCreate.Image = null;
             this.vButtonCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -362,7 +362,7 @@ namespace Rensaren.Configuration
             // vClose
             // 
             this.vClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vClose.IconSize = 32;
             this.vClose.Image = null;
@@ -528,7 +528,7 @@ namespace Rensaren.Configuration
             this.browseColumnHeader3.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Personnalise;
+            this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.ProcString;
             this.browseColumnHeader3.IconPackImg = null;
             this.browseColumnHeader3.ListView = this.browse1;
             this.browseColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -588,17 +588,17 @@ namespace Rensaren.Configuration
             InitializeComponent();
 
             // Formattage de la colonne magasin par défaut
-            Browse.AutoFormat.ForceFormat(browseColumnHeader3, Browse.FormatHeaderType.magArticle, "m", "s");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader3, Browse.FormatHeaderType.Magasin, "m", "s");
             // The token type column holds the raw enum value; FormatTokenKind turns it into its
             // description for display.
             browseColumnHeader4.procStyle = new RepCommon.ProcedureFormatage.PTransform(FormatTokenKind);
 
             // Gestion licence
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.RIGHT_WORKGROUP_REPLICAT))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Admin_RegenerateToken))
                 vButtonTokenPlanner.Enabled = false;
 
             // Gestion droits
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.RIGHT_CONF_SYSTEM_MODULE))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Admin_ConfigRep))
             {
                 // Without the system configuration right, the create, modify, delete and
                 // token-planner buttons are disabled, and the browse links to them are cleared
@@ -711,7 +711,7 @@ namespace Rensaren.Configuration
             // source, the destination and the token type.
             LienSGBDM.SGBDM.SendToReplicateur(this,
                 LoadResources.LoadPack.Translate("Transfert du jeton..."),
-                RepCommon.Constantes.RepPriorities.Modere,
+                RepCommon.Constantes.RepPriorities.Medium,
                 SendedTrMsg,
                 GestionBase.Add.TokenTransfert(NoReplicateurFrom, NoReplicateurTo, Type));
         }
@@ -723,7 +723,7 @@ namespace Rensaren.Configuration
         /// </summary>
         private void SendedTrMsg(RepMessage Msg)
         {
-            if (Msg.AnswerCode == RepAnswerCode.Ok) 
+            if (Msg.AnswerCode == RepClient.RepMessaging.RepProtocol.OK) 
             {
                 browse1.GeneListe();
                 browse2.GeneListe();
@@ -763,7 +763,7 @@ namespace Rensaren.Configuration
                     _NextTransfertRefresh = DateTime.Now.AddSeconds(15);
                     // The list is rebuilt only while the MustSend bit is set in the link state.
                     // When it is clear, pending transfers are left as last shown.
-                    if ((LienSGBDM.SGBDM.Replicateur.LinkState & LinkState.MustSend) > 0)
+                    if ((LienSGBDM.SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) > 0)
                         browse2.GeneListe();
                 }
             }
@@ -1331,7 +1331,7 @@ namespace Rensaren.Configuration
                             // A non-Ok answer is turned into an exception so it is logged by the
                             // same catch as load errors. Failures are only logged and never shown
                             // in a dialog.
-                            if (merep.AnswerCode != RepAnswerCode.Ok) throw new RepException(merep);
+                            if (merep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK) throw new RepException(merep);
                         }
                         catch (Exception ex)
                         {

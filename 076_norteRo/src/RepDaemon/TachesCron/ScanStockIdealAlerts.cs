@@ -238,11 +238,11 @@ namespace RepDaemon.TachesCron
 										op.TraitementOperation(_Traitment, repEnv, connexion);
 										//notification desktop
 										if (listeAlertes.Count > 5) //si plus de 5 alertes on envoie un seul message regroupant les alertes
-											repEnv.Daemon.BroadCast(_Traitment, "FREEMSG", "Des alertes de stock ont étées déclenchées", SessionType.Desktop, true, false, null);
+											repEnv.Daemon.BroadCast(_Traitment, "FREEMSG", "Des alertes de stock ont étées déclenchées", SessionType.FrontEnd, true, false, null);
 										else
 										{
 											foreach(string s in listeAlertes)
-												repEnv.Daemon.BroadCast(_Traitment, "FREEMSG", s, SessionType.Desktop, true, false, null);
+												repEnv.Daemon.BroadCast(_Traitment, "FREEMSG", s, SessionType.FrontEnd, true, false, null);
 										}
 									}
 								}

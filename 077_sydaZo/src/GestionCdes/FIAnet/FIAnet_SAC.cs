@@ -72,20 +72,30 @@ namespace sydaZo.GestionCdes.FIAnet
             _ProductionMode = ProductionMode;
         }
 
+        /// <summary>
+        /// The site's FIAnet_URL setting, when given, stands for https://secure.FIA-NET.com.
+        /// </summary>
+        public string FIAnet_URL = "";
+
+        string _Adresse(string Url)
+        {
+            return FIAnet_URL == "" ? Url : Url.Replace("https://secure.FIA-NET.com", FIAnet_URL.TrimEnd('/'));
+        }
+
         string GetSACURL()
         {
             if (_ProductionMode)
-                return _FIAnetCdeValidURL_Production;
+                return _Adresse(_FIAnetCdeValidURL_Production);
 
-            return _FIAnetCdeValidURL_Test;
+            return _Adresse(_FIAnetCdeValidURL_Test);
         }
 
         string GetSACCheckURL()
         {
             if (_ProductionMode)
-                return _FIAnetCheckURL_Production;
+                return _Adresse(_FIAnetCheckURL_Production);
 
-            return _FIAnetCheckURL_Test;
+            return _Adresse(_FIAnetCheckURL_Test);
         }
 
         public string GetBackOfficeURL()
@@ -99,7 +109,7 @@ namespace sydaZo.GestionCdes.FIAnet
             // The fourth placeholder is filled with the literal "{0}". The result is itself a
             // format string, and callers format it again with the order reference. Credentials
             // passed in with braces would break that second format.
-            return string.Format(LUrl, _FIAnet_SiteId, _FIAnet_Log, _FIAnet_Pwd, "{0}");
+            return string.Format(_Adresse(LUrl), _FIAnet_SiteId, _FIAnet_Log, _FIAnet_Pwd, "{0}");
         }
 
         static string XmlEscape(string Value)
@@ -146,6 +156,7 @@ namespace sydaZo.GestionCdes.FIAnet
                     if (YaBoulot)
                     {
                         FIAnet_SAC LSAC = new FIAnet_SAC(((VNWDaemon)RepEnv.Daemon).ALogs, LSite.ExtendedConfig.FIAnet_Id, LSite.ExtendedConfig.FIAnet_Login, LSite.ExtendedConfig.FIAnet_Password, LSite.ExtendedConfig.FIAnet_Production);
+                        LSAC.FIAnet_URL = LSite.ExtendedConfig.FIAnet_URL;
                         if (LCdePush.Count > 0)
                             LComptaReseau |= LSAC.Submit(SubmitTraitment, RepEnv, LCdePush);
                         if (LCdeCtrl.Count > 0)

@@ -25,6 +25,10 @@ namespace RepDaemon.Queries
 			if (!Daemon.LicenceLoaded)
 				return Answer(Query, RepProtocol.NotInstalled, new string[] { Daemon.Environment.GetMagicNumber(), Convert.ToString(Daemon.SqlPool.BDD_NUR) });
 
+			// Les états de réplication du service précèdent la réponse (lus par RepStream : REPSTATE).
+			if (Session.Slot != null)
+				Session.Slot.TrySendPacket(VNWPacket.BuildNotice("REPSTATE", Daemon.GetRepState().ToXml()));
+
 			RepServerInfos Infos = new RepServerInfos();
 			Infos.HostName = Daemon.Config.HostName;
 			Infos.ListenPort = Daemon.Config.ListenPort;
@@ -55,7 +59,7 @@ namespace RepDaemon.Queries
 			try
 			{
 				IDbCommand Cmd = SqlConnection.CreateCommand();
-				Cmd.CommandText = "SELECT no_profil, utilisateur, COALESCE(no_magasin, '') FROM profil WHERE COALESCE(quarantaine, 0) = 0 ORDER BY no_profil";
+				Cmd.CommandText = "SELECT no_profil, utilisateur, COALESCE(no_magasin::text, '') FROM profil WHERE COALESCE(quarantaine, 0) = 0 ORDER BY no_profil";
 				using (IDataReader Reader = Cmd.ExecuteReader())
 				{
 					while (Reader.Read())
@@ -102,7 +106,8 @@ namespace RepDaemon.Queries
 
 	/// <summary>
 	/// PASS RepLoginParams : réponse au défi, calculée sur "_" + MD5 hexadécimal du mot de passe,
-	/// comparée à celle du mot de passe du profil. Réponse : licence partagée, jeton (vide), puis
+	/// comparée à celle du mot de passe du profil (que 017 GestionBase écrit "_" + MD5, le "_"
+	/// n'est donc pas doublé). Réponse : licence partagée, jeton (vide), puis
 	/// l'utilisateur connecté, une ligne chacun.
 	/// </summary>
 	public class PassQuery : RepQuery
@@ -123,7 +128,7 @@ namespace RepDaemon.Queries
 			IDbConnection SqlConnection = Daemon.SqlPool.GetConnection(Session.Traitment);
 			string NoProfil = null, Password = "", RightsStr = "", NoMagasin = "";
 			IDbCommand Cmd = SqlConnection.CreateCommand();
-			Cmd.CommandText = "SELECT no_profil, COALESCE(password, ''), COALESCE(rights, ''), COALESCE(no_magasin, '') FROM profil WHERE utilisateur = :utilisateur AND COALESCE(quarantaine, 0) = 0";
+			Cmd.CommandText = "SELECT no_profil, COALESCE(password, ''), COALESCE(rights, ''), COALESCE(no_magasin::text, '') FROM profil WHERE utilisateur = :utilisateur AND COALESCE(quarantaine, 0) = 0";
 			IDbDataParameter Param = Cmd.CreateParameter();
 			Param.ParameterName = "utilisateur";
 			Param.Value = Session.LoginUser;
@@ -136,7 +141,7 @@ namespace RepDaemon.Queries
 					RightsStr = Reader.GetString(2);
 					NoMagasin = Reader.GetString(3);
 				}
-			if (NoProfil == null || Login == null || Login.Response != VNWAuthChallengeResponse.GetResponse("_" + Password, Challenge))
+			if (NoProfil == null || Login == null || Login.Response != VNWAuthChallengeResponse.GetResponse("_" + Password.TrimStart('_'), Challenge))
 			{
 				Daemon.SqlPool.Close(SqlConnection);
 				return Answer(Query, RepProtocol.AccessDenied, "");
@@ -144,6 +149,8 @@ namespace RepDaemon.Queries
 
 			// The user's parameters from the database only: the local file (./Local/local-params.xml) is the client machine's.
 			ParamsValues UserParams = new ParamStock(Daemon.ParamsSet) { UseLocal = false }.Load(Session.Traitment, Daemon.Licence, Daemon.SqlPool, NoMagasin, NoProfil);
+			// As CreateEnvironment: the modules fill their settings (Comportement: collection, tarification...).
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(UserParams);
 			Session.Login(NoProfil, new RepEnvironment(Daemon, Session.Slot == null ? -1 : Session.Slot.Id, Daemon.Licence.Replicateurs, NoMagasin, Rights.FromString(RightsStr, false), UserParams), SqlConnection);
 
 			RepConnectedUser User = new RepConnectedUser();

@@ -31,7 +31,11 @@ namespace RepDaemon.Queries
 				new HelloQuery(), new ProfilesQuery(), new LoginQuery(), new PassQuery(), new PingQuery(),
 				new WriteBaseQuery(), new TransactionQuery(), new CommitQuery(), new RollbackQuery(),
 				new LaunchCronQuery(), new TraitmentQuery(), new IsolationQuery(), new QueryCacheQuery(), new LiveQueryQuery(),
-				new BackupQuery(), new RestoreQuery()
+				new BackupQuery(), new RestoreQuery(),
+				new CtrlRepQuery(), new LocalResyncQuery(), new SearchForUpdateQuery(),
+				new LicenceQuery(), new SayQuery(),
+				// 004 ChangePassword: the check of the current password.
+				new UserOkQuery()
 			};
 		}
 

@@ -1,9 +1,14 @@
 namespace RepDaemon.TachesCron
 {
 	using System;
+	using System.Collections.Generic;
 	using System.Data;
 	using System.IO;
 	using LoadResources;
+	using RepClient;
+	using RepClient.RepMessaging;
+	using global::RepDaemon.Utilitaires;
+	using RepGestionBase;
 	using RepCommon;
 	using RepCommon.Constantes;
 	using RepGestionBase.Replication;
@@ -42,13 +47,47 @@ namespace RepDaemon.TachesCron
 
 		protected override void Run(ProgressTraitment CronTraitment, IDbConnection SqlConnection, CronTacheRunOutArgs OutArgs)
 		{
+			int Nb = Repost(Environment.Daemon, SqlConnection);
+			OutArgs.Message = LoadPack.StringFormat("{0} opération(s) remise(s) en exploitation", Nb);
+		}
+
+		/// <summary>
+		/// Remet en exploitation les opérations en erreur (aussi CTRLREP REPAIR) ; rend leur nombre.
+		/// </summary>
+		public static int Repost(ReplicationDaemon Daemon, IDbConnection SqlConnection)
+		{
 			IDbCommand Cmd = SqlConnection.CreateCommand();
 			uint Erreur = (uint)OperationFlag.Erreur;
 			Cmd.CommandText = string.Format("UPDATE operations SET flag = flag & ~{0} WHERE (flag & {0}) <> 0", Erreur);
 			int Nb = Cmd.ExecuteNonQuery();
 			if (Nb > 0)
-				Environment.Daemon.SignalNewOperations(RepPriorities.Medium, RepJob.OperationWay.Inner);
-			OutArgs.Message = LoadPack.StringFormat("{0} opération(s) remise(s) en exploitation", Nb);
+				Daemon.SignalNewOperations(RepPriorities.Medium, RepJob.OperationWay.Inner);
+			return Nb;
+		}
+	}
+
+	/// <summary>
+	/// Tâche système du service maître : cherche les mises à jour à leur source (comme
+	/// SEARCHFORUPDATE) et, quand la configuration du service le permet (AutoUpdate), les
+	/// télécharge ; SEARCHFORUPDATE INSTALL les installe.
+	/// </summary>
+	public class SearchUpdate : CronTache
+	{
+		public override bool NeedUserParams { get { return false; } }
+
+		protected override void Run(ProgressTraitment CronTraitment, IDbConnection SqlConnection, CronTacheRunOutArgs OutArgs)
+		{
+			RepConfig Config = Environment.Daemon.Config;
+			RensarenUpdatesDescriptions Updates = Config.RemoteConfiguration.AutoUpdate ? MisesAJour.Telecharger(Config) : MisesAJour.Rechercher(Config);
+			List<string> Versions = new List<string>();
+			foreach (RensarenUpdateDescription Update in Updates.Updates)
+				Versions.Add(Update.Version);
+			if (Versions.Count == 0)
+				OutArgs.Message = LoadPack.Translate("Aucune mise à jour n'a été trouvée");
+			else if (Config.RemoteConfiguration.AutoUpdate)
+				OutArgs.Message = LoadPack.StringFormat("{0} mise(s) à jour téléchargée(s) : {1}", Versions.Count, string.Join(", ", Versions.ToArray()));
+			else
+				OutArgs.Message = LoadPack.StringFormat("{0} mise(s) à jour disponible(s) : {1}", Versions.Count, string.Join(", ", Versions.ToArray()));
 		}
 	}
 

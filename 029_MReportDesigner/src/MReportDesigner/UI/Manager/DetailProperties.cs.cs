@@ -42,12 +42,12 @@ namespace MReportDesigner.UI.Manager
 					(object[])ElementParameter.GetCompatibleTextTransformations(_Detail.TemplateElement.Type, false));
 				this.avComboBoxEnum3.SelectedItem = _Detail.TTransform;
 
-				// Outside charts the Bytes and Chart label formats are excluded from the list.
-				if (_Detail.TemplateElement != null && _Detail.TemplateElement.Type != ElementFieldType.Chart)
+				// Outside yes/no elements only the short and long label formats are offered.
+				if (_Detail.TemplateElement != null && _Detail.TemplateElement.Type != ElementFieldType.Bool)
 				{
 					this.avComboBoxEnumLibFormat.Filter(
-						ReportLibFormat.Bytes,
-						ReportLibFormat.Chart);
+						ReportLibFormat.Shortest,
+						ReportLibFormat.Longest);
 				}
 				this.avComboBoxEnumLibFormat.SelectedItem = _Detail.LibFormat;
 

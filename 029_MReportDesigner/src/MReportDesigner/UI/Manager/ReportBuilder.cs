@@ -8,7 +8,6 @@ using static PlugIns.PluginSelectList;
 using PlugIns;
 using VReport;
 using VReport.Configuration;
-using VReport.DatasMapping;
 using VReport.Formaters;
 using VReport.ReportDatas;
 using ManagedReports.QueryComputer;
@@ -586,7 +585,7 @@ namespace MReportDesigner.UI.Manager
             try
             {
                 if (_CurrentReport != null)
-                    _CurrentReport.MakeSyntheticGraph(_CurrentDataSet, this.statistiques.Stat, VReport.Constantes.ReportOptions.ChartLegend
+                    _CurrentReport.MakeSyntheticGraph(_CurrentDataSet, this.statistiques.Stat, VReport.Constantes.ReportOptions.Legends
                                                                                                 | VReport.Constantes.ReportOptions.ChartPerDimension
                                                                                                 | VReport.Constantes.ReportOptions.ChartPerLevel);
                 else

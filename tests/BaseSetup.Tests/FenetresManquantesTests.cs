@@ -1,0 +1,277 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using BaseSetup.AideSaisie;
+using BaseSetup.Entitées.Geographie;
+using Listes;
+using Xunit;
+
+namespace BaseSetup.Tests
+{
+	/// <summary>
+	/// 004's windows written for issue 13/14 (ParamMagasins, ParamGroupesMagasins, ParamVendeurs,
+	/// ParamBanque, ParamMarques, ParamPays, GrilleNiveau2): each list opens from its menu entry
+	/// of PlugInfos, its create button opens its record window, the record is written through the
+	/// server's WRITEBASE, then read back by the list itself and by the record window.
+	/// </summary>
+	public class FenetresManquantesTests : IDisposable
+	{
+		readonly Session _S = new Session();
+
+		public FenetresManquantesTests()
+		{
+			_S.Sql("INSERT INTO pays (no_pays, pays, province, codeiso) VALUES (33, 'france', '', 'FR')");
+			_S.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int, flag) VALUES (1, 'euro', 'e', 'EUR', 1)");
+			_S.Sql("INSERT INTO societe (no_societe, nom, no_pays) VALUES (1, 'mode sa', 33)");
+		}
+
+		public void Dispose()
+		{
+			_S.Dispose();
+		}
+
+		/// <summary>The lines of the list window (its browse), once it shows Nombre rows.</summary>
+		static string[] Lignes(Form Liste, int Nombre, int Colonne)
+		{
+			Browse.Browse b = Session.Champ<Browse.Browse>(Liste, "browse");
+			Assert.True(Session.Attendre(() => b.Items.Count == Nombre), Liste.Name + " : " + b.Items.Count + " lignes " + Session.Journal);
+			return Enumerable.Range(0, Nombre).Select(i => b.Items[i].data[Colonne].formatText((BColumnHeader)b.Columns[Colonne]).Trim()).ToArray();
+		}
+
+		/// <summary>The columns of the row of the list that shows Cle in its first column.</summary>
+		static string[] Ligne(Form Liste, int Nombre, string Cle)
+		{
+			Browse.Browse b = Session.Champ<Browse.Browse>(Liste, "browse");
+			Assert.True(Session.Attendre(() => b.Items.Count == Nombre), Liste.Name + " : " + b.Items.Count + " lignes " + Session.Journal);
+			BListViewItem Item = b.Items.Cast<BListViewItem>().Single(i => i.data[0].formatText((BColumnHeader)b.Columns[0]).Trim() == Cle);
+			return Enumerable.Range(0, b.Columns.Count).Select(c => Item.data[c].formatText((BColumnHeader)b.Columns[c]).Trim()).ToArray();
+		}
+
+		static void Texte(object Fiche, string Champ, string Valeur)
+		{
+			Session.Champ<TextBox>(Fiche, Champ).Text = Valeur;
+		}
+
+		static void Choix(object Fiche, string Champ, string Valeur)
+		{
+			RenraLix.AvRechFile Recherche = Session.Champ<RenraLix.AvRechFile>(Fiche, Champ);
+			Recherche.Choix = Valeur;
+			// The picker shows the label of the row it found for the number.
+			Assert.True(Session.Attendre(() => Recherche.Text != ""), Champ + " ne trouve pas " + Valeur + " " + Session.Journal);
+		}
+
+		[Fact]
+		public void UnMagasinEstCreeEtRelu()
+		{
+			// The licence of the server allows one store: the list starts empty.
+			Form Liste = _S.Ouvrir(typeof(ParamMagasins));
+			Assert.Empty(Lignes(Liste, 0, 1));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			ParamMagasinsModif Magasin = (ParamMagasinsModif)Fiche.GetContain();
+			// The next free code (the highest plus one) comes from the database.
+			MelnoBex.VNumericUpDown Code = Session.Champ<MelnoBex.VNumericUpDown>(Magasin, "vNumericUpDownCodeMag");
+			Assert.True(Session.Attendre(() => Code.ValueInt == 1), "code " + Code.ValueInt + " " + Session.Journal);
+			Texte(Magasin, "vTextBoxEnseigne", "Boutique du Port");
+			Texte(Magasin, "vTextBoxVille", "Brest");
+			Choix(Magasin, "avPays1", "33");
+			Choix(Magasin, "avRechercheMonnaie", "1");
+			Choix(Magasin, "avRechercheSte", "1");
+			Session.Valider(Fiche);
+
+			Assert.Equal("brest", _S.Sql("SELECT ville FROM magasin WHERE code_magasin = 1 AND nom = 'boutique du port' AND no_societe = 1 AND no_monnaies = 1"));
+			Assert.Equal(new[] { "1", "Boutique du port", "Brest", "France", "Euro", "Mode sa" }, Ligne(Liste, 1, "1"));
+			string No = Convert.ToString(_S.Sql("SELECT no_magasin FROM magasin WHERE code_magasin = 1"));
+			Session.Journal.Clear();
+			ParamMagasinsModif Relu = _S.Relire<ParamMagasinsModif>(No);
+			Assert.True(Session.Attendre(() => Session.Champ<TextBox>(Relu, "vTextBoxEnseigne").Text.ToLower() == "boutique du port"), Session.Champ<TextBox>(Relu, "vTextBoxEnseigne").Text + Session.Journal);
+		}
+
+		[Fact]
+		public void UnGroupeDeMagasinsEstCreeEtRelu()
+		{
+			_S.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, no_pays, no_monnaies, no_societe) VALUES (5, 1, 'lille', 33, 1, 1), (6, 2, 'nice', 33, 1, 1)");
+			Form Liste = _S.Ouvrir(typeof(ParamGroupesMagasins));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			ParamGroupesMagasinsModif Groupe = (ParamGroupesMagasinsModif)Fiche.GetContain();
+			Texte(Groupe, "schemaTextBoxLibelle", "Nord");
+			// The user ticks the store "lille" in the list of stores.
+			Browse.Browse Magasins = Session.Champ<Browse.Browse>(Session.Champ<LanveTo.AvMultiMag>(Groupe, "AvMultiMag"), "browseMag");
+			Assert.True(Session.Attendre(() => Magasins.Items.Count == 2), "magasins " + Session.Journal);
+			Magasins.Items[Enumerable.Range(0, 2).Single(i => Convert.ToString(Magasins.GetChampDeReference(i)) == "5")].data[0].Check = CheckState.Checked;
+			Session.Valider(Fiche);
+
+			string No = Convert.ToString(_S.Sql("SELECT no_groupe_magasins FROM groupe_magasins WHERE libelle = 'Nord'"));
+			Assert.NotEqual("", No);
+			Assert.Equal("5", Convert.ToString(_S.Sql("SELECT no_magasin FROM magasin_groupe WHERE no_groupe_magasins = " + No)));
+			Assert.Equal(new[] { "Nord" }, Lignes(Liste, 1, 0));
+			Session.Journal.Clear();
+			ParamGroupesMagasinsModif Relu = _S.Relire<ParamGroupesMagasinsModif>(No);
+			Assert.Equal("Nord", Session.Champ<TextBox>(Relu, "schemaTextBoxLibelle").Text);
+			Assert.Equal(new[] { "5" }, Session.Champ<LanveTo.AvMultiMag>(Relu, "AvMultiMag").GetListMags().ToArray());
+		}
+
+		[Fact]
+		public void UnVendeurEstCreeEtRelu()
+		{
+			_S.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom) VALUES (1, 7, 'martin', 'paul')");
+			Form Liste = _S.Ouvrir(typeof(ParamVendeurs));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			ParamVendeursModif Vendeur = (ParamVendeursModif)Fiche.GetContain();
+			MelnoBex.VNumericUpDown Code = Session.Champ<MelnoBex.VNumericUpDown>(Vendeur, "vNumericUpDownCodeVendeur");
+			Assert.True(Session.Attendre(() => Code.ValueInt == 8), "code " + Code.ValueInt + " " + Session.Journal);
+			Texte(Vendeur, "vTextBoxNom", "Durand");
+			Texte(Vendeur, "vTextBoxPrenom", "Julie");
+			Choix(Vendeur, "avPays1", "33");
+			Session.Valider(Fiche);
+
+			Assert.Equal("julie", _S.Sql("SELECT prenom FROM vendeur WHERE code_vendeur = 8 AND nom = 'durand' AND no_pays = 33"));
+			Assert.Equal(new[] { "8", "Durand", "Julie" }, Ligne(Liste, 2, "8").Take(3).ToArray());
+			string No = Convert.ToString(_S.Sql("SELECT no_vendeur FROM vendeur WHERE code_vendeur = 8"));
+			Session.Journal.Clear();
+			ParamVendeursModif Relu = _S.Relire<ParamVendeursModif>(No);
+			Assert.True(Session.Attendre(() => Session.Champ<TextBox>(Relu, "vTextBoxNom").Text != ""), Session.Journal.ToString());
+			Assert.Equal("durand", Session.Champ<TextBox>(Relu, "vTextBoxNom").Text);
+			Assert.Equal(8, Session.Champ<MelnoBex.VNumericUpDown>(Relu, "vNumericUpDownCodeVendeur").ValueInt);
+		}
+
+		[Fact]
+		public void UneBanqueEstCreeeEtRelue()
+		{
+			Form Liste = _S.Ouvrir(typeof(ParamBanque));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			ParamBanqueModif Banque = (ParamBanqueModif)Fiche.GetContain();
+			Texte(Banque, "vTextBoxRaisonSociale", "Banque du Port");
+			Texte(Banque, "vTextBoxVille", "Brest");
+			Choix(Banque, "avPays1", "33");
+			Session.Valider(Fiche);
+
+			Assert.Equal("banque du port", _S.Sql("SELECT nom FROM banque WHERE no_pays = 33"));
+			Assert.Equal(new[] { "Banque du port", "", "Brest", "France" }, Ligne(Liste, 1, "Banque du port"));
+			Session.Journal.Clear();
+			ParamBanqueModif Relue = _S.Relire<ParamBanqueModif>(Convert.ToString(_S.Sql("SELECT no_banque FROM banque")));
+			Assert.True(Session.Attendre(() => Session.Champ<TextBox>(Relue, "vTextBoxVille").Text != ""), Session.Journal.ToString());
+			Assert.Equal("brest", Session.Champ<TextBox>(Relue, "vTextBoxVille").Text.ToLower());
+		}
+
+		[Fact]
+		public void UneMarqueEstCreeeEtRelue()
+		{
+			Form Liste = _S.Ouvrir(typeof(ParamMarques));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			ParamMarquesModif Marque = (ParamMarquesModif)Fiche.GetContain();
+			Texte(Marque, "vTextMarque", "Voilerie");
+			Texte(Marque, "vTextBoxVille", "Lorient");
+			Choix(Marque, "avPays1", "33");
+			Session.Champ<CheckBox>(Marque, "vCheckBoxAsso").Checked = false;
+			Session.Valider(Fiche);
+
+			Assert.Equal("lorient", _S.Sql("SELECT ville FROM marque WHERE nom = 'voilerie' AND no_pays = 33"));
+			Assert.Equal(new[] { "Voilerie", "", "Lorient" }, Ligne(Liste, 1, "Voilerie").Take(3).ToArray());
+			Session.Journal.Clear();
+			ParamMarquesModif Relue = _S.Relire<ParamMarquesModif>(Convert.ToString(_S.Sql("SELECT no_marque FROM marque")));
+			Assert.True(Session.Attendre(() => Relue.NomMarque != ""), Session.Journal.ToString());
+			Assert.Equal("voilerie", Relue.NomMarque.ToLower());
+		}
+
+		[Fact]
+		public void UnPaysEstCreeEtRelu()
+		{
+			Form Liste = _S.Ouvrir(typeof(ParamPays));
+			Assert.Equal(new[] { "France" }, Lignes(Liste, 1, 0));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			ParamPaysModif Pays = (ParamPaysModif)Fiche.GetContain();
+			Texte(Pays, "vTextPays", "Belgique");
+			Texte(Pays, "vTextProvince", "Flandre");
+			Session.Valider(Fiche);
+
+			Assert.Equal("flandre", Convert.ToString(_S.Sql("SELECT province FROM pays WHERE pays = 'belgique'")).ToLower());
+			Assert.Equal(new[] { "Belgique", "Flandre" }, Ligne(Liste, 2, "Belgique").Take(2).ToArray());
+			Session.Journal.Clear();
+			ParamPaysModif Relu = _S.Relire<ParamPaysModif>(Convert.ToString(_S.Sql("SELECT no_pays FROM pays WHERE no_pays <> 33")));
+			Assert.True(Session.Attendre(() => Session.Champ<TextBox>(Relu, "vTextPays").Text != ""), Session.Journal.ToString());
+			Assert.Equal("belgique", Session.Champ<TextBox>(Relu, "vTextPays").Text.ToLower());
+		}
+
+		[Fact]
+		public void UneGrilleDeNiveau2EstCreeeEtRelue()
+		{
+			_S.Sql("INSERT INTO niveau2 (no_niveau2, libelle) VALUES (21, 'coton'), (22, 'lin')");
+			Form Liste = _S.Ouvrir(typeof(GrilleNiveau2));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			SaisieGrilleNiveau Grille = (SaisieGrilleNiveau)Fiche.GetContain();
+			// The list hands its level to the record window (BrowseContext).
+			Assert.Equal(GrilleNiveau.TypeGrille.Niveau2, Grille.Grille);
+			Texte(Grille, "schemaTextBox1", "Matieres");
+			// The user picks "lin" and adds it with the + button.
+			Choix(Grille, "avRechFile1", "22");
+			Session.Champ<Button>(Grille, "vPlus").PerformClick();
+			Session.Valider(Fiche);
+
+			string No = Convert.ToString(_S.Sql("SELECT no_grilleniveau2 FROM grilleniveau2 WHERE libelle = 'matieres'"));
+			Assert.NotEqual("", No);
+			Assert.Equal("22", Convert.ToString(_S.Sql("SELECT no_niveau2 FROM liengrilleniveau2 WHERE no_grilleniveau2 = " + No)));
+			Assert.Equal(new[] { "Matieres" }, Lignes(Liste, 1, 0));
+			SaisieGrilleNiveau Relue = new SaisieGrilleNiveau();
+			ObnoTor.VForm Fenetre = Relue.CreateRecordWindow(_S.Principale);
+			Fenetre.Owner = _S.Principale;
+			Relue.SetBrowseContext(GrilleNiveau.TypeGrille.Niveau2);
+			Relue.LoadData(No);
+			BListView Niveaux = Session.Champ<BListView>(Relue, "browseGrilleNiveau1");
+			Assert.True(Session.Attendre(() => Niveaux.Items.Count == 1), "niveaux " + Session.Journal);
+			Assert.Equal("matieres", Session.Champ<TextBox>(Relue, "schemaTextBox1").Text.ToLower());
+		}
+
+		/// <summary>
+		/// The label designer (EtiquetteDesigner) as the label template's record window opens it:
+		/// the "Etiquettes" list (menu), Modifier on the template, its first label button; the
+		/// designer shows the template's label, takes the highest model as its test article, and
+		/// "Tester" previews a test sheet (VPreviewWindow), whose pages render to a PDF.
+		/// </summary>
+		[Fact]
+		public void LeConcepteurOuvreUnModeleEtLePrevisualise()
+		{
+			_S.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (3, 'm', 1)");
+			_S.Sql("INSERT INTO critmod (no_critmod, libelle) VALUES (9, 'polo rouge')");
+			_S.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille) VALUES (90, 9, 3)");
+			VReport.Etiquette.Etiquettes Modele = new VReport.Etiquette.Etiquettes();
+			Modele.Normal.EtiquetteSize = new System.Drawing.SizeF(50, 30);
+			VReport.Etiquette.EtiquetteField Champ = new VReport.Etiquette.EtiquetteField();
+			Champ.Name = "Promo";
+			Champ.Bounds = new System.Drawing.RectangleF(2, 2, 40, 10);
+			Modele.Normal.AddField(Champ);
+			_S.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def, typeetiquette) VALUES (1, 'prix', '" + Modele.ToXml().Replace("'", "''") + "', 0)");
+
+			Form Liste = _S.Ouvrir(typeof(ParamEtiquettes));
+			Browse.Browse b = Session.Champ<Browse.Browse>(Liste, "browse");
+			Assert.True(Session.Attendre(() => b.Items.Count == 1), "modèles " + Session.Journal);
+			b.Selected = 0;
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste, "vButtonModify");
+			ParamEtiquettesModif Etiquette = (ParamEtiquettesModif)Fiche.GetContain();
+			Button Normal = Session.Champ<Button>(Etiquette, "buttonEtq1");
+			Assert.True(Session.Attendre(() => Normal.Visible), "bouton " + Session.Journal);
+			Normal.PerformClick();
+
+			Etiquettes.EtiquetteDesigner Concepteur = null;
+			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible)) != null), "le concepteur ne s'ouvre pas " + Session.Journal);
+			Assert.Equal(new[] { "Promo" }, Concepteur.FormatEtiquette.Fields.Select(f => f.Name).ToArray());
+			Assert.Equal("50", Session.Champ<TextBox>(Concepteur, "vTailleW").Text);
+			DesignProgress.ObjectDesigner Dessin = Session.Champ<DesignProgress.ObjectDesigner>(Concepteur, "objectDesigner1");
+			Assert.Single(Dessin.Objects);
+			// The designer draws the label (its Rendering handler) on the canvas.
+			Dessin.Refresh();
+
+			// The test article is found (the highest model, its first size): "Tester" is enabled.
+			Button Tester = Session.Champ<Button>(Concepteur, "vButton3");
+			Assert.True(Session.Attendre(() => Tester.Enabled), "pas d'article de test " + Session.Journal + " inited=" + Session.Champ<bool>(Concepteur, "_Inited") + " choix=" + Session.Champ<RenraLix.AvCritmod>(Session.Champ<object>(Concepteur, "_Testeur"), "avCritmod1").Choix + " items=" + Session.Champ<ComboBox>(Session.Champ<object>(Concepteur, "_Testeur"), "vComboBox1").Items.Count + " forms=" + string.Join(";", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible)));
+			Tester.PerformClick();
+			LienSGBDM.Impressions.VPreviewWindow Apercu = null;
+			Assert.True(Session.Attendre(() => (Apercu = Application.OpenForms.OfType<LienSGBDM.Impressions.VPreviewWindow>().FirstOrDefault(f => f.Visible)) != null), "pas d'aperçu " + Session.Journal);
+			VReport.Formaters.PrintableFormater Planche = Session.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").Formater;
+			using (System.IO.MemoryStream Pdf = new System.IO.MemoryStream())
+			{
+				new VReport.Renderer.PDF(Planche).Render(new TemplateObjet.ProgressTraitment(), Pdf);
+				Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(Pdf.ToArray(), 0, 4));
+			}
+		}
+	}
+}

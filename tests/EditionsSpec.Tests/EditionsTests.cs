@@ -1,0 +1,284 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using NetworkLayer.Comm;
+using RepClient;
+using RepClient.RepMessaging;
+using RepDaemon.Queries;
+using RepGestionBase.Replication;
+using RepGestionSQL;
+using TemplateObjet;
+using VReport.Formaters;
+using VReport.ReportDatas;
+using Xunit;
+
+namespace EditionsSpec.Tests
+{
+	/// <summary>
+	/// The printed documents of the library, built as the client builds them (its user parameters,
+	/// the connection pool) on the rows the tests put in, then written as PDF by VReport's PDF
+	/// renderer, as the preview and the cron tasks write them.
+	/// </summary>
+	[Collection("serveur")]
+	public class EditionsTests : IDisposable
+	{
+		readonly ServiceEditions _Service = new ServiceEditions();
+		internal static readonly CultureInfo Fr = new CultureInfo("fr-FR");
+
+		public EditionsTests()
+		{
+			Donnees.Magasin(_Service);
+			Donnees.Modele(_Service);
+		}
+
+		public void Dispose()
+		{
+			_Service.Dispose();
+		}
+
+		/// <summary>
+		/// The parameters of the client's user, profile "1" (Parametre.CurrentUser.Params): the
+		/// declared parameters, read for that profile, applied to the plug-ins.
+		/// </summary>
+		TemplateObjet.ParamsControl.ParamsValues Parametres
+		{
+			get
+			{
+				TemplateObjet.ParamsControl.ParamsValues Valeurs = TemplateObjet.ParamsControl.ParamsValues.CreateFromSet(Parametre.Params.Set, _Service.Daemon.Licence, "1");
+				PlugIns.PluginManager.DefaultManager.ApplyOptions(Valeurs);
+				return Valeurs;
+			}
+		}
+
+		/// <summary>
+		/// Builds the report on the service's pool and writes it as a PDF: its data set, after the
+		/// number of pages has been checked.
+		/// </summary>
+		DataSet Construire(VReport.VReport Rapport)
+		{
+			PrintableFormater Format = (PrintableFormater)Rapport.Build(_Service.Daemon.SqlPool, new ProgressTraitment(), Fr);
+			string Fichier = Path.GetTempFileName();
+			try
+			{
+				new VReport.Renderer.PDF(Format).Render(new ProgressTraitment(), Fichier);
+				Assert.True(ServiceEditions.PagesPdf(File.ReadAllBytes(Fichier)) >= 1);
+			}
+			finally
+			{
+				File.Delete(Fichier);
+			}
+			return Format.BaseDataSet;
+		}
+
+		static object Valeur(DataSetLine Ligne, VReport.VReport Rapport, string Titre)
+		{
+			return Ligne.ColumnsDatas[Rapport.ColumnsDesc.First(C => C.Title[Fr] == Titre).DataStockIndex];
+		}
+
+		/// <summary>
+		/// The customer's card, so the receipt of the till day is billed to customer 1 (whose family
+		/// holds her address).
+		/// </summary>
+		void VenteAuClient()
+		{
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("INSERT INTO adresses (no_adresses, no_membre, typeadresse, raisonsociale, adresse1, adresse2, adresse3, code_postal, ville, tel1, fax, no_pays) VALUES (1, 1, 0, '', '3 rue des Lilas', '', '', '69001', 'Lyon', '', '', 1)");
+			_Service.Sql("INSERT INTO familleclient (no_familleclient, no_magasin, no_adresses) VALUES (1, 1, 1)");
+			_Service.Sql("INSERT INTO membre (no_membre, no_familleclient, nom, prenom) VALUES (1, 1, 'Dupont', 'marie')");
+			_Service.Sql("INSERT INTO carte (no_carte, no_membre) VALUES (1, 1)");
+			_Service.Sql("INSERT INTO code (no_code, code) VALUES (1, '2000000000011')");
+			_Service.Sql("INSERT INTO codecarte (no_code, no_carte) VALUES (1, 1)");
+			_Service.Sql("UPDATE ligvte SET no_carte = 1 WHERE no_ligvte = 1");
+		}
+
+		/// <summary>
+		/// The invoice of a receipt (034 ListeFactures: new Factures(params, receipts)): one line per
+		/// article sold, at its price and quantity, as a PDF.
+		/// </summary>
+		[Fact]
+		public void LaFactureDUnTicketDonneSesLignesEnPdf()
+		{
+			VenteAuClient();
+			Facture.Factures Factures = new Facture.Factures(Parametres, new[] { "1" });
+
+			DataSet Set = Construire(Factures);
+
+			Facture.Facture LaFacture = Assert.Single(Factures.ListeFactures);
+			Assert.Equal("1", LaFacture.Client.No);
+			DataSetLine Ligne = Assert.Single(Set, L => L.Level == Factures.LevelsDesc.Count);
+			Assert.Equal(2m, Convert.ToDecimal(Valeur(Ligne, Factures, LoadResources.LoadPack.Translate("Qté."))));
+		}
+
+		/// <summary>
+		/// BillMaker turns sale lines into one invoice of their customer and store; the service
+		/// writes it (WRITEBASE) and marks the lines as billed.
+		/// </summary>
+		[Fact]
+		public void BillMakerFactureLesVentesDuClient()
+		{
+			VenteAuClient();
+			Facture.BillMaker Bill = new Facture.BillMaker(new ProgressTraitment(), "1");
+			Bill.AddDebit(new ProgressTraitment(), _Service.Session.SqlConnection, "1");
+
+			RepJob Job = new RepJob(Bill.CreateBill());
+			VNWPacket Answer = new WriteBaseQuery().ExecuteQuery(null, VNWPacket.BuildQuery("WRITEBASE", Job.ToXml()), new object[] { _Service.Session });
+
+			Assert.True(Convert.ToInt32(Answer.Query) == (int)RepProtocol.OK, Answer.Data);
+			Assert.Equal("1|1", Convert.ToString(_Service.Sql("SELECT no_membre || '|' || no_magasin FROM facture")));
+			Assert.Equal(_Service.Sql("SELECT no_facture FROM facture"), _Service.Sql("SELECT no_facture FROM ligvte WHERE no_ligvte = 1"));
+		}
+	
+		/// <summary>
+		/// The bank deposit slip: deposit 1 of two cheques of the till day (30.00 and 45.50) on
+		/// account 1 gives one block, its total the sum of the cheques.
+		/// </summary>
+		[Fact]
+		public void LaRemiseEnBanqueTotaliseSesCheques()
+		{
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (2, 1, 'ch', 'Chèque', 'CHQ', " + (int)RepCommon.ComportementReglement.Cheque + ")");
+			_Service.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg) VALUES (2, 1, 2, 30), (3, 1, 2, 45.5)");
+			_Service.Sql("INSERT INTO banque (no_banque, nom, adresse1, adresse2, adresse3, code_postal, ville, no_pays) VALUES (1, 'Banque du Rhône', '1 quai Sud', '', '', '69002', 'Lyon', 1)");
+			_Service.Sql("INSERT INTO comptebanque (no_comptebanque, no_banque, nom, domiciliation, codebanque, codeguichet, numerocompte, clerib) VALUES (1, 1, 'Compte courant', 'Lyon', '10000', '00001', '123', '45')");
+			_Service.Sql("INSERT INTO entremisebanque (no_entremisebanque, no_comptebanque, libelle, date, code_remise) VALUES (1, 1, 'Remise du 5 mars', '2024-03-06', 'R1')");
+			_Service.Sql("INSERT INTO remisebanque (no_remisebanque, no_entremisebanque, no_modreg, banque, nom, prenom, note, date_vte, montant) VALUES (1, 1, 2, 'CIC', 'Dupont', 'Marie', '', '2024-03-05', 30), (2, 1, 3, 'LCL', 'Moreau', 'Jean', '', '2024-03-05', 45.5)");
+			RemisesBanque.RemiseEnBanque Remise = new RemisesBanque.RemiseEnBanque(Parametres, "", "", "1");
+
+			DataSet Set = Construire(Remise);
+
+			DataSetLine Bloc = Assert.Single(Set, L => L.Level == 1);
+			Assert.Equal(75.5m, Convert.ToDecimal(Valeur(Bloc, Remise, "Montant")));
+		}
+	
+		/// <summary>
+		/// The history by sub-family over the 12 months to March 2024: March's sales of 2024 (5)
+		/// and of 2023 (2) give the quantity line and its change on the year before.
+		/// </summary>
+		[Fact]
+		public void LHistoriqueParSousFamilleDonneLesVentesDuMois()
+		{
+			Donnees.Brique(_Service, 1, "{c89dca8f-b44e-46be-ac46-c83b59352965}", "h.no_sous_famille", VReport.Constantes.ElementFieldType.Reference,
+				"{6a587953-0832-40a8-bf1f-cd2d1f952d24}", "SELECT no_sous_famille, code_rfs, libelle FROM sous_famille");
+			_Service.Sql("INSERT INTO historique (no_historique, no_sous_famille, no_magasin, date, qt_vte, v_pv_r, v_pa, qt_liv, qt_st) VALUES " +
+				"(1, 1, 1, '2024-03-10', 5, 150, 60, 10, 4), (2, 1, 1, '2023-03-10', 2, 60, 24, 0, 0)");
+			Historiques.HistoriquePar Histo = new Historiques.HistoriquePar(Parametres, new DateTime(2024, 3, 31), Historiques.HistoriqueParChoix.RFS, 12);
+
+			DataSet Set = Construire(Histo);
+
+			VReport.Configuration.ColumnParameter Mars = Histo.ColumnsDesc.First(C => C.UID == "{MONTH 0}");
+			DataSetLine Ventes = Set.First(L => L.Level == 3 && Convert.ToInt32(L.Key) == (int)Historiques.HistoriquePar.HistoLignes.VentesQteTotale);
+			Assert.Equal(5m, Convert.ToDecimal(Ventes.ColumnsDatas[Mars.DataStockIndex]));
+			DataSetLine AnneePrecedente = Set.First(L => L.Level == 3 && Convert.ToInt32(L.Key) == (int)Historiques.HistoriquePar.HistoLignes.VentesQteTotaleA1);
+			Assert.Equal(2m, Convert.ToDecimal(AnneePrecedente.ColumnsDatas[Mars.DataStockIndex]));
+		}
+	
+		/// <summary>
+		/// The bricks the photo editions take their columns from (UIDs of 075 EditionsPhotos).
+		/// </summary>
+		void BriquesDesEditionsPhotos()
+		{
+			string[][] Briques = new string[][] {
+				new[] { "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}", "{80963c1c-55ca-4ea0-afb9-40e8de8be9c4}", "SELECT no_critmod, '', libelle FROM critmod" },
+				new[] { "{c89dca8f-b44e-46be-ac46-c83b59352965}", "{6a587953-0832-40a8-bf1f-cd2d1f952d24}", "SELECT no_sous_famille, code_rfs, libelle FROM sous_famille" },
+				new[] { "{a28ab520-f3c7-4cfe-9e05-06479a77083e}", "{5916878b-5593-41d1-9cf5-589133281133}", "SELECT no_collection, '', libelle FROM collection" },
+				new[] { "{d5ec042c-e1fe-4d17-aa07-f356643aed6d}", "{d0285783-41e2-48af-b597-f87634facd44}", "SELECT no_marque, '', nom FROM marque" },
+				new[] { "{f0855dea-2e44-484b-a5c3-ac14d38603bd}", "{723d69dd-1ff7-4ec7-a94a-137c2f585647}", "SELECT no_saison, '', libelle FROM saison" },
+				new[] { "{c0c10f6e-1cfb-4841-943b-f1aee1d58d55}", "{9e798faf-48c1-4c51-aa79-facd63a094b7}", "SELECT no_categorie1, '', libelle FROM categorie1" },
+				new[] { "{5c7af48a-3dde-4d10-8252-51a26c4c062a}", "{d8db105a-9127-4644-b9f1-95cb375a98c4}", "SELECT no_categorie2, '', libelle FROM categorie2" },
+				new[] { "{fce0c47e-1cfb-4f11-a7d8-d7d0c4240a74}", "{56e1caae-d2b7-4565-8b41-92b6e85d85c6}", "SELECT no_categorie3, '', libelle FROM categorie3" },
+				new[] { "{73495368-4b9f-4765-85ef-7f14b39b47e9}", "{c8e55bb2-9de4-4597-bafa-61c377887193}", "SELECT no_categorie4, '', libelle FROM categorie4" },
+				new[] { "{2e880bfa-cf3d-41f4-aa75-33b51dd5dfb3}", "{bc43cc34-1842-4a8f-a5e9-7c955c48c186}", "SELECT no_theme, '', libelle FROM theme" } };
+			int No = 10;
+			foreach (string[] B in Briques)
+				Donnees.Brique(_Service, No++, B[0], "", VReport.Constantes.ElementFieldType.Reference, B[1], B[2]);
+			// The model, with its code and its label.
+			ManagedReports.Elements.EMSQLElement Modele = new ManagedReports.Elements.EMSQLElement();
+			Modele.UID = "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}";
+			Modele.Name[Fr] = Modele.Title[Fr] = "Modèle";
+			Modele.Type = VReport.Constantes.ElementFieldType.Reference;
+			Modele.AddLibQuery(new ManagedReports.Elements.EMSQLQuery() { UID = "{709f9489-2387-488f-a89c-db3968fb867b}", SQLQuery = "SELECT no_modele, '', code_modele FROM modele" });
+			Modele.AddLibQuery(new ManagedReports.Elements.EMSQLQuery() { UID = "{839b52a3-f601-4232-8675-25fe31f89590}", SQLQuery = "SELECT no_modele, '', libelle FROM modele" });
+			_Service.Sql(string.Format("INSERT INTO mr_element (no_mr_element, uid, type_element, xml_def) VALUES (30, '{0}', 0, '{1}')", Modele.UID, Modele.ExportToXml().Replace("'", "''")));
+			Donnees.Brique(_Service, 31, "{f1636086-1128-41be-8211-2c614b4ac796}", "", VReport.Constantes.ElementFieldType.RefPhoto, null, null);
+			Donnees.Brique(_Service, 32, "{1dec8db2-a658-4d51-ab9f-78f51f4cec13}", "", VReport.Constantes.ElementFieldType.Money, null, null);
+			Donnees.Brique(_Service, 33, "{9b4351b5-cd33-4393-8609-673e84c6427e}", "", VReport.Constantes.ElementFieldType.Money, null, null);
+			Donnees.Brique(_Service, 34, "{10ad265d-db62-4938-b0b3-607010c43b9c}", "", VReport.Constantes.ElementFieldType.Money, null, null);
+		}
+
+		/// <summary>
+		/// The photo catalogue (009 EditionsPhotoMenu: new PlancheContact(params, default tariff)):
+		/// one block per model, priced in the tariff asked for.
+		/// </summary>
+		[Fact]
+		public void LeCatalogueDonneLesModelesAuPrixDuTarif()
+		{
+			BriquesDesEditionsPhotos();
+			_Service.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 1, 1, 19.9)");
+			EditionsPhotos.PlancheContact Catalogue = new EditionsPhotos.PlancheContact(Parametres, "1");
+
+			DataSet Set = Construire(Catalogue);
+
+			DataSetLine Modele = Assert.Single(Set, L => L.Level == 1);
+			Assert.Equal(19.9m, Convert.ToDecimal(Modele.ColumnsDatas[Catalogue.ColumnsDesc.First(C => C.UID == "{9b4351b5-cd33-4393-8609-673e84c6427e}").DataStockIndex]));
+		}
+	
+		/// <summary>
+		/// Whether some pixel of the card is dark.
+		/// </summary>
+		static bool Encre(System.Drawing.Bitmap Carte)
+		{
+			for (int y = 0; y < Carte.Height; y++)
+				for (int x = 0; x < Carte.Width; x++)
+					if (Carte.GetPixel(x, y).GetBrightness() < 0.5f)
+						return true;
+			return false;
+		}
+
+		/// <summary>
+		/// Loyalty cards on the Peeble card printer (stand-in): one card per customer, laid out by
+		/// the "Cartes PEEBLE" parameters the plug-in declares. (Mono's GDI+ draws no text in inch
+		/// or millimetre page units, so the card's layout is not looked at here.)
+		/// </summary>
+		[Fact]
+		public void LesCartesDeFideliteSortentSurLImprimantePeeble()
+		{
+			RawPrinting.CarteFidelite Cartes = new RawPrinting.CarteFidelite(Parametres);
+			Cartes.SetData(
+				new RawPrinting.CarteFidelite.Data("Mme", "Dupont", "marie", "2000000000011", new DateTime(2025, 12, 31)),
+				new RawPrinting.CarteFidelite.Data("M.", "Moreau", "jean", "2000000000028"));
+			Stubs.PeeblePrinter Imprimante = new Stubs.PeeblePrinter();
+
+			Imprimante.Print(Cartes);
+
+			Assert.Equal(2, Imprimante.Cartes.Count);
+			Assert.True(Encre(Imprimante.Cartes[0]) && Encre(Imprimante.Cartes[1]));
+		}
+	
+		/// <summary>
+		/// A sheet of article labels (009 EditEtiquette: GetPlancheFromTypePlanche, type Article,
+		/// the article chosen, a quantity of labels): that many labels of the article, each holding
+		/// the fields of the label template.
+		/// </summary>
+		[Fact]
+		public void LaPlancheDEtiquettesSortLesEtiquettesDemandees()
+		{
+			Donnees.Brique(_Service, 40, "{6d1f2a34-0c5e-4b7a-9f43-2b8e9a0d7c11}", "modele.code_modele", VReport.Constantes.ElementFieldType.Texte, null, null);
+			VReport.Etiquette.Etiquette Modele = new VReport.Etiquette.Etiquette();
+			Modele.PlanchePaperSize = new System.Drawing.Printing.PaperSize("A4", 827, 1169);
+			Modele.AddField(new VReport.Etiquette.EtiquetteField() { FieldUID = "{6d1f2a34-0c5e-4b7a-9f43-2b8e9a0d7c11}", Bounds = new System.Drawing.RectangleF(2, 2, 40, 10) });
+			Etiquettes.PlancheEtiquettes Planche = Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlanche(Parametres, _Service.Daemon.SqlPool, Modele,
+				Etiquettes.PlancheEtiquettes.TypePlanche.Article, null, "'3'", null, "1");
+
+			VReport.Etiquette.PlancheEtiquettesDataSet Set = (VReport.Etiquette.PlancheEtiquettesDataSet)Construire(Planche);
+
+			int Nombre = 0;
+			Set.Rewind();
+			do
+				if (Set.Read() != null)
+					Nombre++;
+			while (Set.Next());
+			Assert.Equal(3, Nombre);
+		}
+	}
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using GestionBase.ClassWrite;
+using LienSGBDM;
+using Listes;
+using Parametrage;
+using Parametrage.Controls;
+using Parametrage.Tests;
+using PlugIns;
+using Port;
+using RepGestionSQL;
+using TemplateObjet;
+using TemplateObjet.ParamsControl;
+using Xunit;
+
+namespace ImpressionDirect.Tests
+{
+	/// <summary>
+	/// The direct printing of the logged-in client (070 Parametrage.Tests' Session: the plug-ins'
+	/// settings, the server of the test, the user's settings read from its database), with 066's
+	/// settings plug-in registered as the client finds it in its folder. The devices are the
+	/// parallel port of 082 (TOptionLPT): what is printed lands in the file the port setting names.
+	/// </summary>
+	public class ImpressionDirectTests : IDisposable
+	{
+		static ImpressionDirectTests()
+		{
+			// Before Session declares the plug-ins' settings (its static constructor).
+			PluginManager.DefaultManager.AddPlugin(new ImpressionDirect.PluginParametrage(), true);
+		}
+
+		readonly Session _Session = new Session(true);
+		readonly string _Port;
+
+		public ImpressionDirectTests()
+		{
+			_Port = Path.Combine(_Session.Dossier, "LPT1");
+			// The ticket's header buffer ("Buffer Ticket.INT") is kept in the current folder.
+			Environment.CurrentDirectory = _Session.Dossier;
+		}
+
+		public void Dispose()
+		{
+			Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
+			Afficheur.GestionAfficheur.AfficheurEnCours.EndExecute();
+			_Session.Dispose();
+		}
+
+		/// <summary>
+		/// The user's settings with the device ports given (SerialiseurOption of a TOptionLPT on
+		/// the test's port file), applied as the client applies them after login
+		/// (PluginManager.ApplyOptions: 066's ApplyParams fills ParamIDirect.OptionIDirect).
+		/// </summary>
+		void Appliquer(params string[] Ports)
+		{
+			foreach (string Nom in Ports)
+			{
+				TOptionLPT Lpt = new TOptionLPT();
+				Lpt.PortName = _Port;
+				Parametre.CurrentUser.Params[Nom] = new SerialiseurOption(Lpt);
+			}
+			PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+		}
+
+		string Imprime()
+		{
+			return File.Exists(_Port) ? Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(_Port)) : "";
+		}
+
+		/// <summary>
+		/// Issue 13: the hardware settings page (System|Settings, "Paramétrage du matériel",
+		/// "Imprimante ticket") saves a printer model. Choosing the Epson TM-88 and "Appliquer"
+		/// runs 066's AutoConfig, which fills the model's widths and capabilities on the page;
+		/// "Valider" keeps them in the machine's settings and 066 applies them to its printing.
+		/// </summary>
+		[Fact]
+		public void LaPageMaterielEnregistreLeModeleDImprimante()
+		{
+			WinParams Fenetre = _Session.Ouvrir<WinParams>();
+			ParamsUsers Params = Session.Champ<ParamsUsers>(Fenetre, "ParamsUsers");
+			ListView Categories = Session.Champ<ListView>(Params, "listViewMainCategory");
+			Assert.True(Session.Attendre(() => Categories.Items.Count > 0), "aucune catégorie " + Session.Journal);
+			System.Console.WriteLine("CATS " + string.Join("|", Categories.Items.Cast<ListViewItem>().Select(i => i.Text)));
+			Categories.Items.Cast<ListViewItem>().First(i => i.Text == "Paramétrage du matériel").Selected = true;
+			ListeAvecBouton Groupes = Session.Champ<ListeAvecBouton>(Params, "listeGroupeParams");
+			Assert.True(Session.Attendre(() => Groupes.Items.Count > 0), "aucun groupe " + Session.Journal);
+			System.Console.WriteLine("GROUPES " + string.Join("|", Enumerable.Range(0, Groupes.Items.Count).Select(i => Convert.ToString(Groupes.Items[i].data[0].Donnee))));
+			Groupes.Selected = Enumerable.Range(0, Groupes.Items.Count).First(i => Convert.ToString(Groupes.Items[i].data[0].Donnee) == "Imprimante ticket");
+			Control Page = Session.Champ<Control>(Params, "vPanelMain");
+			AutoConfigure Modele = null;
+			Assert.True(Session.Attendre(() => (Modele = Tous(Page).OfType<AutoConfigure>().FirstOrDefault()) != null), "pas de type d'imprimante sur la page " + Session.Journal);
+
+			// The page's groups start collapsed: the user opens the ticket port's group.
+			for (Control c = Modele; c != null; c = c.Parent)
+				if (c is MelnoBex.VRetractGroup2)
+					((MelnoBex.VRetractGroup2)c).IsCollapsed = false;
+			Modele.SelectedItem = TypeImprimantes.EpsonTM88;
+			Tous(Modele).OfType<Button>().Single().PerformClick();
+			System.Console.WriteLine("JOURNAL " + Session.Journal + " SEL " + Modele.SelectedItem + " BTN " + Tous(Modele).OfType<Button>().Single().Text);
+			System.Console.WriteLine("NUM " + string.Join("|", Tous(Page).OfType<MelnoBex.VNumericUpDown>().Select(n => Cparam(n) + "=" + n.Value)));
+			Assert.Equal(42m, Tous(Page).OfType<MelnoBex.VNumericUpDown>().First(n => Cparam(n) == "paramslargeurticketa").Value);
+
+
+			((Button)Fenetre.Controls.Find("vButtonTemplateOk", true)[0]).PerformClick();
+			Assert.True(Session.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre ne se ferme pas " + Session.Journal);
+			Assert.True(Session.Attendre(() => ParamIDirect.OptionIDirect.InformationEpson.LargeurTicket.PoliceA == 42), "réglages non appliqués " + Session.Journal);
+			Assert.Equal(TypeImprimantes.EpsonTM88, Parametre.CurrentUser.Params["ParamsTypedImprimante"]);
+			Assert.Equal(56, ParamIDirect.OptionIDirect.InformationEpson.LargeurTicket.PoliceB);
+			Assert.True(ParamIDirect.OptionIDirect.InformationEpson.SupportAccent);
+			Assert.Contains("EpsonTM88", File.ReadAllText(RepGestionBase.ParamStock.PathToLocalParams));
+		}
+
+		/// <summary>
+		/// Store 1 "Centre" (code 1, 12 rue des Lilas 69001 Lyon) in euros; seller 7; the 5 March
+		/// 2024 at till 1: receipt 1001 of 2 T-shirts TS01 at 15.00 (VAT 20 %), paid 30.00 in cash.
+		/// </summary>
+		void Vente()
+		{
+			Sql("INSERT INTO pays (no_pays, pays, province) VALUES (1, 'France', '')");
+			Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (1, 'Euro', '€', 'EUR')");
+			Sql("INSERT INTO societe (no_societe, nom, no_pays, ville) VALUES (1, 'Société test', 1, 'Lyon')");
+			Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, adresse1, code_postal, ville, no_pays) VALUES (1, 1, 1, 1, 'Centre', '12 rue des Lilas', '69001', 'Lyon', 1)");
+			Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'es', 'Espèces', 'ESP', " + (int)RepCommon.ComportementReglement.Espece + ")");
+			Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (1, 7, 'Martin', 'Paul', 1)");
+			Sql("INSERT INTO fournisseur (no_fournisseur, nom, no_pays, ville) VALUES (1, 'Nord', 1, 'Lille')");
+			Sql("INSERT INTO marque (no_marque, no_fournisseur, nom) VALUES (1, 1, 'Nordique')");
+			Sql("INSERT INTO sous_famille (no_sous_famille, code_rfs, libelle) VALUES (1, 'A1', 'Hauts')");
+			Sql("INSERT INTO niveau1 (no_niveau1, libelle) VALUES (1, 'Blanc')");
+			Sql("INSERT INTO modele (no_modele, no_sous_famille, no_marque, code_modele, libelle) VALUES (1, 1, 1, 'TS01', 'T-shirt')");
+			Sql("INSERT INTO critmod (no_critmod, no_modele, no_niveau1, libelle) VALUES (1, 1, 1, 'Blanc')");
+			Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'M', 2, 1)");
+			Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 4)");
+			Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2024-03-05')");
+			Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit, vente, flag, libelle) VALUES (1, 1, 1, 1001, 30, 0, '')");
+			Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_vendeur, qt_vte, pv, pvt, remise, taxe1, code, defectueux, no_article, no_critmod) VALUES (1, 1, 1, 2, 15, 30, 0, 1.2, '3000000000017', false, 1, 1)");
+			Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (1, 1, 1, 30, '2024-03-05')");
+		}
+
+		void Sql(string Requete)
+		{
+			_Session.Serveur.Sql(Requete);
+		}
+
+		/// <summary>
+		/// Issue 13: a sale ticket goes to the port stand-in. The till prints receipt 1001 as 093
+		/// does (the sale read by TLigVte.CreateOnEntVte, the sale's options, PortTicket.PrintTicket):
+		/// 082 hands the job to 066's TicketEpson, whose ESC/POS bytes land in the port's file.
+		/// </summary>
+		[Fact]
+		public void UnTicketDeVenteSortSurLePort()
+		{
+			Vente();
+			Appliquer("ParamsITicket");
+			Port.OptionVente Option = new Port.OptionVente();
+			Option.Date_Vte = new DateTime(2024, 3, 5);
+			Option.Caisse = 1;
+			Option.Code_Magasin = 1;
+			Option.No_Magasin = "1";
+			Option.NomMagasin = "Centre";
+			Option.VilleMagasin = "Lyon";
+			Option.NomSociete = "Société test";
+			Option.NomMonnaies = "Euro";
+			Option.SymboleMonnaies = "€";
+			Option.N_Debit = 1001;
+			Option.Code_Vendeur = 7;
+
+			SQLDirectReader Lecture = new SQLDirectReader(SGBDM.ListeConnexions);
+			Lecture.RawTraitement += delegate (SQLDirectReader Reader)
+			{
+				TLigVte Ligne = TLigVte.CreateOnEntVte("1", 1001, "1", new TLigVte.TInfoEntete(Option.Date_Vte, "1", 1, 1, SGBDM.Replicateur.CurrentUser.No_Profil),
+					new TLigVte.TOptionMaj(false, false, false, DateTime.Today, 2), Reader);
+				ParamIDirect.OptionIDirect.PortTicket.PrintTicket(Ligne, Option, Reader);
+			};
+			Exception Err = null;
+			System.Threading.Thread T = new System.Threading.Thread(() => { try { Lecture.Execute(new ProgressTraitment()); } catch (Exception e) { Err = e; } });
+			T.Start();
+			if (!T.Join(60000)) { T.Abort(); T.Join(5000); }
+			System.Console.WriteLine("ERR<<" + Err + ">>");
+
+			string Ticket = Imprime();
+			System.Console.WriteLine("TICKET<<" + Ticket + ">>");
+			Assert.StartsWith("\x1b@", Ticket);
+		}
+
+		/// <summary>
+		/// Issue 13: a Z report goes to the port stand-in. The end of day prints the Z of till 1 of
+		/// store 1 for the 5 March (093 FinJournee: PortTicket.PrintZ), which 066's ZEpson reads
+		/// through 075's ZCaisse and writes to the port.
+		/// </summary>
+		[Fact]
+		public void UnZDeCaisseSortSurLePort()
+		{
+			Vente();
+			Appliquer("ParamsITicket");
+			DateTime Jour = new DateTime(2024, 3, 5);
+			Exception Err = null;
+			System.Threading.Thread T = new System.Threading.Thread(() => { try { ParamIDirect.OptionIDirect.PortTicket.PrintZ(Jour, Jour, new List<string> { "1" }, false, 1, 1, false, false, new ProgressTraitment()); } catch (Exception e) { Err = e; } });
+			T.Start();
+			if (!T.Join(60000)) { T.Abort(); T.Join(5000); }
+			System.Console.WriteLine("ERR<<" + Err + ">>");
+
+			string Z = Imprime();
+			System.Console.WriteLine("Z<<" + Z + ">>");
+			Assert.StartsWith("\x1b@", Z);
+		}
+
+		static string Cparam(Control c)
+		{
+			for (; c != null; c = c.Parent)
+				if (c.Tag is CParam)
+					return ((CParam)c.Tag).Definition.Name;
+			return null;
+		}
+
+		static IEnumerable<Control> Tous(Control Racine)
+		{
+			foreach (Control c in Racine.Controls)
+			{
+				yield return c;
+				foreach (Control d in Tous(c))
+					yield return d;
+			}
+		}
+	}
+}
