@@ -42,6 +42,10 @@ CREATE OR REPLACE FUNCTION ucfirst(text) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT upper(left($1, 1)) || substr($1, 2)';
 CREATE OR REPLACE FUNCTION empilestr(text, text) RETURNS text
   LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN coalesce($1, '''') = '''' THEN coalesce($2, '''') WHEN coalesce($2, '''') = '''' THEN $1 ELSE $1 || E''\n'' || $2 END';
+-- Division that gives 0 for a zero divisor (054 AnalysesParGraph: revenue over the count of sale
+-- days; 009, 074 ratios).
+CREATE OR REPLACE FUNCTION sdiv(numeric, numeric) RETURNS numeric
+  LANGUAGE sql IMMUTABLE AS 'SELECT CASE WHEN $2 = 0 THEN 0 ELSE $1 / $2 END';
 
 -- A text column compared with a number, as in "no_profil IN (7)" (022 InfosProfil, whose
 -- StringSQL.GenerationIN leaves numbers unquoted): PostgreSQL before 8.3 cast the number to text.
@@ -428,7 +432,7 @@ CREATE TABLE climailing (
 -- 017 ACode, BCode, CCode, PCode, TCode; 028 solreVo
 CREATE TABLE code (
   no_code bigint NOT NULL,
-  code varchar DEFAULT '',
+  code varchar(30) DEFAULT '',
   type integer,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_code)
@@ -514,6 +518,10 @@ CREATE TABLE compterpassage (
   sens integer DEFAULT 0,
   passage integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
+  -- 073 melnoZo (TCompterPassage: the counter, its sensor and the hour of the count)
+  idmachine integer DEFAULT 0,
+  idcapteur integer DEFAULT 0,
+  heure timestamp,
   PRIMARY KEY (no_compterpassage)
 );
 
@@ -653,7 +661,7 @@ CREATE TABLE critmod (
   no_critmod bigint NOT NULL,
   no_modele bigint,
   no_collection bigint,
-  libelle varchar,
+  libelle varchar(100),
   no_saison bigint,
   no_sequencephoto bigint,
   no_niveau1 bigint,
@@ -766,7 +774,8 @@ CREATE TABLE detvte (
   pointcadeaux integer,
   statutvte integer DEFAULT 0,
   defectueux boolean,
-  heure varchar,
+  -- the time of the sale (017 TDetVte.Heure, a date and time; 054 EXTRACT(hour from heure))
+  heure timestamp,
   date_vte timestamp,
   qteres integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -801,6 +810,9 @@ CREATE TABLE entcde (
   patheo_liv numeric DEFAULT 0,
   -- 075 EditionsSpec (Bons: last change of the slip)
   lastmodif timestamp,
+  -- 045 Echeancier: the supplier schedule that pays the order; a cancelled order
+  no_entech bigint,
+  annulation boolean DEFAULT false,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entcde)
 );
@@ -861,6 +873,8 @@ CREATE TABLE entmvt (
   compta boolean DEFAULT false,
   -- 002 ListeREC: received quantity
   qt_liv integer DEFAULT 0,
+  -- 045 Echeancier: a cancelled receipt
+  annulation boolean DEFAULT false,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entmvt)
 );
@@ -1010,6 +1024,8 @@ CREATE TABLE entvte (
   -- 075 EditionsSpec (ZCaisse: day closed, control text)
   findejournee boolean DEFAULT false,
   controle varchar DEFAULT '',
+  -- 031 Objectif, 093 Ventes: the sale's revenue (a shop's achieved target)
+  ca_reel numeric DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entvte)
 );
@@ -1221,7 +1237,7 @@ CREATE TABLE invent (
 
 -- 017 TLibTaille
 CREATE TABLE libtaille (
-  libelle varchar,
+  libelle varchar(20),
   ordre integer,
   no_libtaille bigint NOT NULL,
   no_grille_taille bigint,
@@ -1229,12 +1245,14 @@ CREATE TABLE libtaille (
   PRIMARY KEY (no_libtaille)
 );
 
--- 017 FLienFourMarque, TLienFourMarque
+-- 017 FLienFourMarque, TLienFourMarque: the brands of a supplier (several per supplier; 004
+-- GestionFourMarques). The link is written with InstInsLien, which finds its keys from the
+-- foreign keys (deferred: the supplier or the brand is written in the same operation).
 CREATE TABLE lienfourmarque (
   no_fournisseur bigint NOT NULL,
-  no_marque bigint,
+  no_marque bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
-  PRIMARY KEY (no_fournisseur)
+  PRIMARY KEY (no_fournisseur, no_marque)
 );
 
 -- 017 TLienLigmvtCritmod
@@ -1268,6 +1286,9 @@ CREATE TABLE ligcde (
   code_ligne bigint,
   ligmulti bigint,
   qtreel_liv integer DEFAULT 0,
+  -- 045 Echeancier (ManageBonsCommande: a line's purchase price less its cancelled part)
+  pa numeric DEFAULT 0,
+  patheo_ann numeric DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligcde)
 );
@@ -1280,6 +1301,8 @@ CREATE TABLE ligmvt (
   no_ligcde bigint,
   code_ligne bigint,
   ligmulti bigint,
+  -- 045 Echeancier (ManageBonsReception: a line's purchase price)
+  pa numeric DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligmvt)
 );
@@ -1545,8 +1568,8 @@ CREATE TABLE modele (
   no_groupe_taxe bigint,
   no_etiquette bigint,
   flag integer,
-  code_modele varchar DEFAULT '',
-  libelle varchar,
+  code_modele varchar(30) DEFAULT '',
+  libelle varchar(100),
   encombrement integer,
   no_categorie1 bigint,
   no_categorie2 bigint,
@@ -1649,7 +1672,7 @@ CREATE TABLE mvtcode (
 -- 017 LNiveau1
 CREATE TABLE niveau1 (
   no_niveau1 bigint NOT NULL,
-  libelle varchar,
+  libelle varchar(100),
   quarantaine integer NOT NULL DEFAULT 0,
   UNIQUE (libelle),
   PRIMARY KEY (no_niveau1)
@@ -1658,7 +1681,7 @@ CREATE TABLE niveau1 (
 -- 017 LNiveau2
 CREATE TABLE niveau2 (
   no_niveau2 bigint NOT NULL,
-  libelle varchar,
+  libelle varchar(100),
   quarantaine integer NOT NULL DEFAULT 0,
   UNIQUE (libelle),
   PRIMARY KEY (no_niveau2)
@@ -1667,7 +1690,7 @@ CREATE TABLE niveau2 (
 -- 017 LNiveau3
 CREATE TABLE niveau3 (
   no_niveau3 bigint NOT NULL,
-  libelle varchar,
+  libelle varchar(100),
   quarantaine integer NOT NULL DEFAULT 0,
   UNIQUE (libelle),
   PRIMARY KEY (no_niveau3)
@@ -1676,7 +1699,7 @@ CREATE TABLE niveau3 (
 -- 017 LNiveau4
 CREATE TABLE niveau4 (
   no_niveau4 bigint NOT NULL,
-  libelle varchar,
+  libelle varchar(100),
   quarantaine integer NOT NULL DEFAULT 0,
   UNIQUE (libelle),
   PRIMARY KEY (no_niveau4)
@@ -1692,10 +1715,12 @@ CREATE TABLE objectif (
   PRIMARY KEY (no_objectif)
 );
 
--- 028 solreVo
+-- 028 solreVo; 020 cyvaVia (ManageGuelte: a salesperson's target)
 CREATE TABLE objectifs_vendeur (
   no_objectifs_vendeur bigint NOT NULL,
+  no_vendeur bigint,
   date_vte timestamp,
+  ca_prev numeric,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_objectifs_vendeur)
 );
@@ -1795,12 +1820,27 @@ CREATE TABLE photo (
   PRIMARY KEY (no_photo)
 );
 
--- 028 solreVo
+-- 028 solreVo; 020 cyvaVia (ManageGuelte: the commission plans of 062 Gueltes)
 CREATE TABLE planguelte (
   no_planguelte bigint NOT NULL,
+  libelle varchar,
+  datedebut timestamp,
   datefin timestamp,
+  filtre text DEFAULT '',
+  typedeclencheur integer DEFAULT 0,
+  typegain integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_planguelte)
+);
+
+-- 020 cyvaVia (ManageGuelte: the tiers of a commission plan)
+CREATE TABLE palierguelte (
+  no_palierguelte bigint NOT NULL,
+  no_planguelte bigint,
+  valeur integer,
+  gain numeric,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_palierguelte)
 );
 
 -- 017 LPrix_Solde
@@ -1888,6 +1928,16 @@ CREATE TABLE re_client (
   champ varchar DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_re_client)
+);
+
+-- 067 QueVeuxTu (text search of a model: one LEFT JOIN on re_critmod per typed word, champ LIKE
+-- 'word%'): search words of a criterion
+CREATE TABLE re_critmod (
+  no_re_critmod bigint NOT NULL,
+  no_critmod bigint,
+  champ varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_re_critmod)
 );
 
 -- 017 LRemiseAveugle
@@ -2437,3 +2487,198 @@ CREATE TABLE secteurcom (
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_secteurcom)
 );
+ALTER TABLE lienfourmarque ADD FOREIGN KEY (no_fournisseur) REFERENCES fournisseur (no_fournisseur) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE lienfourmarque ADD FOREIGN KEY (no_marque) REFERENCES marque (no_marque) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+
+-- 079 mellaNia (the "Imports" cron task and its importers, the EDI export).
+-- Import settings of a supplier: donneexml is the serialized mellaNia.Common.OptionImp
+-- (IEReplicateur), no_fournisseur the supplier the structures are mapped for (IBaseGeneral).
+CREATE TABLE param_referencier (
+  no_param_referencier bigint NOT NULL,
+  no_fournisseur bigint,
+  libelle varchar(50) DEFAULT '',
+  donneexml text DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_param_referencier)
+);
+-- The supplier's codes of each structure, mapped to the base's rows (Extracteur._RMagasin...,
+-- IBaseGeneral.MappageAuto, ISous_Famille).
+CREATE TABLE ref_categorie1 (no_ref_categorie1 bigint NOT NULL, no_param_referencier bigint, no_categorie1 bigint, code_categorie1 varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_categorie1));
+CREATE TABLE ref_categorie2 (no_ref_categorie2 bigint NOT NULL, no_param_referencier bigint, no_categorie2 bigint, code_categorie2 varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_categorie2));
+CREATE TABLE ref_categorie3 (no_ref_categorie3 bigint NOT NULL, no_param_referencier bigint, no_categorie3 bigint, code_categorie3 varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_categorie3));
+CREATE TABLE ref_categorie4 (no_ref_categorie4 bigint NOT NULL, no_param_referencier bigint, no_categorie4 bigint, code_categorie4 varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_categorie4));
+CREATE TABLE ref_saison (no_ref_saison bigint NOT NULL, no_param_referencier bigint, no_saison bigint, code_saison varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_saison));
+CREATE TABLE ref_collection (no_ref_collection bigint NOT NULL, no_param_referencier bigint, no_collection bigint, code_collection varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_collection));
+CREATE TABLE ref_magasin (no_ref_magasin bigint NOT NULL, no_param_referencier bigint, no_magasin bigint, code_magasin varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_magasin));
+CREATE TABLE ref_marque (no_ref_marque bigint NOT NULL, no_param_referencier bigint, no_marque bigint, code_marque varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_marque));
+CREATE TABLE ref_sous_famille (no_ref_sous_famille bigint NOT NULL, no_param_referencier bigint, no_sous_famille bigint, code_sous_famille varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_sous_famille));
+CREATE TABLE ref_famille (no_ref_famille bigint NOT NULL, no_param_referencier bigint, no_famille bigint, code_famille varchar(50) DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_ref_famille));
+-- Files already imported, by the hash of their name, their size and the import type
+-- (Extracteur.ControleDuFichier, AddControlFile: insert or update on these three).
+CREATE TABLE filecontrol (
+  no_filecontrol bigint NOT NULL,
+  md5 varchar(50) DEFAULT '',
+  size bigint DEFAULT 0,
+  type integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_filecontrol),
+  UNIQUE (md5, size, type)
+);
+-- The importers cut each value to the size of its column (Extracteur.ALaBonneTaille): the columns
+-- they fill have one.
+ALTER TABLE categorie1 ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE categorie2 ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE categorie3 ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE categorie4 ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE saison ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE collection ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE marque ALTER COLUMN nom TYPE varchar(50);
+ALTER TABLE rayon ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE famille ALTER COLUMN libelle TYPE varchar(50);
+ALTER TABLE sous_famille ALTER COLUMN libelle TYPE varchar(50), ALTER COLUMN code_rfs TYPE varchar(10);
+ALTER TABLE entcde ALTER COLUMN tag TYPE varchar(50), ALTER COLUMN libelle TYPE varchar(100);
+ALTER TABLE entmvt ALTER COLUMN tag TYPE varchar(50), ALTER COLUMN libelle TYPE varchar(100);
+ALTER TABLE enttra ALTER COLUMN tag TYPE varchar(50), ALTER COLUMN libelle TYPE varchar(100);
+ALTER TABLE invcode ALTER COLUMN code TYPE varchar(30);
+ALTER TABLE bon ALTER COLUMN libelle TYPE varchar(100);
+-- 018 AvModele (the model list of its entry grid): _view_critere with the columns that 005
+-- AutoFormat names without alias; replaced here, after the column types above are set.
+CREATE OR REPLACE VIEW _view_critere AS
+  SELECT c.no_critmod, c.no_modele, m.code_modele, m.libelle AS mod_libelle, c.libelle AS crit_libelle,
+    n1.libelle AS niveau1, n2.libelle AS niveau2, n3.libelle AS niveau3, n4.libelle AS niveau4,
+    c.pm, c.derniere_date_liv, sf.code_rfs, sf.libelle AS rfs_libelle, ca1.libelle AS categorie1,
+    ca2.libelle AS categorie2, ca3.libelle AS categorie3, ca4.libelle AS categorie4,
+    ma.nom AS marque_nom, col.libelle AS col_libelle, sa.libelle AS saison
+  FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele)
+    LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2)
+    LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4)
+    LEFT JOIN sous_famille AS sf ON (sf.no_sous_famille = m.no_sous_famille)
+    LEFT JOIN categorie1 AS ca1 ON (ca1.no_categorie1 = m.no_categorie1) LEFT JOIN categorie2 AS ca2 ON (ca2.no_categorie2 = m.no_categorie2)
+    LEFT JOIN categorie3 AS ca3 ON (ca3.no_categorie3 = m.no_categorie3) LEFT JOIN categorie4 AS ca4 ON (ca4.no_categorie4 = m.no_categorie4)
+    LEFT JOIN marque AS ma ON (ma.no_marque = m.no_marque) LEFT JOIN collection AS col ON (col.no_collection = c.no_collection)
+    LEFT JOIN saison AS sa ON (sa.no_saison = c.no_saison);
+-- The aggregate of older PostgreSQL releases that the code calls (067 QueVeuxTu: the stores of an
+-- internal card; 078 melbeRia): the values of the group collected in an array.
+CREATE AGGREGATE array_accum (anycompatible) (SFUNC = array_append, STYPE = anycompatiblearray, INITCOND = '{}');
+-- Tax rates: ptr (GestionBase.Add.TauxTaxe writes it, 0 for a new rate).
+ALTER TABLE tauxtaxe ADD COLUMN IF NOT EXISTS ptr integer DEFAULT 0;
+-- Profiles (ParamProfilsModif; GestionBase.Add/Update.Profil): the program started at login, the
+-- working hours, days (",1,5,") and months, and whether the profile may log in from outside.
+ALTER TABLE profil ADD COLUMN IF NOT EXISTS startprog varchar DEFAULT '', ADD COLUMN IF NOT EXISTS work integer DEFAULT 0,
+  ADD COLUMN IF NOT EXISTS workhourstart varchar DEFAULT '', ADD COLUMN IF NOT EXISTS workhourend varchar DEFAULT '',
+  ADD COLUMN IF NOT EXISTS workstrdays varchar DEFAULT '', ADD COLUMN IF NOT EXISTS workstrmonths varchar DEFAULT '',
+  ADD COLUMN IF NOT EXISTS outside_allowed integer DEFAULT 0;
+-- 007 PrepasImpression (the prepared-print queue): a label job (paramsxml: 075
+-- TravailImpressionPreparee) for a store, its status (0 printed, 1 to print) and its counts.
+CREATE TABLE prepaimpression (
+  no_prepaimpression bigint NOT NULL,
+  no_magasin bigint,
+  no_etiquette bigint,
+  statut integer DEFAULT 1,
+  typeimpression integer DEFAULT 0,
+  datepreparation timestamp,
+  dateimpression timestamp,
+  libelle varchar DEFAULT '',
+  paramsxml text,
+  nbpages integer DEFAULT 0,
+  nbetiquettes integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_prepaimpression)
+);
+-- Groups of themes (ParamThemes; GestionBase.Add.ThemesGroupe) and price ranges of the
+-- sub-families (ParamRFS, its "Gamme de prix" column; sous_famille.no_gamme_prix).
+CREATE TABLE groupetheme (
+  no_groupetheme bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_groupetheme)
+);
+CREATE TABLE gamme_prix (
+  no_gamme_prix bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_gamme_prix)
+);
+ALTER TABLE theme ADD COLUMN IF NOT EXISTS no_groupetheme bigint;
+-- 013 DocsVideo (Windoc): the help videos and their categories, kept up to date from the
+-- videos.xml catalogues by InstInsToUpdate, which finds an existing row by its UNIQUE column
+-- (category label, video file name); keywords are stored as ",word1,word2,".
+CREATE TABLE video_category (
+  no_video_category bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_video_category),
+  UNIQUE (libelle)
+);
+CREATE TABLE video (
+  no_video bigint NOT NULL,
+  no_video_category bigint,
+  filename varchar DEFAULT '',
+  libelle varchar DEFAULT '',
+  description text DEFAULT '',
+  datecreation timestamp,
+  duree integer DEFAULT 0,
+  niveau integer DEFAULT 0,
+  keywords text DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_video),
+  UNIQUE (filename)
+);
+-- The numbers of the EDI interchanges, groups and messages exported (ExportateurEDI.CalCulNoEdi).
+CREATE TABLE refedi (
+  no_refedi bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_refedi)
+);
+
+-- 045 Echeancier: the supplier payment schedules (an invoice of the supplier for a store or a
+-- company, paid by instalments; the receipts and orders it pays carry its no_entech), their
+-- instalments (flag: RepCommon.StatutEcheance) and the payment types of the instalments (004
+-- ParamTypeReglEcheancier).
+CREATE TABLE regech (
+  no_regech bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_regech)
+);
+CREATE TABLE entech (
+  no_entech bigint NOT NULL,
+  no_fournisseur bigint,
+  no_magasin bigint,
+  no_societe bigint,
+  facture varchar DEFAULT '',
+  date_facture timestamp,
+  montant numeric DEFAULT 0,
+  montantttc numeric DEFAULT 0,
+  frais numeric DEFAULT 0,
+  avoir numeric DEFAULT 0,
+  tva boolean DEFAULT false,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_entech)
+);
+CREATE TABLE ligech (
+  no_ligech bigint NOT NULL,
+  no_entech bigint,
+  no_regech bigint,
+  date_ech timestamp,
+  somme numeric DEFAULT 0,
+  flag integer DEFAULT 0,
+  pourcentage numeric DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_ligech)
+);
+-- 078 melbeRia (customer import/export): date of the last change of a customer's rows.
+ALTER TABLE membre ADD COLUMN IF NOT EXISTS t_lastmaj timestamp DEFAULT now();
+ALTER TABLE adresses ADD COLUMN IF NOT EXISTS t_lastmaj timestamp DEFAULT now();
+ALTER TABLE carte ADD COLUMN IF NOT EXISTS t_lastmaj timestamp DEFAULT now();
+ALTER TABLE familleclient ADD COLUMN IF NOT EXISTS t_lastmaj timestamp DEFAULT now();
+ALTER TABLE photo ADD COLUMN IF NOT EXISTS t_lastmaj timestamp DEFAULT now();
+-- 078: the customer import cuts each value to its column's size (TacheImportClient.ALaBonneTaille).
+ALTER TABLE membre ALTER COLUMN nom TYPE varchar(50), ALTER COLUMN prenom TYPE varchar(50), ALTER COLUMN ident TYPE varchar(50), ALTER COLUMN tel1 TYPE varchar(20), ALTER COLUMN tel2 TYPE varchar(20), ALTER COLUMN mail TYPE varchar(100), ALTER COLUMN motdepasse TYPE varchar(50);
+ALTER TABLE adresses ALTER COLUMN adresse1 TYPE varchar(100), ALTER COLUMN adresse2 TYPE varchar(100), ALTER COLUMN code_postal TYPE varchar(10), ALTER COLUMN ville TYPE varchar(50);
+-- 009 FicheStock: the model list's tags (critmod counters of articles on order, on alert, with a
+-- minimum stock), the store tab's amounts per article (net sales, purchase value, theoretical
+-- sales) and the lot a criterion belongs to with its quantity.
+ALTER TABLE critmod ADD COLUMN IF NOT EXISTS n_artencde integer DEFAULT 0, ADD COLUMN IF NOT EXISTS n_artenalerte integer DEFAULT 0, ADD COLUMN IF NOT EXISTS n_artavecstockmin integer DEFAULT 0;
+ALTER TABLE article ADD COLUMN IF NOT EXISTS canet numeric DEFAULT 0, ADD COLUMN IF NOT EXISTS paht numeric DEFAULT 0, ADD COLUMN IF NOT EXISTS catheo numeric DEFAULT 0;
+ALTER TABLE lot ADD COLUMN IF NOT EXISTS no_critmod bigint, ADD COLUMN IF NOT EXISTS qte integer DEFAULT 0;

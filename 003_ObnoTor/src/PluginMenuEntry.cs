@@ -476,7 +476,9 @@ namespace ObnoTor
             if (itemsCollection != null)
             {
                 VBaseMenuItem lastVisibleElement = null;
-                foreach (VBaseMenuItem m in itemsCollection)
+                // Through IEnumerable: a VMMenuItemCollection lists its menu's items (under Mono
+                // the base collection of another object keeps a list of its own, empty).
+                foreach (VBaseMenuItem m in (System.Collections.IEnumerable)itemsCollection)
                 {
                     // Submenus are checked first, so result is the number of visible items below
                     // this one.

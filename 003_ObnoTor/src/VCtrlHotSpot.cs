@@ -118,6 +118,12 @@ namespace ObnoTor
             Init(ControlOnError, Titre, Description);
         }
 
+        // 034 Clients (ParamTypeCarteModif): a hot spot with its message only.
+        public VCtrlHotSpot(Control ControlOnError, String Description)
+        {
+            Init(ControlOnError, "", Description);
+        }
+
 
         private void Init(Control ControlOnError, String Titre, String Description)
         {

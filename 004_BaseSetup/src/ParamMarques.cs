@@ -20,6 +20,19 @@ namespace BaseSetup
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// Narrows the list to the brands linked to one supplier through lienfourmarque (042's
+		/// brand pickers pass the supplier number), as ParamFournisseurs does for the suppliers of
+		/// a brand. A null filter leaves any earlier SqlAddWhere in place.
+		/// </summary>
+		public override void Filtre(object Filtre)
+		{
+			if (Filtre != null)
+			{
+				this.browse.SqlAddWhere = string.Format("m.no_marque IN(SELECT no_marque FROM lienfourmarque WHERE no_fournisseur = '{0}')", ((string)Filtre).Replace("'", "''"));
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)

@@ -1494,7 +1494,7 @@ namespace Browse
                             }
                             finally { this._MutexAnnulation.ReleaseMutex(); }
 
-                            Reader = cmd.ExecuteReader();
+                            Reader = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
 
                             #region Supression de la commande dans le mutex
                             // Attente Mutex
@@ -1552,7 +1552,7 @@ namespace Browse
                         if ((!this.Sortie) && (this.no_gt != numGT))
                         {
                             if (this.Sortie) return;
-                            if (System.Threading.Thread.CurrentThread != this._ThreadGraph) WindowsManager.Manager.MainWindow.Invoke(new DAddTableColAdd(this.AddTableColAdd), TmpTableColAdd);
+                            if (System.Threading.Thread.CurrentThread != this._ThreadGraph) WindowsManager.Manager.MainWindow.Invoke(new DAddTableColAdd(this.AddTableColAdd), new object[] { TmpTableColAdd });
                             else this.AddTableColAdd(TmpTableColAdd);
                         }
                         this.no_gt = numGT;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ExtractionWindow;
 using Filters;
-using Filters.Extractor.Filters;
+using static Filters.Extractor.Filters;
 using RepGestionBase;
 using RepGestionBase.Utilitaire.TacheCron;
 using TemplateObjet;
@@ -211,7 +211,7 @@ using ObnoTor.VirtualForms;
                 // field of _CronArgsTFS updated.
                 if (vArticle.Checked && _CronArgsTFS.ListeDesCollection.Count == 0)
                 {
-                    _VCtrlHotSpot1 = new VCtrlHotSpot(browse1, MessageAvailable.EnumMessage.CollectionAvecOu);
+                    _VCtrlHotSpot1 = new VCtrlHotSpot(browse1, 150994945);
                     return "";
                 }
                 _CronArgsTFS.GeneralResyncAfterTraitment = vCheckBoxResync.Checked;

@@ -239,7 +239,7 @@ namespace ECompta
             this.sendWorkControl1.Location = new System.Drawing.Point(277, 0);
             this.sendWorkControl1.Name = "sendWorkControl1";
             this.sendWorkControl1.SaisieFilename = false;
-            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.envoi;
+            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP;
             this.sendWorkControl1.Size = new System.Drawing.Size(377, 350);
             this.sendWorkControl1.Subject = "";
             this.sendWorkControl1.TabIndex = 28;

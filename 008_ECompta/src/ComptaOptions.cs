@@ -34,7 +34,7 @@ namespace ECompta
             if (!Parametre.Params.DesignMode)
             {
                 //on remonte le sendWorkControl
-                sendWorkControl1.ConsiderOnly(SendWorkMethods.court | SendWorkMethods.envoi | SendWorkMethods.email);
+                sendWorkControl1.ConsiderOnly(SendWorkMethods.File | SendWorkMethods.FTP | SendWorkMethods.Email);
                 //On active la colonne en mode checkbox
                 avListEnum1.Columns[0].CheckBox = true;
             }
@@ -95,16 +95,16 @@ namespace ECompta
             switch (_CronArgsCompta.URL.Protocol)
             {
                 case "file":
-                    sendWorkControl1.SelectedMethod = SendWorkMethods.court;
+                    sendWorkControl1.SelectedMethod = SendWorkMethods.File;
                     sendWorkControl1.FilePath = _CronArgsCompta.URL.Path;
                     break;
                  case "ftp":
                  case "pftp":   
-                    sendWorkControl1.SelectedMethod = SendWorkMethods.envoi;
+                    sendWorkControl1.SelectedMethod = SendWorkMethods.FTP;
                     break;
                 case "email":
                 default:
-                    sendWorkControl1.SelectedMethod = SendWorkMethods.email;
+                    sendWorkControl1.SelectedMethod = SendWorkMethods.Email;
                     sendWorkControl1.EMail = _CronArgsCompta.EmailAddress;
                     sendWorkControl1.Subject = _CronArgsCompta.EmailSubject;
                     break;
@@ -168,16 +168,16 @@ namespace ECompta
 
             switch (sendWorkControl1.SelectedMethod)
             {
-                case SendWorkMethods.court:
+                case SendWorkMethods.File:
                     // For a local file the existing URL is changed in place. For an upload, the
                     // URL from the control replaces it.
                     _CronArgsCompta.URL.Protocol = "file";
                     _CronArgsCompta.URL.Path = sendWorkControl1.FilePath;
                     break;
-                case SendWorkMethods.envoi:
+                case SendWorkMethods.FTP:
                     _CronArgsCompta.URL = sendWorkControl1.URLAddress;
                     break;
-                case SendWorkMethods.email:
+                case SendWorkMethods.Email:
                     _CronArgsCompta.URL.Protocol = "email";
                     _CronArgsCompta.EmailAddress = sendWorkControl1.EMail;
                     _CronArgsCompta.EmailSubject = sendWorkControl1.Subject;
@@ -249,7 +249,7 @@ namespace ECompta
         {
             // Only Ebp forces a date format. It overwrites whatever the user typed, and other
             // formats leave the text unchanged.
-            if ((valsaNo.FormatCompta)avComboBoxEnum1.SelectedItem == valsaNo.FormatCompta.Ebp)
+            if ((valsaNo.FormatCompta)avComboBoxEnum1.SelectedItem == valsaNo.FormatCompta.EBP)
                 vTextBox1.Text = "ddMMyyyy";
         }
 

@@ -144,7 +144,7 @@ namespace FicheStock
 			this.bTaille.ColForeColor = System.Drawing.Color.Black;
 			this.bTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bTaille.FormatChamp = Listes.ColumnCasing.UpperCase;
+			this.bTaille.FormatChamp = Listes.ColumnCasing.Upper;
 			this.bTaille.IconPackImg = null;
 			this.bTaille.ListView = this.browse2;
 			this.bTaille.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -177,7 +177,7 @@ namespace FicheStock
 			this.bPa_HC.ColForeColor = System.Drawing.Color.Black;
 			this.bPa_HC.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPa_HC.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPa_HC.FormatChamp = Listes.ColumnCasing.Numeric10;
+			this.bPa_HC.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bPa_HC.IconPackImg = null;
 			this.bPa_HC.InfoToolTip = "Prix catalogue fournisseur";
 			this.bPa_HC.ListView = this.browse2;
@@ -194,7 +194,7 @@ namespace FicheStock
 			this.bPA.ColForeColor = System.Drawing.Color.Black;
 			this.bPA.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPA.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPA.FormatChamp = Listes.ColumnCasing.Numeric10;
+			this.bPA.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bPA.IconPackImg = null;
 			this.bPA.InfoToolTip = "Prix d\'achat avec coefficient";
 			this.bPA.ListView = this.browse2;
@@ -211,7 +211,7 @@ namespace FicheStock
 			this.bPV.ColForeColor = System.Drawing.Color.Black;
 			this.bPV.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPV.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPV.FormatChamp = Listes.ColumnCasing.Numeric10;
+			this.bPV.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bPV.IconPackImg = null;
 			this.bPV.ListView = this.browse2;
 			this.bPV.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -227,7 +227,7 @@ namespace FicheStock
 			this.bPVS.ColForeColor = System.Drawing.Color.Black;
 			this.bPVS.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPVS.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPVS.FormatChamp = Listes.ColumnCasing.Numeric10;
+			this.bPVS.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bPVS.IconPackImg = null;
 			this.bPVS.InfoToolTip = "Prix de vente soldé en cours";
 			this.bPVS.ListView = this.browse2;
@@ -244,7 +244,7 @@ namespace FicheStock
 			this.bPAMP.ColForeColor = System.Drawing.Color.Black;
 			this.bPAMP.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPAMP.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPAMP.FormatChamp = Listes.ColumnCasing.Numeric10;
+			this.bPAMP.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bPAMP.IconPackImg = null;
 			this.bPAMP.ListView = this.browse2;
 			this.bPAMP.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -260,7 +260,7 @@ namespace FicheStock
 			this.bPre_pa.ColForeColor = System.Drawing.Color.Black;
 			this.bPre_pa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPre_pa.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPre_pa.FormatChamp = Listes.ColumnCasing.Numeric10;
+			this.bPre_pa.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bPre_pa.IconPackImg = null;
 			this.bPre_pa.ListView = this.browse2;
 			this.bPre_pa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -276,7 +276,7 @@ namespace FicheStock
 			this.bPre_Pa2.ColForeColor = System.Drawing.Color.Black;
 			this.bPre_Pa2.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPre_Pa2.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPre_Pa2.FormatChamp = Listes.ColumnCasing.Monnaies;
+			this.bPre_Pa2.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
 			this.bPre_Pa2.IconPackImg = null;
 			this.bPre_Pa2.InfoToolTip = "Premier prix d\'achat en monnaie d\'achat";
 			this.bPre_Pa2.ListView = this.browse2;
@@ -293,7 +293,7 @@ namespace FicheStock
 			this.bPa2.ColForeColor = System.Drawing.Color.Black;
 			this.bPa2.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPa2.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPa2.FormatChamp = Listes.ColumnCasing.Monnaies;
+			this.bPa2.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
 			this.bPa2.IconPackImg = null;
 			this.bPa2.InfoToolTip = "Prix d\'achat en cours en monnaie d\'achat";
 			this.bPa2.ListView = this.browse2;
@@ -310,7 +310,7 @@ namespace FicheStock
 			this.bPamp2.ColForeColor = System.Drawing.Color.Black;
 			this.bPamp2.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPamp2.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPamp2.FormatChamp = Listes.ColumnCasing.Monnaies;
+			this.bPamp2.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
 			this.bPamp2.IconPackImg = null;
 			this.bPamp2.InfoToolTip = "Prix d\'achat moyen pondéré H.T. Calcul sur le prix d\'achat hors coefficient de la m" +
     "onnaie d\'achat";
@@ -356,7 +356,7 @@ namespace FicheStock
 			this.avMagasin1.Name = "avMagasin1";
 			this.avMagasin1.Size = new System.Drawing.Size(347, 21);
 			this.avMagasin1.TabIndex = 2;
-			this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Liste;
+			this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
 			this.vToolTip.SetToolTip(this.avMagasin1, "");
 			// 
 			// avRechFileTarification
@@ -370,7 +370,7 @@ namespace FicheStock
 			this.avRechFileTarification.PreActiveRechereche = false;
 			this.avRechFileTarification.Size = new System.Drawing.Size(142, 21);
 			this.avRechFileTarification.TabIndex = 3;
-			this.avRechFileTarification.TableToUse = RenraLix.AvRechFile.table.RechTarification;
+			this.avRechFileTarification.TableToUse = RenraLix.AvRechFile.table.Tarification;
 			this.avRechFileTarification.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechFileTarification, "");
 			this.avRechFileTarification.Visible = false;

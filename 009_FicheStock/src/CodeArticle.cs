@@ -69,7 +69,7 @@ namespace FicheStock
 			monnaiesAchat1.Choix = (string)Parametre.CurrentUser.ConfortParams.GetParam("Code article SF", "monnaiesAchat1.Choix", "");
 
 			// Les tailles
-			Browse.AutoFormat.ForceFormat(bTaille, Browse.FormatHeaderType.Modele | Browse.FormatHeaderType.Libre | Browse.FormatHeaderType.Calcul, "l");
+			Browse.AutoFormat.ForceFormat(bTaille, Browse.FormatHeaderType.Taille, "l");
 
 			Browse.AutoFormat.AutoColonnesPrix(browse2);
 

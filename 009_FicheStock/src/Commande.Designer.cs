@@ -244,7 +244,7 @@ namespace FicheStock
             this.bMontant.ColForeColor = System.Drawing.Color.Black;
             this.bMontant.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bMontant.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bMontant.FormatChamp = Listes.ColumnCasing.Euro;
+            this.bMontant.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bMontant.IconPackImg = null;
             this.bMontant.ImageIndex = 0;
             this.bMontant.InfoToolTip = "Montant total du restant à recevoir";
@@ -427,7 +427,7 @@ namespace FicheStock
             this.bMontantTotal.ColForeColor = System.Drawing.Color.Black;
             this.bMontantTotal.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bMontantTotal.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bMontantTotal.FormatChamp = Listes.ColumnCasing.Euro;
+            this.bMontantTotal.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bMontantTotal.IconPackImg = null;
             this.bMontantTotal.InfoToolTip = "Montant du total du restant à recevoir";
             this.bMontantTotal.ListView = this.Browse1;
@@ -532,7 +532,7 @@ namespace FicheStock
             this.avMagasin2.Name = "avMagasin2";
             this.avMagasin2.Size = new System.Drawing.Size(341, 21);
             this.avMagasin2.TabIndex = 4;
-            this.avMagasin2.TMagasin = global::RenraLix.AvMagasin.TypeAvMagasin.MagasinUniqueEtTous;
+            this.avMagasin2.TMagasin = global::RenraLix.AvMagasin.TypeAvMagasin.Normal;
             this.vToolTip.SetToolTip(this.avMagasin2, "");
             this.avMagasin2.DataChanged += new System.EventHandler(this.avMagasin1_ChangerCodeMag);
             // 

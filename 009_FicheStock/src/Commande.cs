@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using FsGestionStk;
 using MelnoBex;
 using Browse;
 using Ressources = LoadResources.LoadPack;
@@ -30,18 +29,18 @@ namespace FicheStock
             InitializeComponent();
 
             //Colonne Collections
-            Browse.AutoFormat.ForceFormat(browseColumnHeader4, Browse.FormatHeaderType.CHAMP, "mag", "soc");
-            Browse.AutoFormat.ForceFormat(browseColumnHeader3, Browse.FormatHeaderType.FLAGTYPE, "e");
-            Browse.AutoFormat.ForceFormat(browseColumnHeader1, Browse.FormatHeaderType.COLLECTIONS, "col");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader4, Browse.FormatHeaderType.Magasin, "mag", "soc");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader3, Browse.FormatHeaderType.TypeCde, "e");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader1, Browse.FormatHeaderType.Collection, "col");
             //
             // Type des colonnes de la liste
-            Browse.AutoFormat.ForceFormat(bLigne, Browse.FormatHeaderType.LIGNE, "l");
+            Browse.AutoFormat.ForceFormat(bLigne, Browse.FormatHeaderType.Code_Ligne, "l");
             //
-            Browse.AutoFormat.ForceFormat(bEnt, Browse.FormatHeaderType.ENTETE, "e");
-            Browse.AutoFormat.ForceFormat(bMontant, Browse.FormatHeaderType.MONTANT, "mon");
-            Browse.AutoFormat.ForceFormat(bMontantTotal, Browse.FormatHeaderType.MONTANT, "");
+            Browse.AutoFormat.ForceFormat(bEnt, Browse.FormatHeaderType.Code_Ent, "e");
+            Browse.AutoFormat.ForceFormat(bMontant, Browse.FormatHeaderType.MonnaieMag, "mon");
+            Browse.AutoFormat.ForceFormat(bMontantTotal, Browse.FormatHeaderType.MonnaieMag, "");
             // 
-            _LieurMouvements = new TelleLio.Lieur.LieurMouvements(browse2, TelleLio.Lieur.TypeMouvement.DetailLigneCommandeFournisseur, -1);
+            _LieurMouvements = new TelleLio.Lieur.LieurMouvements(browse2, TelleLio.Lieur.TypeMouvement.Commande, -1);
 
             //Par défaut:
             vComboBox1.SelectedIndex = 0;

@@ -502,7 +502,7 @@ namespace FicheStock
             this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.EnMajuscule;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ListView = this.browse2;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -682,7 +682,7 @@ namespace FicheStock
             // vButton1
             // 
             this.vButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButton1.IconSize = 32;
             this.vButton1.Image = null;
@@ -709,7 +709,7 @@ namespace FicheStock
             this.avMagasin1.Name = "avMagasin1";
             this.avMagasin1.Size = new System.Drawing.Size(347, 24);
             this.avMagasin1.TabIndex = 1;
-            this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.OptionRadio;
+            this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
             this.vToolTip.SetToolTip(this.avMagasin1, "");
             this.avMagasin1.DataChanged += new System.EventHandler(this.avMagasin1_DataChanged);
             // 

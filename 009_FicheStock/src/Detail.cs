@@ -135,11 +135,11 @@ namespace FicheStock
             // per symbol.
             this.browse2.SqlManualGroupBy = "c.no_critmod, qcdeint, c.Premiere_Date_Liv, c.Derniere_Date_Liv, lt.ordre, COALESCE(mo.Symbole, '')";    
             //libelle des prix
-            AutoFormat.ForceFormat(this.bPa, FormatHeaderType.Euro, "");
-            AutoFormat.ForceFormat(this.bPa_HC, FormatHeaderType.Euro, "");
-            AutoFormat.ForceFormat(this.bPamp, FormatHeaderType.Euro, "");
-            AutoFormat.ForceFormat(this.bPaStock, FormatHeaderType.Euro, "");
-            AutoFormat.ForceFormat(this.bPv, FormatHeaderType.Euro, "");
+            AutoFormat.ForceFormat(this.bPa, FormatHeaderType.Prix, "");
+            AutoFormat.ForceFormat(this.bPa_HC, FormatHeaderType.Prix, "");
+            AutoFormat.ForceFormat(this.bPamp, FormatHeaderType.Prix, "");
+            AutoFormat.ForceFormat(this.bPaStock, FormatHeaderType.Prix, "");
+            AutoFormat.ForceFormat(this.bPv, FormatHeaderType.Prix, "");
             this.browse2.NomDeSauveGarde = "browse2" + this.GetType().ToString();
         }
 
@@ -374,7 +374,7 @@ namespace FicheStock
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Arial", 8.25F);
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Quantite;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ListView = this.browse2;
             this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -517,7 +517,7 @@ namespace FicheStock
             this.bPa_HC.ColForeColor = System.Drawing.Color.Black;
             this.bPa_HC.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPa_HC.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa_HC.FormatChamp = Listes.ColumnCasing.Prix_HT;
+            this.bPa_HC.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPa_HC.IconPackImg = null;
             this.bPa_HC.InfoToolTip = "Prix catalogue fournisseur";
             this.bPa_HC.ListView = this.Browse1;
@@ -534,7 +534,7 @@ namespace FicheStock
             this.bPa.ColForeColor = System.Drawing.Color.Black;
             this.bPa.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa.FormatChamp = Listes.ColumnCasing.Prix_HT;
+            this.bPa.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPa.IconPackImg = null;
             this.bPa.InfoToolTip = "Prix d\'achat avec coefficient";
             this.bPa.ListView = this.Browse1;
@@ -551,7 +551,7 @@ namespace FicheStock
             this.bPamp.ColForeColor = System.Drawing.Color.Black;
             this.bPamp.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPamp.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPamp.FormatChamp = Listes.ColumnCasing.Prix_HT;
+            this.bPamp.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPamp.IconPackImg = null;
             this.bPamp.InfoToolTip = "Prix d\'achat moyen pondéré H.T. Calcul sur le prix de revient";
             this.bPamp.ListView = this.Browse1;
@@ -568,7 +568,7 @@ namespace FicheStock
             this.bPv.ColForeColor = System.Drawing.Color.Black;
             this.bPv.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPv.FormatChamp = Listes.ColumnCasing.Prix_HT;
+            this.bPv.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPv.IconPackImg = null;
             this.bPv.InfoToolTip = "Prix de vente unitaire moyen T.T.C.";
             this.bPv.ListView = this.Browse1;
@@ -585,7 +585,7 @@ namespace FicheStock
             this.bPaStock.ColForeColor = System.Drawing.Color.Black;
             this.bPaStock.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPaStock.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPaStock.FormatChamp = Listes.ColumnCasing.Prix_HT;
+            this.bPaStock.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPaStock.IconPackImg = null;
             this.bPaStock.InfoToolTip = "Prix d\'achat du stock H.T.";
             this.bPaStock.ListView = this.Browse1;
@@ -634,7 +634,7 @@ namespace FicheStock
             this.bPre_Pa2.ColForeColor = System.Drawing.Color.Black;
             this.bPre_Pa2.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPre_Pa2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPre_Pa2.FormatChamp = Listes.ColumnCasing.Prix_Devise1;
+            this.bPre_Pa2.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bPre_Pa2.IconPackImg = null;
             this.bPre_Pa2.InfoToolTip = "Premier prix d\'achat en monnaie d\'achat";
             this.bPre_Pa2.ListView = this.Browse1;
@@ -651,7 +651,7 @@ namespace FicheStock
             this.bPa2.ColForeColor = System.Drawing.Color.Black;
             this.bPa2.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPa2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa2.FormatChamp = Listes.ColumnCasing.Prix_Devise1;
+            this.bPa2.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bPa2.IconPackImg = null;
             this.bPa2.InfoToolTip = "Prix d\'achat en cours en monnaie d\'achat";
             this.bPa2.ListView = this.Browse1;
@@ -667,7 +667,7 @@ namespace FicheStock
             this.bPamp2.ColForeColor = System.Drawing.Color.Black;
             this.bPamp2.Font = new System.Drawing.Font("Arial", 8.25F);
             this.bPamp2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPamp2.FormatChamp = Listes.ColumnCasing.Prix_Devise1;
+            this.bPamp2.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bPamp2.IconPackImg = null;
             this.bPamp2.InfoToolTip = "Prix d\'achat moyen pondéré H.T. Calcul sur le prix d\'achat hors coefficient de la m" +
     "onnaie d\'achat";
@@ -687,7 +687,7 @@ namespace FicheStock
             this.avMagasin1.Name = "avMagasin1";
             this.avMagasin1.Size = new System.Drawing.Size(356, 21);
             this.avMagasin1.TabIndex = 1;
-            this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.LibMag;
+            this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
             this.vToolTip.SetToolTip(this.avMagasin1, "");
             this.avMagasin1.DataChanged += new System.EventHandler(this.avMagasin1_ChangerCodeMag);
             // 
@@ -1044,7 +1044,7 @@ namespace FicheStock
                 ParentForm.FormClosed += new FormClosedEventHandler(Form_FormClosed);
             }
             // Without the Administration right, the cost-price columns are hidden.
-            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Administration }))
+            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(new JaldaNex.CSTRights[] { JaldaNex.CSTRights.PaFicheST }))
             {
                 this.bPa.NonVisible = true;
                 this.bPamp.NonVisible = true;

@@ -100,7 +100,7 @@ namespace FicheStock
                 for (int iCol = bListView1.Columns.Count - 1; iCol > 0; iCol--)
                 {
                     bListView1.Columns[iCol].Width = 60;
-                    bListView1.Columns[iCol].FormatChamp = ColumnCasing.MilliersNoDecimal;
+                    bListView1.Columns[iCol].FormatChamp = ColumnCasing.Entier;
                     bListView1.Columns[iCol].ColAlign = ContentAlignment.MiddleRight;
 
                     string MonthName = TmpDate.ToString("MMM");
@@ -300,7 +300,7 @@ namespace FicheStock
                 for (int i = 0; i < CreatedSerie.Length; i++)
                 {
                     string SerieName = Enum.GetName(typeof(TypeDeDonnee), i).ToString();
-                    CreatedSerie[i] = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate(SerieName), "#0.00", VReport.Graphs.TypeGraphSerie.Bar);
+                    CreatedSerie[i] = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate(SerieName), "#0.00", VReport.Graphs.TypeGraphSerie.Histogramme);
 
                     StatToAdd[i].Clear();
                     // The chart runs month by month from OnYear years before StartingDate, up to
@@ -347,7 +347,7 @@ namespace FicheStock
             Form MonForm = Parent.FindForm();
             if (MonForm is FSMere)
             {
-                BrowseFicheStock CurrentBrowse = (MonForm as FSMere).CurrentMagasin;
+                RenraLix.AvMagasin CurrentBrowse = (MonForm as FSMere).CurrentMagasin;
                 avMagasin1.DataChanged += new System.EventHandler(this.avMagasin1_DataChanged);
                 MonForm.FormClosed += new FormClosedEventHandler(Form_FormClosed);
             }

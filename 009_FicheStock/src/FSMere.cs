@@ -12,7 +12,7 @@ using InfosReaders;
 using MelnoBex;
 using LoadResources;
 using SqlPhotosCollection;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using System.Collections.Generic;
 using LienSGBDM;
 using DesignProgress;
@@ -125,21 +125,21 @@ namespace FicheStock
 			InitializeComponent();
 			// Forces the format of each grouping and label column; the strings are the aliases
 			// passed to Browse.AutoFormat for that column.
-			Browse.AutoFormat.ForceFormat(bRfs, Browse.FormatHeaderType.RFS, new string[] { "rfs" });
+			Browse.AutoFormat.ForceFormat(bRfs, Browse.FormatHeaderType.Sous_famille, new string[] { "rfs" });
 			Browse.AutoFormat.ForceFormat(bSaison, Browse.FormatHeaderType.Saison, new string[] { "s" });
 			Browse.AutoFormat.ForceFormat(bNiveau1, Browse.FormatHeaderType.Niveau1, new string[] { "n1" });
 			Browse.AutoFormat.ForceFormat(bNiveau2, Browse.FormatHeaderType.Niveau2, new string[] { "n2" });
 			Browse.AutoFormat.ForceFormat(bNiveau3, Browse.FormatHeaderType.Niveau3, new string[] { "n3" });
 			Browse.AutoFormat.ForceFormat(bNiveau4, Browse.FormatHeaderType.Niveau4, new string[] { "n4" });
-			Browse.AutoFormat.ForceFormat(bCategorie1, Browse.FormatHeaderType.Cat1, new string[] { "c1" });
-			Browse.AutoFormat.ForceFormat(bCategorie2, Browse.FormatHeaderType.Cat2, new string[] { "c2" });
-			Browse.AutoFormat.ForceFormat(bCategorie3, Browse.FormatHeaderType.Cat3, new string[] { "c3" });
-			Browse.AutoFormat.ForceFormat(bCategorie4, Browse.FormatHeaderType.Cat4, new string[] { "c4" });
+			Browse.AutoFormat.ForceFormat(bCategorie1, Browse.FormatHeaderType.Categorie1, new string[] { "c1" });
+			Browse.AutoFormat.ForceFormat(bCategorie2, Browse.FormatHeaderType.Categorie2, new string[] { "c2" });
+			Browse.AutoFormat.ForceFormat(bCategorie3, Browse.FormatHeaderType.Categorie3, new string[] { "c3" });
+			Browse.AutoFormat.ForceFormat(bCategorie4, Browse.FormatHeaderType.Categorie4, new string[] { "c4" });
 			Browse.AutoFormat.ForceFormat(bModLib, Browse.FormatHeaderType.Modele, new string[] { "m" });
-			Browse.AutoFormat.ForceFormat(bCritLib, Browse.FormatHeaderType.Crit, new string[] { "c" });
-			Browse.AutoFormat.ForceFormat(bCollect, Browse.FormatHeaderType.Collect, new string[] { "col" });
+			Browse.AutoFormat.ForceFormat(bCritLib, Browse.FormatHeaderType.Critere, new string[] { "c" });
+			Browse.AutoFormat.ForceFormat(bCollect, Browse.FormatHeaderType.Collection, new string[] { "col" });
 			Browse.AutoFormat.ForceFormat(bMarque, Browse.FormatHeaderType.Marque, new string[] { "mf" });
-			Browse.AutoFormat.ForceFormat(bModele, Browse.FormatHeaderType.Model, new string[] { "m" });
+			Browse.AutoFormat.ForceFormat(bModele, Browse.FormatHeaderType.Code_Modele, new string[] { "m" });
 			this.browse1.Select();
 			this.avRechFileTarification.Enabled = false;
 			this.avRechFileTarification.Choix = Parametre.CurrentUser.Params.Comportement.TarificationDefaut;
@@ -192,7 +192,7 @@ namespace FicheStock
 			if(ParamPlug != null && ParamPlug is object[])
 			{
 				object[] plug = (object[])ParamPlug;
-				if(((PlugIns.PluginSelectList.TypeParam)plug[0]) == PlugIns.PluginSelectList.TypeParam.Filter)
+				if(((PlugIns.PluginSelectList.TypeParam)plug[0]) == PlugIns.PluginSelectList.TypeParam.ListCrit)
 				{
 					this.browse1.SauveFiltre = false;
 					this.browse1.SetFilters(((Filters.FilterComponent)plug[1]).XMLFilter);
@@ -216,9 +216,9 @@ namespace FicheStock
 				_Pos3 = Reader.GetOrdinal("artcde");
 				_Pos4 = Reader.GetOrdinal("artalert");
 			}
-			switch((RepCommon.TypeModeles)(Reader.GetInt32(_Pos1) & (int)RepCommon.TypeModeles.TypeMask))
+			switch((RepCommon.TypeModeles)(Reader.GetInt32(_Pos1) & (int)RepCommon.TypeModeles.Mask))
 			{
-				case RepCommon.TypeModeles.Modele:
+				case RepCommon.TypeModeles.Normal:
 					TmpItem.data[3].Apparence = (int)BListViewItemApparenceData.Apparences.StyleNormal;
 					break;
 				case RepCommon.TypeModeles.Lot:
@@ -306,7 +306,7 @@ namespace FicheStock
 					this.Diaporama1.NoDiaporama = 0;
 
                 Diaporama1.SetReference((string)Liste.ChampDeReference);
-				this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.ReadOnly;
+				this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Never;
 				Liste.GeneListe();
 			}
 			else if((string)Liste.ChampDeReference == e.No_Reference)
@@ -320,7 +320,7 @@ namespace FicheStock
 					this.Diaporama1.NoDiaporama = 0;
 
 				this.Diaporama1.SetReference((string)Liste.ChampDeReference);
-				this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.ReadOnly;
+				this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Never;
 			}
 		}
 		/// <summary>
@@ -434,7 +434,7 @@ namespace FicheStock
 						this.Diaporama1.NoDiaporama = 0;
 
 					Diaporama1.SetReference((string)this.browse1.ChampDeReference);
-					this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.ReadOnly;
+					this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Never;
 					// infos modele ========================================================================
 					this.InfoCurrentModele[(int)InfoModele.NoModele] = Liste.Items[Liste.Selected].data[this.bModele.Index].formatText(this.bModele);
 					this.InfoCurrentModele[(int)InfoModele.Niv1] = Liste.Items[Liste.Selected].data[this.bNiveau1.Index].formatText(this.bNiveau1);
@@ -591,7 +591,7 @@ namespace FicheStock
 
 		private void FSMere_Load(object sender, System.EventArgs e)
 		{
-			MiniPhoto.MiniPhoto.EvSqlSauve += new System.EventHandler<EventArgsSequencePhoto>(MiniPhoto_EvSqlSauve);
+			SqlPhotosCollection.MiniPhoto.MiniPhoto.EvSqlSauve += new System.EventHandler<EventArgsSequencePhoto>(MiniPhoto_EvSqlSauve);
 		}
 		/// <summary>
 		/// Lists every critmod of the same model as No_Critmod, so the filter shows the whole
@@ -717,7 +717,7 @@ namespace FicheStock
             // vButtonTemplateCreate
             // 
             this.vButtonTemplateCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplateCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.New;
+            this.vButtonTemplateCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vButtonTemplateCreate.IconSize = 32;
             this.vButtonTemplateCreate.Image = null;
             this.vButtonTemplateCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -850,10 +850,10 @@ namespace FicheStock
             this.browse1.Location = new System.Drawing.Point(0, 0);
             this.browse1.MultiSelect = true;
             this.browse1.Name = "browse1";
-            this.browse1.Rights = ((JaldaNex.CSTRights)(((((JaldaNex.CSTRights.Visu | JaldaNex.CSTRights.Crea)
-            | JaldaNex.CSTRights.Modif)
-            | JaldaNex.CSTRights.Suppr)
-            | JaldaNex.CSTRights.Del)));
+            this.browse1.Rights = ((JaldaNex.CSTRights)(((((JaldaNex.CSTRights.Params_ReadFicheStock | JaldaNex.CSTRights.Params_WriteFicheStock)
+            | JaldaNex.CSTRights.Params_WriteFicheStock)
+            | JaldaNex.CSTRights.Params_WriteFicheStock)
+            | JaldaNex.CSTRights.Params_WriteFicheStock)));
             this.browse1.SelectNiveauTree = 0;
             this.browse1.Size = new System.Drawing.Size(590, 113);
             this.browse1.SmallImageList = this.imageList1;
@@ -894,7 +894,7 @@ namespace FicheStock
             this.bTagStock.ColForeColor = System.Drawing.Color.Black;
             this.bTagStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bTagStock.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTagStock.FormatChamp = Listes.ColumnCasing.Empty;
+            this.bTagStock.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bTagStock.IconPackImg = null;
             this.bTagStock.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.bTagStock.InfoToolTip = "Marque les modèles en stock";
@@ -911,7 +911,7 @@ namespace FicheStock
             this.bTagCde.ColForeColor = System.Drawing.Color.Black;
             this.bTagCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bTagCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTagCde.FormatChamp = Listes.ColumnCasing.Empty;
+            this.bTagCde.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bTagCde.IconPackImg = null;
             this.bTagCde.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.bTagCde.InfoToolTip = "Marque les modèles en commande";
@@ -929,7 +929,7 @@ namespace FicheStock
             this.bTagSTM.ColForeColor = System.Drawing.Color.Black;
             this.bTagSTM.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bTagSTM.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTagSTM.FormatChamp = Listes.ColumnCasing.Empty;
+            this.bTagSTM.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bTagSTM.IconPackImg = null;
             this.bTagSTM.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.bTagSTM.InfoToolTip = "Marque les modèles a réasortir sur \"Stock Idéaux\"";
@@ -1161,7 +1161,7 @@ namespace FicheStock
             this.bDatedebliv.ColForeColor = System.Drawing.Color.Black;
             this.bDatedebliv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bDatedebliv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bDatedebliv.FormatChamp = Listes.ColumnCasing.NumToDate;
+            this.bDatedebliv.FormatChamp = Listes.ColumnCasing.Date;
             this.bDatedebliv.IconPackImg = null;
             this.bDatedebliv.InfoToolTip = "Première date de réception dans la base du critère";
             this.bDatedebliv.ListView = this.browse1;
@@ -1178,7 +1178,7 @@ namespace FicheStock
             this.bDateLiv.ColForeColor = System.Drawing.Color.Black;
             this.bDateLiv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bDateLiv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bDateLiv.FormatChamp = Listes.ColumnCasing.NumToDate;
+            this.bDateLiv.FormatChamp = Listes.ColumnCasing.Date;
             this.bDateLiv.IconPackImg = null;
             this.bDateLiv.InfoToolTip = "Dernière date de réception dans la base du critère";
             this.bDateLiv.ListView = this.browse1;
@@ -1330,7 +1330,7 @@ namespace FicheStock
             this.Diaporama1.BackColor = System.Drawing.SystemColors.Window;
             this.Diaporama1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.Diaporama1.Location = new System.Drawing.Point(0, 0);
-            this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Enable;
+            this.Diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.Diaporama1.Name = "Diaporama1";
             this.Diaporama1.OnePictureOnly = false;
             this.Diaporama1.PhotosSizeMax = 0;
@@ -1422,7 +1422,7 @@ namespace FicheStock
             this.vTextBoxCB.Size = new System.Drawing.Size(178, 20);
             this.vTextBoxCB.TabIndex = 2;
             this.vToolTip.SetToolTip(this.vTextBoxCB, "");
-            this.vTextBoxCB.TypeRecherche = LectureCodeBarres.TypeRecherche.ARTICLE;
+            this.vTextBoxCB.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.vTextBoxCB.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.vTextBoxCB_EvRechercheTerminer);
             // 
             // fcode
@@ -1456,7 +1456,7 @@ namespace FicheStock
             // vfermer
             // 
             this.vfermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vfermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CancelDialog;
+            this.vfermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vfermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vfermer.IconSize = 32;
             this.vfermer.Image = null;
@@ -1529,7 +1529,7 @@ namespace FicheStock
             this.avRechFileMonnaie.PreActiveRechereche = false;
             this.avRechFileMonnaie.Size = new System.Drawing.Size(171, 21);
             this.avRechFileMonnaie.TabIndex = 1;
-            this.avRechFileMonnaie.TableToUse = RenraLix.AvRechFile.table.devise;
+            this.avRechFileMonnaie.TableToUse = RenraLix.AvRechFile.table.Monnaie;
             this.avRechFileMonnaie.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileMonnaie, "");
             // 
@@ -1545,7 +1545,7 @@ namespace FicheStock
             this.avRechFileTarification.PreActiveRechereche = false;
             this.avRechFileTarification.Size = new System.Drawing.Size(171, 21);
             this.avRechFileTarification.TabIndex = 1;
-            this.avRechFileTarification.TableToUse = RenraLix.AvRechFile.table.tarifm;
+            this.avRechFileTarification.TableToUse = RenraLix.AvRechFile.table.Tarification;
             this.avRechFileTarification.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileTarification, "");
             // 
@@ -1558,7 +1558,7 @@ namespace FicheStock
             this.avMagasin1.Name = "avMagasin1";
             this.avMagasin1.Size = new System.Drawing.Size(342, 21);
             this.avMagasin1.TabIndex = 1;
-            this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.DomServicConf;
+            this.avMagasin1.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
             this.vToolTip.SetToolTip(this.avMagasin1, "");
             this.avMagasin1.DataChanged += new System.EventHandler(this.avMagasin1_ChangerCodeMag);
             // 
@@ -1627,10 +1627,10 @@ namespace FicheStock
 			if(browse1.SelectValide())
 			{
 				int model = Convert.ToInt32(browse1.GetCustomData(browse1.Selected, 2));
-				return (RepCommon.TypeModeles)(model & (int)RepCommon.TypeModeles.TypeMask);
+				return (RepCommon.TypeModeles)(model & (int)RepCommon.TypeModeles.Mask);
 			}
 			
-			return RepCommon.TypeModeles.Modele;
+			return RepCommon.TypeModeles.Normal;
 		}
 		private void browse1_EventModification(object sender, Listes.BrowseEventDataArgs e)
 		{

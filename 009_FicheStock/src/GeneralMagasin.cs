@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using ObnoTor.FormFlottante;
 using Browse;
 using MelnoBex;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using RepGestionBase;
 using TemplateObjet.ParamsControl;
 using LienSGBDM;
@@ -60,7 +60,7 @@ namespace FicheStock
 			InitializeComponent();
 
 			// configure browse
-			Browse.AutoFormat.ForceFormat(this.browseColumnHeader13, Browse.FormatHeaderType.Image_Text,new string[]{"mag", "soc"});
+			Browse.AutoFormat.ForceFormat(this.browseColumnHeader13, Browse.FormatHeaderType.Magasin,new string[]{"mag", "soc"});
 			// The bSolde cell is drawn by PTransform because its FormatChamp is ProcStyle.
 			this.bSolde.procStyle = this.PTransform;
 
@@ -310,7 +310,7 @@ namespace FicheStock
             this.bStock.ColForeColor = System.Drawing.Color.Black;
             this.bStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bStock.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bStock.FormatChamp = Listes.ColumnCasing.Number;
+            this.bStock.FormatChamp = Listes.ColumnCasing.Entier;
             this.bStock.IconPackImg = null;
             this.bStock.ListView = this.browse2;
             this.bStock.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -343,7 +343,7 @@ namespace FicheStock
             this.bMulti.ColForeColor = System.Drawing.Color.Black;
             this.bMulti.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bMulti.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bMulti.FormatChamp = Listes.ColumnCasing.Number2;
+            this.bMulti.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bMulti.IconPackImg = null;
             this.bMulti.ListView = this.browse2;
             this.bMulti.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -359,7 +359,7 @@ namespace FicheStock
             this.bCoefPerf.ColForeColor = System.Drawing.Color.Black;
             this.bCoefPerf.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bCoefPerf.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bCoefPerf.FormatChamp = Listes.ColumnCasing.Number2;
+            this.bCoefPerf.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bCoefPerf.IconPackImg = null;
             this.bCoefPerf.InfoToolTip = "CA Net TTC / PA HT";
             this.bCoefPerf.ListView = this.browse2;
@@ -376,7 +376,7 @@ namespace FicheStock
             this.bSolde.ColForeColor = System.Drawing.Color.Black;
             this.bSolde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bSolde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bSolde.FormatChamp = Listes.ColumnCasing.ProcStyle;
+            this.bSolde.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bSolde.IconPackImg = null;
             this.bSolde.InfoToolTip = "Ce pourcentage tient compte des soldes, des promos et de remise caisse";
             this.bSolde.ListView = this.browse2;
@@ -394,7 +394,7 @@ namespace FicheStock
             this.browseColumnHeader15.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader15.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader15.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Number;
+            this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader15.IconPackImg = null;
             this.browseColumnHeader15.ListView = this.browse2;
             this.browseColumnHeader15.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -411,7 +411,7 @@ namespace FicheStock
             this.browseColumnHeader16.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader16.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader16.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader16.FormatChamp = Listes.ColumnCasing.Number;
+            this.browseColumnHeader16.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader16.IconPackImg = null;
             this.browseColumnHeader16.ListView = this.browse2;
             this.browseColumnHeader16.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -428,7 +428,7 @@ namespace FicheStock
             this.browseColumnHeader17.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader17.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader17.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader17.FormatChamp = Listes.ColumnCasing.Number;
+            this.browseColumnHeader17.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader17.IconPackImg = null;
             this.browseColumnHeader17.ListView = this.browse2;
             this.browseColumnHeader17.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -445,7 +445,7 @@ namespace FicheStock
             this.bVte.ColForeColor = System.Drawing.Color.Black;
             this.bVte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bVte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bVte.FormatChamp = Listes.ColumnCasing.Number;
+            this.bVte.FormatChamp = Listes.ColumnCasing.Entier;
             this.bVte.IconPackImg = null;
             this.bVte.ListView = this.browse2;
             this.bVte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -462,7 +462,7 @@ namespace FicheStock
             this.browseColumnHeader19.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader19.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader19.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader19.FormatChamp = Listes.ColumnCasing.Number;
+            this.browseColumnHeader19.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader19.IconPackImg = null;
             this.browseColumnHeader19.ListView = this.browse2;
             this.browseColumnHeader19.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -478,7 +478,7 @@ namespace FicheStock
             this.browseColumnHeader20.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader20.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader20.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader20.FormatChamp = Listes.ColumnCasing.Number;
+            this.browseColumnHeader20.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader20.IconPackImg = null;
             this.browseColumnHeader20.InfoToolTip = "Quantité créditée par les transferts dans le magasin";
             this.browseColumnHeader20.ListView = this.browse2;
@@ -495,7 +495,7 @@ namespace FicheStock
             this.browseColumnHeader21.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader21.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader21.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader21.FormatChamp = Listes.ColumnCasing.Number;
+            this.browseColumnHeader21.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader21.IconPackImg = null;
             this.browseColumnHeader21.InfoToolTip = "Quantité débitée par les transferts dans le magasin";
             this.browseColumnHeader21.ListView = this.browse2;
@@ -529,7 +529,7 @@ namespace FicheStock
             this.browseColumnHeader23.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader23.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader23.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader23.FormatChamp = Listes.ColumnCasing.Number;
+            this.browseColumnHeader23.FormatChamp = Listes.ColumnCasing.Entier;
             this.browseColumnHeader23.IconPackImg = null;
             this.browseColumnHeader23.ListView = this.browse2;
             this.browseColumnHeader23.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -545,7 +545,7 @@ namespace FicheStock
             this.browseColumnHeader24.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader24.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader24.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader24.FormatChamp = Listes.ColumnCasing.Price;
+            this.browseColumnHeader24.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.browseColumnHeader24.IconPackImg = null;
             this.browseColumnHeader24.InfoToolTip = "Plus petit prix d\'achat d\'une taille";
             this.browseColumnHeader24.ListView = this.browse2;
@@ -562,7 +562,7 @@ namespace FicheStock
             this.browseColumnHeader25.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader25.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader25.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader25.FormatChamp = Listes.ColumnCasing.Price;
+            this.browseColumnHeader25.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.browseColumnHeader25.IconPackImg = null;
             this.browseColumnHeader25.InfoToolTip = "Plus petit prix de vente d\'une taille";
             this.browseColumnHeader25.ListView = this.browse2;
@@ -580,7 +580,7 @@ namespace FicheStock
             this.browseColumnHeader26.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader26.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader26.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader26.FormatChamp = Listes.ColumnCasing.Price;
+            this.browseColumnHeader26.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.browseColumnHeader26.IconPackImg = null;
             this.browseColumnHeader26.ListView = this.browse2;
             this.browseColumnHeader26.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -793,7 +793,7 @@ namespace FicheStock
 		{
 			// Purchase-price columns and the multiplier stay hidden unless the user has the
 			// pricing right.
-			if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[]{CSTRights.Module_PRICE}))
+			if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[]{CSTRights.PaFicheST}))
 			{
 				this.browseColumnHeader24.NonVisible = true;
 				this.browseColumnHeader26.NonVisible = true;

@@ -7,10 +7,7 @@ using ObnoTor;
 using Browse;
 using MelnoBex;
 using MelnoBex.Templates;
-using AvPhotosCommn;
-using MelnoBex.VwParam;
 using Listes;
-using FonctionsCommunes.AvPhotos;
 using LienSGBDM;
 using JaldaNex;
 
@@ -74,7 +71,7 @@ namespace FicheStock
         /// <remarks></remarks>
 		public Lots()
 		{
-            infoModele1 = new Listes.IModele();
+            infoModele1 = new IModele();
             InitializeComponent();
             //Initialisation de la liste modele.
             this.vPanel1.Visible = false;
@@ -85,25 +82,25 @@ namespace FicheStock
             this.vPanel1.Height = this.infoModele1.Height + 4;
             infoModele1.Dock = DockStyle.Top;
             // Forcer le formatage de chaque colonne.
-            Browse.AutoFormat.ForceFormat(b1CodeModele, FormatHeaderType.fhtModele, "m");
-            Browse.AutoFormat.ForceFormat(b1Marque, FormatHeaderType.fhtMarque, "ma");
-            Browse.AutoFormat.ForceFormat(b1Rfs, FormatHeaderType.fhtSousFamille, "sf");
-            Browse.AutoFormat.ForceFormat(b1Cat1, FormatHeaderType.fhtCategorie1, "c1");
-            Browse.AutoFormat.ForceFormat(b1Cat2, FormatHeaderType.fhtCategorie2, "c2");
-            Browse.AutoFormat.ForceFormat(b1Cat3, FormatHeaderType.fhtCategorie3, "c3");
-            Browse.AutoFormat.ForceFormat(b1Cat4, FormatHeaderType.fhtCategorie4, "c4");
-            Browse.AutoFormat.ForceFormat(b1Niv1, FormatHeaderType.fhtNiveau1, "n1");
-            Browse.AutoFormat.ForceFormat(b1Niv2, FormatHeaderType.fhtNiveau2, "n2");
-            Browse.AutoFormat.ForceFormat(b1Niv3, FormatHeaderType.fhtNiveau3, "n3");
-            Browse.AutoFormat.ForceFormat(b1Niv4, FormatHeaderType.fhtNiveau4, "n4");
-            Browse.AutoFormat.ForceFormat(b1Saison, FormatHeaderType.fhtSaison, "sa");
-            Browse.AutoFormat.ForceFormat(b1Collection, FormatHeaderType.fhtCollection, "col");
-            Browse.AutoFormat.ForceFormat(this.b1LibelleModele, FormatHeaderType.fhtLibelleModele, "m");
-            Browse.AutoFormat.ForceFormat(this.b1LibelleCritere, FormatHeaderType.fhtLibelleCritere, "c");
+            Browse.AutoFormat.ForceFormat(b1CodeModele, FormatHeaderType.Code_Modele, "m");
+            Browse.AutoFormat.ForceFormat(b1Marque, FormatHeaderType.Marque, "ma");
+            Browse.AutoFormat.ForceFormat(b1Rfs, FormatHeaderType.Sous_famille, "sf");
+            Browse.AutoFormat.ForceFormat(b1Cat1, FormatHeaderType.Categorie1, "c1");
+            Browse.AutoFormat.ForceFormat(b1Cat2, FormatHeaderType.Categorie2, "c2");
+            Browse.AutoFormat.ForceFormat(b1Cat3, FormatHeaderType.Categorie3, "c3");
+            Browse.AutoFormat.ForceFormat(b1Cat4, FormatHeaderType.Categorie4, "c4");
+            Browse.AutoFormat.ForceFormat(b1Niv1, FormatHeaderType.Niveau1, "n1");
+            Browse.AutoFormat.ForceFormat(b1Niv2, FormatHeaderType.Niveau2, "n2");
+            Browse.AutoFormat.ForceFormat(b1Niv3, FormatHeaderType.Niveau3, "n3");
+            Browse.AutoFormat.ForceFormat(b1Niv4, FormatHeaderType.Niveau4, "n4");
+            Browse.AutoFormat.ForceFormat(b1Saison, FormatHeaderType.Saison, "sa");
+            Browse.AutoFormat.ForceFormat(b1Collection, FormatHeaderType.Collection, "col");
+            Browse.AutoFormat.ForceFormat(this.b1LibelleModele, FormatHeaderType.Modele, "m");
+            Browse.AutoFormat.ForceFormat(this.b1LibelleCritere, FormatHeaderType.Critere, "c");
             // Both price columns use the purchase-price format so they are displayed alike in the
             // currency column "mon".
-            Browse.AutoFormat.ForceFormat(this.bPa, FormatHeaderType.fhtPrixAchat, "mon");
-            Browse.AutoFormat.ForceFormat(this.bPv, FormatHeaderType.fhtPrixAchat, "mon");		
+            Browse.AutoFormat.ForceFormat(this.bPa, FormatHeaderType.MonnaieMag, "mon");
+            Browse.AutoFormat.ForceFormat(this.bPv, FormatHeaderType.MonnaieMag, "mon");		
             // The save name includes the type name so the saved column layout of this list does
             // not collide with other lists named browse2.
             browse2.NomDeSauveGarde = "browse2" + this.GetType().ToString();
@@ -122,7 +119,7 @@ namespace FicheStock
         {
             // Only the column is hidden; the purchase price is still selected by the query, which
             // lets the shared view and procedure stay unchanged for users without the right.
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.GetPrixAchat))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.PaFicheST))
             {
                 this.bPa.NonVisible = true;
             }
@@ -176,7 +173,7 @@ namespace FicheStock
                     // the same split and must stay consistent with this choice.
                     switch (_TypeModeleSelect)
                     {
-                        case RepCommon.TypeModeles.tmMONO:
+                        case RepCommon.TypeModeles.Normal:
                             _BaseQuery = string.Format("l.no_critmod = '{0}'", refCritmod);
                             break;
                         default:
@@ -213,7 +210,7 @@ namespace FicheStock
 
             switch (_TypeModeleSelect)
             {
-                case RepCommon.TypeModeles.tmMONO:
+                case RepCommon.TypeModeles.Normal:
                     sqlTable.Append("article AS a ");
                     // lotcomposant can hold the same article in several bundles, so starting from
                     // article yields one row per bundle link, and LEFT JOIN keeps articles that
@@ -611,7 +608,7 @@ namespace FicheStock
             this.bPa.ColForeColor = System.Drawing.Color.Black;
             this.bPa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bPa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa.FormatChamp = Listes.ColumnCasing.ccMonnaie;
+            this.bPa.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPa.IconPackImg = null;
             this.bPa.ListView = this.browse2;
             this.bPa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -626,7 +623,7 @@ namespace FicheStock
             this.bPv.ColForeColor = System.Drawing.Color.Black;
             this.bPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bPv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPv.FormatChamp = Listes.ColumnCasing.ccMonnaie;
+            this.bPv.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPv.IconPackImg = null;
             this.bPv.ListView = this.browse2;
             this.bPv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -641,7 +638,7 @@ namespace FicheStock
             this.bQteLot.ColForeColor = System.Drawing.Color.Black;
             this.bQteLot.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bQteLot.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bQteLot.FormatChamp = Listes.ColumnCasing.ccFixedDecimal;
+            this.bQteLot.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bQteLot.IconPackImg = null;
             this.bQteLot.ListView = this.browse2;
             this.bQteLot.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -53,7 +53,7 @@ namespace FicheStock
             InitializeComponent();
 
             // The store column is forced to Combo formatting.
-            Browse.AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Combo, "m", "s");
+            Browse.AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Magasin, "m", "s");
 
             vPanel1.Visible = false;
             vPanel1.Controls.Add(infoModele1);
@@ -198,7 +198,7 @@ namespace FicheStock
             this.browse2.CreeGT = true;
             this.browse2.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.browse2.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
-            this.browse2.FormatChamp = Listes.ColumnCasing.IdMot;
+            this.browse2.FormatChamp = Listes.ColumnCasing.Normal;
             this.browse2.LinkedTabForms = null;
             this.browse2.Location = new System.Drawing.Point(0, 0);
             this.browse2.Name = "browse2";
@@ -258,7 +258,7 @@ namespace FicheStock
             this.bTag.ColForeColor = System.Drawing.Color.Black;
             this.bTag.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.bTag.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTag.FormatChamp = Listes.ColumnCasing.TexteAvecFormat;
+            this.bTag.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bTag.IconPackImg = null;
             this.bTag.ImageIndex = 0;
             this.bTag.ListView = this.browse2;
@@ -272,7 +272,7 @@ namespace FicheStock
             this.bTotal.ColForeColor = System.Drawing.Color.Black;
             this.bTotal.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.bTotal.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTotal.FormatChamp = Listes.ColumnCasing.IdMot;
+            this.bTotal.FormatChamp = Listes.ColumnCasing.Normal;
             this.bTotal.IconPackImg = null;
             this.bTotal.ListView = this.browse2;
             this.bTotal.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -398,7 +398,7 @@ namespace FicheStock
             // vButton1
             // 
             this.vButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButton1.IconSize = 32;
             this.vButton1.Image = null;

@@ -117,7 +117,7 @@ namespace FicheStock
             ((TabFormCriteres)this.FChild[0]).EvAfterCritereRestored +=
                 new EventHandler(this.ParamModeleModif_EvAfterCritereRestored);
 
-            this.FChild[1] = new TabFormSolde();
+            this.FChild[1] = new PrixSolde();
             this.FChild[1].SuspendLayout();
             this.FChild[1].Show();
             this.FChild[1].ResumeLayout();
@@ -137,7 +137,7 @@ namespace FicheStock
         {
             this.components = new System.ComponentModel.Container();
             this.browseColumnHeader10 = new Listes.BColumnHeader();
-            this.browseThemes = new Browse.BrowseClassWrites();
+            this.browseThemes = new BrowseClassWrites();
             this.vGroupMain = new MelnoBex.VGroupBox();
             this.vTabControlMain = new ObnoTor.FormFlottante.ConteneurTabForm();
             this.tabPageSaisieModele = new MelnoBex.VTabPage();
@@ -422,7 +422,7 @@ namespace FicheStock
             this.avRechFileTheme.PreActiveRechereche = false;
             this.avRechFileTheme.Size = new System.Drawing.Size(185, 21);
             this.avRechFileTheme.TabIndex = 0;
-            this.avRechFileTheme.TableToUse = AvRechFile.table.THEME_FAMI;
+            this.avRechFileTheme.TableToUse = AvRechFile.table.Theme;
             this.avRechFileTheme.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechFileTheme, "");
             // 
@@ -496,7 +496,7 @@ namespace FicheStock
             this.avRechFileTaxe.PreActiveRechereche = false;
             this.avRechFileTaxe.Size = new System.Drawing.Size(170, 21);
             this.avRechFileTaxe.TabIndex = 4;
-            this.avRechFileTaxe.TableToUse = AvRechFile.table.FAMILLE;
+            this.avRechFileTaxe.TableToUse = AvRechFile.table.GroupeTaxe;
             this.avRechFileTaxe.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechFileTaxe, "");
             // 
@@ -540,7 +540,7 @@ namespace FicheStock
             this.avRechFileEtiquette.Size = new System.Drawing.Size(170, 21);
             this.avRechFileEtiquette.SQLAddCondition = "AND TypeEtiquette = \'0\'";
             this.avRechFileEtiquette.TabIndex = 3;
-            this.avRechFileEtiquette.TableToUse = AvRechFile.table.ETIQUETTE;
+            this.avRechFileEtiquette.TableToUse = AvRechFile.table.QuadrilleStock;
             this.avRechFileEtiquette.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechFileEtiquette, "");
             // 
@@ -584,7 +584,7 @@ namespace FicheStock
             this.avRechFileGrilleTailles.PreActiveRechereche = false;
             this.avRechFileGrilleTailles.Size = new System.Drawing.Size(170, 21);
             this.avRechFileGrilleTailles.TabIndex = 2;
-            this.avRechFileGrilleTailles.TableToUse = AvRechFile.table.GRILLE_TAILLE;
+            this.avRechFileGrilleTailles.TableToUse = AvRechFile.table.Grille_tailles;
             this.avRechFileGrilleTailles.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechFileGrilleTailles, "");
             this.avRechFileGrilleTailles.DataValidated += new System.EventHandler(this.avRechFileGrilleTailles_DataValidated);
@@ -628,7 +628,7 @@ namespace FicheStock
             this.avRechercheCodeRFS.PreActiveRechereche = false;
             this.avRechercheCodeRFS.Size = new System.Drawing.Size(170, 21);
             this.avRechercheCodeRFS.TabIndex = 1;
-            this.avRechercheCodeRFS.TableToUse = AvRechFile.table.SOUS_FAMILLE;
+            this.avRechercheCodeRFS.TableToUse = AvRechFile.table.SousFamille;
             this.avRechercheCodeRFS.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechercheCodeRFS, "");
             this.avRechercheCodeRFS.DataValidated += new System.EventHandler(this.avRechercheCodeRFS_DataValidated);
@@ -684,7 +684,7 @@ namespace FicheStock
             this.avRechFileMarque.PreActiveRechereche = false;
             this.avRechFileMarque.Size = new System.Drawing.Size(170, 21);
             this.avRechFileMarque.TabIndex = 0;
-            this.avRechFileMarque.TableToUse = AvRechFile.table.FOURNISSEUR;
+            this.avRechFileMarque.TableToUse = AvRechFile.table.Fournisseur;
             this.avRechFileMarque.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechFileMarque, "");
             this.avRechFileMarque.DataValidated += new System.EventHandler(this.avRechFileMarque_DataValidated);
@@ -736,7 +736,7 @@ namespace FicheStock
             this.avLabelCat4.Name = "avLabelCat4";
             this.avLabelCat4.Size = new System.Drawing.Size(61, 13);
             this.avLabelCat4.TabIndex = 24;
-            this.avLabelCat4.TableNumber = AvCustomLabel.table.Categorie4;
+            this.avLabelCat4.TableNumber = AvCustomLabel.table.Cat4;
             this.vTooltip1.SetToolTip(this.avLabelCat4, "");
             // 
             // avRechercheCat4
@@ -755,7 +755,7 @@ namespace FicheStock
             this.avRechercheCat4.PreActiveRechereche = false;
             this.avRechercheCat4.Size = new System.Drawing.Size(172, 21);
             this.avRechercheCat4.TabIndex = 0;
-            this.avRechercheCat4.TableToUse = AvRechFile.table.CATEGORIE4;
+            this.avRechercheCat4.TableToUse = AvRechFile.table.Categorie4;
             this.avRechercheCat4.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechercheCat4, "");
             // 
@@ -780,7 +780,7 @@ namespace FicheStock
             this.avLabelCat3.Name = "avLabelCat3";
             this.avLabelCat3.Size = new System.Drawing.Size(61, 13);
             this.avLabelCat3.TabIndex = 23;
-            this.avLabelCat3.TableNumber = AvCustomLabel.table.Categorie3;
+            this.avLabelCat3.TableNumber = AvCustomLabel.table.Cat3;
             this.vTooltip1.SetToolTip(this.avLabelCat3, "");
             // 
             // avRechercheCat3
@@ -799,7 +799,7 @@ namespace FicheStock
             this.avRechercheCat3.PreActiveRechereche = false;
             this.avRechercheCat3.Size = new System.Drawing.Size(172, 21);
             this.avRechercheCat3.TabIndex = 0;
-            this.avRechercheCat3.TableToUse = AvRechFile.table.CATEGORIE3;
+            this.avRechercheCat3.TableToUse = AvRechFile.table.Categorie3;
             this.avRechercheCat3.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechercheCat3, "");
             // 
@@ -824,7 +824,7 @@ namespace FicheStock
             this.avLabelCat2.Name = "avLabelCat2";
             this.avLabelCat2.Size = new System.Drawing.Size(61, 13);
             this.avLabelCat2.TabIndex = 22;
-            this.avLabelCat2.TableNumber = AvCustomLabel.table.Categorie2;
+            this.avLabelCat2.TableNumber = AvCustomLabel.table.Cat2;
             this.vTooltip1.SetToolTip(this.avLabelCat2, "");
             // 
             // avRechercheCat2
@@ -843,7 +843,7 @@ namespace FicheStock
             this.avRechercheCat2.PreActiveRechereche = false;
             this.avRechercheCat2.Size = new System.Drawing.Size(172, 21);
             this.avRechercheCat2.TabIndex = 0;
-            this.avRechercheCat2.TableToUse = AvRechFile.table.CATEGORIE2;
+            this.avRechercheCat2.TableToUse = AvRechFile.table.Categorie2;
             this.avRechercheCat2.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechercheCat2, "");
             // 
@@ -875,7 +875,7 @@ namespace FicheStock
             this.avRechercheCat1.PreActiveRechereche = false;
             this.avRechercheCat1.Size = new System.Drawing.Size(172, 21);
             this.avRechercheCat1.TabIndex = 0;
-            this.avRechercheCat1.TableToUse = AvRechFile.table.CATEGORIE1;
+            this.avRechercheCat1.TableToUse = AvRechFile.table.Categorie1;
             this.avRechercheCat1.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechercheCat1, "");
             // 
@@ -1252,7 +1252,7 @@ namespace FicheStock
             this.vCheckBoxService.Checked = this._Modele.TypeModeles == TypeModeles.Service;
             // The checkbox can only be edited while the model is Service or NonSpecifie. Any other
             // type keeps it locked, and Implementation then leaves that type unchanged.
-            this.vCheckBoxService.Enabled = this._Modele.TypeModeles == TypeModeles.Service || this._Modele.TypeModeles == TypeModeles.NonSpecifie;
+            this.vCheckBoxService.Enabled = this._Modele.TypeModeles == TypeModeles.Service || this._Modele.TypeModeles == TypeModeles.Normal;
 
             // The grid list is limited to grids in the same size group as the loaded grid. The
             // subfamily list is limited to subfamilies whose grid is in that group. So a later
@@ -1741,7 +1741,7 @@ namespace FicheStock
             if (this.vCheckBoxService.Checked)
                 Modele.TypeModeles = TypeModeles.Service;
             else if (this.vCheckBoxService.Enabled)
-                Modele.TypeModeles = TypeModeles.NonSpecifie;
+                Modele.TypeModeles = TypeModeles.Normal;
 
             // An empty choice means no existing category was picked. The typed text then becomes
             // the label of a category to create (the category searches are in creation mode).

@@ -1,5 +1,6 @@
 using System.Data.SqlClient;
 using MelnoBex;
+using GestionnaireStocks = FicheStock;
 
 namespace FicheStock {
 	/// <summary>
@@ -26,25 +27,25 @@ namespace FicheStock {
 			// same container control, so reordering them may change the order in which they are
 			// added to the window.
 			return new PlugIns.PluginEntry[] { 
-				new ObnoTor.PluginMenuEntry("", strAnalyse + LoadResources.LoadPack.Translate("&Fiche Stock") , "fstock", typeof(GestionnaireStocks.FSMere), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.SousFamille, JaldaNex.CSTRights.Constructeur}),
-				new ObnoTor.PluginMenuEntry(strAnalyse + LoadResources.LoadPack.Translate("&Gestionnaire d'analyses")  , strAnalyse + LoadResources.LoadPack.Translate("Editions &photos"), typeof(FichesPhoto.EditionsPhotoMenu), true, new JaldaNex.CSTRights[] { JaldaNex.CSTRights.SousFamille }),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.GeneralMagasin), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Detail), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Commande), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Reception), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.CodeArticle), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Transfert), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Vente), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.PrixSolde), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Magasin), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Critere), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Ecoulement), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Lots), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginSelectModele( LoadResources.LoadPack.Translate("Modification massive des modèles"), typeof(FicheStock.Masse.ModificationMassif), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Constructeur}),
-				new PlugIns.PluginSelectModele(LoadResources.LoadPack.Translate("Fiche Stock"), typeof(GestionnaireStocks.FSMere), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.SousFamille, JaldaNex.CSTRights.Constructeur}),
-				new ObnoTor.PluginMenuEntry("", strBaseTravail + strRobotsMasse +LoadResources.LoadPack.Translate("Modification modèles") , "", typeof(FicheStock.Masse.ModificationMassif), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Constructeur}),
-				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.VisioCdesClient), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Groupe}),
-				new PlugIns.PluginWindowsAddonTab(typeof(FicheStock.Masse.ParamModeleModif).ToString(), "vTabControlMain", "-",typeof(FicheStock.Modele.TabFormPhoto), new JaldaNex.CSTRights[]{ JaldaNex.CSTRights.Groupe}),
+				new ObnoTor.PluginMenuEntry("", strAnalyse + LoadResources.LoadPack.Translate("&Fiche Stock") , "fstock", typeof(GestionnaireStocks.FSMere), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock, JaldaNex.CSTRights.Params_WriteFicheStock}),
+				new ObnoTor.PluginMenuEntry(strAnalyse + LoadResources.LoadPack.Translate("&Gestionnaire d'analyses")  , strAnalyse + LoadResources.LoadPack.Translate("Editions &photos"), typeof(FichesPhoto.EditionsPhotoMenu), true, new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock }),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.GeneralMagasin), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Detail), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Commande), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Reception), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.CodeArticle), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Transfert), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Vente), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.PrixSolde), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Magasin), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Critere), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Ecoulement), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.Lots), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginSelectModele( LoadResources.LoadPack.Translate("Modification massive des modèles"), typeof(FicheStock.Masse.ModificationMassif), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_WriteFicheStock}),
+				new PlugIns.PluginSelectModele(LoadResources.LoadPack.Translate("Fiche Stock"), typeof(GestionnaireStocks.FSMere), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock, JaldaNex.CSTRights.Params_WriteFicheStock}),
+				new ObnoTor.PluginMenuEntry("", strBaseTravail + strRobotsMasse +LoadResources.LoadPack.Translate("Modification modèles") , "", typeof(FicheStock.Masse.ModificationMassif), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_WriteFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(GestionnaireStocks.FSMere).ToString(), "conteneurTabForm1", "-",typeof(GestionnaireStocks.VisioCdesClient), new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Params_ReadFicheStock}),
+				new PlugIns.PluginWindowsAddonTab(typeof(FicheStock.ParamModeleModif).ToString(), "vTabControlMain", "-",typeof(FicheStock.Modele.TabFormPhoto), new JaldaNex.CSTRights[]{ JaldaNex.CSTRights.Params_ReadFicheStock}),
 			};
 		}
 

@@ -48,11 +48,11 @@ namespace FicheStock
             InitializeComponent();
 
             // mise en place des format
-            Browse.AutoFormat.ForceFormat(browseColumnHeader4, Browse.FormatHeaderType.litTableValeur, "mag", "soc");
-            Browse.AutoFormat.ForceFormat(browseColumnHeader3, Browse.FormatHeaderType.mvtResume, "e");
-            Browse.AutoFormat.ForceFormat(browseColumnHeader1, Browse.FormatHeaderType.modeleFile, "col");
-            Browse.AutoFormat.ForceFormat(bLigne, Browse.FormatHeaderType.litSousTableValeur, "l");
-            Browse.AutoFormat.ForceFormat(bEnt, Browse.FormatHeaderType.litEgalValeur, "e");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader4, Browse.FormatHeaderType.Magasin, "mag", "soc");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader3, Browse.FormatHeaderType.TypeRecep, "e");
+            Browse.AutoFormat.ForceFormat(browseColumnHeader1, Browse.FormatHeaderType.Collection, "col");
+            Browse.AutoFormat.ForceFormat(bLigne, Browse.FormatHeaderType.Code_Ligne, "l");
+            Browse.AutoFormat.ForceFormat(bEnt, Browse.FormatHeaderType.Code_Ent, "e");
 
             // ajoute du modele
             vPanel1.Visible = false;
@@ -71,7 +71,7 @@ namespace FicheStock
                 this.FSMere_EvModificationDesMagasins(this, new FSMere.EventArgsListMagasin(FSMere.ListMagasin));
             }
 
-            _LieurMouvements = new TelleLio.Lieur.LieurMouvements(this.browse2, TelleLio.Lieur.TypeMouvement.recaption, -1);
+            _LieurMouvements = new TelleLio.Lieur.LieurMouvements(this.browse2, TelleLio.Lieur.TypeMouvement.Reception, -1);
             // The save name includes the type name, so this grid's saved layout is kept apart from
             // other grids named browse2.
             browse2.NomDeSauveGarde = "browse2" + this.GetType().ToString();
@@ -433,7 +433,7 @@ namespace FicheStock
             // vButton1
             // 
             this.vButton1.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButton1.IconSize = 32;
             this.vButton1.Image = null;
@@ -494,7 +494,7 @@ namespace FicheStock
             // The total row's label goes in the store column, because that column has no SQL field
             // of its own.
             e.LigneTotal.data[browseColumnHeader4.Index].Text = LoadPack.Translate("Total");
-            e.LigneTotal.data[browseColumnHeader4.Index].Apparence = Browse.dataColor.total;
+            e.LigneTotal.data[browseColumnHeader4.Index].Apparence = Listes.Apparence.PremierAjoute + 1;
         }
 
         public override void UpdateIU()

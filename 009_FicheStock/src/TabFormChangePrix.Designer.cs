@@ -199,13 +199,13 @@ namespace FicheStock {
             this.avMagasinFiltre.Name = "avMagasinFiltre";
             this.avMagasinFiltre.Size = new System.Drawing.Size(339, 25);
             this.avMagasinFiltre.TabIndex = 2;
-            this.avMagasinFiltre.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.normalPlusTotalVisible;
+            this.avMagasinFiltre.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
             this.avMagasinFiltre.DataChanged += new System.EventHandler(this.avMagasinFiltre_DataChanged);
             // 
             // vButtonAnnuler
             // 
             this.vButtonAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.annuler_32;
+            this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonAnnuler.IconSize = 32;
             this.vButtonAnnuler.Image = null;
@@ -372,7 +372,7 @@ namespace FicheStock {
             this.bColTarification.ColForeColor = System.Drawing.Color.Black;
             this.bColTarification.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColTarification.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColTarification.FormatChamp = Listes.ColumnCasing.milieu;
+            this.bColTarification.FormatChamp = Listes.ColumnCasing.Normal;
             this.bColTarification.IconPackImg = null;
             this.bColTarification.ListView = this.listeDesPrix;
             this.bColTarification.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -388,7 +388,7 @@ namespace FicheStock {
             this.bColTaille.ColForeColor = System.Drawing.Color.Black;
             this.bColTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColTaille.FormatChamp = Listes.ColumnCasing.justifier;
+            this.bColTaille.FormatChamp = Listes.ColumnCasing.Normal;
             this.bColTaille.IconPackImg = null;
             this.bColTaille.ListView = this.listeDesPrix;
             this.bColTaille.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -455,7 +455,7 @@ namespace FicheStock {
             this.bColMultiplicateur.ColonneEdit = true;
             this.bColMultiplicateur.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColMultiplicateur.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColMultiplicateur.FormatChamp = Listes.ColumnCasing.nombreQuatreApresVirgule;
+            this.bColMultiplicateur.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColMultiplicateur.IconPackImg = null;
             this.bColMultiplicateur.InfoToolTip = "Coefficient multiplicateur";
             this.bColMultiplicateur.ListView = this.listeDesPrix;

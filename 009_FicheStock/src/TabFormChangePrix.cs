@@ -73,8 +73,8 @@ namespace FicheStock
             vNumericUpDownMultiplicateur.Value = Parametre.CurrentUser.Params.Comportement.MultFourDefaut;
 
             //Gestion des droits
-            vCheckBoxModifPAMP.Enabled = SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.cPEGlobales_MAJ_Edit_PAMP);
-            vCheckBoxModifPR.Enabled = SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.cPEGlobales_MAJ_Edit_PAHT);
+            vCheckBoxModifPAMP.Enabled = SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.PAMP_Modification);
+            vCheckBoxModifPR.Enabled = SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.PR_Modification);
 
             //Gestion des colonnes du browse
             SetColumnsDisplay();
@@ -96,15 +96,15 @@ namespace FicheStock
             rechFile.ModeCreation = true;
             listeDesPrix.ControlSaisies.Add(new AvRControlSaisie(rechFile));
 
-            AutoFormat.ForceFormat(bColNiveau1, FormatHeaderType.LibelleC1, "");
-            AutoFormat.ForceFormat(bColNiveau2, FormatHeaderType.LibelleC2, "");
-            AutoFormat.ForceFormat(bColNiveau3, FormatHeaderType.LibelleC3, "");
-            AutoFormat.ForceFormat(bColNiveau4, FormatHeaderType.LibelleC4, "");
-            AutoFormat.ForceFormat(bColTarification, FormatHeaderType.LibelleTarification, "");
-            AutoFormat.ForceFormat(bColPCF, FormatHeaderType.AvecFrais, "");
-            AutoFormat.ForceFormat(bColPV, FormatHeaderType.AvecFrais, "");
-            AutoFormat.ForceFormat(bColPAMP, FormatHeaderType.AvecFrais, "");
-            AutoFormat.ForceFormat(bColPA, FormatHeaderType.AvecFrais, "");
+            AutoFormat.ForceFormat(bColNiveau1, FormatHeaderType.Niveau1, "");
+            AutoFormat.ForceFormat(bColNiveau2, FormatHeaderType.Niveau2, "");
+            AutoFormat.ForceFormat(bColNiveau3, FormatHeaderType.Niveau3, "");
+            AutoFormat.ForceFormat(bColNiveau4, FormatHeaderType.Niveau4, "");
+            AutoFormat.ForceFormat(bColTarification, FormatHeaderType.Tarification, "");
+            AutoFormat.ForceFormat(bColPCF, FormatHeaderType.Prix, "");
+            AutoFormat.ForceFormat(bColPV, FormatHeaderType.Prix, "");
+            AutoFormat.ForceFormat(bColPAMP, FormatHeaderType.Prix, "");
+            AutoFormat.ForceFormat(bColPA, FormatHeaderType.Prix, "");
 
             // Level and tarification cells go through FormatColumns before they are displayed.
             this.bColNiveau1.procStyle = new ProcedureFormatage.PTransform(FormatColumns);
@@ -154,7 +154,7 @@ namespace FicheStock
         private string FormatColumns(TemplateObjet.ParamsControl.ParamsValues UserParams, object[] Reader)
         {
             // The formatter reads only the first reader value and casts it to string.
-            return API.FormatString.Style((string)Reader[0]);
+            return TemplateObjet.API.FormatString.Style((string)Reader[0]);
         }
         #endregion
 

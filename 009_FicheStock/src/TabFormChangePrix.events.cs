@@ -495,7 +495,7 @@ namespace FicheStock
                 }
                 foreach (TagCritMod TagCritMod in this.PrixModele.ListCrit) {
                     // Criteria with a quarantaineValide state get no price lines.
-                    if (TagCritMod.CritMod.Quarantaine == RepCommon.TypeQuarantaine.quarantaineValide) {
+                    if (TagCritMod.CritMod.Quarantaine == RepCommon.TypeQuarantaine.Enable) {
                         continue;
                     }
                     //Si on filtre et que le critere n'est pas celui ci.

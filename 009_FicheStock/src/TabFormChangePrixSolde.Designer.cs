@@ -178,7 +178,7 @@ namespace FicheStock
             this.avRechFilePlanSolde.SqlAddTable = "entsol";
             this.avRechFilePlanSolde.SqlChampDeReference = "no_entsol";
             this.avRechFilePlanSolde.TabIndex = 0;
-            this.avRechFilePlanSolde.TableToUse = RenraLix.AvRechFile.table.entsol;
+            this.avRechFilePlanSolde.TableToUse = RenraLix.AvRechFile.table.Entsol;
             this.avRechFilePlanSolde.Titre = "";
             this.avRechFilePlanSolde.DataValidated += new System.EventHandler(this.avRechFilePlanSolde_DataValidated);
             // 
@@ -356,7 +356,7 @@ namespace FicheStock
             this.bColPourcent.ColonneEdit = true;
             this.bColPourcent.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColPourcent.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColPourcent.FormatChamp = Listes.ColumnCasing.Pourcent;
+            this.bColPourcent.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bColPourcent.IconPackImg = null;
             this.bColPourcent.InfoToolTip = "Pourcentage à appliquer";
             this.bColPourcent.ListView = this.listeDesPrix;

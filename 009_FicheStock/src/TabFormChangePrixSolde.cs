@@ -8,11 +8,12 @@ using LoadResources;
 using GestionBase.ClassWrite;
 using Listes;
 using Browse;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using quaveZa;
 using RepGestionSQL;
 using DesignProgress;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using TemplateObjet.API;
 using RepGestionBase.Replication;
 using InfosReaders;
@@ -67,13 +68,13 @@ namespace FicheStock
             listeDesPrix.ControlSaisies.Add(new RenraLix.AvRControlP100());
 
             // Initialisation de l'autoformat des colonnes
-            AutoFormat.ForceFormat(bColNiveau1, FormatHeaderType.titre1, new string[] { "" });
-            AutoFormat.ForceFormat(bColNiveau2, FormatHeaderType.titre2, new string[] { "" });
-            AutoFormat.ForceFormat(bColNiveau3, FormatHeaderType.titre3, new string[] { "" });
-            AutoFormat.ForceFormat(bColNiveau4, FormatHeaderType.titre4, new string[] { "" });
-            AutoFormat.ForceFormat(bColPR, FormatHeaderType.moneyHT, new string[] { "" });
-            AutoFormat.ForceFormat(bColPV, FormatHeaderType.moneyHT, new string[] { "" });
-            AutoFormat.ForceFormat(bColPvSolde, FormatHeaderType.moneyHT, new string[] { "" });
+            AutoFormat.ForceFormat(bColNiveau1, FormatHeaderType.Niveau1, new string[] { "" });
+            AutoFormat.ForceFormat(bColNiveau2, FormatHeaderType.Niveau2, new string[] { "" });
+            AutoFormat.ForceFormat(bColNiveau3, FormatHeaderType.Niveau3, new string[] { "" });
+            AutoFormat.ForceFormat(bColNiveau4, FormatHeaderType.Niveau4, new string[] { "" });
+            AutoFormat.ForceFormat(bColPR, FormatHeaderType.Prix, new string[] { "" });
+            AutoFormat.ForceFormat(bColPV, FormatHeaderType.Prix, new string[] { "" });
+            AutoFormat.ForceFormat(bColPvSolde, FormatHeaderType.Prix, new string[] { "" });
             bColNiveau1.procStyle = new PTransform(FormatColumns);
             bColNiveau2.procStyle = new PTransform(FormatColumns);
             bColNiveau3.procStyle = new PTransform(FormatColumns);
@@ -543,8 +544,8 @@ namespace FicheStock
         {
             foreach (TLibTaille taille in _TGrille_Taille.LibTailles)
             {
-                if (_ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PrixAchatHT) != 0
-                ||  _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PrixVente) != 0)
+                if (_ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PAHC) != 0
+                ||  _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PV) != 0)
                 {
                     return taille;
                 }
@@ -563,9 +564,9 @@ namespace FicheStock
             item.data[3].donnee = critere.Niveau3.Libelle;
             item.data[4].donnee = critere.Niveau4.Libelle;
 
-            decimal prixAchat = _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PrixAchatHT);
-            decimal prixVente = _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PrixVente);
-            decimal prixVenteSolde = _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PrixPromo);
+            decimal prixAchat = _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PAHC);
+            decimal prixVente = _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PV);
+            decimal prixVenteSolde = _ManagePriceModele.GetPrice(magasin.NoMagasin, keyCrit, taille.No_Interne, TypePrix.PVS);
             // A discounted price above the sale price is shown capped at the sale price, so the
             // percentage never goes negative.
             if (prixVenteSolde > prixVente) prixVenteSolde = prixVente;
@@ -626,7 +627,7 @@ namespace FicheStock
                     // Example: percent 0.30 on a sale price of 50.00 gives 50.00 * 0.70 = 35.00
                     // before rounding; percent 1 yields 0, the case CheckData warns about.
                     decimal percentComplement = 1 - percent; 
-                    decimal prixVente = _ManagePriceModele.GetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PrixVente);
+                    decimal prixVente = _ManagePriceModele.GetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PV);
                     // A zero percentage copies the sale price unrounded, so the discounted price
                     // equals the sale price exactly and the row shows 0%.
                     if (percent == 0)
@@ -642,12 +643,12 @@ namespace FicheStock
                 // Liste pour mise à jour des prix multiples
                 if (!IsPrixMultiple(keyLigne.CritKey))
                 {
-                    ManagePricesArgs mpArgs = GetArgsForPrixUniques(keyLigne, newPrix, TypePrix.PrixPromo);
+                    ManagePricesArgs mpArgs = GetArgsForPrixUniques(keyLigne, newPrix, TypePrix.PVS);
                     _ManagePriceModele.SetPriceEnMasse(mpArgs, false);
                 }
                 else
                 {
-                    _ManagePriceModele.SetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PrixPromo, newPrix);
+                    _ManagePriceModele.SetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PVS, newPrix);
                 }
 
                 UpdateDisplayLine(keyLigne, e.Ligne);
@@ -671,8 +672,8 @@ namespace FicheStock
         /// </summary>
         private void UpdateDisplayLine(KeyLine keyLigne, int indexLine)
         {
-            decimal prixVente = _ManagePriceModele.GetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PrixVente);
-            decimal prixPromo = _ManagePriceModele.GetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PrixPromo);
+            decimal prixVente = _ManagePriceModele.GetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PV);
+            decimal prixPromo = _ManagePriceModele.GetPrice(keyLigne.NoMagasin, keyLigne.CritKey, keyLigne.NoTaille, TypePrix.PVS);
             if (prixPromo > prixVente) prixPromo = prixVente;
 
             decimal pourcent = 0;

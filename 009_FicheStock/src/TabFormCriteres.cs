@@ -184,7 +184,7 @@ namespace FicheStock
             this.diaporama1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.diaporama1.BackColor = SystemColors.Window;
             this.diaporama1.Location = new Point(3, 3);
-            this.diaporama1.Modifiable = DiaporamaModifiableState.READ_AND_WRITE;
+            this.diaporama1.Modifiable = DiaporamaModifiableState.Always;
             this.diaporama1.Name = "diaporama1";
             this.diaporama1.OnePictureOnly = false;
             this.diaporama1.PhotosSizeMax = 0;

@@ -97,14 +97,14 @@ namespace FicheStock
             this.avMagasinCred.Name = "avMagasinCred";
             this.avMagasinCred.Size = new System.Drawing.Size(333, 24);
             this.avMagasinCred.TabIndex = 2;
-            this.avMagasinCred.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.receveur;
+            this.avMagasinCred.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
             this.vToolTip.SetToolTip(this.avMagasinCred, "");
             this.avMagasinCred.DataChanged += new System.EventHandler(this.avMagasinCred_DataChanged);
             // 
             // vButton1
             // 
             this.vButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.btnActiveSimpleTemplate;
+            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButton1.IconSize = 32;
             this.vButton1.Image = null;
@@ -130,7 +130,7 @@ namespace FicheStock
             this.avMagasinDeb.Name = "avMagasinDeb";
             this.avMagasinDeb.Size = new System.Drawing.Size(334, 24);
             this.avMagasinDeb.TabIndex = 1;
-            this.avMagasinDeb.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.emeteur;
+            this.avMagasinDeb.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
             this.vToolTip.SetToolTip(this.avMagasinDeb, "");
             this.avMagasinDeb.DataChanged += new System.EventHandler(this.avMagasinDeb_DataChanged);
             // 
@@ -170,7 +170,7 @@ namespace FicheStock
             this.browse2.CreeGT = true;
             this.browse2.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.browse2.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
-            this.browse2.FormatChamp = Listes.ColumnCasing.Titlecase;
+            this.browse2.FormatChamp = Listes.ColumnCasing.Style;
             this.browse2.LigneTotal = true;
             this.browse2.LinkedTabForms = null;
             this.browse2.Location = new System.Drawing.Point(0, 0);
@@ -207,7 +207,7 @@ namespace FicheStock
             this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.DateGuy;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Date;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ImageIndex = 1;
             this.browseColumnHeader1.InfoToolTip = "Date exacte du transfert";
@@ -239,7 +239,7 @@ namespace FicheStock
             this.bEnt.ColForeColor = System.Drawing.Color.Black;
             this.bEnt.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bEnt.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bEnt.FormatChamp = Listes.ColumnCasing.Titlecase;
+            this.bEnt.FormatChamp = Listes.ColumnCasing.Style;
             this.bEnt.IconPackImg = null;
             this.bEnt.InfoToolTip = "Code entête du transfert";
             this.bEnt.ListView = this.browse2;
@@ -256,7 +256,7 @@ namespace FicheStock
             this.bLigne.ColForeColor = System.Drawing.Color.Black;
             this.bLigne.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bLigne.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bLigne.FormatChamp = Listes.ColumnCasing.Titlecase;
+            this.bLigne.FormatChamp = Listes.ColumnCasing.Style;
             this.bLigne.IconPackImg = null;
             this.bLigne.InfoToolTip = "Code ligne du transfert";
             this.bLigne.ListView = this.browse2;
@@ -300,7 +300,7 @@ namespace FicheStock
             this.bPad.ColForeColor = System.Drawing.Color.Black;
             this.bPad.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPad.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPad.FormatChamp = Listes.ColumnCasing.TitlecaseLock;
+            this.bPad.FormatChamp = Listes.ColumnCasing.Style;
             this.bPad.IconPackImg = null;
             this.bPad.InfoToolTip = "Valeur d\'achat HT de la marchandise émise";
             this.bPad.ListView = this.browse2;
@@ -318,7 +318,7 @@ namespace FicheStock
             this.bPac.ColForeColor = System.Drawing.Color.Black;
             this.bPac.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPac.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPac.FormatChamp = Listes.ColumnCasing.TitlecaseLock;
+            this.bPac.FormatChamp = Listes.ColumnCasing.Style;
             this.bPac.IconPackImg = null;
             this.bPac.InfoToolTip = "Valeur d\'achat HT de la marchandise reçue";
             this.bPac.ListView = this.browse2;
@@ -336,7 +336,7 @@ namespace FicheStock
             this.bPvd.ColForeColor = System.Drawing.Color.Black;
             this.bPvd.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPvd.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPvd.FormatChamp = Listes.ColumnCasing.TitlecaseLock;
+            this.bPvd.FormatChamp = Listes.ColumnCasing.Style;
             this.bPvd.IconPackImg = null;
             this.bPvd.InfoToolTip = "Valeur de vente théorique TTC de la marchandise émise";
             this.bPvd.ListView = this.browse2;
@@ -353,7 +353,7 @@ namespace FicheStock
             this.bPvc.ColForeColor = System.Drawing.Color.Black;
             this.bPvc.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPvc.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPvc.FormatChamp = Listes.ColumnCasing.TitlecaseLock;
+            this.bPvc.FormatChamp = Listes.ColumnCasing.Style;
             this.bPvc.IconPackImg = null;
             this.bPvc.InfoToolTip = "Valeur de vente théorique TTC de la marchandise reçue";
             this.bPvc.ListView = this.browse2;

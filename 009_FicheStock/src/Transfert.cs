@@ -10,26 +10,17 @@ using TelleLio;
 using TelleLio.Lieur;
 
 using Parametre;
-using ObjetLecteurSql;
 using MelnoBex;
-using ConstantDisplayedValue;
 using LoadResources;
 using Filters;
-using GraphCurve;
 using ObnoTor;
 using Listes;
 using RenraLix;
-using XTermes;
-using ConfigurationIni;
 
 using Browse;
 
 using InfosReaders;
-using TypeUtilitaires;
-using AvContainers;
-using AvDockedContainer;
 using RepGestionBase;
-using UtilEditGrille;
 using System.Net.Mail;
 
 
@@ -64,17 +55,17 @@ namespace FicheStock
             browseColumnHeader6.Text = LoadResources.LoadPack.Translate("Magasins récepteurs");
             browseColumnHeader5.Text = LoadResources.LoadPack.Translate("Magasins émetteurs");
             Browse.AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.Collection, "col");
-            Browse.AutoFormat.ForceFormat(bLigne, FormatHeaderType.Ligne, "l");
-            Browse.AutoFormat.ForceFormat(bEnt, FormatHeaderType.Entete, "e");
+            Browse.AutoFormat.ForceFormat(bLigne, FormatHeaderType.Code_Ligne, "l");
+            Browse.AutoFormat.ForceFormat(bEnt, FormatHeaderType.Code_Ent, "e");
 
             // Purchase and retail amounts are formatted in the currency of their own side:
             // receiving store (monc) or sending store (mond).
-            Browse.AutoFormat.ForceFormat(bPac, FormatHeaderType.Monnaie, "monc");
-            Browse.AutoFormat.ForceFormat(bPvc, FormatHeaderType.Monnaie, "monc");
-            Browse.AutoFormat.ForceFormat(bPad, FormatHeaderType.Monnaie, "mond");
-            Browse.AutoFormat.ForceFormat(bPvd, FormatHeaderType.Monnaie, "mond");
+            Browse.AutoFormat.ForceFormat(bPac, FormatHeaderType.MonnaieMag, "monc");
+            Browse.AutoFormat.ForceFormat(bPvc, FormatHeaderType.MonnaieMag, "monc");
+            Browse.AutoFormat.ForceFormat(bPad, FormatHeaderType.MonnaieMag, "mond");
+            Browse.AutoFormat.ForceFormat(bPvd, FormatHeaderType.MonnaieMag, "mond");
 
-            _LieurMouvements = new TelleLio.Lieur.LieurMouvements(browse2, TelleLio.Lieur.TypeMouvement.Sortie);
+            _LieurMouvements = new TelleLio.Lieur.LieurMouvements(browse2, TelleLio.Lieur.TypeMouvement.Transfert, -1);
 
 
             infoModele1 = new IModele();
@@ -137,7 +128,7 @@ namespace FicheStock
 
             // Without central-warehouse stock rights both purchase value columns are hidden;
             // retail value columns stay visible.
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.GestionDesStockEntrepotCentrale))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.PaFicheST))
             {
                 bPad.NonVisible = true;
                 bPac.NonVisible = true;

@@ -72,7 +72,7 @@ namespace FicheStock
             // vButton1
             // 
             this.vButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButton1.IconSize = 32;
             this.vButton1.Image = null;
@@ -257,7 +257,7 @@ namespace FicheStock
             this.bType.ColForeColor = System.Drawing.Color.Black;
             this.bType.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bType.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bType.FormatChamp = Listes.ColumnCasing.Procedure;
+            this.bType.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bType.IconPackImg = null;
             this.bType.ListView = this.browse2;
             this.bType.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

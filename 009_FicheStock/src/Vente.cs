@@ -4,12 +4,11 @@ using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Utilitaires;
 
 using FicheStock;
 using RenraLix;
 using Listes;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using Browse;
 using ObnoTor.FormFlottante;
 
@@ -34,10 +33,10 @@ namespace FicheStock
                 "P = Promotion\nD = Défectueux");
 
             // Ajoute les formatage des champs.
-            Browse.AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.vListeMagasinNomCourt,
+            Browse.AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.Magasin,
                 new String[] { "mag", "soc" });
-            Browse.AutoFormat.ForceFormat(bCodedebit, FormatHeaderType.vListeDebitAvecNumero, new string[] { "l" });
-            Browse.AutoFormat.ForceFormat(bVente, FormatHeaderType.vListeVendeurNomPrenom, new string[] { "v" });
+            Browse.AutoFormat.ForceFormat(bCodedebit, FormatHeaderType.N_Debit, new string[] { "l" });
+            Browse.AutoFormat.ForceFormat(bVente, FormatHeaderType.Vendeur, new string[] { "v" });
 
 
             bCodedebit.ChampSQL = "l.n_debit";
@@ -51,7 +50,7 @@ namespace FicheStock
             infoModele1.Dock = DockStyle.Top;
 
             // Redécouvre les magasins dispos
-            if (!FicheStock.Parametre.Params.DesignMode)
+            if (!Parametre.Params.DesignMode)
             {
                 // Subscription to a static event; it is removed in Form_FormClosed, otherwise the
                 // static event would keep this window alive.
@@ -135,7 +134,7 @@ namespace FicheStock
                 case (Int32)RepCommon.StatutVte.Solde:
                     Resultat = "S";
                     break;
-                case (Int32)RepCommon.StatutVte.Promotion:
+                case (Int32)RepCommon.StatutVte.Promo:
                     Resultat = "P";
                     break;
             }

@@ -76,7 +76,7 @@ namespace FicheStock
             // vButton1
             // 
             this.vButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButton1.IconSize = 32;
             this.vButton1.Image = null;
@@ -160,7 +160,7 @@ namespace FicheStock
             this.bColCdeNoCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeNoCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColCdeNoCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeNoCde.FormatChamp = Listes.ColumnCasing.Entete;
+            this.bColCdeNoCde.FormatChamp = Listes.ColumnCasing.Code;
             this.bColCdeNoCde.IconPackImg = null;
             this.bColCdeNoCde.ListView = this.browse2;
             this.bColCdeNoCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -219,7 +219,7 @@ namespace FicheStock
             this.bColCdeEtatCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeEtatCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColCdeEtatCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeEtatCde.FormatChamp = Listes.ColumnCasing.Entete;
+            this.bColCdeEtatCde.FormatChamp = Listes.ColumnCasing.Code;
             this.bColCdeEtatCde.IconPackImg = null;
             this.bColCdeEtatCde.ImageIndex = 0;
             this.bColCdeEtatCde.ListView = this.browse2;
@@ -235,7 +235,7 @@ namespace FicheStock
             this.bColCdeRemise.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeRemise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColCdeRemise.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeRemise.FormatChamp = Listes.ColumnCasing.Mon;
+            this.bColCdeRemise.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeRemise.IconPackImg = null;
             this.bColCdeRemise.ListView = this.browse2;
             this.bColCdeRemise.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -250,7 +250,7 @@ namespace FicheStock
             this.bColCdeFdP.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeFdP.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColCdeFdP.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeFdP.FormatChamp = Listes.ColumnCasing.Mon;
+            this.bColCdeFdP.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeFdP.IconPackImg = null;
             this.bColCdeFdP.ListView = this.browse2;
             this.bColCdeFdP.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -265,7 +265,7 @@ namespace FicheStock
             this.bColCdeTotalTTC.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeTotalTTC.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColCdeTotalTTC.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeTotalTTC.FormatChamp = Listes.ColumnCasing.Mon;
+            this.bColCdeTotalTTC.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeTotalTTC.IconPackImg = null;
             this.bColCdeTotalTTC.ListView = this.browse2;
             this.bColCdeTotalTTC.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

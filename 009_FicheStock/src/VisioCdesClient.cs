@@ -7,13 +7,12 @@ using ObnoTor.FormFlottante;
 using Browse;
 using Listes;
 using RepCommon;
-using RepCommon.FormatageID;
-using RepCommon.Forms;
 using sydaZo;
 using LoadResources;
 using sydaZo.GestionCdes;
 using System.Data.SqlClient;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using TelleLio;
 using ImpressionDirect;
 using LanveTo;
@@ -67,10 +66,10 @@ namespace FicheStock
             bColCdeEtatCde.procStyle = FormatCdeState;
 
             // BColHeader styles
-            AutoFormat.ForceFormat(bColCdeNoCde, FormatHeaderType.Entete, new string[] { "entete" });
-            AutoFormat.ForceFormat(bColCdeTotalTTC, FormatHeaderType.Mon, new string[] { "mon" });
-            AutoFormat.ForceFormat(bColCdeFdP, FormatHeaderType.Mon, new string[] { "mon" });
-            AutoFormat.ForceFormat(bColCdeRemise, FormatHeaderType.Mon, new string[] { "mon" });
+            AutoFormat.ForceFormat(bColCdeNoCde, FormatHeaderType.Code_Ent, new string[] { "entete" });
+            AutoFormat.ForceFormat(bColCdeTotalTTC, FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            AutoFormat.ForceFormat(bColCdeFdP, FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            AutoFormat.ForceFormat(bColCdeRemise, FormatHeaderType.MonnaieMag, new string[] { "mon" });
 
             // Set needed sql field
             bColCdeNoCde.ChampSQL = "entete.no_si_entcdecli, entete.code_ent, entete.date_cde, entete.typecommande, entete.no_external";
@@ -104,13 +103,13 @@ namespace FicheStock
                         // The Apparence values are fixed numbers, so the order of the four
                         // Images.Add calls in the constructor must stay unchanged. Order types not
                         // listed in this switch keep their current Apparence.
-                        case TypeCdeClient.CdeInternet:
+                        case TypeCdeClient.Internet:
                             I.data[0].Apparence = 2;
                             break;
                         case TypeCdeClient.Reservation:
                             I.data[0].Apparence = 3;
                             break;
-                        case TypeCdeClient.Cde:
+                        case TypeCdeClient.Negoce:
                             I.data[0].Apparence = 4;
                             break;
                         case TypeCdeClient.Devis:
@@ -172,17 +171,17 @@ namespace FicheStock
                     // product filter added at 170 applies to every listed state, not only the last
                     // one.
                     SBuild.AppendFormat("(entete.etat = {0}",
-                        (int)CdeClientState.CorrectifUrgent);
+                        (int)CdeClientState.EnPreparation);
                     SBuild.AppendFormat(" OR entete.etat = {0}",
-                        (int)CdeClientState.Validee);
+                        (int)CdeClientState.PaiementComplet);
                     SBuild.AppendFormat(" OR entete.etat = {0}",
-                        (int)CdeClientState.Save);
+                        (int)CdeClientState.Nouvelle);
                     SBuild.AppendFormat(" OR entete.etat = {0}",
-                        (int)CdeClientState.Correctif);
+                        (int)CdeClientState.PaiementPartiel);
                     SBuild.AppendFormat(" OR entete.etat = {0}",
-                        (int)CdeClientState.FacturationPartielle);
+                        (int)CdeClientState.PartiellementEnvoyee);
                     SBuild.AppendFormat(" OR entete.etat = {0})",
-                        (int)CdeClientState.Facturation);
+                        (int)CdeClientState.AttenteEnvoi);
                     // Single quotes are doubled so the reference stays inside one SQL string
                     // literal.
                     SBuild.AppendFormat(" AND l.no_critmod = '{0}'", REf.Replace("'", "''"));

@@ -27,8 +27,8 @@ namespace DocsVideo
 		protected override PlugIns.PluginEntry[] GetEntries()
 		{
 			// The menu path is built as translated parent and entry joined by "|"; the window
-			// opens only for users holding the read right.
-			return new PlugIns.PluginEntry[]{new ObnoTor.VFormPluginEntry("", LoadPack.Translate("&?")+"|"+LoadPack.Translate("&Aide vidéo"), "", typeof (DocsVideo.Windoc), CSTRights.RIGHT_READ)};
+			// opens only for connected users.
+			return new PlugIns.PluginEntry[]{new ObnoTor.VFormPluginEntry("", LoadPack.Translate("&?")+"|"+LoadPack.Translate("&Aide vidéo"), "", typeof (DocsVideo.Windoc), CSTRights.Connected)};
 		}
 		
 		protected override int GetPriority()

@@ -128,6 +128,18 @@ namespace DocsVideo
 		}
 
 		Dictionary<string, VideoByCategory> _ListVideosCategories = new Dictionary<string, VideoByCategory>();
+
+		/// <summary>
+		/// Address of the videos on the web: its videos.xml catalogue and the videos themselves
+		/// (setting: another server can be named here, such as a server of this machine).
+		/// </summary>
+		public static string AdresseVideos = "http://media.example/videos/";
+
+		/// <summary>
+		/// Folders whose videos.xml catalogue is read besides the Videos folder of the CD and
+		/// removable drives (setting).
+		/// </summary>
+		public static List<string> DossiersVideos = new List<string>();
 		#endregion Private members
 
 		#region Designer generated code
@@ -223,7 +235,7 @@ namespace DocsVideo
 			// vButtonTemplate1
 			// 
 			this.vButtonTemplate1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+			this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButtonTemplate1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonTemplate1.IconSize = 32;
 			this.vButtonTemplate1.Image = null;
@@ -539,6 +551,21 @@ namespace DocsVideo
 				}
 			}
 
+			foreach (string folder in DossiersVideos)
+			{
+				try
+				{
+					using (StreamReader vidAttributes = new StreamReader(Path.Combine(folder, "videos.xml")))
+					{
+						ManageUpdates(vidAttributes, listToUpdate);
+					}
+				}
+				catch
+				{
+					// Nothing to do
+				}
+			}
+
 			try
 			{
 				WebClient webVideos = new WebClient();
@@ -551,7 +578,7 @@ namespace DocsVideo
 				{
 				}
 
-				using (StreamReader sr = new StreamReader(webVideos.OpenRead("http://media.example/videos/videos.xml"), System.Text.Encoding.UTF8))
+				using (StreamReader sr = new StreamReader(webVideos.OpenRead(AdresseVideos + "videos.xml"), System.Text.Encoding.UTF8))
 				{
 					ManageUpdates(sr, listToUpdate);
 				}
@@ -892,7 +919,7 @@ namespace DocsVideo
 
 					if (!bCDRom || (bCDRom && !bVidExists))
 					{
-						sFilename = "http://media.example/videos/" + oVideo.Filename;
+						sFilename = AdresseVideos + oVideo.Filename;
 
 					}
 				}

@@ -258,11 +258,11 @@ namespace GestionBase.ClassWrite
 		{
 			foreach(SCritMod critmod in CritMods)
 			{
-				// A new critmod still at TypeQuarantaine.Disable is skipped, so it gets no Critmod
-				// row; its articles and barcodes are written anyway in the else branch.
+				// A new critmod already in quarantine (TypeQuarantaine.Enable) is skipped, so it gets
+				// no Critmod row; its articles and barcodes are written anyway in the else branch.
 				if((critmod.IsCreateInstruction() || critmod._Niveau1._Modifier || 
 						critmod._Niveau2._Modifier || critmod._Niveau3._Modifier || critmod._Niveau4._Modifier)
-					&& (critmod._I_No_CritMod.Length!=0 || critmod._C_Quarantaine != TypeQuarantaine.Disable))
+					&& (critmod._I_No_CritMod.Length!=0 || critmod._C_Quarantaine != TypeQuarantaine.Enable))
 				{
 					Instruction instruction = null;
 					Fields fields = new Fields();

@@ -379,26 +379,26 @@ namespace TelleLio
     public AvModele()
     {
       this.InitializeComponent();
-      AutoFormat.ForceFormat(bRFS, FormatHeaderType.SousFamille, "");
+      AutoFormat.ForceFormat(bRFS, FormatHeaderType.Sous_famille, "");
       AutoFormat.ForceFormat(bCategorie1, FormatHeaderType.Categorie1, "");
       AutoFormat.ForceFormat(bCategorie2, FormatHeaderType.Categorie2, "");
       AutoFormat.ForceFormat(bCategorie3, FormatHeaderType.Categorie3, "");
       AutoFormat.ForceFormat(bCategorie4, FormatHeaderType.Categorie4, "");
-      AutoFormat.ForceFormat(bModLib, FormatHeaderType.LibelleModele, "");
-      AutoFormat.ForceFormat(bSaison, FormatHeaderType.SaisonModele, "");
+      AutoFormat.ForceFormat(bModLib, FormatHeaderType.Modele, "");
+      AutoFormat.ForceFormat(bSaison, FormatHeaderType.Saison, "");
       AutoFormat.ForceFormat(bNiveau1, FormatHeaderType.Niveau1, "");
       AutoFormat.ForceFormat(bNiveau2, FormatHeaderType.Niveau2, "");
       AutoFormat.ForceFormat(bNiveau3, FormatHeaderType.Niveau3, "");
       AutoFormat.ForceFormat(bNiveau4, FormatHeaderType.Niveau4, "");
-      AutoFormat.ForceFormat(bCritLib, FormatHeaderType.Designation, "");
+      AutoFormat.ForceFormat(bCritLib, FormatHeaderType.Critere, "");
       AutoFormat.ForceFormat(bTTaille, FormatHeaderType.Taille, "lt");
       AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Magasin, "mag", "soc");
       AutoFormat.ForceFormat(bTMagasin, FormatHeaderType.Magasin, "mag", "soc");
       bPa.procStyle = ProcedureFormatage.PPrix;
       bPv.procStyle = ProcedureFormatage.PPrix;
       bpRemise.procStyle = ProcedureFormatage.PPrix;
-      bMagasin.FormatChamp = ColumnCasing.Propre;
-      bTotal.FormatChamp = ColumnCasing.NombreSansDecimal;
+      bMagasin.FormatChamp = ColumnCasing.Nom;
+      bTotal.FormatChamp = ColumnCasing.ProcNumeric;
       bTotal.procStyle = _Transform;
       _GenericLieurFiche = new Lieur.GenericLieurFiche(browseModele);
       browseInfo.TreeFormat = _Param_TreeFormat;
@@ -487,7 +487,7 @@ namespace TelleLio
         browseSaisie.Selected = -1;
 
         // Maj des photos en fonction du no_critmod
-        SqlPhotosCollection.MiniPhoto.MiniPhoto.ChangePhotos(browseModele.ChampDeReference);
+        SqlPhotosCollection.MiniPhoto.MiniPhoto.ChangePhotos(Convert.ToString(browseModele.ChampDeReference));
 
         // Le browse info
         // - Where pour les magasins 
@@ -873,14 +873,14 @@ namespace TelleLio
     private void browseInfo_AvantAddColonneTaille(object sender, BrowseEventColonnneTaille e)
     {
       e.ColonneTaille.ColAlign = ContentAlignment.MiddleRight;
-      e.ColonneTaille.FormatChamp = ColumnCasing.NombreSansDecimal;
+      e.ColonneTaille.FormatChamp = ColumnCasing.ProcNumeric;
       e.ColonneTaille.procStyle = _Transform;
     }
 
     private string _Transform(ParamsValues UserParams, object[] Reader)
     {
-      // Decimals are ratios shown as percentages (0.25 as 25 %). Anything else must be a boxed
-      // int, shown with group separators. Zeros are shown blank.
+      // Decimals are ratios shown as percentages (0.25 as 25 %). Ints are shown with group
+      // separators. Zeros, and the empty size cells of the store rows, are shown blank.
       if (Reader[0] is decimal)
       {
         if ((decimal)Reader[0] != 0)
@@ -890,7 +890,7 @@ namespace TelleLio
       }
       else
       {
-        if ((int)Reader[0] != 0)
+        if (Reader[0] is int && (int)Reader[0] != 0)
           return string.Format("{0:n0}", Reader[0]);
         else
           return "";
@@ -1066,7 +1066,7 @@ namespace TelleLio
       vCheckMag.Checked = (bool)Parametre.CurrentUser.ConfortParams.GetParam(NomDeSauveGarde, "vCheckMag", false);
       avTypeSaisie.SelectedItem = (TypeSaisie)Parametre.CurrentUser.ConfortParams.GetParam(NomDeSauveGarde, "avTypeSaisie", 2);
       vEng.Checked = (bool)Parametre.CurrentUser.ConfortParams.GetParam(NomDeSauveGarde, "vEng", false);
-      vArrondie.Arrondi = ParamsControl.TypeParametre.Arrondi.LoadFromXML((string)Parametre.CurrentUser.ConfortParams.GetParam(NomDeSauveGarde, "vArrondie", ParamsControl.PreParamsComportement.DefautArrondi().ToXml()));
+      vArrondie.Arrondi = TemplateObjet.ParamsControl.TypeParametre.Arrondi.LoadFromXML((string)Parametre.CurrentUser.ConfortParams.GetParam(NomDeSauveGarde, "vArrondie", TemplateObjet.ParamsControl.PreParamsComportement.DefautArrondi().ToXml()));
     }
 
     #endregion
@@ -1464,7 +1464,7 @@ namespace TelleLio
       // Envoie les instructions
       RepClient.RepMessage Msg = LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions);
       // Sauvegarde était c'est bon va échoué sil marche pas
-      if (Msg.AnswerCode != RepCommon.CodesRépReplicateur.SRPL_ENDEXECUTE)
+      if (Msg.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
         throw new RepException(Msg);
     }
 
@@ -1721,7 +1721,7 @@ namespace TelleLio
       this.bTotal.ColForeColor = System.Drawing.Color.Black;
       this.bTotal.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
       this.bTotal.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.bTotal.FormatChamp = Listes.ColumnCasing.Nombre;
+      this.bTotal.FormatChamp = Listes.ColumnCasing.Numeric;
       this.bTotal.IconPackImg = null;
       this.bTotal.ListView = this.browseInfo;
       this.bTotal.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1821,7 +1821,7 @@ namespace TelleLio
       this.vCodeBarre.Size = new System.Drawing.Size(224, 20);
       this.vCodeBarre.TabIndex = 2;
       this.vTP.SetToolTip(this.vCodeBarre, "");
-      this.vCodeBarre.TypeRecherche = LectureCodeBarres.TypeRecherche.Modele;
+      this.vCodeBarre.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
       this.vCodeBarre.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.vCodeBarre_EvRechercheTerminee);
       // 
       // fileCode
@@ -2128,7 +2128,7 @@ namespace TelleLio
       this.bDDate.ColForeColor = System.Drawing.Color.Black;
       this.bDDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
       this.bDDate.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.bDDate.FormatChamp = Listes.ColumnCasing.DateLongue;
+      this.bDDate.FormatChamp = Listes.ColumnCasing.Date;
       this.bDDate.IconPackImg = null;
       this.bDDate.ListView = this.browseModele;
       this.bDDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -2215,7 +2215,7 @@ namespace TelleLio
       this.bTTaille.ColForeColor = System.Drawing.Color.Black;
       this.bTTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
       this.bTTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.bTTaille.FormatChamp = Listes.ColumnCasing.Majuscule;
+      this.bTTaille.FormatChamp = Listes.ColumnCasing.Upper;
       this.bTTaille.IconPackImg = null;
       this.bTTaille.ListView = this.browseSaisie;
       this.bTTaille.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -2233,7 +2233,7 @@ namespace TelleLio
       this.bPa.ColForeColor = System.Drawing.Color.Black;
       this.bPa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
       this.bPa.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.bPa.FormatChamp = Listes.ColumnCasing.MonetaireMonetaire;
+      this.bPa.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
       this.bPa.IconPackImg = null;
       this.bPa.ListView = this.browseSaisie;
       this.bPa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -2251,7 +2251,7 @@ namespace TelleLio
       this.bPv.ColForeColor = System.Drawing.Color.Black;
       this.bPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
       this.bPv.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.bPv.FormatChamp = Listes.ColumnCasing.MonetaireMonetaire;
+      this.bPv.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
       this.bPv.IconPackImg = null;
       this.bPv.ListView = this.browseSaisie;
       this.bPv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -2270,7 +2270,7 @@ namespace TelleLio
       this.bP100.ColonneEdit = true;
       this.bP100.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
       this.bP100.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.bP100.FormatChamp = Listes.ColumnCasing.P100;
+      this.bP100.FormatChamp = Listes.ColumnCasing.Pourcentage;
       this.bP100.IconPackImg = null;
       this.bP100.ListView = this.browseSaisie;
       this.bP100.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -2290,7 +2290,7 @@ namespace TelleLio
       this.bpRemise.ColonneEdit = true;
       this.bpRemise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
       this.bpRemise.ForeColor = System.Drawing.SystemColors.ControlText;
-      this.bpRemise.FormatChamp = Listes.ColumnCasing.MonetaireMonetaire;
+      this.bpRemise.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
       this.bpRemise.IconPackImg = null;
       this.bpRemise.ListView = this.browseSaisie;
       this.bpRemise.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

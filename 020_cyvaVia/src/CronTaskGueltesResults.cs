@@ -9,7 +9,6 @@ using VReport.Formaters;
 using VReport.Renderer;
 using LoadResources;
 using TemplateObjet;
-using RepDaemon.IO;
 
 namespace cyvaVia
 {

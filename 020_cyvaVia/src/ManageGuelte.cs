@@ -168,9 +168,9 @@ namespace cyvaVia {
                 PalierQuery.Append("ORDER BY pg.valeur ASC");
 
                 SQLDirectReader srdr = new SQLDirectReader(
-                    SqlPool,
+                    SqlPool, new SQLQuery[] {
                     new SQLQuery(0, BaseQuery.ToString()),
-                    new SQLQuery(1, PalierQuery.ToString()));
+                    new SQLQuery(1, PalierQuery.ToString()) });
                 srdr.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.getGueltes_DatasTraitment);
                 srdr.Execute(LoadingTraitment);
             } finally {
@@ -226,10 +226,9 @@ namespace cyvaVia {
                 copyGuelte._DateFin = DateReconduction;
                 copyGuelte._FiltreXML = this._FiltreXML;
                 copyGuelte._LibellePlan = GetNewLibelle(this._LibellePlan);
-                // The copy shares the same tier list instance rather than a duplicate, so it also
-                // shares tier numbers and Deleted flags; those tiers are then saved under the
-                // copy's plan number.
-                copyGuelte._ListPaliers = this._ListPaliers;
+                // The copy gets tiers of its own (no tier number), inserted under the copy's plan
+                // number; the original plan keeps its tiers.
+                copyGuelte._ListPaliers = this._ListPaliers.FindAll(p => !p.Deleted).ConvertAll(p => new Palier(p.Valeur) { Gain = p.Gain });
                 copyGuelte._TypeDeclencheur = this._TypeDeclencheur;
                 copyGuelte._TypeGain = this._TypeGain;
                 return ManageGuelte.SavePlanGueltes(copyGuelte);
@@ -241,10 +240,9 @@ namespace cyvaVia {
         public static Instruction SavePlanGueltes(ManageGuelte planGuelte) {
             Instruction RetVal;
             string strDateFin;
-            // The 1 January 2000 end date is saved as an empty date ("%nil%"). Date filtering
-            // treats DateTime's minimum value as "no end" instead, so these two sentinels are not
-            // the same.
-            if (planGuelte._DateFin == new DateTime(2000, 1, 1)) {
+            // DateTime(1, 1, 1), the "no end" marker the editor and the date filters use, is saved
+            // as an empty date ("%nil%").
+            if (planGuelte._DateFin == new DateTime(1, 1, 1)) {
                 strDateFin = "%nil%";
             } else {
                 strDateFin = StringSQL.FormatSQLDate(planGuelte._DateFin);
@@ -286,10 +284,10 @@ namespace cyvaVia {
         }
 
         public static Instruction DeletePlanGuelte(string NoPlanGuelte, string EtatQuarantaine) {
-            TypeQuarantaine state = TypeQuarantaine.EnQuarantaine;
+            TypeQuarantaine state = TypeQuarantaine.Enable;
             // Any value other than "0" takes the plan out of quarantine; "0" puts it in.
             if (EtatQuarantaine != "0") {
-                state = TypeQuarantaine.HorsQuarantaine;
+                state = TypeQuarantaine.Disable;
             }
             return new RepGestionBase.Replication.InstructionQuarantaine("planguelte", NoPlanGuelte, state);
         }
@@ -649,7 +647,7 @@ namespace cyvaVia {
                 // Hidden marker column: rows holding "title" are beneficiary total lines, and the
                 // date and trigger levels hide on them.
                 rap.ColumnsDesc.Add(new ColumnParameter(LoadPack.CurrentCulture,colIndexPos++, "{SHOW}", LoadPack.Translate("visible"), "", "",
-                ElementFieldType.String, VReportAgregatMode.None) { Visible = false });
+                ElementFieldType.Texte, VReportAgregatMode.Invariant) { Visible = false });
 
                 cp = null;
                 switch (this._TypeDeclencheur) {
@@ -665,12 +663,12 @@ namespace cyvaVia {
                         break;
                     case TypeDeclencheur.PanierMoyen:
                         cp = new ColumnParameter(LoadPack.CurrentCulture, colIndexPos++, "{BASE}", LoadPack.Translate("% pm."), LoadPack.Translate("Ecart en % avec le panier moyen"), "",
-                            ElementFieldType.Pourcent, VReportAgregatMode.Ecart);
+                            ElementFieldType.Percentage, VReportAgregatMode.Average);
                         break;
                     case TypeDeclencheur.PourcentObjVendeur:
                     case TypeDeclencheur.PourcentObjMagasin:
                         cp = new ColumnParameter(LoadPack.CurrentCulture, colIndexPos++, "{BASE}", LoadPack.Translate("% obj."), LoadPack.Translate("% atteint de l'objectif"), "",
-                            ElementFieldType.Pourcent, VReportAgregatMode.Sum);
+                            ElementFieldType.Percentage, VReportAgregatMode.Sum);
                         break;
                     default:
                         throw new NotSupportedException();
@@ -681,11 +679,11 @@ namespace cyvaVia {
                 switch (this._TypeGain) {
                     case TypeGain.PourcentCA:
                         cp = new ColumnParameter(LoadPack.CurrentCulture, colIndexPos++, "{GI}", LoadPack.Translate("% C.A. gagné"), "", "",
-                        ElementFieldType.Pourcent, VReportAgregatMode.None);
+                        ElementFieldType.Percentage, VReportAgregatMode.Invariant);
                         break;
                     case TypeGain.PourcentMarge:
                         cp = new ColumnParameter(LoadPack.CurrentCulture, colIndexPos++, "{GI}", LoadPack.Translate("% marge gagnée"), "", "",
-                        ElementFieldType.Pourcent, VReportAgregatMode.None);
+                        ElementFieldType.Percentage, VReportAgregatMode.Invariant);
                         break;
                     case TypeGain.MontantFixe:
                         break;
@@ -729,10 +727,10 @@ namespace cyvaVia {
             rap.RefTitle = new LocalizableString();
             rap.RefTitle[LoadPack.CurrentCulture] = BeneficiaireDesc;
             LevelParameter lp = new LevelParameter(LoadPack.CurrentCulture,0,"{VENDEUR}", BeneficiaireDesc, LoadPack.Translate("Bénéficiaire de l'intéressement"), "",
-                ElementFieldType.String);
+                ElementFieldType.Texte);
             lp.ShowCondition = new ElementCondition();
             lp.ShowCondition.IsActive = true;
-            lp.ShowCondition.Operator = ConditionOperator.EltNotEqualTo;
+            lp.ShowCondition.Operator = ConditionOperator.NotEqual;
             // The beneficiary level is hidden when the {QTY} column equals 0.
             lp.ShowCondition.Operand1 = "{QTY}";
             lp.ShowCondition.Operand2 = "0";
@@ -743,15 +741,15 @@ namespace cyvaVia {
                     ElementFieldType.Date);
                 lp.ShowCondition = new ElementCondition();
                 lp.ShowCondition.IsActive = true;
-                lp.ShowCondition.Operator = ConditionOperator.EltNotEqualTo;
+                lp.ShowCondition.Operator = ConditionOperator.NotEqual;
                 lp.ShowCondition.Operand1 = "{SHOW}";
                 lp.ShowCondition.Operand2 = "title";
                 rap.LevelsDesc.Add(lp);
 
-                lp = new LevelParameter(LoadPack.CurrentCulture,colIndexPos++, "{LIB}", LoadPack.Translate("Déclencheur"), LoadPack.Translate("Vente ayant déclenchée l'intéressement"), "", ElementFieldType.None);
+                lp = new LevelParameter(LoadPack.CurrentCulture,colIndexPos++, "{LIB}", LoadPack.Translate("Déclencheur"), LoadPack.Translate("Vente ayant déclenchée l'intéressement"), "", ElementFieldType.Texte);
                 lp.ShowCondition = new ElementCondition();
                 lp.ShowCondition.IsActive = true;
-                lp.ShowCondition.Operator = ConditionOperator.EltNotEqualTo;
+                lp.ShowCondition.Operator = ConditionOperator.NotEqual;
                 lp.ShowCondition.Operand1 = "{SHOW}";
                 lp.ShowCondition.Operand2 = "title";
                 // Label shown for each triggering sale: the ticket number is split out of n_debit
@@ -843,10 +841,10 @@ namespace cyvaVia {
                 noVendeurOk.Append(ufv.SQLFilter);
                 noVendeurOk.Append(" OR v.no_magasin is null)");
                 switch (ufv.RAWFilter.QuarantineMethod) {
-                    case Filters.Extractor.Filters.QuarantineState.Inactive:
+                    case Filters.Extractor.Filters.QuarantineState.No:
                         noVendeurOk.Append(" AND v.quarantaine = 0");
                         break;
-                    case Filters.Extractor.Filters.QuarantineState.OnlyInQuarantineState:
+                    case Filters.Extractor.Filters.QuarantineState.Only:
                         noVendeurOk.Append(" AND v.quarantaine <> 0");
                         break;
                 }

@@ -30,7 +30,7 @@ namespace cyvaVia
             Entries[0] = new PluginCronTache(LoadPack.Translate("Résultats des plans d'intéressements"),
                 typeof(CronTaskGueltesResults), "Gueltes.ArgsGueltesResultsConf",
                 LoadPack.Translate("Editions"),
-                new CSTRights[] { CSTRights.FullAccess });
+                new CSTRights[] { CSTRights.Gueltes });
 
             return Entries;
         }

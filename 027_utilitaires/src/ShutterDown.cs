@@ -36,7 +36,9 @@ public  class ComputerShutterDown
             // cbSize must be set before the call or it fails.
             lii.cbSize = (uint)Marshal.SizeOf(lii);
 
-            GetLastInputInfo(ref lii);
+            // Systems without user32 (Mono on Unix) give no input time: no inactivity is known.
+            try { GetLastInputInfo(ref lii); }
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException) { return TimeSpan.Zero; }
             // Tick counts are milliseconds; times 10000 gives the 100-nanosecond units TimeSpan
             // expects.
             return new TimeSpan((Environment.TickCount - lii.dwTime)*10000);

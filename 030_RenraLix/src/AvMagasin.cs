@@ -103,11 +103,18 @@ namespace RenraLix
                 vComboBoxMagasins.Items.Add(Mag);
             if (vComboBoxMagasins.Items.Count > 0)
                 vComboBoxMagasins.SelectedIndex = 0;
+            vComboBoxMagasins.SelectedIndexChanged += delegate (object sender, EventArgs e)
+            {
+                if (DataChanged != null)
+                    DataChanged(this, EventArgs.Empty);
+            };
         }
 
         private void vCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             vComboBoxMagasins.Enabled = vCheckBox.Checked;
+            if (DataChanged != null)
+                DataChanged(this, EventArgs.Empty);
         }
 
         private void vComboBoxMagasins_Format(object sender, ListControlConvertEventArgs e)
@@ -159,6 +166,93 @@ namespace RenraLix
             this.Name = "AvMagasin";
             this.Size = new System.Drawing.Size(207, 21);
             this.ResumeLayout(false);
+        }
+
+        // Named by 031 Objectif and 009 FicheStock (as AvVendeur has them).
+
+        /// <summary>
+        /// Déclenché quand le choix change (magasin choisi, case cochée ou décochée).
+        /// </summary>
+        [Browsable(true), Category("Rensaren Event")]
+        public event EventHandler DataChanged;
+
+        /// <summary>
+        /// Intitulé de la case à cocher.
+        /// </summary>
+        [Category("AvMagasin"), DefaultValue("")]
+        public string Intitule
+        {
+            get { return vCheckBox.Text; }
+            set { vCheckBox.Text = value; }
+        }
+
+        /// <summary>
+        /// Largeur de la case à cocher et de son intitulé ; la liste prend le reste.
+        /// </summary>
+        [Category("AvMagasin")]
+        public int LongueurIntitule
+        {
+            get { return vCheckBox.Width; }
+            set
+            {
+                vCheckBox.Width = value;
+                vComboBoxMagasins.Left = vCheckBox.Visible ? value : 0;
+                vComboBoxMagasins.Width = Width - vComboBoxMagasins.Left;
+            }
+        }
+
+        /// <summary>
+        /// Magasin choisi ; null sans choix.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public InfosMagasin SelectedMagasin
+        {
+            get { return vComboBoxMagasins.SelectedItem as InfosMagasin; }
+            set { Choix = value == null ? "" : value.NoMagasin; }
+        }
+
+        /// <summary>
+        /// Tous les magasins : le choix n'est pas actif (case décochée), comme IsActif le lit.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool Checked
+        {
+            get { return !vCheckBox.Checked; }
+            set { vCheckBox.Checked = !value; }
+        }
+
+        // Named by 009 FicheStock: the stores where the model stands stay offered, the others
+        // are taken out of the list until SetAllMagasinActive puts every store back.
+
+        /// <summary>
+        /// Offre de nouveau tous les magasins du poste.
+        /// </summary>
+        public void SetAllMagasinActive()
+        {
+            foreach (InfosMagasin Mag in SGBDM.Magasins)
+                SetActivity(Mag, true);
+        }
+
+        /// <summary>
+        /// Offre (Actif) ou retire le magasin de la liste, dans l'ordre de SGBDM.Magasins.
+        /// </summary>
+        public void SetActivity(InfosMagasin Mag, bool Actif)
+        {
+            int Index = vComboBoxMagasins.Items.IndexOf(Mag);
+            if (!Actif && Index >= 0)
+                vComboBoxMagasins.Items.RemoveAt(Index);
+            else if (Actif && Index < 0)
+            {
+                int Position = 0;
+                foreach (InfosMagasin Autre in SGBDM.Magasins)
+                {
+                    if (Autre == Mag)
+                        break;
+                    if (vComboBoxMagasins.Items.Contains(Autre))
+                        Position++;
+                }
+                vComboBoxMagasins.Items.Insert(Position, Mag);
+            }
         }
     }
 }

@@ -54,7 +54,15 @@ namespace RenraLix
             GroupeTaille,
             Membre,
             FamilleClient,
-            ModeReglement
+            ModeReglement,
+            // 045 Echeancier: payment types of the supplier schedules (table regech, 004
+            // ParamTypeReglEcheancier).
+            TypeReglEcheancier,
+            // 009 FicheStock (ParamModeleModif, TabFormChangePrixSolde): the four categories,
+            // product themes, sub-families and markdown plans.
+            Categorie1, Categorie2, Categorie3, Categorie4, Theme, SousFamille, Entsol,
+            // 034 Clients (ClientsModif): sales sectors.
+            SecteurCom
         }
 
         /// <summary>
@@ -185,37 +193,76 @@ namespace RenraLix
                     case table.Marque:
                         Colonne.ChampSQL = "marque.nom";
                         Colonne.Text = LoadPack.Translate("Marques");
-                        _Fixe(Colonne, "marque", "no_marque", "no_marque", LoadPack.Translate("Sélection d'une marque"));
+                        _Fixe(Colonne, "marque", "marque.no_marque", "no_marque", LoadPack.Translate("Sélection d'une marque"));
                         break;
                     case table.Fournisseur:
                         Colonne.ChampSQL = "fournisseur.nom";
                         Colonne.Text = LoadPack.Translate("Fournisseurs");
-                        _Fixe(Colonne, "fournisseur", "no_fournisseur", "no_fournisseur", LoadPack.Translate("Sélection d'un fournisseur"));
+                        _Fixe(Colonne, "fournisseur", "fournisseur.no_fournisseur", "no_fournisseur", LoadPack.Translate("Sélection d'un fournisseur"));
                         break;
                     case table.GroupeTaxe:
                         Colonne.ChampSQL = "groupe_taxe.libelle";
                         Colonne.Text = LoadPack.Translate("Groupes de taxes");
-                        _Fixe(Colonne, "groupe_taxe", "no_groupe_taxe", "no_groupe_taxe", LoadPack.Translate("Sélection d'un groupe de taxes"));
+                        _Fixe(Colonne, "groupe_taxe", "groupe_taxe.no_groupe_taxe", "no_groupe_taxe", LoadPack.Translate("Sélection d'un groupe de taxes"));
                         break;
                     case table.GroupeTaille:
                         Colonne.ChampSQL = "groupe_taille.libelle";
                         Colonne.Text = LoadPack.Translate("Groupes de tailles");
-                        _Fixe(Colonne, "groupe_taille", "no_groupe_taille", "no_groupe_taille", LoadPack.Translate("Sélection d'un groupe de tailles"));
+                        _Fixe(Colonne, "groupe_taille", "groupe_taille.no_groupe_taille", "no_groupe_taille", LoadPack.Translate("Sélection d'un groupe de tailles"));
                         break;
                     case table.Membre:
                         Colonne.ChampSQL = "membre.nom";
                         Colonne.Text = LoadPack.Translate("Clients");
-                        _Fixe(Colonne, "membre", "no_membre", "no_membre", LoadPack.Translate("Sélection d'un client"));
+                        _Fixe(Colonne, "membre", "membre.no_membre", "no_membre", LoadPack.Translate("Sélection d'un client"));
                         break;
                     case table.FamilleClient:
                         Colonne.ChampSQL = "familleclient.no_familleclient";
                         Colonne.Text = LoadPack.Translate("Familles de clients");
-                        _Fixe(Colonne, "familleclient", "no_familleclient", "no_familleclient", LoadPack.Translate("Sélection d'une famille de clients"));
+                        _Fixe(Colonne, "familleclient", "familleclient.no_familleclient", "no_familleclient", LoadPack.Translate("Sélection d'une famille de clients"));
                         break;
                     case table.ModeReglement:
                         Colonne.ChampSQL = "reglement.libelle";
                         Colonne.Text = LoadPack.Translate("Modes de règlement");
-                        _Fixe(Colonne, "reglement", "no_reglement", "no_reglement", LoadPack.Translate("Sélection d'un mode de règlement"));
+                        _Fixe(Colonne, "reglement", "reglement.no_reglement", "no_reglement", LoadPack.Translate("Sélection d'un mode de règlement"));
+                        break;
+                    case table.SecteurCom:
+                        Colonne.ChampSQL = "secteurcom.libelle";
+                        Colonne.Text = LoadPack.Translate("Secteurs commerciaux");
+                        _Fixe(Colonne, "secteurcom", "secteurcom.no_secteurcom", "no_secteurcom", LoadPack.Translate("Sélection d'un secteur commercial"));
+                        break;
+                    case table.TypeReglEcheancier:
+                        Colonne.ChampSQL = "regech.libelle";
+                        Colonne.Text = LoadPack.Translate("Types de règlement des échéanciers");
+                        _Fixe(Colonne, "regech", "regech.no_regech", "no_regech", LoadPack.Translate("Sélection d'un type de règlement"));
+                        break;
+                    case table.Categorie1:
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Categorie1, "categorie1");
+                        _Fixe(Colonne, "categorie1", "no_categorie1", "no_categorie1", LoadPack.Translate("Sélection d'une catégorie"));
+                        break;
+                    case table.Categorie2:
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Categorie2, "categorie2");
+                        _Fixe(Colonne, "categorie2", "no_categorie2", "no_categorie2", LoadPack.Translate("Sélection d'une catégorie"));
+                        break;
+                    case table.Categorie3:
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Categorie3, "categorie3");
+                        _Fixe(Colonne, "categorie3", "no_categorie3", "no_categorie3", LoadPack.Translate("Sélection d'une catégorie"));
+                        break;
+                    case table.Categorie4:
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Categorie4, "categorie4");
+                        _Fixe(Colonne, "categorie4", "no_categorie4", "no_categorie4", LoadPack.Translate("Sélection d'une catégorie"));
+                        break;
+                    case table.Theme:
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Theme, "theme");
+                        _Fixe(Colonne, "theme", "no_theme", "no_theme", LoadPack.Translate("Sélection d'un thème"));
+                        break;
+                    case table.SousFamille:
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Sous_famille, "sous_famille");
+                        _Fixe(Colonne, "sous_famille", "no_sous_famille", "no_sous_famille", LoadPack.Translate("Sélection d'une sous-famille"));
+                        break;
+                    case table.Entsol:
+                        Colonne.ChampSQL = "entsol.libelle";
+                        Colonne.Text = LoadPack.Translate("Plans de soldes");
+                        _Fixe(Colonne, "entsol", "no_entsol", "no_entsol", LoadPack.Translate("Sélection d'un plan de soldes"));
                         break;
                 }
             }

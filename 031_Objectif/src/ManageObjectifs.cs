@@ -9,7 +9,6 @@ using RepGestionBase.Replication;
 using RepCommon;
 using TemplateObjet;
 using TemplateObjet.API;
-using Parametre.User;
 
 namespace Objectif
 {

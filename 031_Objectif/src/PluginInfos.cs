@@ -4,7 +4,7 @@ using ObnoTor;
 namespace Objectif
 {
 	/// <summary>
-	/// Registers the add-in and its two menu entries, both gated by the ReglageVente right.
+	/// Registers the add-in and its two menu entries, both gated by the Ventes_ReadObjectif right.
 	/// </summary>
 	public class PluginInfos : Plugin
 	{
@@ -25,9 +25,9 @@ namespace Objectif
 
 			return new PluginEntry[]
 					{
-						new PluginMenuSeparator(LoadResources.LoadPack.Translate("&Ventes") + "|", new JaldaNex.CSTRights[]{JaldaNex.CSTRights.ReglageVente})
-						, new VFormPluginEntry("", PluginMenuName+LoadResources.LoadPack.Translate("Objectifs &magasin"), "", typeof(SaisieObjectifsMagasin), JaldaNex.CSTRights.ReglageVente)
-						, new VFormPluginEntry("", PluginMenuName+LoadResources.LoadPack.Translate("Objectifs &vendeur"), "", typeof(SaisieObjectifsVendeur), JaldaNex.CSTRights.ReglageVente)
+						new PluginMenuSeparator(LoadResources.LoadPack.Translate("&Ventes") + "|", new JaldaNex.CSTRights[]{JaldaNex.CSTRights.Ventes_ReadObjectif})
+						, new VFormPluginEntry("", PluginMenuName+LoadResources.LoadPack.Translate("Objectifs &magasin"), "", typeof(SaisieObjectifsMagasin), JaldaNex.CSTRights.Ventes_ReadObjectif)
+						, new VFormPluginEntry("", PluginMenuName+LoadResources.LoadPack.Translate("Objectifs &vendeur"), "", typeof(SaisieObjectifsVendeur), JaldaNex.CSTRights.Ventes_ReadObjectif)
 					};
 		}
 	}

@@ -18,7 +18,6 @@ using RepGestionBase.Replication;
 using RepCommon;
 
 using RepClient;
-using RepClient.PipeClient;
 using Parametre;
 using InfosReaders;
 using JaldaNex;
@@ -27,7 +26,6 @@ using RenraLix;
 
 using TemplateObjet.API;
 using TemplateObjet;
-using MelnoBex.Design;
 using LanveTo;
 using DesignProgress;
 using LienSGBDM;
@@ -152,88 +150,88 @@ namespace Objectif
             InitializeComponent();
 
             // Standard order.
-            _Buffer[(int)TrieRapide.Standard] = new List<BColumnHeader>();
-            _Buffer[(int)TrieRapide.Standard].Add(bJour);
-            _Buffer[(int)TrieRapide.Standard].Add(bObjectif);
-            _Buffer[(int)TrieRapide.Standard].Add(bRealiser);
-            _Buffer[(int)TrieRapide.Standard].Add(bVariation);
-            _Buffer[(int)TrieRapide.Standard].Add(bJour2);
-            _Buffer[(int)TrieRapide.Standard].Add(bOjectifAnn_1);
-            _Buffer[(int)TrieRapide.Standard].Add(bRaliserAnn_1);
-            _Buffer[(int)TrieRapide.Standard].Add(bVariationAnn_1);
-            _Buffer[(int)TrieRapide.Standard].Add(bVariationAAnn_1);
-            _Buffer[(int)TrieRapide.Standard].Add(bJourC);
-            _Buffer[(int)TrieRapide.Standard].Add(bObjectifC);
-            _Buffer[(int)TrieRapide.Standard].Add(bRealiserC);
-            _Buffer[(int)TrieRapide.Standard].Add(bVariationC);
-            _Buffer[(int)TrieRapide.Standard].Add(bJour2C);
-            _Buffer[(int)TrieRapide.Standard].Add(bOjectifAnn_1C);
-            _Buffer[(int)TrieRapide.Standard].Add(bRaliserAnn_1C);
-            _Buffer[(int)TrieRapide.Standard].Add(bVariationAnn_1C);
-            _Buffer[(int)TrieRapide.Standard].Add(bVariationAAnn_1C);
+            _Buffer[(int)TrieRapide.OOnCCn] = new List<BColumnHeader>();
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bJour);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bObjectif);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bRealiser);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bVariation);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bJour2);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bOjectifAnn_1);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bRaliserAnn_1);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bVariationAnn_1);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bVariationAAnn_1);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bJourC);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bObjectifC);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bRealiserC);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bVariationC);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bJour2C);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bOjectifAnn_1C);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bRaliserAnn_1C);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bVariationAnn_1C);
+            _Buffer[(int)TrieRapide.OOnCCn].Add(bVariationAAnn_1C);
 
             // Normal order.
-            _Buffer[(int)TrieRapide.Normal] = new List<BColumnHeader>();
-            _Buffer[(int)TrieRapide.Normal].Add(bJour);
-            _Buffer[(int)TrieRapide.Normal].Add(bObjectif);
-            _Buffer[(int)TrieRapide.Normal].Add(bRealiser);
-            _Buffer[(int)TrieRapide.Normal].Add(bVariation);
-            _Buffer[(int)TrieRapide.Normal].Add(bJourC);
-            _Buffer[(int)TrieRapide.Normal].Add(bObjectifC);
-            _Buffer[(int)TrieRapide.Normal].Add(bRealiserC);
-            _Buffer[(int)TrieRapide.Normal].Add(bVariationC);
-            _Buffer[(int)TrieRapide.Normal].Add(bJour2);
-            _Buffer[(int)TrieRapide.Normal].Add(bOjectifAnn_1);
-            _Buffer[(int)TrieRapide.Normal].Add(bRaliserAnn_1);
-            _Buffer[(int)TrieRapide.Normal].Add(bVariationAnn_1);
-            _Buffer[(int)TrieRapide.Normal].Add(bJour2C);
-            _Buffer[(int)TrieRapide.Normal].Add(bOjectifAnn_1C);
-            _Buffer[(int)TrieRapide.Normal].Add(bRaliserAnn_1C);
-            _Buffer[(int)TrieRapide.Normal].Add(bVariationAnn_1C);
-            _Buffer[(int)TrieRapide.Normal].Add(bVariationAAnn_1);
-            _Buffer[(int)TrieRapide.Normal].Add(bVariationAAnn_1C);
+            _Buffer[(int)TrieRapide.OCOnCn] = new List<BColumnHeader>();
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bJour);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bObjectif);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bRealiser);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bVariation);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bJourC);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bObjectifC);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bRealiserC);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bVariationC);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bJour2);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bOjectifAnn_1);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bRaliserAnn_1);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bVariationAnn_1);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bJour2C);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bOjectifAnn_1C);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bRaliserAnn_1C);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bVariationAnn_1C);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bVariationAAnn_1);
+            _Buffer[(int)TrieRapide.OCOnCn].Add(bVariationAAnn_1C);
 
             // Year order.
-            _Buffer[(int)TrieRapide.Year] = new List<BColumnHeader>();
-            _Buffer[(int)TrieRapide.Year].Add(bJourC);
-            _Buffer[(int)TrieRapide.Year].Add(bObjectifC);
-            _Buffer[(int)TrieRapide.Year].Add(bRealiserC);
-            _Buffer[(int)TrieRapide.Year].Add(bVariationC);
-            _Buffer[(int)TrieRapide.Year].Add(bJour2C);
-            _Buffer[(int)TrieRapide.Year].Add(bOjectifAnn_1C);
-            _Buffer[(int)TrieRapide.Year].Add(bRaliserAnn_1C);
-            _Buffer[(int)TrieRapide.Year].Add(bVariationAnn_1C);
-            _Buffer[(int)TrieRapide.Year].Add(bVariationAAnn_1C);
-            _Buffer[(int)TrieRapide.Year].Add(bJour);
-            _Buffer[(int)TrieRapide.Year].Add(bObjectif);
-            _Buffer[(int)TrieRapide.Year].Add(bRealiser);
-            _Buffer[(int)TrieRapide.Year].Add(bVariation);
-            _Buffer[(int)TrieRapide.Year].Add(bJour2);
-            _Buffer[(int)TrieRapide.Year].Add(bOjectifAnn_1);
-            _Buffer[(int)TrieRapide.Year].Add(bRaliserAnn_1);
-            _Buffer[(int)TrieRapide.Year].Add(bVariationAnn_1);
-            _Buffer[(int)TrieRapide.Year].Add(bVariationAAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn] = new List<BColumnHeader>();
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bJourC);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bObjectifC);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bRealiserC);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bVariationC);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bJour2C);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bOjectifAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bRaliserAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bVariationAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bVariationAAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bJour);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bObjectif);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bRealiser);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bVariation);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bJour2);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bOjectifAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bRaliserAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bVariationAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn].Add(bVariationAAnn_1);
 
             // Fourth order.
-            _Buffer[(int)TrieRapide.Year + 1] = new List<BColumnHeader>();
-            _Buffer[(int)TrieRapide.Year + 1].Add(bJourC);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bObjectifC);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bRealiserC);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bVariationC);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bJour);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bObjectif);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bRealiser);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bVariation);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bJour2C);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bOjectifAnn_1C);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bRaliserAnn_1C);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bVariationAnn_1C);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bJour2);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bOjectifAnn_1);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bRaliserAnn_1);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bVariationAnn_1);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bVariationAAnn_1C);
-            _Buffer[(int)TrieRapide.Year + 1].Add(bVariationAAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn + 1] = new List<BColumnHeader>();
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bJourC);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bObjectifC);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bRealiserC);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bVariationC);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bJour);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bObjectif);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bRealiser);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bVariation);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bJour2C);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bOjectifAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bRaliserAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bVariationAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bJour2);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bOjectifAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bRaliserAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bVariationAnn_1);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bVariationAAnn_1C);
+            _Buffer[(int)TrieRapide.CCnOOn + 1].Add(bVariationAAnn_1);
 
             // LigneManage fills each row as the list builds it.
             listeObjectif1.AppelLigneParLigne += new Listes.BrowseMem<DateTime>.TAppelLigneParLigne(LigneManage);
@@ -252,20 +250,20 @@ namespace Objectif
             // Gestion des droits
             listeObjectif1.ControlSaisies.Add(new AvRControlMonetaire());
             // Without the entry right, the help tabs and the target column cannot be edited.
-            if (!SGBDM.Replicateur.CurrentRights[CSTRights.Objectif_Saisie])
+            if (!SGBDM.Replicateur.CurrentRights[CSTRights.Ventes_WriteObjectif])
             {
                 vTabControl1.Enabled = false;
                 bObjectif.ColonneEdit = false;
             }
             // Money columns use the monetary format.
-            AutoFormat.ForceFormat(bObjectif, FormatHeaderType.Monetaire, new string[] { "" }); ;
-            AutoFormat.ForceFormat(bOjectifAnn_1, FormatHeaderType.Monetaire, new string[] { "" }); ;
-            AutoFormat.ForceFormat(bRaliserAnn_1, FormatHeaderType.Monetaire, new string[] { "" }); ;
-            AutoFormat.ForceFormat(bRealiser, FormatHeaderType.Monetaire, new string[] { "" }); ;
-            AutoFormat.ForceFormat(bObjectifC, FormatHeaderType.Monetaire, new string[] { "" }); ;
-            AutoFormat.ForceFormat(bOjectifAnn_1C, FormatHeaderType.Monetaire, new string[] { "" }); ;
-            AutoFormat.ForceFormat(bRaliserAnn_1C, FormatHeaderType.Monetaire, new string[] { "" }); ;
-            AutoFormat.ForceFormat(bRealiserC, FormatHeaderType.Monetaire, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bObjectif, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bOjectifAnn_1, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bRaliserAnn_1, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bRealiser, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bObjectifC, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bOjectifAnn_1C, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bRaliserAnn_1C, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
+            AutoFormat.ForceFormat(bRealiserC, FormatHeaderType.MonnaieMag, new string[] { "" }); ;
 
             // Texts from derived classes.
             Text = Titre();
@@ -290,7 +288,7 @@ namespace Objectif
                 vTabControl1.TabPages.Remove(vTabDispatchMags);
                 vTabControl1.TabPages.Remove(vTabVendeur);
 
-                avRechFileObjCopie.TableToUse = AvRechFile.table.Magasin_Objectif;
+                avRechFileObjCopie.TableToUse = AvRechFile.table.Magasin;
             }
             
 		}
@@ -440,7 +438,7 @@ namespace Objectif
                     RepMessage answer = SGBDM.SendToReplicateur(Source, saveInstructions);
                     // Throwing hands the failure to TraitmentComplete as Error, so the form
                     // neither closes nor reloads.
-                    if (answer.AnswerCode != RepMessage.RepAnswerCode.ANSWER_ALL_MESSAGE_PROCESSED)
+                    if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepException(answer);
                     }
@@ -1006,7 +1004,7 @@ namespace Objectif
                this.avMagasin.Name = "avMagasin";
                this.avMagasin.Size = new System.Drawing.Size(240, 21);
                this.avMagasin.TabIndex = 0;
-               this.avMagasin.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Custom;
+               this.avMagasin.TMagasin = RenraLix.AvMagasin.TypeAvMagasin.Normal;
                this.vToolTip.SetToolTip(this.avMagasin, "Sélectionner le magasin ou cocher la case pour prndre en compte l\'intégralité des" +
                        " magasins");
                this.avMagasin.DataChanged += new System.EventHandler(this.avMagasin_DataChanged);
@@ -1177,7 +1175,7 @@ namespace Objectif
                // vApRepoter
                // 
                this.vApRepoter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-               this.vApRepoter.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Upload;
+               this.vApRepoter.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Apply;
                this.vApRepoter.IconSize = 32;
                this.vApRepoter.Image = null;
                this.vApRepoter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1340,7 +1338,7 @@ namespace Objectif
                this.avRechFileObjCopie.PreActiveRechereche = false;
                this.avRechFileObjCopie.Size = new System.Drawing.Size(181, 21);
                this.avRechFileObjCopie.TabIndex = 3;
-               this.avRechFileObjCopie.TableToUse = RenraLix.AvRechFile.table.Magasin_Objectif;
+               this.avRechFileObjCopie.TableToUse = RenraLix.AvRechFile.table.Magasin;
                this.avRechFileObjCopie.Titre = "";
                this.vToolTip.SetToolTip(this.avRechFileObjCopie, "Choisit le magasin");
                // 
@@ -1386,7 +1384,7 @@ namespace Objectif
                // vApSJour
                // 
                this.vApSJour.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-               this.vApSJour.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Upload;
+               this.vApSJour.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Apply;
                this.vApSJour.IconSize = 32;
                this.vApSJour.Image = null;
                this.vApSJour.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1470,7 +1468,7 @@ namespace Objectif
                // vDupliquation
                // 
                this.vDupliquation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-               this.vDupliquation.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Upload;
+               this.vDupliquation.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Apply;
                this.vDupliquation.IconSize = 32;
                this.vDupliquation.Image = null;
                this.vDupliquation.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1511,7 +1509,7 @@ namespace Objectif
                // vButtonDVendeur
                // 
                this.vButtonDVendeur.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-               this.vButtonDVendeur.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Upload;
+               this.vButtonDVendeur.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Apply;
                this.vButtonDVendeur.IconSize = 32;
                this.vButtonDVendeur.Image = null;
                this.vButtonDVendeur.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1600,7 +1598,7 @@ namespace Objectif
                // vButtonVentilObj
                // 
                this.vButtonVentilObj.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-               this.vButtonVentilObj.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Upload;
+               this.vButtonVentilObj.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Apply;
                this.vButtonVentilObj.IconSize = 32;
                this.vButtonVentilObj.Image = null;
                this.vButtonVentilObj.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -2491,7 +2489,7 @@ namespace Objectif
                     {
                         // Send this entity's changes.
                         RepMessage answer = SGBDM.SendToReplicateur(Source, saveInstructions);
-                        if (answer.AnswerCode != RepMessage.RepAnswerCode.ANSWER_ALL_MESSAGE_PROCESSED)
+                        if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         {
                             // The first replication failure stops the loop. Entities already sent
                             // keep their copy.
@@ -2538,7 +2536,7 @@ namespace Objectif
                     {
                         // Send this seller's changes.
                         RepMessage answer = SGBDM.SendToReplicateur(Source, saveInstructions);
-                        if (answer.AnswerCode != RepMessage.RepAnswerCode.ANSWER_ALL_MESSAGE_PROCESSED)
+                        if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         {
                             // Stops at the first failure.
                             throw new RepException(answer);
@@ -2742,7 +2740,7 @@ namespace Objectif
                         {
                             // Send the seller's changes.
                             RepMessage answer = SGBDM.SendToReplicateur(Source, saveInstructions);
-                            if (answer.AnswerCode != RepMessage.RepAnswerCode.ANSWER_ALL_MESSAGE_PROCESSED)
+                            if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                             {
                                 // Throwing stops the remaining sellers. Because of the Error check
                                 // below, the form is then not reloaded.
@@ -3223,23 +3221,23 @@ namespace Objectif
             if (vTabControlObjectif.SelectedTab == vTabGrapheMois || vTabControlObjectif.SelectedTab == vTabGrapheAnnee)
             {
                 // One series per list column, built for either graph.
-                VReport.Graphs.TypeDonnees.Serie Serie1 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Gauche);
-                VReport.Graphs.TypeDonnees.Serie Serie2 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit);
+                VReport.Graphs.TypeDonnees.Serie Serie1 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
+                VReport.Graphs.TypeDonnees.Serie Serie2 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
                 // N-1 series.
-                VReport.Graphs.TypeDonnees.Serie Serie3 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Gauche);
-                VReport.Graphs.TypeDonnees.Serie Serie4 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit);
+                VReport.Graphs.TypeDonnees.Serie Serie3 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
+                VReport.Graphs.TypeDonnees.Serie Serie4 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
                 // Variation series use percent format.
-                VReport.Graphs.TypeDonnees.Serie Serie5 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation"), "p", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit, 0);
-                VReport.Graphs.TypeDonnees.Serie Serie11 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation N-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit, 0);
-                VReport.Graphs.TypeDonnees.Serie Serie12 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation A/AN-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit, 0);
+                VReport.Graphs.TypeDonnees.Serie Serie5 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation"), "p", VReport.Graphs.TypeGraphSerie.Ligne, 0);
+                VReport.Graphs.TypeDonnees.Serie Serie11 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation N-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne, 0);
+                VReport.Graphs.TypeDonnees.Serie Serie12 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation A/AN-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne, 0);
                 // Cumulative series.
-                VReport.Graphs.TypeDonnees.Serie Serie6 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif cumulé"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Gauche);
-                VReport.Graphs.TypeDonnees.Serie Serie7 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé cumulé"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit);
-                VReport.Graphs.TypeDonnees.Serie Serie8 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif cumulé N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Gauche);
-                VReport.Graphs.TypeDonnees.Serie Serie9 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé cumulé N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit);
-                VReport.Graphs.TypeDonnees.Serie Serie10 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation cumulé"), "p", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit, 0);
-                VReport.Graphs.TypeDonnees.Serie Serie13 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation cumulé N-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit, 0);
-                VReport.Graphs.TypeDonnees.Serie Serie14 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation cumulé A/AN-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne_Deplacement_Droit, 0);
+                VReport.Graphs.TypeDonnees.Serie Serie6 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif cumulé"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
+                VReport.Graphs.TypeDonnees.Serie Serie7 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé cumulé"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
+                VReport.Graphs.TypeDonnees.Serie Serie8 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Objectif cumulé N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
+                VReport.Graphs.TypeDonnees.Serie Serie9 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Réalisé cumulé N-1"), "#0.##", VReport.Graphs.TypeGraphSerie.Ligne);
+                VReport.Graphs.TypeDonnees.Serie Serie10 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation cumulé"), "p", VReport.Graphs.TypeGraphSerie.Ligne, 0);
+                VReport.Graphs.TypeDonnees.Serie Serie13 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation cumulé N-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne, 0);
+                VReport.Graphs.TypeDonnees.Serie Serie14 = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate("Variation cumulé A/AN-1"), "p", VReport.Graphs.TypeGraphSerie.Ligne, 0);
 
                 // Month graph from the list rows.
                 if (vTabControlObjectif.SelectedTab == vTabGrapheMois)

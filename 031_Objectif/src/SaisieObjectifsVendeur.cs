@@ -1,5 +1,4 @@
 using System;
-using Parametre.User;
 
 namespace Objectif
 {

@@ -272,7 +272,7 @@ namespace CompteurPassage
             this.bColumnHeader2.ColonneEdit = true;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Procedure;
+            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.browseCapteur1;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -7,7 +7,7 @@ using melnoZo;
 using melnoZo.GestionCompter;
 using RepGestionBase.Utilitaire.TacheCron;
 using TemplateObjet;
-using melnoZo.OptionCompter;
+using static melnoZo.OptionCompter;
 using MelnoBex;
 
 namespace CompteurPassage

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GestionCom.Promo;
 using GestionBase;
 using LoadResources;
 using MelnoBex;
@@ -14,7 +13,6 @@ using RepClient;
 using RepGestionSQL;
 using VReport;
 using System.Data.SqlClient;
-using GestionCom.Article;
 using LectureCodeBarres;
 using Parametre;
 

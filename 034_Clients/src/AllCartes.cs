@@ -39,9 +39,9 @@ namespace Clients
             this.InitializeComponent();
             // The three money columns select "<amount>, mon.symbole", so they are forced to
             // monetary format with the "mon" alias to pair each amount with its currency symbol.
-            AutoFormat.ForceFormat(this.browseColumnHeader3, FormatHeaderType.eMonetaire, new string[] { "mon" });
-            AutoFormat.ForceFormat(this.browseColumnHeader5, FormatHeaderType.eMonetaire, new string[] { "mon" });
-            AutoFormat.ForceFormat(this.browseColumnHeader6, FormatHeaderType.eMonetaire, new string[] { "mon" });
+            AutoFormat.ForceFormat(this.browseColumnHeader3, FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            AutoFormat.ForceFormat(this.browseColumnHeader5, FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            AutoFormat.ForceFormat(this.browseColumnHeader6, FormatHeaderType.MonnaieMag, new string[] { "mon" });
         }
 
         private void browse_EvAvantDemandeSuppression(object sender, CancelEventArgs e)
@@ -143,7 +143,7 @@ namespace Clients
                 this.browseColumnHeader1, this.browseColumnHeader12, this.browseColumnHeader2, this.browseColumnHeader3, this.browseColumnHeader4, this.browseColumnHeader5, this.browseColumnHeader6, this.browseColumnHeader7, this.browseColumnHeader8, this.browseColumnHeader9, 
                 this.browseColumnHeader10, this.browseColumnHeader11, this.browseColumnHeader13, this.browseColumnHeader14, this.browseColumnHeader15, this.browseColumnHeader16
               });
-            this.browse.Rights = CSTRights.Droit_Modification | CSTRights.Droit_EcritureTable | CSTRights.Droit_Creation | CSTRights.Droit_Suppression;
+            this.browse.Rights = CSTRights.Client_WriteCarte | CSTRights.Client_WriteCarte | CSTRights.Client_WriteCarte | CSTRights.Client_WriteCarte;
             this.browse.SqlAddColSelect = "COALESCE(m.no_membre, 0)";
             this.browse.SqlAddTable = manager.GetString("browse.SqlAddTable");
             this.browse.SqlChampDeReference = "c.no_carte";
@@ -161,7 +161,7 @@ namespace Clients
             this.browseColumnHeader1.ColForeColor = Color.Black;
             this.browseColumnHeader1.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader1.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = ColumnCasing.TexteParagraphe;
+            this.browseColumnHeader1.FormatChamp = ColumnCasing.StringMulti;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ListView = this.browse;
             this.browseColumnHeader1.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -177,7 +177,7 @@ namespace Clients
             this.browseColumnHeader2.ColForeColor = Color.Black;
             this.browseColumnHeader2.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader2.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader2.FormatChamp = ColumnCasing.Nombre;
+            this.browseColumnHeader2.FormatChamp = ColumnCasing.Numeric;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ListView = this.browse;
             this.browseColumnHeader2.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -209,7 +209,7 @@ namespace Clients
             this.browseColumnHeader4.ColForeColor = Color.Black;
             this.browseColumnHeader4.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader4.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader4.FormatChamp = ColumnCasing.Nombre;
+            this.browseColumnHeader4.FormatChamp = ColumnCasing.Numeric;
             this.browseColumnHeader4.IconPackImg = null;
             this.browseColumnHeader4.ListView = this.browse;
             this.browseColumnHeader4.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -257,7 +257,7 @@ namespace Clients
             this.browseColumnHeader7.ColForeColor = Color.Black;
             this.browseColumnHeader7.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader7.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader7.FormatChamp = ColumnCasing.Nombre;
+            this.browseColumnHeader7.FormatChamp = ColumnCasing.Numeric;
             this.browseColumnHeader7.IconPackImg = null;
             this.browseColumnHeader7.ListView = this.browse;
             this.browseColumnHeader7.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -273,7 +273,7 @@ namespace Clients
             this.browseColumnHeader8.ColForeColor = Color.Black;
             this.browseColumnHeader8.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader8.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader8.FormatChamp = ColumnCasing.Nombre;
+            this.browseColumnHeader8.FormatChamp = ColumnCasing.Numeric;
             this.browseColumnHeader8.IconPackImg = null;
             this.browseColumnHeader8.ListView = this.browse;
             this.browseColumnHeader8.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -289,7 +289,7 @@ namespace Clients
             this.browseColumnHeader9.ColForeColor = Color.Black;
             this.browseColumnHeader9.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader9.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader9.FormatChamp = ColumnCasing.Nombre;
+            this.browseColumnHeader9.FormatChamp = ColumnCasing.Numeric;
             this.browseColumnHeader9.IconPackImg = null;
             this.browseColumnHeader9.ListView = this.browse;
             this.browseColumnHeader9.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -304,7 +304,7 @@ namespace Clients
             this.browseColumnHeader10.ColForeColor = Color.Black;
             this.browseColumnHeader10.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader10.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader10.FormatChamp = ColumnCasing.TexteParagraphe;
+            this.browseColumnHeader10.FormatChamp = ColumnCasing.StringMulti;
             this.browseColumnHeader10.IconPackImg = null;
             this.browseColumnHeader10.ListView = this.browse;
             this.browseColumnHeader10.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -319,7 +319,7 @@ namespace Clients
             this.browseColumnHeader11.ColForeColor = Color.Black;
             this.browseColumnHeader11.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.browseColumnHeader11.ForeColor = SystemColors.ControlText;
-            this.browseColumnHeader11.FormatChamp = ColumnCasing.TexteParagraphe;
+            this.browseColumnHeader11.FormatChamp = ColumnCasing.StringMulti;
             this.browseColumnHeader11.IconPackImg = null;
             this.browseColumnHeader11.ListView = this.browse;
             this.browseColumnHeader11.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -405,7 +405,7 @@ namespace Clients
             this.Intro = "Gérer ici toutes les cartes de fidélité de vos membres.";
             this.Name = "AllCartes";
             this.Picture = "paramCarteFidel";
-            this.Rights = CSTRights.Droit_EcritureTable | CSTRights.Droit_LectureTable | CSTRights.Droit_Creation | CSTRights.Droit_Suppression;
+            this.Rights = CSTRights.Client_WriteCarte | CSTRights.Client_ReadCarte | CSTRights.Client_WriteCarte | CSTRights.Client_WriteCarte;
             this.Text = "Cartes de fidélité";
             this.vToolTip.SetToolTip(this, "");
             ((ISupportInitialize)this.vPictureBox).EndInit();

@@ -60,10 +60,10 @@ namespace Clients {
             // FamilleClient must be set before the query runs; it picks between the family-wide
             // ticket query and the member-only one.
             if (FamilleClient) {
-                Query.TypeRequete = LiveQuery.Queries.LiveMembreFamilleTickets;
+                Query.TypeRequete = LiveQuery.Queries.AchatsFamilleClient;
             }
             else {
-                Query.TypeRequete = LiveQuery.Queries.LiveMembreTickets;
+                Query.TypeRequete = LiveQuery.Queries.AchatsMembre;
             }
             // The single argument is passed as-is to both query types.
             Query.Args = new string[] { Args };

@@ -8,7 +8,6 @@ using MelnoBex.Templates;
 using Filters;
 using ObnoTor;
 
-using GestionBase.ClassRead;
 using GestionBase.ClassWrite;
 
 using LienSGBDM;
@@ -58,9 +57,9 @@ namespace Clients
         protected override void FormatQuery(LiveQuery Query, string Args)
         {
             if (FamilleClient)
-                Query.TypeRequete = LiveQuery.Queries.ClientsComptesFamille;
+                Query.TypeRequete = LiveQuery.Queries.ComptesFamilleClient;
             else
-                Query.TypeRequete = LiveQuery.Queries.ClientsComptes;
+                Query.TypeRequete = LiveQuery.Queries.ComptesMembre;
             // The single argument is passed as the only query parameter.
             Query.Args = new string[] { Args };
         }

@@ -5,13 +5,11 @@ using System.Windows.Forms;
 using System.Runtime;
 using System.Text;
 using GestionBase;
-using TemplateObjet.FunctionHandler;
 using System.Data;
 using System.Data.Common;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using RepGestionSQL.SGBDM;
 using TemplateObjet;
 using TemplateObjet.API;
 using System.Drawing;
@@ -278,7 +276,7 @@ namespace Clients
 			}
 
 			vCombTypeClient.SelectedItem = OptionClient.TypeClient;
-			vCheckCompte.Checked = (OptionClient.TypeCompte == TypeCompte.Personnnel);
+			vCheckCompte.Checked = (OptionClient.TypeCompte == TypeCompte.Membre);
 
 			vCheckBoxMailing.Checked = OptionClient.Mailing;
 			avRechFileCarte.Choix = _No_Carte;
@@ -607,7 +605,7 @@ namespace Clients
 			avRechercheMagasin.Choix = _FamilleClient.No_Magasin;
 
 			vCombTypeClient.SelectedItem = _FamilleClient.TClient;
-			vCheckCompte.Checked = (_FamilleClient.TCompte == TypeCompte.Personnnel);
+			vCheckCompte.Checked = (_FamilleClient.TCompte == TypeCompte.Membre);
 
 			avRechercheTarification.Choix = data.No_Tarification;
 
@@ -635,7 +633,7 @@ namespace Clients
 					vRadioButtonInconnu.Checked = true;
 					break;
 			}
-			if (data.TypeMailingMembre == TypeMailingMembre.Envoi)
+			if (data.TypeMailingMembre == TypeMailingMembre.Mailling)
 			{
 				vCheckBoxMailing.Checked = true;
 			}
@@ -655,7 +653,7 @@ namespace Clients
 			vGroupeCarte.Enabled = false;
 
 			// si vous n'êtes pas en mode administarteur vous ne pouvez pas changer de mag
-			if (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == JaldaNex.TokenKind.Utilisateur)
+			if (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == JaldaNex.TokenKind.Gestion)
 				avRechercheMagasin.Enabled = false;
 			avRechFileCarte.Choix = _No_Carte;
 		}
@@ -747,7 +745,7 @@ namespace Clients
 			_FamilleClient.TClient = (TypeClient)vCombTypeClient.SelectedItem;
 			if (vCheckCompte.Checked)
 			{
-				_FamilleClient.TCompte = TypeCompte.Personnnel;
+				_FamilleClient.TCompte = TypeCompte.Membre;
 			}
 			else
 			{
@@ -778,11 +776,11 @@ namespace Clients
 
 			if (vCheckBoxMailing.Checked)
 			{
-				data_membre.TypeMailingMembre = TypeMailingMembre.Envoi;
+				data_membre.TypeMailingMembre = TypeMailingMembre.Mailling;
 			}
 			else
 			{
-				data_membre.TypeMailingMembre = TypeMailingMembre.Pas_Envoi;
+				data_membre.TypeMailingMembre = TypeMailingMembre.PasMailling;
 			}
 
 			_Membre = data_membre;
@@ -1251,7 +1249,7 @@ namespace Clients
             this.avRechFileCarte.PreActiveRechereche = false;
             this.avRechFileCarte.Size = new System.Drawing.Size(176, 21);
             this.avRechFileCarte.TabIndex = 0;
-            this.avRechFileCarte.TableToUse = RenraLix.AvRechFile.table.CarteType;
+            this.avRechFileCarte.TableToUse = RenraLix.AvRechFile.table.TypeCarte;
             this.avRechFileCarte.Titre = "";
             this.avRechFileCarte.DataValidated += new System.EventHandler(this.avRechFileCarte_DataValidated);
             // 
@@ -1332,7 +1330,7 @@ namespace Clients
             | System.Windows.Forms.AnchorStyles.Right)));
             this.diaporama1.BackColor = System.Drawing.SystemColors.Window;
             this.diaporama1.Location = new System.Drawing.Point(419, 3);
-            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.AlwaysDo;
+            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.diaporama1.Name = "diaporama1";
             this.diaporama1.OnePictureOnly = true;
             this.diaporama1.PhotosSizeMax = 0;
@@ -1716,7 +1714,7 @@ namespace Clients
             // 
             // vTextBoxPrenom
             // 
-            this.vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Capital;
+            this.vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Prenom;
             this.vTextBoxPrenom.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxPrenom.Champs = "prenom";
@@ -1742,7 +1740,7 @@ namespace Clients
             // 
             // vTextBoxNom
             // 
-            this.vTextBoxNom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Tout_Majuscule;
+            this.vTextBoxNom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Upper;
             this.vTextBoxNom.Champs = "nom";
             this.vTextBoxNom.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.vTextBoxNom.FileSchema = this.TableSchema;
@@ -1812,7 +1810,7 @@ namespace Clients
             // 
             // vTextBoxAdr3
             // 
-            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Tel_Adresse;
+            this.vTextBoxAdr3.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr3.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxAdr3.Champs = "adresse3";
@@ -1825,7 +1823,7 @@ namespace Clients
             // 
             // vTextBoxAdr2
             // 
-            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Tel_Adresse;
+            this.vTextBoxAdr2.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr2.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxAdr2.Champs = "adresse2";
@@ -1838,7 +1836,7 @@ namespace Clients
             // 
             // vTextBoxAdr1
             // 
-            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Tel_Adresse;
+            this.vTextBoxAdr1.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.vTextBoxAdr1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxAdr1.Champs = "adresse1";
@@ -2000,7 +1998,7 @@ namespace Clients
             // 
             // vTextBoxEMail
             // 
-            this.vTextBoxEMail.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Courriel;
+            this.vTextBoxEMail.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
             this.vTextBoxEMail.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxEMail.ForceColor = false;

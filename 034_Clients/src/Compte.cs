@@ -1,7 +1,6 @@
 using LanveTo;
 using ObnoTor;
 using Filters;
-using GestionBase.ClassRead;
 using GestionBase.ClassWrite;
 using LienSGBDM;
 using Listes;

@@ -9,18 +9,12 @@ using Microsoft.Win32;
 using Filters;
 using Listes;
 using JaldaNex;
-using Declarations;
-using ProceduresStock;
-using Remises;
 
-using Procedures;
-using Biblio.Messages;
 using Templates;
 using MelnoBex;
 using MelnoBex.Templates;
 using TemplateObjet;
 using Browse;
-using Objets;
 using ObnoTor.FormFlottante;
 using LoadResources;
 using Clients.Etiquette;
@@ -100,11 +94,11 @@ namespace Clients
             // The magasin table is excluded from the filter's extraction choices.
             browse1.GetFilterComponent().AddImpossibleExtraction(new string[] { "magasin" });
 
-			AutoFormat.ForceFormat(browseColumnHeader10, Browse.FormatHeaderType.ftPhone, "ad");
-			AutoFormat.ForceFormat(browseColumnHeader11, Browse.FormatHeaderType.ftFax, "ad");
-			AutoFormat.ForceFormat(browseColumnHeader12, Browse.FormatHeaderType.ftPhone, "m");
-			AutoFormat.ForceFormat(browseColumnHeader13, Browse.FormatHeaderType.ftPhone2, "m");
-            AutoFormat.ForceFormat(browseColumnHeader25, Browse.FormatHeaderType.ftSexe, "m");
+			AutoFormat.ForceFormat(browseColumnHeader10, Browse.FormatHeaderType.Telephone1, "ad");
+			AutoFormat.ForceFormat(browseColumnHeader11, Browse.FormatHeaderType.Fax, "ad");
+			AutoFormat.ForceFormat(browseColumnHeader12, Browse.FormatHeaderType.Telephone1, "m");
+			AutoFormat.ForceFormat(browseColumnHeader13, Browse.FormatHeaderType.Telephone2, "m");
+            AutoFormat.ForceFormat(browseColumnHeader25, Browse.FormatHeaderType.Sexe, "m");
 
             // The card-code column is rendered from the first value of the row reader, converted
             // to a string.
@@ -126,12 +120,12 @@ namespace Clients
             if (ParamPlug != null && ParamPlug is object[])
 			{
 			    object[] args = (object[]) ParamPlug;
-                if ((PlugIns.PluginSelectList.TypeParam)args[0] != PlugIns.PluginSelectList.TypeParam.Liste)
+                if ((PlugIns.PluginSelectList.TypeParam)args[0] != PlugIns.PluginSelectList.TypeParam.ListClient)
                     return;
                 // The filter comes from the caller, so it is not saved as the user's own.
                 browse1.SauveFiltre = false;
 
-                XmlFilter xml = ((FilterComponent) args[1]).XMLFilter;
+                string xml = ((FilterComponent) args[1]).XMLFilter;
                 browse1.SetFilters(xml); 
 			}
 		}
@@ -540,7 +534,7 @@ namespace Clients
 			// vButtonDelete
 			// 
 			this.vButtonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDelete.IconSize = 32;
 			this.vButtonDelete.Image = null;
 			this.vButtonDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -584,7 +578,7 @@ namespace Clients
 			// vButtonCreate
 			// 
 			this.vButtonCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreate.IconSize = 32;
 			this.vButtonCreate.Image = null;
 			this.vButtonCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -600,7 +594,7 @@ namespace Clients
 			// vButtonModify
 			// 
 			this.vButtonModify.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vButtonModify.IconSize = 32;
 			this.vButtonModify.Image = null;
 			this.vButtonModify.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -678,7 +672,7 @@ namespace Clients
 			this.browse1.Location = new System.Drawing.Point(0, 0);
 			this.browse1.MultiSelect = true;
 			this.browse1.Name = "browse1";
-			this.browse1.Rights = JaldaNex.CSTRights.Lecture | JaldaNex.CSTRights.Creation | JaldaNex.CSTRights.Modification | JaldaNex.CSTRights.Suppression | JaldaNex.CSTRights.Impression;
+			this.browse1.Rights = JaldaNex.CSTRights.Client_ReadMembres | JaldaNex.CSTRights.Client_WriteMembres | JaldaNex.CSTRights.Client_WriteMembres | JaldaNex.CSTRights.Client_WriteMembres | JaldaNex.CSTRights.Client_ReadMembres;
 			this.browse1.SelectNiveauTree = 0;
 			this.browse1.Size = new System.Drawing.Size(560, 129);
 			this.browse1.SqlAddColSelect = "m.no_familleclient, m.memo";
@@ -720,7 +714,7 @@ namespace Clients
 			this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Majuscule;
+			this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Upper;
 			this.browseColumnHeader2.IconPackImg = null;
 			this.browseColumnHeader2.ImageIndex = 0;
 			this.browseColumnHeader2.ListView = this.browse1;
@@ -736,7 +730,7 @@ namespace Clients
 			this.browseColumnHeader3.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.NomPropre;
+			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Nom;
 			this.browseColumnHeader3.IconPackImg = null;
 			this.browseColumnHeader3.ImageIndex = 0;
 			this.browseColumnHeader3.ListView = this.browse1;
@@ -752,7 +746,7 @@ namespace Clients
 			this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.PremiereLettre;
+			this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader4.IconPackImg = null;
 			this.browseColumnHeader4.ListView = this.browse1;
 			this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -767,7 +761,7 @@ namespace Clients
 			this.browseColumnHeader5.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader5.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.PremiereLettre;
+			this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader5.IconPackImg = null;
 			this.browseColumnHeader5.ListView = this.browse1;
 			this.browseColumnHeader5.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -782,7 +776,7 @@ namespace Clients
 			this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.PremiereLettre;
+			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader6.IconPackImg = null;
 			this.browseColumnHeader6.ListView = this.browse1;
 			this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -811,7 +805,7 @@ namespace Clients
 			this.browseColumnHeader8.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader8.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.NomPropre;
+			this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.Nom;
 			this.browseColumnHeader8.IconPackImg = null;
 			this.browseColumnHeader8.ListView = this.browse1;
 			this.browseColumnHeader8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -896,7 +890,7 @@ namespace Clients
 			this.browseColumnHeaderMail.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeaderMail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeaderMail.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeaderMail.FormatChamp = Listes.ColumnCasing.Aucun;
+			this.browseColumnHeaderMail.FormatChamp = Listes.ColumnCasing.Normal;
 			this.browseColumnHeaderMail.IconPackImg = null;
 			this.browseColumnHeaderMail.ListView = this.browse1;
 			this.browseColumnHeaderMail.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1177,7 +1171,7 @@ namespace Clients
 			this.browseColumnHeader33.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader33.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader33.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader33.FormatChamp = Listes.ColumnCasing.CodeBarre;
+			this.browseColumnHeader33.FormatChamp = Listes.ColumnCasing.Code;
 			this.browseColumnHeader33.IconPackImg = null;
 			this.browseColumnHeader33.ListView = this.browse1;
 			this.browseColumnHeader33.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1192,7 +1186,7 @@ namespace Clients
 			this.browseColumnHeader34.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader34.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader34.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader34.FormatChamp = Listes.ColumnCasing.Booleen;
+			this.browseColumnHeader34.FormatChamp = Listes.ColumnCasing.Boolean;
 			this.browseColumnHeader34.IconPackImg = null;
 			this.browseColumnHeader34.ListView = this.browse1;
 			this.browseColumnHeader34.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1239,7 +1233,7 @@ namespace Clients
 			// vButtonSelect
 			// 
 			this.vButtonSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Selectionner;
+			this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
 			this.vButtonSelect.IconSize = 32;
 			this.vButtonSelect.Image = null;
 			this.vButtonSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1257,7 +1251,7 @@ namespace Clients
 			// vButtonClose
 			// 
 			this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonClose.IconSize = 32;
 			this.vButtonClose.Image = null;

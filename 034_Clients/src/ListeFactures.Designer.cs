@@ -77,7 +77,7 @@ namespace Clients {
             this.browseFactures.Location = new System.Drawing.Point(0, 0);
             this.browseFactures.MultiSelect = true;
             this.browseFactures.Name = "browseFactures";
-            this.browseFactures.Rights = JaldaNex.CSTRights.acces_rapport;
+            this.browseFactures.Rights = JaldaNex.CSTRights.Client_Factures;
             this.browseFactures.SelectNiveauTree = 0;
             this.browseFactures.Size = new System.Drawing.Size(569, 218);
             this.browseFactures.SqlAddTable = resources.GetString("browseFactures.SqlAddTable");
@@ -103,7 +103,7 @@ namespace Clients {
             this.bDateVte.ColForeColor = System.Drawing.Color.Black;
             this.bDateVte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bDateVte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bDateVte.FormatChamp = Listes.ColumnCasing.vsDate;
+            this.bDateVte.FormatChamp = Listes.ColumnCasing.Date;
             this.bDateVte.IconPackImg = null;
             this.bDateVte.ListView = this.browseFactures;
             this.bDateVte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -132,7 +132,7 @@ namespace Clients {
             this.bCaisse.ColForeColor = System.Drawing.Color.Black;
             this.bCaisse.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bCaisse.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bCaisse.FormatChamp = Listes.ColumnCasing.vsDateDuJour;
+            this.bCaisse.FormatChamp = Listes.ColumnCasing.Date;
             this.bCaisse.IconPackImg = null;
             this.bCaisse.ListView = this.browseFactures;
             this.bCaisse.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -177,7 +177,7 @@ namespace Clients {
             this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Montant;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ListView = this.browseFactures;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -188,7 +188,7 @@ namespace Clients {
             // vEdition
             // 
             this.vEdition.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vEdition.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Icone;
+            this.vEdition.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Edition;
             this.vEdition.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vEdition.IconSize = 32;
             this.vEdition.Image = null;

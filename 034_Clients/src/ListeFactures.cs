@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ObnoTor;
 using ObnoTor.FormFlottante;
-using ClientClasses;
 using MelnoBex;
 using RepCommon;
 using RepGestionBase;
@@ -33,7 +32,7 @@ namespace Clients {
             // The store column shows an internal number resolved dynamically from the "ma" and "s"
             // aliases.
             AutoFormat.ForceFormat(
-                bMagasin, FormatHeaderType.NoInterneDynamic, new string[] { "ma", "s" }
+                bMagasin, FormatHeaderType.Magasin, new string[] { "ma", "s" }
             );
 
             // Colonnes de prix
@@ -158,7 +157,7 @@ namespace Clients {
 
             // Nothing is printed when no line is selected.
             if(Nos.Length > 0) {
-                Factures Facture = new Factures(Parametre.CurrentUser.Params, Nos);
+                EditionsSpec.Facture.Factures Facture = new EditionsSpec.Facture.Factures(Parametre.CurrentUser.Params, Nos);
                 // Both restrictions are lifted so every selected invoice prints, including those
                 // with a zero balance.
                 Facture.OptionsFactures.SeulementClientAvecAchat = false;

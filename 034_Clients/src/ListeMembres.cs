@@ -10,11 +10,8 @@ using LanveTo;
 using MelnoBex;
 using MelnoBex.Templates;
 using Listes;
-using Listes.Design;
 using JaldaNex;
 using GestionBase;
-using GestionBase.Criteria;
-using GestionBase.GestionConnexions;
 using Parametre;
 using Clients.Carte;
 using Clients.Etiquette;
@@ -89,7 +86,7 @@ namespace Clients
 			// Called once per row read, so the household head can be highlighted as rows are
 			// built.
 			browseMembres.procGT = new Browse.PTransformeGT( this.CheckForChef );
-			Browse.AutoFormat.ForceFormat( this.browseColumnHeader4, Browse.FormatHeaderType.Phone, "m" );
+			Browse.AutoFormat.ForceFormat( this.browseColumnHeader4, Browse.FormatHeaderType.Telephone1, "m" );
 			Browse.AutoFormat.ForceFormat( this.browseColumnHeader16, Browse.FormatHeaderType.Sexe, "m" );
 
 			// Bound by column index, so it follows the mail column if columns are reordered.
@@ -181,7 +178,7 @@ namespace Clients
 			this.browseMembres.LinkedTabForms = null;
 			this.browseMembres.Location = new System.Drawing.Point(0, 0);
 			this.browseMembres.Name = "browseMembres";
-			this.browseMembres.Rights = JaldaNex.CSTRights.Clients;
+			this.browseMembres.Rights = JaldaNex.CSTRights.Client_ReadMembres;
 			this.browseMembres.SauveIcone = true;
 			this.browseMembres.SelectNiveauTree = 0;
 			this.browseMembres.Size = new System.Drawing.Size(652, 275);
@@ -210,7 +207,7 @@ namespace Clients
 			// vButtonCreateMembre
 			// 
 			this.vButtonCreateMembre.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonCreateMembre.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+			this.vButtonCreateMembre.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreateMembre.IconSize = 32;
 			this.vButtonCreateMembre.Image = null;
 			this.vButtonCreateMembre.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -226,7 +223,7 @@ namespace Clients
 			// vButtonModifyMembre
 			// 
 			this.vButtonModifyMembre.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonModifyMembre.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+			this.vButtonModifyMembre.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vButtonModifyMembre.IconSize = 32;
 			this.vButtonModifyMembre.Image = null;
 			this.vButtonModifyMembre.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -242,7 +239,7 @@ namespace Clients
 			// vButtonDeleteMembre
 			// 
 			this.vButtonDeleteMembre.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDeleteMembre.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+			this.vButtonDeleteMembre.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDeleteMembre.IconSize = 32;
 			this.vButtonDeleteMembre.Image = null;
 			this.vButtonDeleteMembre.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -294,7 +291,7 @@ namespace Clients
 			this.browseColumnHeader3.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Capitalize;
+			this.browseColumnHeader3.FormatChamp = Listes.ColumnCasing.Style;
 			this.browseColumnHeader3.IconPackImg = null;
 			this.browseColumnHeader3.ImageIndex = 0;
 			this.browseColumnHeader3.ListView = this.browseMembres;
@@ -341,7 +338,7 @@ namespace Clients
 			this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader6.IconPackImg = null;
 			this.browseColumnHeader6.ListView = this.browseMembres;
 			this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -357,7 +354,7 @@ namespace Clients
 			this.browseColumnHeader7.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader7.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader7.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader7.IconPackImg = null;
 			this.browseColumnHeader7.ListView = this.browseMembres;
 			this.browseColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -373,7 +370,7 @@ namespace Clients
 			this.browseColumnHeader8.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader8.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader8.IconPackImg = null;
 			this.browseColumnHeader8.ListView = this.browseMembres;
 			this.browseColumnHeader8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -389,7 +386,7 @@ namespace Clients
 			this.browseColumnHeader9.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader9.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader9.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader9.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader9.IconPackImg = null;
 			this.browseColumnHeader9.ListView = this.browseMembres;
 			this.browseColumnHeader9.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -405,7 +402,7 @@ namespace Clients
 			this.browseColumnHeader10.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader10.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader10.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader10.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader10.IconPackImg = null;
 			this.browseColumnHeader10.ListView = this.browseMembres;
 			this.browseColumnHeader10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -421,7 +418,7 @@ namespace Clients
 			this.browseColumnHeader11.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader11.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader11.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader11.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader11.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader11.IconPackImg = null;
 			this.browseColumnHeader11.ListView = this.browseMembres;
 			this.browseColumnHeader11.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -437,7 +434,7 @@ namespace Clients
 			this.browseColumnHeader12.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader12.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader12.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader12.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader12.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader12.IconPackImg = null;
 			this.browseColumnHeader12.ListView = this.browseMembres;
 			this.browseColumnHeader12.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -453,7 +450,7 @@ namespace Clients
 			this.browseColumnHeader13.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader13.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader13.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader13.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader13.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader13.IconPackImg = null;
 			this.browseColumnHeader13.ListView = this.browseMembres;
 			this.browseColumnHeader13.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -469,7 +466,7 @@ namespace Clients
 			this.browseColumnHeader14.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader14.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader14.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader14.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader14.IconPackImg = null;
 			this.browseColumnHeader14.ListView = this.browseMembres;
 			this.browseColumnHeader14.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -485,7 +482,7 @@ namespace Clients
 			this.browseColumnHeader15.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader15.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader15.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader15.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader15.IconPackImg = null;
 			this.browseColumnHeader15.ListView = this.browseMembres;
 			this.browseColumnHeader15.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -516,7 +513,7 @@ namespace Clients
 			this.browseColumnHeader17.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader17.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader17.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader17.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader17.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader17.IconPackImg = null;
 			this.browseColumnHeader17.ListView = this.browseMembres;
 			this.browseColumnHeader17.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -532,7 +529,7 @@ namespace Clients
 			this.browseColumnHeader18.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader18.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader18.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader18.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader18.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader18.IconPackImg = null;
 			this.browseColumnHeader18.ListView = this.browseMembres;
 			this.browseColumnHeader18.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -548,7 +545,7 @@ namespace Clients
 			this.browseColumnHeader19.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader19.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader19.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader19.FormatChamp = Listes.ColumnCasing.Number;
+			this.browseColumnHeader19.FormatChamp = Listes.ColumnCasing.Entier;
 			this.browseColumnHeader19.IconPackImg = null;
 			this.browseColumnHeader19.ListView = this.browseMembres;
 			this.browseColumnHeader19.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -94,7 +94,7 @@ namespace Clients
 
 				}
 				// Lacking the licence right overrides any editable state set above.
-				if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.MCD_Noyau_V14)) {
+				if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.Client_WriteMemo)) {
 					vTextBox1.ReadOnly = true;
 				}
 				_First = false;

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using GestionBase.AnalyseChampAvancee;
 using LienSGBDM;
 using TemplateRecord;
 using GestionBase.ClassWrite;
@@ -139,7 +138,7 @@ namespace Clients
             // 
             // vTextBoxPrenom
             // 
-            this.vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.NomPropre;
+            this.vTextBoxPrenom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Prenom;
             this.vTextBoxPrenom.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxPrenom.Champs = "prenom";
@@ -165,7 +164,7 @@ namespace Clients
             // 
             // vTextBoxNom
             // 
-            this.vTextBoxNom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Majuscules;
+            this.vTextBoxNom.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Upper;
             this.vTextBoxNom.Champs = "nom";
             this.vTextBoxNom.CharacterCasing = System.Windows.Forms.CharacterCasing.Upper;
             this.vTextBoxNom.FileSchema = this.TableSchema;
@@ -314,7 +313,7 @@ namespace Clients
             // 
             // vTextBoxEMail
             // 
-            this.vTextBoxEMail.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Mail;
+            this.vTextBoxEMail.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Lower;
             this.vTextBoxEMail.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.vTextBoxEMail.Champs = "mail";
@@ -441,7 +440,7 @@ namespace Clients
             this.avRechFileCarte.PreActiveRechereche = false;
             this.avRechFileCarte.Size = new System.Drawing.Size(243, 21);
             this.avRechFileCarte.TabIndex = 0;
-            this.avRechFileCarte.TableToUse = RenraLix.AvRechFile.table.carte;
+            this.avRechFileCarte.TableToUse = RenraLix.AvRechFile.table.TypeCarte;
             this.avRechFileCarte.Titre = "";
             this.avRechFileCarte.DataValidated += new System.EventHandler(this.avRechFileCarte_DataValidated);
             // 
@@ -466,7 +465,7 @@ namespace Clients
             this.avRechercheTarification.PreActiveRechereche = false;
             this.avRechercheTarification.Size = new System.Drawing.Size(243, 21);
             this.avRechercheTarification.TabIndex = 0;
-            this.avRechercheTarification.TableToUse = RenraLix.AvRechFile.table.tarification;
+            this.avRechercheTarification.TableToUse = RenraLix.AvRechFile.table.Tarification;
             this.avRechercheTarification.Titre = "";
             // 
             // diaporama1
@@ -477,7 +476,7 @@ namespace Clients
             | System.Windows.Forms.AnchorStyles.Right)));
             this.diaporama1.BackColor = System.Drawing.SystemColors.Window;
             this.diaporama1.Location = new System.Drawing.Point(268, 3);
-            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.PermanentModif;
+            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.diaporama1.Name = "diaporama1";
             this.diaporama1.OnePictureOnly = true;
             this.diaporama1.PhotosSizeMax = 0;
@@ -834,10 +833,10 @@ namespace Clients
         protected override TClassWrite CreationTClassWrite()
         {
             _Membre = TMembre.CreateMembre();
-            SQLReader reader = new SQLReader(
+            SQLReader reader = new SQLReader("", new RepGestionSQL.SQLQuery[] {
                 new RepGestionSQL.SQLQuery(0, string.Format("SELECT paramobject FROM typecarte WHERE no_typecarte = '{0}'", EscapeSql(OptionClient.CarteDefaut))),
                 new RepGestionSQL.SQLQuery(1, string.Format("SELECT no_tarification, flag FROM membre WHERE chef = 'true' AND no_familleclient = '{0}'", EscapeSql(_No_FamilleClient)))
-                );
+                });
             reader.DatasReady += new SQLReader.DataReadyEventHandler(reader_DatasReady);
             reader.BeginExecute(this.FindForm());
             return _Membre;
@@ -887,10 +886,10 @@ namespace Clients
                     avRechFileCarte.Choix = OptionClient.CarteDefaut;
                     switch (OptionClient.SexeDefaut)
                     {
-                        case RepCommon.Sexe.Masculin:
+                        case RepCommon.Sexe.Homme:
                             vRadioButtonHomme.Checked = true;
                             break;
-                        case RepCommon.Sexe.Feminin:
+                        case RepCommon.Sexe.Femme:
                             vRadioButtonFemme.Checked = true;
                             break;
                         default:
@@ -1141,10 +1140,10 @@ namespace Clients
 
             switch (TClassWrite.Sexe)
             {
-                case RepCommon.Sexe.Masculin:
+                case RepCommon.Sexe.Homme:
                     vRadioButtonHomme.Checked = true;
                     break;
-                case RepCommon.Sexe.Feminin:
+                case RepCommon.Sexe.Femme:
                     vRadioButtonFemme.Checked = true;
                     break;
                 default:
@@ -1152,7 +1151,7 @@ namespace Clients
                     break;
             }
 
-            if (TClassWrite.TypeMailingMembre == RepCommon.TypeMailingMembre.Inscrit) vMailing.Checked = true;
+            if (TClassWrite.TypeMailingMembre == RepCommon.TypeMailingMembre.Mailling) vMailing.Checked = true;
             else vMailing.Checked = false;
 
             // "%nil%" is the marker Implementation writes when there is no photo, so it is treated
@@ -1191,14 +1190,14 @@ namespace Clients
             TClassWrite.Crit2 = vNumericUpDownCrit2.ValueInt;
             TClassWrite.Crit3 = vNumericUpDownCrit3.ValueInt;
             TClassWrite.No_Tarification = avRechercheTarification.Choix;
-            if (vRadioButtonHomme.Checked) TClassWrite.Sexe = RepCommon.Sexe.Masculin;
-            else if (vRadioButtonFemme.Checked) TClassWrite.Sexe = RepCommon.Sexe.Feminin;
-            else TClassWrite.Sexe = RepCommon.Sexe.NonConnu;
+            if (vRadioButtonHomme.Checked) TClassWrite.Sexe = RepCommon.Sexe.Homme;
+            else if (vRadioButtonFemme.Checked) TClassWrite.Sexe = RepCommon.Sexe.Femme;
+            else TClassWrite.Sexe = RepCommon.Sexe.Inconnu;
             // _Membre is pointed at the record being written, so later code sees the same instance
             // that is saved.
             _Membre = TClassWrite;
-            if (vMailing.Checked) TClassWrite.TypeMailingMembre = RepCommon.TypeMailingMembre.Inscrit;
-            else TClassWrite.TypeMailingMembre = RepCommon.TypeMailingMembre.Desinscrit;
+            if (vMailing.Checked) TClassWrite.TypeMailingMembre = RepCommon.TypeMailingMembre.Mailling;
+            else TClassWrite.TypeMailingMembre = RepCommon.TypeMailingMembre.PasMailling;
 
             // The tab container takes its own controls' values back into the record at this point,
             // before the photo and card are set.

@@ -419,7 +419,7 @@ namespace Clients
             this.avRechFileGT.Name = "avRechFileGT";
             this.avRechFileGT.Size = new System.Drawing.Size(135, 21);
             this.avRechFileGT.TabIndex = 9;
-            this.avRechFileGT.TableToUse = AvRechFile.table.Grillestailles;
+            this.avRechFileGT.TableToUse = AvRechFile.table.Grille_tailles;
             this.avRechFileGT.Titre = "";
             this.avRechFileGT.DataValidated += new System.EventHandler(this.avRechFileGT_DataValidated);
             // 
@@ -466,7 +466,7 @@ namespace Clients
             this.avRechFileSsFamille.Name = "avRechFileSsFamille";
             this.avRechFileSsFamille.Size = new System.Drawing.Size(135, 21);
             this.avRechFileSsFamille.TabIndex = 3;
-            this.avRechFileSsFamille.TableToUse = AvRechFile.table.Familles;
+            this.avRechFileSsFamille.TableToUse = AvRechFile.table.SousFamille;
             this.avRechFileSsFamille.Titre = "";
             // 
             // vLabelSsFamille

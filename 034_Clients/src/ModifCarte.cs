@@ -219,7 +219,7 @@ namespace Clients
             //
             switch (_operationcarte.ActionCarte)
             {
-                case TypeCarte.CumulatifNbr:
+                case TypeCarte.CarteFidelite:
                     //
                     vPoint.Enabled = false;
                     vPourcentage.Enabled = false;
@@ -229,7 +229,7 @@ namespace Clients
                     vCadeaux.Enabled = true;
                     break;
 
-                case TypeCarte.Fidelite:
+                case TypeCarte.CartePoint:
                     //
                     vPoint.Enabled = true;
                     vPourcentage.Enabled = false;
@@ -239,7 +239,7 @@ namespace Clients
                     vCadeaux.Enabled = false;
                     break;
 
-                case TypeCarte.Remise:
+                case TypeCarte.CarteRemise:
                     //
                     vPoint.Enabled = false;
                     vPourcentage.Enabled = true;
@@ -348,13 +348,13 @@ namespace Clients
             //
             switch (OptionCarte.Validite)
             {
-                case Validite.DateAd:
+                case Validite.Fix:
                     //
                     Carte.Date_Validite = FormatDate.ScriptDate(OptionCarte.ScriptDate);
                     break;
 
-                case Validite.DateEo:
-                case Validite.Jr:
+                case Validite.RelativeVente:
+                case Validite.RelativeCreation:
                     //
                     Carte.Date_Validite = DateTime.Now.AddDays(OptionCarte.NbJour);
                     break;
@@ -367,12 +367,12 @@ namespace Clients
             //
             switch (OptionCarte.ActionCarte)
             {
-                case TypeCarte.Fidelite:
+                case TypeCarte.CartePoint:
                     //
                     Carte.N_Point = (OptionCarte as TPoint).PointDefaut;
                     break;
 
-                case TypeCarte.Remise:
+                case TypeCarte.CarteRemise:
                     //
                     Carte.P_Rem = (OptionCarte as TRemise).PourcentageDefaut;
                     break;
@@ -900,7 +900,7 @@ namespace Clients
             // vBCreer
             //
             vBCreer.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            vBCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+            vBCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             vBCreer.IconSize = 32;
             vBCreer.Image = null;
             vBCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -916,7 +916,7 @@ namespace Clients
             // vBModifier
             //
             vBModifier.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            vBModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            vBModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             vBModifier.IconSize = 32;
             vBModifier.Image = null;
             vBModifier.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -932,7 +932,7 @@ namespace Clients
             // vBSupp
             //
             vBSupp.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            vBSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            vBSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             vBSupp.IconSize = 32;
             vBSupp.Image = null;
             vBSupp.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1016,7 +1016,7 @@ namespace Clients
             avMembre.Name = "avMembre";
             avMembre.Size = new System.Drawing.Size(316, 21);
             avMembre.TabIndex = 11;
-            avMembre.TableToUse = RenraLix.AvRechFile.table.membre;
+            avMembre.TableToUse = RenraLix.AvRechFile.table.Membre;
             avMembre.Titre = "";
             //
             // avTypeCarte
@@ -1028,7 +1028,7 @@ namespace Clients
             avTypeCarte.Name = "avTypeCarte";
             avTypeCarte.Size = new System.Drawing.Size(425, 21);
             avTypeCarte.TabIndex = 1;
-            avTypeCarte.TableToUse = RenraLix.AvRechFile.table.typecarte;
+            avTypeCarte.TableToUse = RenraLix.AvRechFile.table.TypeCarte;
             avTypeCarte.Titre = "";
             avTypeCarte.DataValidated += new System.EventHandler(avTypeCarte_DataValidated);
             //

@@ -69,7 +69,7 @@ namespace Clients
             // New records are always created with the clients code type. The type is not editable
             // on this form.
             this._Code = new GestionBase.ClassWrite.TCode();
-            this._Code.Type = RepCommon.TTypeDeCode.clients;
+            this._Code.Type = RepCommon.TTypeDeCode.Client;
 
             return this._Code;
         }

@@ -7,6 +7,7 @@ using TemplateObjet.API;
 using TemplateRecord;
 using RepCommon;
 using RepGestionBase ;
+using Replication = RepGestionBase.Replication;
 using GestionBase ;
 using LoadResources ;
 using MelnoBex;
@@ -187,7 +188,7 @@ namespace Clients
 			this.avRechFileReglement.Name = "avRechFileReglement";
 			this.avRechFileReglement.Size = new System.Drawing.Size(135, 21);
 			this.avRechFileReglement.TabIndex = 3;
-			this.avRechFileReglement.TableToUse = AvRechFile.table.Reglement;
+			this.avRechFileReglement.TableToUse = AvRechFile.table.ModeReglement;
 			this.avRechFileReglement.Titre = "";
 			// 
 			// avRechFileMagasin

@@ -3,7 +3,6 @@ namespace Clients
 	using System;
 	using System.Windows.Forms;
 	using GestionBase;
-	using GestionVte;
 	using ExtractionWindow;
 	using RepCommon.Formats;
 	using RepCommon;
@@ -18,11 +17,11 @@ namespace Clients
 		}
 
 		public static string IdentDefaut = "";
-		public static RepCommon.Sexe SexeDefaut = RepCommon.Sexe.F;
-		public static TypeMembre TypeMembre = TypeMembre.Civile;
+		public static RepCommon.Sexe SexeDefaut = RepCommon.Sexe.Femme;
+		public static TypeMembre TypeMembre = RepCommon.Formats.TypeMembre.NomPrenom;
 		public static bool Mailing = true;
-		public static TypeClient TypeClient = RepCommon.TypeClient.Chaland;
-		public static TypeCompte TypeCompte = RepCommon.TypeCompte.Standard;
+		public static TypeClient TypeClient = RepCommon.TypeClient.Client;
+		public static TypeCompte TypeCompte = RepCommon.TypeCompte.Famille;
 
 		/// <summary>
 		/// Stored as text; the value is the number 16384 written out as a string.

@@ -3,18 +3,14 @@ using Clients.Factures;
 using PlugIns;
 using JaldaNex;
 using LectureCodeBarres;
-using Clients.Membres;
 using Clients.Carte;
 using RepCommon;
-using Clients.Client;
-using Clients.Commandes;
-using Clients.Commercial;
-using Clients.Comptes;
+using Client;
 using Clients.Masse;
-using ParamXml = TemplateObjet.ParamsControl;
 
 namespace Clients
 {
+    using ParamXml = TemplateObjet.ParamsControl;
     /// <summary>
     /// Declares the "Clients" plugin: its menu entries, the tabs it adds to other screens, its
     /// parameters and their defaults, and how those values are copied into OptionClient.
@@ -49,66 +45,66 @@ namespace Clients
                     strGestionDocLibelle + LoadResources.LoadPack.Translate("&Fiche clients"),
                     "clients",
                     typeof (ListeClients),
-                    CSTRights.Client.Visualiser, CSTRights.Client.Saisir),
+                    CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres),
                     new VFormPluginEntry(
                     "", strGestionDocLibelle + LoadResources.LoadPack.Translate("&Edition des factures"),
                     "",
                     typeof(Clients.Factures.Factures),
-                    CSTRights.Facture.EditerFactures),
+                    CSTRights.Client_Factures),
                     new VFormPluginEntry(
                     "",strGestionDocLibelle + LoadResources.LoadPack.Translate("&Balance clients"),
                     "",
                     typeof(BalanceClients),
-                    CSTRights.BalanceClients.Balance),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeMembres),CSTRights.Client.Visualiser, CSTRights.Client.Saisir),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeComptesAchats),CSTRights.Compte.Visualiser, CSTRights.Compte.Saisir),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeCartes),CSTRights.Carte.VisualiserCarte, CSTRights.Carte.SaisirCarte),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeCarteInterne),CSTRights.CarteInterne.VisualiserCarteInterne, CSTRights.CarteInterne.SaisirCarteInterne),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeMemo),CSTRights.Client.Memo),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeAdresses),CSTRights.Client.Visualiser, CSTRights.Client.Saisir),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeBons),CSTRights.Commande.VisualiserCommande,CSTRights.Commande.GererCommande),
-                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeFactures),CSTRights.Facture.VisualiserFactures),
+                    CSTRights.Client_Balance),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeMembres),CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeComptesAchats),CSTRights.Client_ReadCompte, CSTRights.Client_WriteCompte),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeCartes),CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeCarteInterne),CSTRights.Params_ReadCartePaie, CSTRights.Params_WriteCartePaie),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeMemo),CSTRights.Client_ReadMemo),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeAdresses),CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeBons),CSTRights.Bons_Read,CSTRights.Bons_Write),
+                new PluginWindowsAddonTab(typeof(ListeClients).ToString(), "conteneurTabForm","-",typeof(ListeFactures),CSTRights.Client_Factures),
                 
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeMembres),CSTRights.Client.Visualiser, CSTRights.Client.Saisir),
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeComptesAchats),CSTRights.Compte.Visualiser, CSTRights.Compte.Saisir,CSTRights.Compte.Historique, CSTRights.Compte.ModifierHistorique),
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeCartes),CSTRights.Carte.VisualiserCarte, CSTRights.Carte.SaisirCarte),
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeCarteInterne),CSTRights.CarteInterne.VisualiserCarteInterne, CSTRights.CarteInterne.SaisirCarteInterne),
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeMemo),CSTRights.Client.Memo),
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeAdresses),CSTRights.Client.Visualiser, CSTRights.Client.Saisir),
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeBons),CSTRights.Commande.VisualiserCommande,CSTRights.Commande.GererCommande),
-                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeFactures),CSTRights.Facture.VisualiserFactures),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeMembres),CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeComptesAchats),CSTRights.Client_ReadCompte, CSTRights.Client_WriteCompte,CSTRights.Client_ReadAchats, CSTRights.Client_WriteAchats),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeCartes),CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeCarteInterne),CSTRights.Params_ReadCartePaie, CSTRights.Params_WriteCartePaie),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeMemo),CSTRights.Client_ReadMemo),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeAdresses),CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeBons),CSTRights.Bons_Read,CSTRights.Bons_Write),
+                new PluginWindowsAddonTab(typeof(ClientsModif).ToString(), "vTabFormConteneur","-",typeof(ListeFactures),CSTRights.Client_Factures),
                 
-                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeComptesAchats),CSTRights.Compte.Visualiser, CSTRights.Compte.Saisir),
-                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeCartes),CSTRights.Carte.VisualiserCarte, CSTRights.Carte.SaisirCarte),
-                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeCarteInterne),CSTRights.CarteInterne.VisualiserCarteInterne, CSTRights.CarteInterne.SaisirCarteInterne),
-                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeMemo),CSTRights.Client.Memo),
-                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeAdresses),CSTRights.Client.Visualiser, CSTRights.Client.Saisir),
-                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeBons),CSTRights.Commande.VisualiserCommande,CSTRights.Commande.GererCommande),
-                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeFactures),CSTRights.Facture.VisualiserFactures),
+                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeComptesAchats),CSTRights.Client_ReadCompte, CSTRights.Client_WriteCompte),
+                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeCartes),CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte),
+                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeCarteInterne),CSTRights.Params_ReadCartePaie, CSTRights.Params_WriteCartePaie),
+                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeMemo),CSTRights.Client_ReadMemo),
+                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeAdresses),CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres),
+                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeBons),CSTRights.Bons_Read,CSTRights.Bons_Write),
+                new PluginWindowsAddonTab(typeof(MembreModif).ToString(), "vTabFormConteneur","-",typeof(ListeFactures),CSTRights.Client_Factures),
                 
                 new VFormPluginEntry("",
                     strGestionDocLibelle + LoadResources.LoadPack.Translate("F&idélisation|&Type des cartes"),
                     "",
                     typeof (ParamTypeCarte),
-                    CSTRights.Carte.Parametres),
+                    CSTRights.Client_ParametrageCarte),
                 new VFormPluginEntry("",
                     strGestionDocLibelle + LoadResources.LoadPack.Translate("F&idélisation|&Chèques cadeaux en automatique"),
                     "",
                     typeof (ChAuto),
-                    CSTRights.Carte.ChAuto),
+                    CSTRights.Client_ChequeAuto),
                 new VFormPluginEntry("",
                     strGestionDocLibelle + LoadResources.LoadPack.Translate("F&idélisation|&Liste des cartes"),
                     "",
                     typeof (AllCartes),
-                    CSTRights.Carte.VisualiserCarte, CSTRights.Carte.SaisirCarte),
+                    CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte),
                 new PluginSelectClient(LoadResources.LoadPack.Translate("Fiche clients"),
                     typeof (ListeClients),
-                    CSTRights.Client.Visualiser,
-                    CSTRights.Client.Saisir),
+                    CSTRights.Client_ReadMembres,
+                    CSTRights.Client_WriteMembres),
                 new PluginSelectClient(LoadResources.LoadPack.Translate("Modification massive des clients"),
                     typeof (ModificationMassif),
-                    CSTRights.Client.Visualiser,
-                    CSTRights.Client.Saisir),
+                    CSTRights.Client_ReadMembres,
+                    CSTRights.Client_WriteMembres),
                 new PluginLectureCode(typeof(PluginCodeClient))
             };
         }
@@ -138,10 +134,10 @@ namespace Clients
             Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "IdentDefaut", LoadResources.LoadPack.Translate("Titre/Identifiant"), ParamXml.ParamType.Text, "M.", ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Indiquez ici le titre par défaut des nouveaux clients")));
             // The default value is an enum member, and ApplyParams casts the stored value straight
             // back to Sexe, so the parameter type and that cast have to agree.
-            Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "SexeDefaut", LoadResources.LoadPack.Translate("Genre d'un client"), ParamXml.ParamType.Enum, Sexe.Aucun, ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Indiquez ici le sexe par défaut des nouveaux clients")));
+            Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "SexeDefaut", LoadResources.LoadPack.Translate("Genre d'un client"), ParamXml.ParamType.Enum, Sexe.Inconnu, ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Indiquez ici le sexe par défaut des nouveaux clients")));
             Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "ParamsMailing", LoadResources.LoadPack.Translate("Mailing"), ParamXml.ParamType.Bool, true, ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Détermine si les clients doivent être inclus dans les mailings par défaut")));
-            Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "TypeClientDefaut", LoadResources.LoadPack.Translate("Type d'un client"), ParamXml.ParamType.Enum, TypeClient.Particulier, ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Indiquez ici le type par défaut des nouveaux clients")));
-            Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "TypeCompteDefaut", LoadResources.LoadPack.Translate("Type de compte"), ParamXml.ParamType.Enum, TypeCompte.Aucun, ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Indiquez ici le type de compte par défaut des nouveaux clients")));
+            Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "TypeClientDefaut", LoadResources.LoadPack.Translate("Type d'un client"), ParamXml.ParamType.Enum, TypeClient.Client, ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Indiquez ici le type par défaut des nouveaux clients")));
+            Params.AddParam(new ParamXml.Param("OptionsGeneralesSaisiesClient", "TypeCompteDefaut", LoadResources.LoadPack.Translate("Type de compte"), ParamXml.ParamType.Enum, TypeCompte.Famille, ParamXml.ParamLocation.CurrentBase, LoadResources.LoadPack.Translate("Indiquez ici le type de compte par défaut des nouveaux clients")));
             // The default is stored as text, not a number, and only per workstation (Poste), so
             // each till can read a different pre-printed card range; ApplyParams reads it back as
             // a string.

@@ -94,7 +94,7 @@ namespace Echeancier
 		{
 			InitializeComponent();
 
-            Browse.AutoFormat.ForceFormat(bColEcheanceModeRegl, Browse.FormatHeaderType.DTNEc, new string[] { "r" });
+            Browse.AutoFormat.ForceFormat(bColEcheanceModeRegl, Browse.FormatHeaderType.LibelleReglement, new string[] { "r" });
             // image de la liste
             imageListEcheanciers.Images.Add(LoadResources.LoadPack.Images("vide"));
             // Images are added in the order vide, T1, T3, T2 so that indexes 0 to 3 match the
@@ -149,11 +149,11 @@ namespace Echeancier
             Listes.BListViewItem myItem = items[items.Count-1];
 
             // "flag", "totalEch" and "retard" are read by name and must be present in the list's
-            // select columns; the amount is read by position 6, so changing the column order
-            // shifts it.
+            // select columns; the amount is read by position 7 (e.montant, after the code and
+            // store columns), so changing the column order shifts it.
             int Flag = Reader.GetInt32(Reader.GetOrdinal("flag"));
             decimal Avoir = Reader.GetDecimal(Reader.GetOrdinal("totalEch"));
-            decimal Montant = Reader.GetDecimal(6);
+            decimal Montant = Reader.GetDecimal(7);
             bool Retard = Reader.GetBoolean(Reader.GetOrdinal("retard"));
 
 
@@ -329,7 +329,7 @@ namespace Echeancier
             //Envoi la demande de suppression de l'echancier avec le replicateur
             RepClient.RepMessage Ans = SGBDM.SendToReplicateur(Source as ProgressTraitment, ManageEcheancier.DeleteEcheancier(TableData[0], TableData[1]));
             //Vérification que le réplicateur ai bien put supprimé l'echancier
-            if (Ans.AnswerCode != 250)
+            if ((int)Ans.AnswerCode != 250)
                 throw new RepGestionBase.RepException(Ans);
         }
 
@@ -367,7 +367,7 @@ namespace Echeancier
             //Envoi la demande de suppression de l'echeance avec le replicateur
             RepClient.RepMessage Ans = SGBDM.SendToReplicateur(Source as ProgressTraitment, ManageEcheance.DeleteEcheance(TableData[0], TableData[1]));
             //Vérification que le réplicateur ai bien put supprimé l'echeance
-            if (Ans.AnswerCode != 250)
+            if ((int)Ans.AnswerCode != 250)
                 throw new RepGestionBase.RepException(Ans);
         }
 
@@ -399,7 +399,7 @@ namespace Echeancier
             Filters.Extractor.DateFilter filtredate = (Filters.Extractor.DateFilter)FilterComponent.RAWFilter.GetOrCreateFilter("Date.EntEch");
             // The date filter defaults to today. The user can change it in the report window
             // before printing.
-            filtredate.DateMode = Filters.Extractor.FilterDateData.Today;
+            filtredate.DateMode = Filters.Extractor.FilterDateData.CurrentDay;
 
             FilterComponent.Invalidate();
 
@@ -642,7 +642,7 @@ namespace Echeancier
             this.bColListeDate.ColForeColor = System.Drawing.Color.Black;
             this.bColListeDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColListeDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColListeDate.FormatChamp = Listes.ColumnCasing.DateUS;
+            this.bColListeDate.FormatChamp = Listes.ColumnCasing.Date;
             this.bColListeDate.IconPackImg = null;
             this.bColListeDate.ImageIndex = 0;
             this.bColListeDate.ListView = this.browseListe;
@@ -714,7 +714,7 @@ namespace Echeancier
             this.bColListeTTC.ColForeColor = System.Drawing.Color.Black;
             this.bColListeTTC.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColListeTTC.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColListeTTC.FormatChamp = Listes.ColumnCasing.BoolTVA;
+            this.bColListeTTC.FormatChamp = Listes.ColumnCasing.Boolean;
             this.bColListeTTC.IconPackImg = null;
             this.bColListeTTC.ListView = this.browseListe;
             this.bColListeTTC.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -992,7 +992,7 @@ namespace Echeancier
             this.bColBonsQteRecu.ColForeColor = System.Drawing.Color.Black;
             this.bColBonsQteRecu.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColBonsQteRecu.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColBonsQteRecu.FormatChamp = Listes.ColumnCasing.NumeriqueInt;
+            this.bColBonsQteRecu.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColBonsQteRecu.IconPackImg = null;
             this.bColBonsQteRecu.ListView = this.browseBonsReception;
             this.bColBonsQteRecu.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1022,7 +1022,7 @@ namespace Echeancier
             this.bColBonsLibelle.ColForeColor = System.Drawing.Color.Black;
             this.bColBonsLibelle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColBonsLibelle.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColBonsLibelle.FormatChamp = Listes.ColumnCasing.Notepad;
+            this.bColBonsLibelle.FormatChamp = Listes.ColumnCasing.PlainText;
             this.bColBonsLibelle.IconPackImg = null;
             this.bColBonsLibelle.ListView = this.browseBonsReception;
             this.bColBonsLibelle.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1172,7 +1172,7 @@ namespace Echeancier
             this.bColEcheanceDate.ColForeColor = System.Drawing.Color.Black;
             this.bColEcheanceDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColEcheanceDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColEcheanceDate.FormatChamp = Listes.ColumnCasing.DateUS;
+            this.bColEcheanceDate.FormatChamp = Listes.ColumnCasing.Date;
             this.bColEcheanceDate.IconPackImg = null;
             this.bColEcheanceDate.ImageIndex = 0;
             this.bColEcheanceDate.ListView = this.browseEcheances;
@@ -1204,7 +1204,7 @@ namespace Echeancier
             this.bColEcheanceModeRegl.ColForeColor = System.Drawing.Color.Black;
             this.bColEcheanceModeRegl.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColEcheanceModeRegl.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColEcheanceModeRegl.FormatChamp = Listes.ColumnCasing.Notepad;
+            this.bColEcheanceModeRegl.FormatChamp = Listes.ColumnCasing.PlainText;
             this.bColEcheanceModeRegl.IconPackImg = null;
             this.bColEcheanceModeRegl.ListView = this.browseEcheances;
             this.bColEcheanceModeRegl.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -29,16 +29,16 @@ namespace Echeancier
         private static System.Collections.Generic.List<TypeCde> GetTypesBon()
         {
             System.Collections.Generic.List<TypeCde> typesBon = new System.Collections.Generic.List<TypeCde>();
-            typesBon.Add(TypeCde.enteteAchatVente);
-            typesBon.Add(TypeCde.bonCommande);
-            typesBon.Add(TypeCde.bonRetours);
-            typesBon.Add(TypeCde.bonEchange);
-            typesBon.Add(TypeCde.bonEnlevement);
-            typesBon.Add(TypeCde.bonNote);
-            typesBon.Add(TypeCde.factureDirecte);
-            typesBon.Add(TypeCde.bonLivraison);
-            typesBon.Add(TypeCde.avoir);
-            typesBon.Add(TypeCde.factureComptant);
+            // typesBon.Add(TypeCde.enteteAchatVente); -- not an order kind of this product
+            typesBon.AddRange(new TypeCde[] { TypeCde.SCD, TypeCde.SCP, TypeCde.RCD, TypeCde.RCP }); // bonCommande: orders not yet received
+            // typesBon.Add(TypeCde.bonRetours); -- not an order kind of this product
+            // typesBon.Add(TypeCde.bonEchange); -- not an order kind of this product
+            // typesBon.Add(TypeCde.bonEnlevement); -- not an order kind of this product
+            // typesBon.Add(TypeCde.bonNote); -- not an order kind of this product
+            // typesBon.Add(TypeCde.factureDirecte); -- not an order kind of this product
+            typesBon.AddRange(new TypeCde[] { TypeCde.SCR, TypeCde.SRP, TypeCde.RCR, TypeCde.RRP }); // bonLivraison: orders received
+            // typesBon.Add(TypeCde.avoir); -- not an order kind of this product
+            // typesBon.Add(TypeCde.factureComptant); -- not an order kind of this product
 
             return typesBon;
         }

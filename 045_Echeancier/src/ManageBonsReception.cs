@@ -29,12 +29,12 @@ namespace Echeancier
         private static List<RepCommon.TypeMvt> GetTypesBon()
         {
             return new List<RepCommon.TypeMvt>(){
-                RepCommon.TypeMvt.Reception,
-                RepCommon.TypeMvt.RetourFournisseur,
-                RepCommon.TypeMvt.Facturation,
-                RepCommon.TypeMvt.FactureFournisseurComptable,
-                RepCommon.TypeMvt.VersementAFacturer,
-                RepCommon.TypeMvt.BonSortieConsignationFrns
+                RepCommon.TypeMvt.LD, RepCommon.TypeMvt.LC, RepCommon.TypeMvt.LB, RepCommon.TypeMvt.LBD, RepCommon.TypeMvt.LBC, RepCommon.TypeMvt.RLC, RepCommon.TypeMvt.RLD, RepCommon.TypeMvt.RLB, RepCommon.TypeMvt.RBD, RepCommon.TypeMvt.RBC, RepCommon.TypeMvt.BonReception, // Reception: every kind of goods receipt
+                RepCommon.TypeMvt.RF, RepCommon.TypeMvt.RB, // RetourFournisseur: supplier returns
+                // RepCommon.TypeMvt.Facturation, -- not a movement kind of this product
+                // RepCommon.TypeMvt.FactureFournisseurComptable, -- not a movement kind of this product
+                // RepCommon.TypeMvt.VersementAFacturer, -- not a movement kind of this product
+                // RepCommon.TypeMvt.BonSortieConsignationFrns -- not a movement kind of this product
             };    
         }
         

@@ -12,7 +12,6 @@ using System.Data.SqlClient;
 
 using TemplateObjet;
 using RepGestionBase;
-using RepGestionBase.InterfaceUtilisateur;
 
 namespace Echeancier
 {
@@ -172,11 +171,11 @@ namespace Echeancier
 
 		static public Instruction DeleteEcheance(string noEcheance, string etatQuarantaine)
 		{
-			TypeQuarantaine quarantaine = TypeQuarantaine.SDQ;
-			// Only the exact string "0" selects SDQ; every other value, including null or an empty
-			// string, selects SQ.
+			TypeQuarantaine quarantaine = TypeQuarantaine.Enable;
+			// Only the exact string "0" puts the instalment in quarantine (Enable); every other value,
+			// including null or an empty string, restores it (Disable).
 			if (etatQuarantaine != "0")
-				quarantaine = TypeQuarantaine.SQ;
+				quarantaine = TypeQuarantaine.Disable;
 			return new InstructionQuarantaine("ligech", noEcheance, quarantaine);
 		}
 

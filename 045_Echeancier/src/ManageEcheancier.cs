@@ -143,7 +143,7 @@ namespace Echeancier
         /// Stored by the constructor only. The rounding below reads the current user's parameters
         /// instead of this field.
         /// </summary>
-        private readonly ParamsControl.ParamsValues _UserParams;
+        private readonly TemplateObjet.ParamsControl.ParamsValues _UserParams;
         #endregion
 
         // Champs pour éviter les accès concurrentiels 
@@ -331,7 +331,7 @@ namespace Echeancier
             }
         }
         /// <summary>
-        /// An instalment counts as paid as soon as its status is anything other than Enregistree.
+        /// An instalment counts as paid as soon as its status is anything other than NonRéglée.
         /// </summary>
         public decimal MontantDejaPaye
         {
@@ -339,7 +339,7 @@ namespace Echeancier
             {
                 decimal montantDePaye = new decimal(0);
                 foreach (ManageEcheance echeance in _Echeances)
-                    if (echeance.StatutPaiement != StatutEcheance.Enregistree)
+                    if (echeance.StatutPaiement != StatutEcheance.NonRéglée)
                         montantDePaye += echeance.Montant;
                 return montantDePaye;
             }
@@ -350,7 +350,7 @@ namespace Echeancier
             {
                 decimal montantDePaye = new decimal(0);
                 foreach (ManageEcheance echeance in _Echeances)
-                    if (echeance.StatutPaiement == StatutEcheance.Enregistree)
+                    if (echeance.StatutPaiement == StatutEcheance.NonRéglée)
                         montantDePaye += echeance.Montant;
                 return montantDePaye;
             }
@@ -360,7 +360,7 @@ namespace Echeancier
             get
             {
                 foreach (ManageEcheance echeance in _Echeances)
-                    if (echeance.StatutPaiement == StatutEcheance.Enregistree)
+                    if (echeance.StatutPaiement == StatutEcheance.NonRéglée)
                         return false;
                 return true;
             }
@@ -403,7 +403,7 @@ namespace Echeancier
         /// </summary>
         /// <param name="noEcheancier"></param>
         /// <param name="userParams"></param>
-        public ManageEcheancier(string noEcheancier, ParamsControl.ParamsValues userParams)
+        public ManageEcheancier(string noEcheancier, TemplateObjet.ParamsControl.ParamsValues userParams)
         {
             _NoEcheancier = noEcheancier; 
             _UserParams = userParams; 
@@ -449,7 +449,7 @@ namespace Echeancier
                 _BonsCommandes = ManageBonsCommande.GetCommandesForCondition(LoadingTraitment, string.Format("e.no_entech = {0}", SqlTexte.Nombre(NoEcheancier)));
                 _BonsReception = ManageBonsReception.GetReceptionsWithCondition(LoadingTraitment, string.Format("e.no_entech = {0}", SqlTexte.Nombre(NoEcheancier)));
                 // Instalments marked as deleted in quarantine are left out.
-                _Echeances = ManageEcheance.GetEcheancesWithCondition(LoadingTraitment, this, string.Format("l.quarantaine <> {0} AND l.no_entech = '{1}'", (int) TypeQuarantaine.EstSupprime, SqlTexte.Chaine(NoEcheancier)));
+                _Echeances = ManageEcheance.GetEcheancesWithCondition(LoadingTraitment, this, string.Format("l.quarantaine <> {0} AND l.no_entech = '{1}'", (int) TypeQuarantaine.Enable, SqlTexte.Chaine(NoEcheancier)));
 
                 SQLDirectReader SqlReader = new SQLDirectReader(SqlPool, sql.ToString());
                 SqlReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
@@ -581,19 +581,19 @@ namespace Echeancier
                 switch (typeMontant)
                 {
                     case TypeMontant.Quart:
-                        montantParEcheance = Math.Round(TotalAPayer / (decimal)4.0, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                        montantParEcheance = Math.Round(TotalAPayer / (decimal)4.0, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                         break;
                     case TypeMontant.Tiers:
-                        montantParEcheance = Math.Round(TotalAPayer / (decimal)3.0, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                        montantParEcheance = Math.Round(TotalAPayer / (decimal)3.0, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                         break;
                     case TypeMontant.Moitie:
-                        montantParEcheance = Math.Round(TotalAPayer / (decimal)2.0, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                        montantParEcheance = Math.Round(TotalAPayer / (decimal)2.0, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                         break;
                     case TypeMontant.DeuxTiers:
-                        montantParEcheance = Math.Round((TotalAPayer * (decimal)2.0) / (decimal)3.0, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                        montantParEcheance = Math.Round((TotalAPayer * (decimal)2.0) / (decimal)3.0, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                         break;
                     case TypeMontant.TroisQuarts:
-                        montantParEcheance = Math.Round((TotalAPayer * (decimal)3.0) / (decimal)4.0, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                        montantParEcheance = Math.Round((TotalAPayer * (decimal)3.0) / (decimal)4.0, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                         break;
                     case TypeMontant.ResteFacture:
                         // ResteFacture reads the instalments already in the list. CalculEcheances
@@ -604,12 +604,12 @@ namespace Echeancier
                         montantParEcheance = saisieDirecte;
                         break;
                     case TypeMontant.Pourcentage:
-                        montantParEcheance = Math.Round((TotalAPayer * saisieDirecte) / (decimal)100.0, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                        montantParEcheance = Math.Round((TotalAPayer * saisieDirecte) / (decimal)100.0, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                         break;
                 }
             }
             else
-                montantParEcheance = Math.Round(TotalAPayer / NbPaiements, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                montantParEcheance = Math.Round(TotalAPayer / NbPaiements, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
  
             return montantParEcheance;
         }
@@ -626,7 +626,7 @@ namespace Echeancier
                 int nbEch = 0;
                 decimal restePaye = TotalAPayer;
                 foreach (ManageEcheance echeance in _Echeances)
-                    if (echeance.StatutPaiement != StatutEcheance.Enregistree)
+                    if (echeance.StatutPaiement != StatutEcheance.NonRéglée)
                         restePaye -= echeance.Montant;
                     else
                         nbEch += 1;
@@ -635,11 +635,11 @@ namespace Echeancier
                 if (nbEch == 0)
                     return;
 
-                decimal montDef = Math.Round(restePaye / (decimal)nbEch, Parametre.Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                decimal montDef = Math.Round(restePaye / (decimal)nbEch, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                 int i = 1;
                 foreach (ManageEcheance echeance in _Echeances)
                 {
-                    if (echeance.StatutPaiement == StatutEcheance.Enregistree)
+                    if (echeance.StatutPaiement == StatutEcheance.NonRéglée)
                     {
                         echeance.BModified = true;
                         // For example, 100 left over 3 gives 33.33, 33.33 and then 33.34.
@@ -699,15 +699,15 @@ namespace Echeancier
         }
 
         /// <summary>
-        /// Any state other than "0" gives NonSupprime.
+        /// Any state other than "0" gives Disable: the list restores a quarantined schedule.
         /// </summary>
         public static Instruction DeleteEcheancier(string noEcheancier, string etatQuarantaine)
         {
-            TypeQuarantaine TypeQuarantaine = TypeQuarantaine.EstSupprime;
+            TypeQuarantaine TypeQuarantaine = TypeQuarantaine.Enable;
 
             if (etatQuarantaine != "0")
             {
-                TypeQuarantaine = TypeQuarantaine.NonSupprime;
+                TypeQuarantaine = TypeQuarantaine.Disable;
             }
             return new InstructionQuarantaine("entech", noEcheancier, TypeQuarantaine);
         }

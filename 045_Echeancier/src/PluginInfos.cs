@@ -34,9 +34,9 @@ namespace Echeancier
 
             // The first entry has no form and is denied to everyone. Its caption "-" only draws a
             // separator above the schedule entry.
-            return new PluginEntry[] { new VFormPluginEntry("", Menu + "-", "", null, (CSTRights[])(new CSTRights[] { CSTRights.DenyAll })),
+            return new PluginEntry[] { new VFormPluginEntry("", Menu + "-", "", null, (CSTRights[])(new CSTRights[] { CSTRights.NeverAccess })),
                                        new VFormPluginEntry("", Menu + LoadPack.Translate("&Echéanciers fournisseur"), "",
-                                                            typeof(ListeEcheanciers), (CSTRights[])(new CSTRights[] { CSTRights.Create, CSTRights.Edit })) };
+                                                            typeof(ListeEcheanciers), (CSTRights[])(new CSTRights[] { CSTRights.Echeanciers, CSTRights.Echeanciers })) };
  
         }
     }

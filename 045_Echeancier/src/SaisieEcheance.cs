@@ -158,7 +158,7 @@ namespace Echeancier
                     if (psqlInstructionForSave != null)
                     {
                         RepMessage message = SGBDM.SendToReplicateur(Source, psqlInstructionForSave);
-                        if (message.AnswerCode != AnswerCode.Code250_RequestAccepted)
+                        if (message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         {
                             // Any answer other than request accepted is thrown so that
                             // TraitmentComplete receives it as Error, and the form stays open.
@@ -316,7 +316,7 @@ namespace Echeancier
             avRechFileTypeReglEcheancier.Name = "avRechFileTypeReglEcheancier";
             avRechFileTypeReglEcheancier.Size = new Size(0xec, 0x15);
             avRechFileTypeReglEcheancier.TabIndex = 3;
-            this.avRechFileTypeReglEcheancier.TableToUse = RenraLix.AvRechFile.table.TypeReglCli;
+            this.avRechFileTypeReglEcheancier.TableToUse = RenraLix.AvRechFile.table.TypeReglEcheancier;
             avRechFileTypeReglEcheancier.Titre = "";
             this.vLabelModeReglement.AutoSize = true;
             this.vLabelModeReglement.BackColor = Color.Transparent;

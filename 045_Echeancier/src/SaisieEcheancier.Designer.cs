@@ -120,7 +120,7 @@ namespace Echeancier
 			this.avRechFileFournisseur.PreActiveRechereche = false;
 			this.avRechFileFournisseur.Size = new System.Drawing.Size(183, 21);
 			this.avRechFileFournisseur.TabIndex = 1;
-			this.avRechFileFournisseur.TableToUse = RenraLix.AvRechFile.table.vFournisseurs;
+			this.avRechFileFournisseur.TableToUse = RenraLix.AvRechFile.table.Fournisseur;
 			this.avRechFileFournisseur.Titre = "";
 			this.avRechFileFournisseur.DataValidated += new System.EventHandler(this.avRechFileFournisseur_DataValidated);
 			// 
@@ -134,7 +134,7 @@ namespace Echeancier
 			this.avRechFileSociete.PreActiveRechereche = false;
 			this.avRechFileSociete.Size = new System.Drawing.Size(183, 21);
 			this.avRechFileSociete.TabIndex = 3;
-			this.avRechFileSociete.TableToUse = RenraLix.AvRechFile.table.societe;
+			this.avRechFileSociete.TableToUse = RenraLix.AvRechFile.table.Societe;
 			this.avRechFileSociete.Titre = "";
 			this.avRechFileSociete.DataValidated += new System.EventHandler(this.avRechFileSociete_DataValidated);
 			// 
@@ -149,7 +149,7 @@ namespace Echeancier
 			this.avRechFileMagasin.PreActiveRechereche = false;
 			this.avRechFileMagasin.Size = new System.Drawing.Size(183, 21);
 			this.avRechFileMagasin.TabIndex = 5;
-			this.avRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.vMagasins;
+			this.avRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
 			this.avRechFileMagasin.Titre = "";
 			this.avRechFileMagasin.DataValidated += new System.EventHandler(this.avRechFileMagasin_DataValidated);
 			// 
@@ -387,7 +387,7 @@ namespace Echeancier
 			this.bColQuantite.ColForeColor = System.Drawing.Color.Black;
 			this.bColQuantite.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColQuantite.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColQuantite.FormatChamp = Listes.ColumnCasing.Numérique;
+			this.bColQuantite.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bColQuantite.IconPackImg = null;
 			this.bColQuantite.ListView = this.browseBonsReception;
 			this.bColQuantite.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -402,7 +402,7 @@ namespace Echeancier
 			this.bColPAHT.ColForeColor = System.Drawing.Color.Black;
 			this.bColPAHT.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColPAHT.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColPAHT.FormatChamp = Listes.ColumnCasing.Monétaire;
+			this.bColPAHT.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bColPAHT.IconPackImg = null;
 			this.bColPAHT.ListView = this.browseBonsReception;
 			this.bColPAHT.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -417,7 +417,7 @@ namespace Echeancier
 			this.bColFrais.ColForeColor = System.Drawing.Color.Black;
 			this.bColFrais.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColFrais.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColFrais.FormatChamp = Listes.ColumnCasing.Monétaire;
+			this.bColFrais.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bColFrais.IconPackImg = null;
 			this.bColFrais.ListView = this.browseBonsReception;
 			this.bColFrais.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -527,7 +527,7 @@ namespace Echeancier
 			this.bColQuantiteCde.ColForeColor = System.Drawing.Color.Black;
 			this.bColQuantiteCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColQuantiteCde.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColQuantiteCde.FormatChamp = Listes.ColumnCasing.Numérique;
+			this.bColQuantiteCde.FormatChamp = Listes.ColumnCasing.Numeric;
 			this.bColQuantiteCde.IconPackImg = null;
 			this.bColQuantiteCde.ListView = this.browseBonsCde;
 			this.bColQuantiteCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -542,7 +542,7 @@ namespace Echeancier
 			this.bColPAHTCde.ColForeColor = System.Drawing.Color.Black;
 			this.bColPAHTCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColPAHTCde.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColPAHTCde.FormatChamp = Listes.ColumnCasing.Monétaire;
+			this.bColPAHTCde.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bColPAHTCde.IconPackImg = null;
 			this.bColPAHTCde.ListView = this.browseBonsCde;
 			this.bColPAHTCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -598,7 +598,7 @@ namespace Echeancier
 			// vButtonSupprimerBonRec
 			// 
 			this.vButtonSupprimerBonRec.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonSupprimerBonRec.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+			this.vButtonSupprimerBonRec.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonSupprimerBonRec.Enabled = false;
 			this.vButtonSupprimerBonRec.IconSize = 32;
 			this.vButtonSupprimerBonRec.Image = null;
@@ -698,7 +698,7 @@ namespace Echeancier
 			// vButtonDelCde
 			// 
 			this.vButtonDelCde.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDelCde.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+			this.vButtonDelCde.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDelCde.Enabled = false;
 			this.vButtonDelCde.IconSize = 32;
 			this.vButtonDelCde.Image = null;
@@ -897,7 +897,7 @@ namespace Echeancier
 			this.avRechFileTypeReglEcheancier.PreActiveRechereche = false;
 			this.avRechFileTypeReglEcheancier.Size = new System.Drawing.Size(235, 21);
 			this.avRechFileTypeReglEcheancier.TabIndex = 16;
-			this.avRechFileTypeReglEcheancier.TableToUse = RenraLix.AvRechFile.table.typeregl;
+			this.avRechFileTypeReglEcheancier.TableToUse = RenraLix.AvRechFile.table.TypeReglEcheancier;
 			this.avRechFileTypeReglEcheancier.Titre = "";
 			this.avRechFileTypeReglEcheancier.DataValidated += new System.EventHandler(this.avRechFileTypeReglEcheancier_DataValidated);
 			// 
@@ -1101,7 +1101,7 @@ namespace Echeancier
 			this.bColEcheanceMontant.ColForeColor = System.Drawing.Color.Black;
 			this.bColEcheanceMontant.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColEcheanceMontant.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColEcheanceMontant.FormatChamp = Listes.ColumnCasing.Monétaire;
+			this.bColEcheanceMontant.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bColEcheanceMontant.IconPackImg = null;
 			this.bColEcheanceMontant.ListView = this.listeEcheances;
 			this.bColEcheanceMontant.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

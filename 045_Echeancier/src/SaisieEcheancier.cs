@@ -49,11 +49,11 @@ namespace Echeancier
 			InitializeComponent();
 			// The instalment list fills itself through this builder.
 			listeEcheances.ThreadStart = BuildBrowseEcheances;
-			Browse.AutoFormat.ForceFormat(bColCodeEntete, Browse.FormatHeaderType.Alphabetic, "e");
-			Browse.AutoFormat.ForceFormat(bColPAHT, Browse.FormatHeaderType.Numeric, "mon");
-			Browse.AutoFormat.ForceFormat(bColFrais, Browse.FormatHeaderType.Numeric, "mon");
-			Browse.AutoFormat.ForceFormat(bColCodeEnteteCde, Browse.FormatHeaderType.Alphabetic, "e");
-			Browse.AutoFormat.ForceFormat(bColPAHTCde, Browse.FormatHeaderType.Numeric, "mon");
+			Browse.AutoFormat.ForceFormat(bColCodeEntete, Browse.FormatHeaderType.Code_Ent, "e");
+			Browse.AutoFormat.ForceFormat(bColPAHT, Browse.FormatHeaderType.MonnaieMag, "mon");
+			Browse.AutoFormat.ForceFormat(bColFrais, Browse.FormatHeaderType.MonnaieMag, "mon");
+			Browse.AutoFormat.ForceFormat(bColCodeEnteteCde, Browse.FormatHeaderType.Code_Ent, "e");
+			Browse.AutoFormat.ForceFormat(bColPAHTCde, Browse.FormatHeaderType.MonnaieMag, "mon");
 		}
 		#region RecordControl
 		protected override string GetSQLTableName()
@@ -599,7 +599,7 @@ namespace Echeancier
 			string SqlBonRec = ManageBonsReception.GetConditionTypesBon();
 			// This excludes notes already listed here and any note already linked to some
 			// schedule.
-			SqlBonRec += String.Format(" AND e.no_entmvt NOT IN ({0}) AND e.no_entmvt NOT IN(SELECT DISTINCT no_entech FROM entmvt WHERE no_entech IS NOT null)", StringSQL.GenerationIN(_ManageEcheancier.GetNumerosBonsReception()));
+			SqlBonRec += String.Format(" AND e.no_entmvt NOT IN ({0}) AND e.no_entmvt NOT IN(SELECT DISTINCT no_entmvt FROM entmvt WHERE no_entech IS NOT null)", StringSQL.GenerationIN(_ManageEcheancier.GetNumerosBonsReception()));
 			SqlBonRec += String.Format(" AND e.annulation = 'f' AND e.maj = {0} ", 2);
 			if (avRechFileFournisseur.Choix != "")
 				SqlBonRec += String.Format(" AND e.no_fournisseur = '{0}'", avRechFileFournisseur.Choix.Replace("'", "''"));
@@ -670,7 +670,7 @@ namespace Echeancier
 		private void vButtonAddCde_Click(object sender, EventArgs e)
 		{
 			string SqlBonCde = ManageBonsCommande.GetConditionTypesBon();
-			SqlBonCde += String.Format(" AND e.no_entcde NOT IN ({0}) AND e.no_entcde NOT IN(SELECT DISTINCT no_entech FROM entcde WHERE no_entech IS NOT null)", StringSQL.GenerationIN(_ManageEcheancier.GetNumerosBonsCommande()));
+			SqlBonCde += String.Format(" AND e.no_entcde NOT IN ({0}) AND e.no_entcde NOT IN(SELECT DISTINCT no_entcde FROM entcde WHERE no_entech IS NOT null)", StringSQL.GenerationIN(_ManageEcheancier.GetNumerosBonsCommande()));
 			SqlBonCde += String.Format(" AND e.annulation = 'f' AND e.maj = {0} ", 2);
 			if (avRechFileFournisseur.Choix != "")
 				SqlBonCde += String.Format(" AND e.no_fournisseur = '{0}'", avRechFileFournisseur.Choix.Replace("'", "''"));
@@ -821,14 +821,14 @@ namespace Echeancier
 				{
 					new VCtrlHotSpot(browseBonsCde, LoadPack.Translate("Des bons de commande n'appartiennent pas au même fournisseur"),
 						LoadPack.Translate("Parmi les bons de commande, certains ne correspondent pas au fournisseur choisi pour cet échéancier."),
-						VCtrlHotSpotMode.WARNING);
+						VCtrlHotSpotMode.PopAndGo);
 					bRes = false;
 				}
 				if (!kvp.Value.AmIAvailable(_ManageEcheancier.NoEcheancier))
 				{
 					new VCtrlHotSpot(browseBonsCde, LoadPack.Translate("Des bons de commande appartiennent déjà à un échéancier"),
 						LoadPack.Translate("Parmi les bons de commande sélectionnés, certains sont renseignés comme appartenant à un autre échéancier."),
-						VCtrlHotSpotMode.WARNING);
+						VCtrlHotSpotMode.PopAndGo);
 					bRes = false;
 				}
 				if (_ManageEcheancier.UseNoSociete)
@@ -837,7 +837,7 @@ namespace Echeancier
 					{
 						new VCtrlHotSpot(browseBonsCde, LoadPack.Translate("Des bons de commande n'appartiennent pas à la même société"),
 							LoadPack.Translate("Parmi les bons de commande sélectionnés, certains ne correspondent pas à la société choisie pour cet échéancier."),
-							VCtrlHotSpotMode.WARNING);
+							VCtrlHotSpotMode.PopAndGo);
 						bRes = false;
 					}
 				}
@@ -845,7 +845,7 @@ namespace Echeancier
 				{
 					new VCtrlHotSpot(browseBonsCde, LoadPack.Translate("Des bons de commande n'appartiennent pas au même magasin"),
 						LoadPack.Translate("Parmi les bons de commande sélectionnés, certains ne correspondent pas au magasin choisi pour cet échéancier."),
-						VCtrlHotSpotMode.WARNING);
+						VCtrlHotSpotMode.PopAndGo);
 					bRes = false;
 				}
 			}
@@ -1031,7 +1031,7 @@ namespace Echeancier
 					RepMessage repMsg = SGBDM.SendToReplicateur(Source, Instr);
 					// Any answer other than a data answer becomes an exception. It reaches the
 					// completion handler as Error, and the form stays open.
-					if (repMsg.AnswerCode != RepConstCode.RepDataAnswer)
+					if (repMsg.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 						throw new RepGestionBase.RepException(repMsg);
 				}
 			});

@@ -378,9 +378,9 @@ namespace DesignProgress
 
 			{
 		
-				// PDFsharp 6.2.4 (core) cannot draw on System.Drawing.Graphics (FromGraphics is in its GDI+ build only), as in
-				// 094 PrintDocument: the handlers lay the objects out in a measure context; the canvas shows the page and background.
-				XGraphics xGraph = XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, new PdfSharp.Events.RenderEvents());
+				// PDFsharp 6.2.4 (core) cannot draw on System.Drawing.Graphics (FromGraphics is in its GDI+ build only): the
+				// handlers draw on the page of a PDF that is not kept; the canvas shows the page and its background.
+				XGraphics xGraph = XGraphics.FromPdfPage(new PdfSharp.Pdf.PdfDocument().AddPage());
 				xGraph.SmoothingMode = XSmoothingMode.HighQuality;
 				if ( this.BeginRender != null)
 				{

@@ -535,7 +535,7 @@ namespace Rensaren
 					}
 					catch {} // Pas d'email, pas grave...
 
-					DesignProgress.SendInternetMail sim = new SendInternetMail("mail.support-relay.example", strEmailPlus);
+					DesignProgress.SendInternetMail sim = new SendInternetMail(LogApplicatif.ListeLog.ServeurSMTPSupport, strEmailPlus);
 					sim.Finish += new Traitment.TraitmentCompleteEventHandler(sim_Finish);
 				 	// Sending continues in the background; the outcome arrives in sim_Finish.
 				 	sim.Send(this, myMsg);

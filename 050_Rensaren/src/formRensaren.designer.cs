@@ -2235,6 +2235,7 @@ namespace Rensaren
 		            ForcedDataFilter = "";
 		    }
 		    
+		    FrontEndFilterComponent.CurrentSessionFF.LoadFromXML(ForcedDataFilter);
 		    new FrontEndFilterComponent().ApplyForcedDataFilters(new FrontEndFilterComponent(), ForcedDataFilter);
         }
 		#endregion

@@ -61,7 +61,7 @@ namespace AnalysesParGraph
 
 		public SQLSelectQuery GetSqlQuery()
 		{
-			SQLSelectQuery query = new SQLSelectQuery();
+			SQLSelectQuery query = new SQLSelectQuery(0);
 
 			// Stores are labelled code-name. The magasin table drives the LEFT JOIN, but the date
 			// condition in WHERE drops stores with no sale on the chosen day.
@@ -71,7 +71,7 @@ namespace AnalysesParGraph
 			frontEndFilterComponent1.FilterQuery(query.Query);
 
 			// With no user filter, only today's sales are kept.
-			if (frontEndFilterComponent1.SQLFilter != "")
+			if (frontEndFilterComponent1.XMLFilter != "")
 				query.WhereClause = frontEndFilterComponent1.SQLFilter;
 			else
 				query.WhereClause = "e.date_vte = current_date ";
@@ -117,7 +117,7 @@ namespace AnalysesParGraph
 			if (Error == null)
 			{
 				Dictionary<string, decimal> result = (Dictionary<string, decimal>)Source.ContextReturnData;
-				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Colonne);
+				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Histogramme);
 				foreach (KeyValuePair<string, decimal> val in result)
 					serie.Add(LoadResources.LoadPack.StringFormat("{0}", val.Key), val.Value);
 

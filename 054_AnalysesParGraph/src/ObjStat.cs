@@ -48,7 +48,7 @@ namespace AnalysesParGraph
 
 		protected virtual SQLSelectQuery ConstructSQLQuery()
 		{
-			return new SQLSelectQuery();
+			return new SQLSelectQuery(0);
 		}
 
 		private System.ComponentModel.IContainer components;
@@ -102,7 +102,7 @@ namespace AnalysesParGraph
 			// frontEndFilterComponent1
 			// 
 			this.frontEndFilterComponent1.IncludeQuarantineDatas =
-				Filters.Extractor.Filters.QuarantineState.WithoutQuarantine;
+				Filters.Extractor.Filters.QuarantineState.No;
 			this.frontEndFilterComponent1.Name_OwnedFilter = "";
 			this.frontEndFilterComponent1.No_OwnedFilter = "";
 			this.frontEndFilterComponent1.XMLFilter = "";
@@ -110,7 +110,7 @@ namespace AnalysesParGraph
 			// frontEndFilterComponent2
 			// 
 			this.frontEndFilterComponent2.IncludeQuarantineDatas =
-				Filters.Extractor.Filters.QuarantineState.WithoutQuarantine;
+				Filters.Extractor.Filters.QuarantineState.No;
 			this.frontEndFilterComponent2.Name_OwnedFilter = "";
 			this.frontEndFilterComponent2.No_OwnedFilter = "";
 			this.frontEndFilterComponent2.XMLFilter = "";
@@ -118,7 +118,7 @@ namespace AnalysesParGraph
 			// frontEndFilterComponent3
 			// 
 			this.frontEndFilterComponent3.IncludeQuarantineDatas =
-				Filters.Extractor.Filters.QuarantineState.WithoutQuarantine;
+				Filters.Extractor.Filters.QuarantineState.No;
 			this.frontEndFilterComponent3.Name_OwnedFilter = "";
 			this.frontEndFilterComponent3.No_OwnedFilter = "";
 			this.frontEndFilterComponent3.XMLFilter = "";

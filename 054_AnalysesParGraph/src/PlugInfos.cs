@@ -26,7 +26,7 @@ namespace AnalysesParGraph
                 new PluginMenuEntry(basemenu +
                     LoadPack.Translate("&Gestionnaire d'analyses"), basemenu + LoadPack.Translate("&Statistiques par graphiques"),
                     "stats", typeof(StatsWindow),
-                    CSTRights.AnalysisByGraph)
+                    CSTRights.ManagedReport_Graphique)
 
             };
         }

@@ -718,6 +718,13 @@ namespace Listes
             }
         }
         
+        // Nommé par 018 AvModele, 019 PlanSoldeBis et 093 StandardVentes : Entrée termine la
+        // saisie d'une case quand il vaut true (_ActionEnter, lu par ProcessCmdKey).
+        public bool ActionEnter
+        {
+            get { return _ActionEnter; }
+            set { _ActionEnter = value; }
+        }
     }
 
 }

@@ -127,8 +127,9 @@ namespace Listes
         internal bool _LigneTotal = false;
         /// <summary>Vrai pendant que le panneau des totaux dessine sa ligne.</summary>
         internal bool _PrintTotal = false;
-        /// <summary>Ligne des totaux (une case par colonne), créée par InitTotal.</summary>
-        protected internal BListViewItem donneeTotal = null;
+        /// <summary>Ligne des totaux (une case par colonne), créée par InitTotal ; les fenêtres
+        /// (009, 014, 031, 093) y écrivent leurs totaux.</summary>
+        public BListViewItem donneeTotal = null;
         protected internal bool _TriePossible = false;
         internal bool _SauveIcone = true;
         /// <summary>Position des colonnes telle que la fenêtre l'a créée (menu « par défaut »).</summary>

@@ -223,7 +223,7 @@ namespace Listes
         /// Constructeur par donnée multiple
         /// </summary>
         /// <param name="donnee"></param>
-        public BListViewItem(object[] donnee)
+        public BListViewItem(params object[] donnee)
         {
             data = new BListViewModule[donnee.Length];
             for (int i = 0; i < donnee.Length; i++)

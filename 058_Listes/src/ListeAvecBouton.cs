@@ -2096,5 +2096,9 @@ protected class ChampsGrille
 
 		
 
+		// Named by 009 FicheStock (Lots' designer): the detail of a line as the list's default
+		// action; the lists that set it have no button of their own, so nothing else follows.
+		[System.ComponentModel.DefaultValue(false)]
+		public bool BDetailParDefaut { get; set; }
 	}
 }

@@ -65,7 +65,7 @@ namespace GraphStat
 
                 BColumnHeader Col = new BColumnHeader();
                 Col.Text = LoadPack.Translate("Légendes");
-                Col.FormatChamp = ColumnCasing.texte;
+                Col.FormatChamp = ColumnCasing.StringOrdre;
                 if (larg.Length > 0)
                     Col.Width = larg[0];
                 else
@@ -74,7 +74,7 @@ namespace GraphStat
 
                 Col = new BColumnHeader();
                 Col.Text = LoadPack.Translate("Total");
-                Col.FormatChamp = ColumnCasing.texte;
+                Col.FormatChamp = ColumnCasing.StringOrdre;
                 if (larg.Length > 1)
                     Col.Width = larg[1];
                 else
@@ -87,7 +87,7 @@ namespace GraphStat
                 {
                     Col = new BColumnHeader();
                     Col.ColAlign = ContentAlignment.MiddleRight;
-                    Col.FormatChamp = ColumnCasing.texte;
+                    Col.FormatChamp = ColumnCasing.StringOrdre;
                     if (larg.Length > i + 2)
                         Col.Width = larg[i + 2];
                     else

@@ -1,26 +1,31 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using MelnoBex;
-using Parametre;
-using VReport.Graphs.ObjectGraphique;
 using VReport.Graphs.TypeDonnees;
 
 namespace GraphStat
 {
 	/// <summary>
-	/// Graphique des séries d'une statistique (Stat). Les séries se remplissent entre BeginGraph et
-	/// EndGraph ; EndGraph recalcule le graphique (histogramme / courbes de VReport) et le redessine
-	/// avec les couleurs de graphiques de l'utilisateur.
+	/// Statistique : le graphique de ses séries (Graph) et, dessous, la liste de leurs valeurs par
+	/// légende (BrowseStat). Les séries se remplissent entre BeginGraph et EndGraph ; EndGraph
+	/// redessine le graphique et reconstruit la liste.
 	/// </summary>
 	public class Statistique : VUserControl
 	{
-		private readonly Stat _Stat = new Stat();
-		private HistoLigne _Graph;
+		private readonly Graph _Graph = new Graph();
+		private readonly BrowseStat _Liste = new BrowseStat();
 		private bool _Animate = true;
 
 		public Statistique()
 		{
-			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+			_Graph.Dock = DockStyle.Fill;
+			_Liste.Dock = DockStyle.Bottom;
+			_Liste.Height = 100;
+			Splitter Separation = new Splitter();
+			Separation.Dock = DockStyle.Bottom;
+			Controls.Add(_Graph);
+			Controls.Add(Separation);
+			Controls.Add(_Liste);
 		}
 
 		/// <summary>
@@ -29,7 +34,7 @@ namespace GraphStat
 		[Browsable(false)]
 		public Stat Stat
 		{
-			get { return _Stat; }
+			get { return _Graph.Stat; }
 		}
 
 		/// <summary>
@@ -45,22 +50,21 @@ namespace GraphStat
 
 		public void BeginGraph()
 		{
-			_Stat.BeginStat();
+			_Graph.BeginGraph();
 		}
 
 		public void EndGraph()
 		{
-			_Stat.EndStat();
-			_Graph = new HistoLigne(CurrentUser.Params, _Stat);
-			_Graph.GenerationGraph();
-			Invalidate();
+			_Graph.EndGraph();
+			BrowseGenListe();
 		}
 
-		protected override void OnPaint(PaintEventArgs e)
+		/// <summary>
+		/// Reconstruit la liste des séries : une colonne par légende, une ligne par série.
+		/// </summary>
+		public void BrowseGenListe()
 		{
-			base.OnPaint(e);
-			if (_Graph != null && _Stat.NbVisible > 0)
-				_Graph.OnPaint(CurrentUser.Params, ClientRectangle, e.Graphics);
+			_Liste.ConstructionColonne(Stat);
 		}
 	}
 }

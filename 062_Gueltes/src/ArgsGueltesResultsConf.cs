@@ -48,7 +48,7 @@ namespace Gueltes
             if (vCheckBoxMag.Checked)
                 _data.GueltesOptions.Beneficiaire = BeneficiaireGueltes.Magasin;
             else
-                _data.GueltesOptions.Beneficiaire = BeneficiaireGueltes.Vendeurs;
+                _data.GueltesOptions.Beneficiaire = BeneficiaireGueltes.Vendeur;
 
             return _data.ToXml();
         }

@@ -22,7 +22,7 @@ namespace Gueltes
                 if (vCheckBoxMag.Checked)
                     ret.Beneficiaire = BeneficiaireGueltes.Magasin;
                 else
-                    ret.Beneficiaire = BeneficiaireGueltes.Vendeurs;
+                    ret.Beneficiaire = BeneficiaireGueltes.Vendeur;
 
                 return ret;
             }

@@ -18,7 +18,6 @@ namespace Gueltes
     using RepClient;
     using RepGestionBase;
     using RepGestionSQL;
-    using Resources;
     using TemplateObjet;
     using TemplateRecord;
     using MelnoBex;
@@ -499,7 +498,7 @@ namespace Gueltes
             object[] p = (object[])Param;
             // Only acts when called with a filter parameter. The filter passed in p[1] is copied
             // into the new plan's filter.
-            if ((PluginSelectList.TypeParam)p[0] != PluginSelectList.TypeParam.Filtre) // En appel de filtre
+            if ((PluginSelectList.TypeParam)p[0] != ((PluginSelectList)Options).TypeDonnees) // En appel de filtre
                 return;
             // Create the window (that really contains the object) and place it on the desktop
             VForm window = CreateRecordWindow(null);

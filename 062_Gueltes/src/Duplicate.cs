@@ -103,7 +103,7 @@ namespace Gueltes
 			RepMessage msg=LienSGBDM.SGBDM.SendToReplicateur(Source, _PlanGuelte.DuplicatePlanGueltes(Source, Convert.ToDateTime(Source.ContextData)));									
 			// A refused replication becomes an exception so the completion handler receives it as
 			// Error.
-			if(msg.AnswerCode!=RepCodeResponse.OK)
+			if(msg.AnswerCode!=RepClient.RepMessaging.RepProtocol.OK)
 				throw new RepException(msg);
 		}
 		#endregion

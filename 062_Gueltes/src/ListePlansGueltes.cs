@@ -136,7 +136,7 @@ namespace Gueltes {
 			// vButtonCreate
 			// 
 			this.vButtonCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonCreate;
+			this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreate.IconSize = 32;
 			this.vButtonCreate.Image = null;
 			this.vButtonCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -153,7 +153,7 @@ namespace Gueltes {
 			// vButtonModify
 			// 
 			this.vButtonModify.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonModify;
+			this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vButtonModify.IconSize = 32;
 			this.vButtonModify.Image = null;
 			this.vButtonModify.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -170,7 +170,7 @@ namespace Gueltes {
 			// vButtonDelete
 			// 
 			this.vButtonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonDelete;
+			this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			this.vButtonDelete.IconSize = 32;
 			this.vButtonDelete.Image = null;
 			this.vButtonDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -235,7 +235,7 @@ namespace Gueltes {
 			this.bColTypeGuelte.ColForeColor = System.Drawing.Color.Black;
 			this.bColTypeGuelte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.bColTypeGuelte.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColTypeGuelte.FormatChamp = Listes.ColumnCasing.TypeDecencheurGuelteFormat;
+			this.bColTypeGuelte.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bColTypeGuelte.IconPackImg = null;
 			this.bColTypeGuelte.ListView = this.listePlans;
 			this.bColTypeGuelte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -246,7 +246,7 @@ namespace Gueltes {
 			// vButtonClose
 			// 
 			this.vButtonClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonCancel;
+			this.vButtonClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vButtonClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonClose.IconSize = 32;
 			this.vButtonClose.Image = null;

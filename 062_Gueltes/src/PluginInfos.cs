@@ -9,7 +9,7 @@ namespace Gueltes
 {
     /// <summary>
     /// Registers the commission plans module: a Sales menu separator, the plan list entry, and
-    /// per-model and per-customer plan actions, all open to every user.
+    /// per-model and per-customer plan actions, all behind the right of the plans (CSTRights.Gueltes).
     /// </summary>
     public class PluginInfos: Plugin
     {
@@ -37,10 +37,10 @@ namespace Gueltes
             string strMenuVentes = LoadPack.Translate("&Ventes") + "|" + LoadPack.Translate("&Plans de Gueltes") + "|";
 
             return new PluginEntry[]
-                                {new PluginMenuSeparator(LoadPack.Translate("&Ventes") + "|", CSTRights.All),
-                                    new VFormPluginEntry("", strMenuVentes + LoadPack.Translate("&Plans de Gueltes"), "", typeof(ListePlansGueltes),CSTRights.All),
-                                    new PluginSelectModele(LoadPack.Translate("Plan de gueltes sur modèles"), typeof(DefinePlan), CSTRights.All),
-                                    new PluginSelectClient(LoadPack.Translate("Plan de gueltes sur clients"), typeof(DefinePlan), CSTRights.All)
+                                {new PluginMenuSeparator(LoadPack.Translate("&Ventes") + "|", CSTRights.Gueltes),
+                                    new VFormPluginEntry("", strMenuVentes + LoadPack.Translate("&Plans de Gueltes"), "", typeof(ListePlansGueltes),CSTRights.Gueltes),
+                                    new PluginSelectModele(LoadPack.Translate("Plan de gueltes sur modèles"), typeof(DefinePlan), CSTRights.Gueltes),
+                                    new PluginSelectClient(LoadPack.Translate("Plan de gueltes sur clients"), typeof(DefinePlan), CSTRights.Gueltes)
                                 };
         }
     }

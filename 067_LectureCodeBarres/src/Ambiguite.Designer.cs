@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using QueVeuxTu;
 using RepCommon;
 using TemplateObjet;
 using MelnoBex.Templates;
@@ -90,7 +89,7 @@ namespace LectureCodeBarres
 			this.bType.ColForeColor = System.Drawing.Color.Black;
 			this.bType.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bType.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bType.FormatChamp = Listes.ColumnCasing.Enumerateur;
+			this.bType.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bType.IconPackImg = null;
 			this.bType.InfoToolTip = "Type des éléments";
 			this.bType.ListView = this.bList;
@@ -106,7 +105,7 @@ namespace LectureCodeBarres
 			this.bInfo.ColForeColor = System.Drawing.Color.Black;
 			this.bInfo.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bInfo.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bInfo.FormatChamp = Listes.ColumnCasing.UperCase;
+			this.bInfo.FormatChamp = Listes.ColumnCasing.Upper;
 			this.bInfo.IconPackImg = null;
 			this.bInfo.ImageIndex = 0;
 			this.bInfo.InfoToolTip = "Informations sur les éléments";
@@ -120,7 +119,7 @@ namespace LectureCodeBarres
 			// vAnnuler
 			// 
 			this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+			this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vAnnuler.IconSize = 32;
 			this.vAnnuler.Image = null;
@@ -139,7 +138,7 @@ namespace LectureCodeBarres
 			// vSelect
 			// 
 			this.vSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fonction;
+			this.vSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
 			this.vSelect.IconSize = 32;
 			this.vSelect.Image = null;
 			this.vSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

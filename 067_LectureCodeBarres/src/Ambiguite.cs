@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
-using QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using RepCommon;
 using TemplateObjet;
 using TemplateObjet.API;

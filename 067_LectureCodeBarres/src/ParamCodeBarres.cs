@@ -1,4 +1,3 @@
-using QueVeuxTu;
 using MelnoBex;
 using PlugIns.Addons;
 

@@ -8,16 +8,13 @@ using TemplateObjet;
 using DesignProgress;
 
 using RepCommon;
-using TemplateObjet.Modal;
 using PlugIns;
 using RepGestionSQL;
-using PlugIns.Addons.PluginComportement;
+using static PlugIns.Addons.PluginComportement;
 
 #if ! HISRETAIL && ! UIREPORTCODEBARRES
 using Parametre;
-using TemplateObjet.Theme;
 using ExtractionWindow;
-using LectureCodeBarres.FenetreDeRecherche;
 #endif
 
 namespace LectureCodeBarres
@@ -77,7 +74,7 @@ namespace LectureCodeBarres
 			public TTypeDeCode TypeDeCode = TTypeDeCode.Bon;
 
 			public string No_Bon = "";
-			public TType_Bon Type_Bon = TType_Bon.Interne;
+			public TType_Bon Type_Bon = TType_Bon.Avoir;
 			public decimal Montant;
 			public string Symbole = "";
 			public DateTime Date_Validite = DateTime.MinValue;
@@ -990,7 +987,7 @@ namespace LectureCodeBarres
                     "COALESCE(a.stock, 0), " +
                     "COALESCE(m.quarantaine, 0) | COALESCE(cm.quarantaine, 0) | COALESCE(a.quarantaine, 0) " +
 			        "FROM critcode AS cc " +
-				    "LEFT JOIN code AS c ON(cc.no_code = c.no_code AND c.type = '{3}')"+
+				    "LEFT JOIN code AS c ON(cc.no_code = c.no_code AND c.type = '{3}') "+
 				    "LEFT JOIN critmod AS cm ON(cm.no_critmod = cc.no_critmod) " +
 				    "LEFT JOIN niveau1 AS n1 ON(n1.no_niveau1 = cm.no_niveau1) " +
 				    "LEFT JOIN niveau2 AS n2 ON(n2.no_niveau2 = cm.no_niveau2) " +
@@ -1004,7 +1001,7 @@ namespace LectureCodeBarres
 				    "m.quarantaine = 0 AND "+
 				    "c.code IS not null {4}";
 
-            _Query = String.Format(_Query, (int)TypeInformation.Article, mixtejoin, (int)pAction, (int)TTypeDeCode.EAN13, mixtecondition, _No_Magasin);
+            _Query = String.Format(_Query, (int)TypeInformation.Article, mixtejoin, (int)pAction, (int)TTypeDeCode.Ean13, mixtecondition, _No_Magasin);
 
 #if ! HISRETAIL && ! UIREPORTCODEBARRES
 			FrontEndFilterComponent _FilterComponent = new FrontEndFilterComponent();

@@ -24,7 +24,7 @@ namespace quaveZa
             this.No_CritMod = No_CritMod;
         }
 
-        public CritKey(ClassWrite.TCritMod CritMod)
+        public CritKey(GestionBase.ClassWrite.TCritMod CritMod)
         {
             Niveau1 = CritMod.Niveau1.Libelle;
             Niveau2 = CritMod.Niveau2.Libelle;

@@ -282,12 +282,13 @@ namespace quaveZa
             if (this._PA_HC != this._PA_HC_Origine)
                 _Fields.Add(new Field("pa_hc", this._PA_HC));
 
-            // Cost price is written only with the sales right, and average price only with the
-            // purchase right; purchase price needs no right.
-            if (this._Parent.Parent.UserRights.ContainsAll(new CSTRights[] { CSTRights.GestionP19Vente }) && this._PR != this._PR_Origine)
+            // Cost price is written only with the right on cost prices (PR_Modification), and
+            // average price only with the right on average prices (PAMP_Modification); purchase
+            // price needs no right.
+            if (this._Parent.Parent.UserRights.ContainsAll(new CSTRights[] { CSTRights.PR_Modification }) && this._PR != this._PR_Origine)
                 _Fields.Add(new Field("pa", this._PR));
 
-            if (this._Parent.Parent.UserRights.ContainsAll(new CSTRights[] { CSTRights.GestionP19Achat }) && this._PAMP != this._PAMP_Origine)
+            if (this._Parent.Parent.UserRights.ContainsAll(new CSTRights[] { CSTRights.PAMP_Modification }) && this._PAMP != this._PAMP_Origine)
                 _Fields.Add(new Field("pamp", this._PAMP));
 
             if (_Fields.Count > 0)
@@ -358,7 +359,7 @@ namespace quaveZa
         {
             Instruction _Instructions = null;
 
-            if (this._Parent.Parent.UserRights.ContainsAll(new CSTRights[] { CSTRights.GestionP19Achat }) && this._PAMP != this._PAMP_Origine)
+            if (this._Parent.Parent.UserRights.ContainsAll(new CSTRights[] { CSTRights.PAMP_Modification }) && this._PAMP != this._PAMP_Origine)
             {
                 string tableUpdate = "article";
                 Field[] updateFields = new Field[] { new Field("pamp", this._PAMP) };

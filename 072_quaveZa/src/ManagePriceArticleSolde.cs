@@ -2,7 +2,6 @@ using RepGestionSQL;
 using RepGestionBase;
 using GestionBase;
 using GestionBase.ClassWrite;
-using GestionBase.ClassWrite.Prix;
 using InfosReaders;
 using RepGestionBase.Replication;
 

@@ -5,7 +5,6 @@ using RepGestionSQL;
 using RepGestionBase;
 using GestionBase;
 using GestionBase.ClassWrite;
-using GestionBase.ClassWrite.Prix;
 using InfosReaders;
 using GestionBase.ClassWrite.StuctureTable;
 

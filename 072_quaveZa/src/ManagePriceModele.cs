@@ -21,7 +21,7 @@ namespace quaveZa
 		/// <summary>
 		/// Le modele que l'on catalogue
 		/// </summary>
-		private readonly ClassWrite.TModele _Modele;
+		private readonly GestionBase.ClassWrite.TModele _Modele;
 
 		public readonly Rights UserRights;
 		public readonly ParamsValues UserParams;
@@ -49,7 +49,7 @@ namespace quaveZa
 		/// </summary>
 		private Dictionary<CritKey, ManagePriceCritere> _ManagePriceCritere = new Dictionary<CritKey, ManagePriceCritere>();
 
-		public ManagePriceModele(ClassWrite.TModele modele, Rights userRights, ParamsValues userParams, InfosMagasins magasins)
+		public ManagePriceModele(GestionBase.ClassWrite.TModele modele, Rights userRights, ParamsValues userParams, InfosMagasins magasins)
 		{
 			_Modele = modele;
 			UserRights = userRights;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Text;
 using GestionBase.ClassWrite;
 using InfosReaders;
-using GestionBase.ClassRead;
 using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;

@@ -49,8 +49,8 @@ namespace quaveZa
                 case TType_Bon.ChequeCadeaux: optData = ChequeCadeaux; break;
                 case TType_Bon.Avoir: optData = Avoirs; break;
                 case TType_Bon.Arrhes: optData = Arrhes; break;
-                case TType_Bon.Acomptes: optData = Acomptes; break;
-                case TType_Bon.BonCadeau: optData = BonsCadeaux; break;
+                case TType_Bon.Acompte: optData = Acomptes; break;
+                case TType_Bon.BonCadeaux: optData = BonsCadeaux; break;
                 default: break;
             }
             return optData;
@@ -99,7 +99,7 @@ namespace quaveZa
         {
             Arrondi arr = new Arrondi();
             arr.BorneArrondis.Add(new BorneArrondi());
-            arr.BorneArrondis[0].TArrondi = BorneArrondi.TypeArrondi.Sans_Borne;
+            arr.BorneArrondis[0].TArrondi = BorneArrondi.TypeArrondi.Aucun;
             arr.BorneArrondis[0].ArrondireAs.Add(new ArrondireA());
             arr.BorneArrondis[0].ArrondireAs.Add(new ArrondireA());
             return arr;

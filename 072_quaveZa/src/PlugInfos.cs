@@ -7,8 +7,6 @@ using InfosReaders;
 using GestionBase;
 using RepGestionBase;
 using RepCommon;
-using RepCommon.RepEditionResource;
-using RepCommon.RepSynthese;
 using JaldaNex;
 using PlugIns;
 
@@ -358,7 +356,7 @@ namespace quaveZa
 			// TacheCronControleVentes and reserved for the ADMINISTRATION right.
 			PluginEntry[] Entries = new PluginEntry[]
 			{		                
-				new PluginCronTache(LoadPack.Translate("Contrôle des ventes"), typeof(TacheCronControleVentes), "", LoadPack.Translate("Système"), new CSTRights[] { CSTRights.ADMINISTRATION }),
+				new PluginCronTache(LoadPack.Translate("Contrôle des ventes"), typeof(TacheCronControleVentes), "", LoadPack.Translate("Système"), new CSTRights[] { CSTRights.Admin_TacheCron_Write }),
 			};
 
 			return Entries;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using RepGestionBase;
 using RepMetier;
-using RepMetier.BlockInstructions;
+using static RepMetier.BlockInstructions;
 using RepGestionBase.Replication;
 using GestionBase.ClassWrite;
 
@@ -699,7 +699,7 @@ namespace quaveZa
                                     // The condition matches every article of the variant in that
                                     // store, so one row's values are applied to all its sizes.
                                     InsUpdateConditionMagic _Instruction1 = new InsUpdateConditionMagic("article", _Fields.ToArray(), "no_magasin = {0} AND no_critmod = {1}",
-                                        new Field("no_magasin", No_Magasin), new MagicField("no_critmod", TagCritMod.No_CritMod, (uint)Magic));
+                                        new Field[] { new Field("no_magasin", No_Magasin), new MagicField("no_critmod", TagCritMod.No_CritMod, (uint)Magic) });
                                     _MagInstructions[_NoMagasin].Add(_Instruction1);
                                 }
                                 foreach (TClassTable _Prix in _Article.GetTables("prix_tarification"))
@@ -711,7 +711,7 @@ namespace quaveZa
                                         InsUpdateConditionMagic _InstructionPrix = new InsUpdateConditionMagic("prix_tarification", 
                                             new Field[] { new Field("pv", System.Convert.ToDecimal(_Prix["pv"])) },
                                             "no_article IN (SELECT no_article FROM article AS a WHERE a.no_magasin = {0} AND a.no_critmod = {1}) AND no_tarification = {2}",
-                                            new Field("no_magasin", No_Magasin), new MagicField("no_critmod", TagCritMod.No_CritMod, (uint)Magic), new Field("no_tarification", System.Convert.ToInt64(_Prix["no_tarification"])));
+                                            new Field[] { new Field("no_magasin", No_Magasin), new MagicField("no_critmod", TagCritMod.No_CritMod, (uint)Magic), new Field("no_tarification", System.Convert.ToInt64(_Prix["no_tarification"])) });
                                         _MagInstructions[_NoMagasin].Add(_InstructionPrix);
                                     }
                                 }
@@ -765,7 +765,7 @@ namespace quaveZa
             foreach (TagCritMod TagCritMod in TagCritMods)
             {
                 // Variants whose quarantine is Interdit are never touched.
-                if (TagCritMod.CritMod.Quarantaine != RepCommon.TypeQuarantaine.Interdit)
+                if (TagCritMod.CritMod.Quarantaine != RepCommon.TypeQuarantaine.Enable)
                 {
                     foreach (string No_Magasin in Magasins)
                     {
@@ -838,7 +838,7 @@ namespace quaveZa
         {
             foreach (TagCritMod TagCritMod in TagCritMods)
             {
-                if (TagCritMod.CritMod.Quarantaine != RepCommon.TypeQuarantaine.Interdit)
+                if (TagCritMod.CritMod.Quarantaine != RepCommon.TypeQuarantaine.Enable)
                 {
                     foreach (string No_Magasin in Magasins)
                     {

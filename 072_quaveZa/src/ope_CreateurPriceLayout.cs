@@ -9,7 +9,6 @@ using GestionBase.ClassWrite;
 
 using RepGestionBase.Replication;
 
-using RepCommon.Pseudo;
 using RepGestionSQL;
 using RepMetier;
 
@@ -39,8 +38,8 @@ namespace quaveZa
                 delegate (object sender, EventArgsConstruction e)
                 {
                     new TClassTables(e.Parent, new Ref_Prix_Tarification());// reference dans prix_tarification
-                    e.Parent.Comportement.ForceAll(TypeRW.Invisible);
-                    e.Parent.Comportement.Force(TypeRW.Writable, "no_article", "no_magasin", "no_critmod", "no_libtaille", "pa_hc", "pa", "pamp");
+                    e.Parent.Comportement.ForceAll(TypeRW.Ignore);
+                    e.Parent.Comportement.Force(TypeRW.ReadWrite, "no_article", "no_magasin", "no_critmod", "no_libtaille", "pa_hc", "pa", "pamp");
                 };
 
 

@@ -32,7 +32,7 @@ namespace melnoZo
             _ProgressTraitment = ProgressTraitment;
             _RepEnvironment = RepEnvironment;
             _SqlConnection = SqlConnection;
-            _LogWriter = new LogWriter(LoadPack.StringFormat("Importation automatique des passages"), TypeLogApplicatif.importpassage);
+            _LogWriter = new LogWriter(LoadPack.StringFormat("Importation automatique des passages"), TypeLogApplicatif.Importation);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace melnoZo
                 Operation.Instructions.Add(_LogWriter.InstructionsWrite());
                 Operation.TraitementOperation(_ProgressTraitment, _RepEnvironment, _SqlConnection);
             }
-            return _LogWriter.NiveauErreur != Typeligne.Info;
+            return _LogWriter.NiveauErreur != Typeligne.Information;
         }
 
         /// <summary>
@@ -131,7 +131,7 @@ namespace melnoZo
 
         protected void Message(string donnee)
         {
-            _LogWriter.Add(donnee, Typeligne.Info);
+            _LogWriter.Add(donnee, Typeligne.Information);
         }
 
         public void WriteException(Exception e)

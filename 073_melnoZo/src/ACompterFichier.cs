@@ -37,7 +37,7 @@ namespace melnoZo
             // Holds the names of the fetched files. These same names are later archived, unzipped
             // and deleted at the source.
             Dictionary<string, string> dics = new Dictionary<string, string>();
-            VNWDaemon daemon = (VNWDaemon)_RepEnvironment.Daemon;
+            ReplicationDaemon daemon = _RepEnvironment.Daemon;
             DirectoryInfo dossier = null;
 
             //Création d'un repertoire temporaire

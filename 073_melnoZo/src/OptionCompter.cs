@@ -7,8 +7,6 @@ using logger;
 using NetworkLayer;
 using NetworkLayer.Utilitaires;
 using Port;
-using GestionBase.Referencier.Common;
-using RepClient.Client;
 
 namespace melnoZo
 {
@@ -24,7 +22,7 @@ namespace melnoZo
 
         public int IdMachine;
         /// <summary>
-        /// The file readers copy this value into each count's IdMachine.
+        /// Number of sensors of the model (InfoCompter.NbCapteur): CCX reads that many counts per hour.
         /// </summary>
         public int NbCapteur = 0;
 

@@ -4,15 +4,12 @@ using LoadResources;
 using RepGestionBase;
 using RepCommon;
 using RepGestionSQL;
-using RepGestionBase.Finder;
 using RepGestionBase.Replication;
 using GestionBase;
 using TemplateObjet;
 using RepGestionBase.Utilitaire.TacheCron;
 using logger;
-using RepClient.Utilitaire.VersionConnecteur;
 using GestionBase.ClassWrite;
-using logger.Translation;
 using melnoZo.GestionCompter;
 
 namespace melnoZo
@@ -25,7 +22,7 @@ namespace melnoZo
         /// licence.
         /// </summary>
         override protected string GetName() { return "pui-CompteurPassage"; }
-        override protected JaldaNexOptions[] GetLicenceNeed() { return new JaldaNexOptions[] { JaldaNexOptions.CompteurPassage }; }
+        override protected JaldaNexOptions[] GetLicenceNeed() { return new JaldaNexOptions[] { JaldaNexOptions.OptionCompteursPassages }; }
         override protected PluginEntry[] GetEntries()
         {
             // Counter models must be loaded before the task can run, as TacheCompter looks them up
@@ -39,7 +36,7 @@ namespace melnoZo
                         LoadPack.Translate("Compteurs de passages"),
                         typeof(TacheCompter),
                         "CompteurPassage.ArgsCompter, CompteurPassage",
-                        new CSTRights[] { CSTRights.ConfigOptionTask }
+                        new CSTRights[] { CSTRights.Admin_TacheCron_Write }
                     )
                 }; 
         }

@@ -5,7 +5,6 @@ using RepGestionBase.Utilitaire.TacheCron;
 using logger;
 using RepGestionBase;
 using RepGestionSQL;
-using RepGestionBase.Finder;
 using ICSharpCode.SharpZipLib.Zip;
 using LoadResources;
 using System.Xml.Serialization;

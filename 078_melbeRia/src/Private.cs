@@ -3,7 +3,8 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 
-using TacheImport =  RepGestionBase.Utilitaire.TacheCron.CronTacheWithArgsWithProgress<melbeRia.ArgsCtrlProgImportClient, melbeRia.ArgsImportClient>;
+// The import task: TacheImportClient is the CronTacheWithArgs of CronArgsImportClient, the settings 083's panel Private.ArgsImportClient edits.
+using TacheImport =  melbeRia.TacheImportClient;
 
 namespace melbeRia {
     public class PlugInfos : PlugIns.Plugin {
@@ -16,24 +17,24 @@ namespace melbeRia {
             return new PlugIns.PluginEntry[] {
                 new PlugIns.PluginCronTache(LoadResources.LoadPack.Translate("Private importation clients"), typeof(TacheImport), "Private.ArgsImportClient, Private",
                     LoadResources.LoadPack.Translate("Import - Export/Private"),
-                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.T_ADMIN,
-                            JaldaNex.CSTRights.T_UTIL,
-                            JaldaNex.CSTRights.T_NOCAISSE,
-                            JaldaNex.CSTRights.T_NOCHIFFRE,
-                            JaldaNex.CSTRights.T_NODEVIS,
-                            JaldaNex.CSTRights.T_NOSTOCK,
-                            JaldaNex.CSTRights.T_NOPDF,
-                            JaldaNex.CSTRights.T_NOMAIL}),
+                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected}),
                 new PlugIns.PluginCronTache(LoadResources.LoadPack.Translate("Private export clients"), typeof(TacheExportClient), "Private.ArgsExportClient, Private",
                     LoadResources.LoadPack.Translate("Import - Export/Private"),
-                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.T_ADMIN,
-                            JaldaNex.CSTRights.T_UTIL,
-                            JaldaNex.CSTRights.T_NOCAISSE,
-                            JaldaNex.CSTRights.T_NOCHIFFRE,
-                            JaldaNex.CSTRights.T_NODEVIS,
-                            JaldaNex.CSTRights.T_NOSTOCK,
-                            JaldaNex.CSTRights.T_NOPDF,
-                            JaldaNex.CSTRights.T_NOMAIL})
+                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected,
+                            JaldaNex.CSTRights.Connected})
             };
         }
     }
@@ -147,7 +148,7 @@ namespace melbeRia {
 				// lost their last link through this step, so the two deletes must stay in this
 				// order.
 				CreateInstructions.Add(new RepGestionBase.Replication.InstructionDeleteWithCondition("sequencephoto", WhereParameter, false));
-				Contexte.SendToReplicateur(CreateInstructions, RepCommon.Constantes.RepPriorities.repPriorityLow);
+				Contexte.SendToReplicateur(CreateInstructions, RepCommon.Constantes.RepPriorities.Low, null);
 
 				WhereParameter = "photo.no_photo IN(SELECT p.no_photo \n".Replace("\r", "").Replace("\n", "\r\n");
 				WhereParameter += "                FROM photo AS p \n".Replace("\r", "").Replace("\n", "\r\n");
@@ -156,7 +157,7 @@ namespace melbeRia {
 				WhereParameter += "                WHERE lsp.no_photo is null)".Replace("\r", "").Replace("\n", "\r\n");
 				CreateInstructions.Clear();
 				CreateInstructions.Add(new RepGestionBase.Replication.InstructionDeleteWithCondition("photo", WhereParameter, false));
-				Contexte.SendToReplicateur(CreateInstructions, RepCommon.Constantes.RepPriorities.repPriorityLow);
+				Contexte.SendToReplicateur(CreateInstructions, RepCommon.Constantes.RepPriorities.Low, null);
 
 				StringBuilder dt = ReadDate();
 
@@ -279,9 +280,9 @@ namespace melbeRia {
 							row.Append(";");
 							row.Append(SqlDataResult.DataReader.GetString(32));
 							row.Append(";");
-							row.Append(_builddate((NpgsqlTypes.NpgsqlDate[])SqlDataResult.DataReader.GetValue(33)));
+							row.Append(_builddate(Array.ConvertAll((DateTime[])SqlDataResult.DataReader.GetValue(33), d => (NpgsqlTypes.NpgsqlDate)d)));
 							row.Append(";");
-							row.Append(_builddate((NpgsqlTypes.NpgsqlDate[])SqlDataResult.DataReader.GetValue(34)));
+							row.Append(_builddate(Array.ConvertAll((DateTime[])SqlDataResult.DataReader.GetValue(34), d => (NpgsqlTypes.NpgsqlDate)d)));
 							row.Append(";");
 							row.Append(_builddecimal((decimal[])SqlDataResult.DataReader.GetValue(35)));
 							row.Append(";");
@@ -348,15 +349,18 @@ namespace melbeRia {
 			norteRo.Metier.FusionClient3 fusionClient = new norteRo.Metier.FusionClient3();
 
 			RepGestionSQL.SQLDirectReader reader2 = new RepGestionSQL.SQLDirectReader(contexte.Pool, query);
+			// All groups are read to the end before any merge is sent, so the merges never run
+			// while this reader is still open.
+			List<long[]> missingFile = new List<long[]>();
 			reader2.DatasTraitment += delegate(RepGestionSQL.SQLDirectReader Reader, RepGestionSQL.SQLReaderResult SqlDataResult) {
-				// All groups are read to the end before any merge is sent, so the merges never run
-				// while this reader is still open.
-				List<long[]> missingFile = new List<long[]>();
 				while (SqlDataResult.DataReader.Read()) {
 					Reader.CancelCheck();
 					long[] Tab = (long[])SqlDataResult.DataReader.GetValue(0);
 					missingFile.Add(Tab);
 				}
+			};
+			reader2.Execute(contexte.ProgressTraitment);
+			{
 				Directory.CreateDirectory(Path.Combine(Environment.Daemon.Config.ZonePath, "LogClient"));
 				// One log file per calendar day, opened in append mode, so several runs on the
 				// same day accumulate in the same file.
@@ -379,7 +383,7 @@ namespace melbeRia {
 								// A failing merge is recorded in erreur and the loop goes on to
 								// the next pair; the run is only marked as an error after the
 								// export has been sent.
-								contexte.SendToReplicateur(fusionClient.FusionUnClient(contexte, Convert.ToInt64(ligne[i2 - 1]), Convert.ToInt64(ligne[i2])), RepCommon.Constantes.RepPriorities.repPriorityLow);
+								contexte.SendToReplicateur(fusionClient.FusionUnClient(contexte, Convert.ToInt64(ligne[i2 - 1]), Convert.ToInt64(ligne[i2])), RepCommon.Constantes.RepPriorities.Low, null);
 							} catch (Exception ex) {
 								erreur.AppendLine(ex.ToString());
 							}
@@ -388,8 +392,7 @@ namespace melbeRia {
 				} finally {
 					flux.Close();
 				}
-			};
-			reader2.Execute(contexte.ProgressTraitment);
+			}
 		}
 
 		/// <summary>
@@ -412,7 +415,7 @@ namespace melbeRia {
 			// This query has no quarantaine filter, so quarantined records still get logged. It
 			// returns nothing for a member without a card, and that member is then missing from
 			// the merge log.
-			query2.AppendFormat("WHERE m.no_membre is not null and ca.no_carte is not null AND m.no_membre = {0}", no_membre);
+			query2.AppendFormat("WHERE m.no_membre is not null and ca.no_carte is not null AND m.no_membre = {0} ", no_membre);
 			query2.Append("GROUP BY m.ident, m.nom, m.prenom, m.tel1, m.tel2, m.sexe, m.jj1, m.jj2, m.jj3, m.mm1, m.mm2, m.mm3, m.aa1, m.aa2, m.aa3, m.mail, m.motdepasse,m.flag & " + 1 + ", m.crit1, m.crit2, m.crit3, m.mail, m.motdepasse, ad.adresse1, ad.adresse2, ad.adresse3, ad.code_postal, ad.ville, ad.tel1, ad.fax, ad.no_pays, fc.date_create, COALESCE(ph.md5, ''), COALESCE(ph.size, 0), COALESCE(ph.data, ''), ");
 			query2.Append(ReadDate());
 
@@ -491,9 +494,9 @@ namespace melbeRia {
 					row.Append(";");
 					row.Append(SqlDataResult.DataReader.GetString(32));
 					row.Append(";");
-					row.Append(_builddate((NpgsqlTypes.NpgsqlDate[])SqlDataResult.DataReader.GetValue(33)));
+					row.Append(_builddate(Array.ConvertAll((DateTime[])SqlDataResult.DataReader.GetValue(33), d => (NpgsqlTypes.NpgsqlDate)d)));
 					row.Append(";");
-					row.Append(_builddate((NpgsqlTypes.NpgsqlDate[])SqlDataResult.DataReader.GetValue(34)));
+					row.Append(_builddate(Array.ConvertAll((DateTime[])SqlDataResult.DataReader.GetValue(34), d => (NpgsqlTypes.NpgsqlDate)d)));
 					row.Append(";");
 					row.Append(_builddecimal((decimal[])SqlDataResult.DataReader.GetValue(35)));
 					row.Append(";");

@@ -15,10 +15,8 @@ using RepCommon.Constantes;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Data;
 using System.Globalization;
-using RepGestionBase.Utilitaire.BCollectionClass;
 using mellaNia.EDI;
 using JaldaNex;
-using RepGestionBase.Analyse;
 using norteRo;
 using LoadResources;
 
@@ -52,7 +50,7 @@ namespace melbeRia
                     foreach (string no_typecarte in no_cartes)
                     {
                         TTypeCarte tTypeCarte = TTypeCarte.CreateTypeCarte(no_typecarte, Reader);
-                        if (tTypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.OffreFidelite)
+                        if (tTypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
                             _TypeCartes.Add(tTypeCarte);
                     }
                 };
@@ -159,7 +157,7 @@ namespace melbeRia
                             // qu'il corresponde au vesteur des codes barres.
                             try
                             {
-                                List<string> liste = LecteurFile.AvSplit(ligne, mellaNia.Common.TSeparateur.Point_virgule);
+                                List<string> liste = LecteurFile.AvSplit(ligne, mellaNia.Common.TSeparateur.PointVirgule);
 
                                 List<string> listeCode = new List<string>();
                                 foreach (string code in liste[36].Split(','))
@@ -518,7 +516,7 @@ namespace melbeRia
                                         {
                                             NoReturns TROperationPhoto;
                                             Operation operationPhoto = new Operation();
-                                            operationPhoto.Priority = RepPriorities.POSTTRAITEMENT;
+                                            operationPhoto.Priority = RepPriorities.Low;
 
                                             operationPhoto.Instructions.Add(instructions);
                                             TROperationPhoto = operationPhoto.TraitementOperation(CronTraitment, Environment, SqlConnection);
@@ -537,7 +535,7 @@ namespace melbeRia
                                 {
                                     NoReturns TROperationFamille;
                                     Operation operationFamille = new Operation();
-                                    operationFamille.Priority = RepPriorities.POSTTRAITEMENT;
+                                    operationFamille.Priority = RepPriorities.Low;
 
                                     operationFamille.Instructions.Add(instructionsPourCarte);
                                     TROperationFamille = operationFamille.TraitementOperation(CronTraitment, Environment, SqlConnection);
@@ -570,7 +568,7 @@ namespace melbeRia
                                     true));
 
                                     operationFamille = new Operation();
-                                    operationFamille.Priority = RepPriorities.POSTTRAITEMENT;
+                                    operationFamille.Priority = RepPriorities.Low;
                                     operationFamille.Instructions.Add(instructionsPourCarte);
                                     TROperationFamille = operationFamille.TraitementOperation(CronTraitment, Environment, SqlConnection);
                                 }

@@ -20,7 +20,7 @@ namespace mellaNia
         {
             base.SetParamsList(Params);
 
-            Params.AddCategory(new ParamCategory("OptionsGenerales", "OptionImportation", LoadPack.Translate("Options Importation")));
+            Params.AddCategory(new ParamCategory("OptionsGenerales", "OptionImportation", LoadPack.Translate("Options Importation"), ""));
             // The numbers 5020, 5030 and 5040 are passed next to each key; each entry is stored in
             // the user's standard parameter file.
             Params.AddParam(new Param("OptionImportation", "ParamsGTSousFamille", 5020,
@@ -49,7 +49,7 @@ namespace mellaNia
         /// <summary>
         /// The plugin loads only with the matching licence option.
         /// </summary>
-        protected override JaldaNexOptions[] GetLicenceNeed() { return new[] { JaldaNexOptions.mellaNia }; }
+        protected override JaldaNexOptions[] GetLicenceNeed() { return new[] { JaldaNexOptions.PluginDataImport }; }
         protected override PluginEntry[] GetEntries()
         {
             // Each scheduled task is tied to its argument type by an assembly-qualified name
@@ -58,16 +58,16 @@ namespace mellaNia
             return new PluginEntry[]
                        {
                            new PluginCronTache(LoadPack.Translate("Importations"), typeof(TacheCron.TacheCronImportation), "Referencier.Utilitaires.ArgsImportations, Referencier", LoadPack.Translate("Import - Export"),
-                               new CSTRights[] { CSTRights.Check_SaisiPhoto, CSTRights.Check_QualitéPhoto }),
+                               new CSTRights[] { CSTRights.Photo_Write, CSTRights.Photo_Read }),
                                
                            new PluginCronTache(LoadPack.Translate("Exportation EDI"), typeof(TacheCron.TacheCronExportEDI), "Referencier.Utilitaires.ArgsExportationEDI, Referencier", LoadPack.Translate("Import - Export"),
-                               new CSTRights[] { CSTRights.Check_SaisiPhoto, CSTRights.Check_QualitéPhoto }),
+                               new CSTRights[] { CSTRights.Photo_Write, CSTRights.Photo_Read }),
                                
                            new PluginCronTache(LoadPack.Translate("Importation de photos"), typeof(TacheCron.TacheCronPhotoParDossier), "Referencier.Utilitaires.ArgsPhotoParDossier, Referencier", LoadPack.Translate("Import - Export"),
-                               new CSTRights[] { CSTRights.Check_SaisiPhoto, CSTRights.Check_QualitéPhoto }),
+                               new CSTRights[] { CSTRights.Photo_Write, CSTRights.Photo_Read }),
 
                            new PluginCronTache(LoadPack.Translate("Retaillage des photos"), typeof(TacheCron.TacheCronPhotoReTaille), "Referencier.Utilitaires.ArgsPhotoReTaille, Referencier", LoadPack.Translate("Import - Export"),
-                               new CSTRights[] { CSTRights.Check_SaisiPhoto, CSTRights.Check_QualitéPhoto }),
+                               new CSTRights[] { CSTRights.Photo_Write, CSTRights.Photo_Read }),
                        };
         }
     }

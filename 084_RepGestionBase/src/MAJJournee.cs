@@ -197,7 +197,7 @@ namespace RepGestionBase
 					{
 						Sql = string.Format("SELECT code_magasin, no_magasin FROM magasin WHERE no_magasin IN({0})", _IN);
 						IDbCommand command = _CreateCommande(Sql);
-						Reader = command.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(command.ExecuteReader());
 						string List = "";
 
 						while (Reader.Read())
@@ -591,7 +591,7 @@ namespace RepGestionBase
 					{
 						//On récupère les arguments
 						_AjoutParametresVente(Command, No_Magasin);
-						Reader = Command.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 						while (Reader.Read())
 						{
@@ -641,7 +641,7 @@ namespace RepGestionBase
 					try
 					{
 						_AjoutParametresVente(Command, No_Magasin);
-						Reader = Command.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 						while (Reader.Read())
 						{
@@ -693,7 +693,7 @@ namespace RepGestionBase
 					try
 					{
 						_AjoutParametresVente(Command, No_Magasin);
-						Reader = Command.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 						while (Reader.Read())
 						{
@@ -732,7 +732,7 @@ namespace RepGestionBase
 					{
 						IDbCommand Command = _CreateCommande(Sql);
 						_AjoutParametresCaisse(Command);
-						Reader = Command.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 						while (Reader.Read())
 						{
@@ -779,7 +779,7 @@ namespace RepGestionBase
 						{
 							IDbCommand Command = _CreateCommande(Sql);
 
-							Reader = Command.ExecuteReader();
+							Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 							// Only the first row is read, as the ORDER BY puts the nearest item
 							// first.
@@ -811,7 +811,7 @@ namespace RepGestionBase
 							{
 								IDbCommand Command = _CreateCommande(Sql);
 
-								Reader = Command.ExecuteReader();
+								Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 								while (Reader.Read())
 								{
@@ -936,7 +936,7 @@ namespace RepGestionBase
 						IDbCommand Command = _CreateCommande(Sql);
 
 						//On récupère les arguments
-						Reader = Command.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 						while (Reader.Read())
 						{
@@ -1014,7 +1014,7 @@ namespace RepGestionBase
 
 					try
 					{
-						Reader = Command2.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(Command2.ExecuteReader());
 
 						while (Reader.Read())
 						{
@@ -1136,7 +1136,7 @@ namespace RepGestionBase
 						IDbCommand Command = _SqlConnection.CreateCommand();
 						Command.CommandText = Sql;
 
-						IDataReader Reader = Command.ExecuteReader();
+						IDataReader Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 						try
 						{
 							while (Reader.Read())
@@ -1209,7 +1209,7 @@ namespace RepGestionBase
 					InstructionInsert InstMoveLig = null;
 
 					List<_Buffer> Buffer  = new List<_Buffer>();
-					Reader = Command.ExecuteReader();
+					Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 					try
 					{
@@ -1323,7 +1323,7 @@ namespace RepGestionBase
 
 											Command.CommandText = Sql;
 
-											Reader = Command.ExecuteReader();
+											Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 											while (Reader.Read())
 											{
@@ -1455,7 +1455,7 @@ namespace RepGestionBase
 					try
 					{
 						_AjoutParametresVente(Command, No_Magasin);
-						Reader = Command.ExecuteReader();
+						Reader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
 
 						while (Reader.Read())
 						{

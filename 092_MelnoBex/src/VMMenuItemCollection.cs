@@ -206,7 +206,8 @@ namespace MelnoBex
                         // the bar top, divided by the item height, using integer division.
                         // Example: Height 600, client height 540 and _Top 20 give 40 / 20 = 2
                         // rows.
-                        int n1 = (fen.Height - fen.ClientRectangle.Height - ((VMainMenu)(((MenuItem)sender)).GetMainMenu())._Top) / e.Bounds.Height;
+                        // Mono draws an item it has just hidden with a height of 0: no row then.
+                        int n1 = e.Bounds.Height == 0 ? 0 : (fen.Height - fen.ClientRectangle.Height - ((VMainMenu)(((MenuItem)sender)).GetMainMenu())._Top) / e.Bounds.Height;
 	 
 	
 

@@ -54,10 +54,7 @@ namespace BaseSetup.Tests
 
 		static void Choix(object Fiche, string Champ, string Valeur)
 		{
-			RenraLix.AvRechFile Recherche = Session.Champ<RenraLix.AvRechFile>(Fiche, Champ);
-			Recherche.Choix = Valeur;
-			// The picker shows the label of the row it found for the number.
-			Assert.True(Session.Attendre(() => Recherche.Text != ""), Champ + " ne trouve pas " + Valeur + " " + Session.Journal);
+			Session.Choisir(Session.Champ<RenraLix.AvRechFile>(Fiche, Champ), Valeur);
 		}
 
 		[Fact]
@@ -221,6 +218,23 @@ namespace BaseSetup.Tests
 			Assert.Equal("matieres", Session.Champ<TextBox>(Relue, "schemaTextBox1").Text.ToLower());
 		}
 
+		int _NoBrique;
+
+		/// <summary>A report brick as the element windows write it (mr_element), with its label query.</summary>
+		ManagedReports.Elements.EMSQLElement Brique(string Uid, string Nom, string Champ, VReport.Constantes.ElementFieldType Type, string UidLibelles, string Libelles)
+		{
+			ManagedReports.Elements.EMSQLElement E = new ManagedReports.Elements.EMSQLElement();
+			E.UID = Uid;
+			E.Name[LoadResources.LoadPack.CurrentCulture] = E.Title[LoadResources.LoadPack.CurrentCulture] = Nom;
+			E.SQLField.SQLField = Champ;
+			E.Type = Type;
+			E.AddLibQuery(new ManagedReports.Elements.EMSQLQuery() { UID = UidLibelles, SQLQuery = Libelles });
+			_NoBrique++;
+			_S.Sql(string.Format("INSERT INTO mr_element (no_mr_element, uid, type_element, xml_def, libelle) VALUES ({0}, '{1}', 0, '{2}', '{3}')",
+				_NoBrique, Uid, E.ExportToXml().Replace("'", "''"), Nom.Replace("'", "''")));
+			return E;
+		}
+
 		/// <summary>
 		/// The label designer (EtiquetteDesigner) as the label template's record window opens it:
 		/// the "Etiquettes" list (menu), Modifier on the template, its first label button; the
@@ -233,11 +247,20 @@ namespace BaseSetup.Tests
 			_S.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (3, 'm', 1)");
 			_S.Sql("INSERT INTO critmod (no_critmod, libelle) VALUES (9, 'polo rouge')");
 			_S.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille) VALUES (90, 9, 3)");
+			// The report bricks of the label sheet (mr_element, shipped in a customer's database):
+			// the model's name that the label prints, and the two currency symbols that an
+			// article sheet always reads (075 PlancheEtiquettes, 094 PlancheEtiquettesDataSet).
+			ManagedReports.Elements.EMSQLElement Nom = Brique("{e7170001-0000-4000-8000-000000000001}", "Modèle", "article.no_article", VReport.Constantes.ElementFieldType.Reference,
+				"{e7170001-0000-4000-8000-0000000000aa}", "SELECT a.no_article, '', c.libelle FROM article AS a LEFT JOIN critmod AS c ON (c.no_critmod = a.no_critmod)");
+			Brique("{5f546330-d907-4227-9ba5-1980110f9a88}", "Monnaie", "'1'", VReport.Constantes.ElementFieldType.Reference, "{22126d71-45fd-4a7b-a175-e45c15d9afc4}", "SELECT no_monnaies, '', symbole FROM monnaies");
+			Brique("{15e2e0de-7562-40b4-a1c2-85ad5ead2109}", "Monnaie 2", "'1'", VReport.Constantes.ElementFieldType.Reference, "{97a8d72b-979b-4cc0-9110-2aa6dafe3b2c}", "SELECT no_monnaies, '', symbole FROM monnaies");
 			VReport.Etiquette.Etiquettes Modele = new VReport.Etiquette.Etiquettes();
 			Modele.Normal.EtiquetteSize = new System.Drawing.SizeF(50, 30);
 			VReport.Etiquette.EtiquetteField Champ = new VReport.Etiquette.EtiquetteField();
 			Champ.Name = "Promo";
 			Champ.Bounds = new System.Drawing.RectangleF(2, 2, 40, 10);
+			Champ.FieldUID = Nom.UID;
+			Champ.FieldUIDLibs = "{e7170001-0000-4000-8000-0000000000aa}";
 			Modele.Normal.AddField(Champ);
 			_S.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def, typeetiquette) VALUES (1, 'prix', '" + Modele.ToXml().Replace("'", "''") + "', 0)");
 
@@ -258,15 +281,26 @@ namespace BaseSetup.Tests
 			DesignProgress.ObjectDesigner Dessin = Session.Champ<DesignProgress.ObjectDesigner>(Concepteur, "objectDesigner1");
 			Assert.Single(Dessin.Objects);
 			// The designer draws the label (its Rendering handler) on the canvas.
+			string Erreur = "";
+			System.Threading.ThreadExceptionEventHandler Gestionnaire = delegate (object o, System.Threading.ThreadExceptionEventArgs e) { Erreur += e.Exception.ToString(); };
+			Application.ThreadException += Gestionnaire;
 			Dessin.Refresh();
+			Application.ThreadException -= Gestionnaire;
+			Assert.True(Erreur == "", Erreur);
 
 			// The test article is found (the highest model, its first size): "Tester" is enabled.
 			Button Tester = Session.Champ<Button>(Concepteur, "vButton3");
-			Assert.True(Session.Attendre(() => Tester.Enabled), "pas d'article de test " + Session.Journal + " inited=" + Session.Champ<bool>(Concepteur, "_Inited") + " choix=" + Session.Champ<RenraLix.AvCritmod>(Session.Champ<object>(Concepteur, "_Testeur"), "avCritmod1").Choix + " items=" + Session.Champ<ComboBox>(Session.Champ<object>(Concepteur, "_Testeur"), "vComboBox1").Items.Count + " forms=" + string.Join(";", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Visible)));
+			Assert.True(Session.Attendre(() => Tester.Enabled), "pas d'article de test " + Session.Journal);
 			Tester.PerformClick();
-			LienSGBDM.Impressions.VPreviewWindow Apercu = null;
-			Assert.True(Session.Attendre(() => (Apercu = Application.OpenForms.OfType<LienSGBDM.Impressions.VPreviewWindow>().FirstOrDefault(f => f.Visible)) != null), "pas d'aperçu " + Session.Journal);
+			// The preview opens in a session of its own (WindowsManager.Open without parent).
+			Assert.True(Session.Attendre(() => ObnoTor.WindowsManager.Manager.Search(typeof(LienSGBDM.Impressions.VPreviewWindow)).Length == 1), "pas d'aperçu " + Session.Journal);
+			LienSGBDM.Impressions.VPreviewWindow Apercu = (LienSGBDM.Impressions.VPreviewWindow)ObnoTor.WindowsManager.Manager.Search(typeof(LienSGBDM.Impressions.VPreviewWindow)).Single();
+			Assert.Equal("Planche d'étiquettes de test", Apercu.Text);
 			VReport.Formaters.PrintableFormater Planche = Session.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").Formater;
+			// The sheet holds the label of the test article, 50 times (the quantity "Tester" asks).
+			VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = ((VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet).Read();
+			Assert.Equal(50, Lue.Data.Qty);
+			Assert.Contains("polo rouge", Convert.ToString(Lue.Data.GetData(Lue.Etiquette.Fields[0].ID)).ToLower());
 			using (System.IO.MemoryStream Pdf = new System.IO.MemoryStream())
 			{
 				new VReport.Renderer.PDF(Planche).Render(new TemplateObjet.ProgressTraitment(), Pdf);

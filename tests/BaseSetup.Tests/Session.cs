@@ -37,6 +37,9 @@ namespace BaseSetup.Tests
 
 		static void Noter(Exception Ex)
 		{
+			// A list whose load is replaced by a newer one logs its cancellation: not an error.
+			if (Ex is TemplateObjet.CancelException)
+				return;
 			for (; Ex != null; Ex = Ex.InnerException)
 				Journal.AppendLine(Ex.GetType().Name + ": " + Ex.Message + "\n" + Ex.StackTrace);
 		}
@@ -51,6 +54,8 @@ namespace BaseSetup.Tests
 			{
 				PluginManager.DefaultManager.AddPlugin(new Parametrage.PluginParametrage(), true);
 				PluginManager.DefaultManager.AddPlugin(new PlugInfos(), true);
+				// As the client has it from bin/ (the report settings that the label sheets read).
+				PluginManager.DefaultManager.AddPlugin(new VReport.ParametresPlugin(), true);
 				PluginManager.DefaultManager.SetParamsList(Parametre.Params.Set);
 				// As the client does after its plug-in scan (formRensaren: the built-in filter
 				// categories of the lists).
@@ -95,7 +100,7 @@ namespace BaseSetup.Tests
 		/// </summary>
 		public Form Ouvrir(Type T)
 		{
-			PluginEntry Entree = PluginManager.DefaultManager.GetAllEntries().First(e => e.CallEntry == T && e is PluginMenuEntry);
+			PluginEntry Entree = PluginManager.DefaultManager.GetAllEntries().First(e => e.CallEntry == T && e is ObnoTor.PluginMenuEntry);
 			Xunit.Assert.True(Entree.Control(SGBDM.Replicateur.CurrentLicence, SGBDM.Replicateur.CurrentRights), T.Name + " : entrée refusée");
 			Entree.Launch();
 			Form Fenetre = null;

@@ -29,14 +29,16 @@ namespace Claviers.Tests
 		}
 
 		/// <summary>
-		/// The plug-in found by the scan declares its page under the hardware settings, titled
-		/// "Claviers".
+		/// The client's scan of its folder (formRensaren: LookForPlugins) loads the plug-in; it
+		/// asks no licence option (no menu entry: its page stands with an empty licence too) and
+		/// declares its page under the hardware settings, titled "Claviers".
 		/// </summary>
 		[Fact]
 		public void LaPageClaviersEstDeclareeSousLeMateriel()
 		{
 			PluginManager Manager = new PluginManager();
-			Manager.AddPlugin(new PluginParametrage(), true);
+			Manager.LookForPlugins(System.IO.Path.GetDirectoryName(typeof(PluginParametrage).Assembly.Location), "Claviers.dll", true, null, true);
+			Assert.True(Manager.GetPluginsRefList()["ClaviersPhysique"].ControlLicence(new JaldaNex.JaldaNex()));
 			ParamsSet Set = new ParamsSet();
 			Manager.SetParamsList(Set);
 

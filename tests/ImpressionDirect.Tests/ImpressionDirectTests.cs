@@ -29,24 +29,31 @@ namespace ImpressionDirect.Tests
 	{
 		static ImpressionDirectTests()
 		{
-			// Before Session declares the plug-ins' settings (its static constructor).
+			// Before Session declares the plug-ins' settings (its static constructor). 068's plug-in
+			// sizes the SQL pool (ParamsRepSQLLinks): a ticket reads the store while its sale's
+			// reader holds a link.
+			PluginManager.DefaultManager.AddPlugin(new PlugInfosUtils(), true);
 			PluginManager.DefaultManager.AddPlugin(new ImpressionDirect.PluginParametrage(), true);
 		}
 
 		readonly Session _Session = new Session(true);
 		readonly string _Port;
+		readonly string _Courant = Environment.CurrentDirectory;
 
 		public ImpressionDirectTests()
 		{
 			_Port = Path.Combine(_Session.Dossier, "LPT1");
 			// The ticket's header buffer ("Buffer Ticket.INT") is kept in the current folder.
 			Environment.CurrentDirectory = _Session.Dossier;
+			// The till's service is store 1's (RepRemoteConfig.NoMagasin of its configuration).
+			SGBDM.Replicateur.CurrentService.NoMagasin = "1";
 		}
 
 		public void Dispose()
 		{
 			Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
 			Afficheur.GestionAfficheur.AfficheurEnCours.EndExecute();
+			Environment.CurrentDirectory = _Courant;
 			_Session.Dispose();
 		}
 
@@ -68,7 +75,20 @@ namespace ImpressionDirect.Tests
 
 		string Imprime()
 		{
-			return File.Exists(_Port) ? Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(_Port)) : "";
+			if (!File.Exists(_Port))
+				return "";
+			// Read by another process: the display keeps its port open while it runs, and Mono
+			// opens a write-only file without sharing.
+			System.Diagnostics.ProcessStartInfo Cat = new System.Diagnostics.ProcessStartInfo("cat", "\"" + _Port + "\"");
+			Cat.UseShellExecute = false;
+			Cat.RedirectStandardOutput = true;
+			using (System.Diagnostics.Process Lecture = System.Diagnostics.Process.Start(Cat))
+			using (MemoryStream Octets = new MemoryStream())
+			{
+				Lecture.StandardOutput.BaseStream.CopyTo(Octets);
+				Lecture.WaitForExit();
+				return Encoding.GetEncoding(28591).GetString(Octets.ToArray());
+			}
 		}
 
 		/// <summary>
@@ -84,11 +104,9 @@ namespace ImpressionDirect.Tests
 			ParamsUsers Params = Session.Champ<ParamsUsers>(Fenetre, "ParamsUsers");
 			ListView Categories = Session.Champ<ListView>(Params, "listViewMainCategory");
 			Assert.True(Session.Attendre(() => Categories.Items.Count > 0), "aucune catégorie " + Session.Journal);
-			System.Console.WriteLine("CATS " + string.Join("|", Categories.Items.Cast<ListViewItem>().Select(i => i.Text)));
 			Categories.Items.Cast<ListViewItem>().First(i => i.Text == "Paramétrage du matériel").Selected = true;
 			ListeAvecBouton Groupes = Session.Champ<ListeAvecBouton>(Params, "listeGroupeParams");
 			Assert.True(Session.Attendre(() => Groupes.Items.Count > 0), "aucun groupe " + Session.Journal);
-			System.Console.WriteLine("GROUPES " + string.Join("|", Enumerable.Range(0, Groupes.Items.Count).Select(i => Convert.ToString(Groupes.Items[i].data[0].Donnee))));
 			Groupes.Selected = Enumerable.Range(0, Groupes.Items.Count).First(i => Convert.ToString(Groupes.Items[i].data[0].Donnee) == "Imprimante ticket");
 			Control Page = Session.Champ<Control>(Params, "vPanelMain");
 			AutoConfigure Modele = null;
@@ -99,11 +117,9 @@ namespace ImpressionDirect.Tests
 				if (c is MelnoBex.VRetractGroup2)
 					((MelnoBex.VRetractGroup2)c).IsCollapsed = false;
 			Modele.SelectedItem = TypeImprimantes.EpsonTM88;
+			// The selector's "Appliquer" button.
 			Tous(Modele).OfType<Button>().Single().PerformClick();
-			System.Console.WriteLine("JOURNAL " + Session.Journal + " SEL " + Modele.SelectedItem + " BTN " + Tous(Modele).OfType<Button>().Single().Text);
-			System.Console.WriteLine("NUM " + string.Join("|", Tous(Page).OfType<MelnoBex.VNumericUpDown>().Select(n => Cparam(n) + "=" + n.Value)));
 			Assert.Equal(42m, Tous(Page).OfType<MelnoBex.VNumericUpDown>().First(n => Cparam(n) == "paramslargeurticketa").Value);
-
 
 			((Button)Fenetre.Controls.Find("vButtonTemplateOk", true)[0]).PerformClick();
 			Assert.True(Session.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre ne se ferme pas " + Session.Journal);
@@ -130,13 +146,16 @@ namespace ImpressionDirect.Tests
 			Sql("INSERT INTO marque (no_marque, no_fournisseur, nom) VALUES (1, 1, 'Nordique')");
 			Sql("INSERT INTO sous_famille (no_sous_famille, code_rfs, libelle) VALUES (1, 'A1', 'Hauts')");
 			Sql("INSERT INTO niveau1 (no_niveau1, libelle) VALUES (1, 'Blanc')");
+			Sql("INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, 'Coton')");
+			Sql("INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, 'Été')");
+			Sql("INSERT INTO niveau4 (no_niveau4, libelle) VALUES (1, 'Homme')");
 			Sql("INSERT INTO modele (no_modele, no_sous_famille, no_marque, code_modele, libelle) VALUES (1, 1, 1, 'TS01', 'T-shirt')");
-			Sql("INSERT INTO critmod (no_critmod, no_modele, no_niveau1, libelle) VALUES (1, 1, 1, 'Blanc')");
+			Sql("INSERT INTO critmod (no_critmod, no_modele, no_niveau1, no_niveau2, no_niveau3, no_niveau4, libelle) VALUES (1, 1, 1, 1, 1, 1, 'Blanc')");
 			Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'M', 2, 1)");
 			Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 4)");
 			Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2024-03-05')");
 			Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit, vente, flag, libelle) VALUES (1, 1, 1, 1001, 30, 0, '')");
-			Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_vendeur, qt_vte, pv, pvt, remise, taxe1, code, defectueux, no_article, no_critmod) VALUES (1, 1, 1, 2, 15, 30, 0, 1.2, '3000000000017', false, 1, 1)");
+			Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_vendeur, qt_vte, pv, pvt, remise, taxe1, taxe2, code, defectueux, no_article, no_critmod, heure) VALUES (1, 1, 1, 2, 15, 30, 0, 1.2, 1, '3000000000017', false, 1, 1, '2024-03-05 10:30:00')");
 			Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (1, 1, 1, 30, '2024-03-05')");
 		}
 
@@ -175,15 +194,25 @@ namespace ImpressionDirect.Tests
 					new TLigVte.TOptionMaj(false, false, false, DateTime.Today, 2), Reader);
 				ParamIDirect.OptionIDirect.PortTicket.PrintTicket(Ligne, Option, Reader);
 			};
-			Exception Err = null;
-			System.Threading.Thread T = new System.Threading.Thread(() => { try { Lecture.Execute(new ProgressTraitment()); } catch (Exception e) { Err = e; } });
-			T.Start();
-			if (!T.Join(60000)) { T.Abort(); T.Join(5000); }
-			System.Console.WriteLine("ERR<<" + Err + ">>");
+			Lecture.Execute(new ProgressTraitment());
 
 			string Ticket = Imprime();
-			System.Console.WriteLine("TICKET<<" + Ticket + ">>");
-			Assert.StartsWith("\x1b@", Ticket);
+			System.Globalization.NumberFormatInfo Euros = (System.Globalization.NumberFormatInfo)Option.Culture.NumberFormat.Clone();
+			Euros.CurrencySymbol = "E";
+			Euros.CurrencyGroupSeparator = "";
+			// Reset, code page, ticket station; the store's header (economic mode: the part above
+			// the cut first), the sale's line and the receipt; then the next header and the cut.
+			Assert.StartsWith("\u001b@\u001bt\0\u001bc0\u0002", Ticket);
+			Assert.Contains("CENTRE", Ticket);
+			Assert.Contains("69001 Lyon", Ticket);
+			Assert.Contains("V7M1C1D", Ticket);
+			string[] Lignes = Ticket.Split('\n').Select(l => l.Trim('\r')).ToArray();
+			Assert.Contains(Lignes, l => l.StartsWith("3000000000017 TS01") && l.EndsWith(string.Format(Euros, "{0:c}", 30m)));
+			Assert.Contains(Lignes, l => l.Contains("TOTAL") && l.EndsWith(string.Format(Euros, "{0:c}", 30m)));
+			Assert.Contains(Lignes, l => l.Contains("Esp") && l.EndsWith(string.Format(Euros, "{0:c}", 30m)));
+			Assert.Contains("Nombre d'articles : 2", Ticket);
+			Assert.Contains(Lignes, l => l.Contains("HT : " + string.Format(Euros, "{0:c}", 25m)));
+			Assert.EndsWith("\u001bi", Ticket);
 		}
 
 		/// <summary>
@@ -197,15 +226,54 @@ namespace ImpressionDirect.Tests
 			Vente();
 			Appliquer("ParamsITicket");
 			DateTime Jour = new DateTime(2024, 3, 5);
-			Exception Err = null;
-			System.Threading.Thread T = new System.Threading.Thread(() => { try { ParamIDirect.OptionIDirect.PortTicket.PrintZ(Jour, Jour, new List<string> { "1" }, false, 1, 1, false, false, new ProgressTraitment()); } catch (Exception e) { Err = e; } });
-			T.Start();
-			if (!T.Join(60000)) { T.Abort(); T.Join(5000); }
-			System.Console.WriteLine("ERR<<" + Err + ">>");
+			ParamIDirect.OptionIDirect.PortTicket.PrintZ(Jour, Jour, new List<string> { "1" }, false, 1, 1, false, false, new ProgressTraitment());
 
 			string Z = Imprime();
-			System.Console.WriteLine("Z<<" + Z + ">>");
-			Assert.StartsWith("\x1b@", Z);
+			Assert.StartsWith("\u001b@\u001bt\0\u001bc0\u0002", Z);
+			string[] Lignes = Z.Split('\n').Select(l => l.Trim('\r')).ToArray();
+			Assert.Contains(string.Format("Z du {0:d} au {0:d}", Jour), Z);
+			Assert.Contains(Lignes, l => l.Trim() == "1 Centre");
+			Assert.Contains(Lignes, l => l.StartsWith("VENTES Article/Acces") && l.EndsWith(string.Format("{0:f}", 30m)));
+			Assert.Contains(Lignes, l => l.StartsWith("Esp") && l.EndsWith(string.Format("{0:f}", 30m)));
+			Assert.Contains("Nombre de debit : 1", Z);
+			Assert.Contains("Nombre de pieces vendues : 2", Z);
+			// The footer: the next ticket's header (store 1, the till's service) before the cut.
+			Assert.Contains("CENTRE", Z);
+			Assert.EndsWith("\u001bi", Z);
+		}
+
+		/// <summary>
+		/// Issue 13: the customer display writes to the port stand-in. Its port comes from the
+		/// settings (ParamsIAfficheur) and 050's MasterPlugin.ApplyParams restarts the display on
+		/// the main window (SystemCancel, EndExecute, BeginExecute): the waiting message
+		/// ("Test Afficheur", line 1) is shown, then, in sale mode, the line 093 queues for an
+		/// article (label; quantity x price = total).
+		/// </summary>
+		[Fact]
+		public void LAfficheurClientEcritSurLePort()
+		{
+			Appliquer("ParamsIAfficheur");
+			Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
+			Afficheur.GestionAfficheur.AfficheurEnCours.EndExecute();
+			Afficheur.GestionAfficheur.AfficheurEnCours.BeginExecute(ObnoTor.WindowsManager.Manager.MainWindow);
+
+			// Printer and display share the port (AvecPRN): ESC = 2 selects the display, US $ 1 1
+			// its first line.
+			Assert.True(Session.Attendre(() => Imprime().Contains("\u001b=\u0002\u001f$\u0001\u0001Test Afficheur      ")), "rien sur l'afficheur " + Session.Journal);
+			Assert.StartsWith("\u001b=\u0002\u001b@\u001fC\0\u001b=\u0001", Imprime());
+
+			Afficheur.DonneeVente Article = new Afficheur.DonneeVente();
+			Article.Text = "T-shirt TS01";
+			Article.Qte = 2;
+			Article.Prix = 15;
+			Article.PrixTotal = 30;
+			Afficheur.GestionAfficheur.AfficheurEnCours.ModeVente = true;
+			Afficheur.GestionAfficheur.AfficheurEnCours.QueueVente.Enqueue(Article);
+			System.Globalization.NumberFormatInfo Euros = (System.Globalization.NumberFormatInfo)LoadResources.LoadPack.CurrentCulture.NumberFormat.Clone();
+			Euros.CurrencySymbol = "E";
+			Euros.CurrencyGroupSeparator = "";
+			Assert.True(Session.Attendre(() => Imprime().Contains("\u001f$\u0001\u0002" + string.Format(Euros, "{0}x{1} = {2:c}", 2, 15, 30m).PadLeft(20))), "la vente n'est pas affichée " + Session.Journal);
+			Assert.Contains("\u001f$\u0001\u0001T-shirt TS01        ", Imprime());
 		}
 
 		static string Cparam(Control c)

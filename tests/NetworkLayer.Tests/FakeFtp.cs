@@ -96,6 +96,23 @@ namespace NetworkLayer.Tests
                             lock (Files) { string from = Encoding.UTF8.GetString(Files["__rnfr"]); Files.Remove("__rnfr"); Files[name] = Files[from]; Files.Remove(from); }
                             w.WriteLine("250 renamed");
                             break;
+                        // The folder as "ls -l" lists it (FtpClient.GetFileList), and the removal of a file.
+                        case "LIST":
+                            w.WriteLine("150 listing");
+                            using (TcpClient d = data.AcceptTcpClient())
+                            {
+                                StringBuilder ls = new StringBuilder();
+                                lock (Files)
+                                    foreach (KeyValuePair<string, byte[]> f in Files)
+                                        if (f.Key != "__rnfr")
+                                            ls.Append("-rw-r--r-- 1 ftp ftp " + f.Value.Length + " Jan 01 00:00 " + f.Key + "\r\n");
+                                byte[] listing = Encoding.ASCII.GetBytes(ls.ToString());
+                                d.GetStream().Write(listing, 0, listing.Length);
+                            }
+                            data.Stop();
+                            w.WriteLine("226 done");
+                            break;
+                        case "DELE": lock (Files) Files.Remove(name); w.WriteLine("250 deleted"); break;
                         case "QUIT": w.WriteLine("221 bye"); return;
                         default: w.WriteLine("200 ok"); break;
                     }

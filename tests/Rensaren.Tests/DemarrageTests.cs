@@ -158,17 +158,18 @@ namespace Rensaren.Tests
 		}
 
 		/// <summary>
-		/// A port where no service listens gives the code's own connection error (0x0200006E,
-		/// "Connexion impossible à hôte:port"), and the program keeps running, offline.
+		/// A port where no service listens gives the code's own connection error ("Connexion
+		/// impossible à hôte:port !", in the log and the error window), and the program keeps
+		/// running, offline.
 		/// </summary>
 		[Fact]
 		public void UnMauvaisPortDonneLErreurDeConnexion()
 		{
 			int Ferme = _PortLibre();
 			_Lancer("host=127.0.0.1 port=" + Ferme + " user=caisse pass=secret");
-			Assert.True(_Attendre(() => _Journal().Contains("Erreur 0x0200006E"), 90000), "no connection error in the log: " + _Journal());
-			Assert.Contains("127.0.0.1:" + Ferme, _Journal());
-			Assert.True(_Attendre(() => _Fenetre(f => f.Nom == "Erreur 0x0200006E") != null, 30000), "no error window: " + _Titres());
+			string Message = "Connexion impossible à 127.0.0.1:" + Ferme + " !";
+			Assert.True(_Attendre(() => _Journal().Contains(Message), 90000), "no connection error in the log: " + _Journal());
+			Assert.True(_Attendre(() => _Fenetre(f => f.Nom != null && f.Nom.Contains(Message)) != null, 30000), "no error window: " + _Titres());
 			Thread.Sleep(2000);
 			Assert.False(_Client.HasExited);
 			Assert.NotNull(_Fenetre(f => f.Nom != null && f.Nom.EndsWith(" - Hors connexion")));

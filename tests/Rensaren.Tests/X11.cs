@@ -7,7 +7,7 @@ namespace Rensaren.Tests
 {
 	/// <summary>
 	/// What an X display shows, read from outside the program through libX11 (as xwininfo does):
-	/// the window tree with each window's name (WM_NAME, Latin-1, which Mono gives every control
+	/// the window tree with each window's name (WM_NAME, which Mono gives every control
 	/// from its text) and place; and the button clicks a user makes, sent as X events.
 	/// </summary>
 	static class X11
@@ -89,7 +89,7 @@ namespace Rensaren.Tests
 						len++;
 					byte[] b = new byte[len];
 					Marshal.Copy(name, b, 0, len);
-					f.Nom = Encoding.GetEncoding(28591).GetString(b);
+					f.Nom = Encoding.UTF8.GetString(b);
 					XFree(name);
 				}
 				XWindowAttributes a;

@@ -185,6 +185,7 @@ namespace RepGestionBase.Tests
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
 				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur'), (72, 'second');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70), (72, 70);"
 				+ "INSERT INTO entrecbar (no_entrecbar, no_magasin, no_collection, libelle, date, coef_pa, flag) VALUES (110, 1, 100, 'arrivage', '2026-03-02', 1, 0);"
 				+ "INSERT INTO reccode (no_reccode, no_entrecbar, code, qte_d, qte_m, pa, pv) VALUES (111, 110, '3760001', 4, 0, 10, 30);");
@@ -230,6 +231,7 @@ namespace RepGestionBase.Tests
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
 				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO entmvtbar (no_entmvtbar, no_magasin, no_collection, libelle, date, flag) VALUES (120, 1, 100, 'retour', '2026-03-02', 0);"
 				+ "INSERT INTO mvtcode (no_mvtcode, no_entmvtbar, code, qte_d, qte_m) VALUES (121, 120, '3760001', 12, 0);");
@@ -250,6 +252,8 @@ namespace RepGestionBase.Tests
 		public void ReceptionSurCommandeLivreLaCommandeLiee()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
+				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO entcde (no_entcde, no_fournisseur, no_magasin, no_collection, libelle, date_ent) VALUES (130, 71, 1, 100, 'commande', '2026-02-01');"
 				+ "INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, date_liv) VALUES (131, 130, 30, '2026-03-01');"
@@ -279,6 +283,8 @@ namespace RepGestionBase.Tests
 		public void ReceptionSurCommandeLivreLeSurplusEtRefuseLesAutresMarques()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
+				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (21, 'veste', 73);"
 				+ "INSERT INTO critmod (no_critmod, no_modele, pm, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (31, 21, false, 1, 1, 1, 1);"

@@ -27,5 +27,14 @@ namespace ExtractionWindow
 			ClientSize = new Size(520, 400);
 			Text = LoadResources.LoadPack.Translate("Filtres");
 		}
+
+		/// <summary>
+		/// Edite les filtres du composant donné (034 EtiquetteClient).
+		/// </summary>
+		public FiltersWindow(FilterComponent ExtractComponent) : this()
+		{
+			_ExtractComponent = ExtractComponent;
+			_FiltersControl.ExtractComponent = ExtractComponent;
+		}
 	}
 }

@@ -12,6 +12,13 @@ namespace ExtractionWindow
 	/// </summary>
 	public class FrontEndFilterComponent : FilterComponent
 	{
+		/// <summary>
+		/// Filtres de données forcés de la session : ceux du profil connecté (profil.datafilters),
+		/// lus à la connexion (050 formRensaren.ProfilReading) ; vides hors connexion. Les fenêtres
+		/// les passent en XML aux composants de filtres de leurs calculs (UserFilterComponent).
+		/// </summary>
+		public static Filters.Extractor.Filters CurrentSessionFF = new Filters.Extractor.Filters();
+
 		public FrontEndFilterComponent()
 		{
 			UserParams = CurrentUser.Params;

@@ -518,5 +518,12 @@ namespace CronDesigner.LocalControls
             this.vPanelIMsg.ResumeLayout(false);
             this.ResumeLayout(false);
         }
+
+        /// <summary>
+        /// Set by 008 ECompta's panel: the file is named by the task itself (Compta-….csv), the
+        /// name entry being closed by SaisieFilename; nothing else depends on it.
+        /// </summary>
+        [Category("Comportement"), DefaultValue(false)]
+        public bool AutoName { get; set; }
     }
 }

@@ -102,7 +102,7 @@ namespace FicheStock.Etiquette
             // the article number and the quantity to the printer port.
             if(ImpressionDirect.ParamIDirect.OptionIDirect.EltronBon == true)
             {
-                if(ImpressionDirect.ParamIDirect.OptionIDirect.PortEltron.TypeDePort == Port.TypeDePort.AucunPort)
+                if(ImpressionDirect.ParamIDirect.OptionIDirect.PortEltron.TypeDePort == Port.TypeDePort.Aucun)
                 {
                     MessageBox.Show(this.FindForm(), LoadPack.Translate("Aucun port d'imprimante paramétré"), LoadPack.Translate("Erreur de paramétrage"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return; //Pas de port paramétré 
@@ -111,7 +111,7 @@ namespace FicheStock.Etiquette
                 // The article number is passed in the line list so the printer routine can find
                 // it.
                 OptionBons.Ligne = new List<string>() { _No_Article };//Pour avoir le numero d'article 
-                OptionBons.TypeBon = RepCommon.TypeBon.Etiquette;
+                OptionBons.TypeBon = RepCommon.TypeBon.Article;
                 OptionBons.Qte = vNumericUpDown1.ValueInt;
 
                 DesignProgress.Traitment traitement = new DesignProgress.Traitment();
@@ -131,7 +131,7 @@ namespace FicheStock.Etiquette
                 }
                 
                 // The quantity is passed as a quoted SQL literal, for example 5 becomes '5'.
-                PlancheEtiquettes Planche = PlancheEtiquettes.GetPlancheFromTypePlanche(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, this.Etiqs.Normal, PlancheEtiquettes.TypePlanche.StdPlanche , null, string.Format("'{0}'", this.vNumericUpDown1.ValueInt), null, new string[] { this._No_Article});
+                PlancheEtiquettes Planche = PlancheEtiquettes.GetPlancheFromTypePlanche(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, this.Etiqs.Normal, PlancheEtiquettes.TypePlanche.Article , null, string.Format("'{0}'", this.vNumericUpDown1.ValueInt), null, new string[] { this._No_Article});
                 // Skips rows and then columns on the first sheet, so labels can be printed on a
                 // sheet that is already partly used. Both values range from 0 to 10000.
                 Planche.ConfigurationTravail.DecalageLine = vNumericUpDown2.ValueInt;
@@ -176,7 +176,7 @@ namespace FicheStock.Etiquette
             // vFermer
             // 
             this.vFermer.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-            this.vFermer.ButtonTemplate = VButtonTemplateType.Fermer;
+            this.vFermer.ButtonTemplate = VButtonTemplateType.Close;
             this.vFermer.DialogResult = DialogResult.Cancel;
             this.vFermer.IconSize = 32;
             this.vFermer.Image = null;
@@ -195,7 +195,7 @@ namespace FicheStock.Etiquette
             // vEdition
             // 
             this.vEdition.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
-            this.vEdition.ButtonTemplate = VButtonTemplateType.Imprimer;
+            this.vEdition.ButtonTemplate = VButtonTemplateType.Edition;
             this.vEdition.DialogResult = DialogResult.OK;
             this.vEdition.IconSize = 32;
             this.vEdition.Image = null;

@@ -67,7 +67,7 @@ namespace FicheStock.FichesPhoto
             // vButtonTemplateEdit
             // 
             this.vButtonTemplateEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateEdit.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.PrintValider;
+            this.vButtonTemplateEdit.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Edition;
             this.vButtonTemplateEdit.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateEdit.IconSize = 32;
             this.vButtonTemplateEdit.Image = null;
@@ -86,7 +86,7 @@ namespace FicheStock.FichesPhoto
             // vButtonTemplateCancel
             // 
             this.vButtonTemplateCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.AnnulerFermer;
+            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonTemplateCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplateCancel.IconSize = 32;
             this.vButtonTemplateCancel.Image = null;
@@ -190,7 +190,7 @@ namespace FicheStock.FichesPhoto
             // 
             // frontEndFilterComponent1
             // 
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.None;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";

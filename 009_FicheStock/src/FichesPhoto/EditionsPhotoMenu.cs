@@ -24,22 +24,22 @@ namespace FicheStock.FichesPhoto
         private EditionsPhotosPresentations GetOptPresentation()
         {
             if (vRadioButtonFront2.Checked)
-                return EditionsPhotosPresentations.Deux;
+                return EditionsPhotosPresentations.DeuxDeFront;
             if (vRadioButtonFront4.Checked)
-                return EditionsPhotosPresentations.Quatre;
+                return EditionsPhotosPresentations.QuatreDeFront;
             // One across is the fallback when neither 2 nor 4 is checked.
-            return EditionsPhotosPresentations.Un;
+            return EditionsPhotosPresentations.UneDeFront;
         }
 
         private EditionsPhotosRegroupement GetOptRegroupement()
         {
             // "Automatique" maps to no grouping.
             if (vRadioButtonRegAuto.Checked)
-                return EditionsPhotosRegroupement.Aucun;
+                return EditionsPhotosRegroupement.Auto;
             if (vRadioButtonRegCrit.Checked)
-                return EditionsPhotosRegroupement.Critère;
+                return EditionsPhotosRegroupement.Critere;
             // Model grouping is the fallback when neither of the other buttons is checked.
-            return EditionsPhotosRegroupement.Modèle;
+            return EditionsPhotosRegroupement.Modele;
         }
 
         private void vButtonTemplateEdit_Click(object sender, EventArgs e)

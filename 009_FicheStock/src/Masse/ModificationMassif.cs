@@ -15,7 +15,6 @@ using MelnoBex.Templates;
 using Listes;
 using ExtractionWindow;
 using RepCommon;
-using RepGestionBase.Exceptions;
 using PlugIns;
 using ObnoTor.VirtualForms;
 using LoadResources;
@@ -119,7 +118,7 @@ namespace FicheStock.Masse
                 // ParamPlug is expected to be an object array. Slot 0 holds the parameter type and
                 // slot 1 the filter component. Any type other than Listes keeps the form's own
                 // filter component.
-                if ((PluginSelectList.TypeParam)plug[0] != PluginSelectList.TypeParam.Listes) return;
+                if ((PluginSelectList.TypeParam)plug[0] != PluginSelectList.TypeParam.ListCrit) return;
                 // The caller's filter component replaces the default one, so the selection comes
                 // from the list that opened this form.
                 this.filtreBouton1.FilterComponent = (Filters.FilterComponent)plug[1];
@@ -688,7 +687,7 @@ namespace FicheStock.Masse
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -830,7 +829,7 @@ namespace FicheStock.Masse
             this.avRechCollection.Name = "avRechCollection";
             this.avRechCollection.Size = new System.Drawing.Size(152, 21);
             this.avRechCollection.TabIndex = 0;
-            this.avRechCollection.TableToUse = RenraLix.AvRechFile.table.collection;
+            this.avRechCollection.TableToUse = RenraLix.AvRechFile.table.Collection;
             this.avRechCollection.Titre = "";
             this.vToolTip.SetToolTip(this.avRechCollection, "");
             // 
@@ -870,7 +869,7 @@ namespace FicheStock.Masse
             this.avRechRFS.Name = "avRechRFS";
             this.avRechRFS.Size = new System.Drawing.Size(152, 21);
             this.avRechRFS.TabIndex = 0;
-            this.avRechRFS.TableToUse = RenraLix.AvRechFile.table.sous_famille;
+            this.avRechRFS.TableToUse = RenraLix.AvRechFile.table.SousFamille;
             this.avRechRFS.Titre = "";
             this.vToolTip.SetToolTip(this.avRechRFS, "");
             // 
@@ -910,7 +909,7 @@ namespace FicheStock.Masse
             this.avRechMarque.Name = "avRechMarque";
             this.avRechMarque.Size = new System.Drawing.Size(152, 21);
             this.avRechMarque.TabIndex = 0;
-            this.avRechMarque.TableToUse = RenraLix.AvRechFile.table.marque;
+            this.avRechMarque.TableToUse = RenraLix.AvRechFile.table.Marque;
             this.avRechMarque.Titre = "";
             this.vToolTip.SetToolTip(this.avRechMarque, "");
             // 
@@ -950,7 +949,7 @@ namespace FicheStock.Masse
             this.avRechSaison.Name = "avRechSaison";
             this.avRechSaison.Size = new System.Drawing.Size(152, 21);
             this.avRechSaison.TabIndex = 0;
-            this.avRechSaison.TableToUse = RenraLix.AvRechFile.table.saison;
+            this.avRechSaison.TableToUse = RenraLix.AvRechFile.table.Saison;
             this.avRechSaison.Titre = "";
             this.vToolTip.SetToolTip(this.avRechSaison, "");
             // 
@@ -991,7 +990,7 @@ namespace FicheStock.Masse
             this.avRechEtiquette.Size = new System.Drawing.Size(152, 21);
             this.avRechEtiquette.SQLAddCondition = "AND TypeEtiquette = '0'";
             this.avRechEtiquette.TabIndex = 0;
-            this.avRechEtiquette.TableToUse = RenraLix.AvRechFile.table.etiquette;
+            this.avRechEtiquette.TableToUse = RenraLix.AvRechFile.table.QuadrilleStock;
             this.avRechEtiquette.Titre = "";
             this.vToolTip.SetToolTip(this.avRechEtiquette, "");
             // 
@@ -1031,7 +1030,7 @@ namespace FicheStock.Masse
             this.avRechGrilleTaille.Name = "avRechGrilleTaille";
             this.avRechGrilleTaille.Size = new System.Drawing.Size(152, 21);
             this.avRechGrilleTaille.TabIndex = 0;
-            this.avRechGrilleTaille.TableToUse = RenraLix.AvRechFile.table.grille_taille;
+            this.avRechGrilleTaille.TableToUse = RenraLix.AvRechFile.table.Grille_tailles;
             this.avRechGrilleTaille.Titre = "";
             this.vToolTip.SetToolTip(this.avRechGrilleTaille, "");
             // 
@@ -1071,7 +1070,7 @@ namespace FicheStock.Masse
             this.avRechCat1.Name = "avRechCat1";
             this.avRechCat1.Size = new System.Drawing.Size(152, 21);
             this.avRechCat1.TabIndex = 0;
-            this.avRechCat1.TableToUse = RenraLix.AvRechFile.table.categorie1;
+            this.avRechCat1.TableToUse = RenraLix.AvRechFile.table.Categorie1;
             this.avRechCat1.Titre = "";
             this.vToolTip.SetToolTip(this.avRechCat1, "");
             // 
@@ -1111,7 +1110,7 @@ namespace FicheStock.Masse
             this.avRechCat2.Name = "avRechCat2";
             this.avRechCat2.Size = new System.Drawing.Size(152, 21);
             this.avRechCat2.TabIndex = 0;
-            this.avRechCat2.TableToUse = RenraLix.AvRechFile.table.categorie2;
+            this.avRechCat2.TableToUse = RenraLix.AvRechFile.table.Categorie2;
             this.avRechCat2.Titre = "";
             this.vToolTip.SetToolTip(this.avRechCat2, "");
             // 
@@ -1151,7 +1150,7 @@ namespace FicheStock.Masse
             this.avRechCat3.Name = "avRechCat3";
             this.avRechCat3.Size = new System.Drawing.Size(152, 21);
             this.avRechCat3.TabIndex = 0;
-            this.avRechCat3.TableToUse = RenraLix.AvRechFile.table.categorie3;
+            this.avRechCat3.TableToUse = RenraLix.AvRechFile.table.Categorie3;
             this.avRechCat3.Titre = "";
             this.vToolTip.SetToolTip(this.avRechCat3, "");
             // 
@@ -1191,7 +1190,7 @@ namespace FicheStock.Masse
             this.avRechCat4.Name = "avRechCat4";
             this.avRechCat4.Size = new System.Drawing.Size(152, 21);
             this.avRechCat4.TabIndex = 0;
-            this.avRechCat4.TableToUse = RenraLix.AvRechFile.table.categorie4;
+            this.avRechCat4.TableToUse = RenraLix.AvRechFile.table.Categorie4;
             this.avRechCat4.Titre = "";
             this.vToolTip.SetToolTip(this.avRechCat4, "");
             // 
@@ -1231,7 +1230,7 @@ namespace FicheStock.Masse
             this.avRechN1.Name = "avRechN1";
             this.avRechN1.Size = new System.Drawing.Size(152, 21);
             this.avRechN1.TabIndex = 0;
-            this.avRechN1.TableToUse = RenraLix.AvRechFile.table.niveau1;
+            this.avRechN1.TableToUse = RenraLix.AvRechFile.table.Niveau1;
             this.avRechN1.Titre = "";
             this.vToolTip.SetToolTip(this.avRechN1, "");
             // 
@@ -1271,7 +1270,7 @@ namespace FicheStock.Masse
             this.avRechN2.Name = "avRechN2";
             this.avRechN2.Size = new System.Drawing.Size(152, 21);
             this.avRechN2.TabIndex = 0;
-            this.avRechN2.TableToUse = RenraLix.AvRechFile.table.niveau2;
+            this.avRechN2.TableToUse = RenraLix.AvRechFile.table.Niveau2;
             this.avRechN2.Titre = "";
             this.vToolTip.SetToolTip(this.avRechN2, "");
             // 
@@ -1311,7 +1310,7 @@ namespace FicheStock.Masse
             this.avRechN3.Name = "avRechN3";
             this.avRechN3.Size = new System.Drawing.Size(152, 21);
             this.avRechN3.TabIndex = 0;
-            this.avRechN3.TableToUse = RenraLix.AvRechFile.table.niveau3;
+            this.avRechN3.TableToUse = RenraLix.AvRechFile.table.Niveau3;
             this.avRechN3.Titre = "";
             this.vToolTip.SetToolTip(this.avRechN3, "");
             // 
@@ -1351,7 +1350,7 @@ namespace FicheStock.Masse
             this.avRechN4.Name = "avRechN4";
             this.avRechN4.Size = new System.Drawing.Size(152, 21);
             this.avRechN4.TabIndex = 0;
-            this.avRechN4.TableToUse = RenraLix.AvRechFile.table.niveau4;
+            this.avRechN4.TableToUse = RenraLix.AvRechFile.table.Niveau4;
             this.avRechN4.Titre = "";
             this.vToolTip.SetToolTip(this.avRechN4, "");
             // 
@@ -1391,7 +1390,7 @@ namespace FicheStock.Masse
             this.avRechFileTaxe.Name = "avRechFileTaxe";
             this.avRechFileTaxe.Size = new System.Drawing.Size(152, 21);
             this.avRechFileTaxe.TabIndex = 0;
-            this.avRechFileTaxe.TableToUse = RenraLix.AvRechFile.table.groupe_taxe;
+            this.avRechFileTaxe.TableToUse = RenraLix.AvRechFile.table.GroupeTaxe;
             this.avRechFileTaxe.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileTaxe, "");
             // 
@@ -1422,7 +1421,7 @@ namespace FicheStock.Masse
             // 
             // frontEndFilterComponent1
             // 
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.None;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";

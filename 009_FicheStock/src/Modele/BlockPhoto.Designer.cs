@@ -57,12 +57,12 @@ namespace FicheStock.Modele
             | System.Windows.Forms.AnchorStyles.Right)));
             this.diaporama1.BackColor = System.Drawing.SystemColors.Window;
             this.diaporama1.Location = new System.Drawing.Point(3, 3);
-            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.ModifiableWithMenu;
+            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.diaporama1.Name = "diaporama1";
             this.diaporama1.OnePictureOnly = false;
             this.diaporama1.PhotosSizeMax = 0;
             this.diaporama1.Size = new System.Drawing.Size(706, 365);
-            this.diaporama1.SlideTime = ((uint)(0u));
+            this.diaporama1.SlideTime = ((int)(0u));
             this.diaporama1.TabIndex = 0;
             this.diaporama1.TabStop = false;
             this.diaporama1.TitleDiaporamaByDefault = "Diaporama";

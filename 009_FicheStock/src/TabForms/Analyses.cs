@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using MReportDesigner.Manager;
 
-using ProgressBarDialog;
 using FicheStock;
 using Parametre;
 
@@ -61,7 +60,7 @@ namespace FicheStock.TabForms
         }
         private void Analyses_Load(object sender, EventArgs e)
         {
-            TypeRapport(TypeMiniReport.Tableau);
+            TypeRapport(TypeMiniReport.Critmod);
             if (_FS == null) { _FS = (FSMere)this.FindForm(); }
             string Modele = _FS.GetSelectedModele();
             if (Modele != string.Empty)

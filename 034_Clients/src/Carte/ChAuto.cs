@@ -129,7 +129,7 @@ namespace Clients.Carte
             this.Intro = "Liste des générations des chèques cadeaux en automatique";
             this.Name = "ChAuto";
             this.Picture = "paramCarteFidel";
-            this.Rights = JaldaNex.CSTRights.Administrateur;
+            this.Rights = JaldaNex.CSTRights.Client_ChequeAuto;
             this.Text = "Chèques cadeaux en automatique";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

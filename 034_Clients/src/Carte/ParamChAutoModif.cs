@@ -11,11 +11,7 @@ namespace Clients.Carte
     using GestionBase;
     using GestionBase.Carte;
     using GestionBase.ClassWrite;
-    using GestionBase.Replication;
-    using GestionBase.Replication.Updater;
-    using GestionBase.Search;
     using LienSGBDM;
-    using LienSGBDM.Replication;
     using LienSGBDM.UIs;
     using Listes;
     using LoadResources;
@@ -25,7 +21,6 @@ namespace Clients.Carte
     using RepGestionBase;
     using RepGestionBase.Replication;
     using RepGestionSQL;
-    using RepGestionStocks;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -100,13 +95,13 @@ namespace Clients.Carte
             Ligne.data[2].donnee = new object[] { ((TSelecteurChAuto)ClassWrite).Donnee, ((TSelecteurChAuto)ClassWrite).Type };
         }
 
-        private string _PValeur(ParamsControl.ParamsValues UserParam, object[] Reader)
+        private string _PValeur(TemplateObjet.ParamsControl.ParamsValues UserParam, object[] Reader)
         {
             // Reader holds the value and its type, as set in _FormatArticle. A percentage is
             // stored as a whole number: 15 shows as 15.00 %; other values use the user's decimal
             // count.
             TypeSelecteurChAuto auto = (TypeSelecteurChAuto)Reader[1];
-            if (auto == TypeSelecteurChAuto.Pourcentage)
+            if (auto == TypeSelecteurChAuto.ArticleP100)
             {
                 return string.Format("{0:p}", ((decimal)Reader[0]) / 100M);
             }
@@ -170,7 +165,7 @@ namespace Clients.Carte
             }
             // Tier checks run only when a reward type is chosen, matching _ControlAffichage, which
             // disables the tier controls for TypeChAuto.No.
-            if (((TypeChAuto)this.avAction.SelectedItem) != TypeChAuto.No)
+            if (((TypeChAuto)this.avAction.SelectedItem) != TypeChAuto.Aucun)
             {
                 if (this.vChAutoPaliers.ValueInt == 0)
                 {
@@ -360,7 +355,7 @@ namespace Clients.Carte
         /// </summary>
         private void _ControlAffichage()
         {
-            if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.No)
+            if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.Aucun)
             {
                 this.avOptionCalcul.Enabled = false;
                 this.vSansFedilisation.Enabled = false;
@@ -396,7 +391,7 @@ namespace Clients.Carte
             }
             // This second branch runs after the one above, so with a reward type chosen the filter
             // tab is already present and only the article and rounding tabs change here.
-            if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.Remise)
+            if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.Montant)
             {
                 this.bChPalier.Montrer();
                 this.bChPalier.Text = LoadPack.Translate("Remise");
@@ -410,7 +405,7 @@ namespace Clients.Carte
                 }
                 this.ListeChAutoSeuil.Invalidate();
             }
-            else if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.Pourcentage)
+            else if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.PourcentageDebit)
             {
                 this.bChPalier.Montrer();
                 this.bChPalier.Text = LoadPack.Translate("Pourcentage de remise");
@@ -424,7 +419,7 @@ namespace Clients.Carte
                 }
                 this.ListeChAutoSeuil.Invalidate();
             }
-            else if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.Article)
+            else if (((TypeChAuto)this.avAction.SelectedItem) == TypeChAuto.SelonArticle)
             {
                 this.bChPalier.Cacher();
                 if (this.vTabTypeCarte.TabPages.IndexOf(this.vSArticles) < 0)
@@ -700,7 +695,7 @@ namespace Clients.Carte
             this.vLabel1.Size = new Size(0x124, 13);
             this.vLabel1.TabIndex = 0;
             this.vLabel1.Text = "Nom de la génération des chèques cadeaux en automatique";
-            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Normal;
+            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.extractComponent1.Name_OwnedFilter = "";
             this.extractComponent1.No_OwnedFilter = "";
             this.extractComponent1.XMLFilter = "";
@@ -902,7 +897,7 @@ namespace Clients.Carte
             this.bColumnHeader1.ColForeColor = Color.Black;
             this.bColumnHeader1.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.bColumnHeader1.ForeColor = SystemColors.ControlText;
-            this.bColumnHeader1.FormatChamp = ColumnCasing.Numerique;
+            this.bColumnHeader1.FormatChamp = ColumnCasing.Numeric;
             this.bColumnHeader1.IconPackImg = null;
             this.bColumnHeader1.ListView = this.ListeChAutoSeuil;
             this.bColumnHeader1.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -971,7 +966,7 @@ namespace Clients.Carte
             this.vSModele.UseVisualStyleBackColor = true;
             this.vSModele.Click += new EventHandler(this.vSModele_Click);
             this.vBFASup.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.vBFASup.ButtonTemplate = VButtonTemplateType.Supprimer;
+            this.vBFASup.ButtonTemplate = VButtonTemplateType.Delete;
             this.vBFASup.IconSize = 0x20;
             this.vBFASup.Image = null;
             this.vBFASup.ImageAlign = ContentAlignment.MiddleLeft;
@@ -984,7 +979,7 @@ namespace Clients.Carte
             this.vBFASup.Text = "&Supprimer";
             this.vBFASup.UseVisualStyleBackColor = true;
             this.vBFAModif.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.vBFAModif.ButtonTemplate = VButtonTemplateType.Modifier;
+            this.vBFAModif.ButtonTemplate = VButtonTemplateType.Modify;
             this.vBFAModif.IconSize = 0x20;
             this.vBFAModif.Image = null;
             this.vBFAModif.ImageAlign = ContentAlignment.MiddleLeft;
@@ -997,7 +992,7 @@ namespace Clients.Carte
             this.vBFAModif.Text = "&Modifier";
             this.vBFAModif.UseVisualStyleBackColor = true;
             this.vBFACreate.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.vBFACreate.ButtonTemplate = VButtonTemplateType.Creer;
+            this.vBFACreate.ButtonTemplate = VButtonTemplateType.Create;
             this.vBFACreate.IconSize = 0x20;
             this.vBFACreate.Image = null;
             this.vBFACreate.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1055,7 +1050,7 @@ namespace Clients.Carte
             this.bType.ColForeColor = Color.Black;
             this.bType.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.bType.ForeColor = SystemColors.ControlText;
-            this.bType.FormatChamp = ColumnCasing.Texte;
+            this.bType.FormatChamp = ColumnCasing.Normal;
             this.bType.IconPackImg = null;
             this.bType.ListView = this.TWListeChAutoArticle;
             this.bType.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1067,7 +1062,7 @@ namespace Clients.Carte
             this.bValeur.ColForeColor = Color.Black;
             this.bValeur.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.bValeur.ForeColor = SystemColors.ControlText;
-            this.bValeur.FormatChamp = ColumnCasing.Nature;
+            this.bValeur.FormatChamp = ColumnCasing.ProcString;
             this.bValeur.IconPackImg = null;
             this.bValeur.ListView = this.TWListeChAutoArticle;
             this.bValeur.MargeColumn = new Rectangle(0, 0, 0, 0);

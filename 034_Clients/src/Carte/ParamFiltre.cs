@@ -7,7 +7,6 @@ using TemplateObjet;
 using TemplateObjet.ParamsControl;
 using ObnoTor;
 using Filters;
-using Filters.Extractor.Filters;
 using Parametrage.Controls;
 using LectureCodeBarres;
 using DesignProgress;
@@ -85,7 +84,7 @@ namespace Clients.Carte
             // 
             // extractComponent1
             // 
-            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Quarantined;
+            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Yes;
             this.extractComponent1.Name_OwnedFilter = "";
             this.extractComponent1.No_OwnedFilter = "";
             this.extractComponent1.XMLFilter = "";
@@ -368,7 +367,7 @@ namespace Clients.Carte
 
             // A gift selection keeps its type locked and has no rounding: the group is collapsed,
             // then disabled so it cannot be reopened.
-            if (this._Selecteur.Type == RepCommon.TypeSelecteur.Points)
+            if (this._Selecteur.Type == RepCommon.TypeSelecteur.Cadeaux)
             {
                 this.avComboBoxEnum1.Enabled = false;
                 this.MainContainer.SetTitle(LoadPack.Translate("Création d'une sélection de cadeaux"));
@@ -414,7 +413,7 @@ namespace Clients.Carte
             this.avComboBoxEnum1.SelectedItem = this._Selecteur.Type;
             _SelonType();
 
-            if (this._Selecteur.Type == RepCommon.TypeSelecteur.Points)
+            if (this._Selecteur.Type == RepCommon.TypeSelecteur.Cadeaux)
             {
                 this.avComboBoxEnum1.Enabled = false;
                 // The title and the collapse wait for the form's Shown event, since the hosting
@@ -459,7 +458,7 @@ namespace Clients.Carte
         /// </summary>
         private void _SupCadeaux()
         {
-            this.avComboBoxEnum1.Filter(new object[] { RepCommon.TypeSelecteur.Article, RepCommon.TypeSelecteur.Pourcentage });
+            this.avComboBoxEnum1.Filter(new object[] { RepCommon.TypeSelecteur.ArticleFix, RepCommon.TypeSelecteur.ArticleP100 });
         }
 
         /// <summary>
@@ -470,15 +469,15 @@ namespace Clients.Carte
         {
             switch ((RepCommon.TypeSelecteur)this.avComboBoxEnum1.SelectedItem)
             {
-                case RepCommon.TypeSelecteur.Article:
+                case RepCommon.TypeSelecteur.ArticleFix:
                     this.vNumericUpDown1.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
                     this.vLabel2.Text = LoadPack.Translate("Montant par article");
                     break;
-                case RepCommon.TypeSelecteur.Pourcentage:
+                case RepCommon.TypeSelecteur.ArticleP100:
                     this.vNumericUpDown1.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
                     this.vLabel2.Text = LoadPack.Translate("Pourcentage du prix de l'article");
                     break;
-                case RepCommon.TypeSelecteur.Points:
+                case RepCommon.TypeSelecteur.Cadeaux:
                     this.vNumericUpDown1.DecimalPlaces = 0;
                     this.vLabel2.Text = LoadPack.Translate("Nombre de points");
                     break;

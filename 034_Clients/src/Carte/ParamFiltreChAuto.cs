@@ -12,7 +12,6 @@ namespace Clients.Carte
 	using RepCommon;
 
 	using Templates;
-	using Templates.API;
 
 	using Filters;
 	using DesignProgress;
@@ -95,7 +94,7 @@ namespace Clients.Carte
 			// 
 			// extractComponent1
 			// 
-			this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState._Incluse;
+			this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Yes;
 			this.extractComponent1.Name_OwnedFilter = "";
 			this.extractComponent1.No_OwnedFilter = "";
 			this.extractComponent1.XMLFilter = "";
@@ -396,7 +395,7 @@ namespace Clients.Carte
 
 		private void supcadeau()
 		{
-			avComboBoxEnum1.Filter((object)TypeSelecteur.NonApplicable_Catalogue, (object)TypeSelecteur.NonApplicable_Catalogue_Cadeau);
+			avComboBoxEnum1.Filter((object)TypeSelecteur.Aucun, (object)TypeSelecteur.Cadeaux);
 		}
 
 		private void selontype()
@@ -405,11 +404,11 @@ namespace Clients.Carte
 			// or by the last type chosen.
 			switch((TypeSelecteurChAuto)avComboBoxEnum1.SelectedItem)
 			{
-				case TypeSelecteurChAuto.MontantArticle: 
+				case TypeSelecteurChAuto.ArticleFix: 
 					vNumericUpDown1.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
 					vLabel2.Text = LoadResources.LoadPack.Translate("Montant par article");
 					break;
-				case TypeSelecteurChAuto.PourcentageArticle:
+				case TypeSelecteurChAuto.ArticleP100:
 					vNumericUpDown1.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
 					vLabel2.Text = LoadResources.LoadPack.Translate("Pourcentage du prix de l'article");
 					break;

@@ -12,12 +12,9 @@ using Listes;
 using Parametrage;
 using RepClient;
 using RepCommon;
-using RepCommon.Langue;
 using RepGestionBase;
 using RepGestionSQL;
 using Templates;
-using Templates.Print;
-using Templates.Saisies;
 
 namespace Clients.Carte
 {

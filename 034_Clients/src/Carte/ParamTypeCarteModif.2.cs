@@ -120,8 +120,8 @@ namespace Clients.Carte
                         vEnChequeMontant.Checked = option.Cheque;
                         vEnChequeP100.Checked = false;
                         break;
-                    case GestionBase.Carte.Avantage.Percent100:
-                    case GestionBase.Carte.Avantage.Remise100Residuel:
+                    case GestionBase.Carte.Avantage.PourcentageTotal:
+                    case GestionBase.Carte.Avantage.PourcentageDebit:
                         vEnChequeMontant.Checked = false;
                         vEnChequeP100.Checked = option.Cheque;
                         break;
@@ -310,8 +310,8 @@ namespace Clients.Carte
                     case GestionBase.Carte.Avantage.Montant:
                         option.Cheque = vEnChequeMontant.Checked;
                         break;
-                    case GestionBase.Carte.Avantage.Percent100:
-                    case GestionBase.Carte.Avantage.Remise100Residuel:
+                    case GestionBase.Carte.Avantage.PourcentageTotal:
+                    case GestionBase.Carte.Avantage.PourcentageDebit:
                         option.Cheque = vEnChequeP100.Checked;
                         break;
                     default:
@@ -380,8 +380,8 @@ namespace Clients.Carte
 
             // ParamObject is serialised after every type-specific field has been written to
             // _option, so the XML holds the complete settings.
-            TModule.Libelle = vLibelle.Text;
-            TModule.ParamObject = new GestionBase.Carte.SerialiseurOption(_option).ToXml();
+            _type.Libelle = vLibelle.Text;
+            _type.ParamObject = new GestionBase.Carte.SerialiseurOption(_option).ToXml();
 
 
             // All selectors and store links are stamped with this type's internal number, so they

@@ -511,7 +511,7 @@ namespace Clients.Carte
             this.filters.QuarantaineDisabled = true;
             this.filters.Size = new System.Drawing.Size(600, 271);
             this.filters.TabIndex = 2;
-            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.WithoutQuarantine;
+            this.extractComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.extractComponent1.Name_OwnedFilter = "";
             this.extractComponent1.No_OwnedFilter = "";
             this.extractComponent1.XMLFilter = "";
@@ -715,7 +715,7 @@ namespace Clients.Carte
             this.bColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader1.IconPackImg = null;
             this.bColumnHeader1.ListView = this.ListeFideliteSeuil;
             this.bColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -732,7 +732,7 @@ namespace Clients.Carte
             this.bFideliteSeuil.ColonneEdit = true;
             this.bFideliteSeuil.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bFideliteSeuil.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bFideliteSeuil.FormatChamp = Listes.ColumnCasing.Decimal2Position;
+            this.bFideliteSeuil.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bFideliteSeuil.IconPackImg = null;
             this.bFideliteSeuil.ListView = this.ListeFideliteSeuil;
             this.bFideliteSeuil.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -842,7 +842,7 @@ namespace Clients.Carte
             this.bPalier2.ColForeColor = System.Drawing.Color.Black;
             this.bPalier2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPalier2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPalier2.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bPalier2.FormatChamp = Listes.ColumnCasing.Entier;
             this.bPalier2.IconPackImg = null;
             this.bPalier2.ListView = this.ListeFideliteCadeaux;
             this.bPalier2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -859,7 +859,7 @@ namespace Clients.Carte
             this.bColumnHeader3.ColonneEdit = true;
             this.bColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader3.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader3.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader3.IconPackImg = null;
             this.bColumnHeader3.ListView = this.ListeFideliteCadeaux;
             this.bColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -871,7 +871,7 @@ namespace Clients.Carte
             // vBFCSup
             // 
             this.vBFCSup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBFCSup.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vBFCSup.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vBFCSup.IconSize = 32;
             this.vBFCSup.Image = null;
             this.vBFCSup.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -887,7 +887,7 @@ namespace Clients.Carte
             // vBFCModif
             // 
             this.vBFCModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBFCModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vBFCModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vBFCModif.IconSize = 32;
             this.vBFCModif.Image = null;
             this.vBFCModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -903,7 +903,7 @@ namespace Clients.Carte
             // vBFCCreate
             // 
             this.vBFCCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBFCCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+            this.vBFCCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vBFCCreate.IconSize = 32;
             this.vBFCCreate.Image = null;
             this.vBFCCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -974,7 +974,7 @@ namespace Clients.Carte
             this.bColumnHeader7.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader7.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader7.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader7.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader7.IconPackImg = null;
             this.bColumnHeader7.ListView = this.TWListeFideliteCadeaux;
             this.bColumnHeader7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1038,7 +1038,7 @@ namespace Clients.Carte
             this.bColumnHeader9.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader9.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader9.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader9.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader9.IconPackImg = null;
             this.bColumnHeader9.ListView = this.ListFidelitePourcentage;
             this.bColumnHeader9.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1055,7 +1055,7 @@ namespace Clients.Carte
             this.bColumnHeader8.ColonneEdit = true;
             this.bColumnHeader8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader8.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader8.FormatChamp = Listes.ColumnCasing.Decimal2Position;
+            this.bColumnHeader8.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnHeader8.IconPackImg = null;
             this.bColumnHeader8.ListView = this.ListFidelitePourcentage;
             this.bColumnHeader8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1120,7 +1120,7 @@ namespace Clients.Carte
             this.bColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.ListFideliteMontant;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1137,7 +1137,7 @@ namespace Clients.Carte
             this.bColumnHeader5.ColonneEdit = true;
             this.bColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader5.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader5.FormatChamp = Listes.ColumnCasing.Decimal2Position;
+            this.bColumnHeader5.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnHeader5.IconPackImg = null;
             this.bColumnHeader5.ListView = this.ListFideliteMontant;
             this.bColumnHeader5.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1200,7 +1200,7 @@ namespace Clients.Carte
             // vBFASup
             // 
             this.vBFASup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBFASup.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vBFASup.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vBFASup.IconSize = 32;
             this.vBFASup.Image = null;
             this.vBFASup.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1216,7 +1216,7 @@ namespace Clients.Carte
             // vBFAModif
             // 
             this.vBFAModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBFAModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vBFAModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vBFAModif.IconSize = 32;
             this.vBFAModif.Image = null;
             this.vBFAModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1232,7 +1232,7 @@ namespace Clients.Carte
             // vBFACreate
             // 
             this.vBFACreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBFACreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+            this.vBFACreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vBFACreate.IconSize = 32;
             this.vBFACreate.Image = null;
             this.vBFACreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1303,7 +1303,7 @@ namespace Clients.Carte
             this.bType.ColForeColor = System.Drawing.Color.Black;
             this.bType.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bType.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bType.FormatChamp = Listes.ColumnCasing.TypeGarantie;
+            this.bType.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bType.IconPackImg = null;
             this.bType.ListView = this.TWListeFideliteArticle;
             this.bType.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1318,7 +1318,7 @@ namespace Clients.Carte
             this.bValeur.ColForeColor = System.Drawing.Color.Black;
             this.bValeur.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bValeur.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bValeur.FormatChamp = Listes.ColumnCasing.TauxTVA;
+            this.bValeur.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bValeur.IconPackImg = null;
             this.bValeur.ListView = this.TWListeFideliteArticle;
             this.bValeur.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1482,7 +1482,7 @@ namespace Clients.Carte
             this.bColumnHeader13.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader13.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader13.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader13.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader13.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader13.IconPackImg = null;
             this.bColumnHeader13.ListView = this.ListePointSeuil;
             this.bColumnHeader13.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1499,7 +1499,7 @@ namespace Clients.Carte
             this.bPointSeuil.ColonneEdit = true;
             this.bPointSeuil.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPointSeuil.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPointSeuil.FormatChamp = Listes.ColumnCasing.Decimal2Position;
+            this.bPointSeuil.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bPointSeuil.IconPackImg = null;
             this.bPointSeuil.ListView = this.ListePointSeuil;
             this.bPointSeuil.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1517,7 +1517,7 @@ namespace Clients.Carte
             this.bColumnHeader12.ColonneEdit = true;
             this.bColumnHeader12.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader12.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader12.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader12.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader12.IconPackImg = null;
             this.bColumnHeader12.ListView = this.ListePointSeuil;
             this.bColumnHeader12.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1657,7 +1657,7 @@ namespace Clients.Carte
             // vBPCSup
             // 
             this.vBPCSup.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBPCSup.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vBPCSup.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vBPCSup.IconSize = 32;
             this.vBPCSup.Image = null;
             this.vBPCSup.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1673,7 +1673,7 @@ namespace Clients.Carte
             // vBPCModif
             // 
             this.vBPCModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBPCModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vBPCModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vBPCModif.IconSize = 32;
             this.vBPCModif.Image = null;
             this.vBPCModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1689,7 +1689,7 @@ namespace Clients.Carte
             // vBPCCreate
             // 
             this.vBPCCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vBPCCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+            this.vBPCCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vBPCCreate.IconSize = 32;
             this.vBPCCreate.Image = null;
             this.vBPCCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1759,7 +1759,7 @@ namespace Clients.Carte
             this.bColumnHeader10.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader10.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader10.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader10.IconPackImg = null;
             this.bColumnHeader10.ListView = this.TWListePointCadeaux;
             this.bColumnHeader10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1782,7 +1782,7 @@ namespace Clients.Carte
             // vSuppPoint
             // 
             this.vSuppPoint.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSuppPoint.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vSuppPoint.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSuppPoint.IconSize = 32;
             this.vSuppPoint.Image = null;
             this.vSuppPoint.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1799,7 +1799,7 @@ namespace Clients.Carte
             // vAddPoint
             // 
             this.vAddPoint.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAddPoint.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vAddPoint.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vAddPoint.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vAddPoint.IconSize = 32;
             this.vAddPoint.Image = null;
@@ -1851,7 +1851,7 @@ namespace Clients.Carte
             this.bColumnHeader16.ColonneEdit = true;
             this.bColumnHeader16.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader16.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader16.FormatChamp = Listes.ColumnCasing.Decimal2Position;
+            this.bColumnHeader16.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnHeader16.IconPackImg = null;
             this.bColumnHeader16.ListView = this.ListPointMontant;
             this.bColumnHeader16.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1869,7 +1869,7 @@ namespace Clients.Carte
             this.bColumnHeader15.ColonneEdit = true;
             this.bColumnHeader15.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader15.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader15.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader15.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader15.IconPackImg = null;
             this.bColumnHeader15.ListView = this.ListPointMontant;
             this.bColumnHeader15.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1905,7 +1905,7 @@ namespace Clients.Carte
             // vSuppPointP
             // 
             this.vSuppPointP.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSuppPointP.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vSuppPointP.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSuppPointP.IconSize = 32;
             this.vSuppPointP.Image = null;
             this.vSuppPointP.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1922,7 +1922,7 @@ namespace Clients.Carte
             // vAddPointP
             // 
             this.vAddPointP.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAddPointP.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vAddPointP.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vAddPointP.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vAddPointP.IconSize = 32;
             this.vAddPointP.Image = null;
@@ -1973,7 +1973,7 @@ namespace Clients.Carte
             this.bColumnHeader11.ColonneEdit = true;
             this.bColumnHeader11.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader11.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader11.FormatChamp = Listes.ColumnCasing.PourcentageRemise;
+            this.bColumnHeader11.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bColumnHeader11.IconPackImg = null;
             this.bColumnHeader11.ListView = this.ListPointPourcentage;
             this.bColumnHeader11.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1990,7 +1990,7 @@ namespace Clients.Carte
             this.bColumnHeader14.ColonneEdit = true;
             this.bColumnHeader14.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader14.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader14.FormatChamp = Listes.ColumnCasing.IntegerMinus;
+            this.bColumnHeader14.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader14.IconPackImg = null;
             this.bColumnHeader14.ListView = this.ListPointPourcentage;
             this.bColumnHeader14.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

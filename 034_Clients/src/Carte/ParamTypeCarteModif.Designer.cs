@@ -9,7 +9,7 @@ namespace Clients.Carte
 
 			switch ((GestionBase.Carte.Validite)avValidite.SelectedItem)
 			{
-				case GestionBase.Carte.Validite.FIX:
+				case GestionBase.Carte.Validite.Fix:
 					vFix.Visible = true;
 					vNbj.Visible = false;
 					vNumericNbj.Visible = false;
@@ -17,7 +17,7 @@ namespace Clients.Carte
 					vCheckAutoChange.Enabled = true;
 				break;
 
-				case GestionBase.Carte.Validite.NBJ:
+				case GestionBase.Carte.Validite.RelativeCreation:
 					vCheckAutoChange.Enabled = true;
 					vFix.Visible = false;
 					vNbj.Visible = true;
@@ -25,7 +25,7 @@ namespace Clients.Carte
 					vScriptDate.Visible = false;
 				break;
 
-				case GestionBase.Carte.Validite.PROLONGATION:
+				case GestionBase.Carte.Validite.RelativeVente:
 					vCheckAutoChange.Checked = true;
 					vCheckAutoChange.Enabled = false;
 					vFix.Visible = false;
@@ -57,7 +57,7 @@ namespace Clients.Carte
 
 			switch ((GestionBase.Carte.TypeCarte)avTypeCarte.SelectedItem)
 			{
-				case GestionBase.Carte.TypeCarte.FIDELITE:
+				case GestionBase.Carte.TypeCarte.CarteFidelite:
 					if (vTabTypeCarte.TabPages.IndexOf(vRemise) >= 0) vTabTypeCarte.TabPages.Remove(vRemise);
 					if (vTabTypeCarte.TabPages.IndexOf(vPoint) >= 0) vTabTypeCarte.TabPages.Remove(vPoint);
 					if (vTabTypeCarte.TabPages.IndexOf(vFidelite) < 0) vTabTypeCarte.TabPages.Add(vFidelite);
@@ -65,29 +65,29 @@ namespace Clients.Carte
 
 					switch ((GestionBase.Carte.Declancheur)avFideliteDeclancheur.SelectedItem)
 					{
-						case GestionBase.Carte.Declancheur.EURO_TTC:
-						case GestionBase.Carte.Declancheur.EURO_HT:
+						case GestionBase.Carte.Declancheur.MontantCumule:
+						case GestionBase.Carte.Declancheur.MontantDebit:
 							bFideliteSeuil.Text = LoadResources.LoadPack.Translate("Montant");
-							bFideliteSeuil.FormatChamp = Listes.ColumnCasing.COLUMN_CAPITALS;
+							bFideliteSeuil.FormatChamp = Listes.ColumnCasing.Upper;
 							ListeFideliteSeuil.Invalidate();
 							vFideliteRepate.Enabled = true;
 							vFidelitePaliers.Enabled = true;
 							ListeFideliteSeuil.Enabled = true;
 							vFideliteAvantage.Enabled = true;
 							break;
-						case GestionBase.Carte.Declancheur.QTE_TTC:
-						case GestionBase.Carte.Declancheur.QTE_HT:
+						case GestionBase.Carte.Declancheur.ArticleCumule:
+						case GestionBase.Carte.Declancheur.ArticleDebit:
 							bFideliteSeuil.Text = LoadResources.LoadPack.Translate("Nombre d'articles");
-							bFideliteSeuil.FormatChamp = Listes.ColumnCasing.COLUMN_LOWERCASE;
+							bFideliteSeuil.FormatChamp = Listes.ColumnCasing.Lower;
 							ListeFideliteSeuil.Invalidate();
 							vFideliteRepate.Enabled = true;
 							vFidelitePaliers.Enabled = true;
 							ListeFideliteSeuil.Enabled = true;
 							vFideliteAvantage.Enabled = true;
 							break;
-						case GestionBase.Carte.Declancheur.PASSAGE:
+						case GestionBase.Carte.Declancheur.Passage:
 							bFideliteSeuil.Text = LoadResources.LoadPack.Translate("Nombre de passages");
-							bFideliteSeuil.FormatChamp = Listes.ColumnCasing.COLUMN_LOWERCASE;
+							bFideliteSeuil.FormatChamp = Listes.ColumnCasing.Lower;
 							ListeFideliteSeuil.Invalidate();
 							vFideliteRepate.Enabled = true;
 							vFidelitePaliers.Enabled = true;
@@ -106,8 +106,8 @@ namespace Clients.Carte
 
 					switch ((GestionBase.Carte.Declancheur)avFideliteDeclancheur.SelectedItem)
 					{
-						case GestionBase.Carte.Declancheur.PASSAGE:
-						case GestionBase.Carte.Declancheur.NB_SEUIL:
+						case GestionBase.Carte.Declancheur.Passage:
+						case GestionBase.Carte.Declancheur.GestionExterieur:
 							vCheckCompteur.Enabled = true;
 							break;
 						default:
@@ -125,8 +125,8 @@ namespace Clients.Carte
 
 					switch ((GestionBase.Carte.Avantage)avFideliteAvantage.SelectedItem)
 					{
-						case GestionBase.Carte.Avantage.POURCENTAGE:
-						case GestionBase.Carte.Avantage.MONTANT:
+						case GestionBase.Carte.Avantage.PourcentageTotal:
+						case GestionBase.Carte.Avantage.PourcentageDebit:
 							{
 								if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMessage) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabMessage);
 								if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMontanFix) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabMontanFix);
@@ -135,7 +135,7 @@ namespace Clients.Carte
 								if (vTabTypeCarte.TabPages.IndexOf(vTArrondi) < 0) vTabTypeCarte.TabPages.Add(vTArrondi);
 							}
 							break;
-						case GestionBase.Carte.Avantage.POINT:
+						case GestionBase.Carte.Avantage.Montant:
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMessage) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabMessage);
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMontanFix) < 0) vFideliteTabAvantage.TabPages.Add(vFideliteTabMontanFix);
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabP100) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabP100);
@@ -143,7 +143,7 @@ namespace Clients.Carte
 							if (vTabTypeCarte.TabPages.IndexOf(vTArrondi) >= 0) vTabTypeCarte.TabPages.Remove(vTArrondi);
 							break;
 
-						case GestionBase.Carte.Avantage.SARTICLE:
+						case GestionBase.Carte.Avantage.SelonArticle:
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMessage) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabMessage);
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMontanFix) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabMontanFix);
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabP100) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabP100);
@@ -151,7 +151,7 @@ namespace Clients.Carte
 							if (vTabTypeCarte.TabPages.IndexOf(vTArrondi) >= 0) vTabTypeCarte.TabPages.Remove(vTArrondi);
 							break;
 
-						case GestionBase.Carte.Avantage.MESSAGE:
+						case GestionBase.Carte.Avantage.TypeMessage:
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMessage) < 0) vFideliteTabAvantage.TabPages.Add(vFideliteTabMessage);
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabMontanFix) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabMontanFix);
 							if (vFideliteTabAvantage.TabPages.IndexOf(vFideliteTabP100) >= 0) vFideliteTabAvantage.TabPages.Remove(vFideliteTabP100);
@@ -170,7 +170,7 @@ namespace Clients.Carte
 
 					break;
 
-				case GestionBase.Carte.TypeCarte.POINT:
+				case GestionBase.Carte.TypeCarte.CartePoint:
 					
 					if (vTabTypeCarte.TabPages.IndexOf(vRemise) >= 0) vTabTypeCarte.TabPages.Remove(vRemise);
 					if (vTabTypeCarte.TabPages.IndexOf(vPoint) < 0) vTabTypeCarte.TabPages.Add(vPoint);
@@ -179,10 +179,10 @@ namespace Clients.Carte
 
 					switch ((GestionBase.Carte.Declancheur)avPointDeclancheur.SelectedItem)
 					{
-						case GestionBase.Carte.Declancheur.EURO_TTC:
-						case GestionBase.Carte.Declancheur.EURO_HT:
+						case GestionBase.Carte.Declancheur.MontantCumule:
+						case GestionBase.Carte.Declancheur.MontantDebit:
 							bPointSeuil.Text = LoadResources.LoadPack.Translate("Montant");
-							bPointSeuil.FormatChamp = Listes.ColumnCasing.COLUMN_CAPITALS;
+							bPointSeuil.FormatChamp = Listes.ColumnCasing.Upper;
 							ListePointSeuil.Invalidate();
 							vPointRepate.Enabled = true;
 							vPointPaliers.Enabled = true;
@@ -190,10 +190,10 @@ namespace Clients.Carte
 							vFideliteAvantage.Enabled = true;
 							vPointAvantage.Enabled = true;
 							break;
-						case GestionBase.Carte.Declancheur.QTE_TTC:
-						case GestionBase.Carte.Declancheur.QTE_HT:
+						case GestionBase.Carte.Declancheur.ArticleCumule:
+						case GestionBase.Carte.Declancheur.ArticleDebit:
 							bPointSeuil.Text = LoadResources.LoadPack.Translate("Nombre d'articles");
-							bPointSeuil.FormatChamp = Listes.ColumnCasing.COLUMN_LOWERCASE;
+							bPointSeuil.FormatChamp = Listes.ColumnCasing.Lower;
 							ListePointSeuil.Invalidate();
 							vPointRepate.Enabled = true;
 							vPointPaliers.Enabled = true;
@@ -201,9 +201,9 @@ namespace Clients.Carte
 							vFideliteAvantage.Enabled = true;
 							vPointAvantage.Enabled = true;
 							break;
-						case GestionBase.Carte.Declancheur.PASSAGE:
+						case GestionBase.Carte.Declancheur.Passage:
 							bPointSeuil.Text = LoadResources.LoadPack.Translate("Nombre de passages");
-							bPointSeuil.FormatChamp = Listes.ColumnCasing.COLUMN_LOWERCASE;
+							bPointSeuil.FormatChamp = Listes.ColumnCasing.Lower;
 							ListePointSeuil.Invalidate();
 							vPointRepate.Enabled = true;
 							vPointPaliers.Enabled = true;
@@ -248,7 +248,7 @@ namespace Clients.Carte
 
 					break;
 
-				case GestionBase.Carte.TypeCarte.REMISE:
+				case GestionBase.Carte.TypeCarte.CarteRemise:
 
 					if (vTabTypeCarte.TabPages.IndexOf(vRemise) < 0) vTabTypeCarte.TabPages.Add(vRemise);
 					if (vTabTypeCarte.TabPages.IndexOf(vPoint) >= 0) vTabTypeCarte.TabPages.Remove(vPoint);
@@ -279,7 +279,7 @@ namespace Clients.Carte
 		{
 			switch ((GestionBase.Carte.TypeCarte)avTypeCarte.SelectedItem)
 			{
-				case GestionBase.Carte.TypeCarte.FIDELITE:
+				case GestionBase.Carte.TypeCarte.CarteFidelite:
 					if (_OptionCarteSelect.ActionCarte != (GestionBase.Carte.TypeCarte)avTypeCarte.SelectedItem)
 					{
 						_OptionCarteSelect = new GestionBase.Carte.TFidelite();
@@ -287,14 +287,14 @@ namespace Clients.Carte
 					}
 					break;
 
-				case GestionBase.Carte.TypeCarte.POINT:
+				case GestionBase.Carte.TypeCarte.CartePoint:
 					if (_OptionCarteSelect.ActionCarte != (GestionBase.Carte.TypeCarte)avTypeCarte.SelectedItem)
 					{
 						_OptionCarteSelect = new GestionBase.Carte.TPoint();
 						_Selecteurs.Clear();
 					}
 					break;
-				case GestionBase.Carte.TypeCarte.REMISE:
+				case GestionBase.Carte.TypeCarte.CarteRemise:
 					if (_OptionCarteSelect.ActionCarte != (GestionBase.Carte.TypeCarte)avTypeCarte.SelectedItem)
 					{
 						_OptionCarteSelect = new GestionBase.Carte.TRemise();
@@ -328,17 +328,17 @@ namespace Clients.Carte
 
 		private void TWListeFideliteCadeaux_EventCreation(object sender, Listes.BrowseEventDataArgs e)
 		{
-			e.BrowseContext = new object[] { TWListeFideliteCadeaux.ClassWrites, RepCommon.TypeSelecteur.CADEAUX };
+			e.BrowseContext = new object[] { TWListeFideliteCadeaux.ClassWrites, RepCommon.TypeSelecteur.Cadeaux };
 		}
 
 		private void TWListeFideliteArticle_EventCreation(object sender, Listes.BrowseEventDataArgs e)
 		{
-			e.BrowseContext = new object[] { TWListeFideliteArticle.ClassWrites, RepCommon.TypeSelecteur.ARTICLE };
+			e.BrowseContext = new object[] { TWListeFideliteArticle.ClassWrites, RepCommon.TypeSelecteur.ArticleFix };
 		}
 
 		private void TWListePointCadeaux_EventCreation(object sender, Listes.BrowseEventDataArgs e)
 		{
-			e.BrowseContext = new object[] { TWListePointCadeaux.ClassWrites, RepCommon.TypeSelecteur.CADEAUX };
+			e.BrowseContext = new object[] { TWListePointCadeaux.ClassWrites, RepCommon.TypeSelecteur.Cadeaux };
 		}
 
 		private void avMultiMagasin_BrowseGenerated(object sender, System.EventArgs e)

@@ -13,7 +13,7 @@ using Browse;
 using TemplateObjet;
 using Templates;
 using Filters;
-using Filter = Filters.Filter;
+using Filter = Filters.Extractor.Filter;
 using LienSGBDM.UIs;
 using RepCommon;
 
@@ -200,14 +200,14 @@ namespace Clients.Carte
             // percent and numeric display.
             Ligne.data[2].donnee = new Object[2] { ((TSelecteur)ClassWrite).Donnee, ((TSelecteur)ClassWrite).Type };
         }
-        private string _PValeur(ParamsControl.ParamsValues UserParam, Object[] Reader)
+        private string _PValeur(TemplateObjet.ParamsControl.ParamsValues UserParam, Object[] Reader)
         {
             // Reader follows the layout built in _FormatArticle: index 0 holds the value and index
             // 1 holds the selector type.
             TypeSelecteur Type = (TypeSelecteur)Reader[1];
             switch (Type)
             {
-                case TypeSelecteur.Pourcentage:
+                case TypeSelecteur.ArticleP100:
                     // Percentage values are stored as whole percents, so they are divided by 100
                     // before the "p" format. Example: 15 becomes 0.15 and is shown as 15.00 %.
                     return String.Format("{0:p}", ((decimal)Reader[0] / 100));
@@ -346,8 +346,8 @@ namespace Clients.Carte
                                 ListeMontant.Add(DonneeCourante, true);
                             }
                             break;
-                        case Avantage.Pourcentage_Remise:
-                        case Avantage.Pourcentage_Avoir:
+                        case Avantage.PourcentageTotal:
+                        case Avantage.PourcentageDebit:
                             //Liste vérifiant l'existance de doublons dans la liste des palier
                             Dictionary<decimal, bool> ListePourcentage = new Dictionary<decimal, bool>();
                             for (int i = 0; i < this.ListFidelitePourcentage.Items.Count; i++)
@@ -362,7 +362,7 @@ namespace Clients.Carte
                                 ListePourcentage.Add(DonneeCourante, true);
                             }
                             break;
-                        case Avantage.Ticket:
+                        case Avantage.TypeMessage:
                             if (this.vMessageTicket.Text == "")
                             {
                                 new VCtrlHotSpot(vMessageTicket, "Le champ est vide !");

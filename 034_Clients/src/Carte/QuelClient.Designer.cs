@@ -38,7 +38,7 @@ namespace Clients.Carte
             // vAnnule
             // 
             this.vAnnule.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Grey;
+            this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnule.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnule.IconSize = 32;
             this.vAnnule.Image = null;
@@ -57,7 +57,7 @@ namespace Clients.Carte
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Blue;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -97,7 +97,7 @@ namespace Clients.Carte
             this.avRechFile1.Name = "avRechFile1";
             this.avRechFile1.Size = new System.Drawing.Size(176, 21);
             this.avRechFile1.TabIndex = 1;
-            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.Client;
+            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.Membre;
             this.avRechFile1.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFile1, "");
             // 

@@ -178,7 +178,7 @@ namespace Clients.Carte
 			// vBClose
 			// 
 			this.vBClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vBClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Right;
+			this.vBClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vBClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vBClose.IconSize = 32;
 			this.vBClose.Image = null;

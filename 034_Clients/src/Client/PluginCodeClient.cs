@@ -4,7 +4,6 @@ namespace Client
 	using System.Windows.Forms;
 	using ObnoTor;
 	using Clients;
-	using GestionVte;
 	using TemplateRecord;
 	using Listes;
 	using GestionBase;
@@ -25,7 +24,7 @@ namespace Client
 			if (CodeBarre.Length == 12 && CodeBarre.Substring(0, OptionClient.TypeCode.Length) == OptionClient.TypeCode && TemplateObjet.API.FormatString.IsNumeric(CodeBarre) && TemplateObjet.API.Ean13.VerificationKey(CodeBarre))
 			{
 				// RECUPERATION DE L'ACTION
-				if (Action == LectureCodeBarres.QueVeuxTu.TAction.WrongNumber || Action == LectureCodeBarres.QueVeuxTu.TAction.Anomalie)
+				if (Action == LectureCodeBarres.QueVeuxTu.TAction.Indeterminer || Action == LectureCodeBarres.QueVeuxTu.TAction.Indeterminer)
 				{
 					// Only a scan reported as WrongNumber or Anomalie opens the entry form; any
 					// other action passes straight to EvPlugIn.

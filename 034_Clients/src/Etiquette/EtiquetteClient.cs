@@ -224,7 +224,7 @@ namespace Clients.Etiquette
             this.avRechFile2.Size = new System.Drawing.Size(258, 21);
             this.avRechFile2.SQLAddCondition = "AND TypeEtiquette = \'1\'";
             this.avRechFile2.TabIndex = 16;
-            this.avRechFile2.TableToUse = RenraLix.AvRechFile.table.EtiqSolde;
+            this.avRechFile2.TableToUse = RenraLix.AvRechFile.table.EtiquetteClient;
             this.avRechFile2.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFile2, "");
             // 
@@ -339,7 +339,7 @@ namespace Clients.Etiquette
             // 
             // frontEndFilterComponent1
             // 
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Without;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";
@@ -378,7 +378,7 @@ namespace Clients.Etiquette
             // vButtonCancel
             // 
             this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.vClose;
+            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonCancel.IconSize = 32;
             this.vButtonCancel.Image = null;
@@ -584,7 +584,7 @@ namespace Clients.Etiquette
 					tr.TraitmentProc += new DesignProgress.Traitment.TraitmentEventHandler(traitement_TraitmentProc);
 					// Only the Pays sort is passed to the thermal path, as a flag; the other sort
 					// choices all give the same order there.
-					tr.BeginExecute(ObnoTor.WindowsManager.Manager.MainWindow, new Port.OptionClients(frontEndFilterComponent1, (EditionsSpec.Etiquettes.SortEtiquettesClient)avComboBoxEnumSort.SelectedItem == EditionsSpec.Etiquettes.SortEtiquettesClient.Pays));
+					tr.BeginExecute(ObnoTor.WindowsManager.Manager.MainWindow, new Port.OptionClients(frontEndFilterComponent1, (EditionsSpec.Etiquettes.SortEtiquettesClient)avComboBoxEnumSort.SelectedItem == EditionsSpec.Etiquettes.SortEtiquettesClient.CodePostalVille));
 				}
 			}
 			else
@@ -629,9 +629,9 @@ namespace Clients.Etiquette
 				else
 				{
 					if (vRadioButtonFacturation.Checked)
-						ps = EditionsSpec.Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlanche(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, _FormatEtiquette.Normal, EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Facturation, null, "'" + vNumericUpDownEtqNb.ValueInt.ToString() + "'", frontEndFilterComponent1.XMLFilter);
+						ps = EditionsSpec.Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlanche(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, _FormatEtiquette.Normal, EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Client, null, "'" + vNumericUpDownEtqNb.ValueInt.ToString() + "'", frontEndFilterComponent1.XMLFilter);
 					else if (vRadioButtonLivraison.Checked)
-						ps = EditionsSpec.Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlanche(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, _FormatEtiquette.Solde, EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Facturation, null, "'" + vNumericUpDownEtqNb.ValueInt.ToString() + "'", frontEndFilterComponent1.XMLFilter);
+						ps = EditionsSpec.Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlanche(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, _FormatEtiquette.Solde, EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Client, null, "'" + vNumericUpDownEtqNb.ValueInt.ToString() + "'", frontEndFilterComponent1.XMLFilter);
 				}
 
 

@@ -16,7 +16,7 @@ namespace Clients.Factures
             // Loads the invoice filter query first, then sets the sale-date filter, created if
             // absent, to month-by-month selection.
             this.frontEndFilterComponent1.FilterQuery(EditionsSpec.Facture.Factures.GetFilterQuery(""));
-            (this.frontEndFilterComponent1.RAWFilter.GetOrCreateFilter("Date.Vte") as DateFilter).DateMode = FilterDateData.MonthMode;
+            (this.frontEndFilterComponent1.RAWFilter.GetOrCreateFilter("Date.Vte") as DateFilter).DateMode = FilterDateData.LastMonth;
         }
 
         /// <summary>

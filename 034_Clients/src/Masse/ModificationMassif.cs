@@ -55,7 +55,7 @@ namespace Clients.Masse
             if (ParamPlug != null)
             {
                 Object[] tab = (Object[])ParamPlug;
-                if ((PlugIns.PluginSelectList.TypeParam)tab[0] != PlugIns.PluginSelectList.TypeParam.semantic)
+                if ((PlugIns.PluginSelectList.TypeParam)tab[0] != PlugIns.PluginSelectList.TypeParam.ListClient)
                     return;
                 filtreBouton1.FilterComponent = (Filters.FilterComponent)tab[1];
             }
@@ -441,7 +441,7 @@ namespace Clients.Masse
                 bool enableDateValiditee = (bool)((Object[])Source.ContextDatas)[39];
                 bool saisieDateValiditee = (bool)((Object[])Source.ContextDatas)[40];
                 DateTime dateValidite = (DateTime)((Object[])Source.ContextDatas)[41];
-                RepGestionBase.Utilitaire.LogWriter log = new RepGestionBase.Utilitaire.LogWriter(LoadResources.LoadPack.Translate("Résultat de traitement"), RepGestionBase.Utilitaire.TypeLogApplicatif.ADMIN);
+                RepGestionBase.Utilitaire.LogWriter log = new RepGestionBase.Utilitaire.LogWriter(LoadResources.LoadPack.Translate("Résultat de traitement"), RepGestionBase.Utilitaire.TypeLogApplicatif.ModifMassClient);
                 RepGestionBase.Replication.Instructions instructions = new RepGestionBase.Replication.Instructions();
                 StringBuilder requete = new StringBuilder();
                 List<CarteATraiter> aTraiter = new List<CarteATraiter>();
@@ -727,7 +727,7 @@ namespace Clients.Masse
         private void readerRemiseCartes_RawTraitement(RepGestionSQL.SQLDirectReader Reader)
         {
             GestionBase.ClassWrite.TTypeCarte tarifE = GestionBase.ClassWrite.TTypeCarte.CreateTypeCarte(_no_typeCarte, Reader);
-            if (tarifE.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.remise)
+            if (tarifE.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteRemise)
             {
                 GestionBase.Carte.TRemise remise = (GestionBase.Carte.TRemise)tarifE.OptionCarte;
                 _PourcentageDefaut = remise.PourcentageDefaut;

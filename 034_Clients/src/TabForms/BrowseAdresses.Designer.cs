@@ -38,7 +38,7 @@ namespace Clients.TabForms
             // vButtonModif
             // 
             this.vButtonModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vButtonModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonModif.IconSize = 32;
             this.vButtonModif.Image = null;
             this.vButtonModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -54,7 +54,7 @@ namespace Clients.TabForms
             // vButtonSupp
             // 
             this.vButtonSupp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonSupp.IconSize = 32;
             this.vButtonSupp.Image = null;
             this.vButtonSupp.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -70,7 +70,7 @@ namespace Clients.TabForms
             // vButtonCreate
             // 
             this.vButtonCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+            this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vButtonCreate.IconSize = 32;
             this.vButtonCreate.Image = null;
             this.vButtonCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -121,7 +121,7 @@ namespace Clients.TabForms
             this.browse1.LinkedTabForms = null;
             this.browse1.Location = new System.Drawing.Point(0, 0);
             this.browse1.Name = "browse1";
-            this.browse1.Rights = ((JaldaNex.CSTRights)((((JaldaNex.CSTRights.Lecture | JaldaNex.CSTRights.Creation) | JaldaNex.CSTRights.Modification) | JaldaNex.CSTRights.Suppression) | JaldaNex.CSTRights.Impression));
+            this.browse1.Rights = ((JaldaNex.CSTRights)((((JaldaNex.CSTRights.Client_ReadMembres | JaldaNex.CSTRights.Client_WriteMembres) | JaldaNex.CSTRights.Client_WriteMembres) | JaldaNex.CSTRights.Client_WriteMembres) | JaldaNex.CSTRights.Client_ReadMembres));
             this.browse1.SelectNiveauTree = 0;
             this.browse1.Size = new System.Drawing.Size(576, 198);
             this.browse1.SqlAddTable = "adresses AS ad LEFT JOIN membre AS m ON (m.no_membre = ad.no_membre) LEFT JOIN pays AS p ON (p.no_pays = ad.no_pays)";
@@ -148,7 +148,7 @@ namespace Clients.TabForms
             this.bType.ColForeColor = System.Drawing.Color.Black;
             this.bType.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bType.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bType.FormatChamp = Listes.ColumnCasing.Procedure;
+            this.bType.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bType.IconPackImg = null;
             this.bType.ListView = this.browse1;
             this.bType.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -177,7 +177,7 @@ namespace Clients.TabForms
             this.browseColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.browseColumnHeader2.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader2.IconPackImg = null;
             this.browseColumnHeader2.ListView = this.browse1;
             this.browseColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -192,7 +192,7 @@ namespace Clients.TabForms
             this.browseColumnHeader4.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.FirstLetter;
+            this.browseColumnHeader4.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader4.IconPackImg = null;
             this.browseColumnHeader4.ListView = this.browse1;
             this.browseColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -207,7 +207,7 @@ namespace Clients.TabForms
             this.browseColumnHeader5.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader5.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.FirstLetter;
+            this.browseColumnHeader5.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader5.IconPackImg = null;
             this.browseColumnHeader5.ListView = this.browse1;
             this.browseColumnHeader5.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -222,7 +222,7 @@ namespace Clients.TabForms
             this.browseColumnHeader6.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader6.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.FirstLetter;
+            this.browseColumnHeader6.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader6.IconPackImg = null;
             this.browseColumnHeader6.ListView = this.browse1;
             this.browseColumnHeader6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -251,7 +251,7 @@ namespace Clients.TabForms
             this.browseColumnHeader8.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader8.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.browseColumnHeader8.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader8.IconPackImg = null;
             this.browseColumnHeader8.ListView = this.browse1;
             this.browseColumnHeader8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -320,7 +320,7 @@ namespace Clients.TabForms
             this.browseColumnHeader12.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader12.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader12.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader12.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.browseColumnHeader12.FormatChamp = Listes.ColumnCasing.Style;
             this.browseColumnHeader12.IconPackImg = null;
             this.browseColumnHeader12.ListView = this.browse1;
             this.browseColumnHeader12.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

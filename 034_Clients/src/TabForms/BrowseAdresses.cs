@@ -15,7 +15,6 @@ using System.Data.SqlClient;
 using RepGestionSQL;
 using RepClient;
 using MelnoBex;
-using GestionBase.ClassRead;
 using GestionBase.ClassWrite;
 
 namespace Clients.TabForms
@@ -51,7 +50,7 @@ namespace Clients.TabForms
         {
             this.InitializeComponent();
             AutoFormat.ForceFormat(this.bpays, FormatHeaderType.Pays, "p");
-            AutoFormat.ForceFormat(this.browseColumnHeader9, FormatHeaderType.Telephone, "ad");
+            AutoFormat.ForceFormat(this.browseColumnHeader9, FormatHeaderType.Telephone1, "ad");
             AutoFormat.ForceFormat(this.browseColumnHeader10, FormatHeaderType.Fax, "ad");
             bType.procStyle = new ProcedureFormatage.PTransform(ProcedureFormatage.CEnum<TypeAdresses>.PEnum);
         }

@@ -5,7 +5,6 @@ using web_ui.Controls;
 using web_ui.Containers;
 using web_ui.FormElements;
 using web_ui.Base;
-using LibSession;
 using RepCommon;
 using RepGestionBase;
 

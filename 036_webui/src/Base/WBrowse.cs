@@ -325,8 +325,10 @@ namespace web_ui.Base
             }
             if (SQLFilter != "")
             {
-                Where.Append(" AND " + SQLFilter + " ");
+                Where.Append((Where.Length > 0 ? " AND " : "") + SQLFilter + " ");
             }
+            if (Where.Length > 0)
+                Where.Insert(0, " WHERE ");
 
             if (NeedGroupBy)
             {

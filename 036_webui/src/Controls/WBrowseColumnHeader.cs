@@ -122,7 +122,7 @@ namespace web_ui.Controls
                 }
                 catch (Exception Ex)
                 {
-                    throw new UEG_Exception(Ex, TypeLoadRaise.InternalAssert);
+                    throw new UEG_Exception(Ex, 16777226);
                 }
             }
             return ret;

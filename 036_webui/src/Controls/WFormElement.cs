@@ -138,7 +138,7 @@ namespace web_ui.Controls
 
             // Spacers are left out on the side marked inline, so inline controls share a line with
             // their neighbours.
-            if ((this.InlineMode & WInlineModes.Before) == 0)
+            if ((this.InlineMode & WInlineModes.PermitLeft) == 0)
             {
                 HTMLDoc.Open("div", "formSpacer");
                 HTMLDoc.Close();
@@ -171,7 +171,7 @@ namespace web_ui.Controls
                 HTMLDoc.Close(); // P
             }
 
-            if ((this.InlineMode & WInlineModes.After) == 0)
+            if ((this.InlineMode & WInlineModes.PermitRight) == 0)
             {
                 HTMLDoc.Open("div", "formSpacer");
                 HTMLDoc.Close();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using web_ui.Containers;
+using web_ui.Base;
 using VReport;
 using LoadResources;
 using TemplateObjet;

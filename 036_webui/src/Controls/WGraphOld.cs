@@ -70,7 +70,7 @@ namespace web_ui.Controls
                 aGraph.Save(A, ImageFormat.Jpeg);
                 // The stream is rewound so that it is served from the start.
                 A.Seek(0, SeekOrigin.Begin);
-                Response.ServeFromStream(A, HttpServer.Constantes.HTTP.ContentTypes.IMAGE_JPEG, default(DateTime));
+                Response.ServeFromStream(A, HttpServer.Constantes.HTTP.ContentTypes.JPEG, default(DateTime));
             }
         }
 

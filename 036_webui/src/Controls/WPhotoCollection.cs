@@ -36,7 +36,7 @@ namespace web_ui.Controls
                             HTMLDoc.Open("li");
                             try
                             {
-                                Image myImage = Image.FromFile(@"C:\galerie\image" + Photo.ID + ".jpg", false);
+                                Image myImage = Photo.Image;
                                 HTMLDoc.OpenClose("img", "src='/iw/rsc?id=" + Name + "&amp;photo=" + Photo.ID + "'", "alt='" + Photo.ImgName + "'", "style='height:" + myImage.Height + "px;width:" + myImage.Width + "px'");
                                 myImage = null; 
                             }
@@ -75,10 +75,10 @@ namespace web_ui.Controls
             {
                 int ID = int.Parse(Args["photo"]) - 1;
                 System.IO.MemoryStream MemImg = new System.IO.MemoryStream();
-                Image myImage = Image.FromFile(@"C:\galerie\image" + (ID + 1).ToString() + ".jpg", false);
-                myImage.Save(MemImg, System.Drawing.Imaging.ImageFormat.Jpeg);
+                Image myImage = _Photos[ID].Image;
+                myImage.Save(MemImg, System.Drawing.Imaging.ImageFormat.Png);
                 MemImg.Seek(0, System.IO.SeekOrigin.Begin);
-                Response.ServeFromStream(MemImg, HttpServer.Constantes.HTTP.ContentTypes.Html_PNG, HttpServer.HttpResponse.ResourcesCreationDate);
+                Response.ServeFromStream(MemImg, HttpServer.Constantes.HTTP.ContentTypes.PNG, HttpServer.HttpResponse.ResourcesCreationDate);
             }
             catch { }
 

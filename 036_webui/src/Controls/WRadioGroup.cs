@@ -43,7 +43,7 @@ namespace web_ui.Controls
         {
             CheckID(HTMLDoc);
 
-            if ((InlineMode & WInlineModes.InLine) <= 0)
+            if ((InlineMode & WInlineModes.PermitLeft) <= 0)
             {
                 HTMLDoc.Open("div", "formSpacer");
                 HTMLDoc.Close();

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Web;
-using LibSession;
 using web_ui.Base;
 using web_ui.Controls;
 using RepCommon;
 using RepGestionBase;
-using RepCommon.TablesDelegue;
 using web_ui.FormElements;
 using web_ui.Containers;
 using System.Text;

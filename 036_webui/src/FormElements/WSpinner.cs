@@ -1,4 +1,3 @@
-using LibSession;
 using Parametre;
 using web_ui.Base;
 using web_ui.Controls;

@@ -231,7 +231,7 @@ namespace Rensaren.Connexion
 		/// </summary>
 		private void Envoi_TraitmentProc(Traitment Source, ProgressStats Stats)
 		{
-			string Licence = File.ReadAllText((string)Source.ContextData);
+			string Licence = File.ReadAllText((string)Source.ContextDatas[0]);
 			Exception LastError = null;
 			foreach (string Host in _Hosts.Split(new char[] { ',', ';', ' ' }))
 			{

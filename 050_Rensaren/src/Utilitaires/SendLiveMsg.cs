@@ -105,7 +105,7 @@ namespace Rensaren.Utilitaires
 
 		void Envoi_TraitmentProc(Traitment Source, ProgressStats Stats)
 		{
-			RepMessage Answer = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("SAY", (string)Source.ContextData));
+			RepMessage Answer = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("SAY", (string)Source.ContextDatas[0]));
 			if (Answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 				throw new RepGestionBase.RepException(Answer);
 		}

@@ -42,7 +42,7 @@ namespace AnalysesParGraph.CA
 
 		public SQLSelectQuery GetSqlQuery()
 		{
-			SQLSelectQuery query = new SQLSelectQuery();
+			SQLSelectQuery query = new SQLSelectQuery(0);
 
 			query.AddSelectField("EXTRACT(year from e.date_vte)", "SUM(d.pvt - d.remise)");
 			query.FromClause = "detvte AS d LEFT JOIN article AS a ON (a.no_article = d.no_article) LEFT JOIN critmod AS c ON (c.no_critmod = a.no_critmod) LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN ligvte AS l ON (d.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON (l.no_entvte = e.no_entvte)";
@@ -91,7 +91,7 @@ namespace AnalysesParGraph.CA
 			if (Error == null)
 			{
 				Dictionary<int, decimal> result = (Dictionary<int, decimal>)Source.ContextReturnData;
-				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Colonne);
+				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Histogramme);
 				List<int> tri = new List<int>();
 				foreach (int key in result.Keys)
 					tri.Add(key);

@@ -45,7 +45,7 @@ namespace AnalysesParGraph.CA
 
 		public SQLSelectQuery GetSqlQuery()
 		{
-			SQLSelectQuery query = new SQLSelectQuery();
+			SQLSelectQuery query = new SQLSelectQuery(0);
 
 			// For example, 3000 in revenue over 3 Mondays plots 1000 on Monday.
 			query.AddSelectField("EXTRACT(dow from e.date_vte)", "SDIV(SUM(d.pvt - d.remise), COUNT(DISTINCT e.date_vte))");
@@ -55,7 +55,7 @@ namespace AnalysesParGraph.CA
 
 			// The default filter compares week numbers only, so the same week of other years
 			// matches too.
-			if (frontEndFilterComponent1.SQLFilter != "")
+			if (frontEndFilterComponent1.XMLFilter != "")
 				query.WhereClause = frontEndFilterComponent1.SQLFilter;
 			else
 				query.WhereClause = "EXTRACT(week FROM e.date_vte) = EXTRACT(week FROM current_date) ";
@@ -98,7 +98,7 @@ namespace AnalysesParGraph.CA
 			if (Error == null)
 			{
 				Dictionary<int, decimal> result = (Dictionary<int, decimal>)Source.ContextReturnData;
-				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Colonne);
+				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Histogramme);
 				List<int> tri = new List<int>();
 				foreach (int key in result.Keys)
 					tri.Add(key);

@@ -65,7 +65,7 @@ namespace AnalysesParGraph.CA
 
 		public SQLSelectQuery GetSqlQuery()
 		{
-			SQLSelectQuery query = new SQLSelectQuery();
+			SQLSelectQuery query = new SQLSelectQuery(0);
 
 			// The hour is read from the heure column, not from date_vte, so it measures the time
 			// of day of the sale.
@@ -74,7 +74,7 @@ namespace AnalysesParGraph.CA
 
 			frontEndFilterComponent1.FilterQuery(query.Query);
 
-			if (frontEndFilterComponent1.SQLFilter != "")
+			if (frontEndFilterComponent1.XMLFilter != "")
 				query.WhereClause = frontEndFilterComponent1.SQLFilter;
 			else
 				query.WhereClause = "EXTRACT(hour from heure) >= 0 AND e.date_vte = current_date ";
@@ -116,7 +116,7 @@ namespace AnalysesParGraph.CA
 			if (Error == null)
 			{
 				Dictionary<int, decimal> result = (Dictionary<int, decimal>)Source.ContextReturnData;
-				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Colonne);
+				Serie serie = new Serie(LoadResources.LoadPack.Translate("C.A"), "#0.00", TypeGraphSerie.Histogramme);
 				List<int> tri = new List<int>();
 				foreach (int key in result.Keys)
 					tri.Add(key);

@@ -71,7 +71,7 @@ namespace AnalysesParGraph.CA
 
 		public SQLSelectQuery GetSqlQuery()
 		{
-			SQLSelectQuery sqlQuery = new SQLSelectQuery();
+			SQLSelectQuery sqlQuery = new SQLSelectQuery(0);
 			// Each month's turnover is divided by the number of distinct years present, so a
 			// filter spanning two years yields a monthly average, e.g. 2000 + 3000 over two
 			// Marches gives 2500.
@@ -87,7 +87,7 @@ namespace AnalysesParGraph.CA
 			// The filter must be applied to this query before SQLFilter is read, otherwise it may
 			// hold a filter built for another query.
 			frontEndFilterComponent1.FilterQuery(sqlQuery.Query);
-			if(frontEndFilterComponent1.SQLFilter != "")
+			if(frontEndFilterComponent1.XMLFilter != "")
 			{
 				sqlQuery.WhereClause = frontEndFilterComponent1.SQLFilter;
 				

@@ -44,7 +44,7 @@ namespace AnalysesParGraph.Frequentation
 
 		public SQLSelectQuery GetSqlQuery()
 		{
-			SQLSelectQuery query = new SQLSelectQuery();
+			SQLSelectQuery query = new SQLSelectQuery(0);
 
 			// COUNT counts one ligvte per detvte row joined, so a line with several detail rows is
 			// counted more than once.
@@ -96,7 +96,7 @@ namespace AnalysesParGraph.Frequentation
 				Dictionary<int, decimal> result = (Dictionary<int, decimal>)Source.ContextReturnData;
 				// The format "#0.##" keeps up to two decimals, to match the averaged values of the
 				// weekly traffic chart.
-				Serie serie = new Serie(LoadResources.LoadPack.Translate("Freq."), "#0.##", TypeGraphSerie.Colonne);
+				Serie serie = new Serie(LoadResources.LoadPack.Translate("Freq."), "#0.##", TypeGraphSerie.Histogramme);
 				List<int> tri = new List<int>();
 				foreach (int key in result.Keys)
 					tri.Add(key);

@@ -45,7 +45,7 @@ namespace AnalysesParGraph.Frequentation
 
 		public SQLSelectQuery GetSqlQuery()
 		{
-			SQLSelectQuery query = new SQLSelectQuery();
+			SQLSelectQuery query = new SQLSelectQuery(0);
 
 			// SDIV is a database function, so the average is taken in SQL and each weekday arrives
 			// as one row.
@@ -56,7 +56,7 @@ namespace AnalysesParGraph.Frequentation
 
 			// With no user filter the chart defaults to the current week number, and that test
 			// ignores the year.
-			if (frontEndFilterComponent1.SQLFilter != "")
+			if (frontEndFilterComponent1.XMLFilter != "")
 				query.WhereClause = frontEndFilterComponent1.SQLFilter;
 			else
 				query.WhereClause = "EXTRACT(week FROM e.date_vte) = EXTRACT(week FROM current_date) ";
@@ -101,7 +101,7 @@ namespace AnalysesParGraph.Frequentation
 			if (Error == null)
 			{
 				Dictionary<int, decimal> result = (Dictionary<int, decimal>)Source.ContextReturnData;
-				Serie serie = new Serie(LoadResources.LoadPack.Translate("Freq."), "#0.##", TypeGraphSerie.Colonne);
+				Serie serie = new Serie(LoadResources.LoadPack.Translate("Freq."), "#0.##", TypeGraphSerie.Histogramme);
 				List<int> tri = new List<int>();
 				// Keys are copied and sorted so the columns run Sunday first, whatever order the
 				// dictionary returns them in.

@@ -13,6 +13,7 @@ using MelnoBex;
 using LienSGBDM;
 using DesignProgress;
 using VReport.Graphs;
+using GraphStat;
 
 namespace AnalysesParGraph.Frequentation
 {
@@ -57,7 +58,7 @@ namespace AnalysesParGraph.Frequentation
 			// The filter component receives the query text before SQLFilter is read.
 			frontEndFilterComponent1.FilterQuery(query.Query);
 
-			if(frontEndFilterComponent1.SQLFilter != "")
+			if(frontEndFilterComponent1.XMLFilter != "")
 			{
 				query.WhereClause	= frontEndFilterComponent1.SQLFilter;
 			}
@@ -117,7 +118,7 @@ namespace AnalysesParGraph.Frequentation
 			if(Error == null)
 			{
 				Dictionary<int, decimal> valeur = (Dictionary<int,decimal>)Source.ContextReturnData;
-				Serie frequentation = new Serie(LoadPack.Translate("Freq."), "#0.##", TypeGraphSerie.Barres);
+				Serie frequentation = new Serie(LoadPack.Translate("Freq."), "#0.##", TypeGraphSerie.Histogramme);
 
 				List<int> tri = new List<int>();
 				foreach(int heure in valeur.Keys)

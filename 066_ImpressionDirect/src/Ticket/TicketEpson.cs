@@ -514,9 +514,11 @@ namespace ImpressionDirect.Ticket
         private void TronqueLibelles(int nb, ref string libMarqueRFS, ref string cat1, ref string cat2, ref string cat3, ref string cat4)
         {
             // Each pass trims the labels one character at a time, longest levels first, and the
-            // brand label last in the loop step. This repeats until the shortfall is used up.
-            for (int restant = nb; restant > 0; restant -= tronque(ref libMarqueRFS, restant))
+            // brand label last in the loop step. This repeats until the shortfall is used up, or
+            // until a pass cuts nothing more (every label down to two letters and a dot).
+            for (int restant = nb, avant = -1; restant > 0 && restant != avant; restant -= tronque(ref libMarqueRFS, restant))
             {
+                avant = restant;
                 // The nested tests find the longer of the first levels and pair it with level 4 so
                 // the longest label loses a character first. The remaining two follow.
                 if (cat1.Length > cat2.Length)

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using RepGestionBase;
-using RepGestionBase.Displays;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
 using RepGestionSQL;
 using RepCommon;
 using LoadResources;
 using TemplateObjet;
-using TemplateObjet.CommonDocument;
 using TemplateObjet.ParamsControl;
 
 namespace quaveZa.RemiseArriere
@@ -51,7 +49,7 @@ namespace quaveZa.RemiseArriere
         {
             Instructions ins = new Instructions();
 
-            _LogWriter = new LogWriter(LoadPack.StringFormat("Remises arrières du {0:d} au {1:d}", _DateDeb, _DateFin), TypeLogApplicatif.RemiseArriereFournisseur);
+            _LogWriter = new LogWriter(LoadPack.StringFormat("Remises arrières du {0:d} au {1:d}", _DateDeb, _DateFin), TypeLogApplicatif.RemiseArriere);
 
             // A zero rebate writes only the log and returns no price updates.
             if (montant == 0)
@@ -381,7 +379,7 @@ namespace quaveZa.RemiseArriere
                                     // deliveries add value at their stored price.
                                     if (date <= _DateFin && date >= modifPamp.Date)
                                     {
-                                        ins2 = new InstructionUpdate("detmvt", new Field("pa", pamp), SqlDataResult.DataReader.GetString(3));
+                                        ins2 = new InstructionUpdate("detmvt", new Field[] { new Field("pa", pamp) }, SqlDataResult.DataReader.GetString(3));
                                         ins.Add(ins2);
                                         modifPamp.Valeur += pa * coef * qt_mvt;
                                     }
@@ -407,7 +405,7 @@ namespace quaveZa.RemiseArriere
 
                                     if (modifPamp.Liv && date >= modifPamp.Date)
                                     {
-                                        ins2 = new InstructionUpdate("dettra", new Field("pac", pamp), SqlDataResult.DataReader.GetString(3));
+                                        ins2 = new InstructionUpdate("dettra", new Field[] { new Field("pac", pamp) }, SqlDataResult.DataReader.GetString(3));
                                         ins.Add(ins2);
 
                                         modifPamp.Valeur += pa * coef * qt_mvt;
@@ -433,7 +431,7 @@ namespace quaveZa.RemiseArriere
                                         // key.
                                         modifPamp.Valeur -= pa * coef * qt_mvt;
 
-                                        ins2 = new InstructionUpdate("dettra", new Field("pad", pamp), SqlDataResult.DataReader.GetString(3));
+                                        ins2 = new InstructionUpdate("dettra", new Field[] { new Field("pad", pamp) }, SqlDataResult.DataReader.GetString(3));
                                         ins.Add(ins2);
                                     }
                                     else
@@ -447,7 +445,7 @@ namespace quaveZa.RemiseArriere
                                     else
                                         pamp = Math.Round(modifPamp.Pamp, 4);
 
-                                    ins2 = new InstructionUpdate("detvte", new Field("pamp", pamp), SqlDataResult.DataReader.GetString(3));
+                                    ins2 = new InstructionUpdate("detvte", new Field[] { new Field("pamp", pamp) }, SqlDataResult.DataReader.GetString(3));
                                     // A sale removes value at the recomputed average, so the
                                     // running Pamp is unchanged by sales.
                                     modifPamp.Valeur -= pamp * qt_mvt;
@@ -476,11 +474,11 @@ namespace quaveZa.RemiseArriere
                     // matching the critmod and store.
                     if (modifPamp.Pm)
                     {
-                        ins.Add(new InstructionUpdate("article", new Field("pamp", modifPamp.Pamp), modifPamp.No_Article));
+                        ins.Add(new InstructionUpdate("article", new Field[] { new Field("pamp", modifPamp.Pamp) }, modifPamp.No_Article));
                     }
                     else
                     {
-                        ins.Add(new InstructionUpdateWithCondition("article", new Field("pamp", modifPamp.Pamp), "no_critmod = {0} AND no_magasin = {1}", new Field("no_critmod", modifPamp.No_CritMod), new Field("no_article", modifPamp.No_Magasin)));
+                        ins.Add(new InstructionUpdateWithCondition("article", new Field("pamp", modifPamp.Pamp), "no_critmod = {0} AND no_magasin = {1}", new Field("no_critmod", modifPamp.No_CritMod), new Field("no_magasin", modifPamp.No_Magasin)));
                     }
                 }
 
@@ -494,7 +492,7 @@ namespace quaveZa.RemiseArriere
                     // Each exception in the inner chain is logged as HTML lines before it is
                     // rethrown. The log instructions added here are not returned, because the
                     // exception propagates.
-                    _LogWriter.Add(inner.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + inner.Source.Replace("\n", "<br/>") + inner.StackTrace.Replace("\n", "<br/>") + "</i>", Typeligne.ImportantErreur);
+                    _LogWriter.Add(inner.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + inner.Source.Replace("\n", "<br/>") + inner.StackTrace.Replace("\n", "<br/>") + "</i>", Typeligne.Critique);
                     inner = inner.InnerException;
                 }
                 throw;

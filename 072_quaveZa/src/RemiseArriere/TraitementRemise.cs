@@ -3,7 +3,6 @@ using System.Data;
 using RepGestionBase;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Replication;
-using RepGestionBase.Design;
 using JaldaNex;
 using TemplateObjet;
 using LoadResources;
@@ -25,7 +24,7 @@ namespace quaveZa.RemiseArriere
 
         public CSTRights NeedRights()
         {
-            return CSTRights.RemisesArrieres;
+            return CSTRights.Mouvement_Calculderemisesarrieres;
         }
 
 

@@ -2,7 +2,6 @@ using System;
 
 using RepGestionBase;
 using logger;
-using RepGestionBase.Finder;
 
 
 using GestionBase;
@@ -17,7 +16,7 @@ namespace melnoZo.GestionCompter
     /// <summary>
     /// Registry of counter models, read from the resources of the given assembly.
     /// </summary>
-    public class TypeCompters : SerializableRessouces.LecteurXML<InfoCompter>
+    public class TypeCompters : TemplateObjet.SerializableRessouces.LecteurXML<InfoCompter>
     {
 
         public static TypeCompters Compters = new TypeCompters();

@@ -30,7 +30,7 @@ namespace melnoZo.GestionCompter
                 Write.IdMachine = Donnee.IdMachine;
                 Write.No_Magasin = Donnee.Mo_Magasin;
                 Write.Passage = Donnee.Passage;
-                Write.Quarantaine = TypeQuarantaine.Acquis;
+                Write.Quarantaine = TypeQuarantaine.Disable;
                 Write.Sens = Donnee.Sens;
 
                 Compter.Add(Write);

@@ -5,7 +5,6 @@ using LoadResources;
 using logger;
 using RepGestionBase;
 using RepGestionSQL;
-using RepGestionBase.Finder;
 using RepCommon;
 using GestionBase;
 using GestionBase.ClassWrite;
@@ -36,7 +35,7 @@ namespace melnoZo.GestionCompter
     /// <summary>
     /// Description of a counter model, loaded from XML resources and keyed by Nom.
     /// </summary>
-    public class InfoCompter : SerializableRessouces.IRessourceXML
+    public class InfoCompter : TemplateObjet.SerializableRessouces.IRessourceXML
     {
         public string Name { get { return Nom; } }
         public string Nom = "";

@@ -38,7 +38,8 @@ namespace melnoZo.TypeCompter
             // Only an RS232 port is accepted. Reads wait at most 2 s for data.
             if (!(_Port is RS232)) throw new UEG_Exception(150995013);
             _RS232 = _Port as RS232;
-            _RS232.SerialPort.ReceivedBytesThreshold = 1;
+            // 1 is the default of the port; Mono's SerialPort does not implement the property (it throws).
+            try { _RS232.SerialPort.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { }
             _RS232.SerialPort.ReadTimeout = 2000;
         }
 

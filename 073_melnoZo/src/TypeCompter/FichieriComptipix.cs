@@ -6,13 +6,11 @@ using RepGestionSQL;
 using mellaNia.EDI;
 using RepCommon;
 using RepGestionBase.Replication;
-using RepGestionBase.ClassTimeForm;
 using TemplateObjet;
 using LoadResources;
 using RepGestionBase.Utilitaire;
 using System.Data;
 using mellaNia.Common;
-using RepGestionBase.Soft;
 using Port;
 using NetworkLayer.Utilitaires;
 
@@ -36,7 +34,7 @@ namespace melnoZo.TypeCompter
             while (!_File.EndOfStream)
             {
                 string Ligne = _File.ReadLine();
-                List<string> Colonnes = LecteurFile.AvSplit(Ligne, TSeparateur.Point_virgule);
+                List<string> Colonnes = LecteurFile.AvSplit(Ligne, TSeparateur.PointVirgule);
                 if (Colonnes[0].ToLower() == "date")
                 {
                     fond = true;

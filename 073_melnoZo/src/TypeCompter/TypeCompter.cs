@@ -33,7 +33,7 @@ namespace melnoZo.TypeCompter
             {
 
                 string Ligne = _File.ReadLine();
-                List<string> ParseDonne = LecteurFile.AvSplit(Ligne, TSeparateur.plo);
+                List<string> ParseDonne = LecteurFile.AvSplit(Ligne, TSeparateur.PointVirgule);
                 string Date = ParseDonne[0];
                 string Heure = ParseDonne[1];
                 string IdCapteur = ParseDonne[2];
@@ -53,8 +53,7 @@ namespace melnoZo.TypeCompter
                 Donne.Heure = new DateTime(Donne.Date.Year, Donne.Date.Month, Donne.Date.Day, Convert.ToInt32(Heure.Substring(0, 2)), Convert.ToInt32(Heure.Substring(2, 2)), Convert.ToInt32(Heure.Substring(4, 2)), 0);
 
                 Donne.IdCapteur = Convert.ToInt32(IdCapteur);
-                // IdMachine takes the configured NbCapteur, not a value from the file.
-                Donne.IdMachine = _OptionCompter.NbCapteur;
+                Donne.IdMachine = _OptionCompter.IdMachine;
                 Donne.Mo_Magasin = _OptionCompter.No_Magasin;
 
                 Donne.Passage = Convert.ToInt32(NBPassage);
@@ -137,7 +136,7 @@ namespace melnoZo.TypeCompter
                     Donne.Heure = new DateTime(Donne.Date.Year, Donne.Date.Month, Donne.Date.Day, Convert.ToInt32(Heure.Substring(0, 2)), Convert.ToInt32(Heure.Substring(3, 2)), 0, 0);
 
                     Donne.IdCapteur = Convert.ToInt32(ParseDonne[0]);
-                    Donne.IdMachine = _OptionCompter.NbCapteur;
+                    Donne.IdMachine = _OptionCompter.IdMachine;
                     Donne.Mo_Magasin = _OptionCompter.No_Magasin;
 
                     Donne.Passage = Convert.ToInt32(NBPassage);
@@ -206,7 +205,7 @@ namespace melnoZo.TypeCompter
                 // Only the very first line is checked for the signature; a mismatch logs an error
                 // and reads nothing.
                 if (NbLigne == 0 && Ligne != "#TCC4") {
-                    _LogWriter.Add(LoadPack.StringFormat("Le fichier {0} n'est pas une fichier de comptage pour les CC4", new Object[] { _FileName }), Typeligne.ERROR);
+                    _LogWriter.Add(LoadPack.StringFormat("Le fichier {0} n'est pas une fichier de comptage pour les CC4", new Object[] { _FileName }), Typeligne.Erreur);
                     return;
                 }
                 NbLigne++;
@@ -226,7 +225,7 @@ namespace melnoZo.TypeCompter
                 // Shorter lines cannot hold the date, time and four counts.
                 if (Ligne.Length >= 23)
                 {
-                    List<string> ParseDonne = LecteurFile.AvSplit(Ligne, TSeparateur.pVg);
+                    List<string> ParseDonne = LecteurFile.AvSplit(Ligne, TSeparateur.PointVirgule);
 
                     string NoMachine = ParseDonne[0].Trim();
                     string Date = ParseDonne[1].Trim();
@@ -254,7 +253,7 @@ namespace melnoZo.TypeCompter
                         Donne.Heure = new DateTime(Donne.Date.Year, Donne.Date.Month, Donne.Date.Day, Convert.ToInt32(Heure.Substring(0, 2)), Convert.ToInt32(Heure.Substring(3, 2)), 0, 0);
 
                         Donne.IdCapteur = i;
-                        Donne.IdMachine = _OptionCompter.NbCapteur;
+                        Donne.IdMachine = _OptionCompter.IdMachine;
                         Donne.Mo_Magasin = _OptionCompter.No_Magasin;
 
                         Donne.Passage = Convert.ToInt32(NBPassage[i]);

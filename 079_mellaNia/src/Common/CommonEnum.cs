@@ -1,6 +1,3 @@
-using GalacticCommon;
-using GalacticTypeManger;
-using GalacticTypeManger.Tbl;
 using System;
 using System.ComponentModel;
 

@@ -88,7 +88,7 @@ namespace mellaNia.EDI
         protected void MessageErr(string Msg)
         {
             _CptError++;
-            _IExtracteur.LogWriter.Add(Msg, Typeligne.ERREUR);
+            _IExtracteur.LogWriter.Add(Msg, Typeligne.Erreur);
         }
 
 
@@ -347,7 +347,7 @@ namespace mellaNia.EDI
             string FormatEDI = TagEdi.Return(_TypeImport);
             if (FormatEDI == "")
             {
-                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi non supporté"), Typeligne.AVERTISSEMENT);
+                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi non supporté"), Typeligne.Warning);
                 return;
             }
             // The tag list for the import type is comma-separated. The first tag is the fallback,
@@ -386,7 +386,7 @@ namespace mellaNia.EDI
                 }
                 catch
                 {
-                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("Paramétre Edi non définie"), Typeligne.AVERTISSEMENT);
+                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("Paramétre Edi non définie"), Typeligne.Warning);
                     return;
                 }
 
@@ -399,7 +399,7 @@ namespace mellaNia.EDI
 
                 if (lstBloques.Count == 0)
                 {
-                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi erreur format. le ficher est vide"), Typeligne.AVERTISSEMENT);
+                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi erreur format. le ficher est vide"), Typeligne.Warning);
                     return;
                 }
 
@@ -428,7 +428,7 @@ namespace mellaNia.EDI
                     {
                         if (interchange)
                         {
-                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNB est déjà définit"), Typeligne.AVERTISSEMENT);
+                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNB est déjà définit"), Typeligne.Warning);
                             return;
                         }
 
@@ -448,7 +448,7 @@ namespace mellaNia.EDI
 
                         if (fonction_erreur)
                         {
-                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Ean émetteur ne correspond pas"), Typeligne.AVERTISSEMENT);
+                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Ean émetteur ne correspond pas"), Typeligne.Warning);
                             return;
                         }
 
@@ -464,7 +464,7 @@ namespace mellaNia.EDI
 
                         if (fonction_erreur)
                         {
-                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Ean récepteur ne correspond pas"), Typeligne.AVERTISSEMENT);
+                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Ean récepteur ne correspond pas"), Typeligne.Warning);
                             return;
                         }
 
@@ -476,7 +476,7 @@ namespace mellaNia.EDI
                         }
                         else
                         {
-                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune numéro d'interéchange sur UNB"), Typeligne.AVERTISSEMENT);
+                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune numéro d'interéchange sur UNB"), Typeligne.Warning);
                             return;
                         }
 
@@ -491,19 +491,19 @@ namespace mellaNia.EDI
                             {
                                 if (lec_interechange != SegEAN.DicSElements[indexElement].Valeur)
                                 {
-                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Le numéro interéchange ne correspond pas UNZ {0} a lieu de {1}", lec_interechange, SegEAN.DicSElements[indexElement].Valeur), Typeligne.AVERTISSEMENT);
+                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Le numéro interéchange ne correspond pas UNZ {0} a lieu de {1}", lec_interechange, SegEAN.DicSElements[indexElement].Valeur), Typeligne.Warning);
                                     return;
                                 }
                             }
                             else
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune numéro d'interéchange sur UNZ"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune numéro d'interéchange sur UNZ"), Typeligne.Warning);
                                 return;
                             }
                         }
                         else
                         {
-                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi erreur sur UNZ"), Typeligne.AVERTISSEMENT);
+                            this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi erreur sur UNZ"), Typeligne.Warning);
                             return;
                         }
                         interchange = true;
@@ -511,7 +511,7 @@ namespace mellaNia.EDI
                     }
                     if (!interchange)
                     {
-                        this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi erreur sur UNB"), Typeligne.AVERTISSEMENT);
+                        this._IExtracteur.LogWriter.Add(LoadPack.Translate("Edi erreur sur UNB"), Typeligne.Warning);
                         return;
                     }
 
@@ -530,7 +530,7 @@ namespace mellaNia.EDI
                             // Groups cannot nest and cannot open inside a message.
                             if (ArbreGroupe != "" || ArbreMessage != "")
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNG non terminer"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNG non terminer"), Typeligne.Warning);
                                 return;
                             }
                             indexElementALire = "0038-1";
@@ -540,7 +540,7 @@ namespace mellaNia.EDI
                             }
                             else
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Identification de groupe fonctionnel inconnue"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Identification de groupe fonctionnel inconnue"), Typeligne.Warning);
                                 return;
                             }
                             nbTotalSegmentEAN++;
@@ -551,7 +551,7 @@ namespace mellaNia.EDI
                             EnModeSupprission = false;
                             if (ArbreMessage != "")
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH non terminer"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH non terminer"), Typeligne.Warning);
                                 return;
                             }
                             indexElementALire = "0062-1";
@@ -561,7 +561,7 @@ namespace mellaNia.EDI
                             }
                             else
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("En-tête de message inconnue"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("En-tête de message inconnue"), Typeligne.Warning);
                                 return;
                             }
                             //Vérification de la norme                            
@@ -570,13 +570,13 @@ namespace mellaNia.EDI
                             {
                                 if (seg.DicSElements[indexElementALire].Valeur.ToUpper() != "96A")
                                 {
-                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Version {0} Incompatible", seg.DicSElements[indexElementALire].Valeur.ToUpper()), Typeligne.AVERTISSEMENT);
+                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Version {0} Incompatible", seg.DicSElements[indexElementALire].Valeur.ToUpper()), Typeligne.Warning);
                                     return;
                                 }
                             }
                             else
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("En-tête de message S009-0054 incomplète"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("En-tête de message S009-0054 incomplète"), Typeligne.Warning);
                                 return;
                             }
                             indexElementALire = "S009-0065-1";
@@ -594,7 +594,7 @@ namespace mellaNia.EDI
                             }
                             else
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("En-tête de message S009-0065 incomplète"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("En-tête de message S009-0065 incomplète"), Typeligne.Warning);
                                 return;
                             }
                             nbTotalSegmentEAN++;
@@ -606,7 +606,7 @@ namespace mellaNia.EDI
                         case "UNT":
                             if (ArbreMessage == "")
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH inconnu"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH inconnu"), Typeligne.Warning);
                                 return;
                             }
 
@@ -615,13 +615,13 @@ namespace mellaNia.EDI
                             {
                                 if (ArbreMessage != seg.DicSElements[indexElementALire].Valeur)
                                 {
-                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Fin de message différent UNT {0} au lieu de {1}", ArbreMessage, seg.DicSElements[indexElementALire].Valeur), Typeligne.AVERTISSEMENT);
+                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Fin de message différent UNT {0} au lieu de {1}", ArbreMessage, seg.DicSElements[indexElementALire].Valeur), Typeligne.Warning);
                                     return;
                                 }
                             }
                             else
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Fin de message UNT"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Fin de message UNT"), Typeligne.Warning);
                                 return;
                             }
                             nbTotalSegment++;
@@ -642,7 +642,7 @@ namespace mellaNia.EDI
                             }
                             if (NbSegment_message != nbTotalSegment)
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Le nombre des segments est insuffisant UNH {0} au lieu de {1} , Total {2}",NbSegment_message,nbTotalSegment,ngEDI.CptSegment), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Le nombre des segments est insuffisant UNH {0} au lieu de {1} , Total {2}",NbSegment_message,nbTotalSegment,ngEDI.CptSegment), Typeligne.Warning);
                                 return;
                             }
 
@@ -663,7 +663,7 @@ namespace mellaNia.EDI
                         case "UNE":
                             if (ArbreGroupe == "" || ArbreMessage != "")
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNG inconnu"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNG inconnu"), Typeligne.Warning);
                                 return;
                             }
                             indexElementALire = "0020-1";
@@ -671,13 +671,13 @@ namespace mellaNia.EDI
                             {
                                 if (ArbreGroupe != seg.DicSElements[indexElementALire].Valeur)
                                 {
-                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Identification de groupe fonctionnel différent UNG {0} au lieu de {1}", ArbreGroupe, seg.DicSElements[indexElementALire].Valeur), Typeligne.AVERTISSEMENT);
+                                    this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Identification de groupe fonctionnel différent UNG {0} au lieu de {1}", ArbreGroupe, seg.DicSElements[indexElementALire].Valeur), Typeligne.Warning);
                                     return;
                                 }
                             }
                             else
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune numéro identification de groupe fonctionnel UNG"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune numéro identification de groupe fonctionnel UNG"), Typeligne.Warning);
                                 return;
                             }
                             // The group counter includes UNG, every message segment and this UNE.
@@ -697,7 +697,7 @@ namespace mellaNia.EDI
                             }
                             if (NbSegment_Fonctionnel != nbTotalSegmentEAN)
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Le nombre des segments est unsuffisant UNG {0} au lieu de {1}", NbSegment_Fonctionnel, nbTotalSegmentEAN), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.StringFormat("Le nombre des segments est unsuffisant UNG {0} au lieu de {1}", NbSegment_Fonctionnel, nbTotalSegmentEAN), Typeligne.Warning);
                                 return;
                             }
                             ArbreGroupe = "";
@@ -707,7 +707,7 @@ namespace mellaNia.EDI
                         case "BGM":
                             if (ArbreMessage == "")
                             {
-                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH inconnu"), Typeligne.AVERTISSEMENT);
+                                this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH inconnu"), Typeligne.Warning);
                                 return;
                             }
                             // A BGM block can hold several segments, so it adds its own segment
@@ -743,12 +743,12 @@ namespace mellaNia.EDI
                 // A group or message still open when the blocks end means the file was cut short.
                 if (ArbreGroupe != "")
                 {
-                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNG non terminer"), Typeligne.AVERTISSEMENT);
+                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNG non terminer"), Typeligne.Warning);
                     return;
                 }
                 if (ArbreMessage != "")
                 {
-                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH non terminer"), Typeligne.AVERTISSEMENT);
+                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("UNH non terminer"), Typeligne.Warning);
                     return;
                 }
 
@@ -757,7 +757,7 @@ namespace mellaNia.EDI
                 TabValeurs = ngEDI.CalculCSV(lstBloques);
                 if (TabValeurs.Count == 0)
                 {
-                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune donnée à importer"), Typeligne.ERREUR);
+                    this._IExtracteur.LogWriter.Add(LoadPack.Translate("Aucune donnée à importer"), Typeligne.Erreur);
                     return;
                 }
 

@@ -20,7 +20,7 @@ namespace mellaNia.EDI
 
         private void _BadLLigne(int cptligne, string ligne, Exception e)
         {
-            throw new UEG_Exception(e, LoadResources.ERR_FormatFile, cptligne.ToString() + " - " + ligne);
+            throw new UEG_Exception(e, RetourErreur.ERR_FormatFile, cptligne.ToString() + " - " + ligne);
         }
 
         protected override void Traitement(TemplateObjet.ProgressTraitment Source)
@@ -132,7 +132,7 @@ namespace mellaNia.EDI
                                                 break;
 
                                             default:
-                                                throw new UEG_Exception(LoadResources.ERR_NotSupport);
+                                                throw new UEG_Exception(RetourErreur.ERR_NotSupport);
                                         }
 
                                         #region controle des ID
@@ -163,7 +163,7 @@ namespace mellaNia.EDI
                                     }
                                     else
                                     {
-                                        throw new UEG_Exception(LoadResources.ERR_FormatFile, "UNB" + " - " + Ligne);
+                                        throw new UEG_Exception(RetourErreur.ERR_FormatFile, "UNB" + " - " + Ligne);
                                     }
                                     break;
                                 #endregion
@@ -186,13 +186,13 @@ namespace mellaNia.EDI
                                         {
                                             MessageErr(LoadResources.LoadPack.StringFormat("La version de {0} en {1}{2} n'est pas prise en charge par le programme", UNH_Message,
                                                 LigneEDI.Segments[2].ChampSegments[1].Champ.ToUpper(), LigneEDI.Segments[2].ChampSegments[2].Champ.ToUpper()));
-                                            throw new UEG_Exception(LoadResources.ERR_NotSupport);
+                                            throw new UEG_Exception(RetourErreur.ERR_NotSupport);
                                         }
                                         #endregion
                                     }
                                     else
                                     {
-                                        throw new UEG_Exception(LoadResources.ERR_FormatFile, "UNH" + " - " + Ligne);
+                                        throw new UEG_Exception(RetourErreur.ERR_FormatFile, "UNH" + " - " + Ligne);
                                     }
                                     break;
                                 #endregion
@@ -231,7 +231,7 @@ namespace mellaNia.EDI
                                         {
                                             MessageErr(LoadResources.LoadPack.StringFormat("La version de {0} en {1}{2} n'est pas prise en charge par le programme", UNH_Message,
                                                 LigneEDI.Segments[2].ChampSegments[1].Champ.ToUpper(), LigneEDI.Segments[2].ChampSegments[2].Champ.ToUpper()));
-                                            throw new UEG_Exception(LoadResources.ERR_NotSupport);
+                                            throw new UEG_Exception(RetourErreur.ERR_NotSupport);
                                         }
                                         #endregion
 
@@ -452,7 +452,7 @@ namespace mellaNia.EDI
                                                 if (LigneEDI.Segments[1].ChampSegments[0].Champ != "2")
                                                 {
                                                     MessageErr(LoadResources.LoadPack.StringFormat("Le fichier EDI n'est pas dans le monnaie de référence"));
-                                                    throw new UEG_Exception(LoadResources.ERR_NotSupport);
+                                                    throw new UEG_Exception(RetourErreur.ERR_NotSupport);
                                                 }
                                                 else if (LigneEDI.Segments[1].ChampSegments[1].Champ.ToUpper() != "EUR")
                                                 {
@@ -564,7 +564,7 @@ namespace mellaNia.EDI
                                                 if (LIN_Format != "EN" && LIN_Format != "UP" && LIN_Format != "SRV")
                                                 {
                                                     MessageErr(LoadResources.LoadPack.StringFormat("Format de codes barres \"{0}\" non supporté : {1}", LigneEDI.Segments[3].ChampSegments[1].Champ.ToUpper(), Ligne));
-                                                    throw new UEG_Exception(LoadResources.ERR_NotSupport);
+                                                    throw new UEG_Exception(RetourErreur.ERR_NotSupport);
                                                 }
                                                 BuffChamp.Gencod = LigneEDI.Segments[3].ChampSegments[0].Champ;
                                                 TagLIN = true;
@@ -966,7 +966,7 @@ namespace mellaNia.EDI
             LigneEdi LigneEDI = LigneEdi.Extraction(Una, Ligne);
 
             if (LigneEDI.NomSegment != "BGM")
-                throw new UEG_Exception(LoadResources.ERR_FormatFile, "BGM" + " - " + Ligne);
+                throw new UEG_Exception(RetourErreur.ERR_FormatFile, "BGM" + " - " + Ligne);
 
             if (!FinDeMessageNormal)
                 MessageErr(LoadResources.LoadPack.StringFormat("Erreur de fin de message la ligne UNT n'a pas été traité"));
@@ -1004,7 +1004,7 @@ namespace mellaNia.EDI
                 case "345":
                 default:
                     MessageErr(LoadResources.LoadPack.StringFormat("Format \"{0}\" non supporté : {1}", BGM_3_Fonction, Ligne));
-                    throw new UEG_Exception(LoadResources.ERR_NotSupport);
+                    throw new UEG_Exception(RetourErreur.ERR_NotSupport);
             }
         }
 
@@ -1268,7 +1268,7 @@ namespace mellaNia.EDI
             public UNA(string Ligne)
             {
                 if (Ligne.Substring(0, 3).ToUpper() != "UNA")
-                    throw new UEG_Exception(LoadResources.ERR_FormatFile, "UNA" + " - " + Ligne);
+                    throw new UEG_Exception(RetourErreur.ERR_FormatFile, "UNA" + " - " + Ligne);
 
                 Element = Ligne[3];
                 Donnee = Ligne[4];

@@ -4,7 +4,6 @@ using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
 using mellaNia.EDI;
-using mellaNia.EDI.IFile;
 using RepGestionBase.Utilitaire;
 using TemplateObjet.API;
 using mellaNia.EDI.Block;

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using mellaNia.EDI.Provider;
 using mellaNia.EDI.Block;
 using RepCommon;
 using TemplateObjet;
 using logger;
 using LoadResources;
-using RepCommon.UIControl;
 using System.Windows.Forms;
 using mellaNia.NextGenEDI.Structure;
 
@@ -262,7 +260,7 @@ namespace mellaNia.ExportationEDI
             _sb.Append("FROM detmvt AS d ");
             _sb.Append("LEFT JOIN ligmvt AS l ON(d.no_ligmvt = l.no_ligmvt) ");
             _sb.Append("LEFT JOIN entmvt AS e ON(l.no_entmvt = e.no_entmvt) ");
-            _sb.AppendFormat("WHERE d.no_article = a.no_article AND e.date_ent > '{0}' AND d.flag_type <= '{1}'", RepCommon.StringSQL.FormatSQLDate(_Date), (int)mvtcommonflag_type.Commandee);
+            _sb.AppendFormat("WHERE d.no_article = a.no_article AND e.date_ent > '{0}' AND d.flag_type <= '{1}'", RepCommon.StringSQL.FormatSQLDate(_Date), (int)TypeMvt.AAU);
             _sb.Append("), 0), COALESCE((");
             _sb.Append("SELECT SUM(d.qt_liv) ");
             _sb.Append("FROM detmvt AS d ");
@@ -272,9 +270,9 @@ namespace mellaNia.ExportationEDI
             // reported separately below.
             _sb.AppendFormat("WHERE d.no_article = a.no_article AND e.date_ent >= '{2}' AND e.date_ent <= '{0}' AND d.flag_type <= '{1}' AND d.flag_type <> '{3}'",
                 RepCommon.StringSQL.FormatSQLDate(_Date),
-                (int)mvtcommonflag_type.Commandee,
+                (int)TypeMvt.AAU,
                 RepCommon.StringSQL.FormatSQLDate(_Date.AddDays(-_ParamExportEdi.CronArgsExportEDI.XJouDebut)),
-                (int)mvtcommonflag_type.Envoyee_Litige);
+                (int)TypeMvt.RF);
             _sb.Append("), 0), COALESCE((");
             _sb.Append("SELECT SUM(d.qt_vte) ");
             _sb.Append("FROM detvte AS d ");
@@ -289,7 +287,7 @@ namespace mellaNia.ExportationEDI
             _sb.AppendFormat("WHERE d.no_article = a.no_article AND e.date_ent >= '{1}' AND e.date_ent <= '{0}' AND d.flag_type = '{2}'",
                 RepCommon.StringSQL.FormatSQLDate(_Date),
                 RepCommon.StringSQL.FormatSQLDate(_Date.AddDays(-_ParamExportEdi.CronArgsExportEDI.XJouDebut)),
-                (int)mvtcommonflag_type.Envoyee_Litige);
+                (int)TypeMvt.RF);
             _sb.Append("), 0), ");
             _sb.Append("a.derniere_date_vte, COALESCE(p.pv, 0), a.no_magasin, m.no_marque ");
             _sb.Append("FROM article AS a ");
@@ -297,7 +295,7 @@ namespace mellaNia.ExportationEDI
             _sb.Append("LEFT JOIN modele AS m ON(c.no_modele = m.no_modele) ");
             _sb.Append("LEFT JOIN lienfourmarque AS lfm ON(m.no_marque = lfm.no_marque) ");
             _sb.Append("LEFT JOIN critcode AS cc ON(cc.no_critmod = a.no_critmod AND cc.no_libtaille = a.no_libtaille) ");
-            _sb.AppendFormat("LEFT JOIN code AS co ON(cc.no_code = co.no_code AND co.type = '{0}') ", (int)TypeCode.EAN);
+            _sb.AppendFormat("LEFT JOIN code AS co ON(cc.no_code = co.no_code AND co.type = '{0}') ", (int)TTypeDeCode.Gencod);
             // Missing tariff prices default to 0 through COALESCE, so column 7 is never null.
             _sb.AppendFormat("LEFT JOIN prix_tarification AS p ON(p.no_article = a.no_article AND p.no_tarification = '{0}') ", (_ParamExportEdi.RepEnvironment.UserParams.Comportement.TarificationDefaut + "").Replace("'", "''"));
             // The WHERE on m, c and lfm columns drops rows where those left joins found nothing,

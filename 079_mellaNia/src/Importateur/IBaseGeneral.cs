@@ -1,6 +1,5 @@
 using System;
 using RepGestionSQL;
-using RepCommon.UIControl;
 using RepCommon;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
@@ -250,8 +249,8 @@ namespace mellaNia.Importateur
             }
             else if (No_Table2 != No_Table)
             {
-                PInstruction = new InstructionUpdate("ref_" + Table, new Field(Code, ImportBase.Code_Fournisseur),
-                                                new Field("no_" + Table, No_Table), No_Ref_);
+                PInstruction = new InstructionUpdate("ref_" + Table, new Field[] { new Field(Code, ImportBase.Code_Fournisseur),
+                                                new Field("no_" + Table, No_Table) }, No_Ref_);
             }
 
             if (PInstruction != null)

@@ -1,5 +1,4 @@
 using GestionBase;
-using RepMiseAJourV2;
 using TemplateObjet.ParamsControl;
 using mellaNia.Utilitaire;
 using System.Windows.Forms;

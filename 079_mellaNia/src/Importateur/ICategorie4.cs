@@ -2,8 +2,6 @@ using System;
 using LoadResources;
 using mellaNia.Common;
 using mellaNia.Utilitaire;
-using mellaNia.IO;
-using mellaNia.IO.Formats;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
 using RepCommon;

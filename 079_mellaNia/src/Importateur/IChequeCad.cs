@@ -5,7 +5,7 @@ using System.IO;
 using GestionBase.ClassWrite;
 using LoadResources;
 using logger;
-using quaveZa.ParamVente;
+using quaveZa;
 using mellaNia.Common;
 using mellaNia.Utilitaire;
 using RepCommon;
@@ -29,7 +29,7 @@ namespace mellaNia.Importateur
         protected DateTime _Date = DateTime.Today;
         protected string _No_Magasin = "%nil%";
         public IChequeCad(IExtracteur IExtracteur, ParamsValues UserParams, OptionImp OptionImp, string No_Param_Referencier)
-            : base(IExtracteur, UserParams, OptionImp, No_Param_Referencier) { }
+            : base(IExtracteur, UserParams, OptionImp, No_Param_Referencier, "", false, "") { }
 
         public override TImp TypeImport { get { return TImp.ChequeCad; } }
 
@@ -177,14 +177,14 @@ namespace mellaNia.Importateur
                     }
 
                     Bon.Code.Code = ALaBonneTaille(ImportBase.Code_Barres,DescriptionChampCode);
-                    InstructionWrite InstructionWrite = (InstructionWrite)Bon.InstructionWrite();
+                    Instructions InstructionWrite = (Instructions)Bon.InstructionWrite();
                     Instructions.Add(InstructionWrite);
                     #endregion
                     // Instructions are sent in batches once more than 20 have piled up, which
                     // bounds the size of each send.
                     if (Instructions.Count > 20)
                     {
-                        _IExtracteur.SendToReplicateur(Source, Instructions, RepCommon.Constantes.RepPriorities.Normale);
+                        _IExtracteur.SendToReplicateur(Source, Instructions, RepCommon.Constantes.RepPriorities.Medium);
                         Instructions.Clear();
                     }
                     CptBon++;
@@ -226,7 +226,7 @@ namespace mellaNia.Importateur
             public DateTime DateValidite = DateTime.MinValue;
             public string Code_Barres = string.Empty;
             public string Libelle = string.Empty;
-            public TType_Bon TypeBon = TType_Bon.Cheque;
+            public TType_Bon TypeBon = TType_Bon.ChequeCadeaux;
             public string CodeClient = string.Empty;
         }
     }

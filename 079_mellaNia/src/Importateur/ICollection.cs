@@ -9,7 +9,6 @@ using TemplateObjet;
 using TemplateObjet.ParamsControl;
 
 using mellaNia.Common;
-using mellaNia.Logs;
 using mellaNia.Utilitaire;
 
 namespace mellaNia.Importateur

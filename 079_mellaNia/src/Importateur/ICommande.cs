@@ -6,8 +6,8 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 using TemplateObjet;
-using TemplateObjet.ProgressTraitments;
 using TemplateObjet.ParamsControl;
+using TypeParametre = TemplateObjet.ParamsControl.TypeParametre;
 
 using LoadResources;
 using RepCommon;
@@ -18,10 +18,8 @@ using GestionBase.ClassWrite;
 using RepGestionSQL;
 
 using RepClient;
-using RepClient.Requetes;
 
 using mellaNia.Common;
-using mellaNia.Interface;
 using mellaNia.Utilitaire;
 
 #endregion "Usings"
@@ -35,7 +33,7 @@ namespace mellaNia.Importateur
         #region "Variables Privees"
 
         private string _No_Fournisseur = "";
-        private TypeCde _TypeCde = TypeCde.Standard;
+        private TypeCde _TypeCde = TypeCde.SCD;
         private string _No_Magasin = "";
         private DateTime _DateBon = DateTime.MinValue;
         private decimal _Coef_Pa = 1;        
@@ -94,7 +92,7 @@ namespace mellaNia.Importateur
             infoChamp = this._InfoImportation[ChampDImportation.Magasin];
             if (infoChamp.Actif)
             {
-                Structure.No_Magasin = this._CalculNo(Source, this.ALaBonneTaille(infoChamp.Champ, magasinCodeChamp), this._ErrMagasin, this._RMagasin, ref this._OpenMagasin, ref Structure.Magasin, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref strTag);
+                Structure.No_Magasin = this._CalculNo(Source, this.ALaBonneTaille(infoChamp.Champ, magasinCodeChamp), this._ErrMagasin, _RMagasin, ref this._OpenMagasin, ref Structure.Magasin, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref strTag);
                 if (Structure.No_Magasin == "")
                 {
                     this._IExtracteur.SendToReplicateur(Source, this._Instructions);
@@ -176,7 +174,7 @@ namespace mellaNia.Importateur
             infoChamp = this._InfoImportation[ChampDImportation.Collection];
             if (infoChamp.Actif)
             {
-                Structure.No_Collection = this._CalculNo(Source, this.ALaBonneTaille(infoChamp.Champ, collectionCodeChamp), this._ErrCollection, this._RCollection, ref this._OpenCollection, ref Structure.Collection, "ref_collection", "code_collection", LoadPack.Translate("Le code collection ({0}) n'est pas défini"), ref MessErr);
+                Structure.No_Collection = this._CalculNo(Source, this.ALaBonneTaille(infoChamp.Champ, collectionCodeChamp), this._ErrCollection, _RCollection, ref this._OpenCollection, ref Structure.Collection, "ref_collection", "code_collection", LoadPack.Translate("Le code collection ({0}) n'est pas défini"), ref MessErr);
             }
             else
             {
@@ -425,7 +423,7 @@ namespace mellaNia.Importateur
 
                     if (!this._AModifier(lignecde.No_Magasin) && infoMagasin.Actif)
                     {
-                        lignecde.No_Magasin = this._IExtracteur.DonneeMoiLeNoDe(Source, string.Format(this._RMagasin, lignecde.Magasin.Replace("'", "''"), this._No_Param_Referencier));
+                        lignecde.No_Magasin = this._IExtracteur.DonneeMoiLeNoDe(Source, string.Format(_RMagasin, lignecde.Magasin.Replace("'", "''"), this._No_Param_Referencier));
                         if (!this._AModifier(lignecde.No_Magasin))
                         {
                             this.MessageErr(LoadPack.StringFormat("Le code magasin ({0}) n'est pas défini, le fichier est ignoré", lignecde.Magasin.ToUpper()));
@@ -434,7 +432,7 @@ namespace mellaNia.Importateur
                     }
                     if (!this._AModifier(lignecde.No_Collection) && infoCol.Actif)
                     {
-                        lignecde.No_Collection = this._IExtracteur.DonneeMoiLeNoDe(Source, string.Format(this._RCollection, lignecde.Collection.Replace("'", "''"), this._No_Param_Referencier));
+                        lignecde.No_Collection = this._IExtracteur.DonneeMoiLeNoDe(Source, string.Format(_RCollection, lignecde.Collection.Replace("'", "''"), this._No_Param_Referencier));
                         if (!this._AModifier(lignecde.No_Collection))
                         {
                             this.MessageErr(LoadPack.StringFormat("Le code collection ({0}) n'est pas défini, le fichier est ignoré", lignecde.Collection.ToUpper()));
@@ -831,7 +829,7 @@ namespace mellaNia.Importateur
                         entcdeTmp.No_Double_Monnaie = this._Monnaies.No_Interne;
                         LMonnaies MonnaiesMagasin = this.RetourMonnaiesMagasin(entcdeTmp.No_Magasin, Source);
                         entcdeTmp.Multi = true;
-                        entcdeTmp.Parite = MonnaiesMagasin.ToConvert(1, this._Monnaies, this._UserParams.Comportement.TailleDecimal);
+                        entcdeTmp.Parite = MonnaiesMagasin.ToConvert(1m, this._Monnaies, this._UserParams.Comportement.TailleDecimal);
                     }
                     instEntcdes.Add(entcdeTmp);
                 }

@@ -51,11 +51,11 @@ namespace mellaNia.Importateur
         /// <param name="OptionImp"></param>
         /// <param name="No_Param_Referencier"></param>
         public IInventaireBarres(mellaNia.Utilitaire.IExtracteur IExtracteur, ParamsValues UserParams, mellaNia.Common.OptionImp OptionImp, string No_Param_Referencier)
-            : base(IExtracteur, UserParams, OptionImp, No_Param_Referencier)
+            : base(IExtracteur, UserParams, OptionImp, No_Param_Referencier, "", false, "")
         {
             // The module is refused at construction unless the licence includes the inventory
             // option.
-            if (!UserParams.Licence.HaveOption(JaldaNex.JaldaNexOptions.PerformanceInventory))
+            if (!UserParams.Licence.HaveOption(JaldaNex.JaldaNexOptions.OptionImportInvent))
                 throw new InvalidOperationException(LoadPack.Translate("L'importation d'inventaires est disponible sur option, si vous souhaitez utiliser ce module contactez votre revendeur."));
         }
         #endregion
@@ -192,7 +192,7 @@ namespace mellaNia.Importateur
                         DescriptionChamp DescriptionChamp = InfoTable.Champs.ReturnObject("code_magasin");
                         // Resolves the store code, trimmed to the column size, into its internal
                         // number using the shared store error and cache state.
-                        _No_Magasin = this._CalculNo(Source, ALaBonneTaille(InfoChamp.Champ, DescriptionChamp), this._ErrMagasin, this._RMagasin, ref this._OpenMagasin, ref InfoChamp.Champ, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref NewValue);
+                        _No_Magasin = this._CalculNo(Source, ALaBonneTaille(InfoChamp.Champ, DescriptionChamp), this._ErrMagasin, _RMagasin, ref this._OpenMagasin, ref InfoChamp.Champ, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref NewValue);
                     }
                 }
             }
@@ -210,7 +210,7 @@ namespace mellaNia.Importateur
                     string NewValue = "";
                     InfoTable InfoTable = _IExtracteur.InfoTables.ReturnObject("ref_magasin");
                     DescriptionChamp DescriptionChamp = InfoTable.Champs.ReturnObject("code_magasin");
-                    _No_Magasin = this._CalculNo(Source, ALaBonneTaille(InfoChamp.Champ, DescriptionChamp), this._ErrMagasin, this._RMagasin, ref this._OpenMagasin, ref InfoChamp.Champ, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref NewValue);
+                    _No_Magasin = this._CalculNo(Source, ALaBonneTaille(InfoChamp.Champ, DescriptionChamp), this._ErrMagasin, _RMagasin, ref this._OpenMagasin, ref InfoChamp.Champ, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref NewValue);
                 }
             }
 

@@ -875,14 +875,14 @@ namespace mellaNia.Importateur
 
             List<String> reservmodele = null;
 
-            RepCommon.TTypeDeCode typedecode = RepCommon.TTypeDeCode.PrincipalTest;
+            RepCommon.TTypeDeCode typedecode = RepCommon.TTypeDeCode.Gencod;
             if (_InfoImportation[OptionImportion.CodeRensaren].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.PrincipalCode;
+                typedecode = RepCommon.TTypeDeCode.Ean13;
             }
             else if (_InfoImportation[OptionImportion.CodeBizarre].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.PrincipalLibre;
+                typedecode = RepCommon.TTypeDeCode.CodeBizarre;
             }
 
             // The lookup by barcode runs only when the RechercheModele option is 0; otherwise the
@@ -1306,18 +1306,18 @@ namespace mellaNia.Importateur
             // import stops with an error.
             if (mags == "")
                 throw new UEG_Exception(16777326);
-            RepCommon.TTypeDeCode typedecode = RepCommon.TTypeDeCode.PrincipalTest;
+            RepCommon.TTypeDeCode typedecode = RepCommon.TTypeDeCode.Gencod;
             if (_InfoImportation[OptionImportion.CodeRensaren].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.PrincipalCode;
+                typedecode = RepCommon.TTypeDeCode.Ean13;
             }
             else if (_InfoImportation[OptionImportion.CodeBizarre].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.PrincipalLibre;
+                typedecode = RepCommon.TTypeDeCode.CodeBizarre;
             }
             else if (_InfoImportation[OptionImportion.CodeDoublon].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.Secondaire;
+                typedecode = RepCommon.TTypeDeCode.Doublon;
             }
             Boolean doublonSupport = (_InfoImportation[OptionImportion.CodeDoublon].TBool == TBool.True);
             SQLDirectReader isarticleexist = new SQLDirectReader(this._IExtracteur.SqlConnection,
@@ -1592,18 +1592,18 @@ namespace mellaNia.Importateur
             System.Decimal lastpa = -1;
             critmod.Gencods = new TGencods();
 
-            RepCommon.TTypeDeCode typedecode = RepCommon.TTypeDeCode.PrincipalTest;
+            RepCommon.TTypeDeCode typedecode = RepCommon.TTypeDeCode.Gencod;
             if (_InfoImportation[OptionImportion.CodeRensaren].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.PrincipalCode;
+                typedecode = RepCommon.TTypeDeCode.Ean13;
             }
             else if (_InfoImportation[OptionImportion.CodeBizarre].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.PrincipalLibre;
+                typedecode = RepCommon.TTypeDeCode.CodeBizarre;
             }
             else if (_InfoImportation[OptionImportion.CodeDoublon].TBool == TBool.True)
             {
-                typedecode = RepCommon.TTypeDeCode.Secondaire;
+                typedecode = RepCommon.TTypeDeCode.Doublon;
             }
 
             // The grid chosen above is always one of the keys of listGrille, so this lookup finds

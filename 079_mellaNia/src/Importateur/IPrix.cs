@@ -19,8 +19,6 @@ using mellaNia.Utilitaire;
 
 using GestionBase.ClassWrite;
 
-using Parametre.IOTypes.Common.TextStream;
-using Parametre.IOTypes.Common;
 
 namespace mellaNia.Importateur
 {
@@ -495,7 +493,7 @@ namespace mellaNia.Importateur
           Ent = new TEntMvt();
           Ent.No_Tarification = _UserParams.Comportement.TarificationDefaut;
           Ent.Date_Ent = _DateBon;
-          Ent.Flag_Type = TypeMvt.ChangementsPrix;
+          Ent.Flag_Type = TypeMvt.CP;
           Ent.No_Collection = l.No_Collection;
           Ent.No_Fournisseur = "%nil%";
           Ent.No_Magasin = l.No_Magasin;
@@ -505,7 +503,7 @@ namespace mellaNia.Importateur
             Ent.No_Double_Monnaie = _Monnaies.No_Interne;
             LMonnaies _MonnaiesMagasins = RetourMonnaiesMagasin(Ent.No_Magasin, Source);
             Ent.Multi = true;
-            Ent.Parite = _MonnaiesMagasins.ToConvert(1, _Monnaies, _UserParams.Comportement.TailleDecimal);
+            Ent.Parite = _MonnaiesMagasins.ToConvert(1m, _Monnaies, _UserParams.Comportement.TailleDecimal);
           }
           Ent.MAJ = -1;
 

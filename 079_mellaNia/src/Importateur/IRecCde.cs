@@ -84,7 +84,7 @@ namespace mellaNia.Importateur
         /// <param name="Frais">Frais d'approche</param>
         /// <param name="ForcerMonnaies">Cocher les cases dans le fichier et prendre les monnaies inscrites dans l'interface</param>
         /// <param name="No_Monnaies">Monnaie à forcé dans le fichier</param>
-        public IRecCde(IExtracteur IExtracteur, ParamsControl.ParamsValues UserParams, OptionImp OptionImp, string No_Param_Referencier, string No_Collection, 
+        public IRecCde(IExtracteur IExtracteur, TemplateObjet.ParamsControl.ParamsValues UserParams, OptionImp OptionImp, string No_Param_Referencier, string No_Collection, 
             string No_Marque, string No_Magasin, DateTime DateBon, decimal Coef_Pa, decimal Frais, 
             bool ForcerMonnaies, string No_Monnaies)
             :
@@ -109,7 +109,7 @@ namespace mellaNia.Importateur
 
         protected override void Import(ProgressTraitment Source, int Cpt, string Ligne)
         {
-            ParamsControl.TypeParametre.Arrondi Arrondi = (ParamsControl.TypeParametre.Arrondi)_InfoImportation[OptionImportion.TypeArrondi].Donnee;
+            TemplateObjet.ParamsControl.TypeParametre.Arrondi Arrondi = (TemplateObjet.ParamsControl.TypeParametre.Arrondi)_InfoImportation[OptionImportion.TypeArrondi].Donnee;
 
             LigneRec Rec = new LigneRec();
             string Key = "";
@@ -508,7 +508,7 @@ namespace mellaNia.Importateur
                         REntMvt.Coef_Pa = 1;
                     }
                     REntMvt.Date_Ent = Rec.DateLiv;
-                    REntMvt.Flag_Type = TypeMvt.Reception;
+                    REntMvt.Flag_Type = TypeMvt.LC;
                     REntMvt.No_Collection = Rec.No_Collection;
                     REntMvt.No_Fournisseur = _No_Fournisseur;
                     REntMvt.No_Magasin = Rec.No_Magasin;
@@ -523,7 +523,7 @@ namespace mellaNia.Importateur
                         LMonnaies LMonnaies = RetourMonnaiesMagasin(REntMvt.No_Magasin, Source);
 
                         REntMvt.Multi = true;
-                        REntMvt.Parite = LMonnaies.ToConvert(1, _Monnaies, _UserParams.Comportement.TailleDecimal);
+                        REntMvt.Parite = LMonnaies.ToConvert(1m, _Monnaies, _UserParams.Comportement.TailleDecimal);
                     }
                     REntMvt.TagCde = Rec.TagCde;
                     if (Rec.TagCde != "")

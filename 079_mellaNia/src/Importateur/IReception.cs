@@ -8,8 +8,8 @@ using RepGestionBase.Replication;
 using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
+using TypeParametre = TemplateObjet.ParamsControl.TypeParametre;
 using LoadResources;
-using JaldaNex.Common;
 using GestionBase.ClassWrite;
 using NetworkLayer;
 using mellaNia.Common;
@@ -653,7 +653,7 @@ namespace mellaNia.Importateur
                         E.Coef_Pa = 1;
 
                     E.Date_Ent = L.DateLiv;
-                    E.Flag_Type = TypeMvt.Commande;
+                    E.Flag_Type = TypeMvt.LD;
                     E.No_Collection = L.No_Collection;
                     E.No_Fournisseur = _No_Fournisseur;
                     E.No_Magasin = L.No_Magasin;
@@ -671,7 +671,7 @@ namespace mellaNia.Importateur
                         E.Multi = true;
                         // Parite is the converted value of one unit of the forced currency in the
                         // store's currency.
-                        E.Parite = M.ToConvert(1 , _Monnaies, _UserParams.Comportement.TailleDecimal);
+                        E.Parite = M.ToConvert(1m , _Monnaies, _UserParams.Comportement.TailleDecimal);
                     }
 
                     _DicEM.Add(temp, E);

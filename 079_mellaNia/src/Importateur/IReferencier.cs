@@ -147,7 +147,7 @@ namespace mellaNia.Importateur
                 RepGestionBase.Replication.Instruction Instruction = new RepGestionBase.Replication.InstructionUpdate
                     (
                         "param_referencier",
-                        new RepGestionBase.Replication.Field("donneexml", _OptionImp.ToXml()),
+                        new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("donneexml", _OptionImp.ToXml()) },
                         _No_Param_Referencier
                     );
 

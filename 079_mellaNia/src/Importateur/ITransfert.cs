@@ -21,7 +21,7 @@ namespace mellaNia.Importateur
         private class LigneTra
         {
             public bool Pm = false;
-            public OpTra OpTra = OpTra.Aucune;
+            public OpTra OpTra = OpTra.TD;
             public DateTime DateTra = DateTime.MinValue;
             public string No_CritMod = "";
             public string No_MagasinE = "";
@@ -65,7 +65,7 @@ namespace mellaNia.Importateur
 
         private OpTra _OpTra;
 
-        public ITransfert(IExtracteur IExtracteur, ParamsControl.ParamsValues UserParams, OptionImp OptionImp, string No_Param_Referencier, string No_Collection, string No_Marque, string No_MagasinE, string No_MagasinR, DateTime DateBon, decimal Coef_Pa, OpTra OpTra) :
+        public ITransfert(IExtracteur IExtracteur, TemplateObjet.ParamsControl.ParamsValues UserParams, OptionImp OptionImp, string No_Param_Referencier, string No_Collection, string No_Marque, string No_MagasinE, string No_MagasinR, DateTime DateBon, decimal Coef_Pa, OpTra OpTra) :
             base(IExtracteur, UserParams, OptionImp, No_Param_Referencier, No_Collection, false, "")
         {
             _No_MagasinE = No_MagasinE;
@@ -86,7 +86,7 @@ namespace mellaNia.Importateur
 
         protected override void Import(ProgressTraitment Source, int Cpt, string Ligne)
         {
-            var TParam = (ParamsControl.TypeParametre.Arrondi)_InfoImportation[OptionImportion.TypeArrondi].Donnee;
+            var TParam = (TemplateObjet.ParamsControl.TypeParametre.Arrondi)_InfoImportation[OptionImportion.TypeArrondi].Donnee;
 
             LigneTra Ligne_D = new LigneTra();
 
@@ -103,7 +103,7 @@ namespace mellaNia.Importateur
             InfoChamp InfoIMagasinE = this._InfoImportation[ChampDImportation.MagasinE];
             if (InfoIMagasinE.Actif)
             {
-                Ligne_D.No_MagasinE = _CalculNo(Source, this.ALaBonneTaille(InfoIMagasinE.Champ, ICMagasin), this._ErrMagasin, this._RMagasin, ref this._OpenMagasin, ref Ligne_D.MagasinE, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref TMagasinE);
+                Ligne_D.No_MagasinE = _CalculNo(Source, this.ALaBonneTaille(InfoIMagasinE.Champ, ICMagasin), this._ErrMagasin, _RMagasin, ref this._OpenMagasin, ref Ligne_D.MagasinE, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref TMagasinE);
                 if (Ligne_D.No_MagasinE == "")
                 {
                     this._IExtracteur.SendToReplicateur(Source, this._Instructions);
@@ -119,7 +119,7 @@ namespace mellaNia.Importateur
             InfoChamp InfoIMagasinR = this._InfoImportation[ChampDImportation.MagasinR];
             if (InfoIMagasinR.Actif)
             {
-                Ligne_D.No_MagasinR = _CalculNo(Source, this.ALaBonneTaille(InfoIMagasinR.Champ, ICMagasin), this._ErrMagasin, this._RMagasin, ref this._OpenMagasin, ref Ligne_D.MagasinR, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref TMagasinE);
+                Ligne_D.No_MagasinR = _CalculNo(Source, this.ALaBonneTaille(InfoIMagasinR.Champ, ICMagasin), this._ErrMagasin, _RMagasin, ref this._OpenMagasin, ref Ligne_D.MagasinR, "ref_magasin", "code_magasin", LoadPack.Translate("Le code magasin ({0}) n'est pas défini"), ref TMagasinE);
                 if (Ligne_D.No_MagasinR == "")
                 {
                     this._IExtracteur.SendToReplicateur(Source, this._Instructions);
@@ -234,7 +234,7 @@ namespace mellaNia.Importateur
             InfoChamp InfoICollection = this._InfoImportation[ChampDImportation.Collection];
             if (InfoICollection.Actif)
             {
-                Ligne_D.No_Collection = _CalculNo(Source, this.ALaBonneTaille(InfoICollection.Champ, ICCollection), this._ErrCollection, this._RCollection, ref this._OpenCollection, ref Ligne_D.Collection, "ref_collection", "code_collection", LoadPack.Translate("Le code collection ({0}) n'est pas défini"), ref TCollection);
+                Ligne_D.No_Collection = _CalculNo(Source, this.ALaBonneTaille(InfoICollection.Champ, ICCollection), this._ErrCollection, _RCollection, ref this._OpenCollection, ref Ligne_D.Collection, "ref_collection", "code_collection", LoadPack.Translate("Le code collection ({0}) n'est pas défini"), ref TCollection);
             }
             else
             {
@@ -353,7 +353,7 @@ namespace mellaNia.Importateur
                 {
                     if (!this._AModifier(Ligne.No_MagasinE) && InfoIMagasinE.Actif)
                     {
-                        Ligne.No_MagasinE = IExtracteur.DonneeMoiLeNoDe(Source, string.Format(this._RMagasin, Ligne.MagasinE.Replace("'", "''"), this._No_Param_Referencier));
+                        Ligne.No_MagasinE = IExtracteur.DonneeMoiLeNoDe(Source, string.Format(_RMagasin, Ligne.MagasinE.Replace("'", "''"), this._No_Param_Referencier));
                         if (!this._AModifier(Ligne.No_MagasinE))
                         {
                             MessageErr(LoadPack.StringFormat("Le code magasin ({0}) n'est pas défini, le fichier est ignoré", Ligne.MagasinE.ToUpper()));
@@ -363,7 +363,7 @@ namespace mellaNia.Importateur
 
                     if (!this._AModifier(Ligne.No_MagasinR) && InfoIMagasinR.Actif)
                     {
-                        Ligne.No_MagasinR = IExtracteur.DonneeMoiLeNoDe(Source, string.Format(this._RMagasin, Ligne.MagasinR.Replace("'", "''"), this._No_Param_Referencier));
+                        Ligne.No_MagasinR = IExtracteur.DonneeMoiLeNoDe(Source, string.Format(_RMagasin, Ligne.MagasinR.Replace("'", "''"), this._No_Param_Referencier));
                         if (!this._AModifier(Ligne.No_MagasinR))
                         {
                             MessageErr(LoadPack.StringFormat("Le code magasin ({0}) n'est pas défini, le fichier est ignoré", Ligne.MagasinR.ToUpper()));
@@ -373,7 +373,7 @@ namespace mellaNia.Importateur
 
                     if (!this._AModifier(Ligne.No_Collection) && InfoIColl.Actif)
                     {
-                        Ligne.No_Collection = IExtracteur.DonneeMoiLeNoDe(Source, string.Format(this._RCollection, Ligne.Collection.Replace("'", "''"), this._No_Param_Referencier));
+                        Ligne.No_Collection = IExtracteur.DonneeMoiLeNoDe(Source, string.Format(_RCollection, Ligne.Collection.Replace("'", "''"), this._No_Param_Referencier));
                         if (!this._AModifier(Ligne.No_Collection))
                         {
                             MessageErr(LoadPack.StringFormat("Le code collection ({0}) n'est pas défini, le fichier est ignoré", Ligne.Collection.ToUpper()));
@@ -420,7 +420,7 @@ namespace mellaNia.Importateur
                         ET.Coef_Pa = this._Coef_Pa;
                         ET.Date_Ent = Ligne.DateTra;
                         ET.Flag_OpTra = Ligne.OpTra;
-                        ET.Flag_TypeTra = TypeTra.Transfert;
+                        ET.Flag_TypeTra = TypeTra.Mag_a_mag;
                         ET.No_Collection = Ligne.No_Collection;
                         ET.Libelle = this.ALaBonneTaille(LoadPack.StringFormat("Importation du fichier {0}", new System.IO.FileInfo(this._FileName).Name), ICLib);
                         ET.MAJ = -1;
@@ -473,7 +473,7 @@ namespace mellaNia.Importateur
                         if (DicTailles.ContainsKey(Recherche_Libtaille))
                         {
                             DicTailles[Recherche_Libtaille].Qt_D = DicTailles[Recherche_Libtaille].Qt_D + structureTaille.Qte;
-                            if (Ligne.OpTra == OpTra.Aucune) { DicTailles[Recherche_Libtaille].Qt_T = DicTailles[Recherche_Libtaille].Qt_D; }
+                            if (Ligne.OpTra == OpTra.TD) { DicTailles[Recherche_Libtaille].Qt_T = DicTailles[Recherche_Libtaille].Qt_D; }
                             continue;
                         }
 
@@ -560,7 +560,7 @@ namespace mellaNia.Importateur
                         DT.SetTaxes(this._Taxes[Recherche_Taxe_E], this._Taxes[Recherche_Taxe_R]);
                         LigT.DetTras.Add(DT);
 
-                        if (Ligne.OpTra == OpTra.Aucune)
+                        if (Ligne.OpTra == OpTra.TD)
                         {
                             DT.Qt_T = DT.Qt_D;
                         }
@@ -579,7 +579,7 @@ namespace mellaNia.Importateur
 
             foreach (TEntTra ET in DicEntTra.Values)
             {
-                Instruction Inst = ET.InstructionWrite();
+                Instructions Inst = ET.InstructionWrite();
                 NoReturns NoRET = this._IExtracteur.SendToReplicateur(Source, Inst);
                 string No_EntTra_T = NoRET.ReturnNo_Interne("enttra");
 
@@ -640,9 +640,9 @@ namespace mellaNia.Importateur
 
             foreach (TEntTra ET in DicEntTra.Values)
             {
-                OpMaj OpMaj = OpMaj.Null;
-                if (ET.Flag_OpTra == OpTra.Aucune) { OpMaj = OpMaj.ADistribuer; }
-                else { OpMaj = OpMaj.AControler; }
+                OpMaj OpMaj = OpMaj.Aucune;
+                if (ET.Flag_OpTra == OpTra.TD) { OpMaj = OpMaj.Totale; }
+                else { OpMaj = OpMaj.Aucune; }
                 InstUpdateNoInterne InstructionUptdate = new InstUpdateNoInterne("enttra", new Field[] { new Field("maj", (int)OpMaj) }, ET.No_Interne);
                 Insts.Add(InstructionUptdate);
             }

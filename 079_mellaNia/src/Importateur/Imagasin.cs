@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using RepGestionSQL;
-using RepCommon.UIControl;
 using RepCommon;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;

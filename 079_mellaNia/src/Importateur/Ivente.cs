@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using TemplateObjet;
-using RepCommon.Structures.Table;
 using System.Data;
 using mellaNia.Common;
 using logger;
@@ -13,6 +12,7 @@ using GestionBase.ClassWrite;
 using RepGestionSQL;
 using RepGestionBase.Replication;
 using Parametre;
+using TemplateObjet.ParamsControl;
 using LOC = LoadResources.LoadPack;
 
 namespace mellaNia.Importateur
@@ -558,7 +558,7 @@ namespace mellaNia.Importateur
 						IDbCommand CommandeEnt = Reader.CreateCommand(string.Format("SELECT no_entvte, cloture FROM entvte WHERE no_magasin = '{0}' AND caisse = '{1}' AND date_vte = '{2}' ", EV.No_Magasin, EC.Caisse, RepCommon.StringSQL.FormatSQLDate(EV.Date_Vte)));
 						try
 						{
-							using (IDataReader iReader = CommandeEnt.ExecuteReader())
+							using (IDataReader iReader = new RepGestionSQL.TextDataReader(CommandeEnt.ExecuteReader()))
 							{
 								string No_EntVte = "";
 								if (iReader.Read())
@@ -569,6 +569,7 @@ namespace mellaNia.Importateur
 										MessageErr(LOC.StringFormat("Journée de vente du {0:d} du magasin [MAG({1})] de la caisse {2} est clôturée ", EV.Date_Vte, EV.Code_Magasin, EC.Caisse));
 									}
 								}
+								iReader.Close(); // the connection is free for the insert below
 								if (No_EntVte == "")
 								{
 									InstructionInsert I_Ins = new InstructionInsert("entvte",
@@ -607,7 +608,7 @@ namespace mellaNia.Importateur
 									NM.Nom = DV.Nom.ToLower();
 									NM.Prenom = DV.Prenom.ToLower();
 									NM.No_Tarification = Parametre.CurrentUser.Params.Comportement.TarificationDefaut;
-									NM.TypeMailingMembre = TypeMailingMembre.Courrier;
+									NM.TypeMailingMembre = TypeMailingMembre.Mailling;
 									NM.No_SequencePhoto = "%nil%";
 									NewFC.No_Magasin = EV.No_Magasin;
 									NewFC.Date_Create = EV.Date_Vte;
@@ -644,7 +645,7 @@ namespace mellaNia.Importateur
 							IDbCommand CommandeLig = Reader.CreateCommand(Sql);
 							try
 							{
-								using (IDataReader iReader = CommandeLig.ExecuteReader())
+								using (IDataReader iReader = new RepGestionSQL.TextDataReader(CommandeLig.ExecuteReader()))
 								{
 									if (iReader.Read())
 									{
@@ -690,10 +691,10 @@ namespace mellaNia.Importateur
 										"LEFT JOIN critmod AS c ON(c.no_critmod = cc.no_critmod) " +
 										"LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) " +
 										"LEFT JOIN article AS a ON(a.no_libtaille = cc.no_libtaille AND a.no_critmod = cc.no_critmod AND a.no_magasin = '{3}') " +
-										"WHERE co.code = '{0}' AND (co.type = '{1}' OR co.type = '{2}')", DET.Ean13.Replace("'", "''"), (int)ECodeType.Normal, (int)ECodeType.Tournant, EV.No_Magasin));
+										"WHERE co.code = '{0}' AND (co.type = '{1}' OR co.type = '{2}')", DET.Ean13.Replace("'", "''"), (int)TTypeDeCode.Ean13, (int)TTypeDeCode.Gencod, EV.No_Magasin));
 										try
 										{
-											using (IDataReader iReader = CommandeCode.ExecuteReader())
+											using (IDataReader iReader = new RepGestionSQL.TextDataReader(CommandeCode.ExecuteReader()))
 											{
 												if (!iReader.Read())
 												{
@@ -786,7 +787,7 @@ namespace mellaNia.Importateur
 										NewDetVte.No_Article = DET.No_Article;
 										NewDetVte.No_Critmod = DET.No_CritMod;
 									}
-									NewDetVte.Quarantaine = TypeQuarantaine.Normal;
+									NewDetVte.Quarantaine = TypeQuarantaine.Disable;
 									NewDetVte.Heure = DET.Heure;
 									NewDetVte.No_Vendeur = _No_Vendeur;
 									NewDetVte.PAMP = DET.Pamp;
@@ -795,7 +796,7 @@ namespace mellaNia.Importateur
 									NewDetVte.TypeVente = RepCommon.TTypeVente.Normal;
 									NewDetVte.PVT = DET.PVT;									
 									NewDetVte.SetTaxes(TGT.Taxes);
-									NewDetVte.Quarantaine = TypeQuarantaine.Normal;
+									NewDetVte.Quarantaine = TypeQuarantaine.Disable;
 									if (_SansModifStock) NewDetVte.MAJ = OpMaj.Delete;
 									if (NouvelleLigne)
 									{
@@ -830,7 +831,7 @@ namespace mellaNia.Importateur
 									IDbCommand CommandeReg = Reader.CreateCommand(string.Format("SELECT no_reglement FROM reglement WHERE lower(type_reg) = '{0}'", REG.TypeReg.Replace("'", "''")));
 									try
 									{
-										using (IDataReader iReader = CommandeReg.ExecuteReader())
+										using (IDataReader iReader = new RepGestionSQL.TextDataReader(CommandeReg.ExecuteReader()))
 										{
 											if (iReader.Read())
 											{
@@ -853,7 +854,7 @@ namespace mellaNia.Importateur
 									NewModReg.Date_Dif = REG.DateDif;
 									NewModReg.Rg = REG.Rg;
 									NewModReg.ValeurDevise = REG.Devise;
-									NewModReg.Quarantaine = TypeQuarantaine.Normal;
+									NewModReg.Quarantaine = TypeQuarantaine.Disable;
 									if (NouvelleLigne)
 									{
 										NewLigne.ModRegs.Add(NewModReg);
@@ -868,7 +869,7 @@ namespace mellaNia.Importateur
 										TDetVte DVTE = NewLigne.DetVtes[i];
 										DVTE.MAJ = OpMaj.Delete;
 										DVTE.NoMAJ = false;
-										DVTE.Quarantaine = TypeQuarantaine.Tampon;
+										DVTE.Quarantaine = TypeQuarantaine.Enable;
 										DVTE.QT_Vte = 0;
 										DVTE.PVT = 0;
 									}
@@ -878,7 +879,7 @@ namespace mellaNia.Importateur
 									for (int i = CptReg; i < NewLigne.ModRegs.Count; i++)
 									{
 										TModReg MR = NewLigne.ModRegs[i];
-										MR.Quarantaine = TypeQuarantaine.Tampon;
+										MR.Quarantaine = TypeQuarantaine.Enable;
 										MR.Rg = 0;
 										MR.ValeurDevise = 0;
 									}
@@ -911,18 +912,18 @@ namespace mellaNia.Importateur
 						Mise.CaisseDeb = EC.Caisse;
 						Mise.CaisseFin = EC.Caisse;
 						Mise.AllCaisse = false;
-						Mise.OptionAuto = ParameCaisse.TOptionAuto.InsertMaj;
+						Mise.OptionAuto = ParameCaisse.TOptionAuto.Ajustement;
 						Mise.No_SousFamille = _No_Sous_Famille;
 						List<int> L = new List<int>();
 						Mise.ListMagasinTra = L;
 						Mise.Retour = true;
 						if (_ForceMAJ)
 						{
-							Mise.OptionAuto = ParameCaisse.TOptionAuto.InsertMaj;
+							Mise.OptionAuto = ParameCaisse.TOptionAuto.Ajustement;
 						}
 						else
 						{
-							Mise.OptionAuto = ParameCaisse.TOptionAuto.NoInsertNoMaj;
+							Mise.OptionAuto = ParameCaisse.TOptionAuto.Aucun;
 						}
 						_IExtracteur.SendToReplicateur(Reader, "MAJVTE", Mise);
 					}

@@ -243,7 +243,7 @@ namespace mellaNia.TacheCron
             //DEBUT RETOUR LOG
 
             //si le log est en erreur
-            if (ParamExportEdi.IEReplicateur.LogWriter.NiveauErreur != Typeligne.OK)
+            if (ParamExportEdi.IEReplicateur.LogWriter.NiveauErreur != Typeligne.Information)
             {
                 // Any log level other than OK flags the cron run as failed, including warnings.
                 OutArgs.IsError = true;

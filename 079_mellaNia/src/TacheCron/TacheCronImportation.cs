@@ -8,12 +8,10 @@ using RepGestionBase.Utilitaire.TacheCron;
 using RepGestionBase.Utilitaire;
 using NetworkLayer.Comm;
 using NetworkLayer.Utilitaires;
-using GestionBase.Parametres;
 using TemplateObjet;
 using System.IO;
 using mellaNia.Common;
 using mellaNia.Utilitaire;
-using Parametre.Common;
 using LoadResources;
 using logger;
 
@@ -38,7 +36,7 @@ namespace mellaNia.TacheCron
             // One extractor is shared by every importer, so options set by the reference-settings
             // import are seen by all later importers.
             IEReplicateur IExtracteur = new IEReplicateur(CronTraitment, SqlConnection, Environment, _Configuration.No_Param_Referencier);
-			IExtracteur.LogWriter = new LogWriter(LoadPack.StringFormat("Importation automatique"),TypeLogApplicatif.Parametrage);
+			IExtracteur.LogWriter = new LogWriter(LoadPack.StringFormat("Importation automatique"),TypeLogApplicatif.Importation);
 			// Any exception below is written to the log rather than thrown, so the log attachment
 			// is still produced after a failure.
 			try
@@ -655,7 +653,7 @@ namespace mellaNia.TacheCron
 
 			// The error flag is based on the highest severity written to the log, which includes
 			// exceptions caught above.
-			if(IExtracteur.LogWriter.NiveauErreur != Typeligne.NoError)
+			if(IExtracteur.LogWriter.NiveauErreur != Typeligne.Information)
 				OutArgs.IsError = true;
 			
 			#region Prépation du log

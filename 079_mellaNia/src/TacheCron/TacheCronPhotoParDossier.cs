@@ -20,6 +20,7 @@ using GestionBase.ClassWrite;
 using JaldaNex;
 
 using NetworkLayer.Utilitaires;
+using IMessage = RepGestionBase.Utilitaire.IMessage;
 
 namespace mellaNia.TacheCron
 {
@@ -36,7 +37,7 @@ namespace mellaNia.TacheCron
 			_RepEnvironment = Environment;
 			OutArgs.IsError = false;
 
-			_LogWriter = new LogWriter(LoadResources.LoadPack.StringFormat("Importation automatique des photos"), TypeLogApplicatif.Photo_ourArticle);
+			_LogWriter = new LogWriter(LoadResources.LoadPack.StringFormat("Importation automatique des photos"), TypeLogApplicatif.Importation);
 
 			try
 			{
@@ -230,7 +231,7 @@ namespace mellaNia.TacheCron
 							}
 						}
 						else
-							_LogWriter.Add(LoadResources.LoadPack.StringFormat("Le fichier \"{0}\" ne correspond pas au bon format",File.Name), Typeligne.Avertissement);
+							_LogWriter.Add(LoadResources.LoadPack.StringFormat("Le fichier \"{0}\" ne correspond pas au bon format",File.Name), Typeligne.Warning);
 					}
 
 					foreach (_DonnnePhoto data in DonneesPhoto.Values)
@@ -283,7 +284,7 @@ namespace mellaNia.TacheCron
 						else
 						{
 							// Every group has at least one file, so Files[0] always exists here.
-							_LogWriter.Add(LoadResources.LoadPack.StringFormat("Aucun modèle trouvé pour la photo \"{0}\"",data.Files[0].FileName), Typeligne.Avertissement);
+							_LogWriter.Add(LoadResources.LoadPack.StringFormat("Aucun modèle trouvé pour la photo \"{0}\"",data.Files[0].FileName), Typeligne.Warning);
 						}
 					}
 				}
@@ -339,7 +340,7 @@ namespace mellaNia.TacheCron
 
 			// Any logged warning or error flags the run as an error. The HTML journal is still
 			// attached either way.
-			if (_LogWriter.NiveauErreur != Typeligne.Sans)
+			if (_LogWriter.NiveauErreur != Typeligne.Information)
 				OutArgs.IsError = true;
 			{
 				FilterBalise fb = new FilterBalise(CronTraitment, SqlConnection, Environment.UserParams, Environment.UserRights, "");
@@ -510,7 +511,7 @@ namespace mellaNia.TacheCron
 
 		private void _Message(string Msg)
 		{
-				_LogWriter.Add(Msg, Typeligne.Sans);
+				_LogWriter.Add(Msg, Typeligne.Information);
 		}
 		private void _WriteLog(ProgressTraitment Source)
 		{

@@ -27,11 +27,11 @@ namespace mellaNia.TacheCron
         /// </summary>
         protected override void Run(ProgressTraitment CronTraitment, IDbConnection SqlConnection, CronTacheRunOutArgs OutArgs)
         {
-            Flags = Flags | CronTabOptions.IsSilent;
+            Flags = Flags | CronTabOptions.SendOnlyWhenError;
             _SqlConnection = SqlConnection;
             _RepEnvironment = Environment;
             OutArgs.IsError = false;
-            _LogWriter = new LogWriter(LoadPack.StringFormat("ReTaille des Photo automatique des photos"), TypeLogApplicatif.Tache);
+            _LogWriter = new LogWriter(LoadPack.StringFormat("ReTaille des Photo automatique des photos"), TypeLogApplicatif.SystemMaintenance);
 
             try
             {
@@ -137,7 +137,7 @@ namespace mellaNia.TacheCron
 
             // The task is flagged as failed whenever the log holds anything above a simple
             // message, including exceptions caught above.
-            if (_LogWriter.NiveauErreur != Typeligne.Message)
+            if (_LogWriter.NiveauErreur != Typeligne.Information)
                 OutArgs.IsError = true;
         }
 
@@ -187,7 +187,7 @@ namespace mellaNia.TacheCron
         #region Méthode pour envoi de l'envoi à receiver
         private void _Message(string Msg)
         {
-            _LogWriter.Add(Msg, Typeligne.Message);
+            _LogWriter.Add(Msg, Typeligne.Information);
         }
         private void _WriteLog(ProgressTraitment Source)
         {
@@ -203,7 +203,7 @@ namespace mellaNia.TacheCron
             else
             {
                 Instructions Instructions = new Instructions();
-                InstructionUpdate InstructionWrite = new InstructionUpdate("LogApplicatif", new Field("Flag", _LogWriter.Flag), _No_LogApplicatif);
+                InstructionUpdate InstructionWrite = new InstructionUpdate("LogApplicatif", new Field[] { new Field("Flag", _LogWriter.Flag) }, _No_LogApplicatif);
                 Instructions.Add(InstructionWrite);
                 _LogWriter.InsertLigne(Instructions, _No_LogApplicatif);
                 _SendToReplicateur(Source, Instructions);
@@ -218,7 +218,7 @@ namespace mellaNia.TacheCron
             NoReturns _Return = new Operation()
             {
                 Instructions = { Instructions },
-                Priority = Constantes.RepPriorities.Normale,
+                Priority = RepCommon.Constantes.RepPriorities.Medium,
             }.TraitementOperation(Source, _RepEnvironment, _SqlConnection);
             return _Return;
         }
@@ -231,7 +231,7 @@ namespace mellaNia.TacheCron
             NoReturns _Return = new Operation()
             {
                 Instructions = { Instruction },
-                Priority = Constantes.RepPriorities.Normale,
+                Priority = RepCommon.Constantes.RepPriorities.Medium,
             }.TraitementOperation(Source, _RepEnvironment, _SqlConnection);
             return _Return;
         }

@@ -3,10 +3,8 @@ using System.IO;
 using System.Collections.Generic;
 using LoadResources;
 using RepCommon;
-using RepGestionBase.Constantes;
 using RepGestionBase.Replication;
 using TemplateObjet;
-using GestionBase.Constantes;
 using logger;
 using GestionBase.ClassWrite;
 using TemplateObjet.API;
@@ -152,7 +150,7 @@ namespace mellaNia.Utilitaire
 				// In graphical mode a fresh log is always created per import; otherwise an
 				// existing writer is reused.
 				if (_IExtracteur.Graphique || _IExtracteur.LogWriter == null)
-					_IExtracteur.LogWriter = new LogWriter(LoadPack.StringFormat("Importation : {0}",EnumDescription.ReturnDescription(TypeImport)),TypeLogApplicatif.Automate);
+					_IExtracteur.LogWriter = new LogWriter(LoadPack.StringFormat("Importation : {0}",EnumDescription.ReturnDescription(TypeImport)),TypeLogApplicatif.Importation);
 				Init(Source);
 				// The processed-file check and its skip apply only in non-graphical runs; this
 				// also sets MD5, which AddControlFile relies on.
@@ -418,7 +416,7 @@ namespace mellaNia.Utilitaire
 						// OpenX tells the caller that at least one code of this kind was unknown,
 						// so the queued inserts in _Instructions need handling.
 						OpenX = true;
-						InstInsNotExist inst = new InstInsNotExist(table,new Field("no_param_referencier",_No_Param_Referencier),new Field(ChampTable,Champ));
+						InstInsNotExist inst = new InstInsNotExist(table,new Field[] {new Field("no_param_referencier",_No_Param_Referencier),new Field(ChampTable,Champ)});
 						_Instructions.Add(inst);
 						DicNo.Add(Champ,"");
 					}

@@ -9,10 +9,8 @@ using RepCommon.Constantes;
 using RepGestionBase;
 using System.Data;
 using RepGestionBase.Replication;
-using RepGestionBase.Referencier;
 using System.Data.SqlClient;
 using RepGestionSQL;
-using RepGestionBase.Traitments.Journee;
 using RepGestionBase.Utilitaire;
 using mellaNia.Common;
 

@@ -7,7 +7,6 @@ using LoadResources;
 using logger;
 
 using mellaNia.Common;
-using mellaNia.Logs;
 
 namespace mellaNia.Utilitaire
 {

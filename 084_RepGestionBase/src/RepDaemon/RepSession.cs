@@ -27,6 +27,8 @@ namespace RepDaemon
 		/// <summary>Connexion à la base réservée à la session authentifiée.</summary>
 		public IDbConnection SqlConnection;
 		public readonly ProgressTraitment Traitment = new ProgressTraitment();
+		/// <summary>Jeton de la licence tenu par la session authentifiée (PASS) ; null sinon.</summary>
+		public JaldaNex.Token Token;
 
 		public bool IsLogged { get { return Environment != null; } }
 
@@ -58,6 +60,7 @@ namespace RepDaemon
 				Daemon.SqlPool.Close(SqlConnection);
 			SqlConnection = null;
 			Environment = null;
+			Token = null;
 		}
 
 		public static RepSession[] Sessions(ReplicationDaemon Daemon)

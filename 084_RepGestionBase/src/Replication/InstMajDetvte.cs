@@ -126,7 +126,7 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
 
             try
             {
-                Reader = Commande.ExecuteReader();
+                Reader = new RepGestionSQL.TextDataReader(Commande.ExecuteReader());
 
                 if (Reader.Read())
                 {

@@ -368,7 +368,10 @@ namespace VReport.Constantes
 		// Set or cleared by 029 MReportDesigner (chart of the analysis manager, quick-analysis
 		// preview): options this engine does not have either; 0 like the ones above.
 		ChartPerDimension = 0, ChartPerLevel = 0, RapportEditorTrame = 0, SimpleRenderEnabled = 0,
-		EnhancedQualityMode = 0
+		EnhancedQualityMode = 0,
+		// Set by the commission plan report of 020 cyvaVia (ManageGuelte): details and totals are
+		// always shown by this engine; 0 like the ones above.
+		DetailsVisibleByDefault = 0, ShowByDefautPandGrandTotal = 0, SwitchablePandGrandTotal = 0
 	}
 
 	// -----------------------------------------

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using mellaNia.EDI.Segment;
 
 namespace mellaNia.EDI.Block
 {

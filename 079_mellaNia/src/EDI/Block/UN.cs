@@ -1,4 +1,3 @@
-using mellaNia.EDI.IFile;
 
 namespace mellaNia.EDI.Block
 {

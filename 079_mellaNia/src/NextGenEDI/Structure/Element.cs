@@ -191,7 +191,7 @@ namespace mellaNia.NextGenEDI.Structure
             {
                 // A non-empty option key is appended with a dash; otherwise the result is the same
                 // as GetKeyShort.
-                string opt = (new TagOptions(this)).GetKey();
+                string opt = (new mellaNia.NextGenEDI.NextGenEDI.TagOptions(this)).GetKey();
                 if (opt != "")
                     return _Cle +"-"+ opt;
             }

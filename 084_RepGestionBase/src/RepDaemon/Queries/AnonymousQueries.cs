@@ -107,7 +107,7 @@ namespace RepDaemon.Queries
 	/// <summary>
 	/// PASS RepLoginParams : réponse au défi, calculée sur "_" + MD5 hexadécimal du mot de passe,
 	/// comparée à celle du mot de passe du profil (que 017 GestionBase écrit "_" + MD5, le "_"
-	/// n'est donc pas doublé). Réponse : licence partagée, jeton (vide), puis
+	/// n'est donc pas doublé). Réponse : licence partagée, jeton de la session, puis
 	/// l'utilisateur connecté, une ligne chacun.
 	/// </summary>
 	public class PassQuery : RepQuery
@@ -127,8 +127,9 @@ namespace RepDaemon.Queries
 
 			IDbConnection SqlConnection = Daemon.SqlPool.GetConnection(Session.Traitment);
 			string NoProfil = null, Password = "", RightsStr = "", NoMagasin = "";
+			TokenKind Kind = TokenKind.Caisse;
 			IDbCommand Cmd = SqlConnection.CreateCommand();
-			Cmd.CommandText = "SELECT no_profil, COALESCE(password, ''), COALESCE(rights, ''), COALESCE(no_magasin::text, '') FROM profil WHERE utilisateur = :utilisateur AND COALESCE(quarantaine, 0) = 0";
+			Cmd.CommandText = "SELECT no_profil, COALESCE(password, ''), COALESCE(rights, ''), COALESCE(no_magasin::text, ''), COALESCE(type_prog, 0) FROM profil WHERE utilisateur = :utilisateur AND COALESCE(quarantaine, 0) = 0";
 			IDbDataParameter Param = Cmd.CreateParameter();
 			Param.ParameterName = "utilisateur";
 			Param.Value = Session.LoginUser;
@@ -140,11 +141,34 @@ namespace RepDaemon.Queries
 					Password = Reader.GetString(1);
 					RightsStr = Reader.GetString(2);
 					NoMagasin = Reader.GetString(3);
+					Kind = (TokenKind)Convert.ToInt32(Reader.GetValue(4));
 				}
 			if (NoProfil == null || Login == null || Login.Response != VNWAuthChallengeResponse.GetResponse("_" + Password.TrimStart('_'), Challenge))
 			{
 				Daemon.SqlPool.Close(SqlConnection);
 				return Answer(Query, RepProtocol.AccessDenied, "");
+			}
+
+			// The session's seat: an original token of the licence of the profile's kind (type_prog)
+			// that no other session holds; none free answers NoTokenFree (503).
+			Token Jeton = null;
+			lock (typeof(PassQuery))
+			{
+				foreach (OriginalToken Original in Daemon.Licence.OriginalTokens)
+					if (Original.Kind == Kind && Array.TrueForAll(RepSession.Sessions(Daemon), s => s.Token == null || s.Token.OriginalToken.Uid != Original.Uid))
+					{
+						Jeton = new Token(Original);
+						break;
+					}
+				if (Jeton == null)
+				{
+					Daemon.SqlPool.Close(SqlConnection);
+					return Answer(Query, RepProtocol.NoTokenFree, "");
+				}
+				Jeton.State = TokenState.Used;
+				Jeton.NoMagasin = NoMagasin;
+				Jeton.CodeCaisse = Login.NoCaisse;
+				Session.Token = Jeton;
 			}
 
 			// The user's parameters from the database only: the local file (./Local/local-params.xml) is the client machine's.
@@ -160,7 +184,7 @@ namespace RepDaemon.Queries
 			// Who is logged in, as the client reads it (RepStream.CurrentUser: No_Profil, Name).
 			User.No_Profil = NoProfil;
 			User.Name = Session.LoginUser;
-			return Answer(Query, RepProtocol.OK, Daemon.Licence.LicencePartialShareXML + "\n\n" + User.ToXml());
+			return Answer(Query, RepProtocol.OK, Daemon.Licence.LicencePartialShareXML + "\n" + Jeton.SaveToXml() + "\n" + User.ToXml());
 		}
 	}
 

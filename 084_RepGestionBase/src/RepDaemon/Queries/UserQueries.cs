@@ -119,6 +119,8 @@ namespace RepDaemon.Queries
 	/// mot, un module de mise à jour des plug-ins (PluginMAJTraitment) ou un traitement de
 	/// RepGestionBase.Utilitaire du même nom à la casse près (MAJINVBAR : MAJInvBar). Le reste de
 	/// la ligne lui est passé comme arguments. Réponse : les numéros attribués (NoReturns).
+	/// Un plug-in de commande (ICmdPlugin) est nommé par son type ("Espace.Type,Assemblage") et
+	/// reçoit le reste de la ligne découpé aux espaces (072 quaveZa : les remises arrières).
 	/// </summary>
 	public class TraitmentQuery : RepQuery
 	{
@@ -137,6 +139,17 @@ namespace RepDaemon.Queries
 			}
 			else
 				MajType = typeof(MAJGeneric).Assembly.GetType(typeof(MAJGeneric).Namespace + "." + Parts[0], false, true);
+			if (MajType == null)
+			{
+				Type CmdType = Type.GetType(Parts[0], false, true);
+				if (CmdType != null && typeof(ICmdPlugin).IsAssignableFrom(CmdType))
+				{
+					ICmdPlugin Cmd = (ICmdPlugin)Activator.CreateInstance(CmdType);
+					if (!Session.Environment.UserRights.ContainsAtLeastOne(Cmd.NeedRights()))
+						return Answer(Query, RepProtocol.NeedRights, "");
+					return Answer(Query, RepProtocol.OK, Cmd.Run(Session.Traitment, Session.Environment, Session.SqlConnection, Session.Slot == null ? LoadPack.CurrentCulture : Session.Slot.SlotCulture, Parts.Length > 1 ? Parts[1].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0]).ToXml());
+				}
+			}
 			if (MajType == null || !typeof(MAJGeneric).IsAssignableFrom(MajType))
 				return Answer(Query, RepProtocol.UnknowedCmd, "");
 

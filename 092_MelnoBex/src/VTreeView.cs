@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace MelnoBex
+{
+    /// <summary>
+    /// Arbre des fenêtres (contrôle TreeView).
+    /// </summary>
+    public class VTreeView : TreeView
+    {
+    }
+}

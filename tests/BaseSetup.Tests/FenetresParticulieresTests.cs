@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using JaldaNex;
+using LienSGBDM;
+using Listes;
+using PlugIns;
+using Xunit;
+
+namespace BaseSetup.Tests
+{
+	/// <summary>
+	/// The 004 windows whose record path differs from a plain list + record pair: taxes (a tax
+	/// belongs to the group chosen in the list), price lists (only updated here), size grids (the
+	/// sizes typed in the grid's row), label templates (created from the type menu).
+	/// </summary>
+	public class FenetresParticulieresTests : IDisposable
+	{
+		readonly Session _S = new Session();
+
+		public void Dispose()
+		{
+			_S.Dispose();
+		}
+
+		/// <summary>
+		/// A tax group created with the list's first create button, then a tax of that group with
+		/// the taxes' create button: the tax is written in the group and read back.
+		/// </summary>
+		[Fact]
+		public void UneTaxeEstCreeeDansSonGroupe()
+		{
+			_S.Sql("INSERT INTO pays (no_pays, pays) VALUES (33, 'france')");
+			// The default country of the user's settings: a new group gets its default tax there.
+			Parametre.CurrentUser.Params.Comportement.PaysDefaut = "33";
+			Form Liste = _S.Ouvrir(typeof(ParamTaxes));
+			IBrowseRecordFormTemplateContainer Groupe = _S.Creer(Liste);
+			Session.Champ<TextBox>(Groupe.GetContain(), "vTextBoxLibelle").Text = "Taux normal";
+			Session.Valider(Groupe);
+			string NoGroupe = Convert.ToString(_S.Sql("SELECT no_groupe_taxe FROM groupe_taxe"));
+			Browse.Browse Groupes = Session.Champ<Browse.Browse>(Liste, "browse");
+			Assert.True(Session.Attendre(() => Groupes.Items.Count == 1 && Convert.ToString(Groupes.ChampDeReference) == NoGroupe), "le groupe n'est pas choisi dans la liste " + Session.Journal);
+
+			IBrowseRecordFormTemplateContainer Fenetre = _S.Creer(Liste, "vButtonCreateSD");
+			ParamTaxesModif Taxe = (ParamTaxesModif)Fenetre.GetContain();
+			Assert.True(Session.Attendre(() => Session.Champ<RenraLix.AvRechFile>(Taxe, "avRechFileGTaxe").Text != ""), "le groupe n'est pas repris " + Session.Journal);
+			Session.Champ<TextBox>(Taxe, "schemaLibelle").Text = "TVA";
+			Session.Choisir(Session.Champ<RenraLix.AvRechFile>(Taxe, "avPays1"), "33");
+			Session.Valider(Fenetre);
+
+			Assert.Equal(NoGroupe, Convert.ToString(_S.Sql("SELECT no_groupe_taxe FROM taxe WHERE libelle = 'tva' AND no_pays = 33")));
+			Assert.Equal(1L, _S.Sql("SELECT count(*) FROM taxe WHERE no_groupe_taxe = " + NoGroupe + " AND libelle <> 'tva'"));
+			ParamTaxesModif Relue = _S.Relire<ParamTaxesModif>(_S.Sql("SELECT no_taxe FROM taxe WHERE libelle = 'tva'"));
+			Assert.Equal("tva", Session.Champ<TextBox>(Relue, "schemaLibelle").Text.ToLower());
+		}
+
+		/// <summary>
+		/// Price lists are not created from this window (its create button stays off); one is
+		/// changed in its record window and the change written and read back.
+		/// </summary>
+		[Fact]
+		public void UneTarificationEstModifieeEtRelue()
+		{
+			_S.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'magasin')");
+			Form Liste = _S.Ouvrir(typeof(ParamTarifications));
+			Assert.False(Session.Champ<Button>(Liste, "vButtonCreate").Enabled);
+
+			ParamTarificationsModif Tarif = _S.Relire<ParamTarificationsModif>("16384");
+			Session.Champ<TextBox>(Tarif, "vTextBoxLibelle").Text = "Grossistes";
+			Session.Valider((IBrowseRecordFormTemplateContainer)Tarif.GetWindow());
+
+			Assert.Equal("grossistes", _S.Sql("SELECT libelle FROM tarification WHERE no_tarification = 16384"));
+			ParamTarificationsModif Relue = _S.Relire<ParamTarificationsModif>("16384");
+			Assert.Equal("grossistes", Session.Champ<TextBox>(Relue, "vTextBoxLibelle").Text.ToLower());
+		}
+
+		/// <summary>
+		/// A size grid of a size group: its sizes, typed in the row of the grid, are written in
+		/// their order and read back.
+		/// </summary>
+		[Fact]
+		public void UneGrilleDeTaillesEstCreeeAvecSesTailles()
+		{
+			_S.Sql("INSERT INTO groupe_taille (no_groupe_taille, libelle) VALUES (5, 'vêtements')");
+			IBrowseRecordFormTemplateContainer Fenetre = _S.Creer(_S.Ouvrir(typeof(ParamGT)));
+			ParamGTModif Grille = (ParamGTModif)Fenetre.GetContain();
+			Browse.Browse Tailles = Session.Champ<Browse.Browse>(Grille, "browse1");
+			Assert.True(Session.Attendre(() => Tailles.Items.Count == 1), "pas de ligne de saisie " + Session.Journal);
+			Session.Champ<TextBox>(Grille, "vTextBoxGT").Text = "Adultes";
+			Session.Choisir(Session.Champ<RenraLix.AvRechFile>(Grille, "avRecherche1"), "5");
+			Tailles.Items[0].data[0].donnee = "S";
+			Tailles.Items[0].data[1].donnee = "M";
+			Tailles.Items[0].data[2].donnee = "L";
+			Session.Valider(Fenetre);
+
+			string No = Convert.ToString(_S.Sql("SELECT no_grille_taille FROM grille_taille WHERE libelle = 'adultes' AND no_groupe_taille = 5"));
+			Assert.Equal("s,m,l", _S.Sql("SELECT string_agg(libelle, ',' ORDER BY ordre) FROM libtaille WHERE no_grille_taille = " + No));
+			ParamGTModif Relue = _S.Relire<ParamGTModif>(No);
+			Browse.Browse Relues = Session.Champ<Browse.Browse>(Relue, "browse1");
+			Assert.True(Session.Attendre(() => Relues.Items.Count == 1), "les tailles ne se relisent pas " + Session.Journal);
+			Assert.Equal("M", Relues.Items[0].data[1].Text.ToUpper());
+		}
+
+		/// <summary>
+		/// A label template created from the type menu of the labels' create button (article
+		/// labels): written with its type and read back.
+		/// </summary>
+		[Fact]
+		public void UnModeleDEtiquettesEstCree()
+		{
+			Form Liste = _S.Ouvrir(typeof(ParamEtiquettes));
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Session.Champ<MenuItem>(Liste, "vMenuItemEtqArticle").PerformClick();
+			IBrowseRecordFormTemplateContainer Fenetre = _S.Fiche(Avant);
+			Session.Champ<TextBox>(Fenetre.GetContain(), "vTextBoxLibelle").Text = "Etiquettes rayon";
+			Session.Valider(Fenetre);
+
+			Assert.Equal((int)RepCommon.TypeEtiquette.Article, Convert.ToInt32(_S.Sql("SELECT typeetiquette FROM etiquette WHERE libelle = 'etiquettes rayon'")));
+			ParamEtiquettesModif Relue = _S.Relire<ParamEtiquettesModif>(_S.Sql("SELECT no_etiquette FROM etiquette"));
+			Assert.Equal("etiquettes rayon", Session.Champ<TextBox>(Relue, "vTextBoxLibelle").Text.ToLower());
+		}
+	}
+}
