@@ -1229,6 +1229,8 @@ CREATE TABLE invcode (
 CREATE TABLE invent (
   no_invent bigint NOT NULL,
   libelle varchar,
+  -- 056 ListeSaisie (the inventory's date beside each count entry)
+  date timestamp,
   filtre text DEFAULT '',
   priv integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -1409,6 +1411,8 @@ CREATE TABLE lot (
 -- 028 solreVo
 CREATE TABLE lotplan (
   no_lotplan bigint NOT NULL,
+  -- 014 AideArticle / 019 Promo: plans open on the sale date (lp.datedebut <= date)
+  datedebut timestamp,
   datefin timestamp,
   -- 019 GestionLot / 018 ReActivation: the plan's state (OpMaj), set back by a reactivation
   maj integer DEFAULT 0,
@@ -2682,3 +2686,52 @@ ALTER TABLE adresses ALTER COLUMN adresse1 TYPE varchar(100), ALTER COLUMN adres
 ALTER TABLE critmod ADD COLUMN IF NOT EXISTS n_artencde integer DEFAULT 0, ADD COLUMN IF NOT EXISTS n_artenalerte integer DEFAULT 0, ADD COLUMN IF NOT EXISTS n_artavecstockmin integer DEFAULT 0;
 ALTER TABLE article ADD COLUMN IF NOT EXISTS canet numeric DEFAULT 0, ADD COLUMN IF NOT EXISTS paht numeric DEFAULT 0, ADD COLUMN IF NOT EXISTS catheo numeric DEFAULT 0;
 ALTER TABLE lot ADD COLUMN IF NOT EXISTS no_critmod bigint, ADD COLUMN IF NOT EXISTS qte integer DEFAULT 0;
+-- 081 PlanAchat (purchase plans): the plan header (label, collection of reference, state maj as
+-- OpMaj, detail and entry levels as ElementDeSaisie flags, product filter as XML) and its lines
+-- (one per combination of the detail levels: stock, orders, sales, entered budget qtesai/pasai).
+ALTER TABLE entplan ADD COLUMN IF NOT EXISTS libelle varchar DEFAULT '', ADD COLUMN IF NOT EXISTS no_collectionref bigint, ADD COLUMN IF NOT EXISTS maj integer DEFAULT 0, ADD COLUMN IF NOT EXISTS niveaudetail integer DEFAULT 0, ADD COLUMN IF NOT EXISTS niveausaisie integer DEFAULT 0, ADD COLUMN IF NOT EXISTS filtrexml text DEFAULT '';
+CREATE TABLE detplan (
+  no_detplan bigint NOT NULL,
+  no_entplan bigint,
+  no_magasin bigint, no_marque bigint, no_sous_famille bigint, no_famille bigint, no_rayon bigint,
+  no_categorie1 bigint, no_categorie2 bigint, no_categorie3 bigint, no_categorie4 bigint,
+  no_niveau1 bigint, no_niveau2 bigint, no_niveau3 bigint, no_niveau4 bigint, no_libtaille bigint,
+  qtestodeb integer DEFAULT 0, pastodeb numeric DEFAULT 0, qtestofin integer DEFAULT 0, pastofin numeric DEFAULT 0,
+  qtecde integer DEFAULT 0, pacde numeric DEFAULT 0, qtevte integer DEFAULT 0, pavte numeric DEFAULT 0,
+  qtevts integer DEFAULT 0, pavts numeric DEFAULT 0, qteencours integer DEFAULT 0, paencours numeric DEFAULT 0,
+  qterestcde integer DEFAULT 0, parestcde numeric DEFAULT 0, qtesai integer DEFAULT 0, pasai numeric DEFAULT 0,
+  ca numeric DEFAULT 0, remise numeric DEFAULT 0, solde numeric DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_detplan)
+);
+-- 086 SelectionUniversel (ListeFiltre, Modificationfiltres) and 017 Add/Update/Delete.Filtre: a
+-- profile's saved filters (name, XML definition, tables the filter concerns).
+CREATE TABLE mr_filtre (
+  no_mr_filtre bigint NOT NULL,
+  no_profil bigint,
+  nom varchar DEFAULT '',
+  xml_def text,
+  concerned_tables varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_mr_filtre)
+);
+-- 009 FicheStock (Lots tab; 019 GestionLot reads them too): the price of a lot per price list and
+-- the criteria (per size) it is made of, with their quantity.
+CREATE TABLE IF NOT EXISTS lotprix (
+  no_lotprix bigint NOT NULL,
+  no_lot bigint,
+  no_article bigint,
+  no_tarification bigint,
+  pv numeric DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_lotprix)
+);
+CREATE TABLE IF NOT EXISTS lotcomposant (
+  no_lotcomposant bigint NOT NULL,
+  no_lotprix bigint,
+  no_critmod bigint,
+  no_libtaille bigint,
+  qte integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_lotcomposant)
+);

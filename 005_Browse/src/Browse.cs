@@ -1594,7 +1594,7 @@ namespace Browse
                     }
                     finally { this._MutexAnnulation.ReleaseMutex(); }
 
-                    Reader = commande.ExecuteReader();
+                    Reader = new RepGestionSQL.TextDataReader(commande.ExecuteReader());
 
                     #region Supression de la commande dans le mutex
                     //Attente Mutex

@@ -52,11 +52,11 @@ namespace FicheStock
 			this.bPvs.Text = LoadResources.LoadPack.Translate("P.V. soldé");
 			this.browse2.Columns.AddRange(new Listes.BColumnHeader[] { this.bPlan, this.bDebut, this.bFin, this.bMagasin, this.bTaille, this.bPv, this.bPvs });
 			AutoFormat.ForceFormat(this.bMagasin, FormatHeaderType.Magasin, "mag", "soc");
-			AutoFormat.ForceFormat(this.bPv, FormatHeaderType.Prix, "");
-			AutoFormat.ForceFormat(this.bPvs, FormatHeaderType.Prix, "");
+			AutoFormat.ForceFormat(this.bPv, FormatHeaderType.MonnaieMag, "mon");
+			AutoFormat.ForceFormat(this.bPvs, FormatHeaderType.MonnaieMag, "mon");
 			this.browse2.Dock = DockStyle.Fill;
 			this.browse2.ActiveLecture = false;
-			this.browse2.SqlAddTable = "prix_solde AS ps JOIN entsol AS es ON (es.no_entsol = ps.no_entsol) JOIN article AS a ON (a.no_article = ps.no_article) LEFT JOIN magasin AS mag ON (mag.no_magasin = a.no_magasin) LEFT JOIN societe AS soc ON (soc.no_societe = mag.no_societe) LEFT JOIN libtaille AS lt ON (lt.no_libtaille = a.no_libtaille) LEFT JOIN prix_tarification AS pt ON (pt.no_article = a.no_article AND pt.no_tarification = ps.no_tarification)";
+			this.browse2.SqlAddTable = "prix_solde AS ps JOIN entsol AS es ON (es.no_entsol = ps.no_entsol) JOIN article AS a ON (a.no_article = ps.no_article) LEFT JOIN magasin AS mag ON (mag.no_magasin = a.no_magasin) LEFT JOIN societe AS soc ON (soc.no_societe = mag.no_societe) LEFT JOIN monnaies AS mon ON (mon.no_monnaies = mag.no_monnaies) LEFT JOIN libtaille AS lt ON (lt.no_libtaille = a.no_libtaille) LEFT JOIN prix_tarification AS pt ON (pt.no_article = a.no_article AND pt.no_tarification = ps.no_tarification)";
 			this.browse2.SqlChampDeReference = "ps.no_prix_solde";
 			this.browse2.SqlAddOrder = "es.date_debut, mag.code_magasin, lt.ordre";
 			this.browse2.NomDeSauveGarde = "browse2" + this.GetType().ToString();

@@ -13,6 +13,7 @@ using LienSGBDM.UIs;
 using ObnoTor;
 using Parametre;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using TelleLio;
 using TelleLio.Lieur;
 using Filters;
@@ -131,14 +132,14 @@ namespace GestionVteBis
                 bTotal.ListView = bCdeVteStock;
 				
                 bCdeVteStock.Columns.AddRange(new BColumnHeader[] { bMagasinBis, btypeBis, bTotalBis });
-				AutoFormat.ForceFormat(bMagasinBis, FormatHeaderType.FormatMagasin, new string[] { "m", "s" });
+				AutoFormat.ForceFormat(bMagasinBis, FormatHeaderType.Magasin, new string[] { "m", "s" });
                 btypeBis.procStyle = btypeTransforme;
 				bCdeVteStock.BeginUpdate();
 				try
 				{
 					// One column is reserved per possible size, up to the user's maximum size
 					// count, because this browse does not build size columns from the query.
-					for (int ti = 0; ti < Parametre.Parametre.CurrentUser.Params.Comportement.NombreMaxTaille; ti++)
+					for (int ti = 0; ti < Parametre.CurrentUser.Params.Comportement.NombreMaxTaille; ti++)
 					{
 						BColumnHeader Column = new BColumnHeader();
 						Column.AutoTrie = false;
@@ -159,28 +160,28 @@ namespace GestionVteBis
 				bTotal.ListView = bStockCde;
 				bStockCde.Columns.AddRange(new BColumnHeader[] { bMagasin, btype, bTotal });
 
-				AutoFormat.ForceFormat(bMagasin, FormatHeaderType.FormatMagasin, new string[] { "m", "s" });
+				AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Magasin, new string[] { "m", "s" });
 				bStockCde.procGT = FormatStockMagasin;
 				btype.procStyle = btypeTransforme;
 			}
-            AutoFormat.ForceFormat(bCategorie1, FormatHeaderType.FormatCategorie1, new String[] { "c1" });
-			AutoFormat.ForceFormat(bCategorie2, FormatHeaderType.FormatCategorie2, new String[] { "c2" });
-			AutoFormat.ForceFormat(bCategorie3, FormatHeaderType.FormatCategorie3, new String[] { "c3" });
-			AutoFormat.ForceFormat(bCategorie4, FormatHeaderType.FormatCategorie4, new String[] { "c4" });
-			AutoFormat.ForceFormat(bNiveau1, FormatHeaderType.FormatNiveau1, new String[] { "n1" });
-			AutoFormat.ForceFormat(bNiveau2, FormatHeaderType.FormatNiveau2, new String[] { "n2" });
-			AutoFormat.ForceFormat(bNiveau3, FormatHeaderType.FormatNiveau3, new String[] { "n3" });
-			AutoFormat.ForceFormat(bNiveau4, FormatHeaderType.FormatNiveau4, new String[] { "n4" });
-			AutoFormat.ForceFormat(bRfs, FormatHeaderType.FormatRfs, new String[] { "rfs" });
-			AutoFormat.ForceFormat(bSaison, FormatHeaderType.FormatSaison, new String[] { "s" });
-			AutoFormat.ForceFormat(bLibTaille, FormatHeaderType.FormatLibtaille, new String[] { "l" });
-			AutoFormat.ForceFormat(bLibModele, FormatHeaderType.FormatModele, new String[] { "m" });
-			AutoFormat.ForceFormat(bLibCritere, FormatHeaderType.FormatCritere, new String[] { "c" });
-            AutoFormat.ForceFormat(bCollection, FormatHeaderType.FormatCollection, new String[] { "col" });
-            AutoFormat.ForceFormat(bMarque, FormatHeaderType.FormatMarque, new String[] { "mf" });
-            AutoFormat.ForceFormat(bModele, FormatHeaderType.FormatCodeModele, new String[] { "m" });
-            AutoFormat.ForceFormat(bPv, FormatHeaderType.FormatMontant, new String[] { "mon" });
-            AutoFormat.ForceFormat(bPvs, FormatHeaderType.FormatMontant, new String[] { "mon" });
+            AutoFormat.ForceFormat(bCategorie1, FormatHeaderType.Categorie1, new String[] { "c1" });
+			AutoFormat.ForceFormat(bCategorie2, FormatHeaderType.Categorie2, new String[] { "c2" });
+			AutoFormat.ForceFormat(bCategorie3, FormatHeaderType.Categorie3, new String[] { "c3" });
+			AutoFormat.ForceFormat(bCategorie4, FormatHeaderType.Categorie4, new String[] { "c4" });
+			AutoFormat.ForceFormat(bNiveau1, FormatHeaderType.Niveau1, new String[] { "n1" });
+			AutoFormat.ForceFormat(bNiveau2, FormatHeaderType.Niveau2, new String[] { "n2" });
+			AutoFormat.ForceFormat(bNiveau3, FormatHeaderType.Niveau3, new String[] { "n3" });
+			AutoFormat.ForceFormat(bNiveau4, FormatHeaderType.Niveau4, new String[] { "n4" });
+			AutoFormat.ForceFormat(bRfs, FormatHeaderType.Sous_famille, new String[] { "rfs" });
+			AutoFormat.ForceFormat(bSaison, FormatHeaderType.Saison, new String[] { "s" });
+			AutoFormat.ForceFormat(bLibTaille, FormatHeaderType.Taille, new String[] { "l" });
+			AutoFormat.ForceFormat(bLibModele, FormatHeaderType.Modele, new String[] { "m" });
+			AutoFormat.ForceFormat(bLibCritere, FormatHeaderType.Critere, new String[] { "c" });
+            AutoFormat.ForceFormat(bCollection, FormatHeaderType.Collection, new String[] { "col" });
+            AutoFormat.ForceFormat(bMarque, FormatHeaderType.Marque, new String[] { "mf" });
+            AutoFormat.ForceFormat(bModele, FormatHeaderType.Code_Modele, new String[] { "m" });
+            AutoFormat.ForceFormat(bPv, FormatHeaderType.Prix, new String[] { "mon" });
+            AutoFormat.ForceFormat(bPvs, FormatHeaderType.Prix, new String[] { "mon" });
 			vModele.ActiveFocus = true;
 			vTaille.procGT = AddToTree;
 			bTagStock.procStyle = _TransformTag;
@@ -242,7 +243,7 @@ namespace GestionVteBis
             // here.
             switch ((TypeModeles)(i & 0x0F))
             {
-                case TypeModeles.Modele:
+                case TypeModeles.Normal:
                     li.data[1].Apparence = 2; break;
                 case TypeModeles.Lot:
                     li.data[1].Apparence = 3; break;
@@ -268,10 +269,10 @@ namespace GestionVteBis
 		/// </summary>
 		public override void UpdateIU()
 		{
-			if (Parametre.Parametre.Params.DesignMode) return;
+			if (Parametre.Params.DesignMode) return;
 
 			base.UpdateIU();
-			SMagasin1.ForeColor = Parametre.Parametre.CurrentUser.Params.Theme.ParamsCouleurImportant1;
+			SMagasin1.ForeColor = Parametre.CurrentUser.Params.Theme.ParamsCouleurImportant1;
 		}
 
 		/// <summary>
@@ -505,7 +506,7 @@ namespace GestionVteBis
 		private void bStockCde_AvantAddColonneTaille(object sender, BrowseEventColonnneTaille e)
 		{
             e.ColonneTaille.procStyle = tailleTransforme;
-            e.ColonneTaille.FormatChamp = ColumnCasing.TailleTypeLigne;
+            e.ColonneTaille.FormatChamp = ColumnCasing.Taille;
 		}
 
         private string tailleTransforme(ParamsControl.ParamsValues UserParam, object[] Reader)
@@ -530,8 +531,8 @@ namespace GestionVteBis
         /// </summary>
 		private void AddToTree(IDataReader Reader, int Pos, BrowseColumnHeader[] Columns, BListViewItemCollection ItemsColl)
 		{
-			bStyle1.ForeColor = Parametre.Parametre.CurrentUser.Params.Theme.ParamsCouleurImportant2;
-			bStyle2.ForeColor = Parametre.Parametre.CurrentUser.Params.Theme.ParamsCouleurImportant3;
+			bStyle1.ForeColor = Parametre.CurrentUser.Params.Theme.ParamsCouleurImportant2;
+			bStyle2.ForeColor = Parametre.CurrentUser.Params.Theme.ParamsCouleurImportant3;
 			int type;
             type = Reader.GetInt32(Reader.GetOrdinal("type"));
 			// Types 1 and 2 take styles 2 and 3, whose colours are reloaded from the theme on each
@@ -739,7 +740,7 @@ namespace GestionVteBis
 				vModele.CurrentFilter.ExcludeAll("Modele", "Article", "Magasin");
 				vModele.CurrentFilter.Include("Modele", "Article", "Magasin",_No_Magasin);
 				Filters.Extractor.DecimalFilter f = (Filters.Extractor.DecimalFilter)vModele.CurrentFilter.GetRawDecimalFilter("Modele", "Article", "Decimal.Stock", true);
-				f._NumMode = Filters.Extractor.FilterNumData.Egal;
+				f._NumMode = Filters.Extractor.FilterNumData.Superieur0;
 				vModele.UpdateForFilter();
 				vModele.GeneListe();
 			}
@@ -757,7 +758,7 @@ namespace GestionVteBis
 				vModele.CurrentFilter.ExcludeAll("Modele", "Article", "Magasin");
 				vModele.CurrentFilter.Include("Modele", "Article", "Magasin", _No_Magasin);
 				Filters.Extractor.DecimalFilter f = (Filters.Extractor.DecimalFilter)vModele.CurrentFilter.GetRawDecimalFilter("Modele", "Article", "Decimal.Stock", true);
-				f._NumMode = Filters.Extractor.FilterNumData.Egal;
+				f._NumMode = Filters.Extractor.FilterNumData.Superieur0;
 				vModele.UpdateForFilter();
 				vModele.GeneListe();
 			}
@@ -943,7 +944,7 @@ namespace GestionVteBis
 			this.bPv.ColForeColor = System.Drawing.Color.Black;
 			this.bPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPv.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPv.FormatChamp = Listes.ColumnCasing.Montant;
+			this.bPv.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bPv.IconPackImg = null;
 			this.bPv.InfoToolTip = "Prix de vente";
 			this.bPv.ListView = this.vTaille;
@@ -960,7 +961,7 @@ namespace GestionVteBis
 			this.bPvs.ColForeColor = System.Drawing.Color.Black;
 			this.bPvs.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPvs.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPvs.FormatChamp = Listes.ColumnCasing.Montant;
+			this.bPvs.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bPvs.IconPackImg = null;
 			this.bPvs.InfoToolTip = "Prix de vente soldé";
 			this.bPvs.ListView = this.vTaille;
@@ -1718,7 +1719,7 @@ namespace GestionVteBis
 			this.btype.ColForeColor = System.Drawing.Color.Black;
 			this.btype.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.btype.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.btype.FormatChamp = Listes.ColumnCasing.TailleTypeLigne;
+			this.btype.FormatChamp = Listes.ColumnCasing.Taille;
 			this.btype.IconPackImg = null;
 			this.btype.ImageIndex = 1;
 			this.btype.ListView = this.bStockCde;
@@ -1745,7 +1746,7 @@ namespace GestionVteBis
 			// vAnnule
 			//
 			this.vAnnule.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+			this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vAnnule.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vAnnule.IconSize = 32;
 			this.vAnnule.Image = null;
@@ -1764,7 +1765,7 @@ namespace GestionVteBis
 			// vSelect
 			//
 			this.vSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Selectionner;
+			this.vSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
 			this.vSelect.IconSize = 32;
 			this.vSelect.Image = null;
 			this.vSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1801,7 +1802,7 @@ namespace GestionVteBis
 			this.btypeBis.ColForeColor = System.Drawing.Color.Black;
 			this.btypeBis.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.btypeBis.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.btypeBis.FormatChamp = Listes.ColumnCasing.TailleTypeLigne;
+			this.btypeBis.FormatChamp = Listes.ColumnCasing.Taille;
 			this.btypeBis.IconPackImg = null;
 			this.btypeBis.ImageIndex = 1;
 			this.btypeBis.ListView = this.bCdeVteStock;

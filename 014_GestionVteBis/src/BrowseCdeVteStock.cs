@@ -155,7 +155,7 @@ namespace GestionVteBis
 
         protected override void FormatQuery(RepGestionBase.Utilitaires.LiveQuery Query, string Args)
         {
-            Query.TypeRequete = RepGestionBase.Utilitaires.LiveQuery.Queries.QTypeConstructionListe;
+            Query.TypeRequete = RepGestionBase.Utilitaires.LiveQuery.Queries.StockCdeCritMod;
             Query.Args = new string[] { Args };
         }
 

@@ -31,12 +31,12 @@ namespace GestionVteBis
 
 			return new PluginEntry[]
 {
-	new VFormPluginEntry("", vent+coupon+LoadPack.Translate("Paramètrage des &cartes pre-payées"), "", typeof(TCartePaiement), new JaldaNex.CSTRights[]{CSTRights.Cashdesk}),
-    new VFormPluginEntry("", vent + coupon + LoadPack.Translate("&Liste des cartes pre-payées"), "", typeof(ListCarteInterne), new JaldaNex.CSTRights[]{ CSTRights.Cashdesk }),
+	new VFormPluginEntry("", vent+coupon+LoadPack.Translate("Paramètrage des &cartes pre-payées"), "", typeof(TCartePaiement), new JaldaNex.CSTRights[]{CSTRights.Params_ReadCartePaie}),
+    new VFormPluginEntry("", vent + coupon + LoadPack.Translate("&Liste des cartes pre-payées"), "", typeof(ListCarteInterne), new JaldaNex.CSTRights[]{ CSTRights.Params_ReadCartePaie }),
     new PluginLectureCode(typeof(PluginCodeCarteInterne)),
-	new VFormPluginEntry("", vent+LoadPack.Translate("&Réservations/Devis/Commandes Clients"), "", typeof(ListeReservation), new JaldaNex.CSTRights[]{CSTRights.Cash,CSTRights.Sales}),
+	new VFormPluginEntry("", vent+LoadPack.Translate("&Réservations/Devis/Commandes Clients"), "", typeof(ListeReservation), new JaldaNex.CSTRights[]{CSTRights.Ventes_Read,CSTRights.Ventes_Write}),
 
-	new VFormPluginEntry("", anal+LoadPack.Translate("Géolocalisation des &ventes"), "", typeof(GeoVentes.GeoVentes), new CSTRights[]{CSTRights.Cash}),
+	new VFormPluginEntry("", anal+LoadPack.Translate("Géolocalisation des &ventes"), "", typeof(GeoVentes.GeoVentes), new CSTRights[]{CSTRights.Ventes_Read}),
 };
 		}
 

@@ -253,6 +253,9 @@ namespace RenraLix
                 }
                 vComboBoxMagasins.Items.Insert(Position, Mag);
             }
+            // The choice stays on an offered store.
+            if (vComboBoxMagasins.SelectedIndex < 0 && vComboBoxMagasins.Items.Count > 0)
+                vComboBoxMagasins.SelectedIndex = 0;
         }
     }
 }

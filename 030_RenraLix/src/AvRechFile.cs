@@ -62,7 +62,11 @@ namespace RenraLix
             // product themes, sub-families and markdown plans.
             Categorie1, Categorie2, Categorie3, Categorie4, Theme, SousFamille, Entsol,
             // 034 Clients (ClientsModif): sales sectors.
-            SecteurCom
+            SecteurCom,
+            // 056 SaisieCodeBarres (inventory count entry): inventories.
+            Invent,
+            // 014 GestionVteBis (ModifCartePaiement): types of internal payment cards.
+            CartePaiement
         }
 
         /// <summary>
@@ -263,6 +267,16 @@ namespace RenraLix
                         Colonne.ChampSQL = "entsol.libelle";
                         Colonne.Text = LoadPack.Translate("Plans de soldes");
                         _Fixe(Colonne, "entsol", "no_entsol", "no_entsol", LoadPack.Translate("Sélection d'un plan de soldes"));
+                        break;
+                    case table.Invent:
+                        Colonne.ChampSQL = "invent.libelle";
+                        Colonne.Text = LoadPack.Translate("Inventaires");
+                        _Fixe(Colonne, "invent", "no_invent", "no_invent", LoadPack.Translate("Sélection d'un inventaire"));
+                        break;
+                    case table.CartePaiement:
+                        Colonne.ChampSQL = "cp_param.libelle";
+                        Colonne.Text = LoadPack.Translate("Types de cartes de paiement");
+                        _Fixe(Colonne, "cp_param", "cp_param.no_cp_param", "no_cp_param", LoadPack.Translate("Sélection d'un type de carte de paiement"));
                         break;
                 }
             }

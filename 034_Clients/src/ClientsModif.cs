@@ -717,6 +717,7 @@ namespace Clients
 			_FamilleClient.Adresses.Adresse2 = vTextBoxAdr2.Text;
 			_FamilleClient.Adresses.Adresse3 = vTextBoxAdr3.Text;
 
+		    string cpAvant = _FamilleClient.Adresses.Code_Postal, villeAvant = _FamilleClient.Adresses.Ville;
 		    int posSpace = avRechFileCPVille.Text.IndexOf(' ');
 		    string cp = "";
 		    string ville = "";
@@ -821,7 +822,7 @@ namespace Clients
 			// ajout ou mofidication de la base "code_postal"
 			if (cp != "" && ville != "")
 			{
-				if (cp != this._FamilleClient.Adresses.Code_Postal || ville != this._FamilleClient.Adresses.Ville)
+				if (cp != cpAvant || ville != villeAvant)
 				{
 					// test de la validité du couple cp / ville
 					string query = "SELECT no_code_postal FROM code_postal as cp WHERE code_poste ='" + StringSQL.AddSlash(cp) + "' AND ville='" + StringSQL.AddSlash(ville) + "'";

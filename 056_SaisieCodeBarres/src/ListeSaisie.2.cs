@@ -7,19 +7,15 @@ using RepClient;
 using NetworkLayer.Comm;
 
 using GestionBase;
-using GestionBase.BaseStruct;
 using TemplateObjet;
-using TemplateObjet.Filters;
 
 using LectureCodeBarres;
 using MelnoBex;
-using MelnoBex.Fonction;
 using ObnoTor;
 using RenraLix;
 using Listes;
 using LoadResources;
 using LienSGBDM;
-using SaisieCodeBarres.SaisieBox;
 using LogApplicatif;
 using DesignProgress;
 using SaisieCodeBarres.MajBar;

@@ -11,7 +11,6 @@ using logger;
 using LienSGBDM;
 using Parametre;
 using Port;
-using Mouvements;
 using RepClient;
 using RepCommon;
 using RepGestionBase;
@@ -190,38 +189,38 @@ namespace SaisieCodeBarres
 			this.bColumnRetDate.InfoToolTip = LoadResources.LoadPack.Translate("?IMG<NullIcon> Saisie jamais mise à jour\n?IMG<MiseJourOK> Saisie mise à jour entièrement\n?IMG<MiseJourErr> Saisie mise à jour avec des erreurs");
 			this.bColumnTraType.procStyle = new RepCommon.ProcedureFormatage.PTransform(this.FormatTypeTransfert);
 			this.bColumnRecType.procStyle = new RepCommon.ProcedureFormatage.PTransform(this.FormatTypeReception);
-			AutoFormat.ForceFormat(this.bColumnTraColl, FormatHeaderType.codeMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnTraColl, FormatHeaderType.Collection, new string[]
 			{
 				"c"
 			});
-			AutoFormat.ForceFormat(this.bColumnRecColl, FormatHeaderType.codeMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnRecColl, FormatHeaderType.Collection, new string[]
 			{
 				"c"
 			});
-			AutoFormat.ForceFormat(this.bColumnRetColl, FormatHeaderType.codeMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnRetColl, FormatHeaderType.Collection, new string[]
 			{
 				"c"
 			});
-			AutoFormat.ForceFormat(this.bColumnChgColl, FormatHeaderType.codeMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnChgColl, FormatHeaderType.Collection, new string[]
 			{
 				"c"
 			});
-			AutoFormat.ForceFormat(this.bColumnInvMag, FormatHeaderType.libelleMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnInvMag, FormatHeaderType.Magasin, new string[]
 			{
 				"m",
 				"so"
 			});
-			AutoFormat.ForceFormat(this.bColumnRecMag, FormatHeaderType.libelleMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnRecMag, FormatHeaderType.Magasin, new string[]
 			{
 				"m",
 				"so"
 			});
-			AutoFormat.ForceFormat(this.bColumnRetMag, FormatHeaderType.libelleMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnRetMag, FormatHeaderType.Magasin, new string[]
 			{
 				"m",
 				"so"
 			});
-			AutoFormat.ForceFormat(this.bColumnChgMag, FormatHeaderType.libelleMax, new string[]
+			AutoFormat.ForceFormat(this.bColumnChgMag, FormatHeaderType.Magasin, new string[]
 			{
 				"m",
 				"so"
@@ -271,12 +270,12 @@ namespace SaisieCodeBarres
 				break;
 			}
 		}
-		private string FormatTypeTransfert(ParamsControl.ParamsValues UserParam, object[] Reader)
+		private string FormatTypeTransfert(TemplateObjet.ParamsControl.ParamsValues UserParam, object[] Reader)
 		{
 			RepCommon.OpTra opTra = (RepCommon.OpTra)Reader[0];
 			return LoadResources.LoadPack.Translate(EnumDescription.ReturnDescription(opTra));
 		}
-		private string FormatTypeReception(ParamsControl.ParamsValues UserParam, object[] Reader)
+		private string FormatTypeReception(TemplateObjet.ParamsControl.ParamsValues UserParam, object[] Reader)
 		{
 			RepCommon.OpRec opRec = (RepCommon.OpRec)Reader[0];
 			return LoadResources.LoadPack.Translate(EnumDescription.ReturnDescription(opRec));
@@ -321,7 +320,7 @@ namespace SaisieCodeBarres
 					base.Text = LoadResources.LoadPack.Translate("Gestion des saisies d'inventaire par codes barres");
 					this.vTabSaisie.TabPages.Add(this.vTabPageInv);
 					this._BrowseSelected = this.browseInv;
-					AutoFormat.ForceFormat(this.bColumnInvMag, FormatHeaderType.libelleMax, new string[]
+					AutoFormat.ForceFormat(this.bColumnInvMag, FormatHeaderType.Magasin, new string[]
 					{
 						"m",
 						"so"
@@ -333,7 +332,7 @@ namespace SaisieCodeBarres
 					base.Text = LoadResources.LoadPack.Translate("Gestion des saisies de transfert par codes barres");
 					this.vTabSaisie.TabPages.Add(this.vTabPageTra);
 					this._BrowseSelected = this.browseTra;
-					AutoFormat.ForceFormat(this.bColumnRetMag, FormatHeaderType.libelleMax, new string[]
+					AutoFormat.ForceFormat(this.bColumnRetMag, FormatHeaderType.Magasin, new string[]
 					{
 						"m",
 						"so"
@@ -345,7 +344,7 @@ namespace SaisieCodeBarres
 					base.Text = LoadResources.LoadPack.Translate("Gestion des saisies de réception par codes barres");
 					this.vTabSaisie.TabPages.Add(this.vTabPageRec);
 					this._BrowseSelected = this.browseRec;
-					AutoFormat.ForceFormat(this.bColumnRecMag, FormatHeaderType.libelleMax, new string[]
+					AutoFormat.ForceFormat(this.bColumnRecMag, FormatHeaderType.Magasin, new string[]
 					{
 						"m",
 						"so"
@@ -364,7 +363,7 @@ namespace SaisieCodeBarres
 					base.Text = LoadResources.LoadPack.Translate("Gestion des saisies de changement de prix par codes barres");
 					this.vTabSaisie.TabPages.Add(this.vTabPageChg);
 					this._BrowseSelected = this.browsePrix;
-					AutoFormat.ForceFormat(this.bColumnChgMag, FormatHeaderType.libelleMax, new string[]
+					AutoFormat.ForceFormat(this.bColumnChgMag, FormatHeaderType.Magasin, new string[]
 					{
 						"m",
 						"so"
@@ -377,35 +376,35 @@ namespace SaisieCodeBarres
 				}
 				if (!SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(new CSTRights[]
 				{
-					CSTRights.INVENTAIRE
+					CSTRights.SaisieParCodeBarre_Inventaire
 				}))
 				{
 					this.vTabSaisie.TabPages.Remove(this.vTabPageInv);
 				}
 				if (!SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(new CSTRights[]
 				{
-					CSTRights.CHG_PRIX
+					CSTRights.SaisieParCodeBarre_ChangementPrix
 				}))
 				{
 					this.vTabSaisie.TabPages.Remove(this.vTabPageChg);
 				}
 				if (!SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(new CSTRights[]
 				{
-					CSTRights.RECEPTION
+					CSTRights.SaisieParCodeBarre_Reception
 				}))
 				{
 					this.vTabSaisie.TabPages.Remove(this.vTabPageRec);
 				}
 				if (!SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(new CSTRights[]
 				{
-					CSTRights.RETOUR_FOURN
+					CSTRights.SaisieParCodeBarre_RetourFournisseur
 				}))
 				{
 					this.vTabSaisie.TabPages.Remove(this.vTabPageRet);
 				}
 				if (!SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(new CSTRights[]
 				{
-					CSTRights.TRANSFERT
+					CSTRights.SaisieParCodeBarre_Transfert
 				}))
 				{
 					this.vTabSaisie.TabPages.Remove(this.vTabPageTra);
@@ -442,7 +441,7 @@ namespace SaisieCodeBarres
 		/// </summary>
 		private void FormatLigne(IDataReader Reader, int Pos, BrowseColumnHeader[] Columns, BListViewItemCollection ItemsColl)
 		{
-			switch (Reader.GetString(Reader.GetOrdinal("Maj")))
+			switch (Convert.ToString(Reader.GetValue(Reader.GetOrdinal("Maj"))))
 			{
 			case "1":
 				ItemsColl[ItemsColl.Count - 1].data[0].Apparence = 3;
@@ -623,10 +622,10 @@ namespace SaisieCodeBarres
 					case ListeSaisie.ListeSaisieType.Reception:
 						if (useRecCde)
 						{
-							this.MajReception(RepCommon.OpRec.RecCde, No_Entete, (RepCommon.OpMaj)flagMaj, "");
+							this.MajReception(RepCommon.OpRec.RC, No_Entete, (RepCommon.OpMaj)flagMaj, "");
 							return;
 						}
-						this.MajReception(RepCommon.OpRec.RecFour, No_Entete, (RepCommon.OpMaj)flagMaj, "");
+						this.MajReception(RepCommon.OpRec.RD, No_Entete, (RepCommon.OpMaj)flagMaj, "");
 						return;
 					case ListeSaisie.ListeSaisieType.Transfert:
 						this.MajTransfert(No_Entete, (RepCommon.OpMaj)flagMaj, "");
@@ -727,7 +726,7 @@ namespace SaisieCodeBarres
 							RepMessage repMessage = SGBDM.SendToReplicateur(Source, instructionUpdate);
 							// 250 is the only answer code accepted as success. Any other code
 							// throws, so the flag-5 completion handler receives an error.
-							if (repMessage.AnswerCode != 250)
+							if ((int)repMessage.AnswerCode != 250)
 							{
 								throw new RepException(repMessage);
 							}
@@ -1156,7 +1155,7 @@ namespace SaisieCodeBarres
 			this.vCheckBoxOnlyInvent.UseVisualStyleBackColor = true;
 			this.vCheckBoxOnlyInvent.CheckedChanged += new EventHandler(this.vCheckBoxOnlyInvent_CheckedChanged);
 			this.vButtonSupprimerInv.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonSupprimerInv.ButtonTemplate = VButtonTemplateType.BTN_SUPPRIMER;
+			this.vButtonSupprimerInv.ButtonTemplate = VButtonTemplateType.Delete;
 			this.vButtonSupprimerInv.IconSize = 32;
 			this.vButtonSupprimerInv.Image = null;
 			this.vButtonSupprimerInv.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1170,7 +1169,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonSupprimerInv, "Supprime l'enregistrement actuellement sélectionné");
 			this.vButtonSupprimerInv.UseVisualStyleBackColor = true;
 			this.vButtonModifierInv.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonModifierInv.ButtonTemplate = VButtonTemplateType.BTN_MODIFIER;
+			this.vButtonModifierInv.ButtonTemplate = VButtonTemplateType.Modify;
 			this.vButtonModifierInv.IconSize = 32;
 			this.vButtonModifierInv.Image = null;
 			this.vButtonModifierInv.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1184,7 +1183,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonModifierInv, "Modifie l'enregistrement actuellement sélectionné");
 			this.vButtonModifierInv.UseVisualStyleBackColor = true;
 			this.vButtonCreerInv.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonCreerInv.ButtonTemplate = VButtonTemplateType.BTN_CREER;
+			this.vButtonCreerInv.ButtonTemplate = VButtonTemplateType.Create;
 			this.vButtonCreerInv.IconSize = 32;
 			this.vButtonCreerInv.Image = null;
 			this.vButtonCreerInv.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1253,7 +1252,7 @@ namespace SaisieCodeBarres
 			this.bColumnInvDate.ColForeColor = Color.Black;
 			this.bColumnInvDate.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnInvDate.ForeColor = SystemColors.ControlText;
-			this.bColumnInvDate.FormatChamp = ColumnCasing.dateho;
+			this.bColumnInvDate.FormatChamp = ColumnCasing.DateTime;
 			this.bColumnInvDate.IconPackImg = null;
 			this.bColumnInvDate.ListView = this.browseInv;
 			this.bColumnInvDate.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1287,7 +1286,7 @@ namespace SaisieCodeBarres
 			this.bColumnInvDateInv.ColForeColor = Color.Black;
 			this.bColumnInvDateInv.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnInvDateInv.ForeColor = SystemColors.ControlText;
-			this.bColumnInvDateInv.FormatChamp = ColumnCasing.dateho;
+			this.bColumnInvDateInv.FormatChamp = ColumnCasing.DateTime;
 			this.bColumnInvDateInv.IconPackImg = null;
 			this.bColumnInvDateInv.ListView = this.browseInv;
 			this.bColumnInvDateInv.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1333,7 +1332,7 @@ namespace SaisieCodeBarres
 			this.vButtonMajTra.UseVisualStyleBackColor = true;
 			this.vButtonMajTra.Click += new EventHandler(this.vButtonMajTra_Click);
 			this.vButtonSupprimerTra.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonSupprimerTra.ButtonTemplate = VButtonTemplateType.BTN_SUPPRIMER;
+			this.vButtonSupprimerTra.ButtonTemplate = VButtonTemplateType.Delete;
 			this.vButtonSupprimerTra.IconSize = 32;
 			this.vButtonSupprimerTra.Image = null;
 			this.vButtonSupprimerTra.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1347,7 +1346,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonSupprimerTra, "Supprime l'enregistrement actuellement sélectionné");
 			this.vButtonSupprimerTra.UseVisualStyleBackColor = true;
 			this.vButtonModifierTra.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonModifierTra.ButtonTemplate = VButtonTemplateType.BTN_MODIFIER;
+			this.vButtonModifierTra.ButtonTemplate = VButtonTemplateType.Modify;
 			this.vButtonModifierTra.IconSize = 32;
 			this.vButtonModifierTra.Image = null;
 			this.vButtonModifierTra.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1361,7 +1360,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonModifierTra, "Modifie l'enregistrement actuellement sélectionné");
 			this.vButtonModifierTra.UseVisualStyleBackColor = true;
 			this.vButtonCreerTra.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonCreerTra.ButtonTemplate = VButtonTemplateType.BTN_CREER;
+			this.vButtonCreerTra.ButtonTemplate = VButtonTemplateType.Create;
 			this.vButtonCreerTra.IconSize = 32;
 			this.vButtonCreerTra.Image = null;
 			this.vButtonCreerTra.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1429,7 +1428,7 @@ namespace SaisieCodeBarres
 			this.bColumnTraDate.ColForeColor = Color.Black;
 			this.bColumnTraDate.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnTraDate.ForeColor = SystemColors.ControlText;
-			this.bColumnTraDate.FormatChamp = ColumnCasing.dateho;
+			this.bColumnTraDate.FormatChamp = ColumnCasing.DateTime;
 			this.bColumnTraDate.IconPackImg = null;
 			this.bColumnTraDate.ListView = this.browseTra;
 			this.bColumnTraDate.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1452,7 +1451,7 @@ namespace SaisieCodeBarres
 			this.bColumnTraType.ColForeColor = Color.Black;
 			this.bColumnTraType.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnTraType.ForeColor = SystemColors.ControlText;
-			this.bColumnTraType.FormatChamp = ColumnCasing.reception;
+			this.bColumnTraType.FormatChamp = ColumnCasing.ProcString;
 			this.bColumnTraType.IconPackImg = null;
 			this.bColumnTraType.ListView = this.browseTra;
 			this.bColumnTraType.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1495,7 +1494,7 @@ namespace SaisieCodeBarres
 			this.vButtonMajRec.UseVisualStyleBackColor = true;
 			this.vButtonMajRec.Click += new EventHandler(this.vButtonMajRec_Click);
 			this.vButtonSupprimerRec.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonSupprimerRec.ButtonTemplate = VButtonTemplateType.BTN_SUPPRIMER;
+			this.vButtonSupprimerRec.ButtonTemplate = VButtonTemplateType.Delete;
 			this.vButtonSupprimerRec.IconSize = 32;
 			this.vButtonSupprimerRec.Image = null;
 			this.vButtonSupprimerRec.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1509,7 +1508,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonSupprimerRec, "Supprime l'enregistrement actuellement sélectionné");
 			this.vButtonSupprimerRec.UseVisualStyleBackColor = true;
 			this.vButtonModifierRec.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonModifierRec.ButtonTemplate = VButtonTemplateType.BTN_MODIFIER;
+			this.vButtonModifierRec.ButtonTemplate = VButtonTemplateType.Modify;
 			this.vButtonModifierRec.IconSize = 32;
 			this.vButtonModifierRec.Image = null;
 			this.vButtonModifierRec.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1523,7 +1522,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonModifierRec, "Modifie l'enregistrement actuellement sélectionné");
 			this.vButtonModifierRec.UseVisualStyleBackColor = true;
 			this.vButtonCreerRec.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonCreerRec.ButtonTemplate = VButtonTemplateType.BTN_CREER;
+			this.vButtonCreerRec.ButtonTemplate = VButtonTemplateType.Create;
 			this.vButtonCreerRec.IconSize = 32;
 			this.vButtonCreerRec.Image = null;
 			this.vButtonCreerRec.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1592,7 +1591,7 @@ namespace SaisieCodeBarres
 			this.bColumnRecDate.ColForeColor = Color.Black;
 			this.bColumnRecDate.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnRecDate.ForeColor = SystemColors.ControlText;
-			this.bColumnRecDate.FormatChamp = ColumnCasing.dateho;
+			this.bColumnRecDate.FormatChamp = ColumnCasing.DateTime;
 			this.bColumnRecDate.IconPackImg = null;
 			this.bColumnRecDate.ImageIndex = 1;
 			this.bColumnRecDate.ListView = this.browseRec;
@@ -1627,7 +1626,7 @@ namespace SaisieCodeBarres
 			this.bColumnRecType.ColForeColor = Color.Black;
 			this.bColumnRecType.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnRecType.ForeColor = SystemColors.ControlText;
-			this.bColumnRecType.FormatChamp = ColumnCasing.reception;
+			this.bColumnRecType.FormatChamp = ColumnCasing.ProcString;
 			this.bColumnRecType.IconPackImg = null;
 			this.bColumnRecType.ListView = this.browseRec;
 			this.bColumnRecType.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1670,7 +1669,7 @@ namespace SaisieCodeBarres
 			this.vButtonMajRet.UseVisualStyleBackColor = true;
 			this.vButtonMajRet.Click += new EventHandler(this.vButtonMajRet_Click);
 			this.vButtonSupprimerRet.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonSupprimerRet.ButtonTemplate = VButtonTemplateType.BTN_SUPPRIMER;
+			this.vButtonSupprimerRet.ButtonTemplate = VButtonTemplateType.Delete;
 			this.vButtonSupprimerRet.IconSize = 32;
 			this.vButtonSupprimerRet.Image = null;
 			this.vButtonSupprimerRet.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1684,7 +1683,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonSupprimerRet, "Supprime l'enregistrement actuellement sélectionné");
 			this.vButtonSupprimerRet.UseVisualStyleBackColor = true;
 			this.vButtonModifierRet.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonModifierRet.ButtonTemplate = VButtonTemplateType.BTN_MODIFIER;
+			this.vButtonModifierRet.ButtonTemplate = VButtonTemplateType.Modify;
 			this.vButtonModifierRet.IconSize = 32;
 			this.vButtonModifierRet.Image = null;
 			this.vButtonModifierRet.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1698,7 +1697,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonModifierRet, "Modifie l'enregistrement actuellement sélectionné");
 			this.vButtonModifierRet.UseVisualStyleBackColor = true;
 			this.vButtonCreerRet.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonCreerRet.ButtonTemplate = VButtonTemplateType.BTN_CREER;
+			this.vButtonCreerRet.ButtonTemplate = VButtonTemplateType.Create;
 			this.vButtonCreerRet.IconSize = 32;
 			this.vButtonCreerRet.Image = null;
 			this.vButtonCreerRet.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1766,7 +1765,7 @@ namespace SaisieCodeBarres
 			this.bColumnRetDate.ColForeColor = Color.Black;
 			this.bColumnRetDate.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnRetDate.ForeColor = SystemColors.ControlText;
-			this.bColumnRetDate.FormatChamp = ColumnCasing.dateho;
+			this.bColumnRetDate.FormatChamp = ColumnCasing.DateTime;
 			this.bColumnRetDate.IconPackImg = null;
 			this.bColumnRetDate.ListView = this.browseRet;
 			this.bColumnRetDate.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1831,7 +1830,7 @@ namespace SaisieCodeBarres
 			this.vButtonMajChgPrix.UseVisualStyleBackColor = true;
 			this.vButtonMajChgPrix.Click += new EventHandler(this.vButtonMajChgPrix_Click);
 			this.vButtonSupprimerPrix.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonSupprimerPrix.ButtonTemplate = VButtonTemplateType.BTN_SUPPRIMER;
+			this.vButtonSupprimerPrix.ButtonTemplate = VButtonTemplateType.Delete;
 			this.vButtonSupprimerPrix.IconSize = 32;
 			this.vButtonSupprimerPrix.Image = null;
 			this.vButtonSupprimerPrix.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1845,7 +1844,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonSupprimerPrix, "Supprime l'enregistrement actuellement sélectionné");
 			this.vButtonSupprimerPrix.UseVisualStyleBackColor = true;
 			this.vButtonModifierPrix.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonModifierPrix.ButtonTemplate = VButtonTemplateType.BTN_MODIFIER;
+			this.vButtonModifierPrix.ButtonTemplate = VButtonTemplateType.Modify;
 			this.vButtonModifierPrix.IconSize = 32;
 			this.vButtonModifierPrix.Image = null;
 			this.vButtonModifierPrix.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1859,7 +1858,7 @@ namespace SaisieCodeBarres
 			this.vToolTip.SetToolTip(this.vButtonModifierPrix, "Modifie l'enregistrement actuellement sélectionné");
 			this.vButtonModifierPrix.UseVisualStyleBackColor = true;
 			this.vButtonCreerPrix.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
-			this.vButtonCreerPrix.ButtonTemplate = VButtonTemplateType.BTN_CREER;
+			this.vButtonCreerPrix.ButtonTemplate = VButtonTemplateType.Create;
 			this.vButtonCreerPrix.IconSize = 32;
 			this.vButtonCreerPrix.Image = null;
 			this.vButtonCreerPrix.ImageAlign = ContentAlignment.MiddleLeft;
@@ -1928,7 +1927,7 @@ namespace SaisieCodeBarres
 			this.bColumnChgDate.ColForeColor = Color.Black;
 			this.bColumnChgDate.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnChgDate.ForeColor = SystemColors.ControlText;
-			this.bColumnChgDate.FormatChamp = ColumnCasing.dateho;
+			this.bColumnChgDate.FormatChamp = ColumnCasing.DateTime;
 			this.bColumnChgDate.IconPackImg = null;
 			this.bColumnChgDate.ListView = this.browsePrix;
 			this.bColumnChgDate.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1940,7 +1939,7 @@ namespace SaisieCodeBarres
 			this.bColumnChgMag.ColForeColor = Color.Black;
 			this.bColumnChgMag.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.bColumnChgMag.ForeColor = SystemColors.ControlText;
-			this.bColumnChgMag.FormatChamp = ColumnCasing.reception;
+			this.bColumnChgMag.FormatChamp = ColumnCasing.ProcString;
 			this.bColumnChgMag.IconPackImg = null;
 			this.bColumnChgMag.ListView = this.browsePrix;
 			this.bColumnChgMag.MargeColumn = new Rectangle(0, 0, 0, 0);
@@ -1981,7 +1980,7 @@ namespace SaisieCodeBarres
 			this.bColumnChgColl.Text = "Collection";
 			this.bColumnChgColl.Width = 90;
 			this.vButtonClose.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-			this.vButtonClose.ButtonTemplate = VButtonTemplateType.BTN_FERMER;
+			this.vButtonClose.ButtonTemplate = VButtonTemplateType.Close;
 			this.vButtonClose.DialogResult = DialogResult.Cancel;
 			this.vButtonClose.IconSize = 32;
 			this.vButtonClose.Image = null;

@@ -32,7 +32,7 @@ namespace SaisieCodeBarres
             // vButtonPrint
             // 
             this.vButtonPrint.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonPrint.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Imprimer;
+            this.vButtonPrint.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Edition;
             this.vButtonPrint.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonPrint.IconSize = 32;
             this.vButtonPrint.Image = null;
@@ -51,7 +51,7 @@ namespace SaisieCodeBarres
             // vButtonCancel
             // 
             this.vButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonCancel.IconSize = 32;
             this.vButtonCancel.Image = null;

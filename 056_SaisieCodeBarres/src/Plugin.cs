@@ -39,17 +39,17 @@ namespace SaisieCodeBarres
 			string strMenu4 = strMenu+LoadResources.LoadPack.Translate("&Transferts")+"|";
 			return new PluginEntry[] {
                   new VFormPluginEntry("", strMenu + LoadResources.LoadPack.Translate("Saisie par codes barres"),"",typeof(ListeSaisieAll),
-					new CSTRights[]{CSTRights.RIGHT_RECORDSTOCK_UPDATE,CSTRights.RIGHT_RECORDSTOCK_UPDATECB,CSTRights.RIGHT_RECORDSTOCK_VIRTUAL,CSTRights.RIGHT_RECORDSTOCK_INIT,CSTRights.RIGHT_RECORDSTOCK_UPDATECBMIN}),
+					new CSTRights[]{CSTRights.SaisieParCodeBarre_Reception,CSTRights.SaisieParCodeBarre_ChangementPrix,CSTRights.SaisieParCodeBarre_RetourFournisseur,CSTRights.SaisieParCodeBarre_Transfert,CSTRights.SaisieParCodeBarre_Inventaire}),
 				  new VFormPluginEntry("", strMenu3 + LoadResources.LoadPack.Translate("Saisie par code barres"),"",typeof(ListeSaisieRecept),
-					new CSTRights[]{CSTRights.RIGHT_RECORDSTOCK_UPDATE}),
+					new CSTRights[]{CSTRights.SaisieParCodeBarre_Reception}),
 			      new VFormPluginEntry("", strMenu3 + LoadResources.LoadPack.Translate("Saisie des retours par code barres"),"",typeof(ListeSaisieRetour),
-					new CSTRights[]{CSTRights.RIGHT_RECORDSTOCK_VIRTUAL}),
+					new CSTRights[]{CSTRights.SaisieParCodeBarre_RetourFournisseur}),
 				  new VFormPluginEntry("", strMenu3 + LoadResources.LoadPack.Translate("Saisie des changements de prix par code barres"),"",typeof(ListeSaisieChangement),
-					new CSTRights[]{CSTRights.RIGHT_RECORDSTOCK_UPDATECB}),
+					new CSTRights[]{CSTRights.SaisieParCodeBarre_ChangementPrix}),
 				  new VFormPluginEntry("", strMenu4 + LoadResources.LoadPack.Translate("Saisie par code barres"),"",typeof(ListeSaisieTrf),
-					new CSTRights[]{CSTRights.RIGHT_RECORDSTOCK_INIT}),
+					new CSTRights[]{CSTRights.SaisieParCodeBarre_Transfert}),
 				  new VFormPluginEntry(LoadResources.LoadPack.Translate("&Utilitaires")+"|"+LoadResources.LoadPack.Translate("&Pocket PC")+"|"+LoadResources.LoadPack.Translate("&Communication"),LoadResources.LoadPack.Translate("&Utilitaires")+"|"+LoadResources.LoadPack.Translate("Portable d'inventaire"),"",typeof(Communication.ReceptionDonnee),
-					new CSTRights[]{CSTRights.RIGHT_PROCESSOR_ADMIN}),
+					new CSTRights[]{CSTRights.SaisieParCodeBarre_Inventaire}),
 			};
 		}
 

@@ -6,17 +6,14 @@ using RenraLix;
 
 using ObnoTor;
 using MelnoBex;
-using MelnoBex.Fonction;
 using MelnoBex.Templates;
 
 using TemplateObjet;
-using GestionBase.BaseStruct;
 using Listes;
 using RepCommon;
 
 using GestionBase;
 using System.Collections.Generic;
-using RepGestionSQL.SQLConst;
 
 namespace SaisieCodeBarres
 {
@@ -48,11 +45,11 @@ namespace SaisieCodeBarres
             //
             InitializeComponent();
 
-            _AvFournisseur.TableToUse = AvRechFile.table.Fourniss;
+            _AvFournisseur.TableToUse = AvRechFile.table.Fournisseur;
             // Registered at index 0 of ControlSaisies; ValideEdit looks the editor up by the
             // column's TypeSaisie.
             listeAvecBouton1.ControlSaisies.Add(new AvRControlSaisie(_AvFournisseur));
-            bColumnHeader2.FormatChamp = ColumnCasing.FirstLetterOfEachWord;
+            bColumnHeader2.FormatChamp = ColumnCasing.Style;
             // Supplier names are shown through FormatString.Style, taking the first reader field
             // as the text.
             bColumnHeader2.procStyle = new ProcedureFormatage.PTransform(_TransformNiveau);
@@ -181,7 +178,7 @@ namespace SaisieCodeBarres
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -213,7 +210,7 @@ namespace SaisieCodeBarres
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -257,7 +254,7 @@ namespace SaisieCodeBarres
         /// <summary>
         /// Defaults to Reception when the constructor without OpRec is used.
         /// </summary>
-        public RepCommon.OpRec OpRec = OpRec.Reception;
+        public RepCommon.OpRec OpRec = OpRec.RD;
         #endregion Gestion du sélecteur de fournisseur
         #region Domaine public
         /// <summary>

@@ -163,7 +163,7 @@ namespace SaisieCodeBarres
             // vButtonFermer
             // 
             this.vButtonFermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonFermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonFermer.IconSize = 32;
             this.vButtonFermer.Image = null;
@@ -182,7 +182,7 @@ namespace SaisieCodeBarres
             // vButtonSupp
             // 
             this.vButtonSupp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonSupp.IconSize = 32;
             this.vButtonSupp.Image = null;
             this.vButtonSupp.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

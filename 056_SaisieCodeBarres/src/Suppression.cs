@@ -83,7 +83,7 @@ namespace SaisieCodeBarres
                     }
                     // Rows are not removed: each checked type sets quarantaine to 1 on its entry
                     // table for the chosen date or period.
-                    Instrs.Add(new InstructionUpdateWithCondition(Table, new Field("quarantaine", 1), AndDate, false));
+                    Instrs.Add(new InstructionUpdateWithCondition(Table, new Field[] { new Field("quarantaine", 1) }, AndDate, false));
                 }
             }
             // With nothing checked no instruction is built and nothing is sent to replication.
@@ -103,9 +103,9 @@ namespace SaisieCodeBarres
         /// </summary>
         void AfterDelete(RepMessage Message)
         {
-            if (Message.AnswerCode != CodeRetourReplication.OK)
+            if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
-                throw new UEG_Exception(UEGErrorProvider.ReplicationFailed, Message.StrErr);
+                throw new UEG_Exception(16777246, Message.StrErr);
             }
             for (int i = 0; i < vCheckListBoxType.Items.Count; i++)
             {

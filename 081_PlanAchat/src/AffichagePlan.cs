@@ -8,7 +8,6 @@ using ObnoTor;
 using TelleLio;
 using RenraLix;
 using Browse;
-using gestionPlanUP;
 using TemplateRecord;
 using utilitaires;
 using MelnoBex;
@@ -65,7 +64,7 @@ namespace PlanAchat
             // vClose
             // 
             this.vClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vClose.IconSize = 32;
             this.vClose.Image = null;

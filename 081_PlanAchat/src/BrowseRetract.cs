@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Browse;
 using Listes;
-using utilitaires.ThemeRoutines;
+using static utilitaires.ThemeRoutines;
 using RepCommon;
 
 namespace PlanAchat
@@ -29,7 +29,7 @@ namespace PlanAchat
         #region Proprietes
         [Description("Type d'element de saisie")]
         [Category("BrowseRetract")]
-        [DefaultValue(ElementDeSaisie.rien)]
+        [DefaultValue(ElementDeSaisie.Aucun)]
         public ElementDeSaisie ElementDeSaisie
         {
             get { return _ElementDeSaisie; }

@@ -14,7 +14,6 @@ using MelnoBex;
 using Listes;
 using RepCommon;
 using TemplateObjet;
-using gestionPlanUP;
 #endregion
 
 namespace PlanAchat

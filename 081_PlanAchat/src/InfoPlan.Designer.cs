@@ -237,7 +237,7 @@ namespace PlanAchat
             // 
             // frontPlan
             // 
-            this.frontPlan.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.None;
+            this.frontPlan.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.frontPlan.Name_OwnedFilter = "";
             this.frontPlan.No_OwnedFilter = "";
             this.frontPlan.XMLFilter = "";

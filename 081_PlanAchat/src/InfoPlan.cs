@@ -37,9 +37,9 @@ namespace PlanAchat
         public static string PlanAchatDefaut = "";
 
         private static String _No_EntPlan = "";
-        private static ElementDeSaisie _NiveauDetail = ElementDeSaisie.None;
-        private static ElementDeSaisie _NiveauSaisie = ElementDeSaisie.None;
-        private static OpMaj _Maj = OpMaj.OkExist;
+        private static ElementDeSaisie _NiveauDetail = ElementDeSaisie.Aucun;
+        private static ElementDeSaisie _NiveauSaisie = ElementDeSaisie.Aucun;
+        private static OpMaj _Maj = OpMaj.Aucune;
         private static DateTime _DateDebut = DateTime.MinValue;
         private static DateTime _DateFin = DateTime.MinValue;
         private static string _No_Collection = "";
@@ -153,7 +153,7 @@ namespace PlanAchat
             }
             base.UpdateIU();
             // A replicator link change requires the displayed figures to be read again.
-            if ((SGBDM.Replicateur.LinkState & RepClient.RepStream.Link.InitChange) > 0)
+            if ((SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Changing) > 0)
             {
                 LecturePlan(FindForm(),
                             PlanAchatDefaut, _No_Collection, _Date, _No_Magasin, _No_Marque,
@@ -188,8 +188,8 @@ namespace PlanAchat
                         {
                             statGraph1.Stat.Clear();
 
-                            Serie serie1 = new Serie(LoadResources.LoadPack.Translate("Reliquat de commandes"), "n", TypeGraphSerie.Histogram);
-                            Serie serie2 = new Serie(LoadResources.LoadPack.Translate("Reçus + Transférés réalisés"), "n", TypeGraphSerie.Histogram);
+                            Serie serie1 = new Serie(LoadResources.LoadPack.Translate("Reliquat de commandes"), "n", TypeGraphSerie.Histogramme);
+                            Serie serie2 = new Serie(LoadResources.LoadPack.Translate("Reçus + Transférés réalisés"), "n", TypeGraphSerie.Histogramme);
                             foreach (int TaillePriority in e.DicTaille.Keys)
                             {
                                 DonneesPlan item = e.DicTaille[TaillePriority];
@@ -422,8 +422,8 @@ namespace PlanAchat
                 {
                     BListViewItemCollection Items;
                     _FormeListe(out Items);
-                    _NiveauDetail = ElementDeSaisie.None;
-                    _NiveauSaisie = ElementDeSaisie.None;
+                    _NiveauDetail = ElementDeSaisie.Aucun;
+                    _NiveauSaisie = ElementDeSaisie.Aucun;
                     _PasDePlan = true;
                     Source.ContextReturnData = new object[] { Items, new Dictionary<int, DonneesPlan>(), maj };
                 }
@@ -618,7 +618,7 @@ namespace PlanAchat
             // Forget the plan when it is not of the OpCalcul kind, when it belongs to a collection
             // other than the one asked for, or when the requested date falls outside the
             // collection. Clearing _No_EntPlan makes the caller take the empty-list branch.
-            if (InfoPlan._Maj != OpMaj.OpCalcul || (No_Collection != "" && No_Collection != InfoPlan._No_Collection) || (Date != DateTime.MinValue && (Date < InfoPlan._DateDebut || Date > InfoPlan._DateFin)))
+            if (InfoPlan._Maj != OpMaj.Totale || (No_Collection != "" && No_Collection != InfoPlan._No_Collection) || (Date != DateTime.MinValue && (Date < InfoPlan._DateDebut || Date > InfoPlan._DateFin)))
             {
                 InfoPlan._No_EntPlan = "";
             }
@@ -695,7 +695,7 @@ namespace PlanAchat
             {
                 switch (Cpt)
                 {
-                    case ElementDeSaisie.None:
+                    case ElementDeSaisie.Aucun:
                     case ElementDeSaisie.Taille:
                         // Taille is never part of this filter. Size figures are read by
                         // SqlDetTaille instead.
@@ -703,7 +703,7 @@ namespace PlanAchat
                     default:
                         switch (Element & Cpt)
                         {
-                            case ElementDeSaisie.Categorie1:
+                            case ElementDeSaisie.Cat1:
                                 // IsEmpty turns true as soon as a level in the mask has no value.
                                 // A level with no value adds no filter and no grouping.
                                 IsEmpty = (No_Categorie1 == "") ? true : IsEmpty;
@@ -713,7 +713,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.Categorie2:
+                            case ElementDeSaisie.Cat2:
                                 IsEmpty = (No_Categorie2 == "") ? true : IsEmpty;
                                 if (No_Categorie2 != "")
                                 {
@@ -721,7 +721,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.Categorie3:
+                            case ElementDeSaisie.Cat3:
                                 IsEmpty = (No_Categorie3 == "") ? true : IsEmpty;
                                 if (No_Categorie3 != "")
                                 {
@@ -729,7 +729,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.Categorie4:
+                            case ElementDeSaisie.Cat4:
                                 IsEmpty = (No_Categorie4 == "") ? true : IsEmpty;
                                 if (No_Categorie4 != "")
                                 {
@@ -753,7 +753,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.Niveau1:
+                            case ElementDeSaisie.Niv1:
                                 IsEmpty = (No_Niveau1 == "") ? true : IsEmpty;
                                 if (No_Niveau1 != "")
                                 {
@@ -761,7 +761,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.Niveau2:
+                            case ElementDeSaisie.Niv2:
                                 IsEmpty = (No_Niveau2 == "") ? true : IsEmpty;
                                 if (No_Niveau2 != "")
                                 {
@@ -769,7 +769,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.Niveau3:
+                            case ElementDeSaisie.Niv3:
                                 IsEmpty = (No_Niveau3 == "") ? true : IsEmpty;
                                 if (No_Niveau3 != "")
                                 {
@@ -777,7 +777,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.Niveau4:
+                            case ElementDeSaisie.Niv4:
                                 IsEmpty = (No_Niveau4 == "") ? true : IsEmpty;
                                 if (No_Niveau4 != "")
                                 {
@@ -785,7 +785,7 @@ namespace PlanAchat
                                     SqlGroup += ", " + TagNInterne.Return(Element & Cpt);
                                 }
                                 break;
-                            case ElementDeSaisie.SousFamille:
+                            case ElementDeSaisie.Sous_famille:
                                 IsEmpty = (No_Sous_Famille == "") ? true : IsEmpty;
                                 if (No_Sous_Famille != "")
                                 {
@@ -894,27 +894,27 @@ namespace PlanAchat
             {
                 switch (Cpt)
                 {
-                    case ElementDeSaisie.None:
+                    case ElementDeSaisie.Aucun:
                         break;
                     default:
                         switch (NiveauSaisie & Cpt)
                         {
-                            case ElementDeSaisie.SousFamille:
+                            case ElementDeSaisie.Sous_famille:
                             case ElementDeSaisie.Marque:
-                            case ElementDeSaisie.Categorie1:
-                            case ElementDeSaisie.Categorie2:
-                            case ElementDeSaisie.Categorie3:
-                            case ElementDeSaisie.Categorie4:
+                            case ElementDeSaisie.Cat1:
+                            case ElementDeSaisie.Cat2:
+                            case ElementDeSaisie.Cat3:
+                            case ElementDeSaisie.Cat4:
                                 Champ += String.Format(", m.{0}", TagNInterne.Return(NiveauSaisie & Cpt));
                                 break;
                             case ElementDeSaisie.Magasin:
                             case ElementDeSaisie.Taille:
                                 Champ += String.Format(", a.{0}", TagNInterne.Return(NiveauSaisie & Cpt));
                                 break;
-                            case ElementDeSaisie.Niveau1:
-                            case ElementDeSaisie.Niveau2:
-                            case ElementDeSaisie.Niveau3:
-                            case ElementDeSaisie.Niveau4:
+                            case ElementDeSaisie.Niv1:
+                            case ElementDeSaisie.Niv2:
+                            case ElementDeSaisie.Niv3:
+                            case ElementDeSaisie.Niv4:
                                 Champ += String.Format(", c.{0}", TagNInterne.Return(NiveauSaisie & Cpt));
                                 break;
                             case ElementDeSaisie.Rayon:
@@ -1070,8 +1070,8 @@ namespace PlanAchat
                 // it are not undone here.
                 if (insts2.Count > 20)
                 {
-                    RepClient.RepMessage answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.SynchronousUser, insts2);
-                    if (answer.AnswerCode != RepCommon.Constantes.RepAnswerCode.OkExecute)
+                    RepClient.RepMessage answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, insts2);
+                    if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepGestionBase.RepException(answer);
                     }
@@ -1084,8 +1084,8 @@ namespace PlanAchat
             if (insts2.Count > 0)
             {
                 Source.CancelCheck();
-                RepClient.RepMessage answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.SynchronousUser, insts2);
-                if (answer.AnswerCode != RepCommon.Constantes.RepAnswerCode.OkExecute)
+                RepClient.RepMessage answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, insts2);
+                if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(answer);
                 }
@@ -1112,8 +1112,8 @@ namespace PlanAchat
             ListChamp.Add("no_entplan");
             foreach (ElementDeSaisie es in Enum.GetValues(typeof(ElementDeSaisie)))
             {
-                if (es != ElementDeSaisie.None &&
-                    (ElementDeSaisie & es) != ElementDeSaisie.None)
+                if (es != ElementDeSaisie.Aucun &&
+                    (ElementDeSaisie & es) != ElementDeSaisie.Aucun)
                 {
                     string champ = TagNInterne.Return(ElementDeSaisie & es);
                     Condition += string.Format(" AND {0} = '{1}'", champ, "{" + Cpt + "}");
@@ -1132,7 +1132,7 @@ namespace PlanAchat
 
             // Only plans of the OpCalcul kind can be recalculated. Any other kind raises
             // ErreurPlanNonCalcule.
-            if (SqlDataResult.DataReader.GetInt32(3) != (int)OpMaj.OpCalcul)
+            if (SqlDataResult.DataReader.GetInt32(3) != (int)OpMaj.Totale)
             {
                 throw new UEG_Exception(ErreurPlanNonCalcule, new object[0]);
             }

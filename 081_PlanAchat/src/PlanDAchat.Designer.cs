@@ -301,7 +301,7 @@ namespace PlanAchat
             this.MinimumSize = new System.Drawing.Size(613, 322);
             this.Name = "PlanDAchat";
             this.Picture = "planachat";
-            this.Rights = JaldaNex.CSTRights.Achats;
+            this.Rights = JaldaNex.CSTRights.PLanAchat_read;
             this.Text = "Plans d\'Achats";
             this.vToolTip.SetToolTip(this, "");
             this.Shown += new System.EventHandler(this.PlanDAchat_Shown);

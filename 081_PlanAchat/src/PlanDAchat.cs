@@ -40,7 +40,7 @@ namespace PlanAchat
             InitializeComponent();
 
             //libellé des colonnes
-            Browse.AutoFormat.ForceFormat(this.bCollection, Browse.FormatHeaderType.SetCol, "c");
+            Browse.AutoFormat.ForceFormat(this.bCollection, Browse.FormatHeaderType.Collection, "c");
 
             // pour tooltiptext des images en attente
             this.imageList1.Images.Add(LoadPack.Images("EnAttente"));
@@ -246,10 +246,10 @@ namespace PlanAchat
 
             // The call is sent at foreground priority; any answer other than TASKDONE raises an
             // exception, which reaches the completion handler as Error.
-            msg = LienSGBDM.SGBDM.SendToReplicateur(Source, RepPriorities.ReplicForeGround,
+            msg = LienSGBDM.SGBDM.SendToReplicateur(Source, RepPriorities.High,
                 (InstInsToUpdate)((object[])Source.ContextDatas)[0]);
 
-            if (msg.AnswerCode != RepAnswerCode.TASKDONE)
+            if (msg.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 throw new RepException(msg);
         }
 

@@ -25,9 +25,9 @@ namespace PlanAchat
                 + LoadResources.LoadPack.Translate("&Plans d'achats") + "|";
             return new PlugIns.PluginEntry[] {
                 new VFormPluginEntry("", Deb + LoadResources.LoadPack.Translate("&Plans d'achats"),"planachat"
-                ,typeof(PlanDAchat),CSTRights.Achats, CSTRights.Administration, CSTRights.Production),
+                ,typeof(PlanDAchat),CSTRights.PLanAchat_read, CSTRights.PLanAchat_write, CSTRights.PLanAchat_Create),
                 new VFormPluginEntry("", Deb + LoadResources.LoadPack.Translate("&Budget et Achats"),""
-                ,typeof(AffichagePlan),CSTRights.Achats, CSTRights.Administration, CSTRights.Production) 
+                ,typeof(AffichagePlan),CSTRights.PLanAchat_read, CSTRights.PLanAchat_write, CSTRights.PLanAchat_Create) 
             };
         }
 

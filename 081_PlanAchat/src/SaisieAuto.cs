@@ -50,10 +50,10 @@ namespace PlanAchat
             {
                 switch (item)
                 {
-                    case ElementDeSaisie.Aucune:
+                    case ElementDeSaisie.Aucun:
                         break;
 
-                    case ElementDeSaisie.Affectation:
+                    case ElementDeSaisie.barreTra:
                         break;
 
                     default:
@@ -121,17 +121,17 @@ namespace PlanAchat
             String Fields = "";
             switch ((ListReport)this.avTypeReport.SelectedItem)
             {
-                case ListReport.Reference:
+                case ListReport.Commandes:
                     Fields = "SUM(dp.qtecde), SUM(dp.pacde), SUM(dp.qtestofin), SUM(dp.pastofin)";
                     break;
 
-                case ListReport.Stock:
+                case ListReport.Liv:
                     // Stock movement is end stock minus starting stock plus sales, for both
                     // quantity and value.
                     Fields = "SUM(dp.qtestofin - dp.qtestodeb + dp.qtevte), SUM(dp.pastofin - dp.pastodeb + dp.pavte), SUM(dp.qtestofin), SUM(dp.pastofin)";
                     break;
 
-                case ListReport.Vente:
+                case ListReport.Ventes:
                     Fields = "SUM(dp.qtevte), SUM(dp.pavte), SUM(dp.qtestofin), SUM(dp.pastofin)";
                     break;
             }
@@ -199,17 +199,17 @@ namespace PlanAchat
             {
                 switch (item)
                 {
-                    case ElementDeSaisie.Aucune:
+                    case ElementDeSaisie.Aucun:
                         break;
 
-                    case ElementDeSaisie.Affectation:
+                    case ElementDeSaisie.barreTra:
                         break;
 
                     default:
                         // Any bit shared with the selection adds a grouping column. The
                         // constructor excludes a filter only when the item is not fully contained
                         // in the selection.
-                        if ((ElementDeSaisie & item) != ElementDeSaisie.Aucune)
+                        if ((ElementDeSaisie & item) != ElementDeSaisie.Aucun)
                         {
                             Reference += String.Format(", dp.{0}", TagNInterne.Return(ElementDeSaisie & item));
                             Condition += String.Format(" AND {0} = '{1}'", TagNInterne.Return(ElementDeSaisie & item), "{" + I.ToString() + "}");
@@ -279,8 +279,8 @@ namespace PlanAchat
                     {
                         // Answer code 250 is the only reply treated as success. Any other code
                         // throws, which sends control to the plan release in the catch block.
-                        Answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.Important, NewInstructions);
-                        if (Answer.AnswerCode != 250)
+                        Answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, NewInstructions);
+                        if ((int)Answer.AnswerCode != 250)
                             throw new RepException(Answer);
                         Source.Stats.CurrentNbMade += 5;
 
@@ -291,8 +291,8 @@ namespace PlanAchat
                 if (NewInstructions.Count > 0)
                 {
                     Source.CancelCheck();
-                    Answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.Important, NewInstructions);
-                    if (Answer.AnswerCode != 250)
+                    Answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, NewInstructions);
+                    if ((int)Answer.AnswerCode != 250)
                         throw new RepException(Answer);
                     Source.Stats.CurrentNbMade += NewInstructions.Count;
 
@@ -312,8 +312,8 @@ namespace PlanAchat
                         //Libération du plan
                         InstructionUpdate Instruction = new InstructionUpdate("entplan", new[] { new Field("maj", 1) }, _No_EntPlan);
 
-                        Answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.Important, Instruction);
-                        if (Answer.AnswerCode != 250)
+                        Answer = SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, Instruction);
+                        if ((int)Answer.AnswerCode != 250)
                             throw new RepException(Answer);
                     }
                 }

@@ -257,7 +257,7 @@ namespace PlanAchat
             this.bPMarge.ColForeColor = System.Drawing.Color.Black;
             this.bPMarge.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPMarge.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPMarge.FormatChamp = Listes.ColumnCasing.NbDecimale;
+            this.bPMarge.FormatChamp = Listes.ColumnCasing.Decimal;
             this.bPMarge.IconPackImg = null;
             this.bPMarge.ListView = this.bListInfo2;
             this.bPMarge.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -272,7 +272,7 @@ namespace PlanAchat
             this.bPRemise.ColForeColor = System.Drawing.Color.Black;
             this.bPRemise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPRemise.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPRemise.FormatChamp = Listes.ColumnCasing.NbDecimale;
+            this.bPRemise.FormatChamp = Listes.ColumnCasing.Decimal;
             this.bPRemise.IconPackImg = null;
             this.bPRemise.ListView = this.bListInfo2;
             this.bPRemise.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -287,7 +287,7 @@ namespace PlanAchat
             this.bPSolde.ColForeColor = System.Drawing.Color.Black;
             this.bPSolde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPSolde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPSolde.FormatChamp = Listes.ColumnCasing.NbDecimale;
+            this.bPSolde.FormatChamp = Listes.ColumnCasing.Decimal;
             this.bPSolde.IconPackImg = null;
             this.bPSolde.ListView = this.bListInfo2;
             this.bPSolde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -302,7 +302,7 @@ namespace PlanAchat
             this.bIndice.ColForeColor = System.Drawing.Color.Black;
             this.bIndice.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bIndice.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bIndice.FormatChamp = Listes.ColumnCasing.MTTTechnique;
+            this.bIndice.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bIndice.IconPackImg = null;
             this.bIndice.ListView = this.bListInfo2;
             this.bIndice.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -317,7 +317,7 @@ namespace PlanAchat
             this.bRotation.ColForeColor = System.Drawing.Color.Black;
             this.bRotation.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bRotation.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bRotation.FormatChamp = Listes.ColumnCasing.MTTTechnique;
+            this.bRotation.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bRotation.IconPackImg = null;
             this.bRotation.ListView = this.bListInfo2;
             this.bRotation.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -332,7 +332,7 @@ namespace PlanAchat
             this.bPGeneral.ColForeColor = System.Drawing.Color.Black;
             this.bPGeneral.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPGeneral.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPGeneral.FormatChamp = Listes.ColumnCasing.NbDecimale;
+            this.bPGeneral.FormatChamp = Listes.ColumnCasing.Decimal;
             this.bPGeneral.IconPackImg = null;
             this.bPGeneral.ListView = this.bListInfo2;
             this.bPGeneral.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -347,7 +347,7 @@ namespace PlanAchat
             this.bPVariation.ColForeColor = System.Drawing.Color.Black;
             this.bPVariation.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPVariation.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPVariation.FormatChamp = Listes.ColumnCasing.NbDecimale;
+            this.bPVariation.FormatChamp = Listes.ColumnCasing.Decimal;
             this.bPVariation.IconPackImg = null;
             this.bPVariation.ListView = this.bListInfo2;
             this.bPVariation.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -399,7 +399,7 @@ namespace PlanAchat
             this.bCa.ColForeColor = System.Drawing.Color.Black;
             this.bCa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bCa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bCa.FormatChamp = Listes.ColumnCasing.Montant;
+            this.bCa.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bCa.IconPackImg = null;
             this.bCa.ListView = this.bListInfo1;
             this.bCa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -414,7 +414,7 @@ namespace PlanAchat
             this.bRemise.ColForeColor = System.Drawing.Color.Black;
             this.bRemise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bRemise.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bRemise.FormatChamp = Listes.ColumnCasing.Montant;
+            this.bRemise.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bRemise.IconPackImg = null;
             this.bRemise.ListView = this.bListInfo1;
             this.bRemise.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -429,7 +429,7 @@ namespace PlanAchat
             this.bSolde.ColForeColor = System.Drawing.Color.Black;
             this.bSolde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bSolde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bSolde.FormatChamp = Listes.ColumnCasing.Montant;
+            this.bSolde.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bSolde.IconPackImg = null;
             this.bSolde.ListView = this.bListInfo1;
             this.bSolde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -444,7 +444,7 @@ namespace PlanAchat
             this.bMarge.ColForeColor = System.Drawing.Color.Black;
             this.bMarge.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bMarge.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bMarge.FormatChamp = Listes.ColumnCasing.Montant;
+            this.bMarge.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bMarge.IconPackImg = null;
             this.bMarge.ListView = this.bListInfo1;
             this.bMarge.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -459,7 +459,7 @@ namespace PlanAchat
             this.bCde.ColForeColor = System.Drawing.Color.Black;
             this.bCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bCde.FormatChamp = Listes.ColumnCasing.Montant;
+            this.bCde.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bCde.IconPackImg = null;
             this.bCde.ListView = this.bListInfo1;
             this.bCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -474,7 +474,7 @@ namespace PlanAchat
             this.bRec.ColForeColor = System.Drawing.Color.Black;
             this.bRec.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bRec.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bRec.FormatChamp = Listes.ColumnCasing.Montant;
+            this.bRec.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bRec.IconPackImg = null;
             this.bRec.ListView = this.bListInfo1;
             this.bRec.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -489,7 +489,7 @@ namespace PlanAchat
             this.bStock.ColForeColor = System.Drawing.Color.Black;
             this.bStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bStock.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bStock.FormatChamp = Listes.ColumnCasing.Montant;
+            this.bStock.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bStock.IconPackImg = null;
             this.bStock.ListView = this.bListInfo1;
             this.bStock.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -628,7 +628,7 @@ namespace PlanAchat
             this.bPa.ColonneEdit = true;
             this.bPa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bPa.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bPa.IconPackImg = null;
             this.bPa.InfoToolTip = "Total du prix d\'achat";
             this.bPa.ListView = this.bListDonnee;
@@ -646,7 +646,7 @@ namespace PlanAchat
             this.bQte.ColonneEdit = true;
             this.bQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bQte.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bQte.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bQte.IconPackImg = null;
             this.bQte.ListView = this.bListDonnee;
             this.bQte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -662,7 +662,7 @@ namespace PlanAchat
             this.bPaMoy.ColForeColor = System.Drawing.Color.Black;
             this.bPaMoy.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPaMoy.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPaMoy.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bPaMoy.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bPaMoy.IconPackImg = null;
             this.bPaMoy.InfoToolTip = "Prix d\'achat moyen";
             this.bPaMoy.ListView = this.bListDonnee;
@@ -797,6 +797,7 @@ namespace PlanAchat
             this.vToolTip.SetToolTip(this.bListDonneeT, "");
             this.bListDonneeT.TreeColumn = null;
             this.bListDonneeT.CanEditLine += new Listes.BListView.PEdit(this.bListDonnee_CanEditLine);
+            this.bListDonneeT.ValideEdit += new Listes.BListView.PEdit(this.bListDonnee_ValideEdit);
             // 
             // bStatT
             // 
@@ -819,7 +820,7 @@ namespace PlanAchat
             this.bPaT.ColonneEdit = true;
             this.bPaT.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPaT.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPaT.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bPaT.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bPaT.IconPackImg = null;
             this.bPaT.InfoToolTip = "Total du prix d\'achat";
             this.bPaT.ListView = this.bListDonneeT;
@@ -837,7 +838,7 @@ namespace PlanAchat
             this.bQteT.ColonneEdit = true;
             this.bQteT.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bQteT.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bQteT.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bQteT.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bQteT.IconPackImg = null;
             this.bQteT.ListView = this.bListDonneeT;
             this.bQteT.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -853,7 +854,7 @@ namespace PlanAchat
             this.bPaMoyT.ColForeColor = System.Drawing.Color.Black;
             this.bPaMoyT.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPaMoyT.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPaMoyT.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bPaMoyT.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bPaMoyT.IconPackImg = null;
             this.bPaMoyT.InfoToolTip = "Prix d\'achat moyen";
             this.bPaMoyT.ListView = this.bListDonneeT;
@@ -896,7 +897,7 @@ namespace PlanAchat
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -915,7 +916,7 @@ namespace PlanAchat
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -1027,7 +1028,7 @@ namespace PlanAchat
             this.bN4.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cN4});
             this.bN4.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bN4.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_NIVEAU_4;
+            this.bN4.ElementDeSaisie = RepCommon.ElementDeSaisie.Niv4;
             this.bN4.FenetrePop = false;
             this.bN4.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bN4.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1087,7 +1088,7 @@ namespace PlanAchat
             this.bN3.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cN3});
             this.bN3.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bN3.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_NIVEAU_3;
+            this.bN3.ElementDeSaisie = RepCommon.ElementDeSaisie.Niv3;
             this.bN3.FenetrePop = false;
             this.bN3.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bN3.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1148,7 +1149,7 @@ namespace PlanAchat
             this.bN2.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cN2});
             this.bN2.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bN2.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_NIVEAU_2;
+            this.bN2.ElementDeSaisie = RepCommon.ElementDeSaisie.Niv2;
             this.bN2.FenetrePop = false;
             this.bN2.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bN2.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1208,7 +1209,7 @@ namespace PlanAchat
             this.bN1.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cN1});
             this.bN1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bN1.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_NIVEAU_1;
+            this.bN1.ElementDeSaisie = RepCommon.ElementDeSaisie.Niv1;
             this.bN1.FenetrePop = false;
             this.bN1.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bN1.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1269,7 +1270,7 @@ namespace PlanAchat
             this.bCat4.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cCat4});
             this.bCat4.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bCat4.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_CATEGORIE_4;
+            this.bCat4.ElementDeSaisie = RepCommon.ElementDeSaisie.Cat4;
             this.bCat4.FenetrePop = false;
             this.bCat4.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bCat4.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1330,7 +1331,7 @@ namespace PlanAchat
             this.bCat3.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cCat3});
             this.bCat3.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bCat3.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_CATEGORIE_3;
+            this.bCat3.ElementDeSaisie = RepCommon.ElementDeSaisie.Cat3;
             this.bCat3.FenetrePop = false;
             this.bCat3.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bCat3.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1391,7 +1392,7 @@ namespace PlanAchat
             this.bCat2.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cCat2});
             this.bCat2.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bCat2.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_CATEGORIE_2;
+            this.bCat2.ElementDeSaisie = RepCommon.ElementDeSaisie.Cat2;
             this.bCat2.FenetrePop = false;
             this.bCat2.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bCat2.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1452,7 +1453,7 @@ namespace PlanAchat
             this.bCat1.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cCat1});
             this.bCat1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bCat1.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_CATEGORIE_1;
+            this.bCat1.ElementDeSaisie = RepCommon.ElementDeSaisie.Cat1;
             this.bCat1.FenetrePop = false;
             this.bCat1.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bCat1.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1513,7 +1514,7 @@ namespace PlanAchat
             this.bMagasin.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cMagasin});
             this.bMagasin.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bMagasin.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_MAGASIN;
+            this.bMagasin.ElementDeSaisie = RepCommon.ElementDeSaisie.Magasin;
             this.bMagasin.FenetrePop = false;
             this.bMagasin.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bMagasin.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1574,7 +1575,7 @@ namespace PlanAchat
             this.bMarque.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cMarque});
             this.bMarque.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bMarque.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_MARQUE;
+            this.bMarque.ElementDeSaisie = RepCommon.ElementDeSaisie.Marque;
             this.bMarque.FenetrePop = false;
             this.bMarque.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bMarque.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1635,7 +1636,7 @@ namespace PlanAchat
             this.bRfs.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cRfs});
             this.bRfs.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bRfs.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_SOUS_FAMILLE;
+            this.bRfs.ElementDeSaisie = RepCommon.ElementDeSaisie.Sous_famille;
             this.bRfs.FenetrePop = false;
             this.bRfs.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bRfs.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1696,7 +1697,7 @@ namespace PlanAchat
             this.bFamille.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cFamille});
             this.bFamille.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bFamille.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_FAMILLE;
+            this.bFamille.ElementDeSaisie = RepCommon.ElementDeSaisie.Famille;
             this.bFamille.FenetrePop = false;
             this.bFamille.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bFamille.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;
@@ -1758,7 +1759,7 @@ namespace PlanAchat
             this.bRayon.Columns.AddRange(new Listes.BColumnHeader[] {
             this.cRayon});
             this.bRayon.Dock = System.Windows.Forms.DockStyle.Top;
-            this.bRayon.ElementDeSaisie = RepCommon.ElementDeSaisie.auPR_NO_RAYON;
+            this.bRayon.ElementDeSaisie = RepCommon.ElementDeSaisie.Rayon;
             this.bRayon.FenetrePop = false;
             this.bRayon.ForeColor_ligne1 = System.Drawing.SystemColors.WindowText;
             this.bRayon.ForeColor_ligne2 = System.Drawing.SystemColors.WindowText;

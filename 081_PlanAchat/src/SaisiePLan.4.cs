@@ -2,17 +2,7 @@ using System;
 using System.Collections.Generic;
 using ObnoTor;
 using System.Windows.Forms;
-using Saisie;
 using Browse;
-using Commun;
-using Accesbdd;
-using Fonctions;
-using Utilitaires;
-using AvFormGC;
-using Filtre;
-using Classe;
-using PlanAchat.Properties;
-using USR5250405I8;
 using System.Xml.Serialization;
 using TemplateObjet;
 namespace PlanAchat

@@ -1,25 +1,12 @@
-using Services;
 using System.Windows.Forms;
 using TelleLio;
 using ObnoTor;
 using MelnoBex;
-using WinTools;
-using CommonForms;
 using Filters;
 using Browse;
-using Statistique;
-using Constantes;
 using ExtractionWindow;
-using WinFilters;
-using Loading;
-using Loading.Resources;
 using GraphStat;
 using MelnoBex.Templates;
-using Printing;
-using Loading.Properties;
-using Services.PrintReport;
-using Services.Tools;
-using Services.IO;
 
 namespace PlanAchat {
     public partial class SaisiePLan : VForm{

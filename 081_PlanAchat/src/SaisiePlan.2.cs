@@ -49,26 +49,26 @@ namespace PlanAchat
             _Gestionliste.Enter += _Gestionliste_Enter;
             _Gestionliste.Leave += _Gestionliste_Leave;
             // Forces each list's column header format, keyed by the given short names.
-            AutoFormat.ForceFormat(cRfs, Browse.FormatHeaderType.sfamille, new string[] { "sf" });
-            AutoFormat.ForceFormat(cFamille, Browse.FormatHeaderType.famille, new string[] { "f" });
-            AutoFormat.ForceFormat(cRayon, Browse.FormatHeaderType.rayon, new string[] { "r" });
-            AutoFormat.ForceFormat(cMarque, Browse.FormatHeaderType.fournisseur, new string[] { "ma" });
-            AutoFormat.ForceFormat(cMagasin, Browse.FormatHeaderType.magasin, new string[] { "mag", "soc" });
-            AutoFormat.ForceFormat(cCat1, Browse.FormatHeaderType.categorie1, new string[] { "c1" });
-            AutoFormat.ForceFormat(cCat2, Browse.FormatHeaderType.categorie2, new string[] { "c2" });
-            AutoFormat.ForceFormat(cCat3, Browse.FormatHeaderType.categorie3, new string[] { "c3" });
-            AutoFormat.ForceFormat(cCat4, Browse.FormatHeaderType.categorie4, new string[] { "c4" });
-            AutoFormat.ForceFormat(cN1, Browse.FormatHeaderType.niveau1, new string[] { "n1" });
-            AutoFormat.ForceFormat(cN2, Browse.FormatHeaderType.niveau2, new string[] { "n2" });
-            AutoFormat.ForceFormat(cN3, Browse.FormatHeaderType.niveau3, new string[] { "n3" });
-            AutoFormat.ForceFormat(cN4, Browse.FormatHeaderType.niveau4, new string[] { "n4" });
+            AutoFormat.ForceFormat(cRfs, Browse.FormatHeaderType.Sous_famille, new string[] { "sf" });
+            AutoFormat.ForceFormat(cFamille, Browse.FormatHeaderType.Famille, new string[] { "f" });
+            AutoFormat.ForceFormat(cRayon, Browse.FormatHeaderType.Rayon, new string[] { "r" });
+            AutoFormat.ForceFormat(cMarque, Browse.FormatHeaderType.Fournisseur, new string[] { "ma" });
+            AutoFormat.ForceFormat(cMagasin, Browse.FormatHeaderType.Magasin, new string[] { "mag", "soc" });
+            AutoFormat.ForceFormat(cCat1, Browse.FormatHeaderType.Categorie1, new string[] { "c1" });
+            AutoFormat.ForceFormat(cCat2, Browse.FormatHeaderType.Categorie2, new string[] { "c2" });
+            AutoFormat.ForceFormat(cCat3, Browse.FormatHeaderType.Categorie3, new string[] { "c3" });
+            AutoFormat.ForceFormat(cCat4, Browse.FormatHeaderType.Categorie4, new string[] { "c4" });
+            AutoFormat.ForceFormat(cN1, Browse.FormatHeaderType.Niveau1, new string[] { "n1" });
+            AutoFormat.ForceFormat(cN2, Browse.FormatHeaderType.Niveau2, new string[] { "n2" });
+            AutoFormat.ForceFormat(cN3, Browse.FormatHeaderType.Niveau3, new string[] { "n3" });
+            AutoFormat.ForceFormat(cN4, Browse.FormatHeaderType.Niveau4, new string[] { "n4" });
             AvRControlNumeriqueString RB = new AvRControlNumeriqueString();
             bListDonnee.ControlSaisies.Add(RB);
             AvRControlNumeriqueString RBT = new AvRControlNumeriqueString();
             bListDonneeT.ControlSaisies.Add(RBT);
             // Without the consultation or modification right, vBAuto is disabled from the start.
             // The selection handler checks the same rights again before enabling entry.
-            bool droit = SGBDM.Replicateur.CurrentRights[CSTRights.Achat_consultation] || SGBDM.Replicateur.CurrentRights[CSTRights.achat_modification];
+            bool droit = SGBDM.Replicateur.CurrentRights[CSTRights.PLanAchat_read] || SGBDM.Replicateur.CurrentRights[CSTRights.PLanAchat_write];
             if (!droit) vBAuto.Enabled = false;
         }
 
@@ -191,7 +191,7 @@ namespace PlanAchat
                 _Gestionliste.ApplicationFiltre();
                 _Gestionliste.GeneListe();
                 // The size panel is shown only when the detail level includes Tailles.
-                if ((_Gestionliste.NiveauDetail & ElementDeSaisie.Tailles) == ElementDeSaisie.Tailles)
+                if ((_Gestionliste.NiveauDetail & ElementDeSaisie.Taille) == ElementDeSaisie.Taille)
                     vSplitContainer3.Panel2Collapsed = false;
                 else
                     vSplitContainer3.Panel2Collapsed = true;
@@ -305,7 +305,7 @@ namespace PlanAchat
                         {
                             sSqlS += string.Format(" AND dp.{0} = '{1}'", sT[1], _ProtegeSql(BR.ChampDeReference));
                         }
-                        if (BR.ElementDeSaisie == ElementDeSaisie.Fourni_Marque)
+                        if (BR.ElementDeSaisie == ElementDeSaisie.Sous_famille)
                         {
                             // The size labels come from the size grid linked through sous_famille,
                             // matched on the selected reference and ordered by lt.ordre. This is
@@ -316,7 +316,7 @@ namespace PlanAchat
                 }
 
             }
-            bool droit = SGBDM.Replicateur.CurrentRights[CSTRights.Achat_consultation] || SGBDM.Replicateur.CurrentRights[CSTRights.achat_modification];
+            bool droit = SGBDM.Replicateur.CurrentRights[CSTRights.PLanAchat_read] || SGBDM.Replicateur.CurrentRights[CSTRights.PLanAchat_write];
 
             // Entry is allowed only when three things hold: the selected elements equal the entry
             // level exactly, no entry-level list has several values selected, and the user holds
@@ -384,7 +384,7 @@ namespace PlanAchat
             // The last boolean asks for size data only when NiveauDetail contains Tailles and a
             // size query was built. That query exists only for a single Fourni_Marque selection,
             // so a multi-selection never loads sizes.
-            t.BeginExecute(this, Sql1, sSqlTaille, Sql, ((int)_Gestionliste.NiveauDetail & (int)ElementDeSaisie.Tailles) == (int)ElementDeSaisie.Tailles && sSqlTaille != "", sql);
+            t.BeginExecute(this, Sql1, sSqlTaille, Sql, ((int)_Gestionliste.NiveauDetail & (int)ElementDeSaisie.Taille) == (int)ElementDeSaisie.Taille && sSqlTaille != "", sql);
         }
 
         private void RechercheDonnee_TraitmentComplete(Traitment Source, Exception Error, ref bool ExceptionHandled)
@@ -414,14 +414,14 @@ namespace PlanAchat
                     try
                     {
                         statGraph1.Stat.Clear();
-                        Serie SStDeb = new Serie(LoadResources.LoadPack.Translate("Stock début"), "n", TypeGraphSerie.Barre);
-                        Serie SCde = new Serie(LoadResources.LoadPack.Translate("Commandes"), "n", TypeGraphSerie.Barre);
-                        Serie SVte = new Serie(LoadResources.LoadPack.Translate("Ventes totales"), "n", TypeGraphSerie.Barre);
-                        Serie SVts = new Serie(LoadResources.LoadPack.Translate("Ventes soldées"), "n", TypeGraphSerie.Barre);
-                        Serie SMvt = new Serie(LoadResources.LoadPack.Translate("Reçus + Transférés"), "n", TypeGraphSerie.Barre);
-                        Serie SStFin = new Serie(LoadResources.LoadPack.Translate("Stock fin"), "n", TypeGraphSerie.Barre);
-                        Serie SReliquat = new Serie(LoadResources.LoadPack.Translate("Reliquat de commandes"), "n", TypeGraphSerie.Barre);
-                        Serie SReaMvt = new Serie(LoadResources.LoadPack.Translate("Reçus + Transférés réalisés"), "n", TypeGraphSerie.Barre);
+                        Serie SStDeb = new Serie(LoadResources.LoadPack.Translate("Stock début"), "n", TypeGraphSerie.Histogramme);
+                        Serie SCde = new Serie(LoadResources.LoadPack.Translate("Commandes"), "n", TypeGraphSerie.Histogramme);
+                        Serie SVte = new Serie(LoadResources.LoadPack.Translate("Ventes totales"), "n", TypeGraphSerie.Histogramme);
+                        Serie SVts = new Serie(LoadResources.LoadPack.Translate("Ventes soldées"), "n", TypeGraphSerie.Histogramme);
+                        Serie SMvt = new Serie(LoadResources.LoadPack.Translate("Reçus + Transférés"), "n", TypeGraphSerie.Histogramme);
+                        Serie SStFin = new Serie(LoadResources.LoadPack.Translate("Stock fin"), "n", TypeGraphSerie.Histogramme);
+                        Serie SReliquat = new Serie(LoadResources.LoadPack.Translate("Reliquat de commandes"), "n", TypeGraphSerie.Histogramme);
+                        Serie SReaMvt = new Serie(LoadResources.LoadPack.Translate("Reçus + Transférés réalisés"), "n", TypeGraphSerie.Histogramme);
                         int iSer = 0;
                         foreach (int i in Graph.Keys)
                         {

@@ -427,7 +427,7 @@ namespace PlanAchat
         private void vButton1_Click(object sender, EventArgs e)
         {
             // vérification des droits (saisie d'un plan d'achat)
-            bool result = (LienSGBDM.SGBDM.Replicateur.CurrentRights[JaldaNex.CSTRights_PlanCharge.AccesSelectionPlan] | LienSGBDM.SGBDM.Replicateur.CurrentRights[JaldaNex.CSTRights_PlanCharge.ModifPlanReappro]);
+            bool result = (LienSGBDM.SGBDM.Replicateur.CurrentRights[JaldaNex.CSTRights.PLanAchat_write] | LienSGBDM.SGBDM.Replicateur.CurrentRights[JaldaNex.CSTRights.PLanAchat_Create]);
             if (result)
             {
                 // ouverture de la fenetre avec la bonne fiche de saisie (get saisi) et le bon No d'entete in 
@@ -525,7 +525,7 @@ namespace PlanAchat
         private void _Sauvegarde(bool IsClosed)
         {
             // focus sur la grille
-            if (_Gestionliste.NiveauSaisie == RepCommon.ElementDeSaisie.EnCarton)
+            if (_Gestionliste.NiveauSaisie == RepCommon.ElementDeSaisie.Aucun)
             {
                 // Focus is recorded before the save starts, because the save runs in the
                 // background and the grid may lose focus meanwhile.
@@ -554,43 +554,43 @@ namespace PlanAchat
                     switch (champ.Trim().ToLower())
                     {
                             case "dp.no_marque" :
-                            Comp.Add(bMarque.ChampDeReference);
+                            Comp.Add((string)bMarque.ChampDeReference);
                             break;
                             case "dp.no_magasin" :
-                            Comp.Add(bMagasin.ChampDeReference);
+                            Comp.Add((string)bMagasin.ChampDeReference);
                             break;
                         case "dp.no_sous_famille":
-                            Comp.Add(bRfs.ChampDeReference);
+                            Comp.Add((string)bRfs.ChampDeReference);
                             break;
                         case "dp.no_rayon":
-                            Comp.Add(bRayon.ChampDeReference);
+                            Comp.Add((string)bRayon.ChampDeReference);
                             break;
                         case "dp.no_famille":
-                            Comp.Add(bFamille.ChampDeReference);
+                            Comp.Add((string)bFamille.ChampDeReference);
                             break;
                         case "dp.no_categorie1":
-                            Comp.Add(bCat1.ChampDeReference);
+                            Comp.Add((string)bCat1.ChampDeReference);
                             break;
                         case "dp.no_categorie2":
-                            Comp.Add(bCat2.ChampDeReference);
+                            Comp.Add((string)bCat2.ChampDeReference);
                             break;                        
                         case "dp.no_categorie3":                            
-                            Comp.Add(bCat3.ChampDeReference);                            
+                            Comp.Add((string)bCat3.ChampDeReference);                            
                             break;
                         case "dp.no_categorie4":
-                            Comp.Add(bCat4.ChampDeReference);
+                            Comp.Add((string)bCat4.ChampDeReference);
                             break;
                         case "dp.no_niveau1":
-                            Comp.Add(bN1.ChampDeReference);
+                            Comp.Add((string)bN1.ChampDeReference);
                             break;
                         case "dp.no_niveau2":
-                            Comp.Add(bN2.ChampDeReference);
+                            Comp.Add((string)bN2.ChampDeReference);
                             break;
                         case "dp.no_niveau3":
-                            Comp.Add(bN3.ChampDeReference);
+                            Comp.Add((string)bN3.ChampDeReference);
                             break;
                         case "dp.no_niveau4":
-                            Comp.Add(bN4.ChampDeReference);
+                            Comp.Add((string)bN4.ChampDeReference);
                             break;
 
                         default:
@@ -687,7 +687,7 @@ namespace PlanAchat
             }
             // ecriture dans le recplicateur
             RepClient.RepMessage ret = LienSGBDM.SGBDM.SendToReplicateur(Source, RepCommon.Constantes.RepPriorities.High, ins);
-            if (ret.AnswerCode != RepClient.RepMessage.CSTAnswerCode.Ok)
+            if (ret.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 // Any answer other than Ok becomes an exception, so TraitmentComplete receives an
                 // Error. The totals and baseline are then left as they were and the form stays
@@ -750,7 +750,7 @@ namespace PlanAchat
             finally
             {
                 _Gestionliste.ActiveMove = true;
-                if (_Gestionliste.NiveauSaisie == RepCommon.ElementDeSaisie.EnCarton)
+                if (_Gestionliste.NiveauSaisie == RepCommon.ElementDeSaisie.Aucun)
                 {
                     bListDonneeT.Focus();
                     bListDonneeT.EditPremiereCase();
@@ -791,7 +791,7 @@ namespace PlanAchat
             finally
             {
                 _Gestionliste.ActiveMove = true;
-                if (_Gestionliste.NiveauSaisie == RepCommon.ElementDeSaisie.EnCarton)
+                if (_Gestionliste.NiveauSaisie == RepCommon.ElementDeSaisie.Aucun)
                 {
                     bListDonneeT.Focus();
                     bListDonneeT.EditPremiereCase();

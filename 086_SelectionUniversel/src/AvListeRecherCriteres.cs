@@ -8,21 +8,22 @@ using ObnoTor;
 using TelleLio.Lieur;
 using Browse;
 using Filters;
-using Filters.Extractor.Filters;
+using static Filters.Extractor.Filters;
 using Filters.Dynamique;
 using LectureCodeBarres;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using Listes;
 using LienSGBDM;
 using LienSGBDM.UIs;
 using LoadResources;
 using RepCommon;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using ExtractionWindow;
 using MelnoBex;
 using System;
 using System.ComponentModel;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 
 namespace SelectionUniversel
 {
@@ -268,7 +269,7 @@ namespace SelectionUniversel
 		public AvListeRecherCriteres()
 		{
 			this.InitializeComponent();
-			AutoFormat.ForceFormat(this.b1CodeModele, FormatHeaderType.CodeModele, new string[]
+			AutoFormat.ForceFormat(this.b1CodeModele, FormatHeaderType.Code_Modele, new string[]
 			{
 				"m"
 			});
@@ -276,7 +277,7 @@ namespace SelectionUniversel
 			{
 				"ma"
 			});
-			AutoFormat.ForceFormat(this.b1Rfs, FormatHeaderType.RefFour, new string[]
+			AutoFormat.ForceFormat(this.b1Rfs, FormatHeaderType.Sous_famille, new string[]
 			{
 				"sf"
 			});
@@ -296,19 +297,19 @@ namespace SelectionUniversel
 			{
 				"c4"
 			});
-			AutoFormat.ForceFormat(this.b1Niv1, FormatHeaderType.Gescom1, new string[]
+			AutoFormat.ForceFormat(this.b1Niv1, FormatHeaderType.Niveau1, new string[]
 			{
 				"n1"
 			});
-			AutoFormat.ForceFormat(this.b1Niv2, FormatHeaderType.Gescom2, new string[]
+			AutoFormat.ForceFormat(this.b1Niv2, FormatHeaderType.Niveau2, new string[]
 			{
 				"n2"
 			});
-			AutoFormat.ForceFormat(this.b1Niv3, FormatHeaderType.Gescom3, new string[]
+			AutoFormat.ForceFormat(this.b1Niv3, FormatHeaderType.Niveau3, new string[]
 			{
 				"n3"
 			});
-			AutoFormat.ForceFormat(this.b1Niv4, FormatHeaderType.Gescom4, new string[]
+			AutoFormat.ForceFormat(this.b1Niv4, FormatHeaderType.Niveau4, new string[]
 			{
 				"n4"
 			});
@@ -320,11 +321,11 @@ namespace SelectionUniversel
 			{
 				"col"
 			});
-			AutoFormat.ForceFormat(this.b1LibelleModele, FormatHeaderType.LibelleModele, new string[]
+			AutoFormat.ForceFormat(this.b1LibelleModele, FormatHeaderType.Modele, new string[]
 			{
 				"m"
 			});
-			AutoFormat.ForceFormat(this.b1LibelleCritere, FormatHeaderType.Libelle, new string[]
+			AutoFormat.ForceFormat(this.b1LibelleCritere, FormatHeaderType.Critere, new string[]
 			{
 				"c"
 			});
@@ -871,7 +872,7 @@ namespace SelectionUniversel
 			this.controlCodeBarres.TabIndex = 6;
 			this.controlCodeBarres.TabStop = false;
 			this.vTooltip1.SetToolTip(this.controlCodeBarres, "Recherche d'un modèles par codes barres");
-			this.controlCodeBarres.TypeRecherche = TypeRecherche.CritMod;
+			this.controlCodeBarres.TypeRecherche = TypeRecherche.Article;
 			this.controlCodeBarres.EvRechercheTerminee += new EventHandler<EventArgsSelect>(this.avCritModSelect1_EvRechercheTerminee);
 			// 
 			// fileCode
@@ -971,7 +972,7 @@ namespace SelectionUniversel
 			this.bTagStock.ColForeColor = Color.Black;
 			this.bTagStock.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 			this.bTagStock.ForeColor = SystemColors.ControlText;
-			this.bTagStock.FormatChamp = ColumnCasing.Image;
+			this.bTagStock.FormatChamp = ColumnCasing.Icone;
 			this.bTagStock.IconPackImg = null;
 			this.bTagStock.InfoToolTip = "Marque les modèles en stock";
 			this.bTagStock.ListView = this.vListeSelect;
@@ -987,7 +988,7 @@ namespace SelectionUniversel
 			this.bTagCde.ColForeColor = Color.Black;
 			this.bTagCde.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 			this.bTagCde.ForeColor = SystemColors.ControlText;
-			this.bTagCde.FormatChamp = ColumnCasing.Image;
+			this.bTagCde.FormatChamp = ColumnCasing.Icone;
 			this.bTagCde.IconPackImg = null;
 			this.bTagCde.InfoToolTip = "Marque les modèles en commande";
 			this.bTagCde.ListView = this.vListeSelect;
@@ -1003,7 +1004,7 @@ namespace SelectionUniversel
 			this.bTagSTM.ColForeColor = Color.Black;
 			this.bTagSTM.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 			this.bTagSTM.ForeColor = SystemColors.ControlText;
-			this.bTagSTM.FormatChamp = ColumnCasing.Image;
+			this.bTagSTM.FormatChamp = ColumnCasing.Icone;
 			this.bTagSTM.IconPackImg = null;
 			this.bTagSTM.InfoToolTip = "Marque les modèles a réasortir sur \"Stock Idéaux\"";
 			this.bTagSTM.ListView = this.vListeSelect;

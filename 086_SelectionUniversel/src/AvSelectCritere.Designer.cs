@@ -420,7 +420,7 @@ namespace SelectionUniversel
             this.controlCodeBarres.Size = new System.Drawing.Size(156, 20);
             this.controlCodeBarres.TabIndex = 9;
             this.vTooltip1.SetToolTip(this.controlCodeBarres, "");
-            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.Modele;
+            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCodeBarres.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCodeBarres_EvRechercheTerminee);
             // 
             // vLabelCodeBarres
@@ -451,7 +451,7 @@ namespace SelectionUniversel
             // 
             // frontEndFilterComponent1
             // 
-            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.All;
+            this.frontEndFilterComponent1.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.Yes;
             this.frontEndFilterComponent1.Name_OwnedFilter = "";
             this.frontEndFilterComponent1.No_OwnedFilter = "";
             this.frontEndFilterComponent1.XMLFilter = "";

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ObnoTor;
 using Templates;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using TemplateObjet.API;
 using Listes;
 using Browse;
@@ -213,14 +214,14 @@ namespace SelectionUniversel
             frontEndFilterComponent1.FilterQuery("FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele)");
 
             // Formating des colonnes
-            AutoFormat.ForceFormat(browseColumnHeaderMod1, FormatHeaderType.CodeModele, new string[] { "m" });
+            AutoFormat.ForceFormat(browseColumnHeaderMod1, FormatHeaderType.Code_Modele, new string[] { "m" });
             // Each header is formatted with the table alias it reads from in SqlAddTable.
-            AutoFormat.ForceFormat(browseColumnHeaderMod7, FormatHeaderType.Libelle, new string[] { "m" });
+            AutoFormat.ForceFormat(browseColumnHeaderMod7, FormatHeaderType.Modele, new string[] { "m" });
             AutoFormat.ForceFormat(browseColumnHeaderMod2, FormatHeaderType.Niveau1, new string[] { "n1" });
             AutoFormat.ForceFormat(browseColumnHeaderMod3, FormatHeaderType.Niveau2, new string[] { "n2" });
             AutoFormat.ForceFormat(browseColumnHeaderMod4, FormatHeaderType.Niveau3, new string[] { "n3" });
             AutoFormat.ForceFormat(browseColumnHeaderMod9, FormatHeaderType.Niveau4, new string[] { "n4" });
-            AutoFormat.ForceFormat(browseColumnHeaderMod5, FormatHeaderType.SousFamille, new string[] { "rfs" });
+            AutoFormat.ForceFormat(browseColumnHeaderMod5, FormatHeaderType.Sous_famille, new string[] { "rfs" });
             AutoFormat.ForceFormat(browseColumnHeaderMod13, FormatHeaderType.Categorie1, new string[] { "c1" });
             AutoFormat.ForceFormat(browseColumnHeaderMod14, FormatHeaderType.Categorie2, new string[] { "c2" });
             AutoFormat.ForceFormat(browseColumnHeaderMod15, FormatHeaderType.Categorie3, new string[] { "c3" });
@@ -305,7 +306,7 @@ namespace SelectionUniversel
             // The stock sheet is given the same filter component as the list, so it opens on the
             // same selection.
             FSMere.ParamPlug = new object[]{
-                PlugIns.PluginSelectList.TypeParam.LoadOnClick,
+                PlugIns.PluginSelectList.TypeParam.ListCrit,
                 this.filtreBouton1.FilterComponent,
                 null
             };

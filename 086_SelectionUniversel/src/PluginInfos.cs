@@ -28,11 +28,11 @@ namespace SelectionUniversel
 			return new PluginEntry[]
 			{
 				new VFormPluginEntry("", LoadPack.Translate("&Analyses") + "|" + LoadPack.Translate("Travaux sur listes ou filtres de &modèles"), "", typeof(SelectionUniversel.SelectionAction.ModeleAction),
-                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Execute }),
+                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Connected }),
                 new VFormPluginEntry("", LoadPack.Translate("&Analyses") + "|" + LoadPack.Translate("Travaux sur listes ou filtres de &clients"), "", typeof(SelectionUniversel.SelectionAction.ClientAction),
-                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Execute }),
+                    new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Connected }),
 		  		new VFormPluginEntry(LoadPack.Translate("S&ystème")+"|"+LoadPack.Translate("Gestion des &tâches automatisées..."), LoadPack.Translate("S&ystème") + "|" + LoadPack.Translate("Gestion des &filtres"), "", typeof(SelectionUniversel.Filtres.ListeFiltre), 
-		    		new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Execute })};
+		    		new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Connected })};
         }
 	}
 }

@@ -11,6 +11,7 @@
 // succeeds and does nothing (libc abs of the descriptor) in the process that opens the port,
 // through Mono's own DLL map (mono_dllmap_insert), before the port is first opened. Every other
 // call of the serial port (open, line settings, read, write, close) is Mono's own.
+// LignePty (below) holds that line; stubs/TerminalConcert links this file for it.
 //
 // Frames (as CCX.cs writes and reads them): a command is '>' + text + its 8-bit sum in two
 // hexadecimal digits + CR; an answer is 'A' + data + the 8-bit sum of the data in two hexadecimal
@@ -60,62 +61,15 @@ namespace Stubs
 		/// <summary>The commands received, without '>' and sum.</summary>
 		public readonly List<string> Commandes = new List<string>();
 
-		readonly int _Maitre;
-		readonly int _Esclave;
+		readonly LignePty _Ligne;
 		readonly Thread _Thread;
 		volatile bool _Fin;
 		int _Lecture;
 
-		const int O_RDWR = 2;
-		const int O_NOCTTY = 0x100;
-		const short POLLIN = 1;
-
-		[StructLayout(LayoutKind.Sequential)]
-		struct PollFd
-		{
-			public int fd;
-			public short events;
-			public short revents;
-		}
-
-		[DllImport("libc", SetLastError = true)] static extern int posix_openpt(int flags);
-		[DllImport("libc", SetLastError = true)] static extern int grantpt(int fd);
-		[DllImport("libc", SetLastError = true)] static extern int unlockpt(int fd);
-		[DllImport("libc", SetLastError = true)] static extern int ptsname_r(int fd, byte[] buf, IntPtr buflen);
-		[DllImport("libc", SetLastError = true)] static extern int open(string path, int flags);
-		[DllImport("libc", SetLastError = true)] static extern int close(int fd);
-		[DllImport("libc", SetLastError = true)] static extern IntPtr read(int fd, byte[] buf, IntPtr count);
-		[DllImport("libc", SetLastError = true)] static extern IntPtr write(int fd, byte[] buf, IntPtr count);
-		[DllImport("libc", SetLastError = true)] static extern int poll([In, Out] PollFd[] fds, uint nfds, int timeout);
-		[DllImport("__Internal")] static extern void mono_dllmap_insert(IntPtr assembly, string dll, string func, string tdll, string tfunc);
-
-		static bool _LignesModem;
-
-		/// <summary>
-		/// Maps MonoPosixHelper's set_signal (DTR/RTS) to a call that succeeds, once per process;
-		/// the library's other functions stay where they are.
-		/// </summary>
-		static void _SansLignesModem()
-		{
-			if (_LignesModem)
-				return;
-			mono_dllmap_insert(IntPtr.Zero, "MonoPosixHelper", "set_signal", "libc.so.6", "abs");
-			mono_dllmap_insert(IntPtr.Zero, "MonoPosixHelper", null, "libMonoPosixHelper.so", null);
-			_LignesModem = true;
-		}
-
 		public CompteurCCX()
 		{
-			_SansLignesModem();
-			_Maitre = posix_openpt(O_RDWR | O_NOCTTY);
-			if (_Maitre < 0 || grantpt(_Maitre) != 0 || unlockpt(_Maitre) != 0)
-				throw new InvalidOperationException("pseudo-terminal: " + Marshal.GetLastWin32Error());
-			byte[] Nom = new byte[256];
-			if (ptsname_r(_Maitre, Nom, (IntPtr)Nom.Length) != 0)
-				throw new InvalidOperationException("ptsname: " + Marshal.GetLastWin32Error());
-			NomPort = Encoding.ASCII.GetString(Nom, 0, Array.IndexOf(Nom, (byte)0));
-			// The slave stays open here, so the line lives between the openings of the port.
-			_Esclave = open(NomPort, O_RDWR | O_NOCTTY);
+			_Ligne = new LignePty();
+			NomPort = _Ligne.NomPort;
 			_Thread = new Thread(_Servir) { IsBackground = true, Name = "CompteurCCX" };
 			_Thread.Start();
 		}
@@ -124,37 +78,25 @@ namespace Stubs
 		{
 			_Fin = true;
 			_Thread.Join(2000);
-			close(_Esclave);
-			close(_Maitre);
+			_Ligne.Dispose();
 		}
 
 		void _Servir()
 		{
 			StringBuilder Trame = new StringBuilder();
-			byte[] Octet = new byte[1];
-			PollFd[] Attente = new PollFd[] { new PollFd { fd = _Maitre, events = POLLIN } };
 			while (!_Fin)
 			{
-				Attente[0].revents = 0;
-				if (poll(Attente, 1, 100) <= 0 || (Attente[0].revents & POLLIN) == 0)
-				{
-					if (Attente[0].revents != 0)
-						Thread.Sleep(50);
+				int Lu = _Ligne.Lire(100);
+				if (Lu < 0)
 					continue;
-				}
-				if ((long)read(_Maitre, Octet, (IntPtr)1) != 1)
-					continue;
-				char C = (char)Octet[0];
+				char C = (char)Lu;
 				if (C == '>')
 					Trame.Length = 0;
 				else if (C == '\r')
 				{
 					string Reponse = _Repondre(Trame.ToString());
 					if (Reponse != null)
-					{
-						byte[] Octets = Encoding.ASCII.GetBytes(Reponse);
-						write(_Maitre, Octets, (IntPtr)Octets.Length);
-					}
+						_Ligne.Ecrire(Encoding.ASCII.GetBytes(Reponse));
 					Trame.Length = 0;
 				}
 				else
@@ -230,6 +172,112 @@ namespace Stubs
 			}
 			// 01VA and any other command: acknowledged.
 			return _Trame("");
+		}
+	}
+
+	/// <summary>
+	/// A serial line for a stand-in: a pseudo-terminal whose slave path (NomPort) a port setting
+	/// names; the stand-in reads and writes its master side.
+	/// </summary>
+	public class LignePty : IDisposable
+	{
+		/// <summary>Path of the serial line (the pseudo-terminal's slave), for the port setting.</summary>
+		public readonly string NomPort;
+
+		readonly int _Maitre;
+		readonly int _Esclave;
+		readonly byte[] _Octet = new byte[1];
+		readonly PollFd[] _Attente;
+
+		const int O_RDWR = 2;
+		const int O_NOCTTY = 0x100;
+		const short POLLIN = 1;
+
+		[StructLayout(LayoutKind.Sequential)]
+		struct PollFd
+		{
+			public int fd;
+			public short events;
+			public short revents;
+		}
+
+		[DllImport("libc", SetLastError = true)] static extern int posix_openpt(int flags);
+		[DllImport("libc", SetLastError = true)] static extern int grantpt(int fd);
+		[DllImport("libc", SetLastError = true)] static extern int unlockpt(int fd);
+		[DllImport("libc", SetLastError = true)] static extern int ptsname_r(int fd, byte[] buf, IntPtr buflen);
+		[DllImport("libc", SetLastError = true)] static extern int open(string path, int flags);
+		[DllImport("libc", SetLastError = true)] static extern int close(int fd);
+		[DllImport("libc", SetLastError = true)] static extern IntPtr read(int fd, byte[] buf, IntPtr count);
+		[DllImport("libc", SetLastError = true)] static extern IntPtr write(int fd, byte[] buf, IntPtr count);
+		[DllImport("libc", SetLastError = true)] static extern int poll([In, Out] PollFd[] fds, uint nfds, int timeout);
+		[DllImport("__Internal")] static extern void mono_dllmap_insert(IntPtr assembly, string dll, string func, string tdll, string tfunc);
+
+		static bool _LignesModem;
+
+		/// <summary>
+		/// Maps MonoPosixHelper's set_signal (DTR/RTS) to a call that succeeds, once per process;
+		/// the library's other functions stay where they are.
+		/// </summary>
+		static void _SansLignesModem()
+		{
+			if (_LignesModem)
+				return;
+			mono_dllmap_insert(IntPtr.Zero, "MonoPosixHelper", "set_signal", "libc.so.6", "abs");
+			mono_dllmap_insert(IntPtr.Zero, "MonoPosixHelper", null, "libMonoPosixHelper.so", null);
+			_LignesModem = true;
+		}
+
+		public LignePty()
+		{
+			_SansLignesModem();
+			_Maitre = posix_openpt(O_RDWR | O_NOCTTY);
+			if (_Maitre < 0 || grantpt(_Maitre) != 0 || unlockpt(_Maitre) != 0)
+				throw new InvalidOperationException("pseudo-terminal: " + Marshal.GetLastWin32Error());
+			byte[] Nom = new byte[256];
+			if (ptsname_r(_Maitre, Nom, (IntPtr)Nom.Length) != 0)
+				throw new InvalidOperationException("ptsname: " + Marshal.GetLastWin32Error());
+			NomPort = Encoding.ASCII.GetString(Nom, 0, Array.IndexOf(Nom, (byte)0));
+			// The slave stays open here, so the line lives between the openings of the port.
+			_Esclave = open(NomPort, O_RDWR | O_NOCTTY);
+			_Attente = new PollFd[] { new PollFd { fd = _Maitre, events = POLLIN } };
+		}
+
+		/// <summary>One byte received, or -1 when none came within Delai milliseconds.</summary>
+		public int Lire(int Delai)
+		{
+			_Attente[0].revents = 0;
+			if (poll(_Attente, 1, Delai) <= 0 || (_Attente[0].revents & POLLIN) == 0)
+			{
+				if (_Attente[0].revents != 0)
+					Thread.Sleep(50);
+				return -1;
+			}
+			if ((long)read(_Maitre, _Octet, (IntPtr)1) != 1)
+				return -1;
+			return _Octet[0];
+		}
+
+		public void Ecrire(byte[] Octets)
+		{
+			write(_Maitre, Octets, (IntPtr)Octets.Length);
+		}
+
+		public void Dispose()
+		{
+			close(_Esclave);
+			close(_Maitre);
+		}
+
+		// Added for stubs/PortableInventaire (the handheld answers only at its own speed).
+		[DllImport("libc", SetLastError = true)] static extern int tcgetattr(int fd, byte[] termios);
+		[DllImport("libc")] static extern uint cfgetospeed(byte[] termios);
+
+		/// <summary>The line's speed as the port last set it (a termios Bnnn constant, e.g. 13 for B9600).</summary>
+		public uint Vitesse()
+		{
+			byte[] Termios = new byte[64];
+			tcgetattr(_Maitre, Termios);
+			return cfgetospeed(Termios);
 		}
 	}
 }

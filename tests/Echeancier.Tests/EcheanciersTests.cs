@@ -40,14 +40,19 @@ namespace Echeancier.Tests
 		/// <summary>
 		/// The entry is hidden before the login and shown behind it with the right Echeanciers; the
 		/// list shows the schedule of the supplier, and picking it lists its instalments and the
-		/// receipt it pays.
+		/// receipt it pays. Créer opens the schedule editor: the supplier and store chosen, the
+		/// receipt picked in its selection window, payment in three times gives three instalments
+		/// of a third; Valider sends the schedule, its instalments and the receipt's link to the
+		/// server. (The list is opened once: one window of the client at a time.)
 		/// </summary>
 		[Fact]
-		public void LaListeMontreLesEcheancesEtLesBonsDeLEcheancier()
+		public void LaListeMontreLesEcheancesEtCreeUnEcheancier()
 		{
 			_P.Sql("INSERT INTO entech (no_entech, no_fournisseur, no_magasin, facture, date_facture, montant) VALUES (5, 3, 1, 'f-12', current_date, 300)");
 			_P.Sql("INSERT INTO ligech (no_ligech, no_entech, no_regech, date_ech, somme) VALUES (51, 5, 2, current_date + 30, 100), (52, 5, 2, current_date + 60, 200)");
 			_P.Sql("INSERT INTO entmvt (no_entmvt, no_magasin, no_fournisseur, code_ent, qt_liv, pa, no_entech) VALUES (8, 1, 3, 88, 4, 300, 5)");
+			_P.Sql("INSERT INTO entmvt (no_entmvt, no_magasin, no_fournisseur, code_ent, date_ent, flag_type, maj, pa) VALUES (9, 1, 3, 99, current_date, " + (int)RepCommon.TypeMvt.BonReception + ", 2, 300)");
+			_P.Sql("INSERT INTO ligmvt (no_ligmvt, no_entmvt, pa) VALUES (91, 9, 300)");
 			VBaseMenuItem Item = _P.Item(typeof(ListeEcheanciers));
 			Assert.False(Item.Visible);
 			_P.Connecter(Poste.Droits(CSTRights.Echeanciers));
@@ -55,7 +60,7 @@ namespace Echeancier.Tests
 
 			ListeEcheanciers F = _P.Ouvrir<ListeEcheanciers>();
 			Browse.Browse Liste = Poste.Champ<Browse.Browse>(F, "browseListe");
-			Assert.True(Poste.Attendre(() => Liste.Items.Count == 1), "the schedule is not listed " + Liste.Items.Count + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Liste.Items.Count == 1), "the schedule is not listed " + Poste.Journal);
 			Liste.Selected = 0;
 			Browse.Browse Echeances = Poste.Champ<Browse.Browse>(F, "browseEcheances");
 			BListView Bons = Poste.Champ<BListView>(F, "browseBonsReception");
@@ -63,20 +68,7 @@ namespace Echeancier.Tests
 			Assert.Equal(new[] { "DUPONT", "f-12", "NORD", "300" }, new[] { 2, 3, 5, 11 }.Select(c => Convert.ToString(Liste.Items[0].data[c].donnee)).ToArray());
 			Assert.Equal(new[] { "100", "200" }, Colonne(Echeances, 1));
 			Assert.Equal(new[] { "88-000000" }, Colonne(Bons, 2));
-		}
 
-		/// <summary>
-		/// Créer opens the schedule editor: the supplier and store chosen, the receipt picked in its
-		/// selection window, payment in three times gives three instalments of a third; Valider
-		/// sends the schedule, its instalments and the receipt's link to the server.
-		/// </summary>
-		[Fact]
-		public void UnEcheancierCreeDepuisLaListeEstEnregistre()
-		{
-			_P.Sql("INSERT INTO entmvt (no_entmvt, no_magasin, no_fournisseur, code_ent, date_ent, flag_type, maj, pa) VALUES (9, 1, 3, 99, current_date, " + (int)RepCommon.TypeMvt.BonReception + ", 2, 300)");
-			_P.Sql("INSERT INTO ligmvt (no_ligmvt, no_entmvt, pa) VALUES (91, 9, 300)");
-			_P.Connecter(Poste.Droits(CSTRights.Echeanciers));
-			ListeEcheanciers F = _P.Ouvrir<ListeEcheanciers>();
 			Poste.Champ<MelnoBex.Templates.VButtonTemplate>(F, "vButtonCreer").PerformClick();
 			SaisieEcheancier S = null;
 			Assert.True(Poste.Attendre(() => (S = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().SelectMany(f => Tous(f)).OfType<SaisieEcheancier>().FirstOrDefault()) != null), "the editor does not open " + Poste.Journal);
@@ -94,18 +86,18 @@ namespace Echeancier.Tests
 
 			Poste.Gestionnaire(S, "vButtonAjouterBon_Click", null, EventArgs.Empty);
 			SelectBonReception Choix = Poste.Fenetre<SelectBonReception>();
-			Browse.Browse Bons = Poste.Champ<Browse.Browse>(Choix, "browseBons");
-			Assert.True(Poste.Attendre(() => Bons.Items.Count == 1), "the receipt is not offered " + Poste.Journal);
-			Bons.Selected = 0;
+			Browse.Browse Offerts = Poste.Champ<Browse.Browse>(Choix, "browseBons");
+			Assert.True(Poste.Attendre(() => Offerts.Items.Count == 1), "the receipt is not offered " + Poste.Journal);
+			Offerts.Selected = 0;
 			Poste.Champ<MelnoBex.Templates.VButtonTemplate>(Choix, "vButtonSelect").PerformClick();
-			BListView Echeances = Poste.Champ<BListView>(S, "listeEcheances");
+			BListView Lignes = Poste.Champ<BListView>(S, "listeEcheances");
 			Poste.Champ<VRadioButton>(S, "vRadioButtonEnTroisFois").Checked = true;
-			Assert.True(Poste.Attendre(() => Echeances.Items.Count == 3), "the instalments are not computed " + Echeances.Items.Count + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 3), "the instalments are not computed " + Lignes.Items.Count + Poste.Journal);
 
 			((System.Windows.Forms.Button)S.FindForm().Controls.Find("vButtonOk", true)[0]).PerformClick();
-			Assert.True(Poste.Attendre(() => Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM ligech")) == 3), "the schedule is not saved " + string.Join(",", System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Select(f => f.GetType().Name + ":" + f.Text)) + Poste.Journal);
-			Assert.Equal("100,100,100", Convert.ToString(_P.Sql("SELECT string_agg(somme::text, ',') FROM ligech")));
-			Assert.Equal(_P.Sql("SELECT no_entech FROM entech"), _P.Sql("SELECT no_entech FROM entmvt WHERE no_entmvt = 9"));
+			Assert.True(Poste.Attendre(() => Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM ligech WHERE no_entech <> 5")) == 3), "the schedule is not saved " + string.Join(",", System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Select(f => f.GetType().Name + ":" + f.Text)) + Poste.Journal);
+			Assert.Equal("100,100,100", Convert.ToString(_P.Sql("SELECT string_agg(somme::text, ',') FROM ligech WHERE no_entech <> 5")));
+			Assert.Equal(_P.Sql("SELECT no_entech FROM entech WHERE no_entech <> 5"), _P.Sql("SELECT no_entech FROM entmvt WHERE no_entmvt = 9"));
 		}
 
 		static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Tous(System.Windows.Forms.Control C)

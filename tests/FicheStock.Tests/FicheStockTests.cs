@@ -39,7 +39,9 @@ namespace FicheStock.Tests
 		{
 			Assert.True(Session.Attendre(() => Liste.Items.Count > 0), Liste.Name + " reste vide " + Session.Journal);
 			Session.Attendre(() => false, 300);
-			return Liste.Items.Cast<Listes.BListViewItem>().Select(i => string.Join("|", i.data.Select(d => d.Text))).ToArray();
+			// The texts as the list draws them: each column formats its value (BListViewModule.formatText).
+			Listes.BColumnHeader[] Colonnes = Liste.Columns.Cast<Listes.BColumnHeader>().ToArray();
+			return Liste.Items.Cast<Listes.BListViewItem>().Select(i => string.Join("|", Colonnes.Where(c => c.Index < i.data.Length).Select(c => i.data[c.Index].Text != "" && i.data[c.Index].Text != null ? i.data[c.Index].Text : i.data[c.Index].formatText(c)))).ToArray();
 		}
 
 		[Fact]
@@ -53,7 +55,127 @@ namespace FicheStock.Tests
 				foreach (string T in Attendus)
 					Assert.True(Conteneur.TabForms.Cast<object>().Any(t => t.GetType().Name == T), T + " manque " + Session.Journal);
 				Assert.Equal("pull marin", Fiche.InfoCurrentModele[(int)InfoModele.ModelLib].ToLower());
+				Assert.True(Session.Journal.Length == 0, Session.Journal.ToString());
 			}
+		}
+			/// <summary>Opens the sheet on the model with the rows Donnees, shows the tab Nom and returns the rows of its list.</summary>
+		static string[] LignesDeLOnglet(string Donnees, string Nom, string Liste = "browse2")
+		{
+			using (Session S = new Session(Session.Modele + Donnees))
+			{
+				FSMere Fiche = OuvrirFiche(S);
+				TabForm Tab = Onglet(Fiche, Nom);
+				string[] Rangs = Lignes(Session.Champ<Listes.BListView>(Tab, Liste));
+				Assert.True(Session.Journal.Length == 0, Session.Journal.ToString());
+				return Rangs;
+			}
+		}
+
+		static void Contient(string[] Rangs, params string[] Textes)
+		{
+			foreach (string Texte in Textes)
+				Assert.True(Rangs.Any(r => r.ToLower().Contains(Texte)), Texte + " absent de :\n" + string.Join("\n", Rangs));
+		}
+
+		[Fact]
+		public void OngletMagasinsGeneralResumeLeStockDuModeleParMagasin()
+		{
+			// Store 1 holds 3 + 4 = 7 of the model, 2 sold.
+			Contient(LignesDeLOnglet("", "GeneralMagasin"), "paris", "7");
+		}
+
+		[Fact]
+		public void OngletMagasinListeLesTaillesDuMagasin()
+		{
+			Contient(LignesDeLOnglet("", "Magasin"), "paris");
+		}
+
+		[Fact]
+		public void OngletDetailRepartitLesMouvementsParTaille()
+		{
+			string[] Rangs = LignesDeLOnglet("UPDATE critmod SET premiere_date_liv = '2026-01-05', derniere_date_liv = '2026-02-05';", "Detail");
+			Contient(Rangs, "stock début", "ventes");
+		}
+
+		[Fact]
+		public void OngletCommandesListeLesCommandesFournisseurDuModele()
+		{
+			Contient(LignesDeLOnglet(@"
+INSERT INTO entcde (no_entcde, no_collection, no_magasin, code_ent, flag_type, date_ent) VALUES (1, 1, 1, 100, 1, '2026-01-02');
+INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, code_ligne, date_liv) VALUES (1, 1, 1, 1, '2026-01-20');
+INSERT INTO detcde (no_detcde, no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa) VALUES (1, 1, 1, 6, 0, 0, 10);", "Commande"), "100", "6");
+		}
+
+		[Fact]
+		public void OngletReceptionsListeLesReceptionsDuModele()
+		{
+			Contient(LignesDeLOnglet(@"
+INSERT INTO entmvt (no_entmvt, no_collection, no_magasin, code_ent, flag_type, date_ent) VALUES (1, 1, 1, 200, 1, '2026-01-21');
+INSERT INTO ligmvt (no_ligmvt, no_entmvt, no_critmod, code_ligne) VALUES (1, 1, 1, 1);
+INSERT INTO detmvt (no_detmvt, no_ligmvt, no_article, qt_liv) VALUES (1, 1, 1, 4);", "Reception"), "200", "4");
+		}
+
+		[Fact]
+		public void OngletCodesArticlesListeLesTaillesDuModele()
+		{
+			Contient(LignesDeLOnglet("", "CodeArticle"), "s");
+		}
+
+		[Fact]
+		public void OngletTransfertsListeLesTransfertsDuModele()
+		{
+			Contient(LignesDeLOnglet(@"
+INSERT INTO enttra (no_enttra, no_collection, code_ent, date_ent) VALUES (1, 1, 300, '2026-01-22');
+INSERT INTO ligtra (no_ligtra, no_magasinc, no_magasind, no_enttra, no_critmod, code_ligne, date_tra) VALUES (1, 1, 1, 1, 1, 1, '2026-01-22');
+INSERT INTO dettra (no_dettra, no_ligtra, no_articlec, no_articled, qt_t, qt_d, qt_a, pad, pac, pvd, pvc) VALUES (1, 1, 1, 1, 2, 2, 0, 10, 10, 25, 25);", "Transfert"), "300");
+		}
+
+		[Fact]
+		public void OngletVentesListeLesVentesDuModele()
+		{
+			Contient(LignesDeLOnglet(@"
+INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (1, 1, 'durand', 'paul', 1);
+INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2026-01-25');
+INSERT INTO ligvte (no_ligvte, no_entvte, n_debit, flag, no_vendeur) VALUES (1, 1, 7, 0, 1);
+INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, statutvte, no_vendeur, maj) VALUES (1, 1, 1, 1, 2, 50, 0, 1, 0);", "Vente"), "durand");
+		}
+
+		[Fact]
+		public void OngletPrixSoldesListeLesPrixDesPlansDeSoldes()
+		{
+			Contient(LignesDeLOnglet(@"
+INSERT INTO entsol (no_entsol, libelle, date_debut, date_fin) VALUES (1, 'soldes hiver', '2026-01-07', '2026-02-10');
+INSERT INTO prix_solde (no_prix_solde, no_entsol, no_tarification, no_article, pvs) VALUES (1, 1, 1, 1, 15);", "PrixSolde"), "soldes hiver", "15");
+		}
+
+		[Fact]
+		public void OngletCriteresDonneStocksEtVentesParCritere()
+		{
+			Contient(LignesDeLOnglet("", "Critere"), "stocks", "ventes");
+		}
+
+		[Fact]
+		public void OngletEcoulementCalculeLEcoulementDesVentes()
+		{
+			Contient(LignesDeLOnglet(@"
+INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, now());
+INSERT INTO ligvte (no_ligvte, no_entvte, n_debit, flag) VALUES (1, 1, 7, 0);
+INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, statutvte, maj, date_vte) VALUES (1, 1, 1, 1, 2, 50, 0, 0, now());", "Ecoulement", "bListView1"), "2");
+		}
+
+		[Fact]
+		public void OngletLotsListeLesLotsDuModele()
+		{
+			Contient(LignesDeLOnglet("", "Lots"), "m001");
+		}
+
+		[Fact]
+		public void OngletCommandesClientListeLesCommandesEnCours()
+		{
+			Contient(LignesDeLOnglet(@"
+INSERT INTO membre (no_membre, nom, prenom) VALUES (1, 'martin', 'anne');
+INSERT INTO si_entcdecli (no_si_entcdecli, etat, no_magasin, no_membre, totalttc, remise_client, frais_de_port, typecommande, code_ent, date_cde) VALUES (1, 0, 1, 1, 50, 0, 0, 0, 400, '2026-01-26');
+INSERT INTO si_ligcdecli (no_si_ligcdecli, no_si_entcdecli, no_critmod) VALUES (1, 1, 1);", "VisioCdesClient"), "martin");
 		}
 	}
 }

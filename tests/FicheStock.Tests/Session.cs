@@ -29,6 +29,8 @@ namespace FicheStock.Tests
 		{
 			logger.RensarenLogs.logs.NewLogError += delegate (logger.LogEntry e) { Noter(e.Ex); };
 			logger.RensarenLogs.logs.NewLogCritical += delegate (logger.LogEntry e) { Noter(e.Ex); };
+			// An exception in a window's event (a tab's Load...) reaches the message loop.
+			Application.ThreadException += delegate (object s, ThreadExceptionEventArgs e) { Noter(e.Exception); };
 		}
 
 		static void Noter(Exception Ex)

@@ -192,7 +192,8 @@ namespace IMailer.Tests
 				Repond(DialogResult.OK);
 				Champ<VMenuItem>(Champ<ListePJ>(Lecteur, "listPJ"), "menuItemSaveAs").PerformClick();
 				string Sauve = null;
-				Assert.True(Attendre(() => (Sauve = Champ<string>(Pieces.Items[0], "ChosenPath")) != "" && File.Exists(Sauve) && File.ReadAllText(Sauve) == "article;quantite"), "la pièce jointe n'est pas enregistrée " + _Journal);
+				// (the file is read once the reader has finished writing it)
+				Assert.True(Attendre(() => { try { return (Sauve = Champ<string>(Pieces.Items[0], "ChosenPath")) != "" && File.Exists(Sauve) && File.ReadAllText(Sauve) == "article;quantite"; } catch (IOException) { return false; } }), "la pièce jointe n'est pas enregistrée " + _Journal);
 				File.Delete(Sauve);
 			}
 			finally

@@ -47,12 +47,6 @@ namespace Rensaren.Tests
 			return Liste.Items.Cast<Listes.BListViewItem>().Select(i => Convert.ToString(i.data[0].donnee).Trim()).ToArray();
 		}
 
-		internal static void Connecter(ServeurDeTest Serveur)
-		{
-			Serveur.Sql("UPDATE profil SET rights = '" + new JaldaNex.Rights(true).SaveToString() + "'");
-			Poste.Connecter(Serveur);
-		}
-
 		/// <summary>
 		/// Each System entry opens its window; "Fenêtres actives" then lists the open windows and
 		/// brings the chosen one back. A NEWMSG notice of the service pops the new-message alert.
@@ -62,7 +56,7 @@ namespace Rensaren.Tests
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
-				Connecter(Serveur);
+				Poste.Connecter(Serveur);
 				try
 				{
 					Type[] Fenetres = { typeof(IMailer.MsgReceiptBox), typeof(CronDesigner.UserCronTab), typeof(BaseSetup.Profils.ChangePassword),
@@ -103,7 +97,7 @@ namespace Rensaren.Tests
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
-				Connecter(Serveur);
+				Poste.Connecter(Serveur);
 				try
 				{
 					Form Liste = Ouvrir(typeof(Utilitaires.ParamGroupeProfils));

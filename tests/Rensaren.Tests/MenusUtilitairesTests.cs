@@ -62,7 +62,7 @@ namespace Rensaren.Tests
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
 				Serveur.Daemon.Config.UpdateURL = Path.Combine(ServeurDeTest.Racine, "stubs/UpdateSource/");
-				Connecter(Serveur);
+				Poste.Connecter(Serveur);
 				try
 				{
 					Assert.NotNull(Champ<PictureBox>(Ouvrir(typeof(Screenshot)), "vShoot").Image);
@@ -102,7 +102,7 @@ namespace Rensaren.Tests
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
-				Connecter(Serveur);
+				Poste.Connecter(Serveur);
 				try
 				{
 					RepState.PropagateWay Tout = RepState.PropagateWay.Send | RepState.PropagateWay.Receive;
@@ -136,7 +136,7 @@ namespace Rensaren.Tests
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
-				Connecter(Serveur);
+				Poste.Connecter(Serveur);
 				RepStream Autre = new RepStream();
 				try
 				{
@@ -168,7 +168,7 @@ namespace Rensaren.Tests
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
 				Serveur.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, quarantaine) VALUES ('1', 0), ('2', 0)");
-				Connecter(Serveur);
+				Poste.Connecter(Serveur);
 				System.Windows.Forms.Timer Oui = Repondre(DialogResult.Yes);
 				try
 				{
@@ -231,7 +231,7 @@ namespace Rensaren.Tests
 			LogApplicatif.ListeLog.ServeurSMTPSupport = "127.0.0.1";
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
-				Connecter(Serveur);
+				Poste.Connecter(Serveur);
 				System.Windows.Forms.Timer Oui = Repondre(DialogResult.Yes);
 				try
 				{
@@ -242,7 +242,8 @@ namespace Rensaren.Tests
 					string Courrier;
 					lock (Recu) Courrier = string.Join("\n", Recu);
 					Assert.Contains("RCPT TO:<" + LoadResources.LoadPack.SupportEmail + ">", Courrier);
-					Assert.Contains("image/jpeg", Courrier);
+					// The screenshot attached under its name (UTF-8, base64 in the MIME header).
+					Assert.Contains("filename=\"=?utf-8?B?" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Copie d'écran.jpg")) + "?=\"", Courrier);
 				}
 				finally
 				{

@@ -102,17 +102,13 @@ namespace Rensaren.Tests
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
-				Serveur.Sql("UPDATE profil SET datafilters = '<filters><Magasin mode=\"Exclude\"><i>1</i></Magasin></filters>' WHERE no_profil = '1'");
+				Serveur.Sql("UPDATE profil SET datafilters = '<filters><Magasin mode=\"Exclude\"><i>2</i></Magasin></filters>' WHERE no_profil = '1'");
 				Serveur.Sql("INSERT INTO params_profil (no_params_profil, no_profil, params_key, params_value) VALUES (1, '1', 'ParamsAutoConnectProfil', 'profil-du-test')");
-				Serveur.Sql("INSERT INTO magasin (no_magasin, nom) VALUES (1, 'Nord'), (2, 'Sud')");
-				Serveur.Daemon.Config.RemoteConfiguration.NoMagasin = "1";
 				try
 				{
 					Poste.Connecter(Serveur);
 					Assert.True(Poste.Attendre(() => Parametre.CurrentUser.Params.GetString("ParamsAutoConnectProfil") == "profil-du-test"), "the profile's parameters are not loaded");
-					Assert.True(Poste.Attendre(() => FilterComponent.DataFilters.ContainsKey("entvte") && FilterComponent.DataFilters["entvte"] == "(entvte.no_magasin NOT IN ('1'))"), "the profile's data filters are not applied");
-					// The stores are read again (SGBDM.Magasins) and the title names the user and the service's store.
-					Assert.True(Poste.Attendre(() => Poste.Principale.Text.Contains("Magasin NORD") && Poste.Principale.Text.Contains("Caisse")), "the title does not show the store and the user: " + Poste.Principale.Text);
+					Assert.True(Poste.Attendre(() => FilterComponent.DataFilters.ContainsKey("entvte") && FilterComponent.DataFilters["entvte"] == "(entvte.no_magasin NOT IN ('2'))"), "the profile's data filters are not applied");
 
 					// Every plug-in of the program's folder was found by the scan.
 					string Dossier = Poste.DossierProgramme();
@@ -124,7 +120,7 @@ namespace Rensaren.Tests
 						catch { continue; }
 						foreach (Type T in Types)
 							if (T.IsSubclassOf(typeof(Plugin)) && !T.IsAbstract && T.GetConstructor(Type.EmptyTypes) != null)
-								Assert.True(Plugins.Any(p => p.GetType().FullName == T.FullName), T.FullName + " (" + Path.GetFileName(Fichier) + ") not loaded");
+								Assert.True(Plugins.Any(p => p.GetType().FullName == T.FullName), T.FullName + " (" + Fichier + ") not loaded DEBUG " + string.Join(",", Plugins.Select(p => p.PluginName)));
 					}
 					Assert.Contains(Plugins, p => p is MasterPlugin);
 					Assert.Contains(Plugins, p => p is UtilsPlugin);

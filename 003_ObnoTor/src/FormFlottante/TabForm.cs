@@ -1157,10 +1157,6 @@ namespace ObnoTor.FormFlottante
         }
         private void Owner_Load(object sender, EventArgs e)
         {
-            if (this.myEvLoadConteneur != null)
-            {
-                this.myEvLoadConteneur(sender, e);
-            }
             string modeFlottant = loadEncre();
             // Without a container there is no tab page to dock into, so the control floats
             // regardless of the saved mode. The saved mode is compared against the exact string
@@ -1172,6 +1168,12 @@ namespace ObnoTor.FormFlottante
             else
             {
                 Encrage();
+            }
+            // Raised once the tab is docked or floating: its handlers (009's tabs) reach their
+            // window through Parent.
+            if (this.myEvLoadConteneur != null)
+            {
+                this.myEvLoadConteneur(sender, e);
             }
         }
         private string loadEncre()

@@ -43,7 +43,7 @@ namespace GestionVteBis.Cartepaiement
 			// vAnnuler
 			// 
 			this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+			this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vAnnuler.IconSize = 32;
 			this.vAnnuler.Image = null;
@@ -62,7 +62,7 @@ namespace GestionVteBis.Cartepaiement
 			// vOk
 			// 
 			this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+			this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vOk.IconSize = 32;
 			this.vOk.Image = null;
@@ -258,7 +258,7 @@ namespace GestionVteBis.Cartepaiement
 			// vModifier
 			// 
 			this.vModifier.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+			this.vModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vModifier.Enabled = false;
 			this.vModifier.IconSize = 32;
 			this.vModifier.Image = null;
@@ -290,7 +290,7 @@ namespace GestionVteBis.Cartepaiement
 			// vCreer
 			// 
 			this.vCreer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+			this.vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vCreer.IconSize = 32;
 			this.vCreer.Image = null;
 			this.vCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -321,7 +321,7 @@ namespace GestionVteBis.Cartepaiement
 			this.avRechClient.Size = new System.Drawing.Size(272, 21);
 			this.avRechClient.SQLAddJointure = "LEFT JOIN familleclient AS f ON(membre.no_familleclient = f.no_familleclient)";
 			this.avRechClient.TabIndex = 5;
-			this.avRechClient.TableToUse = RenraLix.AvRechFile.table.Client;
+			this.avRechClient.TableToUse = RenraLix.AvRechFile.table.Membre;
 			this.avRechClient.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechClient, "");
 			this.avRechClient.DataValidated += new System.EventHandler(this.avRechClient_DataValidated);

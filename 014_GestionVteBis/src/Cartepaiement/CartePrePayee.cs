@@ -7,7 +7,6 @@ using RepGestionSQL;
 using System.Data;
 using TemplateObjet;
 using System.Windows.Forms;
-using GestionBase.ClassWrite.Base;
 
 namespace GestionVteBis.Cartepaiement
 {

@@ -55,7 +55,7 @@ namespace GestionVteBis.Cartepaiement
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Passive;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -74,7 +74,7 @@ namespace GestionVteBis.Cartepaiement
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Active;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;

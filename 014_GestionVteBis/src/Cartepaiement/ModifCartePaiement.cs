@@ -172,7 +172,7 @@ namespace GestionVteBis.Cartepaiement
 			((System.Windows.Forms.Control)(object)avRechClient).Name = "avRechClient";
 			((System.Windows.Forms.Control)(object)avRechClient).Size = new Size(272, 21);
 			((System.Windows.Forms.Control)(object)avRechClient).TabIndex = 9;
-			((AvRechFile)avRechClient).TableToUse = AvRechFile.table.Client;
+			((AvRechFile)avRechClient).TableToUse = AvRechFile.table.Membre;
 			((AvRecherche)avRechClient).Titre = "";
 			vLabel1.BackColor = Color.Transparent;
 			((System.Windows.Forms.Control)(object)vLabel1).ForeColor = SystemColors.WindowText;
@@ -229,7 +229,7 @@ namespace GestionVteBis.Cartepaiement
 			((System.Windows.Forms.Control)(object)avRechTypeCarte).Name = "avRechTypeCarte";
 			((System.Windows.Forms.Control)(object)avRechTypeCarte).Size = new Size(272, 21);
 			((System.Windows.Forms.Control)(object)avRechTypeCarte).TabIndex = 1;
-			((AvRechFile)avRechTypeCarte).TableToUse = AvRechFile.table.cp_param;
+			((AvRechFile)avRechTypeCarte).TableToUse = AvRechFile.table.CartePaiement;
 			((AvRecherche)avRechTypeCarte).Titre = "";
 			((AvRecherche)avRechTypeCarte).DataValidated += avRechTypeCarte_DataValidated;
 			vLabel8.BackColor = Color.Transparent;

@@ -13,7 +13,6 @@ using VReport;
 using RepGestionBase.Replication;
 using GestionBase.Carte;
 using LoadResources;
-using RepGestionBase.Module;
 
 namespace GestionVteBis.Cartepaiement
 {
@@ -100,15 +99,15 @@ namespace GestionVteBis.Cartepaiement
             // any other type adds no check.
             switch ((Validite)avComboDateValidite.SelectedItem)
             {
-                case Validite.ECHEANCE_EXTERNE:
+                case Validite.Fix:
                     if (vScriptDate.Text == "")
                     {
                         new VCtrlHotSpot(vScriptDate, 150994945);
                         check = false;
                     }
                     break;
-                case Validite.FIXE:
-                case Validite.GLISSANT:
+                case Validite.RelativeCreation:
+                case Validite.RelativeVente:
                     // The day count must be strictly positive; zero is rejected even though the
                     // control's minimum allows it.
                     if (vJours.ValueInt <= 0)
@@ -304,12 +303,12 @@ namespace GestionVteBis.Cartepaiement
             {
                 switch ((Validite)avComboDateValidite.SelectedItem)
                 {
-                    case Validite.ECHEANCE_EXTERNE:
+                    case Validite.Fix:
                         vJours.Enabled = false;
                         vScriptDate.Enabled = true;
                         break;
-                    case Validite.FIXE:
-                    case Validite.GLISSANT:
+                    case Validite.RelativeCreation:
+                    case Validite.RelativeVente:
                         vJours.Enabled = true;
                         vScriptDate.Enabled = false;
                         break;

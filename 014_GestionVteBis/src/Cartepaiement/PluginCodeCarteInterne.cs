@@ -7,7 +7,7 @@ using RepGestionSQL;
 using PlugIns;
 using Port;
 using PlugIns.Addons;
-using PlugIns.Addons.PluginComportement;
+using static PlugIns.Addons.PluginComportement;
 using LectureCodeBarres;
 using TemplateObjet;
 using DesignProgress;
@@ -58,7 +58,7 @@ namespace GestionVteBis.Cartepaiement
             QueVeuxTu.TAction Action = this._QueVeuxTu.Action;
 
             // On fait des actions plus fines pour savoir si le code a déjà été traité
-            if (Code.Length != 12 || TemplateObjet.API.FormatString.IsNumeric(Code) == false || TemplateObjet.API.Ean13.VerificationKey(Code) == false || (Action != QueVeuxTu.TAction.FenetreModification && Action != QueVeuxTu.TAction.AucuneAction))
+            if (Code.Length != 12 || TemplateObjet.API.FormatString.IsNumeric(Code) == false || TemplateObjet.API.Ean13.VerificationKey(Code) == false || (Action != QueVeuxTu.TAction.Modification && Action != QueVeuxTu.TAction.Indeterminer))
             {
                 // After leading zeros are stripped, the code must be exactly 12 digits with a
                 // valid EAN-13 key. A 13-character scan with one leading zero passes; one with two

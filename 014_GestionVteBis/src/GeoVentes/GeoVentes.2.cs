@@ -192,7 +192,7 @@ namespace GestionVteBis.GeoVentes
             try
             {
                 statistiques.Stat.Clear(); 
-                Serie s = new Serie("Ventes", "#0", TypeGraphSerie.Batonnets);
+                Serie s = new Serie("Ventes", "#0", TypeGraphSerie.Histogramme);
                 long x = 0;
                 string cp = "";
                 string pays = "";

@@ -239,7 +239,7 @@ namespace GestionVteBis.Reservation
 						// A firm order shows the ordered quantity. A reservation or quote shows
 						// what is left, so a line that has been fully delivered drops out through
 						// the zero-quantity filter.
-						if(_CommandeClient.CdeClient == TypeCdeClient.Commande)
+						if(_CommandeClient.CdeClient == TypeCdeClient.Negoce)
 							donnee.Qte = dlcc.Qte_cde;
 						else
 							donnee.Qte = dlcc.Qte_restante;

@@ -21,7 +21,7 @@ namespace GestionVteBis.Reservation
                 {
                     // Assumes the selected list item is a ProduitBrowseReservation whose entry at
                     // _Index holds a DonneeReservation; any other type throws an invalid cast.
-                    DonneeReservation o = ((DonneeReservation)(((ProduitBrowseReservation)_Liste.Items[_Liste.Selected]).data[_Index].donnee));
+                    DonneeReservation o = ((DonneeReservation)(((BListViewItem)_Liste.Items[_Liste.Selected]).data[_Index].donnee));
 
                     return o.No_CritMod;
                 }

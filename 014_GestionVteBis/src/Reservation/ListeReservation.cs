@@ -173,7 +173,7 @@ namespace GestionVteBis.Reservation
 			this.bCode.ColForeColor = System.Drawing.Color.Black;
 			this.bCode.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bCode.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bCode.FormatChamp = Listes.ColumnCasing.Custom;
+			this.bCode.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bCode.IconPackImg = null;
 			this.bCode.ListView = this.browse;
 			this.bCode.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -188,7 +188,7 @@ namespace GestionVteBis.Reservation
 			this.bEtat.ColForeColor = System.Drawing.Color.Black;
 			this.bEtat.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bEtat.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bEtat.FormatChamp = Listes.ColumnCasing.Custom;
+			this.bEtat.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bEtat.IconPackImg = null;
 			this.bEtat.ListView = this.browse;
 			this.bEtat.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -217,7 +217,7 @@ namespace GestionVteBis.Reservation
 			this.bPrenom.ColForeColor = System.Drawing.Color.Black;
 			this.bPrenom.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPrenom.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPrenom.FormatChamp = Listes.ColumnCasing.Capitalize;
+			this.bPrenom.FormatChamp = Listes.ColumnCasing.StylePrenom;
 			this.bPrenom.IconPackImg = null;
 			this.bPrenom.ListView = this.browse;
 			this.bPrenom.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -370,7 +370,7 @@ namespace GestionVteBis.Reservation
 			this.MinimumSize = new System.Drawing.Size(634, 324);
 			this.Name = "ListeReservation";
 			this.Picture = "calendrier";
-			this.Rights = JaldaNex.CSTRights.riread | JaldaNex.CSTRights.riwrite | JaldaNex.CSTRights.riselect;
+			this.Rights = JaldaNex.CSTRights.Params_ReadReservation | JaldaNex.CSTRights.Params_WriteReservation | JaldaNex.CSTRights.Params_ReadReservation;
 			this.Text = "Réservations, Devis ou Commandes Clients";
 			this.vToolTip.SetToolTip(this, "");
 			this.Controls.SetChildIndex(this.vAnnule, 0);
@@ -402,7 +402,7 @@ namespace GestionVteBis.Reservation
 
             // The store column is formatted from the "m" and "s" aliases declared in
             // browse.SqlAddTable. Renaming those aliases breaks this column.
-            AutoFormat.ForceFormat(bMagasin, FormatHeaderType.DESIGN, new string[] { "m", "s" });
+            AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Magasin, new string[] { "m", "s" });
             bEtat.procStyle = RepCommon.ProcedureFormatage.CEnum<RepCommon.CdeClientState>.PEnum;
             
             // The result stays Cancel unless a selection goes through the base selection handling.
@@ -433,16 +433,16 @@ namespace GestionVteBis.Reservation
                 // appearance of the first cell.
                 switch ((RepCommon.TypeCdeClient)Reader.GetInt32(_Pos1))
                 {
-                    case RepCommon.TypeCdeClient.CMDEINTER:
+                    case RepCommon.TypeCdeClient.Internet:
                         ligne.data[0].Apparence = 2;
                         break;
-                    case RepCommon.TypeCdeClient.RESERVATION:
+                    case RepCommon.TypeCdeClient.Reservation:
                         ligne.data[0].Apparence = 3;
                         break;
-                    case RepCommon.TypeCdeClient.CMDECLIENT:
+                    case RepCommon.TypeCdeClient.Negoce:
                         ligne.data[0].Apparence = 4;
                         break;
-                    case RepCommon.TypeCdeClient.DEVIS:
+                    case RepCommon.TypeCdeClient.Devis:
                         ligne.data[0].Apparence = 5;
                         break;
                 }
@@ -459,7 +459,7 @@ namespace GestionVteBis.Reservation
             // When the screen is opened for a sale, cancelled and lost entries are left out. The
             // base filter on typecommande is repeated because this string replaces the one set by
             // the designer.
-            browse.SqlAddWhere = string.Format("r.typecommande >= 1 AND r.etat != {0} AND r.etat != {1}", (int)RepCommon.CdeClientState.AAnnuler, (int)RepCommon.CdeClientState.Perdu);
+            browse.SqlAddWhere = string.Format("r.typecommande >= 1 AND r.etat != {0} AND r.etat != {1}", (int)RepCommon.CdeClientState.Annulee, (int)RepCommon.CdeClientState.Annulee);
 		}
 		#endregion Constructeur
 
@@ -500,7 +500,7 @@ namespace GestionVteBis.Reservation
 
 			//On précise que l'on met à jour une commande client si elle est en "réserver"
 			RepCommon.CdeClientState Etat = (RepCommon.CdeClientState)((object[])browse.Items[browse.Selected].data[bEtat.Index].Donnees)[0];
-			if (Etat != RepCommon.CdeClientState.DEVIS)
+			if (Etat != RepCommon.CdeClientState.Nouvelle)
 				e.Cancel = false;
 		}
 		#region Intérrations graphiques
@@ -512,14 +512,14 @@ namespace GestionVteBis.Reservation
                 // GetCustomData indexes follow SqlAddColSelect: 0 is no_magasin, 1 is
                 // typecommande, 2 is flags. Confirmation needs bit 1 of flags set, for example
                 // flags 3 gives 3 & 1 = 1, and a state below Perdu.
-                vButtonConfirm.Enabled = Etat < RepCommon.CdeClientState.Perdu && ((int)browse.GetCustomData(browse.Selected, 2) & 1) > 0;
+                vButtonConfirm.Enabled = Etat < RepCommon.CdeClientState.Annulee && ((int)browse.GetCustomData(browse.Selected, 2) & 1) > 0;
                 // The Modify, Cancel and Delete buttons also follow vButtonCreate, so they stay
                 // off whenever creation is not allowed.
-                vButtonModify.Enabled = Etat == RepCommon.CdeClientState.DEVIS && vButtonCreate.Enabled;
-				vAnnule.Enabled= Etat != RepCommon.CdeClientState.AAnnuler && Etat != RepCommon.CdeClientState.Perdu && vButtonCreate.Enabled;
+                vButtonModify.Enabled = Etat == RepCommon.CdeClientState.Nouvelle && vButtonCreate.Enabled;
+				vAnnule.Enabled= Etat != RepCommon.CdeClientState.Annulee && Etat != RepCommon.CdeClientState.Annulee && vButtonCreate.Enabled;
 				// Deletion is offered only for cancelled or lost entries, the same rule checked
 				// again in browse_EventSuppression.
-				vButtonDelete.Enabled = (Etat == RepCommon.CdeClientState.AAnnuler || Etat == RepCommon.CdeClientState.Perdu) && vButtonCreate.Enabled;
+				vButtonDelete.Enabled = (Etat == RepCommon.CdeClientState.Annulee || Etat == RepCommon.CdeClientState.Annulee) && vButtonCreate.Enabled;
 			}
 			else 
 			{
@@ -539,7 +539,7 @@ namespace GestionVteBis.Reservation
 		void browse_EventSuppression(object sender, BrowseEventDataArgs e)
 		{
 			RepCommon.CdeClientState Etat = (RepCommon.CdeClientState)((object[])browse.Items[browse.Selected].data[bEtat.Index].Donnees)[0];
-			if (Etat != RepCommon.CdeClientState.AAnnuler && Etat != RepCommon.CdeClientState.Perdu) 
+			if (Etat != RepCommon.CdeClientState.Annulee && Etat != RepCommon.CdeClientState.Annulee) 
 				e.Cancel=false;
 		}
 		void vAnnule_Click(object sender, EventArgs e)
@@ -594,7 +594,7 @@ namespace GestionVteBis.Reservation
 		string _No_Magasin = "";
         DateTime _DateReservation = DateTime.MinValue;
 		string _No_Membre = "";
-        internal RepCommon.TypeCdeClient _TypeCommande = RepCommon.TypeCdeClient.RESERVATION;
+        internal RepCommon.TypeCdeClient _TypeCommande = RepCommon.TypeCdeClient.Reservation;
         #endregion Variables internes
 
 		#region Validation de la sélection du membre

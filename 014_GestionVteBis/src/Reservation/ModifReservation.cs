@@ -6,21 +6,18 @@ using DesignProgress;
 using GestionBase;
 using InfosReaders;
 using LectureCodeBarres;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using Listes;
 using LoadResources;
 using Parametre;
-using quaveZa.ParamVente;
+using static quaveZa.ParamVente;
 using sydaZo.GestionCdes;
-using sydaZo.GestionCdes.LigneDateCommande;
 using RepCommon;
 using RepGestionBase;
-using RepGestionBase.Extensions;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using System;
 using System.Collections.Generic;
-using MelnoBex.VToolTips;
 using System.ComponentModel;
 using System.Drawing;
 using System.Text;
@@ -31,7 +28,6 @@ using Templates;
 using MelnoBex;
 using PlugIns;
 using MelnoBex.Templates;
-using MelnoBex.Menus;
 using LienSGBDM;
 
 namespace GestionVteBis.Reservation
@@ -104,28 +100,28 @@ namespace GestionVteBis.Reservation
 		public ModifReservation()
 		{
 			this.InitializeComponent();
-			AutoFormat.ForceFormat(bCat1, Browse.FormatHeaderType.Categorie);
+			AutoFormat.ForceFormat(bCat1, Browse.FormatHeaderType.Categorie1);
 			AutoFormat.ForceFormat(bCat2, Browse.FormatHeaderType.Collection);
-			AutoFormat.ForceFormat(bCat3, Browse.FormatHeaderType.StyleHistorique);
-			AutoFormat.ForceFormat(bCat4, Browse.FormatHeaderType.TypeCommercial);
+			AutoFormat.ForceFormat(bCat3, Browse.FormatHeaderType.Categorie3);
+			AutoFormat.ForceFormat(bCat4, Browse.FormatHeaderType.Categorie4);
 			AutoFormat.ForceFormat(bCodeModele, Browse.FormatHeaderType.Modele);
-			AutoFormat.ForceFormat(bCollection, Browse.FormatHeaderType.TypeCollection);
+			AutoFormat.ForceFormat(bCollection, Browse.FormatHeaderType.Collection);
 			AutoFormat.ForceFormat(bMarque, Browse.FormatHeaderType.Marque);
-			AutoFormat.ForceFormat(bNiveau1, Browse.FormatHeaderType.Univers);
+			AutoFormat.ForceFormat(bNiveau1, Browse.FormatHeaderType.Niveau1);
 			AutoFormat.ForceFormat(bNiveau2, Browse.FormatHeaderType.Famille);
-			AutoFormat.ForceFormat(bNiveau3, Browse.FormatHeaderType.S_Famille);
-			AutoFormat.ForceFormat(bNiveau4, Browse.FormatHeaderType.Segment);
-			AutoFormat.ForceFormat(bRFS, Browse.FormatHeaderType.RFS1);
+			AutoFormat.ForceFormat(bNiveau3, Browse.FormatHeaderType.Niveau3);
+			AutoFormat.ForceFormat(bNiveau4, Browse.FormatHeaderType.Niveau4);
+			AutoFormat.ForceFormat(bRFS, Browse.FormatHeaderType.Sous_famille);
 
 			browseReservation1.ActiveFocus = false;
 			_GenericLieurFiche = new GenericLieurFicheR(browseReservation1);
 			// Only orders, quotes and reservations can be chosen in the type list.
-			avTypeCde.Filter(TypeCdeClient.CommandeClient, TypeCdeClient.Devis, TypeCdeClient.Reservation);
+			avTypeCde.Filter(TypeCdeClient.Negoce, TypeCdeClient.Devis, TypeCdeClient.Reservation);
 
 			_DevisBase = new MelnoBex.VMenuItem(LoadPack.Translate("Refaire un devis avec la même base"));
 			_DevisBase.Click += delegate { PasseNew(TypeCdeClient.Devis); };
 			_CdeClient = new MelnoBex.VMenuItem(LoadPack.Translate("Transformer le devis en commande client"));
-			_CdeClient.Click += delegate { PasseNew(TypeCdeClient.CommandeClient); };
+			_CdeClient.Click += delegate { PasseNew(TypeCdeClient.Negoce); };
 			this._Menu.MenuItems.Add(_DevisBase);
 			this._Menu.MenuItems.Add(_CdeClient);
 		}
@@ -768,7 +764,7 @@ namespace GestionVteBis.Reservation
             this.avClient.Size = new System.Drawing.Size(176, 21);
             this.avClient.SQLAddJointure = "LEFT JOIN familleclient AS f ON(membre.no_familleclient = f.no_familleclient)";
             this.avClient.TabIndex = 1;
-            this.avClient.TableToUse = RenraLix.AvRechFile.table.membre;
+            this.avClient.TableToUse = RenraLix.AvRechFile.table.Membre;
             this.avClient.Titre = "";
             this.vToolTip.SetToolTip(this.avClient, "");
             // 
@@ -951,7 +947,7 @@ namespace GestionVteBis.Reservation
             this.bTaille.ColForeColor = System.Drawing.Color.Black;
             this.bTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTaille.FormatChamp = Listes.ColumnCasing.TextMajuscule;
+            this.bTaille.FormatChamp = Listes.ColumnCasing.Upper;
             this.bTaille.IconPackImg = null;
             this.bTaille.ListView = this.browseReservation1;
             this.bTaille.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -968,7 +964,7 @@ namespace GestionVteBis.Reservation
             this.bQte.ColonneEdit = true;
             this.bQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bQte.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bQte.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bQte.IconPackImg = null;
             this.bQte.ListView = this.browseReservation1;
             this.bQte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1147,7 +1143,7 @@ namespace GestionVteBis.Reservation
             this.controlCode1.Size = new System.Drawing.Size(176, 20);
             this.controlCode1.TabIndex = 7;
             this.vToolTip.SetToolTip(this.controlCode1, "");
-            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.ReservationVente;
+            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCode1.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCode1_EvRechercheTerminee);
             // 
             // fileCode
@@ -1157,7 +1153,7 @@ namespace GestionVteBis.Reservation
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.typeAnnuler;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -1176,7 +1172,7 @@ namespace GestionVteBis.Reservation
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.typeOk;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -1228,7 +1224,7 @@ namespace GestionVteBis.Reservation
             this.avRechMagasin.PreActiveRechereche = false;
             this.avRechMagasin.Size = new System.Drawing.Size(176, 21);
             this.avRechMagasin.TabIndex = 5;
-            this.avRechMagasin.TableToUse = RenraLix.AvRechFile.table.magasin;
+            this.avRechMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avRechMagasin.Titre = "";
             this.vToolTip.SetToolTip(this.avRechMagasin, "");
             // 
@@ -1252,7 +1248,7 @@ namespace GestionVteBis.Reservation
             // vSupprimer
             // 
             this.vSupprimer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.typeSupprimer;
+            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupprimer.IconSize = 32;
             this.vSupprimer.Image = null;
             this.vSupprimer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

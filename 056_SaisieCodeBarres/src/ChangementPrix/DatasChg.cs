@@ -1,7 +1,6 @@
 using System;
 using DesignProgress;
 using RepGestionBase.Replication;
-using RepGestionBase.Common;
 using GestionBase;
 using Parametre;
 

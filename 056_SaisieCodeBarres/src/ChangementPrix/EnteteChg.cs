@@ -17,13 +17,11 @@ using RenraLix;
 using ObnoTor;
 using RepGestionBase;
 using TemplateObjet;
-using plugins;
 using logger;
 using Listes;
 using LoadResources;
 using RepGestionBase.Replication;
 using LienSGBDM;
-using GestionBase.Laser;
 
 #endregion
 
@@ -92,7 +90,7 @@ namespace SaisieCodeBarres.ChangementPrix
 
             // Forces the store column to be formatted as an object reference built from the
             // aliases m and so.
-            AutoFormat.ForceFormat(this.bColumnMag, FormatHeaderType.Objet, new string[] { "m", "so" });
+            AutoFormat.ForceFormat(this.bColumnMag, FormatHeaderType.Magasin, new string[] { "m", "so" });
         }
         #endregion
         #region Evenements uncontrolables
@@ -378,7 +376,7 @@ namespace SaisieCodeBarres.ChangementPrix
         /// </summary>
         private void ApresUpdateCB(RepClient.RepMessage Message)
         {
-            if ((int)Message.AnswerCode != (int)RepCommon.AnswerCode.RequestSucceeded)
+            if ((int)Message.AnswerCode != (int)RepClient.RepMessaging.RepProtocol.OK)
                 throw new UEG_Exception(16777246, new object[] { Message.StrErr });
         }
 
@@ -408,7 +406,7 @@ namespace SaisieCodeBarres.ChangementPrix
             // The whole batch goes out in one request to the stores in No_Magasins, and any
             // failure is raised as RepException.
             RepClient.RepMessage Answer = SGBDM.SendToReplicateur(DeleteTraitment, Instr, this.No_Magasins);
-            if ((int)Answer.AnswerCode != (int)RepCommon.AnswerCode.RequestSucceeded)
+            if ((int)Answer.AnswerCode != (int)RepClient.RepMessaging.RepProtocol.OK)
                 throw new RepException(Answer);
         }
         public Instruction InstructionsDelete(string reference, string Quarantaine)
@@ -516,7 +514,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.AvRechFileMagasin.PreActiveRechereche = false;
             this.AvRechFileMagasin.Size = new System.Drawing.Size(160, 21);
             this.AvRechFileMagasin.TabIndex = 10;
-            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.magasin;
+            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.AvRechFileMagasin.Titre = "";
             // 
             // AvRechFileCollection
@@ -529,7 +527,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.AvRechFileCollection.PreActiveRechereche = false;
             this.AvRechFileCollection.Size = new System.Drawing.Size(160, 21);
             this.AvRechFileCollection.TabIndex = 3;
-            this.AvRechFileCollection.TableToUse = RenraLix.AvRechFile.table.collections;
+            this.AvRechFileCollection.TableToUse = RenraLix.AvRechFile.table.Collection;
             this.AvRechFileCollection.Titre = "";
             // 
             // schemaTextBoxLib
@@ -630,7 +628,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.avRechFilePlanSolde.SqlAddTable = "entsol";
             this.avRechFilePlanSolde.SqlChampDeReference = "no_entsol";
             this.avRechFilePlanSolde.TabIndex = 13;
-            this.avRechFilePlanSolde.TableToUse = RenraLix.AvRechFile.table.entsol;
+            this.avRechFilePlanSolde.TableToUse = RenraLix.AvRechFile.table.Entsol;
             this.avRechFilePlanSolde.Titre = "";
             // 
             // avRechFileTarification
@@ -643,7 +641,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.avRechFileTarification.PreActiveRechereche = false;
             this.avRechFileTarification.Size = new System.Drawing.Size(160, 21);
             this.avRechFileTarification.TabIndex = 7;
-            this.avRechFileTarification.TableToUse = RenraLix.AvRechFile.table.tarification;
+            this.avRechFileTarification.TableToUse = RenraLix.AvRechFile.table.Tarification;
             this.avRechFileTarification.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileTarification, "Choisit la tarification concernée par la saisie des changement de prix");
             // 
@@ -665,7 +663,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.bColumnCodeEnt.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCodeEnt.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCodeEnt.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.Maj;
+            this.bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.Upper;
             this.bColumnCodeEnt.IconPackImg = null;
             this.bColumnCodeEnt.ImageIndex = 0;
             this.bColumnCodeEnt.InfoToolTip = "Code entête";

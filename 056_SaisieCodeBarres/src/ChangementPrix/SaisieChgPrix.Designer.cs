@@ -128,7 +128,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.controlCodeBarres.Size = new System.Drawing.Size(151, 20);
             this.controlCodeBarres.TabIndex = 1;
             this.vToolTip.SetToolTip(this.controlCodeBarres, "");
-            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.RechercheEnNumeriqueOuTexteComplet;
+            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.Toute;
             this.controlCodeBarres.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCodeBarres_EvRechercheTerminee);
             // 
             // fileSchemaCode
@@ -180,7 +180,7 @@ namespace SaisieCodeBarres.ChangementPrix
             // vButtonBrowseModif
             // 
             this.vButtonBrowseModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Template3;
+            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonBrowseModif.IconSize = 32;
             this.vButtonBrowseModif.Image = null;
             this.vButtonBrowseModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -197,7 +197,7 @@ namespace SaisieCodeBarres.ChangementPrix
             // vButtonBrowseDel
             // 
             this.vButtonBrowseDel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonBrowseDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Template4;
+            this.vButtonBrowseDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonBrowseDel.IconSize = 32;
             this.vButtonBrowseDel.Image = null;
             this.vButtonBrowseDel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -285,7 +285,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.bColCode.ColForeColor = System.Drawing.Color.Black;
             this.bColCode.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCode.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCode.FormatChamp = Listes.ColumnCasing.NumeriqueSansDecoupe;
+            this.bColCode.FormatChamp = Listes.ColumnCasing.Code;
             this.bColCode.IconPackImg = null;
             this.bColCode.ListView = this.browseCb;
             this.bColCode.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -300,7 +300,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.bColPV.ColForeColor = System.Drawing.Color.Black;
             this.bColPV.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColPV.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColPV.FormatChamp = Listes.ColumnCasing.FormatSimple;
+            this.bColPV.FormatChamp = Listes.ColumnCasing.Prix;
             this.bColPV.IconPackImg = null;
             this.bColPV.ListView = this.browseCb;
             this.bColPV.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -625,7 +625,7 @@ namespace SaisieCodeBarres.ChangementPrix
             this.avRechFilePlanSolde.SqlAddTable = "entsol";
             this.avRechFilePlanSolde.SqlChampDeReference = "no_entsol";
             this.avRechFilePlanSolde.TabIndex = 13;
-            this.avRechFilePlanSolde.TableToUse = RenraLix.AvRechFile.table.EntSol;
+            this.avRechFilePlanSolde.TableToUse = RenraLix.AvRechFile.table.Entsol;
             this.avRechFilePlanSolde.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFilePlanSolde, "");
             // 
@@ -799,7 +799,7 @@ namespace SaisieCodeBarres.ChangementPrix
             // vButtonFermer
             // 
             this.vButtonFermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Template2;
+            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonFermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonFermer.IconSize = 32;
             this.vButtonFermer.Image = null;

@@ -9,8 +9,6 @@ using LoadResources;
 using LienSGBDM;
 using RepCommon;
 using LectureCodeBarres;
-using RepGestionSQL.GestionEntete;
-using RepGestionSQL.Saisies.Entetes;
 using RenraLix;
 using ObnoTor;
 using GestionBase;
@@ -50,19 +48,19 @@ namespace SaisieCodeBarres.ChangementPrix
             Shown += new EventHandler(SaisieReception_Shown);
 
             // forcer les colonnes pleines d'id
-            Browse.AutoFormat.ForceFormat(bColCodeModele, FormatHeaderType.Col_Code_Modele, new string[] { "mod" });
-            Browse.AutoFormat.ForceFormat(bColLibModele, FormatHeaderType.Col_Lib_Modele, new string[] { "mod" });
-            Browse.AutoFormat.ForceFormat(bColLibCritere, FormatHeaderType.Col_Lib_Critere, new string[] { "crit" });
-            Browse.AutoFormat.ForceFormat(bColRFS, FormatHeaderType.Col_Sous_Famille, new string[] { "rfs" });
-            Browse.AutoFormat.ForceFormat(bColMarque, FormatHeaderType.Col_Marque, new string[] { "marq" });
-            Browse.AutoFormat.ForceFormat(bColNiv1, FormatHeaderType.Col_Niv1, new string[] { "n1" });
-            Browse.AutoFormat.ForceFormat(bColNiv2, FormatHeaderType.Col_Niv2, new string[] { "n2" });
-            Browse.AutoFormat.ForceFormat(bColNiv3, FormatHeaderType.Col_Niv3, new string[] { "n3" });
-            Browse.AutoFormat.ForceFormat(bColNiv4, FormatHeaderType.Col_Niv4, new string[] { "n4" });
-            Browse.AutoFormat.ForceFormat(bColCat1, FormatHeaderType.Col_Cat1, new string[] { "c1" });
-            Browse.AutoFormat.ForceFormat(bColCat2, FormatHeaderType.Col_Cat2, new string[] { "c2" });
-            Browse.AutoFormat.ForceFormat(bColCat3, FormatHeaderType.Col_Cat3, new string[] { "c3" });
-            Browse.AutoFormat.ForceFormat(bColCat4, FormatHeaderType.Col_Cat4, new string[] { "c4" });
+            Browse.AutoFormat.ForceFormat(bColCodeModele, FormatHeaderType.Code_Modele, new string[] { "mod" });
+            Browse.AutoFormat.ForceFormat(bColLibModele, FormatHeaderType.Modele, new string[] { "mod" });
+            Browse.AutoFormat.ForceFormat(bColLibCritere, FormatHeaderType.Critere, new string[] { "crit" });
+            Browse.AutoFormat.ForceFormat(bColRFS, FormatHeaderType.Sous_famille, new string[] { "rfs" });
+            Browse.AutoFormat.ForceFormat(bColMarque, FormatHeaderType.Marque, new string[] { "marq" });
+            Browse.AutoFormat.ForceFormat(bColNiv1, FormatHeaderType.Niveau1, new string[] { "n1" });
+            Browse.AutoFormat.ForceFormat(bColNiv2, FormatHeaderType.Niveau2, new string[] { "n2" });
+            Browse.AutoFormat.ForceFormat(bColNiv3, FormatHeaderType.Niveau3, new string[] { "n3" });
+            Browse.AutoFormat.ForceFormat(bColNiv4, FormatHeaderType.Niveau4, new string[] { "n4" });
+            Browse.AutoFormat.ForceFormat(bColCat1, FormatHeaderType.Categorie1, new string[] { "c1" });
+            Browse.AutoFormat.ForceFormat(bColCat2, FormatHeaderType.Categorie2, new string[] { "c2" });
+            Browse.AutoFormat.ForceFormat(bColCat3, FormatHeaderType.Categorie3, new string[] { "c3" });
+            Browse.AutoFormat.ForceFormat(bColCat4, FormatHeaderType.Categorie4, new string[] { "c4" });
             // prix avec monnaie
             bColPV.FormatChamp = ColumnCasing.Prix;
             bColPV.procStyle = RepCommon.ProcedureFormatage.PPrix;
@@ -131,13 +129,13 @@ namespace SaisieCodeBarres.ChangementPrix
         #region Saisie des codes barres
         private void controlCodeBarres_EvRechercheTerminee(object sender, EventArgsSelect e)
         {
-            if (e.Parametre.TypeInformation == QueVeuxTu.TypeInformation.RetourArticle)
+            if (e.Parametre.TypeInformation == QueVeuxTu.TypeInformation.Article)
             {
                 LectureCodeBarres.QueVeuxTu.RetourArticle ret = (LectureCodeBarres.QueVeuxTu.RetourArticle)e.Parametre;
                 // The scanned code is written back into the field only for a new item, a code
                 // entered with a quantity, or when partial codes are allowed; in every other case
                 // the control's own display is kept.
-                if (ret.Action == LectureCodeBarres.Action.New || ret.TypeCode == TTypeDeCode.QuantiteCodeBarresSaisie ||
+                if (ret.Action == QueVeuxTu.TAction.Modification || ret.TypeCode == TTypeDeCode.QuantiteCodeBarresSaisie ||
                     LectureCodeBarres.ParamCodeBarres.OptionCodeBarres.Partiel)
                 {
                     controlCodeBarres.Text = ret.Code;
@@ -379,7 +377,7 @@ namespace SaisieCodeBarres.ChangementPrix
         {
             SGBDM.SendToReplicateur((TemplateObjet.ProgressTraitment)Source, 
                 new InstUpdateNoInterne("entprixbar", 
-                    new Field[] { new Field("maj", (int)TMaJ.Chemise) }, 
+                    new Field[] { new Field("maj", (int)OpMaj.Aucune) }, 
                     _DatasChg.Reference));
         }
 

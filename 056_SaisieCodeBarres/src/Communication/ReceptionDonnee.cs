@@ -101,7 +101,7 @@ namespace SaisieCodeBarres.Communication {
 			// vOk
 			// 
 			this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vOk.ButtonTemplate = VButtonTemplateType.Validate;
+			this.vOk.ButtonTemplate = VButtonTemplateType.OK;
 			this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vOk.IconSize = 32;
 			this.vOk.Image = null;
@@ -285,7 +285,7 @@ namespace SaisieCodeBarres.Communication {
 					foreach (string Port in SerialPort.GetPortNames())
 					{
 						SerialPort serialPort = new SerialPort();
-						serialPort.ReceivedBytesThreshold = 1;
+						try { serialPort.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { } // not in Mono's SerialPort
 						serialPort.ReadTimeout = 5000;
 						serialPort.PortName = Port;
 						switch (TypePortable)
@@ -615,7 +615,7 @@ namespace SaisieCodeBarres.Communication {
 												{
 													//Il y a bien deux Champs
 													string CodeArticle = SplitCodeQte[0];
-													decimal Quantite = System.Convert.ToInt32(SplitCodeQte[1]);
+													int Quantite = System.Convert.ToInt32(SplitCodeQte[1]);
 
 													switch (TypeFichier)
 													{
@@ -632,7 +632,7 @@ namespace SaisieCodeBarres.Communication {
 																{
 																	instructions.Add(Add.EntInvBar(NoDocument, "%nil%",
 																					 No_Magasin, DateDocument, CodeArticle,
-																					 (decimal)Quantite));
+																					 Quantite));
 																}
 																else
 																{
@@ -653,9 +653,9 @@ namespace SaisieCodeBarres.Communication {
 																if (instructions.Count == 0)
 																{
 																	instructions.Add(Add.EntTraBar(NoDocument, "%nil%",
-																					 DateDocument, 1.0m, OpTra.Courant,
+																					 DateDocument, 1.0m, OpTra.TD,
 																					 CodeArticle,
-																					 (decimal)Quantite, No_Magasin_D, No_Magasin_R));
+																					 Quantite, No_Magasin_D, No_Magasin_R));
 																}
 																else
 																{
@@ -676,9 +676,9 @@ namespace SaisieCodeBarres.Communication {
 																if (instructions.Count == 0)
 																{
 																	instructions.Add(Add.EntRecBar(NoDocument, "%nil%",
-																					 No_Magasin, DateDocument, 1.0m, OpRec.Courant,
+																					 No_Magasin, DateDocument, 1.0m, OpRec.RD,
 																					 CodeArticle,
-																					 (decimal)Quantite, 0.0m, 0.0m, new List<string>()));
+																					 Quantite, 0.0m, 0.0m, new List<string>()));
 																}
 																else
 																{
@@ -699,9 +699,9 @@ namespace SaisieCodeBarres.Communication {
 																if (instructions.Count == 0)
 																{
 																	instructions.Add(Add.EntMvtBar(NoDocument, "%nil%",
-																					 No_Magasin, DateDocument, OpMvt.Sortie,
+																					 No_Magasin, DateDocument, OpMvt.RT,
 																					 CodeArticle,
-																					 (decimal)Quantite));
+																					 Quantite));
 																}
 																else
 																{
@@ -1090,7 +1090,7 @@ namespace SaisieCodeBarres.Communication {
 		private void ReceptionDonnee_Shown(object sender, EventArgs e)
 		{
 			// Without the mobile entry licence option the dialog closes as soon as it is shown.
-			if (!SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.PVE_Module_SaisieMobile))
+			if (!SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.OptionPortableInvent))
 			{
 				MessageBox.Show(this.FindForm(),
 				LoadPack.Translate("Ce module est disponible sur option, si vous souhaitez utiliser ce module contactez votre revendeur."),

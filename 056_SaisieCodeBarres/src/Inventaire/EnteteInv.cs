@@ -133,7 +133,7 @@ namespace SaisieCodeBarres.Inventaire
             this.AvRechFileMagasin.PreActiveRechereche = false;
             this.AvRechFileMagasin.Size = new System.Drawing.Size(160, 21);
             this.AvRechFileMagasin.TabIndex = 5;
-            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Mag;
+            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.AvRechFileMagasin.Titre = "";
             // 
             // schemaTextBoxLib
@@ -208,7 +208,7 @@ namespace SaisieCodeBarres.Inventaire
             this.bColumnCodeEnt.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCodeEnt.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCodeEnt.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.Texte;
+            this.bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.Normal;
             this.bColumnCodeEnt.IconPackImg = null;
             this.bColumnCodeEnt.ImageIndex = 0;
             this.bColumnCodeEnt.InfoToolTip = "Code entête";
@@ -305,7 +305,7 @@ namespace SaisieCodeBarres.Inventaire
             avDate.Date = _DatasInv.Date;
             schemaTextBoxLib.Text = _DatasInv.Libelle;
 
-            Browse.AutoFormat.ForceFormat(this.bColumnMag, Browse.FormatHeaderType.Democratique, new string[2] { "m", "so" });
+            Browse.AutoFormat.ForceFormat(this.bColumnMag, Browse.FormatHeaderType.Magasin, new string[2] { "m", "so" });
         }
 
         protected override string GetTitleOnCreate ()
@@ -513,14 +513,14 @@ namespace SaisieCodeBarres.Inventaire
 
         private void ApresUpdateCB(RepClient.RepMessage Message) 
         {
-            if (Message.AnswerCode !=  RepAnswerCode.PressKey) {
+            if (Message.AnswerCode !=  RepClient.RepMessaging.RepProtocol.OK) {
                 throw new logger.UEG_Exception(16777246, Message.StrErr);
             }
         }
 
         private void ApresUpdateCBFin(RepClient.RepMessage Message) 
         {
-            if (Message.AnswerCode !=  RepAnswerCode.PressKey) {
+            if (Message.AnswerCode !=  RepClient.RepMessaging.RepProtocol.OK) {
                 throw new logger.UEG_Exception(16777246, Message.StrErr);
             }
 
@@ -579,7 +579,7 @@ namespace SaisieCodeBarres.Inventaire
 
             // Any answer other than PressKey aborts the deletion by throwing. The caller's
             // Traitment then sees the error.
-            if (Message.AnswerCode != RepAnswerCode.PressKey) 
+            if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK) 
             {
                 throw new RepGestionBase.RepException(Message);
             }

@@ -2,7 +2,7 @@ using ObnoTor;
 using DesignProgress;
 using Listes;
 using LectureCodeBarres;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using LienSGBDM;
 using LienSGBDM.UIs;
 using LoadResources;
@@ -100,19 +100,19 @@ namespace SaisieCodeBarres.Inventaire{
 			Shown += new EventHandler(SaisieInventaire_Shown);
 
 			// Mise en forme des colonnes pour reporter les informations
-			Browse.AutoFormat.ForceFormat(bColCodeModele, Browse.FormatHeaderType.CODE_MODELE, new string[] { "mod" });
-			Browse.AutoFormat.ForceFormat(bColLibModele, Browse.FormatHeaderType.LABEL_MODELE, new string[] { "mod" });
-			Browse.AutoFormat.ForceFormat(bColLibCritere, Browse.FormatHeaderType.LABEL_CRITERE, new string[] { "crit" });
-			Browse.AutoFormat.ForceFormat(bColRFS, Browse.FormatHeaderType.LABEL_RFS, new string[] { "rfs" });
-			Browse.AutoFormat.ForceFormat(bColMarque, Browse.FormatHeaderType.LABEL_MARQUE, new string[] { "marq" });
-			Browse.AutoFormat.ForceFormat(bColNiv1, Browse.FormatHeaderType.LABEL_NIV1, new string[] { "n1" });
-			Browse.AutoFormat.ForceFormat(bColNiv2, Browse.FormatHeaderType.LABEL_NIV2, new string[] { "n2" });
-			Browse.AutoFormat.ForceFormat(bColNiv3, Browse.FormatHeaderType.LABEL_NIV3, new string[] { "n3" });
-			Browse.AutoFormat.ForceFormat(bColNiv4, Browse.FormatHeaderType.LABEL_NIV4, new string[] { "n4" });
-			Browse.AutoFormat.ForceFormat(bColCat1, Browse.FormatHeaderType.LABEL_CAT1, new string[] { "c1" });
-			Browse.AutoFormat.ForceFormat(bColCat2, Browse.FormatHeaderType.LABEL_CAT2, new string[] { "c2" });
-			Browse.AutoFormat.ForceFormat(bColCat3, Browse.FormatHeaderType.LABEL_CAT3, new string[] { "c3" });
-			Browse.AutoFormat.ForceFormat(bColCat4, Browse.FormatHeaderType.LABEL_CAT4, new string[] { "c4" });
+			Browse.AutoFormat.ForceFormat(bColCodeModele, Browse.FormatHeaderType.Code_Modele, new string[] { "mod" });
+			Browse.AutoFormat.ForceFormat(bColLibModele, Browse.FormatHeaderType.Modele, new string[] { "mod" });
+			Browse.AutoFormat.ForceFormat(bColLibCritere, Browse.FormatHeaderType.Critere, new string[] { "crit" });
+			Browse.AutoFormat.ForceFormat(bColRFS, Browse.FormatHeaderType.Sous_famille, new string[] { "rfs" });
+			Browse.AutoFormat.ForceFormat(bColMarque, Browse.FormatHeaderType.Marque, new string[] { "marq" });
+			Browse.AutoFormat.ForceFormat(bColNiv1, Browse.FormatHeaderType.Niveau1, new string[] { "n1" });
+			Browse.AutoFormat.ForceFormat(bColNiv2, Browse.FormatHeaderType.Niveau2, new string[] { "n2" });
+			Browse.AutoFormat.ForceFormat(bColNiv3, Browse.FormatHeaderType.Niveau3, new string[] { "n3" });
+			Browse.AutoFormat.ForceFormat(bColNiv4, Browse.FormatHeaderType.Niveau4, new string[] { "n4" });
+			Browse.AutoFormat.ForceFormat(bColCat1, Browse.FormatHeaderType.Categorie1, new string[] { "c1" });
+			Browse.AutoFormat.ForceFormat(bColCat2, Browse.FormatHeaderType.Categorie2, new string[] { "c2" });
+			Browse.AutoFormat.ForceFormat(bColCat3, Browse.FormatHeaderType.Categorie3, new string[] { "c3" });
+			Browse.AutoFormat.ForceFormat(bColCat4, Browse.FormatHeaderType.Categorie4, new string[] { "c4" });
 		}
 
 		/// <summary> 
@@ -234,7 +234,7 @@ namespace SaisieCodeBarres.Inventaire{
             this.controlCodeBarres.Size = new System.Drawing.Size(151, 20);
             this.controlCodeBarres.TabIndex = 1;
             this.vToolTip.SetToolTip(this.controlCodeBarres, "");
-            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.ARTICLE;
+            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCodeBarres.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCodeBarres_EvRechercheTerminee);
             // 
             // fileSchemaCode
@@ -302,7 +302,7 @@ namespace SaisieCodeBarres.Inventaire{
             // vButtonBrowseModif
             // 
             this.vButtonBrowseModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.General;
+            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonBrowseModif.IconSize = 32;
             this.vButtonBrowseModif.Image = null;
             this.vButtonBrowseModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -408,7 +408,7 @@ namespace SaisieCodeBarres.Inventaire{
             this.bColCode.ColForeColor = System.Drawing.Color.Black;
             this.bColCode.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCode.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCode.FormatChamp = Listes.ColumnCasing.CaseCode;
+            this.bColCode.FormatChamp = Listes.ColumnCasing.Code;
             this.bColCode.IconPackImg = null;
             this.bColCode.ListView = this.browseCb;
             this.bColCode.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -425,7 +425,7 @@ namespace SaisieCodeBarres.Inventaire{
             this.bColQteD.ColForeColor = System.Drawing.Color.Black;
             this.bColQteD.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColQteD.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColQteD.FormatChamp = Listes.ColumnCasing.Quantity;
+            this.bColQteD.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColQteD.IconPackImg = null;
             this.bColQteD.ListView = this.browseCb;
             this.bColQteD.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -717,7 +717,7 @@ namespace SaisieCodeBarres.Inventaire{
             this.AvRechFileInv.SqlAddTable = "invent";
             this.AvRechFileInv.SqlChampDeReference = "no_invent";
             this.AvRechFileInv.TabIndex = 7;
-            this.AvRechFileInv.TableToUse = RenraLix.AvRechFile.table.INVENT;
+            this.AvRechFileInv.TableToUse = RenraLix.AvRechFile.table.Invent;
             this.AvRechFileInv.Titre = "Liste des inventaires";
             this.vToolTip.SetToolTip(this.AvRechFileInv, "");
             // 
@@ -728,7 +728,7 @@ namespace SaisieCodeBarres.Inventaire{
             this.bColumnInvDate.ColForeColor = System.Drawing.Color.Black;
             this.bColumnInvDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnInvDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnInvDate.FormatChamp = Listes.ColumnCasing.CaseDate;
+            this.bColumnInvDate.FormatChamp = Listes.ColumnCasing.Date;
             this.bColumnInvDate.IconPackImg = null;
             this.bColumnInvDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
             this.bColumnInvDate.SFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -813,7 +813,7 @@ namespace SaisieCodeBarres.Inventaire{
             this.AvRechFileMagasin.PreActiveRechereche = false;
             this.AvRechFileMagasin.Size = new System.Drawing.Size(160, 21);
             this.AvRechFileMagasin.TabIndex = 3;
-            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.AvRechFileMagasin.Titre = "";
             this.vToolTip.SetToolTip(this.AvRechFileMagasin, "");
             // 
@@ -866,7 +866,7 @@ namespace SaisieCodeBarres.Inventaire{
             // vButtonFermer
             // 
             this.vButtonFermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Return;
+            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonFermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonFermer.IconSize = 32;
             this.vButtonFermer.Image = null;
@@ -1031,7 +1031,7 @@ namespace SaisieCodeBarres.Inventaire{
 					}
 				}
 
-				Replication.Instruction aInstruction = Delete.InvCode(NoCode, No_Interne);
+				RepGestionBase.Replication.Instruction aInstruction = Delete.InvCode(NoCode, No_Interne);
 				Inst.Add(aInstruction);
 			}
 
@@ -1042,7 +1042,7 @@ namespace SaisieCodeBarres.Inventaire{
         }		
 
 		private void controlCodeBarres_EvRechercheTerminee(object sender, EventArgsSelect e) {
-			if (e.Parametre.TypeInformation == TypeInformation.ARTICLE_PRODUIT) {
+			if (e.Parametre.TypeInformation == TypeInformation.Article) {
 				RetourArticle Retour = (RetourArticle)e.Parametre;
 				controlCodeBarres.Text = Retour.Code.TrimStart('0').Trim();
 			}
@@ -1100,7 +1100,7 @@ namespace SaisieCodeBarres.Inventaire{
 		/// Enregistrement du CB saisi
 		/// </summary>
 		private void RecordCB() {
-			Replication.Instruction InstDebut;
+			RepGestionBase.Replication.Instruction InstDebut;
 			// An empty reference means no code is being edited, so this is an add; otherwise it
 			// updates the row chosen through Modifier.
 			if (_RefCodeBarres == "") {
@@ -1112,7 +1112,7 @@ namespace SaisieCodeBarres.Inventaire{
 					InstDebut = Add.InvCode(controlCodeBarres.Text.TrimStart('0'), Convert.ToInt32(schemaNumSaisieQte.Value), _DatasInv.Reference);
 				}
 			} else {
-				InstDebut = Update.InvCode(controlCodeBarres.Text.TrimStart('0'), Convert.ToInt32(schemaNumSaisieQte.Value), _DatasInv.Reference, _RefCodeBarres);
+				InstDebut = GestionBase.Update.InvCode(controlCodeBarres.Text.TrimStart('0'), Convert.ToInt32(schemaNumSaisieQte.Value), _DatasInv.Reference, _RefCodeBarres);
 			}
 			SGBDM.SendToReplicateur(this, LoadPack.Translate("Ajout du code barres pour inventaire"),
                 ApresSauvegardeCB, InstDebut);
@@ -1202,7 +1202,7 @@ namespace SaisieCodeBarres.Inventaire{
 			vPanelSaisieCB.Enabled = true;
 			controlCodeBarres.Focus();
 
-			Replication.Instruction NewInst = _DatasInv.GetInstructionUpdate();
+			RepGestionBase.Replication.Instruction NewInst = _DatasInv.GetInstructionUpdate();
 
 			SGBDM.SendToReplicateur(this, LoadPack.Translate("Mise à jour de l'entête"), WritingResult, NewInst);
 		}

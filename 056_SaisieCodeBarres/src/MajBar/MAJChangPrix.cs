@@ -3,7 +3,6 @@ using System;
 using RepGestionSQL;
 using RepClient;
 using System.Windows.Forms;
-using ObjetTraitementBase;
 
 namespace SaisieCodeBarres.MajBar
 {

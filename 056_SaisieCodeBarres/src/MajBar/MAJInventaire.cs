@@ -2,7 +2,6 @@ using GestionBase;
 using DesignProgress;
 using RepGestionBase.Replication;
 using LoadResources;
-using RepGestionSQL.Port;
 
 namespace SaisieCodeBarres.MajBar
 {

@@ -135,7 +135,7 @@ namespace SaisieCodeBarres.MajBar
                     // update is refused with an error.
                     if (dic.Count == 0)
                     {
-                        throw new UEG_Exception(UEGErrorProvider.GetFournisseurFromReception);
+                        throw new UEG_Exception(16777319, LoadPack.Translate("Fournisseur"));
                     }
                     bool more = false;
                     foreach (KeyValuePair<string, List<string>> kvp in dic)
@@ -150,16 +150,16 @@ namespace SaisieCodeBarres.MajBar
                         // The command is built directly when each brand has a single supplier, or
                         // for a reception from an order whatever the supplier count; otherwise the
                         // user is asked.
-                        if (more == false || ValFlag == OpRec.ReceptionCDE)
+                        if (more == false || ValFlag == OpRec.RC)
                         {
                             string Newcmd = "";
                             switch (ValFlag)
                             {
-                                case OpRec.Reception:
+                                case OpRec.RD:
                                     Newcmd = "MAJRECBAR " + No_EnTMvtBar.ToString() + " ";
                                     break;
 
-                                case OpRec.ReceptionCDE:
+                                case OpRec.RC:
                                     Newcmd = "MAJRECCDEBAR " + No_EnTMvtBar.ToString() + " ";
                                     break;
                             }
@@ -219,11 +219,11 @@ namespace SaisieCodeBarres.MajBar
 
                     switch (slf.OpRec)
                     {
-                        case OpRec.Reception:
+                        case OpRec.RD:
                             Newcmd = "MAJRECBAR " + slf.No_EntMvtBar.ToString() + " ";
                             break;
 
-                        case OpRec.ReceptionCDE:
+                        case OpRec.RC:
                             Newcmd = "MAJRECCDEBAR " + slf.No_EntMvtBar.ToString() + " ";
                             break;
                     }

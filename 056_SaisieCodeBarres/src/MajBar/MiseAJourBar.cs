@@ -1,7 +1,6 @@
 using System;
 
 using GestionBase;
-using GestionBase.BaseStruct;
 
 using LectureCodeBarres;
 using RepCommon;
@@ -43,14 +42,14 @@ namespace SaisieCodeBarres.MajBar
             bool bForce = false;
             switch (Maj)
             {
-                case OpMaj.ExportEnCours:
+                case OpMaj.Encours:
                     RensarenLogs.logs.AddError(new Exception(LoadPack.StringFormat("Vous ne pouvez pas mettre à jour ce fichier {0} [{1}] car il est en cours de Rapatriement et il n'est pas complet !", TypeFichier, TemplateObjet.API.FormatString.Style(Libelle))));
                     break;
-                case OpMaj.NonMAJ:
+                case OpMaj.Aucune:
                     bConfirm = true;
                     bForce = true;
                     break;
-                case OpMaj.Complete:    // La replication n'était pas terminée pour tous les postes
+                case OpMaj.Totale:    // La replication n'était pas terminée pour tous les postes
                 case OpMaj.Partielle:   // tous les postes n'ont pas pu rapatrier
                     // Yes redoes the whole update (forced), No reruns only records in error,
                     // Cancel does nothing.
@@ -118,7 +117,7 @@ namespace SaisieCodeBarres.MajBar
 
                 // Any answer code other than 250 is turned into a RepException, which reaches the
                 // completion handler as Error.
-                if (repReturn.AnswerCode != 250) // Le traitment s'est mal terminé
+                if ((int)repReturn.AnswerCode != 250) // Le traitment s'est mal terminé
                     throw new RepException(repReturn);
 
 
@@ -145,7 +144,7 @@ namespace SaisieCodeBarres.MajBar
 			{
 				RepMessage repReturn = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("TRAITMENT", str));
 
-				if (repReturn.AnswerCode != 250) // Le traitment s'est mal terminé
+				if ((int)repReturn.AnswerCode != 250) // Le traitment s'est mal terminé
 					throw new RepException(repReturn);
 
 				return repReturn;

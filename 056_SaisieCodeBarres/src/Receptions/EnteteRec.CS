@@ -3,6 +3,7 @@ namespace SaisieCodeBarres.Receptions
     using ObnoTor;
     using RenraLix;
     using Browse;
+    using Browse = global::Browse; // Browse.Browse names the control class, not a nested type of it
     using DesignProgress;
     using LienSGBDM;
     using LienSGBDM.UIs;
@@ -328,7 +329,7 @@ namespace SaisieCodeBarres.Receptions
             // buttonRemoveCde
             // 
             buttonRemoveCde.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            buttonRemoveCde.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.DELETE;
+            buttonRemoveCde.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             buttonRemoveCde.IconSize = 32;
             buttonRemoveCde.Image = null;
             buttonRemoveCde.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -419,7 +420,7 @@ namespace SaisieCodeBarres.Receptions
             bColumnCodeEnt.ColForeColor = System.Drawing.Color.Black;
             bColumnCodeEnt.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             bColumnCodeEnt.ForeColor = System.Drawing.SystemColors.ControlText;
-            bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.UpperCase;
+            bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.Upper;
             bColumnCodeEnt.IconPackImg = null;
             bColumnCodeEnt.ImageIndex = 0;
             bColumnCodeEnt.InfoToolTip = "Code entête";
@@ -436,7 +437,7 @@ namespace SaisieCodeBarres.Receptions
             bColumnDate.ColForeColor = System.Drawing.Color.Black;
             bColumnDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             bColumnDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            bColumnDate.FormatChamp = Listes.ColumnCasing.DateVide;
+            bColumnDate.FormatChamp = Listes.ColumnCasing.Date;
             bColumnDate.IconPackImg = null;
             bColumnDate.ListView = browseCdeLiees;
             bColumnDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -517,9 +518,9 @@ namespace SaisieCodeBarres.Receptions
             this.AvRechFileCollection.Choix = this._DatasRec.No_Collection;
             this.AvRechFileMagasin.Choix = this._DatasRec.No_Magasin;
             this.schemaNumUpDownCoef.Value = this._DatasRec.Coeff;
-            Browse.AutoFormat.ForceFormat(this.bColumnMag, FormatHeaderType.SocietMagasin, "m", "so");
+            Browse.AutoFormat.ForceFormat(this.bColumnMag, FormatHeaderType.Magasin, "m", "so");
             Browse.AutoFormat.ForceFormat(this.bColumnColl, FormatHeaderType.Collection, "c");
-            Browse.AutoFormat.ForceFormat(this.bColumnCodeEnt, FormatHeaderType.DemandeReception, "e");
+            Browse.AutoFormat.ForceFormat(this.bColumnCodeEnt, FormatHeaderType.Code_Ent, "e");
         }
 
         public bool OpenSaisie
@@ -597,7 +598,7 @@ namespace SaisieCodeBarres.Receptions
                 SQLQuery sqlEntEnt = new SQLQuery(1, sbEntRec.ToString());
                 SQLQuery sqlEntCde = new SQLQuery(2, sbEntCde.ToString());
 
-                SQLDirectReader reader = new SQLDirectReader(Cnx, sqlEntEnt, sqlEntCde);
+                SQLDirectReader reader = new SQLDirectReader(Cnx, new SQLQuery[] { sqlEntEnt, sqlEntCde });
                 reader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(reader_DatasTraitment);
                 reader.Execute(Source);
 
@@ -642,7 +643,7 @@ namespace SaisieCodeBarres.Receptions
 
                 case 2:
 
-                    if (_DatasRec.Type == OpRec.surCde)
+                    if (_DatasRec.Type == OpRec.RC)
                     {
                         while (SqlDataResult.DataReader.Read())
                         {
@@ -763,7 +764,7 @@ namespace SaisieCodeBarres.Receptions
             bool ret = true;
 
             // ajout de la prise en compte de la connaissance etat_maj
-            if ((this._DatasRec.MAJ >= OpMaj.aIntegrer) && (this._DatasRec.Type != (OpRec)vComboBoxTypeRec.SelectedItem))
+            if ((this._DatasRec.MAJ >= OpMaj.Partielle) && (this._DatasRec.Type != (OpRec)vComboBoxTypeRec.SelectedItem))
             {
                 ret = MessageBox.Show(this.FindForm(), LoadPack.Translate("Vous avez changé le type d'un bon qui a précédemment été mis à jour. Souhaitez-vous conserver ce choix et continuer ?"), LoadPack.Translate("Attention"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes;
             }

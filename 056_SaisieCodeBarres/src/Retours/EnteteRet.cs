@@ -245,7 +245,7 @@ namespace SaisieCodeBarres.Retours
             this.AvRechFileMagasin.PreActiveRechereche = false;
             this.AvRechFileMagasin.Size = new System.Drawing.Size(160, 21);
             this.AvRechFileMagasin.TabIndex = 9;
-            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Magasins;
+            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.AvRechFileMagasin.Titre = "";
             // 
             // AvRechFileCollection
@@ -258,7 +258,7 @@ namespace SaisieCodeBarres.Retours
             this.AvRechFileCollection.PreActiveRechereche = false;
             this.AvRechFileCollection.Size = new System.Drawing.Size(160, 21);
             this.AvRechFileCollection.TabIndex = 5;
-            this.AvRechFileCollection.TableToUse = RenraLix.AvRechFile.table.Collections;
+            this.AvRechFileCollection.TableToUse = RenraLix.AvRechFile.table.Collection;
             this.AvRechFileCollection.Titre = "";
             // 
             // schemaTextBoxLib
@@ -411,7 +411,7 @@ namespace SaisieCodeBarres.Retours
             AvRechFileCollection.Choix = _DatasRet.No_Collection;
             AvRechFileMagasin.Choix = _DatasRet.No_Magasin;
 
-            AutoFormat.ForceFormat(bColumnMag, FormatHeaderType.eMagazin, "m", "so");
+            AutoFormat.ForceFormat(bColumnMag, FormatHeaderType.Magasin, "m", "so");
         }
 
         #region Event ApresLectureXml & AvantSauvegardXml
@@ -601,14 +601,14 @@ namespace SaisieCodeBarres.Retours
             // other checks still run so every bad field gets marked.
             if (schemaTextBoxLib.Text == "")
             {
-                new VCtrlHotSpot(schemaTextBoxLib, 0x9000001L);
+                new VCtrlHotSpot(schemaTextBoxLib, 0x9000001);
                 CheckOK = false;
             }
 
             // Years below 1800 are treated as no date entered.
             if (avDate.Date.Year < 1800)
             {
-                new VCtrlHotSpot(avDate, 0x9000001L);
+                new VCtrlHotSpot(avDate, 0x9000001);
                 CheckOK = false;
             }
 
@@ -721,19 +721,19 @@ namespace SaisieCodeBarres.Retours
 
         private void ApresUpdateCB(RepMessage Message)
         {
-            if (Message.AnswerCode != RepCommon.TExchHeadCode.CheExecCommandOk)
+            if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 // An unconfirmed reply is raised as an exception carrying the service's error
                 // text.
-                throw new global::logger.UEG_Exception(0x100001EL, Message.StrErr);
+                throw new global::logger.UEG_Exception(0x100001E, Message.StrErr);
             }
         }
 
         private void ApresUpdateCBFin(RepMessage Message)
         {
-            if (Message.AnswerCode != RepCommon.TExchHeadCode.CheExecCommandOk)
+            if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
-                throw new global::logger.UEG_Exception(0x100001EL, Message.StrErr);
+                throw new global::logger.UEG_Exception(0x100001E, Message.StrErr);
             }
 
             // On récupère le owner de la feuille avant opération
@@ -798,7 +798,7 @@ namespace SaisieCodeBarres.Retours
             // All delete instructions go in one call. Any reply other than a confirmed execution
             // throws RepException, and nothing is rolled back here.
             Message = SGBDM.SendToReplicateur(DeleteTraitment, Insts, No_Magasins);
-            if (Message.AnswerCode != TExchHeadCode.CheExecCommandOk)
+            if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 throw new RepException(Message);
             }

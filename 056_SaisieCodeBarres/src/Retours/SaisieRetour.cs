@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using ObnoTor;
 using LectureCodeBarres;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using MelnoBex;
 
 using RepCommon;
@@ -27,7 +27,6 @@ using Filters;
 using LienSGBDM;
 using LienSGBDM.UIs;
 using Browse;
-using RenraLix.RecherchesBase;
 
 
 namespace SaisieCodeBarres.Retours
@@ -191,7 +190,7 @@ namespace SaisieCodeBarres.Retours
             this.controlCodeBarres.Size = new System.Drawing.Size(151, 20);
             this.controlCodeBarres.TabIndex = 1;
             this.vToolTip.SetToolTip(this.controlCodeBarres, "");
-            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.Retour;
+            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCodeBarres.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCodeBarres_EvRechercheTerminee);
             // 
             // fileSchemaCode
@@ -260,7 +259,7 @@ namespace SaisieCodeBarres.Retours
             // vButtonBrowseModif
             // 
             this.vButtonBrowseModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonTab;
+            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonBrowseModif.IconSize = 32;
             this.vButtonBrowseModif.Image = null;
             this.vButtonBrowseModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -277,7 +276,7 @@ namespace SaisieCodeBarres.Retours
             // vButtonBrowseDel
             // 
             this.vButtonBrowseDel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonBrowseDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonActionSensible;
+            this.vButtonBrowseDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonBrowseDel.IconSize = 32;
             this.vButtonBrowseDel.Image = null;
             this.vButtonBrowseDel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -366,7 +365,7 @@ namespace SaisieCodeBarres.Retours
             this.bColCode.ColForeColor = System.Drawing.Color.Black;
             this.bColCode.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCode.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCode.FormatChamp = Listes.ColumnCasing.CBarre;
+            this.bColCode.FormatChamp = Listes.ColumnCasing.Code;
             this.bColCode.IconPackImg = null;
             this.bColCode.ListView = this.browseCb;
             this.bColCode.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -383,7 +382,7 @@ namespace SaisieCodeBarres.Retours
             this.bColQteD.ColForeColor = System.Drawing.Color.Black;
             this.bColQteD.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColQteD.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColQteD.FormatChamp = Listes.ColumnCasing.NombreEntier;
+            this.bColQteD.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColQteD.IconPackImg = null;
             this.bColQteD.ListView = this.browseCb;
             this.bColQteD.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -744,7 +743,7 @@ namespace SaisieCodeBarres.Retours
             this.AvRechFileCollection.PreActiveRechereche = false;
             this.AvRechFileCollection.Size = new System.Drawing.Size(164, 21);
             this.AvRechFileCollection.TabIndex = 5;
-            this.AvRechFileCollection.TableToUse = RenraLix.AvRechFile.table.COLLECTION;
+            this.AvRechFileCollection.TableToUse = RenraLix.AvRechFile.table.Collection;
             this.AvRechFileCollection.Titre = "";
             this.vToolTip.SetToolTip(this.AvRechFileCollection, "");
             // 
@@ -770,7 +769,7 @@ namespace SaisieCodeBarres.Retours
             this.AvRechFileMagasin.PreActiveRechereche = false;
             this.AvRechFileMagasin.Size = new System.Drawing.Size(160, 21);
             this.AvRechFileMagasin.TabIndex = 9;
-            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.NSOCIETEEAVECDEFAUT;
+            this.AvRechFileMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.AvRechFileMagasin.Titre = "";
             this.vToolTip.SetToolTip(this.AvRechFileMagasin, "");
             // 
@@ -823,7 +822,7 @@ namespace SaisieCodeBarres.Retours
             // vButtonFermer
             // 
             this.vButtonFermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonNoCancelLight;
+            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonFermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonFermer.IconSize = 32;
             this.vButtonFermer.Image = null;
@@ -895,19 +894,19 @@ namespace SaisieCodeBarres.Retours
                 browseCb.SqlAddWhere = String.Format("no_entmvtbar = '{0}' AND ({1} OR c.type IS NULL) AND mvt.quarantaine = 0", (datas.Reference ?? "").Replace("'", "''"), ConditionCode.RetourWhereArticle("c"));
             this.Shown += new EventHandler(SaisieReception_Shown);
 
-            Browse.AutoFormat.ForceFormat(bColCodeModele, FormatHeaderType.COLCODEMODELE, "mod");
-            Browse.AutoFormat.ForceFormat(bColLibModele, FormatHeaderType.COLLIBMODELE, "mod");
-            Browse.AutoFormat.ForceFormat(bColLibCritere, FormatHeaderType.COLLIBCRITERE, "crit");
-            Browse.AutoFormat.ForceFormat(bColRFS, FormatHeaderType.COLLIBSFAM, "rfs");
-            Browse.AutoFormat.ForceFormat(bColMarque, FormatHeaderType.COLLIBMARQUE, "marq");
-            Browse.AutoFormat.ForceFormat(bColNiv1, FormatHeaderType.NIV1, "n1");
-            Browse.AutoFormat.ForceFormat(bColNiv2, FormatHeaderType.NIV2, "n2");
-            Browse.AutoFormat.ForceFormat(bColNiv3, FormatHeaderType.NIV3, "n3");
-            Browse.AutoFormat.ForceFormat(bColNiv4, FormatHeaderType.NIV4, "n4");
-            Browse.AutoFormat.ForceFormat(bColCat1, FormatHeaderType.CAT1, "c1");
-            Browse.AutoFormat.ForceFormat(bColCat2, FormatHeaderType.CAT2, "c2");
-            Browse.AutoFormat.ForceFormat(bColCat3, FormatHeaderType.CAT3, "c3");
-            Browse.AutoFormat.ForceFormat(bColCat4, FormatHeaderType.CAT4, "c4");
+            Browse.AutoFormat.ForceFormat(bColCodeModele, FormatHeaderType.Code_Modele, "mod");
+            Browse.AutoFormat.ForceFormat(bColLibModele, FormatHeaderType.Modele, "mod");
+            Browse.AutoFormat.ForceFormat(bColLibCritere, FormatHeaderType.Critere, "crit");
+            Browse.AutoFormat.ForceFormat(bColRFS, FormatHeaderType.Sous_famille, "rfs");
+            Browse.AutoFormat.ForceFormat(bColMarque, FormatHeaderType.Marque, "marq");
+            Browse.AutoFormat.ForceFormat(bColNiv1, FormatHeaderType.Niveau1, "n1");
+            Browse.AutoFormat.ForceFormat(bColNiv2, FormatHeaderType.Niveau2, "n2");
+            Browse.AutoFormat.ForceFormat(bColNiv3, FormatHeaderType.Niveau3, "n3");
+            Browse.AutoFormat.ForceFormat(bColNiv4, FormatHeaderType.Niveau4, "n4");
+            Browse.AutoFormat.ForceFormat(bColCat1, FormatHeaderType.Categorie1, "c1");
+            Browse.AutoFormat.ForceFormat(bColCat2, FormatHeaderType.Categorie2, "c2");
+            Browse.AutoFormat.ForceFormat(bColCat3, FormatHeaderType.Categorie3, "c3");
+            Browse.AutoFormat.ForceFormat(bColCat4, FormatHeaderType.Categorie4, "c4");
         }
 
         void SaisieReception_Shown(object sender, EventArgs e)
@@ -920,7 +919,7 @@ namespace SaisieCodeBarres.Retours
         {
             // Any answer code other than 250 is raised as an exception; 250 is the only code
             // treated as success in this form.
-            if (Message.AnswerCode != 250)
+            if ((int)Message.AnswerCode != 250)
                 throw new RepGestionBase.RepException(Message);
         }
 
@@ -996,13 +995,13 @@ namespace SaisieCodeBarres.Retours
 
         private void controlCodeBarres_EvRechercheTerminee(object sender, LectureCodeBarres.EventArgsSelect e)
         {
-            if (e.Parametre.TypeInformation == LectureCodeBarres.QueVeuxTu.TypeInformation.RetourArticle)
+            if (e.Parametre.TypeInformation == LectureCodeBarres.QueVeuxTu.TypeInformation.Article)
             {
                 RetourArticle qvt = (RetourArticle)e.Parametre;
                 // Going back, partial article codes, or the partial option make the field show the
                 // code with leading zeros and spaces removed, and that trimmed text is what gets
                 // recorded.
-                if (qvt.Action == Action.Precedent || qvt.TypeCode == RepCommon.TTypeDeCode.PARTIELARTICLE || ParamCodeBarres.OptionCodeBarres.Partiel == true)
+                if (qvt.Action == TAction.Modification || qvt.TypeCode == RepCommon.TTypeDeCode.PARTIELARTICLE || ParamCodeBarres.OptionCodeBarres.Partiel == true)
                     controlCodeBarres.Text = qvt.Code.TrimStart('0').Trim();
             }
             // A scan records at once in automatic mode. In manual mode it records only when the
@@ -1062,14 +1061,14 @@ namespace SaisieCodeBarres.Retours
                 else
                     instr = Add.MvtCode(controlCodeBarres.Text, Convert.ToInt32(schemaNumSaisieQte.Value), _DatasRet.Reference);
             else
-                instr = Update.MvtCode(controlCodeBarres.Text, Convert.ToInt32(schemaNumSaisieQte.Value), _DatasRet.Reference, _RefCodeBarres);
+                instr = GestionBase.Update.MvtCode(controlCodeBarres.Text, Convert.ToInt32(schemaNumSaisieQte.Value), _DatasRet.Reference, _RefCodeBarres);
 
             LienSGBDM.SGBDM.SendToReplicateur(this, LoadPack.Translate("Ajout du code barres à la réception"), new LienSGBDM.SGBDM.SendToReplicateurEndOperationHandler(ApresSauvegardeCB), instr);
         }
 
         private void ApresSauvegardeCB(RepClient.RepMessage Message)
         {
-            if (Message.AnswerCode == 250)
+            if ((int)Message.AnswerCode == 250)
             {
                 NoReturns l = SerializableXml<NoReturns>.LoadFromXML(Message.StrErr);
                 // Only a slip with no reference yet takes the number returned for "entmvtbar"; an

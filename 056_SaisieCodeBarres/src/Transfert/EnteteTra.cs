@@ -13,7 +13,6 @@ using LienSGBDM;
 using LienSGBDM.UIs;
 using LoadResources;
 using RepCommon;
-using RepCommon.Inventaire;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
@@ -36,7 +35,7 @@ namespace SaisieCodeBarres.Transfert
         /// Holds the previously selected type. The selection handler reads it before overwriting
         /// it, so inside the switch it is the type being left, not the one just chosen.
         /// </summary>
-        private OpTra _OpTra = OpTra.RETOUR;
+        private OpTra _OpTra = OpTra.DT;
         /// <summary>
         /// Despite its name, this lists the types the user may NOT pick. ALL is always in it, and
         /// each type whose consultation right is missing is added. When its Count equals the number
@@ -72,7 +71,7 @@ namespace SaisieCodeBarres.Transfert
 
             vComboBoxTypeTra.SelectedItem = _DatasTra.Type;
             // Hides ALL until LoadData applies the rights-based filter.
-            vComboBoxTypeTra.IFilter(OpTra.ALL);
+            vComboBoxTypeTra.IFilter(new object[] { OpTra.TA });
 
             avDate.Date = _DatasTra.Date;
             schemaTextBoxLib.Text = _DatasTra.Libelle;
@@ -86,33 +85,33 @@ namespace SaisieCodeBarres.Transfert
 
             _FilteredOpTra = new List<object>();
             // ALL is never offered, whatever the rights.
-            _FilteredOpTra.Add(OpTra.ALL); // Tous les type retournent le code ALL, pas de droits associés
+            _FilteredOpTra.Add(OpTra.TA); // Tous les type retournent le code ALL, pas de droits associés
             
-            if (!rt.ContainsAtLeastOne(CSTRights.PLUGIN_SAISIE_BARRES_OUV_TRANSF_CONSULTATION))
+            if (!rt.ContainsAtLeastOne(CSTRights.SaisieParCodeBarre_TraC0))
             {
-                _FilteredOpTra.Add(OpTra.CPTRANSFERTIN);
+                _FilteredOpTra.Add(OpTra.CO);
             }
             
-            if (!rt.ContainsAtLeastOne(CSTRights.PLUGIN_SAISIE_BARRES_TRANSFERTS_MOUVEMENT_CONSULTATION))
+            if (!rt.ContainsAtLeastOne(CSTRights.SaisieParCodeBarre_TraTD))
             {
-                _FilteredOpTra.Add(OpTra.MOUVEMENT);
+                _FilteredOpTra.Add(OpTra.TD);
             }
             
-            if (!rt.ContainsAtLeastOne(CSTRights.PLUGIN_SAISIE_BARRES_TRANSFERTS_RETOUR_FOURNISSEUR_CONSULTATION))
+            if (!rt.ContainsAtLeastOne(CSTRights.SaisieParCodeBarre_TraDT))
             {
-                _FilteredOpTra.Add(OpTra.RETOUR);
+                _FilteredOpTra.Add(OpTra.DT);
             }
             if (!rt.ContainsAtLeastOne(CSTRights.PLUGIN_SAISIE_BARRES_TRANSFERTS_REPRISE_CLIENT_CONSULTATION))
             {
-                _FilteredOpTra.Add(OpTra.REPRISECLIENT);
+                _FilteredOpTra.Add(OpTra.CI);
             }
-            if (!rt.ContainsAtLeastOne(CSTRights.PLUGIN_SAISIE_BARRES_TRANSFERTS_OUVERTURE_DE_STOCK_CONSULTATION))
+            if (!rt.ContainsAtLeastOne(CSTRights.SaisieParCodeBarre_TraVV))
             {
-                _FilteredOpTra.Add(OpTra.OUVERTURE_DE_STOCK);
+                _FilteredOpTra.Add(OpTra.VV);
             }
-            if (!rt.ContainsAtLeastOne(CSTRights.PLUGIN_SAISIE_BARRES_TRANSFERTS_CORRECTION_DE_STOCK_CONSULTATION))
+            if (!rt.ContainsAtLeastOne(CSTRights.SaisieParCodeBarre_TraVD))
             {
-                _FilteredOpTra.Add(OpTra.CORRECTION_DE_STOCK);
+                _FilteredOpTra.Add(OpTra.VD);
             }
         }
 
@@ -147,9 +146,9 @@ namespace SaisieCodeBarres.Transfert
             // the loaded type.
             switch ((OpTra)vComboBoxTypeTra.SelectedItem)
             {
-                case OpTra.REPRISECLIENT:
-                case OpTra.RETOUR:
-                case OpTra.MOUVEMENT:
+                case OpTra.CI:
+                case OpTra.DT:
+                case OpTra.TD:
                   
                     // These three types never carry linked transfers, so the list is disabled and
                     // emptied.
@@ -187,7 +186,7 @@ namespace SaisieCodeBarres.Transfert
                     }
                     if (_DatasTra._NoEnteteTraSelected.Count != 0)
                     {
-                        if ((OpTra)vComboBoxTypeTra.SelectedItem == OpTra.CPTRANSFERTIN)
+                        if ((OpTra)vComboBoxTypeTra.SelectedItem == OpTra.CO)
                         {
                             _DatasTra._NoEnteteTraSelected.Clear();
                             UpdateListeTransferts();
@@ -197,7 +196,7 @@ namespace SaisieCodeBarres.Transfert
                             // Linked transfers survive a type change only when the new type is not
                             // CPTRANSFERTIN and the previous type was OUVERTURE_DE_STOCK or
                             // CORRECTION_DE_STOCK. Every other switch clears them.
-                            if (_OpTra != OpTra.OUVERTURE_DE_STOCK && _OpTra != OpTra.CORRECTION_DE_STOCK)
+                            if (_OpTra != OpTra.VV && _OpTra != OpTra.VD)
                             {
                                 _DatasTra._NoEnteteTraSelected.Clear();
                                 UpdateListeTransferts();
@@ -265,7 +264,7 @@ namespace SaisieCodeBarres.Transfert
                     // Sets maj to -1 on the header through the replicator before its fields are
                     // read.
                     InstUpdateNoInterne update = new InstUpdateNoInterne("enttrabar",
-                        new Field("maj", -1), noentetrabar);
+                        new Field[] { new Field("maj", -1) }, noentetrabar);
 
                     SGBDM.SendToReplicateur(FindForm(), LoadPack.Translate("Utilisation de l'entête"), new SGBDM.SendToReplicateurEndOperationHandler(ApresUpdateCB), update);
 
@@ -883,7 +882,7 @@ namespace SaisieCodeBarres.Transfert
             // buttonRemoveTransfert
             // 
             this.buttonRemoveTransfert.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.buttonRemoveTransfert.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.buttonRemoveTransfert.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.buttonRemoveTransfert.IconSize = 32;
             this.buttonRemoveTransfert.Image = null;
             this.buttonRemoveTransfert.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -901,7 +900,7 @@ namespace SaisieCodeBarres.Transfert
             // buttonAddTransfert
             // 
             this.buttonAddTransfert.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonAddTransfert.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.buttonAddTransfert.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.buttonAddTransfert.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonAddTransfert.IconSize = 32;
             this.buttonAddTransfert.Image = null;
@@ -973,7 +972,7 @@ namespace SaisieCodeBarres.Transfert
             this.bColumnCodeEnt.ColForeColor = System.Drawing.Color.Black;
             this.bColumnCodeEnt.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnCodeEnt.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.TOUT_MAJUSCULE;
+            this.bColumnCodeEnt.FormatChamp = Listes.ColumnCasing.Upper;
             this.bColumnCodeEnt.IconPackImg = null;
             this.bColumnCodeEnt.ImageIndex = 0;
             this.bColumnCodeEnt.InfoToolTip = "Code entête";
@@ -990,7 +989,7 @@ namespace SaisieCodeBarres.Transfert
             this.bColumnDate.ColForeColor = System.Drawing.Color.Black;
             this.bColumnDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnDate.FormatChamp = Listes.ColumnCasing.DATE;
+            this.bColumnDate.FormatChamp = Listes.ColumnCasing.Date;
             this.bColumnDate.IconPackImg = null;
             this.bColumnDate.ListView = this.browseTransfertsLies;
             this.bColumnDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -98,19 +98,19 @@ namespace SaisieCodeBarres.Transfert
             // Types in this list are hidden from the combo. The anomaly type is always hidden;
             // each other type is hidden only when the user lacks the matching right.
             List<object> filter = new List<object>();
-            filter.Add(OpTra.TraAnomalie);
+            filter.Add(OpTra.TA);
             if(!currentRight.ContainsAtLeastOne(CSTRights.NonConformite))
-                filter.Add(OpTra.TraConso);
+                filter.Add(OpTra.TD);
             if(!currentRight.ContainsAtLeastOne(CSTRights.Casse))
-                filter.Add(OpTra.TraCasse);
+                filter.Add(OpTra.DT);
             if(!currentRight.ContainsAtLeastOne(CSTRights.Vol))
-                filter.Add(OpTra.TraPertes);
-            if(!currentRight.ContainsAtLeastOne(CSTRights.ErreurInventaire))
-                filter.Add(OpTra.TraErrInv);
+                filter.Add(OpTra.CI);
+            if(!currentRight.ContainsAtLeastOne(CSTRights.SaisieParCodeBarre_TraC0))
+                filter.Add(OpTra.CO);
             if(!currentRight.ContainsAtLeastOne(CSTRights.Saconsommer))
-                filter.Add(OpTra.TraAconso);
-            if(!currentRight.ContainsAtLeastOne(CSTRights.Mouvement))
-                filter.Add(OpTra.TraTransfert);
+                filter.Add(OpTra.VV);
+            if(!currentRight.ContainsAtLeastOne(CSTRights.SaisieParCodeBarre_TraVD))
+                filter.Add(OpTra.VD);
 
             vComboBoxTypeTra.IFilter(filter.ToArray());
 
@@ -137,10 +137,10 @@ namespace SaisieCodeBarres.Transfert
             Browse.AutoFormat.ForceFormat(bColMagR, Browse.FormatHeaderType.Magasin, "rmag", "rso");
             bColMagR.Text = LoadPack.Translate("Magasins récepteurs");
             // Hack pour surcharger le format origninal de gestionartic 3
-            Browse.AutoFormat.ForceFormat(bColCodeModele, Browse.FormatHeaderType.CodeModele, "mod");
-            Browse.AutoFormat.ForceFormat(bColLibModele, Browse.FormatHeaderType.LibelleModele, "mod");
-            Browse.AutoFormat.ForceFormat(bColLibCritere, Browse.FormatHeaderType.LibelleCritere, "crit");
-            Browse.AutoFormat.ForceFormat(bColRFS, Browse.FormatHeaderType.SousFamille, "rfs");
+            Browse.AutoFormat.ForceFormat(bColCodeModele, Browse.FormatHeaderType.Code_Modele, "mod");
+            Browse.AutoFormat.ForceFormat(bColLibModele, Browse.FormatHeaderType.Modele, "mod");
+            Browse.AutoFormat.ForceFormat(bColLibCritere, Browse.FormatHeaderType.Critere, "crit");
+            Browse.AutoFormat.ForceFormat(bColRFS, Browse.FormatHeaderType.Sous_famille, "rfs");
             Browse.AutoFormat.ForceFormat(bColMarque, Browse.FormatHeaderType.Marque, "marq");
             Browse.AutoFormat.ForceFormat(bColNiv1, Browse.FormatHeaderType.Niveau1, "n1");
             Browse.AutoFormat.ForceFormat(bColNiv2, Browse.FormatHeaderType.Niveau2, "n2");
@@ -153,7 +153,7 @@ namespace SaisieCodeBarres.Transfert
 
             // Without the inter-shop right the sending shop is fixed to the current service's shop
             // and locked.
-            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.TransfertInterMag2))
+            if (!SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Mouvement_Tra))
             {
                 avRechFileMagEme.Choix = SGBDM.Replicateur.CurrentService.NoMagasin;
                 avRechFileMagEme.Locked = true;
@@ -174,8 +174,8 @@ namespace SaisieCodeBarres.Transfert
         /// <param name="Message"></param>
         private void WritingResult(RepMessage Message)
         {
-            // Any answer other than Data is raised as an exception carrying the server message.
-            if (Message.AnswerCode != AnswerCode.AnswerValues.Data)
+            // Any answer other than OK is raised as an exception carrying the server message.
+            if (Message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 throw new RepGestionBase.RepException(Message);
 
@@ -274,7 +274,7 @@ namespace SaisieCodeBarres.Transfert
                 LectureCodeBarres.QueVeuxTu.RetourArticle retourArticle =
                     (LectureCodeBarres.QueVeuxTu.RetourArticle)e.Parametre;
 
-                if (retourArticle.Action == LectureCodeBarres.QueVeuxTu.RetourArticle.ActionToDo.TrouverEtModifier ||
+                if (retourArticle.Action == LectureCodeBarres.QueVeuxTu.TAction.Modification ||
                     retourArticle.TypeCode == TTypeDeCode.Collectivite ||
                     ParamCodeBarres.OptionCodeBarres.Partiel)
                 {
@@ -325,15 +325,15 @@ namespace SaisieCodeBarres.Transfert
                 // Si Quantité n'est pas sur auto, on vérifie que champs QTé > 0
                 if (!vCheckBoxQteAuto.Checked && schemaNumSaisieQte.Value < 1)
                 {
-                    new ObnoTor.VCtrlHotSpot(schemaNumSaisieQte, ObnoTor.TCHotSpot.INVALIDE);
+                    new ObnoTor.VCtrlHotSpot(schemaNumSaisieQte, 150994946);
                     ret = false;
                 }
 
                 // On vérifie que les magasins ne sont pas les même
                 if(avRechFileMagEme.Choix == avRechFileMagRec.Choix)
                 {
-                    _ErrorEmet = new ObnoTor.VCtrlHotSpot(avRechFileMagEme, ObnoTor.TCHotSpot.IDENTIQUE);
-                    _ErrorRec = new ObnoTor.VCtrlHotSpot(avRechFileMagRec, ObnoTor.TCHotSpot.IDENTIQUE);
+                    _ErrorEmet = new ObnoTor.VCtrlHotSpot(avRechFileMagEme, 150994946);
+                    _ErrorRec = new ObnoTor.VCtrlHotSpot(avRechFileMagRec, 150994946);
                     ret = false;
                 }
 
@@ -403,7 +403,7 @@ namespace SaisieCodeBarres.Transfert
                 }
             }else
             {
-                paquetSQLCb = Update.TraCode(controlCodeBarres.Text,
+                paquetSQLCb = GestionBase.Update.TraCode(controlCodeBarres.Text,
                 Convert.ToInt32(schemaNumSaisieQte.Value), avRechFileMagEme.Choix, avRechFileMagRec.Choix, _DatasTra.Reference, _RefCodeBarres);
             }
 
@@ -417,7 +417,7 @@ namespace SaisieCodeBarres.Transfert
         /// <param name="Message"></param>
         private void ApresSauvegardeCB(RepMessage Message)
         {
-            if (Message.AnswerCode == AnswerCode.AnswerValues.Data)
+            if (Message.AnswerCode == RepClient.RepMessaging.RepProtocol.OK)
             {
                 NoReturns lesRetours = SerializableXml<NoReturns>.LoadFromXML(Message.StrErr);
                 // A new transfer has no reference until its first line is saved; the header number
@@ -482,13 +482,13 @@ namespace SaisieCodeBarres.Transfert
             // On vérifie que les champs sont bons
             if (schemaTextBoxLib.Text == "")
             {
-                new ObnoTor.VCtrlHotSpot(schemaTextBoxLib, ObnoTor.TCHotSpot.MANQUANT);
+                new ObnoTor.VCtrlHotSpot(schemaTextBoxLib, 150994945);
                 OKSave = false;
             }
             // Years below 1800 are treated as an unset date.
             if (avDate.Date.Year < 1800)
             {
-                new ObnoTor.VCtrlHotSpot(avDate, ObnoTor.TCHotSpot.MANQUANT);
+                new ObnoTor.VCtrlHotSpot(avDate, 150994945);
                 OKSave = false;
             }
 
@@ -738,7 +738,7 @@ namespace SaisieCodeBarres.Transfert
             this.avRechFileMagRec.PreActiveRechereche = false;
             this.avRechFileMagRec.Size = new System.Drawing.Size(134, 21);
             this.avRechFileMagRec.TabIndex = 3;
-            this.avRechFileMagRec.TableToUse = RenraLix.AvRechFile.table.MagasinReception;
+            this.avRechFileMagRec.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avRechFileMagRec.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileMagRec, "");
             this.avRechFileMagRec.DataValidated += new System.EventHandler(this.avRechFileMagRec_DataValidated);
@@ -753,7 +753,7 @@ namespace SaisieCodeBarres.Transfert
             this.avRechFileMagEme.PreActiveRechereche = false;
             this.avRechFileMagEme.Size = new System.Drawing.Size(134, 21);
             this.avRechFileMagEme.TabIndex = 1;
-            this.avRechFileMagEme.TableToUse = RenraLix.AvRechFile.table.MagasinEmission;
+            this.avRechFileMagEme.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avRechFileMagEme.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileMagEme, "");
             this.avRechFileMagEme.DataValidated += new System.EventHandler(this.avRechFileMagEme_DataValidated);
@@ -769,7 +769,7 @@ namespace SaisieCodeBarres.Transfert
             this.controlCodeBarres.Size = new System.Drawing.Size(140, 20);
             this.controlCodeBarres.TabIndex = 6;
             this.vToolTip.SetToolTip(this.controlCodeBarres, "");
-            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.PourReception;
+            this.controlCodeBarres.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCodeBarres.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCodeBarres_EvRechercheTerminee);
             // 
             // fileSchemaCode
@@ -838,7 +838,7 @@ namespace SaisieCodeBarres.Transfert
             // vButtonBrowseModif
             // 
             this.vButtonBrowseModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Customisation;
+            this.vButtonBrowseModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonBrowseModif.IconSize = 32;
             this.vButtonBrowseModif.Image = null;
             this.vButtonBrowseModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -855,7 +855,7 @@ namespace SaisieCodeBarres.Transfert
             // vButtonBrowseDel
             // 
             this.vButtonBrowseDel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonBrowseDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonBrowseDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonBrowseDel.IconSize = 32;
             this.vButtonBrowseDel.Image = null;
             this.vButtonBrowseDel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -947,7 +947,7 @@ namespace SaisieCodeBarres.Transfert
             this.bColCode.ColForeColor = System.Drawing.Color.Black;
             this.bColCode.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCode.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCode.FormatChamp = Listes.ColumnCasing.Decode;
+            this.bColCode.FormatChamp = Listes.ColumnCasing.Code;
             this.bColCode.IconPackImg = null;
             this.bColCode.ListView = this.browseCb;
             this.bColCode.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -964,7 +964,7 @@ namespace SaisieCodeBarres.Transfert
             this.bColQteD.ColForeColor = System.Drawing.Color.Black;
             this.bColQteD.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColQteD.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColQteD.FormatChamp = Listes.ColumnCasing.Quantite;
+            this.bColQteD.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColQteD.IconPackImg = null;
             this.bColQteD.ListView = this.browseCb;
             this.bColQteD.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

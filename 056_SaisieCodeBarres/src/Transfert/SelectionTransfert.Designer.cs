@@ -40,7 +40,7 @@ namespace SaisieCodeBarres.Transfert
             // vButtonAnnuler
             // 
             this.vButtonAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonAnnuler.IconSize = 32;
             this.vButtonAnnuler.Image = null;
@@ -59,7 +59,7 @@ namespace SaisieCodeBarres.Transfert
             // vButtonSelectionner
             // 
             this.vButtonSelectionner.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonSelectionner.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Selectionner;
+            this.vButtonSelectionner.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Select;
             this.vButtonSelectionner.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonSelectionner.IconSize = 32;
             this.vButtonSelectionner.Image = null;

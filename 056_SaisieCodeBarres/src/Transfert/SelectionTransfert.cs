@@ -20,12 +20,12 @@ namespace SaisieCodeBarres.Transfert
         {
             InitializeComponent();
             
-            Browse.AutoFormat.ForceFormat(bColCodeEntete, Browse.FormatHeaderType.FormatCodeEntete, new string[] { "e" });
-            Browse.AutoFormat.ForceFormat(bColType, Browse.FormatHeaderType.FormatOperationTransfert, new string[] { "e" });
+            Browse.AutoFormat.ForceFormat(bColCodeEntete, Browse.FormatHeaderType.Code_Ent, new string[] { "e" });
+            Browse.AutoFormat.ForceFormat(bColType, Browse.FormatHeaderType.OpTra, new string[] { "e" });
             
-            if (OpTra == OpTra.RetourAexp)
+            if (OpTra == OpTra.VV)
             {
-                // OpTra.RetourAexp lists only transfers with e.maj = 2; every other OpTra lists
+                // OpTra.VV lists only transfers with e.maj = 2; every other OpTra lists
                 // the rest.
                 browseTra.SqlAddWhere = "e.maj = 2";
             }

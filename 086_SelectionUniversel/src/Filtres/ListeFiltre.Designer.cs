@@ -138,7 +138,7 @@ namespace SelectionUniversel.Filtres
             this.Intro = "Gestion des filtres. ";
             this.Name = "ListeFiltre";
             this.Picture = "filtre";
-            this.Rights = JaldaNex.CSTRights.R_CONSULT;
+            this.Rights = JaldaNex.CSTRights.Connected;
             this.Text = "Gestion des filtres";
             this.vToolTip.SetToolTip(this, null);
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

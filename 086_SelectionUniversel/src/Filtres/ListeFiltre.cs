@@ -112,7 +112,7 @@ namespace SelectionUniversel.Filtres
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Closing;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -131,7 +131,7 @@ namespace SelectionUniversel.Filtres
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Validation;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -249,7 +249,7 @@ namespace SelectionUniversel.Filtres
         {
             // A null reference is queried as an empty string, which matches no row. The reader
             // then hands back "" as the name.
-            RepGestionSQL.SQLDirectReader SQLExec = new RepGestionSQL.SQLDirectReader(SGBDM.ListeConnexions, String.Format("SELECT nom FROM mr_filtre WHERE no_mr_filtre = '{0}'", (_No_Interne ?? "").Replace("'", "''")));
+            RepGestionSQL.SQLDirectReader SQLExec = new RepGestionSQL.SQLDirectReader(SGBDM.ListeConnexions, String.Format("SELECT nom FROM mr_filtre WHERE no_mr_filtre = '{0}'", Convert.ToString(_No_Interne).Replace("'", "''")));
 
             SQLExec.DatasTraitment += new RepGestionSQL.SQLDirectReader.DataTraitmentEventHandler(realall_DatasTraitment);
             SQLExec.Execute(ReadingTraitment, new Object[0]);
@@ -288,7 +288,7 @@ namespace SelectionUniversel.Filtres
             {
                 Instructions vInss = new Instructions();
 
-                InstructionUpdate vInsUpdate = new InstructionUpdate("mr_filtre", new Field[1] { new Field("nom", this.schemaTextBox1.Text) }, _No_Interne);
+                InstructionUpdate vInsUpdate = new InstructionUpdate("mr_filtre", new Field[1] { new Field("nom", this.schemaTextBox1.Text) }, Convert.ToString(_No_Interne));
 
                 vInss.Add(vInsUpdate);
 
@@ -354,7 +354,7 @@ namespace SelectionUniversel.Filtres
                     //Envoie des messages aux autres addons
                     foreach (Object vObject in ((Object[])GetWindow().LoadedAddons))
                         if (vObject is IPluginSupportMessage)
-                            (vObject as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.NewNoInterneAvailable, _No_Interne);
+                            (vObject as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.DataSaved, _No_Interne);
                     #endregion
                 }
 

@@ -10,7 +10,7 @@ namespace SelectionUniversel.SelectionAction {
     /// </summary>
     public class ClientAction : SAction {
         public ClientAction() {
-            this.listeAction1.TypeParam = PlugIns.PluginSelectList.TypeParam.Client;
+            this.listeAction1.TypeParam = PlugIns.PluginSelectList.TypeParam.ListClient;
             this.frontEndFilterComponent1.FilterQuery("FROM membre AS m LEFT JOIN familleclient AS ac ON (m.no_familleclient = ac.no_familleclient) LEFT JOIN adresses AS ad");
             this.SelecteurDeTabPage(this.vTabClient);
             this.Text = LoadPack.Translate("Sélection des actions sur filtres clients");

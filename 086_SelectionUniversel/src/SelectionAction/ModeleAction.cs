@@ -16,7 +16,7 @@ namespace SelectionUniversel.SelectionAction
 	{
         public ModeleAction()
         {
-            listeAction1.TypeParam = PluginSelectList.TypeParam.Modele;
+            listeAction1.TypeParam = PluginSelectList.TypeParam.ListCrit;
             // The filter's SQL is built against this FROM clause, so conditions may use critmod as
             // c and modele as m.
             frontEndFilterComponent1.FilterQuery("FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele)");

@@ -1,0 +1,184 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Clients;
+using JaldaNex;
+using ObnoTor;
+using Plugins.Tests;
+using Xunit;
+
+namespace Clients.Tests
+{
+	/// <summary>
+	/// 034 Clients in the client: the customer records (Clients|Fiche clients) behind the login,
+	/// on rows the tests put in.
+	/// </summary>
+	public class FichesClientsTests : IDisposable
+	{
+		readonly Poste _P = new Poste(typeof(PlugInfos));
+
+		public FichesClientsTests()
+		{
+			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', '€')");
+			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, no_monnaies) VALUES (1, 1, 'NORD', 1)");
+			_P.Sql("INSERT INTO adresses (no_adresses, no_membre, adresse1, code_postal, ville) VALUES (10, 1, '3 rue haute', '59000', 'lille')");
+			_P.Sql("INSERT INTO familleclient (no_familleclient, no_magasin, no_adresses) VALUES (1, 1, 10)");
+			_P.Sql("INSERT INTO membre (no_membre, no_familleclient, nom, prenom, chef, memo) VALUES (1, 1, 'DUPONT', 'jean', true, 'fidèle'), (2, 1, 'DUPONT', 'marie', false, '')");
+		}
+
+		public void Dispose()
+		{
+			_P.Dispose();
+			_Geocodage.Dispose();
+		}
+
+		readonly Stubs.GeocodeServer _Geocodage = new Stubs.GeocodeServer();
+
+		/// <summary>A card type (discount card) whose number the new customers' cards take (set after the login).</summary>
+		void TypeCarte()
+		{
+			string Xml = new GestionBase.Carte.SerialiseurOption(new GestionBase.Carte.TRemise()).ToXml().Replace("'", "''");
+			_P.Sql("INSERT INTO typecarte (no_typecarte, libelle, paramobject) VALUES (5, 'remise', '" + Xml + "')");
+		}
+
+		/// <summary>
+		/// The settings of new customers: card type 5 (ParamsCarteDefaut), handed to the plug-ins
+		/// as the settings window does when they change (ApplyOptions).
+		/// </summary>
+		static void Parametres()
+		{
+			Parametre.CurrentUser.Params["ParamsCarteDefaut"] = "5";
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+		}
+
+		/// <summary>Clicks a button of a window and returns the record window it opens.</summary>
+		static Form Fiche(Form Liste, string Bouton)
+		{
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, Bouton).PerformClick();
+			Form F = null;
+			Assert.True(Poste.Attendre(() => (F = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "the record does not open " + Poste.Journal);
+			return F;
+		}
+
+		/// <summary>OK on a record window; waits for it to close (written through the server).</summary>
+		static void Valider(Form F)
+		{
+			Listes.IBrowseRecordFormTemplate Contenu = ((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
+			Poste.Champ<Button>(F, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => F.IsDisposed || !F.Visible), "the record does not close " + Poste.Journal);
+			Assert.True(Contenu.GetIfRecordValidated(), "not validated " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// Clients|Fiche clients is hidden before the login and shown behind it with the right to
+		/// read the customers; ListeClients lists the heads of family with their address.
+		/// </summary>
+		[Fact]
+		public void LaListeDesClientsMontreLesChefsDeFamille()
+		{
+			MelnoBex.VBaseMenuItem Item = _P.Item(typeof(ListeClients));
+			Assert.False(Item.Visible);
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
+			Assert.True(Item.Visible);
+
+			ListeClients F = _P.Ouvrir<ListeClients>();
+			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse1");
+			Assert.True(Poste.Attendre(() => L.Items.Count == 1), "the customer is not listed " + Poste.Journal);
+			Assert.Equal("1", Convert.ToString(L.GetChampDeReference(0)));
+		}
+
+		/// <summary>
+		/// A customer created from the list (Créer -> ClientsModif): a postcode and city written
+		/// without a space are refused (check of the postcode/city field); "59100 roubaix" is
+		/// accepted, the customer, his family, address and loyalty card are written, and the
+		/// postcode/city, new to the base, is located by the geocoding service (076, stand-in
+		/// stubs/GeocodeServer) and added to code_postal.
+		/// </summary>
+		[Fact]
+		public void UnClientCreeAjouteSonCodePostalGeolocalise()
+		{
+			TypeCarte();
+			// The default country and price list of the settings (16384).
+			_P.Sql("INSERT INTO pays (no_pays, pays, codeiso) VALUES (16384, 'france', 'fr-FR')");
+			_P.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'normal')");
+			_Geocodage.Ajouter("59100", "roubaix", 50.69m, 3.17m);
+			norteRo.GeoLocalisation.GeoLocalisation.AdresseService = _Geocodage.Adresse;
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
+			Parametres();
+			ListeClients L = _P.Ouvrir<ListeClients>();
+
+			Form F = Fiche(L, "vButtonCreate");
+			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
+			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRechFile>(C, "avRechFileCarte").Choix == "5"), "the new record is not prepared " + Poste.Journal);
+			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxNom").Text = "MARTIN";
+			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxPrenom").Text = "paul";
+			// The store (the test's session token names none).
+			Poste.Champ<RenraLix.AvRecherche>(C, "avRechercheMagasin").Choix = "1";
+			RenraLix.AvRechFile CpVille = Poste.Champ<RenraLix.AvRechFile>(C, "avRechFileCPVille");
+			CpVille.Text = "59100roubaix";
+			Poste.Champ<Button>(F, "vButtonOk").PerformClick();
+			Assert.True(F.Visible, "a postcode/city without a space is accepted");
+
+			CpVille.Text = "59100 roubaix";
+			Valider(F);
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM membre WHERE nom = 'martin'")) == "1"), "the customer is not written " + Poste.Journal);
+			Assert.Equal("roubaix", Convert.ToString(_P.Sql("SELECT a.ville FROM membre AS m JOIN familleclient AS f ON (f.no_familleclient = m.no_familleclient) JOIN adresses AS a ON (a.no_adresses = f.no_adresses) WHERE m.nom = 'martin'")));
+			Assert.Equal("5", Convert.ToString(_P.Sql("SELECT c.no_typecarte FROM carte AS c JOIN membre AS m ON (m.no_membre = c.no_membre) WHERE m.nom = 'martin'")));
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT lat FROM code_postal WHERE code_poste = '59100' AND ville = 'roubaix'")) == "50.69"), "the postcode/city is not added " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// The tabs 034 adds to the customer record (ClientsModif opened by Modifier from the
+		/// list): each one, once selected, lists the customer's rows: the other members of his
+		/// family, his account movements and purchases (read live through the server), his cards,
+		/// internal cards, memo, addresses, vouchers and invoices.
+		/// </summary>
+		[Fact]
+		public void LesOngletsDeLaFicheClientListentSesLignes()
+		{
+			TypeCarte();
+			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOC')");
+			_P.Sql("UPDATE magasin SET no_societe = 1");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (70, '2999990000017', 0), (80, '2000000000080', 0)");
+			_P.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte, n_point) VALUES (7, 1, 5, 12)");
+			_P.Sql("INSERT INTO codecarte (no_code, no_carte) VALUES (70, 7)");
+			_P.Sql("INSERT INTO cp_param (no_cp_param, libelle) VALUES (3, 'cadeau')");
+			_P.Sql("INSERT INTO cp_carte (no_cp_carte, no_cp_param, code, valeur, no_membre) VALUES (9, 3, 'CP9', 50, 1)");
+			_P.Sql("INSERT INTO bon (no_bon, no_code, no_membre, montant, libelle, date_emis) VALUES (8, 80, 1, 20, 'avoir', now())");
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, now())");
+			_P.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_carte, n_debit, libelle) VALUES (11, 1, 7, 4, 'ticket 4')");
+			_P.Sql("INSERT INTO compte (no_compte, no_membre, date_vte, rg, no_magasin, type_reg) VALUES (12, 1, now(), 30, 1, 1)");
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres, CSTRights.Client_ReadCompte, CSTRights.Client_ReadAchats,
+				CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte, CSTRights.Params_ReadCartePaie, CSTRights.Params_WriteCartePaie, CSTRights.Client_ReadMemo,
+				CSTRights.Bons_Read, CSTRights.Bons_Write, CSTRights.Client_Factures));
+			Parametres();
+			ListeClients L = _P.Ouvrir<ListeClients>();
+			Browse.Browse B = Poste.Champ<Browse.Browse>(L, "browse1");
+			Assert.True(Poste.Attendre(() => B.Items.Count == 1), "the customer is not listed " + Poste.Journal);
+			B.Selected = 0;
+			Form F = Fiche(L, "vButtonModify");
+			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
+			ObnoTor.FormFlottante.ConteneurTabForm Onglets = Poste.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(C, "vTabFormConteneur");
+			Assert.True(Poste.Attendre(() => Onglets.TabForms.Count() == 8), "the tabs are not added " + Onglets.TabForms.Count());
+
+			Func<Type, ObnoTor.FormFlottante.TabForm> Onglet = delegate (Type T)
+			{
+				ObnoTor.FormFlottante.TabForm Tab = Onglets.TabForms.Single(t => t.GetType() == T);
+				Assert.True(Poste.Attendre(() => Tab.TabPageInsert != null), T.Name + " is not docked");
+				Onglets.SelectedTab = Tab.TabPageInsert;
+				return Tab;
+			};
+			Func<Type, string, int, bool> Liste = (T, Nom, N) => Poste.Attendre(() => Poste.Champ<Listes.BListView>(Onglet(T), Nom).Items.Count == N);
+			Assert.True(Liste(typeof(ListeMembres), "browseMembres", 1), "members " + Poste.Journal);
+			Assert.True(Liste(typeof(ListeCartes), "browse", 1), "cards " + Poste.Journal);
+			Assert.True(Liste(typeof(ListeCarteInterne), "browse", 1), "internal cards " + Poste.Journal);
+			Assert.True(Liste(typeof(ListeBons), "browse", 1), "vouchers " + Poste.Journal);
+			Assert.True(Liste(typeof(ListeFactures), "browseFactures", 1), "invoices " + Poste.Journal);
+			Listes.BListView Adresses = Poste.Champ<Listes.BListView>(Poste.Champ<TabForms.BrowseAdresses>(Onglet(typeof(ListeAdresses)), "browseAdresses1"), "browse1");
+			Assert.True(Poste.Attendre(() => Adresses.Items.Count == 1), "addresses " + Poste.Journal);
+			Assert.True(Liste(typeof(ListeComptesAchats), "browseComptes", 1), "accounts " + Poste.Journal);
+			Assert.Equal("fidèle", Poste.Champ<MelnoBex.VTextBox>(Onglet(typeof(ListeMemo)), "vTextBox1").Text);
+		}
+	}
+}

@@ -1,0 +1,76 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Clients.Carte;
+using JaldaNex;
+using Plugins.Tests;
+using Xunit;
+
+namespace Clients.Tests
+{
+	/// <summary>
+	/// Clients|Fidélisation: card types, automatic gift vouchers, the card list.
+	/// </summary>
+	public class FidelisationTests : IDisposable
+	{
+		readonly Poste _P = new Poste(typeof(PlugInfos));
+
+		public FidelisationTests()
+		{
+			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', '€')");
+			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, no_monnaies) VALUES (1, 1, 'NORD', 1)");
+			_P.Sql("INSERT INTO familleclient (no_familleclient, no_magasin) VALUES (1, 1)");
+			_P.Sql("INSERT INTO membre (no_membre, no_familleclient, nom, prenom, chef) VALUES (1, 1, 'dupont', 'jean', true)");
+			string Xml = new GestionBase.Carte.SerialiseurOption(new GestionBase.Carte.TRemise()).ToXml().Replace("'", "''");
+			_P.Sql("INSERT INTO typecarte (no_typecarte, libelle, paramobject) VALUES (5, 'remise', '" + Xml + "')");
+			_P.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte, n_point) VALUES (7, 1, 5, 12)");
+			_P.Sql("INSERT INTO paramchauto (no_paramchauto, libelle, paramobject) VALUES (4, 'noel', '')");
+			_P.Connecter(Poste.Droits(CSTRights.Client_ParametrageCarte, CSTRights.Client_ChequeAuto, CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte));
+		}
+
+		public void Dispose()
+		{
+			_P.Dispose();
+		}
+
+		static Listes.BListView Liste(Form F, string Nom, int N)
+		{
+			Listes.BListView L = Poste.Champ<Listes.BListView>(F, Nom);
+			Assert.True(Poste.Attendre(() => L.Items.Count == N), F.Name + " lists " + L.Items.Count + " " + Poste.Journal);
+			return L;
+		}
+
+		/// <summary>
+		/// Type des cartes lists the card types; a discount card type created there (Créer ->
+		/// ParamTypeCarteModif) is written with its options.
+		/// </summary>
+		[Fact]
+		public void UnTypeDeCarteEstCree()
+		{
+			ParamTypeCarte F = _P.Ouvrir<ParamTypeCarte>();
+			Liste(F, "browse", 1);
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
+			Form Fiche = null;
+			Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "the record does not open " + Poste.Journal);
+			ParamTypeCarteModif C = (ParamTypeCarteModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
+			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(C, "vLibelle").Text = "Or";
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(C, "avTypeCarte").SelectedItem = GestionBase.Carte.TypeCarte.CarteRemise;
+			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM typecarte WHERE libelle = 'or'")) == "1"), "the card type is not written " + Poste.Journal);
+			Assert.Contains("CarteRemise", Convert.ToString(_P.Sql("SELECT paramobject FROM typecarte WHERE libelle = 'or'")));
+		}
+
+		/// <summary>
+		/// Chèques cadeaux en automatique lists the automatic gift voucher settings; Liste des
+		/// cartes lists the customers' cards with their type and holder.
+		/// </summary>
+		[Fact]
+		public void LesChequesAutomatiquesEtLesCartesSontListes()
+		{
+			Liste(_P.Ouvrir<ChAuto>(), "browse", 1);
+			Listes.BListView L = Liste(_P.Ouvrir<AllCartes>(), "browse", 1);
+			Assert.Equal("7", Convert.ToString(((Browse.Browse)L).GetChampDeReference(0)));
+		}
+	}
+}
