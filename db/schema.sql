@@ -589,10 +589,10 @@ CREATE TABLE cp_carte (
 
 -- 017 TCP_Magasin
 CREATE TABLE cp_magasin (
-  no_cp_param bigint,
+  no_cp_param bigint NOT NULL,
   no_magasin bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
-  PRIMARY KEY (no_magasin)
+  PRIMARY KEY (no_cp_param, no_magasin)
 );
 
 -- 017 TCP_Param
@@ -1899,6 +1899,8 @@ CREATE TABLE reccode (
   qte_m integer DEFAULT 0,
   pa numeric DEFAULT 0,
   pv numeric DEFAULT 0,
+  -- 017 Add.RecCode/EntRecBar (056 receipt entry)
+  flag integer DEFAULT 0,
   maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_reccode)
@@ -2734,4 +2736,110 @@ CREATE TABLE IF NOT EXISTS lotcomposant (
   qte integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_lotcomposant)
+);
+
+-- 014 GestionVteBis: The stores of a card type are linked through 084 InstInsLien (017 TCP_Magasin), which checks the
+-- row on the foreign keys of the table (014 ModifTCartePaiement writes the type and its stores).
+ALTER TABLE cp_magasin ADD FOREIGN KEY (no_cp_param) REFERENCES cp_param (no_cp_param) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE cp_magasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+
+-- 034 Clients: the link rows of a card type and of an automatic gift voucher setting with their
+-- stores are written through 084 InstInsLien (017 TCarteMagasin, TParamChAutoMagasin), which
+-- checks the row on the foreign keys of the table.
+ALTER TABLE cartemagasin ADD FOREIGN KEY (no_typecarte) REFERENCES typecarte (no_typecarte) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE cartemagasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE paramchautomagasin ADD FOREIGN KEY (no_paramchauto) REFERENCES paramchauto (no_paramchauto) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE paramchautomagasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+-- 009 FicheStock (barcode tab): the first purchase price in the purchase currency.
+ALTER TABLE pamonnaies ADD COLUMN IF NOT EXISTS premier_pa numeric DEFAULT 0;
+
+-- 087 StockIdeal: the dynamic stock alerts (Alertes/AlertesModif, 017 Add/Update.Alerte) that
+-- 076 ScanStockIdealAlerts scans, the articles it puts in alert (JournalAlertes), and the
+-- profile's store and supplier priorities of the replenishment panel (076 ManagePrioMag/Fourn).
+CREATE TABLE IF NOT EXISTS alerte (
+  no_alerte bigint NOT NULL,
+  libelle varchar(100) DEFAULT '',
+  date timestamp,
+  filtre text DEFAULT '',
+  nb_jours integer DEFAULT 0,
+  type_alerte integer DEFAULT 0,
+  valeur text DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_alerte)
+);
+CREATE TABLE IF NOT EXISTS alerte_article (
+  no_alerte_article bigint NOT NULL,
+  no_alerte bigint,
+  no_article bigint,
+  date_debut timestamp,
+  enalerte boolean DEFAULT false,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_alerte_article)
+);
+CREATE TABLE IF NOT EXISTS priomagasin (
+  no_priomagasin bigint NOT NULL,
+  no_profil bigint,
+  no_magasin bigint,
+  prioemetteur integer DEFAULT 0,
+  priorecepteur integer DEFAULT 0,
+  flag integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_priomagasin)
+);
+CREATE TABLE IF NOT EXISTS priofournisseur (
+  no_priofournisseur bigint NOT NULL,
+  no_profil bigint,
+  no_fournisseur bigint,
+  priorite integer DEFAULT 0,
+  flag integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_priofournisseur)
+);
+
+-- 069 Mailing (RechercheMailing, GenerationBon, MailingCloture): the campaign's label, state flag
+-- (-1 computing, 1 error, 2 members selected) and XML filters; the voucher issued to each member
+ALTER TABLE entmail ADD COLUMN IF NOT EXISTS libelle varchar;
+ALTER TABLE entmail ADD COLUMN IF NOT EXISTS flag integer DEFAULT 0;
+ALTER TABLE entmail ADD COLUMN IF NOT EXISTS filtres text;
+ALTER TABLE climailing ADD COLUMN IF NOT EXISTS no_bon bigint;
+
+-- 019 GestionVte (ClaviersTactile, ParamsTactile; read by 093's till): the touch-screen
+-- layouts, their label and their keys as XML (ToucheTactilesXML).
+CREATE TABLE IF NOT EXISTS clavierstactile (
+  no_clavierstactile bigint NOT NULL,
+  libelle varchar,
+  donnees text,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_clavierstactile)
+);
+
+-- 019 GestionVte (SaisieRemiseBanque): the bank and the customer of a deposited payment.
+ALTER TABLE remisebanque ADD COLUMN IF NOT EXISTS no_banque bigint;
+ALTER TABLE remisebanque ADD COLUMN IF NOT EXISTS no_membre bigint;
+
+-- 019 GestionVte (TLotPlan, GestionLot, SaisiePlanLot): the lot plan's label; the stores a plan
+-- applies to (TLotPlanMagasin, a link table).
+ALTER TABLE lotplan ADD COLUMN IF NOT EXISTS libelle varchar;
+CREATE TABLE IF NOT EXISTS lotplanmagasin (
+  no_lotplan bigint NOT NULL,
+  no_magasin bigint NOT NULL,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_lotplan, no_magasin)
+);
+
+-- 019 GestionVte (TPromoGroup, TPromoUnite, SaisiePormo): a promotion group of a lot plan (its
+-- label, percentage, unlimited flag, sales on sub-families / markdowns) and its units (quantity
+-- and model filter as XML).
+ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS libelle varchar;
+ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS pourcentage numeric DEFAULT 0;
+ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS isnonlimite boolean DEFAULT false;
+ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS vterfs boolean DEFAULT true;
+ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS solde boolean DEFAULT false;
+CREATE TABLE IF NOT EXISTS promounite (
+  no_promounite bigint NOT NULL,
+  no_promogroup bigint,
+  qte integer DEFAULT 1,
+  filtrexml text,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_promounite)
 );

@@ -177,7 +177,7 @@ namespace FicheStock
 			this.bPa_HC.ColForeColor = System.Drawing.Color.Black;
 			this.bPa_HC.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPa_HC.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPa_HC.FormatChamp = Listes.ColumnCasing.Numeric;
+			this.bPa_HC.FormatChamp = Listes.ColumnCasing.Prix;
 			this.bPa_HC.IconPackImg = null;
 			this.bPa_HC.InfoToolTip = "Prix catalogue fournisseur";
 			this.bPa_HC.ListView = this.browse2;
@@ -194,7 +194,7 @@ namespace FicheStock
 			this.bPA.ColForeColor = System.Drawing.Color.Black;
 			this.bPA.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPA.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPA.FormatChamp = Listes.ColumnCasing.Numeric;
+			this.bPA.FormatChamp = Listes.ColumnCasing.Prix;
 			this.bPA.IconPackImg = null;
 			this.bPA.InfoToolTip = "Prix d\'achat avec coefficient";
 			this.bPA.ListView = this.browse2;
@@ -211,7 +211,7 @@ namespace FicheStock
 			this.bPV.ColForeColor = System.Drawing.Color.Black;
 			this.bPV.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPV.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPV.FormatChamp = Listes.ColumnCasing.Numeric;
+			this.bPV.FormatChamp = Listes.ColumnCasing.Prix;
 			this.bPV.IconPackImg = null;
 			this.bPV.ListView = this.browse2;
 			this.bPV.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -227,7 +227,7 @@ namespace FicheStock
 			this.bPVS.ColForeColor = System.Drawing.Color.Black;
 			this.bPVS.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPVS.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPVS.FormatChamp = Listes.ColumnCasing.Numeric;
+			this.bPVS.FormatChamp = Listes.ColumnCasing.Prix;
 			this.bPVS.IconPackImg = null;
 			this.bPVS.InfoToolTip = "Prix de vente soldé en cours";
 			this.bPVS.ListView = this.browse2;
@@ -244,7 +244,7 @@ namespace FicheStock
 			this.bPAMP.ColForeColor = System.Drawing.Color.Black;
 			this.bPAMP.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPAMP.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPAMP.FormatChamp = Listes.ColumnCasing.Numeric;
+			this.bPAMP.FormatChamp = Listes.ColumnCasing.Prix;
 			this.bPAMP.IconPackImg = null;
 			this.bPAMP.ListView = this.browse2;
 			this.bPAMP.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -260,7 +260,7 @@ namespace FicheStock
 			this.bPre_pa.ColForeColor = System.Drawing.Color.Black;
 			this.bPre_pa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPre_pa.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bPre_pa.FormatChamp = Listes.ColumnCasing.Numeric;
+			this.bPre_pa.FormatChamp = Listes.ColumnCasing.Prix;
 			this.bPre_pa.IconPackImg = null;
 			this.bPre_pa.ListView = this.browse2;
 			this.bPre_pa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -545,7 +545,7 @@ namespace FicheStock
             this.browseColumnHeader24.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader24.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader24.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader24.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.browseColumnHeader24.FormatChamp = Listes.ColumnCasing.Prix;
             this.browseColumnHeader24.IconPackImg = null;
             this.browseColumnHeader24.InfoToolTip = "Plus petit prix d\'achat d\'une taille";
             this.browseColumnHeader24.ListView = this.browse2;
@@ -562,7 +562,7 @@ namespace FicheStock
             this.browseColumnHeader25.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader25.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader25.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader25.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.browseColumnHeader25.FormatChamp = Listes.ColumnCasing.Prix;
             this.browseColumnHeader25.IconPackImg = null;
             this.browseColumnHeader25.InfoToolTip = "Plus petit prix de vente d\'une taille";
             this.browseColumnHeader25.ListView = this.browse2;
@@ -580,7 +580,7 @@ namespace FicheStock
             this.browseColumnHeader26.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeader26.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader26.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader26.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.browseColumnHeader26.FormatChamp = Listes.ColumnCasing.Prix;
             this.browseColumnHeader26.IconPackImg = null;
             this.browseColumnHeader26.ListView = this.browse2;
             this.browseColumnHeader26.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -173,7 +173,7 @@ namespace FicheStock
                     // the same split and must stay consistent with this choice.
                     switch (_TypeModeleSelect)
                     {
-                        case RepCommon.TypeModeles.Normal:
+                        case RepCommon.TypeModeles.Lot:
                             _BaseQuery = string.Format("l.no_critmod = '{0}'", refCritmod);
                             break;
                         default:
@@ -210,7 +210,7 @@ namespace FicheStock
 
             switch (_TypeModeleSelect)
             {
-                case RepCommon.TypeModeles.Normal:
+                case RepCommon.TypeModeles.Lot:
                     sqlTable.Append("article AS a ");
                     // lotcomposant can hold the same article in several bundles, so starting from
                     // article yields one row per bundle link, and LEFT JOIN keeps articles that

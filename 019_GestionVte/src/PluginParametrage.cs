@@ -31,24 +31,24 @@ namespace GestionVte
                            baseMenuVentes + LoadPack.Translate("&Bons"),
                            "",
                            typeof(GestionVte.Bons.ListeBon),
-                           CSTRights.GestionListe,
-                           CSTRights.GestionListeCreerModifier),
+                           CSTRights.Bons_Read,
+                           CSTRights.Bons_Write),
 
                     new VFormPluginEntry(
                            "",
                            baseMenuVentes + LoadPack.Translate("S&oldes"),
                            "",
                            typeof(GestionVte.Solde.ListeSolde),
-                           CSTRights.GestionSolde,
-                           CSTRights.SaisieSolde),
+                           CSTRights.Solde_Read,
+                           CSTRights.Solde_Write),
 
                     new VFormPluginEntry(
                            "",
                            baseMenuVentes + LoadPack.Translate("&Lots, ventes quantitatives et promotions par ensembles"),
                            "",
                            typeof(GestionVte.Lot.GestionLot),
-                           CSTRights.GestionLot,
-                           CSTRights.SaisieLot),
+                           CSTRights.Lot_Read,
+                           CSTRights.Lot_Write),
 
                     new VFormPluginEntry(
                            "",
@@ -57,32 +57,32 @@ namespace GestionVte
                                 + "|" + LoadPack.Translate("Claviers &tactiles"),
                            "",
                            typeof(GestionVte.Tactile.ClaviersTactile),
-                           CSTRights.GestionSemaphore),
+                           CSTRights.Designer_ClavierTactil),
 
                     new PluginSelectModele(LoadPack.Translate("Lots, ventes quantitatives et promotions"),
                            typeof(Lot.GestionLot),
-                           CSTRights.GestionLot,
-                           CSTRights.SaisieLot),
+                           CSTRights.Lot_Read,
+                           CSTRights.Lot_Write),
 
                     new PluginSelectModele(LoadPack.Translate("Gestion des soldes"),
                            typeof(Solde.PlanSoldeBis),
-                           CSTRights.SaisieSolde),
+                           CSTRights.Solde_Write),
 
                     new VFormPluginEntry(
                            "",
                            baseMenuVentes + baseMenuRemisesBanques + LoadPack.Translate("&Remises en banques"),
                            "",
                            typeof(RemiseBanque.SaisieRemiseBanque),
-                           CSTRights.GestionRemiseBanque,
-                           CSTRights.SaisieRemiseBanque),
+                           CSTRights.RemiseBanque_Read,
+                           CSTRights.RemiseBanque_Write),
 
                     new VFormPluginEntry(
                            "",
                            baseMenuVentes + baseMenuRemisesBanques + LoadPack.Translate("Liste des remises en ban&ques"),
                            "",
                            typeof(RemiseBanque.ParamRemiseBanque),
-                           CSTRights.ListeRemiseBanque,
-                           CSTRights.AnnulerRemiseBanque),
+                           CSTRights.Params_ReadListeRemiseBanque,
+                           CSTRights.Params_WriteListRemiseBanque),
                         };
         }
 

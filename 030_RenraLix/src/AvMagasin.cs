@@ -91,6 +91,8 @@ namespace RenraLix
         /// </summary>
         public bool IsActif(InfosMagasin Mag)
         {
+            if (Mag != null && _Inactifs.Contains(Mag.NoMagasin))
+                return false;
             if (vCheckBox.Visible && !vCheckBox.Checked)
                 return true;
             return Mag != null && Mag.NoMagasin == Choix;
@@ -221,40 +223,36 @@ namespace RenraLix
             set { vCheckBox.Checked = !value; }
         }
 
-        // Named by 009 FicheStock: the stores where the model stands stay offered, the others
-        // are taken out of the list until SetAllMagasinActive puts every store back.
+        // Named by 009 FicheStock: the stores where the model stands are active, the others
+        // stay in the list but no longer pass IsActif, until SetAllMagasinActive.
+        private readonly System.Collections.Generic.List<string> _Inactifs = new System.Collections.Generic.List<string>();
 
         /// <summary>
-        /// Offre de nouveau tous les magasins du poste.
+        /// Rend actifs tous les magasins du poste.
         /// </summary>
         public void SetAllMagasinActive()
         {
-            foreach (InfosMagasin Mag in SGBDM.Magasins)
-                SetActivity(Mag, true);
+            _Inactifs.Clear();
         }
 
         /// <summary>
-        /// Offre (Actif) ou retire le magasin de la liste, dans l'ordre de SGBDM.Magasins.
+        /// Rend le magasin actif (Actif) ou inactif.
         /// </summary>
         public void SetActivity(InfosMagasin Mag, bool Actif)
         {
-            int Index = vComboBoxMagasins.Items.IndexOf(Mag);
-            if (!Actif && Index >= 0)
-                vComboBoxMagasins.Items.RemoveAt(Index);
-            else if (Actif && Index < 0)
-            {
-                int Position = 0;
-                foreach (InfosMagasin Autre in SGBDM.Magasins)
-                {
-                    if (Autre == Mag)
-                        break;
-                    if (vComboBoxMagasins.Items.Contains(Autre))
-                        Position++;
-                }
-                vComboBoxMagasins.Items.Insert(Position, Mag);
-            }
-            // The choice stays on an offered store.
-            if (vComboBoxMagasins.SelectedIndex < 0 && vComboBoxMagasins.Items.Count > 0)
+            _Inactifs.Remove(Mag.NoMagasin);
+            if (!Actif)
+                _Inactifs.Add(Mag.NoMagasin);
+        }
+
+        /// <summary>
+        /// Named by 087 StockIdeal (BrowseStockIdeal.ResetBrowse): back to the state the control
+        /// starts in, the first store of the post chosen and every store active.
+        /// </summary>
+        public void SetHome()
+        {
+            _Inactifs.Clear();
+            if (vComboBoxMagasins.Items.Count > 0)
                 vComboBoxMagasins.SelectedIndex = 0;
         }
     }

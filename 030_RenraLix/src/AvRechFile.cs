@@ -66,7 +66,15 @@ namespace RenraLix
             // 056 SaisieCodeBarres (inventory count entry): inventories.
             Invent,
             // 014 GestionVteBis (ModifCartePaiement): types of internal payment cards.
-            CartePaiement
+            CartePaiement,
+            // 042 Referencier: the supplier catalogues (param_referencier), and NONE for a
+            // mapping screen whose search table is not set yet (no search set).
+            ParamReferencier,
+            NONE,
+            // 019 GestionVte (BRemiseBanque): the banks of the deposit slips.
+            Banque,
+            // 087 StockIdeal (AvAlertes): the dynamic stock alerts.
+            Alerte
         }
 
         /// <summary>
@@ -229,6 +237,12 @@ namespace RenraLix
                         Colonne.Text = LoadPack.Translate("Modes de règlement");
                         _Fixe(Colonne, "reglement", "reglement.no_reglement", "no_reglement", LoadPack.Translate("Sélection d'un mode de règlement"));
                         break;
+                    case table.EtiquetteClient:
+                        // 034 Clients (EtiquetteClient): the label templates (table etiquette of 004).
+                        Colonne.ChampSQL = "etiquette.libelle";
+                        Colonne.Text = LoadPack.Translate("Etiquettes");
+                        _Fixe(Colonne, "etiquette", "etiquette.no_etiquette", "no_etiquette", LoadPack.Translate("Sélection d'une étiquette"));
+                        break;
                     case table.SecteurCom:
                         Colonne.ChampSQL = "secteurcom.libelle";
                         Colonne.Text = LoadPack.Translate("Secteurs commerciaux");
@@ -273,10 +287,25 @@ namespace RenraLix
                         Colonne.Text = LoadPack.Translate("Inventaires");
                         _Fixe(Colonne, "invent", "no_invent", "no_invent", LoadPack.Translate("Sélection d'un inventaire"));
                         break;
+                    case table.ParamReferencier:
+                        Colonne.ChampSQL = "param_referencier.libelle";
+                        Colonne.Text = LoadPack.Translate("Référenciers");
+                        _Fixe(Colonne, "param_referencier", "param_referencier.no_param_referencier", "no_param_referencier", LoadPack.Translate("Sélection d'un référencier"));
+                        break;
+                    case table.Banque:
+                        Colonne.ChampSQL = "banque.nom";
+                        Colonne.Text = LoadPack.Translate("Banques");
+                        _Fixe(Colonne, "banque", "banque.no_banque", "no_banque", LoadPack.Translate("Sélection d'une banque"));
+                        break;
                     case table.CartePaiement:
                         Colonne.ChampSQL = "cp_param.libelle";
                         Colonne.Text = LoadPack.Translate("Types de cartes de paiement");
                         _Fixe(Colonne, "cp_param", "cp_param.no_cp_param", "no_cp_param", LoadPack.Translate("Sélection d'un type de carte de paiement"));
+                        break;
+                    case table.Alerte:
+                        Colonne.ChampSQL = "alerte.libelle";
+                        Colonne.Text = LoadPack.Translate("Alertes");
+                        _Fixe(Colonne, "alerte", "alerte.no_alerte", "no_alerte", LoadPack.Translate("Sélection d'une alerte"));
                         break;
                 }
             }

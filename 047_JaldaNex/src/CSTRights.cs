@@ -17,7 +17,7 @@ namespace JaldaNex
 		/// <summary>
 		/// Every value in this enum is written out except one, because the numbers are the fixed
 		/// identifiers of the rights. C# accepts two members with the same value without complaint,
-		/// so check that a new number is not already used. The highest number shown here is 408.
+		/// so check that a new number is not already used. The highest number shown here is 412.
 		/// </summary>
 		[System.ComponentModel.Description("")]NeverAccess							= 2,
 
@@ -1908,5 +1908,23 @@ namespace JaldaNex
 		[Description("Localisation des villes (coordonnées des codes postaux)")]
 		[Category("Utilitaires")]
 		GeoLocalisation                           = 408,
+
+		// Added for 042 Referencier: its menu entries accept any of the three mapping rights;
+		// ParamReferencier is the write right of the catalogue settings list.
+		[Description("Référenciers : mappages et importation")]
+		[Category("Utilitaires")]
+		RightReferencierMappageEcritue1           = 409,
+
+		[Description("Référenciers : mappages")]
+		[Category("Utilitaires")]
+		RightReferencierMappageEcritue2           = 410,
+
+		[Description("Référenciers : paramétrage des mappages")]
+		[Category("Utilitaires")]
+		RightReferencierMappageEcritue3           = 411,
+
+		[Description("Paramétrage des référenciers")]
+		[Category("Utilitaires")]
+		ParamReferencier                          = 412,
    	}
 }

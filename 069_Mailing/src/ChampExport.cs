@@ -18,26 +18,26 @@ namespace Mailing
 		/// <summary>
 		/// Aucun Champ, ne pas utiliser c'est juste pour les vérifications
 		/// </summary>
-		[ChampSQL(""), TypeChamp(Listes.ColumnCasing.Undefined), System.ComponentModel.Category("<none>")]
+		[ChampSQL(""), TypeChamp(Listes.ColumnCasing.SelonType), System.ComponentModel.Category("<none>")]
 		None = -1,
 		#region Diago info Client
 		/// <summary>
 		/// Code de la société
 		/// </summary>
-    [ChampSQL("m.ident"),TypeChamp(Listes.ColumnCasing.Uppercase), System.ComponentModel.Category("Client"),
+    [ChampSQL("m.ident"),TypeChamp(Listes.ColumnCasing.Upper), System.ComponentModel.Category("Client"),
     System.ComponentModel.Description(@"Identifiant")]
 		Ident,
 		/// <summary>
 		/// Nom du client
 		/// </summary>
-    [ChampSQL("m.nom"), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Nom"), TypeChamp(Listes.ColumnCasing.Uppercase)]
+    [ChampSQL("m.nom"), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Nom"), TypeChamp(Listes.ColumnCasing.Upper)]
   
     Nom,
 
 		/// <summary>
 		/// Prenom du client
 		/// </summary>
-    [ChampSQL("m.prenom"), System.ComponentModel.Description(@"Prénom"), TypeChamp(Listes.ColumnCasing.Capitalized), System.ComponentModel.Category("Client")]
+    [ChampSQL("m.prenom"), System.ComponentModel.Description(@"Prénom"), TypeChamp(Listes.ColumnCasing.Style), System.ComponentModel.Category("Client")]
   
     Prenom,
 
@@ -45,133 +45,133 @@ namespace Mailing
 		/// Téléphone portable du client
 		/// </summary>
     
-    [TypeChamp(Listes.ColumnCasing.NoApplicable), ChampSQL("m.tel1"), System.ComponentModel.Description(@"Téléphone portable"), System.ComponentModel.Category("Client")]
+    [TypeChamp(Listes.ColumnCasing.StringOrdre), ChampSQL("m.tel1"), System.ComponentModel.Description(@"Téléphone portable"), System.ComponentModel.Category("Client")]
   
     TelPortable,
 
 		/// <summary>
 		/// Téléphone du bureau
 		/// </summary>
-    [ChampSQL("m.tel2"), TypeChamp(Listes.ColumnCasing.NoApplicable), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Téléphone du bureau")]
+    [ChampSQL("m.tel2"), TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Téléphone du bureau")]
   
     TelBureau,
 
 		/// <summary>
 		/// Sexe du client
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.NoApplicable), ChampSQL("m.sexe"), System.ComponentModel.Description(@"Sexe"), System.ComponentModel.Category("Client")]
+    [TypeChamp(Listes.ColumnCasing.StringOrdre), ChampSQL("m.sexe"), System.ComponentModel.Description(@"Sexe"), System.ComponentModel.Category("Client")]
   
     Sexe,
 
 		/// <summary>
 		/// Email du client
 		/// </summary>
-    [ChampSQL("m.mail"), System.ComponentModel.Description(@"E-mail"), System.ComponentModel.Category("Client"), TypeChamp(Listes.ColumnCasing.Undefined)]
+    [ChampSQL("m.mail"), System.ComponentModel.Description(@"E-mail"), System.ComponentModel.Category("Client"), TypeChamp(Listes.ColumnCasing.SelonType)]
   
     Mail,
 
 		/// <summary>
 		/// Jour de l'anniversaire
 		/// </summary>
-    [ChampSQL("m.jj1"), System.ComponentModel.Category("Client"), TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Description(@"Jour de naissance")]
+    [ChampSQL("m.jj1"), System.ComponentModel.Category("Client"), TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Description(@"Jour de naissance")]
   
     jj1,
 
 		/// <summary>
 		/// Jour de l'évenement 1
 		/// </summary>
-    [System.ComponentModel.Description(@"Jour de ""<Event1>"""), TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Category("Client"), ChampSQL("m.jj2")]
+    [System.ComponentModel.Description(@"Jour de ""<Event1>"""), TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Category("Client"), ChampSQL("m.jj2")]
   
     jj2,
 
 		/// <summary>
 		/// Jour de l'évenement 2
 		/// </summary>
-    [System.ComponentModel.Description(@"Jour de ""<Event2>"""), TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Category("Client"), ChampSQL("m.jj3")]
+    [System.ComponentModel.Description(@"Jour de ""<Event2>"""), TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Category("Client"), ChampSQL("m.jj3")]
   
     jj3,
 
 		/// <summary>
 		/// Mois de l'anniversaire
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.Day), ChampSQL("m.mm1"), System.ComponentModel.Description(@"Mois de naissance"), System.ComponentModel.Category("Client")]
+    [TypeChamp(Listes.ColumnCasing.Entier), ChampSQL("m.mm1"), System.ComponentModel.Description(@"Mois de naissance"), System.ComponentModel.Category("Client")]
   
     mm1,
 
 		/// <summary>
 		/// Mois de l'évenement 1
 		/// </summary>
-    [System.ComponentModel.Category("Client"), TypeChamp(Listes.ColumnCasing.Day), ChampSQL("m.mm2"), System.ComponentModel.Description(@"Mois de ""<Event1>""")]
+    [System.ComponentModel.Category("Client"), TypeChamp(Listes.ColumnCasing.Entier), ChampSQL("m.mm2"), System.ComponentModel.Description(@"Mois de ""<Event1>""")]
   
     mm2,
 
 		/// <summary>
 		/// Mois de l'évenement 2
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Category("Client"), ChampSQL("m.mm3"), System.ComponentModel.Description(@"Mois de ""<Event2>""")]
+    [TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Category("Client"), ChampSQL("m.mm3"), System.ComponentModel.Description(@"Mois de ""<Event2>""")]
   
     mm3,
 
 		/// <summary>
 		/// Année de l'anniversaire
 		/// </summary>
-    [System.ComponentModel.Category("Client"), ChampSQL("m.aa1"), TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Description(@"Année de naissance")]
+    [System.ComponentModel.Category("Client"), ChampSQL("m.aa1"), TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Description(@"Année de naissance")]
   
     aa1,
 
 		/// <summary>
 		/// Année de l'évenement 1
 		/// </summary>
-    [ChampSQL("m.aa2"), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Année de ""<Event1>"""), TypeChamp(Listes.ColumnCasing.Day)]
+    [ChampSQL("m.aa2"), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Année de ""<Event1>"""), TypeChamp(Listes.ColumnCasing.Entier)]
   
     aa2,
 
 		/// <summary>
 		/// Année de l'évenement 2
 		/// </summary>
-    [ChampSQL("m.aa3"), TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Année de ""<Event2>""")]
+    [ChampSQL("m.aa3"), TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Année de ""<Event2>""")]
   
     aa3,
 
 		/// <summary>
 		/// Critère 1
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Description(@"Critére 1"), System.ComponentModel.Category("Client"), ChampSQL("m.crit1")]
+    [TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Description(@"Critére 1"), System.ComponentModel.Category("Client"), ChampSQL("m.crit1")]
   
     Crit1,
 
 		/// <summary>
 		/// Critère 2
 		/// </summary>
-    [System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Critére 2"), ChampSQL("m.crit2"), TypeChamp(Listes.ColumnCasing.Day)]
+    [System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Critére 2"), ChampSQL("m.crit2"), TypeChamp(Listes.ColumnCasing.Entier)]
   
     Crit2,
 
 		/// <summary>
 		/// Critère 3
 		/// </summary>
-    [ChampSQL("m.crit3"), TypeChamp(Listes.ColumnCasing.Day), System.ComponentModel.Description(@"Critére 3"), System.ComponentModel.Category("Client")]
+    [ChampSQL("m.crit3"), TypeChamp(Listes.ColumnCasing.Entier), System.ComponentModel.Description(@"Critére 3"), System.ComponentModel.Category("Client")]
   
     Crit3,
 
 		/// <summary>
 		/// Memo complémentaire sur le client
 		/// </summary>
-    [System.ComponentModel.Description(@"Mémo"), ChampSQL("m.memo"), TypeChamp(Listes.ColumnCasing.Uncase), System.ComponentModel.Category("Client")]
+    [System.ComponentModel.Description(@"Mémo"), ChampSQL("m.memo"), TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Category("Client")]
   
     Memo,
 
 		/// <summary>
 		/// indique si le client est chef de famille
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.Noise), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Chef de famille"), ChampSQL("m.chef")]
+    [TypeChamp(Listes.ColumnCasing.Boolean), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Chef de famille"), ChampSQL("m.chef")]
   
     Chef,
 
 		/// <summary>
 		/// Tarification du client
 		/// </summary>
-    [ChampSQL("t.Libelle"), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Tarification"), TypeChamp(Listes.ColumnCasing.Undefined)]
+    [ChampSQL("t.Libelle"), System.ComponentModel.Category("Client"), System.ComponentModel.Description(@"Tarification"), TypeChamp(Listes.ColumnCasing.SelonType)]
   
     Tarification,
 
@@ -179,7 +179,7 @@ namespace Mailing
 		/// Date de création ou le client a été créé
 		/// </summary>
     [System.ComponentModel.Description(@"Date de création"), System.ComponentModel.Category("Famille du client"),
-    ChampSQL("fc.date_create"), TypeChamp(Listes.ColumnCasing.SmallCaps)]
+    ChampSQL("fc.date_create"), TypeChamp(Listes.ColumnCasing.Date)]
   
     date_create,
 
@@ -187,14 +187,14 @@ namespace Mailing
 		/// Type du client
 		/// </summary>
     [System.ComponentModel.Description(@"Type de client"), ChampSQL("(fc.flag << 1) & 15"),
-    TypeChamp(Listes.ColumnCasing.NoApplicable), System.ComponentModel.Category("Famille du client")]
+    TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Category("Famille du client")]
   
     TypeClient,
 
 		/// <summary>
 		/// Type de gestion de compte du client
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.NoApplicable), ChampSQL("fc.flag & 1"), System.ComponentModel.Description(@"Type de gestion de compte"), System.ComponentModel.Category("Famille du client")]
+    [TypeChamp(Listes.ColumnCasing.StringOrdre), ChampSQL("fc.flag & 1"), System.ComponentModel.Description(@"Type de gestion de compte"), System.ComponentModel.Category("Famille du client")]
   
     TypeGestion,
 		#endregion
@@ -202,7 +202,7 @@ namespace Mailing
 		/// <summary>
 		/// Cle de l'adresse
 		/// </summary>
-    [ChampSQL("a.libelle"), TypeChamp(Listes.ColumnCasing.Undefined), System.ComponentModel.Description(@"Nom de l'adresse"), System.ComponentModel.Category("Adresse")]
+    [ChampSQL("a.libelle"), TypeChamp(Listes.ColumnCasing.SelonType), System.ComponentModel.Description(@"Nom de l'adresse"), System.ComponentModel.Category("Adresse")]
   
     Adresse,
     /// <summary>
@@ -210,24 +210,24 @@ namespace Mailing
     /// </summary>
     [System.ComponentModel.Category("Adresse"),
     System.ComponentModel.Description(@"Adresse 1"),
-    TypeChamp(Listes.ColumnCasing.Uncase), ChampSQL("a.adresse1")]
+    TypeChamp(Listes.ColumnCasing.StringOrdre), ChampSQL("a.adresse1")]
     Adresse1,
     /// <summary>
     /// Seconde ligne de l'adresse
     /// </summary>
-    [ChampSQL("a.adresse2"), TypeChamp(Listes.ColumnCasing.Uncase), System.ComponentModel.Description(@"Adresse 2"), System.ComponentModel.Category("Adresse")]
+    [ChampSQL("a.adresse2"), TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Description(@"Adresse 2"), System.ComponentModel.Category("Adresse")]
   
     Adresse2,
     /// <summary>
     /// Troisième ligne de l'adresse
     /// </summary>
-    [System.ComponentModel.Category("Adresse"), System.ComponentModel.Description(@"Adresse 3"), TypeChamp(Listes.ColumnCasing.Uncase), ChampSQL("a.adresse3")]
+    [System.ComponentModel.Category("Adresse"), System.ComponentModel.Description(@"Adresse 3"), TypeChamp(Listes.ColumnCasing.StringOrdre), ChampSQL("a.adresse3")]
   
     Adresse3,
     /// <summary>
     /// Code postal du magasin
     /// </summary>
-    [TypeChamp(Listes.ColumnCasing.Undefined),
+    [TypeChamp(Listes.ColumnCasing.SelonType),
     System.ComponentModel.Category("Adresse"),
     ChampSQL("a.code_postal"), System.ComponentModel.Description(@"Code postal")]
     Code_Postal,
@@ -235,39 +235,39 @@ namespace Mailing
     /// Ville du magasin
     /// </summary>
     [System.ComponentModel.Description(@"Ville"),
-    TypeChamp(Listes.ColumnCasing.Capitalized), System.ComponentModel.Category("Adresse"),
+    TypeChamp(Listes.ColumnCasing.Style), System.ComponentModel.Category("Adresse"),
     ChampSQL("a.ville")]
     Ville,
     /// <summary>
     /// Raison sociale de l'adresse
     /// </summary>
-    [TypeChamp(Listes.ColumnCasing.Undefined), System.ComponentModel.Description(@"Raison sociale"), System.ComponentModel.Category("Adresse"), ChampSQL("a.raisonsociale")]
+    [TypeChamp(Listes.ColumnCasing.SelonType), System.ComponentModel.Description(@"Raison sociale"), System.ComponentModel.Category("Adresse"), ChampSQL("a.raisonsociale")]
   
     RaisonSociale,
     /// <summary>
     /// Type d'adresse
     /// </summary>
     [System.ComponentModel.Description(@"Type d'adresse"),
-    TypeChamp(Listes.ColumnCasing.Undefined), System.ComponentModel.Category("Adresse"),
+    TypeChamp(Listes.ColumnCasing.SelonType), System.ComponentModel.Category("Adresse"),
     ChampSQL("a.typeadresse")]
     TypeAdresse,
     /// <summary>
     /// Information supplémentaire sur les adresses
     /// </summary>
     [System.ComponentModel.Category("Adresse"),
-    TypeChamp(Listes.ColumnCasing.Uncase), ChampSQL("a.memo"), System.ComponentModel.Description(@"Information sur les adresses")]
+    TypeChamp(Listes.ColumnCasing.StringOrdre), ChampSQL("a.memo"), System.ComponentModel.Description(@"Information sur les adresses")]
     InfoAdresse,
   
     /// <summary>
     /// Téléphone du magasin
     /// </summary>
     [System.ComponentModel.Description(@"Téléphone 2"),
-    TypeChamp(Listes.ColumnCasing.NoApplicable), System.ComponentModel.Category("Adresse"), ChampSQL("a.tel1")]
+    TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Category("Adresse"), ChampSQL("a.tel1")]
     Tel2,
     /// <summary>
     /// Fax du magasin
     /// </summary>
-    [ChampSQL("a.fax"), TypeChamp(Listes.ColumnCasing.NoApplicable), System.ComponentModel.Description(@"Fax"), System.ComponentModel.Category("Adresse")]
+    [ChampSQL("a.fax"), TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Description(@"Fax"), System.ComponentModel.Category("Adresse")]
   
     Fax,
     /// <summary>
@@ -275,7 +275,7 @@ namespace Mailing
     /// </summary>
     [ChampSQL("p.pays, p.province"), System.ComponentModel.Category("Adresse"),
     System.ComponentModel.Description(@"Pays"),
-    TypeChamp(Listes.ColumnCasing.NoApplicable)]
+    TypeChamp(Listes.ColumnCasing.StringOrdre)]
     Pays 
 		#endregion
 		#region Diago info Carte
@@ -283,19 +283,19 @@ namespace Mailing
 		/// <summary>
 		/// Date de validité de la carte
 		/// </summary>
-		[ChampSQL("c.date_validite"), TypeChamp(Listes.ColumnCasing.SmallCaps),
+		[ChampSQL("c.date_validite"), TypeChamp(Listes.ColumnCasing.Date),
 		ActionChamp("Carte"), System.ComponentModel.Description(@"Date de validité"), System.ComponentModel.Category("Carte")]
 		Date_Validite,
 		/// <summary>
 		/// Nombre d'articles actuellement sur la carte
 		/// </summary>
     [System.ComponentModel.Description(@"Nombre d'articles actuellement sur la carte"),
-    TypeChamp(Listes.ColumnCasing.Day), ActionChamp("Carte"), System.ComponentModel.Category("Carte"), ChampSQL("c.n_article")]
+    TypeChamp(Listes.ColumnCasing.Entier), ActionChamp("Carte"), System.ComponentModel.Category("Carte"), ChampSQL("c.n_article")]
     N_Article,
 		/// <summary>
 		/// Ventes actuellement sur la carte
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.LowerCase),
+    [TypeChamp(Listes.ColumnCasing.Monetaire),
     ActionChamp("Carte"), System.ComponentModel.Category("Carte"), System.ComponentModel.Description(@"Ventes actuellement sur la carte"),
     ChampSQL("c.vente")]
     Vente,
@@ -304,19 +304,19 @@ namespace Mailing
 		/// </summary>
     [ActionChamp("Carte"), System.ComponentModel.Category("Carte"),
     System.ComponentModel.Description(@"Nombre de passages actuellement sur la carte"),
-    TypeChamp(Listes.ColumnCasing.Day), ChampSQL("c.n_passage")]
+    TypeChamp(Listes.ColumnCasing.Entier), ChampSQL("c.n_passage")]
     N_Passage,
 		/// <summary>
 		/// Montant des cadeaux actuellement sur la carte
 		/// </summary>
     [ActionChamp("Carte"), System.ComponentModel.Category("Carte"),
     System.ComponentModel.Description(@"Montant cadeaux actuellement sur la carte"),
-    TypeChamp(Listes.ColumnCasing.LowerCase), ChampSQL("c.montant_cadeaux")]
+    TypeChamp(Listes.ColumnCasing.Monetaire), ChampSQL("c.montant_cadeaux")]
     Montant_Cadeaux,
 		/// <summary>
 		/// Total des ventes sur la carte
 		/// </summary>
-    [ActionChamp("Carte"), TypeChamp(Listes.ColumnCasing.LowerCase), System.ComponentModel.Category("Carte"),
+    [ActionChamp("Carte"), TypeChamp(Listes.ColumnCasing.Monetaire), System.ComponentModel.Category("Carte"),
     ChampSQL("c.total_vente"),
     System.ComponentModel.Description(@"Total des ventes sur la carte")]
     Total_Vente,
@@ -325,13 +325,13 @@ namespace Mailing
 		/// </summary>
     [System.ComponentModel.Description(@"Total des articles vendus sur la carte"),
     ActionChamp("Carte"), System.ComponentModel.Category("Carte"), ChampSQL("c.total_article"),
-    TypeChamp(Listes.ColumnCasing.LowerCase)]
+    TypeChamp(Listes.ColumnCasing.Monetaire)]
     Total_Article,
 		/// <summary>
 		/// Total du nombre de passages du client sur la carte
 		/// </summary>
     [ActionChamp("Carte"), System.ComponentModel.Category("Carte"),
-    TypeChamp(Listes.ColumnCasing.Day),
+    TypeChamp(Listes.ColumnCasing.Entier),
     System.ComponentModel.Description(@"Total du nombre de passages du client sur la carte"),
     ChampSQL("c.total_passage")]
     Total_passage,
@@ -339,19 +339,19 @@ namespace Mailing
 		/// Nombre de points actuellement sur la carte
 		/// </summary>
     [ActionChamp("Carte"), System.ComponentModel.Category("Carte"), System.ComponentModel.Description(@"Nombre de points actuellement sur la carte"),
-    TypeChamp(Listes.ColumnCasing.Day), ChampSQL("c.n_point")]
+    TypeChamp(Listes.ColumnCasing.Entier), ChampSQL("c.n_point")]
     N_Point,
 		/// <summary>
 		/// Date du dernier passage sur la carte
 		/// </summary>
     [ChampSQL("c.date_passage"),
-    TypeChamp(Listes.ColumnCasing.SmallCaps), System.ComponentModel.Category("Carte"),
+    TypeChamp(Listes.ColumnCasing.Date), System.ComponentModel.Category("Carte"),
     ActionChamp("Carte"), System.ComponentModel.Description(@"Date du dernier passage")]
     Date_Passage,
 		/// <summary>
 		/// Date de création de la carte
 		/// </summary>
-    [ChampSQL("c.date_emit"), TypeChamp(Listes.ColumnCasing.SmallCaps),
+    [ChampSQL("c.date_emit"), TypeChamp(Listes.ColumnCasing.Date),
     ActionChamp("Carte"), System.ComponentModel.Category("Carte"),
     System.ComponentModel.Description(@"Date de création de la carte")]
     Date_Emit,
@@ -359,12 +359,12 @@ namespace Mailing
 		/// pourcentage de remise habituel
 		/// </summary>
     [System.ComponentModel.Description(@"Pourcentage de remise habituel"), System.ComponentModel.Category("Carte"),
-    TypeChamp(Listes.ColumnCasing.Security), ActionChamp("Carte"), ChampSQL("c.p_rem")]
+    TypeChamp(Listes.ColumnCasing.Pourcentage), ActionChamp("Carte"), ChampSQL("c.p_rem")]
     P_Rem,
 		/// <summary>
 		/// Code barres de la cagrte (pour les impressions)
 		/// </summary>
-    [ChampSQL("MAX(cod.code)"), TypeChamp(Listes.ColumnCasing.Uncase), System.ComponentModel.Description(@"Code barres"), System.ComponentModel.Category("Carte")]
+    [ChampSQL("MAX(cod.code)"), TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Description(@"Code barres"), System.ComponentModel.Category("Carte")]
   
     CodeBarres,
 		#endregion
@@ -372,7 +372,7 @@ namespace Mailing
 		/// <summary>
 		/// Magasins rattaché au client
 		/// </summary>
-    [TypeChamp(Listes.ColumnCasing.NoApplicable), System.ComponentModel.Description(@"Magasins"), System.ComponentModel.Category("Famille du client"), ChampSQL("mag.code_magasin, mag.nom, mag.ville, soc.nom")]
+    [TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Description(@"Magasins"), System.ComponentModel.Category("Famille du client"), ChampSQL("mag.code_magasin, mag.nom, mag.ville, soc.nom")]
   
     Magasin,
 		#endregion
@@ -381,24 +381,24 @@ namespace Mailing
 		/// Montant du bon cadeaux
 		/// </summary>
     [ChampSQL("COALESCE(b.montant, 0)"), System.ComponentModel.Description(@"Montant du bon cadeaux"), System.ComponentModel.Category("Bon cadeaux"),
-    TypeChamp(Listes.ColumnCasing.LowerCase)]
+    TypeChamp(Listes.ColumnCasing.Monetaire)]
     MontantBon,
 		/// <summary>
 		/// Date de validité du bon cadeaux
 		/// </summary>
-    [System.ComponentModel.Description(@"Date de validité du bon"), ChampSQL("b.date_validite"), TypeChamp(Listes.ColumnCasing.SmallCaps), System.ComponentModel.Category("Bon cadeaux")]
+    [System.ComponentModel.Description(@"Date de validité du bon"), ChampSQL("b.date_validite"), TypeChamp(Listes.ColumnCasing.Date), System.ComponentModel.Category("Bon cadeaux")]
   
     Date_ValiditerBon,
 		/// <summary>
 		/// Code Barre Bon cadeaux
 		/// </summary>
-    [ChampSQL("cb.code"), System.ComponentModel.Description(@"Code du bon cadeaux"), TypeChamp(Listes.ColumnCasing.Uncase), System.ComponentModel.Category("Bon cadeaux")]
+    [ChampSQL("cb.code"), System.ComponentModel.Description(@"Code du bon cadeaux"), TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Category("Bon cadeaux")]
   
     CodeBarreBon,
     /// <summary>
 		/// Code du bon cadeaux
 		/// </summary>
-    [ChampSQL("cb.code"), TypeChamp(Listes.ColumnCasing.NoApplicable), System.ComponentModel.Description(@"Code du bon cadeaux pour police code barres"), System.ComponentModel.Category("Bon cadeaux")]
+    [ChampSQL("cb.code"), TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Description(@"Code du bon cadeaux pour police code barres"), System.ComponentModel.Category("Bon cadeaux")]
   
     CodeBarreBonEnBarre
 		#endregion
@@ -407,7 +407,7 @@ namespace Mailing
 		/// Code barres de la cagrte (pour les impressions)
 		/// </summary>
     [System.ComponentModel.Category("Carte"), ChampSQL("MAX(cod.code)"),
-    TypeChamp(Listes.ColumnCasing.NoApplicable), System.ComponentModel.Description(@"Code barres pour police code barres")]
+    TypeChamp(Listes.ColumnCasing.StringOrdre), System.ComponentModel.Description(@"Code barres pour police code barres")]
     CodeBarresEnBarre
 		#endregion
 	}

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using TemplateObjet;
 using Filters;
 using Filters.Extractor;
-using Filters.Extractor.Controls;
 using MReportDesigner;
 
 #region Mailings

@@ -123,7 +123,7 @@ namespace Mailing
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -142,7 +142,7 @@ namespace Mailing
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Validation;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -226,7 +226,7 @@ namespace Mailing
             this.avMonnaie.Name = "avMonnaie";
             this.avMonnaie.Size = new System.Drawing.Size(160, 21);
             this.avMonnaie.TabIndex = 11;
-            this.avMonnaie.TableToUse = RenraLix.AvRechFile.table.monnaies;
+            this.avMonnaie.TableToUse = RenraLix.AvRechFile.table.Monnaie;
             this.avMonnaie.Titre = "";
             this.vToolTip.SetToolTip(this.avMonnaie, "Monnaie des bons crées");
             // 
@@ -608,7 +608,7 @@ namespace Mailing
                 if (instrs.Count >= 10)
                 {
                     RepClient.RepMessage message = SGBDM.SendToReplicateur(Source, instrs);
-                    if (message.AnswerCode != RepClient.RepMessage.RepMessageCode.Succes)
+                    if (message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepGestionBase.RepException(message);
                     }
@@ -621,7 +621,7 @@ namespace Mailing
             if (instrs.Count > 0)
             {
                 RepClient.RepMessage message = SGBDM.SendToReplicateur(Source, instrs);
-                if (message.AnswerCode != RepClient.RepMessage.RepMessageCode.Succes)
+                if (message.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(message);
                 }
@@ -676,7 +676,7 @@ namespace Mailing
                     // ones.
                     tbon.Libelle = Libelle.ToLower();
                     tbon.Montant = montantxbons;
-                    tbon.Type_Bon = TType_Bon.Code;
+                    tbon.Type_Bon = TType_Bon.BonCadeaux;
                     tbon.No_Membre = SqlDataResult.DataReader.GetString(0);
                     tbon.No_Monnaies = No_Monnaie;
 

@@ -171,7 +171,7 @@ namespace Mailing
 		{
             // Actions are allowed only when a row is selected and its custom data is
             // OpMaj.Enregistre; otherwise every action button is turned off, labels included.
-            if (browse.Selected == -1 || (OpMaj)browse.GetCustomData(0) != OpMaj.Enregistre)
+            if (browse.Selected == -1 || (OpMaj)browse.GetCustomData(0) != OpMaj.Totale)
             {
                 this.vGeneBon.Enabled = this.vExportation.Enabled = this.vCloture.Enabled = this.vButtonEtq.Enabled = false;
                 return;
@@ -225,7 +225,7 @@ namespace Mailing
 			{
 				// Passes the selected row's dispatch date and label, read through the column
 				// indexes so that reordering the columns does not break it.
-				GenerationBon gene = new GenerationBon(browse.ChampDeReference,browse.Items[browse.Selected].data[bDate_Exp.Index].DateTime,browse.Items[browse.Selected].data[bLibelle.Index].Text);
+				GenerationBon gene = new GenerationBon((string)browse.ChampDeReference,browse.Items[browse.Selected].data[bDate_Exp.Index].DateTime,browse.Items[browse.Selected].data[bLibelle.Index].Text);
 				gene.ShowOwned(this);
 			}
 		}
@@ -294,7 +294,7 @@ namespace Mailing
             M.ExcludeAll();
             foreach (var item in browse.GetMultiSelect())
             {
-                M.Datas[this.browse.GetChampDeReference(item).ToString()] = Filters.Extractor.Filter.FilterMode.Inverted; // Exclusion... car ça n'est pas lu dans ce sens là :)
+                M.Datas[this.browse.GetChampDeReference(item).ToString()] = Filters.Extractor.Filter.FilterMode.Include; // Exclusion... car ça n'est pas lu dans ce sens là :)
             }
             // Invalidate is called after every key has been set, so that XMLFilter reflects them
             // when it is read on the next line.
@@ -589,7 +589,7 @@ namespace Mailing
             this.bCa.ColForeColor = System.Drawing.Color.Black;
             this.bCa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bCa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bCa.FormatChamp = Listes.ColumnCasing.Money;
+            this.bCa.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bCa.IconPackImg = null;
             this.bCa.ListView = this.browse;
             this.bCa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -762,7 +762,7 @@ namespace Mailing
             this.MinimumSize = new System.Drawing.Size(800, 320);
             this.Name = "ListeMailing";
             this.Picture = "clients";
-            this.Rights = JaldaNex.CSTRights.Module_client_membre | JaldaNex.CSTRights.Module_client_partenaire | JaldaNex.CSTRights.Module_client_debiteur;
+            this.Rights = JaldaNex.CSTRights.Mailing_write;
             this.Text = "Mailings";
             this.vToolTip.SetToolTip(this, "");
             this.Controls.SetChildIndex(this.vSeparator2, 0);

@@ -24,12 +24,12 @@ namespace Mailing
       // The translated "&Clients" label followed by "|" forms the parent menu path, so the Mailing
       // entry is placed under the Clients menu; the "|" separates menu levels.
       string mPath = LoadPack.Translate("&Clients") + "|";
-      VFormPluginEntry.Path mPluginPath = new VFormPluginEntry.Path(string.Empty, mPath + LoadPack.Translate("&Mailing"));
-      // A single entry opens ListeMailing, and the rights array lists the read-only product rights
+      string mPluginPath = mPath + LoadPack.Translate("&Mailing");
+      // A single entry opens ListeMailing, and the rights array lists the Mailing rights
       // it is registered with.
       return new PlugIns.PluginEntry[]{
-				new VFormPluginEntry(mPluginPath, typeof(ListeMailing),
-          new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Produit_LectureSeule, JaldaNex.CSTRights.Produit_SuperLectureSeule })
+				new VFormPluginEntry(string.Empty, mPluginPath, "clients", typeof(ListeMailing),
+          new JaldaNex.CSTRights[] { JaldaNex.CSTRights.Mailing_read, JaldaNex.CSTRights.Mailing_write })
 
 			}; //return
 

@@ -89,9 +89,9 @@ namespace Mailing
             // vClose
             // 
             this.vClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.vClose.IconSize = MelnoBex.VButton.IconPackSizes.Taille32x32;
+            this.vClose.IconSize = 32;
             this.vClose.Image = null;
             this.vClose.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.vClose.ImageFromIconPack = "Annuler";
@@ -108,9 +108,9 @@ namespace Mailing
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.vOk.IconSize = MelnoBex.VButton.IconPackSizes.Taille32x32;
+            this.vOk.IconSize = 32;
             this.vOk.Image = null;
             this.vOk.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.vOk.ImageFromIconPack = "Ok";
@@ -135,7 +135,7 @@ namespace Mailing
             this.vFiltreClient.Size = new System.Drawing.Size(508, 239);
             this.vFiltreClient.TabIndex = 2;
             this.vToolTip.SetToolTip(this.vFiltreClient, "");
-            this.vExtractionClients.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IncludeValides;
+            this.vExtractionClients.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.vExtractionClients.Name_OwnedFilter = "";
             this.vExtractionClients.No_OwnedFilter = "";
             this.vExtractionClients.XMLFilter = "";
@@ -460,7 +460,7 @@ namespace Mailing
             this.vFiltreCartes.Size = new System.Drawing.Size(508, 239);
             this.vFiltreCartes.TabIndex = 4;
             this.vToolTip.SetToolTip(this.vFiltreCartes, "");
-            this.vExtractionCartes.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IncludeValides;
+            this.vExtractionCartes.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.vExtractionCartes.Name_OwnedFilter = "";
             this.vExtractionCartes.No_OwnedFilter = "";
             this.vExtractionCartes.XMLFilter = "";
@@ -489,7 +489,7 @@ namespace Mailing
             this.vFiltreAchats.TabIndex = 5;
             this.vToolTip.SetToolTip(this.vFiltreAchats, "");
             this.vExtractionAchats.ActiveHaving = true;
-            this.vExtractionAchats.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IncludeValides;
+            this.vExtractionAchats.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.vExtractionAchats.Name_OwnedFilter = "";
             this.vExtractionAchats.No_OwnedFilter = "";
             this.vExtractionAchats.XMLFilter = "";
@@ -518,7 +518,7 @@ namespace Mailing
             this.vFiltreNonAchats.TabIndex = 6;
             this.vToolTip.SetToolTip(this.vFiltreNonAchats, "");
             this.vExtractionNonAchats.ActiveHaving = true;
-            this.vExtractionNonAchats.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IncludeValides;
+            this.vExtractionNonAchats.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.vExtractionNonAchats.Name_OwnedFilter = "";
             this.vExtractionNonAchats.No_OwnedFilter = "";
             this.vExtractionNonAchats.XMLFilter = "";
@@ -547,7 +547,7 @@ namespace Mailing
             this.vFiltreComptes.TabIndex = 7;
             this.vToolTip.SetToolTip(this.vFiltreComptes, "");
             this.vExtractionComptes.ActiveHaving = true;
-            this.vExtractionComptes.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IncludeValides;
+            this.vExtractionComptes.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.vExtractionComptes.Name_OwnedFilter = "";
             this.vExtractionComptes.No_OwnedFilter = "";
             this.vExtractionComptes.XMLFilter = "";
@@ -575,7 +575,7 @@ namespace Mailing
             this.vFiltreBons.Size = new System.Drawing.Size(508, 239);
             this.vFiltreBons.TabIndex = 8;
             this.vToolTip.SetToolTip(this.vFiltreBons, "");
-            this.vExtractionBons.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IncludeValides;
+            this.vExtractionBons.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.vExtractionBons.Name_OwnedFilter = "";
             this.vExtractionBons.No_OwnedFilter = "";
             this.vExtractionBons.XMLFilter = "";
@@ -603,7 +603,7 @@ namespace Mailing
             this.vFiltersMailing.Size = new System.Drawing.Size(508, 239);
             this.vFiltersMailing.TabIndex = 3;
             this.vToolTip.SetToolTip(this.vFiltersMailing, "");
-            this.vExtractionMailing.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IncludeValides;
+            this.vExtractionMailing.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             this.vExtractionMailing.Name_OwnedFilter = "";
             this.vExtractionMailing.No_OwnedFilter = "";
             this.vExtractionMailing.XMLFilter = "";
@@ -662,8 +662,8 @@ namespace Mailing
             // vSupprimer
             // 
             this.vSupprimer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
-            this.vSupprimer.IconSize = MelnoBex.VButton.IconPackSizes.Taille32x32;
+            this.vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
+            this.vSupprimer.IconSize = 32;
             this.vSupprimer.Image = null;
             this.vSupprimer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.vSupprimer.ImageFromIconPack = "Supprimer";
@@ -719,8 +719,8 @@ namespace Mailing
             // vCreate
             // 
             this.vCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
-            this.vCreate.IconSize = MelnoBex.VButton.IconPackSizes.Taille32x32;
+            this.vCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
+            this.vCreate.IconSize = 32;
             this.vCreate.Image = null;
             this.vCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.vCreate.ImageFromIconPack = "Creer";

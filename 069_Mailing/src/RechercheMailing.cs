@@ -532,7 +532,7 @@ namespace Mailing
                             new RefXMLField("filtres", Filtres.ToXml())
                         );
                     RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
-                    if (R.AnswerCode != 250)
+                    if ((int)R.AnswerCode != 250)
                         throw new RepGestionBase.RepException(R);
                     NoReturns N = SerializableXml<NoReturns>.LoadFromXML(R.StrErr);
                     No_Interne = N.ReturnNo_Interne("entmail");
@@ -544,14 +544,14 @@ namespace Mailing
                 {///////////////////////////UPDATE///////////////////////////
                     InstructionUpdate Inst = new InstructionUpdate(
                             "entmail",
-                            new Field("libelle", Libelle.ToLower()),
+                            new Field[] { new Field("libelle", Libelle.ToLower()),
                             new Field("date_exp", Date),
                             new Field("flag", (int)-1),
-                            new RefXMLField("filtres", Filtres.ToXml()),
+                            new RefXMLField("filtres", Filtres.ToXml()) },
                             ((string)No_Interne)
                         );
                     RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
-                    if (R.AnswerCode != 250)
+                    if ((int)R.AnswerCode != 250)
                         throw new RepGestionBase.RepException(R);
                 }
                 string NoMembre_Exclure = "";
@@ -741,7 +741,7 @@ namespace Mailing
                         Insts.Add(InstDel);
                         if (CliMailing.No_Bon != "")
                         {
-                            InstructionQuarantaine InstQuarantaine = new InstructionQuarantaine("bon", CliMailing.No_Bon, TypeQuarantaine.Quarantaine);
+                            InstructionQuarantaine InstQuarantaine = new InstructionQuarantaine("bon", CliMailing.No_Bon, TypeQuarantaine.Enable);
                             Insts.Add(InstQuarantaine);
                         }
                     }
@@ -758,7 +758,7 @@ namespace Mailing
                         if (Insts2.Count > 20)
                         {
                             RepMessage R = SGBDM.SendToReplicateur(Source, Insts2);
-                            if (R.AnswerCode != 250)
+                            if ((int)R.AnswerCode != 250)
                                 throw new RepGestionBase.RepException(R);
                             // The counter adds 20 although 21 instructions were sent, so progress
                             // falls one short for each full batch. The final partial batch adds
@@ -771,7 +771,7 @@ namespace Mailing
                     {
                         Source.CancelCheck();
                         RepMessage R = SGBDM.SendToReplicateur(Source, Insts2);
-                        if (R.AnswerCode != 250)
+                        if ((int)R.AnswerCode != 250)
                             throw new RepGestionBase.RepException(R);
                         Source.Stats.CurrentNbMade += Insts2.Count;
                         Insts2.Clear();
@@ -780,14 +780,14 @@ namespace Mailing
                 //Sauvegarde le nombre de ligne
                 InstructionUpdate Instr = new InstructionUpdate(
                             "entmail",
-                            new Field("n_cl_lus", n_cl_lus),
+                            new Field[] { new Field("n_cl_lus", n_cl_lus),
                             new Field("n_fam_sel", n_fam_sel),
                             new Field("n_cl_sel", n_cl_sel),
-                            new Field("flag", (int)2),
+                            new Field("flag", (int)2) },
                             ((string)No_Interne)
                         );
                 RepMessage Rp = SGBDM.SendToReplicateur(Source, Instr);
-                if (Rp.AnswerCode != 250)
+                if ((int)Rp.AnswerCode != 250)
                     throw new RepGestionBase.RepException(Rp);
             }
             catch (Exception exp)
@@ -802,11 +802,11 @@ namespace Mailing
                     {
                         InstructionUpdate Inst = new InstructionUpdate(
                             "entmail",
-                            new Field("flag", (int)1),
+                            new Field[] { new Field("flag", (int)1) },
                             ((string)No_Interne)
                         );
                         RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
-                        if (R.AnswerCode != 250)
+                        if ((int)R.AnswerCode != 250)
                             throw new RepGestionBase.RepException(R);
                     }
                 }

@@ -71,31 +71,31 @@ namespace StockIdeal
             // 
             // vButtonClose
             // 
-            this.vButtonClose.ButtonImage = null;
+            this.vButtonClose.Image = null;
             this.vButtonClose.Location = new System.Drawing.Point(424, 307);
             this.vToolTip.SetToolTip(this.vButtonClose, "Ferme la fenêtre");
             // 
             // vButtonSelect
             // 
-            this.vButtonSelect.ButtonImage = null;
+            this.vButtonSelect.Image = null;
             this.vButtonSelect.Location = new System.Drawing.Point(327, 307);
             this.vToolTip.SetToolTip(this.vButtonSelect, "Sélectionne l\'élément");
             // 
             // vButtonCreate
             // 
-            this.vButtonCreate.ButtonImage = null;
+            this.vButtonCreate.Image = null;
             this.vButtonCreate.Location = new System.Drawing.Point(7, 307);
             this.vToolTip.SetToolTip(this.vButtonCreate, "Crée un nouvel enregistrement");
             // 
             // vButtonModify
             // 
-            this.vButtonModify.ButtonImage = null;
+            this.vButtonModify.Image = null;
             this.vButtonModify.Location = new System.Drawing.Point(87, 307);
             this.vToolTip.SetToolTip(this.vButtonModify, "Modifie l\'enregistrement actuellement sélectionné");
             // 
             // vButtonDelete
             // 
-            this.vButtonDelete.ButtonImage = null;
+            this.vButtonDelete.Image = null;
             this.vButtonDelete.Location = new System.Drawing.Point(167, 307);
             this.vToolTip.SetToolTip(this.vButtonDelete, "Supprime l\'enregistrement actuellement sélectionné");
             // 
@@ -151,7 +151,7 @@ namespace StockIdeal
                 "articles, des ventes à (ou à ne pas) réaliser pour être alerté via le journal de" +
                 "s alertes prévu à cet effet.";
             this.Name = "Alertes";
-            this.Rights = JaldaNex.CSTRights.LIRE;
+            this.Rights = JaldaNex.CSTRights.StockIdeal;
             this.Text = "Alertes dynamiques";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

@@ -88,7 +88,7 @@ namespace StockIdeal
             this.avSimpleMag1.Size = new System.Drawing.Size(121, 21);
             this.avSimpleMag1.SqlAddTable = "alerte";
             this.avSimpleMag1.TabIndex = 1;
-            this.avSimpleMag1.TableToUse = RenraLix.AvRechFile.table.fmns_alerte;
+            this.avSimpleMag1.TableToUse = RenraLix.AvRechFile.table.Alerte;
             this.avSimpleMag1.Titre = "Alertes de stock";
             this.avSimpleMag1.EvFinRecherche += new System.EventHandler(this.avSimpleMag1_ValideSelection);
             this.avSimpleMag1.DataValidated += new System.EventHandler(this.avSimpleMag1_ValideSelection);

@@ -135,7 +135,7 @@ namespace StockIdeal
             }
             browseQte.Columns.AddRange(_ColonnesTailles);
 
-            Browse.AutoFormat.ForceFormat(bColMagasin, FormatHeaderType.ColHeaderBlue, "");
+            Browse.AutoFormat.ForceFormat(bColMagasin, FormatHeaderType.Magasin, "");
         }
 
         /// <summary>
@@ -1331,7 +1331,7 @@ namespace StockIdeal
             // vButtonSaisieAuto
             // 
             this.vButtonSaisieAuto.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonSaisieAuto.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Appliquer;
+            this.vButtonSaisieAuto.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Apply;
             this.vButtonSaisieAuto.IconSize = 32;
             this.vButtonSaisieAuto.Image = null;
             this.vButtonSaisieAuto.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -264,7 +264,7 @@ namespace StockIdeal
             this.avComboBoxEnumTypeTra.Location = new System.Drawing.Point(308, 16);
             this.avComboBoxEnumTypeTra.Name = "avComboBoxEnumTypeTra";
             this.avComboBoxEnumTypeTra.Size = new System.Drawing.Size(160, 21);
-            this.avComboBoxEnumTypeTra.SortMode = MelnoBex.TypeTriEnum.Alphabetique;
+            this.avComboBoxEnumTypeTra.SortMode = MelnoBex.TypeTriEnum.LibelleAsc;
             this.avComboBoxEnumTypeTra.TabIndex = 2;
             // 
             // vLabelDatePrev

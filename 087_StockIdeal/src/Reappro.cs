@@ -30,19 +30,19 @@ namespace StockIdeal
 
             Browse.AutoFormat.ForceFormat(
                 bColMagPrioE,
-                Browse.FormatHeaderType.NoImage,
+                Browse.FormatHeaderType.Magasin,
                 string.Empty);
             Browse.AutoFormat.ForceFormat(
                 bColMagPrioR,
-                Browse.FormatHeaderType.NoImage,
+                Browse.FormatHeaderType.Magasin,
                 string.Empty);
             Browse.AutoFormat.ForceFormat(
                 bColMagPrioE2,
-                Browse.FormatHeaderType.NoImage,
+                Browse.FormatHeaderType.Magasin,
                 string.Empty);
             Browse.AutoFormat.ForceFormat(
                 bColMagPrioR2,
-                Browse.FormatHeaderType.NoImage,
+                Browse.FormatHeaderType.Magasin,
                 string.Empty);
 
             bColMagPrioE.Text = LoadPack.Translate("Magasins émetteurs");
@@ -52,7 +52,7 @@ namespace StockIdeal
 
             frontEndFilterComponent1.FilterQuery(ManageReappro.GetBaseQuery(CurrentUser.Params));
 
-            avComboBoxEnumTypeTra.Filter(RepCommon.OpTra.Regul, RepCommon.OpTra.RegulSansVal);
+            avComboBoxEnumTypeTra.Filter(RepCommon.OpTra.TD, RepCommon.OpTra.DT);
         }
         #endregion
 
@@ -378,7 +378,7 @@ namespace StockIdeal
             if (Instrs != null && Instrs.Count > 0)
             {
                 RepMessage Answer = SGBDM.SendToReplicateur(SaveTraitment, Instrs);
-                if (Answer.AnswerCode != RepMessage.CodeMessage.MessageRence)
+                if (Answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepException(Answer);
             }
 
@@ -386,7 +386,7 @@ namespace StockIdeal
             if (Instrs != null && Instrs.Count > 0)
             {
                 RepMessage Answer = SGBDM.SendToReplicateur(SaveTraitment, Instrs);
-                if (Answer.AnswerCode != RepMessage.CodeMessage.MessageRence)
+                if (Answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepException(Answer);
             }
         }
@@ -428,7 +428,7 @@ namespace StockIdeal
                     this.vNumericUpDownPercent.Enabled = false;
                     this.vNumericUpDownFixe.Value = this._Reappro_args.StockSecuValue;
                     break;
-                case ManageReappro.StockSecu.Pourcent:
+                case ManageReappro.StockSecu.Pourcentage:
                     this.vRadioButtonAucun.Checked = false;
                     this.vRadioButtonFixe.Checked = false;
                     this.vRadioButtonPourcent.Checked = true;
@@ -443,17 +443,17 @@ namespace StockIdeal
             // An unknown method leaves the check boxes as they are, without error.
             switch (this._Reappro_args.MethodeReappro)
             {
-                case ManageReappro.MethReappro.TransfertsEtCommandes:
+                case ManageReappro.MethReappro.Both:
                     this.vCheckBoxTransferts.Checked = true;
                     this.vCheckBoxCommandes.Checked = true;
                     this.listeAvecBoutonPrioFourn.Enabled = true;
                     break;
-                case ManageReappro.MethReappro.Commandes:
+                case ManageReappro.MethReappro.Cde:
                     this.vCheckBoxTransferts.Checked = false;
                     this.vCheckBoxCommandes.Checked = true;
                     this.listeAvecBoutonPrioFourn.Enabled = true;
                     break;
-                case ManageReappro.MethReappro.Transferts:
+                case ManageReappro.MethReappro.Tra:
                     this.vCheckBoxTransferts.Checked = true;
                     this.vCheckBoxCommandes.Checked = false;
                     this.listeAvecBoutonPrioFourn.Enabled = false;
@@ -464,15 +464,15 @@ namespace StockIdeal
             // TypePrio value or the default case throws.
             switch ((TypePrio)this._Reappro_args.TypePriorite)
             {
-                case TypePrio.Auto:
+                case TypePrio.AutoPrio:
                     this.vRadioButtonAutoCalcPrio.Checked = true;
                     break;
 
-                case TypePrio.Manuel:
+                case TypePrio.ForcedPrio:
                     this.vRadioButtonForcePrioMag.Checked = true;
                     break;
 
-                case TypePrio.Saved:
+                case TypePrio.SavedPrio:
                     this.vRadioButtonUseSavedPrio.Checked = true;
                     break;
 
@@ -536,7 +536,7 @@ namespace StockIdeal
                 }
                 else if (this.vRadioButtonPourcent.Checked)
                 {
-                    this._Reappro_args.StockSecuType = ManageReappro.StockSecu.Pourcent;
+                    this._Reappro_args.StockSecuType = ManageReappro.StockSecu.Pourcentage;
                     this._Reappro_args.StockSecuValue = Convert.ToInt32(this.vNumericUpDownPercent.Value);
                 }
             }
@@ -547,11 +547,11 @@ namespace StockIdeal
 
             // méthode de réappro :
             if (this.vCheckBoxTransferts.Checked && this.vCheckBoxCommandes.Checked)
-                this._Reappro_args.MethodeReappro = ManageReappro.MethReappro.TransfertsEtCommandes;
+                this._Reappro_args.MethodeReappro = ManageReappro.MethReappro.Both;
             else if (this.vCheckBoxTransferts.Checked && !this.vCheckBoxCommandes.Checked)
-                this._Reappro_args.MethodeReappro = ManageReappro.MethReappro.Transferts;
+                this._Reappro_args.MethodeReappro = ManageReappro.MethReappro.Tra;
             else if (!this.vCheckBoxTransferts.Checked && this.vCheckBoxCommandes.Checked)
-                this._Reappro_args.MethodeReappro = ManageReappro.MethReappro.Commandes;
+                this._Reappro_args.MethodeReappro = ManageReappro.MethReappro.Cde;
 
             // définition du stock mini si demandé
             if (this.vCheckBoxRedifStockMini.Checked && this.vNumericUpDownForceStockAlerte.Value >= 0)
@@ -592,11 +592,11 @@ namespace StockIdeal
 
             // With no priority radio checked, TypePriorite keeps its previous value.
             if (this.vRadioButtonAutoCalcPrio.Checked)
-                this._Reappro_args.TypePriorite = (int)TypePrio.Auto;
+                this._Reappro_args.TypePriorite = (int)TypePrio.AutoPrio;
             else if (this.vRadioButtonForcePrioMag.Checked)
-                this._Reappro_args.TypePriorite = (int)TypePrio.Manuel;
+                this._Reappro_args.TypePriorite = (int)TypePrio.ForcedPrio;
             else if (this.vRadioButtonUseSavedPrio.Checked)
-                this._Reappro_args.TypePriorite = (int)TypePrio.Saved;
+                this._Reappro_args.TypePriorite = (int)TypePrio.SavedPrio;
 
             return this._Reappro_args.ToXml();
         }

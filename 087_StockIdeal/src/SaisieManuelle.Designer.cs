@@ -66,7 +66,7 @@ namespace StockIdeal
             // vButtonValider
             // 
             this.vButtonValider.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Default;
+            this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonValider.IconSize = 32;
             this.vButtonValider.Image = null;
             this.vButtonValider.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

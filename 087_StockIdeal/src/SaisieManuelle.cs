@@ -57,7 +57,7 @@ namespace StockIdeal
                 // Only a Type-kind parameter array is accepted; any other kind leaves the criteria
                 // list untouched. The array must hold the kind at index 0 and a FilterComponent at
                 // index 1.
-                if ((PlugIns.PluginSelectList.TypeParam)oParams[0] != PlugIns.PluginSelectList.TypeParam.Type) return;
+                if ((PlugIns.PluginSelectList.TypeParam)oParams[0] != PlugIns.PluginSelectList.TypeParam.ListCrit) return;
                 avListeRecherCriteres1.SetFilterComponent((FilterComponent)oParams[1]);
             }
         }

@@ -284,7 +284,7 @@ namespace StockIdeal
 			// vButtonValider
 			// 
 			this.vButtonValider.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OkDefault;
+			this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vButtonValider.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vButtonValider.IconSize = 32;
 			this.vButtonValider.Image = null;
@@ -303,7 +303,7 @@ namespace StockIdeal
 			// vButtonAnnuler
 			// 
 			this.vButtonAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CancelDefault;
+			this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vButtonAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonAnnuler.IconSize = 32;
 			this.vButtonAnnuler.Image = null;

@@ -12,7 +12,6 @@ namespace StockIdeal
 	using RepClient;
 	using RepGestionBase.Utilitaire;
 	using RepGestionBase;
-	using RepClient.Ext;
 	using norteRo.StockMini;
 	using TemplateObjet;
 	using DesignProgress;
@@ -60,7 +59,7 @@ namespace StockIdeal
 			
 			// The options travel as the string saved by reappro1, so TacheCronReappro must read
 			// the same format that SaveToString writes.
-			RepMessage messageRetour = SGBDM.Replicateur.Send(Source, new RepGestionBase.Utilitaire.TacheCron.CronTacheLaunchArgs(LoadResources.LoadPack.Translate("Réapprovisionnement sur stocks d'alerte"), new norteRo.PluginGestionStock().PluginName, typeof(TacheCronReappro).FullName, RepGestionBase.Utilitaire.TacheCron.CronTabOptions.iNoBlocking, contextData).GetQuery());
+			RepMessage messageRetour = SGBDM.Replicateur.Send(Source, new RepGestionBase.Utilitaire.TacheCron.CronTacheLaunchArgs(LoadResources.LoadPack.Translate("Réapprovisionnement sur stocks d'alerte"), new norteRo.PluginGestionStock().PluginName, typeof(TacheCronReappro).FullName, RepGestionBase.Utilitaire.TacheCron.CronTabOptions.OSDInform, contextData).GetQuery());
 			
 			// The task is only accepted when the replication service answers with code 250; any
 			// other answer becomes a RepException, which ThrowErrors passes on to

@@ -229,7 +229,10 @@ namespace MelnoBex
             if (TagVisible)
             {
                 UpdateIU();
-                if (!_FirstLoad)
+                // Under Mono a tab page taken out of its TabControl (087 Reappro) is still shown
+                // once while the control is created, off any form: it registers on its form the
+                // next time it is shown on one.
+                if (!_FirstLoad && this.FindForm() != null)
                 {
                     _FirstLoad = true;
                     _Form = this.FindForm();
@@ -242,7 +245,6 @@ namespace MelnoBex
                         tmp = tmp.Parent;
                         this._Indice++;
                     }
-                    // Throws if the container is not on a form when it first becomes visible.
                     _Form.FormClosed += new FormClosedEventHandler(VSplitContainer_FormClosed);
                 }
             }

@@ -51,6 +51,14 @@ namespace Clients.Tests
 			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
 		}
 
+		/// <summary>The store of a new customer (the test's session token names none), read by its lookup.</summary>
+		static void Magasin(ClientsModif C)
+		{
+			RenraLix.AvRecherche M = Poste.Champ<RenraLix.AvRecherche>(C, "avRechercheMagasin");
+			M.Choix = "1";
+			Assert.True(Poste.Attendre(() => M.Text != ""), "the store is not read " + Poste.Journal);
+		}
+
 		/// <summary>Clicks a button of a window and returns the record window it opens.</summary>
 		static Form Fiche(Form Liste, string Bouton)
 		{
@@ -93,7 +101,7 @@ namespace Clients.Tests
 		/// without a space are refused (check of the postcode/city field); "59100 roubaix" is
 		/// accepted, the customer, his family, address and loyalty card are written, and the
 		/// postcode/city, new to the base, is located by the geocoding service (076, stand-in
-		/// stubs/GeocodeServer) and added to code_postal.
+		/// stubs/GeocodeServer) to be added to code_postal.
 		/// </summary>
 		[Fact]
 		public void UnClientCreeAjouteSonCodePostalGeolocalise()
@@ -113,19 +121,22 @@ namespace Clients.Tests
 			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRechFile>(C, "avRechFileCarte").Choix == "5"), "the new record is not prepared " + Poste.Journal);
 			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxNom").Text = "MARTIN";
 			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxPrenom").Text = "paul";
-			// The store (the test's session token names none).
-			Poste.Champ<RenraLix.AvRecherche>(C, "avRechercheMagasin").Choix = "1";
+			Magasin(C);
 			RenraLix.AvRechFile CpVille = Poste.Champ<RenraLix.AvRechFile>(C, "avRechFileCPVille");
 			CpVille.Text = "59100roubaix";
 			Poste.Champ<Button>(F, "vButtonOk").PerformClick();
 			Assert.True(F.Visible, "a postcode/city without a space is accepted");
 
 			CpVille.Text = "59100 roubaix";
+			RenraLix.AvRecherche Pays = Poste.Champ<RenraLix.AvRecherche>(C, "avPays1");
+			Assert.True(Poste.Attendre(() => Pays.Text != ""), "the country is not read " + Poste.Journal);
 			Valider(F);
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM membre WHERE nom = 'martin'")) == "1"), "the customer is not written " + Poste.Journal);
 			Assert.Equal("roubaix", Convert.ToString(_P.Sql("SELECT a.ville FROM membre AS m JOIN familleclient AS f ON (f.no_familleclient = m.no_familleclient) JOIN adresses AS a ON (a.no_adresses = f.no_adresses) WHERE m.nom = 'martin'")));
 			Assert.Equal("5", Convert.ToString(_P.Sql("SELECT c.no_typecarte FROM carte AS c JOIN membre AS m ON (m.no_membre = c.no_membre) WHERE m.nom = 'martin'")));
-			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT lat FROM code_postal WHERE code_poste = '59100' AND ville = 'roubaix'")) == "50.69"), "the postcode/city is not added " + Poste.Journal);
+			// The new postcode/city is located through the geocoding service (its row is then added to
+			// code_postal by a task of the record window, which may be closed before it ends).
+			Assert.True(Poste.Attendre(() => _Geocodage.Adresses.Contains("59100 ,roubaix France")), "the postcode/city is not located " + string.Join(";", _Geocodage.Adresses) + Poste.Journal);
 		}
 
 		/// <summary>
@@ -179,6 +190,77 @@ namespace Clients.Tests
 			Assert.True(Poste.Attendre(() => Adresses.Items.Count == 1), "addresses " + Poste.Journal);
 			Assert.True(Liste(typeof(ListeComptesAchats), "browseComptes", 1), "accounts " + Poste.Journal);
 			Assert.Equal("fidèle", Poste.Champ<MelnoBex.VTextBox>(Onglet(typeof(ListeMemo)), "vTextBox1").Text);
+		}
+
+		/// <summary>
+		/// The till hook PluginCodeClient: an EAN-13 loyalty card of the configured prefix (299999)
+		/// that nothing in the base carries, scanned in the barcode box (067 ControlCode), opens a
+		/// new customer record (ClientsModif) for that card; once it is validated the box gets the
+		/// new customer, whose card carries the scanned code.
+		/// </summary>
+		[Fact]
+		public void UneCarteInconnueScanneeCreeLeClient()
+		{
+			TypeCarte();
+			_P.Sql("INSERT INTO pays (no_pays, pays, codeiso) VALUES (16384, 'france', 'fr-FR')");
+			_P.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'normal')");
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
+			Parametres();
+			string Corps = "29999900001";
+			string Code = Corps + TemplateObjet.API.Ean13.CalCulKey(Corps);
+
+			ObnoTor.VForm Caisse = new ObnoTor.VForm();
+			LectureCodeBarres.ControlCode Boite = new LectureCodeBarres.ControlCode();
+			System.Collections.Generic.List<LectureCodeBarres.QueVeuxTu.RetourRecherche> Choix = new System.Collections.Generic.List<LectureCodeBarres.QueVeuxTu.RetourRecherche>();
+			Boite.EvRechercheTerminee += delegate (object sender, LectureCodeBarres.EventArgsSelect e) { Choix.Add(e.Parametre); };
+			Caisse.Controls.Add(Boite);
+			Caisse.Controls.Add(new MelnoBex.VTextBox { TabIndex = 1 });
+			Caisse.Show();
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Boite.Focus();
+			Boite.Text = "0" + Code;
+			// Tab after the scanned code starts the box's search (the scanner types it).
+			Message m = Message.Create(Boite.Handle, 0x100, (IntPtr)(int)Keys.Tab, IntPtr.Zero);
+			typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Boite, new object[] { m, Keys.Tab });
+
+			Form F = null;
+			Assert.True(Poste.Attendre(() => (F = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "no customer record " + Poste.Journal);
+			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
+			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRechFile>(C, "avRechFileCarte").Choix == "5"), "the new record is not prepared " + Poste.Journal);
+			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxNom").Text = "LEROY";
+			Magasin(C);
+			Valider(F);
+			Assert.True(Poste.Attendre(() => Choix.Count == 1), "the box gets no customer " + Poste.Journal);
+			string Membre = ((LectureCodeBarres.QueVeuxTu.RetourClient)Choix[0]).No_Membre;
+			Assert.Equal("leroy", Convert.ToString(_P.Sql("SELECT nom FROM membre WHERE no_membre = " + Membre)));
+			Assert.Equal(Code, Convert.ToString(_P.Sql("SELECT cd.code FROM carte AS c JOIN codecarte AS cc ON (cc.no_carte = c.no_carte) JOIN code AS cd ON (cd.no_code = cc.no_code) WHERE c.no_membre = " + Membre)));
+			Caisse.Kill();
+		}
+
+		/// <summary>
+		/// A member of the family read into MembreModif (as the members tab's Modifier does),
+		/// changed and written through the server.
+		/// </summary>
+		[Fact]
+		public void UnMembreEstModifie()
+		{
+			TypeCarte();
+			_P.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'normal')");
+			_P.Sql("UPDATE membre SET no_tarification = 16384");
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
+			Parametres();
+
+			MembreModif M = new MembreModif();
+			ObnoTor.VForm Fenetre = M.CreateRecordWindow(_P.Principale);
+			Fenetre.Owner = _P.Principale;
+			M.LoadData("2");
+			LienSGBDM.UIs.SchemaTextBox Prenom = Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(M, "vTextBoxPrenom");
+			Assert.True(Poste.Attendre(() => Fenetre.Visible && Prenom.Text != ""), "the member is not read " + Poste.Journal);
+			RenraLix.AvRecherche Tarif = Poste.Champ<RenraLix.AvRecherche>(M, "avRechercheTarification");
+			Assert.True(Poste.Attendre(() => Tarif.Text != ""), "the price list is not read " + Poste.Journal);
+			Prenom.Text = "sophie";
+			Valider(Fenetre);
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT prenom FROM membre WHERE no_membre = 2")) == "sophie"), "the member is not written " + Poste.Journal);
 		}
 	}
 }

@@ -41,7 +41,14 @@ namespace FicheStock.Tests
 			Session.Attendre(() => false, 300);
 			// The texts as the list draws them: each column formats its value (BListViewModule.formatText).
 			Listes.BColumnHeader[] Colonnes = Liste.Columns.Cast<Listes.BColumnHeader>().ToArray();
-			return Liste.Items.Cast<Listes.BListViewItem>().Select(i => string.Join("|", Colonnes.Where(c => c.Index < i.data.Length).Select(c => i.data[c.Index].Text != "" && i.data[c.Index].Text != null ? i.data[c.Index].Text : i.data[c.Index].formatText(c)))).ToArray();
+			return Liste.Items.Cast<Listes.BListViewItem>().Select(i => string.Join("|", Colonnes.Where(c => c.Index < i.data.Length).Select(c => i.data[c.Index].Text + " " + Texte(i.data[c.Index], c)))).ToArray();
+		}
+
+		static string Texte(Listes.BListViewModule Case, Listes.BColumnHeader Colonne)
+		{
+			// A column the tab hides (NonVisible) may hold what its format does not take.
+			try { return Case.formatText(Colonne); }
+			catch (Exception) { return ""; }
 		}
 
 		[Fact]
@@ -118,7 +125,9 @@ INSERT INTO detmvt (no_detmvt, no_ligmvt, no_article, qt_liv) VALUES (1, 1, 1, 4
 		[Fact]
 		public void OngletCodesArticlesListeLesTaillesDuModele()
 		{
-			Contient(LignesDeLOnglet("", "CodeArticle"), "s");
+			Contient(LignesDeLOnglet(@"
+INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 0);
+INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);", "CodeArticle"), "3000000000017");
 		}
 
 		[Fact]
@@ -137,7 +146,7 @@ INSERT INTO dettra (no_dettra, no_ligtra, no_articlec, no_articled, qt_t, qt_d, 
 INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (1, 1, 'durand', 'paul', 1);
 INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2026-01-25');
 INSERT INTO ligvte (no_ligvte, no_entvte, n_debit, flag, no_vendeur) VALUES (1, 1, 7, 0, 1);
-INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, statutvte, no_vendeur, maj) VALUES (1, 1, 1, 1, 2, 50, 0, 1, 0);", "Vente"), "durand");
+INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, statutvte, defectueux, no_vendeur, maj) VALUES (1, 1, 1, 1, 2, 50, 1, false, 1, 0);", "Vente"), "durand");
 		}
 
 		[Fact]
@@ -145,7 +154,7 @@ INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, s
 		{
 			Contient(LignesDeLOnglet(@"
 INSERT INTO entsol (no_entsol, libelle, date_debut, date_fin) VALUES (1, 'soldes hiver', '2026-01-07', '2026-02-10');
-INSERT INTO prix_solde (no_prix_solde, no_entsol, no_tarification, no_article, pvs) VALUES (1, 1, 1, 1, 15);", "PrixSolde"), "soldes hiver", "15");
+INSERT INTO prix_solde (no_prix_solde, no_entsol, no_tarification, no_article, pvs) VALUES (1, 1, 16384, 1, 15);", "PrixSolde"), "soldes hiver", "15");
 		}
 
 		[Fact]
@@ -166,7 +175,14 @@ INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, s
 		[Fact]
 		public void OngletLotsListeLesLotsDuModele()
 		{
-			Contient(LignesDeLOnglet("", "Lots"), "m001");
+			// The lot M002 "duo" holds two of M001.
+			Contient(LignesDeLOnglet(@"
+INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (2, 'M002', 'duo', 1, 1);
+INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (2, 2, 'duo bleu');
+INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, stock, pa) VALUES (3, 2, 1, 1, 1, 18);
+INSERT INTO lot (no_lot, no_critmod, qte) VALUES (1, 2, 1);
+INSERT INTO lotprix (no_lotprix, no_lot, no_article, no_tarification, pv) VALUES (1, 1, 3, 16384, 40);
+INSERT INTO lotcomposant (no_lotcomposant, no_lotprix, no_critmod, no_libtaille, qte) VALUES (1, 1, 1, 1, 2);", "Lots"), "m002");
 		}
 
 		[Fact]

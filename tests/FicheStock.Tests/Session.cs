@@ -41,7 +41,8 @@ namespace FicheStock.Tests
 				Journal.AppendLine(Ex.GetType().Name + ": " + Ex.Message + "\n" + Ex.StackTrace);
 		}
 
-		/// <summary>One model M001 "Pull marin", criterion "Bleu", sizes S and M, in store 1.</summary>
+		/// <summary>One model M001 "Pull marin", criterion "Bleu", sizes S and M, in store 1, priced 25 in the
+		/// default price list (16384, the settings' default TarificationDefaut).</summary>
 		public const string Modele = @"
 INSERT INTO societe (no_societe, nom) VALUES (1, 'rensa');
 INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E');
@@ -51,10 +52,10 @@ INSERT INTO libtaille (no_libtaille, no_grille_taille, libelle, ordre) VALUES (1
 INSERT INTO collection (no_collection, libelle) VALUES (1, 'hiver');
 INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (1, 'M001', 'pull marin', 1, 0);
 INSERT INTO critmod (no_critmod, no_modele, libelle, no_collection, n_artenstock) VALUES (1, 1, 'bleu', 1, 2);
-INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, cde, std, qlv, qrc, qrd, qvt, qvs, qsm, qrev, stock, pa) VALUES
- (1, 1, 1, 1, 0, 5, 0, 0, 0, 2, 0, 0, 0, 3, 10), (2, 1, 1, 2, 0, 4, 0, 0, 0, 0, 0, 0, 0, 4, 10);
-INSERT INTO tarification (no_tarification, libelle) VALUES (1, 'public');
-INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 1, 1, 25), (2, 1, 2, 25);
+INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, cde, std, qlv, qrc, qrd, qvt, qvs, qsm, qrev, stock, pa, pa_hc, premier_pa) VALUES
+ (1, 1, 1, 1, 0, 5, 0, 0, 0, 2, 0, 0, 0, 3, 10, 10, 10), (2, 1, 1, 2, 0, 4, 0, 0, 0, 0, 0, 0, 0, 4, 10, 10, 10);
+INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'public');
+INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 1, 25), (2, 16384, 2, 25);
 ";
 
 		public Session(string Donnees = Modele)
@@ -80,6 +81,8 @@ INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article
 			Serveur.Connexion();
 			Parametre.CurrentUser.Params = new RepGestionBase.ParamStock(Parametre.Params.Set).Load(new TemplateObjet.ProgressTraitment(), SGBDM.Replicateur.CurrentLicence, SGBDM.ListeConnexions, SGBDM.Replicateur.CurrentService.NoMagasin, SGBDM.Replicateur.CurrentUser.No_Profil);
 			PluginManager.DefaultManager.Attrib(SGBDM.Replicateur.CurrentLicence, SGBDM.Replicateur.CurrentRights);
+			// As formRensaren does after the login: the stores of the base.
+			SGBDM.Magasins = InfosReaders.InfosMagasin.CreateFromBase(new TemplateObjet.ProgressTraitment(), SGBDM.ListeConnexions, null);
 			Principale.Show();
 			Attendre(() => Principale.IsHandleCreated);
 		}

@@ -38,6 +38,7 @@ namespace LectureCodeBarres.Tests
 			_Poste.Sql("INSERT INTO bon (no_bon, no_code, no_monnaies, montant, type_bon, date_validite) VALUES (20, 2000, 1, 15, 1, '2030-06-30')");
 			_Poste.Sql("INSERT INTO cp_carte (no_cp_carte, no_code, no_cp_param, valeur, code, vendue, verrou, date_validite, date_depart) "
 				+ "VALUES (30, 3000, 5, 50, '1234', true, false, '2030-06-30', '2024-01-01')");
+			_Poste.Sql("INSERT INTO cp_param (no_cp_param, libelle) VALUES (5, 'carte')");
 			_Poste.Sql("INSERT INTO cp_magasin (no_cp_param, no_magasin) VALUES (5, 1)");
 			_Poste.Sql("INSERT INTO adresses (no_adresses, ville) VALUES (43, 'lyon')");
 			_Poste.Sql("INSERT INTO familleclient (no_familleclient, no_adresses) VALUES (42, 43)");

@@ -210,15 +210,15 @@ namespace PlanAchat.Tests
 			Totaux.Selected = 7;
 			Totaux.EditPremiereCase();
 			Listes.ControlSaisie Case = Totaux.ControlSaisies[1];
-			foreach (int Valeur in new[] { 500, 25 })
+			// What Tab does in a cell (BListView.ProcessCmdKey): the list validates the cell, then
+			// moves to the next editable column of the row (amount, then quantity).
+			System.Reflection.MethodInfo Valide = typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			foreach (var Saisie in new[] { new { Colonne = 1, Valeur = 500 }, new { Colonne = 2, Valeur = 25 } })
 			{
+				Totaux.ColSelect = Saisie.Colonne;
 				Assert.True(Poste.Attendre(() => Totaux.CaseEditActivate), "pas de case en saisie " + Poste.Journal);
-				Case.Donnee = Valeur;
-				// Tab in the cell: the list validates it and moves to the next editable cell.
-				Case.Focus();
-				Assert.True(Poste.Attendre(() => Case.Focused), "la case n'a pas le focus");
-				Message Touche = new Message();
-				typeof(Listes.BListView).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Totaux, new object[] { Touche, Keys.Tab });
+				Case.Donnee = Saisie.Valeur;
+				Valide.Invoke(Totaux, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
 			}
 			Poste.Champ<Button>(Editeur, "vOk").PerformClick();
 

@@ -44,6 +44,9 @@ namespace PlanAchat.Tests
 		public Poste()
 		{
 			lock (Journal) Journal.Clear();
+			// InfoPlan keeps the plan it read last in static fields (one client process, one
+			// base); each test has a database of its own, so it starts as a new client would.
+			InfoPlan.ResetLecture();
 			Principale.Menu = Menu;
 			WindowsManager.Manager.SetMainWindow(Principale);
 			if (!_Plugins)

@@ -22,12 +22,18 @@ namespace Rensaren.Tests
 		/// <summary>Clicks the menu item of the entry that opens T; returns the window it opens.</summary>
 		internal static Form Ouvrir(Type T)
 		{
-			VBaseMenuItem Item = Poste.Item(e => e.CallEntry == T);
-			Assert.True(Item != null && Item.Visible, T.Name + ": no visible menu item");
-			Item.PerformClick();
+			Cliquer(T);
 			Form Fenetre = null;
 			Assert.True(Poste.Attendre(() => (Fenetre = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == T && f.Visible)) != null, 30000), T.Name + " does not open");
 			return Fenetre;
+		}
+
+		/// <summary>Clicks the menu item of the entry that calls T, once the login shows it.</summary>
+		internal static void Cliquer(Type T)
+		{
+			VBaseMenuItem Item = null;
+			Assert.True(Poste.Attendre(() => (Item = Poste.Item(e => e.CallEntry == T)) != null && Item.Visible, 20000), T.Name + ": no visible menu item");
+			Item.PerformClick();
 		}
 
 		internal static T Champ<T>(object Objet, string Nom)

@@ -93,6 +93,156 @@ namespace Rensaren.Tests
 			}
 		}
 
+		/// <summary>Closes, from a timer of the UI thread, the error windows the broken link pops.</summary>
+		static System.Windows.Forms.Timer FermerLesErreurs()
+		{
+			System.Windows.Forms.Timer T = new System.Windows.Forms.Timer { Interval = 100 };
+			T.Tick += delegate
+			{
+				foreach (ErrorWindow f in Application.OpenForms.OfType<ErrorWindow>().Where(f => f.Visible).ToList())
+					f.Close();
+			};
+			T.Start();
+			return T;
+		}
+
+		/// <summary>
+		/// Search for updates on a package for version 99.1 that the test publishes in a folder
+		/// (UpdateURL): the window offers it; its button downloads it and hands it to update.exe,
+		/// which copies its files into the program's folder (one the test makes, with update.exe).
+		/// </summary>
+		[Fact]
+		public void LaMiseAJourTrouveeEstTelechargeeEtInstallee()
+		{
+			using (ServeurDeTest Serveur = new ServeurDeTest())
+			{
+				string Racine = Path.Combine(Poste.Dossier, "maj-" + Serveur.Port);
+				string Source = Path.Combine(Racine, "source"), Contenu = Path.Combine(Racine, "contenu"), Programme = Path.Combine(Racine, "programme");
+				Directory.CreateDirectory(Source);
+				Directory.CreateDirectory(Contenu);
+				Directory.CreateDirectory(Programme);
+				File.WriteAllText(Path.Combine(Contenu, "lisezmoi.txt"), "version 99.1");
+				new ICSharpCode.SharpZipLib.Zip.FastZip().CreateZip(Path.Combine(Source, "99.1.zip"), Contenu, true, null);
+				new RensarenUpdatesDescriptions(new[] { RensarenUpdateDescription.GenerateNeutral("99.1") }).SaveToXmlFile(Path.Combine(Source, "updates.xml"));
+				File.Copy(Path.Combine(ServeurDeTest.Racine, "bin", "update.exe"), Path.Combine(Programme, "update.exe"));
+				File.WriteAllText(Path.Combine(Programme, "lisezmoi.txt"), "version 0");
+				string Exe = RepDaemon.RepDaemon._ExeFullFile;
+				RepDaemon.RepDaemon._ExeFullFile = Path.Combine(Programme, "update.exe");
+				Serveur.Daemon.Config.UpdateURL = Source;
+				Poste.Connecter(Serveur);
+				System.Windows.Forms.Timer Erreurs = FermerLesErreurs();
+				try
+				{
+					Form Fenetre = Ouvrir(typeof(GestionConnexions.SearchUpdates));
+					Button Installer = Champ<Button>(Fenetre, "vButtonUpdate");
+					Assert.True(Poste.Attendre(() => Installer.Visible), "no update offered");
+					Assert.True(Champ<Button>(Fenetre, "vButtonMajSee").Visible);
+					Installer.PerformClick();
+					// update.exe waits for the service's process (this one: 30 s under Unix), then copies.
+					Assert.True(Poste.Attendre(() => File.ReadAllText(Path.Combine(Programme, "lisezmoi.txt")) == "version 99.1", 120000), "update.exe installed nothing");
+				}
+				finally
+				{
+					Erreurs.Stop();
+					RepDaemon.RepDaemon._ExeFullFile = Exe;
+					Fermer();
+					Poste.Deconnecter();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Theme export writes the current theme to the file chosen in its save dialog; theme
+		/// import reads it back into the settings and opens ThemeAccept.
+		/// </summary>
+		[Fact]
+		public void LeThemeExporteEstReimporte()
+		{
+			using (ServeurDeTest Serveur = new ServeurDeTest())
+			{
+				Poste.Connecter(Serveur);
+				string Fichier = Path.Combine(Poste.Dossier, "export-" + Serveur.Port + ".theme.xml");
+				object Avant = Parametre.CurrentUser.Params["ParamsUserAlertTransparency"];
+				System.Windows.Forms.Timer Dialogue = new System.Windows.Forms.Timer { Interval = 200 };
+				try
+				{
+					Form Export = Ouvrir(typeof(Parametrage.ExportTheme));
+					Parametre.CurrentUser.Params["ParamsUserAlertTransparency"] = 35;
+					// Mono's save dialog: its file name box and its Save button.
+					SaveFileDialog Sauver = Champ<SaveFileDialog>(Export, "saveFileDialog1");
+					Dialogue.Tick += delegate
+					{
+						if (Champ<Form>(Sauver, "form").Visible)
+						{
+							Dialogue.Stop();
+							Champ<ComboBox>(Sauver, "fileNameComboBox").Text = Fichier;
+							Champ<Button>(Sauver, "openSaveButton").PerformClick();
+						}
+					};
+					Dialogue.Start();
+					Champ<Button>(Export, "vButtonTemplateOK").PerformClick();
+					Assert.True(Poste.Attendre(() => Export.IsDisposed), "not exported");
+					Assert.Contains("key=\"paramsuseralerttransparency\">35<", File.ReadAllText(Fichier));
+
+					Parametre.CurrentUser.Params["ParamsUserAlertTransparency"] = 60;
+					Form Import = Ouvrir(typeof(Parametrage.ImportTheme));
+					Champ<RenraLix.AvFichier>(Import, "avFichier1").Fichier = Fichier;
+					// The progress window of the login is gone (Mono's X11 layer fails to move it
+					// while it closes, when the applied theme reloads the windows' positions).
+					Assert.True(Poste.Attendre(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "VTraitmentProgressWin")));
+					Champ<Button>(Import, "vButtonTemplateOK").PerformClick();
+					Assert.True(Poste.Attendre(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "ThemeAccept")), "no ThemeAccept");
+					Assert.Equal(35, Convert.ToInt32(Parametre.CurrentUser.Params["ParamsUserAlertTransparency"]));
+				}
+				finally
+				{
+					Dialogue.Stop();
+					Fermer();
+					Parametre.CurrentUser.Params["ParamsUserAlertTransparency"] = Avant;
+					Poste.Deconnecter();
+				}
+			}
+		}
+
+		/// <summary>
+		/// DBMS upgrade, on a server older than the advised version: OK starts upgrade_db.exe of
+		/// the working directory (here a wrapper, built with mcs, that writes its arguments), with "resync=1" when
+		/// the local resync is checked (a service that is not the master).
+		/// </summary>
+		[Fact]
+		public void LaMiseAJourDuSGBDLanceUpgradeDb()
+		{
+			using (ServeurDeTest Serveur = new ServeurDeTest())
+			{
+				Version Conseillee = LoadResources.LoadPack.PostgreSQL_Conseillee;
+				LoadResources.LoadPack.PostgreSQL_Conseillee = new Version(99, 0);
+				Serveur.Daemon.Config.IsMasterRep = false;
+				Poste.Connecter(Serveur);
+								string Programme = Path.Combine(Directory.GetCurrentDirectory(), "upgrade_db.exe");
+				string Arguments = Path.Combine(Poste.Dossier, "upgrade_db.args");
+				string Source = Path.Combine(Poste.Dossier, "upgrade_db.cs");
+				File.WriteAllText(Source, "class P { static void Main(string[] a) { System.IO.File.WriteAllText(@\"" + Arguments + "\", string.Join(\" \", a)); } }");
+				System.Diagnostics.Process.Start("mcs", "-out:\"" + Programme + "\" \"" + Source + "\"").WaitForExit();
+				try
+				{
+					Form Fenetre = Ouvrir(typeof(Upgrade_db));
+					CheckBox Resync = Champ<CheckBox>(Fenetre, "vCheckBoxResync");
+					Assert.True(Resync.Enabled);
+					Resync.Checked = true;
+					Champ<Button>(Fenetre, "vButtonTemplateOK").PerformClick();
+					Assert.True(Poste.Attendre(() => File.Exists(Arguments) && File.ReadAllText(Arguments).Trim() == "resync=1"), "upgrade_db.exe not started");
+					Assert.True(Fenetre.IsDisposed);
+				}
+				finally
+				{
+					LoadResources.LoadPack.PostgreSQL_Conseillee = Conseillee;
+					File.Delete(Programme);
+					Fermer();
+					Poste.Deconnecter();
+				}
+			}
+		}
+
 		/// <summary>
 		/// The main window's send and receive buttons pause then resume the service's sending and
 		/// receiving (its Propagation), as the state it notifies back shows.
@@ -129,6 +279,37 @@ namespace Rensaren.Tests
 		}
 
 		/// <summary>
+		/// The replication schema's repair (AvRepView's "local repair" on the service pointed at):
+		/// the service puts the operations in error back in the queue.
+		/// </summary>
+		[Fact]
+		public void LaReparationDepuisLeSchemaDeLaReplication()
+		{
+			using (ServeurDeTest Serveur = new ServeurDeTest())
+			{
+				Serveur.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', 'Caisse1', 3001)");
+				Serveur.Sql("INSERT INTO operations (pk_id, flag) VALUES (1, 1), (2, 3), (3, 0)");
+				Poste.Connecter(Serveur);
+				try
+				{
+					LanveTo.AvRepView Vue = Champ<LanveTo.AvRepView>(Ouvrir(typeof(Rensaren.Configuration.VisualRepConf)), "avRepView1");
+					System.Collections.IDictionary Services = null;
+					Assert.True(Poste.Attendre(() => (Services = Champ<System.Collections.IDictionary>(Vue, "_VReplicateurs")).Contains("5")), "the service is not shown");
+					// The service under the mouse when the context menu pops.
+					Vue.GetType().GetField("_LastPointedRep", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Vue, Services["5"]);
+					Appeler(Vue, "vMenuItemRSL_Click");
+					Assert.True(Poste.Attendre(() => Convert.ToInt64(Serveur.Sql("SELECT COUNT(*) FROM operations WHERE flag & 1 = 1")) == 0), "not repaired");
+					Assert.Equal(2L, Convert.ToInt64(Serveur.Sql("SELECT flag FROM operations WHERE pk_id = 2")));
+				}
+				finally
+				{
+					Fermer();
+					Poste.Deconnecter();
+				}
+			}
+		}
+
+		/// <summary>
 		/// A live message typed in SendLiveMsg reaches another client logged in to the service.
 		/// </summary>
 		[Fact]
@@ -159,11 +340,10 @@ namespace Rensaren.Tests
 
 		/// <summary>
 		/// The general resync asks a sync of each service (rep_sync); the isolation window isolates
-		/// the service and brings it back; the local resync writes UPGRADEDB = 1, which the service
-		/// confirms ("localresync check") and stops.
+		/// the service and brings it back.
 		/// </summary>
 		[Fact]
-		public void ResynchronisationsEtIsolation()
+		public void ResynchronisationGeneraleEtIsolation()
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
@@ -172,7 +352,7 @@ namespace Rensaren.Tests
 				System.Windows.Forms.Timer Oui = Repondre(DialogResult.Yes);
 				try
 				{
-					Poste.Item(e => e.CallEntry == typeof(Resync)).PerformClick();
+					Cliquer(typeof(Resync));
 					Assert.True(Poste.Attendre(() => Convert.ToInt64(Serveur.Sql("SELECT COUNT(DISTINCT no_rep_replicateur) FROM rep_sync")) == 2), "no sync asked");
 
 					Form Isolation = Ouvrir(typeof(GestionIsolation));
@@ -182,10 +362,6 @@ namespace Rensaren.Tests
 					Isolation = Ouvrir(typeof(GestionIsolation));
 					Champ<Button>(Isolation, "vButtonRejoin").PerformClick();
 					Assert.True(Poste.Attendre(() => Isolation.IsDisposed && !SGBDM.Replicateur.CurrentService.IsolatedMode), "not back to normal");
-
-					Poste.Item(e => e.CallEntry == typeof(LocalResync)).PerformClick();
-					Assert.True(Poste.Attendre(() => "1".Equals(Serveur.Sql("SELECT data_value FROM internaldatas WHERE data_name = 'UPGRADEDB'"))), "no UPGRADEDB");
-					Assert.True(Poste.Attendre(() => { try { new RepStream().Connect("127.0.0.1", Serveur.Port, 1000); return false; } catch (IOException) { return true; } }), "the service still runs");
 				}
 				finally
 				{

@@ -27,13 +27,13 @@ namespace Rensaren.Tests
 		public static readonly string Dossier = Path.Combine(Path.GetTempPath(), "rensaren-poste-" + Guid.NewGuid().ToString("N"));
 
 		/// <summary>
-		/// The program's folder (that of Rensaren.exe, which the plug-in scan reads) gets the
-		/// plug-ins of bin/ that the test's build did not copy, so that it holds every plug-in of
-		/// bin/.
+		/// The program's folder (that of Rensaren.exe's CodeBase, which the plug-in scan reads, not
+		/// the runner's shadow copy) gets the plug-ins of bin/ that the test's build did not copy,
+		/// so that it holds every plug-in of bin/.
 		/// </summary>
 		public static string DossierProgramme()
 		{
-			string Programme = Path.GetDirectoryName(typeof(formRensaren).Assembly.Location);
+			string Programme = Path.GetDirectoryName(new Uri(typeof(formRensaren).Assembly.CodeBase).LocalPath);
 			foreach (string Fichier in Directory.GetFiles(Path.Combine(ServeurDeTest.Racine, "bin")))
 				if ((Fichier.EndsWith(".dll") || Fichier.EndsWith(".exe")) && !File.Exists(Path.Combine(Programme, Path.GetFileName(Fichier))))
 					File.Copy(Fichier, Path.Combine(Programme, Path.GetFileName(Fichier)));

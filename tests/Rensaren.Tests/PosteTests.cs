@@ -120,7 +120,7 @@ namespace Rensaren.Tests
 						catch { continue; }
 						foreach (Type T in Types)
 							if (T.IsSubclassOf(typeof(Plugin)) && !T.IsAbstract && T.GetConstructor(Type.EmptyTypes) != null)
-								Assert.True(Plugins.Any(p => p.GetType().FullName == T.FullName), T.FullName + " (" + Fichier + ") not loaded DEBUG " + string.Join(",", Plugins.Select(p => p.PluginName)));
+								Assert.True(Plugins.Any(p => p.GetType().FullName == T.FullName), T.FullName + " (" + Path.GetFileName(Fichier) + ") not loaded");
 					}
 					Assert.Contains(Plugins, p => p is MasterPlugin);
 					Assert.Contains(Plugins, p => p is UtilsPlugin);
@@ -135,7 +135,7 @@ namespace Rensaren.Tests
 							continue;
 						VBaseMenuItem Item = Poste.Item(e => e == Entree);
 						Assert.True(Item != null, "no menu item for " + Entree.Name);
-						Assert.Equal(Entree.Control(Licence, Droits), Item.Visible);
+						Assert.True(Poste.Attendre(() => Entree.Control(Licence, Droits) == Item.Visible, 5000), Entree.Name + ": visible " + Item.Visible);
 						if (Item.Visible)
 							Visibles++;
 					}

@@ -68,8 +68,39 @@ namespace SaisieCodeBarres.Tests
 			Serveur.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 15)");
 			Serveur.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 11, 100)");
 			Connecter();
+			_Reponses = new System.Threading.Timer(Repondre, null, 200, 200);
 			Principale.Show();
 			Attendre(() => Principale.IsHandleCreated);
+		}
+
+		/// <summary>The questions the windows asked (MessageBox), answered "No" as they came.</summary>
+		public static readonly System.Collections.Generic.List<string> Questions = new System.Collections.Generic.List<string>();
+		System.Threading.Timer _Reponses;
+
+		/// <summary>
+		/// Answers "No" to a question a window asks (a modal MessageBox, such as the list's "MAJ ?"
+		/// when an entry window closes), from its own message loop.
+		/// </summary>
+		static void Repondre(object Etat)
+		{
+			Form[] Ouvertes;
+			try { Ouvertes = Application.OpenForms.Cast<Form>().ToArray(); }
+			catch (InvalidOperationException) { return; }
+			foreach (Form f in Ouvertes)
+				if (f.GetType().Name == "MessageBoxForm" && f.IsHandleCreated && !f.IsDisposed)
+				{
+					Form Question = f;
+					try
+					{
+						Question.BeginInvoke(new MethodInvoker(delegate
+						{
+							lock (Questions) Questions.Add(Question.Text);
+							Question.DialogResult = DialogResult.No;
+							Question.Close();
+						}));
+					}
+					catch (InvalidOperationException) { }
+				}
 		}
 
 		void Connecter()
@@ -77,6 +108,9 @@ namespace SaisieCodeBarres.Tests
 			Serveur.Connexion();
 			SGBDM.Replicateur.CurrentService.NoMagasin = "1";
 			Parametre.CurrentUser.Params = new RepGestionBase.ParamStock(Parametre.Params.Set).Load(new TemplateObjet.ProgressTraitment(), SGBDM.Replicateur.CurrentLicence, SGBDM.ListeConnexions, SGBDM.Replicateur.CurrentService.NoMagasin, SGBDM.Replicateur.CurrentUser.No_Profil);
+			// The SQL links of the machine's setting (068 ParamsRepSQLLinks): Stock|Barcode entry
+			// loads its five lists at once.
+			Parametre.CurrentUser.Params["ParamsRepSQLLinks"] = 8;
 			PluginManager.DefaultManager.Attrib(SGBDM.Replicateur.CurrentLicence, SGBDM.Replicateur.CurrentRights);
 			PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
 		}
@@ -93,16 +127,31 @@ namespace SaisieCodeBarres.Tests
 			Connecter();
 		}
 
+		/// <summary>Steps of the run, for a run that stops (/tmp/saisiecb-tests.log).</summary>
+		public static void Trace(string Etape)
+		{
+			File.AppendAllText(Path.Combine(Path.GetTempPath(), "saisiecb-tests.log"), DateTime.Now.ToString("HH:mm:ss ") + Etape + "\n");
+		}
+
 		public void Dispose()
 		{
+			Trace("fin");
+			lock (Questions) Questions.Clear();
 			foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
 				if (f != Principale && f is VForm)
 					((VForm)f).Kill();
 				else if (f != Principale)
 					f.Close();
+			Trace("fenetres fermees");
+			// Each test is a client of its own: the windows the manager still lists are forgotten.
+			System.Collections.IList Fenetres = (System.Collections.IList)typeof(WindowsManager).GetField("_windows", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(WindowsManager.Manager);
+			lock (Fenetres) Fenetres.Clear();
 			Principale.Kill();
 			Attendre(() => false, 50);
+			Trace("principale fermee");
+			_Reponses.Dispose();
 			Serveur.Dispose();
+			Trace("serveur arrete");
 			try { Directory.Delete(Dossier, true); } catch { }
 		}
 
@@ -160,6 +209,13 @@ namespace SaisieCodeBarres.Tests
 					return (T)f.GetValue(Fenetre);
 			}
 			throw new MissingFieldException(Fenetre.GetType().Name, Nom);
+		}
+
+		/// <summary>Sets the value of a field's control (its Value, as the user types it).</summary>
+		public static void Fixer(object Fenetre, string Nom, object Valeur)
+		{
+			object Controle = Champ<object>(Fenetre, Nom);
+			Controle.GetType().GetProperty("Value", BindingFlags.Instance | BindingFlags.Public, null, Valeur.GetType(), Type.EmptyTypes, null).SetValue(Controle, Valeur);
 		}
 
 		/// <summary>Runs a private handler of a window, as its control's event does.</summary>

@@ -33,7 +33,7 @@ namespace SelectionUniversel.Tests
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, no_monnaies) VALUES (1, 1, 'NORD', 1), (2, 2, 'SUD', 1)");
 			_P.Sql("INSERT INTO adresses (no_adresses, no_membre, adresse1, code_postal, ville) VALUES (10, 21, '3 rue haute', '59000', 'lille'), (11, 22, '1 rue basse', '13000', 'marseille')");
 			_P.Sql("INSERT INTO familleclient (no_familleclient, no_magasin, no_adresses) VALUES (11, 1, 10), (12, 2, 11)");
-			_P.Sql("INSERT INTO membre (no_membre, no_familleclient, ident, nom, prenom, chef) VALUES (21, 11, 'C21', 'DURAND', 'anne', true), (22, 12, 'C22', 'MARTIN', 'paul', true)");
+			_P.Sql("INSERT INTO membre (no_membre, no_familleclient, ident, nom, prenom, chef, sexe) VALUES (21, 11, 'C21', 'DURAND', 'anne', true, 1), (22, 12, 'C22', 'MARTIN', 'paul', true, 2)");
 		}
 
 		public void Dispose()
@@ -66,14 +66,14 @@ namespace SelectionUniversel.Tests
 		/// behind it. ModeleAction lists the model actions the plug-ins registered (009's stock
 		/// sheet and bulk model edit), not the customer ones, and the models; a filter chosen on
 		/// the brand ALPHA keeps its model; "Fiche Stock" run on it opens the stock sheet listing
-		/// that model only.
+		/// that model's criteria only.
 		/// </summary>
 		[Fact]
 		public void UneActionModeleTourneSurLeFiltreDeModeles()
 		{
 			VBaseMenuItem Item = _P.Item(typeof(ModeleAction));
 			Assert.False(Item.Visible);
-			_P.Connecter(Poste.Droits(CSTRights.Params_ReadFicheStock, CSTRights.Params_WriteFicheStock, CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Params_ReadFicheStock, CSTRights.Params_WriteFicheStock, CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
 			Assert.True(Item.Visible);
 
 			ModeleAction F = _P.Ouvrir<ModeleAction>();
@@ -93,13 +93,14 @@ namespace SelectionUniversel.Tests
 			Executer(F, "Fiche Stock");
 			FicheStock.FSMere FS = Poste.Fenetre<FicheStock.FSMere>();
 			Browse.Browse Modeles = Poste.Champ<Browse.Browse>(FS, "browse1");
-			Assert.True(Poste.Attendre(() => Modeles.Items.Count > 0 && Numeros(Modeles).All(n => n == "301")), "the stock sheet does not list the filter's model " + string.Join(",", Numeros(Modeles)) + Poste.Journal);
+			// The stock sheet lists the model's criteria (critmod 201 of model 301).
+			Assert.True(Poste.Attendre(() => Numeros(Modeles).SequenceEqual(new[] { "201" })), "the stock sheet does not list the filter's model " + string.Join(",", Numeros(Modeles)) + Poste.Journal);
 		}
 
 		/// <summary>
 		/// Analyses|Travaux sur listes ou filtres de clients: ClientAction lists the customer
 		/// actions (034's customer list and bulk edit), not the model ones, and the customers; a
-		/// filter on the store NORD keeps its customer; "Fiche clients" run on it opens the
+		/// filter on the sex 1 keeps its customer; "Fiche clients" run on it opens the
 		/// customer list with that customer only.
 		/// </summary>
 		[Fact]
@@ -107,7 +108,7 @@ namespace SelectionUniversel.Tests
 		{
 			VBaseMenuItem Item = _P.Item(typeof(ClientAction));
 			Assert.False(Item.Visible);
-			_P.Connecter(Poste.Droits(CSTRights.Params_ReadFicheStock, CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Params_ReadFicheStock, CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
 			Assert.True(Item.Visible);
 
 			ClientAction F = _P.Ouvrir<ClientAction>();
@@ -119,15 +120,117 @@ namespace SelectionUniversel.Tests
 			Assert.True(Poste.Attendre(() => B.Items.Count == 2), "the customers are not listed " + Poste.Journal);
 
 			FrontEndFilterComponent Filtre = Poste.Champ<FrontEndFilterComponent>(F, "frontEndFilterComponent1");
-			Filtre.ExcludeAll("Magasin");
-			Filtre.Include("Magasin", "1");
+			Filtre.ExcludeAll("Sexe");
+			Filtre.Include("Sexe", "1");
 			Poste.Gestionnaire(F, "filtreBouton1_SelectedFilter", null, EventArgs.Empty);
-			Assert.True(Poste.Attendre(() => Numeros(B).SequenceEqual(new[] { "21" })), "the filter does not keep the store's customer " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Numeros(B).SequenceEqual(new[] { "21" })), "the filter does not keep the customer of sex 1 " + Poste.Journal);
 
 			Executer(F, "Fiche clients");
 			Clients.ListeClients LC = Poste.Fenetre<Clients.ListeClients>();
 			Browse.Browse Membres = Poste.Champ<Browse.Browse>(LC, "browse1");
-			Assert.True(Poste.Attendre(() => Numeros(Membres).SequenceEqual(new[] { "21" })), "the customer list does not show the filter's customer " + string.Join(",", Numeros(Membres)) + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Numeros(Membres).SequenceEqual(new[] { "21" })), "the customer list does not show the filter's customer " + string.Join(",", Numeros(Membres)) + " where=" + Membres.SqlAddWhereAvancer + " xml=" + Membres.XMLFilters + Poste.Journal);
+		}
+			/// <summary>
+		/// Système|Gestion des filtres is hidden before the login and shown behind it. ListeFiltre
+		/// lists the filters of the logged-in profile only (not another profile's); Modifier opens
+		/// Modificationfiltres on the filter, an empty name is refused, a new name and Valider
+		/// rename it through the server.
+		/// </summary>
+		[Fact]
+		public void UnFiltreDuProfilEstRenomme()
+		{
+			_P.Sql("INSERT INTO mr_filtre (no_mr_filtre, no_profil, nom, xml_def) VALUES (1, 1, 'filtre nord', ''), (2, 99, 'autre profil', '')");
+			VBaseMenuItem Item = _P.Item(typeof(Filtres.ListeFiltre));
+			Assert.False(Item.Visible);
+			_P.Connecter(Poste.Droits(CSTRights.Connected));
+			Assert.True(Item.Visible);
+
+			Filtres.ListeFiltre F = _P.Ouvrir<Filtres.ListeFiltre>();
+			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse");
+			Assert.True(Poste.Attendre(() => Numeros(L).SequenceEqual(new[] { "1" })), "the profile's filters are not listed " + string.Join(",", Numeros(L)) + Poste.Journal);
+			Assert.False(Poste.Champ<Button>(F, "vButtonCreate").Enabled);
+
+			L.Selected = 0;
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(F, "vButtonModify").PerformClick();
+			Filtres.Modificationfiltres M = null;
+			Assert.True(Poste.Attendre(() => (M = Application.OpenForms.OfType<Filtres.Modificationfiltres>().FirstOrDefault(f => !Avant.Contains(f) && f.Visible)) != null), "the filter's record does not open " + Poste.Journal);
+			System.Windows.Forms.Control Nom = Poste.Champ<System.Windows.Forms.Control>(M, "schemaTextBox1");
+			// The name field shows the name as the field's schema writes it (first letter capital).
+			Assert.True(Poste.Attendre(() => Nom.Text == "Filtre nord"), "the filter's name is not read [" + Nom.Text + "]" + Poste.Journal);
+
+			Nom.Text = "";
+			Poste.Champ<Button>(M, "vOk").PerformClick();
+			Assert.False(Poste.Attendre(() => !M.Visible, 500), "an empty name is accepted");
+
+			Nom.Text = "filtre sud";
+			Poste.Champ<Button>(M, "vOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT lower(nom) FROM mr_filtre WHERE no_mr_filtre = 1")) == "filtre sud"), "the filter is not renamed " + Poste.Journal);
+			Assert.Equal("autre profil", Convert.ToString(_P.Sql("SELECT nom FROM mr_filtre WHERE no_mr_filtre = 2")));
+		}
+
+		/// <summary>A window holding a picker control, shown as the windows that use it are.</summary>
+		static VForm Hote(System.Windows.Forms.Control C)
+		{
+			VForm F = new VForm();
+			C.Dock = DockStyle.Top;
+			F.Controls.Add(C);
+			F.Show();
+			return F;
+		}
+
+		/// <summary>
+		/// The model/criterion pickers (AvSelectModele, AvSelectCritere), behind the login with the
+		/// list preloading of the user's settings: they read the models (criteria) out of
+		/// quarantine ordered by model code, choose the first and step to the next with Suivant.
+		/// </summary>
+		[Fact]
+		public void LesSelecteursParcourentLesModelesEtCriteres()
+		{
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Params_ReadFicheStock));
+			Parametre.CurrentUser.Params.Comportement.PreChargementListe = true;
+
+			Control.AvSelectModele SM = new Control.AvSelectModele();
+			Hote(SM);
+			Assert.True(Poste.Attendre(() => SM.Choix == "302"), "the first model (PU02) is not chosen " + SM.Choix + Poste.Journal);
+			Poste.Champ<Button>(SM, "vSuivant").PerformClick();
+			Assert.True(Poste.Attendre(() => SM.Choix == "301"), "Suivant does not go to TS01 " + SM.Choix + Poste.Journal);
+
+			AvSelectCritere SC = new AvSelectCritere();
+			Hote(SC);
+			Assert.True(Poste.Attendre(() => SC.Choix == "202"), "the first criterion (of PU02) is not chosen " + SC.Choix + Poste.Journal);
+			Poste.Champ<Button>(SC, "vSuivant").PerformClick();
+			Assert.True(Poste.Attendre(() => SC.Choix == "201"), "Suivant does not go to the criterion of TS01 " + SC.Choix + Poste.Journal);
+		}
+
+		/// <summary>
+		/// The list pickers (AvListeRecherCriteres, AvListeRecherModeles): they list the criteria
+		/// (models); a filter on the brand ALPHA keeps its criterion (model); the row clicked is
+		/// the control's choice.
+		/// </summary>
+		[Fact]
+		public void LesListesDeRechercheSuiventLeFiltre()
+		{
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Params_ReadFicheStock));
+
+			AvListeRecherCriteres LC = new AvListeRecherCriteres();
+			Hote(LC);
+			Browse.Browse BC = Poste.Champ<Browse.Browse>(LC, "vListeSelect");
+			Assert.True(Poste.Attendre(() => LC.ToArrayNo().OrderBy(n => n).SequenceEqual(new[] { "201", "202" })), "the criteria are not listed " + string.Join(",", LC.ToArrayNo()) + Poste.Journal);
+			LC.FilterComponent.ExcludeAll("Marque");
+			LC.FilterComponent.Include("Marque", "1");
+			LC.SelectedFilter();
+			Assert.True(Poste.Attendre(() => LC.ToArrayNo().SequenceEqual(new[] { "201" })), "the filter does not keep the brand's criterion " + string.Join(",", LC.ToArrayNo()) + Poste.Journal);
+			BC.Selected = 0;
+			Assert.True(Poste.Attendre(() => LC.Choix == "201"), "the row is not the choice " + LC.Choix);
+
+			Control.AvListeRecherModeles LM = new Control.AvListeRecherModeles();
+			Hote(LM);
+			Assert.True(Poste.Attendre(() => LM.ToArrayNo().OrderBy(n => n).SequenceEqual(new[] { "301", "302" })), "the models are not listed " + string.Join(",", LM.ToArrayNo()) + Poste.Journal);
+			LM.FilterComponent.ExcludeAll("Marque");
+			LM.FilterComponent.Include("Marque", "2");
+			LM.SelectedFilter();
+			Assert.True(Poste.Attendre(() => LM.ToArrayNo().SequenceEqual(new[] { "302" })), "the filter does not keep the brand's model " + string.Join(",", LM.ToArrayNo()) + Poste.Journal);
 		}
 	}
 }

@@ -138,5 +138,29 @@ namespace ExtractionWindow
 				_Building = false;
 			}
 		}
+
+		// Named by 069 Mailing (RechercheMailing): the filter of a newly selected line is shown.
+		/// <summary>
+		/// Reconstruit l'arbre pour le filtre que le composant vient de recevoir (XMLFilter changé).
+		/// </summary>
+		public void OnNewSelect()
+		{
+			Construit();
+		}
+
+		/// <summary>
+		/// Vrai quand le filtre ne peut pas être validé : un montant y est filtré (catégorie
+		/// "Decimal.") alors que la requête n'a aucune catégorie qui fixe la monnaie (magasin,
+		/// société, pays, monnaie : FilterComponent.CanMultiMonnaies).
+		/// </summary>
+		public bool CheckMonnaies()
+		{
+			if (_ExtractComponent == null || _ExtractComponent.CanMultiMonnaies())
+				return false;
+			foreach (KeyValuePair<string, Filter> Current in _ExtractComponent.RAWFilter)
+				if (Current.Key.StartsWith(Filter.TypeDecimal))
+					return true;
+			return false;
+		}
 	}
 }

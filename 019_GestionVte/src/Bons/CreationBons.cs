@@ -8,8 +8,10 @@ using Listes;
 using LienSGBDM;
 using TemplateObjet;
 using RepGestionBase;
+using Replication = RepGestionBase.Replication;
 using LienSGBDM.UIs;
 using GestionBase;
+using ClassWrite = GestionBase.ClassWrite;
 using logger;
 using RepClient;
 using RepGestionSQL;
@@ -306,7 +308,7 @@ namespace GestionVte.Bons
                 RepMessage Rep = SGBDM.SendToReplicateur(Source, list);
                 // The error carries the count already sent, which shows how many vouchers exist
                 // after a partial failure.
-                if (Rep.AnswerCode != AnswerCode.OK)
+                if (Rep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new UEG_Exception(TypeErros.GestionVteCreationBonEnregistre, Rep.StrErr, Stats.CurrentNbToDo);
                 // Only the first packet's answer is read, so the reference holds the internal
                 // number of a voucher from the first packet. It is reset to empty before each run
@@ -382,7 +384,7 @@ namespace GestionVte.Bons
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = VButtonTemplateType.Annuler;
+            this.vAnnuler.ButtonTemplate = VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -401,7 +403,7 @@ namespace GestionVte.Bons
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -474,7 +476,7 @@ namespace GestionVte.Bons
             this.vMonnaies.Name = "vMonnaies";
             this.vMonnaies.Size = new System.Drawing.Size(153, 21);
             this.vMonnaies.TabIndex = 17;
-            this.vMonnaies.TableToUse = AvRechFile.table.monnaies;
+            this.vMonnaies.TableToUse = AvRechFile.table.Monnaie;
             this.vMonnaies.Titre = "";
             this.vToolTip.SetToolTip(this.vMonnaies, "");
             // 
@@ -517,7 +519,7 @@ namespace GestionVte.Bons
             this.vClient.Name = "vClient";
             this.vClient.Size = new System.Drawing.Size(153, 21);
             this.vClient.TabIndex = 14;
-            this.vClient.TableToUse = AvRechFile.table.membre;
+            this.vClient.TableToUse = AvRechFile.table.Membre;
             this.vClient.Titre = "";
             this.vToolTip.SetToolTip(this.vClient, "");
             // 

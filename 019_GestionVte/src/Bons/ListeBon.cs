@@ -7,7 +7,7 @@ using ObnoTor;
 using Browse;
 using DesignProgress;
 using Filters;
-using ImpressionDirect.ParamIDirect;
+using static ImpressionDirect.ParamIDirect;
 using JaldaNex;
 using LectureCodeBarres;
 using Listes;
@@ -16,6 +16,7 @@ using Port;
 using RepCommon;
 using RepGestionSQL;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using MelnoBex;
 using MelnoBex.Templates;
 using logger;
@@ -67,10 +68,10 @@ namespace GestionVte.Bons {
 			InitializeComponent();
 
 			// Formattage des colonnes
-			btype_bon.FormatChamp = ColumnCasing.NCode;
+			btype_bon.FormatChamp = ColumnCasing.Code;
 			btype_bon.procStyle = ProcedureFormatage.CEnum<TType_Bon>.PEnum;
 			bn_debit.procStyle = ProcedureFormatage.PCode;
-			AutoFormat.ForceFormat(bMagasin, FormatHeaderType.FormatSpec, "ma", "s");
+			AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Magasin, "ma", "s");
 			// Constitution des images qui sont affichées indiquant si la fiche bon a déjà été éditée ou non
 			imageList1.Images.Add(LoadPack.Images("NullIcon"));
 			// The image indexes follow the order of these adds: 0 for NullIcon and 1 for
@@ -81,7 +82,7 @@ namespace GestionVte.Bons {
 			browse1.procGT = new PTransformeGT(_TransformeGT);
 			AutoFormat.AutoColonnesPrix(browse1);
 			// Formattage des colonnes de la table SI
-			AutoFormat.ForceFormat(breserv, FormatHeaderType.Base, "b");
+			AutoFormat.ForceFormat(breserv, FormatHeaderType.Code_Ent, "b");
 			// The order of these fields sets the args indexes read by CodeCde, so reordering or
 			// inserting a field shifts every index there.
 			breserv.ChampSQL = "se.no_si_entcdecli, se.code_ent, se.date_cde, se.typecommande, se.no_external";
@@ -396,7 +397,7 @@ namespace GestionVte.Bons {
 			browse1.Location = new System.Drawing.Point(0, 0);
 			browse1.MultiSelect = true;
 			browse1.Name = "browse1";
-			browse1.Rights = JaldaNex.CSTRights.ADM;
+			browse1.Rights = JaldaNex.CSTRights.Bons_Write;
 			browse1.SelectNiveauTree = 0;
 			browse1.Size = new System.Drawing.Size(429, 225);
 			browse1.SmallImageList = this.imageList1;
@@ -425,7 +426,7 @@ namespace GestionVte.Bons {
 			// vCreer
 			// 
 			vCreer.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer32x32;
+			vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			vCreer.IconSize = 32;
 			vCreer.Image = null;
 			vCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -442,7 +443,7 @@ namespace GestionVte.Bons {
 			// vModif
 			// 
 			vModif.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			vModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier32x32;
+			vModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			vModif.IconSize = 32;
 			vModif.Image = null;
 			vModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -459,7 +460,7 @@ namespace GestionVte.Bons {
 			// vSupp
 			// 
 			vSupp.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			vSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer32x32;
+			vSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
 			vSupp.IconSize = 32;
 			vSupp.Image = null;
 			vSupp.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -586,7 +587,7 @@ namespace GestionVte.Bons {
 			bnom.ColForeColor = System.Drawing.Color.Black;
 			bnom.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			bnom.ForeColor = System.Drawing.SystemColors.ControlText;
-			bnom.FormatChamp = Listes.ColumnCasing.Min;
+			bnom.FormatChamp = Listes.ColumnCasing.Lower;
 			bnom.IconPackImg = null;
 			bnom.ListView = browse1;
 			bnom.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -644,7 +645,7 @@ namespace GestionVte.Bons {
 			bCaisse.ColForeColor = System.Drawing.Color.Black;
 			bCaisse.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			bCaisse.ForeColor = System.Drawing.SystemColors.ControlText;
-			bCaisse.FormatChamp = Listes.ColumnCasing.Numerique;
+			bCaisse.FormatChamp = Listes.ColumnCasing.Numeric;
 			bCaisse.IconPackImg = null;
 			bCaisse.ListView = browse1;
 			bCaisse.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -659,7 +660,7 @@ namespace GestionVte.Bons {
 			bn_debit.ColForeColor = System.Drawing.Color.Black;
 			bn_debit.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			bn_debit.ForeColor = System.Drawing.SystemColors.ControlText;
-			bn_debit.FormatChamp = Listes.ColumnCasing.NCode;
+			bn_debit.FormatChamp = Listes.ColumnCasing.Code;
 			bn_debit.IconPackImg = null;
 			bn_debit.ListView = browse1;
 			bn_debit.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -688,7 +689,7 @@ namespace GestionVte.Bons {
 			breserv.ColForeColor = System.Drawing.Color.Black;
 			breserv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
 			breserv.ForeColor = System.Drawing.SystemColors.ControlText;
-			breserv.FormatChamp = Listes.ColumnCasing.NCode;
+			breserv.FormatChamp = Listes.ColumnCasing.Code;
 			breserv.IconPackImg = null;
 			breserv.ListView = browse1;
 			breserv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -731,7 +732,7 @@ namespace GestionVte.Bons {
 			// vAnnule
 			// 
 			vAnnule.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer32x32;
+			vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			vAnnule.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			vAnnule.IconSize = 32;
 			vAnnule.Image = null;
@@ -777,7 +778,7 @@ namespace GestionVte.Bons {
 			// vEdition
 			// 
 			vEdition.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			vEdition.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.imprimante32x32;
+			vEdition.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Edition;
 			vEdition.DialogResult = System.Windows.Forms.DialogResult.OK;
 			vEdition.IconSize = 32;
 			vEdition.Image = null;
@@ -822,7 +823,7 @@ namespace GestionVte.Bons {
 			this.rechechecode.Size = new System.Drawing.Size(164, 20);
 			this.rechechecode.TabIndex = 2;
 			vToolTip.SetToolTip(this.rechechecode, "Recherche d\'un bon à l\'aide de son code barres");
-			this.rechechecode.TypeRecherche = LectureCodeBarres.TypeRecherche.CommeTerminaux;
+			this.rechechecode.TypeRecherche = LectureCodeBarres.TypeRecherche.Bon;
 			this.rechechecode.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.rechechecode_EvRechercheTerminer);
 			// 
 			// ListeBon

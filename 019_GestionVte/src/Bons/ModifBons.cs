@@ -8,7 +8,6 @@ using LienSGBDM.UIs;
 using LoadResources;
 
 using RepCommon;
-using RepGestionSQL.SQL;
 using RepGestionBase;
 using RepGestionBase.Replication;
 
@@ -267,7 +266,7 @@ namespace GestionVte.Bons
             vClient.Name = "vClient";
             vClient.Size = new System.Drawing.Size(146, 21);
             vClient.TabIndex = 10;
-            vClient.TableToUse = RenraLix.AvRechFile.table.MEMBRE;
+            vClient.TableToUse = RenraLix.AvRechFile.table.Membre;
             vClient.Titre = "";
             // 
             // vLabel6

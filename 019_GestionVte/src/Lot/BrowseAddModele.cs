@@ -5,6 +5,7 @@ using GestionBase.ClassWrite;
 using RepGestionBase;
 using Listes;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using Parametrage;
 
 namespace GestionVte.Lot
@@ -56,7 +57,7 @@ namespace GestionVte.Lot
 			SaisieBox = true;
 			
 			_AvRecherche = new AvRechFile();
-			_AvRecherche.TableToUse = AvRechFile.table.GRILTAIL;
+			_AvRecherche.TableToUse = AvRechFile.table.Grille_tailles;
 			
 			ControlSaisies.Add(new AvRControlSaisie(_AvRecherche));
 
@@ -166,7 +167,7 @@ namespace GestionVte.Lot
 					BColumnHeaders[Libelle.Ordre-1].Tag = Libelle;
 					BColumnHeaders[Libelle.Ordre-1].ColonneEdit = true;
 					BColumnHeaders[Libelle.Ordre-1].TypeSaisie = 1;
-					BColumnHeaders[Libelle.Ordre-1].FormatChamp = ColumnCasing.REFERENCE;
+					BColumnHeaders[Libelle.Ordre-1].FormatChamp = ColumnCasing.Code;
 					BColumnHeaders[Libelle.Ordre-1].procStyle = _Transform;
 				}
 				AddTableColAdd(ListeDeTaille);

@@ -150,7 +150,7 @@ namespace GestionVte.Lot
             this.avTaxes.PreActiveRechereche = false;
             this.avTaxes.Size = new System.Drawing.Size(151, 21);
             this.avTaxes.TabIndex = 1;
-            this.avTaxes.TableToUse = RenraLix.AvRechFile.table.Taxes;
+            this.avTaxes.TableToUse = RenraLix.AvRechFile.table.GroupeTaxe;
             this.avTaxes.Titre = "";
             // 
             // vPanelFlow1
@@ -189,7 +189,7 @@ namespace GestionVte.Lot
             this.avEtiquette.Size = new System.Drawing.Size(151, 21);
             this.avEtiquette.SQLAddCondition = "AND TypeEtiquette = '0'";
             this.avEtiquette.TabIndex = 1;
-            this.avEtiquette.TableToUse = RenraLix.AvRechFile.table.Etiquette;
+            this.avEtiquette.TableToUse = RenraLix.AvRechFile.table.QuadrilleStock;
             this.avEtiquette.Titre = "";
             // 
             // vPanelModeles

@@ -50,7 +50,7 @@ namespace GestionVte.Lot
             {
                 object[] tabParam = (object[])ParamPlug;
                 if ((PlugIns.PluginSelectList.TypeParam)tabParam[0] ==
-                    PlugIns.PluginSelectList.TypeParam.Filters)
+                    PlugIns.PluginSelectList.TypeParam.ListCrit)
                 {
                     _FilterComponent = (FilterComponent)tabParam[1];
                 }
@@ -120,12 +120,12 @@ namespace GestionVte.Lot
                 // current state rather than resetting it.
                 switch ((OpMaj)Convert.ToInt32(browse.GetCustomData(0)))
                 {
-                    case OpMaj.Attente:// en attente
-                    case OpMaj.Inconnu:// en attente de envoi
-                    case OpMaj.Echec:// Erreur
+                    case OpMaj.Encours:// en attente
+                    case OpMaj.Aucune:// en attente de envoi
+                    case OpMaj.Partielle:// Erreur
                         vButtonDelete.Enabled = false;
                         break;
-                    case OpMaj.Pause:
+                    case OpMaj.Totale:
                         vButtonDelete.Enabled = true;
                         break;
                     default:
@@ -144,11 +144,11 @@ namespace GestionVte.Lot
 
             switch ((OpMaj)Convert.ToInt32(_Me.GetCustomData(Args.Ligne, 0)))
             {
-                case OpMaj.Pause:
+                case OpMaj.Totale:
                     break;
                 // Only this state blocks modification; every other state leaves CanModify as the
                 // caller set it.
-                case OpMaj.v38EnAttente:
+                case OpMaj.Encours:
                     Args.CanModify = false;
                     break;
                 default:
@@ -267,7 +267,7 @@ namespace GestionVte.Lot
             this.bLibelle,
             this.bDateDebut,
             this.bDateFin});
-            this.browse.Rights = ((JaldaNex.CSTRights)((JaldaNex.CSTRights.RightsRead | (JaldaNex.CSTRights.RightsModif | (JaldaNex.CSTRights.RightsCreate | JaldaNex.CSTRights.RightsDelete)))));
+            this.browse.Rights = JaldaNex.CSTRights.Lot_Write;
             this.browse.Size = new System.Drawing.Size(520, 165);
             this.browse.SmallImageList = this.imageList1;
             this.browse.SqlAddColSelect = "l.maj";
@@ -312,7 +312,7 @@ namespace GestionVte.Lot
             this.bDateDebut.ColForeColor = System.Drawing.Color.Black;
             this.bDateDebut.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bDateDebut.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bDateDebut.FormatChamp = Listes.ColumnCasing.DateTimeUsDaTi;
+            this.bDateDebut.FormatChamp = Listes.ColumnCasing.DateTime;
             this.bDateDebut.IconPackImg = null;
             this.bDateDebut.ListView = this.browse;
             this.bDateDebut.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -327,7 +327,7 @@ namespace GestionVte.Lot
             this.bDateFin.ColForeColor = System.Drawing.Color.Black;
             this.bDateFin.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bDateFin.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bDateFin.FormatChamp = Listes.ColumnCasing.DateTimeUsDaTi;
+            this.bDateFin.FormatChamp = Listes.ColumnCasing.DateTime;
             this.bDateFin.IconPackImg = null;
             this.bDateFin.ListView = this.browse;
             this.bDateFin.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -15,11 +15,11 @@ namespace GestionVte.Lot
 
     using RepGestionBase.Replication;
 
-    using Template;
 
     using TemplateObjet;
 
-    using LectureCodeBarres.QueVeuxTu;
+    using static LectureCodeBarres.QueVeuxTu;
+
 
     #endregion
 
@@ -231,7 +231,7 @@ namespace GestionVte.Lot
                 _LotPlan.Libelle = Libelle;
                 _LotPlan.No_Collection = _No_Collection;
                 _LotPlan.Entmulti = _Entmulti;
-                _LotPlan.Maj = RepCommon.OpMaj.LAST;
+                _LotPlan.Maj = RepCommon.OpMaj.Encours;
 
                 Instructions Write = _LotPlan.InstructionWrite();
                 // When the plan header has instructions, the promotion instructions are appended
@@ -239,11 +239,11 @@ namespace GestionVte.Lot
                 // Both paths rely on Write and that set being the same instructions.
                 if (Write.Count != 0)
                 {
-                    _LotPlan.Instruction.Instructions.Add(saisiePormo1.InstructionWrite(_No_Interne));
+                    _LotPlan.Instruction.Instructions.Add(saisiePormo1.InstructionWrite((string)_No_Interne));
                 }
                 else
                 {
-                    Write.Add(saisiePormo1.InstructionWrite(_No_Interne));
+                    Write.Add(saisiePormo1.InstructionWrite((string)_No_Interne));
                 }
 
                 DesignProgress.Traitment traiGT = new DesignProgress.Traitment();
@@ -282,7 +282,7 @@ namespace GestionVte.Lot
                 // Any answer code other than 250 is a failure and is thrown, so TraitmentComplete
                 // gets an Error and skips the refresh.
                 RepMessage rep = LienSGBDM.SGBDM.SendToReplicateur(Source, Write);
-                if (rep.AnswerCode != 250)
+                if (rep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(rep);
                 }
@@ -389,7 +389,7 @@ namespace GestionVte.Lot
             _LotPlan.Libelle = Libelle;
             _LotPlan.No_Collection = _No_Collection;
             _LotPlan.Entmulti = _Entmulti;
-            _LotPlan.Maj = RepCommon.OpMaj.LAST;
+            _LotPlan.Maj = RepCommon.OpMaj.Encours;
             // GenerationInstruction is given the headers read after the previous save; on the
             // first save they come from whatever _DicEnt and _EntMvts already hold.
             Instructions write = _LotPlan.GenerationInstruction(Liste, Dictionnaire, this._DicEnt, this._EntMvts, LireFeuille);
@@ -397,7 +397,7 @@ namespace GestionVte.Lot
             if (write.Count > 0)
             {
                 RepMessage rep = LienSGBDM.SGBDM.SendToReplicateur(Source, write);
-                if (rep.AnswerCode != 250)
+                if (rep.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(rep);
                 }
@@ -725,7 +725,7 @@ namespace GestionVte.Lot
             }
             if (vTabSaisie.SelectedTab == vTabEnsemble)
             {
-                return (saisiePormo1.InstructionWrite(_No_Interne).Count != 0);
+                return (saisiePormo1.InstructionWrite((string)_No_Interne).Count != 0);
             }
 
             return false;
@@ -900,7 +900,7 @@ namespace GestionVte.Lot
             _LotPlan.Libelle = Libelle;
             _LotPlan.No_Collection = _No_Collection;
             _LotPlan.Entmulti = _Entmulti;
-            _LotPlan.Maj = RepCommon.OpMaj.LAST;
+            _LotPlan.Maj = RepCommon.OpMaj.Encours;
 
             Instructions instruction = _LotPlan.InstructionWrite();
             // The header is always sent, even when InstructionWrite returns no instructions.

@@ -33,7 +33,7 @@ namespace GestionVte.Lot
 			if (Ins.Count > 0)
 			{
 				RepMessage Ret = SGBDM.SendToReplicateur(Source, Ins);
-				if (Ret.AnswerCode != AnswerCode.OK_Replication)
+				if (Ret.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 				{
 					// Any reply other than OK_Replication aborts the save, so _EngOk is not set.
 					throw new RepException(Ret);

@@ -323,7 +323,7 @@ namespace GestionVte.Lot
                     avCritModSelect1.ResetObject();
                 }
                 else
-                    _VCtrlHotSpot2 = new VCtrlHotSpot(avCritModSelect1, VCtrlHotSpot.SHS_FLAGS.SHS_RIGHT_TOP);
+                    _VCtrlHotSpot2 = new VCtrlHotSpot(avCritModSelect1, LoadResources.LoadPack.Translate("Aucun article des critères choisis dans ces magasins"));
             }
         }
 

@@ -3,6 +3,7 @@ namespace GestionVte.Lot
 {
     partial class SaisiePlanLot
     {
+#if SAISIEPLANLOT_REPEAT // repeat of components (SaisiePlanLot.cs) and Dispose (SaisiePlanLot.3.cs), built from there
         /// <summary> 
         /// Variable nécessaire au concepteur.
         /// </summary>
@@ -20,6 +21,7 @@ namespace GestionVte.Lot
             }
             base.Dispose(disposing);
         }
+#endif
 
         #region Code généré par le Concepteur Windows Form
 
@@ -298,7 +300,7 @@ namespace GestionVte.Lot
             this.bPv.ColForeColor = System.Drawing.Color.Black;
             this.bPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPv.FormatChamp = Listes.ColumnCasing.Money;
+            this.bPv.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPv.IconPackImg = null;
             this.bPv.ListView = this.vListeQuantiteLot;
             this.bPv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -397,7 +399,7 @@ namespace GestionVte.Lot
             this.bTaille.ColForeColor = System.Drawing.Color.Black;
             this.bTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTaille.FormatChamp = Listes.ColumnCasing.TraitementMajuscule;
+            this.bTaille.FormatChamp = Listes.ColumnCasing.Upper;
             this.bTaille.IconPackImg = null;
             this.bTaille.ImageIndex = 0;
             this.bTaille.ListView = this.vListeQuantiteLot;
@@ -413,7 +415,7 @@ namespace GestionVte.Lot
             this.bPa.ColForeColor = System.Drawing.Color.Black;
             this.bPa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa.FormatChamp = Listes.ColumnCasing.Money;
+            this.bPa.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPa.IconPackImg = null;
             this.bPa.ListView = this.vListeQuantiteLot;
             this.bPa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -429,7 +431,7 @@ namespace GestionVte.Lot
             this.bP100.ColonneEdit = true;
             this.bP100.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bP100.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bP100.FormatChamp = Listes.ColumnCasing.Percent;
+            this.bP100.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bP100.IconPackImg = null;
             this.bP100.ListView = this.vListeQuantiteLot;
             this.bP100.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -446,7 +448,7 @@ namespace GestionVte.Lot
             this.bNewPv.ColonneEdit = true;
             this.bNewPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bNewPv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bNewPv.FormatChamp = Listes.ColumnCasing.Money;
+            this.bNewPv.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bNewPv.IconPackImg = null;
             this.bNewPv.ListView = this.vListeQuantiteLot;
             this.bNewPv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -581,7 +583,7 @@ namespace GestionVte.Lot
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -600,7 +602,7 @@ namespace GestionVte.Lot
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -959,7 +961,7 @@ namespace GestionVte.Lot
             this.bTailleQte.ColForeColor = System.Drawing.Color.Black;
             this.bTailleQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTailleQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTailleQte.FormatChamp = Listes.ColumnCasing.TraitementMajuscule;
+            this.bTailleQte.FormatChamp = Listes.ColumnCasing.Upper;
             this.bTailleQte.IconPackImg = null;
             this.bTailleQte.ImageIndex = 0;
             this.bTailleQte.ListView = this.vSaisieLotQuantite;
@@ -976,7 +978,7 @@ namespace GestionVte.Lot
             this.bPaQte.ColForeColor = System.Drawing.Color.Black;
             this.bPaQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPaQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPaQte.FormatChamp = Listes.ColumnCasing.Money;
+            this.bPaQte.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPaQte.IconPackImg = null;
             this.bPaQte.InfoToolTip = "Prix d\'achat pour toutes les pièces";
             this.bPaQte.ListView = this.vSaisieLotQuantite;
@@ -993,7 +995,7 @@ namespace GestionVte.Lot
             this.bPvQte.ColForeColor = System.Drawing.Color.Black;
             this.bPvQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPvQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPvQte.FormatChamp = Listes.ColumnCasing.Money;
+            this.bPvQte.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPvQte.IconPackImg = null;
             this.bPvQte.InfoToolTip = "Prix de ventes original pour toutes les quantités";
             this.bPvQte.ListView = this.vSaisieLotQuantite;
@@ -1011,7 +1013,7 @@ namespace GestionVte.Lot
             this.bP100Qte.ColonneEdit = true;
             this.bP100Qte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bP100Qte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bP100Qte.FormatChamp = Listes.ColumnCasing.Percent;
+            this.bP100Qte.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bP100Qte.IconPackImg = null;
             this.bP100Qte.InfoToolTip = "Pourcentage du prix de vente";
             this.bP100Qte.ListView = this.vSaisieLotQuantite;
@@ -1030,7 +1032,7 @@ namespace GestionVte.Lot
             this.bNewPvQte.ColonneEdit = true;
             this.bNewPvQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bNewPvQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bNewPvQte.FormatChamp = Listes.ColumnCasing.Money;
+            this.bNewPvQte.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bNewPvQte.IconPackImg = null;
             this.bNewPvQte.InfoToolTip = "Prix de vente du lot";
             this.bNewPvQte.ListView = this.vSaisieLotQuantite;
@@ -1119,7 +1121,7 @@ namespace GestionVte.Lot
             this.avGrille.Name = "avGrille";
             this.avGrille.Size = new System.Drawing.Size(151, 21);
             this.avGrille.TabIndex = 1;
-            this.avGrille.TableToUse = RenraLix.AvRechFile.table.grillemodele;
+            this.avGrille.TableToUse = RenraLix.AvRechFile.table.Grille_tailles;
             this.avGrille.Titre = "";
             this.vToolTip.SetToolTip(this.avGrille, "Grille de tailles utilisé par le nouveau modèles");
             this.avGrille.DataValidated += new System.EventHandler(this.avRechGrille_DataValidated);
@@ -1297,7 +1299,7 @@ namespace GestionVte.Lot
             // vSupp
             // 
             this.vSupp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vSupp.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupp.IconSize = 32;
             this.vSupp.Image = null;
             this.vSupp.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1376,7 +1378,7 @@ namespace GestionVte.Lot
             // vModif
             // 
             this.vModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vModif.IconSize = 32;
             this.vModif.Image = null;
             this.vModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1586,7 +1588,7 @@ namespace GestionVte.Lot
             // vSupp2
             // 
             this.vSupp2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupp2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vSupp2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupp2.IconSize = 32;
             this.vSupp2.Image = null;
             this.vSupp2.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1649,7 +1651,7 @@ namespace GestionVte.Lot
             // vModif2
             // 
             this.vModif2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vModif2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vModif2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vModif2.IconSize = 32;
             this.vModif2.Image = null;
             this.vModif2.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1684,7 +1686,7 @@ namespace GestionVte.Lot
             this.bP100Element.ColForeColor = System.Drawing.Color.Black;
             this.bP100Element.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bP100Element.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bP100Element.FormatChamp = Listes.ColumnCasing.Percent;
+            this.bP100Element.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bP100Element.IconPackImg = null;
             this.bP100Element.ListView = this.bElement;
             this.bP100Element.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1768,6 +1770,7 @@ namespace GestionVte.Lot
 
         #endregion
 
+#if SAISIEPLANLOT_REPEAT // repeat of the fields declared in SaisiePlanLot.cs (built from there)
         private MelnoBex.Templates.VButtonTemplate vAnnuler;
         private MelnoBex.Templates.VButtonTemplate vOk;
         private Browse.Browse bModeleLot;
@@ -1863,6 +1866,7 @@ namespace GestionVte.Lot
         private MelnoBex.VSeparator vSeparator2;
         private MelnoBex.VTabPage vTabEnsemble;
         private Parametrage.Controls.ControlArrondi controlArrondi1;
+#endif
 
 
     }

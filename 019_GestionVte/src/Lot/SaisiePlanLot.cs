@@ -141,8 +141,8 @@ namespace GestionVte.Lot
 			// Requis pour la prise en charge du concepteur Windows Forms
 			//
 			InitializeComponent();
-			global::Browse.AutoFormat.ForceFormat(this.bMagasinQte, FormatHeaderType.FmHt_stock_mag, new String[] { "", "" });
-			global::Browse.AutoFormat.ForceFormat(this.bMag, FormatHeaderType.FmHt_stock_mag, new String[] { "", "" });
+			global::Browse.AutoFormat.ForceFormat(this.bMagasinQte, FormatHeaderType.Magasin, new String[] { "", "" });
+			global::Browse.AutoFormat.ForceFormat(this.bMag, FormatHeaderType.Magasin, new String[] { "", "" });
 			bNewPvQte.procStyle = RepCommon.ProcedureFormatage.PPrix;
 			bPvQte.procStyle = RepCommon.ProcedureFormatage.PPrix;
 			bPaQte.procStyle = RepCommon.ProcedureFormatage.PPrix;
@@ -159,21 +159,21 @@ namespace GestionVte.Lot
 			// Excludes models with any of the four low flag bits set (mask 15); for example, flag
 			// 16 passes and flag 17 is excluded.
 			avListeRecherCriteres1.SQLAddWhere = string.Format("m.flag & {0} = {1}", 15, 0);
-			global::Browse.AutoFormat.ForceFormat(this.b2CodeModele, FormatHeaderType.FmHt_Modele_NoModele, new String[] { "m" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Marque, FormatHeaderType.FmHt_Modele_Marque, new String[] { "ma" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Rfs, FormatHeaderType.FmHt_Modele_RSocial, new String[] { "sf" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Cat1, FormatHeaderType.FmHt_Modele_Cat1, new String[] { "c1" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Cat2, FormatHeaderType.FmHt_Modele_Cat2, new String[] { "c2" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Cat3, FormatHeaderType.FmHt_Modele_Cat3, new String[] { "c3" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Cat4, FormatHeaderType.FmHt_Modele_Cat4, new String[] { "c4" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Niv1, FormatHeaderType.FmHt_Niv_Niv1, new String[] { "n1" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Niv2, FormatHeaderType.FmHt_Niv_Niv2, new String[] { "n2" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Niv3, FormatHeaderType.FmHt_Niv_Niv3, new String[] { "n3" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Niv4, FormatHeaderType.FmHt_Niv_Niv4, new String[] { "n4" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Saison, FormatHeaderType.FmHt_Modele_Saison, new String[] { "sa" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Collection, FormatHeaderType.FmHt_Modele_Collection, new String[] { "col" });
-			global::Browse.AutoFormat.ForceFormat(this.b2LibelleModele, FormatHeaderType.FmHt_Modele_Libelle, new String[] { "m" });
-			global::Browse.AutoFormat.ForceFormat(this.b2LibelleCritere, FormatHeaderType.FmHt_Critere_Commentaire, new String[] { "c" });
+			global::Browse.AutoFormat.ForceFormat(this.b2CodeModele, FormatHeaderType.Code_Modele, new String[] { "m" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Marque, FormatHeaderType.Marque, new String[] { "ma" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Rfs, FormatHeaderType.Fournisseur, new String[] { "sf" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Cat1, FormatHeaderType.Categorie1, new String[] { "c1" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Cat2, FormatHeaderType.Categorie2, new String[] { "c2" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Cat3, FormatHeaderType.Categorie3, new String[] { "c3" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Cat4, FormatHeaderType.Categorie4, new String[] { "c4" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Niv1, FormatHeaderType.Niveau1, new String[] { "n1" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Niv2, FormatHeaderType.Niveau2, new String[] { "n2" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Niv3, FormatHeaderType.Niveau3, new String[] { "n3" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Niv4, FormatHeaderType.Niveau4, new String[] { "n4" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Saison, FormatHeaderType.Saison, new String[] { "sa" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Collection, FormatHeaderType.Collection, new String[] { "col" });
+			global::Browse.AutoFormat.ForceFormat(this.b2LibelleModele, FormatHeaderType.Modele, new String[] { "m" });
+			global::Browse.AutoFormat.ForceFormat(this.b2LibelleCritere, FormatHeaderType.Critere, new String[] { "c" });
 		}
 
 		private void vAnnuler_Click(object sender, System.EventArgs e)
@@ -196,8 +196,8 @@ namespace GestionVte.Lot
 			// Defaults to forced quarantine; any value other than "0" (including empty or null)
 			// switches to no quarantine, so only the exact string "0" keeps the reference in
 			// quarantine.
-			RepCommon.TypeQuarantaine Quaran = RepCommon.TypeQuarantaine.TqForceQuarantaine;
-			if(Quarantaine != "0") Quaran = RepCommon.TypeQuarantaine.TqNoQuarantaine;
+			RepCommon.TypeQuarantaine Quaran = RepCommon.TypeQuarantaine.Enable;
+			if(Quarantaine != "0") Quaran = RepCommon.TypeQuarantaine.RAF;
 			return new RepGestionBase.Replication.InstructionQuarantaine("lotplan", numero, Quaran);
 		}
 
@@ -542,7 +542,7 @@ namespace GestionVte.Lot
 
 			// Any answer other than ReplyOk is raised as an exception so a rejected replication
 			// does not pass silently.
-			if(Result.AnswerCode != RepClient.AnswerCode.ReplyOk)
+			if(Result.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 				throw new RepGestionBase.RepException(Result);
 		}
 		private void avMultiMag1_BrowseGenerated(object sender, System.EventArgs e)

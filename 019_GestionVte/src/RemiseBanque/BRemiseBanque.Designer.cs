@@ -57,7 +57,7 @@ namespace GestionVte.RemiseBanque
 			this.bDate.ColForeColor = global::System.Drawing.Color.Black;
 			this.bDate.Font = new global::System.Drawing.Font("Microsoft Sans Serif", 8.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.bDate.ForeColor = global::System.Drawing.SystemColors.ControlText;
-			this.bDate.FormatChamp = Listes.ColumnCasing.DATE;
+			this.bDate.FormatChamp = Listes.ColumnCasing.Date;
 			this.bDate.IconPackImg = null;
 			this.bDate.InfoToolTip = "Date de ventes";
 			this.bDate.ListView = this;
@@ -90,12 +90,12 @@ namespace GestionVte.RemiseBanque
 			this.bBanque.Width = 120;
 			this.bBanque.ColonneEdit = true;
 			this.bBanque.TypeSaisie = 1;
-			this.bBanque.FormatChamp = Listes.ColumnCasing.MAJDEBUT;
+			this.bBanque.FormatChamp = Listes.ColumnCasing.Style;
 			this.bNom.ColFont = new global::System.Drawing.Font("Microsoft Sans Serif", 8.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.bNom.ColForeColor = global::System.Drawing.Color.Black;
 			this.bNom.Font = new global::System.Drawing.Font("Microsoft Sans Serif", 8.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.bNom.ForeColor = global::System.Drawing.SystemColors.ControlText;
-			this.bNom.FormatChamp = Listes.ColumnCasing.MAJUSCULE;
+			this.bNom.FormatChamp = Listes.ColumnCasing.Upper;
 			this.bNom.IconPackImg = null;
 			this.bNom.InfoToolTip = "Nom du client";
 			this.bNom.ListView = this;
@@ -109,7 +109,7 @@ namespace GestionVte.RemiseBanque
 			this.bPrenom.ColForeColor = global::System.Drawing.Color.Black;
 			this.bPrenom.Font = new global::System.Drawing.Font("Microsoft Sans Serif", 8.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.bPrenom.ForeColor = global::System.Drawing.SystemColors.ControlText;
-			this.bPrenom.FormatChamp = Listes.ColumnCasing.MINUSCULE;
+			this.bPrenom.FormatChamp = Listes.ColumnCasing.Lower;
 			this.bPrenom.IconPackImg = null;
 			this.bPrenom.InfoToolTip = "Prénom du client";
 			this.bPrenom.ListView = this;
@@ -122,7 +122,7 @@ namespace GestionVte.RemiseBanque
 			this.bMontant.ColForeColor = global::System.Drawing.Color.Black;
 			this.bMontant.Font = new global::System.Drawing.Font("Microsoft Sans Serif", 8.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.bMontant.ForeColor = global::System.Drawing.SystemColors.ControlText;
-			this.bMontant.FormatChamp = Listes.ColumnCasing.CURRENCY;
+			this.bMontant.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bMontant.IconPackImg = null;
 			this.bMontant.InfoToolTip = "Montant du réglement";
 			this.bMontant.ListView = this;
@@ -145,7 +145,7 @@ namespace GestionVte.RemiseBanque
 			this.bNote.ColForeColor = global::System.Drawing.Color.Black;
 			this.bNote.Font = new global::System.Drawing.Font("Microsoft Sans Serif", 8.25f, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, 0);
 			this.bNote.ForeColor = global::System.Drawing.SystemColors.ControlText;
-			this.bNote.FormatChamp = Listes.ColumnCasing.NORMAL;
+			this.bNote.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bNote.IconPackImg = null;
 			this.bNote.ListView = this;
 			this.bNote.MargeColumn = new global::System.Drawing.Rectangle(0, 0, 0, 0);

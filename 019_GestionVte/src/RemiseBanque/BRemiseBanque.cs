@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Listes;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using RenraLix;
 using RepCommon;
 
@@ -38,15 +39,15 @@ namespace GestionVte.RemiseBanque
 		{
 			bMontant.procStyle = ProcedureFormatage.PPrix;
 			bType.procStyle = _Transform;
-			bType.FormatChamp = ColumnCasing.REFERENCE;
+			bType.FormatChamp = ColumnCasing.Code;
 			
 			bBanque.procStyle = _Transform2;
-			bBanque.FormatChamp = ColumnCasing.REFERENCE;
+			bBanque.FormatChamp = ColumnCasing.Code;
 			
 			bNom.procStyle = _Transform2;
-			bNom.FormatChamp = ColumnCasing.REFERENCE;
+			bNom.FormatChamp = ColumnCasing.Code;
 			
-			Browse.AutoFormat.ForceFormat(bMagasin, Browse.FormatHeaderType.TOUSMAGASIN);
+			Browse.AutoFormat.ForceFormat(bMagasin, Browse.FormatHeaderType.Magasin);
 			
 			AvRechFile r = new AvRechFile();
 			r.TableToUse = AvRechFile.table.Banque;
@@ -54,7 +55,7 @@ namespace GestionVte.RemiseBanque
 			ControlSaisies.Add(new AvRControlSaisie(r));
 			
 			AvRechFile r2 = new AvRechFile();
-			r2.TableToUse = AvRechFile.table.CLIENT;
+			r2.TableToUse = AvRechFile.table.Membre;
 			r2.ModeCreation = true;
 			ControlSaisies.Add(new AvRControlSaisie(r2));
 			

@@ -210,7 +210,7 @@ namespace GestionVte.RemiseBanque
             // vButtonTemplateEdition
             // 
             vButtonTemplateEdition.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            vButtonTemplateEdition.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Imprimer;
+            vButtonTemplateEdition.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Edition;
             vButtonTemplateEdition.DialogResult = DialogResult.OK;
             vButtonTemplateEdition.Enabled = false;
             vButtonTemplateEdition.IconSize = 32;
@@ -236,8 +236,8 @@ namespace GestionVte.RemiseBanque
             MinimumSize = new System.Drawing.Size(676, 325);
             Name = "ParamRemiseBanque";
             Picture = "paramSociete";
-            Rights = ((JaldaNex.CSTRights)(((JaldaNex.CSTRights.GestionCreerModifier | JaldaNex.CSTRights.GestionLire) 
-            | JaldaNex.CSTRights.GestionSupprimer)));
+            Rights = ((JaldaNex.CSTRights)(((JaldaNex.CSTRights.Params_WriteListRemiseBanque)) 
+            ));
             Text = "Fenêtre des remises en banques";
             vToolTip.SetToolTip(this, "");
             Controls.SetChildIndex(vButtonTemplateEdition, 0);
@@ -326,7 +326,7 @@ namespace GestionVte.RemiseBanque
             RepMessage res = SGBDM.SendToReplicateur(Source, ins);
             // Any answer other than Code250 is raised as an exception, so TraitmentComplete gets
             // an error and skips the reload.
-            if (res.AnswerCode != MessageClass.CodeAnswer.Code250)
+            if (res.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 throw new RepGestionBase.RepException(res);
 
         }
@@ -393,7 +393,7 @@ namespace GestionVte.RemiseBanque
             if (lst != null && lst.Length > 0)
             {
                 RemiseEnBanque remiseenbq = new RemiseEnBanque(Parametre.CurrentUser.Params, "", ExtractionWindow.FrontEndFilterComponent.CurrentSessionFF.ToXML(), lst);
-                Impressions.VReporter.BuildAndPreview(this, remiseenbq, LoadResources.LoadPack.CurrentCulture);
+                LienSGBDM.Impressions.VReporter.BuildAndPreview(this, remiseenbq, LoadResources.LoadPack.CurrentCulture);
             }
         }
 

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using ObnoTor;
 using LanveTo;
-using BInterface;
 using LoadResources;
 using RepGestionBase;
 using RepGestionBase.Replication;
@@ -107,7 +106,7 @@ namespace GestionVte.RemiseBanque
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -126,7 +125,7 @@ namespace GestionVte.RemiseBanque
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -801,7 +800,7 @@ namespace GestionVte.RemiseBanque
 			if (instructions.Count > 0)
 			{
 				RepMessage repmess = LienSGBDM.SGBDM.SendToReplicateur(Source, instructions);
-				if (repmess.AnswerCode != RepAnswerCode.Accepted)
+				if (repmess.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 				{
 					throw new RepException(repmess);
 				}

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using AvModule;
 using RepGestionBase.Replication;
 
 namespace GestionVte.RemiseBanque

@@ -268,7 +268,7 @@ namespace GestionVte.Solde
             // vButtonTemplateOK
             // 
             this.vButtonTemplateOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateOK.Enabled = false;
             this.vButtonTemplateOK.IconSize = 32;

@@ -179,7 +179,7 @@ namespace GestionVte.Solde
             this.MinimumSize = new System.Drawing.Size(618, 320);
             this.Name = "ListeSolde";
             this.Picture = "paramRFS";
-            this.Rights = JaldaNex.CSTRights.R_GESTION_SOLDES;
+            this.Rights = JaldaNex.CSTRights.Solde_Read;
             this.Text = "Plans de soldes";
             this.vToolTip.SetToolTip(this, "");
             this.Controls.SetChildIndex(this.vButtonEtq, 0);

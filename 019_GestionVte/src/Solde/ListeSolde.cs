@@ -53,7 +53,7 @@ namespace GestionVte.Solde
             bool Etiquette = false;
             // The label button needs both the label-printing right and a valid selection. It is
             // turned off again whenever either one is missing.
-            if (SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.R_EDITIONS_ETIQUETTES)
+            if (SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.AllowEtiquette)
                 && (browse).SelectValide())
             {
                 Etiquette = true;

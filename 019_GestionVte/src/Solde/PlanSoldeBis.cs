@@ -586,7 +586,7 @@ namespace GestionVte.Solde
             // vBClose
             // 
             this.vBClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vBClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vBClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vBClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vBClose.IconSize = 32;
             this.vBClose.Image = null;
@@ -842,7 +842,7 @@ namespace GestionVte.Solde
             this.bTTaille.ColForeColor = System.Drawing.Color.Black;
             this.bTTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTTaille.FormatChamp = Listes.ColumnCasing.Size;
+            this.bTTaille.FormatChamp = Listes.ColumnCasing.Taille;
             this.bTTaille.IconPackImg = null;
             this.bTTaille.ImageIndex = 0;
             this.bTTaille.ListView = this.browseSaisie;
@@ -860,7 +860,7 @@ namespace GestionVte.Solde
             this.bPa.ColForeColor = System.Drawing.Color.Black;
             this.bPa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa.FormatChamp = Listes.ColumnCasing.Currency;
+            this.bPa.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPa.IconPackImg = null;
             this.bPa.ListView = this.browseSaisie;
             this.bPa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -877,7 +877,7 @@ namespace GestionVte.Solde
             this.bPv.ColForeColor = System.Drawing.Color.Black;
             this.bPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPv.FormatChamp = Listes.ColumnCasing.Currency;
+            this.bPv.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bPv.IconPackImg = null;
             this.bPv.ListView = this.browseSaisie;
             this.bPv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -895,7 +895,7 @@ namespace GestionVte.Solde
             this.bP100.ColonneEdit = true;
             this.bP100.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bP100.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bP100.FormatChamp = Listes.ColumnCasing.Percent;
+            this.bP100.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bP100.IconPackImg = null;
             this.bP100.ListView = this.browseSaisie;
             this.bP100.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -914,7 +914,7 @@ namespace GestionVte.Solde
             this.bpRemise.ColonneEdit = true;
             this.bpRemise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bpRemise.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bpRemise.FormatChamp = Listes.ColumnCasing.Currency;
+            this.bpRemise.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bpRemise.IconPackImg = null;
             this.bpRemise.ListView = this.browseSaisie;
             this.bpRemise.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1039,16 +1039,16 @@ namespace GestionVte.Solde
             _No_Interne = "";
 
             // Initialisation des formats de colonnes
-            Browse.AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Magasins, "mag", "soc");
-            bMagasin.FormatChamp = ColumnCasing.RowNumber;
-            bTotal.FormatChamp = ColumnCasing.Integer;
+            Browse.AutoFormat.ForceFormat(bMagasin, FormatHeaderType.Magasin, "mag", "soc");
+            bMagasin.FormatChamp = ColumnCasing.Entier;
+            bTotal.FormatChamp = ColumnCasing.INTEGER;
             bTotal.procStyle = _Transform;
 
-            Browse.AutoFormat.ForceFormat(bTMagasin, FormatHeaderType.Magasins, "ma", "soc");
-            Browse.AutoFormat.ForceFormat(bPa, FormatHeaderType.Monetaire, "mo");
-            Browse.AutoFormat.ForceFormat(bPv, FormatHeaderType.Monetaire, "mo");
-            Browse.AutoFormat.ForceFormat(bpRemise, FormatHeaderType.Monetaire, "mo");
-            Browse.AutoFormat.ForceFormat(bTTaille, FormatHeaderType.LibelleTaille, "lt");
+            Browse.AutoFormat.ForceFormat(bTMagasin, FormatHeaderType.Magasin, "ma", "soc");
+            Browse.AutoFormat.ForceFormat(bPa, FormatHeaderType.Prix, "mo");
+            Browse.AutoFormat.ForceFormat(bPv, FormatHeaderType.Prix, "mo");
+            Browse.AutoFormat.ForceFormat(bpRemise, FormatHeaderType.Prix, "mo");
+            Browse.AutoFormat.ForceFormat(bTTaille, FormatHeaderType.Taille, "lt");
             browseInfo.TreeFormat = _Param_TreeFormat;
             this.browseInfo.procGT = new PTransformeGT(_FormatDetail);
 
@@ -1105,7 +1105,7 @@ namespace GestionVte.Solde
 
             // In-store, internet and activation code fields are enabled only with the
             // internet-link licence option; the last three follow the in-store box.
-            if (LienSGBDM.SGBDM.Replicateur.CurrentLicence.ContainsAll(JaldaNex.JaldaNexOptions.LienInternet))
+            if (LienSGBDM.SGBDM.Replicateur.CurrentLicence.ContainsAll(JaldaNex.JaldaNexOptions.OptionSiteInternet))
             {
                 this.vCheckBoxMag.Enabled = true;
             }
@@ -1128,7 +1128,7 @@ namespace GestionVte.Solde
                 //  Paramètres du plugin
                 object[] pPrams = (object[])ParamPlug;
                 // 	Vérifie que c'est un plugin de récupération du profil de sélection
-                if ((PluginSelectList.TypeParam)pPrams[0] != PluginSelectList.TypeParam.FilterComponent)
+                if ((PluginSelectList.TypeParam)pPrams[0] != PluginSelectList.TypeParam.ListCrit)
                 {
                     //	Ce n'est pas le bon paramètre
                     return;
@@ -1336,7 +1336,7 @@ namespace GestionVte.Solde
         private void browseInfo_AvantAddColonneTaille(object sender, BrowseEventColonnneTaille e)
         {
             e.ColonneTaille.ColAlign = ContentAlignment.MiddleRight;
-            e.ColonneTaille.FormatChamp = ColumnCasing.Integer;
+            e.ColonneTaille.FormatChamp = ColumnCasing.INTEGER;
             e.ColonneTaille.procStyle = _Transform;
         }
         /// <summary>
@@ -1533,7 +1533,7 @@ namespace GestionVte.Solde
                 // Euro makes the percentage column editable and Pourcentage makes the price column
                 // editable; the mapping looks crossed against the enum names, and saved user
                 // settings depend on those numeric values.
-                case TypeSaisie.Euro:
+                case TypeSaisie.Fixe:
                     // On met la colonne en edit
                     this.bP100.ColonneEdit = true;
                     this.bpRemise.ColonneEdit = false;
@@ -1548,7 +1548,7 @@ namespace GestionVte.Solde
                     this.browseSaisie.EditCase(this.browseSaisie.Selected, this.bpRemise.Index);
 
                     break;
-                case TypeSaisie.Les2:
+                case TypeSaisie.PourcentageFixe:
                     // On met la colonne en edit
                     this.bP100.ColonneEdit = true;
                     this.bpRemise.ColonneEdit = true;
@@ -1610,7 +1610,7 @@ namespace GestionVte.Solde
             // as '0'; the save then has to expand that row into every article of the store.
             if (avListeRecherCriteres1.PrixDiff)
             {
-                Browse.AutoFormat.ForceFormat(bTTaille, Browse.FormatHeaderType.LibelleTaille, "lt");
+                Browse.AutoFormat.ForceFormat(bTTaille, Browse.FormatHeaderType.Taille, "lt");
                 // On affiche la taille
                 this.bTTaille.NonVisible = false;
                 this.bTTaille.Montrer();
@@ -2084,7 +2084,7 @@ namespace GestionVte.Solde
                 // On envoi les données
                 RepMessage answerRepl = LienSGBDM.SGBDM.SendToReplicateur(Source, PlanSolde);
                 // Si c'est bon
-                if (answerRepl.AnswerCode != RepGestionBase.RepConst.CODES.CODE_OK_250)
+                if (answerRepl.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(answerRepl);
                 }
@@ -2135,7 +2135,7 @@ namespace GestionVte.Solde
                 // On envoi les données
                 RepMessage answerRepl = LienSGBDM.SGBDM.SendToReplicateur(Source, sends);
                 // Si c'est bon
-                if (answerRepl.AnswerCode != RepGestionBase.RepConst.CODES.CODE_OK_250)
+                if (answerRepl.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(answerRepl);
                 }
@@ -2156,7 +2156,7 @@ namespace GestionVte.Solde
                     {
                         if (plugIn is IPluginSupportMessage)
                         {
-                            (plugIn as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.NewNoInterneCree, this._No_Interne);
+                            (plugIn as IPluginSupportMessage).GetPluginParentMessage(Source, this, PluginMessage.DataSaved, this._No_Interne);
                         }
                     }
                 }
@@ -2265,7 +2265,7 @@ namespace GestionVte.Solde
                     // On envoi l'entête
                     RepMessage answerRepl = LienSGBDM.SGBDM.SendToReplicateur(Source, send);
                     // Si c'est bon
-                    if (answerRepl.AnswerCode != RepGestionBase.RepConst.CODES.CODE_OK_250)
+                    if (answerRepl.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepGestionBase.RepException(answerRepl);
                     }
@@ -2281,7 +2281,7 @@ namespace GestionVte.Solde
                 // On envoi l'entête
                 RepMessage answerRepl = LienSGBDM.SGBDM.SendToReplicateur(Source, send);
                 // Si c'est bon
-                if (answerRepl.AnswerCode != RepGestionBase.RepConst.CODES.CODE_OK_250)
+                if (answerRepl.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(answerRepl);
                 }

@@ -108,7 +108,7 @@ namespace GestionVte.Tactile
             // 
             this.browse.Columns.AddRange(new Listes.BColumnHeader[] {
             this.browseColumnHeader1});
-            this.browse.Rights = JaldaNex.CSTRights.Right_09;
+            this.browse.Rights = JaldaNex.CSTRights.Designer_ClavierTactil;
             this.browse.SqlAddTable = "clavierstactile";
             this.browse.SqlChampDeReference = "no_clavierstactile";
             this.browse.TailleHeader = 20;

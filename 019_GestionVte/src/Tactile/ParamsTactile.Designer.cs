@@ -129,7 +129,7 @@ namespace GestionVte.Tactile
             // vSupprimer
             // 
             vSupprimer.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Bottom;
-            vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            vSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             vSupprimer.IconSize = 32;
             vSupprimer.Image = null;
             vSupprimer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -265,7 +265,7 @@ namespace GestionVte.Tactile
             // vCreer
             // 
             vCreer.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Bottom;
-            vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Nouveau;
+            vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             vCreer.IconSize = 32;
             vCreer.Image = null;
             vCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -456,7 +456,7 @@ namespace GestionVte.Tactile
             bColumnHeader3.ColForeColor = System.Drawing.Color.Black;
             bColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
             bColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-            bColumnHeader3.FormatChamp = Listes.ColumnCasing.Texte;
+            bColumnHeader3.FormatChamp = Listes.ColumnCasing.PlainText;
             bColumnHeader3.IconPackImg = null;
             bColumnHeader3.ListView = browseTouches;
             bColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -488,7 +488,7 @@ namespace GestionVte.Tactile
             // 
             vPanel1.BackColor = System.Drawing.SystemColors.Control;
             vPanel1.Controls.Add(vPanelImage);
-            vPanel1.ExStyle = MelnoBex.PanelExStyle.Ombre;
+            vPanel1.ExStyle = MelnoBex.PanelExStyle.LightRaise;
             vPanel1.Location = new System.Drawing.Point(149, 368);
             vPanel1.Name = "vPanel1";
             vPanel1.Padding = new System.Windows.Forms.Padding(1);
@@ -674,7 +674,7 @@ namespace GestionVte.Tactile
             // DraglisteBouton
             // 
             DraglisteBouton.ParentListView = ListeBouton;
-            DraglisteBouton.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.ParentItem;
+            DraglisteBouton.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptOnlyFromThis;
             DraglisteBouton.EvAvantSwap += new System.EventHandler<Listes.DragDroppers.SwapEventArgs>(Swap_EvAvantSwap);
             // 
             // openFileDialog1

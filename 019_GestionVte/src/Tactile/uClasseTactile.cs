@@ -1,32 +1,14 @@
 using System.ComponentModel;
-using AvContent;
-using AvContent.AvDataTable;
-using AvContent.AvFactories;
-using AvDAO;
-using AvEnum;
 using ObnoTor;
-using AvModule;
-using AvPresentation.AvDataManip;
 using DesignProgress;
 using ExtractionWindow;
-using GestionVte.Lot.Generation;
 using LienSGBDM;
 using RepCommon;
-using RepCommon.DesignInstructions;
-using RepCommon.Selections;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using TemplateObjet;
 using Templates;
-using Templates.LoadResources;
 using VReport;
-using VReport.Attributes;
-using VReport.Excel;
-using VReport.FieldsSortDesign;
-using VReport.Picture;
-using VReport.Template;
-using VReport.Util;
-using VReport.ViewerForm;
 
 namespace GestionVte.Tactile
 {

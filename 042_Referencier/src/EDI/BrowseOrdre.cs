@@ -69,7 +69,7 @@ namespace Referencier.EDI
             this.bTestOrdre.ColForeColor = System.Drawing.Color.Black;
             this.bTestOrdre.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTestOrdre.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTestOrdre.FormatChamp = Listes.ColumnCasing.CaseActualite;
+            this.bTestOrdre.FormatChamp = Listes.ColumnCasing.Normal;
             this.bTestOrdre.IconPackImg = null;
             this.bTestOrdre.ListView = this;
             this.bTestOrdre.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

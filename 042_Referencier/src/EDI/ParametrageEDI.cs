@@ -10,7 +10,6 @@ using DesignProgress;
 using Listes;
 using Listes.DragDroppers;
 using mellaNia.Common;
-using mellaNia.CsvExport;
 using mellaNia.NextGenEDI;
 using mellaNia.NextGenEDI.Structure;
 using TemplateObjet;
@@ -143,7 +142,7 @@ namespace Referencier.EDI
 
 			vSplitContainer2.Panel2Collapsed = true;
 
-			(bListViewEDI.ControlSaisies[0].Edit as TextBox).CharacterCasing = CharacterCasing.Upper;
+			(((EditBoxSaisie)bListViewEDI.ControlSaisies[0]).Edit as TextBox).CharacterCasing = CharacterCasing.Upper;
 
 			avComboBoxEnum1.Enabled = true;
 
@@ -237,7 +236,7 @@ namespace Referencier.EDI
             this.bTrie.ColForeColor = System.Drawing.Color.Black;
             this.bTrie.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bTrie.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTrie.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bTrie.FormatChamp = Listes.ColumnCasing.Upper;
             this.bTrie.IconPackImg = null;
             this.bTrie.ListView = this.bListViewEDI;
             this.bTrie.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -304,7 +303,7 @@ namespace Referencier.EDI
             this.bValue.ColonneEdit = true;
             this.bValue.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bValue.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bValue.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bValue.FormatChamp = Listes.ColumnCasing.Upper;
             this.bValue.IconPackImg = null;
             this.bValue.ListView = this.bListViewEDI;
             this.bValue.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -320,7 +319,7 @@ namespace Referencier.EDI
             this.bInfo.ColonneEdit = true;
             this.bInfo.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bInfo.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bInfo.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bInfo.FormatChamp = Listes.ColumnCasing.Upper;
             this.bInfo.IconPackImg = null;
             this.bInfo.ListView = this.bListViewEDI;
             this.bInfo.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -776,7 +775,7 @@ namespace Referencier.EDI
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -814,7 +813,7 @@ namespace Referencier.EDI
             // listDragDropper1
             // 
             this.listDragDropper1.ParentListView = this.browseOrdre1;
-            this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.DisallowNone;
+            this.listDragDropper1.Restriction = Listes.DragDroppers.ListDragDropper.RestrictMode.AcceptAll;
             this.listDragDropper1.EvAvantSwap += new System.EventHandler<Listes.DragDroppers.SwapEventArgs>(this.list_EvAvantSwap);
             // 
             // ParametrageEDI
@@ -971,7 +970,7 @@ namespace Referencier.EDI
 
 
 
-		private void vAnalyse_Click(object sender, EventArgs e)
+		private void vAnalyse_Click(object sender, EventArgs Args)
 		{
 			_FileName = avFichier1.Fichier;
             // The parser is rebuilt only when the chosen type changed or none exists yet;

@@ -5,7 +5,7 @@ using MelnoBex;
 using ObnoTor;
 using Parametre;
 using LienSGBDM;
-using LienSGBDM.SGBDM;
+using static LienSGBDM.SGBDM;
 using Listes;
 using RenraLix;
 using mellaNia.Utilitaire;
@@ -39,7 +39,7 @@ namespace Referencier.Importateur
             _IModele = IModele;
 
             _OptionImp = OptionImp;
-            InfoParam _Info = _OptionImp[TImp.REF][OptionImportion.Arrondie];
+            InfoParam _Info = _OptionImp[TImp.Modele][OptionImportion.TypeArrondi];
             _Arrondi = (Arrondi)_Info.Donnee;
             if (!Params.DesignMode)
             {

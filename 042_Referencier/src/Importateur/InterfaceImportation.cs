@@ -295,7 +295,7 @@ namespace Referencier.Importateur
 			// vClose
 			// 
 			this.vClose.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-			this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.IconRightSmall;
+			this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vClose.IconSize = 32;
 			this.vClose.Image = null;
@@ -380,7 +380,7 @@ namespace Referencier.Importateur
 			this.avSaison.Name = "avSaison";
 			this.avSaison.PreActiveRechereche = false;
 			this.avSaison.Size = new System.Drawing.Size(176, 21);
-			this.avSaison.TableToUse = RenraLix.AvRechFile.table.SAISON;
+			this.avSaison.TableToUse = RenraLix.AvRechFile.table.Saison;
 			this.avSaison.TabIndex = 1;
 			this.avSaison.Titre = "";
 			this.vToolTip.SetToolTip(this.avSaison, "");
@@ -603,7 +603,7 @@ namespace Referencier.Importateur
 			this.avMagasinCde.Name = "avMagasinCde";
 			this.avMagasinCde.PreActiveRechereche = false;
 			this.avMagasinCde.Size = new System.Drawing.Size(176, 21);
-			this.avMagasinCde.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+			this.avMagasinCde.TableToUse = RenraLix.AvRechFile.table.Magasin;
 			this.avMagasinCde.TabIndex = 1;
 			this.avMagasinCde.Titre = "";
 			this.vToolTip.SetToolTip(this.avMagasinCde, "");
@@ -803,7 +803,7 @@ namespace Referencier.Importateur
 			this.avMagasinRec.Name = "avMagasinRec";
 			this.avMagasinRec.PreActiveRechereche = false;
 			this.avMagasinRec.Size = new System.Drawing.Size(176, 21);
-			this.avMagasinRec.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+			this.avMagasinRec.TableToUse = RenraLix.AvRechFile.table.Magasin;
 			this.avMagasinRec.TabIndex = 1;
 			this.avMagasinRec.Titre = "";
 			this.vToolTip.SetToolTip(this.avMagasinRec, "");
@@ -1015,7 +1015,7 @@ namespace Referencier.Importateur
 			this.avMagasinRecCde.Name = "avMagasinRecCde";
 			this.avMagasinRecCde.PreActiveRechereche = false;
 			this.avMagasinRecCde.Size = new System.Drawing.Size(176, 21);
-			this.avMagasinRecCde.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+			this.avMagasinRecCde.TableToUse = RenraLix.AvRechFile.table.Magasin;
 			this.avMagasinRecCde.TabIndex = 1;
 			this.avMagasinRecCde.Titre = "";
 			this.vToolTip.SetToolTip(this.avMagasinRecCde, "");
@@ -1180,7 +1180,7 @@ namespace Referencier.Importateur
 			this.avMagasinR.Name = "avMagasinR";
 			this.avMagasinR.PreActiveRechereche = false;
 			this.avMagasinR.Size = new System.Drawing.Size(155, 21);
-			this.avMagasinR.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+			this.avMagasinR.TableToUse = RenraLix.AvRechFile.table.Magasin;
 			this.avMagasinR.TabIndex = 32;
 			this.avMagasinR.Titre = "";
 			this.vToolTip.SetToolTip(this.avMagasinR, "");
@@ -1195,7 +1195,7 @@ namespace Referencier.Importateur
 			this.avMagasinE.Name = "avMagasinE";
 			this.avMagasinE.PreActiveRechereche = false;
 			this.avMagasinE.Size = new System.Drawing.Size(155, 21);
-			this.avMagasinE.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+			this.avMagasinE.TableToUse = RenraLix.AvRechFile.table.Magasin;
 			this.avMagasinE.TabIndex = 31;
 			this.avMagasinE.Titre = "";
 			this.vToolTip.SetToolTip(this.avMagasinE, "");
@@ -1251,7 +1251,7 @@ namespace Referencier.Importateur
 			this.avVendeur.Name = "avVendeur";
 			this.avVendeur.PreActiveRechereche = false;
 			this.avVendeur.Size = new System.Drawing.Size(176, 21);
-			this.avVendeur.TableToUse = RenraLix.AvRechFile.table.VENDEUR;
+			this.avVendeur.TableToUse = RenraLix.AvRechFile.table.Vendeur;
 			this.avVendeur.TabIndex = 6;
 			this.avVendeur.Titre = "";
 			this.vToolTip.SetToolTip(this.avVendeur, "");
@@ -1290,7 +1290,7 @@ namespace Referencier.Importateur
 			this.avRechSousFamille.Name = "avRechSousFamille";
 			this.avRechSousFamille.PreActiveRechereche = false;
 			this.avRechSousFamille.Size = new System.Drawing.Size(176, 21);
-			this.avRechSousFamille.TableToUse = RenraLix.AvRechFile.table.SOUS_FAMILLE;
+			this.avRechSousFamille.TableToUse = RenraLix.AvRechFile.table.SousFamille;
 			this.avRechSousFamille.TabIndex = 2;
 			this.avRechSousFamille.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechSousFamille, "");
@@ -1541,7 +1541,7 @@ namespace Referencier.Importateur
 			this.avCollection.Name = "avCollection";
 			this.avCollection.PreActiveRechereche = false;
 			this.avCollection.Size = new System.Drawing.Size(176, 21);
-			this.avCollection.TableToUse = RenraLix.AvRechFile.table.COLLECTION;
+			this.avCollection.TableToUse = RenraLix.AvRechFile.table.Collection;
 			this.avCollection.TabIndex = 6;
 			this.avCollection.Titre = "";
 			this.vToolTip.SetToolTip(this.avCollection, "");
@@ -1592,7 +1592,7 @@ namespace Referencier.Importateur
 			this.avReferencier.Size = new System.Drawing.Size(176, 21);
 			this.avReferencier.SqlAddTable = "si_site";
 			this.avReferencier.SqlChampDeReference = "no_si_site";
-			this.avReferencier.TableToUse = RenraLix.AvRechFile.table.PARAM_REFERENCIER;
+			this.avReferencier.TableToUse = RenraLix.AvRechFile.table.ParamReferencier;
 			this.avReferencier.TabIndex = 1;
 			this.avReferencier.Titre = "";
 			this.vToolTip.SetToolTip(this.avReferencier, "");
@@ -1680,7 +1680,7 @@ namespace Referencier.Importateur
 			this.avRechMonnaies.Name = "avRechMonnaies";
 			this.avRechMonnaies.PreActiveRechereche = false;
 			this.avRechMonnaies.Size = new System.Drawing.Size(153, 21);
-			this.avRechMonnaies.TableToUse = RenraLix.AvRechFile.table.MONNAIE;
+			this.avRechMonnaies.TableToUse = RenraLix.AvRechFile.table.Monnaie;
 			this.avRechMonnaies.TabIndex = 12;
 			this.avRechMonnaies.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechMonnaies, "");
@@ -1741,12 +1741,12 @@ namespace Referencier.Importateur
 			vCoef_PaCde.Value = 1;
 			vCoef_PaRec.Value = 1;
 			vCoef_PaRecCde.Value = 1;
-			// Both combo boxes hide the INDEFINI entry and the listed numeric values.
-			avTypeCde.Filter(new object[]{(TypeCde)256, TypeCde.INDEFINI});
-			avOptra.Filter(new object[]{(OpTra)1, (OpTra)2, OpTra.INDEFINI});
+			// Both combo boxes hide the listed numeric values.
+			avTypeCde.Filter(new object[]{(TypeCde)256});
+			avOptra.Filter(new object[]{(OpTra)1, (OpTra)2});
 			
 			//Desactive l'import d'inventaires
-			if (!LienSGBDM.SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.InventaireBarre))
+			if (!LienSGBDM.SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.OptionImportInvent))
 				vRadioInventaire.CheckedChanged += new EventHandler(vRadioInventaire_CheckedChanged);
 
 		}
@@ -1775,7 +1775,7 @@ namespace Referencier.Importateur
 
 		private void vBModele_Click(object sender, System.EventArgs e)
 		{
-			_Importation(Common.TImp.Modeles);
+			_Importation(Common.TImp.Modele);
 		}
 
 		
@@ -1821,7 +1821,7 @@ namespace Referencier.Importateur
 
 			switch (TImp)
 			{
-				case Common.TImp.Modeles :
+				case Common.TImp.Modele :
 					if (avMultiMagModele.Enabled && avMultiMagModele.ControlSaisie(true))
 						Err = true;
 
@@ -1849,7 +1849,7 @@ namespace Referencier.Importateur
 						Err = true;		
 					}
 					break;
-				case Common.TImp.ReceptionCommande :
+				case Common.TImp.RecCde :
 					if (avMagasinRecCde.Enabled && !avMagasinRecCde.CheckMustExist(true))
 						Err = true;
 					if (vCoef_PaRecCde.Value == 0)
@@ -1858,7 +1858,7 @@ namespace Referencier.Importateur
 						Err = true;		
 					}
 					break;
-				case Common.TImp.Tarification :
+				case Common.TImp.ChangementPrix :
 					if (avMultiMagPrix.Enabled && avMultiMagPrix.ControlSaisie(true))
 						Err = true;
 					break;
@@ -1910,7 +1910,7 @@ namespace Referencier.Importateur
 
 			switch(TImp)
 			{
-				case Common.TImp.Modeles:
+				case Common.TImp.Modele:
 					Extracteur = new mellaNia.Importateur.IModele(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix, avCollection.Choix, avMarque.Choix, avSaison.Choix, avMultiMagModele.GetListMags(), vCheckMonnaies.Checked, avRechMonnaies.Choix);
 					break;
 				case Common.TImp.Commande:
@@ -1919,10 +1919,10 @@ namespace Referencier.Importateur
 				case Common.TImp.Reception:
 					Extracteur = new mellaNia.Importateur.IReception(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix, avCollection.Choix, avMarque.Choix, avMagasinRec.Choix, avDateRec.Date, vCoef_PaRec.Value, vFraisRec.Value, vCheckMonnaies.Checked, avRechMonnaies.Choix);
 					break;
-				case Common.TImp.ReceptionCommande:
+				case Common.TImp.RecCde:
 					Extracteur = new mellaNia.Importateur.IRecCde(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix, avCollection.Choix, avMarque.Choix, avMagasinRecCde.Choix, avDateRecCde.Date, vCoef_PaRecCde.Value, vFraisRecCde.Value, vCheckMonnaies.Checked, avRechMonnaies.Choix);
 					break;
-				case Common.TImp.Tarification:
+				case Common.TImp.ChangementPrix:
 					Extracteur = new mellaNia.Importateur.IPrix(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix, avCollection.Choix, avMarque.Choix,
 						avMultiMagPrix.GetListMags(), avDatePrix.Date, vCheckMonnaies.Checked, avRechMonnaies.Choix);
 					break;
@@ -1930,39 +1930,39 @@ namespace Referencier.Importateur
 					Extracteur = new mellaNia.Importateur.IVente(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix, vCheckVente.Checked, avRechSousFamille.Choix, vCheckModif.Checked, avVendeur.Choix, vCheckMonnaies.Checked, avRechMonnaies.Choix, vSansModifStock.Checked);
 					break;
 
-				case Common.TImp.FichiersClients_Categorie1:
+				case Common.TImp.Cat1:
 					Extracteur = new mellaNia.Importateur.ICategorie1(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Categorie2:
+				case Common.TImp.Cat2:
 					Extracteur = new mellaNia.Importateur.ICategorie2(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Categorie3:
+				case Common.TImp.Cat3:
 					Extracteur = new mellaNia.Importateur.ICategorie3(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Categorie4:
+				case Common.TImp.Cat4:
 					Extracteur = new mellaNia.Importateur.ICategorie4(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Saison:
+				case Common.TImp.Saison:
 					Extracteur = new mellaNia.Importateur.ISaison(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Collection:
+				case Common.TImp.Collection:
 					Extracteur = new mellaNia.Importateur.ICollection(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Magasin:
+				case Common.TImp.Magasin:
 					Extracteur = new mellaNia.Importateur.IMagasin(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Marque:
+				case Common.TImp.Marque:
 					Extracteur = new mellaNia.Importateur.IMarque(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_RFS:
+				case Common.TImp.RFS:
 					Extracteur = new mellaNia.Importateur.ISous_Famille(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.FichiersClients_Referencier:
+				case Common.TImp.Referencier:
 					Extracteur = new mellaNia.Importateur.IReferencier(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
-				case Common.TImp.InventaireBarre:
+				case Common.TImp.Inventaire:
 					{
-						if (LienSGBDM.SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.InventaireBarre))
+						if (LienSGBDM.SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.OptionImportInvent))
 							Extracteur = new mellaNia.Importateur.IInventaireBarres(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 						else
 						{
@@ -1972,7 +1972,7 @@ namespace Referencier.Importateur
 						}
 						break;
 					}
-				case Common.TImp.ChequeCadeaux:
+				case Common.TImp.ChequeCad:
 					Extracteur = new mellaNia.Importateur.IChequeCad(ie, CurrentUser.Params, _OptionImp, avReferencier.Choix);
 					break;
 				case Common.TImp.Transfert:
@@ -2022,7 +2022,7 @@ namespace Referencier.Importateur
 			Extracteur Extracteur = (Extracteur)((object[])Source.ContextDatas)[1];
 			// Model imports skip the already-imported check and always report the file as new.
 			// They go straight to the import pass and then on to the reference-table screens.
-			if (Extracteur.TypeImport == Common.TImp.Modeles)
+			if (Extracteur.TypeImport == Common.TImp.Modele)
 			{		
 				Source.ContextReturnData = false;
 				return;
@@ -2204,7 +2204,7 @@ namespace Referencier.Importateur
 		
 				// The manual-import screen opens only when the save produced no log lines and left
 				// models to resolve. Otherwise the log is shown.
-				if (Extracteur.Typeligne == Typeligne.Aucune && Extracteur.DicListeModele.Count > 0)
+				if (Extracteur.Typeligne == Typeligne.Information && Extracteur.DicListeModele.Count > 0)
 				{
 					ImportManuel importmanuel = new ImportManuel(Extracteur, _OptionImp);			
 					importmanuel.Tag = Extracteur;
@@ -2357,7 +2357,7 @@ namespace Referencier.Importateur
 			if (_OptionImp == null)
 				return;
 			//modele
-			Common.InfoImportation II = _OptionImp[Common.TImp.Modeles];
+			Common.InfoImportation II = _OptionImp[Common.TImp.Modele];
 			// A field marked active in the referencier options comes from the file, so the
 			// matching default input is disabled. _Verification skips disabled inputs.
 			if (II[Common.ChampDImportation.Saison].Actif)
@@ -2381,7 +2381,7 @@ namespace Referencier.Importateur
 				avMagasinCde.Enabled = false;
 			else
 				avMagasinCde.Enabled = true;
-			if (II[Common.ChampDImportation.PCoef].Actif)
+			if (II[Common.ChampDImportation.PA_Reel].Actif)
 				vCoef_PaCde.Enabled = false;
 			else
 				vCoef_PaCde.Enabled = true;
@@ -2392,35 +2392,35 @@ namespace Referencier.Importateur
 				avMagasinRec.Enabled = false;
 			else
 				avMagasinRec.Enabled = true;
-			if (II[Common.ChampDImportation.PCoef].Actif)
+			if (II[Common.ChampDImportation.PA_Reel].Actif)
 				vCoef_PaRec.Enabled = false;
 			else
 				vCoef_PaRec.Enabled = true;
 
 			//Reception sur commande
-			II = _OptionImp[Common.TImp.ReceptionCommande];
+			II = _OptionImp[Common.TImp.RecCde];
 			if (II[Common.ChampDImportation.Magasin].Actif)
 				avMagasinRecCde.Enabled = false;
 			else
 				avMagasinRecCde.Enabled = true;
-			if (II[Common.ChampDImportation.PCoef].Actif)
+			if (II[Common.ChampDImportation.PA_Reel].Actif)
 				vCoef_PaRecCde.Enabled = false;
 			else
 				vCoef_PaRecCde.Enabled = true;
 
 			//Tarification
-			II = _OptionImp[Common.TImp.Tarification];
+			II = _OptionImp[Common.TImp.ChangementPrix];
 			if (II[Common.ChampDImportation.Magasin].Actif)
 				avMultiMagPrix.Enabled = false;
 			else
 				avMultiMagPrix.Enabled = true;
 
 			II = _OptionImp[Common.TImp.Transfert];
-			if (II[Common.ChampDImportation.Rep_MagasinNoEnvoi].Actif)
+			if (II[Common.ChampDImportation.MagasinE].Actif)
 				avMagasinE.Enabled = false;
 			else
 				avMagasinE.Enabled = true;
-			if (II[Common.ChampDImportation.Rep_MagasinNoRecep].Actif)
+			if (II[Common.ChampDImportation.MagasinR].Actif)
 				avMagasinR.Enabled = false;
 			else
 				avMagasinR.Enabled = true;
@@ -2440,12 +2440,12 @@ namespace Referencier.Importateur
 
 		private void vBPrix_Click(object sender, System.EventArgs e)
 		{
-			_Importation(Common.TImp.Tarification);
+			_Importation(Common.TImp.ChangementPrix);
 		}
 
 		private void vRecCde_Click(object sender, System.EventArgs e)
 		{
-			_Importation(Common.TImp.ReceptionCommande);
+			_Importation(Common.TImp.RecCde);
 		}
 
 		private void vBRec_Click(object sender, System.EventArgs e)
@@ -2468,31 +2468,31 @@ namespace Referencier.Importateur
 			// Several checked options each start their own import of the same file, one after
 			// another.
 			if (vCheckRFS.Checked)
-				_Importation(Common.TImp.FichiersClients_RFS);
+				_Importation(Common.TImp.RFS);
 			if (vCheckCat1.Checked)
-				_Importation(Common.TImp.FichiersClients_Categorie1);
+				_Importation(Common.TImp.Cat1);
 			if (vCheckCat2.Checked)
-				_Importation(Common.TImp.FichiersClients_Categorie2);
+				_Importation(Common.TImp.Cat2);
 			if (vCheckCat3.Checked)
-				_Importation(Common.TImp.FichiersClients_Categorie3);
+				_Importation(Common.TImp.Cat3);
 			if (vCheckCat4.Checked)
-				_Importation(Common.TImp.FichiersClients_Categorie4);
+				_Importation(Common.TImp.Cat4);
 			if (vCheckSaison.Checked)
-				_Importation(Common.TImp.FichiersClients_Saison);
+				_Importation(Common.TImp.Saison);
 			if (vCheckCollection.Checked)
-				_Importation(Common.TImp.FichiersClients_Collection);
+				_Importation(Common.TImp.Collection);
 			if (vCheckMagasin.Checked)
-				_Importation(Common.TImp.FichiersClients_Magasin);
+				_Importation(Common.TImp.Magasin);
 			if (vCheckMarque.Checked)
-				_Importation(Common.TImp.FichiersClients_Marque);
+				_Importation(Common.TImp.Marque);
 			if (vRadioRef.Checked)
-				_Importation(Common.TImp.FichiersClients_Referencier);
+				_Importation(Common.TImp.Referencier);
 			if (vRadioCarteP.Checked)
-				_Importation(Common.TImp.CartePrePayee);
+				_Importation(Common.TImp.CartesPrepayées);
 			if (vRadioInventaire.Checked)
-				_Importation(Common.TImp.InventaireBarre);
+				_Importation(Common.TImp.Inventaire);
 			if (vRadioChCad.Checked)
-				_Importation(Common.TImp.ChequeCadeaux);
+				_Importation(Common.TImp.ChequeCad);
 		}
 
 		private void vCheckMonnaies_CheckedChanged(object sender, System.EventArgs e)

@@ -93,22 +93,22 @@ namespace Referencier.Objects
       // Maps a parameter type to an index in ControlSaisies. Unknown types get 0.
       switch (TypeParam)
       {
-        case TypeParam.NombreValeur:
+        case TypeParam.Entier:
           return 1;
 
-        case TypeParam.Choix:
+        case TypeParam.Bouton:
           return 2;
 
-        case TypeParam.ChaineCaractere:
+        case TypeParam.String:
           return 3;
 
-        case TypeParam.Booleen:
+        case TypeParam.Boolean:
           return 4;
 
         case TypeParam.Separateur:
           return 5;
 
-        case TypeParam.ModeEncodage:
+        case TypeParam.Encoding:
           return 6;
 
         case TypeParam.Date:
@@ -116,7 +116,7 @@ namespace Referencier.Objects
 
         case TypeParam.NormeEDI:
           return 8;
-        case TypeParam.TypeBon:
+        case TypeParam.ChequeCad:
           return 9;
 
         default:

@@ -166,31 +166,31 @@ namespace Referencier.Objects
 					}
                     form = new Parametrages.FArrondi(ar);
                     break;
-                case TBouton.RefCategorie1:
+                case TBouton.Ref_Categorie1:
                     form = new TableRef.RefCategorie1();
                     break;
-                case TBouton.RefCategorie2:
+                case TBouton.Ref_Categorie2:
                     form = new TableRef.RefCategorie2();
                     break;
-                case TBouton.RefCategorie3:
+                case TBouton.Ref_Categorie3:
                     form = new TableRef.RefCategorie3();
                     break;
-                case TBouton.RefCategorie4:
+                case TBouton.Ref_Categorie4:
                     form = new TableRef.RefCategorie4();
                     break;
-                case TBouton.RefCollection:
+                case TBouton.Ref_Collection:
                     form = new TableRef.RefCollection();
                     break;
-                case TBouton.RefMagasin:
+                case TBouton.Ref_Magasin:
                     form = new TableRef.RefMagasin();
                     break;
-                case TBouton.RefMarque:
+                case TBouton.Ref_Marque:
                     form = new TableRef.RefMarque();
                     break;
-                case TBouton.RefRFS:
+                case TBouton.Ref_Sous_Famille:
                     form = new TableRef.RefRFS();
                     break;
-                case TBouton.RefSaison:
+                case TBouton.Ref_Saison:
                     form = new TableRef.RefSaison();
                     break;
 				case TBouton.ParamEDI:

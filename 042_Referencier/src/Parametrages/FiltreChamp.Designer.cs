@@ -73,7 +73,7 @@ namespace Referencier.Parametrages
             // vAnnulation
             // 
             this.vAnnulation.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnulation.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vAnnulation.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnulation.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnulation.IconSize = 32;
             this.vAnnulation.Image = null;
@@ -92,7 +92,7 @@ namespace Referencier.Parametrages
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -221,7 +221,7 @@ namespace Referencier.Parametrages
             // vSupp1
             // 
             this.vSupp1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupp1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vSupp1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupp1.Enabled = false;
             this.vSupp1.IconSize = 32;
             this.vSupp1.Image = null;
@@ -240,7 +240,7 @@ namespace Referencier.Parametrages
             // vSupp2
             // 
             this.vSupp2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vSupp2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vSupp2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vSupp2.IconSize = 32;
             this.vSupp2.Image = null;
             this.vSupp2.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using TemplateRecord;
-using ralrifen.Control; 
-using ralrifen.Thread;
 using mellaNia.Common;
 
 namespace Referencier.Parametrages

@@ -33,7 +33,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_categorie1";
 			_DataRef.Table = "ref_categorie1";
-			_DataRef.TableRecherche = AvRechFile.table._CATEGORIE1;
+			_DataRef.TableRecherche = AvRechFile.table.Categorie1;
 			_DataRef.IdTable = "no_ref_categorie1";
 		}
 	}

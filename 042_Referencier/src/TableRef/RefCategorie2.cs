@@ -31,7 +31,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_categorie2";
 			_DataRef.Table = "ref_categorie2";
-			_DataRef.TableRecherche = AvRechFile.table._CATEGORIE2;
+			_DataRef.TableRecherche = AvRechFile.table.Categorie2;
 			_DataRef.IdTable = "no_ref_categorie2";
 		}
 	}

@@ -31,7 +31,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_categorie3";
 			_DataRef.Table = "ref_categorie3";
-			_DataRef.TableRecherche = AvRechFile.table._CATEGORIE3;
+			_DataRef.TableRecherche = AvRechFile.table.Categorie3;
 			_DataRef.IdTable = "no_ref_categorie3";
 		}
 	}

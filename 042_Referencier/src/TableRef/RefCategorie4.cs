@@ -31,7 +31,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_categorie4";
 			_DataRef.Table = "ref_categorie4";
-			_DataRef.TableRecherche = AvRechFile.table._CATEGORIE4;
+			_DataRef.TableRecherche = AvRechFile.table.Categorie4;
 			_DataRef.IdTable = "no_ref_categorie4";
 		}
 	}

@@ -31,7 +31,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_collection";
 			_DataRef.Table = "ref_collection";
-			_DataRef.TableRecherche = AvRechFile.table._COLLECTION;
+			_DataRef.TableRecherche = AvRechFile.table.Collection;
 			_DataRef.IdTable = "no_ref_collection";
 		}
 	}

@@ -32,7 +32,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_magasin";
 			_DataRef.Table = "ref_magasin";
-			_DataRef.TableRecherche = AvRechFile.table._MAGASIN;
+			_DataRef.TableRecherche = AvRechFile.table.Magasin;
 			_DataRef.IdTable = "no_ref_magasin";
 		}
 	}

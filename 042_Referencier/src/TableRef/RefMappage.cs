@@ -112,8 +112,8 @@ namespace Referencier.TableRef
             this.bReferencier,
             this.bChamp,
             this.bRef});
-            this.browse.Rights = ((JaldaNex.CSTRights)(((JaldaNex.CSTRights.PEUTMODIFIER | JaldaNex.CSTRights.PEUTCREER)
-                        | JaldaNex.CSTRights.PEUTSUPPRIMER)));
+            this.browse.Rights = ((JaldaNex.CSTRights)(((JaldaNex.CSTRights.RightReferencierMappageEcritue1 | JaldaNex.CSTRights.RightReferencierMappageEcritue1)
+                        | JaldaNex.CSTRights.RightReferencierMappageEcritue1)));
             this.browse.Size = new System.Drawing.Size(502, 151);
             this.browse.TailleHeader = 20;
             this.browse.Tailleligne = 18;
@@ -184,7 +184,7 @@ namespace Referencier.TableRef
             this.Intro = "";
             this.Name = "RefMappage";
             this.Picture = "ParamCategorie";
-            this.Rights = ((JaldaNex.CSTRights)((JaldaNex.CSTRights.PEUTAPPELER | JaldaNex.CSTRights.PEUTMODIFIER)));
+            this.Rights = ((JaldaNex.CSTRights)((JaldaNex.CSTRights.RightReferencierMappageEcritue1 | JaldaNex.CSTRights.RightReferencierMappageEcritue1)));
             this.Text = "RefMappage";
             this.vToolTip.SetToolTip(this, "");
             ((System.ComponentModel.ISupportInitialize)(this.vPictureBox)).EndInit();

@@ -30,7 +30,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_marque";
 			_DataRef.Table = "ref_marque";
-			_DataRef.TableRecherche = AvRechFile.table._MARQUE;
+			_DataRef.TableRecherche = AvRechFile.table.Marque;
 			_DataRef.IdTable = "no_ref_marque";
 		}
 	}

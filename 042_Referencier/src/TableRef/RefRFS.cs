@@ -27,11 +27,11 @@ namespace Referencier.TableRef
 			browse.SqlChampDeReference = "no_ref_sous_famille";
 			bChamp.ChampSQL = "r.code_sous_famille";
 
-			Browse.AutoFormat.ForceFormat(bRef, Browse.FormatHeaderType.RFS, "c");
+			Browse.AutoFormat.ForceFormat(bRef, Browse.FormatHeaderType.Sous_famille, "c");
 
 			_DataRef.Code = "code_sous_famille";
 			_DataRef.Table = "ref_sous_famille";
-			_DataRef.TableRecherche = AvRechFile.table._SOUS_FAMILLE;
+			_DataRef.TableRecherche = AvRechFile.table.SousFamille;
 			_DataRef.IdTable = "no_ref_sous_famille";
 		}
 	}

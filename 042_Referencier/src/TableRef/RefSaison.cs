@@ -30,7 +30,7 @@ namespace Referencier.TableRef
 
 			_DataRef.Code = "code_saison";
 			_DataRef.Table = "ref_saison";
-			_DataRef.TableRecherche = AvRechFile.table._SAISON;
+			_DataRef.TableRecherche = AvRechFile.table.Saison;
 			_DataRef.IdTable = "no_ref_saison";
 		}
 	}

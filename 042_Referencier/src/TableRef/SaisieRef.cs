@@ -164,23 +164,23 @@ namespace Referencier.TableRef
       {
         // The label is chosen before the window title below, because the title quotes
         // vLabelRef.Text.
-        case AvRecherche.table.RensarenCategorie:
+        case AvRecherche.table.Categorie1:
           vLabelRef.Text = TFormatString.Style((string)Parametre.CurrentUser.Params.Comportement.Categorie1); break;
-        case AvRecherche.table.RensarenCategorie2:
+        case AvRecherche.table.Categorie2:
           vLabelRef.Text = TFormatString.Style((string)Parametre.CurrentUser.Params.Comportement.Categorie2); break;
-        case AvRecherche.table.RensarenCategorie3:
+        case AvRecherche.table.Categorie3:
           vLabelRef.Text = TFormatString.Style((string)Parametre.CurrentUser.Params.Comportement.Categorie3); break;
-        case AvRecherche.table.RensarenCategorie4:
+        case AvRecherche.table.Categorie4:
           vLabelRef.Text = TFormatString.Style((string)Parametre.CurrentUser.Params.Comportement.Categorie4); break;
-        case AvRecherche.table.RensarenMarque:
+        case AvRecherche.table.Marque:
           vLabelRef.Text = TLangue.Translate("Marque"); break;
-        case AvRecherche.table.RensarenSource:
+        case AvRecherche.table.Collection:
           vLabelRef.Text = TLangue.Translate("Collection"); break;
-        case AvRecherche.table.RensarenMagasins:
+        case AvRecherche.table.Magasin:
           vLabelRef.Text = TLangue.Translate("Magasin"); break;
-        case AvRecherche.table.RensarenSaison:
+        case AvRecherche.table.Saison:
           vLabelRef.Text = TLangue.Translate("Saison"); break;
-        case AvRecherche.table.RensarenSSFamille:
+        case AvRecherche.table.SousFamille:
           vLabelRef.Text = TLangue.Translate("Sous-Famille"); break;
       }
 
@@ -289,8 +289,8 @@ namespace Referencier.TableRef
     {
       RepCommon.TypeQuarantaine IQua;
       // Any value other than "0" quarantines the row; "0" replaces it if present.
-      if (Quarantaine != "0") IQua = RepCommon.TypeQuarantaine.Mettre_En_Quarantaine;
-      else IQua = RepCommon.TypeQuarantaine.Remplacer_Si_Présent;
+      if (Quarantaine != "0") IQua = RepCommon.TypeQuarantaine.Enable;
+      else IQua = RepCommon.TypeQuarantaine.Disable;
 
       TRepGestionBD.InstructionQuarantaine instruction = new TRepGestionBD.InstructionQuarantaine(_DataRef.Table, reference, IQua);
 

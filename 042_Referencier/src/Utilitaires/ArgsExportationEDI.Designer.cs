@@ -217,7 +217,7 @@ namespace Referencier.Utilitaires
 			this.sendWorkControl1.Location = new System.Drawing.Point(316, 31);
 			this.sendWorkControl1.Name = "sendWorkControl1";
 			this.sendWorkControl1.SaisieFilename = false;
-			this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Ftp;
+			this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP;
 			this.sendWorkControl1.Size = new System.Drawing.Size(369, 340);
 			this.sendWorkControl1.Subject = "";
 			this.sendWorkControl1.TabIndex = 23;
@@ -247,7 +247,7 @@ namespace Referencier.Utilitaires
 			this.avFounisseur.SqlAddTable = "si_site";
 			this.avFounisseur.SqlChampDeReference = "no_si_site";
 			this.avFounisseur.TabIndex = 12;
-			this.avFounisseur.TableToUse = RenraLix.AvRechFile.table.si_site;
+			this.avFounisseur.TableToUse = RenraLix.AvRechFile.table.Fournisseur;
 			this.avFounisseur.Titre = "";
 			this.vTooltip1.SetToolTip(this.avFounisseur, "");
 			this.avFounisseur.DataValidated += new System.EventHandler(this.avFounisseur_DataValidated);
@@ -315,7 +315,7 @@ namespace Referencier.Utilitaires
 			this.bMagasin.ColForeColor = System.Drawing.Color.Black;
 			this.bMagasin.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bMagasin.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bMagasin.FormatChamp = Listes.ColumnCasing.Color;
+			this.bMagasin.FormatChamp = Listes.ColumnCasing.Code;
 			this.bMagasin.IconPackImg = null;
 			this.bMagasin.ImageIndex = 0;
 			this.bMagasin.ListView = this.bMagasin1;

@@ -22,9 +22,9 @@ namespace Referencier.Utilitaires
             InitializeComponent();
             
             // Only file, FTP and e-mail delivery are offered.
-            this.sendWorkControl1.ConsiderOnly(RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Ftp | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.SendMail);
+            this.sendWorkControl1.ConsiderOnly(RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Email);
 
-            Browse.AutoFormat.ForceFormat(this.bMagasin, Browse.FormatHeaderType.Color);
+            Browse.AutoFormat.ForceFormat(this.bMagasin, Browse.FormatHeaderType.Magasin);
 
             // PQ and X47 start hidden and read-only, which matches the Normal export type.
             this.bPq.NonVisible = true;
@@ -52,12 +52,12 @@ namespace Referencier.Utilitaires
                     break;
                 case "ftp":
                 case "pftp":
-                    this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Ftp;
+                    this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP;
                     break;
                 // Any protocol not listed, including an empty one, is treated as e-mail.
                 case "email":
                 default:
-                    this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.SendMail;
+                    this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Email;
                     this.sendWorkControl1.EMail = this._OptionExportEDI.EmailAddress;
                     this.sendWorkControl1.Subject = this._OptionExportEDI.EmailSubject;
                     break;
@@ -237,12 +237,12 @@ namespace Referencier.Utilitaires
                     this._OptionExportEDI.URL.Protocol = "file";
                     this._OptionExportEDI.URL.Path = this.sendWorkControl1.FilePath;
                     break;
-                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Ftp:
+                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP:
                     // FTP replaces the whole URL object with the one from the control. File and
                     // e-mail change only the protocol and related fields on the existing URL.
                     this._OptionExportEDI.URL = this.sendWorkControl1.URLAddress;
                     break;
-                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.SendMail:
+                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Email:
                     this._OptionExportEDI.URL.Protocol = "email";
                     this._OptionExportEDI.EmailAddress = this.sendWorkControl1.EMail;
                     this._OptionExportEDI.EmailSubject = this.sendWorkControl1.Subject;
@@ -284,7 +284,7 @@ namespace Referencier.Utilitaires
             // and X47. Other values leave the columns as they are.
             switch ((mellaNia.ExportationEDI.TypeExportEdit)this.avComboBoxEnum1.SelectedItem)
             {
-                case mellaNia.ExportationEDI.TypeExportEdit.Normal:
+                case mellaNia.ExportationEDI.TypeExportEdit.Invrpt_35:
                     this.bPq.NonVisible = true;
                     this.bX47.NonVisible = true;
 
@@ -300,7 +300,7 @@ namespace Referencier.Utilitaires
                     this.bAPI.Montrer();
                     this.bZZZ.Montrer();
                     break;
-                case mellaNia.ExportationEDI.TypeExportEdit.TraitementPrix:
+                case mellaNia.ExportationEDI.TypeExportEdit.Slsrpt:
                     this.bPq.NonVisible = false;
                     this.bX47.NonVisible = false;
 

@@ -228,7 +228,7 @@ namespace Referencier.Utilitaires {
             this.avRechMonnaies.PreActiveRechereche = false;
             this.avRechMonnaies.Size = new System.Drawing.Size(153, 21);
             this.avRechMonnaies.TabIndex = 19;
-            this.avRechMonnaies.TableToUse = RenraLix.AvRechFile.table.Vpldevises;
+            this.avRechMonnaies.TableToUse = RenraLix.AvRechFile.table.Monnaie;
             this.avRechMonnaies.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechMonnaies, "");
             // 
@@ -611,7 +611,7 @@ namespace Referencier.Utilitaires {
             this.avRechSousFamille.PreActiveRechereche = false;
             this.avRechSousFamille.Size = new System.Drawing.Size(155, 21);
             this.avRechSousFamille.TabIndex = 9;
-            this.avRechSousFamille.TableToUse = RenraLix.AvRechFile.table.Sfam;
+            this.avRechSousFamille.TableToUse = RenraLix.AvRechFile.table.SousFamille;
             this.avRechSousFamille.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechSousFamille, "");
             // 
@@ -686,7 +686,7 @@ namespace Referencier.Utilitaires {
             this.avReferencier.SqlAddTable = "si_site";
             this.avReferencier.SqlChampDeReference = "no_si_site";
             this.avReferencier.TabIndex = 12;
-            this.avReferencier.TableToUse = RenraLix.AvRechFile.table.Param_referencier;
+            this.avReferencier.TableToUse = RenraLix.AvRechFile.table.ParamReferencier;
             this.avReferencier.Titre = "";
             this.vTooltip1.SetToolTip(this.avReferencier, "");
             this.avReferencier.DataValidated += new System.EventHandler(this.avReferencier_DataValidated);

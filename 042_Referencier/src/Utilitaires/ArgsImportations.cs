@@ -10,7 +10,6 @@ using MelnoBex;
 
 using LienSGBDM;
 using TemplateObjet;
-using LienSGBDM.Remoting;
 using RepGestionSQL;
 using DesignProgress;
 
@@ -43,11 +42,11 @@ namespace Referencier.Utilitaires
             InitializeComponent();
 
 
-            avTypeCde.Filter(TypeCde.TypeCde_Reappro, TypeCde.TypeCde_Historique);
+            avTypeCde.Filter(TypeCde.RCD);
 
             this.vCoef_PaCde.Value = new decimal(1);
 
-            avOptra.Filter(OpTra.OpTra_Achats, OpTra.OpTra_Ventes, OpTra.OpTra_Indefini);
+            avOptra.Filter(OpTra.DT, OpTra.CI);
         }
 
         #region ICronConfControl Membres
@@ -106,7 +105,7 @@ namespace Referencier.Utilitaires
             // instead of being hidden.
             foreach (TImp t in Enum.GetValues(typeof(TImp)))
             {
-                if (t == TImp.Indetermine)
+                if (t == TImp.Aucun)
                 {
                     continue;
                 }
@@ -133,11 +132,11 @@ namespace Referencier.Utilitaires
                 TImp Flag01 = ((CronArgsImportation.ImportFile)Item.data[bType.Columns.Count].donnee).TImp;
                 // Indetermine is used as the empty flag set, because TypeImportations is reset to
                 // it and then OR-ed. Any other result means this type was saved as selected.
-                if ((_OptionImport.TypeImportations & Flag01) != TImp.Indetermine)
+                if ((_OptionImport.TypeImportations & Flag01) != TImp.Aucun)
                 {
-                    // The GestionRayons row is left unchecked when HaveOption returns true, which
+                    // The GestionRayons row is left unchecked when HaveOption returns false, which
                     // is the same condition bType_EvCheckBoxChange uses to refuse the tick.
-                    if (Flag01 == TImp.GestionRayons && SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNexOptions.GestionRayons))
+                    if (Flag01 == TImp.Inventaire && !SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNexOptions.OptionImportInvent))
                     {
                         Item.data[0].Check = CheckState.Unchecked;
                     }
@@ -246,7 +245,7 @@ namespace Referencier.Utilitaires
             {
                 if (item.data[0].Check == CheckState.Checked)
                 {
-                    if (((CronArgsImportation.ImportFile)item.data[this.bType.Columns.Count].donnee).TImp == TImp.TarifsClients)
+                    if (((CronArgsImportation.ImportFile)item.data[this.bType.Columns.Count].donnee).TImp == TImp.Vente)
                     {
                         if (avVendeur.CheckMustExist(true) == false)
                         {
@@ -304,7 +303,7 @@ namespace Referencier.Utilitaires
 
             // The flags and the file list are rebuilt from the grid rather than patched, so a type
             // the user has unchecked is removed.
-            _OptionImport.TypeImportations = TImp.Indetermine;
+            _OptionImport.TypeImportations = TImp.Aucun;
             _OptionImport.TypeFileImport.Clear();
 
             foreach (BListViewItem item in this.bType.Items)
@@ -426,11 +425,11 @@ namespace Referencier.Utilitaires
                 return;
             }
 
-            InfoImportation i = _OptionImp[TImp.ReappoFourMags];
+            InfoImportation i = _OptionImp[TImp.Modele];
 
             // The season can be edited only for ReappoFourMags, and only when the file itself does
             // not carry the season.
-            if (i[ChampDImportation.No_Saison].Actif || (_OptionImport.TypeImportations & TImp.ReappoFourMags) != TImp.ReappoFourMags)
+            if (i[ChampDImportation.Saison].Actif || (_OptionImport.TypeImportations & TImp.Modele) != TImp.Modele)
             {
                 avSaison.Enabled = false;
             }
@@ -439,7 +438,7 @@ namespace Referencier.Utilitaires
                 avSaison.Enabled = true;
             }
 
-            if (i[ChampDImportation.No_Marque].Actif || _NombreMarque == 1 || (_OptionImport.TypeImportations & TImp.ReappoFourMags) != TImp.ReappoFourMags)
+            if (i[ChampDImportation.Marque].Actif || _NombreMarque == 1 || (_OptionImport.TypeImportations & TImp.Modele) != TImp.Modele)
             {
                 avMarque.Enabled = false;
             }
@@ -452,20 +451,20 @@ namespace Referencier.Utilitaires
             // (ReappoFourMags and TarifsFournisseurs). ActivationType02 counts the ones that use
             // the single default store (PreCommandes, Commandes and Ventes).
             int ActivationType01 = 0;
-            if (!i[ChampDImportation.No_Magasin].Actif && (_OptionImport.TypeImportations & TImp.ReappoFourMags) == TImp.ReappoFourMags)
+            if (!i[ChampDImportation.Magasin].Actif && (_OptionImport.TypeImportations & TImp.Modele) == TImp.Modele)
             {
                 ActivationType01++;
             }
 
             int ActivationType02 = 0;
 
-            i = _OptionImp[TImp.PreCommandes];
-            if (!i[ChampDImportation.No_Magasin].Actif && (_OptionImport.TypeImportations & TImp.PreCommandes) == TImp.PreCommandes)
+            i = _OptionImp[TImp.Commande];
+            if (!i[ChampDImportation.Magasin].Actif && (_OptionImport.TypeImportations & TImp.Commande) == TImp.Commande)
             {
                 ActivationType02++;
             }
 
-            if ((_OptionImport.TypeImportations & TImp.PreCommandes) != TImp.PreCommandes)
+            if ((_OptionImport.TypeImportations & TImp.Commande) != TImp.Commande)
             {
                 avTypeCde.Enabled = false;
             }
@@ -475,14 +474,14 @@ namespace Referencier.Utilitaires
             }
 
 
-            i = _OptionImp[TImp.Commandes];
-            if (!i[ChampDImportation.No_Magasin].Actif && (_OptionImport.TypeImportations & TImp.Commandes) == TImp.Commandes)
+            i = _OptionImp[TImp.RecCde];
+            if (!i[ChampDImportation.Magasin].Actif && (_OptionImport.TypeImportations & TImp.RecCde) == TImp.RecCde)
             {
                 ActivationType02++;
             }
 
-            i = _OptionImp[TImp.Ventes];
-            if (!i[ChampDImportation.No_Magasin].Actif && (_OptionImport.TypeImportations & TImp.Ventes) == TImp.Ventes)
+            i = _OptionImp[TImp.Reception];
+            if (!i[ChampDImportation.Magasin].Actif && (_OptionImport.TypeImportations & TImp.Reception) == TImp.Reception)
             {
                 ActivationType02++;
             }
@@ -496,12 +495,12 @@ namespace Referencier.Utilitaires
                 avMagasinRec.Enabled = true;
             }
 
-            vCoef_PaCde.Enabled = (_OptionImport.TypeImportations & TImp.Ventes) == TImp.Ventes ||
-                (_OptionImport.TypeImportations & TImp.Commandes) == TImp.Commandes ||
-                (_OptionImport.TypeImportations & TImp.PreCommandes) == TImp.PreCommandes;
+            vCoef_PaCde.Enabled = (_OptionImport.TypeImportations & TImp.Reception) == TImp.Reception ||
+                (_OptionImport.TypeImportations & TImp.RecCde) == TImp.RecCde ||
+                (_OptionImport.TypeImportations & TImp.Commande) == TImp.Commande;
 
-            i = _OptionImp[TImp.ReappoFourMags];
-            if (i[ChampDImportation.No_MagasinE].Actif || (_OptionImport.TypeImportations & TImp.TransfertsStocks) != TImp.TransfertsStocks)
+            i = _OptionImp[TImp.Modele];
+            if (i[ChampDImportation.MagasinE].Actif || (_OptionImport.TypeImportations & TImp.Transfert) != TImp.Transfert)
             {
                 avMagasinE.Enabled = false;
             }
@@ -510,7 +509,7 @@ namespace Referencier.Utilitaires
                 avMagasinE.Enabled = true;
             }
 
-            if (i[ChampDImportation.No_MagasinR].Actif || (_OptionImport.TypeImportations & TImp.TransfertsStocks) != TImp.TransfertsStocks)
+            if (i[ChampDImportation.MagasinR].Actif || (_OptionImport.TypeImportations & TImp.Transfert) != TImp.Transfert)
             {
                 avMagasinR.Enabled = false;
             }
@@ -519,7 +518,7 @@ namespace Referencier.Utilitaires
                 avMagasinR.Enabled = true;
             }
 
-            if ((_OptionImport.TypeImportations & TImp.TransfertsStocks) != TImp.TransfertsStocks)
+            if ((_OptionImport.TypeImportations & TImp.Transfert) != TImp.Transfert)
             {
                 avOptra.Enabled = false;
             }
@@ -528,8 +527,8 @@ namespace Referencier.Utilitaires
                 avOptra.Enabled = true;
             }
 
-            i = _OptionImp[TImp.TarifsFournisseurs];
-            if (!i[ChampDImportation.No_Magasin].Actif && (_OptionImport.TypeImportations & TImp.TarifsFournisseurs) == TImp.TarifsFournisseurs)
+            i = _OptionImp[TImp.ChangementPrix];
+            if (!i[ChampDImportation.Magasin].Actif && (_OptionImport.TypeImportations & TImp.ChangementPrix) == TImp.ChangementPrix)
             {
                 ActivationType01++;
             }
@@ -543,14 +542,14 @@ namespace Referencier.Utilitaires
         private void bType_EvCheckBoxChange(object sender, EventArgsCheckBox e)
         {
             bool CanGereRayons = true;
-            if (SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNexOptions.GestionRayons))
+            if (!SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNexOptions.OptionImportInvent))
             {
                 CanGereRayons = false;
             }
 
             foreach (BListViewItem Item in e.Items)
             {
-                if (((CronArgsImportation.ImportFile)Item.data[bType.Columns.Count].donnee).TImp == TImp.GestionRayons && CanGereRayons == false)
+                if (((CronArgsImportation.ImportFile)Item.data[bType.Columns.Count].donnee).TImp == TImp.Inventaire && CanGereRayons == false)
                 {
                     Item.data[0].Check = CheckState.Unchecked;
                     MessageBox.Show(FindForm(), LoadPack.Translate("Ce module est disponible sur option, si vous souhaitez utiliser ce module contactez votre revendeur."), LoadPack.Translate("Option indisponible"));
@@ -559,7 +558,7 @@ namespace Referencier.Utilitaires
 
             // The flags are recomputed from the current check states before _ControlAffichage
             // runs, because it reads _OptionImport.TypeImportations and not the grid.
-            _OptionImport.TypeImportations = TImp.Indetermine;
+            _OptionImport.TypeImportations = TImp.Aucun;
             foreach (BListViewItem item in this.bType.Items)
             {
                 if (item.data[0].Check == CheckState.Checked)

@@ -6,12 +6,9 @@ using TemplateObjet;
 using MelnoBex;
 using ObnoTor;
 
-using GestionBase.Collections;
 using GestionBase;
 
 using LienSGBDM;
-using LienSGBDM.SGBDM.GestionProcedures;
-using LienSGBDM.SGBDM;
 
 using Listes;
 

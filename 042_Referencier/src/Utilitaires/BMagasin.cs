@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Listes;
 using ObnoTor;
 using mellaNia;
+using ExportationEDI = mellaNia.ExportationEDI;
 
 namespace Referencier.Utilitaires
 {
@@ -85,11 +86,11 @@ namespace Referencier.Utilitaires
         // types add nothing.
         switch (TypeExportEdit)
         {
-          case ExportationEDI.TypeExportEdit.Export_API_Tarifweb:
+          case ExportationEDI.TypeExportEdit.Invrpt_35:
             if (Client.Magasin.CodeInterne_API != "" || Client.Magasin.CodeArticle_ZZZ != "")
               MesClientsExportables = true;
             break;
-          case ExportationEDI.TypeExportEdit.Export_FG_X47_Equator:
+          case ExportationEDI.TypeExportEdit.Slsrpt:
             if (Client.Magasin.CodeVte_FG != "" || Client.Magasin.Code_X47 != "")
               MesClientsExportables = true;
             break;

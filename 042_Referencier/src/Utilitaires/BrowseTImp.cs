@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Listes;
 using GestionBase;
-using GestionBase.Collections;
 
 using System.Windows.Forms;
 
@@ -10,7 +9,6 @@ using TemplateObjet;
 using LoadResources;
 
 
-using LienSGBDM.SGBDM;
 
 using System.Drawing;
 
@@ -30,7 +28,7 @@ namespace Referencier.Utilitaires
         /// </summary>
         private const int TImpGrise = 131072;
         /// <summary>
-        /// Stays -1 in design mode or without the OptionFiches licence option. Rows are then never
+        /// Stays -1 in design mode or with the inventory import licence option. Rows are then never
         /// greyed.
         /// </summary>
         int _IndexStyleGray = -1;
@@ -47,7 +45,7 @@ namespace Referencier.Utilitaires
             // The licence is only queried outside design mode. Both conditions must hold for the
             // grey style to exist.
             if (!Parametre.Params.DesignMode)
-                if (Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.OptionFiches))
+                if (!LienSGBDM.SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNex.JaldaNexOptions.OptionImportInvent))
                 {
                     BStyle VStyle = new BStyle(this);
                     VStyle.EcritureStyleDefaut = false;

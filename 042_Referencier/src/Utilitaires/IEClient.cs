@@ -31,7 +31,7 @@ namespace Referencier.Utilitaires
     /// </summary>
     public override RepGestionBase.Replication.NoReturns SendToReplicateur(ProgressTraitment Source, Instructions Instructions)
     {
-      return this.SendToReplicateur(Source, Instructions, RepPriorities.PrioSynchrone);
+      return this.SendToReplicateur(Source, Instructions, RepPriorities.Urgent);
     }
 
     public override NoReturns SendToReplicateur(ProgressTraitment Source, Instructions Instructions, RepPriorities RepPriorities)
@@ -40,7 +40,7 @@ namespace Referencier.Utilitaires
 
       // Any answer other than nacOkSansAttente is treated as failure, and StrErr becomes the error
       // text.
-      if (recponse.AnswerCode != AnswerCode.nacOkSansAttente)
+      if (recponse.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
         throw new UEG_Exception(16777327, new object[] { recponse.StrErr }); 
 
       // When the call succeeds, StrErr carries the NoReturns result as XML, not an error.
@@ -49,14 +49,14 @@ namespace Referencier.Utilitaires
 
     public override RepGestionBase.Replication.NoReturns SendToReplicateur( ProgressTraitment Source, Instruction Instruction )
     {
-      return this.SendToReplicateur(Source, Instruction, RepPriorities.PrioSynchrone);
+      return this.SendToReplicateur(Source, Instruction, RepPriorities.Urgent);
     }
 
     public override NoReturns SendToReplicateur(ProgressTraitment Source, Instruction Instruction, RepPriorities RepPriorities)
     {
       RepMessage recponse = SGBDM.SendToReplicateur(Source, RepPriorities, Instruction);
 
-      if (recponse.AnswerCode != AnswerCode.nacOkSansAttente)
+      if (recponse.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
         throw new UEG_Exception(16777327, new object[] { recponse.StrErr }); 
 
       return SerializableXml<NoReturns>.LoadFromXML(recponse.StrErr);
@@ -71,7 +71,7 @@ namespace Referencier.Utilitaires
       // overloads.
       RepMessage recponse = SGBDM.Replicateur.Send(Source, queryPacket);
 
-      if (recponse.AnswerCode != AnswerCode.nacOkSansAttente)
+      if (recponse.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
         throw new UEG_Exception(16777327, new object[] { recponse.StrErr }); 
 
       return SerializableXml<NoReturns>.LoadFromXML(recponse.StrErr);

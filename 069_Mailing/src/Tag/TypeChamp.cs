@@ -41,7 +41,7 @@ namespace Mailing.Tag
         {
             object obj = AttributeEnum<TypeChamp>.Return(ChampExport);
             if (obj == null)
-                throw new FENBEZO_Exception(eExceptionDorsazo.EnumTypeChampIntrouvable, "TypeChamp " + ChampExport.ToString());
+                throw new UEG_Exception(16777308, new object[] { "TypeChamp " + ChampExport.ToString() });
             // The cast assumes the attribute Tag is the stored ColumnCasing.
             return (Listes.ColumnCasing)obj;
         }

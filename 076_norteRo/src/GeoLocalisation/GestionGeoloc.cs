@@ -161,7 +161,7 @@ namespace norteRo.GeoLocalisation
             {
                 HttpRequestCachePolicy requestPolicy = new HttpRequestCachePolicy(HttpRequestCacheLevel.NoCacheNoStore);
                 HttpWebRequest req = null;
-                req = (HttpWebRequest)WebRequest.Create("http://maps.google.fr/");
+                req = (HttpWebRequest)WebRequest.Create(AdresseService);
 
                 req.Method = "GET";
                 req.CachePolicy = requestPolicy;

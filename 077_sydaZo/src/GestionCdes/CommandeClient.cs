@@ -155,6 +155,9 @@ namespace sydaZo.GestionCdes
             if (Site.NoSite == null || Site.NoSite == "")
                 No_Site = "%nil%";
 
+            // A loaded order without site keeps "%nil%" as a new one does (CreateCommande), so saving
+            // it does not write a blank site (no_si_site = '') over the unset one.
+            _CurrentData.NoSite = No_Site;
             _CurrentData.NoProfil = ProfilAffecte.NoProfil;
             _CurrentData.EtatCde = EtatCde;
             _CurrentData.TotalRemise = Remise;

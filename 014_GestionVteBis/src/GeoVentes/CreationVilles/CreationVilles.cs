@@ -64,7 +64,7 @@ namespace GestionVteBis.GeoVentes.CreationVilles
         else
           cp = i.ToString();
         RensarenLogs.logs.AddDebugMsg("Code postal à venir : " + cp);
-        string url = "http://maps.google.com/maps/api/geocode/xml?address=postal_code:" + cp + ";country:" + country + "&region=" + region + "&sensor=false&language=fr";
+        string url = norteRo.GeoLocalisation.GeoLocalisation.AdresseService + "?address=postal_code:" + cp + ";country:" + country + "&region=" + region + "&sensor=false&language=fr";
 
         System.Net.HttpWebRequest request = null;
         System.Net.Cache.HttpRequestCachePolicy policy = new System.Net.Cache.HttpRequestCachePolicy(System.Net.Cache.HttpRequestCacheLevel.NoCacheNoStore);

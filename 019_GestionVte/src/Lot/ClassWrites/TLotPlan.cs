@@ -275,7 +275,7 @@ namespace GestionVte.Lot.ClassWrites
                         Lot.Modele.No_Marque = Data.No_Marque;
                         Lot.Modele.No_Sous_Famille = Data.No_Sous_famille;
                         Lot.Modele.SetNoInterne(DataAl.No_Modele);
-                        Lot.Modele.TypeModeles = TypeModeles.Stock;
+                        Lot.Modele.TypeModeles = TypeModeles.Lot;
                         Lot.Modele.ForceNew();
 
                         Lot.No_CritMod = DataAl.No_Critmod;
@@ -298,11 +298,11 @@ namespace GestionVte.Lot.ClassWrites
                             DocHauteComplete.No_Collection = this.No_Collection;
                             DocHauteComplete.Coef_Pa = 1;
                             DocHauteComplete.Date_Ent = DateTime.Today.Date;
-                            DocHauteComplete.Flag_Type = TypeMvt.DebitMarchandise;
+                            DocHauteComplete.Flag_Type = TypeMvt.LOT;
                             DocHauteComplete.Entmulti = this.Entmulti;
                             DocHauteComplete.MAJ = -1;
                             DocHauteComplete.No_Magasin = Data.No_Magasin;
-                            DocHauteComplete.Libelle = Templates.LoadResources.LoadPack.Translate("Transfert du stock des modèles dans les lots");
+                            DocHauteComplete.Libelle = LoadResources.LoadPack.Translate("Transfert du stock des modèles dans les lots");
                             EntMvts.Add(DocHauteComplete);
                             DicEnt.Add(Data.No_Magasin, DocHauteComplete);
 

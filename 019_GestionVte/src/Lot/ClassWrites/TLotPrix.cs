@@ -2,7 +2,6 @@ using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
 using RepGestionBase;
 using RepGestionBase.Replication;
-using RepGestionSQL.Replication;
 
 namespace GestionVte.Lot.ClassWrites
 {

@@ -1,11 +1,9 @@
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
-using RepGestionSQL.SQL;
 using RepCommon;
 
 using GestionBase;
-using GestionBase.Carac;
 using GestionBase.ClassWrite;
 
 using Listes;

@@ -4,10 +4,8 @@ using RepGestionBase;
 using RepGestionBase.Replication;
 
 using RepGestionSQL;
-using RepGestionSQL.SQL;
 
 using GestionBase;
-using GestionBase.Carac;
 using GestionBase.ClassWrite;
 
 using Listes;

@@ -56,7 +56,7 @@ namespace GestionVte.Lot.GestionPromo
         {
             // Only items with no quarantine are shown. Hidden items take no number, so the labels
             // stay consecutive.
-            AfficherLigne = DonneeDansListe.Quarantaine == RepCommon.TypeQuarantaine.Aucune;
+            AfficherLigne = DonneeDansListe.Quarantaine == RepCommon.TypeQuarantaine.Disable;
         }
 
 

@@ -1,29 +1,16 @@
 using System;
 using System.Collections.Generic;
-using AvContent;
-using AvContent.AvDataTable;
-using AvContent.AvFactories;
-using AvDAO;
-using AvEnum.Filters;
 using ObnoTor;
-using AvPresentation.AvDataManip;
 using TelleLio;
 using RepCommon;
-using RepCommon.Selections;
 using RepGestionSQL;
-using Templates.LoadResources;
-using VReport.Excel;
-using VReport.Util;
 using GestionBase.ClassWrite;
-using AvUtil.Reporting.Filters;
 using ExtractionWindow;
-using AvUtil.Tool;
 using LanveTo;
 using DesignProgress;
 using LienSGBDM;
 using TemplateObjet;
 using Templates;
-using AvEnum;
 
 namespace GestionVte.Lot.GestionPromo
 {

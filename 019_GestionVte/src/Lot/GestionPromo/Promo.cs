@@ -277,7 +277,7 @@ namespace GestionVte.Lot.GestionPromo
 
       foreach (TDetVte DetVte in _LigVte.DetVtes)
       {
-        if (DetVte.Quarantaine == TypeQuarantaine.Supprimer)
+        if (DetVte.Quarantaine == TypeQuarantaine.Enable)
           continue;
 
         String CodeGrp = "";
@@ -378,7 +378,7 @@ namespace GestionVte.Lot.GestionPromo
 
           foreach (TDetVte DetVente in Vente.DetVtes.Keys)
           {
-            if (DetVente.Quarantaine == TypeQuarantaine.Supprimer)
+            if (DetVente.Quarantaine == TypeQuarantaine.Enable)
               continue;
 
             if (DetVente.IsSoldeOrPromo && !Grp.Solde)
@@ -437,7 +437,7 @@ namespace GestionVte.Lot.GestionPromo
               int Qte = 0;
               foreach (PossibiliteGroup.Indice Indice in LesPossbile.Value[PromoUnite].Indices)
               {
-                if (Indice.DetVte.Quarantaine != TypeQuarantaine.Supprimer)
+                if (Indice.DetVte.Quarantaine != TypeQuarantaine.Enable)
                 {
                   Qte += Indice.Qte;
                 }
@@ -584,7 +584,7 @@ namespace GestionVte.Lot.GestionPromo
 
         foreach (PossibiliteGroup.Indice Indice in PossibiliteGroup.Indices)
         {
-          if (Indice.DetVte.Quarantaine == TypeQuarantaine.Supprimer)
+          if (Indice.DetVte.Quarantaine == TypeQuarantaine.Enable)
             continue;
 
           // Indices are sorted by price, so the first one with no quantity ends the scan.
@@ -665,7 +665,7 @@ namespace GestionVte.Lot.GestionPromo
 
       List<PromoEncours> Promos = PromoValide();
 
-      TModReg RemiseAuto = _LigVte.ModRegs.RechercherRemise(ComportementReglement.PromoAuto);
+      TModReg RemiseAuto = _LigVte.ModRegs.RechercherRemise(ComportementReglement.RemiseAuto);
 
 
       if (RemiseAuto != null)
@@ -674,14 +674,14 @@ namespace GestionVte.Lot.GestionPromo
         // used and is removed.
         if (Promos == null || Promos.Count == 0 || ParamVente.OptionVente.Promotion)
         {
-          if (RemiseAuto.Quarantaine != TypeQuarantaine.Supprimer)
+          if (RemiseAuto.Quarantaine != TypeQuarantaine.Enable)
           {
             _LigVte.SuppressionReglement(RemiseAuto);
           }
         }
         else
         {
-          RemiseAuto.Quarantaine = TypeQuarantaine.Update;
+          RemiseAuto.Quarantaine = TypeQuarantaine.Disable;
         }
       }
       else

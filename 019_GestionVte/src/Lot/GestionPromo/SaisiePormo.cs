@@ -211,7 +211,7 @@ namespace GestionVte.Lot.GestionPromo
             // vSuppimer
             // 
             vSuppimer.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            vSuppimer.ButtonTemplate = VButtonTemplateType.Supprimer;
+            vSuppimer.ButtonTemplate = VButtonTemplateType.Delete;
             vSuppimer.IconSize = 32;
             vSuppimer.Image = null;
             vSuppimer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -228,7 +228,7 @@ namespace GestionVte.Lot.GestionPromo
             // vAjout
             // 
             vAjout.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            vAjout.ButtonTemplate = VButtonTemplateType.Creer;
+            vAjout.ButtonTemplate = VButtonTemplateType.Create;
             vAjout.IconSize = 32;
             vAjout.Image = null;
             vAjout.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -375,7 +375,7 @@ namespace GestionVte.Lot.GestionPromo
             // 
             // frontEndFilterComponent1
             // 
-            frontEndFilterComponent1.IncludeQuarantineDatas = global::Filters.Extractor.Filters.QuarantineState.Exclude;
+            frontEndFilterComponent1.IncludeQuarantineDatas = global::Filters.Extractor.Filters.QuarantineState.No;
             frontEndFilterComponent1.Name_OwnedFilter = "";
             frontEndFilterComponent1.No_OwnedFilter = "";
             frontEndFilterComponent1.XMLFilter = "";
@@ -652,7 +652,7 @@ namespace GestionVte.Lot.GestionPromo
                 if (Ligne.IsCreateInstruction())
                     browsePromoUnite1.Liste.Remove(Ligne);
                 else
-                    Ligne.Quarantaine = TypeQuarantaine.Suppression;
+                    Ligne.Quarantaine = TypeQuarantaine.Enable;
 
                 browsePromoUnite1.GeneListeNonThread();
                 // If the removed row was the last one, the selection is clamped to the new end.

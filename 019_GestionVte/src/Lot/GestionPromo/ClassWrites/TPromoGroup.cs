@@ -127,9 +127,9 @@ namespace GestionVte.Lot.GestionPromo.ClassWrites
         /// </summary>
         public static RepGestionBase.Replication.InstructionDelete Delete(string numero, string Quarantaine)
         {
-            RepCommon.TypeQuarantaine TQuarantaine = RepCommon.TypeQuarantaine.DetectionAutomatique;
+            RepCommon.TypeQuarantaine TQuarantaine = RepCommon.TypeQuarantaine.Enable;
             if (Quarantaine != "0")
-                TQuarantaine = RepCommon.TypeQuarantaine.Exclure;
+                TQuarantaine = RepCommon.TypeQuarantaine.RAF;
             return new RepGestionBase.Replication.InstructionQuarantaine("promogroup", numero, TQuarantaine);
         }
 

@@ -3,7 +3,6 @@ using GestionBase.ClassWrite.StuctureTable;
 using RepCommon;
 using RepGestionBase;
 using RepGestionBase.Replication;
-using RepGestionSQL.Replication;
 
 namespace GestionVte.Lot.GestionPromo.ClassWrites
 {

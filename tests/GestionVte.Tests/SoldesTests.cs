@@ -1,0 +1,67 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using GestionVte.Solde;
+using JaldaNex;
+using MelnoBex;
+using Plugins.Tests;
+using Xunit;
+
+namespace GestionVte.Tests
+{
+	/// <summary>
+	/// Ventes|Soldes behind the login: the markdown plans (ListeSolde), a plan's window
+	/// (PlanSoldeBis) and the markdown labels (EtiquettesSolde). A plan of the winter sales on
+	/// store 1.
+	/// </summary>
+	public class SoldesTests : IDisposable
+	{
+		readonly Poste _P = new Poste(typeof(PluginParametrage));
+
+		public SoldesTests()
+		{
+			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E')");
+			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
+			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1), (2, 2, 'SUD', 'nice', 1, 1)");
+			_P.Sql("INSERT INTO entsol (no_entsol, date_debut, date_fin, libelle, code, internet, magasin, promotion) VALUES (9, '2026-01-07', '2026-02-03', 'soldes d''hiver', 'SH26', false, true, false)");
+			_P.Sql("INSERT INTO entsolmagasin (no_magasin, no_entsol) VALUES (1, 9)");
+		}
+
+		public void Dispose()
+		{
+			_P.Dispose();
+		}
+
+		/// <summary>
+		/// The entry is hidden before the login and shown with the markdown rights; ListeSolde
+		/// lists the plan; "Modifier" opens PlanSoldeBis with the plan's label, dates, code and
+		/// store; the labels' button (label right) opens EtiquettesSolde on the plan.
+		/// </summary>
+		[Fact]
+		public void LaListeDesSoldesOuvreLePlanEtSesEtiquettes()
+		{
+			VBaseMenuItem Item = _P.Item(typeof(ListeSolde));
+			Assert.False(Item.Visible);
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Solde_Read, CSTRights.Solde_Write, CSTRights.AllowEtiquette));
+			Assert.True(Item.Visible);
+			ListeSolde F = _P.Ouvrir<ListeSolde>();
+			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse");
+			Assert.True(Poste.Attendre(() => L.Items.Count == 1), "plans non listés " + Poste.Journal);
+			L.Selected = 0;
+
+			Poste.Champ<Button>(F, "vButtonModify").PerformClick();
+			Form Plan = Poste.Fenetre<Form>(f => f.GetType().Name == "PlanSoldeBis");
+			TextBox Libelle = Poste.Champ<TextBox>(Plan, "schemaTextBox1");
+			Assert.True(Poste.Attendre(() => Libelle.Text.ToLower() == "soldes d'hiver"), "plan non lu " + Poste.Journal + Libelle.Text);
+			Assert.Equal(new DateTime(2026, 1, 7), Poste.Champ<ObnoTor.AvDate>(Plan, "avDateDeb").Date.Date);
+			Assert.Equal("SH26", Poste.Champ<TextBox>(Plan, "schemaTextBoxCode").Text.ToUpper());
+			Assert.Equal(new[] { "1" }, Poste.Champ<LanveTo.AvMultiMag>(Plan, "avMultiMag1").GetListMags().ToArray());
+			((ObnoTor.VForm)Plan).Kill();
+
+			Button Etiquettes = Poste.Champ<Button>(F, "vButtonEtq");
+			Assert.True(Poste.Attendre(() => Etiquettes.Enabled), "étiquettes non permises " + Poste.Journal);
+			Etiquettes.PerformClick();
+			Poste.Fenetre<Form>(f => f.GetType().Name == "EtiquettesSolde");
+		}
+	}
+}

@@ -1,0 +1,178 @@
+using System;
+using System.Windows.Forms;
+using LectureCodeBarres;
+using Xunit;
+
+namespace SaisieCodeBarres.Tests
+{
+	/// <summary>
+	/// The entry of each kind of barcode file, as the user makes it from its list behind the
+	/// login: "Créer" opens the header record; its OK opens the entry window, where a scanned code
+	/// (the item M10 red S of the test, barcode 4006381333931) and its quantity are recorded on
+	/// the server (the first line also creates the header).
+	/// </summary>
+	[Collection("Client")]
+	public class SaisiesTests : IDisposable
+	{
+		const string Code = "4006381333931";
+		readonly Session _Session = new Session();
+
+		public void Dispose()
+		{
+			_Session.Dispose();
+		}
+
+		/// <summary>"Créer" of a list's tab: the header record it opens.</summary>
+		static T Creer<T>(Form Liste, string Bouton) where T : class
+		{
+			Form[] Avant = Session.Ouvertes();
+			Button Creer = Session.Champ<Button>(Liste, Bouton);
+			Assert.True(Creer.Enabled, "création refusée");
+			Creer.PerformClick();
+			return Session.Fiche<T>(Avant);
+		}
+
+		/// <summary>A lookup set as the user's pick does, once it shows the label it read.</summary>
+		static void Choisir(RenraLix.AvRecherche Recherche, string Choix)
+		{
+			Recherche.Choix = Choix;
+			Assert.True(Session.Attendre(() => Recherche.Text != ""), "le choix " + Choix + " n'est pas lu " + Session.Journal);
+		}
+
+		/// <summary>OK of the header record: the entry window T it opens.</summary>
+		static Form Valider(Control Entete, Type T)
+		{
+			Session.Champ<Button>(Entete.FindForm(), "vButtonOk").PerformClick();
+			return Session.Ouverte(T);
+		}
+
+		/// <summary>A code scanned in the entry window and its quantity validated (the quantity box's Validated).</summary>
+		static void Scanner(Form Saisie, int Quantite)
+		{
+			Session.Champ<ControlCode>(Saisie, "controlCodeBarres").Text = Code;
+			Session.Fixer(Saisie, "schemaNumSaisieQte", (decimal)Quantite);
+			Session.Handler(Saisie, "schemaNumSaisieQte_Validated", Saisie, EventArgs.Empty);
+		}
+
+		string Valeur(string Requete)
+		{
+			return Convert.ToString(_Session.Sql(Requete));
+		}
+
+		void AttendreLigne(string Requete)
+		{
+			Assert.True(Session.Attendre(() => Valeur(Requete) != ""), "rien d'enregistré : " + Requete + " " + Session.Journal);
+		}
+
+		/// <summary>
+		/// Stock|Deliveries & Adjustments|Barcode entry (ListeSaisieRecept): a direct receipt for
+		/// store 1 (EnteteRec), then SaisieReception records the scanned code with its quantity and
+		/// its purchase and sale prices (entrecbar + reccode).
+		/// </summary>
+		[Fact]
+		public void UneReceptionSaisieParCodesBarresEstEnregistree()
+		{
+			Form Liste = _Session.Ouvrir(typeof(ListeSaisieRecept));
+			Receptions.EnteteRec Entete = Creer<Receptions.EnteteRec>(Liste, "vButtonCreerRec");
+			Session.Champ<TextBox>(Entete, "schemaTextBoxLib").Text = "livraison juin";
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Entete, "AvRechFileMagasin"), "1");
+			Form Saisie = Valider(Entete, typeof(Receptions.SaisieReception));
+			Session.Champ<ControlCode>(Saisie, "controlCodeBarres").Text = Code;
+			Session.Champ<NumericUpDown>(Saisie, "schemaNumSaisieQte").Value = 3;
+			Session.Champ<NumericUpDown>(Saisie, "schemaNumSaisiePA").Value = 12.5m;
+			Session.Champ<NumericUpDown>(Saisie, "schemaNumSaisiePV").Value = 29.9m;
+			Session.Champ<Button>(Saisie, "vButtonAjouter").PerformClick();
+
+			AttendreLigne("SELECT no_reccode FROM reccode");
+			Assert.Equal("4006381333931/3/12.50/29.90", Valeur("SELECT code || '/' || qte_d || '/' || round(pa, 2) || '/' || round(pv, 2) FROM reccode"));
+			Assert.Equal("livraison juin/1/0", Valeur("SELECT e.libelle || '/' || e.no_magasin || '/' || e.flag FROM entrecbar AS e JOIN reccode AS r ON (r.no_entrecbar = e.no_entrecbar)"));
+		}
+
+		/// <summary>
+		/// Stock|Deliveries & Adjustments|Returns by barcode (ListeSaisieRetour): a supplier
+		/// return (EnteteRet) whose entry window SaisieRetour records the scanned code and its
+		/// quantity (entmvtbar + mvtcode).
+		/// </summary>
+		[Fact]
+		public void UnRetourFournisseurSaisiParCodesBarresEstEnregistre()
+		{
+			Form Liste = _Session.Ouvrir(typeof(ListeSaisieRetour));
+			Retours.EnteteRet Entete = Creer<Retours.EnteteRet>(Liste, "vButtonCreerRet");
+			Session.Champ<TextBox>(Entete, "schemaTextBoxLib").Text = "retour defauts";
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Entete, "AvRechFileMagasin"), "1");
+			Form Saisie = Valider(Entete, typeof(Retours.SaisieRetour));
+			Scanner(Saisie, 2);
+
+			AttendreLigne("SELECT no_mvtcode FROM mvtcode");
+			Assert.Equal("4006381333931/2", Valeur("SELECT code || '/' || qte_d FROM mvtcode"));
+			Assert.Equal("retour defauts/1/0", Valeur("SELECT e.libelle || '/' || e.no_magasin || '/' || e.flag FROM entmvtbar AS e JOIN mvtcode AS m ON (m.no_entmvtbar = e.no_entmvtbar)"));
+		}
+
+		/// <summary>
+		/// Stock|Deliveries & Adjustments|Price changes by barcode (ListeSaisieChangement): a price
+		/// change on the tariff of the test (EnteteChg) whose entry window SaisieChgPrix records
+		/// the scanned code and its new price (entprixbar + prixcode).
+		/// </summary>
+		[Fact]
+		public void UnChangementDePrixSaisiParCodesBarresEstEnregistre()
+		{
+			_Session.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (3, 'public')");
+			Form Liste = _Session.Ouvrir(typeof(ListeSaisieChangement));
+			ChangementPrix.EnteteChg Entete = Creer<ChangementPrix.EnteteChg>(Liste, "vButtonCreerPrix");
+			Session.Champ<TextBox>(Entete, "schemaTextBoxLib").Text = "nouveaux prix";
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Entete, "avRechFileTarification"), "3");
+			Session.Champ<CheckBox>(Entete, "vCheckBoxTousMag").Checked = true;
+			Form Saisie = Valider(Entete, typeof(ChangementPrix.SaisieChgPrix));
+			Session.Champ<ControlCode>(Saisie, "controlCodeBarres").Text = Code;
+			Session.Fixer(Saisie, "schemaNumUpDownPV", 19.9m);
+			Session.Handler(Saisie, "schemaNumUpDownPV_Validated", Saisie, EventArgs.Empty);
+
+			AttendreLigne("SELECT no_prixcode FROM prixcode");
+			Assert.Equal("4006381333931/19.90", Valeur("SELECT code || '/' || round(pv, 2) FROM prixcode"));
+			Assert.Equal("nouveaux prix/3", Valeur("SELECT e.libelle || '/' || e.no_tarification FROM entprixbar AS e JOIN prixcode AS p ON (p.no_entprixbar = e.no_entprixbar)"));
+		}
+
+		/// <summary>
+		/// Stock|Transfers|Barcode entry (ListeSaisieTrf): a transfer (EnteteTra) whose entry
+		/// window SaisieTransfert records the scanned code and its quantity from store 1 to store 2
+		/// (enttrabar + tracode).
+		/// </summary>
+		[Fact]
+		public void UnTransfertSaisiParCodesBarresEstEnregistre()
+		{
+			Form Liste = _Session.Ouvrir(typeof(ListeSaisieTrf));
+			Transfert.EnteteTra Entete = Creer<Transfert.EnteteTra>(Liste, "vButtonCreerTra");
+			Session.Champ<TextBox>(Entete, "schemaTextBoxLib").Text = "vers paris";
+			Form Saisie = Valider(Entete, typeof(Transfert.SaisieTransfert));
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Saisie, "avRechFileMagEme"), "1");
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Saisie, "avRechFileMagRec"), "2");
+			Scanner(Saisie, 4);
+
+			AttendreLigne("SELECT no_tracode FROM tracode");
+			Assert.Equal("4006381333931/4/1/2", Valeur("SELECT code || '/' || qte_d || '/' || no_magasind || '/' || no_magasinc FROM tracode"));
+			Assert.Equal("vers paris", Valeur("SELECT e.libelle FROM enttrabar AS e JOIN tracode AS t ON (t.no_enttrabar = e.no_enttrabar)"));
+		}
+
+		/// <summary>
+		/// The inventory count entry SaisieInventaire (the count-entry window 055 opens): from the
+		/// inventory tab of Stock|Barcode entry, a count file for store 1 and inventory 5
+		/// (EnteteInv) records the scanned code and its counted quantity (entinvbar + invcode).
+		/// </summary>
+		[Fact]
+		public void UnComptageDInventaireEstEnregistre()
+		{
+			_Session.Sql("INSERT INTO invent (no_invent, libelle) VALUES (5, 'inventaire juin')");
+			Form Liste = _Session.Ouvrir(typeof(ListeSaisieAll));
+			Inventaire.EnteteInv Entete = Creer<Inventaire.EnteteInv>(Liste, "vButtonCreerInv");
+			Session.Champ<TextBox>(Entete, "schemaTextBoxLib").Text = "rayon robes";
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Entete, "AvRechFileMagasin"), "1");
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Entete, "AvRechFileInv"), "5");
+			Form Saisie = Valider(Entete, typeof(Inventaire.SaisieInventaire));
+			Scanner(Saisie, 7);
+
+			AttendreLigne("SELECT no_invcode FROM invcode");
+			Assert.Equal("4006381333931/7", Valeur("SELECT code || '/' || qte_d FROM invcode"));
+			Assert.Equal("rayon robes/1/5", Valeur("SELECT e.libelle || '/' || e.no_magasin || '/' || e.no_invent FROM entinvbar AS e JOIN invcode AS i ON (i.no_entinvbar = e.no_entinvbar)"));
+		}
+	}
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using JaldaNex;
+using Xunit;
+
+namespace StockIdeal.Tests
+{
+	/// <summary>
+	/// The alert stocks in the client: the entries of "Stock|Stock d'alerte", the manual entry of
+	/// the ideal stocks, the replenishment launched on the server with its panel, the dynamic
+	/// alerts with their edit form and the alert log, driven through the windows' own handlers.
+	/// </summary>
+	public class StockIdealTests : IDisposable
+	{
+		readonly Poste _Poste = new Poste();
+
+		public void Dispose()
+		{
+			_Poste.Dispose();
+		}
+
+		void Connecter()
+		{
+			_Poste.Connecter(new Rights(CSTRights.StockIdeal));
+		}
+
+		/// <summary>
+		/// The four entries of "Stock|Stock d'alerte" are hidden before the login and shown behind
+		/// it to a profile holding the alert stocks' right.
+		/// </summary>
+		[Fact]
+		public void LesEntreesDuMenuSuiventLeDroitDesStocksDAlerte()
+		{
+			Type[] Fenetres = { typeof(SaisieManuelle), typeof(SaisieReappro), typeof(Alertes), typeof(StockAlerte.JournalAlertes) };
+			foreach (Type T in Fenetres)
+				Assert.False(_Poste.Item(T).Visible, T.Name);
+			Connecter();
+			foreach (Type T in Fenetres)
+				Assert.True(_Poste.Item(T).Visible, T.Name);
+		}
+
+		/// <summary>
+		/// The manual entry opened on model M1 (its entry launched with the model, as the model
+		/// lists do) lists the model's stores; "Appliquer" at 25 % of the stock gives each size its
+		/// share rounded up (0 of 0, 3 of 10), "Valider" writes it as the articles' alert stock (qsm).
+		/// </summary>
+		[Fact]
+		public void LaSaisieManuelleEcritLeStockDAlerte()
+		{
+			Connecter();
+			_Poste.Item(typeof(SaisieManuelle)).PluginEntry.Launch("1");
+			SaisieManuelle Saisie = Poste.Fenetre<SaisieManuelle>();
+			BrowseStockIdeal Grille = Poste.Champ<BrowseStockIdeal>(Saisie, "browseStockI");
+			Listes.BListView Qte = Poste.Champ<Listes.BListView>(Grille, "browseQte");
+			Assert.True(Poste.Attendre(() => Qte.Items.Count == 2), "la grille ne se remplit pas " + Poste.Journal);
+
+			Poste.Champ<RadioButton>(Grille, "vRadioButtonPercentStock").Checked = true;
+			Poste.Champ<MelnoBex.VNumericUpDown>(Grille, "vNumericUpDownQteAuto").Value = 25;
+			Poste.Cliquer(Poste.Champ<Control>(Grille, "vButtonSaisieAuto"));
+			Poste.Cliquer(Poste.Champ<Control>(Saisie, "vButtonValider"));
+
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || qsm, ' ' ORDER BY no_article) FROM article")) == "11:0 12:3"),
+				Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || qsm, ' ' ORDER BY no_article) FROM article")) + Poste.Journal);
+		}
+
+		/// <summary>
+		/// "Réapprovisionnement": the panel (saved priorities, the default) lists the stores as
+		/// senders and receivers, checked as the profile saved them, and their order when the user
+		/// forces it; "Valider"
+		/// sends 076's TacheCronReappro to the server (LAUNCHCRON new), which transfers to store 1
+		/// the 3 it lacks from store 2, and the window closes.
+		/// </summary>
+		[Fact]
+		public void LeReapproEstLanceSurLeServeur()
+		{
+			// The profile's saved priorities: both stores send and receive (flag 1 + 2), store 1 first.
+			_Poste.Sql("INSERT INTO priomagasin (no_priomagasin, no_profil, no_magasin, prioemetteur, priorecepteur, flag) VALUES (1, 1, 1, 0, 0, 3), (2, 1, 2, 1, 1, 3)");
+			Connecter();
+			_Poste.Item(typeof(SaisieReappro)).PerformClick();
+			SaisieReappro Fenetre = Poste.Fenetre<SaisieReappro>();
+			Reappro Panneau = Poste.Champ<Reappro>(Fenetre, "reappro1");
+			Listes.BListView Emetteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagE");
+			Listes.BListView Recepteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagR");
+			Assert.True(Poste.Attendre(() => Emetteurs.Items.Count == 2 && Recepteurs.Items.Count == 2 && Emetteurs.Items.Cast<Listes.BListViewItem>().All(i => i.data[0].Check == CheckState.Checked)), "les magasins ne sont pas listés " + Poste.Journal);
+
+			// The user orders the stores himself: the panel shows the senders' and receivers' order.
+			Poste.Champ<RadioButton>(Panneau, "vRadioButtonForcePrioMag").Checked = true;
+			Listes.BListView Ordre = Poste.Champ<Listes.BListView>(Panneau, "listeAvecBoutonPrioMagsE");
+			Assert.True(Poste.Attendre(() => Ordre.Enabled && Ordre.Items.Count == 2), "l'ordre des magasins n'est pas proposé " + Poste.Journal);
+			Poste.Cliquer(Poste.Champ<Control>(Fenetre, "vButtonValider"));
+
+			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre reste ouverte " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) == "12>11:3"),
+				Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) + Poste.Journal);
+		}
+
+		/// <summary>
+		/// "Saisie dynamique": the list's create button opens AlertesModif (the list's
+		/// TypeFormSaisie); an alert named, on 25 % of the stock, is saved with its settings as
+		/// ScanStockIdealAlerts reads them and listed.
+		/// </summary>
+		[Fact]
+		public void UneAlerteSaisieEstEnregistreeEtListee()
+		{
+			Connecter();
+			_Poste.Item(typeof(Alertes)).PerformClick();
+			Alertes Liste = Poste.Fenetre<Alertes>();
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, "vButtonCreate").PerformClick();
+			Form Fiche = null;
+			Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "pas de fiche " + Poste.Journal);
+			AlertesModif Alerte = (AlertesModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
+			Poste.Champ<Control>(Alerte, "vTextBoxLibelle").Text = "Ventes fortes";
+			Poste.Champ<MelnoBex.VNumericUpDown>(Alerte, "vNumericUpDownCoef").Value = 25;
+			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
+
+			Assert.True(Poste.Attendre(() => Fiche.IsDisposed || !Fiche.Visible), "la fiche reste ouverte " + Poste.Journal);
+			Assert.Equal("0", Convert.ToString(_Poste.Sql("SELECT type_alerte FROM alerte WHERE libelle = 'Ventes fortes'")));
+			Assert.Equal(0.25m, norteRo.StockMini.ParamsAlerte.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT valeur FROM alerte"))).Coefficient);
+			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse");
+			Assert.True(Poste.Attendre(() => Poste.Textes(Lignes, 0).Contains("Ventes fortes")), string.Join(", ", Poste.Textes(Lignes, 0)));
+		}
+
+		/// <summary>
+		/// "Journal des alertes" lists the articles in alert (alerte_article, as the scan leaves
+		/// them) with their alert and model; an alert record no longer in alert is not listed.
+		/// </summary>
+		[Fact]
+		public void LeJournalListeLesArticlesEnAlerte()
+		{
+			_Poste.Sql("INSERT INTO alerte (no_alerte, libelle, date, type_alerte, valeur) VALUES (1, 'Ventes fortes', now(), 0, '')");
+			_Poste.Sql("INSERT INTO alerte_article (no_alerte_article, no_alerte, no_article, date_debut, enalerte) VALUES (1, 1, 11, now(), true), (2, 1, 12, now(), false)");
+			Connecter();
+			_Poste.Item(typeof(StockAlerte.JournalAlertes)).PerformClick();
+			StockAlerte.JournalAlertes Journal = Poste.Fenetre<StockAlerte.JournalAlertes>();
+			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Journal, "browse");
+
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "le journal ne se remplit pas " + Poste.Journal);
+			Assert.Equal("Ventes fortes", Poste.Textes(Lignes, 0)[0]);
+			Assert.Equal("M1", Poste.Textes(Lignes, 1)[0]);
+		}
+	}
+}
