@@ -2826,6 +2826,12 @@ CREATE TABLE IF NOT EXISTS lotplanmagasin (
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_lotplan, no_magasin)
 );
+-- Its upward relations: the server's link writes (InstInsLien) check the row on them.
+ALTER TABLE lotplanmagasin ADD FOREIGN KEY (no_lotplan) REFERENCES lotplan (no_lotplan) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE lotplanmagasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+-- entsolmagasin's (017 TEntsolMagasin) likewise.
+ALTER TABLE entsolmagasin ADD FOREIGN KEY (no_entsol) REFERENCES entsol (no_entsol) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE entsolmagasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 
 -- 019 GestionVte (TPromoGroup, TPromoUnite, SaisiePormo): a promotion group of a lot plan (its
 -- label, percentage, unlimited flag, sales on sub-families / markdowns) and its units (quantity

@@ -117,5 +117,122 @@ UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_
 				Assert.True(Session.Attendre(() => Convert.ToDecimal(S.Sql("SELECT pv FROM prix_tarification WHERE no_article = 1 AND no_tarification = 16384")) == 30m), "le prix n'est pas enregistré " + Session.Journal);
 			}
 		}
+
+		/// <summary>Answers OK to the message boxes (MessageBox.Show runs its own modal loop).</summary>
+		static Timer RepondreOk()
+		{
+			Timer T = new Timer();
+			T.Interval = 100;
+			T.Tick += delegate
+			{
+				foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+					if (f.GetType().Name.Contains("MessageBox") && f.Visible)
+						f.DialogResult = DialogResult.OK;
+			};
+			T.Start();
+			return T;
+		}
+
+		/// <summary>
+		/// "Modification modèles" (ModificationMassif, opened from its menu entry) on the models of
+		/// its filter (brand 1: M001 only): the collection chosen is written to M001's criterion
+		/// through the server, not to M002's.
+		/// </summary>
+		[Fact]
+		public void LaModificationMassiveChangeLesModelesDuFiltre()
+		{
+			using (Session S = new Session(Session.Modele + @"
+INSERT INTO marque (no_marque, nom) VALUES (1, 'alpha'), (2, 'beta');
+INSERT INTO collection (no_collection, libelle) VALUES (2, 'ete');
+INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, no_marque, flag) VALUES (2, 'M002', 'pull rayé', 1, 2, 0);
+INSERT INTO critmod (no_critmod, no_modele, libelle, no_collection) VALUES (2, 2, 'rouge', 1);
+UPDATE modele SET no_marque = 1 WHERE no_modele = 1;"))
+			{
+				Form F = S.Ouvrir(Classe("Masse.ModificationMassif"));
+				Session.Champ<CheckBox>(F, "vCheckCollection").Checked = true;
+				RenraLix.AvRechFile Collection = Session.Champ<RenraLix.AvRechFile>(F, "avRechCollection");
+				Collection.Choix = "2";
+				Assert.True(Session.Attendre(() => Collection.Text != ""), "la collection n'est pas lue " + Session.Journal);
+				ExtractionWindow.FrontEndFilterComponent Filtre = Session.Champ<ExtractionWindow.FrontEndFilterComponent>(F, "frontEndFilterComponent1");
+				Filtre.ExcludeAll("Marque");
+				Filtre.Include("Marque", "1");
+				// As the filter's menu reads it once chosen (the filter's SQL, computed on demand).
+				Assert.Contains("no_marque", Filtre.SQLFilter);
+				using (Timer T = RepondreOk())
+				{
+					F.GetType().GetMethod("vOk_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(F, new object[] { null, EventArgs.Empty });
+					Assert.True(Session.Attendre(() => Convert.ToString(S.Sql("SELECT string_agg(no_collection::text, ',' ORDER BY no_critmod) FROM critmod")) == "2,1"), "les modèles ne sont pas changés " + S.Sql("SELECT string_agg(no_collection::text, ',' ORDER BY no_critmod) FROM critmod") + Session.Journal);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The sheet's "Codes articles" tab: its label button (vButtonEtq) on size S opens the label
+		/// window (EditEtiquette), which reads the model's label format; with the Eltron label printer
+		/// set (066's settings: labels on the Eltron, its port the parallel port TOptionLPT, which
+		/// writes to the file its setting names), "Editer" prints 2 labels of the article there.
+		/// </summary>
+		[Fact]
+		public void LEditionDEtiquettesSortSurLEtiqueteuseEltron()
+		{
+			string Port = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fichestock-" + Guid.NewGuid().ToString("N") + "-LPT1");
+			using (Session S = new Session(Session.Modele + Classement + @"
+INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 1);
+INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);
+INSERT INTO marque (no_marque, no_fournisseur, nom) VALUES (1, 1, 'armor');
+INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, 'col rond');
+INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, 'laine');
+UPDATE critmod SET no_niveau2 = 1, no_niveau3 = 1;"))
+			{
+				// The model's label format: the Eltron's layout "type 6" (an empty sheet label).
+				S.Sql("UPDATE etiquette SET libelle = 'Type 6', xml_def = '" + new VReport.Etiquette.Etiquettes().ToXml().Replace("'", "''") + "'");
+				FSMere Fiche = OuvrirFiche(S);
+				ObnoTor.FormFlottante.ConteneurTabForm Conteneur = Session.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(Fiche, "conteneurTabForm1");
+				ObnoTor.FormFlottante.TabForm Codes = Conteneur.TabForms.Cast<ObnoTor.FormFlottante.TabForm>().First(t => t.GetType().Name == "CodeArticle");
+				Conteneur.SelectedTab = (TabPage)Codes.Parent;
+				Listes.BListView Liste = Session.Champ<Listes.BListView>(Codes, "browse2");
+				Assert.True(Session.Attendre(() => Liste.Items.Count > 0), "les codes articles restent vides " + Session.Journal);
+				Session.Attendre(() => false, 300);
+				Liste.Selected = 0;
+				Button Etiquettes = Session.Champ<Button>(Codes, "vButtonEtq");
+				Assert.True(Session.Attendre(() => Etiquettes.Enabled), "le bouton étiquettes reste grisé " + Session.Journal);
+
+				Port.TOptionLPT Lpt = new Port.TOptionLPT();
+				Lpt.PortName = Port;
+				ImpressionDirect.ParamIDirect.OptionIDirect.EltronBon = true;
+				ImpressionDirect.ParamIDirect.OptionIDirect.PortEltron = Lpt;
+				try
+				{
+					Etiquettes.PerformClick();
+					Form Fenetre = null;
+					Assert.True(Session.Attendre(() => (Fenetre = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "EditEtiquette" && f.Visible)) != null), "la fenêtre des étiquettes ne s'ouvre pas " + Session.Journal);
+					Button Editer = Session.Champ<Button>(Fenetre, "vEdition");
+					Assert.True(Session.Attendre(() => Editer.Enabled), "le format d'étiquette n'est pas lu " + Session.Journal);
+					Session.Champ<MelnoBex.VNumericUpDown>(Fenetre, "vNumericUpDown1").ValueInt = 2;
+					Editer.PerformClick();
+					string Imprime = "";
+					Assert.True(Session.Attendre(() => (Imprime = Lu(Port)).EndsWith("P2\n")), "rien sur l'étiqueteuse " + Lu(Port) + Session.Journal);
+					Assert.Contains("\"3000000000017\"", Imprime);
+				}
+				finally
+				{
+					ImpressionDirect.ParamIDirect.OptionIDirect.EltronBon = false;
+					try { System.IO.File.Delete(Port); } catch { }
+				}
+			}
+		}
+
+		static string Lu(string Port)
+		{
+			try
+			{
+				return System.IO.File.Exists(Port) ? System.Text.Encoding.GetEncoding(28591).GetString(System.IO.File.ReadAllBytes(Port)) : "";
+			}
+			catch (System.IO.IOException)
+			{
+				// The job still has the port open.
+				return "";
+			}
+		}
 	}
 }

@@ -189,7 +189,9 @@ namespace IMailer.Tests
 				Assert.True(Attendre(() => Pieces.Items.Count == 1));
 				Assert.Equal(AttachmentStatus.OK, Champ<AttachmentStatus>(Pieces.Items[0], "Status"));
 				Pieces.Items[0].Selected = true;
-				Repond(DialogResult.OK);
+				// (saved under a path of its own: the dialog opens in the folder the last file dialog of
+				// this machine used, where a "liste.txt" left behind asks to be replaced)
+				Repond(DialogResult.OK, Path.Combine(Path.GetTempPath(), "imailer-" + Guid.NewGuid().ToString("N") + "-liste.txt"));
 				Champ<VMenuItem>(Champ<ListePJ>(Lecteur, "listPJ"), "menuItemSaveAs").PerformClick();
 				string Sauve = null;
 				// (the file is read once the reader has finished writing it)
@@ -203,7 +205,7 @@ namespace IMailer.Tests
 		}
 
 		/// <summary>Accepts (or cancels) the next modal dialog as the user would.</summary>
-		void Repond(DialogResult Reponse)
+		void Repond(DialogResult Reponse, string Fichier = null)
 		{
 			System.Windows.Forms.Timer Minuteur = new System.Windows.Forms.Timer { Interval = 300 };
 			Minuteur.Tick += delegate
@@ -212,7 +214,10 @@ namespace IMailer.Tests
 					if (F != _Principale && F.Modal)
 					{
 						Minuteur.Stop();
-						Button Bouton = Reponse == DialogResult.OK ? Boutons(F).FirstOrDefault(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open") : null;
+						foreach (ComboBox Nom in Controles<ComboBox>(F))
+							if (Fichier != null && Nom.Text == "liste.txt")
+								Nom.Text = Fichier;
+						Button Bouton = Reponse == DialogResult.OK ? Controles<Button>(F).FirstOrDefault(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open") : null;
 						if (Bouton != null)
 							Bouton.PerformClick();
 						else
@@ -223,14 +228,14 @@ namespace IMailer.Tests
 			Minuteur.Start();
 		}
 
-		static System.Collections.Generic.IEnumerable<Button> Boutons(Control Parent)
+		static System.Collections.Generic.IEnumerable<T> Controles<T>(Control Parent) where T : Control
 		{
 			foreach (Control C in Parent.Controls)
 			{
-				if (C is Button)
-					yield return (Button)C;
-				foreach (Button B in Boutons(C))
-					yield return B;
+				if (C is T)
+					yield return (T)C;
+				foreach (T D in Controles<T>(C))
+					yield return D;
 			}
 		}
 

@@ -557,7 +557,7 @@ namespace GestionVte.Lot
 
 			// Stores can be chosen only while creating; once the plan has a number the selection
 			// is locked.
-			if(_No_Interne != "")
+			if(Convert.ToString(_No_Interne) != "")
 				this.avMultiMag1.Enabled = false;
 		}
 
