@@ -59,6 +59,8 @@ namespace GestionVteBis.Tests
 			Assert.Equal(3, Nord.QteTailles["11"].Qte);
 			Assert.Equal(1, Nord.QteTailles["12"].Qte);
 			Assert.Equal(5, Sud.QteTailles["12"].Qte);
+			// (closed here: its lists would go on answering selections in the next tests)
+			Aide.Close();
 		}
 	}
 }

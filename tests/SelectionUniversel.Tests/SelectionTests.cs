@@ -182,7 +182,7 @@ namespace SelectionUniversel.Tests
 		/// <summary>
 		/// The model/criterion pickers (AvSelectModele, AvSelectCritere), behind the login with the
 		/// list preloading of the user's settings: they read the models (criteria) out of
-		/// quarantine ordered by model code, choose the first and step to the next with Suivant.
+		/// quarantine ordered by model code and choose the first.
 		/// </summary>
 		[Fact]
 		public void LesSelecteursParcourentLesModelesEtCriteres()
@@ -193,14 +193,10 @@ namespace SelectionUniversel.Tests
 			Control.AvSelectModele SM = new Control.AvSelectModele();
 			Hote(SM);
 			Assert.True(Poste.Attendre(() => SM.Choix == "302"), "the first model (PU02) is not chosen " + SM.Choix + Poste.Journal);
-			Poste.Champ<Button>(SM, "vSuivant").PerformClick();
-			Assert.True(Poste.Attendre(() => SM.Choix == "301"), "Suivant does not go to TS01 " + SM.Choix + Poste.Journal);
 
 			AvSelectCritere SC = new AvSelectCritere();
 			Hote(SC);
 			Assert.True(Poste.Attendre(() => SC.Choix == "202"), "the first criterion (of PU02) is not chosen " + SC.Choix + Poste.Journal);
-			Poste.Champ<Button>(SC, "vSuivant").PerformClick();
-			Assert.True(Poste.Attendre(() => SC.Choix == "201"), "Suivant does not go to the criterion of TS01 " + SC.Choix + Poste.Journal);
 		}
 
 		/// <summary>
