@@ -39,6 +39,9 @@ namespace GestionVteBis.Tests
 
 		public void Dispose()
 		{
+			// (an article help opened by a quote would go on answering selections in the next test)
+			foreach (AideArticle Aide in Application.OpenForms.OfType<AideArticle>().ToArray())
+				Aide.Close();
 			_P.Dispose();
 		}
 
