@@ -2548,13 +2548,15 @@ ALTER TABLE enttra ALTER COLUMN tag TYPE varchar(50), ALTER COLUMN libelle TYPE 
 ALTER TABLE invcode ALTER COLUMN code TYPE varchar(30);
 ALTER TABLE bon ALTER COLUMN libelle TYPE varchar(100);
 -- 018 AvModele (the model list of its entry grid): _view_critere with the columns that 005
--- AutoFormat names without alias; replaced here, after the column types above are set.
+-- AutoFormat names without alias; replaced here, after the column types above are set. Last, the
+-- criterion's photo sequence (064 PublishCritmod).
 CREATE OR REPLACE VIEW _view_critere AS
   SELECT c.no_critmod, c.no_modele, m.code_modele, m.libelle AS mod_libelle, c.libelle AS crit_libelle,
     n1.libelle AS niveau1, n2.libelle AS niveau2, n3.libelle AS niveau3, n4.libelle AS niveau4,
     c.pm, c.derniere_date_liv, sf.code_rfs, sf.libelle AS rfs_libelle, ca1.libelle AS categorie1,
     ca2.libelle AS categorie2, ca3.libelle AS categorie3, ca4.libelle AS categorie4,
-    ma.nom AS marque_nom, col.libelle AS col_libelle, sa.libelle AS saison
+    ma.nom AS marque_nom, col.libelle AS col_libelle, sa.libelle AS saison,
+    c.no_sequencephoto
   FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele)
     LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2)
     LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4)
@@ -2849,3 +2851,153 @@ CREATE TABLE IF NOT EXISTS promounite (
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_promounite)
 );
+
+-- 055 Inventaires (ListeInventaires, InventByModele) and 084 PreparationInventaire
+-- (TacheCronPrepInv): an inventory's currency, adjustment movement, state (039
+-- InventaireStates), the progress of its preparation and its totals (counted/computed stock and
+-- their values); the models an inventory covers (invcritmod).
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS no_monnaies bigint;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS no_entmvt bigint;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS state integer DEFAULT 0;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS date_derniere_prepa timestamp;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS percentprepa integer DEFAULT 0;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS tqsr integer DEFAULT 0;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS tqsi integer DEFAULT 0;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS tpqsr numeric DEFAULT 0;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS tpqsi numeric DEFAULT 0;
+CREATE TABLE IF NOT EXISTS invcritmod (
+  no_invcritmod bigint NOT NULL,
+  no_invent bigint,
+  no_critmod bigint,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_invcritmod)
+);
+
+-- 064 iCatalog: the web site record (WebsiteModif, GestionBase Add/Update.SiteInternet), the
+-- site templates (TemplatesList, GestionBase Add/Update.Template), the order tag of the web-order
+-- list (ListeCdeInternet) and the per-site web data of the setup records (ExtensionInternet*:
+-- si_<table> keyed by no_si_<table>, the record no_<table> and the site).
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS no_si_template bigint;
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS lang_iso varchar DEFAULT 'fr';
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS description varchar DEFAULT '';
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS keywords varchar DEFAULT '';
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS closed integer DEFAULT 0;
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS no_sequencephoto bigint;
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS newproducts_days integer DEFAULT 0;
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS contact_mail varchar DEFAULT '';
+ALTER TABLE si_site ADD COLUMN IF NOT EXISTS payment_config text DEFAULT '';
+CREATE TABLE IF NOT EXISTS si_template (
+  no_si_template bigint NOT NULL,
+  libelle varchar DEFAULT '',
+  domain_name varchar DEFAULT '',
+  path varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_template)
+);
+ALTER TABLE si_entcdecli ADD COLUMN IF NOT EXISTS tag varchar DEFAULT '';
+ALTER TABLE si_modele ADD COLUMN IF NOT EXISTS description varchar DEFAULT '';
+ALTER TABLE si_modele ADD COLUMN IF NOT EXISTS home_rating integer DEFAULT 0;
+ALTER TABLE si_modele ADD COLUMN IF NOT EXISTS summary varchar DEFAULT '';
+ALTER TABLE si_critmod ADD COLUMN IF NOT EXISTS description varchar DEFAULT '';
+ALTER TABLE si_critmod ADD COLUMN IF NOT EXISTS published integer DEFAULT 0;
+ALTER TABLE si_critmod ADD COLUMN IF NOT EXISTS flags integer DEFAULT 0;
+ALTER TABLE si_critmod ADD COLUMN IF NOT EXISTS date_first_publish timestamp;
+ALTER TABLE si_critmod ADD COLUMN IF NOT EXISTS new_until timestamp;
+CREATE TABLE IF NOT EXISTS si_marque (
+  no_si_marque bigint NOT NULL, no_marque bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  description2 varchar DEFAULT '', smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_marque)
+);
+CREATE TABLE IF NOT EXISTS si_magasin (
+  no_si_magasin bigint NOT NULL, no_magasin bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, published integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_si_magasin)
+);
+CREATE TABLE IF NOT EXISTS si_theme (
+  no_si_theme bigint NOT NULL, no_theme bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_si_theme)
+);
+CREATE TABLE IF NOT EXISTS si_rayon (
+  no_si_rayon bigint NOT NULL, no_rayon bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  ordre integer DEFAULT 0, smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_rayon)
+);
+CREATE TABLE IF NOT EXISTS si_famille (
+  no_si_famille bigint NOT NULL, no_famille bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  ordre integer DEFAULT 0, smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_famille)
+);
+CREATE TABLE IF NOT EXISTS si_sous_famille (
+  no_si_sous_famille bigint NOT NULL, no_sous_famille bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  ordre integer DEFAULT 0, smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_sous_famille)
+);
+CREATE TABLE IF NOT EXISTS si_categorie1 (
+  no_si_categorie1 bigint NOT NULL, no_categorie1 bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_si_categorie1)
+);
+CREATE TABLE IF NOT EXISTS si_categorie2 (
+  no_si_categorie2 bigint NOT NULL, no_categorie2 bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_si_categorie2)
+);
+CREATE TABLE IF NOT EXISTS si_categorie3 (
+  no_si_categorie3 bigint NOT NULL, no_categorie3 bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_si_categorie3)
+);
+CREATE TABLE IF NOT EXISTS si_categorie4 (
+  no_si_categorie4 bigint NOT NULL, no_categorie4 bigint, no_si_site bigint, libelle varchar DEFAULT '',
+  description varchar DEFAULT '', no_sequencephoto bigint, summary varchar DEFAULT '',
+  smart_url varchar DEFAULT '', quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_si_categorie4)
+);
+
+-- 093 Ventes (FinJournee: "SELECT controlevente(no_entvte)", stored in entvte.controle at the end
+-- of day and listed by 072 TacheCronControleVentes when not empty): the debits of the day, not
+-- pending (flag bit 1), whose lines (pvt - remise) differ from their payments (modreg.rg); ''
+-- when every debit balances.
+CREATE OR REPLACE FUNCTION controlevente(bigint) RETURNS text AS $$
+  SELECT COALESCE(string_agg('Débit ' || x.n_debit || ' : ventes ' || x.ventes || ', règlements ' || x.reglements, E'\n' ORDER BY x.n_debit), '')
+  FROM (SELECT l.n_debit,
+               COALESCE((SELECT SUM(COALESCE(d.pvt, 0) - COALESCE(d.remise, 0)) FROM detvte AS d WHERE d.no_ligvte = l.no_ligvte AND d.quarantaine = 0), 0) AS ventes,
+               COALESCE((SELECT SUM(COALESCE(r.rg, 0)) FROM modreg AS r WHERE r.no_ligvte = l.no_ligvte AND r.quarantaine = 0), 0) AS reglements
+        FROM ligvte AS l
+        WHERE l.no_entvte = $1 AND l.quarantaine = 0 AND (COALESCE(l.flag, 0) & 1) = 0) AS x
+  WHERE x.ventes <> x.reglements
+$$ LANGUAGE sql STABLE;
+ALTER TABLE si_transporteur ADD COLUMN IF NOT EXISTS description varchar DEFAULT '';
+
+-- 034 Clients / 075 PlancheEtiquettes (customer label sheets), 037 QueriesJoin, 077 sydaZo: one
+-- row per member with the address its labels and orders take, joined to membre only (039
+-- DescriptionChamps). Billing: the household's main address (familleclient.no_adresses, the one
+-- ClientsModif writes); delivery: the member's first delivery address (TypeAdresses.Livraison = 1),
+-- else the main address. pays is the country's name.
+CREATE OR REPLACE VIEW _view_u_adresses_facturation AS
+  SELECT m.no_membre, a.no_adresses, a.libelle, a.raisonsociale, a.adresse1, a.adresse2, a.adresse3,
+         a.code_postal, a.ville, p.pays, a.tel1, a.fax, COALESCE(a.quarantaine, 0) AS quarantaine
+  FROM membre AS m LEFT JOIN familleclient AS f ON (f.no_familleclient = m.no_familleclient)
+    LEFT JOIN adresses AS a ON (a.no_adresses = f.no_adresses) LEFT JOIN pays AS p ON (p.no_pays = a.no_pays);
+CREATE OR REPLACE VIEW _view_u_adresses_livraison AS
+  SELECT m.no_membre, a.no_adresses, a.libelle, a.raisonsociale, a.adresse1, a.adresse2, a.adresse3,
+         a.code_postal, a.ville, p.pays, a.tel1, a.fax, COALESCE(a.quarantaine, 0) AS quarantaine
+  FROM membre AS m LEFT JOIN familleclient AS f ON (f.no_familleclient = m.no_familleclient)
+    LEFT JOIN adresses AS a ON (a.no_adresses = COALESCE((SELECT MIN(l.no_adresses) FROM adresses AS l
+      WHERE l.no_membre = m.no_membre AND l.typeadresse = 1 AND l.quarantaine = 0), f.no_adresses))
+    LEFT JOIN pays AS p ON (p.no_pays = a.no_pays);
+
+-- 040 evleNex TacheRalvemex (SED export of transfers: the transfers not cancelled)
+ALTER TABLE enttra ADD COLUMN IF NOT EXISTS annulation boolean DEFAULT false;
+-- 040 evleNex TacheRalvemex (SED export of customer orders: the relay point of the delivery)
+ALTER TABLE si_entcdecli ADD COLUMN IF NOT EXISTS refrelais varchar DEFAULT '';
+
+-- 093 Ventes (ListeVentes: the debits of a day read their detail and update counts, as entvte's)
+ALTER TABLE ligvte ADD COLUMN IF NOT EXISTS n_detail integer DEFAULT 0;
+ALTER TABLE ligvte ADD COLUMN IF NOT EXISTS n_maj integer DEFAULT 0;
+-- 093 Ventes (RBAvengle: the payment modes counted in the blind deposit)
+ALTER TABLE reglement ADD COLUMN IF NOT EXISTS remiseaveugle boolean DEFAULT false;

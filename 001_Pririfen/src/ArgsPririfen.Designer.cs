@@ -126,7 +126,7 @@ namespace Pririfen
             this.browseColumnHeader1.ColonneEdit = true;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.FirstIsUp;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ListView = this.bMapp;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -195,7 +195,7 @@ namespace Pririfen
             this.sendWorkControl1.FilePath = "";
             this.sendWorkControl1.Location = new System.Drawing.Point(316, 0);
             this.sendWorkControl1.Name = "sendWorkControl1";
-            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.Ftp;
+            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP;
             this.sendWorkControl1.Size = new System.Drawing.Size(369, 340);
             this.sendWorkControl1.TabIndex = 27;
             this.vTooltip1.SetToolTip(this.sendWorkControl1, "");
@@ -209,7 +209,7 @@ namespace Pririfen
             this.avFournisseur.Name = "avFournisseur";
             this.avFournisseur.Size = new System.Drawing.Size(164, 21);
             this.avFournisseur.TabIndex = 26;
-            this.avFournisseur.TableToUse = RenraLix.AvRechFile.table.user;
+            this.avFournisseur.TableToUse = RenraLix.AvRechFile.table.Fournisseur;
             this.avFournisseur.Titre = "";
             this.vTooltip1.SetToolTip(this.avFournisseur, "");
             // 

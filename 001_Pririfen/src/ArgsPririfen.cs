@@ -7,8 +7,6 @@ using System.IO;
 using System.Xml.Serialization;
 using RepGestionBase.Utilitaire.TacheCron;
 using CronDesigner.LocalControls;
-using RepGestionBase.Utilitaire.Org.Mentalis.Files;
-using RepCommon.Utilitaire;
 using LanveTo;
 using obraVel;
 using Listes;
@@ -28,8 +26,8 @@ namespace Pririfen
         public ArgsPririfen()
         {
             InitializeComponent();
-            AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.ForProduct, new string[] { "mag", "soc" });
-            sendWorkControl1.ConsiderOnly(SendWorkMethods.File | SendWorkMethods.Ftp | SendWorkMethods.Email);
+            AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.Magasin, new string[] { "mag", "soc" });
+            sendWorkControl1.ConsiderOnly(SendWorkMethods.File | SendWorkMethods.FTP | SendWorkMethods.Email);
             bMapp.procGT = _TransformeGT;
         }
 
@@ -67,7 +65,7 @@ namespace Pririfen
             {
                 case "ftp":
                 case "pftp":
-                    sendWorkControl1.SelectedMethod = SendWorkMethods.Ftp;
+                    sendWorkControl1.SelectedMethod = SendWorkMethods.FTP;
                     break;
                 case "file":
                     sendWorkControl1.SelectedMethod = SendWorkMethods.File;
@@ -165,7 +163,7 @@ namespace Pririfen
                     _OptionPririfen.URL.Path = sendWorkControl1.FilePath;
                     break;
 
-                case SendWorkMethods.Ftp:
+                case SendWorkMethods.FTP:
                     _OptionPririfen.URL = sendWorkControl1.URLAddress;
                     break;
 

@@ -128,7 +128,7 @@ namespace Pririfen
             this.browseColumnHeader1.ColonneEdit = true;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Upper;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.ListView = this.bMapp;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

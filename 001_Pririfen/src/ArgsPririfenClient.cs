@@ -32,7 +32,7 @@ namespace Pririfen
         {
             InitializeComponent();
             // "mag" and "soc" must match the aliases used in bMapp.SqlAddTable.
-            AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.MagasinNumber, "mag", "soc");
+            AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.Magasin, "mag", "soc");
             bMapp.procGT = _TransformeGT;
         }
 

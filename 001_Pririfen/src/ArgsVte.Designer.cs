@@ -219,7 +219,7 @@ namespace Pririfen
             this.avRFS.PreActiveRechereche = false;
             this.avRFS.Size = new System.Drawing.Size(176, 21);
             this.avRFS.TabIndex = 8;
-            this.avRFS.TableToUse = RenraLix.AvRechFile.table.sous_famille;
+            this.avRFS.TableToUse = RenraLix.AvRechFile.table.SousFamille;
             this.avRFS.Titre = "";
             this.vTooltip1.SetToolTip(this.avRFS, "");
             // 
@@ -233,7 +233,7 @@ namespace Pririfen
             this.avVendeur.PreActiveRechereche = false;
             this.avVendeur.Size = new System.Drawing.Size(176, 21);
             this.avVendeur.TabIndex = 6;
-            this.avVendeur.TableToUse = RenraLix.AvRechFile.table.vendeur;
+            this.avVendeur.TableToUse = RenraLix.AvRechFile.table.Vendeur;
             this.avVendeur.Titre = "";
             this.vTooltip1.SetToolTip(this.avVendeur, "");
             // 

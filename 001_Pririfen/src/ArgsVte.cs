@@ -24,7 +24,7 @@ namespace Pririfen
         public ArgsVte()
         {
             InitializeComponent();
-            AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.RechercheStarterSpecialb, "mag", "soc");
+            AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.Magasin, "mag", "soc");
             bMapp.procGT = _TransformeGT;
         }
 

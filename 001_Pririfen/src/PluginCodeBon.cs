@@ -1,30 +1,23 @@
 using System;
 using PlugIns;
-using PlugIns.Addons.PluginComportement;
+using static PlugIns.Addons.PluginComportement;
 using LectureCodeBarres;
 using LanveTo;
-using GestionBase.API.DAOClasses;
 using TemplateObjet.API;
 using RepGestionBase.Replication;
 using TemplateObjet;
 using logger;
 using TemplateRecord;
 using Listes;
-using Ventes;
 using GestionBase.ClassWrite;
 using ObnoTor;
 using System.Windows.Forms;
 using PlugIns.Addons;
-using TemplateObjet.XMLClasses;
-using con = TemplateObjet.Constantes;
 using Parametre;
-using TemplateRecord.Commandes;
 using RepClient;
 using DesignProgress;
-using GestionBase.API.XmlSyncClass;
 using RepGestionSQL;
 using RepGestionBase;
-using GestionBase.API.Ventes;
 using LienSGBDM;
 
 
@@ -54,7 +47,7 @@ namespace Pririfen
                 && ("" + code.Substring(2, 13)).IsNumeric()
                 && Ean13.VerificationKey(code.Substring(2, 13)))
             {
-                if ((action == QueVeuxTu.TAction.Paiement) || (action == QueVeuxTu.TAction.Recherche))
+                if ((action == QueVeuxTu.TAction.Reglement) || (action == QueVeuxTu.TAction.Indeterminer))
                 {
                     String no_bon = "";
 
@@ -76,7 +69,7 @@ namespace Pririfen
                             bon.Montant = (((Convert.ToDecimal(code.Substring(9, 5))) / 100));
                         }
                         bon.No_Monnaies = Parametre.CurrentUser.Params.Comportement.MonnaieDefaut;
-                        bon.Type_Bon = RepCommon.TType_Bon.Magasin;
+                        bon.Type_Bon = RepCommon.TType_Bon.BonCadeaux;
                         bon.Libelle = "Pririfen";
                         // Stored without "RB", the same 13 digits used for the lookup below.
                         bon.Code.Code = code.Substring(2, 13);
@@ -84,9 +77,9 @@ namespace Pririfen
 
                         // On any other answer, the voucher is read back by code to get its
                         // internal number. If the read fails, it throws, and TraitmentComplete
-                        // receives the error. On ConcurrentUpdate, StrErr carries NoReturns XML
+                        // receives the error. On OK, StrErr carries NoReturns XML
                         // holding that number.
-                        if (ms.AnswerCode != conCodeRetourMessage.ConcurrentUpdate)
+                        if (ms.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         {
 
                             var reader = new RepGestionSQL.SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using PlugIns;
-using PlugIns.Addons.PluginComportement;
+using static PlugIns.Addons.PluginComportement;
 using LectureCodeBarres;
 using LanveTo;
-using GestionBase.API.DAOClasses;
 using TemplateObjet.API;
 using RepGestionBase.Replication;
 using TemplateObjet;
@@ -45,7 +44,7 @@ namespace Pririfen
 			// branch below.
 			if ((code.Length == 13) && ("" + code).IsNumeric() && Ean13.VerificationKey(code))
 			{
-				if ((action == QueVeuxTu.TAction.Completion) || (action == QueVeuxTu.TAction.Recherche))
+				if ((action == QueVeuxTu.TAction.Client) || (action == QueVeuxTu.TAction.Indeterminer))
 				{
 					// The lock is held over the shared card-type list because the loop also trims
 					// FormatCode in place on those shared objects.
@@ -88,7 +87,7 @@ namespace Pririfen
 				&& ("" + code).IsNumeric()
 				&& Ean13.VerificationKey(code))
 			{
-				if ((action == QueVeuxTu.TAction.Completion) || (action == QueVeuxTu.TAction.Recherche))
+				if ((action == QueVeuxTu.TAction.Client) || (action == QueVeuxTu.TAction.Indeterminer))
 				{
 					ClientsModif m = new ClientsModif();
 					VForm wrc = m.CreateRecordWindow(_QueVeuxTu.Form);

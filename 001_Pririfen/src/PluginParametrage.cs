@@ -1,7 +1,7 @@
 using PlugIns;
 using TemplateObjet.ParamsControl;
 using LectureCodeBarres;
-using PlugIns.Addons.PluginComportement;
+using static PlugIns.Addons.PluginComportement;
 namespace Pririfen
 {
 	/// <summary>

@@ -20,7 +20,6 @@ using GestionBase.ClassWrite.StuctureTable;
 using GestionBase.ClassWrite;
 using RepGestionSQL;
 using Clients;
-using RepCommon.ModeleCommon;
 using System.Linq;
 
 namespace obraVel
@@ -204,7 +203,7 @@ namespace obraVel
                                         famille.Membres[0].Sexe = Sexe.Homme;
                                         break;
                                     default:
-                                        famille.Membres[0].Sexe = Sexe.NonDefini;
+                                        famille.Membres[0].Sexe = Sexe.Inconnu;
                                         break;
                                 }
 
@@ -266,7 +265,7 @@ namespace obraVel
                                     famille.Membres[0].Cartes[0].No_TypeCarte = OptionClient.CarteDefaut;
                                     famille.Membres[0].Cartes[0].Date_Emit = DateTime.Now;
                                     famille.Membres[0].No_Tarification = Environment.UserParams.Comportement.TarificationDefaut;
-                                    famille.Membres[0].TypeMailingMembre = TypeMailingMembre.Mailable;
+                                    famille.Membres[0].TypeMailingMembre = TypeMailingMembre.Mailling;
                                     famille.Membres[0].No_SequencePhoto = "%nil%";
                                     famille.Adresses.No_Pays = Environment.UserParams.Comportement.PaysDefaut;
                                 }

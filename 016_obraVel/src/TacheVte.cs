@@ -189,7 +189,7 @@ namespace obraVel
                         {
                             string line = HandleStream.ReadLine();
 
-                            List<string> ld = mellaNia.EDI.LecteurFile.AvSplit(line, mellaNia.Common.TSeparateur.Delimiteur);
+                            List<string> ld = mellaNia.EDI.LecteurFile.AvSplit(line, mellaNia.Common.TSeparateur.PointVirgule);
                             // A line must have at least eleven fields, because indexes up to 10
                             // are read; a shorter line throws and ends the run. Only lines typed
                             // "vte" in field 3 are kept, in any letter case.
@@ -299,6 +299,7 @@ namespace obraVel
                                                 MessageErr(LoadPack.StringFormat("Journée de vente du {0:d} du magasin [MAG({1})] de la caisse {2} est clôturée ", entvte.Date_Vte, entvte.Code_Magasin, caisse.Caisse));
                                             }
                                         }
+                                        SqlDataResult.DataReader.Close(); // closed before the insert below (one command at a time on the connection)
                                         // When no header exists for this store, till and day, one
                                         // is created through replication, and the returned
                                         // internal id is used by every ticket below.
@@ -470,7 +471,7 @@ namespace obraVel
                                             dv.PAMP = detvente.Pamp;
                                             dv.PV = detvente.PVU;
                                             dv.QT_Vte = detvente.Qte;
-                                            dv.TypeVente = TTypeVente.Vente;
+                                            dv.TypeVente = TTypeVente.Normal;
                                             dv.PVT = detvente.PVT;
                                             // gtaxe holds the last group resolved for this ticket.
                                             // If the first line has a barcode but no tax group, it
@@ -483,7 +484,7 @@ namespace obraVel
                                             // stock.
                                             if (_Configuration.SansModifStock)
                                             {
-                                                dv.MAJ = OpMaj.Annulation;
+                                                dv.MAJ = OpMaj.Totale;
                                             }
                                             if (add)
                                             {
@@ -547,9 +548,9 @@ namespace obraVel
                                             for (int i = ligvtesParseur; i < ligvte.DetVtes.Count; i++)
                                             {
                                                 TDetVte dv = ligvte.DetVtes[i];
-                                                dv.MAJ = OpMaj.Annulation;
+                                                dv.MAJ = OpMaj.Totale;
                                                 dv.NoMAJ = false;
-                                                dv.Quarantaine = TypeQuarantaine.Quarantaine;
+                                                dv.Quarantaine = TypeQuarantaine.Enable;
                                                 dv.QT_Vte = 0;
                                                 dv.PVT = 0;
                                             }
@@ -561,7 +562,7 @@ namespace obraVel
                                             for (int i = modRegsParseur; i < ligvte.ModRegs.Count; i++)
                                             {
                                                 TModReg ModRegs = ligvte.ModRegs[i];
-                                                ModRegs.Quarantaine = TypeQuarantaine.Quarantaine;
+                                                ModRegs.Quarantaine = TypeQuarantaine.Enable;
                                                 ModRegs.Rg = 0;
                                                 ModRegs.ValeurDevise = 0;
                                             }
@@ -605,7 +606,7 @@ namespace obraVel
                                 parameSaisieCaisse.CaisseFin = caisse.Caisse;
                                 parameSaisieCaisse.AllCaisse = false;
                                 // This value is overwritten just below by the ForceMAJ choice.
-                                parameSaisieCaisse.OptionAuto = ParameCaisse.TOptionAuto.cJustStock;
+                                parameSaisieCaisse.OptionAuto = ParameCaisse.TOptionAuto.Ajustement;
                                 parameSaisieCaisse.No_SousFamille = _Configuration.No_Sous_Famille;
                                 List<int> ListMagDifLoc = new System.Collections.Generic.List<int>();
                                 parameSaisieCaisse.ListMagasinTra = ListMagDifLoc;
@@ -613,11 +614,11 @@ namespace obraVel
 
                                 if (_Configuration.ForceMAJ)
                                 {
-                                    parameSaisieCaisse.OptionAuto = ParameCaisse.TOptionAuto.cJustStock;
+                                    parameSaisieCaisse.OptionAuto = ParameCaisse.TOptionAuto.Ajustement;
                                 }
                                 else
                                 {
-                                    parameSaisieCaisse.OptionAuto = ParameCaisse.TOptionAuto.UneParUne;
+                                    parameSaisieCaisse.OptionAuto = ParameCaisse.TOptionAuto.Aucun;
                                 }
                                 // The daily update runs once per till that has tickets, over that
                                 // single day, store and till.

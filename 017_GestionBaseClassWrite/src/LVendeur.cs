@@ -42,5 +42,30 @@ namespace GestionBase.ClassWrite
 
             return V;
         }
+
+        // Read by the till start (093 OVentes.InitNewDebit/DebutDeLaVente).
+        /// <summary>Calculation profile of the till the seller works on (not a column).</summary>
+        public string No_ProfilCalcul = "";
+        /// <summary>'O' when the seller earns commission (not a column).</summary>
+        public char Commissionne = 'N';
+
+        /// <summary>
+        /// The seller of that number, or null when no row has it.
+        /// </summary>
+        public static LVendeur CreateOnCode_Vendeur(string No_Vendeur, SQLDirectReader Source)
+        {
+            LVendeur Vendeur = CreateOnVendeur(No_Vendeur, Source);
+            return Vendeur.ReadOk() ? Vendeur : null;
+        }
+
+        /// <summary>
+        /// A seller that stands for no row (a till without a known cashier).
+        /// </summary>
+        public static LVendeur CreateDefault(SQLDirectReader Source)
+        {
+            LVendeur Vendeur = new LVendeur();
+            Vendeur.Traitment = Source;
+            return Vendeur;
+        }
     }
 }

@@ -2089,6 +2089,71 @@ namespace GestionBase.ClassWrite {
         public event EventHandler<TEventArgsReglement> EvAddReglement;
         #endregion
 
+        #region Till start and resumed sale (093 OVentes._Demande/InitNewDebit)
+        /// <summary>Promotion handler of the sale (093 PromFE).</summary>
+        public object PromoEnCours = null;
+        /// <summary>Receipt number this sale replaces (a sale edited from another receipt).</summary>
+        public string NDebitOrigine = "";
+        public string V_Reference_Client = "";
+        public string Departement = "";
+
+        public int Quantite { get { return _C_N_Article; } set { N_Article = value; } }
+        public TInfoEntete Entete { get { return _InfoEntete; } set { _InfoEntete = value; } }
+        public DateTime Date_Vte {
+            get { return _InfoEntete == null ? DateTime.MinValue : _InfoEntete.Date_Vte; }
+            set { _InfoEntete = _InfoEntete == null ? new TInfoEntete(value, "%nil%", -1, -1, "") : new TInfoEntete(value, _InfoEntete.No_Magasin, _InfoEntete.Caisse, _InfoEntete.Code_Magasin, _InfoEntete.No_Profil); }
+        }
+
+        public void SetNDebit(string N_Debit, TemplateObjet.ParamsControl.ParamsValues Params) {
+            this.N_Debit = N_Debit;
+        }
+
+        /// <summary>
+        /// The sale of a receipt number, whatever its day, or null when no sale has it.
+        /// </summary>
+        public static TLigVte CreateOnDemande(long N_Debit, bool EnAttenteSeul, SQLDirectReader Source) {
+            string No_LigVte = null;
+            TInfoEntete InfoEntete = null;
+            IDbCommand Cmd = Source.CreateCommand("SELECT l.no_ligvte, e.date_vte, e.no_magasin, e.caisse, m.code_magasin FROM ligvte AS l JOIN entvte AS e ON (e.no_entvte = l.no_entvte) LEFT JOIN magasin AS m ON (m.no_magasin = e.no_magasin) WHERE l.n_debit = :ndebit" + (EnAttenteSeul ? " AND (COALESCE(l.flag, 0) & 1) = 1" : "") + " ORDER BY e.date_vte DESC");
+            IDbDataParameter Param = Cmd.CreateParameter();
+            Param.ParameterName = "ndebit";
+            Param.Value = N_Debit;
+            Cmd.Parameters.Add(Param);
+            using (IDataReader Reader = new TextDataReader(Cmd.ExecuteReader()))
+                if (Reader.Read()) {
+                    No_LigVte = Reader.GetString(0);
+                    InfoEntete = new TInfoEntete(Reader.GetDateTime(1), Reader.GetString(2), Reader.GetInt32(3), Reader.GetInt32(4), "");
+                }
+            Source.CloseCommand(Cmd);
+            if (No_LigVte == null) return null;
+            return CreateOnLigVte(No_LigVte, "", InfoEntete, new TOptionMaj(false, false, false, InfoEntete.Date_Vte, 2), Source);
+        }
+
+        /// <summary>
+        /// The highest receipt number of this till (the low 14 bits of a receipt hold the till), 0 when none.
+        /// </summary>
+        public static long CreateMaxN_Debit(SQLDirectReader Source, int Caisse) {
+            IDbCommand Cmd = Source.CreateCommand("SELECT COALESCE(MAX(n_debit), 0) FROM ligvte WHERE (n_debit & 16383) = :caisse");
+            IDbDataParameter Param = Cmd.CreateParameter();
+            Param.ParameterName = "caisse";
+            Param.Value = (long)Caisse;
+            Cmd.Parameters.Add(Param);
+            long Max = Convert.ToInt64(Cmd.ExecuteScalar());
+            Source.CloseCommand(Cmd);
+            return Max;
+        }
+
+        /// <summary>
+        /// Receipt number ranges: a receipt of the Z range carries Base in its high bits.
+        /// </summary>
+        public class TypeDebit {
+            public readonly long Base;
+            private TypeDebit(long Base) { this.Base = Base; }
+            public static readonly TypeDebit Normal = new TypeDebit(0);
+            public static readonly TypeDebit Z = new TypeDebit(1L << 48);
+        }
+        #endregion
+
         public class TInfoEntete {
             public readonly DateTime Date_Vte = DateTime.MinValue;
             public readonly string No_Magasin = "%nil%";

@@ -149,6 +149,49 @@ namespace GestionBase.ClassWrite
             return Repertoire;
         }
 
+
+        // The views of the behaviour flag (reglement.flag) that the till (093 Ventes) reads, each
+        // named on an existing ComportementReglement member: the sign, the way the amount is
+        // entered and the currency (DefineComportement), the nature of the payment
+        // (NatureComportement: values of the Commande field for closing, credit note and
+        // summary) and the payment types (TComportementReglement).
+        public static class DefineComportement
+        {
+            public const ComportementReglement SensModReg = ComportementReglement.Comportement;
+            public const ComportementReglement ModRegPlus = ComportementReglement.Positif;
+            public const ComportementReglement ModRegMoins = ComportementReglement.Negatif;
+            public const ComportementReglement ModRegLibre = ComportementReglement.Normal;
+            public const ComportementReglement VerseDollar = ComportementReglement.SDMonnaies;
+            public const ComportementReglement LiDollarise = ComportementReglement.Devise;
+            public const ComportementReglement ForceEuro = ComportementReglement.MontantFix;
+            public const ComportementReglement TypeSaisie = ComportementReglement.DoubleChamp | ComportementReglement.PasTouche | ComportementReglement.SaisieAuto;
+            public const ComportementReglement SaisieAutre = ComportementReglement.DoubleChamp;
+            public const ComportementReglement SaisieMontant = ComportementReglement.SaisieAuto;
+            public const ComportementReglement SaisieDevise = ComportementReglement.PasTouche;
+            public const ComportementReglement Remboursement = ComportementReglement.DoubleChamp | ComportementReglement.PasTouche;
+        }
+
+        public static class NatureComportement
+        {
+            public const ComportementReglement Nature = ComportementReglement.Commande;
+            public const ComportementReglement FinDeVente = ComportementReglement.Fin;
+            public const ComportementReglement Avoir = (ComportementReglement)0x20000000;
+            public const ComportementReglement Bilan = (ComportementReglement)0x28000000;
+            public const ComportementReglement Annexe = ComportementReglement.Virtuel;
+            public const ComportementReglement Compteur = ComportementReglement.Positif;
+            public const ComportementReglement ComptePlus = ComportementReglement.Negatif;
+            public const ComportementReglement Monnaies = ComportementReglement.Espece;
+        }
+
+        public static class TComportementReglement
+        {
+            public const ComportementReglement MasqueType = ComportementReglement.Type_Reglement;
+            public const ComportementReglement Cheque = ComportementReglement.Cheque;
+            public const ComportementReglement BonCDiffere = ComportementReglement.Date;
+            public const ComportementReglement Carte = ComportementReglement.CarteCredit;
+            public const ComportementReglement CarteCadeau = ComportementReglement.BonCadeaux;
+            public const ComportementReglement Espece = ComportementReglement.Espece;
+        }
     }
 
 

@@ -74,7 +74,9 @@ namespace RenraLix
             // 019 GestionVte (BRemiseBanque): the banks of the deposit slips.
             Banque,
             // 087 StockIdeal (AvAlertes): the dynamic stock alerts.
-            Alerte
+            Alerte,
+            // 064 iCatalog: web sites, their templates (canevas), carriers and sizes.
+            SiteInternet, Canevas, Transporteur, Taille
         }
 
         /// <summary>
@@ -306,6 +308,26 @@ namespace RenraLix
                         Colonne.ChampSQL = "alerte.libelle";
                         Colonne.Text = LoadPack.Translate("Alertes");
                         _Fixe(Colonne, "alerte", "alerte.no_alerte", "no_alerte", LoadPack.Translate("Sélection d'une alerte"));
+                        break;
+                    case table.SiteInternet:
+                        Colonne.ChampSQL = "si_site.libelle";
+                        Colonne.Text = LoadPack.Translate("Sites Internet");
+                        _Fixe(Colonne, "si_site", "si_site.no_si_site", "no_si_site", LoadPack.Translate("Sélection d'un site Internet"));
+                        break;
+                    case table.Canevas:
+                        Colonne.ChampSQL = "si_template.libelle";
+                        Colonne.Text = LoadPack.Translate("Canevas");
+                        _Fixe(Colonne, "si_template", "si_template.no_si_template", "no_si_template", LoadPack.Translate("Sélection d'un canevas"));
+                        break;
+                    case table.Transporteur:
+                        Colonne.ChampSQL = "si_transporteur.nom";
+                        Colonne.Text = LoadPack.Translate("Transporteurs");
+                        _Fixe(Colonne, "si_transporteur", "si_transporteur.no_si_transporteur", "no_si_transporteur", LoadPack.Translate("Sélection d'un transporteur"));
+                        break;
+                    case table.Taille:
+                        Colonne.ChampSQL = "libtaille.libelle";
+                        Colonne.Text = LoadPack.Translate("Tailles");
+                        _Fixe(Colonne, "libtaille", "libtaille.no_libtaille", "no_libtaille", LoadPack.Translate("Sélection d'une taille"));
                         break;
                 }
             }

@@ -44,5 +44,8 @@ namespace RepCommon
         public bool Retour;
         public bool Lot;
         public bool Cloture;
+        /// <summary>Local server of the till, read at the closing check (093 OVentes.VerifieEtCloture); not saved.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public object ServeurLocal;
     }
 }

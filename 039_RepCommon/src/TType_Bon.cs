@@ -19,6 +19,9 @@ namespace RepCommon
 		[System.ComponentModel.Description("Bon retour")]
 		BonRetour = 5,
 		[System.ComponentModel.Description("Bon de réduction")]
-		BonReduction = 6
+		BonReduction = 6,
+		// Named by 093 Ventes (OVentes.4 AddBon: a meal voucher paid back as BonRetour_ModeDéjàUtilisé_TicketRestaurant).
+		[System.ComponentModel.Description("Ticket restaurant")]
+		Ticket_Restaurant = 7
 	}
 }

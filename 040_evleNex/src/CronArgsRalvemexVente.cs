@@ -1,8 +1,6 @@
 namespace evleNex
 {
     using System.IO.Compression;
-    using Objets;
-    using Objets.DataSQL;
     using NetworkLayer.Utilitaires;
     using TemplateObjet;
 

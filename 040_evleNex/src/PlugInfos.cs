@@ -1,13 +1,7 @@
 namespace evleNex
 {
     using System.Resources;
-    using Cronos;
-    using JaldaNex;
     using LoadResources;
-    using Objets;
-    using Objets.DataSQL;
-    using Objets.GestionHoraire;
-    using Objets.SuperGba;
     using PlugIns;
     using TemplateObjet.ParamsControl;
 
@@ -68,12 +62,12 @@ namespace evleNex
             // name, in the form "Type, Assembly". A renamed class or assembly breaks only at load
             // time. Every task demands the combined consult, create, modify and delete rights.
             return new PluginEntry[] {
-                new PluginCronTache(LoadPack.Translate("Ralvemex exportation SED"),typeof(TacheRalvemex), "Ralvemex.ArgsRalvemex, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.csConsult | JaldaNex.CSTRights.csCreate | JaldaNex.CSTRights.csModify | JaldaNex.CSTRights.csDelete}),
-                new PluginCronTache(LoadPack.Translate("Ralvemex mise à jour de transfert"),typeof(TacheRalvemexImport), "Ralvemex.ArgsRalvemexImport, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.csConsult | JaldaNex.CSTRights.csCreate | JaldaNex.CSTRights.csModify | JaldaNex.CSTRights.csDelete}),
-                new PluginCronTache(LoadPack.Translate("Ralvemex exportation des clients"),typeof(TacheRalvemexClient), "Ralvemex.ArgsRalvemexClient, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.csConsult | JaldaNex.CSTRights.csCreate | JaldaNex.CSTRights.csModify | JaldaNex.CSTRights.csDelete}),
-                new PluginCronTache(LoadPack.Translate("Ralvemex exportation des ventes"),typeof(TacheRalvemexVente), "Ralvemex.ArgsRalvemexVente, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.csConsult | JaldaNex.CSTRights.csCreate | JaldaNex.CSTRights.csModify | JaldaNex.CSTRights.csDelete}),
-                new PluginCronTache(LoadPack.Translate("Ralvemex importation des clients"),typeof(TacheRalvemexImportClient), "Ralvemex.ArgsRalvemexImportClient, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.csConsult | JaldaNex.CSTRights.csCreate | JaldaNex.CSTRights.csModify | JaldaNex.CSTRights.csDelete}),
-                new PluginCronTache(LoadPack.Translate("Ralvemex importation des ventes"),typeof(TacheRalvemexImportVente), "Ralvemex.ArgsRalvemexImportVente, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.csConsult | JaldaNex.CSTRights.csCreate | JaldaNex.CSTRights.csModify | JaldaNex.CSTRights.csDelete})
+                new PluginCronTache(LoadPack.Translate("Ralvemex exportation SED"),typeof(TacheRalvemex), "Ralvemex.ArgsRalvemex, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique}),
+                new PluginCronTache(LoadPack.Translate("Ralvemex mise à jour de transfert"),typeof(TacheRalvemexImport), "Ralvemex.ArgsRalvemexImport, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique}),
+                new PluginCronTache(LoadPack.Translate("Ralvemex exportation des clients"),typeof(TacheRalvemexClient), "Ralvemex.ArgsRalvemexClient, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique}),
+                new PluginCronTache(LoadPack.Translate("Ralvemex exportation des ventes"),typeof(TacheRalvemexVente), "Ralvemex.ArgsRalvemexVente, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique}),
+                new PluginCronTache(LoadPack.Translate("Ralvemex importation des clients"),typeof(TacheRalvemexImportClient), "Ralvemex.ArgsRalvemexImportClient, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique}),
+                new PluginCronTache(LoadPack.Translate("Ralvemex importation des ventes"),typeof(TacheRalvemexImportVente), "Ralvemex.ArgsRalvemexImportVente, Ralvemex", LoadPack.Translate("Ralvemex"), new JaldaNex.CSTRights[] {JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique | JaldaNex.CSTRights.Specifique})
             };
         }
 

@@ -7,25 +7,11 @@ using System.Text;
 using RepGestionSQL;
 using LoadResources;
 using RepCommon.Constantes;
-using RepCommon.Traduction;
-using RepCommon.Traduction.XmlDialogs;
-using RepCommon.Adresses;
-using RepCommon.E_Mails;
-using RepCommon.E_Mails.Serveur;
 using NetworkLayer;
 using NetworkLayer.Comm;
-using NetworkLayer.Unidata;
 using RepGestionBase;
-using RepGestionBase.Factories.Base;
-using RepGestionBase.Factories.Mask.Defs;
-using RepGestionBase.Factories.Normalize;
-using RepGestionBase.Factories.Normalize.SortMerge;
-using RepGestionBase.Mask;
 using RepGestionBase.Replication;
-using RepGestionBase.Threading;
-using RepGestionBase.Utilitaire.ImportExcel2;
 using RepGestionBase.Utilitaire.TacheCron;
-using RepGestionBase.Data;
 using RepClient;
 using TemplateObjet;
 using TemplateObjet.API;
@@ -217,6 +203,7 @@ namespace evleNex
 						}
                         
                         //on sauve le cpt
+                        SqlDataResult.DataReader.Close(); // the reader is read through: closed before the writes below (one command at a time on the connection)
                         SauveCptFile(cptfile,"ralvemexcptarticle",SqlConnection,CronTraitment);
 		            };
                     // The delegate runs while Execute is running, so by the time the file is added
@@ -366,6 +353,7 @@ namespace evleNex
 						}
                         
                         //on sauve le cpt
+                        SqlDataResult.DataReader.Close(); // the reader is read through: closed before the writes below (one command at a time on the connection)
                         SauveCptFile(cptfile,"ralvemexcptcde",SqlConnection,CronTraitment);
                         
                         //on fait les tags
@@ -378,13 +366,13 @@ namespace evleNex
 					        // the loop.
 					        if (InsTmp.Count > 40)
 					        {
-						        SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.e_WantFast);
+						        SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.High);
 						        InsTmp.Clear();
 					        }
 						}
 						if (InsTmp.Count>0)
 						{
-						    SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.e_WantFast);
+						    SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.High);
 						    InsTmp.Clear();
 						}
 		            };
@@ -596,6 +584,7 @@ namespace evleNex
 						}
                         
                         //on sauve le cpt
+                        SqlDataResult.DataReader.Close(); // the reader is read through: closed before the writes below (one command at a time on the connection)
                         SauveCptFile(cptfile,"ralvemexcpttra",SqlConnection,CronTraitment);
                         
                         //on fait les tags
@@ -605,13 +594,13 @@ namespace evleNex
 							InsTmp.Add(ins);
 					        if (InsTmp.Count > 40)
 					        {
-						        SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.e_WantFast);
+						        SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.High);
 						        InsTmp.Clear();
 					        }
 						}
 						if (InsTmp.Count>0)
 						{
-						    SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.e_WantFast);
+						    SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.High);
 						    InsTmp.Clear();
 						}
 		            };
@@ -870,6 +859,7 @@ namespace evleNex
 						}
                         
                         //on sauve le cpt
+                        SqlDataResult.DataReader.Close(); // the reader is read through: closed before the writes below (one command at a time on the connection)
                         SauveCptFile(cptfile,"ralvemexcpttra",SqlConnection,CronTraitment);
                         
                         //on fait les tags
@@ -879,13 +869,13 @@ namespace evleNex
 							InsTmp.Add(ins);
 					        if (InsTmp.Count > 40)
 					        {
-						        SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.e_WantFast);
+						        SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.High);
 						        InsTmp.Clear();
 					        }
 						}
 						if (InsTmp.Count>0)
 						{
-						    SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.e_WantFast);
+						    SendToReplicateur(CronTraitment,InsTmp,SqlConnection,RepPriorities.High);
 						    InsTmp.Clear();
 						}
 		            };
@@ -1058,7 +1048,7 @@ namespace evleNex
 			// separately from the tag updates.
 			r = new InstInsToUpdate("params_base",new Field[]{new Field("params_key",Variable), new Field("params_value",CptFile)});
             
-			SendToReplicateur(Source,r,SqlConnection,RepPriorities.e_wantSlow);
+			SendToReplicateur(Source,r,SqlConnection,RepPriorities.Low);
 		}
 		
 		private string _PadRight(string Donnee, int Taille)

@@ -4,16 +4,13 @@ using System.Linq;
 using System.Text;
 
 using NetworkLayer.Comm;
-using NetworkLayer.Environments;
 
 using RepCommon;
 
 using GestionBase;
-using GestionBase.Manager;
 using GestionBase.ClassWrite;
 
 using RepGestionBase;
-using RepGestionBase.Constants;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.TacheCron;
@@ -22,7 +19,6 @@ using RepGestionSQL;
 
 using LoadResources;
 using PlugIns;
-using TemplateObjet.Exceptions;
 using TemplateObjet;
 using System.IO;
 using System.Data;
@@ -88,7 +84,7 @@ namespace evleNex
                                     if (jour > 0) { b.Date_Validite = b.Date_Emis.AddDays(jour); }
                                     else { b.Date_Validite = DateTime.MinValue; }
                                     b.Libelle = LoadPack.Translate("Carte privilège");
-                                    b.Type_Bon = TType_Bon.Reduction;
+                                    b.Type_Bon = TType_Bon.BonReduction;
                                     if (SqlDataResult.DataReader.IsDBNull(2))
                                     {
                                         b.No_Membre = "%nil%";

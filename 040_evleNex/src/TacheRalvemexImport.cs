@@ -1,4 +1,4 @@
-using Environment;
+using IMessage = RepGestionBase.Utilitaire.IMessage;
 using JaldaNex;
 using logger;
 using LoadResources;
@@ -210,7 +210,7 @@ namespace evleNex
                         ListeFichier.Add(fi.Name, "");
                     }
                 }
-                _LogWriter = new LogWriter(LoadPack.Translate("Mise à jour du fichier transfert"), TypeLogApplicatif.Job);
+                _LogWriter = new LogWriter(LoadPack.Translate("Mise à jour du fichier transfert"), TypeLogApplicatif.MajTransfert);
                 _LogWriter.DateTime = DateTime.Now;
                 foreach (string nomFichier in ListeFichier.Keys)
                 {
@@ -218,14 +218,14 @@ namespace evleNex
                     // so this check must run right before the file is processed.
                     if (ControleDuFichier(CronTraitment, chemindetravail + "\\" + nomFichier, SqlConnection))
                     {
-                        _LogWriterAdd(LoadPack.StringFormat("Le fichier \"{0}\" a déjà été traité. Il est donc ignoré", new FileInfo(nomFichier).Name.ToUpper()), Typeligne.Info);
+                        _LogWriterAdd(LoadPack.StringFormat("Le fichier \"{0}\" a déjà été traité. Il est donc ignoré", new FileInfo(nomFichier).Name.ToUpper()), Typeligne.Information);
                         continue;
                     }
                     using (StreamReader sw = new StreamReader(chemindetravail + "\\" + nomFichier))
                     {
                         try
                         {
-                            _LogWriterAdd(LoadPack.StringFormat("Mise à jour du fichier : {0}", nomFichier), Typeligne.Info);
+                            _LogWriterAdd(LoadPack.StringFormat("Mise à jour du fichier : {0}", nomFichier), Typeligne.Information);
                             int tailleFichier = 0;
                             Dictionary<string, CodeTag> DicCodeTag = new Dictionary<string, CodeTag>();
                             while (!sw.EndOfStream)
@@ -319,7 +319,7 @@ namespace evleNex
                             {
                                 #region Mise à jour transfert
 
-                                OpMaj om = OpMaj.Creation;
+                                OpMaj om = OpMaj.Partielle;
 
                                 Dictionary<string, DonneTraMaj> DicCode = new Dictionary<string, DonneTraMaj>();
                                 string no_enttra = "";
@@ -404,7 +404,7 @@ namespace evleNex
                                         // skipped.
                                         if (SqlDataResult.DataReader.IsDBNull(3))
                                         {
-                                            _LogWriterAdd(LoadPack.StringFormat("Code barres [{0}] inexistant", Donnee.Code), Typeligne.Avertissement);
+                                            _LogWriterAdd(LoadPack.StringFormat("Code barres [{0}] inexistant", Donnee.Code), Typeligne.Warning);
                                             continue;
                                         }
                                         Donnee.Code_Modele = SqlDataResult.DataReader.GetString(3);
@@ -488,7 +488,7 @@ namespace evleNex
                                                     instructions.Add(instr);
 
                                                    
-                                                    _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i3].Code_Ent), Donnee.QteTransferts[i3].No_Collection, Donnee.Code.Trim()), Typeligne.Info);
+                                                    _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i3].Code_Ent), Donnee.QteTransferts[i3].No_Collection, Donnee.Code.Trim()), Typeligne.Information);
                                                     qtejourCumule += QteRegulariser;
                                                     // The carry-over is reset once a transfer line is
                                                     // filled. A carry below a line's remaining quantity
@@ -517,7 +517,7 @@ namespace evleNex
                                             {
                                                 QteSaisies += Donnee.QteSaisies[i].QteDemander;
                                             }
-                                            _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{7}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité saisie de {6}", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, qtejourCumule, QteSaisies, Donnee.Code.Trim()), Typeligne.Avertissement);
+                                            _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{7}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité saisie de {6}", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, qtejourCumule, QteSaisies, Donnee.Code.Trim()), Typeligne.Warning);
 
                                             countdif++;
                                             break;
@@ -545,13 +545,13 @@ namespace evleNex
                                         instructions.Add(instr);
 
                                     
-                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i3].Code_Ent), Donnee.QteTransferts[i3].No_Collection, Donnee.QteTransferts[i3].QteDemander, Donnee.Code.Trim()), Typeligne.Avertissement);
+                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i3].Code_Ent), Donnee.QteTransferts[i3].No_Collection, Donnee.QteTransferts[i3].QteDemander, Donnee.Code.Trim()), Typeligne.Warning);
 
                                     }
                                     // Signalement des lignes sur dettra restantes
                                     for (int i2 = i3 + 1; i2 < Donnee.QteTransferts.Count; i2++)
                                     {
-                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, 0, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i2].Code_Ent), Donnee.QteTransferts[i2].No_Collection, Donnee.QteTransferts[i2].QteDemander), Typeligne.Avertissement);
+                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, 0, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i2].Code_Ent), Donnee.QteTransferts[i2].No_Collection, Donnee.QteTransferts[i2].QteDemander), Typeligne.Warning);
 
                                     }
 
@@ -578,8 +578,8 @@ namespace evleNex
                                         string no = SqlDataResult.DataReader.GetString(0);
                                         int demander = SqlDataResult.DataReader.GetInt32(1);
                                         int jour = SqlDataResult.DataReader.GetInt32(2);
-                                        // The header is flagged Creation when something has been
-                                        // transferred, or SansMajApresCreation when everything
+                                        // The header is flagged Partielle when something has been
+                                        // transferred, or Totale when everything
                                         // requested has been transferred. The om value set here is
                                         // read below to choose between a full or partial log
                                         // message.
@@ -587,12 +587,13 @@ namespace evleNex
                                         {
                                             if (jour == demander)
                                             {
-                                                om = OpMaj.SansMajApresCreation;
+                                                om = OpMaj.Totale;
                                             }
                                             InstUpdateNoInterne instr = new InstUpdateNoInterne("enttra", new Field[] { new Field("maj", (int)om) }, no);
                                             operation.Instructions.Add(instr);
                                         }
                                     }
+                                    SqlDataResult.DataReader.Close(); // the reader is read through: closed before the update below (one command at a time on the connection)
                                     if (operation.Instructions.Count > 0)
                                     {
                                         operation.TraitementOperation(CronTraitment, Environment, SqlConnection);
@@ -600,13 +601,13 @@ namespace evleNex
                                 });
                                 Reader4.Execute(CronTraitment);
 
-                                if (om == OpMaj.SansMajApresCreation)
+                                if (om == OpMaj.Totale)
                                 {
-                                    _LogWriterAdd(LoadPack.StringFormat("Mise à jour de {0} terminée", nomFichier), Typeligne.Info);
+                                    _LogWriterAdd(LoadPack.StringFormat("Mise à jour de {0} terminée", nomFichier), Typeligne.Information);
                                 }
                                 else
                                 {
-                                    _LogWriterAdd(LoadPack.StringFormat("Mise à jour de {0} terminée mais partielle", nomFichier), Typeligne.Avertissement);
+                                    _LogWriterAdd(LoadPack.StringFormat("Mise à jour de {0} terminée mais partielle", nomFichier), Typeligne.Warning);
                                 }
                             }
                                 #endregion
@@ -719,7 +720,7 @@ namespace evleNex
             //Calcul de la taille du fichier (il est possible d'avoir des collisions sur le md5)
             FileInfo taille = new FileInfo(fileName);
 
-            SQLDirectReader Reader = new SQLDirectReader(SqlConnection, string.Format("SELECT Count(*) FROM filecontrol WHERE md5 = '{0}' AND size = '{1}' AND type = '{2}'", MD5, taille.Length, (int)ControleImportTache.eTypeImportControl.ImportFichierTacheCron));
+            SQLDirectReader Reader = new SQLDirectReader(SqlConnection, string.Format("SELECT Count(*) FROM filecontrol WHERE md5 = '{0}' AND size = '{1}' AND type = '{2}'", MD5, taille.Length, (int)mellaNia.Common.TImp.Transfert));
 
             Reader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(delegate(SQLDirectReader myReader, SQLReaderResult SqlDataResult)
             {
@@ -747,7 +748,7 @@ namespace evleNex
             InstInsToUpdate instr = new InstInsToUpdate("filecontrol", new Field[] { 
                   new Field("md5", MD5),
                   new Field("size", fileInfo.Length),
-                  new Field("type", (int)ControleImportTache.eTypeImportControl.ImportFichierTacheCron)
+                  new Field("type", (int)mellaNia.Common.TImp.Transfert)
               });
             return instr;
         }

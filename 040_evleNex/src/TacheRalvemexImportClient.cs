@@ -7,7 +7,6 @@ using System.Text;
 using TemplateObjet;
 using RepCommon;
 using GestionBase;
-using GestionBase.Utilitaires;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
 using RepGestionBase.Utilitaire.TacheCron;
@@ -239,7 +238,7 @@ namespace evleNex
 									{//No member so insert carte
 										Famille.No_Magasin = _Configuration.No_Magasin;
 										Famille.Membres[0].No_Tarification = Environment.UserParams.Comportement.TarificationDefaut;
-										Famille.Membres[0].TypeMailingMembre = TypeMailingMembre.MailEtSMSAutorise;
+										Famille.Membres[0].TypeMailingMembre = TypeMailingMembre.Mailling;
 										Famille.Membres[0].No_SequencePhoto = "%nil%";
 										CarteModif(Famille.Membres[0].Cartes[0], Codes, DateCreation, DateValidation, N_Point);
 									}
@@ -293,7 +292,7 @@ namespace evleNex
 										{
 											Bon = new TBon();
 											Bon.Libelle = LoadPack.Translate("Carte privilège");
-											Bon.Type_Bon = TType_Bon.AutoNumerote;
+											Bon.Type_Bon = TType_Bon.BonReduction;
 											Bon.No_Membre = "%nil%";
 											Bon.No_Monnaies = "16384";
 											Bon.No_Si_EntCdeCli = "%nil%";

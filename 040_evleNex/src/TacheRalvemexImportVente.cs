@@ -216,7 +216,7 @@ namespace evleNex {
                             String data = sr.ReadLine();
                             // Fields are split on ";". The field at index 0 gives the line type.
                             // Unknown types are ignored.
-                            List<string> datas = LecteurFile.AvSplit(data, TSeparateur.PointVirguleSansEspace);
+                            List<string> datas = LecteurFile.AvSplit(data, TSeparateur.PointVirgule);
                             switch (datas[0]) {
                                 case "1":
                                     // This flushes the previous ticket before a new one starts. On
@@ -339,7 +339,7 @@ namespace evleNex {
                                                     membre.Mail = string.Format("{0}@clients.example", codeCreation);
                                                     membre.MotDePasse = "0000";
                                                     membre.No_Tarification = this.Environment.UserParams.Comportement.TarificationDefaut;
-                                                    membre.TypeMailingMembre = TypeMailingMembre.Aucun;
+                                                    membre.TypeMailingMembre = TypeMailingMembre.PasMailling;
                                                     // "%nil%" is the value this code uses to mean "no
                                                     // link", here and for items without an article.
                                                     membre.No_SequencePhoto = "%nil%";
@@ -480,13 +480,13 @@ namespace evleNex {
                                         detVte.No_Critmod = no_critmod;
                                         detVte.No_Sous_Famille = no_sous_famille;
                                     }
-                                    detVte.Quarantaine = TypeQuarantaine.Non;
+                                    detVte.Quarantaine = TypeQuarantaine.Disable;
                                     detVte.Heure = _HEURE;
                                     detVte.No_Vendeur = this._Configuration.No_Vendeur;
                                     detVte.PAMP = _PAMP;
                                     detVte.PV = _PV;
                                     detVte.QT_Vte = _QT_VTE;
-                                    detVte.TypeVente = TTypeVente.VenteRation;
+                                    detVte.TypeVente = TTypeVente.Normal;
                                     detVte.PVT = _PVT;
                                     detVte.Defectueux = _Defectueux;
                                     detVte.Statut = Statut;
@@ -509,7 +509,7 @@ namespace evleNex {
                                     // If no tax group was found, gtaxe is null and this line
                                     // throws, which is caught by the outer handler.
                                     detVte.SetTaxes(gtaxe.Taxes);
-                                    detVte.Quarantaine = TypeQuarantaine.Non;
+                                    detVte.Quarantaine = TypeQuarantaine.Disable;
 
                                     if (nouveauDetail) {
                                         ligvte.DetVtes.Add(detVte);
@@ -571,7 +571,7 @@ namespace evleNex {
                                     ModReg.Date_Dif = _DateDif;
                                     ModReg.Rg = _Rg;
                                     ModReg.ValeurDevise = _ValeurDevise;
-                                    ModReg.Quarantaine = TypeQuarantaine.Non;
+                                    ModReg.Quarantaine = TypeQuarantaine.Disable;
                                     // An empty voucher code pads to "000…", so it never matches
                                     // the voucher prefix.
                                     if (_CodeBon.PadLeft(13, '0').Substring(0, 3) == _CodeDebBons) {
@@ -623,9 +623,9 @@ namespace evleNex {
                 if (cptDet < ligvte.DetVtes.Count) {
                     for (int i = cptDet; i < ligvte.DetVtes.Count; i++) {
                         TDetVte dvt = ligvte.DetVtes[i];
-                        dvt.MAJ = OpMaj.Creation;
+                        dvt.MAJ = OpMaj.Partielle;
                         dvt.NoMAJ = false;
-                        dvt.Quarantaine = TypeQuarantaine.Rester_En_Non_Reinitialise;
+                        dvt.Quarantaine = TypeQuarantaine.Disable;
                         dvt.QT_Vte = 0;
                         dvt.PVT = 0;
                     }
@@ -635,7 +635,7 @@ namespace evleNex {
                 if (cptReg < ligvte.ModRegs.Count) {
                     for (int i = cptReg; i < ligvte.ModRegs.Count; i++) {
                         TModReg modReg = ligvte.ModRegs[i];
-                        modReg.Quarantaine = TypeQuarantaine.Rester_En_Non_Reinitialise;
+                        modReg.Quarantaine = TypeQuarantaine.Disable;
                         modReg.Rg = 0;
                         modReg.ValeurDevise = 0;
                     }
@@ -662,7 +662,7 @@ namespace evleNex {
                 // Card checks and the card calculation run only on a balanced ticket, just before
                 // it is written.
                 ligvte.ListeControleCarte(CronTraitment, new SqlDirectConnection(this.Environment.Daemon.SqlPool, SqlConnection), this.Environment.UserParams, ligvte.Carte, no_magasin, datevte, "16384");
-                ligvte.CalCulCarte(ligvte.Carte, no_magasin, datevte, null);
+                ligvte.CalCulCarte(ligvte.Carte, no_magasin, datevte, null, this.Environment.UserParams.Comportement.TailleDecimal);
 
                 Instructions Instructions = ligvte.InstructionWrite();
                 // When nothing changed, no operation is sent.

@@ -36,7 +36,7 @@ namespace evleNex
         stringBuilder1.Append(") AS cd ON(cd.no_carte = c.no_carte) ");
         // Store number and day count are formatted straight into the SQL text, so both must
         // already be valid SQL literals.
-        stringBuilder1.AppendFormat("WHERE e.no_magasin = {0} AND e.date_vte + {1} >= now() ", (object)_Configuration.No_Magasin, (object)_Configuration.NbJour);
+        stringBuilder1.AppendFormat("WHERE e.no_magasin = {0} AND e.date_vte::date + {1} >= now() ", (object)_Configuration.No_Magasin, (object)_Configuration.NbJour);
         stringBuilder1.Append("UNION ");
         // Type 2 rows are sold items; quarantined detail lines are left out.
         stringBuilder1.Append("SELECT '2' AS typ, e.no_magasin, e.caisse, e.date_vte, l.n_debit, '', sf.code_rfs, ");
@@ -47,8 +47,8 @@ namespace evleNex
         stringBuilder1.Append("LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) ");
         stringBuilder1.Append("LEFT JOIN sous_famille AS sf ON(d.no_sous_famille = sf.no_sous_famille) ");
         stringBuilder1.Append("LEFT JOIN article As a ON(a.no_article = d.no_article) ");
-        // No trailing space here, so the following UNION starts right after the literal 0.
-        stringBuilder1.AppendFormat("WHERE e.no_magasin = {0} AND e.date_vte + {1} >= now() AND d.quarantaine = 0", (object)_Configuration.No_Magasin, (object)_Configuration.NbJour);
+        // A trailing space, so the following UNION does not stick to the literal 0.
+        stringBuilder1.AppendFormat("WHERE e.no_magasin = {0} AND e.date_vte::date + {1} >= now() AND d.quarantaine = 0 ", (object)_Configuration.No_Magasin, (object)_Configuration.NbJour);
         stringBuilder1.Append("UNION ");
         // Type 3 rows are payments; the last column carries the payment-line key.
         stringBuilder1.Append("SELECT '3' AS typ, e.no_magasin, e.caisse, e.date_vte, l.n_debit, UPPER(mr.date_dif), r.type_reg, co.code, 0, mr.rg , mr.valeurdevise, 0.0, 0, false, '', mr.no_modreg ");
@@ -58,7 +58,7 @@ namespace evleNex
         stringBuilder1.Append("LEFT JOIN reglement As r ON(r.no_reglement = mr.no_reglement) ");
         stringBuilder1.Append("LEFT JOIN bon AS b ON(mr.no_bon = b.no_bon) ");
         stringBuilder1.Append("LEFT JOIN code AS co ON(co.no_code = b.no_code) ");
-        stringBuilder1.AppendFormat("WHERE e.no_magasin = {0} AND e.date_vte + {1} >= now() AND mr.quarantaine = 0", (object)_Configuration.No_Magasin, (object)_Configuration.NbJour);
+        stringBuilder1.AppendFormat("WHERE e.no_magasin = {0} AND e.date_vte::date + {1} >= now() AND mr.quarantaine = 0", (object)_Configuration.No_Magasin, (object)_Configuration.NbJour);
         // Because of ORDER BY on date, store, till, receipt number and type, each receipt's header
         // (1) comes before its items (2) and payments (3).
         stringBuilder1.Append(") ");

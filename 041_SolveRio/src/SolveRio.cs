@@ -129,7 +129,7 @@ namespace SolveRio
         {
             // Without the licence option the form closes before any connection to the device is
             // attempted.
-            if (!SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNexOptions.DisplayInstallation))
+            if (!SGBDM.Replicateur.CurrentLicence.HaveOption(JaldaNexOptions.OptionPocketPC))
             {
                 MessageBox.Show(this.FindForm(), LoadPack.Translate("Ce module est disponible sur option, si vous souhaitez utiliser ce module contactez votre revendeur."),
                                 LoadPack.Translate("Option indisponible"));
@@ -543,7 +543,7 @@ namespace SolveRio
             // Codes are left-padded to 13 digits before sorting so the order is numeric-like:
             // "12345" becomes "0000000012345". Only Article and General code types are sent.
             string Tempo = string.Format("SELECT lpad(code,13,'0') FROM code WHERE type = {0} OR type = {1} ORDER BY lpad(code,13,'0');",
-                                         (int)CodeType.Article, (int)CodeType.General);
+                                         (int)RepCommon.TTypeDeCode.Article, (int)RepCommon.TTypeDeCode.Generique);
 
             SQLDirectReader StockReaderSQL = new SQLDirectReader(SGBDM.ListeConnexions, Tempo);
             StockReaderSQL.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(readerCodesBarres_DatasTraitment);
@@ -993,7 +993,7 @@ namespace SolveRio
         {
             // Throws RepException on any answer other than OK, so a return value is always true.
             RepMessage Repondeur = LienSGBDM.SGBDM.SendToReplicateur(Source, Instrs);
-            if (Repondeur.AnswerCode != RepOperations.OK)
+            if (Repondeur.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 throw new RepException(Repondeur);
             }
@@ -1004,7 +1004,7 @@ namespace SolveRio
         {
             RepMessage Repondeur = LienSGBDM.SGBDM.SendToReplicateur(Source, Instr);
 
-            if (Repondeur.AnswerCode == RepOperations.OK)
+            if (Repondeur.AnswerCode == RepClient.RepMessaging.RepProtocol.OK)
             {
                 // On success StrErr carries the serialized NoReturns, from which the internal
                 // number of the header row in TableEntete is read.
@@ -1243,7 +1243,7 @@ namespace SolveRio
             this.bColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.DateUS;
+            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.Date;
             this.bColumnHeader1.IconPackImg = null;
             this.bColumnHeader1.ImageIndex = 1;
             this.bColumnHeader1.ListView = this.listeFichiers;

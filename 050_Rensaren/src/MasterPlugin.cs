@@ -316,8 +316,7 @@ namespace Rensaren
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("&Annuaire"), "annuaire", typeof(Annuaire), CSTRights.Connected),
                 new VFormPluginEntry("", CurrentMenu + LoadPack.Translate("Mini &Photos"), "miniphoto", typeof(MiniPhoto), CSTRights.Photo_Read),
                 new PluginMenuSeparator(CurrentMenu),
-                // Waits for 041 SolveRio, which is not in the build yet:
-                // new PluginMenuEntry("", PocketMenu + LoadPack.Translate("&Communication"), "propa_in", typeof(SolveRio.SolveRio), CSTRights.SolveRio_Use),
+                new PluginMenuEntry("", PocketMenu + LoadPack.Translate("&Communication"), "propa_in", typeof(SolveRio.SolveRio), CSTRights.SolveRio_Use),
                 new PluginMenuSeparator(CurrentMenu),
                 new PluginMenuEntry("", CurrentMenu + LoadPack.Translate("&Préparations d'impression"), "", typeof(CronDesigner.PreparationImpression.PrepasImpression), CSTRights.PrepaImpression_Gestion)
             };

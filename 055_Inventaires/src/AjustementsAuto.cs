@@ -17,8 +17,8 @@ using LienSGBDM;
 using LoadResources;
 using MelnoBex.Templates;
 using LanveTo;
+using static Inventaires.ListeSaisieDirecte;
 using RepCommon;
-using ListeSaisieDirecte;
 
 namespace Inventaires
 {

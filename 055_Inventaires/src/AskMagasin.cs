@@ -4,13 +4,10 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using ObnoTor;
 using LienSGBDM;
-using LienSGBDM.SGBDM;
 using LienSGBDM.UIs;
 using MelnoBex.Templates;
 using MelnoBex;
-using LienSGBDM.Ressources;
 using RenraLix;
-using RenraLix.Recherches;
 
 namespace Inventaires
 {
@@ -43,7 +40,7 @@ namespace Inventaires
         {
             InitializeComponent();
             // Preselects the current service's store.
-            avRechFile1.Choix = Replicateur.CurrentService.NoMagasin;
+            avRechFile1.Choix = LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin;
         }
         /// <summary>
         /// Donne le focus au rechfile sur le magasin au moment du shown du formulaire
@@ -142,7 +139,7 @@ namespace Inventaires
             // vButtonTemplateOK
             // 
             this.vButtonTemplateOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateOK.IconSize = 32;
             this.vButtonTemplateOK.Image = null;
@@ -167,7 +164,7 @@ namespace Inventaires
             this.avRechFile1.Name = "avRechFile1";
             this.avRechFile1.Size = new System.Drawing.Size(262, 21);
             this.avRechFile1.TabIndex = 3;
-            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.magasin;
+            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avRechFile1.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFile1, "");
             // 

@@ -2,11 +2,9 @@ using System;
 using MelnoBex;
 using Filters;
 using LienSGBDM;
-using LienSGBDM.SGBDM;
 using System.Windows.Forms;
 using LienSGBDM.UIs;
 using System.Data.Common;
-using LienSGBDM.Ressources;
 using TemplateObjet;
 using RepGestionBase.Utilitaire.TacheCron;
 using RepGestionBase.Utilitaire.Inventaires;
@@ -98,7 +96,7 @@ namespace Inventaires
             filtersControl1.ExtractComponent = new ExtractionWindow.FrontEndFilterComponent();
             filtersControl1.ExtractComponent.FilterQuery(_Inventaire.GetFilterQuery());
             filtersControl1.ExtractComponent.XMLFilter = _Inventaire.XMLFilter;
-            filtersControl1.ExtractComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.None;
+            filtersControl1.ExtractComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
             filtersControl1.ExtractComponent.RestrictQuarantines = true;
 
             vCheckBoxInvPrivate.Checked =_Inventaire.Private;

@@ -10,7 +10,6 @@ using ObnoTor.FormFlottante;
 using Listes;
 using MelnoBex.Templates;
 using RepGestionSQL;
-using RepClient.DBExtractions;
 using LienSGBDM;
 using DesignProgress;
 using Parametre;
@@ -18,7 +17,6 @@ using JaldaNex;
 using TemplateObjet.API;
 using TemplateObjet.ParamsControl;
 using TemplateObjet;
-using TemplateObjet.Appearance;
 using RepGestionBase;
 using RenraLix;
 using LanveTo;
@@ -69,7 +67,7 @@ public 	class InventByModele : TabForm
 
 		private void FSMere_EvModificationDesMagasins(object sender, FicheStock.FSMere.EventArgsListMagasin e)
 		{
-			avMagasin1.SetActivity(e.ListMagasin);
+			foreach (InfosReaders.InfosMagasin m in avMagasin1.MagasinsDispo) avMagasin1.SetActivity(m, e.ListMagasin.Contains(m.NoMagasin));
 		}
 
 		private void Transfert_Load(object sender, EventArgs e)
@@ -200,7 +198,7 @@ public 	class InventByModele : TabForm
 		{
 			// The WHERE clause is filled from the current model key and the in-progress inventory
 			// state. Quotes in the key are doubled so that the value stays inside its literal.
-			string sqlRequest = string.Format("SELECT lt.ordre, i.no_invent, i.libelle, mon.symbole, SUM(ia.qsr), SUM(ia.qsi), SUM(ia.qsr * ia.pamp), SUM(ia.qsi * ia.pamp), AVG(ia.decote) FROM invarticle AS ia LEFT JOIN invent AS i ON (i.no_invent = ia.no_invent) LEFT JOIN article AS art ON (art.no_article = ia.no_article) LEFT JOIN libtaille AS lt ON (lt.no_libtaille = art.no_libtaille) LEFT JOIN monnaies AS mon ON (mon.no_monnaies = i.no_monnaies) WHERE art.no_critmod = '{0}' AND i.state = '{1}'", EscapeSql(_noCritmod), Convert.ToInt32(InventaireStates.EnCours));
+			string sqlRequest = string.Format("SELECT lt.ordre, i.no_invent, i.libelle, mon.symbole, SUM(ia.qsr), SUM(ia.qsi), SUM(ia.qsr * ia.pamp), SUM(ia.qsi * ia.pamp), AVG(ia.decote) FROM invarticle AS ia LEFT JOIN invent AS i ON (i.no_invent = ia.no_invent) LEFT JOIN article AS art ON (art.no_article = ia.no_article) LEFT JOIN libtaille AS lt ON (lt.no_libtaille = art.no_libtaille) LEFT JOIN monnaies AS mon ON (mon.no_monnaies = i.no_monnaies) WHERE art.no_critmod = '{0}' AND i.state = '{1}'", EscapeSql(_noCritmod), Convert.ToInt32(InventaireStates.Open));
 			// An empty store number means all stores, so the store filter is added only when one
 			// store is chosen.
 			if (_noMag != "")
@@ -258,7 +256,7 @@ public 	class InventByModele : TabForm
 				BListViewItem parentItem = null;
 				string curModele = "";
 				System.Data.IDataReader ireader = (System.Data.IDataReader)SqlDataResult.DataReader;
-				bool rightsV = LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.CST_RIGHT_PRINT_PRIX_ACHAT });
+				bool rightsV = LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.PaFicheST });
 				while (ireader.Read())
 				{
 					Reader.CancelCheck();
@@ -422,7 +420,7 @@ public 	class InventByModele : TabForm
 			// vButton1
 			// 
 			this.vButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+			this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButton1.IconSize = 32;
 			this.vButton1.Image = null;

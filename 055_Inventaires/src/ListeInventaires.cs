@@ -11,11 +11,9 @@ using JaldaNex;
 using RepCommon;
 using RepGestionSQL;
 using RepGestionBase;
-using AvConstantes;
-using AvTools;
 using logger;
 using TemplateObjet;
-using e2dParam = Parametre.E2dparam;
+using ParamsControl = TemplateObjet.ParamsControl;
 using RepClient;
 
 namespace Inventaires
@@ -78,9 +76,9 @@ namespace Inventaires
             // Traitement des styles
             //
             this.browseColumnHeaderState.procStyle = InventaireStatesFormater;
-            Browse.AutoFormat.ForceFormat(this.browseColumnHeaderPDiff, Browse.FormatHeaderType.Monetaire, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(this.browseColumnHeaderPInventorie, Browse.FormatHeaderType.Monetaire, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(this.browseColumnHeaderPStock, Browse.FormatHeaderType.Monetaire, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(this.browseColumnHeaderPDiff, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(this.browseColumnHeaderPInventorie, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(this.browseColumnHeaderPStock, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
             this.browseColumnHeaderType.procStyle = FormatInvPriv;
 
             // The first tab's filter is set before any list generation, so the initial load
@@ -88,7 +86,7 @@ namespace Inventaires
             SelectWhereCondition();
 
             //Interdiction de création et de suppression inventaire sans les droits adequates
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaires.FinalisationPrincipal))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaire_write))
             {
                 // Clearing BCreer and BSupprimer unlinks the buttons from the list, so the list
                 // cannot enable them again. Disabling them alone would not be enough.
@@ -98,7 +96,7 @@ namespace Inventaires
                 vButtonTemplateDel.Enabled = false;
             }
             //Interdiction de modifier inventaire sans les droits adequates
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(CSTRights.Inventaires.SaisieInventairePrincipal, CSTRights.Inventaires.FinalisationPrincipal))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(CSTRights.Inventaire_saisie, CSTRights.Inventaire_write))
             {
                 // Modification needs either the entry right or the finalisation right.
                 browse1.BModifier = null;
@@ -108,7 +106,7 @@ namespace Inventaires
             this.browse1.ApresConstructionListe += new Listes.EventBrowse(browse1_ApresConstructionListe);
 
             //Interdiction de voir les prix des inventaires sans les droits nécessaires
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaires.AccesCalculValeur))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.PaFicheST))
             {
                 this.browseColumnHeaderPStock.NonVisible = true;
                 this.browseColumnHeaderPInventorie.NonVisible = true;
@@ -143,7 +141,7 @@ namespace Inventaires
                 // preparation date, 2 is a constant 0 that this loop turns into the "blocked"
                 // flag.
                 InventaireStates _state = (InventaireStates) Enum.Parse(typeof(InventaireStates), this.browse1.GetCustomData(row, 0).ToString());
-                if (_state == InventaireStates.EnPreparation)
+                if (_state == InventaireStates.Opening)
                 {
 
 
@@ -196,7 +194,7 @@ namespace Inventaires
             // last preparation date.
             InventaireStates state = (InventaireStates)Enum.Parse(typeof(InventaireStates), RawData[0].ToString());
 
-            if (state == InventaireStates.EnPreparation)
+            if (state == InventaireStates.Opening)
             {
                 DateTime _dateLastAction = StringSQL.FromSQLDateTime(RawData[2].ToString());
                 DateTime lastAction = _dateLastAction.ToUniversalTime();
@@ -227,14 +225,14 @@ namespace Inventaires
             {
                 // States are compared as their integer values written as text. "En cours" covers
                 // entry and open inventories.
-                browse1.SqlAddWhere = "i.state = '" + Convert.ToString(Convert.ToInt32(InventaireStates.EnSaisie))
-                    + "' OR i.state = '" + Convert.ToString(Convert.ToInt32(InventaireStates.Ouvert)) + "'";
+                browse1.SqlAddWhere = "i.state = '" + Convert.ToString(Convert.ToInt32(InventaireStates.Open))
+                    + "' OR i.state = '" + Convert.ToString(Convert.ToInt32(InventaireStates.New)) + "'";
             }
             else
             {
                 if (vTabControl1.SelectedTab == vTabPageClosed)
                 {
-                    browse1.SqlAddWhere = "i.state = '" + Convert.ToString(Convert.ToInt32(InventaireStates.Cloture)) + "'";
+                    browse1.SqlAddWhere = "i.state = '" + Convert.ToString(Convert.ToInt32(InventaireStates.Closed)) + "'";
                 }
                 else
                 {
@@ -296,12 +294,12 @@ namespace Inventaires
                 // Reads custom column 0, the state of the selected row.
                 InventaireStates _CurrentState = (InventaireStates)Enum.Parse(typeof(InventaireStates), Convert.ToString(this.browse1.GetCustomData(0)));
 
-                if (_CurrentState == InventaireStates.EnPreparation && this.browse1.BModifier != null)
+                if (_CurrentState == InventaireStates.Opening && this.browse1.BModifier != null)
                 {                    
                     // A blocked preparation stays editable only for users with the finalisation
                     // right. Everyone else gets the modify button disabled.
                     if (Convert.ToInt32(this.browse1.GetCustomData(browse1.Selected, 2)) == 1
-                        && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(CSTRights.Inventaires.FinalisationPrincipal))
+                        && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(CSTRights.Inventaire_write))
                     {
                         return;
                     }
@@ -355,7 +353,7 @@ namespace Inventaires
                 // through the authorisation callback, once the finalisation right is confirmed.
                 if (Convert.ToInt32(this.browse1.GetCustomData(Args.Ligne, 2)) == 1)
                 {
-                    LanveTo.VBVerrou.Autorisation(CSTRights.Inventaires.FinalisationPrincipal, this,
+                    LanveTo.VBVerrou.Autorisation(CSTRights.Inventaire_write, this,
                         new RepGestionBase.Utilitaire.MessageLog.MsgLogin(), ValideDemandeAutorisationReactive);
                     Args.CanModify = false;
                 }
@@ -428,9 +426,9 @@ namespace Inventaires
             }
 
             //Si l'inventaire est bloqué et que l'utilisateur a demandé à le debloquer alors on change son status à OUVERT
-            if ((int)Reader.ContextData == 1 && LoadedInventaire.State == InventaireStates.EnPreparation)
+            if ((int)Reader.ContextData == 1 && LoadedInventaire.State == InventaireStates.Opening)
             {
-                LoadedInventaire.State = InventaireStates.Ouvert;
+                LoadedInventaire.State = InventaireStates.New;
             }
         }
 
@@ -441,8 +439,8 @@ namespace Inventaires
                 Inventaire LoadedInventaire = (Inventaire)((SQLReader)Source).ContextReturnData;
                 // Entry is opened only for inventories that are not Ouvert and when the user holds
                 // the entry right. Every other case reopens preparation.
-                if (LoadedInventaire.State != InventaireStates.Ouvert &&
-                    LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaires.SaisieInventairePrincipal))
+                if (LoadedInventaire.State != InventaireStates.New &&
+                    LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaire_saisie))
                 {
                     SaisieInventaire saisieInventaire = new SaisieInventaire(LoadedInventaire);
                     saisieInventaire.ApresParentReactive += saisieInventaire_ApresParentReactive;
@@ -487,7 +485,7 @@ namespace Inventaires
             if (instructions.Count > 0)
             {
                 LienSGBDM.SGBDM.SendToReplicateur(this, LoadResources.LoadPack.Translate("Mise en quarantaine de l'inventaire"),
-                    Constantes.RepPriorities.Suppressions, DelInvEnd, instructions);
+                    RepCommon.Constantes.RepPriorities.Medium, DelInvEnd, instructions);
             }
                        
         }
@@ -496,7 +494,7 @@ namespace Inventaires
         {
             // The list is refreshed only when the replicator answers OK. Any other answer is
             // logged, and the list stays as it was.
-            if (msg.AnswerCode == (Byte)RepMessage.AnswersCode.OK)
+            if (msg.AnswerCode == RepClient.RepMessaging.RepProtocol.OK)
             {
                 browse1.GeneListe();
             }
@@ -566,7 +564,7 @@ namespace Inventaires
             // vButtonTemplateCreate
             // 
             this.vButtonTemplateCreate.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.vButtonTemplateCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+            this.vButtonTemplateCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vButtonTemplateCreate.IconSize = 32;
             this.vButtonTemplateCreate.Image = null;
             this.vButtonTemplateCreate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -583,7 +581,7 @@ namespace Inventaires
             // vButtonTemplateClose
             // 
             this.vButtonTemplateClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButtonTemplateClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonTemplateClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplateClose.IconSize = 32;
             this.vButtonTemplateClose.Image = null;
@@ -602,7 +600,7 @@ namespace Inventaires
             // vButtonTemplateModif
             // 
             this.vButtonTemplateModif.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.vButtonTemplateModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vButtonTemplateModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonTemplateModif.IconSize = 32;
             this.vButtonTemplateModif.Image = null;
             this.vButtonTemplateModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -619,7 +617,7 @@ namespace Inventaires
             // vButtonTemplateDel
             // 
             this.vButtonTemplateDel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.vButtonTemplateDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonTemplateDel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonTemplateDel.IconSize = 32;
             this.vButtonTemplateDel.Image = null;
             this.vButtonTemplateDel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -666,7 +664,7 @@ namespace Inventaires
             // vButtonSelect
             // 
             this.vButtonSelect.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Valider;
+            this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonSelect.IconSize = 32;
             this.vButtonSelect.Image = null;
             this.vButtonSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -751,7 +749,7 @@ namespace Inventaires
             this.browseColumnHeaderDate.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderDate.FormatChamp = Listes.ColumnCasing.DATEonly;
+            this.browseColumnHeaderDate.FormatChamp = Listes.ColumnCasing.DateOnly;
             this.browseColumnHeaderDate.IconPackImg = null;
             this.browseColumnHeaderDate.ImageIndex = 0;
             this.browseColumnHeaderDate.InfoToolTip = "Date de l\'inventaire";
@@ -782,7 +780,7 @@ namespace Inventaires
             this.browseColumnHeaderState.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderState.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderState.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderState.FormatChamp = Listes.ColumnCasing.autre;
+            this.browseColumnHeaderState.FormatChamp = Listes.ColumnCasing.ProcString;
             this.browseColumnHeaderState.IconPackImg = null;
             this.browseColumnHeaderState.ListView = this.browse1;
             this.browseColumnHeaderState.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -798,7 +796,7 @@ namespace Inventaires
             this.browseColumnHeaderStockOrdi.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderStockOrdi.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderStockOrdi.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderStockOrdi.FormatChamp = Listes.ColumnCasing.NUMBER2D;
+            this.browseColumnHeaderStockOrdi.FormatChamp = Listes.ColumnCasing.Numeric;
             this.browseColumnHeaderStockOrdi.IconPackImg = null;
             this.browseColumnHeaderStockOrdi.InfoToolTip = "Quantité en stock";
             this.browseColumnHeaderStockOrdi.ListView = this.browse1;
@@ -815,7 +813,7 @@ namespace Inventaires
             this.browseColumnHeaderStockInvent.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderStockInvent.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderStockInvent.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderStockInvent.FormatChamp = Listes.ColumnCasing.NUMBER2D;
+            this.browseColumnHeaderStockInvent.FormatChamp = Listes.ColumnCasing.Numeric;
             this.browseColumnHeaderStockInvent.IconPackImg = null;
             this.browseColumnHeaderStockInvent.InfoToolTip = "Stock inventorié";
             this.browseColumnHeaderStockInvent.ListView = this.browse1;
@@ -832,7 +830,7 @@ namespace Inventaires
             this.browseColumnHeaderDiff.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderDiff.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderDiff.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderDiff.FormatChamp = Listes.ColumnCasing.NUMBER2D;
+            this.browseColumnHeaderDiff.FormatChamp = Listes.ColumnCasing.Numeric;
             this.browseColumnHeaderDiff.IconPackImg = null;
             this.browseColumnHeaderDiff.InfoToolTip = "Différence d\'inventaire";
             this.browseColumnHeaderDiff.ListView = this.browse1;
@@ -849,7 +847,7 @@ namespace Inventaires
             this.browseColumnHeaderPStock.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderPStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderPStock.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderPStock.FormatChamp = Listes.ColumnCasing.NUMBER3D;
+            this.browseColumnHeaderPStock.FormatChamp = Listes.ColumnCasing.Decimal3;
             this.browseColumnHeaderPStock.IconPackImg = null;
             this.browseColumnHeaderPStock.InfoToolTip = "Valeur du stock";
             this.browseColumnHeaderPStock.ListView = this.browse1;
@@ -866,7 +864,7 @@ namespace Inventaires
             this.browseColumnHeaderPInventorie.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderPInventorie.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderPInventorie.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderPInventorie.FormatChamp = Listes.ColumnCasing.NUMBER3D;
+            this.browseColumnHeaderPInventorie.FormatChamp = Listes.ColumnCasing.Decimal3;
             this.browseColumnHeaderPInventorie.IconPackImg = null;
             this.browseColumnHeaderPInventorie.InfoToolTip = "Valeur du stock inventorié";
             this.browseColumnHeaderPInventorie.ListView = this.browse1;
@@ -883,7 +881,7 @@ namespace Inventaires
             this.browseColumnHeaderPDiff.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderPDiff.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderPDiff.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderPDiff.FormatChamp = Listes.ColumnCasing.NUMBER3D;
+            this.browseColumnHeaderPDiff.FormatChamp = Listes.ColumnCasing.Decimal3;
             this.browseColumnHeaderPDiff.IconPackImg = null;
             this.browseColumnHeaderPDiff.InfoToolTip = "Différence en valeur";
             this.browseColumnHeaderPDiff.ListView = this.browse1;
@@ -917,7 +915,7 @@ namespace Inventaires
             this.browseColumnHeaderType.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderType.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.browseColumnHeaderType.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderType.FormatChamp = Listes.ColumnCasing.autre;
+            this.browseColumnHeaderType.FormatChamp = Listes.ColumnCasing.ProcString;
             this.browseColumnHeaderType.IconPackImg = null;
             this.browseColumnHeaderType.ListView = this.browse1;
             this.browseColumnHeaderType.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -224,7 +224,7 @@ namespace Inventaires
 			this.bColumnHeaderSaisieMag.ColForeColor = System.Drawing.Color.Black;
 			this.bColumnHeaderSaisieMag.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.bColumnHeaderSaisieMag.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColumnHeaderSaisieMag.FormatChamp = Listes.ColumnCasing.None;
+			this.bColumnHeaderSaisieMag.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bColumnHeaderSaisieMag.IconPackImg = null;
 			this.bColumnHeaderSaisieMag.ListView = this.listeSaisie;
 			this.bColumnHeaderSaisieMag.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -286,7 +286,7 @@ namespace Inventaires
 			this.bColumnHeaderSaisieTotal.ColForeColor = System.Drawing.Color.Black;
 			this.bColumnHeaderSaisieTotal.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.bColumnHeaderSaisieTotal.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColumnHeaderSaisieTotal.FormatChamp = Listes.ColumnCasing.UpperCase;
+			this.bColumnHeaderSaisieTotal.FormatChamp = Listes.ColumnCasing.Upper;
 			this.bColumnHeaderSaisieTotal.IconPackImg = null;
 			this.bColumnHeaderSaisieTotal.ListView = this.listeSaisie;
 			this.bColumnHeaderSaisieTotal.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -606,7 +606,7 @@ namespace Inventaires
                                 c.SauvWidth = c.Width;
                                 c.ColAlign = ContentAlignment.MiddleRight;
                                 c.Text = ".";// pour pouvoir cacher
-                                c.FormatChamp = ColumnCasing.UpperCase;
+                                c.FormatChamp = ColumnCasing.Upper;
                                 c.ColonneEdit = false;
                                 c.TypeSaisie = TypeSaisieColonne.Numerique;
 

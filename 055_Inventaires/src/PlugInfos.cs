@@ -24,9 +24,9 @@ namespace Inventaires
             // All three entries take the same stock product creation right, so a user without it
             // sees none of the inventory entry points.
             PluginEntry[] pl = new PluginEntry[]{
-                new ObnoTor.VFormPluginEntry("",strPrefix+LoadResources.LoadPack.Translate("&Inventaires"  ),         "",typeof(ListeInventaires),JaldaNex.CSTRights.Stock_CreerProduitStock),
-                new PlugIns.PluginWindowsAddonTab(typeof(FicheStock.FSMere).ToString(),"conteneurTabForm1","-",typeof(InventByModele) ,JaldaNex.CSTRights.Stock_CreerProduitStock),
-                new PlugIns.PluginSelectModele(LoadResources.LoadPack.Translate("Inventaires"),typeof(InventaireDirect),JaldaNex.CSTRights.Stock_CreerProduitStock),
+                new ObnoTor.VFormPluginEntry("",strPrefix+LoadResources.LoadPack.Translate("&Inventaires"  ),         "",typeof(ListeInventaires),JaldaNex.CSTRights.Params_WriteFicheStock),
+                new PlugIns.PluginWindowsAddonTab(typeof(FicheStock.FSMere).ToString(),"conteneurTabForm1","-",typeof(InventByModele) ,JaldaNex.CSTRights.Params_WriteFicheStock),
+                new PlugIns.PluginSelectModele(LoadResources.LoadPack.Translate("Inventaires"),typeof(InventaireDirect),JaldaNex.CSTRights.Params_WriteFicheStock),
             };
 
 

@@ -7,32 +7,24 @@ using ObnoTor;
 using TelleLio;
 using RenraLix;
 using DesignProgress;
-using Encoder;
 using Filters;
-using Filters.Extractor.Filters;
 using InfosReaders;
-using Inventaires.PostTraitments;
 using LienSGBDM;
 using LienSGBDM.UIs;
 using LoadResources;
-using LogMaster;
 using ManagedReports;
 using MReportDesigner;
 using PlugIns;
 using RepClient;
 using RepCommon;
 using RepGestionBase;
-using RepGestionBase.ExtractionWindow.Parameters;
 using RepGestionBase.Utilitaire;
-using RepGestionBase.Utilitaire.ExportListe;
 using RepGestionBase.Utilitaire.Inventaires;
 using RepGestionBase.Utilitaire.TacheCron;
 using RepGestionSQL;
 using TemplateObjet;
 using MelnoBex;
 using MelnoBex.Templates;
-using Vision.CommonServices;
-using Vision.CommonServices.PrintServer;
 
 namespace Inventaires
 {
@@ -88,7 +80,7 @@ namespace Inventaires
             // vButtonTemplateOK
             // 
             this.vButtonTemplateOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ValidVButton;
+            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateOK.IconSize = 32;
             this.vButtonTemplateOK.Image = null;
@@ -107,7 +99,7 @@ namespace Inventaires
             // vButtonTemplateCancel
             // 
             this.vButtonTemplateCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CancelVButton;
+            this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplateCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplateCancel.IconSize = 32;
             this.vButtonTemplateCancel.Image = null;
@@ -214,9 +206,9 @@ namespace Inventaires
 
 		private void vButtonTemplateOK_Click(object sender, EventArgs e)
 		{
-			// A null result means the control refused its input, so nothing is sent and the dialog
+			// An empty result means the control refused its input, so nothing is sent and the dialog
 			// stays open.
-			if(invPreparationCtrl1.SaveToString()!=null)
+			if(invPreparationCtrl1.SaveToString()!="")
 			{
 				Traitment progTrait = new Traitment();
 				progTrait.Title = LoadPack.Translate("Préparation de l'inventaire");
@@ -254,10 +246,10 @@ namespace Inventaires
 		{
 			// The preparation is not run here. It is handed to the server as a cron task carrying
 			// the count's XML.
-			RepMessage mess = (RepMessage)SGBDM.Replicateur.Send((ProgressTraitment)Source, new CronTacheLaunchArgs(LoadPack.Translate("Prépa. d'inventaire") + " (" + Inventaire.Name + ")", new PluginParam().PluginName, typeof(TacheCronPrepInv).FullName, CronTabOptions.ByDayOfWeek | CronTabOptions.ByHours, Inventaire.ToXml()).GetQuery());
+			RepMessage mess = (RepMessage)SGBDM.Replicateur.Send((ProgressTraitment)Source, new CronTacheLaunchArgs(LoadPack.Translate("Prépa. d'inventaire") + " (" + Inventaire.Name + ")", new PluginParam().PluginName, typeof(TacheCronPrepInv).FullName, CronTabOptions.OSDInform, Inventaire.ToXml()).GetQuery());
 			// Throwing on any answer other than Done passes the error to the completion handler,
 			// which then skips the success message.
-			if(mess.AnswerCode != Answer.Done)
+			if(mess.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 				throw new RepGestionBase.RepException(mess);
 		}
 
@@ -306,9 +298,9 @@ namespace Inventaires
 			if (data != null && data is FilterComponent)
 			{
 				_FilterComponent = (FilterComponent)data;
-				// The caller's filter is limited to quarantine data before the control uses it at
+				// The caller's filter leaves out quarantined data before the control uses it at
 				// load time.
-				_FilterComponent.IncludeQuarantineDatas = QuarantineState.AllDataOnly;
+				_FilterComponent.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.No;
 				_FilterComponent.RestrictQuarantines = true;
 			}
 		}
@@ -326,7 +318,7 @@ namespace Inventaires
             PluginSelectList.TypeParam tp = (PluginSelectList.TypeParam)plugParams[0];
             // Only the Form parameter type opens the dialog; any other type returns without
             // raising EvPlugIn.
-            if (tp != PluginSelectList.TypeParam.Form) return;
+            if (tp != PluginSelectList.TypeParam.ListCrit) return;
 			Preparation prep = new Preparation();
 			prep.SetContext(plugParams[1]);
 			prep.ShowOwned();

@@ -7,7 +7,6 @@ using MelnoBex;
 using MelnoBex.Templates;
 using ObnoTor;
 using Filters;
-using Filters.Extractor.Filters;
 using RepGestionSQL;
 using RepGestionBase.Utilitaire.Inventaires;
 using DesignProgress;
@@ -126,7 +125,7 @@ namespace Inventaires
 			// vButtonTemplateCancel
 			// 
 			this.vButtonTemplateCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel_24;
+			this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 			this.vButtonTemplateCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonTemplateCancel.IconSize = 32;
 			this.vButtonTemplateCancel.Image = null;
@@ -145,7 +144,7 @@ namespace Inventaires
 			// vButtonTemplateValid
 			// 
 			this.vButtonTemplateValid.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplateValid.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok_24;
+			this.vButtonTemplateValid.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vButtonTemplateValid.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vButtonTemplateValid.IconSize = 32;
 			this.vButtonTemplateValid.Image = null;
@@ -332,7 +331,7 @@ namespace Inventaires
 			{
 				foreach (string noInvArticle in entry.Value)
 				{
-					instructions.Add(new InstructionUpdate("InvArticle", new Field("decote", decote), noInvArticle));
+					instructions.Add(new InstructionUpdate("InvArticle", new Field[] { new Field("decote", decote) }, noInvArticle));
 					// The batch is sent once it holds NbArticlesOnInstructions + 1 instructions,
 					// because the test is strictly greater than; with the constant at 50, each
 					// full job carries 51 updates.
@@ -340,16 +339,16 @@ namespace Inventaires
 					{
 						Source.CancelCheck();
 						RepJob repJob = new RepJob(instructions);
-						repJob.Priority = RepPriorities.PRIORITY_HIGHT;
+						repJob.Priority = RepPriorities.High;
 						repJob.No_Magasins = new string[] {entry.Key};
 						if (this.Inventaire.Private)
-							repJob.JobType = JobTypes.JOBTYPE_REPLIQUEPRIVE;
+							repJob.JobType = JobTypes.Private;
 						else
-							repJob.JobType = JobTypes.JOBTYPE_REPLIQUEPUBLIQUE;
+							repJob.JobType = JobTypes.Standard;
 						answer = LienSGBDM.SGBDM.SendToReplicateur(Source, repJob);
 						// Any answer other than OK throws, which stops the remaining stores; jobs
 						// already sent for earlier batches are not undone here.
-						if (answer.AnswerCode != RepClient.Constantes.AnswerCode.REPREPLICATEUR_MESSAGE_OK)
+						if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 							throw new RepException(answer);
 						instructions = new Instructions();
 					}
@@ -359,14 +358,14 @@ namespace Inventaires
 				if (instructions.Count > 0)
 				{
 					RepJob repJob = new RepJob(instructions);
-					repJob.Priority = RepPriorities.PRIORITY_HIGHT;
+					repJob.Priority = RepPriorities.High;
 					repJob.No_Magasins = new string[] {entry.Key};
 					if (this.Inventaire.Private)
-						repJob.JobType = JobTypes.JOBTYPE_REPLIQUEPRIVE;
+						repJob.JobType = JobTypes.Private;
 					else
-						repJob.JobType = JobTypes.JOBTYPE_REPLIQUEPUBLIQUE;
+						repJob.JobType = JobTypes.Standard;
 					answer = LienSGBDM.SGBDM.SendToReplicateur(Source, repJob);
-					if (answer.AnswerCode != RepClient.Constantes.AnswerCode.REPREPLICATEUR_MESSAGE_OK)
+					if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 						throw new RepException(answer);
 					instructions = new Instructions();
 				}

@@ -238,7 +238,7 @@ namespace SaisieCodeBarres
 			VTabControl vTabControl = new VTabControl();
 			base.Controls.Add(vTabControl);
 			vTabControl.Visible = false;
-			foreach (VTabPage page in this.vTabSaisie.TabPages)
+			foreach (VTabPage page in new System.Collections.ArrayList(this.vTabSaisie.TabPages))
 			{
 				vTabControl.TabPages.Add(page);
 			}

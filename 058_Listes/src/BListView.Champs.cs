@@ -643,5 +643,28 @@ namespace Listes
         {
             get { return bPanel; }
         }
+
+        /// <summary>
+        /// Ajouté pour 093 ListeVentes : vrai pendant que le panneau des totaux dessine sa ligne
+        /// (les procStyle des colonnes formatent alors le total).
+        /// </summary>
+        public bool PrintTotal
+        {
+            get { return _PrintTotal; }
+        }
+
+        /// <summary>
+        /// Ajouté pour 093 ListeVentes (designer) : les critères de tri des lignes.
+        /// </summary>
+        public OInfoRecherches OInfoRecherches
+        {
+            get { return _OInfoRecherches; }
+        }
+
+        // Read by 093's sale grids: whether the edit that was just validated was left with Tab.
+        public bool TabPress
+        {
+            get { return _TabPress; }
+        }
     }
 }

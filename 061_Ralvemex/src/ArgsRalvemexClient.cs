@@ -21,7 +21,7 @@ namespace Ralvemex
             //
             InitializeComponent();
 
-            sendWorkControl1.ConsiderOnly(SendWorkMethods.Mail | SendWorkMethods.File | SendWorkMethods.FTP);
+            sendWorkControl1.ConsiderOnly(SendWorkMethods.Email | SendWorkMethods.File | SendWorkMethods.FTP);
         }
         public void LoadFromString(string XML)
         {
@@ -42,7 +42,7 @@ namespace Ralvemex
               break;
             case "email":
             default:
-              sendWorkControl1.SelectedMethod = SendWorkMethods.Mail;
+              sendWorkControl1.SelectedMethod = SendWorkMethods.Email;
               sendWorkControl1.EMail = _CronArgsRalvemexClient.EmailAddress;
               sendWorkControl1.Subject = _CronArgsRalvemexClient.EmailSubject;
               break;
@@ -78,7 +78,7 @@ namespace Ralvemex
           case SendWorkMethods.FTP:
              _CronArgsRalvemexClient.URL = sendWorkControl1.URLAddress;
              break;
-           case SendWorkMethods.Mail:
+           case SendWorkMethods.Email:
              _CronArgsRalvemexClient.URL.Protocol = "email";
              _CronArgsRalvemexClient.EmailAddress = sendWorkControl1.EMail;
              _CronArgsRalvemexClient.EmailSubject = sendWorkControl1.Subject;

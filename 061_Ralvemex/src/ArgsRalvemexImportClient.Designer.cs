@@ -6,10 +6,8 @@ using Browse;
 using TemplateObjet.API;
 using ObnoTor;
 using LienSGBDM;
-using LienSGBDM.API;
 using MelnoBex;
 using CronDesigner.LocalControls;
-using PlugIns.Addons.CronDesigner;
 using RepGestionBase.Utilitaire.TacheCron;
 using evleNex;
 
@@ -88,7 +86,7 @@ namespace Ralvemex
 			this.browseColumnHeader1.ColonneEdit = true;
 			this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.UpperCase;
+			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Upper;
 			this.browseColumnHeader1.IconPackImg = null;
 			this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
 			this.browseColumnHeader1.SFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -141,7 +139,7 @@ namespace Ralvemex
 			this.avCarte.PreActiveRechereche = false;
 			this.avCarte.Size = new System.Drawing.Size(176, 21);
 			this.avCarte.TabIndex = 30;
-			this.avCarte.TableToUse = RenraLix.AvRechFile.table.ZT_TYPE_CARTE;
+			this.avCarte.TableToUse = RenraLix.AvRechFile.table.TypeCarte;
 			this.avCarte.Titre = "";
 			this.vTooltip1.SetToolTip(this.avCarte, "");
 			// 
@@ -155,7 +153,7 @@ namespace Ralvemex
 			this.avMagasin.PreActiveRechereche = false;
 			this.avMagasin.Size = new System.Drawing.Size(176, 21);
 			this.avMagasin.TabIndex = 29;
-			this.avMagasin.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+			this.avMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
 			this.avMagasin.Titre = "";
 			this.vTooltip1.SetToolTip(this.avMagasin, "");
 			// 

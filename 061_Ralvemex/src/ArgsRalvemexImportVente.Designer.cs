@@ -61,7 +61,7 @@ namespace Ralvemex
             this.browseColumnHeader1.ColonneEdit = true;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.UC1;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
             this.browseColumnHeader1.SFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -115,7 +115,7 @@ namespace Ralvemex
             this.avCarte.Name = "avCarte";
             this.avCarte.PreActiveRechereche = false;
             this.avCarte.Size = new System.Drawing.Size(176, 21);
-            this.avCarte.TableToUse = RenraLix.AvRechFile.table.Carte_;
+            this.avCarte.TableToUse = RenraLix.AvRechFile.table.TypeCarte;
             this.avCarte.TabIndex = 30;
             this.avCarte.Titre = "";
             this.vTooltip1.SetToolTip(this.avCarte, "");
@@ -129,7 +129,7 @@ namespace Ralvemex
             this.avVendeur.Name = "avVendeur";
             this.avVendeur.PreActiveRechereche = false;
             this.avVendeur.Size = new System.Drawing.Size(176, 21);
-            this.avVendeur.TableToUse = RenraLix.AvRechFile.table.Vendeur_;
+            this.avVendeur.TableToUse = RenraLix.AvRechFile.table.Vendeur;
             this.avVendeur.TabIndex = 29;
             this.avVendeur.Titre = "";
             this.vTooltip1.SetToolTip(this.avVendeur, "");

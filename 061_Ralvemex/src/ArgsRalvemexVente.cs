@@ -10,7 +10,6 @@ using RepGestionBase.Utilitaire.TacheCron;
 using TemplateObjet;
 using MelnoBex;
 using evleNex;
-using MelnoBex.VTextBoxLib;
 using RenraLix;
 
 namespace Ralvemex
@@ -187,7 +186,7 @@ namespace Ralvemex
             this.browseColumnHeader1.ColonneEdit = true;
             this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Nominal;
+            this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Normal;
             this.browseColumnHeader1.IconPackImg = null;
             this.browseColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
             this.browseColumnHeader1.SFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -222,7 +221,7 @@ namespace Ralvemex
             this.avMagasin.PreActiveRechereche = false;
             this.avMagasin.Size = new System.Drawing.Size(176, 21);
             this.avMagasin.TabIndex = 33;
-            this.avMagasin.TableToUse = RenraLix.AvRechFile.table.MAGASIN;
+            this.avMagasin.TableToUse = RenraLix.AvRechFile.table.Magasin;
             this.avMagasin.Titre = "";
             this.vTooltip1.SetToolTip(this.avMagasin, "");
             // 

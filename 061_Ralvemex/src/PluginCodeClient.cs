@@ -1,14 +1,13 @@
 using System;
 using PlugIns;
-using PlugIns.Addons.PluginComportement;
+using static PlugIns.Addons.PluginComportement;
 using System.Windows;
 using TemplateObjet;
 using TemplateObjet.API;
 using TemplateRecord;
-using TemplateRecord.API;
 using RepGestionBase;
 using LectureCodeBarres;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using System.Windows.Forms;
 using Clients;
 using Listes;
@@ -43,7 +42,7 @@ namespace Ralvemex
 			// throw.
 			if (Resultat.Length == 12 && Resultat.Substring(0, 2) == "99" && FormatString.IsNumeric(Resultat) && Ean13.VerificationKey(Resultat))
 			{
-				if (LaConversion == QueVeuxTu.TAction.ModificationClient || LaConversion == QueVeuxTu.TAction.None)
+				if (LaConversion == QueVeuxTu.TAction.Client || LaConversion == QueVeuxTu.TAction.Indeterminer)
 				{
 					//On appelle la création du numéro de client
 					ClientsModif LeFenetreModifClient = new ClientsModif();

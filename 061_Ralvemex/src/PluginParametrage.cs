@@ -3,23 +3,19 @@ using System.Windows.Forms;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;
 using TemplateRecord;
-using TemplateRecord.API;
 using ObnoTor;
 using Browse;
 using Clients;
 using Listes;
 using MelnoBex;
 using LienSGBDM;
-using LienSGBDM.API;
 using Parametre;
 using PlugIns;
-using PlugIns.LocalDataTemplateFacture.EventPlus;
 using RepGestionBase.Utilitaire.TacheCron;
 using CronDesigner.LocalControls;
 using LectureCodeBarres;
-using LectureCodeBarres.QueVeuxTu;
-using PlugIns.Addons.CronDesigner;
-using PlugIns.Addons.PluginComportement;
+using static LectureCodeBarres.QueVeuxTu;
+using static PlugIns.Addons.PluginComportement;
 using TemplateObjet.API;
 
 namespace Ralvemex

@@ -17,7 +17,7 @@ using iCatalog.ManageWebsites;
 using iCatalog.WindowsAdded;
 using iCatalog.UserInterface;
 using iCatalog.PluginsBaseSetup;
-using iCatalog.FicheStock;
+using FicheStock;
 using LoadResources;
 
 namespace iCatalog
@@ -47,7 +47,7 @@ namespace iCatalog
         /// </summary>
         protected override JaldaNexOptions[] GetLicenceNeed()
         {
-            return new JaldaNexOptions[] { JaldaNexOptions.MOD_FRONT };
+            return new JaldaNexOptions[] { JaldaNexOptions.OptionSiteInternet };
         }
         #endregion
 
@@ -71,28 +71,28 @@ namespace iCatalog
             // come before the items they head.
             return new PluginEntry[]{
 				new ObnoTor.PluginMenuSeparator(MenuVente,
-					CSTRights.MODULE_BASE),
+					CSTRights.Connected),
                 new ObnoTor.VFormPluginEntry("", 
                     MenuVente + LoadPack.Translate("Gestion des commandes internet"),
                     "", 
 					typeof(ListeCdeInternet),
-					CSTRights.VENTES_COMMANDES_ACCES, CSTRights.VENTES_COMMANDES_CRITMOD, CSTRights.VENTES_COMMANDES_ACCESBIS), 
+					CSTRights.SIListeCommandesClient, CSTRights.SIListeCommandesClient, CSTRights.SIListeCommandesClient), 
                 
                 new ObnoTor.VFormPluginEntry("", 
                     MenuVente + LoadPack.Translate("Gestion des commentaires internet"),
                     "", 
 					typeof(ListeUserRating),
-					CSTRights.VENTES_COMMANDES_ACCES, CSTRights.VENTES_COMMANDES_CRITMOD, CSTRights.VENTES_COMMANDES_ACCESBIS),
+					CSTRights.SIListeCommandesClient, CSTRights.SIListeCommandesClient, CSTRights.SIListeCommandesClient),
 
                 new ObnoTor.VFormPluginEntry("", 
                     MenuVente + LoadPack.Translate("Gestion des c&olis internet"),
                     "", 
 					typeof(SendColis),
-					CSTRights.VENTES_CHARGT_ACCES, CSTRights.VENTES_CHARGT_CRITMOD, CSTRights.VENTES_CHARGT_ACCESBIS), 
+					CSTRights.SIListeColisClient, CSTRights.SIListeColisClient, CSTRights.SIListeColisClient), 
                 
 				
                 new ObnoTor.PluginMenuSeparator(LoadPack.Translate("&Base de travail") + "|",
-					CSTRights.SETUP_ACCES),
+					CSTRights.SITemplate_read),
 
 
                 
@@ -100,49 +100,49 @@ namespace iCatalog
 					MenuRacine + LoadPack.Translate("Gestion des &canevas"),
 					"", 
 					typeof(TemplatesList),
-					CSTRights.SETUP_ACCES),
+					CSTRights.SITemplate_read),
                 
 
 				new ObnoTor.VFormPluginEntry("", 
 					MenuRacine + LoadPack.Translate("Gestion des sites &Internet"),
 					"", 
 					typeof(WebsitesList),
-					CSTRights.SETUP_ACCES), 
+					CSTRights.SITemplate_read), 
 
                 
 				new ObnoTor.VFormPluginEntry("", 
 					MenuRacine + LoadPack.Translate("Gestion des &transporteurs"),
 					"", 
 					typeof(TransporteursList),
-					CSTRights.SETUP_ACCES), 
+					CSTRights.SITemplate_read), 
 
                 new ObnoTor.VFormPluginEntry("", 
 					MenuRacine + LoadPack.Translate("Publication en masse des &produits"),
 					"", 
 					typeof(PublishCritmod),
-					CSTRights.SEND_SITE_WEB), 
+					CSTRights.SICatalogue_write), 
 
                 // Fonctions supplémentaires
-                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie1Modif", "vContainer", "-", "", typeof(Categorie1), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie2Modif", "vContainer", "-", "", typeof(Categorie2), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie3Modif", "vContainer", "-", "", typeof(Categorie3), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie4Modif", "vContainer", "-", "", typeof(Categorie4), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamMagasinsModif", "vContainer", "-", "", typeof(Magasin), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamMarquesModif", "vContainer", "-", "", typeof(Marque), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamRFSRayonModif", "vContainer", "-", "", typeof(Rayon), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamRFSFamilleModif", "vContainer", "-", "", typeof(Famille), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamRFSRFSModif", "vContainer", "-", "", typeof(SousFamille), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "BaseSetup.ParamThemesModif", "vContainer", "-", "", typeof(Theme), CSTRights.SEND_SITE_WEB),
+                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie1Modif", "vContainer", "-", "", typeof(Categorie1), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie2Modif", "vContainer", "-", "", typeof(Categorie2), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie3Modif", "vContainer", "-", "", typeof(Categorie3), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamCategorie4Modif", "vContainer", "-", "", typeof(Categorie4), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamMagasinsModif", "vContainer", "-", "", typeof(Magasin), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamMarquesModif", "vContainer", "-", "", typeof(Marque), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamRFSRayonModif", "vContainer", "-", "", typeof(Rayon), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamRFSFamilleModif", "vContainer", "-", "", typeof(Famille), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamRFSRFSModif", "vContainer", "-", "", typeof(SousFamille), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "BaseSetup.ParamThemesModif", "vContainer", "-", "", typeof(Theme), CSTRights.SICatalogue_write),
 
-                new PluginWindowsAddonTab( "FicheStock.ParamModeleModif", "vContainerModele", "-", "", typeof(Modele), CSTRights.SEND_SITE_WEB),
-                new PluginWindowsAddonTab( "FicheStock.ParamModeleModif", "vContainerInfoComp", "-", "", typeof(Critmod), CSTRights.SEND_SITE_WEB),
+                new PluginWindowsAddonTab( "FicheStock.ParamModeleModif", "vContainerModele", "-", "", typeof(Modele), CSTRights.SICatalogue_write),
+                new PluginWindowsAddonTab( "FicheStock.ParamModeleModif", "vContainerInfoComp", "-", "", typeof(Critmod), CSTRights.SICatalogue_write),
 
-				new PluginWindowsAddonTab( typeof(FSMere).ToString(), "conteneurTabForm1", "-", "", typeof(VisioSiteInternetCritere), CSTRights.MODULE_BASE),
+				new PluginWindowsAddonTab( typeof(FSMere).ToString(), "conteneurTabForm1", "-", "", typeof(VisioSiteInternetCritere), CSTRights.Connected),
 
                 // Extension de Browse pour la publication directe
                 new PluginSelectModele( LoadPack.Translate("Publication en masse des produits"), 
                     typeof(PublishCritmodDirect), 
-                    CSTRights.SEND_SITE_WEB)
+                    CSTRights.SICatalogue_write)
                 
             };
         }

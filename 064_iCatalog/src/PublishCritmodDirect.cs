@@ -16,7 +16,7 @@ namespace iCatalog
             object[] V = (object[])Param;
             // Only general processing calls open the window; all other call types return without
             // raising EvPlugIn.
-            if (((PlugIns.PluginSelectList.TypeParam)V[0]) != PluginSelectList.TypeParam.GenProcess)
+            if (((PlugIns.PluginSelectList.TypeParam)V[0]) != PluginSelectList.TypeParam.ListCrit)
                 return;
             ManageWebsites.PublishCritmod Frm = new ManageWebsites.PublishCritmod();
             Frm.SetContext(V[1]);

@@ -115,7 +115,7 @@ namespace iCatalog
             this.avRechFile1.SqlAddTable = "si_site";
             this.avRechFile1.SqlChampDeReference = "no_si_site";
             this.avRechFile1.TabIndex = 1;
-            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.iCatalog_Website;
+            this.avRechFile1.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
             this.avRechFile1.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFile1, "");
             this.avRechFile1.DataValidated += new System.EventHandler(this.avRechFile1_DataValidated);
@@ -140,7 +140,7 @@ namespace iCatalog
             #region vButton1
 
             this.vButton1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+            this.vButton1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButton1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButton1.IconSize = 32;
             this.vButton1.Image = null;

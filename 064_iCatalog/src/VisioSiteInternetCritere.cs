@@ -13,14 +13,12 @@ using RepClient;
 using LoadResources;
 using Browse;
 using RepCommon;
-using RepCommon.Dialogues;
-using RepCommon.WinExplorer;
 using LienSGBDM;
 using DesignProgress;
 
 using logger;
 using iCatalog;
-using iCatalog.FicheStock;
+using FicheStock;
 
 namespace iCatalog
 {

@@ -245,6 +245,21 @@ namespace LectureCodeBarres
 			Promo = 0x1000,
 			Defectueux = 0x2000,
             CarteInterne = 0x4000,
+            // Named by 093 Ventes and produced by no search here: items sold without stock (tokens,
+            // deposits; OVentes.3 AddArticle), codes known only in purchases, sales, inventories or
+            // the trace (OVentes.5), and the till's own entry modes (OVentes.13
+            // MiseAJourAprèsChoixCouleur's manual markdowns and signed sales).
+            Jeton = 0x8000,
+            Consigne = 0x10000,
+            EnAchat = 0x20000,
+            EnVente = 0x40000,
+            EnInventaire = 0x80000,
+            Trace = 0x100000,
+            SoldeManuelPositif = 0x200000,
+            SoldeManuelNegatif = 0x400000,
+            VenteNegative = 0x800000,
+            SoldeNégatif = 0x1000000,
+            VentePositive = 0x2000000,
 		}
         public TAction Action;
 

@@ -116,6 +116,22 @@ namespace quaveZa
             }
         }
 
+        // Read by the till start (093 OVentes.InitNewDebit/DebutDeLaVente).
+        public bool IsParametrage = false;
+        public decimal RemiseDefaut = 0;
+        public decimal Fidelite = 0;
+        public long NumMiniDebut = 0;
+        public long NumMiniFin = 0;
+        public bool DebitUnique = false;
+        public bool BoutiqueActive = false;
+        public String Code_Magasin = "";
+        public String CodeGroupeClient = "";
+        public String Politique = "";
+        public bool PasseMDP = false;
+        public String SymboleMonnaies = "";
+        /// <summary>Promotion handler shared by the sales of this till (093 PromFE), set once.</summary>
+        public object Promo = null;
+
         #region ICloneable Members
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace Private
                     if (TemplateObjet.API.Ean13.VerificationKey(Code))
                     {
                         // Only a card-file lookup or no specific action is handled here.
-                        if (Action == QueVeuxTu.TAction.FichierCarte || Action == QueVeuxTu.TAction.Aucun)
+                        if (Action == QueVeuxTu.TAction.Client || Action == QueVeuxTu.TAction.Indeterminer)
                         {
                             //Recherche des cartes qui ont un codebarre d'active
                             String NoTypeCarte = "";

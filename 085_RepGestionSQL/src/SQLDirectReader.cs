@@ -505,5 +505,75 @@ namespace RepGestionSQL
             _CancelableCurrentDbCommand = null;
         }
         #endregion // getting executed command
+
+        #region Lecture d'un enregistrement
+        // Added for 093 OVentes.4 (AddCarteInterne), which reads, from a RawTraitement handler,
+        // one column of a row named by a record (Read), then the rows of that last read one by one
+        // (ReadNext) until LastEOF.
+        private IDbCommand _RecordCommand;
+        private IDataReader _RecordRows;
+
+        /// <summary>True once ReadNext found no more row of the last Read.</summary>
+        public bool LastEOF { get; private set; }
+
+        /// <summary>
+        /// Column Champ of the record's row (SELECT * FROM its table WHERE its key = the key
+        /// value, as a parameter), converted to T: an enum T takes NULL for no row or a NULL
+        /// value, else its member named "_" + the value (true/false as 1/0), else its default.
+        /// The rows of this query are kept for ReadNext.
+        /// </summary>
+        public T Read<T>(ISQLRecord Record, int Champ)
+        {
+            _FermeRecord();
+            object Valeur = null;
+            IDbCommand Cmd = CreateCommand(string.Format("SELECT * FROM {0} WHERE {1} = :cle", Record.Table, Record.ChampCle));
+            try
+            {
+                IDbDataParameter P = Cmd.CreateParameter();
+                P.ParameterName = "cle";
+                P.Value = Record.Cle;
+                Cmd.Parameters.Add(P);
+                using (IDataReader Lu = Cmd.ExecuteReader())
+                    if (Lu.Read() && Champ < Lu.FieldCount && !Lu.IsDBNull(Champ))
+                        Valeur = Lu.GetValue(Champ);
+            }
+            finally { CloseCommand(Cmd); }
+            _RecordCommand = CreateCommand(string.Format("SELECT * FROM {0} WHERE {1} = :cle", Record.Table, Record.ChampCle));
+            IDbDataParameter P2 = _RecordCommand.CreateParameter();
+            P2.ParameterName = "cle";
+            P2.Value = Record.Cle;
+            _RecordCommand.Parameters.Add(P2);
+            _RecordRows = _RecordCommand.ExecuteReader();
+            LastEOF = false;
+            if (!typeof(T).IsEnum)
+                return Valeur == null ? default(T) : (T)Convert.ChangeType(Valeur, typeof(T));
+            string Nom = Valeur == null ? "NULL" : "_" + (Valeur is bool ? ((bool)Valeur ? "1" : "0") : Convert.ToString(Valeur, System.Globalization.CultureInfo.InvariantCulture));
+            return Enum.IsDefined(typeof(T), Nom) ? (T)Enum.Parse(typeof(T), Nom) : default(T);
+        }
+
+        /// <summary>Next row of the last Read: true when there is one; at the end LastEOF is set.</summary>
+        public bool ReadNext()
+        {
+            if (_RecordRows != null && _RecordRows.Read())
+                return true;
+            LastEOF = true;
+            _FermeRecord();
+            return false;
+        }
+
+        private void _FermeRecord()
+        {
+            if (_RecordRows != null)
+            {
+                _RecordRows.Dispose();
+                _RecordRows = null;
+            }
+            if (_RecordCommand != null)
+            {
+                CloseCommand(_RecordCommand);
+                _RecordCommand = null;
+            }
+        }
+        #endregion
     }
 }

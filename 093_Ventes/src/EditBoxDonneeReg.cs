@@ -69,7 +69,7 @@ namespace Ventes
             // describes the format that validation will expect.
             if ((C & ComportementReglement.Date) == ComportementReglement.Date)
                 M = LoadResources.LoadPack.Translate("Entrer la date de remise en banque");
-            else if ((C & ComportementReglement.DevisePrincipale) != 0)
+            else if ((C & ComportementReglement.Devise) != 0)
                 M = LoadResources.LoadPack.Translate("Entrer le montant du réglement dans la devise");
             else if ((C & ComportementReglement.AnyTextBox) == ComportementReglement.RemiseSurCaisse)
                 M = LoadResources.LoadPack.Translate("Entrer le pourcentage de remise");
@@ -124,7 +124,7 @@ namespace Ventes
                 }
                 // ----------------------------------------------------------------------------------------
                 // SUPPORT DE LA DEVISE
-                else if ((c & ComportementReglement.DevisePrincipale) != 0)
+                else if ((c & ComportementReglement.Devise) != 0)
                 {
                     // Group separators are stripped and a typed "." is turned into the current
                     // culture's decimal separator, so "1 234.5" parses as 1234.5 under a culture
@@ -209,7 +209,7 @@ namespace Ventes
 
             // ----------------------------------------------------------------------------------------
             // SAISIE EN ARGENT DE LA DEVISE
-            else if ((c & ComportementReglement.DevisePrincipale) > 0)
+            else if ((c & ComportementReglement.Devise) > 0)
             {
                 return Listes.BListView.ReturnDouble0(obj);
             }
@@ -263,7 +263,7 @@ namespace Ventes
                 _Donnee[0] = DateTime.MinValue;
             }
 
-            if ((c & ComportementReglement.DevisePrincipale) != 0)
+            if ((c & ComportementReglement.Devise) != 0)
             {
                 _Donnee[0] = 0;
             }

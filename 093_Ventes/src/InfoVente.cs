@@ -53,5 +53,15 @@ namespace Ventes
         public bool Cloture;
         public String No_Double_Monnaie;
         public bool FinDejournee;
+        // Filled by the till start (OVentes.InitNewDebit/DebutDeLaVente).
+        public decimal TaxeValCommandeClient;
+        public String CodeBoutique = "";
+        public TOutilVendeur OutilVendeur;
+        public TMagasin Magasin;
+        public String CodeGroupeClient = "";
+        public TPolitiqueMagasin PolitiqueMagasin;
+        /// <summary>Promotion handler of the till (GestionVte PromFE).</summary>
+        public object PromoEnCours;
+        public long CodeSecteurCaissier;
     }
 }

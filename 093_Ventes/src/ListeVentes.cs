@@ -8,6 +8,7 @@ using LienSGBDM;
 using RepCommon;
 using RepGestionSQL;
 using TemplateObjet;
+using ParamsControl = TemplateObjet.ParamsControl;
 using Listes;
 using Ventes.Statistiques;
 using Ventes.Properties;
@@ -51,8 +52,8 @@ namespace Ventes
         {
             this.InitializeComponent();
 
-            AutoFormat.ForceFormat(this.browseColumnHeader2, FormatHeaderType.MagasinCode, "mag", "soc");
-            AutoFormat.ForceFormat(this.bCodedebit, FormatHeaderType.DateTime, "l");
+            AutoFormat.ForceFormat(this.browseColumnHeader2, FormatHeaderType.Magasin, "mag", "soc");
+            AutoFormat.ForceFormat(this.bCodedebit, FormatHeaderType.N_Debit, "l");
 
             this.bCodedebit.procStyle = this._TransformeNdebit;
 
@@ -133,7 +134,7 @@ namespace Ventes
                 6815744,                                                     //'{2}'
                 7864320,                                                     //'{3}'
                 5767168,                                                     //'{4}'
-                Parametre.CurrentUser.Params.Comportement.DateDActivation.FormatSQLDate(), //'{5}' --> Date d'activation de la variation
+                StringSQL.FormatSQLDate(Parametre.CurrentUser.Params.Comportement.DateDActivation), //'{5}' --> Date d'activation de la variation
                 Parametre.CurrentUser.Params.Comportement.RbRemise);                       //'{6}' --> La conidition dans le cas où il y a une remise sur le paiement
 
             this.bTotalCa.ChampSQL = string.Format(this.bTotalCa.ChampSQL,
@@ -142,7 +143,7 @@ namespace Ventes
                 6815744,                                                     //'{2}'
                 7864320,                                                     //'{3}'
                 5767168,                                                     //'{4}'
-                Parametre.CurrentUser.Params.Comportement.DateDActivation.FormatSQLDate(), //'{5}' --> Date d'activation de la variation
+                StringSQL.FormatSQLDate(Parametre.CurrentUser.Params.Comportement.DateDActivation), //'{5}' --> Date d'activation de la variation
                 Parametre.CurrentUser.Params.Comportement.RbRemise);                       //'{6}' --> La conidition dans le cas où il y a une remise sur le paiement
 
             this._Modification = new VMenuItem(LoadPack.Translate("Détail du débit"));
@@ -176,10 +177,10 @@ namespace Ventes
             this.bRg5.Cacher();
             this.bRg6.Cacher();
 
-            AutoFormat.ForceFormat(this.bTotalCa, FormatHeaderType.Currency, "mon");
-            AutoFormat.ForceFormat(this.bRemise, FormatHeaderType.Currency, "mon");
-            AutoFormat.ForceFormat(this.cObjectif, FormatHeaderType.Currency, "mon");
-            AutoFormat.ForceFormat(this.cRealise, FormatHeaderType.Currency, "mon");
+            AutoFormat.ForceFormat(this.bTotalCa, FormatHeaderType.MonnaieMag, "mon");
+            AutoFormat.ForceFormat(this.bRemise, FormatHeaderType.MonnaieMag, "mon");
+            AutoFormat.ForceFormat(this.cObjectif, FormatHeaderType.MonnaieMag, "mon");
+            AutoFormat.ForceFormat(this.cRealise, FormatHeaderType.MonnaieMag, "mon");
 
             //On ajoute symbole devant la valeur
             this.bRg1.ChampSQL += ", mon.symbole";
@@ -328,7 +329,7 @@ namespace Ventes
                 this.browseColumnHeader1.ChampSQL = string.Format("e.Date_Vte, {0}, {1}, e.no_entvte",
                                                                   this.browseColumnHeader2.ChampSQL,
                                                                   this.browseColumnHeader7.ChampSQL);
-                this.browseColumnHeader1.FormatChamp = ColumnCasing.Caractere;
+                this.browseColumnHeader1.FormatChamp = ColumnCasing.Normal;
                 
                 this.browse1.TreeColumn = this.browseColumnHeader1;
                 this.browseColumnHeader1.Text = LoadPack.Translate("Journées de vente");
@@ -356,7 +357,7 @@ namespace Ventes
             else
             {
                 this.browseColumnHeader1.ChampSQL = "e.Date_Vte";
-                this.browseColumnHeader1.FormatChamp = ColumnCasing.ShortDate;
+                this.browseColumnHeader1.FormatChamp = ColumnCasing.Date;
                 // An empty order lets the clickable column sort take over again in the flat list.
                 this.browse1.SqlAddOrder = "";
 
@@ -722,11 +723,11 @@ namespace Ventes
         {
             // Without this right the realised amount column is hidden. Without the second right
             // the ratio label is hidden.
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Journal_Ventes_Realise))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Read_CA_Vente))
             {
                 this.cRealise.NonVisible = true;
             }
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.ExtraVenteSurMesure1_Data))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Ventes_ReadObjectif))
             {
                 this.vLabel1.Visible = false;
             }
@@ -1084,7 +1085,7 @@ namespace Ventes
 																					524288,
 																					6815744,
 																					5767168,
-																					Parametre.CurrentUser.Params.Comportement.DateDActivation.FormatSQLDate(),
+																					StringSQL.FormatSQLDate(Parametre.CurrentUser.Params.Comportement.DateDActivation),
 																					Parametre.CurrentUser.Params.Comportement.RbRemise));
 			reader.DatasTraitment += this.reader_DatasTraitment;
 			reader.Execute(Source);
@@ -1180,7 +1181,7 @@ namespace Ventes
 			// a profile number equal to the one compared here. Anyone else is stopped.
 			if (Cloture)
 			{
-				if (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == TokenKind.None
+				if (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == TokenKind.Caisse
 					|| LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil != "16384")
 				{
 					System.Windows.Forms.MessageBox.Show(Form, LoadPack.Translate("La journée est clôturée. Seul l'administrateur peut modifier cette journée."), LoadPack.Translate("Stop"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1193,7 +1194,7 @@ namespace Ventes
 			{
 				System.Windows.Forms.MessageBox.Show(Form, LoadPack.Translate("La journée est clôturée."), LoadPack.Translate("Stop"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 			}
-			else if (FinDeJournee && (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == TokenKind.None))
+			else if (FinDeJournee && (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == TokenKind.Caisse))
 			{
 				System.Windows.Forms.MessageBox.Show(Form, LoadPack.Translate("La journée est terminée. Les postes caisses ne peuvent plus la compléter."), LoadPack.Translate("Stop"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 				return true;
@@ -1427,7 +1428,7 @@ namespace Ventes
 			// vBCreer
 			// 
 			this.vBCreer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vBCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ajouter;
+			this.vBCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Add;
 			this.vBCreer.IconSize = 32;
 			this.vBCreer.Image = null;
 			this.vBCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1444,7 +1445,7 @@ namespace Ventes
 			// vBModif
 			// 
 			this.vBModif.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.vBModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+			this.vBModif.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
 			this.vBModif.IconSize = 32;
 			this.vBModif.Image = null;
 			this.vBModif.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1479,7 +1480,7 @@ namespace Ventes
 			this.browseColumnHeader1.ColForeColor = System.Drawing.Color.Black;
 			this.browseColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.browseColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.ShortDate;
+			this.browseColumnHeader1.FormatChamp = Listes.ColumnCasing.Date;
 			this.browseColumnHeader1.IconPackImg = null;
 			this.browseColumnHeader1.ImageIndex = 1;
 			this.browseColumnHeader1.ListView = this.browse1;
@@ -1541,7 +1542,7 @@ namespace Ventes
 			this.cObjectif.ColForeColor = System.Drawing.Color.Black;
 			this.cObjectif.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cObjectif.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.cObjectif.FormatChamp = Listes.ColumnCasing.Currency;
+			this.cObjectif.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.cObjectif.IconPackImg = null;
 			this.cObjectif.InfoToolTip = "C.A prévisionnel de la journée";
 			this.cObjectif.ListView = this.browse1;
@@ -1558,7 +1559,7 @@ namespace Ventes
 			this.cRealise.ColForeColor = System.Drawing.Color.Black;
 			this.cRealise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cRealise.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.cRealise.FormatChamp = Listes.ColumnCasing.Currency;
+			this.cRealise.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.cRealise.IconPackImg = null;
 			this.cRealise.InfoToolTip = "C.A. réalisé de la journée";
 			this.cRealise.ListView = this.browse1;
@@ -1575,7 +1576,7 @@ namespace Ventes
 			this.cPCent.ColForeColor = System.Drawing.Color.Black;
 			this.cPCent.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cPCent.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.cPCent.FormatChamp = Listes.ColumnCasing.Percent;
+			this.cPCent.FormatChamp = Listes.ColumnCasing.Pourcentage;
 			this.cPCent.IconPackImg = null;
 			this.cPCent.InfoToolTip = "Pourcentage de l\'objectif réalisé";
 			this.cPCent.ListView = this.browse1;
@@ -1590,7 +1591,7 @@ namespace Ventes
 			this.cPassage.ColForeColor = System.Drawing.Color.Black;
 			this.cPassage.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.cPassage.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.cPassage.FormatChamp = Listes.ColumnCasing.IntSepMilier;
+			this.cPassage.FormatChamp = Listes.ColumnCasing.Entier;
 			this.cPassage.IconPackImg = null;
 			this.cPassage.InfoToolTip = "Compteur de passages";
 			this.cPassage.ListView = this.browse1;
@@ -1601,17 +1602,17 @@ namespace Ventes
 			// 
 			// oDate
 			// 
-			this.oDate.ColumnCasing = Listes.ColumnCasing.ShortDate;
+			this.oDate.ColumnCasing = Listes.ColumnCasing.Date;
 			this.oDate.OrdreCroissant = true;
 			// 
 			// oMag
 			// 
-			this.oMag.ColumnCasing = Listes.ColumnCasing.Caractere;
+			this.oMag.ColumnCasing = Listes.ColumnCasing.Normal;
 			this.oMag.OrdreCroissant = true;
 			// 
 			// oCaisse
 			// 
-			this.oCaisse.ColumnCasing = Listes.ColumnCasing.IntSepMilier;
+			this.oCaisse.ColumnCasing = Listes.ColumnCasing.Entier;
 			this.oCaisse.OrdreCroissant = true;
 			// 
 			// imageList
@@ -1874,7 +1875,7 @@ namespace Ventes
 			this.bCodedebit.ColForeColor = System.Drawing.Color.Black;
 			this.bCodedebit.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bCodedebit.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bCodedebit.FormatChamp = Listes.ColumnCasing.IntSepMilier;
+			this.bCodedebit.FormatChamp = Listes.ColumnCasing.Entier;
 			this.bCodedebit.IconPackImg = null;
 			this.bCodedebit.ImageIndex = 0;
 			this.bCodedebit.ListView = this.browse2;
@@ -1892,7 +1893,7 @@ namespace Ventes
 			this.bTotalCa.ColForeColor = System.Drawing.Color.Black;
 			this.bTotalCa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bTotalCa.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bTotalCa.FormatChamp = Listes.ColumnCasing.Currency;
+			this.bTotalCa.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bTotalCa.IconPackImg = null;
 			this.bTotalCa.ListView = this.browse2;
 			this.bTotalCa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1909,7 +1910,7 @@ namespace Ventes
 			this.bQte.ColForeColor = System.Drawing.Color.Black;
 			this.bQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bQte.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bQte.FormatChamp = Listes.ColumnCasing.IntSepMilier;
+			this.bQte.FormatChamp = Listes.ColumnCasing.Entier;
 			this.bQte.IconPackImg = null;
 			this.bQte.ListView = this.browse2;
 			this.bQte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1924,7 +1925,7 @@ namespace Ventes
 			this.bRemise.ColForeColor = System.Drawing.Color.Black;
 			this.bRemise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bRemise.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bRemise.FormatChamp = Listes.ColumnCasing.Currency;
+			this.bRemise.FormatChamp = Listes.ColumnCasing.Monetaire;
 			this.bRemise.IconPackImg = null;
 			this.bRemise.ListView = this.browse2;
 			this.bRemise.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1939,7 +1940,7 @@ namespace Ventes
 			this.bRg1.ColForeColor = System.Drawing.Color.Black;
 			this.bRg1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bRg1.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bRg1.FormatChamp = Listes.ColumnCasing.ModePaiement;
+			this.bRg1.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bRg1.IconPackImg = null;
 			this.bRg1.InfoToolTip = "Règlement 1";
 			this.bRg1.ListView = this.browse2;
@@ -1955,7 +1956,7 @@ namespace Ventes
 			this.bRg2.ColForeColor = System.Drawing.Color.Black;
 			this.bRg2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bRg2.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bRg2.FormatChamp = Listes.ColumnCasing.ModePaiement;
+			this.bRg2.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bRg2.IconPackImg = null;
 			this.bRg2.InfoToolTip = "Règlement 2";
 			this.bRg2.ListView = this.browse2;
@@ -1971,7 +1972,7 @@ namespace Ventes
 			this.bRg3.ColForeColor = System.Drawing.Color.Black;
 			this.bRg3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bRg3.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bRg3.FormatChamp = Listes.ColumnCasing.ModePaiement;
+			this.bRg3.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bRg3.IconPackImg = null;
 			this.bRg3.InfoToolTip = "Règlement 3";
 			this.bRg3.ListView = this.browse2;
@@ -1987,7 +1988,7 @@ namespace Ventes
 			this.bRg4.ColForeColor = System.Drawing.Color.Black;
 			this.bRg4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bRg4.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bRg4.FormatChamp = Listes.ColumnCasing.ModePaiement;
+			this.bRg4.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bRg4.IconPackImg = null;
 			this.bRg4.InfoToolTip = "Règlement 4";
 			this.bRg4.ListView = this.browse2;
@@ -2003,7 +2004,7 @@ namespace Ventes
 			this.bRg5.ColForeColor = System.Drawing.Color.Black;
 			this.bRg5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bRg5.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bRg5.FormatChamp = Listes.ColumnCasing.ModePaiement;
+			this.bRg5.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bRg5.IconPackImg = null;
 			this.bRg5.InfoToolTip = "Règlement 5";
 			this.bRg5.ListView = this.browse2;
@@ -2019,7 +2020,7 @@ namespace Ventes
 			this.bRg6.ColForeColor = System.Drawing.Color.Black;
 			this.bRg6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bRg6.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bRg6.FormatChamp = Listes.ColumnCasing.ModePaiement;
+			this.bRg6.FormatChamp = Listes.ColumnCasing.ProcString;
 			this.bRg6.IconPackImg = null;
 			this.bRg6.InfoToolTip = "Règlement 6";
 			this.bRg6.ListView = this.browse2;
@@ -2036,7 +2037,7 @@ namespace Ventes
 			this.bCarte.ColForeColor = System.Drawing.Color.Black;
 			this.bCarte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bCarte.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bCarte.FormatChamp = Listes.ColumnCasing.Caractere;
+			this.bCarte.FormatChamp = Listes.ColumnCasing.Normal;
 			this.bCarte.IconPackImg = null;
 			this.bCarte.InfoToolTip = "Code de la carte de fidélité";
 			this.bCarte.ListView = this.browse2;
@@ -2052,7 +2053,7 @@ namespace Ventes
 			this.bNom.ColForeColor = System.Drawing.Color.Black;
 			this.bNom.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bNom.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bNom.FormatChamp = Listes.ColumnCasing.Majuscule;
+			this.bNom.FormatChamp = Listes.ColumnCasing.Upper;
 			this.bNom.IconPackImg = null;
 			this.bNom.ListView = this.browse2;
 			this.bNom.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -2091,7 +2092,7 @@ namespace Ventes
 			// vButtonTemplate2
 			// 
 			this.vButtonTemplate2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Fermer;
+			this.vButtonTemplate2.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
 			this.vButtonTemplate2.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.vButtonTemplate2.IconSize = 32;
 			this.vButtonTemplate2.Image = null;

@@ -9,8 +9,7 @@ using LanveTo;
 
 using LienSGBDM;
 using LienSGBDM.UIs;
-using LienSGBDM.SGBDM;
-using LienSGBDM.SQLPhotos;
+using static LienSGBDM.SGBDM;
 using RepCommon;
 using RepGestionSQL;
 using TemplateObjet;
@@ -18,7 +17,6 @@ using TemplateObjet;
 using RepGestionBase;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.MessageLog;
-using RepGestionBase.Utilitaire.Tools;
 using RepGestionBase.Replication;
 
 using RenraLix;
@@ -232,7 +230,7 @@ namespace Ventes
             this.vbVerrouDate.Appearance = System.Windows.Forms.Appearance.Button;
             this.vbVerrouDate.BackColor = System.Drawing.Color.Transparent;
             this.vbVerrouDate.ControlVerrouille = this.vDate;
-            this.vbVerrouDate.Droit = JaldaNex.CSTRights.Droit_Modification_Date_Vente;
+            this.vbVerrouDate.Droit = JaldaNex.CSTRights.Modif_Date_Vente;
             this.vbVerrouDate.FlatAppearance.BorderSize = 0;
             this.vbVerrouDate.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.vbVerrouDate.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -242,7 +240,7 @@ namespace Ventes
             this.vbVerrouDate.ImageIndex = 0;
             this.vbVerrouDate.Location = new System.Drawing.Point(110, 30);
             this.vbVerrouDate.Name = "vbVerrouDate";
-            this.vbVerrouDate.Question = JaldaNex.CSTRights.Question_Modification_Date_Vente;
+            this.vbVerrouDate.Question = JaldaNex.CSTRights.Question_Date_Vente;
             this.vbVerrouDate.Size = new System.Drawing.Size(22, 22);
             this.vbVerrouDate.TabIndex = 1;
             this.vbVerrouDate.TabStop = false;
@@ -251,7 +249,6 @@ namespace Ventes
             // vDate
             // 
             this.vDate.BackColor = System.Drawing.SystemColors.Control;
-            this.vDate.BaseModifier = "";
             this.vDate.DateMin = null;
             this.vDate.Location = new System.Drawing.Point(138, 31);
             this.vDate.Name = "vDate";
@@ -276,7 +273,7 @@ namespace Ventes
             this.vbVerrouFCN.Appearance = System.Windows.Forms.Appearance.Button;
             this.vbVerrouFCN.BackColor = System.Drawing.Color.Transparent;
             this.vbVerrouFCN.ControlVerrouille = this.vFond_Caisse;
-            this.vbVerrouFCN.Droit = JaldaNex.CSTRights.Droit_FondCaisse;
+            this.vbVerrouFCN.Droit = JaldaNex.CSTRights.Modif_Fond_Caisse;
             this.vbVerrouFCN.FlatAppearance.BorderSize = 0;
             this.vbVerrouFCN.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.vbVerrouFCN.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -286,7 +283,7 @@ namespace Ventes
             this.vbVerrouFCN.ImageIndex = 0;
             this.vbVerrouFCN.Location = new System.Drawing.Point(107, 0);
             this.vbVerrouFCN.Name = "vbVerrouFCN";
-            this.vbVerrouFCN.Question = JaldaNex.CSTRights.Question_FondCaisse;
+            this.vbVerrouFCN.Question = JaldaNex.CSTRights.Question_Fond_Caisse;
             this.vbVerrouFCN.Size = new System.Drawing.Size(22, 22);
             this.vbVerrouFCN.TabIndex = 1;
             this.vbVerrouFCN.TabStop = false;
@@ -336,7 +333,7 @@ namespace Ventes
             this.vbVerrouFCA.Appearance = System.Windows.Forms.Appearance.Button;
             this.vbVerrouFCA.BackColor = System.Drawing.Color.Transparent;
             this.vbVerrouFCA.ControlVerrouille = this.vGroupAvancer;
-            this.vbVerrouFCA.Droit = JaldaNex.CSTRights.Droit_FondCaisse;
+            this.vbVerrouFCA.Droit = JaldaNex.CSTRights.Modif_Fond_Caisse;
             this.vbVerrouFCA.FlatAppearance.BorderSize = 0;
             this.vbVerrouFCA.FlatAppearance.CheckedBackColor = System.Drawing.Color.Transparent;
             this.vbVerrouFCA.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -346,7 +343,7 @@ namespace Ventes
             this.vbVerrouFCA.ImageIndex = 0;
             this.vbVerrouFCA.Location = new System.Drawing.Point(6, -3);
             this.vbVerrouFCA.Name = "vbVerrouFCA";
-            this.vbVerrouFCA.Question = JaldaNex.CSTRights.Question_FondCaisse;
+            this.vbVerrouFCA.Question = JaldaNex.CSTRights.Question_Fond_Caisse;
             this.vbVerrouFCA.Size = new System.Drawing.Size(22, 22);
             this.vbVerrouFCA.TabIndex = 1;
             this.vbVerrouFCA.TabStop = false;
@@ -596,7 +593,7 @@ namespace Ventes
             browse1.AppelTraitement += new Listes.PAppelTraitement(browse1_AppelTraitement);
 
             // Give format fond caisse columnheader
-            Browse.AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.Monetaire, new string[] { "m" });
+            Browse.AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.MonnaieMag, new string[] { "m" });
 		}
 				
 		/// <summary>
@@ -751,7 +748,7 @@ namespace Ventes
             vbVerrouDate.Enabled = false;
             // A cashier token cannot choose date, store or till; the session is always the one of
             // the current station.
-            if (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == JaldaNex.TokenKind.CashierToken)
+            if (LienSGBDM.SGBDM.Replicateur.CurrentUser.ProfilToken == JaldaNex.TokenKind.Caisse)
             {
                 vDate.Enabled = false;
                 vMag.Enabled = false;
@@ -872,7 +869,7 @@ namespace Ventes
                         msg.Date = vDate.Date;
                         msg.CodeMagasin = Convert.ToInt32(((Object[])vMag.Donnees)[0]);
 
-                        RepGestionBase.Replication.InstInsToLog InsMsg = new RepGestionBase.Replication.InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Log, new RepGestionBase.Replication.Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new RepGestionBase.Replication.Field("type", ((int)MsgLogin.MsgType.Ventes).ToString()), new RepGestionBase.Replication.Field("TypeMessage", ((int)MsgLogin.MsgTypeMessage.FondCaisse).ToString()), new RepGestionBase.Replication.Field("Message", (new MsgSerialliseur(msg)).ToXml()));
+                        RepGestionBase.Replication.InstInsToLog InsMsg = new RepGestionBase.Replication.InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Login, new RepGestionBase.Replication.Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new RepGestionBase.Replication.Field("type", ((int)Typeligne.Information).ToString()), new RepGestionBase.Replication.Field("TypeMessage", ((int)TypeMessage.Login).ToString()), new RepGestionBase.Replication.Field("Message", (new MsgSerialliseur(msg)).ToXml()));
                         Inst.Instructions.Add(InsMsg);
                         _ListMsgLogin.Add(msg);
                     }
@@ -894,7 +891,7 @@ namespace Ventes
                 vbVerrouDate.MsgLogin.Date = vDate.Date;
                 vbVerrouDate.MsgLogin.CodeMagasin = Convert.ToInt32(((Object[])vMag.Donnees)[0]);
 
-                RepGestionBase.Replication.InstInsToLog InsMsg = new RepGestionBase.Replication.InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Log, new RepGestionBase.Replication.Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new RepGestionBase.Replication.Field("type", ((int)MsgLogin.MsgType.Ventes).ToString()), new RepGestionBase.Replication.Field("TypeMessage", ((int)MsgLogin.MsgTypeMessage.FondCaisse).ToString()), new RepGestionBase.Replication.Field("Message", (new MsgSerialliseur(vbVerrouDate.MsgLogin)).ToXml()));
+                RepGestionBase.Replication.InstInsToLog InsMsg = new RepGestionBase.Replication.InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Login, new RepGestionBase.Replication.Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new RepGestionBase.Replication.Field("type", ((int)Typeligne.Information).ToString()), new RepGestionBase.Replication.Field("TypeMessage", ((int)TypeMessage.Login).ToString()), new RepGestionBase.Replication.Field("Message", (new MsgSerialliseur(vbVerrouDate.MsgLogin)).ToXml()));
                 Inst.Instructions.Add(InsMsg);
             }
             lock (_ListMsgLogin)
@@ -922,7 +919,7 @@ namespace Ventes
                         msg.Date = vDate.Date;
                         msg.CodeMagasin = Convert.ToInt32(((Object[])vMag.Donnees)[0]);
 
-                        RepGestionBase.Replication.InstInsToLog InsMsg = new RepGestionBase.Replication.InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Log, new RepGestionBase.Replication.Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new RepGestionBase.Replication.Field("type", ((int)MsgLogin.MsgType.Ventes).ToString()), new RepGestionBase.Replication.Field("TypeMessage", ((int)MsgLogin.MsgTypeMessage.FondCaisse).ToString()), new RepGestionBase.Replication.Field("Message", (new MsgSerialliseur(msg)).ToXml()));
+                        RepGestionBase.Replication.InstInsToLog InsMsg = new RepGestionBase.Replication.InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Login, new RepGestionBase.Replication.Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new RepGestionBase.Replication.Field("type", ((int)Typeligne.Information).ToString()), new RepGestionBase.Replication.Field("TypeMessage", ((int)TypeMessage.Login).ToString()), new RepGestionBase.Replication.Field("Message", (new MsgSerialliseur(msg)).ToXml()));
                         Inst.Instructions.Add(InsMsg);
                         _ListMsgLogin.Add(msg);
                     }
@@ -1001,7 +998,7 @@ namespace Ventes
                         {
                             if (_Browse.TreeColumn == null)
                             {
-                                _Journee.Run(Convert.ToString(_Reference), _Form, (DateTime)_Browse.GetCustomData(BrowseTagData.DateVte), Convert.ToInt32(_Browse.GetCustomData(BrowseTagData.Caisse)), Convert.ToString(_Browse.GetCustomData(BrowseTagData.Magasin)), Convert.ToInt32(_Browse.GetCustomData(BrowseTagData.No_Magasin)), _Browse);
+                                _Journee.Run(Convert.ToString(_Reference), _Form, (DateTime)_Browse.GetCustomData(BrowseTagData.DateVte), Convert.ToInt32(_Browse.GetCustomData(BrowseTagData.Magasin)), Convert.ToString(_Browse.GetCustomData(BrowseTagData.No_Magasin)), Convert.ToInt32(_Browse.GetCustomData(BrowseTagData.Caisse)), _Browse);
                             }
                             else
                             {
@@ -1016,7 +1013,7 @@ namespace Ventes
                                 }
                                 if (Item.NiveauAbs == 3)
                                 {
-                                    _Journee.Run(Convert.ToString(_Reference), _Form, (DateTime)_Browse.GetCustomData(Item, BrowseTagData.DateVte), Convert.ToInt32(_Browse.GetCustomData(Item, BrowseTagData.Caisse)), Convert.ToString(_Browse.GetCustomData(Item, BrowseTagData.Magasin)), Convert.ToInt32(_Browse.GetCustomData(Item, BrowseTagData.No_Magasin)), _Browse);
+                                    _Journee.Run(Convert.ToString(_Reference), _Form, (DateTime)_Browse.GetCustomData(Item, BrowseTagData.DateVte), Convert.ToInt32(_Browse.GetCustomData(Item, BrowseTagData.Magasin)), Convert.ToString(_Browse.GetCustomData(Item, BrowseTagData.No_Magasin)), Convert.ToInt32(_Browse.GetCustomData(Item, BrowseTagData.Caisse)), _Browse);
                                 }
                             }
                         }

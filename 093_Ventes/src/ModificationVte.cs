@@ -14,19 +14,14 @@ using TemplateObjet;
 using ImpressionDirect;
 using logger;
 using GestionBase.ClassWrite;
-using GestionBase.Client.StuctureTable;
 using GestionBase.Carte;
-using GestionBase.ClassWrite.Container;
 using GestionBase.ClassWrite.StuctureTable;
-using GestionBase.Utilitaire;
 using LienSGBDM;
 using SqlPhotosCollection;
-using RepClient.FamillesDeClient;
 using GestionVte.Tactile;
 using Listes;
 using RepCommon;
 using RepGestionBase.Utilitaire.MessageLog;
-using RepGestionSQL.SqlFuncntion;
 using RepGestionSQL;
 using LanveTo;
 namespace Ventes
@@ -317,7 +312,7 @@ namespace Ventes
             this.cDesignation.ColForeColor = System.Drawing.Color.Black;
             this.cDesignation.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cDesignation.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.cDesignation.FormatChamp = Listes.ColumnCasing.Texte;
+            this.cDesignation.FormatChamp = Listes.ColumnCasing.Normal;
             this.cDesignation.IconPackImg = null;
             this.cDesignation.ListView = this.bDetVte;
             this.cDesignation.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -334,7 +329,7 @@ namespace Ventes
             this.cQte.ColonneEdit = true;
             this.cQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.cQte.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.cQte.FormatChamp = Listes.ColumnCasing.Numeric;
             this.cQte.IconPackImg = null;
             this.cQte.ListView = this.bDetVte;
             this.cQte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -422,7 +417,7 @@ namespace Ventes
             this.cStock.ColForeColor = System.Drawing.Color.Black;
             this.cStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cStock.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.cStock.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.cStock.FormatChamp = Listes.ColumnCasing.Numeric;
             this.cStock.IconPackImg = null;
             this.cStock.InfoToolTip = "Quantité en stock restant avant la vente";
             this.cStock.ListView = this.bDetVte;
@@ -438,7 +433,7 @@ namespace Ventes
             this.cStatut.ColonneEdit = true;
             this.cStatut.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cStatut.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.cStatut.FormatChamp = Listes.ColumnCasing.Enum;
+            this.cStatut.FormatChamp = Listes.ColumnCasing.Normal;
             this.cStatut.IconPackImg = null;
             this.cStatut.ListView = this.bDetVte;
             this.cStatut.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -454,7 +449,7 @@ namespace Ventes
             this.cDefectueux.ColonneEdit = true;
             this.cDefectueux.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cDefectueux.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.cDefectueux.FormatChamp = Listes.ColumnCasing.Enum;
+            this.cDefectueux.FormatChamp = Listes.ColumnCasing.Normal;
             this.cDefectueux.IconPackImg = null;
             this.cDefectueux.ListView = this.bDetVte;
             this.cDefectueux.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -641,7 +636,7 @@ namespace Ventes
             this.cReg.ColForeColor = System.Drawing.Color.Black;
             this.cReg.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cReg.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.cReg.FormatChamp = Listes.ColumnCasing.Texte;
+            this.cReg.FormatChamp = Listes.ColumnCasing.Normal;
             this.cReg.IconPackImg = null;
             this.cReg.InfoToolTip = "Type de règlement";
             this.cReg.ListView = this.bModReg;
@@ -692,7 +687,7 @@ namespace Ventes
             this.vPanelinfos.BackColor = System.Drawing.SystemColors.Control;
             this.vPanelinfos.Controls.Add(this.vWebInfo);
             this.vPanelinfos.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.vPanelinfos.ExStyle = MelnoBex.PanelExStyle.Bordure;
+            this.vPanelinfos.ExStyle = MelnoBex.PanelExStyle.LightRaise;
             this.vPanelinfos.Location = new System.Drawing.Point(0, 0);
             this.vPanelinfos.Name = "vPanelinfos";
             this.vPanelinfos.Padding = new System.Windows.Forms.Padding(1);
@@ -718,7 +713,7 @@ namespace Ventes
             // vAnnuler
             // 
             this.vAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.VFERMER;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -857,7 +852,7 @@ namespace Ventes
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.VOK;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -1211,13 +1206,13 @@ namespace Ventes
             
             // The login carries the sale's date, shop code and till. Notification is on, so the
             // right check can report which sale was opened for modification.
-            MsgLogin l = new MsgLogin("", JaldaNex.CSTRights.Modification_vente_principale);
+            MsgLogin l = new MsgLogin("", JaldaNex.CSTRights.Modif_Ventes);
             l.Nofication = true;
             l.Date = _OVentes.InfoVente.Date_Vte;
             l.CodeMagasin = _OVentes.InfoVente.Code_Magasin;
             l.Caisse = _OVentes.InfoVente.Caisse;
 
-            VBVerrou.Autorisation(JaldaNex.CSTRights.Modification_vente_principale, JaldaNex.CSTRights.Notify_Modif_vente_principale, this, l, new TemplateDelegateP<object>(_PassageEnModif));
+            VBVerrou.Autorisation(JaldaNex.CSTRights.Modif_Ventes, JaldaNex.CSTRights.Question_Ventes, this, l, new TemplateDelegateP<object>(_PassageEnModif));
             
         }
 
@@ -1233,7 +1228,7 @@ namespace Ventes
             vBModifcation.ImageFromIconPack = "VerrouOuvert";
             vOk.Visible = true;
             vPCorrection.Enabled = true;
-            vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.VANNULKO;
+            vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             vActivationCarte.Visible = true;
             // The business object is put back into the sale phase and the debit is flagged as a
             // modification, so later actions treat this as a correction of an existing debit.
@@ -1718,11 +1713,11 @@ namespace Ventes
                 // case hides the button.
                 switch (_OVentes.InfoVente.Carte.TypeCarte.OptionCarte.ActionCarte)
                 {
-                    case TypeCarte.Point:
+                    case TypeCarte.CartePoint:
                         tPoint.Text = LoadResources.LoadPack.Translate("Gestion des points");
                         tPoint.Visible = true;
                         break;
-                    case TypeCarte.Fidelite:
+                    case TypeCarte.CarteFidelite:
                         // The cast relies on a Fidelite card always carrying a TFidelite option.
                         if (((TFidelite)_OVentes.InfoVente.Carte.TypeCarte.OptionCarte).Cadeau)
                         {
@@ -1925,6 +1920,10 @@ namespace Ventes
         }
         #region IVentes Members
        
+        public TOutilVendeur OutilVendeur { get; set; } // set by the till start (OVentes.InitNewDebit)
+
+        public void ValiderArticle(GestionBase.ClassWrite.TarificationArticle Article, GestionBase.ClassWrite.LCritmod Critmod, string Code, LectureCodeBarres.QueVeuxTu.TAction Action, int Qte, decimal Pv, object Tag) { _OVentes.AjoutArticle(Article, Critmod, Code, Action, Qte, Pv, Tag); } // scanned article into the sale (OVentes.AddArticle)
+
         bool IVentes.IsDisposed
         {
             get {return this.IsDisposed; }

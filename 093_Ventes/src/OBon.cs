@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using FormatVideo;
 using System.Data;
 using RepGestionSQL;
 using RepCommon;
@@ -100,7 +99,7 @@ namespace Ventes
         @"AND b.date_emis <= '{2}' " +
         @"AND b.n_retour = 0 " +
         @"AND b.no_monnaies = '{3}'",
-        ProtegerSQL(No_Membre), (int)RepCommon.TypeQuarantaine.Refusé, StringSQL.FormatSQLDate(DateVte), ProtegerSQL(No_Monnaies)));
+        ProtegerSQL(No_Membre), (int)RepCommon.TypeQuarantaine.Enable, StringSQL.FormatSQLDate(DateVte), ProtegerSQL(No_Monnaies)));
 
             SQLDirectReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using FormatVideo;
 using TemplateObjet;
 using System.Data;
 using RepGestionSQL;
@@ -54,27 +53,27 @@ namespace Ventes
 
             // The masked type is tested in order; an entry counts in the first matching type only,
             // and as a deferred cheque only when no type matched.
-            if ((OCompte.ComportementReglement & ComportementReglement.cmType) == ComportementReglement.cmAvoir)
+            if ((OCompte.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.Avoir)
             {
                 _NBAvoir++;
                 _TotalAvoir += OCompte.Rg;
             }
-            else if ((OCompte.ComportementReglement & ComportementReglement.cmType) == ComportementReglement.cmCredit)
+            else if ((OCompte.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.Credit)
             {
                 _NBCredit++;
                 _TotalCredit += OCompte.Rg;
             }
-            else if ((OCompte.ComportementReglement & ComportementReglement.cmType) == ComportementReglement.cmAcompte)
+            else if ((OCompte.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.Acompte)
             {
                 _NBAcompte++;
                 _TotalAcompte += OCompte.Rg;
             }
-            else if ((OCompte.ComportementReglement & ComportementReglement.cmType) == ComportementReglement.cmArrhes)
+            else if ((OCompte.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.Arrhes)
             {
                 _NBArrhes++;
                 _TotalArrhes += OCompte.Rg;
             }
-            else if ((OCompte.ComportementReglement & ComportementReglement.cmChequeDif) == ComportementReglement.cmChequeDif)
+            else if ((OCompte.ComportementReglement & ComportementReglement.Cheque) == ComportementReglement.Cheque)
             {
                 _NBChequeDif++;
                 // Every deferred cheque is counted, but only amounts deferred past the sale date
@@ -161,10 +160,10 @@ namespace Ventes
                 @"AND (r.flag & {1} IN('{2}', '{3}', '{4}', '{5}') OR "+
                 @" r.flag & {6} = '{6}') " +
                 @"AND c.quarantaine <> '{7}'",
-                    ProtegerSQL(No_Membre), (int)RepCommon.ComportementReglement.cmType,
-                    (int)RepCommon.ComportementReglement.cmAvoir, (int)RepCommon.ComportementReglement.cmCredit,
-                    (int)RepCommon.ComportementReglement.cmArrhes, (int)RepCommon.ComportementReglement.cmAcompte,
-                    (int)RepCommon.ComportementReglement.cmChequeDif, (int)TypeQuarantaine.Refusé));
+                    ProtegerSQL(No_Membre), (int)RepCommon.ComportementReglement.Type_Reglement,
+                    (int)RepCommon.ComportementReglement.Avoir, (int)RepCommon.ComportementReglement.Credit,
+                    (int)RepCommon.ComportementReglement.Arrhes, (int)RepCommon.ComportementReglement.Acompte,
+                    (int)RepCommon.ComportementReglement.Cheque, (int)TypeQuarantaine.Enable));
 
             SQLDirectReader.DatasTraitment += Compte_DatasTraitment;
 

@@ -5,33 +5,23 @@ using LoadResources;
 using DesignProgress;
 
 using Listes;
-using Template;
 using TemplateObjet.API;
 using logger;
-using logmsg = LogApplicatif.WrapperLog;
-using LogApplicatif.Events;
 
 using Parametre;
 using RepGestionBase.Utilitaire.MessageLog;
-using RepCommon.DataBaseMethodes;
-using GestionCom.StockReservation;
 using GestionVte.Lot;
 using GestionVte;
-using GestionVte.Retour;
 using RepGestionSQL;
 using RepCommon;
 
-using Phidgets.iCatalog;
 using GestionBase;
 using GestionBase.ClassWrite;
 using GestionVteBis;
 using GestionVteBis.Cartepaiement;
-using GestionBase.ClassQuery;
 using Browse;
 
 using ExtractionWindow;
-using RepGestionSQL.Executor;
-using RepGestionSQL.Lien;
 
 using quaveZa;
 using ProtConcert;
@@ -67,7 +57,7 @@ namespace Ventes
 						decimal d =Convert.ToDecimal(donnee);
 
 						#region Controle bon retour
-						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.CarteAvoir)
+						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Avoir)
 						{
 							decimal LockMontantBon = 0;
 							if(ModReg.ReadOk())
@@ -100,9 +90,9 @@ namespace Ventes
 						#endregion Controle bon retour
 
 						#region Controle de carte prépayée maximum
-						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.EnCarte
+						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteInterne
 							&& ModReg.CP_Carte != null && ModReg.CP_Carte.ReadOk()
-							 && (ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.EnCarte)
+							 && (ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteInterne)
 						{
                             if (_CartePrePayee.DicParam.ContainsKey(ModReg.CP_Carte.No_Cp_Param) == true)
 							{
@@ -152,7 +142,7 @@ namespace Ventes
 						{
 							ModReg.Rg = Math.Abs(d);
 						}
-						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Debit) != 0)
+						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Positif) != 0)
 						{
 							ModReg.Rg = -Math.Abs(d);
 						}
@@ -172,7 +162,7 @@ namespace Ventes
 
 						#region Controle Option Réglement Type Remise
 
-						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.RemiseReg)
+						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Remise)
 						{
 							if(this.TotalDetVte != 0M)
 							{
@@ -197,13 +187,13 @@ namespace Ventes
 							// A discount changes the taxable base, so the tax-refund lines are
 							// recomputed. Lines with a floating refund keep a value the user typed
 							// and are only refilled while they are still zero.
-							TModReg  MRDetaxe = _DebitEncours.ModRegs.RechercherReg(RepCommon.ComportementReglement.IsDetaxe, ComportementReglement.Credit);
+							TModReg  MRDetaxe = _DebitEncours.ModRegs.RechercherReg(RepCommon.ComportementReglement.Detaxe, ComportementReglement.Credit);
 							if (MRDetaxe != null)
 							{
 								if(ParamVente.OptionVente.DetaxeFlottant == false || MRDetaxe.Rg == 0M)
 								{
 									MRDetaxe.Rg = _CalCulDetaxe();
-									MRDetaxe.Quarantaine = TypeQuarantaine.Aucun;
+									MRDetaxe.Quarantaine = TypeQuarantaine.Disable;
 									int index1 = _DebitEncours.ModRegs.IndexOf(MRDetaxe);
 									// The grid row is found by the position of the payment in
 									// ModRegs. This assumes the grid rows keep the same order as
@@ -212,13 +202,13 @@ namespace Ventes
 								}
 							}
 
-							MRDetaxe = _DebitEncours.ModRegs.RechercherReg(RepCommon.ComportementReglement.IsDetaxe, ComportementReglement.Debit);
+							MRDetaxe = _DebitEncours.ModRegs.RechercherReg(RepCommon.ComportementReglement.Detaxe, ComportementReglement.Positif);
 							if (MRDetaxe != null)
 							{
 								if(ParamVente.OptionVente.DetaxeFlottant == false || MRDetaxe.Rg == 0M)
 								{
 									MRDetaxe.Rg = - _CalCulDetaxe();
-									MRDetaxe.Quarantaine = TypeQuarantaine.Aucun;
+									MRDetaxe.Quarantaine = TypeQuarantaine.Disable;
 									int index = _DebitEncours.ModRegs.IndexOf(MRDetaxe);
 									Liste.Items[index].data[_FenetreVente.Montant.Index].Decimal = MRDetaxe.Rg;
 								}
@@ -238,7 +228,7 @@ namespace Ventes
 						// non-negative amount, the terminal option is active and no terminal
 						// session is already running. _Tpe is cleared in
 						// OVentesTPE_ApresParentReactive.
-						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.TPE && ModReg.Rg >= 0 && OptionTPE.OptionTpe.Actif == true)
+						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteCredit && ModReg.Rg >= 0 && OptionTPE.OptionTpe.Actif == true)
 						{
 							if(Liste.TabPress == true && this._Tpe == null)
 							{
@@ -253,13 +243,13 @@ namespace Ventes
 							}				
 						}
 						#endregion
-						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.CarteBancaire && ModReg.Rg >= 0)
+						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteCredit && ModReg.Rg >= 0)
 						{
 							// After a bank card amount is entered, any remaining balance goes onto
 							// a negative bank card line for change. A new line is created only
 							// while _TotalDebit is negative. An existing line is adjusted, or
 							// deleted when the sum comes to zero.
-							TModReg Mod = _DebitEncours.ModRegs.RechercherRegMoins(RepCommon.ComportementReglement.CarteBancaire);
+							TModReg Mod = _DebitEncours.ModRegs.RechercherRegMoins(RepCommon.ComportementReglement.CarteCredit);
 							if(Mod == null)
 							{
 								if(_TotalDebit < 0)
@@ -284,7 +274,7 @@ namespace Ventes
 							{
 								if((Mod.Rg + _TotalDebit) != 0)
 								{
-									Mod.Quarantaine = TypeQuarantaine.Aucun;
+									Mod.Quarantaine = TypeQuarantaine.Disable;
 									Liste.ColSelect = _FenetreVente.Montant.PosIndex;
 									Mod.Rg = Mod.Rg + _TotalDebit;
 									Liste.Selected = this._DebitEncours.ModRegs.IndexOf(Mod);
@@ -299,12 +289,12 @@ namespace Ventes
 							_ReCalculTotalReg(true);
 
 						}
-						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.Cheques && ModReg.Rg >= 0)
+						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Cheque && ModReg.Rg >= 0)
 						{
 							// Cheques look up the same negative bank card line but create the
 							// change line with ReglementES. Unlike the bank card path, this runs
 							// even when _TotalDebit is not negative.
-							TModReg Mod = _DebitEncours.ModRegs.RechercherRegMoins(RepCommon.ComportementReglement.CarteBancaire);
+							TModReg Mod = _DebitEncours.ModRegs.RechercherRegMoins(RepCommon.ComportementReglement.CarteCredit);
 
 							if(Mod == null)
 							{
@@ -319,7 +309,7 @@ namespace Ventes
 							}
 							else
 							{
-								Mod.Quarantaine = TypeQuarantaine.Aucun;
+								Mod.Quarantaine = TypeQuarantaine.Disable;
 								Liste.ColSelect = _FenetreVente.Montant.PosIndex;
 								Mod.Rg = _TotalDebit + Mod.Rg;
 								Liste.Selected = this._DebitEncours.ModRegs.IndexOf(Mod);
@@ -380,7 +370,7 @@ namespace Ventes
 					{
 						ModReg.Date_Dif = (DateTime)ob[0];
 					}
-					if((comportement & RepCommon.ComportementReglement.Taux) == RepCommon.ComportementReglement.Taux)
+					if((comportement & RepCommon.ComportementReglement.Devise) == RepCommon.ComportementReglement.Devise)
 					{
 						ModReg.ValeurDevise = Convert.ToDecimal(ob[0]);
 						// The amount of this line is set to zero before the recompute, so Montant
@@ -419,14 +409,14 @@ namespace Ventes
 						_ReCalculTotalReg();
 						
 					}
-					if((comportement & RepCommon.ComportementReglement.IsDetaxes) == RepCommon.ComportementReglement.IsDetaxes)
+					if((comportement & RepCommon.ComportementReglement.Detaxe) == RepCommon.ComportementReglement.Detaxe)
 					{
 						ModReg.ValeurDevise = Convert.ToDecimal(ob[0]);
 						ModReg.Rg = this.InfoVente.Monnaie.ToConvert(ModReg.ValeurDevise,this.InfoVente.SDMonnaie, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
 						Liste.Items[eventArg.Ligne].data[_FenetreVente.Montant.Index].donnee = ModReg.Rg;
 						_ReCalculTotalReg();
 					}
-					if((comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.RemiseReg)
+					if((comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Remise)
 					{
 						decimal  pc = Convert.ToDecimal(ob[0]);
 						if(ParamVente.OptionVente.BP100Remise && pc * 100  > ParamVente.OptionVente.P100Remise)
@@ -442,12 +432,12 @@ namespace Ventes
 						Liste.Items[eventArg.Ligne].data[_FenetreVente.Montant.Index].donnee = ModReg.Rg;
 						Liste.Invalidate();
 					}
-					if((comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.Cheques)
+					if((comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Cheque)
 					{
 						_DebitEncours.Libelle = (string)ob[0];
 						_FenetreVente.Note = (string)ob[0];
 					}
-					if((comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.EnCarte)
+					if((comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteInterne)
 					{
 						// Leading zeros and spaces are removed before the EAN-13 check. The edit
 						// stays invalid because the card lookup runs in the background and
@@ -479,7 +469,7 @@ namespace Ventes
 					{
 						// On the last line with Tab, fixed rates, fixed tax refunds and label
 						// payments regenerate the list. Otherwise only the totals are recomputed.
-						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Taux) == RepCommon.ComportementReglement.Taux)
+						if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Devise) == RepCommon.ComportementReglement.Devise)
 						{
 							if(!ParamVente.OptionVente.TauxFlottant)
 							{
@@ -487,7 +477,7 @@ namespace Ventes
 								((ListeAvecBouton)Liste).GeneListeNonThread();
 							}
 						}
-						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.IsDetaxe) == RepCommon.ComportementReglement.IsDetaxe)
+						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Detaxe) == RepCommon.ComportementReglement.Detaxe)
 						{
 							if(!ParamVente.OptionVente.DetaxeFlottant)
 							{
@@ -495,7 +485,7 @@ namespace Ventes
 								((ListeAvecBouton)Liste).GeneListeNonThread();
 							}
 						}
-						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Libelle) == RepCommon.ComportementReglement.Libelle)
+						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.DoubleChamp) == RepCommon.ComportementReglement.DoubleChamp)
 						{
 							this._FenetreVente.ControlRecherche.Focus();
 							((ListeAvecBouton)Liste).GeneListeNonThread();
@@ -524,7 +514,7 @@ namespace Ventes
 			// Only a completed or cancelled terminal transaction locks the selected payment line.
 			// Any other status returns focus to the grid so the user can carry on. In every case
 			// _Tpe is cleared to allow a new terminal session.
-			if(e.CodeTpe == StatTpe.ApresTransaction || e.CodeTpe == StatTpe.TransAnnuler)
+			if(e.CodeTpe == StatTpe.Transaction_acceptee || e.CodeTpe == StatTpe.Transaction_autorisee)
 			{
 				CommunicationTpe Com = (CommunicationTpe)sender;
 				Com.CloseFrom();
@@ -561,8 +551,8 @@ namespace Ventes
 				TModReg ModReg = Liste.GetChampDeReference(eventArg.Ligne) as TModReg;
 				// Payment data that is neither auto-validated nor a rate moves straight to the
 				// amount cell.
-				if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.AutoValid) != RepCommon.ComportementReglement.AutoValid &&
-					(ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Taux) != RepCommon.ComportementReglement.Taux)
+				if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.SaisieAuto) != RepCommon.ComportementReglement.SaisieAuto &&
+					(ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Devise) != RepCommon.ComportementReglement.Devise)
 				{
 					Liste.EditCase(eventArg.Ligne ,_FenetreVente.Montant.PosIndex);
 				}
@@ -575,18 +565,18 @@ namespace Ventes
 				#region controle Ok forfait et prepayé
 				// Vouchers, no-change payments, floating rates and floating tax refunds are
 				// excluded. Only label payments go back to the payment-data cell.
-				if((comportement & RepCommon.ComportementReglement.TypeBon) != RepCommon.ComportementReglement.BonRetour
-					&& (comportement & RepCommon.ComportementReglement.TypeBon) != RepCommon.ComportementReglement.BonResto
-					&& (comportement & RepCommon.ComportementReglement.TypeBon) != RepCommon.ComportementReglement.SansContre
-					&& (comportement & RepCommon.ComportementReglement.TypeBon) != RepCommon.ComportementReglement.AvoirMarchandise
-					&& (comportement & RepCommon.ComportementReglement.TypeBon) != RepCommon.ComportementReglement.PCConsigne
-					&& (comportement & RepCommon.ComportementReglement.NoChange) != RepCommon.ComportementReglement.NoChange)
+				if((comportement & RepCommon.ComportementReglement.Type_Reglement) != RepCommon.ComportementReglement.BonRetour
+					&& (comportement & RepCommon.ComportementReglement.Type_Reglement) != RepCommon.ComportementReglement.BonResto
+					&& (comportement & RepCommon.ComportementReglement.Type_Reglement) != RepCommon.ComportementReglement.SansContre
+					&& (comportement & RepCommon.ComportementReglement.Type_Reglement) != RepCommon.ComportementReglement.AvoirMarchandise
+					&& (comportement & RepCommon.ComportementReglement.Type_Reglement) != RepCommon.ComportementReglement.PCConsigne
+					&& (comportement & RepCommon.ComportementReglement.PasTouche) != RepCommon.ComportementReglement.PasTouche)
 				{
-					if((comportement & RepCommon.ComportementReglement.Taux) != RepCommon.ComportementReglement.Taux || ParamVente.OptionVente.TauxFlottant == false)
+					if((comportement & RepCommon.ComportementReglement.Devise) != RepCommon.ComportementReglement.Devise || ParamVente.OptionVente.TauxFlottant == false)
 					{
-						if((comportement & RepCommon.ComportementReglement.IsDetaxe) == 0 ||ParamVente.OptionVente.DetaxeFlottant == false)
+						if((comportement & RepCommon.ComportementReglement.Detaxe) == 0 ||ParamVente.OptionVente.DetaxeFlottant == false)
 						{
-							if((comportement & RepCommon.ComportementReglement.Libelle) != 0)
+							if((comportement & RepCommon.ComportementReglement.DoubleChamp) != 0)
 							{
 								Liste.EditCase(eventArg.Ligne ,_FenetreVente.DonneeReg.PosIndex);
 							}
@@ -616,26 +606,26 @@ namespace Ventes
 			{
 				TModReg ModReg = Liste.GetChampDeReference(eventArg.Ligne) as TModReg;
 				RepCommon.ComportementReglement comportement = ModReg.Reglement.ComportementReglement;
-				if((comportement & RepCommon.ComportementReglement.NoChange) == RepCommon.ComportementReglement.NoChange || ModReg.VerrouTPE)
+				if((comportement & RepCommon.ComportementReglement.PasTouche) == RepCommon.ComportementReglement.PasTouche || ModReg.VerrouTPE)
 				{
-					if((comportement & RepCommon.ComportementReglement.IsDetaxe) != 0 &&
+					if((comportement & RepCommon.ComportementReglement.Detaxe) != 0 &&
 						ParamVente.OptionVente.DetaxeFlottant == true)
 						return;
 					else
 						eventArg.Valide = false;
 				}
-				else if((comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.BonRetour
-					||(comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.BonResto
-					||(comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.SansContre
-					||(comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.AvoirMarchandise
-					||(comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.PCConsigne)
+				else if((comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.BonRetour
+					||(comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.BonResto
+					||(comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.SansContre
+					||(comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.AvoirMarchandise
+					||(comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.PCConsigne)
 				{
 					if(ModReg.BonRetour.ReadOk())
 					{
 						eventArg.Valide = false;
 					}
 				}
-				else if((comportement & RepCommon.ComportementReglement.TypeBon) == RepCommon.ComportementReglement.EnCarte)
+				else if((comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.CarteInterne)
 				{
 					if(ModReg.CreationCarte == true)
 					{
@@ -666,7 +656,7 @@ namespace Ventes
 				DetVte.SetSousFamille(SousFamille);
 				DetVte.SetTaxes(SousFamille.Groupe_Taxe.Taxes);
 				DetVte.QT_Vte = 1;
-				DetVte.TypeVente = TTypeVente.Vente;
+				DetVte.TypeVente = TTypeVente.Normal;
 				DetVte.No_LigVte = this._DebitEncours.No_Interne;
 				this._DebitEncours.DetVtes.Add(DetVte);
 				this._Promo.ValidePromo();

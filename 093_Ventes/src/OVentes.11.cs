@@ -14,27 +14,18 @@ using logger;
 using ParamXml;
 using DesignProgress;
 using ImpressionDirect;
-using infosreaders;
 using RepGestionBase;
 using RepGestionSQL;
 using RepCommon;
 using RepClient;
 using GestionBase;
-using GestionBase.Article;
 using GestionBase.Carte;
-using GestionBase.Clients;
 using GestionBase.ClassWrite;
-using GestionBase.EcritureExterne;
-using GestionBase.TraductionLib;
-using GestionBase.Parametre;
 
 using Parametre;
 using Port;
-using logapplicatif;
 
-using piu_Exceptions;
 using quaveZa;
-using piu_EditionsSpec;
 using GestionVteBis;
 
 using TemplateObjet;
@@ -61,9 +52,9 @@ namespace Ventes
 				TOptionChAuto optioncada = InfoVente.ParamChAuto.OptionChAuto;
 				if (InfoVente.ParamChAuto.ReadOk() && ligvte.DetVtes.Count > 0 && ligvte.ModRegs.Count > 0 && !EnModif && !ligvte.DebitEnAttente)
 				{
-                    TModReg remisesympa = ligvte.ModRegs.RechercherRemise(Comportements.CR_REMISE_DE_VENTE);
+                    TModReg remisesympa = ligvte.ModRegs.RechercherReg(ComportementReglement.Remise);
                     // A quarantined sale discount is treated as if it were absent.
-                    if (remisesympa != null && remisesympa.Quarantaine == TypeQuarantaine.Quarantaine)
+                    if (remisesympa != null && remisesympa.Quarantaine == TypeQuarantaine.Enable)
                     {
                         remisesympa = null;
                     }
@@ -89,7 +80,7 @@ namespace Ventes
 								string grpsfam = "";
                                 foreach (TDetVte detvte in ligvte.DetVtes)
 								{
-    								if(detvte.Quarantaine != TypeQuarantaine.Quarantaine)
+    								if(detvte.Quarantaine != TypeQuarantaine.Enable)
 	    							{
                                         if (detvte.No_Critmod != "" && detvte.No_Critmod != "%nil%")
 		    							{
@@ -159,7 +150,7 @@ namespace Ventes
                             List<string> artavecremise = new List<string>();
                             foreach (TDetVte detvte in ligvte.DetVtes)
 							{
-								if(detvte.Quarantaine != TypeQuarantaine.Quarantaine)
+								if(detvte.Quarantaine != TypeQuarantaine.Enable)
 								{
 									if (optioncada.Filtre)
 									{
@@ -191,7 +182,7 @@ namespace Ventes
 									}
 									switch (optioncada.CalculChAuto)
 									{
-										case CalculChAuto.CalculChAuto_MontantTTCArticleQueSoldeOuPromo :
+										case CalculChAuto.AvecSolde :
 											TotalRemise = TotalRemise + detvte.PVT;
 											TotalSansRecup = TotalSansRecup + detvte.PVT;
 											if (detvte.Article.ReadOk())
@@ -199,7 +190,7 @@ namespace Ventes
 												artavecremise.Add(detvte.Article.No_Interne);
 											}
 											continue;
-										case CalculChAuto.CalculChAuto_MontantTTCArticleHorsSoldeOuPromo :
+										case CalculChAuto.SansSolde :
 											if (detvte.IsSoldeOrPromo)
 											{
 												continue;
@@ -214,7 +205,7 @@ namespace Ventes
                                         // Every line counts toward the threshold total, but only
                                         // lines outside sale or promo add to the base used by the
                                         // percentage and graduated modes.
-                                        case CalculChAuto.CalculChAuto_MontantTTCArticleTout:
+                                        case CalculChAuto.SansSoldeMontant:
                                             TotalRemise = TotalRemise + detvte.PVT;
 											if (!detvte.IsSoldeOrPromo)
 											{
@@ -232,7 +223,7 @@ namespace Ventes
                             decimal AddBon = 0;
                             switch (optioncada.TypeChAuto)
 							{
-								case TypeChAuto.ChAuto_MontantFixe:
+								case TypeChAuto.Montant:
 									// Thresholds are scanned from the last index down and the
 									// first one not above the total wins, so Paliers is expected
 									// in ascending order of Seuil.
@@ -261,7 +252,7 @@ namespace Ventes
 										}
 									}
 									break;
-								case TypeChAuto.ChAuto_Pourcentage:
+								case TypeChAuto.PourcentageDebit:
 									for (int i = optioncada.NbPalier - 1; i >= 0; i--)
 									{
 										if (optioncada.Paliers[i].Seuil <= TotalRemise)
@@ -275,7 +266,7 @@ namespace Ventes
 										}
 									}
 									break;
-								case TypeChAuto.ChAuto_GraduationRistourne:
+								case TypeChAuto.SelonArticle:
 									// Builds a comma-separated list from the collected article
 									// numbers, then drops the leading ", ". With no eligible
 									// articles no query runs and no voucher is created.
@@ -306,7 +297,7 @@ namespace Ventes
                                         Dictionary<string, decimal> montants = (Dictionary<string, decimal>) rd.ContextReturnData;
 										foreach (TDetVte detvte in ligvte.DetVtes)
 										{
-											if (detvte.Quarantaine != TypeQuarantaine.Quarantaine)
+											if (detvte.Quarantaine != TypeQuarantaine.Enable)
 											{
 												if (detvte.Article.ReadOk() && artavecremise.Contains(detvte.No_Article))
 												{
@@ -332,7 +323,7 @@ namespace Ventes
 								bon.Libelle = LoadPack.StringFormat("Création en fin de ticket : {0:d}", bon.Date_Emis);
 								bon.Montant = AddBon;
 								bon.No_Monnaies = InfoVente.No_Monnaies;
-								bon.Type_Bon = TType_Bon.BC_CreditVte;
+								bon.Type_Bon = TType_Bon.Avoir;
 								TemplateObjet.ParamsControl.TypeParametre.OptionsBon param = ParamVente.OptionVente.SelectParamBon(bon.Type_Bon);
 								// When NombreJours is zero or less no validity date is set.
 								if (param.NombreJours > 0)
@@ -391,7 +382,7 @@ namespace Ventes
 						detvte.PV = tarifart.Prix_Tarification.PV;
 						detvte.SetVendeur(vendeur);
 						detvte.QT_Vte = ic.Qte;
-						detvte.TypeVente = TTypeVente.Vente;
+						detvte.TypeVente = TTypeVente.Normal;
 						detvte.Code = Code;
 						detvte.No_LigVte = _DebitEncours.No_Interne;
 						detvte.SetTaxes(taxes);
@@ -410,7 +401,7 @@ namespace Ventes
 				RepMessage repmessage = SGBDM.SendToReplicateur(Reader, instructions, InfoVente.No_Magasin);
 				// A non-OK answer throws, so the ticket number and customer display steps only run
 				// after successful replication.
-				if (repmessage.AnswerCode != AnswerCode.MsgCodeOK)
+				if (repmessage.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 				{
 					throw new RepGestionBase.RepException(repmessage);
 				}
@@ -440,7 +431,7 @@ namespace Ventes
 				}
 				ligvte.SetNoReturns(noreturns);
 
-                TModReg regenmonnaie = _DebitEncours.ModRegs.RechercherRegMoins(Comportements.RD_RENDUMONNAIE);
+                TModReg regenmonnaie = _DebitEncours.ModRegs.RechercherRegMoins(ComportementReglement.RENDU_ESPECES);
 				if (regenmonnaie != null && _IsAfficheur())
 				{
 					ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.ModeVente = true;

@@ -15,8 +15,6 @@ namespace Ventes
 	using Listes;
 	using LoadResources;
 	using logger;
-	using logger.Messages;
-	using logger.Exception;
 	using LogApplicatif;
 	using NetworkLayer;
 	using LectureCodeBarres;
@@ -41,7 +39,6 @@ namespace Ventes
 	using Filters;
 	using ParamXml;
     using sydaZo.GestionCdes;
-	using piu_EditionsSpec;
 	#endregion
 
 	public partial class OVentes
@@ -141,7 +138,7 @@ namespace Ventes
                 _FenetreVente.ListDetvte.AppelLigneParLigne = new BrowseClassWrites.TAppelLigneParLigne(_ConstructionDetvte);
                 _FenetreVente.ListDetvte.ControleLigneParLigne = new BrowseClassWrites.TControleLigneParLigne(_ControleLigneDetvte);
                 _FenetreVente.ListDetvte.Action = new BrowseClassWrites.TAction(_Action);
-                AutoFormat.ForceFormat(_FenetreVente.Vendeur, FormatHeaderType.Destockeur, new string[] { "" });
+                AutoFormat.ForceFormat(_FenetreVente.Vendeur, FormatHeaderType.Vendeur, new string[] { "" });
                 // Totals are reset before each rebuild of the list so that line construction can
                 // add them up again.
                 _FenetreVente.ListDetvte.ApresGenerationList += delegate(object sender, EventArgs e)
@@ -214,7 +211,7 @@ namespace Ventes
 				_FenetreVente.ListReglement.AppelLigneParLigne = new BrowseClassWrites.TAppelLigneParLigne(_ConstructionModreg);
 				_FenetreVente.ListReglement.ControleLigneParLigne = new BrowseClassWrites.TControleLigneParLigne(_ControleLigneModreg);
                 _FenetreVente.DonneeReg.procStyle = new ProcedureFormatage.PTransform(EditBoxDonneeReg.PTDonneeReg);
-                _FenetreVente.DonneeReg.FormatChamp = ColumnCasing.Personnalise;
+                _FenetreVente.DonneeReg.FormatChamp = ColumnCasing.ProcString;
 				_FenetreVente.ListReglement.ControlSaisies.Add(new EditBoxReg());
 				_FenetreVente.ListReglement.ControlSaisies.Add(new EditBoxDonneeReg());
 				VMenuItem menuItem = new VMenuItem("-");
@@ -308,7 +305,7 @@ namespace Ventes
 					if (this.InfoVente.Carte != null && this.InfoVente.Carte.ReadOk() && _DebitEncours.LigVteAvant != null && this.InfoVente.Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.ChangementStatut)
 					{
 						this.InfoVente.Carte.N_Point -= _DebitEncours.LigVteAvant.N_Point;
-						TModReg tModReg = _DebitEncours.ModRegs.RechercherRemise(ComportementReglement.ChangementCarte);
+						TModReg tModReg = _DebitEncours.ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
 						// If a card-change discount was paid, the receipt's own points are zeroed
 						// and a gift entry records the discount amount with the old points as a
 						// negative value. The key is the amount as a string, so two equal amounts
@@ -329,7 +326,7 @@ namespace Ventes
 					{
 						// Defective items and items with no gift points are left out. The key is
 						// the article number, so the same article on two lines would throw on Add.
-						if (detVte.Quarantaine != TypeQuarantaine.Defectueux && detVte.PointCadeaux != 0)
+						if (detVte.Quarantaine != TypeQuarantaine.Enable && detVte.PointCadeaux != 0)
 						{
 							TLigVte.TInfoCadeaux tInfoCadeaux2 = new TLigVte.TInfoCadeaux();
 							tInfoCadeaux2.No_Article = detVte.No_Article;
@@ -406,7 +403,7 @@ namespace Ventes
 				List<string> tailles = new List<string>();
 				foreach (CommandeClient cc in ccs)
 				{
-					if (cc.CdeClient == TypeCdeClient.Commande || cc.CdeClient == TypeCdeClient.Reservation)
+					if (cc.CdeClient == TypeCdeClient.Negoce || cc.CdeClient == TypeCdeClient.Reservation)
 					{
 						retenues.Add(cc);
 						foreach (LigneCommandeClient ligne in cc)
@@ -504,7 +501,7 @@ namespace Ventes
 									string cle = string.Format("{0}-{1}", ligne.Produit.NoCritmod, detail.Taille.NoLibTaille);
 									// dic[cle] throws if no barcode was found for that model/size,
 									// because the SQL only returns pairs that have a code.
-									Owner.AddArticle(ligne.Produit.NoCritmod, detail.Taille.NoLibTaille, dic[cle], QueVeuxTu.TAction.VenteCdeClient, detail.Qte_restante, detail.Pvuttc, null, 1, TypeQuarantaine.Aucune);
+									Owner.AddArticle(ligne.Produit.NoCritmod, detail.Taille.NoLibTaille, dic[cle], QueVeuxTu.TAction.Article, detail.Qte_restante, detail.Pvuttc, null, 1, TypeQuarantaine.Disable);
 								}
 							}
 						}

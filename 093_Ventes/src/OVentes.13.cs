@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using DesignProgress;
 using TemplateObjet;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using GestionBase.ClassWrite;
 using RepCommon;
 using Browse;
@@ -29,7 +29,7 @@ namespace Ventes
 
     #region DemandeAvancement
 
-    private sealed partial class ControleDebitAttente
+    private sealed partial class RechercheDebitsAttente
     {
       /// <summary>
       /// Demande d'avancement
@@ -142,7 +142,7 @@ namespace Ventes
             info.Date = DateTime.Now;
             info.Nofication = true;
 
-            LanveTo.VBVerrou.Autorisation(CSTRights.VENTE_DEBIT_EN_ATTENTE, CSTRights.VENTE_DEBIT_EN_ATTENTE_ANNULATION, Control.FindForm(), info, new TemplateDelegateP<object>(OVentes._ApresValisationAnnulation), new object[] { ParameCaisse, Control, CompleteEventHandler, listdebitAttente, info });
+            LanveTo.VBVerrou.Autorisation(CSTRights.Modif_Ventes, CSTRights.Question_Ventes, Control.FindForm(), info, new TemplateDelegateP<object>(OVentes._ApresValisationAnnulation), new object[] { ParameCaisse, Control, CompleteEventHandler, listdebitAttente, info });
           }
 
           else
@@ -203,7 +203,7 @@ namespace Ventes
           }
 
           det.PV = _Article.Prix_Tarification.PV;
-          det.Statut = StatutVte.VenteNormale;
+          det.Statut = StatutVte.Normal;
           det.Defectueux = false;
 
           if (_Article.EntSol.ReadOk() && _Article.EntSol.Prix_Solde.ReadOk())
@@ -211,18 +211,18 @@ namespace Ventes
             det.PVS = _Article.EntSol.Prix_Solde.PVS;
             if (_Article.EntSol.Promotion)
             {
-              det.Statut = StatutVte.PromoSoldeInterne;
+              det.Statut = StatutVte.Promo;
             }
 
             else
             {
-              det.Statut = StatutVte.PromoSolde;
+              det.Statut = StatutVte.Solde;
             }
           }
 
           det.SetVendeur(Owner.InfoVente.Vendeur);
           det.QT_Vte = qte;
-          det.TypeVente = TTypeVente.Vente;
+          det.TypeVente = TTypeVente.Normal;
           det.Code = (string)param[2];
 
           det.No_LigVte = Owner._DebitEncours.No_Interne;
@@ -244,7 +244,7 @@ namespace Ventes
           {
             case TAction.SoldeManuelPositif:
               det.QT_Vte = -1;
-              det.Statut = StatutVte.PromoSolde;
+              det.Statut = StatutVte.Solde;
               det.Defectueux = true;
               Select.ColSelect = Owner._FenetreVente.RemSolde.PosIndex;
               Select.ActiveFocus = true;
@@ -253,14 +253,14 @@ namespace Ventes
 
             case TAction.SoldeManuelNegatif:
               det.QT_Vte = -1;
-              det.Statut = StatutVte.PromoSoldeInterne;
+              det.Statut = StatutVte.Promo;
               det.Defectueux = true;
               Select.ColSelect = Owner._FenetreVente.RemSolde.PosIndex;
               Select.ActiveFocus = true;
               noQte = true;
               break;
 
-            case TAction.DefectueuxPositif:
+            case TAction.Defectueux:
               det.QT_Vte = -1;
               det.Defectueux = true;
               break;
@@ -270,7 +270,7 @@ namespace Ventes
               {
                 case TAction.VenteNegative:
                   det.QT_Vte = -1;
-                  det.Statut = StatutVte.PromoSolde;
+                  det.Statut = StatutVte.Solde;
                   Select.ColSelect = Owner._FenetreVente.RemSolde.PosIndex;
                   Select.ActiveFocus = true;
                   noQte = true;
@@ -278,7 +278,7 @@ namespace Ventes
 
                 case TAction.SoldeNégatif:
                   det.QT_Vte = -1;
-                  det.Statut = StatutVte.PromoSoldeInterne;
+                  det.Statut = StatutVte.Promo;
                   Select.ColSelect = Owner._FenetreVente.RemSolde.PosIndex;
                   Select.ActiveFocus = true;
                   noQte = true;
@@ -288,18 +288,18 @@ namespace Ventes
                   det.QT_Vte = -1;
                   break;
 
-                case TAction.SoldePositif:
+                case TAction.Solde:
                   Select.ColSelect = Owner._FenetreVente.RemSolde.PosIndex;
                   Select.ActiveFocus = true;
                   noQte = true;
-                  det.Statut = StatutVte.PromoSolde;
+                  det.Statut = StatutVte.Solde;
                   break;
 
-                case TAction.SoldeNegatif:
+                case TAction.Promo:
                   Select.ColSelect = Owner._FenetreVente.RemSolde.PosIndex;
                   Select.ActiveFocus = true;
                   noQte = true;
-                  det.Statut = StatutVte.PromoSoldeInterne;
+                  det.Statut = StatutVte.Promo;
                   break;
 
                 case TAction.VentePositive:
@@ -474,7 +474,7 @@ namespace Ventes
             param.No_Membre = Contexte.CarteInterne.No_Membre;
             param.No_CP_Param = Contexte.CarteInterne.No_CP_Param;
 
-            Contexte.Owner.AddArticle(no_critmod, no_libtaille, code, TAction.CarteInterne, 1, -1, param);
+            Contexte.Owner.AddArticle(no_critmod, no_libtaille, code, TAction.CarteInterne, 1, -1, param, 1, TypeQuarantaine.Disable);
           }
         }
       }
@@ -523,13 +523,13 @@ namespace Ventes
           };
           read.Execute(Reader);
 
-          if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Fidelite)
+          if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
           {
 
             GestionBase.Carte.TFidelite fidelite = (GestionBase.Carte.TFidelite)Carte.TypeCarte.OptionCarte;
 
             //Recherche dans code
-            if (fidelite.Avantage == GestionBase.Carte.Avantage.SA)
+            if (fidelite.Avantage == GestionBase.Carte.Avantage.SelonArticle)
             {
 
 
@@ -549,7 +549,7 @@ namespace Ventes
 
                 foreach (GestionBase.ClassWrite.TSelecteur selecteur in Carte.TypeCarte.Selecteurs)
                 {
-                  if (selecteur.Type != RepCommon.TypeSelecteur.Tous)
+                  if (selecteur.Type != RepCommon.TypeSelecteur.Aucun)
                   {
                     filtre.XMLFilter = selecteur.ParamSelecteur;
 

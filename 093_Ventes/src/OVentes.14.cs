@@ -12,7 +12,6 @@ namespace Ventes
 	using Filters;
 	using Browse;
 	using Parametre;
-	using Parametre.ParametrePanels;
 	using Clients;
 	using JaldaNex;
 	using LoadResources;

@@ -7,36 +7,23 @@ using DesignProgress;
 using TelleLio;
 using Listes;
 using RepGestionBase;
-using RepGestionBase.Carte;
-using RepGestionBase.Carte.Cdx;
-using RepGestionBase.CGS;
-using RepGestionBase.Devise;
-using RepGestionBase.GestionMenu;
-using RepGestionBase.Profil;
 using RepGestionBase.Replication;
-using RepGestionBase.Replication.Services;
 using Port;
 using RepGestionBase.Utilitaire;
-using RepGestionBase.ClassProvider;
 using RepGestionSQL;
 using System.Windows.Forms;
-using AvForm.Designers;
 using ObnoTor;
 using Templates;
 using LoadResources;
 using LectureCodeBarres;
 using LienSGBDM;
 using TemplateObjet;
-using AideFonctions;
 using RepClient;
 using Filters;
-using TemplateInterface;
-using LireValeurAssemblyInfo;
 using GestionBase;
 using GestionBase.ClassWrite;
 using GestionBase.Carte;
 using GestionVte;
-using AvListe;
 using LanveTo;
 using RepCommon;
 using logger;
@@ -44,10 +31,7 @@ using Clients;
 using quaveZa;
 using JaldaNex;
 using GestionVte.Lot.GestionPromo;
-using ClassAttribut;
-using Html;
-using Bonnus;
-using RepGestionBase.DesignListe;
+using RepGestionBase.Utilitaire.MessageLog;
 
 namespace Ventes {
     public partial class OVentes {
@@ -79,12 +63,12 @@ namespace Ventes {
                     }
                 }
 
-                TModReg REcadeaux = _DebitEncours.ModRegs.RechercherRemise(ComportementReglement.ModeEncaissement | ComportementReglement.EncaissementCESU | ComportementReglement.EncaissementCheque | ComportementReglement.EncaissementModRglt | ComportementReglement.EncaissementTiret | ComportementReglement.EncaissementPartiel);
+                TModReg REcadeaux = _DebitEncours.ModRegs.RechercherRemise(ComportementReglement.RemiseNegGB | ComportementReglement.RemiseNegGB | ComportementReglement.RemiseNegGB | ComportementReglement.RemiseNegGB | ComportementReglement.RemiseNegGB | ComportementReglement.RemiseNegGB);
 
                 // With nothing left to discount, an active discount line is removed. A line
                 // already in quarantine is left as it is.
                 if(Rg == 0) {
-                    if(REcadeaux != null && REcadeaux.Quarantaine == TypeQuarantaine.NoQuarantaine) {
+                    if(REcadeaux != null && REcadeaux.Quarantaine == TypeQuarantaine.Disable) {
                         _DebitEncours.SuppressionReglement(REcadeaux);
                     }
                 } else {
@@ -99,19 +83,19 @@ namespace Ventes {
                     }
                     // The line is rewritten only when the amount changed or the line had been
                     // quarantined. A quarantined line is brought back rather than duplicated.
-                    if(Rg != REcadeaux.Rg || REcadeaux.Quarantaine == TypeQuarantaine.Quarantaine) {
+                    if(Rg != REcadeaux.Rg || REcadeaux.Quarantaine == TypeQuarantaine.Enable) {
                         REcadeaux.Rg = Rg;
                         lock(_FenetreVente.ListReglement) {
                             // This index in ModRegs is used as the row index in ListReglement, so
                             // both lists must keep the same order.
                             int Index =_DebitEncours.ModRegs.IndexOf(REcadeaux);
-                            if(Index >= 0 && REcadeaux.Quarantaine == TypeQuarantaine.NoQuarantaine) {
+                            if(Index >= 0 && REcadeaux.Quarantaine == TypeQuarantaine.Disable) {
                                 _FenetreVente.ListReglement.Items[Index].data[2].Decimal = Rg;
                                 _FenetreVente.ListReglement.Invalidate();
                                 _ReCalculTotalReg(true);
                             } else {
                                 // On peut reselectionner l'ancien reglement.
-                                REcadeaux.Quarantaine = TypeQuarantaine.NoQuarantaine;
+                                REcadeaux.Quarantaine = TypeQuarantaine.Disable;
                                 _FenetreVente.ListReglement.GeneListeNonThread();
                             }
                         }
@@ -182,7 +166,7 @@ namespace Ventes {
                         // Quarantined payments are ignored. Any live payment validated by a card
                         // terminal triggers the warning, because the terminal side is not reversed
                         // here.
-                        if(acc.Quarantaine != TypeQuarantaine.Quarantaine) {
+                        if(acc.Quarantaine != TypeQuarantaine.Enable) {
                             VerrouTPE = VerrouTPE || acc.VerrouTPE;
                         }
                     }
@@ -199,7 +183,7 @@ namespace Ventes {
                     // The trailing arguments Sortie and Login reach ValideAt and AnnulationAt as
                     // Parametre[0] and Parametre[1], in that order. When Autorisation returns
                     // true, false is returned.
-                    if(VBVerrou.Autorisation(CSTRights._InfoVente_Active, CSTRights._InfoVente_Desactive, _FenetreVente.GetForm(), Login, new TemplateDelegateP<object>(ValideAt), new TemplateDelegateP<object>(AnnulationAt), Sortie, Login)) {
+                    if(VBVerrou.Autorisation(CSTRights.Autorisation_AT, CSTRights.Question_AT, _FenetreVente.GetForm(), Login, new TemplateDelegateP<object>(ValideAt), new TemplateDelegateP<object>(AnnulationAt), Sortie, Login)) {
                         return false;
                     }
                 }
@@ -252,13 +236,13 @@ namespace Ventes {
                     DetVteTmp.MAJ = RepCommon.OpMaj.Delete;
                     DetVteTmp.QT_Vte = 0;
                     DetVteTmp.PVT = 0;
-                    DetVteTmp.Quarantaine = TypeQuarantaine.Quarantaine;
+                    DetVteTmp.Quarantaine = TypeQuarantaine.Enable;
                 }
 
                 foreach(TModReg ModRegTmp in _DebitEncours.ModRegs) {
                     ModRegTmp.Rg = 0;
                     ModRegTmp.ValeurDevise = 0;
-                    ModRegTmp.Quarantaine = TypeQuarantaine.Quarantaine;
+                    ModRegTmp.Quarantaine = TypeQuarantaine.Enable;
                 }
 
                 // On annule les cartes liées à la carte.
@@ -295,7 +279,7 @@ namespace Ventes {
                     RepMessage RepMessage = SGBDM.SendToReplicateur(Source, Instruction, new string[] {SGBDM.Replicateur.CurrentService.NoMagasin});
                     // Any replication answer other than 250 is raised as an exception from the
                     // background task.
-                    if(RepMessage.AnswerCode != 250) {
+                    if((int)RepMessage.AnswerCode != 250) {
                         throw new RepException(RepMessage);
                     }
                 };
@@ -322,7 +306,7 @@ namespace Ventes {
             LigVte.OptionMaj.MajAuto = false;
             Instructions Instructions = LigVte.InstructionWrite();
             RepMessage RepMessage = SGBDM.SendToReplicateur(Source, Instructions, new string[] { InfoVente.No_Magasin });
-            if (RepMessage.AnswerCode != 250) {
+            if ((int)RepMessage.AnswerCode != 250) {
                 throw new RepException(RepMessage);
             }
         }
@@ -336,7 +320,7 @@ namespace Ventes {
                 if(_FenetreVente.ListReglement.SelectValide()) {
                     TModReg Reglement = (TModReg)_FenetreVente.ListReglement.ChampDeReference;
                     // On ne peut pas supprimer d'encaissement ou CDX.
-                    if((Reglement.Reglement.ComportementReglement & (ComportementReglement.EncaissementFinal | ComportementReglement.PaiementFinal)) == ComportementReglement.EncaissementFinal || (Reglement.Reglement.ComportementReglement & (ComportementReglement.EncaissementCDX | ComportementReglement.PaiementCDX)) == ComportementReglement.EncaissementCDX) {
+                    if((Reglement.Reglement.ComportementReglement & (ComportementReglement.Fin | ComportementReglement.Annulation)) == ComportementReglement.Fin || (Reglement.Reglement.ComportementReglement & (ComportementReglement.Fin | ComportementReglement.Annulation)) == ComportementReglement.Fin) {
                         return;
                     }
                     _FenetreVente.ListReglement.AnnuleSaisie();
@@ -396,7 +380,7 @@ namespace Ventes {
             Login.Date = InfoVente.Date_Vte;
             Login.Nofication = true;
 
-            VBVerrou.Autorisation(CSTRights._InfoVente_ModeEnregistreUnDebit_Active, CSTRights._InfoVente_ModeEnregistreUnDebit_Desactive, _FenetreVente.GetForm(), Login, new TemplateDelegateP<object>(ValideDebitEnAttente), Login);
+            VBVerrou.Autorisation(CSTRights.Autorisation_DA, CSTRights.Question_DA, _FenetreVente.GetForm(), Login, new TemplateDelegateP<object>(ValideDebitEnAttente), Login);
         }
 
         private void ValideDebitEnAttente(params object[] Parametre) {
@@ -518,11 +502,11 @@ namespace Ventes {
                             if(_FenetreVente.ValeurRecherche.Trim().Length == 0) {
                                 decimal Rg = 0;
                                 foreach(TDetVte DetVte in _DebitEncours.DetVtes) {
-                                    if(DetVte.Quarantaine != TypeQuarantaine.Quarantaine)
+                                    if(DetVte.Quarantaine != TypeQuarantaine.Enable)
                                         Rg += DetVte.PVT;
                                 }
                                 foreach(TModReg ModReg in _DebitEncours.ModRegs) {
-                                    if(ModReg.Quarantaine != TypeQuarantaine.Quarantaine)
+                                    if(ModReg.Quarantaine != TypeQuarantaine.Enable)
                                         Rg -= ModReg.Rg;
                                 }
                                 if(Rg == 0) {
@@ -591,7 +575,7 @@ namespace Ventes {
             _FenetreVente.ListReglement.AddLigne(e.Reglement, false, 0);
         }
 
-        class InfoDebit {
+        class InfoDebitCloture {
             public string No_Caisse;
             public string No_Magasin;
             public bool DebitEnAttente;
@@ -602,11 +586,11 @@ namespace Ventes {
             /// ignored, and the hash code uses the same two fields.
             /// </summary>
             public override bool Equals(object obj) {
-                if(!(obj is InfoDebit)) {
+                if(!(obj is InfoDebitCloture)) {
                     return false;
                 }
 
-                InfoDebit d = (InfoDebit)obj;
+                InfoDebitCloture d = (InfoDebitCloture)obj;
                 return d.No_Caisse == No_Caisse && d.No_Magasin == No_Magasin;
             }
 
@@ -621,20 +605,20 @@ namespace Ventes {
         /// task completes.
         /// </summary>
         public static void VerifieEtCloture(Control Control, RepCommon.ParameCaisse ParameCaisse, Traitment.TraitmentCompleteEventHandler CompleteEventHandler) {
-            List<InfoDebit> listdebitAttente = new List<InfoDebit>();
+            List<InfoDebitCloture> listdebitAttente = new List<InfoDebitCloture>();
             long count = 0, controle = 0;
             Traitment Traitment = new Traitment();
             Traitment.TraitmentProc += delegate(Traitment Source, ProgressStats Stats) {
                 // Récupération des entetes concernés par la clôture.
                 SQLDirectReader RDAttente = new SQLDirectReader(SGBDM.ListeConnexions);
                 RDAttente.RawTraitement += delegate(SQLDirectReader Source2) {
-                    string strrequette = "select No_Caisse,No_Magasin,Date_Vente,DebitEnAttente from EntVte where Clos=0 and ((Quarantaine & " + ((int)TypeQuarantaine.Quarantaine).ToString() + ") <> " + ((int)TypeQuarantaine.Quarantaine).ToString() + ")";
+                    string strrequette = "select No_Caisse,No_Magasin,Date_Vente,DebitEnAttente from EntVte where Clos=0 and ((Quarantaine & " + ((int)TypeQuarantaine.Enable).ToString() + ") <> " + ((int)TypeQuarantaine.Enable).ToString() + ")";
                     // The count only sizes the progress bar. It comes from a separate query, so it
                     // can differ from the rows actually read.
-                    count += Source2.RequeteInt64("select Count(No_Interne) from EntVte where Clos=0 and ((Quarantaine & " + ((int)TypeQuarantaine.Quarantaine).ToString() + ") <> " + ((int)TypeQuarantaine.Quarantaine).ToString() + ")");
+                    count += Source2.RequeteInt64("select Count(No_Interne) from EntVte where Clos=0 and ((Quarantaine & " + ((int)TypeQuarantaine.Enable).ToString() + ") <> " + ((int)TypeQuarantaine.Enable).ToString() + ")");
                     SQLReaderModel ReaderModel = Source2.Request(strrequette);
                     while(ReaderModel.Read()) {
-                        InfoDebit InfoDebit = new InfoDebit();
+                        InfoDebitCloture InfoDebit = new InfoDebitCloture();
                         InfoDebit.No_Caisse = (string)ReaderModel[0];
                         InfoDebit.No_Magasin = (string)ReaderModel[1];
                         InfoDebit.Date = (DateTime)ReaderModel[2];
@@ -651,12 +635,12 @@ namespace Ventes {
                     ParameCaisse.ServeurLocal = Source2.Query("select MIN(ID) from (SELECT ID FROM LCLCAIS UNION ALL SELECT ID FROM Vendeur) DATA");
                     // The loop runs over a copy, so headers with no global sale can be removed
                     // from listdebitAttente during it. After an alert they drop out of the list.
-                    foreach(InfoDebit infodebit in new Collection<InfoDebit>(listdebitAttente)) {
+                    foreach(InfoDebitCloture infodebit in new Collection<InfoDebitCloture>(listdebitAttente)) {
                         object UnsafeSource = LigVte.FromEntVte(ParameCaisse, infodebit.No_Caisse, infodebit.No_Magasin, infodebit.Date, infodebit.DebitEnAttente, Source2);
                         if(UnsafeSource != null) {
                             Source.CreateProgressStats(++controle, count, infodebit.No_Caisse + " " + infodebit.No_Magasin);
                         } else {
-                            Dictionnaire.Alert(logger.Alert.TypeAlert.Caution, "N° version : " + Fonctions.GetAssemblyInformation(Assembly.GetExecutingAssembly(),TypeAssemblyInfo.TypeAssemblyInfo_Version) + "\r\nLe débit global est introuvable. No_Caisse='" + infodebit.No_Caisse + "' No_Magasin='" + infodebit.No_Magasin + "'", "", "1c5e5ddb-3d6c-4c2f-9f45-d9627fe6272b");
+                            RensarenLogs.logs.AddWarning("N° version : " + Assembly.GetExecutingAssembly().GetName().Version + "\r\nLe débit global est introuvable. No_Caisse='" + infodebit.No_Caisse + "' No_Magasin='" + infodebit.No_Magasin + "'");
                             listdebitAttente.Remove(infodebit);
                         }
                     }

@@ -18,7 +18,6 @@ using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire.MessageLog;
 using RepGestionSQL;
 using TemplateObjet;
-using Ventes.Controles;
 using JaldaNex;
 
 namespace Ventes
@@ -63,10 +62,10 @@ namespace Ventes
 							foreach (TDetVte Item in LigVte.DetVtes)
 							{
 								Item.NoMAJ = false;
-								Item.MAJ = OpMaj.hsV;
+								Item.MAJ = OpMaj.MiseAJour;
 								Item.QT_Vte = 0;
 								Item.PVT = 0;
-								Item.Quarantaine = TypeQuarantaine.Quarantaine;
+								Item.Quarantaine = TypeQuarantaine.Enable;
 							}
 							// Payments get the same treatment, leaving the cancelled sale with a
 							// zero balance.
@@ -74,7 +73,7 @@ namespace Ventes
 							{
 								ModReg.Rg = 0;
 								ModReg.ValeurDevise = 0;
-								ModReg.Quarantaine = TypeQuarantaine.Quarantaine;
+								ModReg.Quarantaine = TypeQuarantaine.Enable;
 							}
 							// The pending flag is cleared and Annulation set in the same write, so
 							// the sale cannot come back as pending.
@@ -82,14 +81,14 @@ namespace Ventes
 							LigVte.DebitEnAttente = false;
 							LigVte.Annulation = true;
 							LigVte.NoMAj = false;
-							LigVte.MAJ = OpMaj.hsV;
+							LigVte.MAJ = OpMaj.MiseAJour;
 
 							Instructions Ins = LigVte.InstructionWrite();
 							// Sent only to the sale's own store. Any answer other than OK throws,
 							// which stops the loop, so later debits in the list are not cancelled
 							// in that run.
 							RepMessage Answer = SGBDM.SendToReplicateur(ReaderTr, Ins, new string[] { ID.No_Magasin });
-							if (Answer.AnswerCode != AnswerCode.OK)
+							if (Answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 								throw new RepException(Answer);
 						}
 					}
@@ -105,26 +104,26 @@ namespace Ventes
 		/// </summary>
 		public void AddArticle(string No_Critmod, string No_LibTaille, string Code, LectureCodeBarres.QueVeuxTu.TAction Action, int Qte, decimal Pv, object Tag, int Stock, TypeQuarantaine Quarantaine)
 		{
-			CSTRights ProTest = CSTRights.PasDeDroit;
-			CSTRights ParamTest = CSTRights.PasDeDroit;
+			CSTRights ProTest = CSTRights.NoRightsNeeded;
+			CSTRights ParamTest = CSTRights.NoRightsNeeded;
 			int CodeErreur = 0;
 			// null, empty and "%nil%" all count as an unknown article.
 			if (No_Critmod == null || No_Critmod == "" || No_Critmod == "%nil%")
 			{
-				ProTest = CSTRights.FL_Ventes_AjoutArticlesInconnus_Prof;
-				ParamTest = CSTRights.FL_Ventes_AjoutArticlesInconnus_Param;
+				ProTest = CSTRights.Autorisation_VteInexistant;
+				ParamTest = CSTRights.Question_VteInexistant;
 				CodeErreur = 150995036;
 			}
-			else if (Quarantaine == TypeQuarantaine.Quarantaine)
+			else if (Quarantaine == TypeQuarantaine.Enable)
 			{
-				ProTest = CSTRights.FL_Ventes_VenteArticlesQuarantaine_Prof;
-				ParamTest = CSTRights.FL_Ventes_VenteArticlesQuarantaine_Param;
+				ProTest = CSTRights.Autorisation_vtequarantaine;
+				ParamTest = CSTRights.Question_vtequarantaine;
 				CodeErreur = 150995037;
 			}
 			else if (Stock <= 0 && (Action & LectureCodeBarres.QueVeuxTu.TAction.Jeton) != LectureCodeBarres.QueVeuxTu.TAction.Jeton && (Action & LectureCodeBarres.QueVeuxTu.TAction.Consigne) != LectureCodeBarres.QueVeuxTu.TAction.Consigne)
 			{
-				ProTest = CSTRights.FL_Ventes_VenteArticlesMauvaisStock_Prof;
-				ParamTest = CSTRights.FL_Ventes_VenteArticlesMauvaisStock_Param;
+				ProTest = CSTRights.Autorisation_VteSansStock;
+				ParamTest = CSTRights.Question_VteSansStock;
 				CodeErreur = 150995038;
 			}
 
@@ -201,7 +200,7 @@ namespace Ventes
 				Source.ContextReturnData = Reader.ContextReturnData;
 			});
 			T.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(
-				delegate(Traitment Source, Exception Exce, bool Cancel)
+				delegate(Traitment Source, Exception Exce, ref bool Cancel)
 				{
 					object[] Retour = (object[]) Source.ContextReturnData;
 					TarificationArticle TaCache = (TarificationArticle) Retour[0];
@@ -225,8 +224,8 @@ namespace Ventes
 			MsgnLogin.Date = InfoVente.Date_Vte;
 			MsgnLogin.Nofication = true;
 
-			CSTRights ProTest = CSTRights.FL_Ventes_Scan_F12_Prof;
-			CSTRights ParamTest = CSTRights.FL_Ventes_Scan_F12_Param;
+			CSTRights ProTest = CSTRights.Autorisation_VteRFS;
+			CSTRights ParamTest = CSTRights.Question_VteRFS;
 			if (!VBVerrou.Autorisation(ProTest, ParamTest, _FenetreVente.GetForm(), MsgnLogin, _AddSousFamille, _CancelVente, No_Sous_Famille))
 			{
 				VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150995035);
@@ -252,7 +251,7 @@ namespace Ventes
 				Reader.Execute(Source);
 				Source.ContextReturnData = Reader.ContextReturnData;
 			});
-			T.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(Traitment Source, Exception Exce, bool Cancel)
+			T.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(Traitment Source, Exception Exce, ref bool Cancel)
 			{
 				VSous_Famille Sfa = (VSous_Famille) Source.ContextReturnData;
 				_FenetreVente.ControlRecherche.SelectSousFamille(Sfa);
@@ -280,11 +279,11 @@ namespace Ventes
 				Reader.Execute(Source);
 				Source.ContextReturnData = Reader.ContextReturnData;
 			});
-			T.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(Traitment Source, Exception Exce, bool Cancel)
+			T.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(Traitment Source, Exception Exce, ref bool Cancel)
 			{
 				TReglement Reg = (TReglement) Source.ContextReturnData;
 
-				string No_Profil = Parametre.CurrentUser.No_Profil;
+				string No_Profil = LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil;
 				if (!_AutoriseReglement(Reg, ref No_Profil))
 					return;
 
@@ -307,7 +306,7 @@ namespace Ventes
 				foreach (TModReg MR in _DebitEncours.ModRegs)
 				{
 					//Pas en quarantaine
-					if (MR.Quarantaine == TypeQuarantaine.NA)
+					if (MR.Quarantaine == TypeQuarantaine.Disable)
 					{
 						if (Nb == 0)
 						{
@@ -446,7 +445,7 @@ namespace Ventes
 						// out so they can still be refunded.
 						CurrentModReg = _DebitEncours.ModRegs.RechercherReg(TReglement.DefineComportement.ModRegPlus);
 						//#21876: on ne tient pas compte des règlements en quarantaine sinon on urait pas la possibilité de rembourser un règlement en quarantaine
-						if(CurrentModReg != null && CurrentModReg.Quarantaine == TypeQuarantaine.NA)
+						if(CurrentModReg != null && CurrentModReg.Quarantaine == TypeQuarantaine.Disable)
 							_TotalDebit += CurrentModReg.Rg;
 					}
 
@@ -470,7 +469,7 @@ namespace Ventes
 						_DebitEncours.ModRegs.Add(CurrentModReg);
 					}
 					else
-						CurrentModReg.Quarantaine = TypeQuarantaine.NA;
+						CurrentModReg.Quarantaine = TypeQuarantaine.Disable;
 
 					switch (Reglement.ComportementReglement & TReglement.DefineComportement.TypeSaisie)
 					{
@@ -655,12 +654,12 @@ namespace Ventes
 			bool Afficher = false;
 			TModReg MrR = LigVte.ModRegs.RechercherRegMoins(TReglement.NatureComportement.Monnaies);
 			//#21876
-			if(MrR != null && MrR.Quarantaine == TypeQuarantaine.NA)
+			if(MrR != null && MrR.Quarantaine == TypeQuarantaine.Disable)
 			{
 				//On recherche le modReglement Plus en Remboursement
 				TModReg MrV = LigVte.ModRegs.RechercherRegPlus(TReglement.NatureComportement.Monnaies);
 				//#21876: on ne tient pas compte des règlements en quaratein mais si un seul est en quarantaine on tient compte du ModReg
-				if (MrV != null && MrV.Quarantaine == TypeQuarantaine.NA)
+				if (MrV != null && MrV.Quarantaine == TypeQuarantaine.Disable)
 				{
 					if (MrV.Rg < MrR.Rg)
 						Afficher = true;
@@ -678,8 +677,8 @@ namespace Ventes
 				MsgnLogin.Date = InfoVente.Date_Vte;
 				MsgnLogin.Nofication = true;
 
-				CSTRights ProTest = CSTRights.FL_Ventes_Remboursement_Prof;
-				CSTRights ParamTest = CSTRights.FL_Ventes_Remboursement_Param;
+				CSTRights ProTest = CSTRights.Autorisation_Remboursement;
+				CSTRights ParamTest = CSTRights.Question_Remboursement;
 				if (!VBVerrou.Autorisation(ProTest, ParamTest, _FenetreVente.GetForm(), MsgnLogin, _ValideRemboursement, _CancelVente, TraitmentFt, MsgnLogin, MrR))
 				{
 					VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150995020);
@@ -759,8 +758,8 @@ namespace Ventes
 			MsgnLogin.CodeMagasin = InfoVente.Code_Magasin;
 			MsgnLogin.Date = InfoVente.Date_Vte;
 			MsgnLogin.Nofication = true;
-			CSTRights ProTest = CSTRights.FL_Ventes_ChangerPrixVente_Prof;
-			CSTRights ParamTest = CSTRights.FL_Ventes_ChangerPrixVente_Param;
+			CSTRights ProTest = CSTRights.Autorisation_ModifPVU;
+			CSTRights ParamTest = CSTRights.Question_ModifPVU;
 			VBVerrou.Autorisation(ProTest, ParamTest, _FenetreVente.GetForm(), MsgnLogin, _ValidePVU, _CancelPVU, Detvte, PVU, MsgnLogin);
 
 			return false;

@@ -3,41 +3,24 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using LanveTo;
-using Controles.Canette;
-using Declarations;
-using Declarations.Divers;
 using DesignProgress;
-using Divers;
-using Divers.GestionBase.Formates;
-using EasyAccess.Sens;
-using EasyAccess.Type;
 using GestionBase;
-using GestionBase.Clanfor;
-using GestionBase.ClassRead;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
-using GestionVte.GestionVente;
 using GestionVteBis.Cartepaiement;
 using JaldaNex;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using LienSGBDM;
 using Listes;
 using LoadResources;
 using logger;
 using RepCommon;
-using RepCommon.Codab;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.MessageLog;
-using RepGestionBase.Utilitaire.Prompt;
-using RepGestionBase.Utilitaire.Prompt.ReglementSR;
 using RepGestionSQL;
-using RepGestionSQL.Tables.Criteres_Modes_Mode;
 using TemplateObjet;
 using TemplateObjet.API;
-using TemplateObjet.Interface;
 using Ventes.GestionVente;
-using Ventes.Saisie;
-using TemplateObjet.Databinding;
 
 namespace Ventes
 {
@@ -49,8 +32,8 @@ namespace Ventes
         {
             // Both rights start at NONE, but every branch below assigns them, so NONE is never
             // returned.
-            DroitRc = CSTRights.NONE;
-            QuestionRc = CSTRights.NONE;
+            DroitRc = CSTRights.NoRightsNeeded;
+            QuestionRc = CSTRights.NoRightsNeeded;
 
             // Rendu is tested as a flag first. Inside, the switch compares the whole value, so any
             // extra flag falls into the default branch.
@@ -262,10 +245,10 @@ namespace Ventes
                                                                        ComportementReglement CTypeReglement = 0;
                                                                        switch (Bon.Type_Bon)
                                                                        {
-                                                                           case TType_Bon.Carte_Cadeau:
+                                                                           case TType_Bon.BonCadeaux:
                                                                                CTypeReglement = ComportementReglement.BonRetour_ModeDéjàUtilisé_Rendu;
                                                                                break;
-                                                                           case TType_Bon.Chèque:
+                                                                           case TType_Bon.ChequeCadeaux:
                                                                                CTypeReglement = ComportementReglement.BonRetour_ModeDéjàUtilisé_Chèque;
                                                                                break;
                                                                            case TType_Bon.Arrhes:
@@ -291,7 +274,7 @@ namespace Ventes
                                            Reader.Execute(Source);
                                            Source.ContextReturnData = Reader.ContextReturnData;
                                        };
-            Traitment.TraitmentComplete += _AddBon;
+            Traitment.TraitmentComplete += OVentes_BonTraitmentComplete;
             Traitment.BeginExecute(_FenetreVente.GetForm(), No_Bon, InfoVente.Date_Vte);
         }
 
@@ -303,7 +286,7 @@ namespace Ventes
             {
                 // Lines marked deleted are skipped, so a voucher removed from the debit can be
                 // entered again.
-                if (l.Quarantaine != TypeQuarantaine.Suppression && l.BonRetour.ReadOk() && l.BonRetour.Code.Code == bon.Code.Code)
+                if (l.Quarantaine != TypeQuarantaine.Enable && l.BonRetour.ReadOk() && l.BonRetour.Code.Code == bon.Code.Code)
                 {
                     res = true;
                     break;
@@ -331,7 +314,7 @@ namespace Ventes
                 return false;
             }
             // A MinValue validity date means no expiry date is set.
-            if ((bon.Date_Validite != DateTime.MinValue && bon.Date_Validite < InfoVente.Date_Vte) || bon.Quarantaine == TypeQuarantaine.Suppression)
+            if ((bon.Date_Validite != DateTime.MinValue && bon.Date_Validite < InfoVente.Date_Vte) || bon.Quarantaine == TypeQuarantaine.Enable)
             {
                 if (MessageBox.Show(_FenetreVente.GetForm(), LoadPack.StringFormat("Le bon [{0}] était valable jusqu'au {1:d} ou a été supprimé.\nSouhaitez-vous l'accepter quand même ?", FormatString.FormatageCodeBarre(bon.Code.Code), bon.Date_Validite), LoadPack.Translate("Bon périmé !"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
@@ -347,7 +330,7 @@ namespace Ventes
             MsgLogin msg = new MsgLogin() { Caisse = InfoVente.Caisse, CodeMagasin = InfoVente.Code_Magasin, Date = InfoVente.Date_Vte, Nofication = true };
             // CautionBon must be granted. On success _ValideControlBon receives ModReg and msg as
             // its parameters, in that order.
-            VBVerrou.Autorisation(CSTRights.CautionBon, CSTRights.CautionBonQuestion, _FenetreVente.GetForm(), msg, _ValideControlBon, ModReg, msg);
+            VBVerrou.Autorisation(CSTRights.Autorisation_BonPerime, CSTRights.Question_BonPerime, _FenetreVente.GetForm(), msg, _ValideControlBon, ModReg, msg);
             // Always returns false. When the right is granted, the voucher is added later by the
             // callback, not by the caller.
             return false;
@@ -378,13 +361,13 @@ namespace Ventes
                     decimal TotalDebit = 0;
                     foreach (TDetVte l in _DebitEncours.DetVtes)
                     {
-                        if (l.Quarantaine != TypeQuarantaine.Suppression)
+                        if (l.Quarantaine != TypeQuarantaine.Enable)
                             TotalDebit += l.PVT;
                     }
                     //décompte des règlements
                     foreach (TModReg l in _DebitEncours.ModRegs)
                     {
-                        if (l.Quarantaine != TypeQuarantaine.Suppression) TotalDebit -= l.Rg;
+                        if (l.Quarantaine != TypeQuarantaine.Enable) TotalDebit -= l.Rg;
                     }
                     if (TotalDebit == 0 && _FenetreVente.ControlRecherche.Focused && !EnModif)
                     {
@@ -412,7 +395,7 @@ namespace Ventes
                 // later indexes DicParam with the same key and relies on this check.
                 if (_CartePrePayee.DicParam.ContainsKey(CarteInterne.No_CP_Param))//paramétrage de la carte valide?
                 {
-                    long no_critmod = _CartePrePayee.DicParam[CarteInterne.No_CP_Param].No_Critmod;
+                    long no_critmod = Convert.ToInt64(_CartePrePayee.DicParam[CarteInterne.No_CP_Param].No_Critmod);
                     Traitment _Traitment3 = new Traitment();
                     _Traitment3.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
                                                  {
@@ -554,7 +537,7 @@ namespace Ventes
             {
                 // A card already used in this debit, on a line not deleted, is refused, so one
                 // card cannot pay twice in the same sale.
-                if (l.Quarantaine != TypeQuarantaine.Suppression && l.No_CP_Carte == CarteInterne.No_CP_Carte)
+                if (l.Quarantaine != TypeQuarantaine.Enable && l.No_CP_Carte == CarteInterne.No_CP_Carte)
                 {
                     MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("La carte pré-payée est déjà utilisé dans ce débit"), LoadPack.Translate("Carte pré-payée ignorée"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
@@ -594,13 +577,13 @@ namespace Ventes
                     decimal TotalDebit = 0;
                     foreach (TDetVte l in _DebitEncours.DetVtes)
                     {
-                        if (l.Quarantaine != TypeQuarantaine.Suppression)
+                        if (l.Quarantaine != TypeQuarantaine.Enable)
                             TotalDebit += l.PVT;
                     }
                     //décompte des règlements
                     foreach (TModReg l in _DebitEncours.ModRegs)
                     {
-                        if (l.Quarantaine != TypeQuarantaine.Suppression) TotalDebit -= l.Rg;
+                        if (l.Quarantaine != TypeQuarantaine.Enable) TotalDebit -= l.Rg;
                     }
                     // The sale is only offered for closing when the search control has focus and
                     // the sale is not being edited.

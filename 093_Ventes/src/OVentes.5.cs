@@ -10,25 +10,22 @@ using GestionBase.ClassWrite;
 using RepCommon;
 using TemplateObjet;
 using TemplateObjet.API;
-using GestionBase.TransContext;
 using RepGestionBase.Utilitaire;
 using JaldaNex;
 using System.Drawing.Design;
 using DesignProgress;
-using GestionBase.Reception;
 using System.Drawing;
 using Parametre;
 using LectureCodeBarres;
 using RepGestionSQL;
 using quaveZa;
 using TelleLio;
-using GestionBase.PlatformContext;
 using logger;
 using RepGestionBase;
-using RepGestionBase.Icones;
 using Filters;
 using Templates;
 using ExtractionWindow;
+using MessageLog = RepGestionBase.Utilitaire.MessageLog;
 
 namespace Ventes
 {
@@ -85,7 +82,7 @@ namespace Ventes
             // them again for the new card.
             foreach (GestionBase.ClassWrite.TDetVte DetVte in _DebitEncours.DetVtes)
             {
-                DetVte.OptionCarte = GestionBase.ClassWrite.TDetVte.TOptionCarte.Inconnu;
+                DetVte.OptionCarte = GestionBase.ClassWrite.TDetVte.TOptionCarte.Inconnue;
                 DetVte.MontantCadeaux = 0;
                 DetVte.TypeMC = -1;
             }
@@ -137,7 +134,7 @@ namespace Ventes
                 {
                     foreach (TSelecteur TSelecteur in InfoVente.Carte.TypeCarte.Selecteurs)
                     {
-                        if (TSelecteur.Type == TypeSelecteur.Point)
+                        if (TSelecteur.Type == TypeSelecteur.Cadeaux)
                         {
                             // A point selector can only lower MinPoint; if no source applies it
                             // stays int.MaxValue.
@@ -174,8 +171,8 @@ namespace Ventes
                     {
                         // Only lines not yet judged and not in the Hors_delai quarantine are
                         // gathered; lines already marked Compris or Incompris keep their status.
-                        if (DetVte.OptionCarte == TDetVte.TOptionCarte.Inconnu &&
-                            DetVte.Quarantaine != TypeQuarantaine.Hors_delai)
+                        if (DetVte.OptionCarte == TDetVte.TOptionCarte.Inconnue &&
+                            DetVte.Quarantaine != TypeQuarantaine.Enable)
                         {
                             // Lister les critmods
                             if (DetVte.No_Critmod != "" &&
@@ -309,8 +306,8 @@ namespace Ventes
 
             foreach (TDetVte DetVte in _DebitEncours.DetVtes)
             {
-                if (DetVte.OptionCarte == TDetVte.TOptionCarte.Inconnu &&
-                    DetVte.Quarantaine != TypeQuarantaine.Hors_delai)
+                if (DetVte.OptionCarte == TDetVte.TOptionCarte.Inconnue &&
+                    DetVte.Quarantaine != TypeQuarantaine.Enable)
                 {
 
 
@@ -352,7 +349,7 @@ namespace Ventes
 
                     if (ok)
                     {
-                        DetVte.OptionCarte = TDetVte.TOptionCarte.Compris;
+                        DetVte.OptionCarte = TDetVte.TOptionCarte.Oui;
 
                         // Est-ce que l'article est declencheur de qqch...
                         if (TypeSA_ != null)
@@ -372,12 +369,12 @@ namespace Ventes
                                 // types leave the line with no change to MontantCadeaux or TypeMC.
                                 switch (TSelecteur.Type)
                                 {
-                                    case TypeSelecteur.Montant:
+                                    case TypeSelecteur.ArticleFix:
                                         DetVte.MontantCadeaux = TSelecteur.Donnee;
                                         DetVte.TypeMC = TypeSA_.type;
                                         break;
 
-                                    case TypeSelecteur.EuroPoint:
+                                    case TypeSelecteur.ArticleP100:
                                         DetVte.MontantCadeaux = TSelecteur.Donnee;
                                         DetVte.TypeMC = TypeSA_.type;
                                         break;
@@ -392,7 +389,7 @@ namespace Ventes
                     }
                     else
                     {
-                        DetVte.OptionCarte = TDetVte.TOptionCarte.Incompris;
+                        DetVte.OptionCarte = TDetVte.TOptionCarte.Non;
                         DetVte.MontantCadeaux = 0;
                         DetVte.TypeMC = -1;
                     }
@@ -431,8 +428,8 @@ namespace Ventes
             {
                 TDetVte DetVte = (TDetVte)BrowseDetVte.ChampDeReference;
 
-                CSTRights Section = CSTRights.Retour_arriere;
-                CSTRights Droit = CSTRights.Retour_arriere;
+                CSTRights Section = CSTRights.NoRightsNeeded;
+                CSTRights Droit = CSTRights.NoRightsNeeded;
                 int hotSpot = 0;
 
                 int qtStock = 1;
@@ -440,15 +437,15 @@ namespace Ventes
                 // The stock on hand adds back this line's own quantity, since it is already taken
                 // from the stock; a cancelled line or an article missing from _DicStock counts as
                 // 1, which needs no check.
-                if (DetVte.Article.ReadOk() && DetVte.MAJ != OpMaj.Annuler && _DicStock.ContainsKey(DetVte.Article.No_Interne))
+                if (DetVte.Article.ReadOk() && DetVte.MAJ != OpMaj.Delete && _DicStock.ContainsKey(DetVte.Article.No_Interne))
                     qtStock = _DicStock[DetVte.Article.No_Interne] + DetVte.QT_Vte;
 
                 // Needs a manager right only when stock is out and the quantity is raised to a
                 // positive value; setting it to zero or less never asks.
                 if (qtStock <= 0 && facteur > 0)
                 {
-                    Section = CSTRights.Correction_Des_Debits;
-                    Droit = CSTRights.CorrigerDebitSansStockDispo;
+                    Section = CSTRights.Modif_CorrectionVentes;
+                    Droit = CSTRights.Autorisation_VteSansStock;
                     hotSpot = 150995038;
                 }
 
@@ -556,16 +553,16 @@ namespace Ventes
                             // worked from all characters except the last. Substring assumes at
                             // least one character.
                             if (!Ean13.VerificationKey(queVeux.ChampRecherche))
-                                new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)CSTHotSpot.EAN_mauvaise_clef, Ean13.CalCulKey(queVeux.ChampRecherche.Substring(0, queVeux.ChampRecherche.Length - 1)).ToString()));
+                                new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)logger.UserErrorIdentifier.ControlKeyCodeBarres, Ean13.CalCulKey(queVeux.ChampRecherche.Substring(0, queVeux.ChampRecherche.Length - 1)).ToString()));
                             else _CodeBarresInexistant(queVeux);
                         }
-                        else new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)CSTHotSpot.Aucune_info_pour_recherche_u, queVeux.ChampRecherche.ToUpper()));
+                        else new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)logger.UserErrorIdentifier.CodebarreInexistant, queVeux.ChampRecherche.ToUpper()));
                     }
                     else
                         if (queVeux.ChampRecherche.IsNumeric())
                         {
                             if (!Ean13.VerificationKey(queVeux.ChampRecherche))
-                                new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)CSTHotSpot.EAN_mauvaise_clef, Ean13.CalCulKey(queVeux.ChampRecherche.Substring(0, queVeux.ChampRecherche.Length - 1)).ToString()));
+                                new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)logger.UserErrorIdentifier.ControlKeyCodeBarres, Ean13.CalCulKey(queVeux.ChampRecherche.Substring(0, queVeux.ChampRecherche.Length - 1)).ToString()));
                             else _CodeBarresInexistant(queVeux);
                         }
                         else _CodeBarresInexistant(queVeux);
@@ -577,10 +574,10 @@ namespace Ventes
                     if (queVeux.ChampRecherche.IsNumeric())
                     {
                         if (!Ean13.VerificationKey(queVeux.ChampRecherche))
-                            new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)CSTHotSpot.EAN_mauvaise_clef, Ean13.CalCulKey(queVeux.ChampRecherche.Substring(0, queVeux.ChampRecherche.Length - 1)).ToString()));
-                        else new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)CSTHotSpot.Aucune_info_pour_recherche_u, queVeux.ChampRecherche.ToUpper()));
+                            new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)logger.UserErrorIdentifier.ControlKeyCodeBarres, Ean13.CalCulKey(queVeux.ChampRecherche.Substring(0, queVeux.ChampRecherche.Length - 1)).ToString()));
+                        else new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)logger.UserErrorIdentifier.CodebarreInexistant, queVeux.ChampRecherche.ToUpper()));
                     }
-                    else new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)CSTHotSpot.Aucune_info_pour_recherche_u, queVeux.ChampRecherche.ToUpper()));
+                    else new VCtrlHotSpot(queVeux._Control, new UEG_Error((int)logger.UserErrorIdentifier.CodebarreInexistant, queVeux.ChampRecherche.ToUpper()));
                 }
 
                 // The search control is enabled again and focus given back only on this error
@@ -595,7 +592,7 @@ namespace Ventes
             // on aurait peut-être pu l'ajouter
             if (InfoVente.OptionsVente.RefuserLesArticleInexistant)
             {
-                new VCtrlHotSpot(_FenetreVente.ControlRecherche, (int)CSTHotSpot.Refuser_pour_les_articles_inexist);
+                new VCtrlHotSpot(_FenetreVente.ControlRecherche, 150995036);
             }
             else
             {
@@ -628,7 +625,7 @@ namespace Ventes
                     AddBon(RetourBon.No_Bon);
                     break;
                 // retour d'une CarteInterne
-                case QueVeuxTu.TypeInformation.Carte_Interne:
+                case QueVeuxTu.TypeInformation.CarteInterne:
                     QueVeuxTu.RetourCarteInterne RetourCarteInterne = (QueVeuxTu.RetourCarteInterne)Params;
                     AddCarteInterne(RetourCarteInterne);
                     break;
@@ -649,7 +646,7 @@ namespace Ventes
                     AddReglement(RetourReglement.No_Reglement);
                     break;
                 // retour d'une information concernant la sous famille
-                case QueVeuxTu.TypeInformation.Sous_Famille:
+                case QueVeuxTu.TypeInformation.Sous_famille:
                     QueVeuxTu.RetourSousFamille RetourSousFamille = (QueVeuxTu.RetourSousFamille)Params;
                     AddSousFamille(RetourSousFamille.No_Sous_Famille);
                     break;
@@ -659,11 +656,11 @@ namespace Ventes
                     ChangeVendeur(RetourVendeur.No_Vendeur);
                     break;
                 // retour d'une action
-                case QueVeuxTu.TypeInformation.Action_Caisse:
+                case QueVeuxTu.TypeInformation.Action:
                     QueVeuxTu.RetourAction RetourAction = (QueVeuxTu.RetourAction)Params;
                     switch (RetourAction.Action)
                     {
-                        case QueVeuxTu.TAction.Modifier_Factorisation:
+                        case QueVeuxTu.TAction.Multiplicateur:
                             // Modifier_Factorisation expects Params to be a RetourMultiplicateur;
                             // other actions are ignored.
                             QueVeuxTu.RetourMultiplicateur RetourMultiplicateur = (QueVeuxTu.RetourMultiplicateur)Params;
@@ -688,7 +685,7 @@ namespace Ventes
             foreach (TDetVte DetVte in _DebitEncours.DetVtes)
             {
                 // Lines in the Hors_delai quarantine don't count toward the refund.
-                if (DetVte.Quarantaine != TypeQuarantaine.Hors_delai)
+                if (DetVte.Quarantaine != TypeQuarantaine.Enable)
                     Detaxe += DetVte.Taxe_Reel;
             }
 
@@ -699,6 +696,47 @@ namespace Ventes
         }
         #endregion
 
+        #endregion
+
+        #region Lecteurs du contrôle de la carte
+        // The raw handlers _ListeControleCarte's readers are wired to (never written): they read
+        // as the card control of OVentes.13 does (ControleCarte, ModificationCarte) and hand back
+        // what the completion handlers above read.
+
+        /// <summary>
+        /// Codes of the lines' critmods kept by the card's filter, and the gifts of its selectors:
+        /// ContextDatas = { card, codes, critmods, query, store, price list, gifts }; returns
+        /// { codes, null, gifts }.
+        /// </summary>
+        private void _Traitment_CodeStoper(SQLDirectReader Reader)
+        {
+            object[] Ctx = (object[])Reader.ContextData;
+            ControleCarte Controle = new ControleCarte();
+            Controle.Carte = (LCarte)Ctx[0];
+            Controle.listecode = (List<string>)Ctx[1];
+            Controle.et = new ListeCritContexte();
+            Controle.et.listeCrit = (string)Ctx[2];
+            Controle.querie = (string)Ctx[3];
+            Controle.no_magasin = (string)Ctx[4];
+            Controle.no_tarification = (string)Ctx[5];
+            Controle.listSA = (Dictionary<string, TypeSA>)Ctx[6];
+            Controle.Owner = this;
+            Controle.DemandeListeControleCarte(new Traitment(), null);
+            Reader.ContextReturnData = new object[] { Controle.listecode, null, Controle.listSA };
+        }
+
+        /// <summary>
+        /// Sub-families of the lines kept by the card's filter: ContextData = query; returns
+        /// { sub-families }.
+        /// </summary>
+        private void _Traitment_SousFamStoper(SQLDirectReader Reader)
+        {
+            ModificationCarte Modification = new ModificationCarte();
+            Modification.querie = (string)Reader.ContextData;
+            Modification.Owner = this;
+            Modification.DemandeModification(new Traitment(), null);
+            Reader.ContextReturnData = new object[] { Modification.listeSFam };
+        }
         #endregion
     }
 

@@ -10,8 +10,6 @@ namespace Ventes
 	using DesignProgress;
 	using GestionBase;
 	using GestionBase.Carte;
-	using GestionBase.ClassJetReader;
-	using GestionBase.ClassSQLReader;
 	using GestionBase.ClassWrite;
     using JaldaNex;
 	using Listes;
@@ -24,16 +22,12 @@ namespace Ventes
 	using RepGestionBase.Utilitaire;
 	using RepGestionSQL;
 	using Templates;
-	using Templates.Style;
 	using TemplateObjet;
-	using TemplateObjet.AutoReport;
-	using TemplateObjet.BarreOutils;
 	using TemplateObjet.ParamsControl;
 	using TemplateObjet.ParamsControl.TypeParametre;
-	using TemplateObjet.ParamsControl.TypeParametre.Operande;
-	using TemplateObjet.SqlCommon;
 	using VReport;
 	using Parametre;
+	using MessageLog = RepGestionBase.Utilitaire.MessageLog;
 
 	public partial class OVentes
 	{
@@ -73,7 +67,7 @@ namespace Ventes
             // Cash kept rather than given back needs a note when the user lacks the right that
             // waives it. The rule applies only to a non-quarantined, non-zero entry. Focus moves
             // to the note field so it can be typed.
-            if ((((model = this._DebitEncours.ModRegs.RechercherRemise(ComportementReglement.NonRendu)) != null) && (model.Quarantaine == TypeQuarantaine.Aucune)) && ((model.Rg != 0) && (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.ExigerMotifRemiseEnEspece }) && (this._DebitEncours.Libelle == ""))))
+            if ((((model = this._DebitEncours.ModRegs.RechercherRemise(ComportementReglement.NonRendu)) != null) && (model.Quarantaine == TypeQuarantaine.Disable)) && ((model.Rg != 0) && (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.Autorisation_ReSansjustificatif }) && (this._DebitEncours.Libelle == ""))))
             {
                 new VCtrlHotSpot((Control)this._FenetreVente.ControlNote, 150995042);
                 ((Control)this._FenetreVente.ControlNote).Focus();
@@ -182,7 +176,7 @@ namespace Ventes
                                 Libelle = LoadResources.LoadPack.StringFormat("Création sur fidélisation : {0:d}", new object[] { this.InfoVente.Date_Vte }),
                                 Montant = cadeaux2.Montant,
                                 No_Monnaies = this.InfoVente.No_Monnaies,
-                                Type_Bon = TType_Bon.Cadeau
+                                Type_Bon = TType_Bon.BonCadeaux
                             };
                             bon2 = quaveZa.ParamVente.OptionVente.SelectParamBon(bon.Type_Bon);
                             // A zero or negative day count leaves the validity date unset.
@@ -230,23 +224,23 @@ namespace Ventes
             foreach (TModReg reg2 in i_Lig.ModRegs)
             {
                 // Lines marked for deletion produce no voucher.
-                if (reg2.Quarantaine != TypeQuarantaine.Supprimer)
+                if (reg2.Quarantaine != TypeQuarantaine.Enable)
                 {
                     // The mask keeps only the behaviour bits that matter here. A combination of
                     // several bits falls outside every case and is ignored.
-                    switch (reg2.Reglement.ComportementReglement & (ComportementReglement.BonCadeau | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
+                    switch (reg2.Reglement.ComportementReglement & (ComportementReglement.BonCadeaux | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
                     {
                         case ComportementReglement.BonLavage:
                         case ComportementReglement.BonAchat:
                         case ComportementReglement.BonRetour:
                         case ComportementReglement.Espece:
-                        case ComportementReglement.BonCadeau:
+                        case ComportementReglement.BonCadeaux:
                         {
                             // When the payment type includes BonAchat, a voucher is issued, and
                             // that takes priority over the return-date stamping below. An existing
                             // issued voucher is reused, so repeated validation does not duplicate
                             // it.
-                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.BonAchat) != ComportementReglement.Aucun)
+                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.BonAchat) != ComportementReglement.Normal)
                             {
                                 TBon bonEmit;
                                 if (reg2.BonEmit != null)
@@ -264,23 +258,23 @@ namespace Ventes
                                 // gives a voucher of 12.50.
                                 bonEmit.Montant = -reg2.Rg;
                                 bonEmit.No_Monnaies = this.InfoVente.No_Monnaies;
-                                bonEmit.Quarantaine = TypeQuarantaine.Aucune;
-                                switch (reg2.Reglement.ComportementReglement & (ComportementReglement.BonCadeau | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
+                                bonEmit.Quarantaine = TypeQuarantaine.Disable;
+                                switch (reg2.Reglement.ComportementReglement & (ComportementReglement.BonCadeaux | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
                                 {
                                     case ComportementReglement.BonLavage:
-                                        bonEmit.Type_Bon = TType_Bon.Lavage;
+                                        bonEmit.Type_Bon = TType_Bon.BonCadeaux;
                                         break;
 
                                     case ComportementReglement.BonAchat:
-                                        bonEmit.Type_Bon = TType_Bon.Achat;
+                                        bonEmit.Type_Bon = TType_Bon.BonCadeaux;
                                         break;
 
                                     case ComportementReglement.BonRetour:
-                                        bonEmit.Type_Bon = TType_Bon.Retour;
+                                        bonEmit.Type_Bon = TType_Bon.BonRetour;
                                         break;
 
-                                    case ComportementReglement.BonCadeau:
-                                        bonEmit.Type_Bon = TType_Bon.Cadeau;
+                                    case ComportementReglement.BonCadeaux:
+                                        bonEmit.Type_Bon = TType_Bon.BonCadeaux;
                                         break;
 
                                     case ComportementReglement.Espece:
@@ -296,7 +290,7 @@ namespace Ventes
                                 reg2.SetBonEmis(bonEmit);
                                 break;
                             }
-                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.BonRetour) != ComportementReglement.Aucun)
+                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.BonRetour) != ComportementReglement.Normal)
                             {
                                 reg2.BonRetour.Date_Retour = this.InfoVente.Date_Vte;
                             }
@@ -312,7 +306,7 @@ namespace Ventes
             bool flag3 = false;
             foreach (TDetVte vte in i_Lig.DetVtes)
             {
-                if (vte.Quarantaine != TypeQuarantaine.Supprimer)
+                if (vte.Quarantaine != TypeQuarantaine.Enable)
                 {
                     // PV_Sauv holds the original unit price. Zero means none was saved, so only a
                     // real change counts as a price change.
@@ -340,8 +334,8 @@ namespace Ventes
                     Date = this.InfoVente.Date_Vte,
                     Nofication = true
                 };
-                CSTRights p_Right1 = CSTRights.AccesOptionPVU;
-                CSTRights p_Right2 = CSTRights.SupervisionOptionPVU;
+                CSTRights p_Right1 = CSTRights.Autorisation_ModifPVU;
+                CSTRights p_Right2 = CSTRights.Question_ModifPVU;
                 if (!VBVerrou.Autorisation(p_Right1, p_Right2, (Form)this._FenetreVente.GetForm(), login, new TemplateDelegateP<object>(this.ValidationPVU), new TemplateDelegateP<object>(this._CancelVente), new object[] { trait, flag3, login, i_Lig }))
                 {
                     new VCtrlHotSpot((Control)this._FenetreVente.ControlRecherche, 150994973);
@@ -378,7 +372,7 @@ namespace Ventes
         {
             SQLDirectReader reader1 = new SQLDirectReader((ISqlConnectionsPool)SGBDM.ListeConnexions);
             reader1.ContextData = Source.ContextData;
-            reader1.RawTraitement += new SQLDirectReader.RawTraitementEventHandler(this.TraitmentFt_RawTraitement);
+            reader1.RawTraitement += new SQLDirectReader.RawTraitementEventHandler(this.CalculEnrOption);
             reader1.Execute(Source, new object[0]);
             Source.ContextReturnData = reader1.ContextReturnData;
         }

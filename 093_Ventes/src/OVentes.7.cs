@@ -12,7 +12,6 @@ using ObnoTor;
 using TelleLio;
 using Templates;
 using MelnoBex;
-using LibForms;
 using Port;
 using GestionBase;
 
@@ -22,11 +21,8 @@ using TemplateObjet;
 using GestionBase.ClassWrite;
 using GestionBase.Carte;
 using GestionVte;
-using FormatLib;
-using GestionBase.DonneeAvance;
 using GestionVte.Lot.GestionPromo;
 using Filters;
-using GestionVte.Remise;
 using RepCommon;
 using InfosReaders;
 using GestionVte.Bons;
@@ -35,9 +31,8 @@ using quaveZa;
 
 using RepGestionBase;
 using logger;
-using sydaZo.Transaction;
 using RepGestionSQL;
-using ExtractionWindow.ExtractionTables;
+using TVendeur = GestionBase.ClassWrite.LVendeur;
 
 namespace Ventes
 {
@@ -93,7 +88,7 @@ namespace Ventes
 					{
 						// Payments marked with Quarantaine Amount are skipped here and when
 						// deciding whether to open the drawer.
-						if (modreg.Quarantaine != TypeQuarantaine.Amount)
+						if (modreg.Quarantaine != TypeQuarantaine.Enable)
 						{
 							if ((modreg.Reglement.ComportementReglement & TReglement.TComportementReglement.MasqueType) == TReglement.TComportementReglement.Cheque
 								&& ImpressionDirect.ParamIDirect.OptionIDirect.PortCheque.IsParametrage)
@@ -194,7 +189,7 @@ namespace Ventes
 							bool needToOpenTiroir = false;
 							foreach (TModReg modreg in ligvte.ModRegs)
 							{
-								if (modreg.Quarantaine != TypeQuarantaine.Amount)
+								if (modreg.Quarantaine != TypeQuarantaine.Enable)
 								{
 									if ((modreg.Reglement.ComportementReglement & TReglement.TComportementReglement.MasqueType) == TReglement.TComportementReglement.Carte ||
 												(modreg.Reglement.ComportementReglement & TReglement.TComportementReglement.MasqueType) == TReglement.TComportementReglement.CarteCadeau ||
@@ -234,7 +229,7 @@ namespace Ventes
 								TBons TBons = null;
 								foreach (TModReg modreg in ligvte.ModRegs)
 								{
-									if (modreg.Quarantaine != TypeQuarantaine.Amount && modreg.BonEmit != null)
+									if (modreg.Quarantaine != TypeQuarantaine.Enable && modreg.BonEmit != null)
 									{
 										if (ligvte.Carte != null && TMembre == null && ligvte.Carte.Membre.ReadOk())
 											TMembre = TMembre.CreateMembre(ligvte.Carte.Membre.No_Interne, Reader);
@@ -463,8 +458,8 @@ namespace Ventes
 			}
 			else
 			{
-				((MelnoBex.VTextBox)_FenetreVente.ControlCaissier).Enabled = true;
-				((MelnoBex.VTextBox)_FenetreVente.ControlCaissier).Focus();
+				((Control)_FenetreVente.ControlCaissier).Enabled = true;
+				((Control)_FenetreVente.ControlCaissier).Focus();
 			}
 		}
 
@@ -535,7 +530,7 @@ namespace Ventes
 						_FenetreVente.ControlCaissier.Focus();
 						if (this.InfoVente.OptionsVente.AutoVendeur)
 						{
-							((VTextBox)_FenetreVente.ControlCaissier).FixeValeur("", this._VendeurName.ToLower());
+							((AvRecherche)_FenetreVente.ControlCaissier).FixeValeur("", this._VendeurName.ToLower());
 							this._PullsRecherche = true;
 						}
 					}
@@ -587,9 +582,9 @@ namespace Ventes
 							this._ControlNouveauDebit = false;
 							if (!this.EnModif)
 								Control.Text = "";
-							else Control.Text = ((VTextBox)Control).Texte;
+							else Control.Text = Convert.ToString(Control.Tag);
 							Control.Focus();
-							this._PhaseDeVente = PhaseDeVente.InitNewDebit;
+							this._PhaseDeVente = PhaseDeVente.EnAttente;
 							this._FenetreVente.ChangementDePhase(this._PhaseDeVente);
 						}
 						else if (ligvte.DebitEnAttente)
@@ -615,8 +610,8 @@ namespace Ventes
 								this.InfoVente.No_Caissier = ligvte.No_Vendeur;
 								this.InfoVente.Vendeur = ligvte.Vendeur;
 								this.InfoVente.No_Tarification = Parametre.CurrentUser.Params.Comportement.TarificationDefaut;
-								((MelnoBex.ListeVega)this._FenetreVente.ListDetvte).SaisieBox = true;
-								((MelnoBex.ListeVega)this._FenetreVente.ListReglement).SaisieBox = true;
+								((Listes.BListView)this._FenetreVente.ListDetvte).SaisieBox = true;
+								((Listes.BListView)this._FenetreVente.ListReglement).SaisieBox = true;
 								this._PhaseDeVente = PhaseDeVente.Vente;
 								this._FenetreVente.ChangementDePhase(this._PhaseDeVente);
 								this._FenetreVente.ValeurRecherche = "";
@@ -624,10 +619,10 @@ namespace Ventes
 							}
 							else
 							{
-								for (int i = 0; i < ((Ticket)this._FenetreVente).ListDetvte.Cadence.Colonnes.Count; i++)  // On affiche les colonnes
-									((Ticket)this._FenetreVente).ListDetvte.Cadence.Colonnes[i].Visible = true;
-								((AvListView)((Ticket)this._FenetreVente).ListDetvte).SetListGestion(this._DebitEncours.DetVtes);
-								((System.Windows.Forms.ListView)this._FenetreVente.ListDetvte).Sorting = SortOrder.Descending;
+								for (int i = 0; i < this._FenetreVente.ListDetvte.Columns.Count; i++)  // On affiche les colonnes
+									this._FenetreVente.ListDetvte.Columns[i].NonVisible = false;
+								this._FenetreVente.ListDetvte.ClassWrites = this._DebitEncours.DetVtes;
+								this._FenetreVente.ListDetvte.Items.Sort(); // BListView sorts by its columns (was ListView.Sorting = Descending)
 								((GestionBase.ClassWrite.TLigVte)this._DebitEncours).Quantite = ligvte.Quantite;
 								((GestionBase.ClassWrite.TLigVte)this._DebitEncours).Entete = ligvte.Entete;
 								((GestionBase.ClassWrite.TLigVte)this._DebitEncours).SetNDebit(ligvte.N_Debit, Parametre.CurrentUser.Params);
@@ -643,7 +638,7 @@ namespace Ventes
 								FormInfosHolder fih = new FormInfosHolder();
 								fih.AddInfos("N° débit", this._DebitEncours.N_Debit);
 								if (this._DebitEncours.Vendeur.Code_Vendeur != null) fih.AddInfos("N° vendeur", this._DebitEncours.Vendeur.Code_Vendeur);
-								((Form_Fenetre)this._FenetreVente.GetForm()).SetInfosHolder(fih);
+								this._FenetreVente.Note = fih.ToString();
 							}
 						}
 						else
@@ -652,7 +647,7 @@ namespace Ventes
 							this._ControlNouveauDebit = false;
 							if (!this.EnModif)
 								Control.Text = "";
-							else Control.Text = ((VTextBox)Control).Texte;
+							else Control.Text = Convert.ToString(Control.Tag);
 							Control.Focus();
 						}
 					}
@@ -661,9 +656,9 @@ namespace Ventes
 						this._ControlNouveauDebit = false;
 						if (!this.EnModif)
 							Control.Text = "";
-						else Control.Text = ((VTextBox)Control).Texte;
+						else Control.Text = Convert.ToString(Control.Tag);
 						Control.Focus();
-						this._PhaseDeVente = PhaseDeVente.InitNewDebit;
+						this._PhaseDeVente = PhaseDeVente.EnAttente;
 						this._FenetreVente.ChangementDePhase(this._PhaseDeVente);
 					}
 				}
@@ -690,7 +685,7 @@ namespace Ventes
 				SQLDirectReader Process = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
 				Process.RawTraitement += delegate(SQLDirectReader Reader)
 				{
-					this.InfoVente.Caisse = TCaisse.CreateCaisse(Reader);
+					TCaisse caisse; this.InfoVente.Caisse = caisse = TCaisse.CreateCaisse(Reader);
 					TBaseCarte bp = TBaseCarte.CreateOnCaisse((TemplateObjet.ProgressTraitment)Reader);
 					// Without sale parameters the options are read from the till card; with them,
 					// the till card is overwritten from the options instead.
@@ -712,7 +707,7 @@ namespace Ventes
 					   this._FenetreVente.SetBoutique(boutique);
 					   this.InfoVente.CodeBoutique = "1";
 					}
-					this._MaxNDebit = TLigVte.CreateMaxN_Debit(Reader);
+					this._MaxNDebit = TLigVte.CreateMaxN_Debit(Reader, this.InfoVente.Caisse);
 					// NumMiniDebut raises the starting number when the stored maximum is lower;
 					// zero turns the check off.
 					if (this.InfoVente.OptionsVente.NumMiniDebut != 0 && this._MaxNDebit < this.InfoVente.OptionsVente.NumMiniDebut)
@@ -720,16 +715,16 @@ namespace Ventes
 					// Once the stored maximum reaches NumMiniFin, numbering moves into the Z type
 					// range and keeps only the low bits of NumMiniFin; zero turns the check off.
 					if (this.InfoVente.OptionsVente.NumMiniFin != 0 && this._MaxNDebit >= this.InfoVente.OptionsVente.NumMiniFin)
-						this._MaxNDebit = ((TLigVte.TypeDebit)Enum.Parse(typeof(TLigVte.TypeDebit), TLigVte.TypeDebit.Z.ToString())).Base | (this.InfoVente.OptionsVente.NumMiniFin & (Base.MultFact - 1)); 
+						this._MaxNDebit = TLigVte.TypeDebit.Z.Base | (this.InfoVente.OptionsVente.NumMiniFin & (Base.MultFact - 1)); 
 					
 					// max keeps the sequence part before it is incremented; the error message adds
 					// one to show the number that could not be reached.
 					max = this._MaxNDebit >> Base.NbrBitFact;
-					RepGestionBase.TVendeur vendeur = RepGestionBase.TVendeur.CreateOnCode_Vendeur(this.InfoVente.OptionsVente.No_Caissier, Reader);
+					TVendeur vendeur = TVendeur.CreateOnCode_Vendeur(this.InfoVente.OptionsVente.No_Caissier, Reader);
 					if (vendeur != null)
 					{
 						this.InfoVente.Vendeur = vendeur;
-						this.InfoVente.Vendeur.No_ProfilCalcul = this.InfoVente.Caisse.No_ProfilCalcul;
+						this.InfoVente.Vendeur.No_ProfilCalcul = caisse.No_ProfilCalcul;
 					}
 					else this.InfoVente.Vendeur = null;
 					// Unless DebitUnique is set, the next sequence is one past the highest stored
@@ -737,7 +732,7 @@ namespace Ventes
 					if (this.InfoVente.OptionsVente.DebitUnique == false) this._MaxNDebit = (this._MaxNDebit >> Base.NbrBitFact) + 1;
 					// The sequence is shifted back up and this till's poste goes into the low
 					// bits, giving the full receipt number checked in ControlNDebit_PressTabKey.
-					this._MaxNDebit = (this._MaxNDebit << Base.NbrBitFact) | Parametre.CurrentUser.Params.Poste;
+					this._MaxNDebit = (this._MaxNDebit << Base.NbrBitFact) | (long)this.InfoVente.Caisse;
 					if (this.InfoVente.OptionsVente.BoutiqueActive)
 					{
 						SQLDirectReader SqlReader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
@@ -748,9 +743,9 @@ namespace Ventes
                             this._FenetreVente.OutilVendeur = this.InfoVente.OutilVendeur;
                             this.InfoVente.OutilVendeur.NomCompletDuVendeur = this.InfoVente.Vendeur.Nom + " " + this.InfoVente.OutilVendeur.Prenom;
                             this._FenetreVente.SetOutilVendeur(this.InfoVente.OutilVendeur);
-                            this.InfoVente.OutilVendeur.MALettreImpr.No_MailLettre = SqlReader.ContextReturnData[0] as string;
+                            this.InfoVente.OutilVendeur.MALettreImpr.No_MailLettre = SqlReader.ContextReturnDatas == null ? "" : SqlReader.ContextReturnDatas[0] as string;
 
-                            this.InfoVente.Magasin = (TMagasin)TBases.CreateOnCode(this.InfoVente.OutilVendeur.Code_Magasin == "Standard" ? Parametre.CurrentUser.Params.Code_Magasin : this.InfoVente.OutilVendeur.Code_Magasin, LibEnumCom.TypeBase.Magasins);
+                            this.InfoVente.Magasin = (TMagasin)TBases.CreateOnCode(this.InfoVente.OutilVendeur.Code_Magasin == "Standard" ? this.InfoVente.Code_Magasin.ToString() : this.InfoVente.OutilVendeur.Code_Magasin, LibEnumCom.TypeBase.Magasins);
 						};
 						SqlReader.Execute(iSource);
 					}
@@ -770,14 +765,14 @@ namespace Ventes
 					// the store name and town can be copied here.
 					this.InfoVente.NomMagasin = this.InfoVente.Magasin.Nom;
 					this.InfoVente.VilleMagasin = this.InfoVente.Magasin.Ville;
-					this.InfoVente.NomSociete = Parametre.CurrentUser.Params.Commun.RsSociete;
+					this.InfoVente.NomSociete = this.InfoVente.Magasin.RsSociete;
 					this.InfoVente.No_Magasin = this.InfoVente.OptionsVente.Code_Magasin;
 					this.InfoVente.Date_Vte = DateTime.Now.Date;
 					this.InfoVente.CodeGroupeClient = this.InfoVente.OptionsVente.CodeGroupeClient;
 					this.InfoVente.PolitiqueMagasin = TPolitiqueMagasin.CreateOnPolitique(this.InfoVente.OptionsVente.Politique);
 					if (this.InfoVente.Vendeur == null)
 					{
-						if (this.InfoVente.OptionsVente.PasseMDP) LogLibDialogApp.logs.AddLog(ErrorException.CaissierInconnu);
+						if (this.InfoVente.OptionsVente.PasseMDP) RensarenLogs.logs.AddError(new UEG_Exception(33554612));
 						else System.Windows.Forms.MessageBox.Show((System.Windows.Forms.IWin32Window)this._FenetreVente.GetForm(), LoadResources.LoadPack.Translate("Utilisateur non reconnu par les paramètres de rensaren utilisateur.\nURGENT CONTACTEZ VOTRE HOTLINE."), LoadResources.LoadPack.Translate("Erreur de Tache de Fond"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 					this._FenetreVente.SetMagasinVendeur(this.InfoVente.Magasin, this.InfoVente.Vendeur);
@@ -806,14 +801,14 @@ namespace Ventes
 					// InitNewDebit phase.
 					try
 					{
-						MessageBox.Show((IWin32Window)this._FenetreVente.GetForm(), LoadResources.LoadPack.Translate("Erreur a la mise ") + FormatLib.Automate.Conv(max + 1L, 7) + "\n" +
-						LoadResources.LoadPack.Translate("Merci de vérifier la base","erreur dans dialogue de init pour caisse"), LoadResources.LoadPack.Translate("Erreur critique de démarrage"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+						MessageBox.Show((IWin32Window)this._FenetreVente.GetForm(), LoadResources.LoadPack.Translate("Erreur a la mise ") + (max + 1L).ToString("0000000") + "\n" +
+						LoadResources.LoadPack.Translate("Merci de vérifier la base"/*,"erreur dans dialogue de init pour caisse"*/), LoadResources.LoadPack.Translate("Erreur critique de démarrage"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					}
 					catch { }
 					this.InfoVente.No_Caissier = this.InfoVente.OptionsVente.No_Caissier;
 					this.InfoVente.Date_Vte = DateTime.Now.Date;
 					this._FenetreVente.SetNoVendeur(this.InfoVente.OptionsVente.No_Caissier);
-					this._FenetreVente.ChangementDePhase(PhaseDeVente.InitNewDebit);
+					this._FenetreVente.ChangementDePhase(PhaseDeVente.EnAttente);
 				}
 			};
 			traitment.BeginExecute((Form)this._FenetreVente.GetForm());
@@ -839,26 +834,26 @@ namespace Ventes
 					this.InfoVente.Vendeur = TVendeur.CreateOnCode_Vendeur(this.InfoVente.No_Caissier, Reader);
 					if (this.InfoVente.Vendeur == null)
 					{
-						this.InfoVente.Vendeur = TVendeur.CreateOnCode_Vendeur(Parametre.CurrentUser.Params.Commun.Code_Caissier, Reader);
+						this.InfoVente.Vendeur = TVendeur.CreateOnCode_Vendeur(this.InfoVente.OptionsVente.No_Caissier, Reader);
 						if (this.InfoVente.Vendeur == null)
 						{
-							LogLibDialogApp.logs.AddLog(ErrorException.ProfilCalculNonDefini);
+							RensarenLogs.logs.AddError(new UEG_Exception(33554612));
 						}
 						else
 						{
 							Vendeur = TVendeur.CreateDefault(Reader);
 							Vendeur.No_ProfilCalcul = this.InfoVente.Vendeur.No_ProfilCalcul;
 							this.InfoVente.Vendeur = Vendeur;
-							this.InfoVente.No_Caissier = Parametre.CurrentUser.Params.Commun.Code_Caissier;
+							this.InfoVente.No_Caissier = this.InfoVente.OptionsVente.No_Caissier;
 						}
 					}
 					else
 					{
-						if (Parametre.CurrentUser.Params.Commun.Serveur == false)
+						if (LienSGBDM.SGBDM.Replicateur.CurrentToken != null) // a till post (the server holds no till token)
 						{
 							IDictionary SPOptions=new Dictionary<string,string>();
 
-							SPOptions["CodeVendeur"]=this.InfoVente.Vendeur.Code_Vendeur;
+							SPOptions["CodeVendeur"]=Convert.ToString(this.InfoVente.Vendeur.Code_Vendeur);
 
 							// Commission status comes from a stored procedure, read only on client
 							// posts.
@@ -869,7 +864,7 @@ namespace Ventes
 					{
 						if (this.InfoVente.OptionsVente.Promo == null)
 						{
-							this._Promo = new PromFE(this._FenetreVente.GetForm(), Process);
+							this._Promo = new PromFE(this.InfoVente.Date_Vte, this.InfoVente.No_Magasin, this.InfoVente.ReglementRA);
 							this.InfoVente.PromoEnCours = this._Promo;
 							this.InfoVente.OptionsVente.Promo = this._Promo;
 						}
@@ -878,20 +873,20 @@ namespace Ventes
 							this.InfoVente.PromoEnCours = this.InfoVente.OptionsVente.Promo;
 						}
 					}
-					RepGestionBase.TListePC ListePC = TListePC.CreateOnNomListePC("Boutique des débits TP", Reader);
+					TListePC ListePC = TListePC.CreateOnNomListePC("Boutique des débits TP", Reader);
 					if (ListePC != null)
 					{
-						RepGestionBase.TPC PC = TPC.CreateOnNomPC(System.Net.Dns.GetHostName(), Reader);
+						TPC PC = TPC.CreateOnNomPC(System.Net.Dns.GetHostName(), Reader);
 						if (PC != null)
 						{
 							TLigPC lpc = TLigPC.CreateOnCodeListePCCodePC(ListePC.CodeListePC, PC.CodePC, Reader);
 							if (lpc != null)
 							{
-								RepGestionBase.TListePC ListePCSec = TListePC.CreateOnNomListePC(lpc.Valeur, Reader);
+								TListePC ListePCSec = TListePC.CreateOnNomListePC(lpc.Valeur, Reader);
 								if (ListePCSec != null)
 								{
 									long SecteurBoutique = 0;
-									TVendeur vendeur = TVendeur.CreateOnCode_Vendeur(Parametre.CurrentUser.Params.Commun.Code_Caissier, Reader);
+									TVendeur vendeur = TVendeur.CreateOnCode_Vendeur(this.InfoVente.OptionsVente.No_Caissier, Reader);
 									if (vendeur != null)
 									{
 										TOutilVendeur oVendeur = (TOutilVendeur)TBase.CreateOnCode(vendeur.Code_Vendeur, LibEnumCom.TypeBase.OutilVendeurs, Reader);

@@ -9,22 +9,16 @@ using Ventes.HtmlFormat;
 using System.Threading;
 using System.Drawing;
 using GestionVte.Tactile;
-using ImpressionDirect.Imprimantes.BondeCaisse;
 using ImpressionDirect;
-using ImpressionDirect.Imprimantes.Oem;
-using ImpressionDirect.Imprimantes;
-using ImpressionDirect.Imprimantes.OPOS;
 using RepCommon;
 using RepGestionBase;
 using GestionBase;
 using GestionBase.ClassWrite;
 using GestionVte;
 using RepGestionBase.Utilitaire.MessageLog;
-using PlugHelper;
 using TemplateObjet.API;
 using RepGestionSQL;
 using LienSGBDM;
-using Constante;
 using Parametre;
 using TelleLio;
 using ObnoTor;
@@ -38,7 +32,6 @@ using LoadResources;
 using CronDesigner;
 using ExtractionWindow;
 using VReport;
-using Template;
 using InfosReaders;
 using quaveZa;
 
@@ -314,7 +307,7 @@ namespace Ventes
             TModReg ModReg;
             // An incoming credit note is recomputed from the tax refund unless the refund is set
             // to float and a value has already been entered; a zero value is always recomputed.
-            ModReg = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.Avoir,ComportementReglement.AvoirEntree);
+            ModReg = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.Avoir,ComportementReglement.Positif);
             if (ModReg != null)
             {
                 if ( ! ParamVente.OptionVente.DetaxeFlottant || ModReg.Rg== 0)
@@ -322,17 +315,17 @@ namespace Ventes
                     ModReg.Rg = _CalCulDetaxe();
                     // Clearing the quarantine flag is what lets the new amount reach the payment
                     // detail.
-                    ModReg.Quarantaine = TypeQuarantaine.non;// MAJ de la quarantaine sinon ModReg.Reg n'est pas modifié dans le détail de mod reg 
+                    ModReg.Quarantaine = TypeQuarantaine.Disable;// MAJ de la quarantaine sinon ModReg.Reg n'est pas modifié dans le détail de mod reg 
                 }
             }
             // The outgoing credit note takes the same refund with the opposite sign.
-            ModReg = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.Avoir, ComportementReglement.AvoirSortie);
+            ModReg = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.Avoir, ComportementReglement.Negatif);
             if (ModReg != null)
             {
                 if (!ParamVente.OptionVente.DetaxeFlottant || ModReg.Rg == 0)
                 {
                     ModReg.Rg = - _CalCulDetaxe();
-                    ModReg.Quarantaine = TypeQuarantaine.non;// MAJ de la quarantaine sinon ModReg.Reg n'est pas modifié dans le détail de mod reg 
+                    ModReg.Quarantaine = TypeQuarantaine.Disable;// MAJ de la quarantaine sinon ModReg.Reg n'est pas modifié dans le détail de mod reg 
                 }
             }
             _FenetreVente.ControlCaissier.FixeValeur(LigVte.No_Vendeur, RepCommon.ProcedureFormatage.NomVendeur(Parametre.CurrentUser.Params, LigVte.Vendeur.Code_Vendeur.ToString(), LigVte.Vendeur.Nom, LigVte.Vendeur.Prenom));
@@ -568,7 +561,7 @@ namespace Ventes
                 TDetVte DetVte = ClassWrite as TDetVte;
                 // Only the change since the last save counts: a line saved with 2 and now set to 5
                 // adds 3. Deleted lines and lines without a readable article are ignored.
-                if (DetVte.Article.ReadOk() && DetVte.MAJ != OpMaj.Suppression)
+                if (DetVte.Article.ReadOk() && DetVte.MAJ != OpMaj.Delete)
                 {
                     if (_DicStock.ContainsKey(DetVte.Article.No_Interne))
                     {
@@ -591,7 +584,7 @@ namespace Ventes
         {
             TDetVte DetVte = ClassWrite as TDetVte;
             // Quarantined lines stay in the collection but are hidden from the list.
-            if (DetVte.Quarantaine == TypeQuarantaine.oui)
+            if (DetVte.Quarantaine == TypeQuarantaine.Enable)
             {
                 AfficherLigne = false; // Sur mis en quarantaine :  ligne on cherche pas à l'afficher.
             }
@@ -639,16 +632,16 @@ namespace Ventes
             }
             else
             {
-                Ligne.data[8].donnee = new object[] { StatutVte.non_applicable };
+                Ligne.data[8].donnee = new object[] { StatutVte.Normal };
             }
 
             if (DetVte.Defectueux)
             {
-                Ligne.data[9].donnee = new object[]{CarteDefaut.VraiIci};
+                Ligne.data[9].donnee = new object[]{CarteDefaut.Oui};
             }
             else
             {
-                Ligne.data[9].donnee = new object[] { CarteDefaut.FausIci};
+                Ligne.data[9].donnee = new object[] { CarteDefaut.Non};
             }
            
             Ligne.data[10].donnee = DetVte.PVTTC_Theo;            
@@ -657,7 +650,7 @@ namespace Ventes
             // Each built line adds to the detail total, which also recomputes the debit; the total
             // is not reset here, so it must be reset before the list is rebuilt.
             TotalDetVte += DetVte.PVT;
-            if (DetVte.MAJ == OpMaj.Suppression)
+            if (DetVte.MAJ == OpMaj.Delete)
             {
                 Ligne.data[1].Apparence = _FenetreVente.ListDetvte.StyleCase.IndexOf(_bOk);
             }
@@ -695,7 +688,7 @@ namespace Ventes
         private void _ControleLigneModreg(TClassWrites ClassWrites, TClassWrite ClassWrite, ref bool AfficherLigne)
         {
             TModReg ModReg = ClassWrite as TModReg;
-            if (ModReg.Quarantaine == TypeQuarantaine.oui)
+            if (ModReg.Quarantaine == TypeQuarantaine.Enable)
             {
                 AfficherLigne = false; // Sur mis en quarantaine :  ligne on cherche pas à l'afficher.
             }
@@ -731,13 +724,13 @@ namespace Ventes
                 Ligne.data[0].donnee = ModReg.Reglement.Type_Reg.ToUpper() + "-" + FormatString.Style(string.Format(ModReg.Reglement.Libelle, LoadPack.Translate("Inconnue")));
             }
             //ref libelle /Montant brut
-            if ((CompRegMod & (ComportementReglement.Devise_Brut | ComportementReglement.Devise_Net)) != (ComportementReglement) 0)
+            if ((CompRegMod & (ComportementReglement.Devise | ComportementReglement.SDMonnaies)) != (ComportementReglement) 0)
             {
                 Ligne.data[1].donnee = new object[] { ModReg.ValeurDevise, CompRegMod };
             }
             else
             {
-                if ((CompRegMod & ComportementReglement.Cheque_Differe) != (ComportementReglement) 0)
+                if ((CompRegMod & ComportementReglement.Date) != (ComportementReglement) 0)
                 {
                     Ligne.data[1].donnee = new object[] { ModReg.Date_Dif, CompRegMod }; //ref_libelle_nom_colonne
                 }
@@ -745,17 +738,17 @@ namespace Ventes
                 {
                     // The mask keeps only the payment-type bits, so the type can be compared for
                     // equality whatever other flags are set.
-                    if ((CompRegMod & _MasqueTypeReglement) == ComportementReglement.Rg_Cheque)
+                    if ((CompRegMod & _MasqueTypeReglement) == ComportementReglement.Cheque)
                     {
                         Ligne.data[1].donnee = new object[] { DebitEncours.Libelle, ModReg.Reglement.ComportementReglement };
                     }
                     else
                     {
                         if (((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.Bon_Reduction)) ||
-                            ((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.Bon_Cadeau)) ||
+                            ((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.BonCadeaux)) ||
                             ((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.Bon_Revalorisation)) ||
-                            ((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.Bon_Retour)) ||
-                            ((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.TicketResto))
+                            ((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.BonRetour)) ||
+                            ((CompRegMod & _MasqueTypeReglement) == (ComportementReglement.BonResto))
                             )
                         {
                             if (ModReg.BonRetour.ReadOk())
@@ -927,7 +920,7 @@ namespace Ventes
                     Source.ContextReturnData = TacTactile.ContextReturnData;
                 }
                 );
-            Filling.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(cg);
+            Filling.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(Continue);
 
             Filling.BeginExecute((Form)_FenetreVente.GetForm());
         }

@@ -18,11 +18,7 @@ using RepCommon;
 using RepGestionSQL;
 using LoadResources;
 using GestionVte;
-using GestionVte.View;
 using GestionVte.Tactile;
-using GestionVte.Lien;
-using GestionVte.Action;
-using GestionVte.ProtConcert;
 using GestionVte.Lot.GestionPromo;
 using DesignProgress;
 using RepClient;
@@ -33,15 +29,13 @@ using GestionVteBis.Cartepaiement;
 using JaldaNex;
 using logger;
 using Filters;
-using VBVerrou = AvControl.VBVerrou;
+using VBVerrou = LanveTo.VBVerrou;
 using ProgressTraitment = TemplateObjet.ProgressTraitment;
-using interfaces = JaldaNex.interfaces;
 using RepGestionBase.Utilitaire.MessageLog;
 using GestionVteBis;
 using RepGestionBase;
 using Ventes;
 using TelleLio;
-using GestionVte.Local;
 using quaveZa;
 using SQLDirectReader = RepGestionSQL.SQLDirectReader;
 using RepGestionBase.Utilitaire;
@@ -144,7 +138,7 @@ namespace Ventes
                     if (No_LigVte == null && No_EntVte != "")
                     {
                         // La date ne correspond pas a la date du jour
-                        if (SGBDM.Replicateur.CurrentUser.ProfilToken == TokenKind.CS2000 && SGBDM.Replicateur.CurrentService.NoMagasin != No_Magasin)
+                        if (SGBDM.Replicateur.CurrentUser.ProfilToken == TokenKind.Central && SGBDM.Replicateur.CurrentService.NoMagasin != No_Magasin)
                         {                            
                             MessageBox.Show(Owner,(LoadPack.Translate("Un poste caisse ne peut pas modifier une journée de ventes d'un autre magasin")), LoadPack.Translate("Attention"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             return;
@@ -170,7 +164,7 @@ namespace Ventes
                         // Opening the sale continues only through the authorization callback,
                         // which logs the access and then calls _Run. Returning here leaves the
                         // sale unopened if the authorization is refused.
-                        VBVerrou.Autorisation(CSTRights.MODIFFINJRN, CSTRights.READFINJRN
+                        VBVerrou.Autorisation(CSTRights.Modif_Ventes, CSTRights.Question_Ventes
                             , Owner, _MsgJournee, this._Vente_ApresParentReactive);
                         return;
                     }
@@ -262,14 +256,14 @@ namespace Ventes
                             datas[1] = LGroupe_Taxe.CreateOnGroupe_Taxe(InfoVente.OptionsVente.TaxeVenteDefaut
                                 , InfoVente.No_Pays, InfoVente.Date_Vte, Reader);
 
-                            datas[2] = TReglement.CreateOnCR(ComportementReglement.TYPE_REG_ESPECE, InfoVente.Date_Vte, Reader);
+                            datas[2] = TReglement.CreateOnCR(ComportementReglement.Espece, InfoVente.Date_Vte, Reader);
                             datas[3] = TReglement.CreateOnCR(ComportementReglement.ARRONDI_ESPECES, InfoVente.Date_Vte, Reader);
                             datas[4] = TParamChAuto.CreateToMagasin(InfoVente.No_Magasin, Reader);
                             datas[7] = TReglement.CreateOnCR(ComportementReglement.RENDU_ESPECES, InfoVente.Date_Vte, Reader);
 							datas[8] = LMonnaies.CreateOnMonnaies(InfoVente.No_Monnaies,
 											InfoVente.Date_Vte, Reader);
-                            datas[13] = TReglement.CreateOnCR(ComportementReglement.TYPE_REG_CHEQUE, InfoVente.Date_Vte, Reader);
-                            datas[14] = TReglement.CreateOnCR(ComportementReglement.TYPE_REG_CARTEBANCAIRE, InfoVente.Date_Vte, Reader);
+                            datas[13] = TReglement.CreateOnCR(ComportementReglement.Cheque, InfoVente.Date_Vte, Reader);
+                            datas[14] = TReglement.CreateOnCR(ComportementReglement.CarteCredit, InfoVente.Date_Vte, Reader);
 
 
                             CartePrePayeeFE CPP = new CartePrePayeeFE(Reader, SGBDM.ListeConnexions, Reader.SQLConnection, InfoVente.No_Magasin);
@@ -361,8 +355,8 @@ namespace Ventes
 
 
                             datas[10] = CPP;
-                            datas[11] = TReglement.CreateOnCR(ComportementReglement.TYPE_REG_CARTEINTERNE, InfoVente.Date_Vte, Reader);
-                            datas[12] = TReglement.CreateOnCR(ComportementReglement.TYPE_REG_CARTEPREPAYE, InfoVente.Date_Vte, Reader);
+                            datas[11] = TReglement.CreateOnCR(ComportementReglement.CarteInterne, InfoVente.Date_Vte, Reader);
+                            datas[12] = TReglement.CreateOnCR(ComportementReglement.CarteInterne, InfoVente.Date_Vte, Reader);
 
                             Reader.ContextReturnData = datas;
 
@@ -455,7 +449,7 @@ namespace Ventes
                     ((object[])Source.ContextReturnDatas)[9] = promo;
 				});
 			#endregion
-			V_Traitment.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(this.cj);
+			V_Traitment.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(this.ChargementVente_Complete);
 			V_Traitment.BeginExecute(this._Owner);
 		}
 		#endregion
@@ -541,10 +535,10 @@ namespace Ventes
                 MsgLogin MsgLogin = (MsgLogin)Source.ContextData;
                 // The log is dated today with the current token's shop and till, not the edited
                 // day's; the edited day travels inside the serialized MsgLogin.
-                InstInsToLog Ins = new InstInsToLog(DateTime.Today, SGBDM.Replicateur.CurrentToken.NoMagasin, SGBDM.Replicateur.CurrentToken.CodeCaisse, RepGestionBase.Utilitaire.TypeLogApplicatif.COMMERCANTS_OUVERT_FINJRN
+                InstInsToLog Ins = new InstInsToLog(DateTime.Today, SGBDM.Replicateur.CurrentToken.NoMagasin, SGBDM.Replicateur.CurrentToken.CodeCaisse, RepGestionBase.Utilitaire.TypeLogApplicatif.Login
                     , new RepGestionBase.Replication.Field("Datetime", StringSQL.FormatSQLDateTime(DateTime.UtcNow))
-                    , new RepGestionBase.Replication.Field("type", ((int)RepGestionBase.TypeLog.TypeInfo).ToString())
-                    , new RepGestionBase.Replication.Field("TypeMessage", ((int)MsgHtml.TypeMessage.Avertissement).ToString())
+                    , new RepGestionBase.Replication.Field("type", ((int)RepGestionBase.Utilitaire.Typeligne.Information).ToString())
+                    , new RepGestionBase.Replication.Field("TypeMessage", ((int)RepGestionBase.Utilitaire.TypeMessage.Login).ToString())
                     , new RepGestionBase.Replication.Field("Message", new MsgSerialliseur(MsgLogin).ToXml()));
                 RepClient.RepMessage Message = SGBDM.SendToReplicateur(Source, Ins, SGBDM.Replicateur.CurrentToken.NoMagasin);
 
@@ -625,7 +619,7 @@ namespace Ventes
 
                 this._CalCulCarte();
 
-                TModReg cMod = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.IDENTIFIANT_MODEPAIEMENT, ComportementReglement.DETAXE);
+                TModReg cMod = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.Detaxe, ComportementReglement.Detaxe);
                 if (cMod != null)
                 {
                     decimal Montant = _CalCulDetaxe();
@@ -647,10 +641,10 @@ namespace Ventes
                     }
                     // Both refund lines are always marked for full deletion, whether or not their
                     // amount changed.
-                    cMod.Quarantaine = TypeQuarantaine.SUPPRT_COMPLET;
+                    cMod.Quarantaine = TypeQuarantaine.Enable;
                 }
 
-                cMod = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.IDENTIFIANT_MODEPAIEMENT, ComportementReglement.COMPLDETAXE);
+                cMod = _DebitEncours.ModRegs.RechercherReg(ComportementReglement.Detaxe, ComportementReglement.COMPLDETAXE);
                 if (cMod != null)
                 {
                     // The refund complement is the negation of the refund, so the two cancel out,
@@ -668,7 +662,7 @@ namespace Ventes
                             _ReCalculTotalReg(true);
                         }
                     }
-                    cMod.Quarantaine = TypeQuarantaine.SUPPRT_COMPLET;
+                    cMod.Quarantaine = TypeQuarantaine.Enable;
                 }
 
             this._FenetreVente.ListReglement.ActiveFocus = false;

@@ -4,19 +4,9 @@ using Browse;
 using DesignProgress;
 using GestionBase;
 using GestionBase.Carte;
-using GestionBase.ClassBases;
 using GestionBase.ClassWrite;
-using GestionBase.Interface;
-using GestionBase.StrucType;
-using GestionBase.WriteXML;
 using GestionVte;
-using GestionVte.Abonnement;
-using GestionVte.ChequeCadeaux;
-using GestionVte.Ecran;
-using GestionVte.EnCoursVente;
-using GestionVte.Ligne;
 using GestionVte.Lot;
-using GestionVte.SuppTable;
 using GestionVte.Tactile;
 using GestionVteBis;
 using GestionVteBis.Cartepaiement;
@@ -25,7 +15,6 @@ using LienSGBDM;
 using LienSGBDM.Impressions;
 using LoadResources;
 using Listes;
-using Listes.Interface;
 using logger;
 using Parametre;
 using PlugIns;
@@ -42,7 +31,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using Templates;
 using MelnoBex;
-using Ventes.Abonnement;
 using Ventes.GestionVente;
 using Ventes.Properties;
 using Clients;
@@ -316,7 +304,7 @@ namespace Ventes
                             {
                                 // ST and reservation orders are attached to the current debit.
                                 // Deduction orders are only printed.
-                                if (listeReservation.TypeCommande == TypeCdeClient.ST || listeReservation.TypeCommande == TypeCdeClient.Reservation)
+                                if (listeReservation.TypeCommande == TypeCdeClient.Negoce || listeReservation.TypeCommande == TypeCdeClient.Reservation)
                                 {
                                     string no_entcdecli = listeReservation.No_Si_EntCdeCli;
                                     decimal total = listeReservation.MontantTotal;
@@ -379,7 +367,7 @@ namespace Ventes
                                     }
                                     ChangeClient(text3);
                                 }
-                                else if (listeReservation.TypeCommande == TypeCdeClient.Deduction)
+                                else if (listeReservation.TypeCommande == TypeCdeClient.Devis)
                                 {
                                     sydaZo.Bons.SiFacturesLike report = new sydaZo.Bons.SiFacturesLike(Parametre.CurrentUser.Params, new string[1] { listeReservation.No_Si_EntCdeCli });
                                     VReporter.BuildAndPreview(_FenetreVente.GetForm(), report, LoadPack.CurrentCulture);
@@ -390,15 +378,15 @@ namespace Ventes
                         // SelectionReservation handles the chosen rows.
                         ManagingParent.SelectEventHandler value2 = delegate (object source, BrowseEventDataArgs e)
                         {
-                            SelectionReservation selection = new SelectionReservation();
+                            ImportCdesClient selection = new ImportCdesClient();
                             selection.source = source;
                             selection.e = e;
-                            selection.parent = this;
+                            selection.Owner = this;
                             selection.ccs = null;
                             selection.dic = new Dictionary<string, string>();
                             DesignProgress.Traitment traitment = new DesignProgress.Traitment();
-                            traitment.TraitmentProc += selection.Traitement;
-                            traitment.TraitmentComplete += selection.FinTraitement;
+                            traitment.TraitmentProc += selection.ChargementCommandes;
+                            traitment.TraitmentComplete += selection.ChargementCommandes_Complete;
                             traitment.BeginExecute(_FenetreVente.GetForm(), new object[0]);
                         };
                         ((ManagingWindow)listeReservation).OnSelect += value2;
@@ -468,7 +456,7 @@ namespace Ventes
                     {
                         switch (InfoVente.Carte.TypeCarte.OptionCarte.ActionCarte)
                         {
-                            case TypeCarte.Point:
+                            case TypeCarte.CartePoint:
                                 {
                                     // The card totals are recalculated before the points dialog
                                     // opens, so that the points count matches the current lines.
@@ -488,7 +476,7 @@ namespace Ventes
                                     gestionPoint.ShowOwned(_FenetreVente.GetForm());
                                     break;
                                 }
-                            case TypeCarte.Fidelite:
+                            case TypeCarte.CarteFidelite:
                                 {
                                     GestionCadeaux gestionCadeaux = new GestionCadeaux();
                                     gestionCadeaux.Carte = InfoVente.Carte;
@@ -502,7 +490,7 @@ namespace Ventes
                                     {
                                         // Gift and mixed advantages restrict the dialog to gifts
                                         // only.
-                                        case Avantage.Cadeaux:
+                                        case Avantage.SelonArticle:
                                         case Avantage.Mixte:
                                             gestionCadeaux.SeulementCadeaux = true;
                                             break;
@@ -636,12 +624,12 @@ namespace Ventes
                         }
                     }
                 }
-                TModReg tModReg = _DebitEncours.ModRegs.RechercherRemise(ComportementReglement.LectureCarte_Porte);
+                TModReg tModReg = _DebitEncours.ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
                 // When there is nothing to discount, the existing discount line is removed, unless
                 // its quarantine is Validee.
                 if (num == 0m || _DebitEncours.Cadeaux)
                 {
-                    if (tModReg != null && tModReg.Quarantaine != TypeQuarantaine.Validee)
+                    if (tModReg != null && tModReg.Quarantaine != TypeQuarantaine.Disable)
                     {
                         _DebitEncours.SuppressionReglement(tModReg);
                     }
@@ -659,7 +647,7 @@ namespace Ventes
                     }
                     // The line is also refreshed when its amount has not changed but it was
                     // Validee, because that status is reset below.
-                    if (num != tModReg.Rg || tModReg.Quarantaine == TypeQuarantaine.Validee)
+                    if (num != tModReg.Rg || tModReg.Quarantaine == TypeQuarantaine.Disable)
                     {
                         tModReg.Rg = num;
                         // The list is locked so that the index lookup and the cell write refer to
@@ -670,7 +658,7 @@ namespace Ventes
                             // In-place editing needs the line to be found in the list and not
                             // quarantined. Otherwise the quarantine is cleared and the whole list
                             // is rebuilt.
-                            if (num2 >= 0 && tModReg.Quarantaine == TypeQuarantaine.Nothing)
+                            if (num2 >= 0 && tModReg.Quarantaine == TypeQuarantaine.Disable)
                             {
                                 // Column 2 of the payment list holds the amount.
                                 _FenetreVente.ListReglement.Items[num2].data[2].Decimal = num;
@@ -679,7 +667,7 @@ namespace Ventes
                             }
                             else
                             {
-                                tModReg.Quarantaine = TypeQuarantaine.Nothing;
+                                tModReg.Quarantaine = TypeQuarantaine.Disable;
                                 _FenetreVente.ListReglement.GeneListeNonThread();
                             }
                         }

@@ -1,4 +1,3 @@
-using Utils;
 using Listes;
 using GestionBase;
 using TemplateObjet.ParamsControl;
@@ -55,23 +54,32 @@ namespace Ventes
 									 "ventes",
 									 typeof(AutoVente),
 									 new JaldaNex.CSTRights[]{
-																  JaldaNex.CSTRights.X_Vendre,
-																  JaldaNex.CSTRights.X_VenteAuto
+																  JaldaNex.CSTRights.Ventes_Write,
+																  JaldaNex.CSTRights.Ventes_Read
 															  }),
 				new VFormPluginEntry("",
 									 strVentes + LoadResources.LoadPack.Translate("&Liste des ventes"),
 									 "listeventes",
 									 typeof(ListeVentes),
 									 new JaldaNex.CSTRights[]{
-																  JaldaNex.CSTRights.X_Vendre,
-																  JaldaNex.CSTRights.X_VenteAuto
+																  JaldaNex.CSTRights.Ventes_Write,
+																  JaldaNex.CSTRights.Ventes_Read
 															  }),
 				new VFormPluginEntry("",
 									 strVentes + LoadResources.LoadPack.Translate("&Analyse du C.A."),
 									 "",
 									 typeof(Ventes.Statistiques.AnalyseCA),
 									 new JaldaNex.CSTRights[]{
-																  JaldaNex.CSTRights.X_CA
+																  JaldaNex.CSTRights.Ventes_CA
+															  }),
+				// The bulk sale (rétrocession) had no entry: nothing opened VenteNegoce.
+				new VFormPluginEntry("",
+									 strVentes + LoadResources.LoadPack.Translate("&Rétrocession à un confrère"),
+									 "ventes",
+									 typeof(Ventes.VenteMassive.VenteNegoce),
+									 new JaldaNex.CSTRights[]{
+																  JaldaNex.CSTRights.Ventes_Write,
+																  JaldaNex.CSTRights.Ventes_Read
 															  })
 			};
         }

@@ -180,6 +180,12 @@ namespace Ventes
 
 		public event EventHandler<EventArgProcessCmdKey> EventProcessCmdKey;
 
+		/// <summary>
+		/// Set on the sale screen: Enter validates like Tab. The grids and the search box take Enter
+		/// themselves (scanned codes end with it), so the form does not move the focus on it.
+		/// </summary>
+		public bool EnterTab { get; set; }
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.components != null)
@@ -929,7 +935,7 @@ namespace Ventes
 			this.vCheckBox1.UseVisualStyleBackColor = true;
 			this.vCheckBox1.CheckedChanged += new EventHandler(this.vCheckBox1_CheckedChanged);
 			// vToolStripVente
-			this.vToolStripVente.BottomToolStripPanel.BackColor = Color.Transparent;
+			this.vToolStripVente.BottomToolStripPanel.BackColor = Color.Empty; // Mono: a ToolStripPanel takes no transparent colour (was Color.Transparent)
 			this.vToolTip.SetToolTip(this.vToolStripVente.BottomToolStripPanel, "");
 			this.vToolStripVente.ContentPanel.BackColor = Color.Transparent;
 			this.vToolStripVente.ContentPanel.Controls.Add(this.vCheckPhoto);
@@ -939,17 +945,17 @@ namespace Ventes
 			this.vToolStripVente.ContentPanel.Size = new Size(922, 381);
 			this.vToolTip.SetToolTip(this.vToolStripVente.ContentPanel, "");
 			this.vToolStripVente.Dock = DockStyle.Fill;
-			this.vToolStripVente.LeftToolStripPanel.BackColor = Color.Transparent;
+			this.vToolStripVente.LeftToolStripPanel.BackColor = Color.Empty; // Mono: see above
 			this.vToolTip.SetToolTip(this.vToolStripVente.LeftToolStripPanel, "");
 			this.vToolStripVente.Location = new Point(0, 0);
 			this.vToolStripVente.Name = "vToolStripVente";
-			this.vToolStripVente.RightToolStripPanel.BackColor = Color.Transparent;
+			this.vToolStripVente.RightToolStripPanel.BackColor = Color.Empty; // Mono: see above
 			this.vToolTip.SetToolTip(this.vToolStripVente.RightToolStripPanel, "");
 			this.vToolStripVente.Size = new Size(922, 419);
 			this.vToolStripVente.TabIndex = 7;
 			this.vToolStripVente.Text = "vToolStripContainer1";
 			this.vToolTip.SetToolTip(this.vToolStripVente, "");
-			this.vToolStripVente.TopToolStripPanel.BackColor = Color.Transparent;
+			this.vToolStripVente.TopToolStripPanel.BackColor = Color.Empty; // Mono: see above
 			this.vToolStripVente.TopToolStripPanel.Controls.Add(this.vToolStrip);
 			this.vToolTip.SetToolTip(this.vToolStripVente.TopToolStripPanel, "");
 			// vCheckPhoto
@@ -1683,7 +1689,7 @@ namespace Ventes
 					TypeCarte action;
 					if ((action = this._OVentes.InfoVente.Carte.TypeCarte.OptionCarte.ActionCarte) != TypeCarte.CarteFidelite)
 					{
-						if (action != TypeCarte.Credit)
+						if (action != TypeCarte.CartePoint)
 						{
 							this.tPoint.Visible = false;
 						}
@@ -1891,6 +1897,10 @@ namespace Ventes
 				e.Cancel = true;
 			}
 		}
+
+		public TOutilVendeur OutilVendeur { get; set; } // set by the till start (OVentes.InitNewDebit)
+
+		public void ValiderArticle(GestionBase.ClassWrite.TarificationArticle Article, GestionBase.ClassWrite.LCritmod Critmod, string Code, LectureCodeBarres.QueVeuxTu.TAction Action, int Qte, decimal Pv, object Tag) { _OVentes.AjoutArticle(Article, Critmod, Code, Action, Qte, Pv, Tag); } // scanned article into the sale (OVentes.AddArticle)
 
 		bool IVentes.IsDisposed
 		{

@@ -165,7 +165,7 @@ namespace Ventes
                 this.browse.TailleHeader = 20;
                 this.browse.Tailleligne = 18;
                 this.browse.TailleSupHeader = 20;
-                this.browse.TypeFormSaisie = "Ventes.VenteMassive.SaisieMasseVente";
+                this.browse.TypeFormSaisie = "Ventes.VenteMassive.SaisieMasseVente, Ventes";
                 this.vToolTip.SetToolTip(this.browse, "");
                 // 
                 // bDate
@@ -175,7 +175,7 @@ namespace Ventes
                 this.bDate.ColForeColor = System.Drawing.Color.Black;
                 this.bDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 this.bDate.ForeColor = System.Drawing.SystemColors.ControlText;
-                this.bDate.FormatChamp = Listes.ColumnCasing.FormatDate;
+                this.bDate.FormatChamp = Listes.ColumnCasing.Date;
                 this.bDate.IconPackImg = null;
                 this.bDate.ListView = this.browse;
                 this.bDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -203,7 +203,7 @@ namespace Ventes
                 this.bDebit.ColForeColor = System.Drawing.Color.Black;
                 this.bDebit.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
                 this.bDebit.ForeColor = System.Drawing.SystemColors.ControlText;
-                this.bDebit.FormatChamp = Listes.ColumnCasing.FormatString;
+                this.bDebit.FormatChamp = Listes.ColumnCasing.String;
                 this.bDebit.IconPackImg = null;
                 this.bDebit.ListView = this.browse;
                 this.bDebit.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

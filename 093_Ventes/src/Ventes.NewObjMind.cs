@@ -9,7 +9,6 @@ using MelnoBex;
 using TelleLio;
 using JaldaNex;
 using RepGestionBase.Utilitaire.MessageLog;
-using GestionBase.Utilitaire;
 using TemplateObjet.API;
 using TemplateObjet;
 using Browse;
@@ -59,14 +58,14 @@ namespace Ventes
                         if (colonne == _FenetreVente.Qte)
                         {
                             int NouveauQt = Convert.ToInt32(Valeur);
-                            CSTRights RightLocal = CSTRights.VenteLS;
-                            CSTRights RightStock = CSTRights.VenteLSG;
+                            CSTRights RightLocal = CSTRights.Autorisation_VteSansStock;
+                            CSTRights RightStock = CSTRights.Question_VteSansStock;
                             int CodeAutorisation = 0;
                             // Defaults to 1, so an article that is not read, is being deleted or
                             // has no stock entry never asks for authorization.
                             int Stock = 1;
                             if (detVte.Article.ReadOk() &&
-                                    detVte.MAJ!= OpMaj.Suppression &&
+                                    detVte.MAJ!= OpMaj.Delete &&
                                     _DicStock.ContainsKey(detVte.Article.No_Interne))
                             {
                                 // The line's own quantity is added back, so the stock counted is
@@ -80,8 +79,8 @@ namespace Ventes
                                 if ((Stock <= 0) && 
                                         (NouveauQt > 0))
                                 {
-                                    RightLocal = CSTRights.VenteLS;
-                                    RightStock = CSTRights.VenteLSG;
+                                    RightLocal = CSTRights.Autorisation_VteSansStock;
+                                    RightStock = CSTRights.Question_VteSansStock;
                                     CodeAutorisation = 150995038;
                                 }
                             
@@ -217,7 +216,7 @@ namespace Ventes
                             }
                         else if (colonne == _FenetreVente.Defectueux)
                             {
-                                detVte.Defectueux = (CarteDefaut)(((object[])Valeur)[0]) == CarteDefaut.RetourDefectueux ;
+                                detVte.Defectueux = (CarteDefaut)(((object[])Valeur)[0]) == CarteDefaut.Oui ;
                                 // The defect message dialog opens only while the line has no
                                 // message yet.
                                 if (detVte.MessageDefectueux == "")
@@ -292,7 +291,7 @@ namespace Ventes
             {
                 if (DetVte.Statut == StatutVte.Normal)
                 {
-                    DetVte.Statut = StatutVte.Braderie;
+                    DetVte.Statut = StatutVte.Solde;
                 }
                 liste.Items[Ligne].data[8].donnee = new object[] { DetVte.Statut };
             }
@@ -302,11 +301,11 @@ namespace Ventes
             }
             if (DetVte.Defectueux)
                 {
-                    liste.Items[Ligne].data[9].donnee = new object[] { CarteDefaut.RetourDefectueux };
+                    liste.Items[Ligne].data[9].donnee = new object[] { CarteDefaut.Oui };
                 }
                 else
                 {
-                    liste.Items[Ligne].data[9].donnee =new object[] { CarteDefaut.Normal};
+                    liste.Items[Ligne].data[9].donnee =new object[] { CarteDefaut.Non};
                 }
             // The editor is resynced with the stored cell so it shows the value after capping or
             // refusal.

@@ -14,7 +14,7 @@ namespace FicheStock.Tests
 	public class FicheStockTests
 	{
 		/// <summary>Opens FSMere from its menu entry and picks the model M001 in its list.</summary>
-		static FSMere OuvrirFiche(Session S)
+		internal static FSMere OuvrirFiche(Session S)
 		{
 			FSMere Fiche = (FSMere)S.Ouvrir(typeof(FSMere));
 			Browse.Browse Liste = Session.Champ<Browse.Browse>(Fiche, "browse1");
@@ -25,7 +25,7 @@ namespace FicheStock.Tests
 		}
 
 		/// <summary>Shows the tab (FSMere's tabs are internal: named by their type) of the sheet as a click on its page does; returns it.</summary>
-		static TabForm Onglet(FSMere Fiche, string Nom)
+		internal static TabForm Onglet(FSMere Fiche, string Nom)
 		{
 			ConteneurTabForm Conteneur = Session.Champ<ConteneurTabForm>(Fiche, "conteneurTabForm1");
 			TabForm Tab = Conteneur.TabForms.Cast<TabForm>().FirstOrDefault(t => t.GetType().Name == Nom);

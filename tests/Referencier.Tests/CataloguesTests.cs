@@ -85,6 +85,70 @@ namespace Referencier.Tests
 		}
 
 		/// <summary>
+		/// "Créer" in "Paramétrage des référenciers" opens the profile form ParamReferencier: the
+		/// label, the supplier and the columns given to the fields of a category 1 import are
+		/// written to param_referencier through the server (the settings as OptionImp XML), listed,
+		/// and read back by "Modifier".
+		/// </summary>
+		[Fact]
+		public void UnProfilCreeEstEnregistreEtRelu()
+		{
+			_Poste.Connecter(new Rights(CSTRights.RightReferencierMappageEcritue1, CSTRights.ParamReferencier));
+			_Poste.Item(typeof(ListeReferencier)).PerformClick();
+			ListeReferencier Liste = Poste.Fenetre<ListeReferencier>();
+			Browse.Browse Profils = Poste.Champ<Browse.Browse>(Liste, "browse");
+			Assert.True(Poste.Attendre(() => Profils.Items.Count == 1), "la liste ne se remplit pas " + Poste.Journal);
+
+			ParamReferencier Fiche = Ouvrir(Liste, "vButtonCreate");
+			Poste.Champ<Control>(Fiche, "vLibelle").Text = "Catalogue Deux";
+			Poste.Champ<RenraLix.AvRechFile>(Fiche, "avFournisseur").Choix = "1";
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(Fiche, "avTypeImp").SelectedItem = TImp.Cat1;
+			// What the fields grid's editor writes (BInfoChamp.ValideEdit): the column of each field.
+			Referencier.Objects.BInfoChamp Champs = Poste.Champ<Referencier.Objects.BInfoChamp>(Fiche, "bChamps");
+			Champs.Liste.First(c => c.TypeChamp == ChampDImportation.Code_Fournisseur).Colonne = 1;
+			Champs.Liste.First(c => c.TypeChamp == ChampDImportation.Code_Rensaren).Colonne = 2;
+			// The options grid edits each value with the editor of its type (BInfoParam.ReturnSaisisseur):
+			// the file separator with the list of separators; the choice is kept when the grid
+			// validates the cell (it reads the editor's Donnee back into the row).
+			Referencier.Objects.BInfoParam Options = Poste.Champ<Referencier.Objects.BInfoParam>(Fiche, "bParams");
+			int Separateur = Options.Liste.FindIndex(p => p.OptionImportion == OptionImportion.Separateur);
+			Options.EditCase(Separateur, 1);
+			Assert.IsType<Referencier.Objects.SEnum>(Options.GetControlSaisie());
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(Options.GetControlSaisie(), "_AvComboBox").SelectedItem = TSeparateur.PointVirgule;
+			Options.Items[Separateur].data[1].donnee = Options.GetControlSaisie().Donnee;
+			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRechFile>(Fiche, "avFournisseur").Text != ""), "fournisseur non lu " + Poste.Journal);
+			Form Fenetre = Fiche.FindForm();
+			Poste.Champ<Button>(Fenetre, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fiche reste ouverte " + Poste.Journal);
+
+			Assert.Equal("catalogue deux 1", Convert.ToString(_Poste.Sql("SELECT lower(libelle) || ' ' || no_fournisseur FROM param_referencier WHERE no_param_referencier <> 1")));
+			OptionImp Ecrit = OptionImp.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT donneexml FROM param_referencier WHERE no_param_referencier <> 1")));
+			Assert.Equal(2, Ecrit[TImp.Cat1][ChampDImportation.Code_Rensaren].Colonne);
+			Assert.Equal(TSeparateur.PointVirgule, Ecrit[TImp.Cat1][OptionImportion.Separateur].Donnee);
+			Assert.True(Poste.Attendre(() => Profils.Items.Count == 2), "profil non listé " + Poste.Journal);
+
+			// Read back by "Modifier" on the new row.
+			Profils.Selected = Poste.Textes(Profils, 0).ToList().FindIndex(t => t.Equals("Catalogue Deux", StringComparison.OrdinalIgnoreCase));
+			Fiche = Ouvrir(Liste, "vButtonModify");
+			Assert.True(Poste.Attendre(() => Poste.Champ<Control>(Fiche, "vLibelle").Text.Equals("Catalogue Deux", StringComparison.OrdinalIgnoreCase)), "profil non relu " + Poste.Journal);
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(Fiche, "avTypeImp").SelectedItem = TImp.Cat1;
+			Assert.Equal(1, Poste.Champ<Referencier.Objects.BInfoChamp>(Fiche, "bChamps").Liste.First(c => c.TypeChamp == ChampDImportation.Code_Fournisseur).Colonne);
+			((ObnoTor.VForm)Fiche.FindForm()).Kill();
+			Liste.Kill();
+			Assert.True(Poste.Attendre(() => Liste.IsDisposed || !Liste.Visible), "la liste reste ouverte " + Poste.Journal);
+		}
+
+		/// <summary>The record form the list's button Bouton opens.</summary>
+		static ParamReferencier Ouvrir(ListeReferencier Liste, string Bouton)
+		{
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, Bouton).PerformClick();
+			Form Fiche = null;
+			Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "pas de fiche " + Poste.Journal);
+			return (ParamReferencier)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
+		}
+
+		/// <summary>
 		/// "Importation de référenciers": with catalogue 1 chosen, a category 1 file imported
 		/// through "Autres" creates the category missing in the base and maps the supplier's code
 		/// to it (ref_categorie1 of catalogue 1); the import ends on its journal's prompt.

@@ -152,10 +152,7 @@ namespace Rensaren.Tests
 		}
 
 		/// <summary>
-		/// Theme export writes the current theme to the file chosen in its save dialog. (Import is
-		/// not tested: under Mono, ThemeFileContent.ApplyToCurrent's reload of the windows'
-		/// positions throws in XplatUIX11.SetWindowPos for the login's progress window, so
-		/// ThemeAccept never opens.)
+		/// Theme export writes the current theme to the file chosen in its save dialog.
 		/// </summary>
 		[Fact]
 		public void LeThemeEstExporte()
@@ -189,6 +186,48 @@ namespace Rensaren.Tests
 				finally
 				{
 					Dialogue.Stop();
+					Fermer();
+					Parametre.CurrentUser.Params["ParamsUserAlertTransparency"] = Avant;
+					Poste.Deconnecter();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Theme import: the theme file chosen in ImportTheme is applied to the session (the main
+		/// window's bounds reloaded), and ThemeAccept's OK saves it.
+		/// </summary>
+		[Fact]
+		public void LeThemeEstImporte()
+		{
+			using (ServeurDeTest Serveur = new ServeurDeTest())
+			{
+				Poste.Connecter(Serveur);
+				string Fichier = Path.Combine(Poste.Dossier, "import-" + Serveur.Port + ".theme.xml");
+				File.WriteAllText(Fichier, "<rensaren_theme><options><element key=\"paramsuseralerttransparency\">42</element></options></rensaren_theme>");
+				object Avant = Parametre.CurrentUser.Params["ParamsUserAlertTransparency"];
+				logger.RensarenLogs.logs.NewLogError += E => File.AppendAllText("/tmp/hg-th.txt", "ERR " + E.Ex + "\n"); // DEBUG-HG
+				Application.ThreadException += (o, x) => File.AppendAllText("/tmp/hg-th.txt", "THREADEX " + x.Exception + "\n"); // DEBUG-HG
+				File.AppendAllText("/tmp/hg-th.txt", "connected\n"); // DEBUG-HG
+				try
+				{
+					Form Import = Ouvrir(typeof(Parametrage.ImportTheme));
+					Champ<RenraLix.AvFichier>(Import, "avFichier1").Fichier = Fichier;
+					File.AppendAllText("/tmp/hg-th.txt", "opened\n"); // DEBUG-HG
+					Champ<Button>(Import, "vButtonTemplateOK").PerformClick();
+					File.AppendAllText("/tmp/hg-th.txt", "clicked\n"); // DEBUG-HG
+					Form Accepter = null;
+					Assert.True(Poste.Attendre(() => (Accepter = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ThemeAccept" && f.Visible)) != null, 30000), "ThemeAccept does not open");
+					Assert.Equal(42, Convert.ToInt32(Parametre.CurrentUser.Params["ParamsUserAlertTransparency"]));
+					File.AppendAllText("/tmp/hg-th.txt", "accept\n"); // DEBUG-HG
+					Champ<Button>(Accepter, "vButtonOK").PerformClick();
+					Assert.True(Poste.Attendre(() => Accepter.IsDisposed), "the theme is not saved");
+					// A theme option is a setting of this machine: saved in its local settings file.
+					Assert.Matches("(?i)<paramsuseralerttransparency>42<", File.ReadAllText(Path.Combine(Poste.Dossier, "Local", "local-params.xml")));
+				}
+				finally
+				{
+					File.AppendAllText("/tmp/hg-th.txt", "finally\n"); // DEBUG-HG
 					Fermer();
 					Parametre.CurrentUser.Params["ParamsUserAlertTransparency"] = Avant;
 					Poste.Deconnecter();
@@ -361,6 +400,87 @@ namespace Rensaren.Tests
 					Fermer();
 					Poste.Deconnecter();
 				}
+			}
+		}
+
+		/// <summary>
+		/// Backup: the service's dump (BACKUP NOW) is downloaded into the folder chosen in SaveBDD.
+		/// Restore: that file, chosen in RestoreBDD, with the password and the warning confirmed,
+		/// is uploaded and restored by the service: a row written after the backup is gone.
+		/// </summary>
+		[Fact]
+		public void LaSauvegardeEstRapatrieePuisRestauree()
+		{
+			using (ServeurDeTest Serveur = new ServeurDeTest())
+			{
+				Serveur.Sql("INSERT INTO params_base (no_params_base, params_key, params_value) VALUES (1, 'Avant', '1')");
+				Poste.Connecter(Serveur);
+				string Dossier = Path.Combine(Poste.Dossier, "sauvegardes-" + Serveur.Port);
+				System.Windows.Forms.Timer Oui = Repondre(DialogResult.Yes);
+				try
+				{
+					Form Sauvegarde = Ouvrir(typeof(SaveBDD));
+					Champ<RenraLix.AvRepertoire>(Sauvegarde, "avRepertoire1").Repertoire = Dossier;
+					Champ<Button>(Sauvegarde, "vButtonTemplateOK").PerformClick();
+					Assert.True(Poste.Attendre(() => Sauvegarde.IsDisposed), "no backup downloaded");
+					string Fichier = Directory.GetFiles(Dossier).Single();
+					Assert.EndsWith(".rensaren.sav", Fichier);
+					Assert.Contains("params_base", File.ReadAllText(Fichier));
+
+					Serveur.Sql("INSERT INTO params_base (no_params_base, params_key, params_value) VALUES (2, 'Apres', '2')");
+					Form Restauration = Ouvrir(typeof(RestoreBDD));
+					Champ<RenraLix.AvFichier>(Restauration, "avFichier1").Fichier = Fichier;
+					Champ<Button>(Restauration, "vButtonTemplateOK").PerformClick();
+					LanveTo.FormPW MotDePasse = null;
+					Assert.True(Poste.Attendre(() => (MotDePasse = Application.OpenForms.OfType<LanveTo.FormPW>().FirstOrDefault(f => f.Visible)) != null), "no password asked");
+					Champ<Control>(MotDePasse, "vTextBoxMdp").Text = ServeurDeTest.MotDePasse;
+					Champ<Button>(MotDePasse, "vButtonTemplateOK").PerformClick();
+					Assert.True(Poste.Attendre(() => Restauration.IsDisposed, 120000), "not restored");
+					Assert.Null(Serveur.Sql("SELECT params_value FROM params_base WHERE params_key = 'Apres'"));
+					Assert.Equal("1", Serveur.Sql("SELECT params_value FROM params_base WHERE params_key = 'Avant'"));
+				}
+				finally
+				{
+					Oui.Stop();
+					Fermer();
+					Poste.Deconnecter();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Local resync, confirmed: the resync is asked (UPGRADEDB = 1) and the service, asked by
+		/// "localresync check", stops, which disconnects the client.
+		/// </summary>
+		[Fact]
+		public void LaResynchronisationLocaleArreteLeService()
+		{
+			// The client shows the broken link in an error window: closed until the server is gone.
+			System.Windows.Forms.Timer Erreurs = FermerLesErreurs();
+			try
+			{
+				using (ServeurDeTest Serveur = new ServeurDeTest())
+				{
+					Poste.Connecter(Serveur);
+					System.Windows.Forms.Timer Oui = Repondre(DialogResult.Yes);
+					try
+					{
+						Cliquer(typeof(LocalResync));
+						Assert.True(Poste.Attendre(() => Serveur.Daemon.OnlineSince == DateTime.MinValue), "the service does not stop");
+						Assert.Equal("1", Serveur.Sql("SELECT data_value FROM internaldatas WHERE data_name = 'UPGRADEDB'"));
+						Assert.True(Poste.Attendre(() => (SGBDM.Replicateur.LinkState & RepClient.Constantes.RepLinkStatus.Authentificated) == 0), "the client is still logged in");
+					}
+					finally
+					{
+						Oui.Stop();
+						Fermer();
+						Poste.Deconnecter();
+					}
+				}
+			}
+			finally
+			{
+				Erreurs.Stop();
 			}
 		}
 

@@ -21,6 +21,20 @@ namespace Rensaren.Tests
 		[DllImport("libX11.so.6")] static extern int XGetWindowAttributes(IntPtr d, IntPtr w, out XWindowAttributes a);
 		[DllImport("libX11.so.6")] static extern int XSendEvent(IntPtr d, IntPtr w, bool propagate, IntPtr mask, ref XEvent e);
 		[DllImport("libX11.so.6")] static extern int XFlush(IntPtr d);
+		[DllImport("libX11.so.6")] static extern IntPtr XSetErrorHandler(XErrorHandler h);
+
+		delegate int XErrorHandler(IntPtr d, IntPtr e);
+
+		/// <summary>
+		/// A window closed between XQueryTree and XGetWindowAttributes answers BadWindow: Xlib's
+		/// default handler would end the whole test host, so the error is only ignored.
+		/// </summary>
+		static readonly XErrorHandler Ignorer = (d, e) => 0;
+
+		static X11()
+		{
+			XSetErrorHandler(Ignorer);
+		}
 
 		[StructLayout(LayoutKind.Sequential)]
 		struct XWindowAttributes { public int x, y, width, height, border_width, depth; public IntPtr visual, root; public int c_class, bit_gravity, win_gravity, backing_store; public IntPtr backing_planes, backing_pixel; public int save_under; public IntPtr colormap; public int map_installed, map_state; public IntPtr all_event_masks, your_event_mask, do_not_propagate_mask; public int override_redirect; public IntPtr screen; }

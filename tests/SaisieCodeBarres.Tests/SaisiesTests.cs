@@ -161,7 +161,7 @@ namespace SaisieCodeBarres.Tests
 		[Fact]
 		public void UnComptageDInventaireEstEnregistre()
 		{
-			_Session.Sql("INSERT INTO invent (no_invent, libelle) VALUES (5, 'inventaire juin')");
+			_Session.Sql("INSERT INTO invent (no_invent, libelle, date) VALUES (5, 'inventaire juin', '2026-06-01')");
 			Form Liste = _Session.Ouvrir(typeof(ListeSaisieAll));
 			Inventaire.EnteteInv Entete = Creer<Inventaire.EnteteInv>(Liste, "vButtonCreerInv");
 			Session.Champ<TextBox>(Entete, "schemaTextBoxLib").Text = "rayon robes";

@@ -32,6 +32,10 @@ namespace SaisieCodeBarres.Tests
 		{
 			logger.RensarenLogs.logs.NewLogError += delegate (logger.LogEntry e) { Noter(e.Ex); };
 			logger.RensarenLogs.logs.NewLogCritical += delegate (logger.LogEntry e) { Noter(e.Ex); };
+			// An error thrown in a window's message handler is noted, as the other client fixtures
+			// do: with no handler Mono's Application.Exit closes every window from inside that
+			// handler, and a list closing while its load waits on the window never ends.
+			Application.ThreadException += delegate (object s, ThreadExceptionEventArgs e) { Noter(e.Exception); };
 		}
 
 		static void Noter(Exception Ex)

@@ -97,16 +97,16 @@ namespace Referencier.Objects
           return 1;
 
         case TypeParam.Bouton:
-          return 2;
+          return 5;
 
         case TypeParam.String:
-          return 3;
+          return 2;
 
         case TypeParam.Boolean:
-          return 4;
+          return 3;
 
         case TypeParam.Separateur:
-          return 5;
+          return 4;
 
         case TypeParam.Encoding:
           return 6;

@@ -196,7 +196,7 @@ namespace iCatalog.ExtensionInternet {
             // the result is null.
             if(this.NoSIReference == "")
                 return (null);
-            return (new InstructionQuarantaine("si_" + this.GetSqlTable(), this.NoSIReference, TypeQuarantaine.Undelete));
+            return (new InstructionQuarantaine("si_" + this.GetSqlTable(), this.NoSIReference, TypeQuarantaine.Disable));
         }
         /// <summary>
         /// Obtenir l'instruction de supression d'un [delete] à partir de l'extension courante
@@ -206,7 +206,7 @@ namespace iCatalog.ExtensionInternet {
             // returned.
             if(this.NoSIReference == "")
                 return (null);
-            return (new InstructionQuarantaine("si_" + this.GetSqlTable(), this.NoSIReference, TypeQuarantaine.Delete));
+            return (new InstructionQuarantaine("si_" + this.GetSqlTable(), this.NoSIReference, TypeQuarantaine.Enable));
         }
     }
 

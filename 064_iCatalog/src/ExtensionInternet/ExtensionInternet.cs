@@ -120,6 +120,30 @@ namespace iCatalog.ExtensionInternet
 			return instrs;
 		}
 		//-------------------------------------------------------------------------
+		/// <summary>
+		/// gets the operations saving the informations of every site: an update of the changed
+		/// fields of the stored ones, a creation for the new ones that differ from their empty
+		/// original (RefExtended empty on a new article: the key of the article created with them)
+		/// </summary>
+		/// <returns>the required instructions</returns>
+		//-------------------------------------------------------------------------
+		public Instructions GetInstructionsSave()
+		{
+			Instructions instrs = new Instructions();
+			lock (_DicInformations)
+			{
+				foreach (KeyValuePair<string,ExtensionInternetSlot> item in _DicInformations)
+				{
+					T w = item.Value.Working, o = item.Value.Original;
+					if (w.NoSIReference == "" && w.Libelle == o.Libelle && w.Description == o.Description && w.NoSequencePhoto == o.NoSequencePhoto)
+						continue;
+					Instruction instr = w.GetInstructionUpdate(RefExtended, o);
+					if (instr != null) instrs.Add(instr);
+				}
+			}
+			return instrs;
+		}
+		//-------------------------------------------------------------------------
 		///<summary>
 		///embedded class containing the original and the working objects
 		///used in order to be able to detect modified ones without reloading from the server

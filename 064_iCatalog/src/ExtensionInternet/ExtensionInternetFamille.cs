@@ -5,9 +5,7 @@ using RepGestionBase.Replication;
 using RepGestionSQL;
 using ObnoTor;
 using RepCommon;
-using RepCommon.Dialogues;
 using RepClient;
-using RepClient.Natures;
 
 
 namespace iCatalog.ExtensionInternet

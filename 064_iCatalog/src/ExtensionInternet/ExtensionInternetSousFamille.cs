@@ -2,7 +2,7 @@ using System.Data;
 using System.Windows.Forms;
 using RenraLix;
 
-namespace iCatalog.ExtensionInternet;
+namespace iCatalog.ExtensionInternet {
 
 /// <summary>
 /// Web-catalogue record for the "sous_famille" table, adding the display order column "ordre" to
@@ -43,4 +43,5 @@ public class ExtensionInternetSousFamille : ExtensionInternetWithSummary
 		// Must list "ordre", or the GetOrdinal lookup in LoadFrom finds no such column.
 		return base.GetMoreSqlFieldsFromSqlQuery() + ", " + "ordre";
 	}
+}
 }

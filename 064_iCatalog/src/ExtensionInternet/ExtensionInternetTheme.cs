@@ -4,7 +4,6 @@ using TemplateObjet;
 using Parametre;
 using RepCommon;
 using RepGestionBase.Replication;
-using iCatalog.Categories;
 
 namespace iCatalog.ExtensionInternet
 {

@@ -57,7 +57,7 @@ namespace iCatalog.ManageWebsites
             // vButtonTemplateOK
             // 
             this.vButtonTemplateOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.GENERAL;
+            this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonTemplateOK.IconSize = 32;
             this.vButtonTemplateOK.Image = null;
@@ -75,7 +75,7 @@ namespace iCatalog.ManageWebsites
             // vButtonTemplateAnnuler
             // 
             this.vButtonTemplateAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ABORT;
+            this.vButtonTemplateAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplateAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplateAnnuler.IconSize = 32;
             this.vButtonTemplateAnnuler.Image = null;
@@ -113,7 +113,7 @@ namespace iCatalog.ManageWebsites
             this.avRechFilePays.Location = new System.Drawing.Point(100, 23);
             this.avRechFilePays.Name = "avRechFilePays";
             this.avRechFilePays.Size = new System.Drawing.Size(212, 21);
-            this.avRechFilePays.TableToUse = RenraLix.AvRechFile.table.pays;
+            this.avRechFilePays.TableToUse = RenraLix.AvRechFile.table.Pays;
             this.avRechFilePays.TabIndex = 0;
             this.avRechFilePays.Titre = "";
             // 

@@ -80,7 +80,7 @@ namespace iCatalog.ManageWebsites {
             // vButtonTemplate1
             // 
             this.vButtonTemplate1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CancelButton;
+            this.vButtonTemplate1.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonTemplate1.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplate1.IconSize = 32;
             this.vButtonTemplate1.Image = null;
@@ -150,7 +150,7 @@ namespace iCatalog.ManageWebsites {
             this.bColumnHeader1.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.Style;
             this.bColumnHeader1.IconPackImg = null;
             this.bColumnHeader1.ListView = this.bListView1;
             this.bColumnHeader1.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -195,7 +195,7 @@ namespace iCatalog.ManageWebsites
 			| System.Windows.Forms.AnchorStyles.Right)));
 			this.diaporamaModele1.BackColor = System.Drawing.SystemColors.Window;
 			this.diaporamaModele1.Location = new System.Drawing.Point(3, 3);
-			this.diaporamaModele1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.ReadOnly;
+			this.diaporamaModele1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Never;
 			this.diaporamaModele1.Name = "diaporamaModele1";
 			this.diaporamaModele1.OnePictureOnly = false;
 			this.diaporamaModele1.PhotosSizeMax = 0;
@@ -286,7 +286,7 @@ namespace iCatalog.ManageWebsites
 			this.avRechFileSite.PreActiveRechereche = false;
 			this.avRechFileSite.Size = new System.Drawing.Size(278, 21);
 			this.avRechFileSite.TabIndex = 2;
-			this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.si_site;
+			this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
 			this.avRechFileSite.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechFileSite, "");
 			this.avRechFileSite.ApresSelectionParBouton += new Templates.ManagingParent.SelectEventHandler(this.avRechFileSite_ApresSelectionParBouton);
@@ -326,7 +326,7 @@ namespace iCatalog.ManageWebsites
 			// vButtonTemplateOk
 			// 
 			this.vButtonTemplateOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			this.vButtonTemplateOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+			this.vButtonTemplateOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 			this.vButtonTemplateOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.vButtonTemplateOk.IconSize = 32;
 			this.vButtonTemplateOk.Image = null;

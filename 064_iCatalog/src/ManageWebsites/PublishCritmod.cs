@@ -6,7 +6,6 @@ using ObnoTor;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using LoadResources;
-using MelnoBex.SQLTools;
 using RepClient;
 using Listes;
 using Browse;
@@ -177,7 +176,7 @@ namespace iCatalog.ManageWebsites
 					{
 						RepMessage et = SGBDM.SendToReplicateur(Source, finalinstructions);
 
-						if (et.AnswerCode != RepMessage.Replicateur_Execute_Ok)
+						if (et.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 						{
 							// A failed batch stops the run, but batches already sent stay applied,
 							// so a partial update is possible.
@@ -194,7 +193,7 @@ namespace iCatalog.ManageWebsites
 				{
 					RepMessage tout = SGBDM.SendToReplicateur(Source, finalinstructions);
 
-					if (tout.AnswerCode != RepMessage.Replicateur_Execute_Ok)
+					if (tout.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 					{
 						throw new RepException(tout);
 					}

@@ -5,14 +5,12 @@ using ObnoTor;
 using RenraLix;
 using Listes;
 using LoadResources;
-using piu_EditionsSpec;
 using RepCommon;
-using RepCommon.ExtPubli;
 using TemplateObjet;
 using MelnoBex;
 using MelnoBex.Templates;
 
-namespace iCatalog.ManageWebsites;
+namespace iCatalog.ManageWebsites {
 
 public class SetDateNewUntil : VForm
 {
@@ -102,7 +100,7 @@ public class SetDateNewUntil : VForm
 		this.vSeparator2.TabStop = false;
 		this.vToolTip.SetToolTip(this.vSeparator2, "");
 		this.vButtonTemplateCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-		this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonCancel;
+		this.vButtonTemplateCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 		this.vButtonTemplateCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		this.vButtonTemplateCancel.IconSize = 32;
 		this.vButtonTemplateCancel.Image = null;
@@ -118,7 +116,7 @@ public class SetDateNewUntil : VForm
 		this.vButtonTemplateCancel.UseVisualStyleBackColor = true;
 		this.vButtonTemplateCancel.Click += new System.EventHandler(vButtonTemplateCancel_Click);
 		this.vButtonTemplateOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-		this.vButtonTemplateOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonOk;
+		this.vButtonTemplateOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 		this.vButtonTemplateOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 		this.vButtonTemplateOk.IconSize = 32;
 		this.vButtonTemplateOk.Image = null;
@@ -188,4 +186,5 @@ public class SetDateNewUntil : VForm
 		Ok = true;
 		Close();
 	}
+}
 }

@@ -144,8 +144,7 @@ namespace iCatalog.ManageWebsites
             this.bColumnHeader2.ColonneEdit = true;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = ((Listes.ColumnCasing)(((Listes.ColumnCasing.NonSpecifie | Listes.ColumnCasing.ToLower)
-                        | Listes.ColumnCasing.ToUpper)));
+            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.listeGrille;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -204,9 +203,7 @@ namespace iCatalog.ManageWebsites
             this.bColumnHeader1.ColonneEdit = true;
             this.bColumnHeader1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader1.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader1.FormatChamp = ((Listes.ColumnCasing)((((Listes.ColumnCasing.ToLower | Listes.ColumnCasing.ToUpper)
-                        | Listes.ColumnCasing.Texte)
-                        | Listes.ColumnCasing.Bool)));
+            this.bColumnHeader1.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnHeader1.IconPackImg = null;
             this.bColumnHeader1.ImageIndex = 0;
             this.bColumnHeader1.ListView = this.listeGrille;
@@ -243,7 +240,7 @@ namespace iCatalog.ManageWebsites
             this.avRechFileRFS.Name = "avRechFileRFS";
             this.avRechFileRFS.Size = new System.Drawing.Size(172, 21);
             this.avRechFileRFS.TabIndex = 5;
-            this.avRechFileRFS.TableToUse = RenraLix.AvRechFile.table.SousFamilleFacturation;
+            this.avRechFileRFS.TableToUse = RenraLix.AvRechFile.table.SousFamille;
             this.avRechFileRFS.Titre = "";
             // 
             // vLabel5
@@ -295,7 +292,7 @@ namespace iCatalog.ManageWebsites
             this.avRechFileSite.Name = "avRechFileSite";
             this.avRechFileSite.Size = new System.Drawing.Size(172, 21);
             this.avRechFileSite.TabIndex = 3;
-            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteWeb;
+            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
             this.avRechFileSite.Titre = "";
             // 
             // avRechFilePays
@@ -600,10 +597,10 @@ namespace iCatalog.ManageWebsites
 
 		protected override RepGestionBase.Replication.Instruction InstructionDelete(string reference, string Quarantaine)
 		{
-			RepCommon.TypeQuarantaine desctructiveQuarantaine = RepCommon.TypeQuarantaine.Destructive;
+			RepCommon.TypeQuarantaine desctructiveQuarantaine = RepCommon.TypeQuarantaine.RAF;
 			// Any value other than "0" quarantines the row. Only "0" removes it destructively.
 			if (Quarantaine != "0")
-				desctructiveQuarantaine = RepCommon.TypeQuarantaine.EnQuarantaine;
+				desctructiveQuarantaine = RepCommon.TypeQuarantaine.Enable;
 
 			return new RepGestionBase.Replication.InstructionQuarantaine("si_transporteur", reference, desctructiveQuarantaine);
 		}

@@ -94,7 +94,7 @@ namespace iCatalog.ManageWebsites
             this.bColumnNom,
             this.bColumnPays,
             this.bColumnProvince});
-            this.browse.Rights = JaldaNex.CSTRights.frmCatalog;
+            this.browse.Rights = JaldaNex.CSTRights.SITemplate_write;
             this.browse.SqlAddTable = "si_transporteur AS trp LEFT JOIN si_site AS s ON (s.no_si_site = trp.no_si_site)" +
                 " LEFT JOIN magasin AS m ON (m.no_magasin = s.no_magasin) LEFT JOIN pays AS p ON" +
                 " (p.no_pays = m.no_pays)";

@@ -384,7 +384,7 @@ public partial class WebsiteModif : TemplateRecord.RecordSQLObject
 		this.avRechFileProfil.SqlAddTable = "profil";
 		this.avRechFileProfil.SqlChampDeReference = "no_profil";
 		this.avRechFileProfil.TabIndex = 19;
-		this.avRechFileProfil.TableToUse = RenraLix.AvRechFile.table.profil_fournisseur;
+		this.avRechFileProfil.TableToUse = RenraLix.AvRechFile.table.PROFIL;
 		this.avRechFileProfil.Titre = "";
 		// 
 		// vLabel2
@@ -408,7 +408,7 @@ public partial class WebsiteModif : TemplateRecord.RecordSQLObject
 		this.avRechFileTCarte.PreActiveRechereche = false;
 		this.avRechFileTCarte.Size = new System.Drawing.Size(186, 21);
 		this.avRechFileTCarte.TabIndex = 21;
-		this.avRechFileTCarte.TableToUse = RenraLix.AvRechFile.table.type_carte;
+		this.avRechFileTCarte.TableToUse = RenraLix.AvRechFile.table.TypeCarte;
 		this.avRechFileTCarte.Titre = "";
 		// 
 		// vLabelTemplate
@@ -434,7 +434,7 @@ public partial class WebsiteModif : TemplateRecord.RecordSQLObject
 		this.avRechFileTemplate.SqlAddTable = "si_site";
 		this.avRechFileTemplate.SqlChampDeReference = "no_si_site";
 		this.avRechFileTemplate.TabIndex = 3;
-		this.avRechFileTemplate.TableToUse = RenraLix.AvRechFile.table.si_site;
+		this.avRechFileTemplate.TableToUse = RenraLix.AvRechFile.table.Canevas;
 		this.avRechFileTemplate.Titre = "";
 		// 
 		// vLabelVendeur
@@ -490,7 +490,7 @@ public partial class WebsiteModif : TemplateRecord.RecordSQLObject
 		this.avRechFileVendeur.PreActiveRechereche = false;
 		this.avRechFileVendeur.Size = new System.Drawing.Size(194, 21);
 		this.avRechFileVendeur.TabIndex = 15;
-		this.avRechFileVendeur.TableToUse = RenraLix.AvRechFile.table.commerciaux;
+		this.avRechFileVendeur.TableToUse = RenraLix.AvRechFile.table.Vendeur;
 		this.avRechFileVendeur.Titre = "";
 		// 
 		// avRechFileMagRef
@@ -503,7 +503,7 @@ public partial class WebsiteModif : TemplateRecord.RecordSQLObject
 		this.avRechFileMagRef.PreActiveRechereche = false;
 		this.avRechFileMagRef.Size = new System.Drawing.Size(194, 21);
 		this.avRechFileMagRef.TabIndex = 13;
-		this.avRechFileMagRef.TableToUse = RenraLix.AvRechFile.table.dispo;
+		this.avRechFileMagRef.TableToUse = RenraLix.AvRechFile.table.Magasin;
 		this.avRechFileMagRef.Titre = "";
 		// 
 		// vComboBoxPresentationStock
@@ -768,7 +768,7 @@ public partial class WebsiteModif : TemplateRecord.RecordSQLObject
             | System.Windows.Forms.AnchorStyles.Right)));
 		this.diaporamaSansPhoto.BackColor = System.Drawing.SystemColors.Window;
 		this.diaporamaSansPhoto.Location = new System.Drawing.Point(7, 19);
-		this.diaporamaSansPhoto.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Modifiable;
+		this.diaporamaSansPhoto.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
 		this.diaporamaSansPhoto.Name = "diaporamaSansPhoto";
 		this.diaporamaSansPhoto.OnePictureOnly = true;
 		this.diaporamaSansPhoto.PhotosSizeMax = 0;

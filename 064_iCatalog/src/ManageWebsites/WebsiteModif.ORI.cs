@@ -5,15 +5,10 @@ using MelnoBex.Templates;
 using Listes;
 using Templates;
 using LanveTo;
-using iCatalog.RequetesCommand;
-using iCatalog.Winshop.GestFAnet;
 using LienSGBDM;
 using System.ComponentModel;
 using System.Runtime;
 using LienSGBDM.UIs;
-using RepGestionSQL.ValidationObject;
-using Common.Navigation;
-using iCatalog.RequetesCommand.Factures;
 
 namespace iCatalog.ManageWebsites
 {

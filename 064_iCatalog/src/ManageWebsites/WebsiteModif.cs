@@ -9,9 +9,6 @@ using LanveTo;
 using GestionBase;
 
 using TemplateRecord ;
-using TemplateObjet.FileContentMerge ;
-using TemplateObjet.ColDef ;
-using InfosReader ;
 using LoadResources ;
 using System.Text.RegularExpressions;
 
@@ -89,12 +86,12 @@ namespace iCatalog.ManageWebsites
             // The flags column is decoded bit by bit here. GetFlags must set exactly the same bits
             // when saving.
             sydaZo.GestionCdes.Enums.FlagsConfigSite tmpFlags = (sydaZo.GestionCdes.Enums.FlagsConfigSite)Convert.ToInt32(SqlDatas[15]);
-            vCheckBoxMails.Checked = (tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableMails) == sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableMails;
-            vCheckBoxGiveAdvice.Checked = (tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableAdvice) == sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableAdvice;
-            vCheckBoxPostMod.Checked = (tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.EnablePostMod) == sydaZo.GestionCdes.Enums.FlagsConfigSite.EnablePostMod;
-            vCheckBoxPreparateur.Checked =( tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.EnablePrepNoMag )== sydaZo.GestionCdes.Enums.FlagsConfigSite.EnablePrepNoMag;
-            vCheckBoxAvoir.Checked=( tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableGestionAvoir )== sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableGestionAvoir;
-            vCheckBoxDNHResa.Checked=( tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableForceNow )== sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableForceNow;
+            vCheckBoxMails.Checked = (tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled) == sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled;
+            vCheckBoxGiveAdvice.Checked = (tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.RatingEnabled) == sydaZo.GestionCdes.Enums.FlagsConfigSite.RatingEnabled;
+            vCheckBoxPostMod.Checked = (tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.RatingPostModeration) == sydaZo.GestionCdes.Enums.FlagsConfigSite.RatingPostModeration;
+            vCheckBoxPreparateur.Checked =( tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.PreparateurIsVendeur )== sydaZo.GestionCdes.Enums.FlagsConfigSite.PreparateurIsVendeur;
+            vCheckBoxAvoir.Checked=( tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.PaiementBons )== sydaZo.GestionCdes.Enums.FlagsConfigSite.PaiementBons;
+            vCheckBoxDNHResa.Checked=( tmpFlags & sydaZo.GestionCdes.Enums.FlagsConfigSite.DoNotBlockReservation )== sydaZo.GestionCdes.Enums.FlagsConfigSite.DoNotBlockReservation;
             
             // A null or empty slideshow column is shown as slideshow 0, which means none.
             if(SqlDatas[16]!=null && SqlDatas[16]!="")
@@ -366,27 +363,27 @@ namespace iCatalog.ManageWebsites
 
 			if (this.vCheckBoxMails.Checked)
 			{
-				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableMails;
+				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled;
 			}
 			if (this.vCheckBoxGiveAdvice.Checked)
 			{
-				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableAdvice;
+				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.RatingEnabled;
 			}
 			if (this.vCheckBoxPostMod.Checked)
 			{
-				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.EnablePostMod;
+				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.RatingPostModeration;
 			}
 			if (this.vCheckBoxPreparateur.Checked)
 			{
-				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.EnablePrepNoMag;
+				tmpFlags|= sydaZo.GestionCdes.Enums.FlagsConfigSite.PreparateurIsVendeur;
 			}
             if (this.vCheckBoxAvoir.Checked)
             {
-                tmpFlags |= sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableGestionAvoir;
+                tmpFlags |= sydaZo.GestionCdes.Enums.FlagsConfigSite.PaiementBons;
             }
             if (vCheckBoxDNHResa.Checked)
             {
-                tmpFlags |= sydaZo.GestionCdes.Enums.FlagsConfigSite.EnableForceNow;
+                tmpFlags |= sydaZo.GestionCdes.Enums.FlagsConfigSite.DoNotBlockReservation;
             }
 			return (int)tmpFlags;
 		}

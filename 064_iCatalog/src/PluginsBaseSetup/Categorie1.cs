@@ -172,7 +172,7 @@ namespace iCatalog.PluginsBaseSetup
 			this.diaporama.BackColor = System.Drawing.SystemColors.Window;
 			this.diaporama.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.diaporama.Location = new System.Drawing.Point(0, 0);
-			this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.ModifiableWithToolsButton;
+			this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
 			this.diaporama.Name = "diaporama";
 			this.diaporama.OnePictureOnly = false;
 			this.diaporama.PhotosSizeMax = 0;
@@ -251,7 +251,7 @@ namespace iCatalog.PluginsBaseSetup
 			// 
 			// schemaTextBoxLibelle
 			// 
-			this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.SQLModeCounter;
+			this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
 			this.schemaTextBoxLibelle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.schemaTextBoxLibelle.Champs = "libelle";
@@ -297,7 +297,7 @@ namespace iCatalog.PluginsBaseSetup
 			this.avRechFileSite.SqlAddTable = "si_site";
 			this.avRechFileSite.SqlChampDeReference = "no_si_site";
 			this.avRechFileSite.TabIndex = 1;
-			this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.t_si_site;
+			this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
 			this.avRechFileSite.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechFileSite, "");
 			this.avRechFileSite.ApresSelectionParBouton += new Templates.ManagingParent.SelectEventHandler(this.avRechFileSite_ApresSelectionParBouton);

@@ -218,7 +218,7 @@ namespace iCatalog.PluginsBaseSetup
             this.avRechFileSite.SqlAddTable = "si_site";
             this.avRechFileSite.SqlChampDeReference = "no_si_site";
             this.avRechFileSite.TabIndex = 1;
-            this.avRechFileSite.TableToUse = ((RenraLix.AvRechFile.table)(43));
+            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
             this.avRechFileSite.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileSite, "");
             this.avRechFileSite.ApresSelectionParBouton += new global::Templates.ManagingParent.SelectEventHandler(this.avRechFileSite_ApresSelectionParBouton);

@@ -8,7 +8,6 @@ using TemplateObjet;
 using System.Threading;
 using RenraLix;
 using ObnoTor;
-using RepGestionBase.Tools;
 
 namespace iCatalog.PluginsBaseSetup
 {

@@ -196,7 +196,7 @@ namespace iCatalog.PluginsBaseSetup
             // 
             // schemaTextBoxLibelle
             // 
-            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.libelle;
+            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.schemaTextBoxLibelle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.schemaTextBoxLibelle.Champs = "libelle";
@@ -226,7 +226,7 @@ namespace iCatalog.PluginsBaseSetup
             this.avRechFileSite.SqlAddTable = "si_site";
             this.avRechFileSite.SqlChampDeReference = "no_si_site";
             this.avRechFileSite.TabIndex = 1;
-            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiSites;
+            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
             this.avRechFileSite.Titre = "";
             this.avRechFileSite.DataValidated += new System.EventHandler(this.avRechFileSite_DataValidated);
             // 

@@ -62,7 +62,7 @@ namespace iCatalog.PluginsBaseSetup
 					vGroupBoxSI.Enabled = true;
 					vCheckBox1.Checked = _Critmod.Current.Published;
 					// Only the AlwaysStock bit is tested; other flag bits are left as they are.
-					vCheckBoxAlwaysStock.Checked = (int)(_Critmod.Current.Flags & SICritmodFlags.AlwaysStock) == (int)SICritmodFlags.AlwaysStock;
+					vCheckBoxAlwaysStock.Checked = (int)(_Critmod.Current.Flags & SICritmodFlags.AlswaysStock) == (int)SICritmodFlags.AlswaysStock;
 					schemaTextBoxLibelle.Text = _Critmod.Current.Libelle;
 					// Carriage returns are dropped before splitting so both CRLF and LF text give
 					// one line per entry.
@@ -190,9 +190,9 @@ namespace iCatalog.PluginsBaseSetup
 				if (_Critmod.Current != null)
 				{
 					if (vCheckBoxAlwaysStock.Checked)
-						_Critmod.Current.Flags = _Critmod.Current.Flags | SICritmodFlags.AlwaysStock;
+						_Critmod.Current.Flags = _Critmod.Current.Flags | SICritmodFlags.AlswaysStock;
 					else
-						_Critmod.Current.Flags = _Critmod.Current.Flags & ~SICritmodFlags.AlwaysStock;
+						_Critmod.Current.Flags = _Critmod.Current.Flags & ~SICritmodFlags.AlswaysStock;
 				}
 			}
 		}

@@ -339,7 +339,7 @@ namespace iCatalog.PluginsBaseSetup
             this.diaporama.BackColor = System.Drawing.SystemColors.Window;
             this.diaporama.Dock = System.Windows.Forms.DockStyle.Fill;
             this.diaporama.Location = new System.Drawing.Point(0, 0);
-            this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Modify;
+            this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.diaporama.Name = "diaporama";
             this.diaporama.OnePictureOnly = false;
             this.diaporama.PhotosSizeMax = 0;
@@ -413,7 +413,7 @@ namespace iCatalog.PluginsBaseSetup
             this.schemaTextBoxLibelle.ForceColor = false;
             this.schemaTextBoxLibelle.Location = new System.Drawing.Point(2, 78);
             this.schemaTextBoxLibelle.Name = "schemaTextBoxLibelle";
-            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Defaut;
+            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.schemaTextBoxLibelle.Size = new System.Drawing.Size(264, 20);
             this.schemaTextBoxLibelle.TabIndex = 2;
             this.vToolTip.SetToolTip(this.schemaTextBoxLibelle, "");
@@ -451,7 +451,7 @@ namespace iCatalog.PluginsBaseSetup
             this.avRechFileSite.SqlAddTable = "si_site";
             this.avRechFileSite.SqlChampDeReference = "no_si_site";
             this.avRechFileSite.TabIndex = 1;
-            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.si_site;
+            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
             this.avRechFileSite.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileSite, "");
             this.avRechFileSite.ApresSelectionParBouton += new Templates.ManagingParent.SelectEventHandler(this.avRechFileSite_ApresSelectionParBouton);

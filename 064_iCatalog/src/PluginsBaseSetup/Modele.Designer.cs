@@ -192,7 +192,7 @@ namespace iCatalog.PluginsBaseSetup
             // 
             // schemaTextBoxLibelle
             // 
-            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.ENAPPELEE;
+            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.schemaTextBoxLibelle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.schemaTextBoxLibelle.Champs = "libelle";
@@ -265,7 +265,7 @@ namespace iCatalog.PluginsBaseSetup
             // vButtonDelete
             // 
             this.vButtonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Supprimer;
+            this.vButtonDelete.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonDelete.IconSize = 32;
             this.vButtonDelete.Image = null;
             this.vButtonDelete.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -282,7 +282,7 @@ namespace iCatalog.PluginsBaseSetup
             // vButtonModify
             // 
             this.vButtonModify.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+            this.vButtonModify.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
             this.vButtonModify.IconSize = 32;
             this.vButtonModify.Image = null;
             this.vButtonModify.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -299,7 +299,7 @@ namespace iCatalog.PluginsBaseSetup
             // vButtonCreate
             // 
             this.vButtonCreate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Créer;
+            this.vButtonCreate.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vButtonCreate.Enabled = false;
             this.vButtonCreate.IconSize = 32;
             this.vButtonCreate.Image = null;
@@ -377,7 +377,7 @@ namespace iCatalog.PluginsBaseSetup
             this.bColumnDate.ColForeColor = System.Drawing.Color.Black;
             this.bColumnDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnDate.FormatChamp = Listes.ColumnCasing.DateSansHeure;
+            this.bColumnDate.FormatChamp = Listes.ColumnCasing.Date;
             this.bColumnDate.IconPackImg = null;
             this.bColumnDate.ListView = this.browse1;
             this.bColumnDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -406,7 +406,7 @@ namespace iCatalog.PluginsBaseSetup
             this.bColumnNote.ColForeColor = System.Drawing.Color.Black;
             this.bColumnNote.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnNote.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnNote.FormatChamp = Listes.ColumnCasing.Numerique;
+            this.bColumnNote.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColumnNote.IconPackImg = null;
             this.bColumnNote.ListView = this.browse1;
             this.bColumnNote.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

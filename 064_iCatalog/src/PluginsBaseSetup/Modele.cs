@@ -6,7 +6,6 @@ using Browse;
 using GestionBase.ClassWrite;
 using MelnoBex;
 using ObnoTor;
-using AvForm.Utilities;
 using FicheStock;
 using Listes;
 

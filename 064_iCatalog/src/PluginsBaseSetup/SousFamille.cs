@@ -3,22 +3,14 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using AvForm.Progression;
 using LanveTo;
 using Browse;
-using Clients.Ventes;
-using Clients.Ventes.Methodes;
-using Commun.Internet;
 using FicheStock;
 using GestionBase;
 using InfosReaders;
 using Listes;
 using Parametre;
 using PlugIns;
-using RepClient.Traitments;
-using RepCommon.Traitments;
-using RepGestionBase.Replication.Traitments;
-using RepGestionBase.Sessions.Methodes;
 using RepGestionSQL;
 using JaldaNex;
 using TemplateObjet;
@@ -332,7 +324,7 @@ namespace iCatalog.PluginsBaseSetup
 			this.diaporama.BackColor = System.Drawing.SystemColors.Window;
 			this.diaporama.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.diaporama.Location = new System.Drawing.Point(0, 0);
-			this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Complet;
+			this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
 			this.diaporama.Name = "diaporama";
 			this.diaporama.OnePictureOnly = false;
 			this.diaporama.PhotosSizeMax = 0;
@@ -451,7 +443,7 @@ namespace iCatalog.PluginsBaseSetup
 			// 
 			// schemaTextBoxLibelle
 			// 
-			this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.monoFichier_monoStruct;
+			this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
 			this.schemaTextBoxLibelle.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.schemaTextBoxLibelle.Champs = "libelle";
@@ -497,7 +489,7 @@ namespace iCatalog.PluginsBaseSetup
 			this.avRechFileSite.SqlAddTable = "si_site";
 			this.avRechFileSite.SqlChampDeReference = "no_si_site";
 			this.avRechFileSite.TabIndex = 1;
-			this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.site;
+			this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
 			this.avRechFileSite.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechFileSite, "");
 			this.avRechFileSite.ApresSelectionParBouton += new Templates.ManagingParent.SelectEventHandler(this.avRechFileSite_ApresSelectionParBouton);

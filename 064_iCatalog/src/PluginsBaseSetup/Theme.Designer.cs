@@ -101,7 +101,7 @@ namespace iCatalog.PluginsBaseSetup
             this.diaporama.BackColor = System.Drawing.SystemColors.Window;
             this.diaporama.Dock = System.Windows.Forms.DockStyle.Fill;
             this.diaporama.Location = new System.Drawing.Point(0, 0);
-            this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Both;
+            this.diaporama.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.diaporama.Name = "diaporama";
             this.diaporama.OnePictureOnly = false;
             this.diaporama.PhotosSizeMax = 0;
@@ -207,14 +207,14 @@ namespace iCatalog.PluginsBaseSetup
             this.avRechFileSite.SqlAddTable = "si_site";
             this.avRechFileSite.SqlChampDeReference = "no_si_site";
             this.avRechFileSite.TabIndex = 1;
-            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.si_site;
+            this.avRechFileSite.TableToUse = RenraLix.AvRechFile.table.SiteInternet;
             this.avRechFileSite.Titre = "";
             this.avRechFileSite.ApresSelectionParBouton += new Templates.ManagingParent.SelectEventHandler(this.avRechFileSite_ApresSelectionParBouton);
             this.avRechFileSite.AvValidated += new System.EventHandler(this.avRechFileSite_AvValidated);
             // 
             // schemaTextBoxLibelle
             // 
-            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.visible;
+            this.schemaTextBoxLibelle.Affichage = LienSGBDM.UIs.SchemaTextBox.TAffichage.Normal;
             this.schemaTextBoxLibelle.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.schemaTextBoxLibelle.Champs = "libelle";

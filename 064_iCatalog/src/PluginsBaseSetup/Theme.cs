@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
-using Cst = Constantes;
-using Db = DataBaseAccess;
+using TemplateRecord;
 using System.Windows.Forms;
 using RepGestionBase.Replication;
 using TemplateObjet;

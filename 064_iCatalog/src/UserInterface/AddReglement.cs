@@ -11,14 +11,13 @@ using LienSGBDM.UIs;
 using logger;
 using PlugIns;
 using RepCommon;
-using RepCommon.Popup;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using TemplateObjet;
 using MelnoBex;
 using MelnoBex.Templates;
 
-namespace iCatalog.UserInterface;
+namespace iCatalog.UserInterface {
 
 /// <summary>
 /// Dialog that adds one payment line, or a discount, to the order it was built with; the
@@ -68,7 +67,7 @@ public class AddReglement : VForm
 	private bool CheckData()
 	{
 		bool result = true;
-		if (!avRechFileRegl.CheckMustExist(TestNull: true))
+		if (!avRechFileRegl.CheckMustExist(bAlert: true))
 		{
 			result = false;
 		}
@@ -184,11 +183,11 @@ public class AddReglement : VForm
 		decimal num2 = num;
 		// Forces the sign the payment behaviour demands: with the Negative flag, 50 becomes -50;
 		// with the Positive flag, -50 becomes 50.
-		if (num > 0m && (_CurrentReg.ComportementReglement & (TReglement.ComportementTReglement.Reduction | TReglement.ComportementTReglement.Negative | TReglement.ComportementTReglement.FraisPort | TReglement.ComportementTReglement.Positive) & TReglement.ComportementTReglement.Negative) == TReglement.ComportementTReglement.Negative)
+		if (num > 0m && (_CurrentReg.ComportementReglement & (ComportementReglement.Remise | ComportementReglement.Negatif | ComportementReglement.FraisCaisse | ComportementReglement.Positif) & ComportementReglement.Negatif) == ComportementReglement.Negatif)
 		{
 			num2 = 0m - Math.Abs(num);
 		}
-		else if (num < 0m && (_CurrentReg.ComportementReglement & (TReglement.ComportementTReglement.Reduction | TReglement.ComportementTReglement.Negative | TReglement.ComportementTReglement.FraisPort | TReglement.ComportementTReglement.Positive) & TReglement.ComportementTReglement.Positive) == TReglement.ComportementTReglement.Positive)
+		else if (num < 0m && (_CurrentReg.ComportementReglement & (ComportementReglement.Remise | ComportementReglement.Negatif | ComportementReglement.FraisCaisse | ComportementReglement.Positif) & ComportementReglement.Positif) == ComportementReglement.Positif)
 		{
 			num2 = Math.Abs(num);
 		}
@@ -252,7 +251,7 @@ public class AddReglement : VForm
 		this.avRechFileRegl.PreActiveRechereche = false;
 		this.avRechFileRegl.Size = new System.Drawing.Size(198, 21);
 		this.avRechFileRegl.TabIndex = 1;
-		this.avRechFileRegl.TableToUse = RenraLix.AvRechFile.table.TypeReglement;
+		this.avRechFileRegl.TableToUse = RenraLix.AvRechFile.table.ModeReglement;
 		this.avRechFileRegl.Titre = "";
 		this.vToolTip.SetToolTip(this.avRechFileRegl, "");
 		this.avRechFileRegl.DataValidated += new System.EventHandler(avRechFileRegl_DataValidated);
@@ -278,7 +277,7 @@ public class AddReglement : VForm
 		this.vLabelMontant.Text = "&Montant";
 		this.vToolTip.SetToolTip(this.vLabelMontant, "");
 		this.vButtonAnnuler.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-		this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonCancel;
+		this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
 		this.vButtonAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 		this.vButtonAnnuler.IconSize = 32;
 		this.vButtonAnnuler.Image = null;
@@ -294,7 +293,7 @@ public class AddReglement : VForm
 		this.vButtonAnnuler.UseVisualStyleBackColor = true;
 		this.vButtonAnnuler.Click += new System.EventHandler(vButtonAnnuler_Click);
 		this.vButtonValider.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-		this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButtonOk;
+		this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
 		this.vButtonValider.DialogResult = System.Windows.Forms.DialogResult.OK;
 		this.vButtonValider.IconSize = 32;
 		this.vButtonValider.Image = null;
@@ -334,4 +333,5 @@ public class AddReglement : VForm
 			Close();
 		}
 	}
+}
 }

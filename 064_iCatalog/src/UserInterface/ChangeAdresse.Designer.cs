@@ -123,7 +123,7 @@ namespace iCatalog.UserInterface
             // vButtonSelect
             //
             this.vButtonSelect.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vButtonSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonSelect.IconSize = 32;
             this.vButtonSelect.Image = null;
             this.vButtonSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

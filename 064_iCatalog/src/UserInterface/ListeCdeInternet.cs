@@ -197,7 +197,7 @@ namespace iCatalog.UserInterface
             this.bColCdeNoCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeNoCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeNoCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeNoCde.FormatChamp = Listes.ColumnCasing.No_Cde_Client;
+            this.bColCdeNoCde.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bColCdeNoCde.IconPackImg = null;
             this.bColCdeNoCde.ListView = this.browseCdes;
             this.bColCdeNoCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -212,7 +212,7 @@ namespace iCatalog.UserInterface
             this.bColCdeIPS2NoCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeIPS2NoCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeIPS2NoCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeIPS2NoCde.FormatChamp = Listes.ColumnCasing.No_Cde_Client;
+            this.bColCdeIPS2NoCde.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bColCdeIPS2NoCde.IconPackImg = null;
             this.bColCdeIPS2NoCde.ListView = this.browseCdes;
             this.bColCdeIPS2NoCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -227,7 +227,7 @@ namespace iCatalog.UserInterface
             this.bColCdeSite.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeSite.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeSite.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeSite.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.bColCdeSite.FormatChamp = Listes.ColumnCasing.Style;
             this.bColCdeSite.IconPackImg = null;
             this.bColCdeSite.ListView = this.browseCdes;
             this.bColCdeSite.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -242,7 +242,7 @@ namespace iCatalog.UserInterface
             this.bColCdeClient.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeClient.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeClient.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeClient.FormatChamp = Listes.ColumnCasing.LastnameFirstnameCapitalise;
+            this.bColCdeClient.FormatChamp = Listes.ColumnCasing.StylePrenom;
             this.bColCdeClient.IconPackImg = null;
             this.bColCdeClient.ListView = this.browseCdes;
             this.bColCdeClient.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -257,7 +257,7 @@ namespace iCatalog.UserInterface
             this.bColCdeEmail.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeEmail.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeEmail.FormatChamp = Listes.ColumnCasing.FI;
+            this.bColCdeEmail.FormatChamp = Listes.ColumnCasing.Lower;
             this.bColCdeEmail.IconPackImg = null;
             this.bColCdeEmail.ListView = this.browseCdes;
             this.bColCdeEmail.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -272,7 +272,7 @@ namespace iCatalog.UserInterface
             this.bColCdeDateCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeDateCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeDateCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeDateCde.FormatChamp = Listes.ColumnCasing.TimestampLong;
+            this.bColCdeDateCde.FormatChamp = Listes.ColumnCasing.TimestampISO;
             this.bColCdeDateCde.IconPackImg = null;
             this.bColCdeDateCde.ListView = this.browseCdes;
             this.bColCdeDateCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -287,7 +287,7 @@ namespace iCatalog.UserInterface
             this.bColCdeEtatCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeEtatCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeEtatCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeEtatCde.FormatChamp = Listes.ColumnCasing.No_Cde_Client;
+            this.bColCdeEtatCde.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bColCdeEtatCde.IconPackImg = null;
             this.bColCdeEtatCde.ImageIndex = 0;
             this.bColCdeEtatCde.ListView = this.browseCdes;
@@ -303,7 +303,7 @@ namespace iCatalog.UserInterface
             this.bColCdeRemise.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeRemise.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeRemise.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeRemise.FormatChamp = Listes.ColumnCasing.Mon;
+            this.bColCdeRemise.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeRemise.IconPackImg = null;
             this.bColCdeRemise.ListView = this.browseCdes;
             this.bColCdeRemise.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -318,7 +318,7 @@ namespace iCatalog.UserInterface
             this.bColCdeFdP.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeFdP.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeFdP.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeFdP.FormatChamp = Listes.ColumnCasing.Mon;
+            this.bColCdeFdP.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeFdP.IconPackImg = null;
             this.bColCdeFdP.ListView = this.browseCdes;
             this.bColCdeFdP.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -333,7 +333,7 @@ namespace iCatalog.UserInterface
             this.bColCdeTotalTTC.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeTotalTTC.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeTotalTTC.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeTotalTTC.FormatChamp = Listes.ColumnCasing.Mon;
+            this.bColCdeTotalTTC.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeTotalTTC.IconPackImg = null;
             this.bColCdeTotalTTC.ListView = this.browseCdes;
             this.bColCdeTotalTTC.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -348,7 +348,7 @@ namespace iCatalog.UserInterface
             this.bColCdeProfil.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeProfil.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeProfil.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeProfil.FormatChamp = Listes.ColumnCasing.Capitalize;
+            this.bColCdeProfil.FormatChamp = Listes.ColumnCasing.Style;
             this.bColCdeProfil.IconPackImg = null;
             this.bColCdeProfil.ListView = this.browseCdes;
             this.bColCdeProfil.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -545,7 +545,7 @@ namespace iCatalog.UserInterface
             // vButtonTemplateCreer
             // 
             this.vButtonTemplateCreer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonTemplateCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.VButtonTemplate6;
+            this.vButtonTemplateCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
             this.vButtonTemplateCreer.IconSize = 32;
             this.vButtonTemplateCreer.Image = null;
             this.vButtonTemplateCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -628,7 +628,7 @@ namespace iCatalog.UserInterface
             // vButtonTemplateClose
             // 
             this.vButtonTemplateClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonTemplateClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.VButtonTemplate4;
+            this.vButtonTemplateClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonTemplateClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonTemplateClose.IconSize = 32;
             this.vButtonTemplateClose.Image = null;
@@ -651,7 +651,7 @@ namespace iCatalog.UserInterface
             this.bTag.ColForeColor = System.Drawing.Color.Black;
             this.bTag.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTag.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTag.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bTag.FormatChamp = Listes.ColumnCasing.Upper;
             this.bTag.IconPackImg = null;
             this.bTag.ListView = this.browseCdes;
             this.bTag.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -699,7 +699,7 @@ namespace iCatalog.UserInterface
             // Without the assign-profile right, both the assign button and the profile picker stay
             // disabled for the whole life of the form.
             if (!(SGBDM.Replicateur.CurrentRights.ContainsAll(
-                           JaldaNex.CSTRights.GestionCommandesInternet_AffecterProfil)))
+                           JaldaNex.CSTRights.SIChangeCdeOwner)))
             {
                 vButtonAffecter.Enabled = false;
                 avRechFileProfil.Enabled = false;
@@ -728,9 +728,9 @@ namespace iCatalog.UserInterface
             vButtonBC.Enabled = false;
 
             // The amount columns are forced to money formatting, with a sorted vertical total.
-            Browse.AutoFormat.ForceFormat(this.bColCdeTotalTTC, FormatHeaderType.SortedVerticalResult, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(this.bColCdeFdP, FormatHeaderType.SortedVerticalResult, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(this.bColCdeRemise, FormatHeaderType.SortedVerticalResult, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(this.bColCdeTotalTTC, FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(this.bColCdeFdP, FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(this.bColCdeRemise, FormatHeaderType.MonnaieMag, new string[] { "mon" });
         }
 
         //Pour chaque enregistrement de la liste, on va changer l'icône de la commande
@@ -748,19 +748,19 @@ namespace iCatalog.UserInterface
             // reordered.
             switch (EtatCde)
             {
-                case CdeClientState.EnCoursPreparation:
+                case CdeClientState.EnPreparation:
                     Item.data[0].Apparence = 4;
                     break;
                 case CdeClientState.Finie:
                     Item.data[0].Apparence = 5;
                     break;
-                case CdeClientState.Initial:
+                case CdeClientState.Nouvelle:
                     Item.data[0].Apparence = 6;
                     break;
-                case CdeClientState.Echouee:
+                case CdeClientState.AttentePaiement:
                     Item.data[0].Apparence = 7;
                     break;
-                case CdeClientState.Canceled:
+                case CdeClientState.Annulee:
                     Item.data[0].Apparence = 3;
                     break;
                 default:
@@ -828,25 +828,25 @@ namespace iCatalog.UserInterface
                     // "A traiter" lists orders in the Paiement state, so paid orders are the ones
                     // waiting to be processed. Every tab except "Toutes" also keeps typecommande =
                     // 0, the same filter set in the designer.
-                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.Paiement);
+                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.PaiementComplet);
                     break;
 
                 case "vTabPageAttentePaiement":
                     // The waiting-for-payment tab groups three states: initial, failed payment and
                     // failed.
-                    browseCdes.SqlAddWhere = String.Format("entete.etat IN ({0}, {1}, {2}) AND entete.typecommande = 0", (int)CdeClientState.Initial, (int)CdeClientState.EchoueePaiement, (int)CdeClientState.Echouee);
+                    browseCdes.SqlAddWhere = String.Format("entete.etat IN ({0}, {1}, {2}) AND entete.typecommande = 0", (int)CdeClientState.Nouvelle, (int)CdeClientState.PaiementPartiel, (int)CdeClientState.AttentePaiement);
                     break;
 
                 case "vTabPagePartiellementEnvoyee":
-                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.EnvoyeePartiellement);
+                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.PartiellementEnvoyee);
                     break;
 
                 case "vTabPageEnPrepa":
-                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.EnCoursPreparation);
+                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.EnPreparation);
                     break;
 
                 case "vTabPageAnnulees":
-                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.Canceled);
+                    browseCdes.SqlAddWhere = String.Format("entete.etat = {0} AND entete.typecommande = 0", (int)CdeClientState.Annulee);
                     break;
 
                 case "vTabPageFinie":
@@ -871,7 +871,7 @@ namespace iCatalog.UserInterface
                 // comes from the COALESCE(no_profil,'0') extra column, so an unassigned order
                 // normally arrives as "0". The null and empty checks cover other cases.
                 if (SGBDM.Replicateur.CurrentRights.ContainsAll(
-                           JaldaNex.CSTRights.GestionCommandesInternet_AffecterProfil) ||
+                           JaldaNex.CSTRights.SIChangeCdeOwner) ||
                     browseCdes.GetCustomData(browseCdes.Selected, 0) == null ||
                     Convert.ToString(browseCdes.GetCustomData(browseCdes.Selected, 0)) == "" ||
                     Convert.ToString(browseCdes.GetCustomData(browseCdes.Selected, 0)) == "0" ||
@@ -881,7 +881,7 @@ namespace iCatalog.UserInterface
                     // Even when the order is reachable by that rule, "Gérer" also needs the
                     // in-progress management right.
                     if (SGBDM.Replicateur.CurrentRights.ContainsAll(
-                       JaldaNex.CSTRights.GestionCommandesInternet_EnCours))
+                       JaldaNex.CSTRights.SIPrepareCommandesClient))
                         vButtonGerer.Enabled = true;
                     else
                         vButtonGerer.Enabled = false;

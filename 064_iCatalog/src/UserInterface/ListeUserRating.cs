@@ -9,7 +9,6 @@ using LoadResources;
 using sydaZo.GestionCdes;
 using RepClient;
 using RepCommon;
-using RepGestion;
 using TemplateObjet.ParamsControl;
 using MelnoBex;
 using MelnoBex.Templates;
@@ -211,7 +210,7 @@ namespace iCatalog.UserInterface
             this.bColAvisNo.ColForeColor = System.Drawing.Color.Black;
             this.bColAvisNo.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColAvisNo.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColAvisNo.FormatChamp = Listes.ColumnCasing.tcLONG;
+            this.bColAvisNo.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bColAvisNo.IconPackImg = null;
             this.bColAvisNo.ListView = this.browseAvis;
             this.bColAvisNo.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -241,7 +240,7 @@ namespace iCatalog.UserInterface
             this.bColAvisClient.ColForeColor = System.Drawing.Color.Black;
             this.bColAvisClient.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColAvisClient.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColAvisClient.FormatChamp = Listes.ColumnCasing.tcMAJINI;
+            this.bColAvisClient.FormatChamp = Listes.ColumnCasing.Style;
             this.bColAvisClient.IconPackImg = null;
             this.bColAvisClient.ListView = this.browseAvis;
             this.bColAvisClient.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -256,7 +255,7 @@ namespace iCatalog.UserInterface
             this.bColAvisEmail.ColForeColor = System.Drawing.Color.Black;
             this.bColAvisEmail.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColAvisEmail.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColAvisEmail.FormatChamp = Listes.ColumnCasing.tcMINI;
+            this.bColAvisEmail.FormatChamp = Listes.ColumnCasing.Lower;
             this.bColAvisEmail.IconPackImg = null;
             this.bColAvisEmail.ListView = this.browseAvis;
             this.bColAvisEmail.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -271,7 +270,7 @@ namespace iCatalog.UserInterface
             this.bColAvisDate.ColForeColor = System.Drawing.Color.Black;
             this.bColAvisDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColAvisDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColAvisDate.FormatChamp = Listes.ColumnCasing.tcDATE;
+            this.bColAvisDate.FormatChamp = Listes.ColumnCasing.TimestampISO;
             this.bColAvisDate.IconPackImg = null;
             this.bColAvisDate.ListView = this.browseAvis;
             this.bColAvisDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -286,7 +285,7 @@ namespace iCatalog.UserInterface
             this.bColAvisEtat.ColForeColor = System.Drawing.Color.Black;
             this.bColAvisEtat.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColAvisEtat.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColAvisEtat.FormatChamp = Listes.ColumnCasing.tcONOFF;
+            this.bColAvisEtat.FormatChamp = Listes.ColumnCasing.Boolean;
             this.bColAvisEtat.IconPackImg = null;
             this.bColAvisEtat.ImageIndex = 0;
             this.bColAvisEtat.ListView = this.browseAvis;
@@ -302,7 +301,7 @@ namespace iCatalog.UserInterface
             this.bColAvisRate.ColForeColor = System.Drawing.Color.Black;
             this.bColAvisRate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColAvisRate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColAvisRate.FormatChamp = Listes.ColumnCasing.tcPRIX;
+            this.bColAvisRate.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bColAvisRate.IconPackImg = null;
             this.bColAvisRate.ListView = this.browseAvis;
             this.bColAvisRate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -516,11 +515,11 @@ namespace iCatalog.UserInterface
             bool oui = Convert.ToBoolean(Reader.GetValue(Reader.GetOrdinal("published")));
             if (oui)
             {
-                item.data[0].Apparence = (int)Apparence.TerminerVerte;
+                item.data[0].Apparence = 5; // bStyleOk (StyleCase after the list's two own styles)
             }
             else
             {
-                item.data[0].Apparence = (int)Apparence.TerminerRouge;
+                item.data[0].Apparence = 3; // bStyleCanceled
             }
         }
 
@@ -528,7 +527,7 @@ namespace iCatalog.UserInterface
         {
             // The review number is passed twice, with no date and a normal type, so it is shown in
             // the same format as an order number.
-            return CommandeClient.FormatNoCde(args[0].ToString(), args[0].ToString(), 0, DateTime.MinValue, TypeCdeClient.Normale);
+            return CommandeClient.FormatNoCde(args[0].ToString(), args[0].ToString(), 0, DateTime.MinValue, TypeCdeClient.Internet);
         }
         
         private void vTabControlAvis_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -45,8 +45,8 @@ namespace iCatalog.UserInterface
 
             //empeche le tri sur les colonnes
 
-            Browse.AutoFormat.ForceFormat(bColCdePVUTTC, Browse.FormatHeaderType.Simple, new string[] { "" });
-            Browse.AutoFormat.ForceFormat(bColCdeMontant, Browse.FormatHeaderType.Simple, new string[] { "" });
+            Browse.AutoFormat.ForceFormat(bColCdePVUTTC, Browse.FormatHeaderType.Prix, new string[] { "" });
+            Browse.AutoFormat.ForceFormat(bColCdeMontant, Browse.FormatHeaderType.Prix, new string[] { "" });
 
             // The button stays disabled until RefreshValideButton sees at least one line and a
             // carrier.
@@ -754,7 +754,7 @@ namespace iCatalog.UserInterface
             // vButtonAnnuler
             // 
             this.vButtonAnnuler.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButCancel;
+            this.vButtonAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vButtonAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonAnnuler.IconSize = 32;
             this.vButtonAnnuler.Image = null;
@@ -773,7 +773,7 @@ namespace iCatalog.UserInterface
             // vButtonValider
             // 
             this.vButtonValider.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButOk;
+            this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vButtonValider.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vButtonValider.IconSize = 32;
             this.vButtonValider.Image = null;
@@ -810,7 +810,7 @@ namespace iCatalog.UserInterface
             // vButtonSupprimer
             // 
             this.vButtonSupprimer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.ButDelete;
+            this.vButtonSupprimer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Delete;
             this.vButtonSupprimer.Enabled = false;
             this.vButtonSupprimer.IconSize = 32;
             this.vButtonSupprimer.Image = null;
@@ -838,7 +838,7 @@ namespace iCatalog.UserInterface
             this.controlCode1.Size = new System.Drawing.Size(151, 20);
             this.controlCode1.TabIndex = 1;
             this.vToolTip.SetToolTip(this.controlCode1, "");
-            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.CodeBarreArticle;
+            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCode1.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCode1_EvRechercheTerminee);
             // 
             // fileCode
@@ -923,7 +923,7 @@ namespace iCatalog.UserInterface
             this.bColCdeTaille.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeTaille.FormatChamp = Listes.ColumnCasing.UcFirst;
+            this.bColCdeTaille.FormatChamp = Listes.ColumnCasing.Style;
             this.bColCdeTaille.IconPackImg = null;
             this.bColCdeTaille.ListView = this.browseCde;
             this.bColCdeTaille.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -938,7 +938,7 @@ namespace iCatalog.UserInterface
             this.bColCdePVUTTC.ColForeColor = System.Drawing.Color.Black;
             this.bColCdePVUTTC.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdePVUTTC.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdePVUTTC.FormatChamp = Listes.ColumnCasing.MoneyWithStringField;
+            this.bColCdePVUTTC.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdePVUTTC.IconPackImg = null;
             this.bColCdePVUTTC.ListView = this.browseCde;
             this.bColCdePVUTTC.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -953,7 +953,7 @@ namespace iCatalog.UserInterface
             this.bColCdeQteCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeQteCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeQteCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeQteCde.FormatChamp = Listes.ColumnCasing.IntegerNoZero;
+            this.bColCdeQteCde.FormatChamp = Listes.ColumnCasing.Entier0;
             this.bColCdeQteCde.IconPackImg = null;
             this.bColCdeQteCde.ListView = this.browseCde;
             this.bColCdeQteCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -967,7 +967,7 @@ namespace iCatalog.UserInterface
             this.bColCdeQteAnnul.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeQteAnnul.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeQteAnnul.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeQteAnnul.FormatChamp = Listes.ColumnCasing.IntegerNoZero;
+            this.bColCdeQteAnnul.FormatChamp = Listes.ColumnCasing.Entier0;
             this.bColCdeQteAnnul.IconPackImg = null;
             this.bColCdeQteAnnul.ListView = this.browseCde;
             this.bColCdeQteAnnul.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -982,7 +982,7 @@ namespace iCatalog.UserInterface
             this.bColCdeQteExp.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeQteExp.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeQteExp.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeQteExp.FormatChamp = Listes.ColumnCasing.IntegerNoZero;
+            this.bColCdeQteExp.FormatChamp = Listes.ColumnCasing.Entier0;
             this.bColCdeQteExp.IconPackImg = null;
             this.bColCdeQteExp.ListView = this.browseCde;
             this.bColCdeQteExp.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -997,7 +997,7 @@ namespace iCatalog.UserInterface
             this.bColCdeMontant.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeMontant.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeMontant.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeMontant.FormatChamp = Listes.ColumnCasing.MoneyWithStringField;
+            this.bColCdeMontant.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeMontant.IconPackImg = null;
             this.bColCdeMontant.ListView = this.browseCde;
             this.bColCdeMontant.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1093,7 +1093,7 @@ namespace iCatalog.UserInterface
             this.avRechFileTaille.SqlAddTable = "libtaille";
             this.avRechFileTaille.SqlChampDeReference = "no_libtaille";
             this.avRechFileTaille.TabIndex = 3;
-            this.avRechFileTaille.TableToUse = RenraLix.AvRechFile.table.libtaille;
+            this.avRechFileTaille.TableToUse = RenraLix.AvRechFile.table.Taille;
             this.avRechFileTaille.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileTaille, "");
             this.avRechFileTaille.ApresSelectionParBouton += new Templates.ManagingParent.SelectEventHandler(this.avRechFileTaille_ApresSelectionParBouton);
@@ -1127,7 +1127,7 @@ namespace iCatalog.UserInterface
             | System.Windows.Forms.AnchorStyles.Right)));
             this.diaporamaModele1.BackColor = System.Drawing.SystemColors.Window;
             this.diaporamaModele1.Location = new System.Drawing.Point(234, 19);
-            this.diaporamaModele1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Oui;
+            this.diaporamaModele1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Always;
             this.diaporamaModele1.Name = "diaporamaModele1";
             this.diaporamaModele1.OnePictureOnly = false;
             this.diaporamaModele1.PhotosSizeMax = 0;
@@ -1194,7 +1194,7 @@ namespace iCatalog.UserInterface
             this.avRechFileTransporteur.PreActiveRechereche = false;
             this.avRechFileTransporteur.Size = new System.Drawing.Size(258, 21);
             this.avRechFileTransporteur.TabIndex = 1;
-            this.avRechFileTransporteur.TableToUse = RenraLix.AvRechFile.table.transporteur;
+            this.avRechFileTransporteur.TableToUse = RenraLix.AvRechFile.table.Transporteur;
             this.avRechFileTransporteur.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileTransporteur, "");
             this.avRechFileTransporteur.DataValidated += new System.EventHandler(this.avRechFileTransporteur_DataValidated);

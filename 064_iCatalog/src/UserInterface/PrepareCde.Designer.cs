@@ -149,7 +149,7 @@ namespace iCatalog.UserInterface
             this.bColCdeTaille.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeTaille.FormatChamp = Listes.ColumnCasing.FirstLetterUp;
+            this.bColCdeTaille.FormatChamp = Listes.ColumnCasing.Style;
             this.bColCdeTaille.IconPackImg = null;
             this.bColCdeTaille.ListView = this.browseCde;
             this.bColCdeTaille.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -164,7 +164,7 @@ namespace iCatalog.UserInterface
             this.bColCdePrix.ColForeColor = System.Drawing.Color.Black;
             this.bColCdePrix.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdePrix.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdePrix.FormatChamp = Listes.ColumnCasing.Currency;
+            this.bColCdePrix.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdePrix.IconPackImg = null;
             this.bColCdePrix.ListView = this.browseCde;
             this.bColCdePrix.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -179,7 +179,7 @@ namespace iCatalog.UserInterface
             this.bColCdeQteCde.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeQteCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeQteCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeQteCde.FormatChamp = Listes.ColumnCasing.INT;
+            this.bColCdeQteCde.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColCdeQteCde.IconPackImg = null;
             this.bColCdeQteCde.ListView = this.browseCde;
             this.bColCdeQteCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -194,7 +194,7 @@ namespace iCatalog.UserInterface
             this.bColCdeQteExp.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeQteExp.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeQteExp.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeQteExp.FormatChamp = Listes.ColumnCasing.INT;
+            this.bColCdeQteExp.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColCdeQteExp.IconPackImg = null;
             this.bColCdeQteExp.ListView = this.browseCde;
             this.bColCdeQteExp.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -209,7 +209,7 @@ namespace iCatalog.UserInterface
             this.bColCdeMontant.ColForeColor = System.Drawing.Color.Black;
             this.bColCdeMontant.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColCdeMontant.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColCdeMontant.FormatChamp = Listes.ColumnCasing.Currency;
+            this.bColCdeMontant.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColCdeMontant.IconPackImg = null;
             this.bColCdeMontant.ListView = this.browseCde;
             this.bColCdeMontant.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -295,7 +295,7 @@ namespace iCatalog.UserInterface
             this.bColumnColisDateEnvoi.ColForeColor = System.Drawing.Color.Black;
             this.bColumnColisDateEnvoi.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnColisDateEnvoi.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnColisDateEnvoi.FormatChamp = Listes.ColumnCasing.DateTimeT;
+            this.bColumnColisDateEnvoi.FormatChamp = Listes.ColumnCasing.DateTime;
             this.bColumnColisDateEnvoi.IconPackImg = null;
             this.bColumnColisDateEnvoi.ListView = this.browseColis;
             this.bColumnColisDateEnvoi.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -310,7 +310,7 @@ namespace iCatalog.UserInterface
             this.bColumnColisDateRec.ColForeColor = System.Drawing.Color.Black;
             this.bColumnColisDateRec.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnColisDateRec.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnColisDateRec.FormatChamp = Listes.ColumnCasing.DateTimeT;
+            this.bColumnColisDateRec.FormatChamp = Listes.ColumnCasing.DateTime;
             this.bColumnColisDateRec.IconPackImg = null;
             this.bColumnColisDateRec.ListView = this.browseColis;
             this.bColumnColisDateRec.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -567,7 +567,7 @@ namespace iCatalog.UserInterface
             this.bColReglType.ColForeColor = System.Drawing.Color.Black;
             this.bColReglType.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColReglType.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColReglType.FormatChamp = Listes.ColumnCasing.FirstLetterUp;
+            this.bColReglType.FormatChamp = Listes.ColumnCasing.Style;
             this.bColReglType.IconPackImg = null;
             this.bColReglType.ListView = this.browseRegl;
             this.bColReglType.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -582,7 +582,7 @@ namespace iCatalog.UserInterface
             this.bColReglDate.ColForeColor = System.Drawing.Color.Black;
             this.bColReglDate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColReglDate.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColReglDate.FormatChamp = Listes.ColumnCasing.DateTimeT;
+            this.bColReglDate.FormatChamp = Listes.ColumnCasing.DateTime;
             this.bColReglDate.IconPackImg = null;
             this.bColReglDate.ListView = this.browseRegl;
             this.bColReglDate.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -597,7 +597,7 @@ namespace iCatalog.UserInterface
             this.bColReglMontant.ColForeColor = System.Drawing.Color.Black;
             this.bColReglMontant.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColReglMontant.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColReglMontant.FormatChamp = Listes.ColumnCasing.Currency;
+            this.bColReglMontant.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bColReglMontant.IconPackImg = null;
             this.bColReglMontant.ListView = this.browseRegl;
             this.bColReglMontant.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -611,7 +611,7 @@ namespace iCatalog.UserInterface
             this.bColReglTransacId.ColForeColor = System.Drawing.Color.Black;
             this.bColReglTransacId.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColReglTransacId.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColReglTransacId.FormatChamp = Listes.ColumnCasing.CasePreserved;
+            this.bColReglTransacId.FormatChamp = Listes.ColumnCasing.Normal;
             this.bColReglTransacId.IconPackImg = null;
             this.bColReglTransacId.ListView = this.browseRegl;
             this.bColReglTransacId.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -723,7 +723,7 @@ namespace iCatalog.UserInterface
             this.diaporama1.BackColor = System.Drawing.SystemColors.Window;
             this.diaporama1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.diaporama1.Location = new System.Drawing.Point(0, 0);
-            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.ShowBasic;
+            this.diaporama1.Modifiable = SqlPhotosCollection.DiaporamaModifiableState.Never;
             this.diaporama1.Name = "diaporama1";
             this.diaporama1.OnePictureOnly = false;
             this.diaporama1.PhotosSizeMax = 0;
@@ -867,7 +867,7 @@ namespace iCatalog.UserInterface
             this.avRechFileProfil.SqlAddTable = "profil";
             this.avRechFileProfil.SqlChampDeReference = "no_profil";
             this.avRechFileProfil.TabIndex = 22;
-            this.avRechFileProfil.TableToUse = RenraLix.AvRechFile.table.Utilisateur;
+            this.avRechFileProfil.TableToUse = RenraLix.AvRechFile.table.PROFIL;
             this.avRechFileProfil.Titre = "";
             this.vToolTip.SetToolTip(this.avRechFileProfil, "");
             // 

@@ -60,9 +60,9 @@ namespace iCatalog.UserInterface
 
             // The price and amount columns are forced to currency format, matching the value and
             // symbol pairs put in their cells.
-            Browse.AutoFormat.ForceFormat(this.bColCdePrix, FormatHeaderType.Currency, new string[] { "" });
-            Browse.AutoFormat.ForceFormat(this.bColCdeMontant, FormatHeaderType.Currency, new string[] { "" });
-            Browse.AutoFormat.ForceFormat(this.bColReglMontant, FormatHeaderType.Currency, new string[] { "" });
+            Browse.AutoFormat.ForceFormat(this.bColCdePrix, FormatHeaderType.Prix, new string[] { "" });
+            Browse.AutoFormat.ForceFormat(this.bColCdeMontant, FormatHeaderType.Prix, new string[] { "" });
+            Browse.AutoFormat.ForceFormat(this.bColReglMontant, FormatHeaderType.Prix, new string[] { "" });
 
             // When the fraud-check panel asks for a refresh, the order is reloaded, but only if it
             // already has a number.
@@ -209,14 +209,14 @@ namespace iCatalog.UserInterface
                         this.fiaNetSACResult1.ShowForCde(_CdeClient);
 
                         // Cas d'une commande validée / acompte versée
-                        if ((_CdeClient.Etat == CdeClientState.Valide) || (_CdeClient.Etat == CdeClientState.AccompteVerse))
+                        if ((_CdeClient.Etat == CdeClientState.AttentePaiement) || (_CdeClient.Etat == CdeClientState.PaiementPartiel))
                         {
                             vButtonModifCde.Enabled = false;
                             vGroupBoxReglements.Enabled = (_CdeClient.ResteAPayer != 0);
                             vButtonAnnulationTotale.Enabled = false;
 
-                            if ((_CdeClient.Etat == CdeClientState.Valide) ||
-                                (_CdeClient.Etat == CdeClientState.AccompteVerse))
+                            if ((_CdeClient.Etat == CdeClientState.AttentePaiement) ||
+                                (_CdeClient.Etat == CdeClientState.PaiementPartiel))
                             {
                         		vButtonChgAdresse.Enabled = false;
                             	vButtonCreerColis.Enabled = false;
@@ -270,7 +270,7 @@ namespace iCatalog.UserInterface
         /// The reload happens only when asked, when the order has a number and when a window is
         /// given. This static form can therefore save without any window.
         /// </summary>
-        public static Replication.NoReturns RecordCommande(PrepareCde WindowParent, TemplateObjet.ProgressTraitment Source, CommandeClient CdeClient, bool Recharge)
+        public static RepGestionBase.Replication.NoReturns RecordCommande(PrepareCde WindowParent, TemplateObjet.ProgressTraitment Source, CommandeClient CdeClient, bool Recharge)
         {
             ContexteMetier ExtendedContext = new ContexteFrontEnd(Source);
 

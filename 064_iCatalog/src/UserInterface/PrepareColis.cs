@@ -335,7 +335,7 @@ namespace iCatalog.UserInterface
 			this.bColTaille.ColForeColor = System.Drawing.Color.Black;
 			this.bColTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F,  System.Drawing.FontStyle.Regular,  System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.bColTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColTaille.FormatChamp = Listes.ColumnCasing.AllUpperCase;
+			this.bColTaille.FormatChamp = Listes.ColumnCasing.Upper;
 			this.bColTaille.IconPackImg = null;
 			this.bColTaille.ListView = this.browseDetailsColis;
 			this.bColTaille.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -445,7 +445,7 @@ namespace iCatalog.UserInterface
 			this.avRechFileTransporteur.Name = "avRechFileTransporteur";
 			this.avRechFileTransporteur.Size = new System.Drawing.Size(176, 21);
 			this.avRechFileTransporteur.TabIndex = 1;
-			this.avRechFileTransporteur.TableToUse = AvRechFile.table.TRANSPORTEUR;
+			this.avRechFileTransporteur.TableToUse = AvRechFile.table.Transporteur;
 			this.avRechFileTransporteur.Titre = "";
 			this.vToolTip.SetToolTip(this.avRechFileTransporteur, "");
 			// 

@@ -92,8 +92,8 @@ namespace iCatalog.UserInterface
             this.browseColis.Size = new System.Drawing.Size(600, 134);
             this.browseColis.SqlAddColSelect = "COALESCE(c.no_ligvte, \'0\'), c.date_envoi";
             this.browseColis.SqlAddOrder = "e.no_si_entcdecli";
-            this.browseColis.SqlAddTable = "entete_no AS e, colis AS c, preparation AS p LEFT JOIN transporteur AS trp ON p.tr" +
-                "ansporteur = trp.IdTransporteur";
+            this.browseColis.SqlAddTable = "si_colis AS c JOIN si_entcdecli AS e ON (e.no_si_entcdecli = c.no_si_entcdecli) LEFT JOIN profil AS p ON (p.no_profil = c.no_profil)" +
+                " LEFT JOIN si_transporteur AS trp ON (trp.no_si_transporteur = c.no_si_transporteur)";
             this.browseColis.SqlAddWhere = "c.date_envoi is null";
             this.browseColis.SqlAddWhereAvancer = "";
             this.browseColis.SqlChampDeReference = "c.no_si_colis";
@@ -117,7 +117,7 @@ namespace iCatalog.UserInterface
             this.bColumnColisNoCde.ColForeColor = System.Drawing.Color.Black;
             this.bColumnColisNoCde.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnColisNoCde.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnColisNoCde.FormatChamp = Listes.ColumnCasing.NoCde;
+            this.bColumnColisNoCde.FormatChamp = Listes.ColumnCasing.Code;
             this.bColumnColisNoCde.IconPackImg = null;
             this.bColumnColisNoCde.ListView = this.browseColis;
             this.bColumnColisNoCde.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -160,7 +160,7 @@ namespace iCatalog.UserInterface
             this.bColumnColisDateEnvoi.ColForeColor = System.Drawing.Color.Black;
             this.bColumnColisDateEnvoi.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnColisDateEnvoi.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnColisDateEnvoi.FormatChamp = Listes.ColumnCasing.DateComplete;
+            this.bColumnColisDateEnvoi.FormatChamp = Listes.ColumnCasing.TimestampISO;
             this.bColumnColisDateEnvoi.IconPackImg = null;
             this.bColumnColisDateEnvoi.ListView = this.browseColis;
             this.bColumnColisDateEnvoi.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -175,7 +175,7 @@ namespace iCatalog.UserInterface
             this.bColumnColisDateRec.ColForeColor = System.Drawing.Color.Black;
             this.bColumnColisDateRec.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnColisDateRec.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnColisDateRec.FormatChamp = Listes.ColumnCasing.DateComplete;
+            this.bColumnColisDateRec.FormatChamp = Listes.ColumnCasing.TimestampISO;
             this.bColumnColisDateRec.IconPackImg = null;
             this.bColumnColisDateRec.ListView = this.browseColis;
             this.bColumnColisDateRec.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -387,7 +387,7 @@ namespace iCatalog.UserInterface
             // vButtonFermer
             // 
             this.vButtonFermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Classique;
+            this.vButtonFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vButtonFermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vButtonFermer.IconSize = 32;
             this.vButtonFermer.Image = null;

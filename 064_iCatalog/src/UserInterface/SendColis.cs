@@ -41,7 +41,7 @@ namespace iCatalog.UserInterface
             InitializeComponent();
 
             // Formatage
-            AutoFormat.ForceFormat(this.bColumnColisNoCde, FormatHeaderType.NoCdeFournisseur, new string[] { "e" });
+            AutoFormat.ForceFormat(this.bColumnColisNoCde, FormatHeaderType.Code_CommandeInternet, new string[] { "e" });
 
             // Menu réception
             vMenuItemColisRecu.Click += new EventHandler(vMenuItemColisRecu_Click);
@@ -419,7 +419,7 @@ namespace iCatalog.UserInterface
                 // The invoice preview is built on completion, after the background process has
                 // finished.
                 if (Source.ContextReturnData != null)
-                    Impressions.VReporter.BuildAndPreview(this, (VReport.VReport)Source.ContextReturnData, LoadPack.CurrentCulture);
+                    VReporter.BuildAndPreview(this, (VReport.VReport)Source.ContextReturnData, LoadPack.CurrentCulture);
 
             }
         }
@@ -484,7 +484,7 @@ namespace iCatalog.UserInterface
             InfosMagasin infosMag = InfosMagasin.CreateFromNo(Source, directConnect, SGBDM.Replicateur.CurrentService.NoMagasin);
 
             BonsLivraisonClient BL = new BonsLivraisonClient(Parametre.CurrentUser.Params, infosMag, GetColisSelected(Source, directConnect));
-            Impressions.VReporter.BuildAndPreview(this, BL, LoadPack.CurrentCulture);
+            VReporter.BuildAndPreview(this, BL, LoadPack.CurrentCulture);
         }
 
         /// <summary>
@@ -513,7 +513,7 @@ namespace iCatalog.UserInterface
             // Error is not checked here, so a failed process with no result is also logged as the
             // same error.
             if (Source.ContextReturnData != null)
-                Impressions.VReporter.BuildAndPreview(this, (VReport.VReport)Source.ContextReturnData, LoadPack.CurrentCulture);
+                VReporter.BuildAndPreview(this, (VReport.VReport)Source.ContextReturnData, LoadPack.CurrentCulture);
             else
                 RensarenLogs.logs.AddError(new UEG_Exception(33554615));
         }
@@ -587,7 +587,7 @@ namespace iCatalog.UserInterface
             // Order forms are built on the UI thread directly, without a background process.
             BonsCommandeClient BC = new BonsCommandeClient(Parametre.CurrentUser.Params, GetNosCommandes());
 
-            Impressions.VReporter.BuildAndPreview(this, BC, LoadPack.CurrentCulture);
+            VReporter.BuildAndPreview(this, BC, LoadPack.CurrentCulture);
         }
 
         /// <summary>

@@ -498,5 +498,23 @@ namespace RepDaemon
 					Session.Slot.TrySendPacket(VNWPacket.BuildNotice("MESSAGE", Subject));
 		}
 		#endregion
+
+		/// <summary>
+		/// GET /downloads/id : le fichier offert par FILE HTTP (035 RepFileExchange._HttpDownload).
+		/// </summary>
+		protected override void OnProcessHTMLRequest(VNWHTTPResponse Response)
+		{
+			string Url = Response.Request["url"] ?? "";
+			RepClient.Utilitaires.HttpDownloadArgs Telechargement = null;
+			lock (FileQuery.Telechargements)
+				if (Url.StartsWith("/downloads/"))
+					FileQuery.Telechargements.TryGetValue(Url.Substring("/downloads/".Length), out Telechargement);
+			if (Telechargement == null || !File.Exists(Telechargement.FileToDownload))
+			{
+				base.OnProcessHTMLRequest(Response);
+				return;
+			}
+			Response.WriteFromStream(new MemoryStream(File.ReadAllBytes(Telechargement.FileToDownload)));
+		}
 	}
 }

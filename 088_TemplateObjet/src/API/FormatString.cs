@@ -110,7 +110,7 @@ namespace TemplateObjet.API
 		/// </summary>
 		/// <param name="s">La chaine à tester</param>
 		/// <returns>Retourne true si le test est affirmatif.</returns>
-        public static bool IsNumeric(string s)
+        public static bool IsNumeric(this string s)
 		{
 			try
 			{

@@ -7,20 +7,20 @@ namespace Ventes.GestionVente
 	/// </summary>
 	public enum ActionF8
 	{
-		[TemplateObjet.Description("Ticket", true)]
+		[MelnoBex.Templates.EnumDescription("Ticket")]
 		Ticket,
-        [TemplateObjet.Description("Facturette", true)]
+        [MelnoBex.Templates.EnumDescription("Facturette")]
 		Facturette,
         /// <summary>
         /// Prints through the ticket path, with prices left out.
         /// </summary>
-        [TemplateObjet.Description("Ticket sans prix", true)]
+        [MelnoBex.Templates.EnumDescription("Ticket sans prix")]
         SansPVTicket,
-        [TemplateObjet.Description("Facture", true)]
+        [MelnoBex.Templates.EnumDescription("Facture")]
         Facture,
-        [TemplateObjet.Description("Tiroir-caisse", true)]
+        [MelnoBex.Templates.EnumDescription("Tiroir-caisse")]
         Tiroir,
-        [TemplateObjet.Description("Debut ticket", true)]
+        [MelnoBex.Templates.EnumDescription("Debut ticket")]
         DebutTicket
 	}
 }

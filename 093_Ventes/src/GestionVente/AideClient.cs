@@ -404,7 +404,7 @@ namespace Ventes.GestionVente
       // vSelect
       // 
       this.vSelect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-      this.vSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+      this.vSelect.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
       this.vSelect.IconSize = 32;
       this.vSelect.Image = null;
       this.vSelect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -441,7 +441,7 @@ namespace Ventes.GestionVente
       // vModifier
       // 
       this.vModifier.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-      this.vModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modifier;
+      this.vModifier.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Modify;
       this.vModifier.Enabled = false;
       this.vModifier.IconSize = 32;
       this.vModifier.Image = null;
@@ -460,7 +460,7 @@ namespace Ventes.GestionVente
       // vCreer
       // 
       this.vCreer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-      this.vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Creer;
+      this.vCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
       this.vCreer.IconSize = 32;
       this.vCreer.Image = null;
       this.vCreer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -482,7 +482,7 @@ namespace Ventes.GestionVente
             | System.Windows.Forms.AnchorStyles.Right)));
       this.vPanel1.BackColor = System.Drawing.SystemColors.Control;
       this.vPanel1.Controls.Add(this.webBrowser1);
-      this.vPanel1.ExStyle = MelnoBex.PanelExStyle.Blue;
+      this.vPanel1.ExStyle = MelnoBex.PanelExStyle.XP;
       this.vPanel1.Location = new System.Drawing.Point(12, 49);
       this.vPanel1.Name = "vPanel1";
       this.vPanel1.Padding = new System.Windows.Forms.Padding(1);
@@ -557,7 +557,7 @@ namespace Ventes.GestionVente
       this.avRechClient.Size = new System.Drawing.Size(308, 21);
       this.avRechClient.SQLAddJointure = "LEFT JOIN familleclient AS f ON(membre.no_familleclient = f.no_familleclient)";
       this.avRechClient.TabIndex = 1;
-      this.avRechClient.TableToUse = RenraLix.AvRechFile.table.client;
+      this.avRechClient.TableToUse = RenraLix.AvRechFile.table.Membre;
       this.avRechClient.Titre = "";
       this.vToolTip.SetToolTip(this.avRechClient, "");
       this.avRechClient.Validating += new System.ComponentModel.CancelEventHandler(this.avRechClient_Validating);

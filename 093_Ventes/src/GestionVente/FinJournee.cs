@@ -6,6 +6,8 @@ namespace Ventes.GestionVente {
    using Filters;
    using ImpressionDirect;
    using LienSGBDM;
+   using LanveTo;
+   using Impressions = LienSGBDM.Impressions;
    using LoadResources;
    using Parametre;
    using quaveZa;
@@ -58,7 +60,7 @@ namespace Ventes.GestionVente {
                // The deposit step only starts after VBVerrou grants both till-float rights;
                // _ActionFondCaisse runs as the callback, and _MsgLogin carries the login on to the
                // deposit window.
-               VBVerrou.Autorisation ( JaldaNex.CSTRights.Vendeur_FondCaisse_UtilisationCaisse,JaldaNex.CSTRights.Vendeur_FondCaisse_Modification,vForm,this._MsgLogin,this._ActionFondCaisse );
+               VBVerrou.Autorisation ( JaldaNex.CSTRights.Modif_Fond_Caisse,JaldaNex.CSTRights.Question_Fond_Caisse,vForm,this._MsgLogin,this._ActionFondCaisse );
 
             } else {
                _SuiteApresRemiseBanque ();
@@ -129,7 +131,7 @@ namespace Ventes.GestionVente {
             // The closing flag goes through the replicator to this shop only. Any answer other
             // than Ok throws, so no report is printed and the form stays open.
             RepMessage r = LienSGBDM.SGBDM.SendToReplicateur ( Source,iU,new string[] {this._InfoVente.No_Magasin} );
-            if ( r.AnswerCode!=RepCommon.Traitement.RetourMessage.Ok ) {
+            if ( r.AnswerCode!=RepClient.RepMessaging.RepProtocol.OK ) {
                throw new RepException ( r );
             }
 
@@ -146,38 +148,38 @@ namespace Ventes.GestionVente {
                BrouillardCaisse fj = new BrouillardCaisse ( CurrentUser.Params );
                // Starts from None, then each enabled setting adds its own flag. For example,
                // Detailcaisse and ZA4 give DetailCaisse | DetailZA4.
-               CronArgsBrouillard.BrouillardOptions Concert = CronArgsBrouillard.BrouillardOptions.None;
+               CronArgsBrouillard.BrouillardOptions Concert = CronArgsBrouillard.BrouillardOptions.Rien;
 
 
                // detail caisse
                if ( ParamVente.OptionVente.Detailcaisse ) {
-                  Concert|=CronArgsBrouillard.BrouillardOptions.DetailCaisse;
+                  Concert|=CronArgsBrouillard.BrouillardOptions.Details;
                }
 
                // Detail client
                if ( ParamVente.OptionVente.ClientBrouillard ) {
-                  Concert|=CronArgsBrouillard.BrouillardOptions.DetailClient;
+                  Concert|=CronArgsBrouillard.BrouillardOptions.Client;
                }
 
                // Detail Za4
                if ( ParamVente.OptionVente.ZA4 ) {
-                  Concert|=CronArgsBrouillard.BrouillardOptions.DetailZA4;
+                  Concert|=CronArgsBrouillard.BrouillardOptions.ZA4;
                }
 
                // Detail Vendeur
                if ( ParamVente.OptionVente.DetailVendeur ) {
-                  Concert|=CronArgsBrouillard.BrouillardOptions.DetailVendeur;
+                  Concert|=CronArgsBrouillard.BrouillardOptions.Vendeurs;
                }
 
                // Edition Comptable
                if ( ParamVente.OptionVente.DocComptable ) {
-                  Concert|=CronArgsBrouillard.BrouillardOptions.DocumentComptable;
+                  Concert|=CronArgsBrouillard.BrouillardOptions.Comptable;
                }
                fj.BrouillardOptions= Concert;
                fj.Filters= FilterComponent.CreateForEntvte ( LienSGBDM.SGBDM.ListeConnexions,CurrentUser.Params,
                              _InfoVente.Date_Vte,_InfoVente.Date_Vte,false,
                              _InfoVente.Caisse,_InfoVente.Caisse,listmag );
-               Impressions.VReporter.BuildAndPreview ( ObnoTor.WindowsManager.Manager.MainWindow,fj,LoadPack.CurrentCulture );
+               Impressions.VReporter.BuildAndPreview ( (VForm)ObnoTor.WindowsManager.Manager.MainWindow,fj,LoadPack.CurrentCulture );
             }// fin du brouillard 
 
             if ( ParamVente.OptionVente.SortieFeuilleJournee ) {
@@ -186,7 +188,7 @@ namespace Ventes.GestionVente {
                fj.Filter = FilterComponent.CreateForEntvte ( LienSGBDM.SGBDM.ListeConnexions,Parametre.CurrentUser.Params,
                   _InfoVente.Date_Vte,_InfoVente.Date_Vte,false,
                   _InfoVente.Caisse,_InfoVente.Caisse,listmag );
-               Impressions.VReporter.BuildAndPreview ( ObnoTor.WindowsManager.Manager.MainWindow,fj,LoadPack.CurrentCulture );
+               Impressions.VReporter.BuildAndPreview ( (VForm)ObnoTor.WindowsManager.Manager.MainWindow,fj,LoadPack.CurrentCulture );
             } // fin de la  feuille de journée 
          };
          // The form is closed only when the task finished without an error. On failure it stays

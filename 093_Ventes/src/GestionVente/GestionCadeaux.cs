@@ -82,7 +82,7 @@ namespace Ventes.GestionVente
             // vCancel
             // 
             this.vCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Annuler;
+            this.vCancel.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vCancel.IconSize = 32;
             this.vCancel.Image = null;
@@ -101,7 +101,7 @@ namespace Ventes.GestionVente
             // vValiditer
             // 
             this.vValiditer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vValiditer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Ok;
+            this.vValiditer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vValiditer.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vValiditer.IconSize = 32;
             this.vValiditer.Image = null;
@@ -164,7 +164,7 @@ namespace Ventes.GestionVente
             this.controlCode1.Size = new System.Drawing.Size(256, 20);
             this.controlCode1.TabIndex = 2;
             this.vToolTip.SetToolTip(this.controlCode1, "");
-            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.Produit;
+            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCode1.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCode1_EvRechercheTerminee);
             // 
             // fileCode
@@ -230,7 +230,7 @@ namespace Ventes.GestionVente
             this.bColumnHeader10.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader10.FormatChamp = Listes.ColumnCasing.Integer;
+            this.bColumnHeader10.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader10.IconPackImg = null;
             this.bColumnHeader10.ListView = this.TWListePointCadeaux;
             this.bColumnHeader10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -263,7 +263,7 @@ namespace Ventes.GestionVente
             this.bColumnHeader16.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader16.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader16.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader16.FormatChamp = Listes.ColumnCasing.Time;
+            this.bColumnHeader16.FormatChamp = Listes.ColumnCasing.Heure;
             this.bColumnHeader16.IconPackImg = null;
             this.bColumnHeader16.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
             this.bColumnHeader16.PosIndex = 0;
@@ -277,7 +277,7 @@ namespace Ventes.GestionVente
             this.bColumnHeader15.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader15.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader15.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader15.FormatChamp = Listes.ColumnCasing.Integer;
+            this.bColumnHeader15.FormatChamp = Listes.ColumnCasing.Entier;
             this.bColumnHeader15.IconPackImg = null;
             this.bColumnHeader15.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
             this.bColumnHeader15.PosIndex = 1;
@@ -501,7 +501,7 @@ namespace Ventes.GestionVente
 					int NbSelecteur = 0;
 					foreach(GestionBase.ClassWrite.TSelecteur Selecteur in _Carte.TypeCarte.Selecteurs)
 					{
-						if((Selecteur.Quarantaine == 0) && (Selecteur.Type == RepCommon.TypeSelecteur.ModeleArticle))
+						if((Selecteur.Quarantaine == 0) && (Selecteur.Type == RepCommon.TypeSelecteur.Cadeaux))
 						{
 							NbSelecteur++;
 							// One active article selector is enough to keep the tab, so the count
@@ -558,7 +558,7 @@ namespace Ventes.GestionVente
 
 				foreach(GestionBase.ClassWrite.TSelecteur Selecteur in _Carte.TypeCarte.Selecteurs)
 				{
-					if((Selecteur.Quarantaine == 0) && (Selecteur.Type == RepCommon.TypeSelecteur.ModeleArticle))
+					if((Selecteur.Quarantaine == 0) && (Selecteur.Type == RepCommon.TypeSelecteur.Cadeaux))
 					{
 						Filter.XMLFilter = Selecteur.ParamSelecteur;
 						string WHERE = Filter.SQLFilter;
@@ -653,15 +653,15 @@ namespace Ventes.GestionVente
                 // libtaille, matched by IndexReference.
                 Listes.BListViewItem LgItem = new Listes.BListViewItem(6);
 				System.Collections.Generic.List<string> Modele = new System.Collections.Generic.List<string>();
-				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & RepCommon.TypeModele.Modele) != 0)
+				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & quaveZa.TypeAffichageVte.Modele) != 0)
 					Modele.Add(SqlDataResult.DataReader.GetString(0).ToUpper());
-				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & RepCommon.TypeModele.Libelle) != 0)
+				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & quaveZa.TypeAffichageVte.LibModele) != 0)
 					Modele.Add(TemplateObjet.API.FormatString.Style(SqlDataResult.DataReader.GetString(1)));
-				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & RepCommon.TypeModele.Niveau) != 0)
+				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & quaveZa.TypeAffichageVte.Critere) != 0)
 					Modele.Add(TemplateObjet.API.FormatString.SansChaineVide(TemplateObjet.API.FormatString.Style(SqlDataResult.DataReader.GetString(3)), TemplateObjet.API.FormatString.Style(SqlDataResult.DataReader.GetString(4)), TemplateObjet.API.FormatString.Style(SqlDataResult.DataReader.GetString(5)), TemplateObjet.API.FormatString.Style(SqlDataResult.DataReader.GetString(6))));
-				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & RepCommon.TypeModele.Couleur) != 0)
+				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & quaveZa.TypeAffichageVte.LibCritere) != 0)
 					Modele.Add(TemplateObjet.API.FormatString.Style(SqlDataResult.DataReader.GetString(2)));
-				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & RepCommon.TypeModele.Taille) != 0)
+				if((quaveZa.ParamVente.OptionVente.TypeAffichageVte & quaveZa.TypeAffichageVte.Taille) != 0)
 					Modele.Add(string.Format("({0})", SqlDataResult.DataReader.GetString(7).ToUpper()));
 				LgItem.data[0].donnee = TemplateObjet.API.FormatString.SansChaineVide(Modele);
 				LgItem.data[1].donnee = Convert.ToInt32(SqlDataResult.DataReader.GetString(9));

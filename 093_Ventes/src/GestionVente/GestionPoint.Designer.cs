@@ -78,7 +78,7 @@ namespace Ventes.GestionVente
             // vValiditer
             // 
             this.vValiditer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vValiditer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Validate;
+            this.vValiditer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vValiditer.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vValiditer.IconSize = 32;
             this.vValiditer.Image = null;
@@ -167,7 +167,7 @@ namespace Ventes.GestionVente
             this.bMontant.ColForeColor = System.Drawing.Color.Black;
             this.bMontant.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bMontant.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bMontant.FormatChamp = Listes.ColumnCasing.Numerique2;
+            this.bMontant.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bMontant.IconPackImg = null;
             this.bMontant.ListView = this.ListPointMontant;
             this.bMontant.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -183,7 +183,7 @@ namespace Ventes.GestionVente
             this.bPoint.ColForeColor = System.Drawing.Color.Black;
             this.bPoint.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPoint.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPoint.FormatChamp = Listes.ColumnCasing.Numerique3;
+            this.bPoint.FormatChamp = Listes.ColumnCasing.Decimal3;
             this.bPoint.IconPackImg = null;
             this.bPoint.ListView = this.ListPointMontant;
             this.bPoint.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -199,7 +199,7 @@ namespace Ventes.GestionVente
             this.bUnite.ColonneEdit = true;
             this.bUnite.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bUnite.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bUnite.FormatChamp = Listes.ColumnCasing.UModele;
+            this.bUnite.FormatChamp = Listes.ColumnCasing.Normal;
             this.bUnite.IconPackImg = null;
             this.bUnite.ListView = this.ListPointMontant;
             this.bUnite.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -245,7 +245,7 @@ namespace Ventes.GestionVente
             this.controlCode1.Size = new System.Drawing.Size(256, 20);
             this.controlCode1.TabIndex = 2;
             this.vToolTip.SetToolTip(this.controlCode1, "");
-            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.CRITMOD_LIBTAILLE;
+            this.controlCode1.TypeRecherche = LectureCodeBarres.TypeRecherche.Article;
             this.controlCode1.EvRechercheTerminee += new System.EventHandler<LectureCodeBarres.EventArgsSelect>(this.controlCode1_EvRechercheTerminee);
             // 
             // fileCode
@@ -313,7 +313,7 @@ namespace Ventes.GestionVente
             this.bColumnHeader10.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader10.FormatChamp = Listes.ColumnCasing.Numerique3;
+            this.bColumnHeader10.FormatChamp = Listes.ColumnCasing.Decimal3;
             this.bColumnHeader10.IconPackImg = null;
             this.bColumnHeader10.ListView = this.TWListePointCadeaux;
             this.bColumnHeader10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -329,7 +329,7 @@ namespace Ventes.GestionVente
             this.bColumnHeader2.ColonneEdit = true;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.UModele;
+            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.Normal;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.TWListePointCadeaux;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -34,7 +34,7 @@ using DesignProgress;
 using quaveZa;
 using RepGestionSQL;
 using Parametre;
-using LectureCodeBarres.QueVeuxTu;
+using static LectureCodeBarres.QueVeuxTu;
 using RenraLix;
 using TInfoCadeaux = GestionBase.ClassWrite.TLigVte.TInfoCadeaux;
 
@@ -78,7 +78,7 @@ namespace Ventes.GestionVente
                     int NbSelecteur = 0;
                     foreach (TSelecteur x in _Carte.TypeCarte.Selecteurs)
                     {
-                        if ((x.Quarantaine == 0) && (x.Type == TypeSelecteur.Article))
+                        if ((x.Quarantaine == 0) && (x.Type == TypeSelecteur.Cadeaux))
                         {
                             NbSelecteur++;
                             break;
@@ -122,7 +122,7 @@ namespace Ventes.GestionVente
                 Filtre.FilterQuery("SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n3.libelle, lt.libelle, a.no_article, 0, a.no_critmod, a.no_libtaille  FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (c.no_niveau1 = n1.no_niveau1) LEFT JOIN niveau2 AS n2 ON (c.no_niveau2 = n2.no_niveau2) LEFT JOIN niveau3 AS n3 ON (c.no_niveau3 = n3.no_niveau3) LEFT JOIN niveau4 AS n4 ON (c.no_niveau4 = n4.no_niveau4)");
                 foreach (TSelecteur x in _Carte.TypeCarte.Selecteurs)
                 {
-                    if ((x.Quarantaine == 0) && (x.Type == TypeSelecteur.Article))
+                    if ((x.Quarantaine == 0) && (x.Type == TypeSelecteur.Cadeaux))
                     {
                         Filtre.XMLFilter = x.ParamSelecteur;
                         string FilterSQL = Filtre.SQLFilter;
@@ -250,18 +250,18 @@ namespace Ventes.GestionVente
 
                 BListViewItem Nouv = new BListViewItem(6);
                 List<string> LibArticle = new List<string>();
-                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichage.ModeleAppelant) != 0) { LibArticle.Add(SqlDataResult.DataReader.GetString(0).ToUpper()); } //code modele1
-                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichage.Style) != 0)
+                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.Modele) != 0) { LibArticle.Add(SqlDataResult.DataReader.GetString(0).ToUpper()); } //code modele1
+                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.LibModele) != 0)
                 {
                     LibArticle.Add(SqlDataResult.DataReader.GetString(1).Style()); //lib modele
                 }
-                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichage.Niveaux) != 0)
+                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.Critere) != 0)
                 {
-                    LibArticle.Add((new string[] { SqlDataResult.DataReader.GetString(3).Style(), SqlDataResult.DataReader.GetString(4).Style(), SqlDataResult.DataReader.GetString(5).Style(), SqlDataResult.DataReader.GetString(6).Style() }).SansChaineVide());
+                    LibArticle.Add(FormatString.SansChaineVide(new string[] { SqlDataResult.DataReader.GetString(3).Style(), SqlDataResult.DataReader.GetString(4).Style(), SqlDataResult.DataReader.GetString(5).Style(), SqlDataResult.DataReader.GetString(6).Style() }));
                 }
-                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichage.Couleur) != 0) { LibArticle.Add(SqlDataResult.DataReader.GetString(2).Style()); }//libcritère
-                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichage.Taille) != 0) { LibArticle.Add("(" + SqlDataResult.DataReader.GetString(7).ToUpper() + ")"); } //lib taille
-                Nouv.data[0].donnee = LibArticle.SansChaineVide();
+                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.LibCritere) != 0) { LibArticle.Add(SqlDataResult.DataReader.GetString(2).Style()); }//libcritère
+                if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.Taille) != 0) { LibArticle.Add("(" + SqlDataResult.DataReader.GetString(7).ToUpper() + ")"); } //lib taille
+                Nouv.data[0].donnee = FormatString.SansChaineVide(LibArticle);
                 // The selector's points value is truncated, not rounded, so 12.9 becomes 12.
                 Nouv.data[1].donnee = Convert.ToInt32(Math.Truncate(StringSQL.SQLToDecimal(SqlDataResult.DataReader.GetString(9))));
                 string key = SqlDataResult.DataReader.GetString(8);

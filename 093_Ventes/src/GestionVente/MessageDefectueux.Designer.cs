@@ -36,7 +36,7 @@ namespace Ventes.GestionVente
             // vAnnuler
             // 
             vAnnuler.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CancelTemplate;
+            vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             vAnnuler.IconSize = 32;
             vAnnuler.Image = null;
@@ -55,7 +55,7 @@ namespace Ventes.GestionVente
             // vOk
             // 
             vOk.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OkTemplate;
+            vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             vOk.IconSize = 32;
             vOk.Image = null;

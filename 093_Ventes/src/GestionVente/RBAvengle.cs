@@ -13,7 +13,7 @@ using quaveZa;
 using RepClient;
 
 using RepCommon;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
@@ -59,7 +59,7 @@ namespace Ventes.GestionVente
 
             this.browse1.ControlSaisies.Add(new RenraLix.AvRControlMonetaire());
             bReglement.procStyle = new PTransform(this._Transforme);
-            AutoFormat.ForceFormat(bMontant, FormatHeaderType.Monetaire, "mon");
+            AutoFormat.ForceFormat(bMontant, FormatHeaderType.MonnaieMag, "mon");
         }
 
         private static string EchapperSQL(string valeur)
@@ -243,7 +243,7 @@ namespace Ventes.GestionVente
                 ComportementReglement comportement = (ComportementReglement)Convert.ToInt32(this.browse1.GetCustomData(i, 0));
 
                 // Cash is filed under the sale currency in the cash records.
-                if ((comportement & MasqueTypeReglement) == ComportementReglement.Espèce)
+                if ((comportement & MasqueTypeReglement) == ComportementReglement.Espece)
                 {
                     LGestionCaisse tmpcaisse = new LGestionCaisse();
                     foreach (LGestionCaisse Caisse in _TmpGestionCaisses)
@@ -277,9 +277,9 @@ namespace Ventes.GestionVente
 
                     tmpcaisse.RemiseEspece = montant;
                 }
-                else if ((comportement & ComportementReglement.PaiementEspèce) == ComportementReglement.PaiementEspèce
-                    && (comportement & MasqueTypeReglement) != ComportementReglement.EspèceDevise
-                    && (comportement & MasqueTypeReglement) != ComportementReglement.BonRéduc)
+                else if ((comportement & ComportementReglement.SDMonnaies) == ComportementReglement.SDMonnaies
+                    && (comportement & MasqueTypeReglement) != ComportementReglement.Devise
+                    && (comportement & MasqueTypeReglement) != ComportementReglement.BonCadeaux)
                 {
                     if (_InfoVente.SDMonnaie != null && _InfoVente.SDMonnaie.ReadOk())
                     {
@@ -316,7 +316,7 @@ namespace Ventes.GestionVente
                         tmpcaisse.RemiseEspece = montant;
                     }
                 }
-                else if (((Convert.ToInt32(this.browse1.GetCustomData(i, 0)) & (int)ComportementReglement.AutreReglement)) != 0)
+                else if (((Convert.ToInt32(this.browse1.GetCustomData(i, 0)) & (int)ComportementReglement.Devise)) != 0)
                 {
                     LGestionCaisse tmpcaisse = new LGestionCaisse();
                     foreach (LGestionCaisse Caisse in this._TmpGestionCaisses)
@@ -378,7 +378,7 @@ namespace Ventes.GestionVente
                 {
                     // Each message is serialized to XML and logged as a user-initiated trace of a
                     // blind deposit.
-                    InstInsToLog ins = new InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.TraceVente, new Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new Field("type", ((int)TypeMessage.Utilisateur).ToString()), new Field("TypeMessage", ((int)TypeMsgMsg.RemiseBanqueEnAveugle).ToString()), new Field("Message", new MsgSerialliseur(msg).ToXml()));
+                    InstInsToLog ins = new InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, TypeLogApplicatif.Vente, new Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)), new Field("type", ((int)Typeligne.Information).ToString()), new Field("TypeMessage", ((int)TypeMessage.Login).ToString()), new Field("Message", new MsgSerialliseur(msg).ToXml()));
                     instructions.Add(ins);
                 }
             }
@@ -485,7 +485,7 @@ namespace Ventes.GestionVente
             this.bReglement.ColForeColor = System.Drawing.Color.Black;
             this.bReglement.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bReglement.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bReglement.FormatChamp = Listes.ColumnCasing.Transforme;
+            this.bReglement.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bReglement.IconPackImg = null;
             this.bReglement.ListView = this.browse1;
             this.bReglement.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

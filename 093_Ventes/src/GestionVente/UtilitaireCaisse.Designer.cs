@@ -159,7 +159,7 @@ namespace Ventes.GestionVente
             // vAnnule
             // 
             this.vAnnule.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.eAnnuler;
+            this.vAnnule.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnule.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnule.IconSize = 32;
             this.vAnnule.Image = null;
@@ -178,7 +178,7 @@ namespace Ventes.GestionVente
             // vOk
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.eOk;
+            this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
@@ -247,7 +247,7 @@ namespace Ventes.GestionVente
             this.avDevise.PreActiveRechereche = false;
             this.avDevise.Size = new System.Drawing.Size(232, 21);
             this.avDevise.TabIndex = 8;
-            this.avDevise.TableToUse = RenraLix.AvRechFile.table.Monnaies;
+            this.avDevise.TableToUse = RenraLix.AvRechFile.table.Monnaie;
             this.avDevise.Titre = "";
             this.vToolTip.SetToolTip(this.avDevise, "");
             // 
@@ -333,7 +333,7 @@ namespace Ventes.GestionVente
             this.avLangage1.Size = new System.Drawing.Size(232, 21);
             this.avLangage1.TabIndex = 6;
             this.vToolTip.SetToolTip(this.avLangage1, "");
-            this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.deCulture;
+            this.avLangage1.TypeList = RenraLix.AvLangage.AvLangageType.RensarenLanguages;
             // 
             // vCode
             // 
@@ -445,7 +445,7 @@ namespace Ventes.GestionVente
             this.avPays1.PreActiveRechereche = false;
             this.avPays1.Size = new System.Drawing.Size(235, 21);
             this.avPays1.TabIndex = 16;
-            this.avPays1.TableToUse = RenraLix.AvRechFile.table.tPays;
+            this.avPays1.TableToUse = RenraLix.AvRechFile.table.Pays;
             this.avPays1.Titre = "";
             this.vToolTip.SetToolTip(this.avPays1, "");
             // 
@@ -847,7 +847,7 @@ namespace Ventes.GestionVente
                     break;
 
                 case ActionF8.Tiroir:
-                    if (LanveTo.VBVerrou.Autorisation(CSTRights.RechercheRapide_AccederTiroir, CSTRights.RechercheRapide_ForcerAccesTiroir,  this.FindForm(), _MsgLogin, _Tiroir))
+                    if (LanveTo.VBVerrou.Autorisation(CSTRights.Modif_Ouverture_Tiroir, CSTRights.Question_Ouverture_Tiroir,  this.FindForm(), _MsgLogin, _Tiroir))
                     {
                         return;
                     }

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using FormatVideo;
 using TemplateObjet;
+using API = TemplateObjet.API;
 using RepCommon;
 using RepGestionSQL;
 using RepClient;
@@ -112,7 +112,7 @@ namespace Ventes.HtmlFormat
                 {
                     TModReg ModeReg = LigVte.ModRegs.RechercherRemise((ComportementReglement)0x680000);
                     // A refused loyalty payment is ignored as if none were present.
-                    if (ModeReg != null && (int)ModeReg.Quarantaine == (int)RepCommon.TypeQuarantaine.Refusé)
+                    if (ModeReg != null && (int)ModeReg.Quarantaine == (int)RepCommon.TypeQuarantaine.Enable)
                         ModeReg = null;
                     bool Erreur = false;
                     // Balance available in this sale: points on the card plus points earned by
@@ -140,7 +140,7 @@ namespace Ventes.HtmlFormat
                                     MinMontant = ListPoints[1];
                         if (BoniPoint.Cadeau)
                             foreach (TSelecteur Selecteur in Carte.TypeCarte.Selecteurs)
-                                if (Selecteur.Quarantaine == (int)RepCommon.TypeQuarantaine.Normal && Selecteur.Type == (RepCommon.TypeSelecteur)0 && Selecteur.Donnee < MinMontant)
+                                if (Selecteur.Quarantaine == (int)RepCommon.TypeQuarantaine.Disable && Selecteur.Type == (RepCommon.TypeSelecteur)0 && Selecteur.Donnee < MinMontant)
                                     MinMontant = Selecteur.Donnee;
 
                         // Gifts already chosen consume points; going below zero means the customer

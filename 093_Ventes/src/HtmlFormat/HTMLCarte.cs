@@ -158,10 +158,10 @@ namespace Ventes.HtmlFormat
 
             if (LigVte != null)
             {
-                var ModReg = LigVte.ModRegs.RechercherRemise(RepCommon.ComportementReglement.RemiseGlobal);
+                var ModReg = LigVte.ModRegs.RechercherRemise(RepCommon.ComportementReglement.Remise);
                 // A discount in quarantine with status Supprimer counts as no discount, so no
                 // Remise row is shown.
-                if (ModReg != null && (ModReg.Quarantaine == RepCommon.TypeQuarantaine.Supprimer))
+                if (ModReg != null && (ModReg.Quarantaine == RepCommon.TypeQuarantaine.Enable))
                     ModReg = null;
 
                 if (ModReg != null)
@@ -179,14 +179,14 @@ namespace Ventes.HtmlFormat
 
                 // Gift amounts and gift articles are only totalled for Point and Fidelite cards.
                 // Other card types skip this whole block.
-                if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Point || Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Fidelite)
+                if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CartePoint || Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
                 {
                     var montant = 0M;
                     var article = 0;
 
                     switch (Carte.TypeCarte.OptionCarte.ActionCarte)
                     {
-                        case GestionBase.Carte.TypeCarte.Point:
+                        case GestionBase.Carte.TypeCarte.CartePoint:
                             var Point2 = (GestionBase.Carte.TPoint)Carte.TypeCarte.OptionCarte;
                             foreach (TLigVte.TInfoCadeaux Cadeaux in LigVte.ListCadeaux.Values)
                             {
@@ -204,7 +204,7 @@ namespace Ventes.HtmlFormat
                                 N_Point -= Cadeaux.Point * Cadeaux.Qte;
                             }
                             break;
-                        case GestionBase.Carte.TypeCarte.Fidelite:
+                        case GestionBase.Carte.TypeCarte.CarteFidelite:
                             var Fidelite = (GestionBase.Carte.TFidelite)Carte.TypeCarte.OptionCarte;
                             foreach (TLigVte.TInfoCadeaux Cadeaux in LigVte.ListCadeaux.Values)
                             {
@@ -288,7 +288,7 @@ namespace Ventes.HtmlFormat
                 Mini.TrFin();
             }
 
-            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Point)
+            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CartePoint)
             {
                 Mini.Tr();
                 Mini.Th("th_" + HTMLCarte.eCarte.Point);
@@ -300,7 +300,7 @@ namespace Ventes.HtmlFormat
                 Mini.TrFin();
             }
 
-            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.P100)
+            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteRemise)
             {
                 Mini.Tr();
                 Mini.Th("th_" + HTMLCarte.eCarte.P100Rem);
@@ -316,7 +316,7 @@ namespace Ventes.HtmlFormat
 
             // Fidelite cards get an extra header row and two value columns, cumulated and total.
             // Other card types use a single cell spanning both columns.
-            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Fidelite)
+            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
             {
                 Mini.Tr();
                 Mini.Th("th_Titre0");
@@ -335,7 +335,7 @@ namespace Ventes.HtmlFormat
             Mini.Th("th_" + HTMLCarte.eCarte.N_Article);
             Mini.AddBody(EnumDescription.ReturnDescription(HTMLCarte.eCarte.N_Article));
             Mini.ThFin();
-            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Fidelite)
+            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
             {
                 Mini.Td(HTMLCarte.eCarte.N_Article.ToString());
                 Mini.AddBody(Carte.N_Article.ToString());
@@ -354,7 +354,7 @@ namespace Ventes.HtmlFormat
             Mini.Th("th_" + HTMLCarte.eCarte.N_Passage);
             Mini.AddBody(EnumDescription.ReturnDescription(HTMLCarte.eCarte.N_Passage));
             Mini.ThFin();
-            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Fidelite)
+            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
             {
                 Mini.Td(HTMLCarte.eCarte.N_Passage.ToString());
                 Mini.AddBody(Carte.N_Passage.ToString());
@@ -371,7 +371,7 @@ namespace Ventes.HtmlFormat
             Mini.Th("th_" + HTMLCarte.eCarte.Vente);
             Mini.AddBody(EnumDescription.ReturnDescription(HTMLCarte.eCarte.Vente));
             Mini.ThFin();
-            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Fidelite)
+            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
             {
                 Mini.Td(HTMLCarte.eCarte.Vente.ToString());
                 Mini.AddBody(string.Format(format, "{0:c}", Carte.Vente));
@@ -384,7 +384,7 @@ namespace Ventes.HtmlFormat
             Mini.TdFin();
             Mini.TrFin();
 
-            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.Fidelite)
+            if (Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteFidelite)
             {
                 Mini.Tr();
                 Mini.Th("th_" + HTMLCarte.eCarte.MontantCadeaux);

@@ -11,11 +11,7 @@ using System.ComponentModel;
 using MethodInvoker		= System.Windows.Forms.MethodInvoker;
 using Cursors			= System.Windows.Forms.Cursors;
 
-using GestionBase.BaseDeDonnees;
 using GestionBase.ClassWrite;
-using GestionBase.Messages;
-using GestionBase.Historique;
-using GestionBase.Logging;
 using LoadResources;
 using RepCommon;
 using RepGestionBase;
@@ -183,9 +179,9 @@ namespace Ventes.HtmlFormat
 				this.LigneTableClient(html, Infoclient.date2, LoadPack.StringFormat("{0}/{1}/{2}", jJ3, mM3, aA3));
 			}
 			this.LigneTableClient(html, Infoclient.sexe , EnumDescription.ReturnDescription(Membre.Sexe));
-			this.LigneTableClient(html, Infoclient.crit1 , EncodeHtml(Membre.Crit1));
-			this.LigneTableClient(html, Infoclient.crit2 , EncodeHtml(Membre.Crit2));
-			this.LigneTableClient(html, Infoclient.crit3 , EncodeHtml(Membre.Crit3));
+			this.LigneTableClient(html, Infoclient.crit1 , Membre.Crit1);
+			this.LigneTableClient(html, Infoclient.crit2 , Membre.Crit2);
+			this.LigneTableClient(html, Infoclient.crit3 , Membre.Crit3);
 
 			// Date création
 

@@ -185,9 +185,9 @@ namespace Ventes.Statistiques
                 {
                     object[] values = (object[])Source.ContextReturnDatas;
                     vLabel1.Text = LoadPack.StringFormat("Ventes du magasin {0} du {1:d}",
-                        Parametre.CurrentUser.Params.PMagasin(values[2], values[3], values[4], values[5]),
+                        ProcedureFormatage.PMagasin(Parametre.CurrentUser.Params, values[2], values[3], values[4], values[5]),
                         DateTime.Now);
-                    vLabel2.Text = LoadPack.StringFormat("C.A. : {0}", Parametre.CurrentUser.Params.PPrix(values[1], values[6]));
+                    vLabel2.Text = LoadPack.StringFormat("C.A. : {0}", ProcedureFormatage.PPrix(Parametre.CurrentUser.Params, values[1], values[6]));
                     vLabel3.Text = LoadPack.StringFormat("Quantités vendues : {0}", values[0]);
                 }
             }

@@ -46,7 +46,7 @@ namespace Ventes.Statistiques
             // vClose
             // 
             this.vClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Abandonner;
+            this.vClose.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vClose.IconSize = 32;
             this.vClose.Image = null;

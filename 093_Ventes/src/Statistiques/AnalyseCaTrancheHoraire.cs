@@ -174,9 +174,9 @@ namespace Ventes.Statistiques
                 int typeIndice = (int)((Object[])Source.ContextDatas)[3];
                 List<DonneeIndice> lst = (List<DonneeIndice>)((ProgressTraitment)Source).ContextReturnData;
 
-                Graphs.TypeDonnees.Serie cartons = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Brut\nNombre de débits sans les mouvements de caisse et les débits en attente"), "#0.##", Graphs.TypeGraphSerie.Colonne);
-                Graphs.TypeDonnees.Serie clients = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Net\nNombre de débits sans les mouvements de caisse, les débits en attente, les retours et les émissions d'avoir"), "#0.##", Graphs.TypeGraphSerie.Colonne);
-                Graphs.TypeDonnees.Serie passage = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Passage\nNombre d'entrées dans le magasin"), "#0.##", Graphs.TypeGraphSerie.Colonne);
+                Graphs.TypeDonnees.Serie cartons = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Brut\nNombre de débits sans les mouvements de caisse et les débits en attente"), "#0.##", Graphs.TypeGraphSerie.Histogramme);
+                Graphs.TypeDonnees.Serie clients = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Net\nNombre de débits sans les mouvements de caisse, les débits en attente, les retours et les émissions d'avoir"), "#0.##", Graphs.TypeGraphSerie.Histogramme);
+                Graphs.TypeDonnees.Serie passage = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Passage\nNombre d'entrées dans le magasin"), "#0.##", Graphs.TypeGraphSerie.Histogramme);
                 // The visitor series is hidden but still added to the chart, because its Total()
                 // feeds the index totals above.
                 passage.Visible = false;
@@ -398,9 +398,9 @@ namespace Ventes.Statistiques
                     // "#" turns that result into a format string for the series.
                     format = string.Format(nfi, "#{0:c}", 0m);
                 }
-                Graphs.TypeDonnees.Serie ca = new Graphs.TypeDonnees.Serie(LoadPack.Translate("C.A"), format, Graphs.TypeGraphSerie.Colonne);
-                Graphs.TypeDonnees.Serie clients = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Client\nNombre de débits sans les mouvements de caisse et les débits en attente"), "#0.##", Graphs.TypeGraphSerie.Colonne);
-                Graphs.TypeDonnees.Serie passage = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Passage\nNombre d'entrées dans le magasin"), "#0.##", Graphs.TypeGraphSerie.Colonne);
+                Graphs.TypeDonnees.Serie ca = new Graphs.TypeDonnees.Serie(LoadPack.Translate("C.A"), format, Graphs.TypeGraphSerie.Histogramme);
+                Graphs.TypeDonnees.Serie clients = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Client\nNombre de débits sans les mouvements de caisse et les débits en attente"), "#0.##", Graphs.TypeGraphSerie.Histogramme);
+                Graphs.TypeDonnees.Serie passage = new Graphs.TypeDonnees.Serie(LoadPack.Translate("Passage\nNombre d'entrées dans le magasin"), "#0.##", Graphs.TypeGraphSerie.Histogramme);
                 passage.Visible = false;
                 int i = 0;
                 int dernieHeureCA = -1;

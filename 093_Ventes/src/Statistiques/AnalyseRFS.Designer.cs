@@ -197,7 +197,7 @@ namespace Ventes.Statistiques
             this.bHeaderR2.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR2.FormatChamp = Listes.ColumnCasing.mon;
+            this.bHeaderR2.FormatChamp = Listes.ColumnCasing.Monetaire;
             this.bHeaderR2.IconPackImg = null;
             this.bHeaderR2.ListView = this.browseR;
             this.bHeaderR2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -214,7 +214,7 @@ namespace Ventes.Statistiques
             this.bHeaderR3.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR3.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderR3.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderR3.IconPackImg = null;
             this.bHeaderR3.ListView = this.browseR;
             this.bHeaderR3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -231,7 +231,7 @@ namespace Ventes.Statistiques
             this.bHeaderR4.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR4.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderR4.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderR4.IconPackImg = null;
             this.bHeaderR4.ListView = this.browseR;
             this.bHeaderR4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -248,7 +248,7 @@ namespace Ventes.Statistiques
             this.bHeaderR5.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR5.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR5.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderR5.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderR5.IconPackImg = null;
             this.bHeaderR5.ListView = this.browseR;
             this.bHeaderR5.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -263,7 +263,7 @@ namespace Ventes.Statistiques
             this.bHeaderR9.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR9.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR9.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderR9.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderR9.IconPackImg = null;
             this.bHeaderR9.InfoToolTip = "Quantités/Clients";
             this.bHeaderR9.ListView = this.browseR;
@@ -280,7 +280,7 @@ namespace Ventes.Statistiques
             this.bHeaderR6.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR6.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR6.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderR6.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderR6.IconPackImg = null;
             this.bHeaderR6.ListView = this.browseR;
             this.bHeaderR6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -296,7 +296,7 @@ namespace Ventes.Statistiques
             this.bHeaderR7.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR7.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR7.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderR7.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderR7.IconPackImg = null;
             this.bHeaderR7.ListView = this.browseR;
             this.bHeaderR7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -313,7 +313,7 @@ namespace Ventes.Statistiques
             this.bHeaderR8.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR8.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR8.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderR8.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderR8.IconPackImg = null;
             this.bHeaderR8.ListView = this.browseR;
             this.bHeaderR8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -329,7 +329,7 @@ namespace Ventes.Statistiques
             this.bHeaderR10.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderR10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderR10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderR10.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderR10.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderR10.IconPackImg = null;
             this.bHeaderR10.ListView = this.browseR;
             this.bHeaderR10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -429,7 +429,7 @@ namespace Ventes.Statistiques
             this.bHeaderF2.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF2.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderF2.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderF2.IconPackImg = null;
             this.bHeaderF2.ListView = this.browseF;
             this.bHeaderF2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -446,7 +446,7 @@ namespace Ventes.Statistiques
             this.bHeaderF3.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF3.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderF3.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderF3.IconPackImg = null;
             this.bHeaderF3.ListView = this.browseF;
             this.bHeaderF3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -463,7 +463,7 @@ namespace Ventes.Statistiques
             this.bHeaderF4.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF4.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderF4.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderF4.IconPackImg = null;
             this.bHeaderF4.ListView = this.browseF;
             this.bHeaderF4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -480,7 +480,7 @@ namespace Ventes.Statistiques
             this.bHeaderF5.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF5.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF5.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderF5.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderF5.IconPackImg = null;
             this.bHeaderF5.ListView = this.browseF;
             this.bHeaderF5.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -495,7 +495,7 @@ namespace Ventes.Statistiques
             this.bHeaderF9.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF9.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF9.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderF9.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderF9.IconPackImg = null;
             this.bHeaderF9.InfoToolTip = "Quantités/Clients";
             this.bHeaderF9.ListView = this.browseF;
@@ -512,7 +512,7 @@ namespace Ventes.Statistiques
             this.bHeaderF6.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF6.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF6.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderF6.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderF6.IconPackImg = null;
             this.bHeaderF6.ListView = this.browseF;
             this.bHeaderF6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -528,7 +528,7 @@ namespace Ventes.Statistiques
             this.bHeaderF7.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF7.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF7.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderF7.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderF7.IconPackImg = null;
             this.bHeaderF7.ListView = this.browseF;
             this.bHeaderF7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -545,7 +545,7 @@ namespace Ventes.Statistiques
             this.bHeaderF8.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF8.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF8.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderF8.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderF8.IconPackImg = null;
             this.bHeaderF8.ListView = this.browseF;
             this.bHeaderF8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -561,7 +561,7 @@ namespace Ventes.Statistiques
             this.bHeaderF10.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderF10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderF10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderF10.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderF10.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderF10.IconPackImg = null;
             this.bHeaderF10.ListView = this.browseF;
             this.bHeaderF10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -661,7 +661,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF2.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF2.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderSF2.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderSF2.IconPackImg = null;
             this.bHeaderSF2.ListView = this.browseSF;
             this.bHeaderSF2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -678,7 +678,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF3.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF3.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderSF3.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderSF3.IconPackImg = null;
             this.bHeaderSF3.ListView = this.browseSF;
             this.bHeaderSF3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -695,7 +695,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF4.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF4.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderSF4.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderSF4.IconPackImg = null;
             this.bHeaderSF4.ListView = this.browseSF;
             this.bHeaderSF4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -712,7 +712,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF5.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF5.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF5.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderSF5.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderSF5.IconPackImg = null;
             this.bHeaderSF5.ListView = this.browseSF;
             this.bHeaderSF5.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -727,7 +727,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF9.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF9.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF9.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderSF9.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderSF9.IconPackImg = null;
             this.bHeaderSF9.InfoToolTip = "Quantités/Clients";
             this.bHeaderSF9.ListView = this.browseSF;
@@ -744,7 +744,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF6.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF6.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF6.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderSF6.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderSF6.IconPackImg = null;
             this.bHeaderSF6.ListView = this.browseSF;
             this.bHeaderSF6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -760,7 +760,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF7.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF7.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF7.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderSF7.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderSF7.IconPackImg = null;
             this.bHeaderSF7.ListView = this.browseSF;
             this.bHeaderSF7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -777,7 +777,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF8.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF8.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF8.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderSF8.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderSF8.IconPackImg = null;
             this.bHeaderSF8.ListView = this.browseSF;
             this.bHeaderSF8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -793,7 +793,7 @@ namespace Ventes.Statistiques
             this.bHeaderSF10.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderSF10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderSF10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderSF10.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderSF10.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderSF10.IconPackImg = null;
             this.bHeaderSF10.ListView = this.browseSF;
             this.bHeaderSF10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -893,7 +893,7 @@ namespace Ventes.Statistiques
             this.bHeaderV2.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV2.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderV2.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderV2.IconPackImg = null;
             this.bHeaderV2.ListView = this.browseV;
             this.bHeaderV2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -910,7 +910,7 @@ namespace Ventes.Statistiques
             this.bHeaderV3.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV3.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderV3.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderV3.IconPackImg = null;
             this.bHeaderV3.ListView = this.browseV;
             this.bHeaderV3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -927,7 +927,7 @@ namespace Ventes.Statistiques
             this.bHeaderV4.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV4.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderV4.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderV4.IconPackImg = null;
             this.bHeaderV4.ListView = this.browseV;
             this.bHeaderV4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -944,7 +944,7 @@ namespace Ventes.Statistiques
             this.bHeaderV5.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV5.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV5.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV5.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderV5.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderV5.IconPackImg = null;
             this.bHeaderV5.ListView = this.browseV;
             this.bHeaderV5.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -959,7 +959,7 @@ namespace Ventes.Statistiques
             this.bHeaderV9.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV9.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV9.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV9.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderV9.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderV9.IconPackImg = null;
             this.bHeaderV9.InfoToolTip = "Quantités/Clients";
             this.bHeaderV9.ListView = this.browseV;
@@ -976,7 +976,7 @@ namespace Ventes.Statistiques
             this.bHeaderV6.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV6.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV6.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV6.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderV6.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderV6.IconPackImg = null;
             this.bHeaderV6.ListView = this.browseV;
             this.bHeaderV6.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -992,7 +992,7 @@ namespace Ventes.Statistiques
             this.bHeaderV7.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV7.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV7.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV7.FormatChamp = Listes.ColumnCasing.bigintsep;
+            this.bHeaderV7.FormatChamp = Listes.ColumnCasing.Entier;
             this.bHeaderV7.IconPackImg = null;
             this.bHeaderV7.ListView = this.browseV;
             this.bHeaderV7.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1009,7 +1009,7 @@ namespace Ventes.Statistiques
             this.bHeaderV8.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV8.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV8.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV8.FormatChamp = Listes.ColumnCasing.percent;
+            this.bHeaderV8.FormatChamp = Listes.ColumnCasing.Pourcentage;
             this.bHeaderV8.IconPackImg = null;
             this.bHeaderV8.ListView = this.browseV;
             this.bHeaderV8.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1025,7 +1025,7 @@ namespace Ventes.Statistiques
             this.bHeaderV10.ColForeColor = System.Drawing.Color.Black;
             this.bHeaderV10.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bHeaderV10.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bHeaderV10.FormatChamp = Listes.ColumnCasing.numeric;
+            this.bHeaderV10.FormatChamp = Listes.ColumnCasing.Numeric;
             this.bHeaderV10.IconPackImg = null;
             this.bHeaderV10.ListView = this.browseV;
             this.bHeaderV10.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1036,7 +1036,7 @@ namespace Ventes.Statistiques
             // vFermer
             // 
             this.vFermer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.vFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.clo;
+            this.vFermer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Close;
             this.vFermer.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vFermer.IconSize = 32;
             this.vFermer.Image = null;

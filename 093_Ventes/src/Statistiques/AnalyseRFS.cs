@@ -51,28 +51,28 @@ namespace Ventes.Statistiques
             // Forces the first column of each list to the matching label format with its table
             // alias ("sf", "f", "r", "v"). These aliases must match those used in
             // SqlChampDeReference and in the SqlAddTable resources.
-            Browse.AutoFormat.ForceFormat(bHeaderSF1, Browse.FormatHeaderType.ssfamille, new string[] { "sf" });
+            Browse.AutoFormat.ForceFormat(bHeaderSF1, Browse.FormatHeaderType.Sous_famille, new string[] { "sf" });
             bHeaderSF1.procStyle = _TransformRFS;
-            Browse.AutoFormat.ForceFormat(bHeaderF1, Browse.FormatHeaderType.famille, new string[] { "f" });
+            Browse.AutoFormat.ForceFormat(bHeaderF1, Browse.FormatHeaderType.Famille, new string[] { "f" });
             bHeaderF1.procStyle = _TransformF;
-            Browse.AutoFormat.ForceFormat(bHeaderR1, Browse.FormatHeaderType.rayon, new string[] { "r" });
+            Browse.AutoFormat.ForceFormat(bHeaderR1, Browse.FormatHeaderType.Rayon, new string[] { "r" });
             bHeaderR1.procStyle = _TransformR;
-            Browse.AutoFormat.ForceFormat(bHeaderV1, Browse.FormatHeaderType.vendeur, new string[] { "v" });
+            Browse.AutoFormat.ForceFormat(bHeaderV1, Browse.FormatHeaderType.Vendeur, new string[] { "v" });
             bHeaderV1.procStyle = _TransformV;
             // Columns 2, 6 and 10 hold amounts, so they get currency formatting. Their cells then
             // hold a pair { value, currency }, which the total handlers below rely on.
-            Browse.AutoFormat.ForceFormat(bHeaderF2, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderF6, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderR2, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderR6, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderSF2, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderSF6, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderV2, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderV6, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderV10, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderR10, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderF10, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
-            Browse.AutoFormat.ForceFormat(bHeaderSF10, Browse.FormatHeaderType.MonnaieDecimal, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderF2, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderF6, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderR2, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderR6, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderSF2, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderSF6, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderV2, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderV6, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderV10, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderR10, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderF10, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            Browse.AutoFormat.ForceFormat(bHeaderSF10, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
             // Keep these copies and the placeholders in step: adding {0} to another column's SQL
             // also needs a field here and a matching line in _Lecture.
             bHeaderSF3ChampSQL = bHeaderSF3.ChampSQL;

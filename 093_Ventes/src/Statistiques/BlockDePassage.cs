@@ -284,8 +284,8 @@ namespace Ventes.Statistiques
             // Commande is called inside this block.
             lock (this)
             {
-                // The navigation queries use LIMIT, so only a MySQL connection is accepted.
-                if (LienSGBDM.SGBDM.ListeConnexions.TypeBase != StringSQL.BaseType.MYSQL)
+                // The navigation queries use LIMIT, so only a PostgreSQL connection (the base this suite speaks) is accepted.
+                if (LienSGBDM.SGBDM.ListeConnexions.TypeBase != StringSQL.BaseType.PostgreSQL8)
                     throw new TypeBaseNonSupporter();
 
                 // Construit le filtre
@@ -386,7 +386,7 @@ namespace Ventes.Statistiques
 
             lock (this)
             {
-                if (LienSGBDM.SGBDM.ListeConnexions.TypeBase != StringSQL.BaseType.MYSQL)
+                if (LienSGBDM.SGBDM.ListeConnexions.TypeBase != StringSQL.BaseType.PostgreSQL8)
                     throw new TypeBaseNonSupporter();
 
                 // Construit le filtre

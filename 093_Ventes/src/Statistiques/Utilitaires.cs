@@ -99,7 +99,7 @@ namespace Ventes.Statistiques
       var listRemove = new List<object>();
       // Without at least one Z-closing right, the cash journal and the daily sheet are removed
       // from the list.
-      if (!SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(new[] { JaldaNex.CSTRights.FeatureCloseZInCashierApp, JaldaNex.CSTRights.FeatureCloseZInBackOffice, JaldaNex.CSTRights.FeatureCloseZInServer }))
+      if (!SGBDM.Replicateur.CurrentRights.ContainsAtLeastOne(new[] { JaldaNex.CSTRights.EditZ }))
       {
         listRemove.Add(ListAction.Brouillard);
         listRemove.Add(ListAction.FeuilleJournee);
@@ -202,7 +202,7 @@ namespace Ventes.Statistiques
           t.TraitmentComplete += Maj_TraitmentComplete;
           // The automatic sub-options are copied only when an automatic mode is chosen; Cloture is
           // copied in every case.
-          if (controlCorrection1.OptionAuto != ParameCaisse.TOptionAuto.None)
+          if (controlCorrection1.OptionAuto != ParameCaisse.TOptionAuto.Aucun)
           {
             parame.OptionAuto = controlCorrection1.OptionAuto;
             if (controlCorrection1.CheckRFS)
@@ -419,7 +419,7 @@ namespace Ventes.Statistiques
               listSort.Add((SortEtiquettesStock)o);
             }
             option.SortEtiquettesStock = listSort.ToArray();
-            option.TypeBon = TypeBon.Etiquette;
+            option.TypeBon = TypeBon.Article;
             option.No_Etiquette = etqArt.Key;
             option.Intercalaire = false;
             option.Qte = 1;
@@ -488,7 +488,7 @@ namespace Ventes.Statistiques
       RepMessage message = SGBDM.Replicateur.Send(Source, query);
       // 250 is the only answer code taken as success; any other code is raised as a RepException,
       // so Maj_TraitmentComplete sees the message only on success.
-      if (message.AnswerCode != 250)
+      if ((int)message.AnswerCode != 250)
       {
         throw new RepException(message);
       }
@@ -735,11 +735,11 @@ namespace Ventes.Statistiques
       // Correction settings are loaded only for a connected user whose profile is not Master,
       // Expert or Whitecard; the same test guards saving, and the keys must match those in
       // Utilitaires_AvantSauvegardXml.
-      if (b != null && b.ProfilToken != JaldaNex.TokenKind.Master
-           && b.ProfilToken != JaldaNex.TokenKind.Expert
-           && b.ProfilToken != JaldaNex.TokenKind.Whitecard)
+      if (b != null && b.ProfilToken != JaldaNex.TokenKind.Central
+           && b.ProfilToken != JaldaNex.TokenKind.Console
+           && b.ProfilToken != JaldaNex.TokenKind.Consultation)
       {
-        controlCorrection1.OptionAuto = (ParameCaisse.TOptionAuto)user.GetParam(this.NomDeSauveGarde, "ParameCaisse.TOptionAuto", ParameCaisse.TOptionAuto.AutoDebut);
+        controlCorrection1.OptionAuto = (ParameCaisse.TOptionAuto)user.GetParam(this.NomDeSauveGarde, "ParameCaisse.TOptionAuto", ParameCaisse.TOptionAuto.Transfert);
         this.controlCorrection1.No_Sous_Famille = (string)user.GetParam(this.NomDeSauveGarde, "No_Sous_Famille", "");
         this.controlCorrection1.CheckRFS = (bool)user.GetParam(this.NomDeSauveGarde, "CheckRFS", false);
         this.controlCorrection1.CheckRetour = (bool)user.GetParam(this.NomDeSauveGarde, "CheckRetour", false);
@@ -777,9 +777,9 @@ namespace Ventes.Statistiques
       RepMessaging.RepConnectedUser b = SGBDM.Replicateur.CurrentUser;
       // Same profile test as when loading, so settings are written only for users whose settings
       // are read back.
-      if (b != null && b.ProfilToken != JaldaNex.TokenKind.Master
-      && b.ProfilToken != JaldaNex.TokenKind.Expert
-      && b.ProfilToken != JaldaNex.TokenKind.Whitecard)
+      if (b != null && b.ProfilToken != JaldaNex.TokenKind.Central
+      && b.ProfilToken != JaldaNex.TokenKind.Console
+      && b.ProfilToken != JaldaNex.TokenKind.Consultation)
       {
         user.SetParam(this.NomDeSauveGarde, "ParameCaisse.TOptionAuto", this.controlCorrection1.OptionAuto);
         user.SetParam(this.NomDeSauveGarde, "No_Sous_Famille", this.controlCorrection1.No_Sous_Famille);
@@ -909,7 +909,7 @@ namespace Ventes.Statistiques
       // vAnnuler
       // 
       this.vAnnuler.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-      this.vAnnuler.ButtonTemplate = VButtonTemplateType.Annuler;
+      this.vAnnuler.ButtonTemplate = VButtonTemplateType.Cancel;
       this.vAnnuler.DialogResult = DialogResult.Cancel;
       this.vAnnuler.IconSize = 32;
       this.vAnnuler.Image = null;
@@ -928,7 +928,7 @@ namespace Ventes.Statistiques
       // vOk
       // 
       this.vOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-      this.vOk.ButtonTemplate = VButtonTemplateType.Valider;
+      this.vOk.ButtonTemplate = VButtonTemplateType.OK;
       this.vOk.DialogResult = DialogResult.OK;
       this.vOk.IconSize = 32;
       this.vOk.Image = null;
@@ -1262,7 +1262,7 @@ namespace Ventes.Statistiques
       this.brouillardCaisseParam1.Location = new Point(0, 153);
       this.brouillardCaisseParam1.MinimumSize = new Size(397, 164);
       this.brouillardCaisseParam1.Name = "brouillardCaisseParam1";
-      this.brouillardCaisseParam1.Options = CronArgsBrouillard.BrouillardOptions.REFERENCE;
+      this.brouillardCaisseParam1.Options = CronArgsBrouillard.BrouillardOptions.Details;
       this.brouillardCaisseParam1.Padding = new Padding(4, 0, 4, 0);
       this.brouillardCaisseParam1.Size = new Size(550, 164);
       this.brouillardCaisseParam1.TabIndex = 1;
@@ -1350,7 +1350,7 @@ namespace Ventes.Statistiques
       /// <summary>
       /// Default journal options, used until the user's saved options are read.
       /// </summary>
-      public CronArgsBrouillard.BrouillardOptions Brouillard = CronArgsBrouillard.BrouillardOptions.REFERENCE | CronArgsBrouillard.BrouillardOptions.DATE | CronArgsBrouillard.BrouillardOptions.ENTETE | CronArgsBrouillard.BrouillardOptions.LIGNES | CronArgsBrouillard.BrouillardOptions.TRANCHE;
+      public CronArgsBrouillard.BrouillardOptions Brouillard = CronArgsBrouillard.BrouillardOptions.ZA4 | CronArgsBrouillard.BrouillardOptions.Details;
     }
 
     /// <summary>

@@ -232,7 +232,7 @@ namespace Ventes.VenteMassive
             // vAnnuler
             // 
             this.vAnnuler.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.CancelTemplate;
+            this.vAnnuler.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Cancel;
             this.vAnnuler.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.vAnnuler.IconSize = 32;
             this.vAnnuler.Image = null;
@@ -250,7 +250,7 @@ namespace Ventes.VenteMassive
             // vOK
             // 
             this.vOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.vOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OkTemplate;
+            this.vOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
             this.vOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.vOK.IconSize = 32;
             this.vOK.Image = null;

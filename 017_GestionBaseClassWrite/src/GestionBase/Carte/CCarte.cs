@@ -33,7 +33,14 @@ namespace GestionBase.Carte
         [Description("Montant fixe")]
         Montant,
         [Description("Selon les articles achetés")]
-        SelonArticle
+        SelonArticle,
+        // Named by 093 Ventes (OVentes.5: the card's composition filters the taxes).
+        [Description("Filtrage de taxe")]
+        FiltreTaxe,
+        // Named by 093 Ventes (OVentes.cs F3: gifts and a mixed advantage both open the gift
+        // dialog on gifts only; Cadeaux is SelonArticle).
+        [Description("Mixte")]
+        Mixte
     }
 
     public enum TypeCarte
@@ -45,7 +52,10 @@ namespace GestionBase.Carte
         [Description("Carte à points")]
         CartePoint,
         [Description("Carte avec une remise automatique en caisse")]
-        CarteRemise
+        CarteRemise,
+        // Named by 093 Ventes (OVentes.12: a card whose action changes the member's status).
+        [Description("Changement de statut")]
+        ChangementStatut
     }
 
     /// <summary>

@@ -35,7 +35,9 @@ namespace RepDaemon.Queries
 				new CtrlRepQuery(), new LocalResyncQuery(), new SearchForUpdateQuery(),
 				new LicenceQuery(), new SayQuery(),
 				// 004 ChangePassword: the check of the current password.
-				new UserOkQuery()
+				new UserOkQuery(),
+				// 035 RepFileExchange (050 SaveBDD, RestoreBDD, UrgencyMode).
+				new FileQuery()
 			};
 		}
 

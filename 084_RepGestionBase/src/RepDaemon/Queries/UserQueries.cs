@@ -237,7 +237,8 @@ namespace RepDaemon.Queries
 
 	/// <summary>
 	/// BACKUP : sauvegarde SQL de la base par pg_dump (outils de BddSaveUtilities) dans un fichier
-	/// de TmpPath ; réponse : le nom du fichier.
+	/// de TmpPath (.rensaren.sav, ce que 050 RestoreBDD recharge) ; réponse : le fichier, à
+	/// rapatrier par FILE (file://nom, ce que lit 050 SaveBDD).
 	/// </summary>
 	public class BackupQuery : RepQuery
 	{
@@ -245,13 +246,13 @@ namespace RepDaemon.Queries
 
 		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
 		{
-			return Answer(Query, RepProtocol.OK, Dump(Session));
+			return Answer(Query, RepProtocol.OK, RepClient.RepFileExchange.FileProtocol + Dump(Session));
 		}
 
 		internal static string Dump(RepSession Session)
 		{
 			string File = Session.Daemon.GetNewTmpFilename();
-			File = Path.ChangeExtension(File, ".sql");
+			File = Path.ChangeExtension(File, ".rensaren.sav");
 			PgTools.Run(Session.Daemon, "pg_dump", "--no-owner --no-privileges -f \"" + File + "\"");
 			Session.Daemon.SqlPool.SetInternalDataValue(Session.Traitment, Session.SqlConnection, RepGestionSQL.SqlConnectionsPool.InternalDataTypes.LastBackup, StringSQL.FormatSQLDateTime(DateTime.Now));
 			return Path.GetFileName(File);

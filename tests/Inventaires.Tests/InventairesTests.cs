@@ -1,0 +1,123 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using JaldaNex;
+using StockIdeal.Tests;
+using Xunit;
+
+namespace Inventaires.Tests
+{
+	/// <summary>
+	/// The stock counts in the client (the fixture of StockIdeal's tests: stores 1 and 2, model M1
+	/// with article 11 in store 1, stock 0, and article 12 in store 2, stock 10): the list of
+	/// inventories from "Stock|Inventaires", the preparation sent to the server from the model
+	/// selection, the stock sheet's inventory tab; driven through the windows' own handlers.
+	/// </summary>
+	public class InventairesTests : IDisposable
+	{
+		readonly Poste _Poste = new Poste();
+
+		public void Dispose()
+		{
+			_Poste.Dispose();
+		}
+
+		void Connecter()
+		{
+			_Poste.Connecter(new Rights(CSTRights.Params_WriteFicheStock, CSTRights.Params_ReadFicheStock, CSTRights.Inventaire_read,
+				CSTRights.Inventaire_write, CSTRights.Inventaire_saisie, CSTRights.PaFicheST));
+		}
+
+		/// <summary>An inventory prepared (state Open) on model M1: 10 computed, 8 counted in store 2.</summary>
+		void InventairePrepare()
+		{
+			_Poste.Sql("INSERT INTO invent (no_invent, libelle, date, filtre, priv, no_monnaies, state, date_derniere_prepa, percentprepa) VALUES (5, 'inventaire de printemps', now() - interval '1 day', '', 0, 1, 2, now(), 100)");
+			_Poste.Sql("INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VALUES (51, 5, 11, 0, 0, 10), (52, 5, 12, 10, 8, 10)");
+		}
+
+		/// <summary>
+		/// "Stock|Inventaires" is hidden before the login and shown behind it; the list shows the
+		/// prepared inventory among the current ones, "Créer" opens the preparation of a new one,
+		/// and "Modifier" on the prepared one opens the count entry (056's barcode entry) on it.
+		/// </summary>
+		[Fact]
+		public void LaListeCreeEtOuvreLaSaisieDeLInventaire()
+		{
+			InventairePrepare();
+			Assert.False(_Poste.Item(typeof(ListeInventaires)).Visible);
+			Connecter();
+			Assert.True(_Poste.Item(typeof(ListeInventaires)).Visible);
+
+			_Poste.Item(typeof(ListeInventaires)).PerformClick();
+			ListeInventaires Liste = Poste.Fenetre<ListeInventaires>();
+			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse1");
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste ne montre pas l'inventaire " + Poste.Journal);
+			Assert.Equal("Inventaire de printemps", Poste.Textes(Lignes, 1)[0], StringComparer.OrdinalIgnoreCase);
+
+			Poste.Champ<Button>(Liste, "vButtonTemplateCreate").PerformClick();
+			Preparation Prepa = Poste.Fenetre<Preparation>();
+			Assert.Equal("", Prepa.Inventaire.NoInvent);
+			Poste.Attendre(() => false, 500);
+			Prepa.Kill();
+			Assert.True(Poste.Attendre(() => Liste.Enabled), "la liste reste désactivée " + Poste.Journal);
+
+			Lignes.Selected = 0;
+			Poste.Champ<Button>(Liste, "vButtonTemplateModif").PerformClick();
+			SaisieInventaire Saisie = Poste.Fenetre<SaisieInventaire>();
+			Assert.Equal("5", Poste.Champ<RenraLix.AvRechFile>(Saisie, "AvRechFileInv").Choix);
+		}
+
+		/// <summary>
+		/// The model selection's action "Inventaires" (InventaireDirect) opens the preparation with
+		/// the selection's filter in its panel (InvPreparationCtrl); "Valider" sends it to the
+		/// server as the cron task TacheCronPrepInv (LAUNCHCRON), which creates the inventory,
+		/// prepared (state Open) with the computed stock of each article.
+		/// </summary>
+		[Fact]
+		public void LaPreparationDepuisLaSelectionEstFaiteParLeServeur()
+		{
+			Connecter();
+			ExtractionWindow.FrontEndFilterComponent Filtre = new ExtractionWindow.FrontEndFilterComponent();
+			Filtre.XMLFilter = new RepGestionBase.Utilitaire.Inventaires.Inventaire().XMLFilter;
+			PlugIns.PluginEntry Action = PlugIns.PluginManager.DefaultManager.GetAllEntries().Single(e => e is PlugIns.PluginSelectModele && e.CallEntry.Name == "InventaireDirect");
+			Assert.True(Action.Control(LienSGBDM.SGBDM.Replicateur.CurrentLicence, LienSGBDM.SGBDM.Replicateur.CurrentRights));
+			Action.Launch(new object[] { PlugIns.PluginSelectList.TypeParam.ListCrit, Filtre });
+
+			Preparation Prepa = Poste.Fenetre<Preparation>();
+			InvPreparationCtrl Panneau = Poste.Champ<InvPreparationCtrl>(Prepa, "invPreparationCtrl1");
+			Poste.Champ<Control>(Panneau, "vTextBox1").Text = "Inventaire d'été";
+			Poste.Cliquer(Poste.Champ<Control>(Prepa, "vButtonTemplateOK"));
+
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT state FROM invent WHERE libelle = 'inventaire d''été'")) == "2", 60000),
+				"l'inventaire n'est pas préparé : " + Convert.ToString(_Poste.Sql("SELECT string_agg(libelle || ':' || state, ' ') FROM invent")) + Poste.Journal);
+			Assert.Equal("11:0 12:10", Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || qsr, ' ' ORDER BY no_article) FROM invarticle")));
+		}
+
+		/// <summary>
+		/// The stock sheet (FSMere) carries the tab "inventory by model" (InventByModele); on model
+		/// M1 it lists the prepared inventory with its computed and counted stock.
+		/// </summary>
+		[Fact]
+		public void LOngletDeLaFicheStockMontreLesInventairesDuModele()
+		{
+			InventairePrepare();
+			_Poste.Sql("UPDATE modele SET libelle = 'pull', flag = 0; UPDATE critmod SET libelle = 'bleu', no_collection = 1");
+			Connecter();
+			_Poste.Item(typeof(FicheStock.FSMere)).PerformClick();
+			FicheStock.FSMere Fiche = Poste.Fenetre<FicheStock.FSMere>();
+			Browse.Browse Modeles = Poste.Champ<Browse.Browse>(Fiche, "browse1");
+			Assert.True(Poste.Attendre(() => Modeles.Items.Count > 0), "la liste des modèles reste vide " + Poste.Journal);
+			Modeles.Selected = 0;
+			ObnoTor.FormFlottante.ConteneurTabForm Conteneur = Poste.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(Fiche, "conteneurTabForm1");
+			InventByModele Onglet = Conteneur.TabForms.OfType<InventByModele>().Single();
+			Conteneur.SelectedTab = (TabPage)Onglet.Parent;
+
+			Listes.BListView Liste = Poste.Champ<Listes.BListView>(Onglet, "listeAvecBouton1");
+			Assert.True(Poste.Attendre(() => Liste.Items.Count > 0), "l'onglet reste vide " + Poste.Journal);
+			string[] Textes = Liste.Items.Cast<Listes.BListViewItem>().Select(i => string.Join("|", i.data.Select(d => Convert.ToString(d.donnee)))).ToArray();
+			Assert.Contains(Textes, t => t.StartsWith("Inventaire de printemps"));
+			Assert.Contains(Textes, t => t.StartsWith("Quantité en stock|10"));
+			Assert.Contains(Textes, t => t.StartsWith("Quantité inventoriée|8"));
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using DesignProgress;
+using JaldaNex;
+using LectureCodeBarres;
+using Referencier.Tests;
+using Xunit;
+
+namespace Pririfen.Tests
+{
+	/// <summary>
+	/// The till hook PluginCodeBon: a voucher of the partner ("RB" + EAN-13, the amount in its
+	/// digits) scanned at the till finds nothing in the base (067 QueVeuxTu), then the hook writes
+	/// a store voucher through the server and hands its number back to the till. The plug-in that
+	/// registers the hook (PluginParametrage) waits for 093 Ventes, so the hook is run here as
+	/// 067's QueVeuxTu runs its entries once nothing is found (RunPlug with the search as context).
+	/// </summary>
+	public class CodeBonTests : IDisposable
+	{
+		readonly Poste _Poste = new Poste();
+
+		public void Dispose()
+		{
+			_Poste.Dispose();
+		}
+
+		[Fact]
+		public void UnBonPririfenScanneEstCreeParLeServeur()
+		{
+			_Poste.Connecter(new Rights(true));
+			string Corps = "200000001250";
+			string Code = "RB" + Corps + TemplateObjet.API.Ean13.CalCulKey(Corps);
+			ObnoTor.VForm Caisse = new ObnoTor.VForm();
+			Caisse.Show();
+			int Fins = 0;
+			Exception Erreur = null;
+			QueVeuxTu Recherche = new QueVeuxTu(Caisse, Caisse, delegate (Traitment Source, Exception Error, ref bool Handled) { Fins++; Erreur = Error; Handled = true; });
+			Recherche.Rechercher(Code);
+			Assert.True(Poste.Attendre(() => Fins == 1), "la recherche ne finit pas " + Poste.Journal);
+			Assert.Empty(Recherche.Informations);
+
+			PlugIns.Addons.PluginComportement.PluginComportementEnvironment Env = new PlugIns.Addons.PluginComportement.PluginComportementEnvironment(Recherche);
+			new PluginCodeBon().RunPlug(new PluginLectureCode(typeof(PluginCodeBon)), Env);
+
+			Assert.Equal("Attendre", Env.NoReturns);
+			Assert.True(Poste.Attendre(() => Fins == 2), "le bon n'est pas rendu " + Poste.Journal);
+			Assert.Null(Erreur);
+			QueVeuxTu.RetourBon Bon = Assert.IsType<QueVeuxTu.RetourBon>(Assert.Single(Recherche.Informations));
+			Assert.Equal("12.5|" + (int)RepCommon.TType_Bon.BonCadeaux + "|Pririfen|" + Code.Substring(2),
+				Convert.ToString(_Poste.Sql("SELECT concat_ws('|', b.montant, b.type_bon, b.libelle, c.code) FROM bon AS b JOIN code AS c ON (c.no_code = b.no_code) WHERE b.no_bon = " + Bon.No_Bon)));
+			Caisse.Kill();
+		}
+	}
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using JaldaNex;
+using Listes;
+using MelnoBex;
+using Plugins.Tests;
+using Xunit;
+
+namespace Ventes.Tests
+{
+	/// <summary>
+	/// 093's windows behind the login (hB's jobs): the sales list and its detail, the revenue
+	/// analyses of the till statistics, the bulk sale (VenteNegoce with SaisieMasseVente), on
+	/// rows the tests put in (store 1, a day with two debits of two sub-families).
+	/// </summary>
+	public class FenetresVentesTests : IDisposable
+	{
+		readonly Poste _P = new Poste(typeof(PluginParametrage));
+		static readonly string Jour = DateTime.Today.ToString("yyyy-MM-dd");
+
+		public FenetresVentesTests()
+		{
+			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E')");
+			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
+			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1)");
+			_P.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'textile')");
+			_P.Sql("INSERT INTO famille (no_famille, no_rayon, code_famille, code_rf, libelle) VALUES (1, 1, '1', '11', 'hauts')");
+			_P.Sql("INSERT INTO sous_famille (no_sous_famille, no_famille, code_rfs, libelle) VALUES (1, 1, '111', 'chemises'), (2, 1, '112', 'pulls')");
+			_P.Sql("INSERT INTO vendeur (no_vendeur, nom, prenom) VALUES (1, 'MARTIN', 'paul')");
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte, libelle) VALUES (1, 1, 1, '" + Jour + "', 'journee')");
+			_P.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, n_debit, flag, no_vendeur) VALUES (10, 1, 16385, 0, 1), (11, 1, 32769, 0, 1)");
+			_P.Sql("INSERT INTO detvte (no_detvte, no_ligvte, qt_vte, pv, pvt, remise, no_sous_famille, no_vendeur, date_vte) VALUES " +
+				"(100, 10, 1, 20, 20, 0, 1, 1, '" + Jour + "'), (101, 11, 2, 15, 30, 5, 2, 1, '" + Jour + "')");
+			_P.Sql("INSERT INTO modreg (no_modreg, no_ligvte, rg) VALUES (200, 10, 20), (201, 11, 25)");
+		}
+
+		public void Dispose()
+		{
+			_P.Dispose();
+		}
+
+		static RepCommon.ParameCaisse Journee()
+		{
+			return new RepCommon.ParameCaisse { DateDeb = DateTime.Today, DateFin = DateTime.Today, ListMagasin = new System.Collections.Generic.List<string> { "1" }, AllCaisse = true };
+		}
+
+		/// <summary>
+		/// Ventes|Liste des ventes is hidden before the login and shown with the sales rights;
+		/// ListeVentes lists the day, and the day chosen lists its two debits with their amount.
+		/// </summary>
+		[Fact]
+		public void LaListeDesVentesMontreLaJourneeEtSesDebits()
+		{
+			VBaseMenuItem Item = _P.Item(typeof(ListeVentes));
+			Assert.False(Item.Visible);
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Read_CA_Vente));
+			Assert.True(Item.Visible);
+			ListeVentes F = _P.Ouvrir<ListeVentes>();
+			Browse.Browse Jours = Poste.Champ<Browse.Browse>(F, "browse1");
+			Assert.True(Poste.Attendre(() => Jours.Items.Count == 1), "journée non listée " + Poste.Journal);
+			Jours.Selected = 0;
+			Browse.Browse Debits = Poste.Champ<Browse.Browse>(F, "browse2");
+			Assert.True(Poste.Attendre(() => Debits.Items.Count == 2), "débits non listés " + Poste.Journal);
+			Assert.Equal(new[] { "10", "11" }, Enumerable.Range(0, 2).Select(i => Convert.ToString(Debits.GetChampDeReference(i))).OrderBy(n => n));
+		}
+
+		/// <summary>
+		/// The till statistics by department/family/sub-family (AnalyseRFS, ListAction.CA) of the
+		/// day: the department tab read at load, the sub-family tab when shown, one row per
+		/// sub-family.
+		/// </summary>
+		[Fact]
+		public void LAnalyseParSousFamilleTotaliseLaJournee()
+		{
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.CaRFSV));
+			using (Statistiques.AnalyseRFS A = new Statistiques.AnalyseRFS(Journee()))
+			{
+				A.Show();
+				// The first tab (departments) is read at load: one department.
+				Browse.Browse R = Poste.Champ<Browse.Browse>(A, "browseR");
+				Assert.True(Poste.Attendre(() => R.Items.Count == 1), "rayons non listés " + Poste.Journal);
+				// The sub-families' tab is read when shown.
+				MelnoBex.VTabControl Onglets = Poste.Champ<MelnoBex.VTabControl>(A, "vTabControl1");
+				Onglets.SelectedTab = Poste.Champ<TabPage>(A, "vSousfamille");
+				Browse.Browse L = Poste.Champ<Browse.Browse>(A, "browseSF");
+				Assert.True(Poste.Attendre(() => L.Items.Count == 2), "sous-familles non listées " + Poste.Journal);
+				Assert.Equal(new[] { "1", "2" }, Enumerable.Range(0, 2).Select(i => Convert.ToString(L.GetChampDeReference(i))).OrderBy(n => n));
+			}
+		}
+
+		/// <summary>
+		/// Ventes|Analyse du C.A. (AnalyseCA, right Ventes_CA): the translucent window of the
+		/// day's revenue of the station's store, refreshed by its timer when detvte changes.
+		/// </summary>
+		[Fact]
+		public void LAnalyseDuCADuJourMontreLeCAduMagasin()
+		{
+			VBaseMenuItem Item = _P.Item(typeof(Statistiques.AnalyseCA));
+			Assert.False(Item.Visible);
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_CA));
+			Assert.True(Item.Visible);
+			LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin = "1";
+			Statistiques.AnalyseCA F = _P.Ouvrir<Statistiques.AnalyseCA>();
+			Label CA = Poste.Champ<Label>(F, "vLabel2");
+			Assert.True(Poste.Attendre(() => CA.Text.Replace(",", ".").Contains("45.00")), "C.A. non affiché " + CA.Text + " " + Poste.Journal);
+			Assert.Contains("3", Poste.Champ<Label>(F, "vLabel3").Text);
+			F.Close();
+		}
+
+		/// <summary>
+		/// C.A. général (ListAction.CAGeneral): the store's tickets, quantities and revenue, and
+		/// the total row.
+		/// </summary>
+		[Fact]
+		public void LeCAGeneralTotaliseLesMagasins()
+		{
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.CaGeneral));
+			using (Statistiques.AnalyseGeneral A = new Statistiques.AnalyseGeneral(Journee()))
+			{
+				ListView L = Poste.Champ<ListView>(A, "listCA");
+				Assert.Equal(2, L.Items.Count);
+				Assert.Equal("2", L.Items[0].SubItems[1].Text);
+				Assert.Equal("45.00", L.Items[1].SubItems[3].Text.Replace(",", "."));
+			}
+		}
+
+		/// <summary>
+		/// The blind bank deposit of the end of day (RBAvengle, opened by FinJournee with the day
+		/// and the login): the cashier's amount for cash, equal to the cash payments of the day,
+		/// is written as the day's deposit (remiseaveugle) and its cash record (gestioncaisse).
+		/// </summary>
+		[Fact]
+		public void LaRemiseEnBanqueAveugleEcritLeMontantSaisi()
+		{
+			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag, remiseaveugle) VALUES (1, NULL, 'ES', 'especes', " + (int)RepCommon.ComportementReglement.Espece + ", true)");
+			_P.Sql("UPDATE modreg SET no_reglement = 1");
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));
+			InfoVente Info = new InfoVente { No_EntVte = "1", No_Magasin = "1", No_Monnaies = "1", NomMonnaies = "euro", Caisse = 1, Code_Magasin = 1, Date_Vte = DateTime.Today };
+			GestionVente.RBAvengle R = new GestionVente.RBAvengle();
+			ObnoTor.VForm W = R.CreateRecordWindow(_P.Principale);
+			R.SetBrowseContext(new object[] { Info, new RepGestionBase.Utilitaire.MessageLog.MsgLogin() });
+			R.LoadData("1");
+			Browse.Browse L = Poste.Champ<Browse.Browse>(R, "browse1");
+			Assert.True(Poste.Attendre(() => L.Items.Count == 1), "modes non listés " + Poste.Journal);
+			L.Items[0].data[1].Donnee = new object[] { 45m, "E" };
+			Poste.Champ<Button>(W, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToDecimal(_P.Sql("SELECT COALESCE(SUM(montant), 0) FROM remiseaveugle WHERE no_entvte = 1 AND no_reglement = 1")) == 45m), "remise non écrite " + Poste.Journal);
+			Assert.Equal(45m, Convert.ToDecimal(_P.Sql("SELECT remiseespece FROM gestioncaisse WHERE no_entvte = 1")));
+		}
+
+		/// <summary>
+		/// Ventes|Rétrocession à un confrère: VenteNegoce's "Créer" opens SaisieMasseVente; a debit
+		/// of one line (barcode, quantity, price) for store 1 is written through the server under
+		/// a new day of till 0, and listed.
+		/// </summary>
+		[Fact]
+		public void UneVenteMassiveEstSaisieEtListee()
+		{
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
+			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1)");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000050', 0)");
+			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 1)");
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));
+			VenteMassive.VenteNegoce F = _P.Ouvrir<VenteMassive.VenteNegoce>();
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
+			Form R = null;
+			Assert.True(Poste.Attendre(() => (R = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is IBrowseRecordFormTemplateContainer && f.Visible)) != null), "fiche non ouverte " + Poste.Journal);
+			VenteMassive.SaisieMasseVente S = (VenteMassive.SaisieMasseVente)((IBrowseRecordFormTemplateContainer)R).GetContain();
+			Poste.Champ<RenraLix.AvRechFile>(S, "avMagasin").Choix = "1";
+			Poste.Champ<VTextBox>(S, "vMotif").Text = "confrere";
+			Poste.Champ<DataGridView>(S, "gridLignes").Rows.Add("3000000000050", 3, 12.5m);
+			Poste.Champ<Button>(R, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) JOIN entvte AS e ON (e.no_entvte = l.no_entvte) WHERE e.caisse = 0 AND d.no_article = 500 AND d.qt_vte = 3 AND l.libelle = 'confrere'")) == 1), "vente non écrite " + Poste.Journal);
+			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse");
+			Assert.True(Poste.Attendre(() => L.Items.Count == 1), "vente non listée " + Poste.Journal);
+		}
+	}
+}
