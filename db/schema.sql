@@ -3001,3 +3001,29 @@ ALTER TABLE ligvte ADD COLUMN IF NOT EXISTS n_detail integer DEFAULT 0;
 ALTER TABLE ligvte ADD COLUMN IF NOT EXISTS n_maj integer DEFAULT 0;
 -- 093 Ventes (RBAvengle: the payment modes counted in the blind deposit)
 ALTER TABLE reglement ADD COLUMN IF NOT EXISTS remiseaveugle boolean DEFAULT false;
+
+-- 093 Ventes (OVentes.DebutDeLaVente, RepGestionBase.TListePC/TPC/TLigPC): named lists of PCs
+-- whose lines give a value per PC code (the "Boutique des débits TP" sector of the till)
+CREATE TABLE IF NOT EXISTS listepc (
+  no_listepc bigint NOT NULL,
+  nomlistepc varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_listepc)
+);
+CREATE TABLE IF NOT EXISTS pc (
+  no_pc bigint NOT NULL,
+  nompc varchar DEFAULT '',
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_pc)
+);
+CREATE TABLE IF NOT EXISTS ligpc (
+  no_listepc bigint NOT NULL,
+  codepc varchar NOT NULL,
+  valeur varchar DEFAULT '',
+  PRIMARY KEY (no_listepc, codepc)
+);
+-- 093 Ventes (OVentes.DebutDeLaVente: the cashier's commission status, 'O' or 'N'; no column
+-- holds it, so no seller is commissioned)
+CREATE OR REPLACE FUNCTION usp_plr_getvendeurcommisionne(codevendeur varchar) RETURNS char AS $$
+  SELECT 'N'::char;
+$$ LANGUAGE sql;

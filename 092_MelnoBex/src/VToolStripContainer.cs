@@ -12,6 +12,8 @@ namespace MelnoBex
         #region constructeur
         public VToolStripContainer()
         {
+            // Mono's ToolStripPanel lacks SupportsTransparentBackColor (.NET's has it): the designers' Transparent panels (093 ModificationVte) need it.
+            foreach (Control p in new Control[] { TopToolStripPanel, BottomToolStripPanel, LeftToolStripPanel, RightToolStripPanel }) typeof(Control).GetMethod("SetStyle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(p, new object[] { ControlStyles.SupportsTransparentBackColor, true });
         }
         #endregion 
 

@@ -77,16 +77,18 @@ namespace Ventes
 	/// </summary>
 	public static class IVentesCaisse
 	{
-		/// <summary>The shop of the till: its name in the window's note when it has none.</summary>
+		/// <summary>
+		/// The shop of the till (called from the till start's background read): the sale window
+		/// has no place that shows it; the note belongs to the sale.
+		/// </summary>
 		public static void SetBoutique(this IVentes Fenetre, TBoutique Boutique)
 		{
-			if (string.IsNullOrEmpty(Fenetre.Note)) Fenetre.Note = Boutique.Nom;
 		}
 
-		/// <summary>The cashier's full name in the cashier box.</summary>
+		/// <summary>The cashier's full name in the cashier box (called from a background read).</summary>
 		public static void SetOutilVendeur(this IVentes Fenetre, TOutilVendeur OutilVendeur)
 		{
-			Fenetre.ControlCaissier.Text = OutilVendeur.NomCompletDuVendeur;
+			Fenetre.GetForm().BeginInvoke((MethodInvoker)delegate { Fenetre.ControlCaissier.Text = OutilVendeur.NomCompletDuVendeur; });
 		}
 
 		/// <summary>The cashier's name in the cashier box (no seller: left as it is).</summary>

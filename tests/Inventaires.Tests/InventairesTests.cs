@@ -54,8 +54,9 @@ namespace Inventaires.Tests
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste ne montre pas l'inventaire " + Poste.Journal);
 			Assert.Equal("Inventaire de printemps", Poste.Textes(Lignes, 1)[0], StringComparer.OrdinalIgnoreCase);
 
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
 			Poste.Champ<Button>(Liste, "vButtonTemplateCreate").PerformClick();
-			Preparation Prepa = Poste.Fenetre<Preparation>();
+			Preparation Prepa = Poste.Fenetre<Preparation>(f => !Avant.Contains(f));
 			Assert.Equal("", Prepa.Inventaire.NoInvent);
 			Poste.Attendre(() => false, 500);
 			Prepa.Kill();
@@ -91,6 +92,14 @@ namespace Inventaires.Tests
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT state FROM invent WHERE libelle = 'inventaire d''été'")) == "2", 60000),
 				"l'inventaire n'est pas préparé : " + Convert.ToString(_Poste.Sql("SELECT string_agg(libelle || ':' || state, ' ') FROM invent")) + Poste.Journal);
 			Assert.Equal("11:0 12:10", Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || qsr, ' ' ORDER BY no_article) FROM invarticle")));
+
+			// The box telling the preparation started, closed; then the preparation (Mono leaves it
+			// open: its close is asked while the box still disables it).
+			PreparationDemarree Boite = Poste.Fenetre<PreparationDemarree>();
+			Poste.Cliquer(Poste.Champ<Control>(Boite, "vButtonTemplate1"));
+			Assert.True(Poste.Attendre(() => Prepa.IsDisposed || Prepa.Enabled), "la préparation reste désactivée");
+			if (!Prepa.IsDisposed)
+				Prepa.Kill();
 		}
 
 		/// <summary>

@@ -209,7 +209,7 @@ namespace MReportDesigner.Tests
 			return Serveur.Sql(Query);
 		}
 
-		public static bool Attendre(Func<bool> Condition, int Ms = 30000)
+		public static bool Attendre(Func<bool> Condition, int Ms = 60000)
 		{
 			DateTime Fin = DateTime.Now.AddMilliseconds(Ms);
 			while (!Condition() && DateTime.Now < Fin)

@@ -8,11 +8,11 @@ using Xunit;
 namespace Pririfen.Tests
 {
 	/// <summary>
-	/// The till hook PluginCodeBon: a voucher of the partner ("RB" + EAN-13, the amount in its
-	/// digits) scanned at the till finds nothing in the base (067 QueVeuxTu), then the hook writes
-	/// a store voucher through the server and hands its number back to the till. The plug-in that
-	/// registers the hook (PluginParametrage) waits for 093 Ventes, so the hook is run here as
-	/// 067's QueVeuxTu runs its entries once nothing is found (RunPlug with the search as context).
+	/// The till hook PluginCodeBon, registered by the plug-in Pririfen.PluginParametrage (found by
+	/// the client's scan of its folder) through 067's hook PluginLectureCode: a voucher of the
+	/// partner ("RB" + EAN-13, the amount in its digits) searched at the till (067 QueVeuxTu, as
+	/// the till's search runs it) finds nothing while the licence lacks the specific "Pririfen";
+	/// with it, the hook writes a store voucher through the server and hands its number back.
 	/// </summary>
 	public class CodeBonTests : IDisposable
 	{
@@ -37,11 +37,10 @@ namespace Pririfen.Tests
 			Recherche.Rechercher(Code);
 			Assert.True(Poste.Attendre(() => Fins == 1), "la recherche ne finit pas " + Poste.Journal);
 			Assert.Empty(Recherche.Informations);
+			Assert.Equal(0L, Convert.ToInt64(_Poste.Sql("SELECT count(*) FROM bon")));
 
-			PlugIns.Addons.PluginComportement.PluginComportementEnvironment Env = new PlugIns.Addons.PluginComportement.PluginComportementEnvironment(Recherche);
-			new PluginCodeBon().RunPlug(new PluginLectureCode(typeof(PluginCodeBon)), Env);
-
-			Assert.Equal("Attendre", Env.NoReturns);
+			CodeClientTests.LicencePririfen();
+			Recherche.Rechercher(Code);
 			Assert.True(Poste.Attendre(() => Fins == 2), "le bon n'est pas rendu " + Poste.Journal);
 			Assert.Null(Erreur);
 			QueVeuxTu.RetourBon Bon = Assert.IsType<QueVeuxTu.RetourBon>(Assert.Single(Recherche.Informations));

@@ -139,7 +139,8 @@ namespace Rensaren.Tests
 					Assert.True(Champ<Button>(Fenetre, "vButtonMajSee").Visible);
 					Installer.PerformClick();
 					// update.exe waits for the service's process (this one: 30 s under Unix), then copies.
-					Assert.True(Poste.Attendre(() => File.ReadAllText(Path.Combine(Programme, "lisezmoi.txt")) == "version 99.1", 120000), "update.exe installed nothing");
+					// (The file is missing for a moment while update.exe replaces it.)
+					Assert.True(Poste.Attendre(() => { try { return File.ReadAllText(Path.Combine(Programme, "lisezmoi.txt")) == "version 99.1"; } catch (IOException) { return false; } }, 120000), "update.exe installed nothing");
 				}
 				finally
 				{
@@ -206,30 +207,25 @@ namespace Rensaren.Tests
 				string Fichier = Path.Combine(Poste.Dossier, "import-" + Serveur.Port + ".theme.xml");
 				File.WriteAllText(Fichier, "<rensaren_theme><options><element key=\"paramsuseralerttransparency\">42</element></options></rensaren_theme>");
 				object Avant = Parametre.CurrentUser.Params["ParamsUserAlertTransparency"];
-				logger.RensarenLogs.logs.NewLogError += E => File.AppendAllText("/tmp/hg-th.txt", "ERR " + E.Ex + "\n"); // DEBUG-HG
-				Application.ThreadException += (o, x) => File.AppendAllText("/tmp/hg-th.txt", "THREADEX " + x.Exception + "\n"); // DEBUG-HG
-				File.AppendAllText("/tmp/hg-th.txt", "connected\n"); // DEBUG-HG
+				string Reglages = Path.Combine(Poste.Dossier, "Local", "local-params.xml"), ReglagesAvant = File.ReadAllText(Reglages);
 				try
 				{
 					Form Import = Ouvrir(typeof(Parametrage.ImportTheme));
 					Champ<RenraLix.AvFichier>(Import, "avFichier1").Fichier = Fichier;
-					File.AppendAllText("/tmp/hg-th.txt", "opened\n"); // DEBUG-HG
 					Champ<Button>(Import, "vButtonTemplateOK").PerformClick();
-					File.AppendAllText("/tmp/hg-th.txt", "clicked\n"); // DEBUG-HG
 					Form Accepter = null;
 					Assert.True(Poste.Attendre(() => (Accepter = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "ThemeAccept" && f.Visible)) != null, 30000), "ThemeAccept does not open");
 					Assert.Equal(42, Convert.ToInt32(Parametre.CurrentUser.Params["ParamsUserAlertTransparency"]));
-					File.AppendAllText("/tmp/hg-th.txt", "accept\n"); // DEBUG-HG
 					Champ<Button>(Accepter, "vButtonOK").PerformClick();
 					Assert.True(Poste.Attendre(() => Accepter.IsDisposed), "the theme is not saved");
 					// A theme option is a setting of this machine: saved in its local settings file.
-					Assert.Matches("(?i)<paramsuseralerttransparency>42<", File.ReadAllText(Path.Combine(Poste.Dossier, "Local", "local-params.xml")));
+					Assert.Matches("(?i)<paramsuseralerttransparency>42<", File.ReadAllText(Reglages));
 				}
 				finally
 				{
-					File.AppendAllText("/tmp/hg-th.txt", "finally\n"); // DEBUG-HG
 					Fermer();
 					Parametre.CurrentUser.Params["ParamsUserAlertTransparency"] = Avant;
+					File.WriteAllText(Reglages, ReglagesAvant);
 					Poste.Deconnecter();
 				}
 			}

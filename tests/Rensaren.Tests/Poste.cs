@@ -66,6 +66,9 @@ namespace Rensaren.Tests
 		{
 			Demarrer();
 			Serveur.Sql("UPDATE profil SET rights = '" + new JaldaNex.Rights(true).SaveToString() + "' WHERE no_profil = '1'");
+			// The previous session's settings keep its user name: cleared, the wait below lasts until
+			// this login has loaded its own (LoadParams), which would otherwise replace the test's values later.
+			Parametre.CurrentUser.Params.Username = "";
 			ConnectionUtilisateur.Connect(Principale, "127.0.0.1", Serveur.Port, "caisse", ServeurDeTest.MotDePasse);
 			Assert.True(Attendre(() => Parametre.CurrentUser.Params.Username == "caisse" && Item(e => e.Name.EndsWith("Gestion des &utilisateurs")) != null && Item(e => e.Name.EndsWith("Gestion des &utilisateurs")).Visible), "the login is not applied");
 		}

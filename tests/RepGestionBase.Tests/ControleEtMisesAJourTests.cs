@@ -206,5 +206,15 @@ namespace RepGestionBase.Tests
 			Thread.Sleep(2000);
 			Assert.Throws<IOException>(() => new RepStream().Connect("127.0.0.1", _Base.Port, 2000));
 		}
+
+		/// <summary>
+		/// QUEUEWORK (035 RepStream.EnqueueWork) with a work type the service cannot load is
+		/// refused (BadParams); nothing is run.
+		/// </summary>
+		[Fact]
+		public void QueueWorkRefuseUnTravailDeTypeInconnu()
+		{
+			Assert.Equal(RepProtocol.BadParams, Envoi("QUEUEWORK", "Inconnu.Travail, Inconnu\n<Travail />").AnswerCode);
+		}
 	}
 }

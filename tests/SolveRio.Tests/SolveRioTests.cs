@@ -53,10 +53,11 @@ INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VA
 
 		public void Dispose()
 		{
-			_Reponses.Stop();
+			// The window asks whether to delete the fetched files when it closes: answered "No" too.
 			foreach (ObnoTor.VForm F in Application.OpenForms.OfType<ObnoTor.VForm>().Where(f => f != Poste.Principale).ToList())
 				F.Kill();
 			Poste.Deconnecter();
+			_Reponses.Stop();
 			_Serveur.Dispose();
 			try { Directory.Delete(_Portable, true); } catch { }
 		}
@@ -90,11 +91,8 @@ INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VA
 		{
 			logger.RensarenLogs.logs.NewLogError += delegate (logger.LogEntry e) { lock (Journal) Journal.AppendLine(Convert.ToString(e.Ex)); };
 			logger.RensarenLogs.logs.NewLogCritical += delegate (logger.LogEntry e) { lock (Journal) Journal.AppendLine(Convert.ToString(e.Ex)); };
-			logger.RensarenLogs.logs.NewLogWarning += delegate (logger.LogEntry e) { lock (Journal) Journal.AppendLine(Convert.ToString(e.Ex)); };
 		}
-		static System.Collections.Generic.IEnumerable<Control> Tous(Control P) { foreach (Control c in P.Controls) { yield return c; foreach (Control d in Tous(c)) yield return d; } }
 
-		[System.Runtime.InteropServices.DllImport("rapi.dll")] static extern int CeRapiInit();
 		static T Champ<T>(object Objet, string Nom)
 		{
 			return (T)Objet.GetType().GetField(Nom, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Objet);
@@ -103,13 +101,7 @@ INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VA
 		static Listes.BListView Liste(SolveRio Fenetre, int Lignes)
 		{
 			Listes.BListView Fichiers = Champ<Listes.BListView>(Fenetre, "listeFichiers");
-			Poste.Attendre(() => false, 8000);
-			Console.WriteLine("DEBUG forms: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)));
-			foreach (Form f in Application.OpenForms) foreach (Control c in Tous(f)) if (c.Text != "" && !(c is Button)) Console.WriteLine("DEBUG " + f.GetType().Name + " " + c.Name + ": " + c.Text);
-			Console.WriteLine("DEBUG journal " + Journal);
-			object LF = Champ<object>(Fenetre, "_ListFiles");
-			Console.WriteLine("DEBUG present " + LF.GetType().GetField("_RapiPresent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(LF) + " env " + Environment.GetEnvironmentVariable("RAPI_PORTABLE") + " init " + CeRapiInit());
-			Assert.True(Poste.Attendre(() => Fichiers.Enabled && Fichiers.Items.Count == Lignes), "les fichiers du portable ne sont pas listés (" + Fichiers.Items.Count + ")");
+			Assert.True(Poste.Attendre(() => Fichiers.Enabled && Fichiers.Items.Count == Lignes), "les fichiers du portable ne sont pas listés " + Journal);
 			return Fichiers;
 		}
 
@@ -143,7 +135,7 @@ INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VA
 			SolveRio Fenetre = Ouvrir();
 			Assert.True(Entree().Visible);
 			Listes.BListView Fichiers = Liste(Fenetre, 6);
-			string[] Lignes = Enumerable.Range(0, 6).Select(i => Fichiers.Items[i].data[1].donnee + "|" + Fichiers.Items[i].data[2].donnee + "|" + Fichiers.Items[i].data[3].donnee).OrderBy(l => l).ToArray();
+			string[] Lignes = Enumerable.Range(0, 6).Select(i => Fichiers.Items[i].data[1].donnee + "|" + Fichiers.Items[i].data[2].donnee + "|" + Fichiers.Items[i].data[3].donnee).OrderBy(l => l, StringComparer.Ordinal).ToArray();
 			Assert.Equal(new[] {
 				"Changement de prix|prix portable|Mag. : 1 - paris",
 				"Inventaire|inventaire portable|Mag. : 1 - paris",
@@ -170,7 +162,7 @@ INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VA
 			Recuperer(Fenetre, Fichiers, "reception portable");
 
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Serveur.Sql("SELECT e.libelle || ':' || e.no_magasin || ':' || e.maj FROM entrecbar AS e")) == "reception portable:1:0"),
-				Convert.ToString(_Serveur.Sql("SELECT string_agg(libelle || ':' || no_magasin || ':' || maj, ' ') FROM entrecbar")));
+				Convert.ToString(_Serveur.Sql("SELECT string_agg(libelle || ':' || no_magasin || ':' || maj, ' ') FROM entrecbar")) + Journal);
 			Assert.Equal("3000000000017:1 3000000000017:2", Convert.ToString(_Serveur.Sql("SELECT string_agg(code || ':' || qte_d, ' ' ORDER BY qte_d) FROM reccode")));
 		}
 
@@ -195,7 +187,7 @@ INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VA
 			Champ<Button>(Choix, "vButtonSelect").PerformClick();
 
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Serveur.Sql("SELECT qsi FROM invarticle WHERE no_invarticle = 51")) == "3"),
-				Convert.ToString(_Serveur.Sql("SELECT string_agg(libelle || ':' || no_invent || ':' || maj, ' ') FROM entinvbar")) + " / " + Convert.ToString(_Serveur.Sql("SELECT string_agg(code || ':' || qte_d || ':' || maj, ' ') FROM invcode")));
+				Convert.ToString(_Serveur.Sql("SELECT string_agg(libelle || ':' || no_invent || ':' || maj, ' ') FROM entinvbar")) + " / " + Convert.ToString(_Serveur.Sql("SELECT string_agg(code || ':' || qte_d || ':' || maj, ' ') FROM invcode")) + Journal);
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace Ventes.Tests
 	/// analyses of the till statistics, the bulk sale (VenteNegoce with SaisieMasseVente), on
 	/// rows the tests put in (store 1, a day with two debits of two sub-families).
 	/// </summary>
-	public class FenetresVentesTests : IDisposable
+	public partial class FenetresVentesTests : IDisposable
 	{
 		readonly Poste _P = new Poste(typeof(PluginParametrage));
 		static readonly string Jour = DateTime.Today.ToString("yyyy-MM-dd");
@@ -136,6 +136,8 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag, remiseaveugle) VALUES (1, NULL, 'ES', 'especes', " + (int)RepCommon.ComportementReglement.Espece + ", true)");
 			_P.Sql("UPDATE modreg SET no_reglement = 1");
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));
+			// The log of the deposit is filed under the session token's store (the test's names none).
+			LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin = "1";
 			InfoVente Info = new InfoVente { No_EntVte = "1", No_Magasin = "1", No_Monnaies = "1", NomMonnaies = "euro", Caisse = 1, Code_Magasin = 1, Date_Vte = DateTime.Today };
 			GestionVente.RBAvengle R = new GestionVente.RBAvengle();
 			ObnoTor.VForm W = R.CreateRecordWindow(_P.Principale);
@@ -147,6 +149,42 @@ namespace Ventes.Tests
 			Poste.Champ<Button>(W, "vButtonOk").PerformClick();
 			Assert.True(Poste.Attendre(() => Convert.ToDecimal(_P.Sql("SELECT COALESCE(SUM(montant), 0) FROM remiseaveugle WHERE no_entvte = 1 AND no_reglement = 1")) == 45m), "remise non écrite " + Poste.Journal);
 			Assert.Equal(45m, Convert.ToDecimal(_P.Sql("SELECT remiseespece FROM gestioncaisse WHERE no_entvte = 1")));
+		}
+
+		/// <summary>
+		/// The till tools (F8, UtilitaireCaisse) with the action "Tiroir-caisse": the cashier holding
+		/// the drawer right (and its no-password right) opens the drawer, whose stand-in is 082's parallel port writing to a file
+		/// (TOptionLPT): the drawer's kick lands in the file.
+		/// </summary>
+		[Fact]
+		public void LesOutilsDeCaisseOuvrentLeTiroir()
+		{
+			string Fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ventes-tiroir-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Modif_Ouverture_Tiroir, CSTRights.Question_Ouverture_Tiroir));
+				Port.TOptionLPT Lpt = new Port.TOptionLPT();
+				Lpt.PortName = Fichier;
+				Parametre.CurrentUser.Params["ParamsITiroir"] = new Port.SerialiseurOption(Lpt);
+				PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+				// The opening is logged under the session's store (the test's token and service name none).
+				LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin = "1";
+				LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin = "1";
+				InfoVente Info = new InfoVente { No_EntVte = "1", No_Magasin = "1", No_Monnaies = "1", NomMonnaies = "euro", Caisse = 1, Code_Magasin = 1, Date_Vte = DateTime.Today };
+				// UtilitaireCaisse is internal to 093 (OVentes opens it on F8): made by its type name.
+				ObnoTor.VForm F = (ObnoTor.VForm)Activator.CreateInstance(typeof(PluginParametrage).Assembly.GetType("Ventes.GestionVente.UtilitaireCaisse"));
+				F.GetType().GetField("InfoVente").SetValue(F, Info);
+				F.ShowOwned(_P.Principale);
+				Poste.Champ<RenraLix.AvListEnum>(F, "avAction").SelectedItem = GestionVente.ActionF8.Tiroir;
+				// The list announces the action chosen after its latency (timer1): the window shows it before "OK" (else the announcement lands on the closed window).
+				Assert.True(Poste.Attendre(() => !Poste.Champ<Timer>(Poste.Champ<RenraLix.AvListEnum>(F, "avAction"), "timer1").Enabled));
+				Poste.Champ<Button>(F, "vOk").PerformClick();
+				Assert.True(Poste.Attendre(() => System.IO.File.Exists(Fichier) && new System.IO.FileInfo(Fichier).Length > 0), "tiroir non ouvert " + Poste.Journal);
+			}
+			finally
+			{
+				try { System.IO.File.Delete(Fichier); } catch { }
+			}
 		}
 
 		/// <summary>

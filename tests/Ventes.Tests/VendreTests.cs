@@ -21,27 +21,102 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E')");
 			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1)");
-			// Payment modes by their behaviour flag (039 ComportementReglement): cash Espece, card
-			// CarteCredit, change RENDU_ESPECES, and the code that ends the sale (Commande field Fin).
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097152), (2, 1, 'CB', 'carte bancaire', 3145728), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456)");
+			// Payment modes by their behaviour flag (039 ComportementReglement): cash Espece Positif
+			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin).
+			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097153), (2, 1, 'CQ', 'cheque', 2621440), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456)");
+			// Two articles of one sub-family, their barcodes and prices in the default pricing.
+			_P.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'textile')");
+			_P.Sql("INSERT INTO famille (no_famille, no_rayon, code_famille, code_rf, libelle) VALUES (1, 1, '1', '11', 'hauts')");
+			_P.Sql("INSERT INTO sous_famille (no_sous_famille, no_famille, code_rfs, libelle) VALUES (1, 1, '111', 'chemises')");
+			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1), (6, 'M6', 'pull', 1)");
+			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (7, 'M')");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (5, 5, 'veste bleue'), (6, 6, 'pull gris')");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000052', 15), (60, '3000000000069', 15)");
+			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7), (60, 6, 7)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock) VALUES (500, 5, 7, 1, 4), (600, 6, 7, 1, 4)");
+			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 500, 30), (2, 16384, 600, 12.5)");
 			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (16384, 1, 'MARTIN', 'paul', 1)");
+		}
+
+		/// <summary>Texts of the message boxes the till showed (closed by _Boites).</summary>
+		readonly System.Collections.Generic.List<string> _Messages = new System.Collections.Generic.List<string>();
+		Timer _Boites;
+
+		/// <summary>
+		/// Message boxes are modal: a timer (its ticks run inside their loop) notes their text
+		/// and closes them, as the cashier's Enter does.
+		/// </summary>
+		void FermerLesMessages()
+		{
+			_Boites = new Timer { Interval = 200 };
+			_Boites.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					if (f.GetType().Name.Contains("MessageBox") && f.Visible)
+					{
+						_Messages.Add(string.Join(" | ", f.Controls.Cast<Control>().Select(c => c.Text).Where(t => t != "").ToArray()) + " " + f.Text);
+						f.Close();
+					}
+			};
+			_Boites.Start();
+		}
+
+		/// <summary>A barcode typed in the search box and Tab (the scanner's suffix).</summary>
+		static void Scanner(StandardVentes V, OVentes O, string Code)
+		{
+			V.ValeurRecherche = Code;
+			Poste.Gestionnaire(O, "ControlRecherche_PressTabKey", Poste.Champ<MelnoBex.VTextBox>(V, "vRecherche"), new MelnoBex.VTextBox.EventArgTab());
 		}
 
 		public void Dispose()
 		{
+			if (_Boites != null) _Boites.Dispose();
 			_P.Dispose();
 		}
 
+		/// <summary>
+		/// Ventes|Vendre from the menu behind the login: AutoVente resumes today's day of the post's
+		/// store and till, OVentes starts the sale (InitNewDebit with the till's cashier), two
+		/// barcodes are scanned through 067 QueVeuxTu (42.50), a cheque left at zero keeps the sale
+		/// short of its total so the end code is refused, then cash pays the amount due and the
+		/// end code writes the sale (two lines, 42.50 paid) through the server.
+		/// </summary>
 		[Fact]
 		public void UneVenteEstSaisieEtPayee()
 		{
 			_P.Sql("UPDATE profil SET no_magasin = 1");
-			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));
+			// A cashier holding every right: no password is asked.
+			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
 			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
-			AutoVente A = _P.Ouvrir<AutoVente>();
+			quaveZa.ParamVente.OptionVente.AutoCaissier = true;
+			quaveZa.ParamVente.OptionVente.No_Caissier = "16384";
+			quaveZa.ParamVente.OptionVente.Code_Magasin = "1";
+			FermerLesMessages();
+			Assert.True(_P.Item(typeof(AutoVente)).Visible);
+			_P.Ouvrir<AutoVente>();
 			StandardVentes V = Poste.Fenetre<StandardVentes>();
-			Poste.Attendre(() => false, 5000);
-			Assert.True(false, V.Visible + " token " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + "/" + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + " phase " + Poste.Journal);
+			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "3000000000052");
+			GestionBase.ClassWrite.TLigVte Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours");
+			Assert.True(Poste.Attendre(() => Debit.DetVtes.Count == 1), "article non ajouté, fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "3000000000069");
+			Assert.True(Poste.Attendre(() => Debit.DetVtes.Count == 2), "second article non ajouté, messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Assert.Equal(42.5m, O.TotalDetVte);
+			// A cheque whose amount is not typed leaves the sale short of its total: the end code
+			// is refused (FinDeDebit, balance not zero) and nothing is written.
+			Scanner(V, O, "CQ");
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 1), "chèque non ajouté, fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "FT");
+			Poste.Attendre(() => false, 2000);
+			Assert.Equal(0L, Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM ligvte WHERE no_entvte = 1")));
+			Assert.Equal("Vente", Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")));
+			// Cash takes the amount due; the end code writes the sale through the server.
+			Scanner(V, O, "ES");
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 2), "espèces non ajoutées " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "FT");
+			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.no_entvte = 1")) == 2), "vente non écrite, rg " + Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Sum(m => m.Rg) + " phase " + Poste.Champ<object>(O, "_PhaseDeVente") + " fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Assert.Equal(42.5m, Convert.ToDecimal(_P.Sql("SELECT SUM(m.rg) FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1")));
 		}
 	}
 }

@@ -21,10 +21,12 @@ namespace iCatalog.Tests
 	public class iCatalogTests : IDisposable
 	{
 		readonly Poste _Poste = new Poste();
+		readonly Stubs.SmtpServer _Smtp = new Stubs.SmtpServer();
 
 		public void Dispose()
 		{
 			_Poste.Dispose();
+			_Smtp.Dispose();
 		}
 
 		static readonly CSTRights[] Droits = {
@@ -454,9 +456,9 @@ namespace iCatalog.Tests
 
 		/// <summary>
 		/// The parcel sent from PrepareColis ("Envoyer", after the scan): recorded sent with its
-		/// sale on the server (the web sale of the parcel, ligvte), and the order finished.
-		/// (The shipping notice it then hands to the server as a queued RepEMail is not checked:
-		/// the server serves no QUEUEWORK.)
+		/// sale on the server (the web sale of the parcel, ligvte), and the order finished; the
+		/// shipping notice of the site (mails on) is handed to the server (QUEUEWORK), which mails
+		/// it to the customer through the SMTP stand-in.
 		/// </summary>
 		[Fact]
 		public void LeColisEnvoyeTermineLaCommande()
@@ -469,7 +471,10 @@ namespace iCatalog.Tests
 			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
 			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 13)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
+			_Poste.Sql("UPDATE si_site SET flags = " + (int)sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled + " WHERE no_si_site = 1");
 			Connecter();
+			_Poste.Serveur.Daemon.Config.RemoteConfiguration.SmtpHost = "127.0.0.1";
+			_Poste.Serveur.Daemon.Config.RemoteConfiguration.SmtpPort = _Smtp.Port;
 			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
 			ListeCdeInternet Liste = Poste.Fenetre<ListeCdeInternet>();
 			Listes.BListView Lignes = Poste.Champ<Listes.BListView>(Liste, "browseCdes");
@@ -495,7 +500,12 @@ namespace iCatalog.Tests
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT count(*) FROM si_colis WHERE id_colis = 'COLIS-9' AND date_envoi IS NOT NULL AND no_ligvte IS NOT NULL")) == "1"),
 				"le colis n'est pas envoyé " + Poste.Journal);
 			Assert.Equal(((int)RepCommon.CdeClientState.Finie).ToString(), Convert.ToString(_Poste.Sql("SELECT etat FROM si_entcdecli WHERE no_si_entcdecli = 500")));
-			// The window stays open: the shipping notice it then queues on the server fails (no QUEUEWORK).
+			// The client's wait pumps its messages (the sale's windows), the service mails meanwhile.
+			Assert.True(Poste.Attendre(() => _Smtp.Messages.Count > 0), "pas de mail " + Poste.Journal);
+			Assert.Contains("marie@exemple.fr", _Smtp.Recipients[0][0]);
+			// "Avertissement d'expédition" (the site's default subject), with the slips as PDF.
+			Assert.Contains("Avertissement=20d'exp=C3=A9dition", _Smtp.Messages[0]);
+			Assert.Contains("application/pdf", _Smtp.Messages[0]);
 			Colis.Close();
 		}
 	}

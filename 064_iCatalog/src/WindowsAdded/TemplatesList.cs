@@ -2,7 +2,8 @@ namespace iCatalog.WindowsAdded
 {
     /// <summary>
     /// Liste des canevas des sites Internet (menu Base de travail|Sites Internet|Gestion des canevas) :
-    /// table si_template (libellé, nom de domaine, chemin), choisie par la fiche d'un site (WebsiteModif).
+    /// table si_template (libellé, nom de domaine, chemin), choisie par la fiche d'un site (WebsiteModif) ;
+    /// aucune fiche de canevas n'existe (GestionBase Add/Update/Delete.Template n'ont pas d'appelant).
     /// </summary>
     public class TemplatesList : Templates.ManagingWindow
     {
@@ -48,7 +49,6 @@ namespace iCatalog.WindowsAdded
             this.browse.SqlChampDeReference = "t.no_si_template";
             this.browse.TailleHeader = 20;
             this.browse.Tailleligne = 18;
-            this.browse.TypeFormSaisie = "iCatalog.WindowsAdded.TemplateModif, iCatalog";
             // 
             // bColumnLibelle
             // 

@@ -69,7 +69,7 @@ namespace Ventes.Statistiques
                     // Lines with either of the two low flag bits set are left out of both takings
                     // and receipt counts.
                     sqlCa.Append("AND l.flag & 3 = 0 ");
-                    sqlCa.AppendFormat("AND l.typevente <> {0}", 1);
+                    sqlCa.AppendFormat("AND l.typevente <> {0} ", 1);
                     sqlCa.Append("GROUP BY date_part('hour', d.heure), mo.symbole ORDER BY date_part('hour', d.heure)");
 
                     StringBuilder sqlCompterPassage = new StringBuilder();
@@ -119,7 +119,7 @@ namespace Ventes.Statistiques
                     sql.Append("LEFT JOIN ligvte AS l ON(d.no_ligvte = l.no_ligvte) ");
                     sql.AppendFormat("WHERE l.no_entvte IN({0}) ", blockDePassage1.Commande());
                     sql.Append("AND l.flag & 3 = 0 ");
-                    sql.AppendFormat("AND l.typevente <> {0}", 1);
+                    sql.AppendFormat("AND l.typevente <> {0} ", 1);
                     sql.AppendFormat("GROUP BY {0} ORDER BY {0}", champ);
 
                     StringBuilder sqlContenant = new StringBuilder();
@@ -134,7 +134,7 @@ namespace Ventes.Statistiques
                     // Net counts only lines with a positive sold quantity, so return-only receipts
                     // are not counted.
                     sqlContenant.Append("AND d.qt_vte > 0 ");
-                    sqlContenant.AppendFormat("AND l.typevente <> {0}", 1);
+                    sqlContenant.AppendFormat("AND l.typevente <> {0} ", 1);
                     // Net receipts keep only lines that have at least one non-quarantined payment
                     // row. The next condition also drops lines that have any payment whose
                     // reglement flags match the given mask.

@@ -37,7 +37,9 @@ namespace RepDaemon.Queries
 				// 004 ChangePassword: the check of the current password.
 				new UserOkQuery(),
 				// 035 RepFileExchange (050 SaveBDD, RestoreBDD, UrgencyMode).
-				new FileQuery()
+				new FileQuery(),
+				// 035 RepStream.EnqueueWork (064/068/077 mails).
+				new QueueWorkQuery()
 			};
 		}
 

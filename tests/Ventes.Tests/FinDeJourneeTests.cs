@@ -1,0 +1,293 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using JaldaNex;
+using Plugins.Tests;
+using Xunit;
+
+namespace Ventes.Tests
+{
+	/// <summary>
+	/// 093's end of day, hourly revenue, sale detail and customer windows (hB2's jobs), on the rows
+	/// of FenetresVentesTests (store 1, today's day of till 1 with debits 10 and 11: 20 and 25).
+	/// </summary>
+	public partial class FenetresVentesTests
+	{
+		/// <summary>Answers the message boxes (MessageBoxForm) as they come, from the message loop.</summary>
+		static Timer Repondre(DialogResult Reponse)
+		{
+			Timer T = new Timer { Interval = 100 };
+			T.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					if (f.GetType().Name.Contains("MessageBox") && f.Visible)
+						f.DialogResult = Reponse;
+			};
+			T.Start();
+			return T;
+		}
+
+		static string Lire(string Fichier)
+		{
+			if (!System.IO.File.Exists(Fichier))
+				return "";
+			// Mono refuses to open the file while the port still writes it: read again later.
+			try
+			{
+				using (System.IO.FileStream S = new System.IO.FileStream(Fichier, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+				using (System.IO.StreamReader R = new System.IO.StreamReader(S, System.Text.Encoding.GetEncoding(28591)))
+					return R.ReadToEnd();
+			}
+			catch (System.IO.IOException)
+			{
+				return "";
+			}
+		}
+
+		/// <summary>
+		/// The end of day (FinJournee, as the till runs it on its own window), confirmed: the blind
+		/// deposit (RBAvengle) takes the cash counted, the day is closed through the server
+		/// (findejournee), the Z ticket comes out on the ticket port (082 LPT file) and the cash
+		/// daybook (075 BrouillardCaisse) is previewed; the till's window is closed.
+		/// </summary>
+		[Fact]
+		public void LaFinDeJourneeRemetEnBanqueSortLeZEtLeBrouillard()
+		{
+			string Fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ventes-z-" + Guid.NewGuid().ToString("N"));
+			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag, remiseaveugle) VALUES (1, NULL, 'ES', 'especes', " + (int)RepCommon.ComportementReglement.Espece + ", true)");
+			_P.Sql("UPDATE modreg SET no_reglement = 1");
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Modif_Fond_Caisse, CSTRights.Question_Fond_Caisse));
+			Port.TOptionLPT Lpt = new Port.TOptionLPT();
+			Lpt.PortName = Fichier;
+			Parametre.CurrentUser.Params["ParamsITicket"] = new Port.SerialiseurOption(Lpt);
+			Parametre.CurrentUser.Params["ParamsEnAveugle"] = true;
+			Parametre.CurrentUser.Params["ParamsSortieFeuilleJournee"] = false;
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin = "1";
+			LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin = "1";
+			InfoVente Info = new InfoVente { No_EntVte = "1", No_Magasin = "1", No_Monnaies = "1", NomMonnaies = "euro", Caisse = 1, Code_Magasin = 1, Date_Vte = DateTime.Today };
+			ObnoTor.VForm Caisse = new ObnoTor.VForm();
+			Caisse.Show();
+			Timer Ok = Repondre(DialogResult.OK);
+			try
+			{
+				new GestionVente.FinJournee().Run(Caisse, Info);
+				Form W = null;
+				Assert.True(Poste.Attendre(() => (W = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f is Listes.IBrowseRecordFormTemplateContainer && ((Listes.IBrowseRecordFormTemplateContainer)f).GetContain() is GestionVente.RBAvengle)) != null), "remise aveugle non ouverte " + Poste.Journal);
+				GestionVente.RBAvengle R = (GestionVente.RBAvengle)((Listes.IBrowseRecordFormTemplateContainer)W).GetContain();
+				Browse.Browse L = Poste.Champ<Browse.Browse>(R, "browse1");
+				Assert.True(Poste.Attendre(() => L.Items.Count == 1), "modes non listés " + Poste.Journal);
+				L.Items[0].data[1].Donnee = new object[] { 45m, "E" };
+				Poste.Champ<Button>(W, "vButtonOk").PerformClick();
+				Assert.True(Poste.Attendre(() => Convert.ToBoolean(_P.Sql("SELECT findejournee FROM entvte WHERE no_entvte = 1"))), "journée non close " + Poste.Journal);
+				Assert.Equal(45m, Convert.ToDecimal(_P.Sql("SELECT COALESCE(SUM(montant), 0) FROM remiseaveugle WHERE no_entvte = 1")));
+				Assert.True(Poste.Attendre(() => Lire(Fichier).Contains(string.Format("Z du {0:d} au {0:d}", DateTime.Today))), "Z non sorti " + Lire(Fichier) + Poste.Journal);
+				Form Apercu = Poste.Fenetre<LienSGBDM.Impressions.VPreviewWindow>();
+				((ObnoTor.VForm)Apercu).Kill();
+				Assert.True(Poste.Attendre(() => Caisse.IsDisposed || !Caisse.Visible), "caisse non fermée " + Poste.Journal);
+			}
+			finally
+			{
+				Ok.Stop();
+				// The till's options are static: back to their defaults for the other tests.
+				Parametre.CurrentUser.Params["ParamsEnAveugle"] = false;
+				Parametre.CurrentUser.Params["ParamsSortieFeuilleJournee"] = true;
+				PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+				try { System.IO.File.Delete(Fichier); } catch { }
+			}
+		}
+
+		/// <summary>
+		/// The revenue by hour (AnalyseCaTrancheHoraire, ListAction.CaTrancheHoraire) of the day:
+		/// one bar per hour from the first sale's to the last's, the hours between at zero.
+		/// </summary>
+		[Fact]
+		public void LeCAParTrancheHoraireRangeLesVentesParHeure()
+		{
+			_P.Sql("UPDATE detvte SET heure = '" + Jour + " 10:15' WHERE no_detvte = 100");
+			_P.Sql("UPDATE detvte SET heure = '" + Jour + " 15:40' WHERE no_detvte = 101");
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.CaTrancheHoraire));
+			using (Statistiques.AnalyseCaTrancheHoraire A = new Statistiques.AnalyseCaTrancheHoraire(Journee()))
+			{
+				A.Show();
+				GraphStat.Statistique S = Poste.Champ<GraphStat.Statistique>(A, "statistique1");
+				Assert.True(Poste.Attendre(() => S.Stat.Series.Count == 3 && S.Stat.Series[0].Count > 0), "C.A. non lu " + Poste.Journal);
+				VReport.Graphs.TypeDonnees.Serie CA = S.Stat.Series[0];
+				Assert.Equal(new[] { 10, 11, 12, 13, 14, 15 }.Select(h => LoadResources.LoadPack.StringFormat("{0} h", h)), CA.Select(d => d.Legende));
+				Assert.Equal(new[] { 20m, 0m, 0m, 0m, 0m, 25m }, CA.Select(d => d.Valeur));
+			}
+		}
+			/// <summary>
+		/// The sale detail (ModificationVte, opened by OVentes from the sales list's "Détail du
+		/// débit" on debit 10): "Impression Ticket" prints a duplicate of the ticket on the ticket
+		/// port (082 LPT file).
+		/// </summary>
+		[Fact]
+		public void LeDetailDuDebitReimprimeLeTicket()
+		{
+			string Fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ventes-ticket-" + Guid.NewGuid().ToString("N"));
+			try
+			{
+				Caisse();
+				Port.TOptionLPT Lpt = new Port.TOptionLPT();
+				Lpt.PortName = Fichier;
+				Parametre.CurrentUser.Params["ParamsITicket"] = new Port.SerialiseurOption(Lpt);
+				PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+				ModificationVte D = Detail();
+				Poste.Champ<Button>(D, "vImpression").PerformClick();
+				Assert.True(Poste.Attendre(() => Lire(Fichier).Contains("NORD")), "ticket non imprimé " + Lire(Fichier) + Poste.Journal);
+			}
+			finally
+			{
+				try { System.IO.File.Delete(Fichier); } catch { }
+			}
+		}
+
+		/// <summary>
+		/// The station of till 1 of store 1 (the day's own: the detail opens without a question),
+		/// logged in with the sales rights; then (Detail) the detail of debit 10 (ModificationVte,
+		/// driven by OVentes) opened from Ventes|Liste des ventes by its "Détail du débit".
+		/// </summary>
+		void Caisse()
+		{
+			// The payment modes the till loads (as VendreTests): cash, card, change, the end code, and
+			// the cash rounding (ARRONDI_ESPECES, the till's ReglementRF, used by the card's count).
+			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097152), (2, 1, 'CB', 'carte bancaire', 3145728), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456), (5, 1, 'AR', 'arrondi', 72876032)");
+			_P.Sql("UPDATE modreg SET no_reglement = 1");
+			_P.Sql("UPDATE detvte SET heure = '" + Jour + " 10:15'");
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Read_CA_Vente, CSTRights.Modif_Ventes, CSTRights.Question_Ventes));
+			LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin = "1";
+			LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse = 1;
+			LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin = "1";
+		}
+
+		ModificationVte Detail()
+		{
+			ListeVentes F = _P.Ouvrir<ListeVentes>();
+			Browse.Browse Jours = Poste.Champ<Browse.Browse>(F, "browse1");
+			Assert.True(Poste.Attendre(() => Jours.Items.Count == 1), "journée non listée " + Poste.Journal);
+			Jours.Selected = 0;
+			Browse.Browse Debits = Poste.Champ<Browse.Browse>(F, "browse2");
+			Assert.True(Poste.Attendre(() => Debits.Items.Count == 2), "débits non listés " + Poste.Journal);
+			Debits.Selected = Enumerable.Range(0, 2).First(i => Convert.ToString(Debits.GetChampDeReference(i)) == "10");
+			Poste.Champ<Button>(F, "vDetailDebit").PerformClick();
+			return Poste.Fenetre<ModificationVte>();
+		}
+
+		/// <summary>"Modifier" of the detail (rights Modif_Ventes, Question_Ventes): the debit in correction; its warning closed.</summary>
+		static OVentes Corriger(ModificationVte D)
+		{
+			Poste.Champ<Button>(D, "vBModifcation").PerformClick();
+			Poste.Fenetre<ObnoTor.FormWarning>().Close();
+			OVentes O = Poste.Champ<OVentes>(D, "_OVentes");
+			Assert.True(O.Correction);
+			return O;
+		}
+
+		/// <summary>
+		/// Customer 1 with his card 7 (of card type 5, valid in store 1).
+		/// </summary>
+		void Client(GestionBase.Carte.TOptionCarte TypeCarte, int Points)
+		{
+			_P.Sql("INSERT INTO familleclient (no_familleclient, no_magasin) VALUES (1, 1)");
+			_P.Sql("INSERT INTO membre (no_membre, no_familleclient, nom, prenom, chef) VALUES (1, 1, 'DUPONT', 'jean', true)");
+			_P.Sql("INSERT INTO typecarte (no_typecarte, libelle, paramobject) VALUES (5, 'carte', '" + new GestionBase.Carte.SerialiseurOption(TypeCarte).ToXml().Replace("'", "''") + "')");
+			_P.Sql("INSERT INTO cartemagasin (no_typecarte, no_magasin) VALUES (5, 1)");
+			_P.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte, n_point) VALUES (7, 1, 5, " + Points + ")");
+		}
+
+		/// <summary>
+		/// The detail in correction ("Modifier"); "Client" (F6) opens AideClient, customer 1 found
+		/// by his number and chosen is put on the debit with his card 7 (OVentes.ChangeClient).
+		/// </summary>
+		static OVentes ChoisirClient(ModificationVte D)
+		{
+			OVentes O = Corriger(D);
+			Poste.Champ<ToolStripButton>(D, "tClient").PerformClick();
+			GestionVente.AideClient A = Poste.Fenetre<GestionVente.AideClient>();
+			Poste.Champ<RenraLix.AvRechFile>(A, "avRechClient").Choix = "1";
+			Poste.Gestionnaire(A, "avRechClient_DataValidated", A, EventArgs.Empty);
+			Assert.True(Poste.Attendre(() => { if (!A.IsDisposed && A.Visible) Poste.Champ<Button>(A, "vSelect").PerformClick(); return A.IsDisposed || !A.Visible; }), "client non choisi " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => O.InfoVente.Carte != null && O.InfoVente.Carte.No_Interne == "7"), "client non mis sur le débit " + Poste.Journal);
+			return O;
+		}
+
+		/// <summary>
+		/// The customer help (AideClient, F6 of the till, here "Client" of the detail in correction):
+		/// the customer found by his number and chosen is put on the debit with his card (OVentes
+		/// ChangeClient); "OK" then asks the postcode (SaisieCodePostal, sales localisation on, the
+		/// customer has no address), and the debit is saved with it through the server.
+		/// </summary>
+		[Fact]
+		public void LAideClientMetLeClientEtLeCodePostalEstEnregistre()
+		{
+			Client(new GestionBase.Carte.TRemise(), 0);
+			Caisse();
+			Parametre.CurrentUser.Params["ParamActiveLocalisation"] = true;
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			ModificationVte D = Detail();
+			OVentes O = ChoisirClient(D);
+			Poste.Champ<Button>(D, "vOk").PerformClick();
+			SaisieCodePostal C = Poste.Fenetre<SaisieCodePostal>();
+			C.CP = "59000";
+			Poste.Champ<Button>(C, "vButtonTemplateOK").PerformClick();
+			bool Enregistre = Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT code_postal FROM ligvte WHERE no_ligvte = 10")) == "59000");
+			// The till's options are static: back to their defaults for the other tests.
+			Parametre.CurrentUser.Params["ParamActiveLocalisation"] = false;
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			Assert.True(Enregistre, "code postal non enregistré " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// The loyalty points (GestionPoint, F10 of the till, "Points" of the detail) of a points
+		/// card (TPoint: 5 for 100 points) holding 150 points: one 5 taken is a gift discount
+		/// line of 5 in the debit's payments.
+		/// </summary>
+		[Fact]
+		public void LesPointsDeLaCarteDonnentUneRemise()
+		{
+			GestionBase.Carte.TPoint Points = new GestionBase.Carte.TPoint();
+			Points.Montant = true;
+			Points.ListMontant.Add(new System.Collections.Generic.List<decimal> { 5m, 100m });
+			Client(Points, 150);
+			Caisse();
+			ModificationVte D = Detail();
+			OVentes O = ChoisirClient(D);
+			Poste.Champ<ToolStripButton>(D, "tPoint").PerformClick();
+			GestionVente.GestionPoint G = Poste.Fenetre<GestionVente.GestionPoint>();
+			Assert.Contains("150", Poste.Champ<Label>(G, "vLabel1").Text);
+			Listes.BListView L = Poste.Champ<Listes.BListView>(G, "ListPointMontant");
+			Assert.Equal(1, L.Items.Count);
+			L.ControlSaisies[1].Donnee = 1;
+			Poste.Gestionnaire(G, "ListPointMontant_ValideChampSaisie", L, new Listes.EventArgsEdit(Listes.EventArgsEdit.SensValidation.Aucun, 2, 0, L.ControlSaisies[1], L.Columns[2]));
+			Poste.Champ<Button>(G, "vValiditer").PerformClick();
+			GestionBase.ClassWrite.TLigVte Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours");
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Any(m => m.Rg == 5m)), "remise non ajoutée " + Poste.Journal);
+			Assert.Equal(1, Debit.ListCadeaux["5"].Qte);
+		}
+
+		/// <summary>
+		/// The gifts (GestionCadeaux, F10 of the till with a fidelity card, "Points" of the detail):
+		/// the card's fidelity points shown; gifts chosen instead of a discount and validated, the
+		/// debit takes its gifts (Cadeaux) and no fidelity discount line.
+		/// </summary>
+		[Fact]
+		public void LesCadeauxDeLaCarteFideliteSontChoisis()
+		{
+			GestionBase.Carte.TFidelite Fidelite = new GestionBase.Carte.TFidelite();
+			Fidelite.Cadeau = true;
+			Client(Fidelite, 0);
+			Caisse();
+			ModificationVte D = Detail();
+			OVentes O = ChoisirClient(D);
+			GestionBase.ClassWrite.TLigVte Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours");
+			Poste.Champ<ToolStripButton>(D, "tPoint").PerformClick();
+			GestionVente.GestionCadeaux G = Poste.Fenetre<GestionVente.GestionCadeaux>();
+			Assert.Contains(Convert.ToString(Debit.FPoint), Poste.Champ<Label>(G, "vLabel1").Text);
+			Poste.Champ<RadioButton>(G, "vRCadeaux").Checked = true;
+			Poste.Champ<Button>(G, "vValiditer").PerformClick();
+			Assert.True(Poste.Attendre(() => Debit.Cadeaux), "cadeaux non pris " + Poste.Journal);
+			Assert.Null(Debit.ModRegs.RechercherRemise(RepCommon.ComportementReglement.Comp_Remise_fidelite));
+		}
+	}
+}
