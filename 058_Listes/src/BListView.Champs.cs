@@ -14,6 +14,15 @@ namespace Listes
     {
         #region Contrôles du concepteur (créés par InitializeComponent)
         private System.ComponentModel.IContainer components;
+
+        /// <summary>Libère les composants du concepteur (les minuteries de la sélection).</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
         internal MelnoBex.VPanel vPanelScrollV;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Timer timer2;

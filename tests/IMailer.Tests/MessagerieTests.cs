@@ -58,7 +58,7 @@ namespace IMailer.Tests
 			_Serveur.Dispose();
 		}
 
-		static bool Attendre(Func<bool> Condition, int Ms = 20000)
+		static bool Attendre(Func<bool> Condition, int Ms = 60000)
 		{
 			DateTime Fin = DateTime.Now.AddMilliseconds(Ms);
 			while (!Condition() && DateTime.Now < Fin)

@@ -68,8 +68,39 @@ namespace Ventes.Tests
 			Poste.Gestionnaire(O, "ControlRecherche_PressTabKey", Poste.Champ<MelnoBex.VTextBox>(V, "vRecherche"), new MelnoBex.VTextBox.EventArgTab());
 		}
 
+		readonly System.Collections.Generic.List<string> _Fichiers = new System.Collections.Generic.List<string>();
+
+		/// <summary>A port file of the test (deleted at the end).</summary>
+		string Fichier(string Nom)
+		{
+			string F = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vendre-" + Nom + "-" + Guid.NewGuid().ToString("N"));
+			_Fichiers.Add(F);
+			return F;
+		}
+
+		/// <summary>
+		/// What a port wrote, read by another process: the display keeps its port open while it
+		/// runs, and Mono opens a write-only file without sharing.
+		/// </summary>
+		static string Lire(string Fichier)
+		{
+			if (!System.IO.File.Exists(Fichier))
+				return "";
+			System.Diagnostics.ProcessStartInfo Cat = new System.Diagnostics.ProcessStartInfo("cat", "\"" + Fichier + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+			using (System.Diagnostics.Process Lecture = System.Diagnostics.Process.Start(Cat))
+			using (System.IO.MemoryStream Octets = new System.IO.MemoryStream())
+			{
+				Lecture.StandardOutput.BaseStream.CopyTo(Octets);
+				Lecture.WaitForExit();
+				return System.Text.Encoding.GetEncoding(28591).GetString(Octets.ToArray());
+			}
+		}
+
 		public void Dispose()
 		{
+			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
+			foreach (string F in _Fichiers)
+				try { System.IO.File.Delete(F); } catch (System.IO.IOException) { }
 			if (_Boites != null) _Boites.Dispose();
 			_P.Dispose();
 		}
@@ -77,9 +108,11 @@ namespace Ventes.Tests
 		/// <summary>
 		/// Ventes|Vendre from the menu behind the login: AutoVente resumes today's day of the post's
 		/// store and till, OVentes starts the sale (InitNewDebit with the till's cashier), two
-		/// barcodes are scanned through 067 QueVeuxTu (42.50), a cheque left at zero keeps the sale
-		/// short of its total so the end code is refused, then cash pays the amount due and the
-		/// end code writes the sale (two lines, 42.50 paid) through the server.
+		/// barcodes are scanned through 067 QueVeuxTu (42.50) and shown on the customer display,
+		/// an unknown barcode is warned about and adds nothing, a cheque left at zero keeps the sale
+		/// short of its total so the end code is refused, then cash pays the amount due, the
+		/// end code writes the sale (two lines, 42.50 paid) through the server, the drawer opens
+		/// and the ticket is printed (display, drawer, ticket: 082 LPT port files).
 		/// </summary>
 		[Fact]
 		public void UneVenteEstSaisieEtPayee()
@@ -88,6 +121,16 @@ namespace Ventes.Tests
 			// A cashier holding every right: no password is asked.
 			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
 			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
+			// Ticket printer, drawer and customer display on 082's parallel port writing to files;
+			// the display restarted on the main window as 050's MasterPlugin.ApplyParams does.
+			string Ticket = Fichier("ticket"), Tiroir = Fichier("tiroir"), Afficheur = Fichier("afficheur");
+			Parametre.CurrentUser.Params["ParamsITicket"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Ticket });
+			Parametre.CurrentUser.Params["ParamsITiroir"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Tiroir });
+			Parametre.CurrentUser.Params["ParamsIAfficheur"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Afficheur });
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
+			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.EndExecute();
+			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.BeginExecute(ObnoTor.WindowsManager.Manager.MainWindow);
 			quaveZa.ParamVente.OptionVente.AutoCaissier = true;
 			quaveZa.ParamVente.OptionVente.No_Caissier = "16384";
 			quaveZa.ParamVente.OptionVente.Code_Magasin = "1";
@@ -103,6 +146,15 @@ namespace Ventes.Tests
 			Scanner(V, O, "3000000000069");
 			Assert.True(Poste.Attendre(() => Debit.DetVtes.Count == 2), "second article non ajouté, messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Assert.Equal(42.5m, O.TotalDetVte);
+			// The customer display shows the scanned article (its model code) and the total.
+			Assert.True(Poste.Attendre(() => Lire(Afficheur).Contains("M6") && Lire(Afficheur).Contains(string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m))), "afficheur: " + Lire(Afficheur) + " journal " + Poste.Journal);
+			// An unknown EAN-13 (its key right): 067 finds nothing, the till warns on the search box
+			// and adds nothing.
+			Scanner(V, O, "5901234123457");
+			ObnoTor.VCtrlHotSpot Bulle = null;
+			Assert.True(Poste.Attendre(() => (Bulle = Application.OpenForms.OfType<ObnoTor.VCtrlHotSpot>().FirstOrDefault(f => !f.IsDisposed)) != null), "pas d'avertissement, lignes " + Debit.DetVtes.Count + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Bulle.Close();
+			Assert.Equal(2, Debit.DetVtes.Count);
 			// A cheque whose amount is not typed leaves the sale short of its total: the end code
 			// is refused (FinDeDebit, balance not zero) and nothing is written.
 			Scanner(V, O, "CQ");
@@ -117,6 +169,9 @@ namespace Ventes.Tests
 			Scanner(V, O, "FT");
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.no_entvte = 1")) == 2), "vente non écrite, rg " + Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Sum(m => m.Rg) + " phase " + Poste.Champ<object>(O, "_PhaseDeVente") + " fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Assert.Equal(42.5m, Convert.ToDecimal(_P.Sql("SELECT SUM(m.rg) FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1")));
+			// Paid in cash: the drawer is kicked and the ticket printed on their ports.
+			Assert.True(Poste.Attendre(() => Lire(Tiroir).Length > 0), "tiroir non ouvert " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m))), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
 		}
 	}
 }
