@@ -124,8 +124,16 @@ namespace TelleLio.Tests
 			// is a link again.
 			Control Panneau = Liste.PanelPrincipal;
 			PosteDeTest.Attendre(() => false, 300);
-			Cursor.Position = Panneau.PointToScreen(new Point(Liste.Columns[0].Width + 20, Liste.TailleHeader + Liste.Items[0].Height + Liste.Items[1].Height / 2));
-			Assert.True(PosteDeTest.Attendre(() => Liste.Items[1].data[1].Apparence != StyleLien, 5000), "pas de survol (ligne " + Liste.PreSelect + ", colonne " + Liste.PreColSelect + ")");
+			Point Survol = Panneau.PointToScreen(new Point(Liste.Columns[0].Width + 20, Liste.TailleHeader + Liste.Items[0].Height + Liste.Items[1].Height / 2));
+			// (the display is shared with the other test projects' windows: the list's window is
+			// raised and the pointer moved by a pixel at each try, so that the list sees it move)
+			int Essai = 0;
+			Assert.True(PosteDeTest.Attendre(() =>
+			{
+				Panneau.FindForm().BringToFront();
+				Cursor.Position = new Point(Survol.X + Essai++ % 2, Survol.Y);
+				return Liste.Items[1].data[1].Apparence != StyleLien;
+			}, 5000), "pas de survol (ligne " + Liste.PreSelect + ", colonne " + Liste.PreColSelect + ")");
 			Assert.True(Liste.StyleCase[Liste.Items[1].data[1].Apparence].Font.Bold);
 			Assert.Equal(StyleLien, Liste.Items[0].data[1].Apparence);
 
