@@ -142,7 +142,7 @@ namespace Ventes
 						{
 							ModReg.Rg = Math.Abs(d);
 						}
-						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Positif) != 0)
+						else if((ModReg.Reglement.ComportementReglement & RepCommon.ComportementReglement.Negatif) != 0)
 						{
 							ModReg.Rg = -Math.Abs(d);
 						}

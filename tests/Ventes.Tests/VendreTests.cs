@@ -14,6 +14,7 @@ namespace Ventes.Tests
 	public class VendreTests : IDisposable
 	{
 		readonly Poste _P = new Poste(typeof(PluginParametrage));
+		readonly Stubs.TerminalConcert _Terminal = new Stubs.TerminalConcert();
 		static readonly string Jour = DateTime.Today.ToString("yyyy-MM-dd");
 
 		public VendreTests()
@@ -23,7 +24,7 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1)");
 			// Payment modes by their behaviour flag (039 ComportementReglement): cash Espece Positif
 			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin).
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097153), (2, 1, 'CQ', 'cheque', 2621440), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456)");
+			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097153), (2, 1, 'CQ', 'cheque', 2621440), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456), (5, 1, 'CB', 'carte', 3145729)");
 			// Two articles of one sub-family, their barcodes and prices in the default pricing.
 			_P.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'textile')");
 			_P.Sql("INSERT INTO famille (no_famille, no_rayon, code_famille, code_rf, libelle) VALUES (1, 1, '1', '11', 'hauts')");
@@ -103,6 +104,7 @@ namespace Ventes.Tests
 				try { System.IO.File.Delete(F); } catch (System.IO.IOException) { }
 			if (_Boites != null) _Boites.Dispose();
 			_P.Dispose();
+			_Terminal.Dispose();
 		}
 
 		/// <summary>
@@ -110,8 +112,9 @@ namespace Ventes.Tests
 		/// store and till, OVentes starts the sale (InitNewDebit with the till's cashier), two
 		/// barcodes are scanned through 067 QueVeuxTu (42.50) and shown on the customer display,
 		/// an unknown barcode is warned about and adds nothing, a cheque left at zero keeps the sale
-		/// short of its total so the end code is refused, then cash pays the amount due, the
-		/// end code writes the sale (two lines, 42.50 paid) through the server, the drawer opens
+		/// short of its total so the end code is refused, a card pays 20.00 through the terminal
+		/// (025, stubs/TerminalConcert), then cash pays the amount due, the
+		/// end code writes the sale (two lines, 42.50 paid, 20.00 by card) through the server, the drawer opens
 		/// and the ticket is printed (display, drawer, ticket: 082 LPT port files).
 		/// </summary>
 		[Fact]
@@ -127,6 +130,11 @@ namespace Ventes.Tests
 			Parametre.CurrentUser.Params["ParamsITicket"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Ticket });
 			Parametre.CurrentUser.Params["ParamsITiroir"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Tiroir });
 			Parametre.CurrentUser.Params["ParamsIAfficheur"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Afficheur });
+			// The card terminal (025) on the stand-in's serial line.
+			Port.SerialiseurOption Tpe = Port.SerialiseurOption.DefaultTPE;
+			((Port.TOptionRS232)Tpe.OptionPort).PortName = _Terminal.NomPort;
+			Parametre.CurrentUser.Params["ParamsITPE"] = Tpe;
+			Parametre.CurrentUser.Params["ParamsTPEActif"] = true;
 			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.EndExecute();
@@ -163,12 +171,24 @@ namespace Ventes.Tests
 			Poste.Attendre(() => false, 2000);
 			Assert.Equal(0L, Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM ligvte WHERE no_entvte = 1")));
 			Assert.Equal("Vente", Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")));
+			// A card: 20.00 typed on its line and validated by Tab, as the list's Tab key does with
+			// the cell's edit box focused (no focus under Xvfb); the terminal is asked the amount in
+			// cents, accepts, and the line is locked.
+			Scanner(V, O, "CB");
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 2 && V.ListReglement.CaseEditActivate), "carte non ajoutée " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			V.ListReglement.ControlSaisies[V.Montant.TypeSaisie].Donnee = 20m;
+			typeof(Listes.BListView).GetField("_TabPress", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(V.ListReglement, true);
+			Poste.Gestionnaire(V.ListReglement, "ValidetedEdit", Listes.EventArgsEdit.SensValidation.Suivant);
+			GestionBase.ClassWrite.TModReg Carte = (GestionBase.ClassWrite.TModReg)Debit.ModRegs[1];
+			Assert.True(Poste.Attendre(() => Carte.VerrouTPE), "ligne non verrouillée, rg " + Carte.Rg + " demandes " + string.Join(",", _Terminal.Demandes) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Assert.EndsWith("00002000100978          ", Assert.Single(_Terminal.Demandes));
 			// Cash takes the amount due; the end code writes the sale through the server.
 			Scanner(V, O, "ES");
-			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 2), "espèces non ajoutées " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 3), "espèces non ajoutées " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Scanner(V, O, "FT");
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.no_entvte = 1")) == 2), "vente non écrite, rg " + Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Sum(m => m.Rg) + " phase " + Poste.Champ<object>(O, "_PhaseDeVente") + " fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Assert.Equal(42.5m, Convert.ToDecimal(_P.Sql("SELECT SUM(m.rg) FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1")));
+			Assert.Equal(20m, Convert.ToDecimal(_P.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1 AND m.no_reglement = 5")));
 			// Paid in cash: the drawer is kicked and the ticket printed on their ports.
 			Assert.True(Poste.Attendre(() => Lire(Tiroir).Length > 0), "tiroir non ouvert " + Poste.Journal);
 			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m))), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
