@@ -3022,8 +3022,9 @@ CREATE TABLE IF NOT EXISTS ligpc (
   valeur varchar DEFAULT '',
   PRIMARY KEY (no_listepc, codepc)
 );
--- 093 Ventes (OVentes.DebutDeLaVente: the cashier's commission status, 'O' or 'N'; no column
--- holds it, so no seller is commissioned)
+-- 093 Ventes (OVentes.DebutDeLaVente: the cashier's commission status, 'O' or 'N', read from the
+-- salesperson's row by code; 'N' for a code that no salesperson holds)
+ALTER TABLE vendeur ADD COLUMN IF NOT EXISTS commissionne char(1) NOT NULL DEFAULT 'N';
 CREATE OR REPLACE FUNCTION usp_plr_getvendeurcommisionne(codevendeur varchar) RETURNS char AS $$
-  SELECT 'N'::char;
+  SELECT COALESCE((SELECT v.commissionne FROM vendeur AS v WHERE v.code_vendeur::varchar = codevendeur AND v.quarantaine = 0 LIMIT 1), 'N')::char;
 $$ LANGUAGE sql;

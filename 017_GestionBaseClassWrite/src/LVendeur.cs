@@ -46,7 +46,7 @@ namespace GestionBase.ClassWrite
         // Read by the till start (093 OVentes.InitNewDebit/DebutDeLaVente).
         /// <summary>Calculation profile of the till the seller works on (not a column).</summary>
         public string No_ProfilCalcul = "";
-        /// <summary>'O' when the seller earns commission (not a column).</summary>
+        /// <summary>'O' when the seller earns commission (vendeur.commissionne, read by the till through usp_plr_getvendeurcommisionne).</summary>
         public char Commissionne = 'N';
 
         /// <summary>

@@ -125,19 +125,21 @@ namespace TelleLio.Tests
 			Control Panneau = Liste.PanelPrincipal;
 			PosteDeTest.Attendre(() => false, 300);
 			Point Survol = Panneau.PointToScreen(new Point(Liste.Columns[0].Width + 20, Liste.TailleHeader + Liste.Items[0].Height + Liste.Items[1].Height / 2));
-			// (the display is shared with the other test projects' windows: the list's window is
-			// raised and the pointer moved by a pixel at each try, so that the list sees it move)
-			int Essai = 0;
+			// (the display is shared with the other test projects' windows, which may stand over the
+			// list or move the pointer: at each try the pointer is put back and the panel's own
+			// MouseMove raised, as X's motion event raises it)
+			System.Reflection.MethodInfo Evenement = typeof(Control).GetMethod("OnMouseMove", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 			Assert.True(PosteDeTest.Attendre(() =>
 			{
-				Panneau.FindForm().BringToFront();
-				Cursor.Position = new Point(Survol.X + Essai++ % 2, Survol.Y);
+				Cursor.Position = Survol;
+				Evenement.Invoke(Panneau, new object[] { new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0) });
 				return Liste.Items[1].data[1].Apparence != StyleLien;
 			}, 5000), "pas de survol (ligne " + Liste.PreSelect + ", colonne " + Liste.PreColSelect + ")");
 			Assert.True(Liste.StyleCase[Liste.Items[1].data[1].Apparence].Font.Bold);
 			Assert.Equal(StyleLien, Liste.Items[0].data[1].Apparence);
 
 			Cursor.Position = Fenetre.PointToScreen(new Point(-50, -50));
+			typeof(Control).GetMethod("OnMouseLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Panneau, new object[] { EventArgs.Empty });
 			Assert.True(PosteDeTest.Attendre(() => Liste.Items[1].data[1].Apparence == StyleLien, 5000));
 		}
 	}

@@ -36,7 +36,7 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7), (60, 6, 7)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock) VALUES (500, 5, 7, 1, 4), (600, 6, 7, 1, 4)");
 			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 500, 30), (2, 16384, 600, 12.5)");
-			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (16384, 1, 'MARTIN', 'paul', 1)");
+			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin, commissionne) VALUES (16384, 1, 'MARTIN', 'paul', 1, 'O')");
 		}
 
 		/// <summary>Texts of the message boxes the till showed (closed by _Boites).</summary>
@@ -148,6 +148,8 @@ namespace Ventes.Tests
 			StandardVentes V = Poste.Fenetre<StandardVentes>();
 			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
 			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			// The cashier's commission status, read from the salesperson's row when the sale starts.
+			Assert.Equal('O', O.InfoVente.Vendeur.Commissionne);
 			Scanner(V, O, "3000000000052");
 			GestionBase.ClassWrite.TLigVte Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours");
 			Assert.True(Poste.Attendre(() => Debit.DetVtes.Count == 1), "article non ajouté, fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
