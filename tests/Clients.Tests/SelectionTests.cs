@@ -92,8 +92,10 @@ namespace Clients.Tests
 			Filtre.FilterQuery(PluginSelectClient.SQL);
 			Filtre.ExcludeAll("Client");
 			Filtre.Include("Client", "3");
+			// (a list of an earlier test, killed by its cleanup, may not be closed yet under load)
+			ListeClients[] Avant = Application.OpenForms.OfType<ListeClients>().ToArray();
 			Lancer(typeof(ListeClients), Filtre);
-			ListeClients F = Poste.Fenetre<ListeClients>();
+			ListeClients F = Poste.Fenetre<ListeClients>(f => !Avant.Contains(f));
 			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse1");
 			Assert.True(Poste.Attendre(() => L.Items.Count == 1 && Convert.ToString(L.GetChampDeReference(0)) == "3"), "the selection is not listed " + L.Items.Count + Poste.Journal);
 		}
