@@ -101,11 +101,13 @@ namespace BaseSetup
             if (browseSD.Selected >= 0 && browseSD.Selected < browseSD.Items.Count)
             {
                 // Rows at level 1 or above are country headers. For these the buttons are disabled
-                // and the rates list is not refilled.
+                // (a rate is made on a tax, not on a country's "P" reference) and the rates list
+                // is not refilled.
                 if (browseSD.Items[browseSD.Selected].NiveauAbs <= 1)
                 {
                     vButtonModifySD.Enabled = false;
                     vButtonDeleteSD.Enabled = false;
+                    vButtonCreate3.Enabled = false;
                 }
                 else
                 {

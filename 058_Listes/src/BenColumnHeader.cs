@@ -1096,9 +1096,10 @@ namespace Listes
 
 		private void BenColumnHeader_SizeChanged(object sender, System.EventArgs e)
 		{
-			// The last nonzero width is kept so a header collapsed to 0 can be given its width
-			// back.
-			if(Width!=0)
+			// The last width wider than 1 is kept so a header collapsed to 0 can be given its
+			// width back: Mono makes a header collapsed before its window is shown 1 pixel wide
+			// when it creates it.
+			if(Width>1)
 				_SauvWidth=Width;
 		}
 		

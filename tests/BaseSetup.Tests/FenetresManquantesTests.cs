@@ -10,9 +10,10 @@ namespace BaseSetup.Tests
 {
 	/// <summary>
 	/// 004's windows written for issue 13/14 (ParamMagasins, ParamGroupesMagasins, ParamVendeurs,
-	/// ParamBanque, ParamMarques, ParamPays, GrilleNiveau2): each list opens from its menu entry
-	/// of PlugInfos, its create button opens its record window, the record is written through the
-	/// server's WRITEBASE, then read back by the list itself and by the record window.
+	/// ParamBanque, ParamMarques, ParamPays, GrilleNiveau2) and 26 (ParamCompteBanqueModif): each
+	/// list opens from its menu entry of PlugInfos, its create button opens its record window, the
+	/// record is written through the server's WRITEBASE, then read back by the list itself and by
+	/// the record window.
 	/// </summary>
 	public class FenetresManquantesTests : IDisposable
 	{
@@ -148,6 +149,29 @@ namespace BaseSetup.Tests
 			ParamBanqueModif Relue = _S.Relire<ParamBanqueModif>(Convert.ToString(_S.Sql("SELECT no_banque FROM banque")));
 			Assert.True(Session.Attendre(() => Session.Champ<TextBox>(Relue, "vTextBoxVille").Text != ""), Session.Journal.ToString());
 			Assert.Equal("brest", Session.Champ<TextBox>(Relue, "vTextBoxVille").Text.ToLower());
+		}
+
+		[Fact]
+		public void UnCompteBancaireEstCreeEtRelu()
+		{
+			_S.Sql("INSERT INTO banque (no_banque, nom, no_pays) VALUES (4, 'banque du port', 33)");
+			Form Liste = _S.Ouvrir(typeof(ParamCompteBanque));
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste);
+			ParamCompteBanqueModif Compte = (ParamCompteBanqueModif)Fiche.GetContain();
+			Texte(Compte, "vTextBoxNom", "Compte courant");
+			Texte(Compte, "vTextBoxCodeGuichet", "00001");
+			Texte(Compte, "vTextBoxNumeroCompte", "12345678901");
+			Choix(Compte, "avBanque", "4");
+			Session.Valider(Fiche);
+
+			Assert.Equal("00001:12345678901", _S.Sql("SELECT codeguichet || ':' || numerocompte FROM comptebanque WHERE nom = 'compte courant' AND no_banque = 4"));
+			Assert.Equal(new[] { "Compte courant", "Banque du port" }, Ligne(Liste, 1, "Compte courant"));
+			Session.Journal.Clear();
+			ParamCompteBanqueModif Relu = _S.Relire<ParamCompteBanqueModif>(Convert.ToString(_S.Sql("SELECT no_comptebanque FROM comptebanque")));
+			RenraLix.AvRechFile Banque = Session.Champ<RenraLix.AvRechFile>(Relu, "avBanque");
+			Assert.True(Session.Attendre(() => Banque.Text != ""), Session.Journal.ToString());
+			Assert.Equal("banque du port", Banque.Text.ToLower());
+			Assert.Equal("12345678901", Session.Champ<TextBox>(Relu, "vTextBoxNumeroCompte").Text);
 		}
 
 		[Fact]

@@ -55,6 +55,39 @@ namespace BaseSetup.Tests
 		}
 
 		/// <summary>
+		/// A rate is made on a tax of the country, not on the country's row: with the country row
+		/// chosen the rates' create button is off; with the tax chosen, the rate window takes the
+		/// tax and the rate is written on it.
+		/// </summary>
+		[Fact]
+		public void UnTauxEstCreeSurLaTaxeDuPays()
+		{
+			_S.Sql("INSERT INTO pays (no_pays, pays) VALUES (33, 'france')");
+			_S.Sql("INSERT INTO groupe_taxe (no_groupe_taxe, libelle) VALUES (2, 'taux normal')");
+			_S.Sql("INSERT INTO taxe (no_taxe, no_groupe_taxe, no_pays, libelle, ordre) VALUES (7, 2, 33, 'tva', 1)");
+			Form Liste = _S.Ouvrir(typeof(ParamTaxes));
+			Browse.Browse Groupes = Session.Champ<Browse.Browse>(Liste, "browse"), Taxes = Session.Champ<Browse.Browse>(Liste, "browseSD");
+			Assert.True(Session.Attendre(() => Groupes.Items.Count == 1), "pas de groupe " + Session.Journal);
+			Groupes.Selected = 0;
+			Assert.True(Session.Attendre(() => Taxes.Items.Count == 2), "pas de taxe " + Session.Journal);
+			Button Creer = Session.Champ<Button>(Liste, "vButtonCreate3");
+			Taxes.Selected = 0;
+			Session.Attendre(() => false, 500);
+			Assert.Equal("P33", Convert.ToString(Taxes.ChampDeReference));
+			Assert.False(Creer.Enabled, "un taux se crée sur la ligne du pays");
+			Taxes.Selected = 1;
+			Assert.True(Session.Attendre(() => Creer.Enabled), "création refusée sur la taxe " + Session.Journal);
+
+			IBrowseRecordFormTemplateContainer Fenetre = _S.Creer(Liste, "vButtonCreate3");
+			RenraLix.AvRecherche Taxe = Session.Champ<RenraLix.AvRecherche>(Fenetre.GetContain(), "avRechercheTaxe");
+			Assert.True(Session.Attendre(() => Taxe.Text != ""), "la taxe n'est pas reprise " + Session.Journal);
+			Assert.Equal("7", Taxe.Choix);
+			Session.Champ<LienSGBDM.UIs.SchemaNumericUpDown>(Fenetre.GetContain(), "schemaNumericUpDown1").Value = 20;
+			Session.Valider(Fenetre);
+			Assert.Equal(0.2m, _S.Sql("SELECT taux FROM tauxtaxe WHERE no_taxe = 7"));
+		}
+
+		/// <summary>
 		/// Price lists are not created from this window (its create button stays off); one is
 		/// changed in its record window and the change written and read back.
 		/// </summary>
@@ -99,6 +132,34 @@ namespace BaseSetup.Tests
 			Browse.Browse Relues = Session.Champ<Browse.Browse>(Relue, "browse1");
 			Assert.True(Session.Attendre(() => Relues.Items.Count == 1), "les tailles ne se relisent pas " + Session.Journal);
 			Assert.Equal("M", Relues.Items[0].data[1].Text.ToUpper());
+		}
+
+		/// <summary>
+		/// The quantities of a size grid: once the grid is chosen its size columns are as wide as
+		/// the setting of the size columns, and a quantity typed in a size is written in its order.
+		/// </summary>
+		[Fact]
+		public void UneGestionDeQuantitesEstSaisieDansSesTailles()
+		{
+			_S.Sql("INSERT INTO groupe_taille (no_groupe_taille, libelle) VALUES (5, 'vêtements')");
+			_S.Sql("INSERT INTO grille_taille (no_grille_taille, libelle, no_groupe_taille) VALUES (6, 's-m-l', 5)");
+			_S.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (61, 's', 1, 6), (62, 'm', 2, 6), (63, 'l', 3, 6)");
+			IBrowseRecordFormTemplateContainer Fenetre = _S.Creer(_S.Ouvrir(typeof(ParamGestionQtes)));
+			ParamGestionQtesModif Qtes = (ParamGestionQtesModif)Fenetre.GetContain();
+			Session.Champ<TextBox>(Qtes, "vTextBoxLibelle").Text = "Assortiment";
+			Session.Choisir(Session.Champ<RenraLix.AvRechFile>(Qtes, "avRechercheGroupeGT"), "5");
+			ListeAvecBouton Liste = Session.Champ<ListeAvecBouton>(Qtes, "listeAvecBouton1");
+			Assert.True(Session.Attendre(() => Liste.Items.Count == 1 && Liste.Columns[1].Text == "M"), "la grille n'est pas montrée " + Session.Journal);
+			Assert.Equal(Parametre.CurrentUser.Params.Comportement.TailleDefaut, Liste.Columns[1].Width);
+
+			// The user types 5 in the size M and validates it (Enter).
+			Liste.Focus();
+			Liste.EditCase(0, 1);
+			Assert.True(Session.Attendre(() => Liste.GetControlSaisie().Visible), "la case ne s'ouvre pas à la saisie " + Session.Journal);
+			Liste.GetControlSaisie().Controls[0].Text = "5";
+			Liste.AnnuleSaisie();
+			Session.Valider(Fenetre);
+			Assert.Equal("0,5,0", _S.Sql("SELECT string_agg(l.qt_liv::text, ',' ORDER BY l.ordre) FROM liste_grille_qte AS l JOIN grille_qte AS g USING (no_grille_qte) WHERE g.libelle = 'assortiment' AND g.no_groupe_taille = 5"));
 		}
 
 		/// <summary>

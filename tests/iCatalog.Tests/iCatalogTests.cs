@@ -150,14 +150,27 @@ namespace iCatalog.Tests
 			Assert.True(Poste.Attendre(() => Poste.Textes(Lignes, 0).Contains("Boutique")), string.Join(", ", Poste.Textes(Lignes, 0)));
 		}
 
-		/// <summary>"Gestion des canevas" lists the site templates (si_template).</summary>
+		/// <summary>
+		/// "Gestion des canevas": its create button opens TemplateModif, whose template is saved
+		/// (si_template) and listed.
+		/// </summary>
 		[Fact]
-		public void LaListeDesCanevasMontreLesCanevas()
+		public void UnCanevasCreeEstEnregistreEtListe()
 		{
-			_Poste.Sql("INSERT INTO si_template (no_si_template, libelle, domain_name, path) VALUES (1, 'classique', 'modeles.test', 'classique/')");
 			Connecter();
 			_Poste.Item(typeof(TemplatesList)).PerformClick();
 			TemplatesList Liste = Poste.Fenetre<TemplatesList>();
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, "vButtonCreate").PerformClick();
+			Form Conteneur;
+			TemplateModif Canevas = Fiche<TemplateModif>(Avant, out Conteneur);
+			Poste.Champ<Control>(Canevas, "schemaTextBoxLibelle").Text = "Classique";
+			Poste.Champ<Control>(Canevas, "schemaTextBoxDomaine").Text = "Modeles.test";
+			Poste.Champ<Control>(Canevas, "schemaTextBoxChemin").Text = "classique/";
+			Poste.Champ<Button>(Conteneur, "vButtonOk").PerformClick();
+
+			Assert.True(Poste.Attendre(() => Conteneur.IsDisposed || !Conteneur.Visible), "la fiche reste ouverte " + Poste.Journal);
+			Assert.Equal("modeles.test:classique/", Convert.ToString(_Poste.Sql("SELECT domain_name || ':' || path FROM si_template WHERE libelle = 'Classique'")));
 			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse");
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste reste vide " + Poste.Journal);
 			Assert.Equal("modeles.test", Poste.Textes(Lignes, 1)[0], StringComparer.OrdinalIgnoreCase);

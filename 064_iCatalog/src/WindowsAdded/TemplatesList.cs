@@ -3,7 +3,7 @@ namespace iCatalog.WindowsAdded
     /// <summary>
     /// Liste des canevas des sites Internet (menu Base de travail|Sites Internet|Gestion des canevas) :
     /// table si_template (libellé, nom de domaine, chemin), choisie par la fiche d'un site (WebsiteModif) ;
-    /// aucune fiche de canevas n'existe (GestionBase Add/Update/Delete.Template n'ont pas d'appelant).
+    /// la fiche d'un canevas est TemplateModif.
     /// </summary>
     public class TemplatesList : Templates.ManagingWindow
     {
@@ -49,6 +49,7 @@ namespace iCatalog.WindowsAdded
             this.browse.SqlChampDeReference = "t.no_si_template";
             this.browse.TailleHeader = 20;
             this.browse.Tailleligne = 18;
+            this.browse.TypeFormSaisie = "iCatalog.ManageWebsites.TemplateModif, iCatalog";
             // 
             // bColumnLibelle
             // 
