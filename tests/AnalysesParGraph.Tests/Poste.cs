@@ -18,24 +18,6 @@ using TemplateObjet.ParamsControl;
 namespace AnalysesParGraph.Tests
 {
 	/// <summary>
-	/// Brings the store filter category embedded in this assembly, the way the client's plug-ins
-	/// bring theirs: no category ships with the parts in the build.
-	/// </summary>
-	public class CategoriesDeTest : Plugin
-	{
-		protected override PluginEntry[] GetEntries() { return new PluginEntry[0]; }
-
-		public override object[] GetFiltersCategories()
-		{
-			Assembly Asm = typeof(CategoriesDeTest).Assembly;
-			List<ExtractCategory> Categories = new List<ExtractCategory>();
-			foreach (string Res in FilterComponent.AutoDetectBuildInCategories(Asm))
-				Categories.Add(new ExtractCategory(Asm, Res));
-			return Categories.ToArray();
-		}
-	}
-
-	/// <summary>
 	/// The client as 050 formRensaren sets it up: the plug-ins of its folder (this one, beside the
 	/// test assembly) with their parameters and filter categories, the main window whose menu
 	/// AlterMenuUI builds from the plug-ins' entries and SecurityRecurCheckMenuItem shows as the

@@ -1,16 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Filters;
-using Filters.Extractor;
 using LienSGBDM;
 using NetworkLayer.Utilitaires;
 using Npgsql;
 using ObnoTor;
-using PlugIns;
 using Xunit;
 
 // The lists share the client's static connection pool and main window: one test at a time.
@@ -18,24 +14,6 @@ using Xunit;
 
 namespace Browse.Tests
 {
-    /// <summary>
-    /// A plug-in that brings the stores' filter category embedded in this assembly, the way the
-    /// client's plug-ins bring theirs.
-    /// </summary>
-    public class PluginDeTest : Plugin
-    {
-        protected override PluginEntry[] GetEntries() { return new PluginEntry[0]; }
-
-        public override object[] GetFiltersCategories()
-        {
-            Assembly Asm = typeof(PluginDeTest).Assembly;
-            List<ExtractCategory> Categories = new List<ExtractCategory>();
-            foreach (string Res in FilterComponent.AutoDetectBuildInCategories(Asm))
-                Categories.Add(new ExtractCategory(Asm, Res));
-            return Categories.ToArray();
-        }
-    }
-
     /// <summary>
     /// A database of its own (RENSAREN_TEST_DB + "_browse_" + a random suffix, dropped at the end)
     /// loaded from db/schema.sql, that the client's pool (SGBDM.ListeConnexions) reads, and the
@@ -58,7 +36,6 @@ namespace Browse.Tests
 
             SGBDM.ListeConnexions.DbURL = Url.Clone();
 
-            PluginManager.DefaultManager.AddPlugin(new PluginDeTest(), false);
             FilterComponent.ReconstructBuildinCategories();
         }
 

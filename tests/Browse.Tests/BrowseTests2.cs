@@ -136,7 +136,11 @@ namespace Browse.Tests
                 }).Start();
                 Liste.menuItemFiltre.PerformClick();
 
-                Assert.Equal(new[] { "Magasins", "Aucun filtre" }, new[] { Menu.MenuItems[0].Text, Menu.MenuItems[1].Text });
+                // The categories of the stores' table: the store, its currency, country and company.
+                string[] Titres = new string[Menu.MenuItems.Count];
+                for (int i = 0; i < Titres.Length; i++)
+                    Titres[i] = Menu.MenuItems[i].Text;
+                Assert.Equal(new[] { "Magasins", "Monnaies", "Pays", "Sociétés", "Aucun filtre" }, Titres);
                 Assert.Equal(new[] { "x Nord", "x Sud", "x Est", "x Ouest" }, Entrees);
                 Assert.True(BaseBrowse.Pump(() => Liste.Items.Count == 2));
                 Assert.Same(Liste.CurrentFilter, Change);

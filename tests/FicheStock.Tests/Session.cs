@@ -70,7 +70,6 @@ INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article
 				PluginManager.DefaultManager.AddPlugin(new Parametrage.PluginParametrage(), true);
 				PluginManager.DefaultManager.AddPlugin(new FicheStock.PlugInfos(), true);
 				PluginManager.DefaultManager.AddPlugin(new VReport.ParametresPlugin(), true);
-				PluginManager.DefaultManager.AddPlugin(new Rensaren.Tests.CategoriesDeTest(), true);
 				PluginManager.DefaultManager.SetParamsList(Parametre.Params.Set);
 				Filters.FilterComponent.ReconstructBuildinCategories();
 				_PluginsEnregistres = true;

@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
-using System.Reflection;
+using System.IO;
 using Filters;
-using Filters.Extractor;
 using NetworkLayer.Utilitaires;
-using PlugIns;
 using RepCommon;
 using RepGestionSQL;
 using Xunit;
@@ -13,26 +10,10 @@ using Xunit;
 namespace Filters.Tests
 {
     /// <summary>
-    /// A plug-in that brings the filter categories embedded in this assembly (Categories/*.xml),
-    /// the way the client's plug-ins bring theirs.
-    /// </summary>
-    public class PluginDeTest : Plugin
-    {
-        protected override PluginEntry[] GetEntries() { return new PluginEntry[0]; }
-
-        public override object[] GetFiltersCategories()
-        {
-            Assembly Asm = typeof(PluginDeTest).Assembly;
-            List<ExtractCategory> Categories = new List<ExtractCategory>();
-            foreach (string Res in FilterComponent.AutoDetectBuildInCategories(Asm))
-                Categories.Add(new ExtractCategory(Asm, Res));
-            return Categories.ToArray();
-        }
-    }
-
-    /// <summary>
-    /// A database of its own (RENSAREN_TEST_DB + "_filters") holding stores, customers and sales
-    /// with quarantine flags; the category catalogue is rebuilt once, as the client does at start.
+    /// A database of its own (RENSAREN_TEST_DB + "_filters_" + a random suffix, loaded from
+    /// db/schema.sql, dropped at the end) holding stores, sales, models and their articles with
+    /// quarantine flags; the category catalogue (046's built-in categories) is rebuilt once, as the
+    /// client does at start.
     /// </summary>
     public class BaseDeTest : IDisposable
     {
@@ -42,32 +23,28 @@ namespace Filters.Tests
 
         public BaseDeTest()
         {
-            _Admin = VNWURL.FromString(Environment.GetEnvironmentVariable("RENSAREN_TEST_DB"));
+            _Admin = VNWURL.FromString(Environment.GetEnvironmentVariable("RENSAREN_TEST_DB") ?? "pgsql://rensaren:rensaren@127.0.0.1:5432/rensaren_test");
             _Url = _Admin.Clone();
-            _Url.Path = _Admin.Path + "_filters";
-            Run(_Admin, "DROP DATABASE IF EXISTS " + _Url.Path + " WITH (FORCE)");
+            _Url.Path = _Admin.Path + "_filters_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Run(_Admin, "CREATE DATABASE " + _Url.Path);
-            // Read by the schema loader (RepCommon Npgsql_Handler); PostgreSQL 12+ no longer has it.
-            Sql("CREATE FUNCTION information_schema._pg_keysequal(smallint[], smallint[]) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'select $1 operator(pg_catalog.<@) $2 and $2 operator(pg_catalog.<@) $1'");
-            Sql("CREATE TABLE magasin (no_magasin integer PRIMARY KEY, nom varchar(20), quarantaine integer)");
-            Sql("CREATE TABLE client (no_client integer PRIMARY KEY, nom varchar(20), no_famille integer, no_categorie1 integer)");
-            Sql("CREATE TABLE entvte (no_vente integer PRIMARY KEY, no_magasin integer, no_caisse integer, date_vte timestamp, montant numeric(12,2), no_client integer, quarantaine integer)");
-            Sql("INSERT INTO magasin VALUES (1, 'Nord', 0), (2, 'Sud', 0), (3, 'Est', 1)");
-            Sql("INSERT INTO client VALUES (1, 'Alain', 10), (2, 'Berthe', 20), (3, 'Carole', 10), (4, 'Denis', NULL)");
-            Sql("INSERT INTO entvte VALUES " +
-                "(1, 1, 1, '2024-03-05 10:00', 10, 1, 0), (2, 1, 2, '2024-03-06 15:30', 25.5, 2, NULL), " +
-                "(3, 2, 1, '2024-03-06 09:00', -5, 3, 1), (4, 3, 1, '2024-04-01 11:00', 100, 1, 0), " +
-                "(5, 1, 3, '2024-02-28 18:00', 40, 4, 0)");
+            Sql(File.ReadAllText(SchemaFile()));
+            Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'Mode SA'), (2, 'Sport SA')");
+            Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, nom, quarantaine) VALUES (1, 1, 1, 'Nord', 0), (2, 2, 1, 'Sud', 0), (3, 3, 2, 'Est', 1)");
+            Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte, quarantaine) VALUES " +
+                "(1, 1, 1, '2024-03-05 10:00', 0), (2, 1, 2, '2024-03-06 15:30', 0), (3, 2, 1, '2024-03-06 09:00', 1), " +
+                "(4, 3, 1, '2024-04-01 11:00', 0), (5, 1, 3, '2024-02-28 18:00', 0)");
+            // Sale lines: a plain one, a discounted one, a return.
+            Sql("INSERT INTO detvte (no_detvte, qt_vte, remise, statutvte) VALUES (1, 1, 0, 0), (2, 1, 5, 0), (3, -1, 0, 0)");
+            Sql("INSERT INTO membre (no_membre, nom, sexe) VALUES (1, 'alain', 1), (2, 'berthe', 2)");
+            Sql("INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (1, 'M1', 1), (2, 'M2', 2)");
+            Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (10, 1, 'rouge'), (20, 1, 'bleu'), (30, 2, 'vert')");
+            Sql("INSERT INTO article (no_article, no_critmod, no_magasin, stock) VALUES (100, 10, 1, 3), (200, 20, 2, 0), (300, 30, 1, -1)");
 
             Pool = new SqlConnectionsPool();
             Pool.DbURL = _Url.Clone();
             Pool.MaxConcurrentConnect = 2;
 
-            PluginManager.DefaultManager.AddPlugin(new PluginDeTest(), false);
             FilterComponent.ReconstructBuildinCategories();
-            // Plugin.Assembly names PlugIns.dll, not the plug-in's own assembly (see the report), so
-            // the test's dynamic filters are read into the catalogue here.
-            FilterComponent.FiltreDynamique.AddAssembly(typeof(BaseDeTest).Assembly, "TypeDynamique");
         }
 
         public object Sql(string Query)
@@ -86,16 +63,32 @@ namespace Filters.Tests
             }
         }
 
-        /// <summary>
-        /// Sale numbers of "SELECT e.no_vente FROM entvte AS e ... WHERE filter".
-        /// </summary>
-        public int[] Ventes(string From, string Where)
+        private static string SchemaFile()
         {
-            string Query = "SELECT array_to_string(array_agg(DISTINCT e.no_vente ORDER BY e.no_vente), ',') " + From;
+            for (DirectoryInfo D = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); D != null; D = D.Parent)
+                if (File.Exists(Path.Combine(D.FullName, "db/schema.sql")))
+                    return Path.Combine(D.FullName, "db/schema.sql");
+            throw new FileNotFoundException("db/schema.sql");
+        }
+
+        /// <summary>
+        /// Numbers of "SELECT Colonne FROM ... WHERE filter", in order.
+        /// </summary>
+        public int[] Nos(string Colonne, string From, string Where)
+        {
+            string Query = "SELECT array_to_string(array_agg(DISTINCT " + Colonne + " ORDER BY " + Colonne + "), ',') " + From;
             if (Where != "") { Query += " WHERE " + Where; }
             string Result = Convert.ToString(Sql(Query));
             if (Result == "") { return new int[0]; }
             return Array.ConvertAll(Result.Split(','), int.Parse);
+        }
+
+        /// <summary>
+        /// Sale numbers of "SELECT e.no_entvte FROM entvte AS e ... WHERE filter".
+        /// </summary>
+        public int[] Ventes(string From, string Where)
+        {
+            return Nos("e.no_entvte", From, Where);
         }
 
         public UserFilterComponent Filtre(string Query)

@@ -23,7 +23,35 @@ namespace Filters.Tests
         }
 
         [Fact]
-        public void CategoriesLoadFromTheBaseOrTheirOwnRowsAndPickTheShorterList()
+        public void EveryBuiltinCategoryReadsItsRowsAndFiltersTheTablesOfTheSchema()
+        {
+            UserFilterComponent Tous = new UserFilterComponent(_Base.Pool, null, "");
+            Tous.AddBuiltinCategories();
+            foreach (ExtractCategory Categorie in Tous.GetPossiblesCategories())
+            {
+                string Id = Categorie.ExtractInfos.Id;
+                Categorie.Load(new ProgressTraitment(), Tous);
+                foreach (ExtractFieldInfos Champ in Categorie.ExtractInfos.ConcernedFields)
+                {
+                    // A wildcard field is tried on a table of the schema that has the column.
+                    string Table = Champ.Table != "*" ? Champ.Table : Convert.ToString(_Base.Sql(
+                        "SELECT min(c.table_name) FROM information_schema.columns AS c JOIN information_schema.tables AS t USING (table_schema, table_name) " +
+                        "WHERE t.table_type = 'BASE TABLE' AND c.column_name = '" + Champ.Field + "'"));
+                    Assert.True(Table != "", Id + ": no table has " + Champ.Field);
+                    UserFilterComponent Filtre = _Base.Filtre("FROM " + Table);
+                    Assert.True(Filtre.Contains(Id), Id + " on " + Table);
+                    if (!Id.StartsWith(Filter.TypeDate) && !Id.StartsWith(Filter.TypeDecimal))
+                    {
+                        Filtre.ExcludeAll(Id);
+                        Filtre.Include(Id, "1");
+                        _Base.Sql("SELECT count(*) FROM " + Table + " WHERE " + Filtre.SQLFilter);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void CategoriesLoadFromTheBaseTheirEnumOrTheirOwnRowsAndPickTheShorterList()
         {
             UserFilterComponent Filtre = this.Filtre();
             Filtre.LoadAllDatas(new ProgressTraitment());
@@ -38,16 +66,14 @@ namespace Filters.Tests
             Filtre.Include("Magasin", "1");
             Assert.Equal("(e.no_magasin NOT IN ('2'))", Filtre.SQLFilter);
 
-            ExtractCategory Familles = _Base.Filtre("FROM client AS cli")["Famille"].Category;
-            Familles.Load(new ProgressTraitment(), Filtre);
-            Assert.Equal(3, Familles.Count);
-            Assert.Equal(1, Familles.LevelsDepth);
-            Assert.Equal("Gros", Familles.GetBranch(Familles["20"].Branches[0]));
-            Assert.Equal("Particuliers", Familles["10"].GetTitre(null));
+            UserFilterComponent Clients = _Base.Filtre("FROM membre AS m");
+            Clients.LoadAllDatas(new ProgressTraitment());
+            Assert.Equal("Femme", Clients["Sexe"].Category["2"].GetTitre(null));
+            Assert.Equal("Oui", Clients["MailingClient"].Category["true"].GetTitre(null));
         }
 
         [Fact]
-        public void DateTimeAndDecimalFiltersKeepOrDropTheirRange()
+        public void DateAndDecimalFiltersKeepOrDropTheirRange()
         {
             UserFilterComponent Dates = Filtre();
             DateFilter Date = Dates.GetRawDateFilter("Date.Vte", true);
@@ -58,18 +84,13 @@ namespace Filters.Tests
             Dates.Invalidate();
             Assert.Equal(new[] { 1, 4, 5 }, _Base.Ventes(VentesSeules, Dates.SQLFilter));
 
-            UserFilterComponent Heures = Filtre();
-            TimeFilter Heure = (TimeFilter)Heures.RAWFilter.GetOrCreateFilter("Heure.Vte");
-            Heure.FirstTime = new DateTime(2000, 1, 1, 10, 0, 0);
-            Heure.LastTime = new DateTime(2000, 1, 1, 11, 0, 0);
-            Assert.Equal(new[] { 1, 4 }, _Base.Ventes(VentesSeules, Heures.SQLFilter));
-
-            UserFilterComponent Montants = Filtre();
-            DecimalFilter Montant = Montants.GetRawDecimalFilter("Decimal.Montant", true);
-            Montant.FirstNum = 0;
-            Montant.LastNum = 30;
-            Montant.InterpretMode = Filter.FilterMode.Exclude;
-            Assert.Equal(new[] { 3, 4, 5 }, _Base.Ventes(VentesSeules, Montants.SQLFilter));
+            UserFilterComponent Stocks = _Base.Filtre("FROM article AS a");
+            Stocks.IncludeQuarantineDatas = Extractor.Filters.QuarantineState.Yes;
+            DecimalFilter Stock = Stocks.GetRawDecimalFilter("Decimal.Stock", true);
+            Stock.FirstNum = 0;
+            Stock.LastNum = 2;
+            Stock.InterpretMode = Filter.FilterMode.Exclude;
+            Assert.Equal(new[] { 100, 300 }, _Base.Nos("a.no_article", "FROM article AS a", Stocks.SQLFilter));
         }
 
         [Fact]
@@ -91,24 +112,24 @@ namespace Filters.Tests
         public void DynamicFilterCatalogueReadsAssemblyResourcesAndLogsRepeats()
         {
             FiltreDynamique Catalogue = new FiltreDynamique();
-            Catalogue.AddAssembly(typeof(ExtractorTests).Assembly, "TypeDynamique");
-            ParamDynamique Param = Catalogue.DicDonnee["ClientsParFamille"];
-            Assert.Equal("SELECT no_client FROM client", Param.SQLRecherche);
-            Assert.True(Catalogue.GetGroupeExiste("Client"));
-            Assert.False(Catalogue.GetGroupeExiste("client"));
+            Catalogue.AddAssembly(typeof(FilterComponent).Assembly, "TypeDynamique");
+            ParamDynamique Param = Catalogue.DicDonnee["Article"];
+            Assert.Equal("SELECT no_critmod FROM critmod", Param.SQLRecherche);
+            Assert.True(Catalogue.GetGroupeExiste("Modele"));
+            Assert.False(Catalogue.GetGroupeExiste("modele"));
 
             LogEntry Erreur = null;
             LogMsgEventHandler Ecoute = delegate (LogEntry Entry) { Erreur = Entry; };
             RensarenLogs.logs.NewLogError += Ecoute;
             try
             {
-                Catalogue.AddAssembly(typeof(ExtractorTests).Assembly, "TypeDynamique");
+                Catalogue.AddAssembly(typeof(FilterComponent).Assembly, "TypeDynamique");
             }
             finally
             {
                 RensarenLogs.logs.NewLogError -= Ecoute;
             }
-            Assert.Single(Catalogue.List);
+            Assert.Equal(3, Catalogue.List.Count);
             Assert.Equal(16777350, ((UEG_Exception)Erreur.Ex).UError.IdErr);
         }
     }

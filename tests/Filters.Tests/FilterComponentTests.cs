@@ -17,7 +17,7 @@ namespace Filters.Tests
         [Fact]
         public void IncludesAndExcludesByCategory()
         {
-            UserFilterComponent Filtre = _Base.Filtre("SELECT e.no_vente " + Ventes);
+            UserFilterComponent Filtre = _Base.Filtre("SELECT e.no_entvte " + Ventes);
             Filtre.IncludeQuarantineDatas = Extractor.Filters.QuarantineState.Yes;
 
             Filtre.Exclude("Magasin", "2");
@@ -39,28 +39,31 @@ namespace Filters.Tests
         public void FilterQueryPicksTheCategoriesOfTheQueryTables()
         {
             TableFromQuery[] Tables = FilterComponent.ExtractTablesFromQuery(
-                "SELECT x FROM Entvte e LEFT JOIN magasin AS m ON (e.no_magasin = m.no_magasin), client cli WHERE e.no_client IN (SELECT no_client FROM famille)");
-            Assert.Equal(new[] { "entvte AS e", "magasin AS m", "client AS cli" }, Array.ConvertAll(Tables, T => T.ToString()));
+                "SELECT x FROM Entvte e LEFT JOIN magasin AS m ON (e.no_magasin = m.no_magasin), membre cli WHERE e.no_membre IN (SELECT no_membre FROM carte)");
+            Assert.Equal(new[] { "entvte AS e", "magasin AS m", "membre AS cli" }, Array.ConvertAll(Tables, T => T.ToString()));
 
             // A wildcard field goes to the first query table that has it; a precised table wins.
             UserFilterComponent Filtre = _Base.Filtre(Ventes);
             Assert.Equal("e.no_magasin", Filtre["Magasin"].SQLQualifiedName);
-            Assert.True(Filtre.Contains("Client"));
-            Assert.False(Filtre.Contains("Decimal.CA"));
+            Assert.True(Filtre.Contains("Caisse"));
+            Assert.False(Filtre.Contains("Client"));
             Filtre.PreciseTableToUse("Magasin", "magasin");
             Assert.Equal("m.no_magasin", Filtre["Magasin"].SQLQualifiedName);
 
-            // Exclude ids first, then the HAVING categories (only with ActiveHaving), then include ids.
+            // A category of a table that the query lacks goes through its sub-query: the company of
+            // the sale's store.
+            UserFilterComponent Societes = _Base.Filtre(VentesSeules);
+            Societes.IncludeQuarantineDatas = Extractor.Filters.QuarantineState.Yes;
+            Societes.ExcludeAll("Societe");
+            Societes.Include("Societe", "2");
+            Assert.Equal(new[] { 4 }, _Base.Ventes(VentesSeules, Societes.SQLFilter));
+
+            // Exclude ids first, then include ids.
             UserFilterComponent Restreint = new UserFilterComponent(_Base.Pool, null, "");
             Restreint.ExcludeId.Add("Caisse");
-            Restreint.ActiveHaving = true;
-            Restreint.IncludeQuarantineDatas = Extractor.Filters.QuarantineState.Yes;
-            Restreint.FilterQuery(VentesSeules + " GROUP BY e.no_magasin");
+            Restreint.FilterQuery(VentesSeules);
             Assert.False(Restreint.Contains("Caisse"));
-            Restreint.GetRawDecimalFilter("Decimal.CA", true).FirstNum = 30;
-            Assert.Equal("", Restreint.SQLFilter);
-            Assert.Equal("1,3", Convert.ToString(_Base.Sql("SELECT string_agg(no_magasin::text, ',' ORDER BY no_magasin) FROM (SELECT e.no_magasin "
-                + VentesSeules + " GROUP BY e.no_magasin HAVING " + Restreint.SQLFilterHaving + ") AS t")));
+            Assert.True(Restreint.Contains("Societe"));
             Restreint.IncludeId.Add("Magasin");
             Restreint.FilterQuery(VentesSeules);
             Assert.Equal(1, Restreint.Count);
@@ -71,13 +74,13 @@ namespace Filters.Tests
         {
             ParamsValues Params = new ParamsValues();
             UserFilterComponent Filtre = new UserFilterComponent(_Base.Pool, Params, "");
-            Filtre.FilterQuery("FROM client");
+            Filtre.FilterQuery("FROM modele");
             Assert.False(Filtre.Contains("Categorie1"));
-            Assert.True(Filtre.Contains("Famille"));
+            Assert.True(Filtre.Contains("Marque"));
 
             Params.Comportement.UCategorie1 = 0;
             Filtre = new UserFilterComponent(_Base.Pool, Params, "");
-            Filtre.FilterQuery("FROM client");
+            Filtre.FilterQuery("FROM modele");
             Assert.True(Filtre.Contains("Categorie1"));
         }
 
@@ -93,10 +96,10 @@ namespace Filters.Tests
             Filtre.IncludeQuarantineDatas = Extractor.Filters.QuarantineState.Yes;
             Assert.Equal("", Filtre.SQLFilter);
 
-            UserFilterComponent Clients = _Base.Filtre("FROM client");
-            Assert.False(Clients.QuarantineAvailable);
-            Assert.Equal("0", Clients.ColonneQuarantaine);
-            Assert.Equal("", Clients.SQLFilter);
+            UserFilterComponent Liens = _Base.Filtre("FROM lientrabar");
+            Assert.False(Liens.QuarantineAvailable);
+            Assert.Equal("0", Liens.ColonneQuarantaine);
+            Assert.Equal("", Liens.SQLFilter);
         }
 
         [Fact]
@@ -107,8 +110,6 @@ namespace Filters.Tests
             DateFilter Dates = Filtre.GetRawDateFilter("Date.Vte", true);
             Dates.FirstDate = new DateTime(2024, 3, 1);
             Dates.LastDate = new DateTime(2024, 3, 31);
-            Filtre.GetRawDecimalFilter("Decimal.Montant", true).NumMode = FilterNumData.Superieur0;
-            ((TimeFilter)Filtre.RAWFilter.GetOrCreateFilter("Heure.Vte")).TimeMode = FilterTimeData.Matin;
             Filtre.IncludeQuarantineDatas = Extractor.Filters.QuarantineState.Yes;
             Filtre.Invalidate();
             string Xml = Filtre.XMLFilter;
@@ -117,7 +118,7 @@ namespace Filters.Tests
             UserFilterComponent Relu = _Base.Filtre(VentesSeules);
             Relu.XMLFilter = Xml;
             Assert.Equal(Filtre.SQLFilter, Relu.SQLFilter);
-            Assert.Equal(new[] { 1 }, _Base.Ventes(VentesSeules, Relu.SQLFilter));
+            Assert.Equal(new[] { 1, 2 }, _Base.Ventes(VentesSeules, Relu.SQLFilter));
             Assert.Equal(Xml, Relu.XMLFilter);
 
             // Older saves wrote the quarantine choice as a boolean.
@@ -160,22 +161,40 @@ namespace Filters.Tests
         }
 
         [Fact]
+        public void YesNoCategoriesKeepTheSaleLinesOfTheirValue()
+        {
+            // 062's plan that ignores the discounted sales, and 075's labels of the returns.
+            UserFilterComponent Lignes = _Base.Filtre("FROM detvte AS d");
+            Lignes.IncludeQuarantineDatas = Extractor.Filters.QuarantineState.Yes;
+            Lignes.Exclude("RemisesCaisse", "false");
+            Assert.True(Lignes.RAWFilter.IsFiltered("RemisesCaisse", "false"));
+            Assert.Equal(new[] { 1, 3 }, _Base.Nos("d.no_detvte", "FROM detvte AS d", Lignes.SQLFilter));
+            Lignes.ResetFilter();
+            Lignes.ExcludeAll("VteRetour");
+            Lignes.Include("VteRetour", "true");
+            Assert.Equal(new[] { 3 }, _Base.Nos("d.no_detvte", "FROM detvte AS d", Lignes.SQLFilter));
+        }
+
+        [Fact]
         public void DynamicFilterSelectsThroughItsSubQueryAndIsSavedWithTheSelection()
         {
-            Assert.True(FilterComponent.FiltreDynamique.GetGroupeExiste("Client"));
-            UserFilterComponent Filtre = _Base.Filtre(VentesSeules);
-            Filtre.Include("Client", "ClientsParFamille", "Famille", "10");
-            Assert.Equal(new[] { 1, 4 }, _Base.Ventes(VentesSeules, Filtre.SQLFilter));
+            // 014's article help: the models that have an article in store 1.
+            const string Modeles = "FROM critmod AS c";
+            Assert.True(FilterComponent.FiltreDynamique.GetGroupeExiste("Modele"));
+            UserFilterComponent Filtre = _Base.Filtre(Modeles);
+            Filtre.ExcludeAll("Modele", "Article", "Magasin");
+            Filtre.Include("Modele", "Article", "Magasin", "1");
+            Assert.Equal(new[] { 10, 30 }, _Base.Nos("c.no_critmod", Modeles, Filtre.SQLFilter));
 
-            // A save group in Exclude mode keeps the customers outside the sub-query.
-            Filtre.GetDataDynamique("Client")[0].FilterMode = Extractor.Filter.FilterMode.Exclude;
+            // A save group in Exclude mode keeps the models outside the sub-query.
+            Filtre.GetDataDynamique("Modele")[0].FilterMode = Extractor.Filter.FilterMode.Exclude;
             Filtre.Invalidate();
-            Assert.Equal(new[] { 2, 5 }, _Base.Ventes(VentesSeules, Filtre.SQLFilter));
+            Assert.Equal(new[] { 20 }, _Base.Nos("c.no_critmod", Modeles, Filtre.SQLFilter));
 
-            UserFilterComponent Relu = _Base.Filtre(VentesSeules);
+            UserFilterComponent Relu = _Base.Filtre(Modeles);
             Relu.XMLFilter = Filtre.XMLFilter;
-            Assert.NotNull(Relu.GetFilterComponent("Client-ClientsParFamille-0"));
-            Assert.Equal(new[] { 2, 5 }, _Base.Ventes(VentesSeules, Relu.SQLFilter));
+            Assert.NotNull(Relu.GetFilterComponent("Modele-Article-0"));
+            Assert.Equal(new[] { 20 }, _Base.Nos("c.no_critmod", Modeles, Relu.SQLFilter));
         }
     }
 }

@@ -13,7 +13,7 @@ namespace MReportDesigner.Tests
 	/// <summary>
 	/// The quick-analysis tab (MiniReporterTab, as 009's customer and model windows hold it): it
 	/// lists the default analyses of its type, and the one chosen is computed for the items the
-	/// window gives (here a customer card: the sales of card 501).
+	/// window gives (here a customer: the sales of member 50, made with his card 501).
 	/// </summary>
 	public class MiniReporterTests : IDisposable
 	{
@@ -54,7 +54,7 @@ namespace MReportDesigner.Tests
 			Assert.Equal("CA du client", Convert.ToString(Liste.Items[0].data[0].donnee));
 
 			Liste.Selected = 0;
-			Onglet.SetNoElem("501");
+			Onglet.SetNoElem("50");
 			VPreviewControl Apercu = PosteAnalyses.Champ<VPreviewControl>(Rapporteur, "vPreviewControl1");
 			Assert.True(PosteAnalyses.Attendre(() => Apercu.Formater != null && Apercu.Formater.BaseDataSet != null), "pas d'aperçu " + PosteAnalyses.Journal);
 			DataSet Set = Apercu.Formater.BaseDataSet;

@@ -19,24 +19,6 @@ using VReport.Constantes;
 namespace MReportDesigner.Tests
 {
 	/// <summary>
-	/// Brings the filter categories embedded in this assembly (Categories/*.xml), the way the
-	/// client's plug-ins bring theirs: no category ships with the parts in the build.
-	/// </summary>
-	public class CategoriesDeTest : Plugin
-	{
-		protected override PluginEntry[] GetEntries() { return new PluginEntry[0]; }
-
-		public override object[] GetFiltersCategories()
-		{
-			Assembly Asm = typeof(CategoriesDeTest).Assembly;
-			List<ExtractCategory> Categories = new List<ExtractCategory>();
-			foreach (string Res in FilterComponent.AutoDetectBuildInCategories(Asm))
-				Categories.Add(new ExtractCategory(Asm, Res));
-			return Categories.ToArray();
-		}
-	}
-
-	/// <summary>
 	/// The client as it stands once logged in (050 formRensaren): the plug-ins of its folder with
 	/// their parameters and filter categories, the user's parameters, the licence and rights
 	/// handed to the plug-ins and the main window; logged in to the server of issue 6 started in
@@ -139,6 +121,8 @@ namespace MReportDesigner.Tests
 				"(1, 1, 1, '2024-03-05 10:00'), (2, 1, 2, '2024-03-06 15:00'), (3, 2, 1, '2024-03-06 09:00')");
 			Sql("INSERT INTO ligvte (no_ligvte, no_entvte, vente, n_article, no_carte) VALUES " +
 				"(11, 1, 100, 2, 501), (12, 1, 50.5, 1, 502), (21, 2, 30, 3, 501), (31, 3, 200, 4, 502)");
+			Sql("INSERT INTO membre (no_membre, nom, prenom) VALUES (50, 'martin', 'paul'), (60, 'durand', 'anne')");
+			Sql("INSERT INTO carte (no_carte, no_membre) VALUES (501, 50), (502, 60)");
 
 			Brique(0, Element(Magasin, "Magasin", "entvte.no_magasin", ElementFieldType.Reference, "SELECT no_magasin, '', nom FROM magasin"));
 			Brique(0, Element(CA, "CA", "SUM(ligvte.vente)", ElementFieldType.Money, null));

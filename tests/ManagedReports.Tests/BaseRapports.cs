@@ -1,13 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Reflection;
 using Filters;
-using Filters.Extractor;
 using ManagedReports.Elements;
 using NetworkLayer.Utilitaires;
-using PlugIns;
 using RepCommon;
 using RepGestionSQL;
 using TemplateObjet.ParamsControl;
@@ -16,24 +12,6 @@ using Xunit;
 
 namespace ManagedReports.Tests
 {
-    /// <summary>
-    /// Brings the filter categories embedded in this assembly (Categories/*.xml), the way the
-    /// client's plug-ins bring theirs: no category ships with the parts in the build.
-    /// </summary>
-    public class CategoriesDeTest : Plugin
-    {
-        protected override PluginEntry[] GetEntries() { return new PluginEntry[0]; }
-
-        public override object[] GetFiltersCategories()
-        {
-            Assembly Asm = typeof(CategoriesDeTest).Assembly;
-            List<ExtractCategory> Categories = new List<ExtractCategory>();
-            foreach (string Res in FilterComponent.AutoDetectBuildInCategories(Asm))
-                Categories.Add(new ExtractCategory(Asm, Res));
-            return Categories.ToArray();
-        }
-    }
-
     /// <summary>
     /// A database of its own (RENSAREN_TEST_DB + "_mreports_" + a random suffix, loaded from
     /// db/schema.sql, dropped at the end) with two stores, their sales and the report bricks of
@@ -96,7 +74,6 @@ namespace ManagedReports.Tests
             Pool.DbURL = _Url.Clone();
             Pool.MaxConcurrentConnect = 2;
 
-            PluginManager.DefaultManager.AddPlugin(new CategoriesDeTest(), false);
             FilterComponent.ReconstructBuildinCategories();
 
             JaldaNex.JaldaNex Licence;
