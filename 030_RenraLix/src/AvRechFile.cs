@@ -117,6 +117,9 @@ namespace RenraLix
                         Colonne.Text = LoadPack.Translate("Tarifications");
                         _Fixe(Colonne, "tarification", "no_tarification", "no_tarification", LoadPack.Translate("Sélection d'une tarification"));
                         break;
+                    // 070's default cashier setting (ParamType.Caissier, read by the till as a
+                    // seller's number): a seller.
+                    case table.Caissier:
                     case table.Vendeur:
                         // The seller is shown as the user's settings ask (code, name, first name),
                         // through the same formatting as the lists.
@@ -160,9 +163,11 @@ namespace RenraLix
                         _Fixe(Colonne, "saison", "no_saison", "no_saison", LoadPack.Translate("Sélection d'une saison"));
                         break;
                     case table.Magasin:
-                        Colonne.ChampSQL = "magasin.nom";
-                        Colonne.Text = LoadPack.Translate("Magasins");
-                        _Fixe(Colonne, "magasin", "no_magasin", "no_magasin", LoadPack.Translate("Sélection d'un magasin"));
+                        // As the seller: shown as the user's settings ask, its fields (code first,
+                        // read by 093 ModifVente from Donnees[0]) kept with the choice.
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Magasin, "m", "s");
+                        ProStyle = Colonne.procStyle;
+                        _Fixe(Colonne, "magasin AS m LEFT JOIN societe AS s ON (s.no_societe = m.no_societe)", "m.no_magasin", "no_magasin", LoadPack.Translate("Sélection d'un magasin"));
                         break;
                     case table.GroupeMagasins:
                         Colonne.ChampSQL = "groupe_magasins.libelle";

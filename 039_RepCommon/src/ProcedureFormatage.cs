@@ -456,11 +456,11 @@ namespace RepCommon
             // symbol and digits. Concurrent formatting on several threads can mix these settings.
             if (_Num == null)
                 _Num = (System.Globalization.NumberFormatInfo)LoadResources.LoadPack.CurrentCulture.NumberFormat.Clone();
-            _Num.CurrencySymbol = FormatString.Style((string)Reader[1]);
+            _Num.CurrencySymbol = FormatString.Style(Reader[1] as string);
             _Num.CurrencyDecimalDigits = UserParam.Comportement.TailleDecimal;
-            // A zero amount displays as empty text. Reader[0] must convert to decimal, and DBNull
-            // throws here.
-            if (Convert.ToDecimal(Reader[0]) != 0)
+            // A zero amount, or none (NULL: a day without objective, a store without currency),
+            // displays as empty text.
+            if (!(Reader[0] is DBNull) && Convert.ToDecimal(Reader[0]) != 0)
                 return String.Format(_Num, "{0:c}", Reader[0]);
             return "";
 

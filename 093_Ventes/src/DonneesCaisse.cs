@@ -147,7 +147,7 @@ namespace Ventes
 	}
 
 	/// <summary>
-	/// A store read by its code.
+	/// A store read by its number.
 	/// </summary>
 	public class TMagasin
 	{
@@ -210,18 +210,14 @@ namespace Ventes
 			{
 				case LibEnumCom.TypeBase.OutilVendeurs:
 					if (!int.TryParse(Valeur, out NumCode)) return null;
-					string[] Vendeur = LectureCaisse.Ligne(Reader, "SELECT v.code_vendeur, v.prenom, m.code_magasin FROM vendeur AS v LEFT JOIN magasin AS m ON (m.no_magasin = v.no_magasin) WHERE v.code_vendeur = :p0 AND COALESCE(v.quarantaine, 0) = 0", NumCode);
+					string[] Vendeur = LectureCaisse.Ligne(Reader, "SELECT v.code_vendeur, v.prenom, v.no_magasin FROM vendeur AS v WHERE v.code_vendeur = :p0 AND COALESCE(v.quarantaine, 0) = 0", NumCode);
 					if (Vendeur == null) return null;
 					// A seller of no store works for the till's store ("Standard").
 					return new TOutilVendeur() { Code_Vendeur = Vendeur[0], Prenom = Vendeur[1] ?? "", Code_Magasin = Vendeur[2] ?? "Standard" };
 				case LibEnumCom.TypeBase.Magasins:
-					string[] Magasin;
-					// No code: the store of this post's till token.
-					if (Valeur == null || Valeur == "")
-						Magasin = LectureCaisse.Ligne(Reader, "SELECT m.no_magasin, m.code_magasin, m.nom, m.ville, s.nom FROM magasin AS m LEFT JOIN societe AS s ON (s.no_societe = m.no_societe) WHERE m.no_magasin = CAST(:p0 AS bigint)", SGBDM.Replicateur.CurrentToken.NoMagasin);
-					else if (int.TryParse(Valeur, out NumCode))
-						Magasin = LectureCaisse.Ligne(Reader, "SELECT m.no_magasin, m.code_magasin, m.nom, m.ville, s.nom FROM magasin AS m LEFT JOIN societe AS s ON (s.no_societe = m.no_societe) WHERE m.code_magasin = :p0", NumCode);
-					else return null;
+					// The till's store number (ParamVente.Code_Magasin, the service's store); none: the
+					// store of this post's till token.
+					string[] Magasin = LectureCaisse.Ligne(Reader, "SELECT m.no_magasin, m.code_magasin, m.nom, m.ville, s.nom FROM magasin AS m LEFT JOIN societe AS s ON (s.no_societe = m.no_societe) WHERE m.no_magasin = CAST(:p0 AS bigint)", Valeur == null || Valeur == "" ? SGBDM.Replicateur.CurrentToken.NoMagasin : Valeur);
 					if (Magasin == null) return null;
 					return new TMagasin() { No_Magasin = Magasin[0], Code_Magasin = Magasin[1], Nom = Magasin[2] ?? "", Ville = Magasin[3] ?? "", RsSociete = Magasin[4] ?? "" };
 			}

@@ -745,7 +745,7 @@ namespace Ventes
                             this._FenetreVente.SetOutilVendeur(this.InfoVente.OutilVendeur);
                             this.InfoVente.OutilVendeur.MALettreImpr.No_MailLettre = SqlReader.ContextReturnDatas == null ? "" : SqlReader.ContextReturnDatas[0] as string;
 
-                            this.InfoVente.Magasin = (TMagasin)TBases.CreateOnCode(this.InfoVente.OutilVendeur.Code_Magasin == "Standard" ? this.InfoVente.Code_Magasin.ToString() : this.InfoVente.OutilVendeur.Code_Magasin, LibEnumCom.TypeBase.Magasins);
+                            this.InfoVente.Magasin = (TMagasin)TBases.CreateOnCode(this.InfoVente.OutilVendeur.Code_Magasin == "Standard" ? this.InfoVente.OptionsVente.Code_Magasin : this.InfoVente.OutilVendeur.Code_Magasin, LibEnumCom.TypeBase.Magasins);
 						};
 						SqlReader.Execute(iSource);
 					}
@@ -766,7 +766,7 @@ namespace Ventes
 					this.InfoVente.NomMagasin = this.InfoVente.Magasin.Nom;
 					this.InfoVente.VilleMagasin = this.InfoVente.Magasin.Ville;
 					this.InfoVente.NomSociete = this.InfoVente.Magasin.RsSociete;
-					this.InfoVente.No_Magasin = this.InfoVente.OptionsVente.Code_Magasin;
+					this.InfoVente.No_Magasin = this.InfoVente.Magasin.No_Magasin; // the till's store (OptionsVente.Code_Magasin, else the token's)
 					this.InfoVente.Date_Vte = DateTime.Now.Date;
 					this.InfoVente.CodeGroupeClient = this.InfoVente.OptionsVente.CodeGroupeClient;
 					this.InfoVente.PolitiqueMagasin = TPolitiqueMagasin.CreateOnPolitique(this.InfoVente.OptionsVente.Politique);

@@ -56,6 +56,10 @@ namespace Ventes.Tests
 			Assert.False(Item.Visible);
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Read_CA_Vente));
 			Assert.True(Item.Visible);
+			// NULLs that db/schema.sql allows: no realised amount, a store without currency (and the
+			// day has no objective).
+			_P.Sql("UPDATE entvte SET ca_reel = NULL");
+			_P.Sql("UPDATE magasin SET no_monnaies = NULL");
 			ListeVentes F = _P.Ouvrir<ListeVentes>();
 			Browse.Browse Jours = Poste.Champ<Browse.Browse>(F, "browse1");
 			Assert.True(Poste.Attendre(() => Jours.Items.Count == 1), "journée non listée " + Poste.Journal);
@@ -63,6 +67,11 @@ namespace Ventes.Tests
 			Browse.Browse Debits = Poste.Champ<Browse.Browse>(F, "browse2");
 			Assert.True(Poste.Attendre(() => Debits.Items.Count == 2), "débits non listés " + Poste.Journal);
 			Assert.Equal(new[] { "10", "11" }, Enumerable.Range(0, 2).Select(i => Convert.ToString(Debits.GetChampDeReference(i))).OrderBy(n => n));
+			// Every cell of both lists formatted as their drawing does (its error closed the client).
+			foreach (Browse.Browse Liste in new[] { Jours, Debits })
+				foreach (Listes.BColumnHeader Colonne in Liste.Columns)
+					for (int i = 0; i < Liste.Items.Count; i++)
+						Liste.Items[i].data[Colonne.Index].formatText(Colonne);
 		}
 
 		/// <summary>

@@ -21,7 +21,8 @@ namespace Ventes.Tests
 		{
 			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E')");
 			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
-			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1)");
+			// The store's number is not its code (the till reads it by number).
+			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (2, 1, 'NORD', 'lille', 1, 1)");
 			// Payment modes by their behaviour flag (039 ComportementReglement): cash Espece Positif
 			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin).
 			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097153), (2, 1, 'CQ', 'cheque', 2621440), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456), (5, 1, 'CB', 'carte', 3145729)");
@@ -34,9 +35,11 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (5, 5, 'veste bleue'), (6, 6, 'pull gris')");
 			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000052', 15), (60, '3000000000069', 15)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7), (60, 6, 7)");
-			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock) VALUES (500, 5, 7, 1, 4), (600, 6, 7, 1, 4)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock) VALUES (500, 5, 7, 2, 4), (600, 6, 7, 2, 4)");
 			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 500, 30), (2, 16384, 600, 12.5)");
-			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin, commissionne) VALUES (16384, 1, 'MARTIN', 'paul', 1, 'O')");
+			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin, commissionne) VALUES (16384, 1, 'MARTIN', 'paul', 2, 'O')");
+			// The profile's default cashier, as Système|Paramétrages saves it.
+			_P.Sql("INSERT INTO params_profil (no_params_profil, no_profil, params_key, params_value) VALUES (1, '1', 'paramscassierprofil', 'True'), (2, '1', 'cassierdefautprofile', '16384')");
 		}
 
 		/// <summary>Texts of the message boxes the till showed (closed by _Boites).</summary>
@@ -109,7 +112,7 @@ namespace Ventes.Tests
 
 		/// <summary>
 		/// Ventes|Vendre from the menu behind the login: AutoVente resumes today's day of the post's
-		/// store and till, OVentes starts the sale (InitNewDebit with the till's cashier), two
+		/// store and till, OVentes starts the sale (InitNewDebit with the profile's default cashier), two
 		/// barcodes are scanned through 067 QueVeuxTu (42.50) and shown on the customer display,
 		/// an unknown barcode is warned about and adds nothing, a cheque left at zero keeps the sale
 		/// short of its total so the end code is refused, a card pays 20.00 through the terminal
@@ -120,7 +123,7 @@ namespace Ventes.Tests
 		[Fact]
 		public void UneVenteEstSaisieEtPayee()
 		{
-			_P.Sql("UPDATE profil SET no_magasin = 1");
+			_P.Sql("UPDATE profil SET no_magasin = 2");
 			// A cashier holding every right: no password is asked.
 			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
 			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
@@ -139,15 +142,14 @@ namespace Ventes.Tests
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.EndExecute();
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.BeginExecute(ObnoTor.WindowsManager.Manager.MainWindow);
-			quaveZa.ParamVente.OptionVente.AutoCaissier = true;
-			quaveZa.ParamVente.OptionVente.No_Caissier = "16384";
-			quaveZa.ParamVente.OptionVente.Code_Magasin = "1";
 			FermerLesMessages();
 			Assert.True(_P.Item(typeof(AutoVente)).Visible);
 			_P.Ouvrir<AutoVente>();
 			StandardVentes V = Poste.Fenetre<StandardVentes>();
 			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
 			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			// The till's store: the service's (none here), else the post's token's (the profile's).
+			Assert.Equal("2", O.InfoVente.No_Magasin);
 			// The cashier's commission status, read from the salesperson's row when the sale starts.
 			Assert.Equal('O', O.InfoVente.Vendeur.Commissionne);
 			Scanner(V, O, "3000000000052");
