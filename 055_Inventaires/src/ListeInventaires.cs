@@ -442,10 +442,22 @@ namespace Inventaires
                 if (LoadedInventaire.State != InventaireStates.New &&
                     LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaire_saisie))
                 {
-                    SaisieInventaire saisieInventaire = new SaisieInventaire(LoadedInventaire);
-                    saisieInventaire.ApresParentReactive += saisieInventaire_ApresParentReactive;
-                    saisieInventaire.Owner = this;
-                    saisieInventaire.ShowOwned();
+                    // The count entry is made for one store, asked first (the service's store
+                    // preset; the box stays open until a store is found). Nothing is opened when
+                    // it is cancelled; the entry opens once this list is enabled again.
+                    AskMagasin askMagasin = new AskMagasin();
+                    askMagasin.ApresParentReactive += delegate
+                    {
+                        if (askMagasin.DialogResult == DialogResult.OK)
+                            BeginInvoke((MethodInvoker)delegate
+                            {
+                                SaisieInventaire saisieInventaire = new SaisieInventaire(LoadedInventaire, askMagasin.No_Magasin);
+                                saisieInventaire.ApresParentReactive += saisieInventaire_ApresParentReactive;
+                                saisieInventaire.Owner = this;
+                                saisieInventaire.ShowOwned();
+                            });
+                    };
+                    askMagasin.ShowOwned(this);
                 }
                 else
                 {

@@ -19,9 +19,9 @@ namespace Inventaires
 	/// </summary>
 	public class SaisieInventaire : SaisieCodeBarres.Inventaire.SaisieInventaire
 	{
-		/// <summary>Nouvelle saisie par codes barres rattachée à l'inventaire</summary>
-		public SaisieInventaire(Inventaire Inventaire)
-			: base(new DatasInv() { No_Inventaire = Inventaire.NoInvent, Libelle = Inventaire.Name, Date = Inventaire.Date })
+		/// <summary>Nouvelle saisie par codes barres rattachée à l'inventaire, pour le magasin choisi (AskMagasin)</summary>
+		public SaisieInventaire(Inventaire Inventaire, string No_Magasin)
+			: base(new DatasInv() { No_Inventaire = Inventaire.NoInvent, Libelle = Inventaire.Name, Date = Inventaire.Date, No_Magasin = No_Magasin })
 		{
 		}
 

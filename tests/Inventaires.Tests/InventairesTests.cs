@@ -38,7 +38,9 @@ namespace Inventaires.Tests
 		/// <summary>
 		/// "Stock|Inventaires" is hidden before the login and shown behind it; the list shows the
 		/// prepared inventory among the current ones, "Créer" opens the preparation of a new one,
-		/// and "Modifier" on the prepared one opens the count entry (056's barcode entry) on it.
+		/// and "Modifier" on the prepared one asks the store of the count (AskMagasin), then opens
+		/// the count entry (056's barcode entry) on both: its first scanned code is saved in a
+		/// count file of that store and listed (the entry had no store: 22P02 on no_magasin '').
 		/// </summary>
 		[Fact]
 		public void LaListeCreeEtOuvreLaSaisieDeLInventaire()
@@ -62,10 +64,23 @@ namespace Inventaires.Tests
 			Prepa.Kill();
 			Assert.True(Poste.Attendre(() => Liste.Enabled), "la liste reste désactivée " + Poste.Journal);
 
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 15); INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 1, 1)");
 			Lignes.Selected = 0;
 			Poste.Champ<Button>(Liste, "vButtonTemplateModif").PerformClick();
+			AskMagasin Magasin = Poste.Fenetre<AskMagasin>();
+			RenraLix.AvRechFile Choix = Poste.Champ<RenraLix.AvRechFile>(Magasin, "avRechFile1");
+			Choix.Choix = "2";
+			Assert.True(Poste.Attendre(() => Choix.Text != ""), "le magasin n'est pas lu " + Poste.Journal);
+			Poste.Champ<Button>(Magasin, "vButtonTemplateOK").PerformClick();
 			SaisieInventaire Saisie = Poste.Fenetre<SaisieInventaire>();
 			Assert.Equal("5", Poste.Champ<RenraLix.AvRechFile>(Saisie, "AvRechFileInv").Choix);
+
+			LectureCodeBarres.ControlCode Code = Poste.Champ<LectureCodeBarres.ControlCode>(Saisie, "controlCodeBarres");
+			Code.Text = "4006381333931";
+			Code.RechercheParCode(Code.Text);
+			Browse.Browse Codes = Poste.Champ<Browse.Browse>(Saisie, "browseCb");
+			Assert.True(Poste.Attendre(() => Codes.Items.Count == 1), "le code n'est pas enregistré " + Poste.Journal);
+			Assert.Equal("2/5/4006381333931/1", Convert.ToString(_Poste.Sql("SELECT e.no_magasin || '/' || e.no_invent || '/' || i.code || '/' || i.qte_d FROM entinvbar AS e JOIN invcode AS i ON (i.no_entinvbar = e.no_entinvbar)")));
 		}
 
 		/// <summary>
