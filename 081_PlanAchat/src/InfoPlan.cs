@@ -612,8 +612,9 @@ namespace PlanAchat
             InfoPlan._No_Collection = SqlDataResult.DataReader.GetString(3);
             InfoPlan._DateDebut = SqlDataResult.DataReader.GetDateTime(4);
             // The end of the collection is the day before the next collection starts. For example,
-            // if the next collection starts on day 10, the last day of this one is day 9.
-            InfoPlan._DateFin = SqlDataResult.DataReader.GetDateTime(5).AddDays(-1);
+            // if the next collection starts on day 10, the last day of this one is day 9. The
+            // latest collection has no next one (NULL): it has no end.
+            InfoPlan._DateFin = SqlDataResult.DataReader.IsDBNull(5) ? DateTime.MaxValue : SqlDataResult.DataReader.GetDateTime(5).AddDays(-1);
 
             // Forget the plan when it is not of the OpCalcul kind, when it belongs to a collection
             // other than the one asked for, or when the requested date falls outside the

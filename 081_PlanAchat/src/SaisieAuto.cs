@@ -257,7 +257,11 @@ namespace PlanAchat
                     fields[i] = new Field(ListChamp[i], DonneeAuto.No_Insternes[i]);
                 }
 
-                instructions.Add(new InstructionUpdateWithCondition("detplan", new[] { new Field("qtesai", DonneeAuto.Qte), new Field("pasai", DonneeAuto.PA) }, Condition, fields));
+                // A plan with no line yet (a new plan without entry levels still reads one row of
+                // empty sums) has nothing to update, as in InfoPlan.CalculPlan.
+                InstructionUpdateWithCondition update = new InstructionUpdateWithCondition("detplan", new[] { new Field("qtesai", DonneeAuto.Qte), new Field("pasai", DonneeAuto.PA) }, Condition, fields);
+                update.Erreur = false;
+                instructions.Add(update);
             }
 
             instructions.Add(new InstructionUpdate("entplan", new[] { new Field("maj", 2) }, _No_EntPlan));

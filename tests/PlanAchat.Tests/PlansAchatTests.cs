@@ -132,14 +132,36 @@ namespace PlanAchat.Tests
 			Assert.Equal("11 220 2", Convert.ToString(_Poste.Sql("SELECT dp.qtesai || ' ' || round(dp.pasai) || ' ' || e.maj FROM detplan dp JOIN entplan e ON e.no_entplan = dp.no_entplan WHERE dp.no_detplan = 1")));
 			Assert.True(Poste.Attendre(() => Convert.ToString(Totaux.Items[7].data[2].donnee) == "11"), "le budget de l'éditeur n'est pas relu " + Poste.Journal);
 		}
+		/// <summary>
+		/// "Saisie automatique" on a new plan (the draft: no line yet, no entry level) validates it
+		/// with nothing to copy (the update of its missing line failed: 0x01000060).
+		/// </summary>
+		[Fact]
+		public void LaSaisieAutomatiqueValideUnNouveauPlan()
+		{
+			PlanDAchat Liste = Ouvrir();
+			Choisir(Liste, "Brouillon");
+			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
+			SaisiePLan Editeur = Poste.Fenetre<SaisiePLan>();
+			Assert.True(Poste.Attendre(() => Poste.Champ<Listes.BListView>(Editeur, "bListDonneeT").Items.Count > 7), "l'éditeur ne lit pas le plan " + Poste.Journal);
+			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
+			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			Poste.Cliquer(Poste.Champ<Control>(Auto, "vOk"));
+
+			Assert.True(Poste.Attendre(() => Auto.IsDisposed || !Auto.Visible), "la saisie automatique échoue " + Poste.Journal);
+			Assert.Equal("2", Convert.ToString(_Poste.Sql("SELECT maj FROM entplan WHERE no_entplan = 2")));
+		}
 			/// <summary>
 		/// "Budget et Achats" (AffichagePlan) shows the profile's current plan (option
-		/// PlanAchatDefaut): the budget 400 / 20, what is left of it after the goods received
-		/// (120 / 6) and the orders still due (80 / 4): 200 / 10.
+		/// PlanAchatDefaut), of the latest collection (no next one: no end date): the budget 400 /
+		/// 20, what is left of it after the goods received (120 / 6) and the orders still due
+		/// (80 / 4): 200 / 10.
 		/// </summary>
 		[Fact]
 		public void LeBudgetDuPlanCourantFaceAuxAchats()
 		{
+			_Poste.Sql("DELETE FROM collection WHERE no_collection = 3");
 			_Poste.Sql("INSERT INTO params_profil (no_params_profil, no_profil, params_key, params_value) VALUES (1, '1', 'PlanAchatDefaut', '1')");
 			_Poste.Connecter(new Rights(CSTRights.PLanAchat_read));
 			Assert.Equal("1", InfoPlan.PlanAchatDefaut);
