@@ -42,6 +42,23 @@ namespace PlanAchat.Tests
 			Assert.True(Liste2.SelectValide());
 		}
 
+		/// <summary>"Plan d'achat" on the plan so named: its editor.</summary>
+		static SaisiePLan OuvrirEditeur(PlanDAchat Liste, string Libelle)
+		{
+			Choisir(Liste, Libelle);
+			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
+			return Poste.Fenetre<SaisiePLan>();
+		}
+
+		/// <summary>"Saisie automatique" of the editor, on last sales.</summary>
+		static SaisieAuto SaisieAutomatique(SaisiePLan Editeur)
+		{
+			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
+			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			return Auto;
+		}
+
 		/// <summary>
 		/// "Stock|Plans d'achats|Plans d'achats" and "Budget et Achats" are hidden before the login
 		/// and shown behind it to a profile holding the right to read the plans.
@@ -114,16 +131,12 @@ namespace PlanAchat.Tests
 		public void LEditeurSeRemplitParLaSaisieAutomatique()
 		{
 			PlanDAchat Liste = Ouvrir();
-			Choisir(Liste, "Plan ete");
-			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
-			SaisiePLan Editeur = Poste.Fenetre<SaisiePLan>();
+			SaisiePLan Editeur = OuvrirEditeur(Liste, "Plan ete");
 			Listes.BListView Totaux = Poste.Champ<Listes.BListView>(Editeur, "bListDonneeT");
 			Assert.True(Poste.Attendre(() => Totaux.Items.Count > 7 && Convert.ToString(Totaux.Items[7].data[2].donnee) == "20"), "l'éditeur ne lit pas le plan " + Poste.Journal);
 			Assert.Equal(400m, Convert.ToDecimal(Totaux.Items[7].data[1].donnee));
 
-			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
-			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
-			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			SaisieAuto Auto = SaisieAutomatique(Editeur);
 			Poste.Champ<RadioButton>(Auto, "vPlusmoins").Checked = true;
 			Poste.Champ<MelnoBex.VNumericUpDown>(Auto, "vNPlusMoins").Value = 10;
 			Poste.Cliquer(Poste.Champ<Control>(Auto, "vOk"));
@@ -140,13 +153,9 @@ namespace PlanAchat.Tests
 		public void LaSaisieAutomatiqueValideUnNouveauPlan()
 		{
 			PlanDAchat Liste = Ouvrir();
-			Choisir(Liste, "Brouillon");
-			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
-			SaisiePLan Editeur = Poste.Fenetre<SaisiePLan>();
+			SaisiePLan Editeur = OuvrirEditeur(Liste, "Brouillon");
 			Assert.True(Poste.Attendre(() => Poste.Champ<Listes.BListView>(Editeur, "bListDonneeT").Items.Count > 7), "l'éditeur ne lit pas le plan " + Poste.Journal);
-			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
-			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
-			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			SaisieAuto Auto = SaisieAutomatique(Editeur);
 			Poste.Cliquer(Poste.Champ<Control>(Auto, "vOk"));
 
 			Assert.True(Poste.Attendre(() => Auto.IsDisposed || !Auto.Visible), "la saisie automatique échoue " + Poste.Journal);
@@ -216,16 +225,12 @@ namespace PlanAchat.Tests
 		public void LeBudgetSaisiSurLesTotauxEstEnregistre()
 		{
 			PlanDAchat Liste = Ouvrir();
-			Choisir(Liste, "Plan ete");
-			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
-			SaisiePLan Editeur = Poste.Fenetre<SaisiePLan>();
+			SaisiePLan Editeur = OuvrirEditeur(Liste, "Plan ete");
 			Listes.BListView Totaux = Poste.Champ<Listes.BListView>(Editeur, "bListDonneeT");
 			Assert.True(Poste.Attendre(() => Totaux.Items.Count > 7), "l'éditeur ne lit pas le plan " + Poste.Journal);
 			// Such a plan has no list to select in: its totals open to entry once the selection is
 			// read again, as after an automatic entry (copy of last sales).
-			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
-			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
-			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			SaisieAuto Auto = SaisieAutomatique(Editeur);
 			Poste.Cliquer(Poste.Champ<Control>(Auto, "vOk"));
 			Assert.True(Poste.Attendre(() => Totaux.SaisieBox && Convert.ToString(Totaux.Items[7].data[2].donnee) == "10"), "le plan n'est pas ouvert à la saisie " + Poste.Journal);
 
