@@ -111,7 +111,7 @@ namespace SaisieCodeBarres.Tests
 		/// <summary>
 		/// Stock|Deliveries & Adjustments|Price changes by barcode (ListeSaisieChangement): a price
 		/// change on the tariff of the test (EnteteChg) whose entry window SaisieChgPrix records
-		/// the scanned code and its new price (entprixbar + prixcode).
+		/// the scanned code and its new price (entprixbar + prixcode), listed.
 		/// </summary>
 		[Fact]
 		public void UnChangementDePrixSaisiParCodesBarresEstEnregistre()
@@ -130,12 +130,15 @@ namespace SaisieCodeBarres.Tests
 			AttendreLigne("SELECT no_prixcode FROM prixcode");
 			Assert.Equal("4006381333931/19.90", Valeur("SELECT code || '/' || round(pv, 2) FROM prixcode"));
 			Assert.Equal("nouveaux prix/3", Valeur("SELECT e.libelle || '/' || e.no_tarification FROM entprixbar AS e JOIN prixcode AS p ON (p.no_entprixbar = e.no_entprixbar)"));
+			// Read back in the entry's list, its price with the store's currency (the list's query
+			// named a currency it did not join: 42P01).
+			Assert.True(Session.Attendre(() => Session.Champ<Browse.Browse>(Saisie, "browseCb").Items.Count == 1), "la ligne n'est pas relue " + Session.Journal);
 		}
 
 		/// <summary>
 		/// Stock|Transfers|Barcode entry (ListeSaisieTrf): a transfer (EnteteTra) whose entry
 		/// window SaisieTransfert records the scanned code and its quantity from store 1 to store 2
-		/// (enttrabar + tracode).
+		/// (enttrabar + tracode); closed, it leaves the file to update and the list offers to.
 		/// </summary>
 		[Fact]
 		public void UnTransfertSaisiParCodesBarresEstEnregistre()
@@ -151,6 +154,26 @@ namespace SaisieCodeBarres.Tests
 			AttendreLigne("SELECT no_tracode FROM tracode");
 			Assert.Equal("4006381333931/4/1/2", Valeur("SELECT code || '/' || qte_d || '/' || no_magasind || '/' || no_magasinc FROM tracode"));
 			Assert.Equal("vers paris", Valeur("SELECT e.libelle FROM enttrabar AS e JOIN tracode AS t ON (t.no_enttrabar = e.no_enttrabar)"));
+
+			// Closed, the entry flags its file for the update and the list offers to post it, even
+			// when the flag is still being written once the window is gone (held here by a lock on
+			// the file's row): the flag's task ran on the closing window, which cancelled it.
+			Assert.True(Session.Attendre(() => Session.Champ<Browse.Browse>(Saisie, "browseCb").Items.Count == 1), "la ligne n'est pas relue " + Session.Journal);
+			lock (Session.Questions) Session.Questions.Clear();
+			using (System.Data.IDbConnection Verrou = RepCommon.StringSQL.CreateConnection(_Session.Serveur.Url))
+			{
+				Verrou.Open();
+				System.Data.IDbTransaction Transaction = Verrou.BeginTransaction();
+				System.Data.IDbCommand Ligne = Verrou.CreateCommand();
+				Ligne.Transaction = Transaction;
+				Ligne.CommandText = "SELECT maj FROM enttrabar FOR UPDATE";
+				Ligne.ExecuteScalar();
+				Saisie.Close();
+				Session.Attendre(() => false, 1000);
+				Transaction.Rollback();
+			}
+			Assert.True(Session.Attendre(() => { lock (Session.Questions) return Session.Questions.Contains("MAJ ?"); }), "la mise à jour n'est pas proposée " + Session.Journal);
+			Assert.Equal("0", Valeur("SELECT maj FROM enttrabar"));
 		}
 
 		/// <summary>

@@ -369,7 +369,8 @@ namespace SaisieCodeBarres.ChangementPrix
                 Traitment thread = new Traitment();
                 thread.TraitmentProc += new Traitment.TraitmentEventHandler(updateEntete_TraitmentProc);
                 thread.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(updateEntete_TraitmentComplete);
-                thread.BeginExecute(this);
+                // On the window that stays open (the list): this one closes, which would cancel it.
+                thread.BeginExecute(Owner ?? this);
             }
         }
 

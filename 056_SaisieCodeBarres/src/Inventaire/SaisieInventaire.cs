@@ -1216,7 +1216,8 @@ namespace SaisieCodeBarres.Inventaire{
 				Traitment aTraitment = new Traitment();
 				aTraitment.TraitmentProc += new Traitment.TraitmentEventHandler(updateEntete_TraitmentProc);
 				aTraitment.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(updateEntete_TraitmentComplete);
-				aTraitment.BeginExecute(this);
+				// On the window that stays open (the list): this one closes, which would cancel it.
+				aTraitment.BeginExecute(Owner ?? this);
             }
 		}
 

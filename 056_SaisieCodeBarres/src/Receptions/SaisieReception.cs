@@ -218,7 +218,8 @@ namespace SaisieCodeBarres.Receptions
                     _DatasRec.ToRefresh.AskForMAJ(ListeSaisie.ListeSaisieType.Reception, _DatasRec.Reference);
                 }
             };
-            traitment.BeginExecute(this);
+            // On the window that stays open (the list): this one closes, which would cancel it.
+            traitment.BeginExecute(Owner ?? this);
         }
     }
 }

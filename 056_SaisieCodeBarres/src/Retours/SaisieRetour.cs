@@ -1170,7 +1170,8 @@ namespace SaisieCodeBarres.Retours
                 Traitment traitment = new Traitment();
                 traitment.TraitmentProc += new Traitment.TraitmentEventHandler(updateEntete_TraitmentProc);
                 traitment.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(updateEntete_TraitmentComplete);
-                traitment.BeginExecute(this);
+                // On the window that stays open (the list): this one closes, which would cancel it.
+                traitment.BeginExecute(Owner ?? this);
             }
         }
 

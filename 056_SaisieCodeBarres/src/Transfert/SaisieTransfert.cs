@@ -531,7 +531,8 @@ namespace SaisieCodeBarres.Transfert
                 Traitment traitement = new Traitment();
                 traitement.TraitmentProc += new Traitment.TraitmentEventHandler(updateEntete_TraitmentProc);
                 traitement.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(updateEntete_TraitmentComplete);
-                traitement.BeginExecute(this, new object[0]);
+                // On the window that stays open (the list): this one closes, which would cancel it.
+                traitement.BeginExecute(Owner ?? this, new object[0]);
             }
         }
 
