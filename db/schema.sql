@@ -2786,6 +2786,7 @@ CREATE TABLE IF NOT EXISTS priomagasin (
   priorecepteur integer DEFAULT 0,
   flag integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
+  UNIQUE (no_profil, no_magasin),
   PRIMARY KEY (no_priomagasin)
 );
 CREATE TABLE IF NOT EXISTS priofournisseur (

@@ -66,23 +66,24 @@ namespace StockIdeal.Tests
 
 		/// <summary>
 		/// "Réapprovisionnement": the panel (saved priorities, the default) lists the stores as
-		/// senders and receivers, checked as the profile saved them, and their order when the user
-		/// forces it; "Valider"
-		/// sends 076's TacheCronReappro to the server (LAUNCHCRON new), which transfers to store 1
-		/// the 3 it lacks from store 2, and the window closes.
+		/// senders and receivers, all checked by the user, and their order when the user forces
+		/// it; "Valider" saves them as the profile's priorities, one row a store however often the
+		/// window saves them (it saves on Valider and on closing: a row each time), and sends
+		/// 076's TacheCronReappro to the server (LAUNCHCRON new), which transfers to store 1 the 3
+		/// it lacks from store 2, and the window closes.
 		/// </summary>
 		[Fact]
 		public void LeReapproEstLanceSurLeServeur()
 		{
-			// The profile's saved priorities: both stores send and receive (flag 1 + 2), store 1 first.
-			_Poste.Sql("INSERT INTO priomagasin (no_priomagasin, no_profil, no_magasin, prioemetteur, priorecepteur, flag) VALUES (1, 1, 1, 0, 0, 3), (2, 1, 2, 1, 1, 3)");
 			Connecter();
 			_Poste.Item(typeof(SaisieReappro)).PerformClick();
 			SaisieReappro Fenetre = Poste.Fenetre<SaisieReappro>();
 			Reappro Panneau = Poste.Champ<Reappro>(Fenetre, "reappro1");
 			Listes.BListView Emetteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagE");
 			Listes.BListView Recepteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagR");
-			Assert.True(Poste.Attendre(() => Emetteurs.Items.Count == 2 && Recepteurs.Items.Count == 2 && Emetteurs.Items.Cast<Listes.BListViewItem>().All(i => i.data[0].Check == CheckState.Checked)), "les magasins ne sont pas listés " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Emetteurs.Items.Count == 2 && Recepteurs.Items.Count == 2), "les magasins ne sont pas listés " + Poste.Journal);
+			Emetteurs.CheckBoxAll(Emetteurs.Columns[0]);
+			Recepteurs.CheckBoxAll(Recepteurs.Columns[0]);
 
 			// The user orders the stores himself: the panel shows the senders' and receivers' order.
 			Poste.Champ<RadioButton>(Panneau, "vRadioButtonForcePrioMag").Checked = true;
@@ -93,6 +94,7 @@ namespace StockIdeal.Tests
 			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre reste ouverte " + Poste.Journal);
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) == "12>11:3"),
 				Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) + Poste.Journal);
+			Assert.Equal("1:3 2:3", Convert.ToString(_Poste.Sql("SELECT string_agg(no_magasin || ':' || flag, ' ' ORDER BY no_magasin) FROM priomagasin")));
 		}
 
 		/// <summary>
