@@ -197,18 +197,20 @@ CREATE TABLE crontab (
   PRIMARY KEY (no_crontab)
 );
 
--- Replicators of the network (their numbers are read as strings, as crontab's: 084
--- InstGeneralResync), their seat tokens (written by 017 Add, numbered), the tokens they ask for
+-- Replicators of the network (numbered, read as text, as crontab's: 084 InstGeneralResync,
+-- CronTache), their seat tokens (written by 017 Add, numbered), the tokens they ask for
 -- (011 TechUtils empties both on regeneration) and their sync requests (084 InstGeneralResync,
 -- numbered).
 CREATE TABLE rep_replicateur (
-  no_rep_replicateur varchar(50) NOT NULL,
+  no_rep_replicateur bigint NOT NULL,
   no_replicateur_maitre varchar(50),
   no_magasin varchar(50),
   no_groupe_magasins varchar(50),
   url varchar(255) NOT NULL DEFAULT '',
   port integer NOT NULL DEFAULT 0,
   propagate integer NOT NULL DEFAULT 0,
+  -- 070 VisualRepRecord: the service's certificate (base64 of its DER)
+  pem_certificate text NOT NULL DEFAULT '',
   extraconf text NOT NULL DEFAULT '',
   repconf text NOT NULL DEFAULT '',
   quarantaine integer NOT NULL DEFAULT 0,

@@ -24,13 +24,11 @@ namespace CleanBase.Tests
 		[Fact]
 		public void LePanneauEnregistreLesArgumentsDeLaTache()
 		{
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			CronTab.CreateNewCronTask(_Poste.Principale, PlugIns.PluginManager.DefaultManager.SearchCronTaskByEntryName("CleanBase|solreVo.TacheTFS"), new solreVo.CronArgsTFS { TraitementBon = true, MoisBon = 12 }.ToXml());
 			CronTabRecordContainer Fenetre = null;
 			Assert.True(PosteDeTest.Attendre(() => (Fenetre = Application.OpenForms.OfType<CronTabRecordContainer>().FirstOrDefault(f => f.Visible)) != null), PosteDeTest.Journal.ToString());
 			PosteDeTest.Trouver<TextBox>(Fenetre, "vTextBox1").Text = "Fin de saison";
 			RenraLix.AvRechFile Service = PosteDeTest.Trouver<RenraLix.AvRechFile>(Fenetre, "avRechFile1");
-			Service.Choix = "5";
 			Assert.True(PosteDeTest.Attendre(() => Service.Text != ""));
 			TabControl Onglets = PosteDeTest.Trouver<TabControl>(Fenetre, "vTabControl1");
 			Button Ok = PosteDeTest.Trouver<Button>(Fenetre, "vButtonOk");
@@ -48,7 +46,7 @@ namespace CleanBase.Tests
 			Ok.PerformClick();
 
 			Assert.True(PosteDeTest.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la tâche n'est pas enregistrée " + PosteDeTest.Journal);
-			solreVo.CronArgsTFS Args = solreVo.CronArgsTFS.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab")));
+			solreVo.CronArgsTFS Args = solreVo.CronArgsTFS.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab WHERE options & 2 = 0")));
 			Assert.True(Args.TraitementBon);
 			Assert.Equal(24, Args.MoisBon);
 			Assert.True(Args.Journaux);

@@ -47,7 +47,6 @@ namespace CompteurPassage.Tests
 		public void LeCompteurSeRegleDansSonPanneauEtSEnregistre()
 		{
 			SGBDM.Replicateur.CurrentLicence = JaldaNex.JaldaNex.CreateLicenceFromString(JaldaNex.Tests.TestKeys.Licence("T-1", 2, "OptionCompteursPassages", "1"));
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			_Poste.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom) VALUES (1, '1', 'Centre')");
 			VForm Fenetre;
 			CronTabRecord Fiche = Nouvelle(out Fenetre);
@@ -57,7 +56,6 @@ namespace CompteurPassage.Tests
 			PosteDeTest.Cliquer(Taches.Controls.OfType<ListView>().Single());
 			Assert.Equal("Compteurs de passages", PosteDeTest.Trouver<TextBox>(Fiche, "vTextBox1").Text);
 			RenraLix.AvRechFile Service = PosteDeTest.Trouver<RenraLix.AvRechFile>(Fiche, "avRechFile1");
-			Service.Choix = "5";
 			Assert.True(PosteDeTest.Attendre(() => Service.Text != ""));
 
 			TabControl Onglets = PosteDeTest.Trouver<TabControl>(Fenetre, "vTabControl1");

@@ -61,7 +61,8 @@ namespace CronDesigner.Tests
 			CheckBox Systeme = PosteDeTest.Trouver<CheckBox>(Generale, "vCheckBoxShowAll");
 			Assert.True(Systeme.Visible);
 			Systeme.Checked = true;
-			Assert.True(PosteDeTest.Attendre(() => Liste.Items.Count == 3), PosteDeTest.Journal.ToString());
+			// With the four that the server made with its own row.
+			Assert.True(PosteDeTest.Attendre(() => Liste.Items.Count == 7), PosteDeTest.Journal.ToString());
 
 			UserCronTab Miennes = new UserCronTab();
 			Miennes.Owner = _Poste.Principale;
@@ -139,7 +140,6 @@ namespace CronDesigner.Tests
 		[Fact]
 		public void UneTacheCreeeEstEnregistreePuisLanceeTouteDeSuite()
 		{
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			string Vieux = VieuxFichier();
 
 			CronTabRecord Fiche = new CronTabRecord();
@@ -156,20 +156,20 @@ namespace CronDesigner.Tests
 			TextBox Nom = PosteDeTest.Trouver<TextBox>(Fiche, "vTextBox1");
 			Assert.Equal("Purge du répertoire temporaire", Nom.Text);
 			Nom.Text = "Purge du soir";
-			// The service that runs it, chosen in its search field (this server does not tell the
-			// client its own number, so the field starts empty); the owner is the logged-in profile.
+			// The service that runs it is the one the client is logged in to (HELLO gives its
+			// number), the owner the logged-in profile.
 			RenraLix.AvRechFile Service = PosteDeTest.Trouver<RenraLix.AvRechFile>(Fiche, "avRechFile1");
-			Service.Choix = "5";
 			Assert.True(PosteDeTest.Attendre(() => Service.Text != ""));
 			Assert.Equal("1", PosteDeTest.Trouver<RenraLix.AvRechFile>(Fiche, "avRechFile2").Choix);
 
 			PosteDeTest.Trouver<Button>(Fenetre, "vButtonSaveAndTest").PerformClick();
 			Assert.True(PosteDeTest.Attendre(() => !File.Exists(Vieux)), "la tâche n'a pas été lancée " + PosteDeTest.Journal);
 
-			Assert.Equal("purge du soir", _Poste.Sql("SELECT libelle FROM crontab WHERE operation = '" + Purge + "'"));
-			Assert.Equal(Convert.ToInt64(Fiche.GetActiveReference()), _Poste.Sql("SELECT no_crontab FROM crontab"));
-			Assert.Equal("1", _Poste.Sql("SELECT no_profil FROM crontab"));
-			Assert.Equal("5", _Poste.Sql("SELECT no_rep_replicateur FROM crontab"));
+			// Beside the system tasks that the server made with its own row.
+			Assert.Equal("purge du soir", _Poste.Sql("SELECT libelle FROM crontab WHERE options & 2 = 0"));
+			Assert.Equal(Convert.ToInt64(Fiche.GetActiveReference()), _Poste.Sql("SELECT no_crontab FROM crontab WHERE options & 2 = 0"));
+			Assert.Equal("1", _Poste.Sql("SELECT no_profil FROM crontab WHERE options & 2 = 0"));
+			Assert.Equal(_Poste.Serveur.Daemon.NoReplicateur, _Poste.Sql("SELECT no_rep_replicateur FROM crontab WHERE options & 2 = 0"));
 		}
 
 		/// <summary>

@@ -27,7 +27,6 @@ namespace CronDesigner.Tests
 			// A licence with the data export option (the two export tasks need it), signed as the
 			// server's is.
 			SGBDM.Replicateur.CurrentLicence = JaldaNex.JaldaNex.CreateLicenceFromString(JaldaNex.Tests.TestKeys.Licence("T-1", 2, "PluginDataExport", "1"));
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 		}
 
 		public void Dispose()
@@ -58,10 +57,9 @@ namespace CronDesigner.Tests
 			CronTab.CreateNewCronTask(_Poste.Principale, PlugIns.PluginManager.DefaultManager.SearchCronTaskByEntryName(Tache), Reglages);
 			CronTabRecordContainer Fenetre = null;
 			Assert.True(PosteDeTest.Attendre(() => (Fenetre = Application.OpenForms.OfType<CronTabRecordContainer>().FirstOrDefault(f => f.Visible)) != null), PosteDeTest.Journal.ToString());
-			// The user names the task and picks the service that runs it.
+			// The user names the task; the service that runs it is the one of the login.
 			PosteDeTest.Trouver<TextBox>(Fenetre, "vTextBox1").Text = "Rapport programmé";
 			RenraLix.AvRechFile Service = PosteDeTest.Trouver<RenraLix.AvRechFile>(Fenetre, "avRechFile1");
-			Service.Choix = "5";
 			Assert.True(PosteDeTest.Attendre(() => Service.Text != ""));
 
 			TabControl Onglets = PosteDeTest.Trouver<TabControl>(Fenetre, "vTabControl1");

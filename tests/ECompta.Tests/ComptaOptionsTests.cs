@@ -26,7 +26,6 @@ namespace ECompta.Tests
 		[Fact]
 		public void LePanneauEnregistreLesArgumentsDeLExport()
 		{
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			_Poste.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom) VALUES (1, 12, 'Nord')");
 			valsaNo.CronArgsCompta Reglages = new valsaNo.CronArgsCompta();
 			Reglages.URL = VNWURL.FromString("file:///tmp/compta");
@@ -37,7 +36,6 @@ namespace ECompta.Tests
 			Assert.True(PosteDeTest.Attendre(() => (Fenetre = Application.OpenForms.OfType<CronTabRecordContainer>().FirstOrDefault(f => f.Visible)) != null), PosteDeTest.Journal.ToString());
 			PosteDeTest.Trouver<TextBox>(Fenetre, "vTextBox1").Text = "Export compta";
 			RenraLix.AvRechFile Service = PosteDeTest.Trouver<RenraLix.AvRechFile>(Fenetre, "avRechFile1");
-			Service.Choix = "5";
 			Assert.True(PosteDeTest.Attendre(() => Service.Text != ""));
 			TabControl Onglets = PosteDeTest.Trouver<TabControl>(Fenetre, "vTabControl1");
 			Button Ok = PosteDeTest.Trouver<Button>(Fenetre, "vButtonOk");
@@ -52,7 +50,7 @@ namespace ECompta.Tests
 			Ok.PerformClick();
 
 			Assert.True(PosteDeTest.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la tâche n'est pas enregistrée " + PosteDeTest.Journal);
-			valsaNo.CronArgsCompta Args = valsaNo.CronArgsCompta.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab")));
+			valsaNo.CronArgsCompta Args = valsaNo.CronArgsCompta.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab WHERE options & 2 = 0")));
 			Assert.Equal(valsaNo.FormatCompta.EBP, Args.Format);
 			Assert.Equal("ddMMyyyy", Args.FormatDate);
 			Assert.True(Args.UTF8);

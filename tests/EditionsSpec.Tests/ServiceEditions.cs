@@ -47,8 +47,7 @@ namespace EditionsSpec.Tests
 			Base.Sql("INSERT INTO internaldatas VALUES ('BDDNUR', '3')");
 			Daemon = new RepDaemon.RepDaemon(Base.Configs.RepServices[0], Base.Configs, Base.ConfFile, RensarenLogs.logs);
 			Daemon.Prepare();
-			Daemon.Config.RemoteConfiguration.SmtpHost = "127.0.0.1";
-			Daemon.Config.RemoteConfiguration.SmtpPort = Smtp.Port;
+			BaseServeur.ReglerService(Daemon, Service => { Service.SmtpHost = "127.0.0.1"; Service.SmtpPort = Smtp.Port; });
 			// As the login builds the session (AnonymousQueries): the parameters of the user's profile
 			// applied to the plug-ins; here a profile holding every right.
 			TemplateObjet.ParamsControl.ParamsValues Parametres = new RepGestionBase.ParamStock(Daemon.ParamsSet) { UseLocal = false }.Load(new ProgressTraitment(), Daemon.Licence, Daemon.SqlPool, "", "1");

@@ -166,7 +166,6 @@ namespace Gueltes.Tests
 		public void LePanneauDeLaTacheEnregistreSesReglages()
 		{
 			_Poste.Connecter(new Rights(CSTRights.Gueltes));
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			cyvaVia.CronArgsGueltes Reglages = new cyvaVia.CronArgsGueltes();
 			Reglages.ReportOptions.FTP_URL.Protocol = "email";
 			Reglages.ReportOptions.EmailAddress = "direction@magasin.test";
@@ -174,7 +173,6 @@ namespace Gueltes.Tests
 			CronDesigner.CronTabRecordContainer Fenetre = Poste.Fenetre<CronDesigner.CronTabRecordContainer>();
 			Fenetre.Controls.Find("vTextBox1", true)[0].Text = "Gueltes du mois";
 			RenraLix.AvRechFile Service = (RenraLix.AvRechFile)Fenetre.Controls.Find("avRechFile1", true)[0];
-			Service.Choix = "5";
 			Assert.True(Poste.Attendre(() => Service.Text != ""));
 
 			TabControl Onglets = (TabControl)Fenetre.Controls.Find("vTabControl1", true)[0];
@@ -186,7 +184,7 @@ namespace Gueltes.Tests
 			((Button)Fenetre.Controls.Find("vButtonOk", true)[0]).PerformClick();
 
 			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la tâche n'est pas enregistrée " + Poste.Journal);
-			Reglages = cyvaVia.CronArgsGueltes.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab")));
+			Reglages = cyvaVia.CronArgsGueltes.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab WHERE options & 2 = 0")));
 			Assert.Equal(cyvaVia.BeneficiaireGueltes.Magasin, Reglages.GueltesOptions.Beneficiaire);
 			Assert.True(Reglages.GueltesOptions.UnePageParEntite);
 			Assert.Equal("direction@magasin.test", Reglages.ReportOptions.EmailAddress);

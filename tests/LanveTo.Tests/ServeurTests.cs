@@ -45,13 +45,17 @@ namespace LanveTo.Tests
 	/// </summary>
 	public class ServeurTests : Fenetre, IClassFixture<Serveur>
 	{
+		readonly string _Central;
+
 		public ServeurTests(Serveur Serveur)
 		{
-			if (Convert.ToInt32(Serveur.Base.Sql("SELECT COUNT(*) FROM rep_replicateur")) == 0)
+			// The central is the server itself (the row it made at its start on this new base).
+			_Central = Serveur.Base.Daemon.NoReplicateur;
+			if (Convert.ToInt32(Serveur.Base.Sql("SELECT COUNT(*) FROM rep_replicateur")) == 1)
 			{
-				Serveur.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, no_replicateur_maitre, url, port) VALUES ('1', NULL, 'central', 3000), ('2', '1', 'boutique', 3001)");
+				Serveur.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, no_replicateur_maitre, url, port) VALUES ('2', '" + _Central + "', 'boutique', 3001)");
 				Serveur.Sql("INSERT INTO rep_token (no_rep_token, no_rep_replicateur, uid, type) VALUES " +
-					"(1, 1, 'a', " + (int)TokenKind.Gestion + "), (2, 1, 'b', " + (int)TokenKind.Gestion + "), (3, 2, 'c', " + (int)TokenKind.Caisse + ")");
+					"(1, " + _Central + ", 'a', " + (int)TokenKind.Gestion + "), (2, " + _Central + ", 'b', " + (int)TokenKind.Gestion + "), (3, 2, 'c', " + (int)TokenKind.Caisse + ")");
 				Serveur.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville) VALUES (11, 1, 'lille', 'lille'), (12, 2, 'arras', 'arras')");
 				Serveur.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (1, 'S', 1), (2, 'M', 2)");
 				Serveur.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, stock, cde) VALUES (1, 500, 11, 1, 4, 0), (2, 500, 12, 2, 7, 0), (3, 501, 11, 1, 9, 0)");
@@ -69,22 +73,22 @@ namespace LanveTo.Tests
 			Vue.LoadRepInfos(new DesignProgress.Traitment());
 			Pump();
 			Dictionary<string, AvRepView.VisualReplicateur> Reps = Champ<Dictionary<string, AvRepView.VisualReplicateur>>(Vue, "_VReplicateurs");
-			Assert.Equal(new[] { "1", "2" }, Reps.Keys.OrderBy(k => k));
-			Assert.Same(Reps["1"], Reps["2"].Master);
-			Assert.Equal(2, Reps["1"].TokensInfos[TokenKind.Gestion].Available);
+			Assert.Equal(new[] { _Central, "2" }.OrderBy(k => k), Reps.Keys.OrderBy(k => k));
+			Assert.Same(Reps[_Central], Reps["2"].Master);
+			Assert.Equal(2, Reps[_Central].TokensInfos[TokenKind.Gestion].Available);
 			Assert.Equal(1, Reps["2"].TokensInfos[TokenKind.Caisse].Available);
 
 			List<string> Transferts = new List<string>();
 			Vue.TokenTransfert += (Source, De, Vers, Nb, Type) => Transferts.Add(De + ">" + Vers + ":" + Nb + " " + Type);
 			// The mouse over the central service, as painted, then the context menu.
 			Vue.Refresh();
-			RectangleF Central = Reps["1"].VisualParams.RealBounds;
+			RectangleF Central = Reps[_Central].VisualParams.RealBounds;
 			Appelle(Vue, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (int)(Central.X + Central.Width / 2), (int)(Central.Y + Central.Height / 2), 0));
 			Appelle(Vue, "vContextMenu1_Popup", Vue, EventArgs.Empty);
 			VMenuItem Jetons = Champ<VMenuItem>(Vue, "vMenuItem8");
 			VMenuItem Transfert = (VMenuItem)Assert.Single(Jetons.MenuItems.Cast<MenuItem>());
 			Transfert.PerformClick();
-			Assert.Equal(new[] { "1>2:1 Gestion" }, Transferts);
+			Assert.Equal(new[] { _Central + ">2:1 Gestion" }, Transferts);
 			Assert.Empty(Erreurs);
 		}
 

@@ -119,6 +119,30 @@ namespace LienSGBDM.Tests
 			Ecriture.Add(new InstructionInsert("table_inconnue", new Field("no_table_inconnue", "1")));
 			Assert.Throws<RepException>(() => Contexte.SendToReplicateur(Ecriture, RepPriorities.Medium, new string[0]));
 		}
+
+		/// <summary>
+		/// Issue 25: "INTERCEPT ON IPSNOTICE", as the client sends it at its login (050), makes the
+		/// server send that optional notice (OptionalBroadCast) to the session; before it, and
+		/// after "INTERCEPT OFF", the session gets none.
+		/// </summary>
+		[Fact]
+		public void LesNotificationsFacultativesVontAuxSessionsQuiLesOntDemandees()
+		{
+			_Serveur.Connexion();
+			System.Collections.Concurrent.ConcurrentQueue<string> Recues = new System.Collections.Concurrent.ConcurrentQueue<string>();
+			SGBDM.Replicateur.InterceptNotice("IPSNOTICE", (Source, Notice, Message) => { Recues.Enqueue(Message); return true; });
+			Action<string> Diffuser = Message => _Serveur.Daemon.OptionalBroadCast(new ProgressTraitment(), "IPSNOTICE", Message, (RepCommon.Utilitaires.SessionType)0, false, false, null);
+
+			Diffuser("(site) ERROR: avant");
+			Assert.Equal(RepProtocol.OK, SGBDM.Replicateur.Send(new ProgressTraitment(), "INTERCEPT ON IPSNOTICE").AnswerCode);
+			Diffuser("(site) START_PUSH commandes (0)");
+			Assert.True(System.Threading.SpinWait.SpinUntil(() => Recues.Count > 0, 10000), "no notice");
+			Assert.Equal(RepProtocol.OK, SGBDM.Replicateur.Send(new ProgressTraitment(), "INTERCEPT OFF IPSNOTICE").AnswerCode);
+			Diffuser("(site) STOP_PUSH");
+			// A command answered after the last notice: the notices sent before it have arrived.
+			SGBDM.Replicateur.Send(new ProgressTraitment(), "PING");
+			Assert.Equal(new[] { "(site) START_PUSH commandes (0)" }, Recues.ToArray());
+		}
 	}
 
 	public class DateFromSQLTests

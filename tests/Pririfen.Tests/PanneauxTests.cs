@@ -36,13 +36,11 @@ namespace Pririfen.Tests
 			_Poste.Connecter(new Rights(CSTRights.Specifique));
 			SGBDM.Replicateur.CurrentLicence = JaldaNex.JaldaNex.CreateLicenceFromString(JaldaNex.Tests.TestKeys.Licence("T-1", 2, "Specifics", "Pririfen"));
 			PlugIns.PluginManager.DefaultManager.Attrib(SGBDM.Replicateur.CurrentLicence, SGBDM.Replicateur.CurrentRights);
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			_Poste.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom) VALUES (1, 1, 'Lyon')");
 			CronDesigner.CronTab.CreateNewCronTask(_Poste.Principale, PlugIns.PluginManager.DefaultManager.SearchCronTaskByEntryName("piu-Pririfen|" + Tache.FullName), Reglages);
 			CronDesigner.CronTabRecordContainer F = Fenetre = Poste.Fenetre<CronDesigner.CronTabRecordContainer>();
 			F.Controls.Find("vTextBox1", true)[0].Text = Tache.Name;
 			RenraLix.AvRechFile Service = (RenraLix.AvRechFile)F.Controls.Find("avRechFile1", true)[0];
-			Service.Choix = "5";
 			Assert.True(Poste.Attendre(() => Service.Text != ""));
 			TabControl Onglets = (TabControl)F.Controls.Find("vTabControl1", true)[0];
 			Onglets.SelectedIndex = 1;
@@ -69,7 +67,7 @@ namespace Pririfen.Tests
 			((TabControl)Fenetre.Controls.Find("vTabControl1", true)[0]).SelectedIndex = 0;
 			((Button)Fenetre.Controls.Find("vButtonOk", true)[0]).PerformClick();
 			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la tâche n'est pas enregistrée " + Poste.Journal);
-			return Convert.ToString(_Poste.Sql("SELECT args FROM crontab"));
+			return Convert.ToString(_Poste.Sql("SELECT args FROM crontab WHERE options & 2 = 0"));
 		}
 
 		/// <summary>

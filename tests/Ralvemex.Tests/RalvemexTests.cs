@@ -68,7 +68,6 @@ namespace Ralvemex.Tests
 		public void LePanneauEnregistreLesArgumentsDeLExportSED()
 		{
 			LicenceRalvemex();
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			_Poste.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom) VALUES (1, 12, 'Nord')");
 			evleNex.CronArgsRalvemex Reglages = new evleNex.CronArgsRalvemex();
 			CronTab.CreateNewCronTask(_Poste.Principale, PluginManager.DefaultManager.SearchCronTaskByEntryName("piu-Ralvemex|evleNex.TacheRalvemex"), Reglages.ToXml());
@@ -76,7 +75,6 @@ namespace Ralvemex.Tests
 			Assert.True(PosteDeTest.Attendre(() => (Fenetre = Application.OpenForms.OfType<CronTabRecordContainer>().FirstOrDefault(f => f.Visible)) != null), PosteDeTest.Journal.ToString());
 			PosteDeTest.Trouver<TextBox>(Fenetre, "vTextBox1").Text = "Export SED";
 			RenraLix.AvRechFile Service = PosteDeTest.Trouver<RenraLix.AvRechFile>(Fenetre, "avRechFile1");
-			Service.Choix = "5";
 			Assert.True(PosteDeTest.Attendre(() => Service.Text != ""));
 			TabControl Onglets = PosteDeTest.Trouver<TabControl>(Fenetre, "vTabControl1");
 
@@ -96,7 +94,7 @@ namespace Ralvemex.Tests
 			PosteDeTest.Trouver<Button>(Fenetre, "vButtonOk").PerformClick();
 
 			Assert.True(PosteDeTest.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la tâche n'est pas enregistrée " + PosteDeTest.Journal);
-			evleNex.CronArgsRalvemex Args = evleNex.CronArgsRalvemex.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab")));
+			evleNex.CronArgsRalvemex Args = evleNex.CronArgsRalvemex.LoadFromXML(Convert.ToString(_Poste.Sql("SELECT args FROM crontab WHERE options & 2 = 0")));
 			Assert.True(Args.ExportArticle && Args.ExportTranfert && !Args.ExportCde && !Args.ExportCdeClient);
 			Assert.Equal("RAL", Args.CodeSociete);
 			Assert.Equal(3, Args.NJour);

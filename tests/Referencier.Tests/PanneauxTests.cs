@@ -38,12 +38,10 @@ namespace Referencier.Tests
 			// plug-in's licence need): the client's licence carries it (as tests/CronDesigner.Tests).
 			SGBDM.Replicateur.CurrentLicence = JaldaNex.JaldaNex.CreateLicenceFromString(JaldaNex.Tests.TestKeys.Licence("T-1", 2, "PluginDataImport", "1"));
 			PlugIns.PluginManager.DefaultManager.Attrib(SGBDM.Replicateur.CurrentLicence, SGBDM.Replicateur.CurrentRights);
-			_Poste.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', '127.0.0.1', " + _Poste.Serveur.Port + ")");
 			CronDesigner.CronTab.CreateNewCronTask(_Poste.Principale, PlugIns.PluginManager.DefaultManager.SearchCronTaskByEntryName("ralrifen-Referencier|" + Tache.FullName), Reglages);
 			CronDesigner.CronTabRecordContainer F = Fenetre = Poste.Fenetre<CronDesigner.CronTabRecordContainer>();
 			F.Controls.Find("vTextBox1", true)[0].Text = Tache.Name;
 			RenraLix.AvRechFile Service = (RenraLix.AvRechFile)F.Controls.Find("avRechFile1", true)[0];
-			Service.Choix = "5";
 			Assert.True(Poste.Attendre(() => Service.Text != ""));
 			TabControl Onglets = (TabControl)F.Controls.Find("vTabControl1", true)[0];
 			Onglets.SelectedIndex = 1;
@@ -56,7 +54,7 @@ namespace Referencier.Tests
 			((TabControl)Fenetre.Controls.Find("vTabControl1", true)[0]).SelectedIndex = 0;
 			((Button)Fenetre.Controls.Find("vButtonOk", true)[0]).PerformClick();
 			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la tâche n'est pas enregistrée " + Poste.Journal);
-			return Convert.ToString(_Poste.Sql("SELECT args FROM crontab"));
+			return Convert.ToString(_Poste.Sql("SELECT args FROM crontab WHERE options & 2 = 0"));
 		}
 
 		/// <summary>

@@ -315,7 +315,7 @@ namespace Rensaren.Tests
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
 				Serveur.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', 'Caisse1', 3001)");
-				Serveur.Sql("INSERT INTO operations (pk_id, flag) VALUES (1, 1), (2, 3), (3, 0)");
+				Serveur.Sql("INSERT INTO operations (pk_id, flag) VALUES (101, 1), (102, 3), (103, 0)");
 				Poste.Connecter(Serveur);
 				try
 				{
@@ -326,7 +326,7 @@ namespace Rensaren.Tests
 					Vue.GetType().GetField("_LastPointedRep", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Vue, Services["5"]);
 					Appeler(Vue, "vMenuItemRSL_Click");
 					Assert.True(Poste.Attendre(() => Convert.ToInt64(Serveur.Sql("SELECT COUNT(*) FROM operations WHERE flag & 1 = 1")) == 0), "not repaired");
-					Assert.Equal(2L, Convert.ToInt64(Serveur.Sql("SELECT flag FROM operations WHERE pk_id = 2")));
+					Assert.Equal(2L, Convert.ToInt64(Serveur.Sql("SELECT flag FROM operations WHERE pk_id = 102")));
 				}
 				finally
 				{
@@ -380,7 +380,8 @@ namespace Rensaren.Tests
 				try
 				{
 					Cliquer(typeof(Resync));
-					Assert.True(Poste.Attendre(() => Convert.ToInt64(Serveur.Sql("SELECT COUNT(DISTINCT no_rep_replicateur) FROM rep_sync")) == 2), "no sync asked");
+					// The two services and the server's own.
+					Assert.True(Poste.Attendre(() => Convert.ToInt64(Serveur.Sql("SELECT COUNT(DISTINCT no_rep_replicateur) FROM rep_sync")) == 3), "no sync asked");
 
 					Form Isolation = Ouvrir(typeof(GestionIsolation));
 					Champ<Button>(Isolation, "vButtonIsolate").PerformClick();

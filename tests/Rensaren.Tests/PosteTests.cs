@@ -37,14 +37,14 @@ namespace Rensaren.Tests
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
+				// The profile is one of the service's store (listed without ticking "other sites").
+				Serveur.Sql("UPDATE profil SET no_magasin = 1 WHERE no_profil = '1'");
+				RepGestionBase.Tests.BaseServeur.ReglerService(Serveur.Daemon, Service => Service.NoMagasin = "1");
 				// The service as it starts without a licence: the file removed, the service prepared again.
 				string Fichier = Path.Combine(Serveur.Daemon.Config.LicencePath, "licence.xml");
 				File.Delete(Fichier);
 				Serveur.Daemon.Prepare();
 				Assert.False(Serveur.Daemon.LicenceLoaded);
-				// The profile is one of the service's store (listed without ticking "other sites").
-				Serveur.Sql("UPDATE profil SET no_magasin = 1 WHERE no_profil = '1'");
-				Serveur.Daemon.Config.RemoteConfiguration.NoMagasin = "1";
 
 				Poste.Demarrer();
 				Parametre.CurrentUser.Params["ParamsRepLinkHost"] = "127.0.0.1";

@@ -83,6 +83,28 @@ namespace RepGestionBase.Tests
 			}
 		}
 
+		/// <summary>
+		/// The service's own settings as its record in the replication schema saves them (070
+		/// VisualRepRecord through 017 Update.Replicateur: its store and its repconf), written by
+		/// an operation of the service on its row; the service then reads them again.
+		/// </summary>
+		public static void ReglerService(RepDaemon.RepDaemon Daemon, Action<RepClient.Utilitaires.RepRemoteConfig> Reglages)
+		{
+			RepClient.Utilitaires.RepRemoteConfig Config = RepClient.Utilitaires.RepRemoteConfig.LoadFromXML(Daemon.Config.RemoteConfiguration.ToXml());
+			Reglages(Config);
+			Replication.Instruction Ligne = new Replication.InstructionUpdate("rep_replicateur", new Replication.Field[] {
+				new Replication.Field("no_magasin", Config.NoMagasin == "" ? "%nil%" : Config.NoMagasin), new Replication.Field("repconf", Config.ToXml()) }, Daemon.NoReplicateur);
+			System.Data.IDbConnection Connexion = Daemon.SqlPool.GetConnection(new TemplateObjet.ProgressTraitment());
+			try
+			{
+				new Replication.Operation(new Replication.RepJob(Ligne)).TraitementOperation(new TemplateObjet.ProgressTraitment(), Daemon.CreateEnvironment(), Connexion);
+			}
+			finally
+			{
+				Daemon.SqlPool.Close(Connexion);
+			}
+		}
+
 		public void Dispose()
 		{
 			try { Directory.Delete(Dir, true); } catch { }

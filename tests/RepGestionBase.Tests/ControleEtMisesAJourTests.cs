@@ -100,14 +100,14 @@ namespace RepGestionBase.Tests
 		public void LaReparationRemetLesTravauxEnFileVersLeServiceNomme()
 		{
 			_Base.Sql("INSERT INTO rep_replicateur (no_rep_replicateur, url, port) VALUES ('5', 'Caisse1', 3001), ('6', 'caisse2', 3001)");
-			_Base.Sql("INSERT INTO operations (pk_id, flag) VALUES (1, 1), (2, 3), (3, 0)");
+			_Base.Sql("INSERT INTO operations (pk_id, flag) VALUES (101, 1), (102, 3), (103, 0)");
 
 			Assert.Equal(RepProtocol.FileNotFound, _Client.Send(new ProgressTraitment(), VNWPacket.BuildQuery("CTRLREP REPAIR", "caisse1:3002")).AnswerCode);
 			Assert.Equal(2L, _Base.Sql("SELECT COUNT(*) FROM operations WHERE flag & 1 = 1"));
 
 			Assert.Equal(RepProtocol.OK, _Client.Send(new ProgressTraitment(), VNWPacket.BuildQuery("CTRLREP REPAIR", "caisse1:3001")).AnswerCode);
 			Assert.Equal(0L, _Base.Sql("SELECT COUNT(*) FROM operations WHERE flag & 1 = 1"));
-			Assert.Equal(2L, _Base.Sql("SELECT flag FROM operations WHERE pk_id = 2"));
+			Assert.Equal(2L, _Base.Sql("SELECT flag FROM operations WHERE pk_id = 102"));
 			Assert.Equal(0L, _Base.Sql("SELECT COUNT(*) FROM rep_sync"));
 
 			Assert.Equal(RepProtocol.OK, _Client.Send(new ProgressTraitment(), VNWPacket.BuildQuery("CTRLREP FULLREPAIR", "caisse2:3001")).AnswerCode);

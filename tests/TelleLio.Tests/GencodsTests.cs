@@ -139,7 +139,7 @@ namespace TelleLio.Tests
 			PosteDeTest.Attendre(() => false, 500);
 			Assert.False(Fenetre.IsDisposed);
 			Assert.Equal(1L, _Poste.Sql("SELECT COUNT(*) FROM code"));
-			Assert.Equal(0L, _Poste.Sql("SELECT COUNT(*) FROM operations"));
+			Assert.Equal(0L, _Poste.Sql("SELECT COUNT(*) FROM operations WHERE pk_id > 1")); // the first is the server's own row
 		}
 
 		/// <summary>

@@ -92,7 +92,7 @@ namespace TelleLio.Tests
 
 			Assert.Null(_Modification);
 			Assert.Equal((int)OpMaj.Delete, _Poste.Sql("SELECT maj FROM lotplan WHERE no_lotplan = 1"));
-			Assert.Equal(0L, _Poste.Sql("SELECT COUNT(*) FROM operations"));
+			Assert.Equal(0L, _Poste.Sql("SELECT COUNT(*) FROM operations WHERE pk_id > 1")); // the first is the server's own row
 		}
 	}
 }

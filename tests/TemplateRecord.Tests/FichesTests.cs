@@ -102,7 +102,7 @@ namespace TemplateRecord.Tests
 			Assert.True(Fiche.GetIfRecordValidated());
 			Assert.Equal("grandes", _Serveur.Sql("SELECT libelle FROM groupe_taille WHERE no_groupe_taille = 7"));
 			// One operation of the server, at the priority of the window (RecordObjectControl.GetOpPriority).
-			Assert.Equal((int)RepCommon.Constantes.RepPriorities.High, _Serveur.Sql("SELECT priority FROM operations"));
+			Assert.Equal((int)RepCommon.Constantes.RepPriorities.High, _Serveur.Sql("SELECT priority FROM operations WHERE pk_id > 1"));
 		}
 
 		/// <summary>
@@ -204,7 +204,8 @@ namespace TemplateRecord.Tests
 			Valider(Ouvrir(Fiche, "7"));
 
 			Assert.False(Fiche.GetIfRecordValidated());
-			Assert.Equal(0L, _Serveur.Sql("SELECT COUNT(*) FROM operations"));
+			// The first operation of the base is the server's own row, written at its start.
+			Assert.Equal(0L, _Serveur.Sql("SELECT COUNT(*) FROM operations WHERE pk_id > 1"));
 		}
 
 		/// <summary>
@@ -244,7 +245,7 @@ namespace TemplateRecord.Tests
 			Valider(Fenetre);
 
 			Assert.Equal(2L, _Serveur.Sql("SELECT COUNT(*) FROM banque WHERE nom = 'banque unique'"));
-			Assert.Equal(1L, _Serveur.Sql("SELECT COUNT(*) FROM operations"));
+			Assert.Equal(1L, _Serveur.Sql("SELECT COUNT(*) FROM operations WHERE pk_id > 1"));
 		}
 
 		/// <summary>
@@ -263,7 +264,7 @@ namespace TemplateRecord.Tests
 			Assert.Equal(1, Codes.Count);
 			Assert.Equal("2900000000017", Codes[0].Code);
 			Assert.Same(Codes[0], Fiche.GetActiveReference());
-			Assert.Equal(0L, _Serveur.Sql("SELECT COUNT(*) FROM operations"));
+			Assert.Equal(0L, _Serveur.Sql("SELECT COUNT(*) FROM operations WHERE pk_id > 1"));
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace iCatalog.Tests
 			_Poste.Serveur.Daemon.Prepare();
 			// The service serves store 1 (its configuration's store, which the client reads at
 			// the login as CurrentService.NoMagasin).
-			_Poste.Serveur.Daemon.Config.RemoteConfiguration.NoMagasin = "1";
+			RepGestionBase.Tests.BaseServeur.ReglerService(_Poste.Serveur.Daemon, Service => Service.NoMagasin = "1");
 		}
 
 		void Connecter()
@@ -473,8 +473,7 @@ namespace iCatalog.Tests
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			_Poste.Sql("UPDATE si_site SET flags = " + (int)sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled + " WHERE no_si_site = 1");
 			Connecter();
-			_Poste.Serveur.Daemon.Config.RemoteConfiguration.SmtpHost = "127.0.0.1";
-			_Poste.Serveur.Daemon.Config.RemoteConfiguration.SmtpPort = _Smtp.Port;
+			RepGestionBase.Tests.BaseServeur.ReglerService(_Poste.Serveur.Daemon, Service => { Service.SmtpHost = "127.0.0.1"; Service.SmtpPort = _Smtp.Port; });
 			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
 			ListeCdeInternet Liste = Poste.Fenetre<ListeCdeInternet>();
 			Listes.BListView Lignes = Poste.Champ<Listes.BListView>(Liste, "browseCdes");

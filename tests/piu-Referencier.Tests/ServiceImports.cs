@@ -46,8 +46,7 @@ namespace mellaNia.Tests
 			Base.Sql("INSERT INTO internaldatas VALUES ('BDDNUR', '3')");
 			Daemon = new RepDaemon.RepDaemon(Base.Configs.RepServices[0], Base.Configs, Base.ConfFile, RensarenLogs.logs);
 			Daemon.Prepare();
-			Daemon.Config.RemoteConfiguration.SmtpHost = "127.0.0.1";
-			Daemon.Config.RemoteConfiguration.SmtpPort = Smtp.Port;
+			BaseServeur.ReglerService(Daemon, Service => { Service.SmtpHost = "127.0.0.1"; Service.SmtpPort = Smtp.Port; });
 		}
 
 		/// <summary>

@@ -1367,7 +1367,6 @@ namespace Parametrage.Replication
 			string strCertif = "";
 			if (_LoadedCertif!=null)
 			{
-				_LoadedCertif.PrivateKey = null;
 				strCertif = System.Convert.ToBase64String(_LoadedCertif.Export(X509ContentType.Cert));
 			}
 			return GestionBase.Add.Replicateur(
@@ -1386,7 +1385,6 @@ namespace Parametrage.Replication
 			string strCertif = "";
 			if( _LoadedCertif!=null )
 			{
-				_LoadedCertif.PrivateKey = null;
 				strCertif = System.Convert.ToBase64String( _LoadedCertif.Export( X509ContentType.Cert ) );
 			}
 			return GestionBase.Update.Replicateur(
@@ -1623,8 +1621,9 @@ namespace Parametrage.Replication
 
 			try
 			{
-				_LoadedCertif = new X509Certificate2();
-				_LoadedCertif.Import(System.Convert.FromBase64String(SqlDatas[6]));
+				// Mono's X509Certificate2 cannot Import, and makes an empty certificate of no bytes.
+				byte[] Certif = System.Convert.FromBase64String(SqlDatas[6]);
+				_LoadedCertif = Certif.Length == 0 ? null : new X509Certificate2(Certif);
 			}
 			catch
 			{

@@ -66,6 +66,12 @@ namespace RepDaemon
 		}
 		#endregion
 
+		/// <summary>
+		/// Numéro du service dans rep_replicateur (LoadRemoteConfiguration), vide tant qu'il n'y
+		/// figure pas ; HELLO le donne aux postes (la tâche CRON nouvelle s'y rattache).
+		/// </summary>
+		public string NoReplicateur = "";
+
 		#region Options de lancement
 		/// <summary>Accepter le certificat du service parent sans vérification ("force").</summary>
 		public bool AutoAcceptCertificateValidating = false;
@@ -144,11 +150,77 @@ namespace RepDaemon
 				Information(LoadPack.StringFormat("Base de données {0} ouverte sur {1}", Config.SQLServerURL.Path, Config.SQLServerURL.Host));
 				// Le NUR de la base (BDDNUR) n'est lu qu'à la première connexion du pool.
 				_LoadLicence();
+				_LoadService(SqlConnection);
 			}
 			finally
 			{
 				SqlPool.Close(SqlConnection);
 			}
+		}
+
+		/// <summary>
+		/// La ligne du service dans rep_replicateur, faite au besoin (licence chargée), puis lue.
+		/// </summary>
+		internal void _LoadService(IDbConnection SqlConnection)
+		{
+			if (_LicenceLoaded && Config.IsMasterRep)
+				_CreateMasterService(SqlConnection);
+			LoadRemoteConfiguration(SqlConnection);
+		}
+
+		/// <summary>
+		/// Le premier service superviseur d'une base y crée sa ligne de rep_replicateur (son url, son
+		/// port, sa configuration distante par défaut), avec les tâches CRON système d'un
+		/// superviseur au nom du premier profil de la base ; les services inférieurs sont créés
+		/// depuis le schéma de la réplication du poste, sous leur service parent.
+		/// </summary>
+		void _CreateMasterService(IDbConnection SqlConnection)
+		{
+			IDbCommand Cmd = SqlConnection.CreateCommand();
+			Cmd.CommandText = "SELECT COUNT(*) FROM rep_replicateur WHERE quarantaine = 0 AND COALESCE(no_replicateur_maitre, '') = ''";
+			if (Convert.ToInt64(Cmd.ExecuteScalar()) > 0)
+				return;
+			Cmd.CommandText = "SELECT MIN(no_profil) FROM profil WHERE quarantaine = 0";
+			object NoProfil = Cmd.ExecuteScalar();
+			Instruction Service = new InstructionInsert("rep_replicateur", new Field("url", Config.HostName), new Field("port", (int)Config.ListenPort), new Field("repconf", Config.RemoteConfiguration.ToXml()));
+			Service.Instructions.Add(CronTache.CreateCronTaskForNewRep(NoProfil is DBNull ? "" : Convert.ToString(NoProfil), true));
+			new Operation(new RepJob(Service)).TraitementOperation(_GeneralTraitment, CreateEnvironment(), SqlConnection);
+		}
+
+		/// <summary>
+		/// Partie distante de la configuration : la ligne de rep_replicateur du service (son url et
+		/// son port), que le schéma de la réplication du poste enregistre. Relue au démarrage et
+		/// après chaque opération qui écrit dans rep_replicateur ; sans ligne, les valeurs par défaut.
+		/// </summary>
+		public void LoadRemoteConfiguration(IDbConnection SqlConnection)
+		{
+			IDbCommand Cmd = SqlConnection.CreateCommand();
+			Cmd.CommandText = "SELECT no_rep_replicateur, COALESCE(no_magasin, ''), repconf FROM rep_replicateur WHERE lower(url) = :url AND port = :port AND quarantaine = 0";
+			IDbDataParameter Param = Cmd.CreateParameter();
+			Param.ParameterName = "url";
+			Param.Value = Config.HostName.ToLower();
+			Cmd.Parameters.Add(Param);
+			Param = Cmd.CreateParameter();
+			Param.ParameterName = "port";
+			Param.Value = (int)Config.ListenPort;
+			Cmd.Parameters.Add(Param);
+			string No = "", NoMagasin = "", Xml = "";
+			using (IDataReader Reader = Cmd.ExecuteReader())
+				if (Reader.Read())
+				{
+					No = Convert.ToString(Reader.GetValue(0));
+					NoMagasin = Reader.GetString(1);
+					Xml = Reader.GetString(2);
+				}
+			RepClient.Utilitaires.RepRemoteConfig Remote = (Xml == "" ? null : RepClient.Utilitaires.RepRemoteConfig.LoadFromXML(Xml)) ?? new RepClient.Utilitaires.RepRemoteConfig();
+			if (NoMagasin != "")
+				Remote.NoMagasin = NoMagasin;
+			RepClient.Utilitaires.RepRemoteConfig Old = Config.RemoteConfiguration;
+			NoReplicateur = No;
+			Config.RemoteConfiguration = Remote;
+			Config.ApplyRemoteChanges(SqlConnection, Old);
+			Information(No == "" ? LoadPack.Translate("Le service n'est pas dans le schéma de la réplication (rep_replicateur)")
+				: LoadPack.StringFormat("Configuration du service n°{0} chargée (magasin {1})", No, Remote.NoMagasin));
 		}
 
 		/// <summary>
@@ -445,9 +517,19 @@ namespace RepDaemon
 					Session.Slot.TrySendPacket(VNWPacket.BuildNotice(NoticeMsg, NoticeData));
 		}
 
+		/// <summary>
+		/// Notification facultative : aux seules sessions qui l'ont demandée (INTERCEPT ON).
+		/// </summary>
 		public override void OptionalBroadCast(ProgressTraitment BroadcastTraitment, string NoticeMsg, string NoticeData, SessionType MaskSend, bool ReachDownside, bool ReachUpside, VNWSlot Exception)
 		{
-			BroadCast(BroadcastTraitment, NoticeMsg, NoticeData, MaskSend, ReachDownside, ReachUpside, Exception);
+			foreach (RepSession Session in RepSession.Sessions(this))
+			{
+				bool Asked;
+				lock (Session.Intercepts)
+					Asked = Session.Intercepts.Contains(NoticeMsg);
+				if (Asked && Session.Slot != null && Session.Slot != Exception && Session.IsLogged)
+					Session.Slot.TrySendPacket(VNWPacket.BuildNotice(NoticeMsg, NoticeData));
+			}
 		}
 
 		public override void PushProgression(ProgressTraitment BroadcastTraitment, string InProgressTraitment, int Percent)
@@ -480,11 +562,42 @@ namespace RepDaemon
 		}
 
 		/// <summary>
-		/// Pas de déclencheurs de réplication dans cette version : Operation n'en appelle aucun.
+		/// Déclencheurs des opérations du service : une opération validée qui a écrit dans
+		/// rep_replicateur (le schéma de la réplication) lui fait relire sa propre ligne.
 		/// </summary>
 		public override ReplicationTriggers CreateNewTriggersEnv()
 		{
-			return null;
+			return new ServiceTriggers(this);
+		}
+
+		class ServiceTriggers : ReplicationTriggers
+		{
+			readonly RepDaemon _Daemon;
+			bool _ServiceChanged;
+
+			public ServiceTriggers(RepDaemon Daemon)
+			{
+				_Daemon = Daemon;
+			}
+
+			public override void Register(ProgressTraitment Traitment, IDbConnection SqlConnection, Operation Op)
+			{
+				_ServiceChanged |= _Writes(Op.Instructions);
+			}
+
+			static bool _Writes(Instructions List)
+			{
+				foreach (Instruction Inst in List)
+					if (Inst.Table == "rep_replicateur" || _Writes(Inst.Instructions))
+						return true;
+				return false;
+			}
+
+			public override void Commit(ProgressTraitment Traitment, IDbConnection SqlConnection, NoReturns Results)
+			{
+				if (_ServiceChanged)
+					_Daemon.LoadRemoteConfiguration(SqlConnection);
+			}
 		}
 
 		/// <summary>

@@ -29,6 +29,8 @@ namespace RepDaemon
 		public readonly ProgressTraitment Traitment = new ProgressTraitment();
 		/// <summary>Jeton de la licence tenu par la session authentifiée (PASS) ; null sinon.</summary>
 		public JaldaNex.Token Token;
+		/// <summary>Notifications facultatives demandées par la session (INTERCEPT ON).</summary>
+		public readonly List<string> Intercepts = new List<string>();
 
 		public bool IsLogged { get { return Environment != null; } }
 

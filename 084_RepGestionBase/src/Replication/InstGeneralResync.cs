@@ -61,7 +61,7 @@ namespace RepGestionBase.Replication
 				{
 					while (readerInsert.Read())
 					{
-						no_reps.Add(readerInsert.GetString(0));
+						no_reps.Add(Convert.ToString(readerInsert.GetValue(0)));
 					}
 				}
 				finally

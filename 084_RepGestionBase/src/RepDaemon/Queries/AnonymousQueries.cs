@@ -35,6 +35,7 @@ namespace RepDaemon.Queries
 			Infos.IsMasterRep = Daemon.Config.IsMasterRep;
 			Infos.IsolatedMode = Daemon.IsolationBackup != null;
 			Infos.NoMagasin = Daemon.Config.RemoteConfiguration.NoMagasin;
+			Infos.NoReplicateur = Daemon.NoReplicateur;
 			Infos.AliasName = Daemon.Config.RemoteConfiguration.RepAlias;
 			Infos.NUR = Daemon.Environment.NUR;
 			Infos.ProductRevision = typeof(RepDaemon).Assembly.GetName().Version.ToString();

@@ -9,7 +9,8 @@ namespace RepDaemon.Queries
 	/// LICENCE texte du fichier de licence : commande anonyme de la fenêtre de licence du poste
 	/// (050 LicenceBox), puisque sans licence personne ne peut se connecter. La signature du
 	/// fichier est vérifiée par JaldaNex (clé publique du produit) ; un fichier valide remplace
-	/// licence.xml de LicencePath et le service le charge aussitôt. Un fichier refusé répond
+	/// licence.xml de LicencePath et le service le charge aussitôt (et fait sa ligne de
+	/// rep_replicateur s'il est le premier superviseur de la base). Un fichier refusé répond
 	/// AccessDenied avec la raison et ne touche à rien.
 	/// </summary>
 	public class LicenceQuery : RepQuery
@@ -32,6 +33,15 @@ namespace RepDaemon.Queries
 			Daemon._LoadLicence();
 			if (!Daemon.LicenceLoaded)
 				return Answer(Query, RepProtocol.Failed, LoadPack.Translate("La licence n'a pas pu être chargée"));
+			System.Data.IDbConnection SqlConnection = Daemon.SqlPool.GetConnection(Session.Traitment);
+			try
+			{
+				Daemon._LoadService(SqlConnection);
+			}
+			finally
+			{
+				Daemon.SqlPool.Close(SqlConnection);
+			}
 			return Answer(Query, RepProtocol.OK, "");
 		}
 	}

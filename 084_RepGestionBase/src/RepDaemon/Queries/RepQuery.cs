@@ -33,7 +33,7 @@ namespace RepDaemon.Queries
 				new LaunchCronQuery(), new TraitmentQuery(), new IsolationQuery(), new QueryCacheQuery(), new LiveQueryQuery(),
 				new BackupQuery(), new RestoreQuery(),
 				new CtrlRepQuery(), new LocalResyncQuery(), new SearchForUpdateQuery(),
-				new LicenceQuery(), new SayQuery(),
+				new LicenceQuery(), new SayQuery(), new InterceptQuery(),
 				// 004 ChangePassword: the check of the current password.
 				new UserOkQuery(),
 				// 035 RepFileExchange (050 SaveBDD, RestoreBDD, UrgencyMode).

@@ -24,4 +24,35 @@ namespace RepDaemon.Queries
 			return Answer(Query, RepProtocol.OK, "");
 		}
 	}
+
+	/// <summary>
+	/// INTERCEPT ON|OFF notification : la session demande (ou ne veut plus) une notification
+	/// facultative, que le service n'envoie qu'aux sessions qui l'ont demandée (OptionalBroadCast),
+	/// comme IPSNOTICE de l'indicateur des sites internet (050).
+	/// </summary>
+	public class InterceptQuery : RepQuery
+	{
+		public InterceptQuery() : base("INTERCEPT", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			string[] Args = Query.Data.Trim().Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+			if (Args.Length != 2)
+				return Answer(Query, RepProtocol.BadParams, "");
+			lock (Session.Intercepts)
+				switch (Args[0].ToUpper())
+				{
+					case "ON":
+						if (!Session.Intercepts.Contains(Args[1]))
+							Session.Intercepts.Add(Args[1]);
+						break;
+					case "OFF":
+						Session.Intercepts.Remove(Args[1]);
+						break;
+					default:
+						return Answer(Query, RepProtocol.BadParams, "");
+				}
+			return Answer(Query, RepProtocol.OK, "");
+		}
+	}
 }
