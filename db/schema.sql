@@ -1582,6 +1582,12 @@ CREATE TABLE modele (
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_modele)
 );
+-- 037 ManagedReports joins an analysis's tables along the foreign keys (039 Npgsql_Handler):
+-- stock (article, its criterion and model) and sales (lines, sale, store).
+ALTER TABLE article ADD FOREIGN KEY (no_critmod) REFERENCES critmod (no_critmod) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE critmod ADD FOREIGN KEY (no_modele) REFERENCES modele (no_modele) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE ligvte ADD FOREIGN KEY (no_entvte) REFERENCES entvte (no_entvte) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE entvte ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin) DEFERRABLE INITIALLY DEFERRED;
 
 -- 017 TModReg; 074 valsaNo
 CREATE TABLE modreg (

@@ -127,6 +127,9 @@ namespace Listes
                                     }
                                 }
                             }
+                            // Without a procedure, a StringOrdre column shows its original string.
+                            else if (Column._FormatChamp == ColumnCasing.StringOrdre)
+                                result = Donnee.ToString();
                             break;
                         case ColumnCasing.Icone:
                             break;

@@ -47,8 +47,9 @@ namespace GraphStat.Tests
 				BListView Liste = Stat.Controls.OfType<BListView>().Single();
 				Assert.Equal(new[] { "Légendes", "Total", "janv.", "févr." }, Liste.Columns.Cast<BColumnHeader>().Select(c => c.Text).ToArray());
 				Assert.Equal(2, Liste.Items.Count);
-				Assert.Equal(new object[] { "Objectif", "100.00", "100.00", "" }, Enumerable.Range(0, 4).Select(i => Liste.Items[0].data[i].donnee).ToArray());
-				Assert.Equal(new object[] { "Réalisé", "80.50", null, "80.50" }, Enumerable.Range(0, 4).Select(i => Liste.Items[1].data[i].donnee).ToArray());
+				// The texts the list draws in its cells.
+				Assert.Equal(new[] { "Objectif", "100.00", "100.00", "" }, Enumerable.Range(0, 4).Select(i => Liste.Items[0].data[i].formatText(Liste.Columns[i])).ToArray());
+				Assert.Equal(new[] { "Réalisé", "80.50", "", "80.50" }, Enumerable.Range(0, 4).Select(i => Liste.Items[1].data[i].formatText(Liste.Columns[i])).ToArray());
 
 				Graph Graphique = Stat.Controls.OfType<Graph>().Single();
 				using (Bitmap Image = new Bitmap(Graphique.Width, Graphique.Height))

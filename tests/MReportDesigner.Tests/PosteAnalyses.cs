@@ -126,10 +126,6 @@ namespace MReportDesigner.Tests
 
 		void Donnees()
 		{
-			// The engine finds its joins in the foreign keys of the catalog (039 Npgsql_Handler);
-			// db/schema.sql declares none, so the keys between the sales tables are added here.
-			Sql("ALTER TABLE ligvte ADD FOREIGN KEY (no_entvte) REFERENCES entvte (no_entvte)");
-			Sql("ALTER TABLE entvte ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin)");
 			Sql("INSERT INTO pays (no_pays, pays, province, codeiso) VALUES (1, 'France', '', 'FR')");
 			Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int, flag) VALUES (1, 'Euro', '€', 'EUR', 0)");
 			Sql("INSERT INTO societe (no_societe, nom, no_pays, date_exercice) VALUES (1, 'MODE SA', 1, '2024-01-01 00:00:00')");

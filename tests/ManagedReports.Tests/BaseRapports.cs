@@ -36,7 +36,7 @@ namespace ManagedReports.Tests
 
     /// <summary>
     /// A database of its own (RENSAREN_TEST_DB + "_mreports_" + a random suffix, loaded from
-    /// db/schema.sql, dropped at the end) with two stores, their sales and the report bricks of
+    /// db/schema.sql, dropped at the end) with two stores, their sales, stock and the report bricks of
     /// mr_element that profile "1" may use.
     /// </summary>
     public class BaseRapports : IDisposable
@@ -48,6 +48,8 @@ namespace ManagedReports.Tests
         public const string Vente = "{6f0c1d5e-0000-4000-8000-000000000005}";
         public const string JourVente = "{6f0c1d5e-0000-4000-8000-000000000006}";
         public const string Passages = "{6f0c1d5e-0000-4000-8000-000000000007}";
+        public const string Marque = "{6f0c1d5e-0000-4000-8000-000000000008}";
+        public const string Stock = "{6f0c1d5e-0000-4000-8000-000000000009}";
 
         public static readonly System.Globalization.CultureInfo Fr = new System.Globalization.CultureInfo("fr-FR");
         public readonly SqlConnectionsPool Pool = new SqlConnectionsPool();
@@ -62,10 +64,6 @@ namespace ManagedReports.Tests
             _Url.Path = _Admin.Path + "_mreports_" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Run(_Admin, "CREATE DATABASE " + _Url.Path);
             Sql(File.ReadAllText(SchemaFile()));
-            // The engine finds its joins in the foreign keys of the catalog (039 Npgsql_Handler);
-            // db/schema.sql declares none, so the keys between the sales tables are added here.
-            Sql("ALTER TABLE ligvte ADD FOREIGN KEY (no_entvte) REFERENCES entvte (no_entvte)");
-            Sql("ALTER TABLE entvte ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin)");
             Sql("INSERT INTO pays (no_pays, pays, province, codeiso) VALUES (1, 'France', '', 'FR')");
             Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int, flag) VALUES (1, 'Euro', '€', 'EUR', 0), (2, 'Franc suisse', 'CHF', 'CHF', 0)");
             Sql("INSERT INTO societe (no_societe, nom, no_pays, date_exercice) VALUES (1, 'MODE SA', 1, '2024-01-01 00:00:00')");
@@ -76,6 +74,10 @@ namespace ManagedReports.Tests
                 "(4, 1, 1, '2023-03-07 11:00'), (5, 2, 1, '2023-03-08 11:00')");
             Sql("INSERT INTO ligvte (no_ligvte, no_entvte, vente, n_article) VALUES " +
                 "(11, 1, 100, 2), (12, 1, 50.5, 1), (21, 2, 30, 3), (31, 3, 200, 4), (41, 4, 80, 1), (51, 5, 250, 5)");
+            // The stock: the articles of two models, of the brands 1 and 2, through their criteria.
+            Sql("INSERT INTO modele (no_modele, no_marque) VALUES (301, 1), (302, 2)");
+            Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (201, 301), (202, 302)");
+            Sql("INSERT INTO article (no_article, no_critmod, no_magasin, stock) VALUES (1001, 201, 1, 5), (1002, 201, 2, 3), (1003, 202, 1, 10)");
             // The door counter: visitors by time, no key to the sales.
             Sql("INSERT INTO compterpassage (no_compterpassage, date) VALUES " +
                 "(1, '2024-03-05 10:01'), (2, '2024-03-05 11:30'), (3, '2024-03-05 17:00'), (4, '2024-03-06 09:10'), (5, '2024-03-06 15:20'), (6, '2024-03-07 12:00')");
@@ -86,6 +88,8 @@ namespace ManagedReports.Tests
             Brique(0, Element(Passages, "Passages", "COUNT(compterpassage.no_compterpassage)", ElementFieldType.Quantity, null));
             Brique(0, Element(CA, "CA", "SUM(ligvte.vente)", ElementFieldType.Money, null));
             Brique(0, Element(Qte, "Articles", "SUM(ligvte.n_article)", ElementFieldType.Quantity, null));
+            Brique(0, Element(Marque, "Marque", "modele.no_marque", ElementFieldType.Reference, null));
+            Brique(0, Element(Stock, "Stock", "SUM(article.stock)", ElementFieldType.Quantity, null));
             EMOperationElement Pm = new EMOperationElement();
             Pm.UID = PrixMoyen;
             Pm.Name[Fr] = Pm.Title[Fr] = "Prix moyen";

@@ -104,6 +104,24 @@ namespace ManagedReports.Tests
         }
 
         /// <summary>
+        /// A stock analysis: the stock by the brand of the model, joined from article through
+        /// critmod to modele along the keys of db/schema.sql.
+        /// </summary>
+        [Fact]
+        public void LeStockSeTotaliseParMarqueDuModele()
+        {
+            ManagedReport R = new ManagedReport(_Base.Pool, _Base.Utilisateur);
+            R.Parametres.Levels.Add(new EMEditionLevel(BaseRapports.Marque));
+            R.Parametres.Columns.Add(new EMEditionColumn(BaseRapports.Stock));
+            ProgressTraitment T = new ProgressTraitment();
+            ManagedReport.StepsCompute(T, BaseRapports.Fr);
+            R.LoadReport(T, T.Stats);
+
+            Dictionary<long, DataSetLine> M = Magasins(Calcul(R));
+            Assert.Equal(new object[] { 8m, 10m }, new[] { M[1], M[2] }.Select(L => Valeur(L, Colonne(R, 0))).ToArray());
+        }
+
+        /// <summary>
         /// With a comparative filter (March 2023) each column gets its comparative twin and the
         /// evolutions: main minus comparative, and that difference over the comparative figure.
         /// </summary>

@@ -128,7 +128,7 @@ namespace SqlPhotosCollection.Tests
 		[Fact]
 		public void UnePhotoCreeLeDiaporamaLieAuCritere()
 		{
-			_Serveur.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (3, 9), (4, 9)");
+			_Serveur.Sql("INSERT INTO modele (no_modele) VALUES (9); INSERT INTO critmod (no_critmod, no_modele) VALUES (3, 9), (4, 9)");
 			DiaporamaModele Diapo = Montre(new DiaporamaModele());
 			Diapo.PhotoModele = false;
 			Diapo.SetReference("3");
@@ -153,7 +153,7 @@ namespace SqlPhotosCollection.Tests
 		[Fact]
 		public void LaPhotoDuModeleVaATousSesCriteres()
 		{
-			_Serveur.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (3, 9), (4, 9), (5, 10)");
+			_Serveur.Sql("INSERT INTO modele (no_modele) VALUES (9), (10); INSERT INTO critmod (no_critmod, no_modele) VALUES (3, 9), (4, 9), (5, 10)");
 			DiaporamaModele Diapo = Montre(new DiaporamaModele());
 			Diapo.PhotoModele = true;
 			Diapo.SetReference("3");

@@ -195,8 +195,8 @@ namespace Ventes.Tests
 		[Fact]
 		public void UneVenteMassiveEstSaisieEtListee()
 		{
-			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1)");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
 			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000050', 0)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 1)");

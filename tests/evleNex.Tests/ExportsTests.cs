@@ -139,6 +139,7 @@ namespace evleNex.Tests
 		{
 			_Service.Sql("INSERT INTO sous_famille (no_sous_famille, libelle, code_rfs) VALUES (1, 'Tables', 'RFS1')");
 			_Service.Sql("INSERT INTO reglement (no_reglement, libelle, type_reg) VALUES (1, 'Espèces', 'ESP')");
+			_Service.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom) VALUES (1, 1, 'Lyon')");
 			_Service.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 2, current_date)");
 			_Service.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, n_debit) VALUES (1, 1, 12)");
 			_Service.Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_sous_famille, qt_vte, pv, pvt, pamp, statutvte, defectueux) VALUES (1, 1, 1, 1, 24, 24, 10, 0, false)");

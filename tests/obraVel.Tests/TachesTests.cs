@@ -84,6 +84,7 @@ namespace obraVel.Tests
 			_Service.Sql("INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt) VALUES (1, 'ES', 'Espèces', 'ESP')");
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3251110000012', 1)");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1)");
+			_Service.Sql("INSERT INTO critmod (no_critmod) VALUES (1)");
 			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (1, 1, 1, 1)");
 			_Service.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 2, '" + Jour.ToString("yyyy-MM-dd") + "')");
 			_Service.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit) VALUES (1, 1, 1, 16385)");

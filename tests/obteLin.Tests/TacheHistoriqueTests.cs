@@ -21,6 +21,7 @@ INSERT INTO modele (no_modele, code_modele, no_categorie1, no_categorie2, no_cat
 INSERT INTO critmod (no_critmod, no_modele, no_saison, no_collection) VALUES (2, 1, 1, 1);
 INSERT INTO article (no_article, no_critmod, no_magasin, stock, pamp) VALUES (3, 2, 1, 8, 10);
 INSERT INTO prix_tarification (no_prix_tarification, no_article, no_tarification, pv) VALUES (4, 3, 16384, 25);
+INSERT INTO magasin (no_magasin) VALUES (1);
 INSERT INTO entvte (no_entvte, no_magasin, date_vte, lastmodif) VALUES (5, 1, current_date - 1, now());
 INSERT INTO ligvte (no_ligvte, no_entvte) VALUES (6, 5);
 INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, date_vte, qt_vte, pv, pvt, remise, pamp, statutvte, maj) VALUES (7, 6, 2, 3, current_date - 1, 2, 25, 50, 0, 10, 0, 2);");
