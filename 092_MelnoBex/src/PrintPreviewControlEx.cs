@@ -444,13 +444,11 @@ namespace MelnoBex
         private void CalculateDpi()
         {
             System.Drawing.Graphics g = this.CreateGraphics();
-            IntPtr handle = g.GetHdc();
-            // The two device-capability indexes are stored as the horizontal and vertical screen
-            // dpi. They must be read before any conversion, because a zero dpi divides by zero in
+            // The horizontal and vertical screen dpi (gdi32's GetDeviceCaps LOGPIXELSX/Y, which Mono
+            // lacks: its exception left the device context taken and closed the program). They
+            // must be read before any conversion, because a zero dpi divides by zero in
             // PixelsToPhysical.
-            _screendpi = new Point(GetDeviceCaps(new HandleRef(g, handle), 88), GetDeviceCaps(new HandleRef(g, handle), 90));
-            // The device context is handed back before the Graphics that lent it is disposed.
-            g.ReleaseHdcInternal(handle);
+            _screendpi = new Point((int)g.DpiX, (int)g.DpiY);
             g.Dispose();
         }
 

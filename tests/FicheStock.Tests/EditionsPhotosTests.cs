@@ -16,7 +16,7 @@ namespace FicheStock.Tests
 		/// <summary>
 		/// The catalogue (the window's default choice, PlancheContact) of the model M001 that has a
 		/// photo: "Edition" previews it through VReporter with the model's code and label read by the
-		/// bricks' label queries, and its PDF is a page holding the photo.
+		/// bricks' label queries, and its PDF export (with a printer) is a page holding the photo.
 		/// </summary>
 		[Fact]
 		public void LeCatalogueDuModeleSortEnPdfAvecSaPhoto()
@@ -28,6 +28,7 @@ namespace FicheStock.Tests
 					G.Clear(System.Drawing.Color.Navy);
 				Photo = RepCommon.StringSQL.ImgToSQL(Image, System.Drawing.Imaging.ImageFormat.Png);
 			}
+			LienSGBDM.Tests.ImprimanteDeTest.Demarrer();
 			using (Session S = new Session(Session.Modele + @"
 INSERT INTO sequencephoto (no_sequencephoto, nom) VALUES (1, 'face');
 INSERT INTO photo (no_photo, data) VALUES (1, '" + Photo + @"');
@@ -48,16 +49,15 @@ UPDATE critmod SET no_sequencephoto = 1;"))
 				Assert.Contains("m001", Lignes);
 				Assert.Contains("pull marin", Lignes);
 
-				// As the preview's export writes it (VPreviewControl.ExportToPDF, whose page size is read
-				// from the installed printer, which this machine has not: README).
-				using (MemoryStream Pdf = new MemoryStream())
-				{
-					new VReport.Renderer.PDF(Catalogue).Render(new TemplateObjet.ProgressTraitment(), Pdf);
-					PdfSharp.Pdf.PdfDocument Document = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(Pdf.ToArray()), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import);
-					Assert.Equal(1, Document.PageCount);
-					PdfSharp.Pdf.PdfDictionary Objets = Document.Pages[0].Resources.Elements.GetDictionary("/XObject");
-					Assert.True(Objets != null && Objets.Elements.Values.Any(o => ((PdfSharp.Pdf.PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)o).Value).Elements.GetName("/Subtype") == "/Image"), "pas de photo dans le PDF");
-				}
+				// The preview's export, on the paper of the printer, once the preview shows its page.
+				Assert.True(Session.Attendre(() => Controle.LengthPage == 1), "pas de page " + Session.Journal);
+				string Fichier = Path.Combine(Path.GetTempPath(), "catalogue-" + Guid.NewGuid().ToString("N") + ".pdf");
+				Controle.ExportToPDF(Fichier);
+				PdfSharp.Pdf.PdfDocument Document = null;
+				Assert.True(Session.Attendre(() => { try { Document = PdfSharp.Pdf.IO.PdfReader.Open(Fichier, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import); return true; } catch { return false; } }), "pas de PDF " + Session.Journal);
+				Assert.Equal(1, Document.PageCount);
+				PdfSharp.Pdf.PdfDictionary Objets = Document.Pages[0].Resources.Elements.GetDictionary("/XObject");
+				Assert.True(Objets != null && Objets.Elements.Values.Any(o => ((PdfSharp.Pdf.PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)o).Value).Elements.GetName("/Subtype") == "/Image"), "pas de photo dans le PDF");
 			}
 		}
 	}

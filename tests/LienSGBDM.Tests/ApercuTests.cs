@@ -97,8 +97,7 @@ namespace LienSGBDM.Tests
 
 		/// <summary>
 		/// The report built on the worker opens in the preview window; its buttons zoom by 10 % and
-		/// its control exports the report to CSV. (The PDF export reads the page size from the
-		/// printer's settings: without a printer, as here, Mono refuses it like Windows does.)
+		/// its control exports the report to CSV.
 		/// </summary>
 		[Fact]
 		public void LApercuSOuvreZoomeEtExporteEnCSV()
@@ -128,6 +127,41 @@ namespace LienSGBDM.Tests
 			string Texte = File.ReadAllText(Csv);
 			Assert.Contains("Paris", Texte);
 			Assert.Contains("150", Texte);
+		}
+
+		/// <summary>
+		/// With a printer (its stand-in), the preview lays the report out on the printer's paper
+		/// and shows its page, and its control exports the report to PDF.
+		/// </summary>
+		[Fact]
+		public void AvecUneImprimanteLApercuMontreSaPageEtExporteEnPDF()
+		{
+			System.Text.StringBuilder Erreurs = new System.Text.StringBuilder();
+			logger.LogMsgEventHandler Noter = delegate (logger.LogEntry e) { lock (Erreurs) Erreurs.AppendLine(Convert.ToString(e.Ex)); };
+			logger.RensarenLogs.logs.NewLogError += Noter;
+			try
+			{
+				ImprimanteDeTest.Demarrer();
+				VForm Appelant = new VForm();
+				WindowsManager.Manager.Open(null, Appelant);
+				VReporter.BuildAndPreview(Appelant, new VentesParMagasin(Utilisateur(), Fr), Fr);
+				Assert.True(Attendre(() => WindowsManager.Manager.Search(typeof(VPreviewWindow)).Length == 1, 30000), "no preview window");
+				VPreviewControl Apercu = Controle<VPreviewControl>(WindowsManager.Manager.Search(typeof(VPreviewWindow)).Single(), "vPreviewControl1");
+				Assert.True(Attendre(() => Apercu.LengthPage == 1, 30000), "no page " + Erreurs);
+				// The page is laid out on the screen (PrintPreviewControlEx.OnPaint).
+				Attendre(() => false, 1000);
+
+				string Pdf = Path.Combine(_Dir, "ventes.pdf");
+				Apercu.ExportToPDF(Pdf);
+				Assert.True(Attendre(() => File.Exists(Pdf) && new FileInfo(Pdf).Length > 0, 30000), "no PDF " + Erreurs);
+				Attendre(() => false, 500);
+				Assert.StartsWith("%PDF", File.ReadAllText(Pdf));
+				Assert.Equal("", Erreurs.ToString());
+			}
+			finally
+			{
+				logger.RensarenLogs.logs.NewLogError -= Noter;
+			}
 		}
 	}
 }

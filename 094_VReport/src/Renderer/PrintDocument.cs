@@ -168,8 +168,12 @@ namespace VReport.Renderer
                 e.Graphics.PageUnit = GraphicsUnit.Point;
                 PdfSharp.Drawing.XSize Size = new PdfSharp.Drawing.XSize(PdfSharp.Drawing.XUnit.FromInch(e.PageBounds.Width/100.0d).Point, PdfSharp.Drawing.XUnit.FromInch(e.PageBounds.Height/100.0d).Point);
                 // PDFsharp 6.2.4 (core) cannot draw on System.Drawing.Graphics (FromGraphics is in its GDI+ build only):
-                // the page is laid out in a measure context, so pages are counted but nothing is drawn on the printer's page.
-                PdfSharp.Drawing.XGraphics Local = PdfSharp.Drawing.XGraphics.CreateMeasureContext(Size, PdfSharp.Drawing.XGraphicsUnit.Point, PdfSharp.Drawing.XPageDirection.Downwards, new PdfSharp.Events.RenderEvents());
+                // the page is laid out on a page of that size of a PDF that is not kept (a measure context throws on
+                // XGraphics.Save), so pages are counted but nothing is drawn on the printer's page.
+                PdfSharp.Pdf.PdfPage Feuille = new PdfSharp.Pdf.PdfDocument().AddPage();
+                Feuille.Width = PdfSharp.Drawing.XUnit.FromPoint(Size.Width);
+                Feuille.Height = PdfSharp.Drawing.XUnit.FromPoint(Size.Height);
+                PdfSharp.Drawing.XGraphics Local = PdfSharp.Drawing.XGraphics.FromPdfPage(Feuille);
                 try
                 {
                     Local.PageOrigin = new PdfSharp.Drawing.XPoint(0.0d,0.0d);
