@@ -2571,9 +2571,10 @@ CREATE AGGREGATE array_accum (anycompatible) (SFUNC = array_append, STYPE = anyc
 -- Tax rates: ptr (GestionBase.Add.TauxTaxe writes it, 0 for a new rate).
 ALTER TABLE tauxtaxe ADD COLUMN IF NOT EXISTS ptr integer DEFAULT 0;
 -- Profiles (ParamProfilsModif; GestionBase.Add/Update.Profil): the program started at login, the
--- working hours, days (",1,5,") and months, and whether the profile may log in from outside.
+-- working hours (always written as "HH:mm:ss"; a new profile's are 08:00 to 21:59), days (",1,5,")
+-- and months, and whether the profile may log in from outside.
 ALTER TABLE profil ADD COLUMN IF NOT EXISTS startprog varchar DEFAULT '', ADD COLUMN IF NOT EXISTS work integer DEFAULT 0,
-  ADD COLUMN IF NOT EXISTS workhourstart varchar DEFAULT '', ADD COLUMN IF NOT EXISTS workhourend varchar DEFAULT '',
+  ADD COLUMN IF NOT EXISTS workhourstart varchar DEFAULT '08:00:00', ADD COLUMN IF NOT EXISTS workhourend varchar DEFAULT '21:59:59',
   ADD COLUMN IF NOT EXISTS workstrdays varchar DEFAULT '', ADD COLUMN IF NOT EXISTS workstrmonths varchar DEFAULT '',
   ADD COLUMN IF NOT EXISTS outside_allowed integer DEFAULT 0;
 -- 007 PrepasImpression (the prepared-print queue): a label job (paramsxml: 075

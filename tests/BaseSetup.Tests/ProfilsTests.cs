@@ -61,6 +61,18 @@ namespace BaseSetup.Tests
 		}
 
 		/// <summary>
+		/// A profile put in by SQL as the README says (number, name, password: the session's own)
+		/// opens in the record window with the working hours a new profile is given.
+		/// </summary>
+		[Fact]
+		public void UnProfilFaitParSqlSeModifie()
+		{
+			ParamProfilsModif Relu = _S.Relire<ParamProfilsModif>("1");
+			Assert.Equal(new TimeSpan(8, 0, 0), Session.Champ<DateTimePicker>(Relu, "vDateTimePickerS").Value.TimeOfDay);
+			Assert.Equal(new TimeSpan(21, 59, 59), Session.Champ<DateTimePicker>(Relu, "vDateTimePickerE").Value.TimeOfDay);
+		}
+
+		/// <summary>
 		/// The password changed in ChangePassword (current one checked by the server, new one typed
 		/// twice) is the one the next login takes; the former one is refused.
 		/// </summary>
