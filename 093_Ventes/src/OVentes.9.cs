@@ -217,7 +217,8 @@ namespace Ventes
                                 // match these positions.
                                 InfoVente.VilleMagasin = iSqlDataResult.DataReader.GetString(4); 
                                 InfoVente.NomSociete = iSqlDataResult.DataReader.GetString(5);  
-								InfoVente.SymboleMonetaire = iSqlDataResult.DataReader.GetString(6);
+								// The day's store currency is the till's (read back by InitNewDebit for a typed cashier).
+								InfoVente.SymboleMonetaire = InfoVente.OptionsVente.SymboleMonnaies = ParamVente.OptionVente.SymboleMonnaies = iSqlDataResult.DataReader.GetString(6);
 								InfoVente.No_Magasin = iSqlDataResult.DataReader.GetString(7);
 								InfoVente.No_Monnaies = iSqlDataResult.DataReader.GetString(8);
 								// Ordinal 9 (no_double_monnaie) is skipped here and read by name

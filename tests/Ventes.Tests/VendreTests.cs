@@ -106,6 +106,9 @@ namespace Ventes.Tests
 			foreach (string F in _Fichiers)
 				try { System.IO.File.Delete(F); } catch (System.IO.IOException) { }
 			if (_Boites != null) _Boites.Dispose();
+			// The till first, so that its starter (AutoVente, its owner) then closes too.
+			foreach (StandardVentes V in Application.OpenForms.OfType<StandardVentes>().ToArray())
+				V.Kill();
 			_P.Dispose();
 			_Terminal.Dispose();
 		}
@@ -196,6 +199,31 @@ namespace Ventes.Tests
 			// Paid in cash: the drawer is kicked and the ticket printed on their ports.
 			Assert.True(Poste.Attendre(() => Lire(Tiroir).Length > 0), "tiroir non ouvert " + Poste.Journal);
 			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m))), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// With no default cashier in the settings (the default), the till asks for the cashier;
+		/// once typed, the sale's total shows the currency of the day's store.
+		/// </summary>
+		[Fact]
+		public void LeCaissierSaisiVendDansLaMonnaieDuMagasin()
+		{
+			_P.Sql("DELETE FROM params_profil");
+			_P.Sql("UPDATE profil SET no_magasin = 2");
+			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			FermerLesMessages();
+			_P.Ouvrir<AutoVente>();
+			StandardVentes V = Poste.Fenetre<StandardVentes>();
+			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "CodeCassier"), "pas de caissier demandé: " + Poste.Champ<object>(O, "_PhaseDeVente") + " journal " + Poste.Journal);
+			V.ValeurCaissier = "16384";
+			Poste.Gestionnaire(V.ControlCaissier, "OnValidated", EventArgs.Empty);
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "3000000000052");
+			Assert.True(Poste.Attendre(() => Poste.Champ<Control>(V, "vLMontant").Text.StartsWith(string.Format("{0:n2}", 30m))), "total: " + Poste.Champ<Control>(V, "vLMontant").Text + " journal " + Poste.Journal);
+			Assert.EndsWith(" E", Poste.Champ<Control>(V, "vLMontant").Text);
 		}
 	}
 }
