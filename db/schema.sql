@@ -2769,7 +2769,8 @@ ALTER TABLE pamonnaies ADD COLUMN IF NOT EXISTS premier_pa numeric DEFAULT 0;
 CREATE TABLE IF NOT EXISTS alerte (
   no_alerte bigint NOT NULL,
   libelle varchar(100) DEFAULT '',
-  date timestamp,
+  -- a day: the scan adds nb_jours to it (076 ScanStockIdealAlerts)
+  date date,
   filtre text DEFAULT '',
   nb_jours integer DEFAULT 0,
   type_alerte integer DEFAULT 0,

@@ -205,7 +205,7 @@ namespace MelnoBex
 			if (((ComboBox)sender).Items.Count>0)
 			{
 				
-				e.Graphics.DrawString(((ComboBox)sender).Items[e.Index].ToString() , e.Font, ForeBrush, (Rectangle)e.Bounds, strf);	
+				e.Graphics.DrawString(((ComboBox)sender).GetItemText(((ComboBox)sender).Items[e.Index]) , e.Font, ForeBrush, (Rectangle)e.Bounds, strf);	
 			}
 			// The placeholder item added on drop-down is removed again once it has been drawn, so
 			// it never stays in Items; a real item with the same translated text is cleared as

@@ -65,6 +65,39 @@ namespace FicheStock.Tests
 				Assert.True(Session.Journal.Length == 0, Session.Journal.ToString());
 			}
 		}
+		/// <summary>
+		/// The store box of the sheet shows the store's name: its list draws the store as its
+		/// Format names it, as a box holding the text "Paris" draws it (the box's DrawItem).
+		/// </summary>
+		[Fact]
+		public void LaCaseDesMagasinsMontreLeNomDuMagasin()
+		{
+			using (Session S = new Session())
+			{
+				FSMere Fiche = OuvrirFiche(S);
+				ComboBox Magasins = Session.Champ<ComboBox>(Session.Champ<RenraLix.AvMagasin>(Fiche, "avMagasin1"), "vComboBoxMagasins");
+				MelnoBex.VComboBox Texte = new MelnoBex.VComboBox { Font = Magasins.Font };
+				Texte.Items.Add("Paris");
+				Assert.Equal(Dessin(Texte), Dessin(Magasins));
+			}
+		}
+
+		/// <summary>The pixels of the first row of the box as it draws it.</summary>
+		static string Dessin(ComboBox Liste)
+		{
+			using (System.Drawing.Bitmap Image = new System.Drawing.Bitmap(200, 20))
+			{
+				using (System.Drawing.Graphics G = System.Drawing.Graphics.FromImage(Image))
+					typeof(ComboBox).GetMethod("OnDrawItem", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Liste,
+						new object[] { new DrawItemEventArgs(G, Liste.Font, new System.Drawing.Rectangle(0, 0, 200, 20), 0, DrawItemState.None) });
+				using (System.IO.MemoryStream Octets = new System.IO.MemoryStream())
+				{
+					Image.Save(Octets, System.Drawing.Imaging.ImageFormat.Bmp);
+					return Convert.ToBase64String(Octets.ToArray());
+				}
+			}
+		}
+
 			/// <summary>Opens the sheet on the model with the rows Donnees, shows the tab Nom and returns the rows of its list.</summary>
 		static string[] LignesDeLOnglet(string Donnees, string Nom, string Liste = "browse2")
 		{

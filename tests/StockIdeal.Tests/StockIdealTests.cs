@@ -125,14 +125,26 @@ namespace StockIdeal.Tests
 		}
 
 		/// <summary>
-		/// "Journal des alertes" lists the articles in alert (alerte_article, as the scan leaves
-		/// them) with their alert and model; an alert record no longer in alert is not listed.
+		/// "Journal des alertes" lists the articles the server's scan puts in alert: an alert on
+		/// 25 % of the stock dated two days ago (as AlertesModif saves it); store 2 sold 4 of its
+		/// article since then, over a quarter of its stock before them (10 + 4), store 1 sold
+		/// nothing. The server's hourly top (RepDaemon.TopHoraire, from its planner) ticks 076's
+		/// ScanStockIdealAlerts, which scans once the count reaches IntervalleVerifAlertesStock
+		/// (3 hours by default); the journal then lists store 2's article.
 		/// </summary>
 		[Fact]
-		public void LeJournalListeLesArticlesEnAlerte()
+		public void LeJournalListeLesArticlesQueLeServeurMetEnAlerte()
 		{
-			_Poste.Sql("INSERT INTO alerte (no_alerte, libelle, date, type_alerte, valeur) VALUES (1, 'Ventes fortes', now(), 0, '')");
-			_Poste.Sql("INSERT INTO alerte_article (no_alerte_article, no_alerte, no_article, date_debut, enalerte) VALUES (1, 1, 11, now(), true), (2, 1, 12, now(), false)");
+			_Poste.Sql("INSERT INTO alerte (no_alerte, libelle, date, type_alerte, valeur) VALUES (1, 'Ventes fortes', current_date - 2, 0, '"
+				+ new norteRo.StockMini.ParamsAlerte { Coefficient = 0.25m }.ToXml().Replace("'", "''") + "')");
+			_Poste.Sql("INSERT INTO detvte (no_detvte, no_article, qt_vte, maj, date_vte) VALUES (1, 12, 4, 2, now())");
+			for (int Heure = 1; Heure <= 3; Heure++)
+			{
+				Assert.Equal(0L, _Poste.Sql("SELECT COUNT(*) FROM alerte_article"));
+				_Poste.Serveur.Daemon.TopHoraire();
+			}
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || enalerte, ' ') FROM alerte_article")) == "12:true"),
+				Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || enalerte, ' ') FROM alerte_article")) + Poste.Journal);
 			Connecter();
 			_Poste.Item(typeof(StockAlerte.JournalAlertes)).PerformClick();
 			StockAlerte.JournalAlertes Journal = Poste.Fenetre<StockAlerte.JournalAlertes>();
@@ -141,6 +153,7 @@ namespace StockIdeal.Tests
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "le journal ne se remplit pas " + Poste.Journal);
 			Assert.Equal("Ventes fortes", Poste.Textes(Lignes, 0)[0]);
 			Assert.Equal("M1", Poste.Textes(Lignes, 1)[0]);
+			Assert.Equal("Nord", Poste.Textes(Lignes, 3)[0]);
 		}
 	}
 }

@@ -349,6 +349,8 @@ namespace RepDaemon
 					{
 						SqlPool.Close(SqlConnection);
 					}
+					if (Now.Hour != LastCheck.Hour)
+						TopHoraire();
 				}
 				catch (Exception E)
 				{
@@ -356,6 +358,40 @@ namespace RepDaemon
 				}
 				LastCheck = Now;
 			}
+		}
+
+		List<Action> _TachesHoraires;
+
+		/// <summary>
+		/// Top de chaque heure du planificateur : l'EntryPoint des tâches de fond que les modules
+		/// apportent au service (classes de RepDaemon.TachesCron construites sur (ProgressTraitment,
+		/// ReplicationDaemon), comme 076 ScanStockIdealAlerts), créées au premier top ; chacune compte
+		/// ses tops.
+		/// </summary>
+		public void TopHoraire()
+		{
+			if (_TachesHoraires == null)
+			{
+				_TachesHoraires = new List<Action>();
+				List<System.Reflection.Assembly> Lues = new List<System.Reflection.Assembly>();
+				foreach (PlugIns.Plugin Module in PlugIns.PluginManager.DefaultManager)
+					if (!Lues.Contains(Module.Assembly))
+					{
+						Lues.Add(Module.Assembly);
+						foreach (Type T in Module.Assembly.GetExportedTypes())
+						{
+							System.Reflection.ConstructorInfo Constructeur = T.Namespace == "RepDaemon.TachesCron" ? T.GetConstructor(new Type[] { typeof(ProgressTraitment), typeof(ReplicationDaemon) }) : null;
+							System.Reflection.MethodInfo EntryPoint = T.GetMethod("EntryPoint", Type.EmptyTypes);
+							if (Constructeur != null && EntryPoint != null)
+							{
+								object Tache = Constructeur.Invoke(new object[] { _GeneralTraitment, this });
+								_TachesHoraires.Add(delegate { EntryPoint.Invoke(Tache, null); });
+							}
+						}
+					}
+			}
+			foreach (Action Tache in _TachesHoraires)
+				Tache();
 		}
 
 		void _CreateContext(VNWDaemon Daemon, out object Context)
