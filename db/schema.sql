@@ -1278,6 +1278,12 @@ CREATE TABLE lientrabar (
   no_enttra bigint NOT NULL,
   PRIMARY KEY (no_enttrabar, no_enttra)
 );
+-- Both links are written with InstInsLien, which finds their keys from the foreign keys (the file
+-- is written in the same operation: deferred).
+ALTER TABLE lienrecbar ADD FOREIGN KEY (no_entrecbar) REFERENCES entrecbar (no_entrecbar) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE lienrecbar ADD FOREIGN KEY (no_entcde) REFERENCES entcde (no_entcde) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE lientrabar ADD FOREIGN KEY (no_enttrabar) REFERENCES enttrabar (no_enttrabar) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE lientrabar ADD FOREIGN KEY (no_enttra) REFERENCES enttra (no_enttra) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 
 -- 017 TLigCde
 CREATE TABLE ligcde (
@@ -2873,6 +2879,95 @@ CREATE TABLE IF NOT EXISTS invcritmod (
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_invcritmod)
 );
+
+-- The counters and totals that the code reads and never writes, kept by triggers (011 TechUtils'
+-- data export disables the base's triggers; 017 AEntMvt, TEntCde leave the totals out of their
+-- writes as computed fields). Each detail row adds its share when written and takes it back
+-- when changed or deleted (084 InstSuppMouvement cancels a line by setting its quantities to 0).
+-- article: stock = std + qlv + qrc - qrd - qvt (009 Detail: opening stock, receipts, transfers in
+-- and out, sales; 014 AideArticle, 009 Critere, Ecoulement). qlv: the quantity of the movement
+-- details (detmvt.qt_liv: receipts, returns below 0, adjustments, 084 MAJJournee's corrections)
+-- of the kinds that move stock (flag_type up to 255, 039 TypeMvt: price and label requests from
+-- 256; 084 PreparationInventaire); qrc / qrd: the transferred quantity (dettra.qt_t) into the
+-- receiving article (articlec) / out of the sending one (articled); cde: what supplier orders
+-- still wait for (detcde qt_cde - qt_liv - qt_ann, 014 AideArticle). qvt and qvs are the
+-- server's (084 InstMajDetvte), qsm the alert stock's (087); std, qrev, qret and qloc are written
+-- by nothing and stay 0. detmvt.flag_type: its movement's kind (079 ExportateurInvrpt35, 043
+-- TacheHistorique). Totals (002 ListeREC, ListeCdeCs, 045 Echeancier, 056 SelectionTransfert,
+-- 055 ListeInventaires): entmvt qt_liv, pa (purchase, excl. tax: qt_liv * pa, 074 JFacture) and
+-- pv, ligmvt.pa; entcde qt_cde, qt_liv, qt_ann, pa, pv, patheo_liv and patheo_ann (the delivered
+-- and cancelled quantities at the order's price), ligcde pa and patheo_ann; enttra qt_d, qt_t,
+-- qt_a; invent tqsr, tqsi (computed and counted stock) and tpqsr, tpqsi (at pamp, as 055
+-- InventByModele sums them). Left, as the code does not say how they are derived: pvht (sale
+-- excl. tax: nothing reads it, nor says how the second tax counts), critmod's n_art* counters
+-- and first/last delivery dates (which articles, which movement kinds).
+ALTER TABLE article ALTER COLUMN cde SET DEFAULT 0, ALTER COLUMN std SET DEFAULT 0, ALTER COLUMN qlv SET DEFAULT 0,
+  ALTER COLUMN qrc SET DEFAULT 0, ALTER COLUMN qrd SET DEFAULT 0, ALTER COLUMN qvt SET DEFAULT 0, ALTER COLUMN qvs SET DEFAULT 0,
+  ALTER COLUMN qsm SET DEFAULT 0, ALTER COLUMN qrev SET DEFAULT 0, ALTER COLUMN qloc SET DEFAULT 0, ALTER COLUMN qret SET DEFAULT 0;
+ALTER TABLE entmvt ALTER COLUMN pa SET DEFAULT 0, ALTER COLUMN pv SET DEFAULT 0;
+ALTER TABLE entcde ALTER COLUMN pa SET DEFAULT 0, ALTER COLUMN pv SET DEFAULT 0, ALTER COLUMN patheo_ann SET DEFAULT 0;
+-- A detail row's share: taken back as it was (OLD), added as it is (NEW), by <table>_compte.
+CREATE OR REPLACE FUNCTION compter() RETURNS trigger AS $$
+BEGIN
+  IF TG_OP <> 'INSERT' THEN EXECUTE format('SELECT %I($1, -1)', TG_TABLE_NAME || '_compte') USING OLD; END IF;
+  IF TG_OP <> 'DELETE' THEN EXECUTE format('SELECT %I($1, 1)', TG_TABLE_NAME || '_compte') USING NEW; END IF;
+  RETURN NULL;
+END $$ LANGUAGE plpgsql;
+CREATE OR REPLACE FUNCTION article_stock() RETURNS trigger AS $$
+BEGIN
+  NEW.stock := COALESCE(NEW.std, 0) + COALESCE(NEW.qlv, 0) + COALESCE(NEW.qrc, 0) - COALESCE(NEW.qrd, 0) - COALESCE(NEW.qvt, 0);
+  RETURN NEW;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER article_stock BEFORE INSERT OR UPDATE ON article FOR EACH ROW EXECUTE FUNCTION article_stock();
+
+CREATE OR REPLACE FUNCTION detmvt_compte(d detmvt, s integer) RETURNS void AS $$
+DECLARE q integer := s * COALESCE(d.qt_liv, 0);
+BEGIN
+  UPDATE ligmvt SET pa = COALESCE(pa, 0) + q * COALESCE(d.pa, 0) WHERE no_ligmvt = d.no_ligmvt;
+  UPDATE entmvt SET qt_liv = COALESCE(qt_liv, 0) + q, pa = COALESCE(pa, 0) + q * COALESCE(d.pa, 0), pv = COALESCE(pv, 0) + q * COALESCE(d.pv, 0)
+    WHERE no_entmvt = (SELECT no_entmvt FROM ligmvt WHERE no_ligmvt = d.no_ligmvt);
+  IF COALESCE(d.flag_type, 0) <= 255 THEN
+    UPDATE article SET qlv = COALESCE(qlv, 0) + q WHERE no_article = d.no_article;
+  END IF;
+END $$ LANGUAGE plpgsql;
+CREATE OR REPLACE FUNCTION detmvt_type() RETURNS trigger AS $$
+BEGIN
+  NEW.flag_type := COALESCE((SELECT e.flag_type FROM ligmvt AS l JOIN entmvt AS e ON (e.no_entmvt = l.no_entmvt) WHERE l.no_ligmvt = NEW.no_ligmvt), NEW.flag_type);
+  RETURN NEW;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER detmvt_type BEFORE INSERT OR UPDATE ON detmvt FOR EACH ROW EXECUTE FUNCTION detmvt_type();
+CREATE TRIGGER detmvt_compter AFTER INSERT OR UPDATE OR DELETE ON detmvt FOR EACH ROW EXECUTE FUNCTION compter();
+
+CREATE OR REPLACE FUNCTION dettra_compte(d dettra, s integer) RETURNS void AS $$
+BEGIN
+  UPDATE article SET qrc = COALESCE(qrc, 0) + s * COALESCE(d.qt_t, 0) WHERE no_article = d.no_articlec;
+  UPDATE article SET qrd = COALESCE(qrd, 0) + s * COALESCE(d.qt_t, 0) WHERE no_article = d.no_articled;
+  UPDATE enttra SET qt_d = COALESCE(qt_d, 0) + s * COALESCE(d.qt_d, 0), qt_t = COALESCE(qt_t, 0) + s * COALESCE(d.qt_t, 0),
+    qt_a = COALESCE(qt_a, 0) + s * COALESCE(d.qt_a, 0) WHERE no_enttra = (SELECT no_enttra FROM ligtra WHERE no_ligtra = d.no_ligtra);
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER dettra_compter AFTER INSERT OR UPDATE OR DELETE ON dettra FOR EACH ROW EXECUTE FUNCTION compter();
+
+CREATE OR REPLACE FUNCTION detcde_compte(d detcde, s integer) RETURNS void AS $$
+DECLARE c integer := s * COALESCE(d.qt_cde, 0); l integer := s * COALESCE(d.qt_liv, 0); a integer := s * COALESCE(d.qt_ann, 0);
+BEGIN
+  UPDATE article SET cde = COALESCE(cde, 0) + s * GREATEST(COALESCE(d.qt_cde, 0) - COALESCE(d.qt_liv, 0) - COALESCE(d.qt_ann, 0), 0)
+    WHERE no_article = d.no_article;
+  UPDATE ligcde SET pa = COALESCE(pa, 0) + c * COALESCE(d.pa, 0), patheo_ann = COALESCE(patheo_ann, 0) + a * COALESCE(d.pa, 0)
+    WHERE no_ligcde = d.no_ligcde;
+  UPDATE entcde SET qt_cde = COALESCE(qt_cde, 0) + c, qt_liv = COALESCE(qt_liv, 0) + l, qt_ann = COALESCE(qt_ann, 0) + a,
+    pa = COALESCE(pa, 0) + c * COALESCE(d.pa, 0), pv = COALESCE(pv, 0) + c * COALESCE(d.pv, 0),
+    patheo_liv = COALESCE(patheo_liv, 0) + l * COALESCE(d.pa, 0), patheo_ann = COALESCE(patheo_ann, 0) + a * COALESCE(d.pa, 0)
+    WHERE no_entcde = (SELECT no_entcde FROM ligcde WHERE no_ligcde = d.no_ligcde);
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER detcde_compter AFTER INSERT OR UPDATE OR DELETE ON detcde FOR EACH ROW EXECUTE FUNCTION compter();
+
+CREATE OR REPLACE FUNCTION invarticle_compte(i invarticle, s integer) RETURNS void AS $$
+BEGIN
+  UPDATE invent SET tqsr = COALESCE(tqsr, 0) + s * COALESCE(i.qsr, 0), tqsi = COALESCE(tqsi, 0) + s * COALESCE(i.qsi, 0),
+    tpqsr = COALESCE(tpqsr, 0) + s * COALESCE(i.qsr, 0) * COALESCE(i.pamp, 0), tpqsi = COALESCE(tpqsi, 0) + s * COALESCE(i.qsi, 0) * COALESCE(i.pamp, 0)
+    WHERE no_invent = i.no_invent;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER invarticle_compter AFTER INSERT OR UPDATE OR DELETE ON invarticle FOR EACH ROW EXECUTE FUNCTION compter();
 
 -- 064 iCatalog: the web site record (WebsiteModif, GestionBase Add/Update.SiteInternet), the
 -- site templates (TemplatesList, GestionBase Add/Update.Template), the order tag of the web-order

@@ -50,9 +50,11 @@ namespace Echeancier.Tests
 		{
 			_P.Sql("INSERT INTO entech (no_entech, no_fournisseur, no_magasin, facture, date_facture, montant) VALUES (5, 3, 1, 'f-12', current_date, 300)");
 			_P.Sql("INSERT INTO ligech (no_ligech, no_entech, no_regech, date_ech, somme) VALUES (51, 5, 2, current_date + 30, 100), (52, 5, 2, current_date + 60, 200)");
-			_P.Sql("INSERT INTO entmvt (no_entmvt, no_magasin, no_fournisseur, code_ent, qt_liv, pa, no_entech) VALUES (8, 1, 3, 88, 4, 300, 5)");
-			_P.Sql("INSERT INTO entmvt (no_entmvt, no_magasin, no_fournisseur, code_ent, date_ent, flag_type, maj, pa) VALUES (9, 1, 3, 99, current_date, " + (int)RepCommon.TypeMvt.BonReception + ", 2, 300)");
-			_P.Sql("INSERT INTO ligmvt (no_ligmvt, no_entmvt, pa) VALUES (91, 9, 300)");
+			_P.Sql("INSERT INTO entmvt (no_entmvt, no_magasin, no_fournisseur, code_ent, no_entech) VALUES (8, 1, 3, 88, 5)");
+			_P.Sql("INSERT INTO entmvt (no_entmvt, no_magasin, no_fournisseur, code_ent, date_ent, flag_type, maj) VALUES (9, 1, 3, 99, current_date, " + (int)RepCommon.TypeMvt.BonReception + ", 2)");
+			// The receipt's amount is its lines': 4 at 75.
+			_P.Sql("INSERT INTO ligmvt (no_ligmvt, no_entmvt) VALUES (91, 9)");
+			_P.Sql("INSERT INTO detmvt (no_detmvt, no_ligmvt, qt_liv, pa) VALUES (92, 91, 4, 75)");
 			VBaseMenuItem Item = _P.Item(typeof(ListeEcheanciers));
 			Assert.False(Item.Visible);
 			_P.Connecter(Poste.Droits(CSTRights.Echeanciers));

@@ -32,7 +32,7 @@ namespace EditionsSpec.Tests
 			S.Sql("INSERT INTO modele (no_modele, no_sous_famille, no_marque, code_modele, libelle) VALUES (1, 1, 1, 'TS01', 'T-shirt')");
 			S.Sql("INSERT INTO critmod (no_critmod, no_modele, no_niveau1, libelle) VALUES (1, 1, 1, 'Blanc')");
 			S.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'M', 2, 1)");
-			S.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 4)");
+			S.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, std) VALUES (1, 1, 1, 1, 5, 5, 4)");
 		}
 
 		/// <summary>

@@ -179,7 +179,7 @@ INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, s
 			Contient(LignesDeLOnglet(@"
 INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (2, 'M002', 'duo', 1, 1);
 INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (2, 2, 'duo bleu');
-INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, stock, pa) VALUES (3, 2, 1, 1, 1, 18);
+INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std, pa) VALUES (3, 2, 1, 1, 1, 18);
 INSERT INTO lot (no_lot, no_critmod, qte) VALUES (1, 2, 1);
 INSERT INTO lotprix (no_lotprix, no_lot, no_article, no_tarification, pv) VALUES (1, 1, 3, 16384, 40);
 INSERT INTO lotcomposant (no_lotcomposant, no_lotprix, no_critmod, no_libtaille, qte) VALUES (1, 1, 1, 1, 2);", "Lots"), "m002");

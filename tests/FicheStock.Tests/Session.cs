@@ -52,8 +52,8 @@ INSERT INTO libtaille (no_libtaille, no_grille_taille, libelle, ordre) VALUES (1
 INSERT INTO collection (no_collection, libelle) VALUES (1, 'hiver');
 INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (1, 'M001', 'pull marin', 1, 0);
 INSERT INTO critmod (no_critmod, no_modele, libelle, no_collection, n_artenstock) VALUES (1, 1, 'bleu', 1, 2);
-INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, cde, std, qlv, qrc, qrd, qvt, qvs, qsm, qrev, stock, pa, pa_hc, premier_pa) VALUES
- (1, 1, 1, 1, 0, 5, 0, 0, 0, 2, 0, 0, 0, 3, 10, 10, 10), (2, 1, 1, 2, 0, 4, 0, 0, 0, 0, 0, 0, 0, 4, 10, 10, 10);
+INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, cde, std, qlv, qrc, qrd, qvt, qvs, qsm, qrev, pa, pa_hc, premier_pa) VALUES
+ (1, 1, 1, 1, 0, 5, 0, 0, 0, 2, 0, 0, 0, 10, 10, 10), (2, 1, 1, 2, 0, 4, 0, 0, 0, 0, 0, 0, 0, 10, 10, 10);
 INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'public');
 INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 1, 25), (2, 16384, 2, 25);
 ";

@@ -25,7 +25,7 @@ namespace GestionVteBis.Tests
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, flag, no_grille_taille) VALUES (10, 'M10', 'ROBE', 3, 1)");
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, n_artenstock) VALUES (100, 10, 'ROUGE', 2)");
 			// Store 1: 3 S and 1 M; store 2: 5 M.
-			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, stock, cde) VALUES (1, 100, 1, 11, 3, 0), (2, 100, 1, 12, 1, 0), (3, 100, 2, 12, 5, 0)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std, cde) VALUES (1, 100, 1, 11, 3, 0), (2, 100, 1, 12, 1, 0), (3, 100, 2, 12, 5, 0)");
 		}
 
 		public void Dispose()

@@ -152,7 +152,7 @@ namespace ImpressionDirect.Tests
 			Sql("INSERT INTO modele (no_modele, no_sous_famille, no_marque, code_modele, libelle) VALUES (1, 1, 1, 'TS01', 'T-shirt')");
 			Sql("INSERT INTO critmod (no_critmod, no_modele, no_niveau1, no_niveau2, no_niveau3, no_niveau4, libelle) VALUES (1, 1, 1, 1, 1, 1, 'Blanc')");
 			Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'M', 2, 1)");
-			Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 4)");
+			Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, std) VALUES (1, 1, 1, 1, 5, 5, 4)");
 			Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2024-03-05')");
 			Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit, vente, flag, libelle) VALUES (1, 1, 1, 1001, 30, 0, '')");
 			Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_vendeur, qt_vte, pv, pvt, remise, taxe1, taxe2, code, defectueux, no_article, no_critmod, heure) VALUES (1, 1, 1, 2, 15, 30, 0, 1.2, 1, '3000000000017', false, 1, 1, '2024-03-05 10:30:00')");

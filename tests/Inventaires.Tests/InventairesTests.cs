@@ -55,6 +55,8 @@ namespace Inventaires.Tests
 			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse1");
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste ne montre pas l'inventaire " + Poste.Journal);
 			Assert.Equal("Inventaire de printemps", Poste.Textes(Lignes, 1)[0], StringComparer.OrdinalIgnoreCase);
+			// Its totals: computed, counted and their difference (of its lines, as the base keeps them).
+			Assert.Equal(new[] { "10,00", "8,00", "2,00" }, new[] { 4, 5, 6 }.Select(c => Poste.Textes(Lignes, c)[0]).ToArray());
 
 			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
 			Poste.Champ<Button>(Liste, "vButtonTemplateCreate").PerformClick();

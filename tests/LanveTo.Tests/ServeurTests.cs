@@ -54,7 +54,7 @@ namespace LanveTo.Tests
 					"(1, 1, 'a', " + (int)TokenKind.Gestion + "), (2, 1, 'b', " + (int)TokenKind.Gestion + "), (3, 2, 'c', " + (int)TokenKind.Caisse + ")");
 				Serveur.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville) VALUES (11, 1, 'lille', 'lille'), (12, 2, 'arras', 'arras')");
 				Serveur.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (1, 'S', 1), (2, 'M', 2)");
-				Serveur.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, stock, cde) VALUES (1, 500, 11, 1, 4, 0), (2, 500, 12, 2, 7, 0), (3, 501, 11, 1, 9, 0)");
+				Serveur.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std, cde) VALUES (1, 500, 11, 1, 4, 0), (2, 500, 12, 2, 7, 0), (3, 501, 11, 1, 9, 0)");
 			}
 		}
 

@@ -44,7 +44,7 @@ namespace RepGestionBase.Tests
 				+ "INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (40, 'm', 1);"
 				+ "INSERT INTO code (no_code, code, type) VALUES (50, '3760001', 15);"
 				+ "INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 30, 40);"
-				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock, pa, pa_hc, pamp, premier_pa) VALUES (60, 30, 40, 1, 10, 8, 8, 8, 8);");
+				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std, pa, pa_hc, pamp, premier_pa) VALUES (60, 30, 40, 1, 10, 8, 8, 8, 8);");
 		}
 
 		public void Dispose()
@@ -89,6 +89,7 @@ namespace RepGestionBase.Tests
 			Assert.NotNull(SerializableXml<NoReturns>.LoadFromXML(Traitment("MAJINVBAR 82 OFF ").StrErr).ReturnNo_Interne("logapplicatif"));
 
 			Assert.True(5 == Convert.ToInt32(Sql("SELECT qsi FROM invarticle WHERE no_invarticle = 81")), Journal());
+			Assert.Equal(5, Sql("SELECT tqsi FROM invent"));
 			Assert.Equal(5L, Sql("SELECT SUM(qte_m) FROM invcode"));
 			Assert.Equal(1L, Sql("SELECT COUNT(*) FROM logapplicatif"));
 		}
@@ -172,6 +173,8 @@ namespace RepGestionBase.Tests
 			Assert.Equal((int)RepCommon.TypeMvt.LBD, Sql("SELECT flag_type FROM entmvt"));
 			Assert.Equal(4, Sql("SELECT qt_liv FROM detmvt WHERE no_article = 60"));
 			Assert.Equal(15m, Sql("SELECT pa FROM detmvt WHERE no_article = 60"));
+			Assert.Equal("4/60", Sql("SELECT qt_liv || '/' || round(pa) FROM entmvt"));
+			Assert.Equal(14, Sql("SELECT stock FROM article WHERE no_article = 60"));
 			Assert.Equal(4, Sql("SELECT qte_m FROM reccode"));
 			Assert.Equal((int)RepCommon.OpMaj.Totale, Sql("SELECT maj FROM entrecbar"));
 		}
@@ -218,6 +221,7 @@ namespace RepGestionBase.Tests
 			Assert.True(71L.Equals(Sql("SELECT no_fournisseur FROM entmvt")), Journal());
 			Assert.Equal((int)RepCommon.TypeMvt.RB, Sql("SELECT flag_type FROM entmvt"));
 			Assert.Equal(-2, Sql("SELECT qt_liv FROM detmvt WHERE no_article = 60"));
+			Assert.Equal(8, Sql("SELECT stock FROM article WHERE no_article = 60"));
 			Assert.Equal(2, Sql("SELECT qte_m FROM mvtcode"));
 			Assert.Equal((int)RepCommon.OpMaj.Totale, Sql("SELECT maj FROM entmvtbar"));
 		}
@@ -315,7 +319,7 @@ namespace RepGestionBase.Tests
 		public void TransfertDirectCreeLeTransfertEntreLesMagasins()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
-				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock, pa, pa_hc, pamp, premier_pa) VALUES (62, 30, 40, 2, 0, 8, 8, 8, 8);"
+				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std, pa, pa_hc, pamp, premier_pa) VALUES (62, 30, 40, 2, 0, 8, 8, 8, 8);"
 				+ "INSERT INTO enttrabar (no_enttrabar, no_collection, libelle, date, coef_pa, flag) VALUES (150, 100, 'navette', '2026-03-02', 1, 0);"
 				+ "INSERT INTO tracode (no_tracode, no_enttrabar, code, qte_d, qte_m, no_magasind, no_magasinc) VALUES (151, 150, '3760001', 2, 0, 1, 2);");
 
@@ -324,6 +328,7 @@ namespace RepGestionBase.Tests
 			Assert.True(RepCommon.StringSQL.ComputeFlagTra(RepCommon.OpTra.TD, RepCommon.TypeTra.Code_barres).Equals(Sql("SELECT flag FROM enttra")), Journal());
 			Assert.Equal(2L, Sql("SELECT no_magasinc FROM ligtra WHERE no_magasind = 1"));
 			Assert.Equal(2, Sql("SELECT qt_t FROM dettra WHERE no_articled = 60 AND no_articlec = 62"));
+			Assert.Equal("8/2", Sql("SELECT string_agg(stock::text, '/' ORDER BY no_magasin) FROM article"));
 			Assert.Equal(2, Sql("SELECT qte_m FROM tracode"));
 			Assert.Equal((int)RepCommon.OpMaj.Totale, Sql("SELECT maj FROM enttrabar"));
 		}
@@ -356,7 +361,7 @@ namespace RepGestionBase.Tests
 		public void ValidationDeTransfertExpedieLesQuantitesLues()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
-				+ "INSERT INTO enttra (no_enttra, no_collection, code_ent, libelle, date_ent, flag, qt_d) VALUES (160, 100, 16385, 'demande', '2026-03-01', 1, 3);"
+				+ "INSERT INTO enttra (no_enttra, no_collection, code_ent, libelle, date_ent, flag) VALUES (160, 100, 16385, 'demande', '2026-03-01', 1);"
 				+ "INSERT INTO ligtra (no_ligtra, no_enttra, no_critmod, no_magasind, no_magasinc) VALUES (161, 160, 30, 1, 2);"
 				+ "INSERT INTO dettra (no_dettra, no_ligtra, no_articled, qt_d, qt_t, qt_a) VALUES (162, 161, 60, 3, 0, 0);"
 				+ "INSERT INTO enttrabar (no_enttrabar, no_collection, libelle, date, coef_pa, flag) VALUES (150, 100, 'validation', '2026-03-02', 1, 5);"
@@ -366,6 +371,7 @@ namespace RepGestionBase.Tests
 			Traitment("MAJTRABAR 150 OFF ");
 
 			Assert.True(2.Equals(Sql("SELECT qt_t FROM dettra")), Journal());
+			Assert.Equal("3/2/1", Sql("SELECT qt_d || '/' || qt_t || '/' || maj FROM enttra"));
 			Assert.Contains("(M) [3760001] transferé du magasin [(MAG 1)] vers [(MAG 2)] quantité transfert 2 pour une quantité demandée de 3", Journal());
 			Assert.Equal(2, Sql("SELECT qte_m FROM tracode"));
 			Assert.Equal((int)RepCommon.OpMaj.Totale, Sql("SELECT maj FROM tracode"));

@@ -67,7 +67,7 @@ namespace SaisieCodeBarres.Tests
 		[Fact]
 		public void LaMiseAJourDuComptageDepuisLaListeLApplique()
 		{
-			_Session.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock) VALUES (60, 100, 11, 1, 4)");
+			_Session.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (60, 100, 11, 1, 4)");
 			_Session.Sql("INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsi) VALUES (61, 5, 60, 0)");
 			Form Liste;
 			ComptageListe(out Liste);

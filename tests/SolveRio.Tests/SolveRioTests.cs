@@ -36,7 +36,7 @@ INSERT INTO grille_taille (no_grille_taille, libelle) VALUES (1, 'tailles');
 INSERT INTO libtaille (no_libtaille, no_grille_taille, libelle, ordre) VALUES (1, 1, 'S', 1);
 INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (1, 'M001', 'pull', 1, 0);
 INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (1, 1, 'bleu');
-INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, stock, pa, pa_hc) VALUES (1, 1, 1, 1, 5, 10, 10);
+INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std, pa, pa_hc) VALUES (1, 1, 1, 1, 5, 10, 10);
 INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 15);
 INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1);
 INSERT INTO invent (no_invent, libelle, date, filtre, priv, no_monnaies, state, date_derniere_prepa, percentprepa) VALUES (5, 'inventaire de printemps', now() - interval '1 day', '', 0, 1, 2, now(), 100);

@@ -73,7 +73,7 @@ namespace StockIdeal.Tests
 			Sql("INSERT INTO modele (no_modele, code_modele, no_marque, no_grille_taille) VALUES (1, 'M1', 3, 1)");
 			Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (1, 1)");
 			Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'U', 1, 1)");
-			Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock, qsm, cde, pa, pa_hc) VALUES (11, 1, 1, 1, 0, 3, 0, 10, 10), (12, 1, 1, 2, 10, 2, 0, 10, 10)");
+			Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std, qsm, cde, pa, pa_hc) VALUES (11, 1, 1, 1, 0, 3, 0, 10, 10), (12, 1, 1, 2, 10, 2, 0, 10, 10)");
 		}
 
 		public void Dispose()

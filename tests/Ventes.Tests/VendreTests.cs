@@ -35,7 +35,7 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (5, 5, 'veste bleue'), (6, 6, 'pull gris')");
 			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000052', 15), (60, '3000000000069', 15)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7), (60, 6, 7)");
-			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock) VALUES (500, 5, 7, 2, 4), (600, 6, 7, 2, 4)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (500, 5, 7, 2, 4), (600, 6, 7, 2, 4)");
 			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 500, 30), (2, 16384, 600, 12.5)");
 			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin, commissionne) VALUES (16384, 1, 'MARTIN', 'paul', 2, 'O')");
 			// The profile's default cashier, as Système|Paramétrages saves it.

@@ -38,8 +38,7 @@ namespace evleNex.Tests
 			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille) VALUES (1, 1, 1, 1)");
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000011', 15)");
 			_Service.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1)");
-			// The header's totals as the database keeps them once the line is counted.
-			_Service.Sql("INSERT INTO enttra (no_enttra, tag, code_ent, no_collection, maj, qt_d, qt_a, qt_t) VALUES (1, 't1', 10, 1, 0, 5, 0, 3)");
+			_Service.Sql("INSERT INTO enttra (no_enttra, tag, code_ent, no_collection, maj) VALUES (1, 't1', 10, 1, 0)");
 			_Service.Sql("INSERT INTO ligtra (no_ligtra, no_enttra, no_magasind, no_magasinc, no_critmod) VALUES (1, 1, 1, 2, 1)");
 			_Service.Sql("INSERT INTO dettra (no_dettra, no_ligtra, no_articled, qt_d, qt_t, qt_a) VALUES (1, 1, 1, 5, 0, 0)");
 			StringBuilder Fichier = new StringBuilder();

@@ -477,7 +477,7 @@ namespace iCatalog.Tests
 		public void LeColisEnvoyeTermineLaCommande()
 		{
 			Commande();
-			_Poste.Sql("UPDATE article SET stock = 5 WHERE no_article = 11");
+			_Poste.Sql("UPDATE article SET std = 5 WHERE no_article = 11");
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
 			// The payment type a web sale is settled with (077 Colis: reglement 393216).
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (393216, 1, 'Commande internet', 'WEB', 0)");

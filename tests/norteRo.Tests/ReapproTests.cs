@@ -36,7 +36,7 @@ namespace norteRo.Tests
 			_Service.Sql("INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (1, 'M1', 3), (2, 'M2', 3)");
 			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (1, 1), (2, 2)");
 			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (1, 'U', 1)");
-			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock, qsm, cde, pa, pa_hc) VALUES " +
+			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std, qsm, cde, pa, pa_hc) VALUES " +
 				"(11, 1, 1, 1, 0, 3, 0, 10, 10), (12, 1, 1, 2, 10, 2, 0, 10, 10), (21, 2, 1, 1, 0, 2, 0, 5, 5), (22, 2, 1, 2, 0, 0, 0, 5, 5)");
 		}
 
@@ -78,8 +78,9 @@ namespace norteRo.Tests
 		}
 
 		/// <summary>
-		/// A transfer request that the replenishment made and that is still open covers the need:
-		/// a second run does not ask for it again.
+		/// A transfer request and an order that the replenishment made and that are still open
+		/// cover the need (the order's quantity counted in the article's cde): a second run asks
+		/// for neither again.
 		/// </summary>
 		[Fact]
 		public void UneDemandeOuverteDuReapproNEstPasRedemandee()
@@ -89,9 +90,8 @@ namespace norteRo.Tests
 
 			string Message = _Service.Lancer("6", "norteRo|norteRo.StockMini.TacheCronReappro", Arguments());
 
-			// Model 2 is ordered again (the order is not counted), model 1 is not asked again.
-			Assert.True(Message.Contains("bon de commande") && !Message.Contains("bon de transfert"), Message);
-			Assert.Equal("1", Convert.ToString(_Service.Sql("SELECT COUNT(*) FROM enttra")));
+			Assert.True(!Message.Contains("bon de commande") && !Message.Contains("bon de transfert"), Message);
+			Assert.Equal("1/1", Convert.ToString(_Service.Sql("SELECT (SELECT COUNT(*) FROM enttra) || '/' || COUNT(*) FROM entcde")));
 		}
 	}
 }

@@ -195,7 +195,7 @@ namespace obraVel.Tests
 			_Service.Sql("INSERT INTO sous_famille (no_sous_famille, no_groupe_taxe, libelle) VALUES (1, 1, 'divers')");
 			_Service.Sql("INSERT INTO modele (no_modele, no_sous_famille, no_groupe_taxe, code_modele, libelle) VALUES (1, 1, 1, 'ts01', 't-shirt')");
 			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (1, 1, 'blanc')");
-			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pamp, stock) VALUES (1, 1, 1, 1, 5, 4)");
+			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pamp, std) VALUES (1, 1, 1, 1, 5, 4)");
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 1)");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1)");
 			_Service.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt) VALUES (1, 16384, 'rg', 'Pririfen', 'PRI')");

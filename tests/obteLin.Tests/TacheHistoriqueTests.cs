@@ -19,7 +19,7 @@ namespace obteLin.Tests
 				Base.Sql(@"
 INSERT INTO modele (no_modele, code_modele, no_categorie1, no_categorie2, no_categorie3, no_categorie4, no_sous_famille, no_marque) VALUES (1, 'MOD1', 11, 12, 13, 14, 15, 16);
 INSERT INTO critmod (no_critmod, no_modele, no_saison, no_collection) VALUES (2, 1, 1, 1);
-INSERT INTO article (no_article, no_critmod, no_magasin, stock, pamp) VALUES (3, 2, 1, 8, 10);
+INSERT INTO article (no_article, no_critmod, no_magasin, std, pamp) VALUES (3, 2, 1, 8, 10);
 INSERT INTO prix_tarification (no_prix_tarification, no_article, no_tarification, pv) VALUES (4, 3, 16384, 25);
 INSERT INTO entvte (no_entvte, no_magasin, date_vte, lastmodif) VALUES (5, 1, current_date - 1, now());
 INSERT INTO ligvte (no_ligvte, no_entvte) VALUES (6, 5);

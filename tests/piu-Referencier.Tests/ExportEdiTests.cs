@@ -37,7 +37,7 @@ namespace mellaNia.Tests
 			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'M', 1, 1)");
 			_Service.Sql("INSERT INTO modele (no_modele, no_marque, no_grille_taille, code_modele, libelle) VALUES (1, 1, 1, 'ts01', 't-shirt')");
 			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (1, 1, 'blanc')");
-			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 5)");
+			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, std) VALUES (1, 1, 1, 1, 5, 5, 5)");
 			_Service.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 1, 12)");
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', " + (int)RepCommon.TTypeDeCode.Gencod + ")");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1)");

@@ -251,7 +251,7 @@ namespace mellaNia.Tests
 			_Service.Sql("INSERT INTO tauxtaxe (no_tauxtaxe, no_taxe, date, taux) VALUES (1, 1, '2000-01-01', 0.2)");
 			_Service.Sql("INSERT INTO modele (no_modele, no_sous_famille, no_marque, no_grille_taille, no_groupe_taxe, code_modele, libelle) VALUES (1, 1, 1, 1, 1, 'ts01', 't-shirt')");
 			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele, no_collection, no_saison, libelle, pm) VALUES (1, 1, 16384, 1, 'blanc', false)");
-			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pa_hc, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 5, 0)");
+			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pa_hc, pamp, std) VALUES (1, 1, 1, 1, 5, 5, 5, 0)");
 			_Service.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 1, 12)");
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', " + (int)RepCommon.TTypeDeCode.CodeBarres + ")");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1)");
@@ -467,7 +467,7 @@ namespace mellaNia.Tests
 			// the item barcodes.
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (2, '2000000000015', " + (int)RepCommon.TTypeDeCode.Ean13 + "), (3, '2000000000015', " + (int)RepCommon.TTypeDeCode.CodeBarres + ")");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (2, 1, 1), (3, 1, 1)");
-			_Service.Sql("UPDATE article SET stock = 5 WHERE no_article = 1");
+			_Service.Sql("UPDATE article SET std = 5 WHERE no_article = 1");
 			_Service.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 16384, 'es', 'Especes', 'ESP', " + (int)RepCommon.ComportementReglement.Espece + ")");
 			File.WriteAllText(Path.Combine(_Service.Dossier, "ventes.csv"),
 				"ENTETE;MAG-01;20240315;1\r\nDEBIT;01001\r\nLIGNE;2000000000015;2;12,00;24,00\r\nREGLE;ES;24,00\r\n");

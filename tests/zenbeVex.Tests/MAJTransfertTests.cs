@@ -61,7 +61,7 @@ namespace zenbeVex.Tests
 				+ "INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, ''); INSERT INTO niveau4 (no_niveau4, libelle) VALUES (1, '');"
 				+ "INSERT INTO critmod (no_critmod, no_modele, pm, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (30, 20, false, 1, 1, 1, 1);"
 				+ "INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (40, 'm', 1, 45);"
-				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock, pa, pa_hc, pamp, premier_pa) VALUES (60, 30, 40, 1, 3, 8, 8, 8, 8), (61, 30, 40, 2, 0, 8, 8, 8, 8);"
+				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std, pa, pa_hc, pamp, premier_pa) VALUES (60, 30, 40, 1, 3, 8, 8, 8, 8), (61, 30, 40, 2, 0, 8, 8, 8, 8);"
 				+ "INSERT INTO enttra (no_enttra, no_collection, code_ent, date_ent, libelle, coef_pa, flag, maj) VALUES (200, 100, 5, '2026-03-02', 'demande', 1, " + (int)RepCommon.OpTra.DT + ", 0);"
 				+ "INSERT INTO ligtra (no_ligtra, no_magasind, no_magasinc, no_enttra, no_critmod, code_ligne, date_tra, maj) VALUES (210, 1, 2, 200, 30, 1, '2026-03-02', 0);"
 				+ "INSERT INTO dettra (no_dettra, no_ligtra, no_articled, no_articlec, qt_d, qt_t, qt_a, pad, pac) VALUES (220, 210, 60, 61, 5, 0, 0, 8, 8);");

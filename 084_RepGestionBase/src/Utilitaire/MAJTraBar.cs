@@ -1273,6 +1273,7 @@ namespace RepGestionBase.Utilitaire
                                     }
                                 }
 
+                                SqlDataResult.DataReader.Close(); // read through: closed before the update (one command at a time on the connection)
                                 //mise a jour de l'entete
                                 if (maj_interne.Instructions.Count > 0)
                                     maj_interne.TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);
