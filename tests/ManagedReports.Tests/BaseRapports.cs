@@ -55,7 +55,7 @@ namespace ManagedReports.Tests
             // The stock: the articles of two models, of the brands 1 and 2, through their criteria.
             Sql("INSERT INTO modele (no_modele, no_marque) VALUES (301, 1), (302, 2)");
             Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (201, 301), (202, 302)");
-            Sql("INSERT INTO article (no_article, no_critmod, no_magasin, stock) VALUES (1001, 201, 1, 5), (1002, 201, 2, 3), (1003, 202, 1, 10)");
+            Sql("INSERT INTO article (no_article, no_critmod, no_magasin, std) VALUES (1001, 201, 1, 5), (1002, 201, 2, 3), (1003, 202, 1, 10)");
             // The door counter: visitors by time, no key to the sales.
             Sql("INSERT INTO compterpassage (no_compterpassage, date) VALUES " +
                 "(1, '2024-03-05 10:01'), (2, '2024-03-05 11:30'), (3, '2024-03-05 17:00'), (4, '2024-03-06 09:10'), (5, '2024-03-06 15:20'), (6, '2024-03-07 12:00')");
