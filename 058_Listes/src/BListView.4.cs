@@ -328,12 +328,13 @@ namespace Listes
 					}
 					{
 						// The pool of SupColumnHeader controls is trimmed or grown to match the
-						// number of groups. Existing controls are reused rather than recreated.
+						// number of groups. Existing controls are reused rather than recreated; a
+						// dropped one is disposed (Mono still paints a removed one, with no parent).
 						if (this._SupColumns.Count > _InfosSupEntete.Count)
 						{
 							for (int i3 = _SupColumns.Count - 1; i3 >= _InfosSupEntete.Count; i3--)
 							{
-								this.bPanel.Controls.Remove(this._SupColumns[i3]);
+								this._SupColumns[i3].Dispose();
 								this._SupColumns.RemoveAt(i3);
 							}
 						}
@@ -434,7 +435,7 @@ namespace Listes
 				foreach (SupColumnHeader header2 in _SupColumns)
 				{
 					header2.AllowDrop=false;
-					bPanel.Controls.Remove(header2);
+					header2.Dispose();
 				}				
 				_SupColumns.Clear();
 			}
@@ -1105,7 +1106,8 @@ namespace Listes
 					}
 				}
 			}
-			((HandledMouseEventArgs) e).Handled=true;
+			// Windows hands a HandledMouseEventArgs; Mono a plain MouseEventArgs.
+			if (e is HandledMouseEventArgs) ((HandledMouseEventArgs) e).Handled=true;
 		}
 
 		/// <summary>

@@ -293,7 +293,7 @@ namespace Listes
             foreach (SupColumnHeader Sup in _SupColumns) 
             { 
                 Sup.AllowDrop=false;
-                bPanel.Controls.Remove(Sup);
+                Sup.Dispose();
             }
             _BToolTip.RemoveAll();
         }

@@ -45,6 +45,12 @@ namespace Listes.Tests
             OnDragEnter(e);
             OnDragDrop(e);
         }
+
+        /// <summary>A notch of the wheel, as Mono hands it: a MouseEventArgs (Windows: HandledMouseEventArgs).</summary>
+        public void Molette(int Delta)
+        {
+            OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 10, 10, Delta));
+        }
     }
 
     /// <summary>La fenêtre qui porte la liste ; sa disposition est sauvée sous son type et ses noms.</summary>
@@ -384,6 +390,23 @@ namespace Listes.Tests
             Assert.Equal(new[] { "B2", "C3", "A1", "C4" }, Codes(Liste));
             Assert.Null(Liste.DropBeforeItem);
             Assert.Equal(1, Deposes);
+            Assert.Empty(_Erreurs);
+        }
+
+        [Fact]
+        public void LaMoletteFaitDefilerLaListe()
+        {
+            FenetreListe f = Montre(new FenetreListe());
+            BListViewItemCollection Items = new BListViewItemCollection();
+            for (int i = 0; i < 100; i++)
+                Items.Add(Ligne(3, "A" + i, "Article " + i, 1.0));
+            f.Liste.Items = Items;
+            Attendre(() => false, 200);
+
+            f.Liste.Molette(-120);
+            Assert.True(f.Liste.PremierVisible > 0);
+            f.Liste.Molette(120);
+            Assert.Equal(0, f.Liste.PremierVisible);
             Assert.Empty(_Erreurs);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using GraphStat;
@@ -51,6 +52,14 @@ namespace Objectif.Tests
 			return Valeur == null ? -1 : Convert.ToDecimal(Valeur[0]);
 		}
 
+		/// <summary>The upper headers (column groups) the grid shows.</summary>
+		static IEnumerable<System.Windows.Forms.Control> EnTetesSuperieurs(System.Windows.Forms.Control c)
+		{
+			foreach (System.Windows.Forms.Control k in c.Controls)
+				foreach (System.Windows.Forms.Control h in new[] { k }.Where(x => x.GetType().Name == "SupColumnHeader").Concat(EnTetesSuperieurs(k)))
+					yield return h;
+		}
+
 		/// <summary>Types a target in the grid's target cell of Date, as the cell's validation does.</summary>
 		static void Saisir(SaisieObjectifs F, NewListeObjectif Liste, DateTime Date, decimal Objectif)
 		{
@@ -84,6 +93,19 @@ namespace Objectif.Tests
 			Assert.Equal(400m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bRealiser")));
 			Assert.Equal(300m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bRaliserAnn_1")));
 
+			// A fast sort that splits the columns into more upper-header groups, then the first one
+			// again: the headers the grid drops are disposed (Mono still painted them, with no
+			// parent, and the client closed).
+			AvComboBoxEnum Tri = Poste.Champ<AvComboBoxEnum>(F, "vTrie");
+			Tri.SelectedItem = TrieRapide.OCOnCn;
+			Poste.Gestionnaire(F, "vTrie_DataChanged", Tri, EventArgs.Empty);
+			System.Windows.Forms.Control[] EnTetes = EnTetesSuperieurs(L).ToArray();
+			Tri.SelectedItem = TrieRapide.OOnCCn;
+			Poste.Gestionnaire(F, "vTrie_DataChanged", Tri, EventArgs.Empty);
+			System.Windows.Forms.Control[] Restants = EnTetesSuperieurs(L).ToArray();
+			Assert.True(EnTetes.Length > Restants.Length);
+			Assert.All(EnTetes.Except(Restants), h => Assert.True(h.IsDisposed));
+
 			VTabControl Onglets = Poste.Champ<VTabControl>(F, "vTabControlObjectif");
 			Onglets.SelectedTab = Poste.Champ<VTabPage>(F, "vTabGrapheMois");
 			Statistique Graphe = Poste.Champ<Statistique>(F, "statistiqueMois");
@@ -92,6 +114,10 @@ namespace Objectif.Tests
 			Saisir(F, L, J2, 250m);
 			Poste.Gestionnaire(F, "vOk_Click", null, EventArgs.Empty);
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT ca_prev FROM objectif WHERE no_magasin = 1 AND date_vte = '" + J(J2) + "'")) == "250"), "the target is not saved " + Poste.Journal);
+			// Closed once the saved month is read again, the window leaves no upper header behind.
+			Assert.True(Poste.Attendre(() => !Poste.Champ<ManageObjectifs>(F, "_CurrentObjectifs").HasBeenModified));
+			Poste.Gestionnaire(F, "vFermer_Click", null, EventArgs.Empty);
+			Assert.All(Restants, h => Assert.True(h.IsDisposed));
 		}
 
 		/// <summary>
