@@ -41,8 +41,8 @@ namespace GestionVteBis.Tests
 		/// The entry is hidden before the login and shown behind it with the right to read the
 		/// sales; the window asks the maps service (the stand-in) whether it is reachable, and maps
 		/// the sales: Lyon 2, Paris 1 (a line without postal code is left out), centred on Lyon,
-		/// with the store placed at its town. (Mono's WebBrowser has no engine: the page is not
-		/// written and the chart drawn after it is not reached; see README.)
+		/// with the store placed at its town, and the chart of the sales per town drawn. (Mono's
+		/// WebBrowser has no engine nor Document: the page is not written; see README.)
 		/// </summary>
 		[Fact]
 		public void LesVentesSontPlaceesParCodePostal()
@@ -61,6 +61,29 @@ namespace GestionVteBis.Tests
 			Assert.Equal("45.7675216", Carte.MapLAT);
 			Assert.Equal("Lille", Carte.Magasins.Single().Ville);
 			Assert.Equal(50.6310622m, Carte.Magasins.Single().Lat);
+			Assert.True(Poste.Attendre(() => Graphe(F).Count == 2), "pas de graphique " + Poste.Journal);
+			Assert.Equal(new[] { "Lyon 2", "Paris 1" }, Graphe(F).Select(d => d.Legende + " " + d.Valeur).OrderBy(d => d).ToArray());
+		}
+
+		static VReport.Graphs.TypeDonnees.Serie Graphe(GestionVteBis.GeoVentes.GeoVentes F)
+		{
+			return Poste.Champ<GraphStat.Statistique>(F, "statistiques").Stat.Series.FirstOrDefault(s => s.Name == "Ventes") ?? new VReport.Graphs.TypeDonnees.Serie("", "", VReport.Graphs.TypeGraphSerie.Histogramme);
+		}
+
+		/// <summary>
+		/// The maps service out of reach (the window's first check fails): the window still opens,
+		/// marks the service unreachable and builds its map data and chart.
+		/// </summary>
+		[Fact]
+		public void SansServiceDeCartesLaFenetreSOuvreEtConstruitSesDonnees()
+		{
+			norteRo.GeoLocalisation.GeoLocalisation.AdresseService = "http://127.0.0.1:1/";
+			_P.Connecter(Poste.Droits(CSTRights.Ventes_Read));
+
+			GestionVteBis.GeoVentes.GeoVentes F = _P.Ouvrir<GestionVteBis.GeoVentes.GeoVentes>();
+			Assert.True(Poste.Champ<bool>(F, "deco"));
+			Assert.True(Poste.Attendre(() => Graphe(F).Count == 2), "pas de graphique " + Poste.Journal);
+			Assert.Equal(2, Ventes.LoadFromXML(Poste.Champ<string>(F, "_Xml")).VillesVentes.Count());
 		}
 	}
 }

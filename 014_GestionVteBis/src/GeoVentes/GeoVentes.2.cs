@@ -176,8 +176,9 @@ namespace GestionVteBis.GeoVentes
             // Vérifie si internet est connecté.
             if (!GeoLocalisation.CheckConnexionMaps()) 
             {
-                vWebBrowserCarte.Document.OpenNew(true);
-                vWebBrowserCarte.Document.Write("<p>Google Maps est injoignable ! Vérifiez votre connexion internet puis relancez cette fenêtre.</p>");
+                // Mono's WebBrowser has no engine and no Document: nothing is written there.
+                vWebBrowserCarte.Document?.OpenNew(true);
+                vWebBrowserCarte.Document?.Write("<p>Google Maps est injoignable ! Vérifiez votre connexion internet puis relancez cette fenêtre.</p>");
                 deco = true;
             }
         }
@@ -612,10 +613,10 @@ namespace GestionVteBis.GeoVentes
                         {
                             StreamReader reader = new StreamReader(stream);
                             string sReader = reader.ReadToEnd();
-                            vWebBrowserCarte.Document.OpenNew(true);
+                            vWebBrowserCarte.Document?.OpenNew(true);
                             // The XML is appended in a hidden paragraph, so it is part of the
                             // written document without being displayed.
-                            vWebBrowserCarte.Document.Write(sReader + "<p style='display:none'>" + _Xml + "</p>");
+                            vWebBrowserCarte.Document?.Write(sReader + "<p style='display:none'>" + _Xml + "</p>");
                         }
                         finally
                         {
