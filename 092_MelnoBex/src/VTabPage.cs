@@ -28,6 +28,20 @@ namespace MelnoBex
 			}
 		}
 		/// <summary>
+		/// The tab control's window is made before the page's: Mono leaves a page whose window is
+		/// made first (a tooltip set on a child that has its window asks the page's position) out
+		/// of its tab control, and nothing of the page is drawn.
+		/// </summary>
+		protected override void CreateHandle()
+		{
+			if (Parent != null && !Parent.IsHandleCreated)
+			{
+				IntPtr Controle = Parent.Handle;
+			}
+			base.CreateHandle();
+		}
+
+		/// <summary>
 		/// Always clears to white in place of the default background, whatever BackColor is set to.
 		/// </summary>
 		protected override void OnPaintBackground(PaintEventArgs e)

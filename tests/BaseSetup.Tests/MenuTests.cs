@@ -41,5 +41,24 @@ namespace BaseSetup.Tests
 			}
 			Assert.True(Erreurs.Count == 0, string.Join("\n", Erreurs));
 		}
+
+		/// <summary>
+		/// Entités|Sociétés: the list of the window's tab page is on the screen with its rows (the
+		/// page's window was made before its tab control's, when a tooltip was set on the list, and
+		/// Mono left it out of the form: the list held its rows and its area stayed blank).
+		/// </summary>
+		[Fact]
+		public void LaListeDeLOngletSAfficheAvecSesLignes()
+		{
+			_S.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'alpha'), (2, 'beta')");
+			Form Fenetre = _S.Ouvrir(typeof(ParamSocietes));
+			Browse.Browse Liste = Session.Champ<Browse.Browse>(Fenetre, "browse");
+			Assert.True(Session.Attendre(() => Liste.Items.Count == 2), Session.Journal.ToString());
+			Session.Attendre(() => false, 500);
+
+			// The tab control's page area, read from the screen: the headers' and rows' text.
+			int Texte = global::Tests.Ecran.PixelsSombres(Session.Champ<Control>(Fenetre, "vTabControl"));
+			Assert.True(Texte > 100, "the list is not on the screen (" + Texte + " dark pixels)");
+		}
 	}
 }

@@ -92,6 +92,9 @@ namespace Objectif.Tests
 			Assert.Equal(500m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bObjectif")));
 			Assert.Equal(400m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bRealiser")));
 			Assert.Equal(300m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bRaliserAnn_1")));
+			// The grid's tab page is on the screen (its window was made before its tab control's).
+			Poste.Attendre(() => false, 300);
+			Assert.True(global::Tests.Ecran.PixelsSombres(Poste.Champ<VTabControl>(F, "vTabControlObjectif")) > 100, "the grid is not on the screen");
 
 			// A fast sort that splits the columns into more upper-header groups, then the first one
 			// again: the headers the grid drops are disposed (Mono still painted them, with no
