@@ -24,15 +24,18 @@ namespace Ventes.Tests
 			// The store's number is not its code (the till reads it by number).
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (2, 1, 'NORD', 'lille', 1, 1)");
 			// Payment modes by their behaviour flag (039 ComportementReglement): cash Espece Positif
-			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin).
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097153), (2, 1, 'CQ', 'cheque', 2621440), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456), (5, 1, 'CB', 'carte', 3145729)");
+			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin);
+			// the short label the ticket prints, as the payment-mode window writes it ('' when left empty).
+			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'ES', 'especes', 'Espèces', 2097153), (2, 1, 'CQ', 'cheque', 'Chèque', 2621440), (3, 1, 'RE', 'rendu', 'Rendu', 73400320), (4, 1, 'FT', 'fin', '', 268435456), (5, 1, 'CB', 'carte', 'Carte', 3145729)");
 			// Two articles of one sub-family, their barcodes and prices in the default pricing.
 			_P.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'textile')");
 			_P.Sql("INSERT INTO famille (no_famille, no_rayon, code_famille, code_rf, libelle) VALUES (1, 1, '1', '11', 'hauts')");
 			_P.Sql("INSERT INTO sous_famille (no_sous_famille, no_famille, code_rfs, libelle) VALUES (1, 1, '111', 'chemises')");
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1), (6, 'M6', 'pull', 1)");
 			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (7, 'M')");
-			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (5, 5, 'veste bleue'), (6, 6, 'pull gris')");
+			// Levels not given are a level of empty label, as 079's model import writes them.
+			_P.Sql("INSERT INTO niveau1 (no_niveau1, libelle) VALUES (1, ''); INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, ''); INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, ''); INSERT INTO niveau4 (no_niveau4, libelle) VALUES (1, '')");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (5, 5, 'veste bleue', 1, 1, 1, 1), (6, 6, 'pull gris', 1, 1, 1, 1)");
 			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000052', 15), (60, '3000000000069', 15)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7), (60, 6, 7)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (500, 5, 7, 2, 4), (600, 6, 7, 2, 4)");
@@ -198,7 +201,7 @@ namespace Ventes.Tests
 			Assert.Equal(20m, Convert.ToDecimal(_P.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1 AND m.no_reglement = 5")));
 			// Paid in cash: the drawer is kicked and the ticket printed on their ports.
 			Assert.True(Poste.Attendre(() => Lire(Tiroir).Length > 0), "tiroir non ouvert " + Poste.Journal);
-			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m))), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m)) && Lire(Ticket).Contains("Especes ")), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
 		}
 
 		/// <summary>
