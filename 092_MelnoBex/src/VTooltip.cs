@@ -95,6 +95,8 @@ namespace MelnoBex
         {
             // Event
             if (EvPopup != null) EvPopup(this, e);
+            // Mono's delay timer can still pop the tip of a control closed meanwhile.
+            if (e.AssociatedControl.IsDisposed) { e.Cancel = true; return; }
 
             // The renderer and the failure flag are static and shared by every instance. After one
             // failure, construction is not tried again.
