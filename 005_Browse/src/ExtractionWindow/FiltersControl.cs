@@ -20,6 +20,7 @@ namespace ExtractionWindow
 		private FilterComponent _ExtractComponent;
 		private readonly TreeView _Tree = new TreeView();
 		private bool _Building;
+		private int _Generation;
 
 		public FiltersControl()
 		{
@@ -61,20 +62,49 @@ namespace ExtractionWindow
 		}
 
 		/// <summary>
-		/// Reconstruit l'arbre depuis les catégories retenues pour la requête du composant.
+		/// Reconstruit l'arbre depuis les catégories retenues pour la requête du composant. Les
+		/// éléments des catégories sont lus hors de la thread de l'interface : les listes de la
+		/// fenêtre qui se remplissent tiennent des connexions du pool en attendant cette thread.
 		/// </summary>
 		private void Construit()
+		{
+			int Generation = ++_Generation;
+			_Tree.Nodes.Clear();
+			if (_ExtractComponent == null || Parametre.Params.DesignMode || !IsHandleCreated)
+				return;
+			FilterComponent Composant = _ExtractComponent;
+			System.Threading.ThreadPool.QueueUserWorkItem(delegate
+			{
+				try
+				{
+					Composant.LoadAllDatas(new ProgressTraitment());
+				}
+				catch (Exception Ex)
+				{
+					if (Generation == _Generation)
+						logger.RensarenLogs.logs.AddError(Ex);
+					return;
+				}
+				try
+				{
+					BeginInvoke(new MethodInvoker(delegate { if (Generation == _Generation && Composant == _ExtractComponent) Remplit(); }));
+				}
+				catch (InvalidOperationException) { }
+			});
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			Construit();
+		}
+
+		private void Remplit()
 		{
 			_Building = true;
 			_Tree.BeginUpdate();
 			try
 			{
-				_Tree.Nodes.Clear();
-				if (_ExtractComponent == null || Parametre.Params.DesignMode)
-					return;
-
-				_ExtractComponent.LoadAllDatas(new ProgressTraitment());
-
 				List<SQLExtractedCategory> Categories = new List<SQLExtractedCategory>();
 				foreach (KeyValuePair<string, SQLExtractedCategory> Current in _ExtractComponent)
 					Categories.Add(Current.Value);
