@@ -69,6 +69,10 @@ namespace Clients.Tests
 		{
 			ExtractionWindow.FrontEndFilterComponent Filtre = new ExtractionWindow.FrontEndFilterComponent();
 			Filtre.FilterQuery(PluginSelectClient.SQL);
+			// The customers are chosen among the category's items read from this base, as the
+			// selection's filter window reads them (the category is shared by the process: its
+			// items may still be an earlier test's base, and the SQL is written from them).
+			Filtre.LoadAllDatas(new TemplateObjet.ProgressTraitment());
 			Filtre.ExcludeAll("Client");
 			Filtre.Include("Client", "1");
 			// As ClientAction's list of the selection reads it (the filter's SQL, computed on demand).
@@ -90,6 +94,10 @@ namespace Clients.Tests
 		{
 			ExtractionWindow.FrontEndFilterComponent Filtre = new ExtractionWindow.FrontEndFilterComponent();
 			Filtre.FilterQuery(PluginSelectClient.SQL);
+			// The customers are chosen among the category's items read from this base, as the
+			// selection's filter window reads them (the category is shared by the process: its
+			// items may still be an earlier test's base, and the SQL is written from them).
+			Filtre.LoadAllDatas(new TemplateObjet.ProgressTraitment());
 			Filtre.ExcludeAll("Client");
 			Filtre.Include("Client", "3");
 			// (a list of an earlier test, killed by its cleanup, may not be closed yet under load)
