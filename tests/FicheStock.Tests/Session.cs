@@ -11,8 +11,8 @@ using PlugIns;
 namespace FicheStock.Tests
 {
 	/// <summary>
-	/// The client as 050 formRensaren sets it up for 009's windows: the plug-ins FicheStock
-	/// PlugInfos, 068's utilities (the SQL pool), 070's and 094's settings registered, a main
+	/// The client as 050 formRensaren sets it up for 009's windows: the plug-ins of its folder
+	/// (FicheStock PlugInfos, 068's utilities, 070's, 094's and 029's settings...), a main
 	/// window, logged in to the server of the test (tests/LienSGBDM.Tests/ServeurDeTest.cs: its own
 	/// database, a licence signed in memory) with every right, the rows of the test put in before
 	/// the login (the stores are read at the login).
@@ -66,10 +66,10 @@ INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article
 			WindowsManager.Manager.SetMainWindow(Principale);
 			if (!_PluginsEnregistres)
 			{
-				PluginManager.DefaultManager.AddPlugin(new PlugInfosUtils(), true);
-				PluginManager.DefaultManager.AddPlugin(new Parametrage.PluginParametrage(), true);
-				PluginManager.DefaultManager.AddPlugin(new FicheStock.PlugInfos(), true);
-				PluginManager.DefaultManager.AddPlugin(new VReport.ParametresPlugin(), true);
+				// As the client at start (formRensaren.designer: LookForPlugins on its folder, then
+				// the parameters and the filter categories): 029's plug-in declares the preview's
+				// settings.
+				PluginManager.DefaultManager.LookForPlugins(Path.GetDirectoryName(typeof(FicheStock.PlugInfos).Assembly.Location), "*.dll", true, null, true);
 				PluginManager.DefaultManager.SetParamsList(Parametre.Params.Set);
 				Filters.FilterComponent.ReconstructBuildinCategories();
 				_PluginsEnregistres = true;
