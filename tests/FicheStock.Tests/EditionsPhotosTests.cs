@@ -28,7 +28,6 @@ namespace FicheStock.Tests
 					G.Clear(System.Drawing.Color.Navy);
 				Photo = RepCommon.StringSQL.ImgToSQL(Image, System.Drawing.Imaging.ImageFormat.Png);
 			}
-			LienSGBDM.Tests.ImprimanteDeTest.Demarrer();
 			using (Session S = new Session(Session.Modele + @"
 INSERT INTO sequencephoto (no_sequencephoto, nom) VALUES (1, 'face');
 INSERT INTO photo (no_photo, data) VALUES (1, '" + Photo + @"');

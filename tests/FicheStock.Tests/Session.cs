@@ -74,6 +74,9 @@ INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article
 				Filters.FilterComponent.ReconstructBuildinCategories();
 				_PluginsEnregistres = true;
 			}
+			// The machine's printer, before any window previews or prints: Mono keeps the printers
+			// it saw first for the whole process.
+			ImprimanteDeTest.Demarrer();
 			RepGestionBase.ParamStock.PathToLocalParams = Path.Combine(_Dossier, "local-params.xml");
 			Serveur = new ServeurDeTest();
 			Serveur.Sql(Donnees);
