@@ -434,7 +434,7 @@ namespace LanveTo
             // The default collection depends only on user parameters, so it is read outside the
             // mutex. The season depends on _No_RFS, which InitialisationDatas may be setting from
             // another path.
-            _CollectionDefaut = InfosReaders.InfosCollection.CreateFromNo(Source, LienSGBDM.SGBDM.ListeConnexions, Parametre.CurrentUser.Params.Comportement.CollectionDefaut);
+            _CollectionDefaut = InfosReaders.InfosCollection.CreateFromNo(Source, LienSGBDM.SGBDM.ListeConnexions, Parametre.CurrentUser.Params.Comportement.CollectionDefaut) ?? InfosReaders.InfosCollection.Empty;
 			_Mutex.WaitOne();
 			try
 			{
@@ -442,7 +442,7 @@ namespace LanveTo
 				// later through InitialisationDatas.
 				if (_No_RFS != "")
 				{
-                    _SaisonDefaut = InfosReaders.InfosSaison.CreateFromNoRFS(Source, LienSGBDM.SGBDM.ListeConnexions, _No_RFS);
+                    _SaisonDefaut = InfosReaders.InfosSaison.CreateFromNoRFS(Source, LienSGBDM.SGBDM.ListeConnexions, _No_RFS) ?? InfosReaders.InfosSaison.Empty;
 				}
 			}
 			finally
@@ -516,7 +516,7 @@ namespace LanveTo
 			{
 				if (_No_RFS != "")
 				{
-                    _SaisonDefaut = InfosReaders.InfosSaison.CreateFromNoRFS(Source, LienSGBDM.SGBDM.ListeConnexions, _No_RFS);
+                    _SaisonDefaut = InfosReaders.InfosSaison.CreateFromNoRFS(Source, LienSGBDM.SGBDM.ListeConnexions, _No_RFS) ?? InfosReaders.InfosSaison.Empty;
 				}
 			}
 			finally

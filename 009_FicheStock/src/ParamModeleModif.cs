@@ -684,7 +684,7 @@ namespace FicheStock
             this.avRechFileMarque.PreActiveRechereche = false;
             this.avRechFileMarque.Size = new System.Drawing.Size(170, 21);
             this.avRechFileMarque.TabIndex = 0;
-            this.avRechFileMarque.TableToUse = AvRechFile.table.Fournisseur;
+            this.avRechFileMarque.TableToUse = AvRechFile.table.Marque;
             this.avRechFileMarque.Titre = "";
             this.vTooltip1.SetToolTip(this.avRechFileMarque, "");
             this.avRechFileMarque.DataValidated += new System.EventHandler(this.avRechFileMarque_DataValidated);

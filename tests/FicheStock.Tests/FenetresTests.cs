@@ -58,7 +58,7 @@ namespace FicheStock.Tests
 		}
 
 		/// <summary>What the model's record requires: its subfamily (season, size group), tax group, label and
-		/// brand (the form's brand search reads the suppliers).</summary>
+		/// brand.</summary>
 		const string Classement = @"
 INSERT INTO saison (no_saison, libelle) VALUES (1, 'hiver');
 INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'pulls');
@@ -68,7 +68,7 @@ INSERT INTO groupe_taille (no_groupe_taille, libelle) VALUES (1, 'hauts');
 UPDATE grille_taille SET no_groupe_taille = 1;
 INSERT INTO groupe_taxe (no_groupe_taxe, libelle) VALUES (1, 'normal');
 INSERT INTO etiquette (no_etiquette, libelle) VALUES (1, 'standard');
-INSERT INTO fournisseur (no_fournisseur, nom) VALUES (1, 'armor');
+INSERT INTO marque (no_marque, nom) VALUES (1, 'armor');
 UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_marque = 1;";
 
 		/// <summary>Opens FSMere from its menu entry and picks the model M001 in its list.</summary>
@@ -82,6 +82,16 @@ UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_
 			return Fiche;
 		}
 
+		/// <summary>The model's record that the sheet's button opens.</summary>
+		static Form OuvrirModele(FSMere Fiche, string Bouton)
+		{
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Session.Champ<Button>(Fiche, Bouton).PerformClick();
+			Form Dialogue = null;
+			Assert.True(Session.Attendre(() => (Dialogue = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "pas de fiche modèle " + Session.Journal);
+			return Dialogue;
+		}
+
 		/// <summary>
 		/// The sheet's "Modifier" opens the model's record (ParamModeleModif) with its price tab
 		/// (TabFormChangePrix), its markdown-price tab and the photo tab the plug-in adds; the
@@ -93,11 +103,7 @@ UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_
 		{
 			using (Session S = new Session(Session.Modele + Classement))
 			{
-				FSMere Fiche = OuvrirFiche(S);
-				Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
-				Session.Champ<Button>(Fiche, "vButtonTemplateModif").PerformClick();
-				Form Dialogue = null;
-				Assert.True(Session.Attendre(() => (Dialogue = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "pas de fiche modèle " + Session.Journal);
+				Form Dialogue = OuvrirModele(OuvrirFiche(S), "vButtonTemplateModif");
 				ParamModeleModif Modele = (ParamModeleModif)((Listes.IBrowseRecordFormTemplateContainer)Dialogue).GetContain();
 				TabControl Onglets = Session.Champ<TabControl>(Modele, "vTabControlMain");
 				Assert.Contains(Onglets.TabPages.Cast<TabPage>(), p => p.Controls.Cast<Control>().Any(c => c.GetType().Name == "TabFormChangePrixSolde"));
@@ -115,6 +121,44 @@ UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_
 				Assert.True(Prix.BHasBeenModification, "le prix n'est pas pris " + Session.Journal);
 				Session.Champ<Button>(Dialogue, "vButtonOk").PerformClick();
 				Assert.True(Session.Attendre(() => Convert.ToDecimal(S.Sql("SELECT pv FROM prix_tarification WHERE no_article = 1 AND no_tarification = 16384")) == 30m), "le prix n'est pas enregistré " + Session.Journal);
+			}
+		}
+
+		/// <summary>
+		/// The sheet's "Créer" opens an empty model record; its subfamily fills the size grid, and
+		/// its brand is found among the brands. The criteria list's "Créer", with no
+		/// default collection in the settings (a new base), adds a criterion with the subfamily's
+		/// season; its label and collection typed, OK writes the model and its criterion.
+		/// </summary>
+		[Fact]
+		public void UnModeleCreeDansSaFicheEstEnregistreAvecSonCritere()
+		{
+			using (Session S = new Session(Session.Modele + Classement))
+			{
+				Form Dialogue = OuvrirModele(OuvrirFiche(S), "vButtonTemplateCreate");
+				ParamModeleModif Modele = (ParamModeleModif)((Listes.IBrowseRecordFormTemplateContainer)Dialogue).GetContain();
+				Session.Champ<Control>(Modele, "vTextBoxCodeModele").Text = "M002";
+				Session.Champ<Control>(Modele, "vTextBoxLibModele").Text = "pull rayé";
+				Session.Champ<RenraLix.AvRecherche>(Modele, "avRechercheCodeRFS").RechercheParRef("1");
+				foreach (string Choix in new[] { "avRechFileTaxe", "avRechFileEtiquette" })
+					Session.Champ<RenraLix.AvRecherche>(Modele, Choix).RechercheParRef("1");
+				RenraLix.AvRecherche Marque = Session.Champ<RenraLix.AvRecherche>(Modele, "avRechFileMarque");
+				Marque.RechercheParRef("1");
+				Assert.True(Session.Attendre(() => Session.Champ<RenraLix.AvRecherche>(Modele, "avRechFileGrilleTailles").Choix == "1" && Marque.Text == "Armor"), "les choix restent vides " + Session.Journal);
+
+				object Criteres = Session.Champ<object>(Session.Champ<object[]>(Modele, "FChild")[0], "avListeCriteres1");
+				Listes.BListView Liste = Session.Champ<Listes.BListView>(Criteres, "browseCriteres");
+				Session.Champ<Button>(Criteres, "vButtonCreer").PerformClick();
+				Assert.True(Session.Attendre(() => Liste.Items.Count == 1), "pas de critère " + Session.Journal);
+				System.Reflection.MethodInfo Valider = typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+				Liste.EditCase(0, 0);
+				Liste.GetControlSaisie().Donnee = "rouge";
+				Valider.Invoke(Liste, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
+				Liste.EditCase(0, 5);
+				Liste.GetControlSaisie().Donnee = new object[] { "hiver", "1" };
+				Valider.Invoke(Liste, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
+				Session.Champ<Button>(Dialogue, "vButtonOk").PerformClick();
+				Assert.True(Session.Attendre(() => Convert.ToInt32(S.Sql("SELECT count(*) FROM critmod c JOIN modele m ON (m.no_modele = c.no_modele) WHERE m.code_modele = 'm002' AND m.no_marque = 1 AND m.no_grille_taille = 1 AND c.libelle = 'rouge' AND c.no_collection = 1 AND c.no_saison = 1")) == 1), "le modèle n'est pas enregistré " + Session.Journal);
 			}
 		}
 
@@ -179,7 +223,6 @@ UPDATE modele SET no_marque = 1 WHERE no_modele = 1;"))
 			using (Session S = new Session(Session.Modele + Classement + @"
 INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 1);
 INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);
-INSERT INTO marque (no_marque, no_fournisseur, nom) VALUES (1, 1, 'armor');
 INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, 'col rond');
 INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, 'laine');
 UPDATE critmod SET no_niveau2 = 1, no_niveau3 = 1;"))
