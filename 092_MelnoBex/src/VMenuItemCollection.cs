@@ -526,7 +526,7 @@ namespace MelnoBex
 			}
 			else // si c'est un séparateur
 			{
-                if (((MenuItem)sender).Text=="-")
+                if (((MenuItem)sender).Text=="-" && e.Bounds.Height > 0)
 				{
                     LinearGradientBrush WindowBrush = new LinearGradientBrush(e.Bounds,
                                                      ColorBar, ColorFond, 0.0f, false);
