@@ -8,6 +8,10 @@
 -- IN (...) unquoted (039 StringSQL.GenerationIN). quarantaine (0 = live) is the soft delete of
 -- every data table (084 InstructionQuarantaine); reads filter on it. code_ent, code_ligne, entmulti
 -- and ligmulti are numbered like keys (084 AutoCode, AutoMulti: max(x & ~16383)), so bigint too.
+-- numeric columns carry the scale of their values, which the entry fields take (039 Npgsql_Handler,
+-- 068 SchemaNumericUpDown: scale 4 shows the user's decimals): amounts and prices (15,2); rates,
+-- percentages, coefficients and tax multipliers (9,4); parities (15,6); coordinates
+-- (11,8, as 004 ParamCPModif shows them); counts (15,0).
 -- Load it into an empty database: psql -d <base> -f db/schema.sql
 
 -- The schema loader calls this function of information_schema, which PostgreSQL 10 and later
@@ -256,8 +260,8 @@ CREATE TABLE achats (
   caisse integer,
   n_debit bigint,
   qt_vte integer,
-  pv numeric,
-  pvt numeric,
+  pv numeric(15,2),
+  pvt numeric(15,2),
   no_sous_famille bigint,
   no_marque bigint,
   no_libtaille bigint,
@@ -307,10 +311,10 @@ CREATE TABLE article (
   no_article bigint NOT NULL,
   premiere_date_vte timestamp,
   derniere_date_vte timestamp,
-  premier_pa numeric,
-  pa_hc numeric,
-  pa numeric,
-  pamp numeric DEFAULT 0,
+  premier_pa numeric(15,2),
+  pa_hc numeric(15,2),
+  pa numeric(15,2),
+  pamp numeric(15,2) DEFAULT 0,
   stock integer DEFAULT 0,
   pampok boolean DEFAULT false,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -342,7 +346,7 @@ CREATE TABLE bon (
   no_monnaies bigint,
   date_emis timestamp,
   date_retour timestamp,
-  montant numeric,
+  montant numeric(15,2),
   type_bon integer,
   n_retour integer,
   flag integer,
@@ -361,16 +365,16 @@ CREATE TABLE carte (
   no_typecarte bigint,
   date_validite timestamp,
   n_article integer,
-  vente numeric,
+  vente numeric(15,2),
   n_passage integer,
-  montant_cadeaux numeric,
-  total_vente numeric,
-  total_article numeric,
-  total_passage numeric,
+  montant_cadeaux numeric(15,2),
+  total_vente numeric(15,2),
+  total_article numeric(15,0),
+  total_passage numeric(15,0),
   n_point integer,
   date_passage timestamp,
   date_emit timestamp,
-  p_rem numeric,
+  p_rem numeric(9,4),
   flag integer,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_carte)
@@ -459,8 +463,8 @@ CREATE TABLE code_postal (
   bureau integer DEFAULT 0,
   lieudit varchar DEFAULT '',
   no_pays bigint,
-  lat numeric,
-  lng numeric,
+  lat numeric(11,8),
+  lng numeric(11,8),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_code_postal)
 );
@@ -480,7 +484,7 @@ CREATE TABLE compte (
   no_membre bigint,
   no_reglement bigint,
   date_vte timestamp,
-  rg numeric,
+  rg numeric(15,2),
   -- 084 InstMAJClient: the payments of a member, one row per sale payment
   no_magasin bigint,
   no_modreg bigint,
@@ -576,7 +580,7 @@ CREATE TABLE cp_carte (
   no_cp_param bigint,
   date_emit timestamp,
   date_depart timestamp,
-  valeur numeric,
+  valeur numeric(15,2),
   code varchar,
   vendue boolean,
   verrou boolean,
@@ -683,14 +687,14 @@ CREATE TABLE detcde (
   qt_cde integer,
   qt_liv integer,
   qt_ann integer,
-  pa_hc numeric,
-  pa numeric,
-  pv numeric,
-  pa_hc2 numeric,
-  pa2 numeric,
-  pv2 numeric,
-  taxe1 numeric,
-  taxe2 numeric,
+  pa_hc numeric(15,2),
+  pa numeric(15,2),
+  pv numeric(15,2),
+  pa_hc2 numeric(15,2),
+  pa2 numeric(15,2),
+  pv2 numeric(15,2),
+  taxe1 numeric(9,4),
+  taxe2 numeric(9,4),
   qtegratuite integer,
   no_detcde bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -716,14 +720,14 @@ CREATE TABLE detmvt (
   no_ligmvt bigint,
   no_article bigint,
   qt_liv integer DEFAULT 0,
-  pa_hc numeric,
-  pa numeric DEFAULT 0,
-  pv numeric DEFAULT 0,
-  pa_hc2 numeric,
-  pa2 numeric,
-  pv2 numeric,
-  taxe1 numeric,
-  taxe2 numeric,
+  pa_hc numeric(15,2),
+  pa numeric(15,2) DEFAULT 0,
+  pv numeric(15,2) DEFAULT 0,
+  pa_hc2 numeric(15,2),
+  pa2 numeric(15,2),
+  pv2 numeric(15,2),
+  taxe1 numeric(9,4),
+  taxe2 numeric(9,4),
   qtegratuite integer,
   flag_type integer DEFAULT 0,
   qt_lcde integer DEFAULT 0,
@@ -740,14 +744,14 @@ CREATE TABLE dettra (
   qt_d integer,
   -- 0 when not given (076 norteRo ManageReappro counts qt_d - qt_t - qt_a of open transfers)
   qt_a integer DEFAULT 0,
-  pad numeric DEFAULT 0,
-  pvd numeric DEFAULT 0,
-  pac numeric DEFAULT 0,
-  pvc numeric DEFAULT 0,
-  taxed1 numeric,
-  taxed2 numeric,
-  taxec1 numeric,
-  taxec2 numeric,
+  pad numeric(15,2) DEFAULT 0,
+  pvd numeric(15,2) DEFAULT 0,
+  pac numeric(15,2) DEFAULT 0,
+  pvc numeric(15,2) DEFAULT 0,
+  taxed1 numeric(9,4),
+  taxed2 numeric(9,4),
+  taxec1 numeric(9,4),
+  taxec2 numeric(9,4),
   no_dettra bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_dettra)
@@ -756,13 +760,13 @@ CREATE TABLE dettra (
 -- 017 TDetVte; 043 obteLin
 CREATE TABLE detvte (
   qt_vte integer DEFAULT 0,
-  pv numeric DEFAULT 0,
-  pvt numeric DEFAULT 0,
+  pv numeric(15,2) DEFAULT 0,
+  pvt numeric(15,2) DEFAULT 0,
   flag integer,
-  taxe1 numeric,
-  taxe2 numeric,
-  remise numeric DEFAULT 0,
-  pamp numeric DEFAULT 0,
+  taxe1 numeric(9,4),
+  taxe2 numeric(9,4),
+  remise numeric(15,2) DEFAULT 0,
+  pamp numeric(15,2) DEFAULT 0,
   no_detvte bigint NOT NULL,
   no_ligvte bigint,
   no_vendeur bigint,
@@ -795,19 +799,19 @@ CREATE TABLE entcde (
   date_ent timestamp,
   flag_type integer,
   multi boolean,
-  parite numeric,
-  coef_pa numeric,
+  parite numeric(15,6),
+  coef_pa numeric(9,4),
   maj integer,
   tag varchar,
-  pa numeric,
-  pv numeric,
-  patheo_ann numeric,
-  pvht numeric,
+  pa numeric(15,2),
+  pv numeric(15,2),
+  patheo_ann numeric(15,2),
+  pvht numeric(15,2),
   -- 002 ListeCDE: ordered, received and cancelled quantities, theoretical received price
   qt_cde integer DEFAULT 0,
   qt_liv integer DEFAULT 0,
   qt_ann integer DEFAULT 0,
-  patheo_liv numeric DEFAULT 0,
+  patheo_liv numeric(15,2) DEFAULT 0,
   -- 075 EditionsSpec (Bons: last change of the slip)
   lastmodif timestamp,
   -- 045 Echeancier: the supplier schedule that pays the order; a cancelled order
@@ -840,7 +844,7 @@ CREATE TABLE entmail (
   n_fam_sel integer,
   n_fam_ret integer,
   n_article integer,
-  ca numeric,
+  ca numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entmail)
 );
@@ -859,16 +863,16 @@ CREATE TABLE entmvt (
   libelle varchar,
   date_ent timestamp,
   flag_type integer,
-  frais numeric,
+  frais numeric(15,2),
   multi boolean,
-  parite numeric,
-  coef_pa numeric,
+  parite numeric(15,6),
+  coef_pa numeric(9,4),
   maj integer,
   flag integer,
   tag varchar,
-  pa numeric,
-  pv numeric,
-  pvht numeric,
+  pa numeric(15,2),
+  pv numeric(15,2),
+  pvht numeric(15,2),
   lastmodif timestamp,
   compta boolean DEFAULT false,
   -- 002 ListeREC: received quantity
@@ -922,7 +926,7 @@ CREATE TABLE entrecbar (
   no_collection bigint,
   libelle varchar,
   date timestamp,
-  coef_pa numeric,
+  coef_pa numeric(9,4),
   flag integer,
   maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -982,7 +986,7 @@ CREATE TABLE enttra (
   code_ent bigint,
   date_ent timestamp,
   libelle varchar,
-  coef_pa numeric,
+  coef_pa numeric(9,4),
   flag integer,
   maj integer,
   -- 076 norteRo ManageReappro: how the transfer was made (an OpTypeGenerationTra)
@@ -1001,7 +1005,7 @@ CREATE TABLE enttrabar (
   no_collection bigint,
   libelle varchar,
   date timestamp,
-  coef_pa numeric,
+  coef_pa numeric(9,4),
   flag integer,
   maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -1025,7 +1029,7 @@ CREATE TABLE entvte (
   findejournee boolean DEFAULT false,
   controle varchar DEFAULT '',
   -- 031 Objectif, 093 Ventes: the sale's revenue (a shop's achieved target)
-  ca_reel numeric DEFAULT 0,
+  ca_reel numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entvte)
 );
@@ -1038,12 +1042,12 @@ CREATE TABLE familleclient (
   no_secteurcom bigint,
   date_create timestamp,
   flag integer,
-  totalavoir numeric,
-  totalcredit numeric,
-  totalarrhes numeric,
-  totalacompte numeric,
-  totalboncad numeric,
-  totalchcad numeric,
+  totalavoir numeric(15,2),
+  totalcredit numeric(15,2),
+  totalarrhes numeric(15,2),
+  totalacompte numeric(15,2),
+  totalboncad numeric(15,2),
+  totalchcad numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_familleclient)
 );
@@ -1065,7 +1069,7 @@ CREATE TABLE fournisseur (
   mail_sl varchar,
   mail_su varchar,
   code_compta varchar,
-  mult numeric,
+  mult numeric(9,4),
   code_client varchar,
   no_marque bigint,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -1086,8 +1090,8 @@ CREATE TABLE gestioncaisse (
   no_gestioncaisse bigint NOT NULL,
   no_monnaies bigint,
   no_entvte bigint,
-  fondcaisse numeric,
-  remiseespece numeric,
+  fondcaisse numeric(15,2),
+  remiseespece numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_gestioncaisse)
 );
@@ -1131,10 +1135,15 @@ CREATE TABLE groupe_profils (
 -- 017 TGroupe_Profils_Composition
 CREATE TABLE groupe_profils_composition (
   no_profil bigint NOT NULL,
-  no_groupe_profils bigint,
+  no_groupe_profils bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
-  PRIMARY KEY (no_profil)
+  PRIMARY KEY (no_profil, no_groupe_profils)
 );
+-- A profile may be in several groups (002 UserRightsControl reads the rights of each). A group's
+-- members are linked through 084 InstInsLien (TGroupe_Profils_Composition), which checks the row
+-- on the foreign keys of the table; the group and its members are written in one transaction.
+ALTER TABLE groupe_profils_composition ADD FOREIGN KEY (no_profil) REFERENCES profil (no_profil) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE groupe_profils_composition ADD FOREIGN KEY (no_groupe_profils) REFERENCES groupe_profils (no_groupe_profils) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 
 -- 017 LGroupe_Taxe
 CREATE TABLE groupe_taxe (
@@ -1161,13 +1170,13 @@ CREATE TABLE historique (
   qt_vts integer DEFAULT 0,
   qt_liv integer DEFAULT 0,
   qt_st integer DEFAULT 0,
-  v_pa numeric DEFAULT 0,
-  v_pv_t numeric DEFAULT 0,
-  v_pv_r numeric DEFAULT 0,
-  r_pa numeric DEFAULT 0,
-  r_pv numeric DEFAULT 0,
-  s_pa numeric DEFAULT 0,
-  s_pv numeric DEFAULT 0,
+  v_pa numeric(15,2) DEFAULT 0,
+  v_pv_t numeric(15,2) DEFAULT 0,
+  v_pv_r numeric(15,2) DEFAULT 0,
+  r_pa numeric(15,2) DEFAULT 0,
+  r_pv numeric(15,2) DEFAULT 0,
+  s_pa numeric(15,2) DEFAULT 0,
+  s_pv numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_historique)
 );
@@ -1207,8 +1216,8 @@ CREATE TABLE invarticle (
   qsr integer DEFAULT 0,
   qsb integer DEFAULT 0,
   qsi integer DEFAULT 0,
-  pamp numeric DEFAULT 0,
-  decote numeric DEFAULT 0,
+  pamp numeric(15,2) DEFAULT 0,
+  decote numeric(9,4) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_invarticle)
 );
@@ -1289,8 +1298,8 @@ CREATE TABLE ligcde (
   ligmulti bigint,
   qtreel_liv integer DEFAULT 0,
   -- 045 Echeancier (ManageBonsCommande: a line's purchase price less its cancelled part)
-  pa numeric DEFAULT 0,
-  patheo_ann numeric DEFAULT 0,
+  pa numeric(15,2) DEFAULT 0,
+  patheo_ann numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligcde)
 );
@@ -1304,7 +1313,7 @@ CREATE TABLE ligmvt (
   code_ligne bigint,
   ligmulti bigint,
   -- 045 Echeancier (ManageBonsReception: a line's purchase price)
-  pa numeric DEFAULT 0,
+  pa numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligmvt)
 );
@@ -1337,8 +1346,8 @@ CREATE TABLE ligvte (
   n_point integer,
   n_passage integer,
   n_article integer,
-  vente numeric,
-  montantcadeaux numeric,
+  vente numeric(15,2),
+  montantcadeaux numeric(15,2),
   code_postal varchar,
   typevente integer DEFAULT 0,
   -- 075 EditionsSpec (BillMaker: the invoice a sale line is billed on)
@@ -1532,12 +1541,12 @@ CREATE TABLE membre (
   crit2 integer DEFAULT 0,
   crit3 integer DEFAULT 0,
   flag integer DEFAULT 0,
-  totalavoir numeric DEFAULT 0,
-  totalcredit numeric DEFAULT 0,
-  totalarrhes numeric DEFAULT 0,
-  totalacompte numeric DEFAULT 0,
-  totalboncad numeric DEFAULT 0,
-  totalchcad numeric DEFAULT 0,
+  totalavoir numeric(15,2) DEFAULT 0,
+  totalcredit numeric(15,2) DEFAULT 0,
+  totalarrhes numeric(15,2) DEFAULT 0,
+  totalacompte numeric(15,2) DEFAULT 0,
+  totalboncad numeric(15,2) DEFAULT 0,
+  totalchcad numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_membre)
 );
@@ -1589,8 +1598,8 @@ CREATE TABLE modreg (
   no_ligvte bigint,
   no_reglement bigint,
   no_bon bigint,
-  rg numeric DEFAULT 0,
-  valeurdevise numeric,
+  rg numeric(15,2) DEFAULT 0,
+  valeurdevise numeric(15,2),
   date_reg timestamp,
   transacid varchar,
   date_dif timestamp,
@@ -1714,7 +1723,7 @@ CREATE TABLE objectif (
   no_objectif bigint NOT NULL,
   no_magasin bigint,
   date_vte timestamp,
-  ca_prev numeric,
+  ca_prev numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_objectif)
 );
@@ -1724,7 +1733,7 @@ CREATE TABLE objectifs_vendeur (
   no_objectifs_vendeur bigint NOT NULL,
   no_vendeur bigint,
   date_vte timestamp,
-  ca_prev numeric,
+  ca_prev numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_objectifs_vendeur)
 );
@@ -1733,10 +1742,10 @@ CREATE TABLE objectifs_vendeur (
 CREATE TABLE pamonnaies (
   no_article bigint,
   no_monnaies bigint,
-  pa_hc numeric,
-  pa numeric,
+  pa_hc numeric(15,2),
+  pa numeric(15,2),
   no_pamonnaies bigint NOT NULL,
-  pamp numeric,
+  pamp numeric(15,2),
   pampok boolean DEFAULT false,
   quarantaine integer NOT NULL DEFAULT 0,
   UNIQUE (no_article, no_monnaies),
@@ -1765,7 +1774,7 @@ CREATE TABLE parites (
   no_parites bigint NOT NULL,
   no_monnaies bigint,
   date_validite timestamp,
-  parite numeric,
+  parite numeric(15,6),
   flag bigint,
   date_debut timestamp,
   date_fin timestamp,
@@ -1842,7 +1851,7 @@ CREATE TABLE palierguelte (
   no_palierguelte bigint NOT NULL,
   no_planguelte bigint,
   valeur integer,
-  gain numeric,
+  gain numeric(9,4),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_palierguelte)
 );
@@ -1853,7 +1862,7 @@ CREATE TABLE prix_solde (
   no_entsol bigint,
   no_tarification bigint,
   no_article bigint,
-  pvs numeric,
+  pvs numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_prix_solde)
 );
@@ -1863,7 +1872,7 @@ CREATE TABLE prix_tarification (
   no_prix_tarification bigint NOT NULL,
   no_tarification bigint,
   no_article bigint,
-  pv numeric DEFAULT 0,
+  pv numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   UNIQUE (no_article, no_tarification),
   PRIMARY KEY (no_prix_tarification)
@@ -1875,7 +1884,7 @@ CREATE TABLE prixcode (
   no_prixcode bigint NOT NULL,
   no_entprixbar bigint,
   code varchar,
-  pv numeric DEFAULT 0,
+  pv numeric(15,2) DEFAULT 0,
   maj integer DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_prixcode)
@@ -1897,8 +1906,8 @@ CREATE TABLE reccode (
   code varchar,
   qte_d integer DEFAULT 0,
   qte_m integer DEFAULT 0,
-  pa numeric DEFAULT 0,
-  pv numeric DEFAULT 0,
+  pa numeric(15,2) DEFAULT 0,
+  pv numeric(15,2) DEFAULT 0,
   -- 017 Add.RecCode/EntRecBar (056 receipt entry)
   flag integer DEFAULT 0,
   maj integer DEFAULT 0,
@@ -1951,7 +1960,7 @@ CREATE TABLE remiseaveugle (
   no_remiseaveugle bigint NOT NULL,
   no_reglement bigint,
   no_entvte bigint,
-  montant numeric,
+  montant numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_remiseaveugle)
 );
@@ -1967,7 +1976,7 @@ CREATE TABLE remisebanque (
   nom varchar DEFAULT '',
   prenom varchar DEFAULT '',
   note varchar DEFAULT '',
-  montant numeric DEFAULT 0,
+  montant numeric(15,2) DEFAULT 0,
   notedit boolean DEFAULT false,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_remisebanque)
@@ -1987,7 +1996,7 @@ CREATE TABLE selecteur (
   libelle varchar,
   paramselecteur varchar,
   arrondi varchar,
-  donnee numeric,
+  donnee numeric(15,4),
   type integer,
   no_selecteur bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -2001,7 +2010,7 @@ CREATE TABLE selecteurchauto (
   paramselecteur varchar,
   no_paramchauto bigint,
   arrondi varchar,
-  donnee numeric,
+  donnee numeric(15,4),
   type integer,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_selecteurchauto)
@@ -2063,13 +2072,13 @@ CREATE TABLE si_detcdecli (
   no_si_detcdecli bigint NOT NULL,
   no_si_ligcdecli bigint,
   no_article bigint,
-  pvuttc numeric DEFAULT 0,
-  pvuttc_normal numeric DEFAULT 0,
+  pvuttc numeric(15,2) DEFAULT 0,
+  pvuttc_normal numeric(15,2) DEFAULT 0,
   qte_cde integer DEFAULT 0,
   qte_exp integer DEFAULT 0,
   qte_annul integer DEFAULT 0,
-  taxe1 numeric DEFAULT 1,
-  taxe2 numeric DEFAULT 1,
+  taxe1 numeric(9,4) DEFAULT 1,
+  taxe2 numeric(9,4) DEFAULT 1,
   date_pre timestamp,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_si_detcdecli)
@@ -2094,9 +2103,9 @@ CREATE TABLE si_entcdecli (
   no_profil varchar(50),
   no_si_entcde_adr_liv bigint,
   no_si_transporteur bigint,
-  remise_client numeric DEFAULT 0,
-  frais_de_port numeric DEFAULT 0,
-  totalttc numeric DEFAULT 0,
+  remise_client numeric(15,2) DEFAULT 0,
+  frais_de_port numeric(15,2) DEFAULT 0,
+  totalttc numeric(15,2) DEFAULT 0,
   texte varchar DEFAULT '',
   no_external bigint DEFAULT 0,
   typecommande integer DEFAULT 0,
@@ -2127,8 +2136,8 @@ CREATE TABLE si_modreg (
   no_si_entcdecli bigint,
   no_reglement bigint,
   no_bon bigint,
-  rg numeric DEFAULT 0,
-  valeurdevise numeric DEFAULT 0,
+  rg numeric(15,2) DEFAULT 0,
+  valeurdevise numeric(15,2) DEFAULT 0,
   date_reg timestamp,
   transacid varchar DEFAULT '',
   prisencompte integer DEFAULT 0,
@@ -2359,7 +2368,7 @@ CREATE TABLE tauxtaxe (
   no_tauxtaxe bigint NOT NULL,
   no_taxe bigint,
   date timestamp,
-  taux numeric,
+  taux numeric(9,4),
   date_debut timestamp,
   date_fin timestamp,
   quarantaine integer NOT NULL DEFAULT 0,
@@ -2656,10 +2665,10 @@ CREATE TABLE entech (
   no_societe bigint,
   facture varchar DEFAULT '',
   date_facture timestamp,
-  montant numeric DEFAULT 0,
-  montantttc numeric DEFAULT 0,
-  frais numeric DEFAULT 0,
-  avoir numeric DEFAULT 0,
+  montant numeric(15,2) DEFAULT 0,
+  montantttc numeric(15,2) DEFAULT 0,
+  frais numeric(15,2) DEFAULT 0,
+  avoir numeric(15,2) DEFAULT 0,
   tva boolean DEFAULT false,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_entech)
@@ -2669,9 +2678,9 @@ CREATE TABLE ligech (
   no_entech bigint,
   no_regech bigint,
   date_ech timestamp,
-  somme numeric DEFAULT 0,
+  somme numeric(15,2) DEFAULT 0,
   flag integer DEFAULT 0,
-  pourcentage numeric DEFAULT 0,
+  pourcentage numeric(9,4) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_ligech)
 );
@@ -2688,7 +2697,7 @@ ALTER TABLE adresses ALTER COLUMN adresse1 TYPE varchar(100), ALTER COLUMN adres
 -- minimum stock), the store tab's amounts per article (net sales, purchase value, theoretical
 -- sales) and the lot a criterion belongs to with its quantity.
 ALTER TABLE critmod ADD COLUMN IF NOT EXISTS n_artencde integer DEFAULT 0, ADD COLUMN IF NOT EXISTS n_artenalerte integer DEFAULT 0, ADD COLUMN IF NOT EXISTS n_artavecstockmin integer DEFAULT 0;
-ALTER TABLE article ADD COLUMN IF NOT EXISTS canet numeric DEFAULT 0, ADD COLUMN IF NOT EXISTS paht numeric DEFAULT 0, ADD COLUMN IF NOT EXISTS catheo numeric DEFAULT 0;
+ALTER TABLE article ADD COLUMN IF NOT EXISTS canet numeric(15,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS paht numeric(15,2) DEFAULT 0, ADD COLUMN IF NOT EXISTS catheo numeric(15,2) DEFAULT 0;
 ALTER TABLE lot ADD COLUMN IF NOT EXISTS no_critmod bigint, ADD COLUMN IF NOT EXISTS qte integer DEFAULT 0;
 -- 081 PlanAchat (purchase plans): the plan header (label, collection of reference, state maj as
 -- OpMaj, detail and entry levels as ElementDeSaisie flags, product filter as XML) and its lines
@@ -2700,11 +2709,11 @@ CREATE TABLE detplan (
   no_magasin bigint, no_marque bigint, no_sous_famille bigint, no_famille bigint, no_rayon bigint,
   no_categorie1 bigint, no_categorie2 bigint, no_categorie3 bigint, no_categorie4 bigint,
   no_niveau1 bigint, no_niveau2 bigint, no_niveau3 bigint, no_niveau4 bigint, no_libtaille bigint,
-  qtestodeb integer DEFAULT 0, pastodeb numeric DEFAULT 0, qtestofin integer DEFAULT 0, pastofin numeric DEFAULT 0,
-  qtecde integer DEFAULT 0, pacde numeric DEFAULT 0, qtevte integer DEFAULT 0, pavte numeric DEFAULT 0,
-  qtevts integer DEFAULT 0, pavts numeric DEFAULT 0, qteencours integer DEFAULT 0, paencours numeric DEFAULT 0,
-  qterestcde integer DEFAULT 0, parestcde numeric DEFAULT 0, qtesai integer DEFAULT 0, pasai numeric DEFAULT 0,
-  ca numeric DEFAULT 0, remise numeric DEFAULT 0, solde numeric DEFAULT 0,
+  qtestodeb integer DEFAULT 0, pastodeb numeric(15,2) DEFAULT 0, qtestofin integer DEFAULT 0, pastofin numeric(15,2) DEFAULT 0,
+  qtecde integer DEFAULT 0, pacde numeric(15,2) DEFAULT 0, qtevte integer DEFAULT 0, pavte numeric(15,2) DEFAULT 0,
+  qtevts integer DEFAULT 0, pavts numeric(15,2) DEFAULT 0, qteencours integer DEFAULT 0, paencours numeric(15,2) DEFAULT 0,
+  qterestcde integer DEFAULT 0, parestcde numeric(15,2) DEFAULT 0, qtesai integer DEFAULT 0, pasai numeric(15,2) DEFAULT 0,
+  ca numeric(15,2) DEFAULT 0, remise numeric(15,2) DEFAULT 0, solde numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_detplan)
 );
@@ -2726,7 +2735,7 @@ CREATE TABLE IF NOT EXISTS lotprix (
   no_lot bigint,
   no_article bigint,
   no_tarification bigint,
-  pv numeric DEFAULT 0,
+  pv numeric(15,2) DEFAULT 0,
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_lotprix)
 );
@@ -2753,7 +2762,7 @@ ALTER TABLE cartemagasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_mag
 ALTER TABLE paramchautomagasin ADD FOREIGN KEY (no_paramchauto) REFERENCES paramchauto (no_paramchauto) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE paramchautomagasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_magasin) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 -- 009 FicheStock (barcode tab): the first purchase price in the purchase currency.
-ALTER TABLE pamonnaies ADD COLUMN IF NOT EXISTS premier_pa numeric DEFAULT 0;
+ALTER TABLE pamonnaies ADD COLUMN IF NOT EXISTS premier_pa numeric(15,2) DEFAULT 0;
 
 -- 087 StockIdeal: the dynamic stock alerts (Alertes/AlertesModif, 017 Add/Update.Alerte) that
 -- 076 ScanStockIdealAlerts scans, the articles it puts in alert (JournalAlertes), and the
@@ -2839,7 +2848,7 @@ ALTER TABLE entsolmagasin ADD FOREIGN KEY (no_magasin) REFERENCES magasin (no_ma
 -- label, percentage, unlimited flag, sales on sub-families / markdowns) and its units (quantity
 -- and model filter as XML).
 ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS libelle varchar;
-ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS pourcentage numeric DEFAULT 0;
+ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS pourcentage numeric(9,4) DEFAULT 0;
 ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS isnonlimite boolean DEFAULT false;
 ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS vterfs boolean DEFAULT true;
 ALTER TABLE promogroup ADD COLUMN IF NOT EXISTS solde boolean DEFAULT false;
@@ -2863,8 +2872,8 @@ ALTER TABLE invent ADD COLUMN IF NOT EXISTS date_derniere_prepa timestamp;
 ALTER TABLE invent ADD COLUMN IF NOT EXISTS percentprepa integer DEFAULT 0;
 ALTER TABLE invent ADD COLUMN IF NOT EXISTS tqsr integer DEFAULT 0;
 ALTER TABLE invent ADD COLUMN IF NOT EXISTS tqsi integer DEFAULT 0;
-ALTER TABLE invent ADD COLUMN IF NOT EXISTS tpqsr numeric DEFAULT 0;
-ALTER TABLE invent ADD COLUMN IF NOT EXISTS tpqsi numeric DEFAULT 0;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS tpqsr numeric(15,2) DEFAULT 0;
+ALTER TABLE invent ADD COLUMN IF NOT EXISTS tpqsi numeric(15,2) DEFAULT 0;
 CREATE TABLE IF NOT EXISTS invcritmod (
   no_invcritmod bigint NOT NULL,
   no_invent bigint,

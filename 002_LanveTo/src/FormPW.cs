@@ -14,8 +14,9 @@ namespace LanveTo
     /// <summary>
     /// Demande le nom et le mot de passe d'un utilisateur qui détient le droit MsgLogin.CSTRights
     /// (déverrouillage d'une action protégée, VBVerrou). Le mot de passe est comparé à celui du
-    /// profil (MD5 hexadécimal du mot de passe, comme à la connexion) ; en cas de succès le nom et
-    /// le profil sont écrits dans MsgLogin et la fenêtre se ferme avec DialogResult.OK.
+    /// profil (MD5 hexadécimal, que le programme écrit précédé de « _ » : lu sans lui, comme à la
+    /// connexion) ; en cas de succès le nom et le profil sont écrits dans MsgLogin et la fenêtre
+    /// se ferme avec DialogResult.OK.
     /// </summary>
     public class FormPW : VForm
     {
@@ -138,11 +139,13 @@ namespace LanveTo
             }
 
             if (NoProfil == null
-                || Password != Md5Hash.HexaHash(Encoding.UTF8.GetBytes(this.vTextBoxMdp.Text.Trim()))
+                || Password.TrimStart('_') != Md5Hash.HexaHash(Encoding.UTF8.GetBytes(this.vTextBoxMdp.Text.Trim()))
                 || !Rights.FromString(Droits, false).ContainsAll(_MsgLogin.CSTRights))
             {
                 new VCtrlHotSpot(this.vTextBoxMdp, LoadPack.Translate("Autorisation refusée"),
                     LoadPack.Translate("Utilisateur inconnu, mot de passe incorrect ou droit insuffisant."), ObnoTor.HotSpot.VCtrlHotSpotMode.PopAndStay);
+                // The OK button set DialogResult.OK: a refused window must not close as accepted.
+                this.DialogResult = DialogResult.None;
                 return;
             }
 

@@ -224,12 +224,18 @@ namespace Rensaren
             Params.AddParam(new Param("OptionsGenerales", "GeneralEnableNotifyIcon", LoadPack.Translate("Montrer l'icône de notification"), 
                 ParamType.Bool, false, ParamLocation.CurrentMachine, 
                 LoadPack.Translate("Rensaren doit-il apparaître dans la barre des icônes de notifications ?")));
+            // The relay that mails the reports to the support (SupportForm, 052's journal), a machine
+            // setting; its port is the SMTP one of the program's configuration (mailSettings), 25.
+            Params.AddParam(new Param("Network", "ParamsServeurSMTPSupport", LoadPack.Translate("Serveur de courrier du support"),
+                ParamType.Text, LogApplicatif.ListeLog.ServeurSMTPSupport, ParamLocation.CurrentMachine,
+                LoadPack.Translate("Serveur SMTP par lequel partent les rapports envoyés au support")));
         }
         public override void ApplyParams(ParamsValues Options)
         {
             base.ApplyParams(Options);
             formRensaren MainWin = (formRensaren)WindowsManager.Manager.MainWindow;
             MainWin.EnableNotify(Options.GetBool("GeneralEnableNotifyIcon"));
+            LogApplicatif.ListeLog.ServeurSMTPSupport = Options.GetString("ParamsServeurSMTPSupport");
             // Cancels and ends the display in progress, then starts a new one on the main window
             // so the new settings take effect.
             GestionAfficheur.AfficheurEnCours.SystemCancel();

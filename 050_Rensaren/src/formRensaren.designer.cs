@@ -2247,6 +2247,9 @@ namespace Rensaren
 				RepGestionBase.ParamStock lNewUserParam = new RepGestionBase.ParamStock (Parametre.Params.Set);
 				
 				Parametre.CurrentUser.Params = lNewUserParam.Load (new DesignProgress.Traitment(), null, null, "", "");
+				// The base's settings (the messages' level among them) are read at the login: until
+				// then the messages keep the client's own level, as set at start.
+				Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"] = LogType.Error;
 				
 				Handle_LinkQuality (LienSGBDM.SGBDM.Replicateur, 0);
 				Handle_LinkConnection (LienSGBDM.SGBDM.Replicateur, 0);

@@ -40,8 +40,8 @@ namespace LogApplicatif
         private BrowseColumnHeader bdate;
 
         /// <summary>
-        /// Serveur SMTP par lequel part le rapport envoyé au support (setting: another relay can be
-        /// named here, such as a local stand-in).
+        /// Serveur SMTP par lequel part le rapport envoyé au support (the client's machine setting
+        /// ParamsServeurSMTPSupport, applied at login by 050's MasterPlugin).
         /// </summary>
         public static string ServeurSMTPSupport = "mail.support.example";
 

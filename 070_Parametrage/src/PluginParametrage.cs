@@ -37,13 +37,14 @@ namespace Parametrage
             Params.AddCategory(new ParamCategory("",                            "System",                       "Paramétrage"                       .Translate(), "paramSysteme"));
             Params.AddCategory(new ParamCategory("System",                      "LogParams",                    "Gestion des journaux (log)"        .Translate(), ""));
 
-            // The three log settings are enums of logger.LogType stored with
-            // ParamLocation.CurrentMachine, unlike the theme settings further down, which use AtLocal.
-            Params.AddParam(new Param("LogParams",                              "ParamsVegaLogsWin",            "Journal d'application fenêtré"     .Translate(), ParamType.Enum, logger.LogType.Debug, ParamLocation.CurrentMachine, "Règle la sensibilité du journal d'application."          .Translate()));
-            Params.AddParam(new Param("LogParams",                              "ParamsVegaLogsMsg",            "Messages de l'application"         .Translate(), ParamType.Enum, logger.LogType.Info,  ParamLocation.CurrentMachine, "Règle la sensibilité du déclenchement des messages modaux." .Translate()));
-            Params.AddParam(new Param("LogParams",                              "ParamsVegaLogsDisk",           "Journal d'application disque"      .Translate(), ParamType.Enum, logger.LogType.Error, ParamLocation.CurrentMachine, "Règle la sensibilité du journal d'application stocké sur le disque." .Translate()));
+            // The three log settings are enums of logger.LogType stored with the base
+            // (ParamLocation.CurrentBase), unlike the theme settings further down, which are kept
+            // per machine (CurrentMachine).
+            Params.AddParam(new Param("LogParams",                              "ParamsVegaLogsWin",            "Journal d'application fenêtré"     .Translate(), ParamType.Enum, logger.LogType.Debug, ParamLocation.CurrentBase, "Règle la sensibilité du journal d'application."          .Translate()));
+            Params.AddParam(new Param("LogParams",                              "ParamsVegaLogsMsg",            "Messages de l'application"         .Translate(), ParamType.Enum, logger.LogType.Info,  ParamLocation.CurrentBase, "Règle la sensibilité du déclenchement des messages modaux." .Translate()));
+            Params.AddParam(new Param("LogParams",                              "ParamsVegaLogsDisk",           "Journal d'application disque"      .Translate(), ParamType.Enum, logger.LogType.Error, ParamLocation.CurrentBase, "Règle la sensibilité du journal d'application stocké sur le disque." .Translate()));
             
-            // Theme settings are all stored AtLocal. Each colour key declared from here down is
+            // Theme settings are all stored per machine. Each colour key declared from here down is
             // read back by the same key in ApplyParams, so renaming a key means changing both
             // places.
             Params.AddCategory(new ParamCategory("",                            "Theme",                        "Environnement graphique"           .Translate(), "paramTheme"));

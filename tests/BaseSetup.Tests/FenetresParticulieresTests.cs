@@ -55,6 +55,37 @@ namespace BaseSetup.Tests
 		}
 
 		/// <summary>
+		/// A rate of 5.5 % typed in its record window (the tax chosen in the taxes list): the entry
+		/// keeps the decimals that db/schema.sql gives the rate, which is stored as a fraction and
+		/// read back as typed.
+		/// </summary>
+		[Fact]
+		public void UnTauxDeTaxeGardeSesDecimales()
+		{
+			_S.Sql("INSERT INTO pays (no_pays, pays) VALUES (33, 'france')");
+			_S.Sql("INSERT INTO groupe_taxe (no_groupe_taxe, libelle) VALUES (4, 'taux réduit')");
+			_S.Sql("INSERT INTO taxe (no_taxe, no_groupe_taxe, no_pays, libelle, ordre) VALUES (5, 4, 33, 'tva', 10)");
+			Form Liste = _S.Ouvrir(typeof(ParamTaxes));
+			Browse.Browse Taxes = Session.Champ<Browse.Browse>(Liste, "browseSD");
+			Assert.True(Session.Attendre(() => Taxes.GetIndexForChampDeReference("5") >= 0), "la taxe n'est pas listée " + Session.Journal);
+			Taxes.Selected = Taxes.GetIndexForChampDeReference("5");
+			Assert.True(Session.Attendre(() => Convert.ToString(Taxes.ChampDeReference) == "5"), "la taxe n'est pas choisie " + Session.Journal);
+
+			IBrowseRecordFormTemplateContainer Fenetre = _S.Creer(Liste, "vButtonCreate3");
+			Assert.True(Session.Attendre(() => Session.Champ<RenraLix.AvRecherche>(Fenetre.GetContain(), "avRechercheTaxe").Text != ""), "la taxe n'est pas reprise " + Session.Journal);
+			MelnoBex.VNumericUpDown Taux = Session.Champ<MelnoBex.VNumericUpDown>(Fenetre.GetContain(), "schemaNumericUpDown1");
+			string Tape = 5.5m.ToString("N2", System.Globalization.CultureInfo.CurrentCulture);
+			Session.Champ<TextBox>(Taux, "vTextBox1").Text = Tape;
+			Taux.ForceSaisie();
+			Assert.Equal(Tape, Session.Champ<TextBox>(Taux, "vTextBox1").Text);
+			Session.Valider(Fenetre);
+
+			Assert.Equal(0.055m, Convert.ToDecimal(_S.Sql("SELECT taux FROM tauxtaxe WHERE no_taxe = 5")));
+			ParamTauxTaxeModif Relue = _S.Relire<ParamTauxTaxeModif>(_S.Sql("SELECT no_tauxtaxe FROM tauxtaxe WHERE no_taxe = 5"));
+			Assert.Equal(Tape, Session.Champ<TextBox>(Session.Champ<MelnoBex.VNumericUpDown>(Relue, "schemaNumericUpDown1"), "vTextBox1").Text);
+		}
+
+		/// <summary>
 		/// Price lists are not created from this window (its create button stays off); one is
 		/// changed in its record window and the change written and read back.
 		/// </summary>

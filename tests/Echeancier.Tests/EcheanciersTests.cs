@@ -65,8 +65,8 @@ namespace Echeancier.Tests
 			Browse.Browse Echeances = Poste.Champ<Browse.Browse>(F, "browseEcheances");
 			BListView Bons = Poste.Champ<BListView>(F, "browseBonsReception");
 			Assert.True(Poste.Attendre(() => Echeances.Items.Count == 2 && Bons.Items.Count == 1), "the instalments are not listed " + Echeances.Items.Count + " " + Bons.Items.Count + Poste.Journal);
-			Assert.Equal(new[] { "DUPONT", "f-12", "NORD", "300" }, new[] { 2, 3, 5, 11 }.Select(c => Convert.ToString(Liste.Items[0].data[c].donnee)).ToArray());
-			Assert.Equal(new[] { "100", "200" }, Colonne(Echeances, 1));
+			Assert.Equal(new[] { "DUPONT", "f-12", "NORD", "300.00" }, new[] { 2, 3, 5, 11 }.Select(c => Convert.ToString(Liste.Items[0].data[c].donnee)).ToArray());
+			Assert.Equal(new[] { "100.00", "200.00" }, Colonne(Echeances, 1));
 			Assert.Equal(new[] { "88-000000" }, Colonne(Bons, 2));
 
 			Poste.Champ<MelnoBex.Templates.VButtonTemplate>(F, "vButtonCreer").PerformClick();
@@ -96,7 +96,7 @@ namespace Echeancier.Tests
 
 			((System.Windows.Forms.Button)S.FindForm().Controls.Find("vButtonOk", true)[0]).PerformClick();
 			Assert.True(Poste.Attendre(() => Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM ligech WHERE no_entech <> 5")) == 3), "the schedule is not saved " + string.Join(",", System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Select(f => f.GetType().Name + ":" + f.Text)) + Poste.Journal);
-			Assert.Equal("100,100,100", Convert.ToString(_P.Sql("SELECT string_agg(somme::text, ',') FROM ligech WHERE no_entech <> 5")));
+			Assert.Equal("100.00,100.00,100.00", Convert.ToString(_P.Sql("SELECT string_agg(somme::text, ',') FROM ligech WHERE no_entech <> 5")));
 			Assert.Equal(_P.Sql("SELECT no_entech FROM entech WHERE no_entech <> 5"), _P.Sql("SELECT no_entech FROM entmvt WHERE no_entmvt = 9"));
 		}
 

@@ -58,7 +58,7 @@ namespace GestionVteBis.Tests
 			Assert.False(Poste.Champ<bool>(F, "deco"), "service injoignable");
 			Ventes Carte = Ventes.LoadFromXML(Poste.Champ<string>(F, "_Xml"));
 			Assert.Equal(new[] { "69001 2", "75001 1" }, Carte.VillesVentes.Select(v => v.Code_postal + " " + v.Ventes).OrderBy(s => s).ToArray());
-			Assert.Equal("45.7675216", Carte.MapLAT);
+			Assert.Equal("45.76752160", Carte.MapLAT);
 			Assert.Equal("Lille", Carte.Magasins.Single().Ville);
 			Assert.Equal(50.6310622m, Carte.Magasins.Single().Lat);
 		}

@@ -158,6 +158,23 @@ namespace Rensaren.Tests
 		}
 
 		/// <summary>
+		/// Machine settings that do not name the messages' level (a base setting, read at the
+		/// login): until the login the client keeps its own (Error), so the notices of the start
+		/// ("Démarrage ...") open no box and the connection dialog is the first window.
+		/// </summary>
+		[Fact]
+		public void AvantLaConnexionLesNoticesNOuvrentPasDeBoite()
+		{
+			File.WriteAllText(Path.Combine(_Poste, "Local", "local-params.xml"),
+				"<params><ParamsRepLinkHost>127.0.0.1</ParamsRepLinkHost><ParamsRepLinkPort>" + _Port + "</ParamsRepLinkPort><ParamsVegaLogsDisk>Info</ParamsVegaLogsDisk></params>");
+			_Lancer("");
+			Assert.True(_Attendre(() => _Journal().Contains("Démarrage"), 90000), "no start notice in the log: " + _Journal());
+			Func<X11.Fenetre, bool> Notice = f => f.Nom != null && f.Nom.EndsWith(" - Info");
+			Assert.True(_Attendre(() => _Fenetre(f => f.Nom == "Authentification utilisateur...") != null || _Fenetre(Notice) != null, 90000), "no window: " + _Titres());
+			Assert.Null(_Fenetre(Notice));
+		}
+
+		/// <summary>
 		/// A port where no service listens gives the code's own connection error ("Connexion
 		/// impossible à hôte:port !", in the log and the error window), and the program keeps
 		/// running, offline.

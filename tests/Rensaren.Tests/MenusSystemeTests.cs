@@ -96,7 +96,9 @@ namespace Rensaren.Tests
 
 		/// <summary>
 		/// User groups: the list's create button opens 004's group record; the group named there
-		/// is written to groupe_profils (in lower case, as 017 TGroupe_Profils keeps it) and listed.
+		/// is written to groupe_profils (in lower case, as 017 TGroupe_Profils keeps it) and listed,
+		/// with the profile that the members' search chose and its "+" key added: a second group
+		/// takes the same member (a profile may be in several groups).
 		/// </summary>
 		[Fact]
 		public void UnGroupeDUtilisateursCreeEstEnregistre()
@@ -107,22 +109,29 @@ namespace Rensaren.Tests
 				try
 				{
 					Form Liste = Ouvrir(typeof(Utilitaires.ParamGroupeProfils));
-					Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
-					Champ<Button>(Liste, "vButtonCreate").PerformClick();
-					Form Fiche = null;
-					Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "no group record");
-					BaseSetup.ParamGroupeProfilsModif Groupe = (BaseSetup.ParamGroupeProfilsModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
-					Champ<Control>(Groupe, "schemaTextBoxGroupName").Text = "Vendeurs";
-					Champ<Button>(Fiche, "vButtonOk").PerformClick();
-					Assert.True(Poste.Attendre(() => Fiche.IsDisposed || !Fiche.Visible), "the group record stays open");
+					foreach (string Nom in new[] { "Vendeurs", "Caissiers" })
+					{
+						Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+						Champ<Button>(Liste, "vButtonCreate").PerformClick();
+						Form Fiche = null;
+						Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "no group record");
+						BaseSetup.ParamGroupeProfilsModif Groupe = (BaseSetup.ParamGroupeProfilsModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
+						Champ<Control>(Groupe, "schemaTextBoxGroupName").Text = Nom;
+						RenraLix.AvRechFilePlus Membre = Champ<LanveTo.AvAddList>(Groupe, "avAddListMembres").AvRechFilePlus;
+						Membre.RechercheParRef("1");
+						typeof(RenraLix.AvRechFilePlus).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Invoke(Membre, new object[] { new Message(), Keys.Add });
+						Champ<Button>(Fiche, "vButtonOk").PerformClick();
+						Assert.True(Poste.Attendre(() => Fiche.IsDisposed || !Fiche.Visible), "the group record stays open");
+					}
 					Assert.Equal(1L, Serveur.Sql("SELECT COUNT(*) FROM groupe_profils WHERE groupname = 'vendeurs'"));
+					Assert.Equal("caissiers,vendeurs", Serveur.Sql("SELECT string_agg(gp.groupname, ',' ORDER BY gp.groupname) FROM groupe_profils_composition AS gpc JOIN groupe_profils AS gp ON (gp.no_groupe_profils = gpc.no_groupe_profils) WHERE gpc.no_profil = 1"));
 					Browse.Browse Browse = Champ<Browse.Browse>(Liste, "browse");
 					Assert.True(Poste.Attendre(() => Lignes(Browse).Contains("vendeurs")), "the group is not listed");
 				}
 				finally
 				{
-					foreach (Form F in Application.OpenForms.OfType<VForm>().Where(f => f != Poste.Principale).ToList())
-						F.Close();
+					foreach (VForm F in Application.OpenForms.OfType<VForm>().Where(f => f != Poste.Principale).ToList())
+						F.Kill();
 					Poste.Deconnecter();
 				}
 			}

@@ -401,8 +401,9 @@ namespace Rensaren.Tests
 
 		/// <summary>
 		/// Backup: the service's dump (BACKUP NOW) is downloaded into the folder chosen in SaveBDD.
-		/// Restore: that file, chosen in RestoreBDD, with the password and the warning confirmed,
-		/// is uploaded and restored by the service: a row written after the backup is gone.
+		/// Restore: that file, chosen in RestoreBDD, with the password (as the program stores it,
+		/// changed in ChangePassword) and the warning confirmed, is uploaded and restored by the
+		/// service: a row written after the backup is gone.
 		/// </summary>
 		[Fact]
 		public void LaSauvegardeEstRapatrieePuisRestauree()
@@ -424,11 +425,20 @@ namespace Rensaren.Tests
 					Assert.Contains("params_base", File.ReadAllText(Fichier));
 
 					Serveur.Sql("INSERT INTO params_base (no_params_base, params_key, params_value) VALUES (2, 'Apres', '2')");
+					Form Mdp = Ouvrir(typeof(BaseSetup.Profils.ChangePassword));
+					foreach (string Boite in new[] { "vTextBox1", "vTextBox2", "vTextBox3" })
+						Champ<Control>(Mdp, Boite).Text = ServeurDeTest.MotDePasse;
+					Champ<Button>(Mdp, "vButtonTemplate1").PerformClick();
+					Assert.True(Poste.Attendre(() => Mdp.IsDisposed), "the password is not changed");
 					Form Restauration = Ouvrir(typeof(RestoreBDD));
 					Champ<RenraLix.AvFichier>(Restauration, "avFichier1").Fichier = Fichier;
 					Champ<Button>(Restauration, "vButtonTemplateOK").PerformClick();
 					LanveTo.FormPW MotDePasse = null;
 					Assert.True(Poste.Attendre(() => (MotDePasse = Application.OpenForms.OfType<LanveTo.FormPW>().FirstOrDefault(f => f.Visible)) != null), "no password asked");
+					// A wrong password is refused: the window stays, not accepted.
+					Champ<Control>(MotDePasse, "vTextBoxMdp").Text = "faux";
+					Champ<Button>(MotDePasse, "vButtonTemplateOK").PerformClick();
+					Assert.False(MotDePasse.IsDisposed || MotDePasse.DialogResult == DialogResult.OK, "a wrong password is accepted");
 					Champ<Control>(MotDePasse, "vTextBoxMdp").Text = ServeurDeTest.MotDePasse;
 					Champ<Button>(MotDePasse, "vButtonTemplateOK").PerformClick();
 					Assert.True(Poste.Attendre(() => Restauration.IsDisposed, 120000), "not restored");
@@ -437,8 +447,8 @@ namespace Rensaren.Tests
 				}
 				finally
 				{
-					Oui.Stop();
 					Fermer();
+					Oui.Stop();
 					Poste.Deconnecter();
 				}
 			}
@@ -482,7 +492,7 @@ namespace Rensaren.Tests
 
 		/// <summary>
 		/// Tech support mails the screenshot and the report to the support address through the
-		/// relay of the setting (here a stand-in on this machine).
+		/// relay of the machine setting that the login applies (here a stand-in on this machine).
 		/// </summary>
 		[Fact]
 		public void LeSupportRecoitLaCopieDEcran()
@@ -511,8 +521,9 @@ namespace Rensaren.Tests
 					}
 				}
 			}) { IsBackground = true }.Start();
-			string Avant = LogApplicatif.ListeLog.ServeurSMTPSupport;
-			LogApplicatif.ListeLog.ServeurSMTPSupport = "127.0.0.1";
+			Poste.Demarrer();
+			string Machine = Path.Combine(Poste.Dossier, "Local", "local-params.xml"), Avant = File.ReadAllText(Machine);
+			File.WriteAllText(Machine, Avant.Insert(Avant.LastIndexOf("</"), "<ParamsServeurSMTPSupport>127.0.0.1</ParamsServeurSMTPSupport>"));
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
 				Poste.Connecter(Serveur);
@@ -532,7 +543,7 @@ namespace Rensaren.Tests
 				finally
 				{
 					Oui.Stop();
-					LogApplicatif.ListeLog.ServeurSMTPSupport = Avant;
+					File.WriteAllText(Machine, Avant);
 					Smtp.Stop();
 					Fermer();
 					Poste.Deconnecter();

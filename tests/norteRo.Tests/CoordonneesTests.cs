@@ -29,8 +29,8 @@ namespace norteRo.Tests
 
 				Service.Lancer("5", Tache, "");
 
-				Assert.Equal("48.8640493 2.3310526", Convert.ToString(Service.Sql("SELECT lat::text || ' ' || lng::text FROM code_postal WHERE no_code_postal = 1")));
-				Assert.Equal("45.7675216 4.8341577", Convert.ToString(Service.Sql("SELECT lat::text || ' ' || lng::text FROM code_postal WHERE no_code_postal = 2")));
+				Assert.Equal("48.86404930 2.33105260", Convert.ToString(Service.Sql("SELECT lat::text || ' ' || lng::text FROM code_postal WHERE no_code_postal = 1")));
+				Assert.Equal("45.76752160 4.83415770", Convert.ToString(Service.Sql("SELECT lat::text || ' ' || lng::text FROM code_postal WHERE no_code_postal = 2")));
 				// Not found: left without coordinates; already located: not asked again.
 				Assert.Equal("0", Convert.ToString(Service.Sql("SELECT COUNT(*) FROM code_postal WHERE no_code_postal = 3 AND lat IS NOT NULL")));
 				Assert.Equal(3, Service.Geocodage.Adresses.Count);
