@@ -65,6 +65,39 @@ namespace FicheStock.Tests
 				Assert.True(Session.Journal.Length == 0, Session.Journal.ToString());
 			}
 		}
+		/// <summary>
+		/// The store box of the sheet shows the store's name: its list draws the store as its
+		/// Format names it, as a box holding the text "Paris" draws it (the box's DrawItem).
+		/// </summary>
+		[Fact]
+		public void LaCaseDesMagasinsMontreLeNomDuMagasin()
+		{
+			using (Session S = new Session())
+			{
+				FSMere Fiche = OuvrirFiche(S);
+				ComboBox Magasins = Session.Champ<ComboBox>(Session.Champ<RenraLix.AvMagasin>(Fiche, "avMagasin1"), "vComboBoxMagasins");
+				MelnoBex.VComboBox Texte = new MelnoBex.VComboBox { Font = Magasins.Font };
+				Texte.Items.Add("Paris");
+				Assert.Equal(Dessin(Texte), Dessin(Magasins));
+			}
+		}
+
+		/// <summary>The pixels of the first row of the box as it draws it.</summary>
+		static string Dessin(ComboBox Liste)
+		{
+			using (System.Drawing.Bitmap Image = new System.Drawing.Bitmap(200, 20))
+			{
+				using (System.Drawing.Graphics G = System.Drawing.Graphics.FromImage(Image))
+					typeof(ComboBox).GetMethod("OnDrawItem", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Liste,
+						new object[] { new DrawItemEventArgs(G, Liste.Font, new System.Drawing.Rectangle(0, 0, 200, 20), 0, DrawItemState.None) });
+				using (System.IO.MemoryStream Octets = new System.IO.MemoryStream())
+				{
+					Image.Save(Octets, System.Drawing.Imaging.ImageFormat.Bmp);
+					return Convert.ToBase64String(Octets.ToArray());
+				}
+			}
+		}
+
 			/// <summary>Opens the sheet on the model with the rows Donnees, shows the tab Nom and returns the rows of its list.</summary>
 		static string[] LignesDeLOnglet(string Donnees, string Nom, string Liste = "browse2")
 		{
@@ -179,7 +212,7 @@ INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, s
 			Contient(LignesDeLOnglet(@"
 INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (2, 'M002', 'duo', 1, 1);
 INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (2, 2, 'duo bleu');
-INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, stock, pa) VALUES (3, 2, 1, 1, 1, 18);
+INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std, pa) VALUES (3, 2, 1, 1, 1, 18);
 INSERT INTO lot (no_lot, no_critmod, qte) VALUES (1, 2, 1);
 INSERT INTO lotprix (no_lotprix, no_lot, no_article, no_tarification, pv) VALUES (1, 1, 3, 16384, 40);
 INSERT INTO lotcomposant (no_lotcomposant, no_lotprix, no_critmod, no_libtaille, qte) VALUES (1, 1, 1, 1, 2);", "Lots"), "m002");

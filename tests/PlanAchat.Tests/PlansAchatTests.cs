@@ -42,6 +42,23 @@ namespace PlanAchat.Tests
 			Assert.True(Liste2.SelectValide());
 		}
 
+		/// <summary>"Plan d'achat" on the plan so named: its editor.</summary>
+		static SaisiePLan OuvrirEditeur(PlanDAchat Liste, string Libelle)
+		{
+			Choisir(Liste, Libelle);
+			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
+			return Poste.Fenetre<SaisiePLan>();
+		}
+
+		/// <summary>"Saisie automatique" of the editor, on last sales.</summary>
+		static SaisieAuto SaisieAutomatique(SaisiePLan Editeur)
+		{
+			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
+			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			return Auto;
+		}
+
 		/// <summary>
 		/// "Stock|Plans d'achats|Plans d'achats" and "Budget et Achats" are hidden before the login
 		/// and shown behind it to a profile holding the right to read the plans.
@@ -114,16 +131,12 @@ namespace PlanAchat.Tests
 		public void LEditeurSeRemplitParLaSaisieAutomatique()
 		{
 			PlanDAchat Liste = Ouvrir();
-			Choisir(Liste, "Plan ete");
-			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
-			SaisiePLan Editeur = Poste.Fenetre<SaisiePLan>();
+			SaisiePLan Editeur = OuvrirEditeur(Liste, "Plan ete");
 			Listes.BListView Totaux = Poste.Champ<Listes.BListView>(Editeur, "bListDonneeT");
 			Assert.True(Poste.Attendre(() => Totaux.Items.Count > 7 && Convert.ToString(Totaux.Items[7].data[2].donnee) == "20"), "l'éditeur ne lit pas le plan " + Poste.Journal);
 			Assert.Equal(400m, Convert.ToDecimal(Totaux.Items[7].data[1].donnee));
 
-			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
-			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
-			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			SaisieAuto Auto = SaisieAutomatique(Editeur);
 			Poste.Champ<RadioButton>(Auto, "vPlusmoins").Checked = true;
 			Poste.Champ<MelnoBex.VNumericUpDown>(Auto, "vNPlusMoins").Value = 10;
 			Poste.Cliquer(Poste.Champ<Control>(Auto, "vOk"));
@@ -132,14 +145,32 @@ namespace PlanAchat.Tests
 			Assert.Equal("11 220 2", Convert.ToString(_Poste.Sql("SELECT dp.qtesai || ' ' || round(dp.pasai) || ' ' || e.maj FROM detplan dp JOIN entplan e ON e.no_entplan = dp.no_entplan WHERE dp.no_detplan = 1")));
 			Assert.True(Poste.Attendre(() => Convert.ToString(Totaux.Items[7].data[2].donnee) == "11"), "le budget de l'éditeur n'est pas relu " + Poste.Journal);
 		}
+		/// <summary>
+		/// "Saisie automatique" on a new plan (the draft: no line yet, no entry level) validates it
+		/// with nothing to copy (the update of its missing line failed: 0x01000060).
+		/// </summary>
+		[Fact]
+		public void LaSaisieAutomatiqueValideUnNouveauPlan()
+		{
+			PlanDAchat Liste = Ouvrir();
+			SaisiePLan Editeur = OuvrirEditeur(Liste, "Brouillon");
+			Assert.True(Poste.Attendre(() => Poste.Champ<Listes.BListView>(Editeur, "bListDonneeT").Items.Count > 7), "l'éditeur ne lit pas le plan " + Poste.Journal);
+			SaisieAuto Auto = SaisieAutomatique(Editeur);
+			Poste.Cliquer(Poste.Champ<Control>(Auto, "vOk"));
+
+			Assert.True(Poste.Attendre(() => Auto.IsDisposed || !Auto.Visible), "la saisie automatique échoue " + Poste.Journal);
+			Assert.Equal("2", Convert.ToString(_Poste.Sql("SELECT maj FROM entplan WHERE no_entplan = 2")));
+		}
 			/// <summary>
 		/// "Budget et Achats" (AffichagePlan) shows the profile's current plan (option
-		/// PlanAchatDefaut): the budget 400 / 20, what is left of it after the goods received
-		/// (120 / 6) and the orders still due (80 / 4): 200 / 10.
+		/// PlanAchatDefaut), of the latest collection (no next one: no end date): the budget 400 /
+		/// 20, what is left of it after the goods received (120 / 6) and the orders still due
+		/// (80 / 4): 200 / 10.
 		/// </summary>
 		[Fact]
 		public void LeBudgetDuPlanCourantFaceAuxAchats()
 		{
+			_Poste.Sql("DELETE FROM collection WHERE no_collection = 3");
 			_Poste.Sql("INSERT INTO params_profil (no_params_profil, no_profil, params_key, params_value) VALUES (1, '1', 'PlanAchatDefaut', '1')");
 			_Poste.Connecter(new Rights(CSTRights.PLanAchat_read));
 			Assert.Equal("1", InfoPlan.PlanAchatDefaut);
@@ -194,16 +225,12 @@ namespace PlanAchat.Tests
 		public void LeBudgetSaisiSurLesTotauxEstEnregistre()
 		{
 			PlanDAchat Liste = Ouvrir();
-			Choisir(Liste, "Plan ete");
-			Poste.Champ<Button>(Liste, "vButton1").PerformClick();
-			SaisiePLan Editeur = Poste.Fenetre<SaisiePLan>();
+			SaisiePLan Editeur = OuvrirEditeur(Liste, "Plan ete");
 			Listes.BListView Totaux = Poste.Champ<Listes.BListView>(Editeur, "bListDonneeT");
 			Assert.True(Poste.Attendre(() => Totaux.Items.Count > 7), "l'éditeur ne lit pas le plan " + Poste.Journal);
 			// Such a plan has no list to select in: its totals open to entry once the selection is
 			// read again, as after an automatic entry (copy of last sales).
-			Poste.Champ<Button>(Editeur, "vBAuto").PerformClick();
-			SaisieAuto Auto = Poste.Fenetre<SaisieAuto>();
-			Poste.Champ<MelnoBex.AvComboBoxEnum>(Auto, "avTypeReport").SelectedItem = RepCommon.ListReport.Ventes;
+			SaisieAuto Auto = SaisieAutomatique(Editeur);
 			Poste.Cliquer(Poste.Champ<Control>(Auto, "vOk"));
 			Assert.True(Poste.Attendre(() => Totaux.SaisieBox && Convert.ToString(Totaux.Items[7].data[2].donnee) == "10"), "le plan n'est pas ouvert à la saisie " + Poste.Journal);
 

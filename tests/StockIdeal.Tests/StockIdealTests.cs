@@ -66,23 +66,24 @@ namespace StockIdeal.Tests
 
 		/// <summary>
 		/// "Réapprovisionnement": the panel (saved priorities, the default) lists the stores as
-		/// senders and receivers, checked as the profile saved them, and their order when the user
-		/// forces it; "Valider"
-		/// sends 076's TacheCronReappro to the server (LAUNCHCRON new), which transfers to store 1
-		/// the 3 it lacks from store 2, and the window closes.
+		/// senders and receivers, all checked by the user, and their order when the user forces
+		/// it; "Valider" saves them as the profile's priorities, one row a store however often the
+		/// window saves them (it saves on Valider and on closing: a row each time), and sends
+		/// 076's TacheCronReappro to the server (LAUNCHCRON new), which transfers to store 1 the 3
+		/// it lacks from store 2, and the window closes.
 		/// </summary>
 		[Fact]
 		public void LeReapproEstLanceSurLeServeur()
 		{
-			// The profile's saved priorities: both stores send and receive (flag 1 + 2), store 1 first.
-			_Poste.Sql("INSERT INTO priomagasin (no_priomagasin, no_profil, no_magasin, prioemetteur, priorecepteur, flag) VALUES (1, 1, 1, 0, 0, 3), (2, 1, 2, 1, 1, 3)");
 			Connecter();
 			_Poste.Item(typeof(SaisieReappro)).PerformClick();
 			SaisieReappro Fenetre = Poste.Fenetre<SaisieReappro>();
 			Reappro Panneau = Poste.Champ<Reappro>(Fenetre, "reappro1");
 			Listes.BListView Emetteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagE");
 			Listes.BListView Recepteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagR");
-			Assert.True(Poste.Attendre(() => Emetteurs.Items.Count == 2 && Recepteurs.Items.Count == 2 && Emetteurs.Items.Cast<Listes.BListViewItem>().All(i => i.data[0].Check == CheckState.Checked)), "les magasins ne sont pas listés " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Emetteurs.Items.Count == 2 && Recepteurs.Items.Count == 2), "les magasins ne sont pas listés " + Poste.Journal);
+			Emetteurs.CheckBoxAll(Emetteurs.Columns[0]);
+			Recepteurs.CheckBoxAll(Recepteurs.Columns[0]);
 
 			// The user orders the stores himself: the panel shows the senders' and receivers' order.
 			Poste.Champ<RadioButton>(Panneau, "vRadioButtonForcePrioMag").Checked = true;
@@ -93,6 +94,7 @@ namespace StockIdeal.Tests
 			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre reste ouverte " + Poste.Journal);
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) == "12>11:3"),
 				Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) + Poste.Journal);
+			Assert.Equal("1:3 2:3", Convert.ToString(_Poste.Sql("SELECT string_agg(no_magasin || ':' || flag, ' ' ORDER BY no_magasin) FROM priomagasin")));
 		}
 
 		/// <summary>
@@ -123,14 +125,26 @@ namespace StockIdeal.Tests
 		}
 
 		/// <summary>
-		/// "Journal des alertes" lists the articles in alert (alerte_article, as the scan leaves
-		/// them) with their alert and model; an alert record no longer in alert is not listed.
+		/// "Journal des alertes" lists the articles the server's scan puts in alert: an alert on
+		/// 25 % of the stock dated two days ago (as AlertesModif saves it); store 2 sold 4 of its
+		/// article since then, over a quarter of its stock before them (10 + 4), store 1 sold
+		/// nothing. The server's hourly top (RepDaemon.TopHoraire, from its planner) ticks 076's
+		/// ScanStockIdealAlerts, which scans once the count reaches IntervalleVerifAlertesStock
+		/// (3 hours by default); the journal then lists store 2's article.
 		/// </summary>
 		[Fact]
-		public void LeJournalListeLesArticlesEnAlerte()
+		public void LeJournalListeLesArticlesQueLeServeurMetEnAlerte()
 		{
-			_Poste.Sql("INSERT INTO alerte (no_alerte, libelle, date, type_alerte, valeur) VALUES (1, 'Ventes fortes', now(), 0, '')");
-			_Poste.Sql("INSERT INTO alerte_article (no_alerte_article, no_alerte, no_article, date_debut, enalerte) VALUES (1, 1, 11, now(), true), (2, 1, 12, now(), false)");
+			_Poste.Sql("INSERT INTO alerte (no_alerte, libelle, date, type_alerte, valeur) VALUES (1, 'Ventes fortes', current_date - 2, 0, '"
+				+ new norteRo.StockMini.ParamsAlerte { Coefficient = 0.25m }.ToXml().Replace("'", "''") + "')");
+			_Poste.Sql("INSERT INTO detvte (no_detvte, no_article, qt_vte, maj, date_vte) VALUES (1, 12, 4, 2, now())");
+			for (int Heure = 1; Heure <= 3; Heure++)
+			{
+				Assert.Equal(0L, _Poste.Sql("SELECT COUNT(*) FROM alerte_article"));
+				_Poste.Serveur.Daemon.TopHoraire();
+			}
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || enalerte, ' ') FROM alerte_article")) == "12:true"),
+				Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || enalerte, ' ') FROM alerte_article")) + Poste.Journal);
 			Connecter();
 			_Poste.Item(typeof(StockAlerte.JournalAlertes)).PerformClick();
 			StockAlerte.JournalAlertes Journal = Poste.Fenetre<StockAlerte.JournalAlertes>();
@@ -139,6 +153,7 @@ namespace StockIdeal.Tests
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "le journal ne se remplit pas " + Poste.Journal);
 			Assert.Equal("Ventes fortes", Poste.Textes(Lignes, 0)[0]);
 			Assert.Equal("M1", Poste.Textes(Lignes, 1)[0]);
+			Assert.Equal("Nord", Poste.Textes(Lignes, 3)[0]);
 		}
 	}
 }

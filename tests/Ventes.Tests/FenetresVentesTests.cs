@@ -56,6 +56,10 @@ namespace Ventes.Tests
 			Assert.False(Item.Visible);
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Read_CA_Vente));
 			Assert.True(Item.Visible);
+			// NULLs that db/schema.sql allows: no realised amount, a store without currency (and the
+			// day has no objective).
+			_P.Sql("UPDATE entvte SET ca_reel = NULL");
+			_P.Sql("UPDATE magasin SET no_monnaies = NULL");
 			ListeVentes F = _P.Ouvrir<ListeVentes>();
 			Browse.Browse Jours = Poste.Champ<Browse.Browse>(F, "browse1");
 			Assert.True(Poste.Attendre(() => Jours.Items.Count == 1), "journée non listée " + Poste.Journal);
@@ -63,6 +67,11 @@ namespace Ventes.Tests
 			Browse.Browse Debits = Poste.Champ<Browse.Browse>(F, "browse2");
 			Assert.True(Poste.Attendre(() => Debits.Items.Count == 2), "débits non listés " + Poste.Journal);
 			Assert.Equal(new[] { "10", "11" }, Enumerable.Range(0, 2).Select(i => Convert.ToString(Debits.GetChampDeReference(i))).OrderBy(n => n));
+			// Every cell of both lists formatted as their drawing does (its error closed the client).
+			foreach (Browse.Browse Liste in new[] { Jours, Debits })
+				foreach (Listes.BColumnHeader Colonne in Liste.Columns)
+					for (int i = 0; i < Liste.Items.Count; i++)
+						Liste.Items[i].data[Colonne.Index].formatText(Colonne);
 		}
 
 		/// <summary>
@@ -195,8 +204,8 @@ namespace Ventes.Tests
 		[Fact]
 		public void UneVenteMassiveEstSaisieEtListee()
 		{
-			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1)");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
 			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000050', 0)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 1)");

@@ -21,22 +21,28 @@ namespace Ventes.Tests
 		{
 			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E')");
 			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
-			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1)");
+			// The store's number is not its code (the till reads it by number).
+			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (2, 1, 'NORD', 'lille', 1, 1)");
 			// Payment modes by their behaviour flag (039 ComportementReglement): cash Espece Positif
-			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin).
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097153), (2, 1, 'CQ', 'cheque', 2621440), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456), (5, 1, 'CB', 'carte', 3145729)");
+			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin);
+			// the short label the ticket prints, as the payment-mode window writes it ('' when left empty).
+			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'ES', 'especes', 'Espèces', 2097153), (2, 1, 'CQ', 'cheque', 'Chèque', 2621440), (3, 1, 'RE', 'rendu', 'Rendu', 73400320), (4, 1, 'FT', 'fin', '', 268435456), (5, 1, 'CB', 'carte', 'Carte', 3145729)");
 			// Two articles of one sub-family, their barcodes and prices in the default pricing.
 			_P.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'textile')");
 			_P.Sql("INSERT INTO famille (no_famille, no_rayon, code_famille, code_rf, libelle) VALUES (1, 1, '1', '11', 'hauts')");
 			_P.Sql("INSERT INTO sous_famille (no_sous_famille, no_famille, code_rfs, libelle) VALUES (1, 1, '111', 'chemises')");
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1), (6, 'M6', 'pull', 1)");
 			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (7, 'M')");
-			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (5, 5, 'veste bleue'), (6, 6, 'pull gris')");
+			// Levels not given are a level of empty label, as 079's model import writes them.
+			_P.Sql("INSERT INTO niveau1 (no_niveau1, libelle) VALUES (1, ''); INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, ''); INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, ''); INSERT INTO niveau4 (no_niveau4, libelle) VALUES (1, '')");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (5, 5, 'veste bleue', 1, 1, 1, 1), (6, 6, 'pull gris', 1, 1, 1, 1)");
 			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000052', 15), (60, '3000000000069', 15)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7), (60, 6, 7)");
-			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, stock) VALUES (500, 5, 7, 1, 4), (600, 6, 7, 1, 4)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (500, 5, 7, 2, 4), (600, 6, 7, 2, 4)");
 			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 500, 30), (2, 16384, 600, 12.5)");
-			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin, commissionne) VALUES (16384, 1, 'MARTIN', 'paul', 1, 'O')");
+			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin, commissionne) VALUES (16384, 1, 'MARTIN', 'paul', 2, 'O')");
+			// The profile's default cashier, as Système|Paramétrages saves it.
+			_P.Sql("INSERT INTO params_profil (no_params_profil, no_profil, params_key, params_value) VALUES (1, '1', 'paramscassierprofil', 'True'), (2, '1', 'cassierdefautprofile', '16384')");
 		}
 
 		/// <summary>Texts of the message boxes the till showed (closed by _Boites).</summary>
@@ -103,13 +109,16 @@ namespace Ventes.Tests
 			foreach (string F in _Fichiers)
 				try { System.IO.File.Delete(F); } catch (System.IO.IOException) { }
 			if (_Boites != null) _Boites.Dispose();
+			// The till first, so that its starter (AutoVente, its owner) then closes too.
+			foreach (StandardVentes V in Application.OpenForms.OfType<StandardVentes>().ToArray())
+				V.Kill();
 			_P.Dispose();
 			_Terminal.Dispose();
 		}
 
 		/// <summary>
 		/// Ventes|Vendre from the menu behind the login: AutoVente resumes today's day of the post's
-		/// store and till, OVentes starts the sale (InitNewDebit with the till's cashier), two
+		/// store and till, OVentes starts the sale (InitNewDebit with the profile's default cashier), two
 		/// barcodes are scanned through 067 QueVeuxTu (42.50) and shown on the customer display,
 		/// an unknown barcode is warned about and adds nothing, a cheque left at zero keeps the sale
 		/// short of its total so the end code is refused, a card pays 20.00 through the terminal
@@ -120,7 +129,7 @@ namespace Ventes.Tests
 		[Fact]
 		public void UneVenteEstSaisieEtPayee()
 		{
-			_P.Sql("UPDATE profil SET no_magasin = 1");
+			_P.Sql("UPDATE profil SET no_magasin = 2");
 			// A cashier holding every right: no password is asked.
 			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
 			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
@@ -139,15 +148,14 @@ namespace Ventes.Tests
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.SystemCancel();
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.EndExecute();
 			ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.BeginExecute(ObnoTor.WindowsManager.Manager.MainWindow);
-			quaveZa.ParamVente.OptionVente.AutoCaissier = true;
-			quaveZa.ParamVente.OptionVente.No_Caissier = "16384";
-			quaveZa.ParamVente.OptionVente.Code_Magasin = "1";
 			FermerLesMessages();
 			Assert.True(_P.Item(typeof(AutoVente)).Visible);
 			_P.Ouvrir<AutoVente>();
 			StandardVentes V = Poste.Fenetre<StandardVentes>();
 			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
 			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			// The till's store: the service's (none here), else the post's token's (the profile's).
+			Assert.Equal("2", O.InfoVente.No_Magasin);
 			// The cashier's commission status, read from the salesperson's row when the sale starts.
 			Assert.Equal('O', O.InfoVente.Vendeur.Commissionne);
 			Scanner(V, O, "3000000000052");
@@ -193,7 +201,32 @@ namespace Ventes.Tests
 			Assert.Equal(20m, Convert.ToDecimal(_P.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1 AND m.no_reglement = 5")));
 			// Paid in cash: the drawer is kicked and the ticket printed on their ports.
 			Assert.True(Poste.Attendre(() => Lire(Tiroir).Length > 0), "tiroir non ouvert " + Poste.Journal);
-			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m))), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m)) && Lire(Ticket).Contains("Especes ")), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// With no default cashier in the settings (the default), the till asks for the cashier;
+		/// once typed, the sale's total shows the currency of the day's store.
+		/// </summary>
+		[Fact]
+		public void LeCaissierSaisiVendDansLaMonnaieDuMagasin()
+		{
+			_P.Sql("DELETE FROM params_profil");
+			_P.Sql("UPDATE profil SET no_magasin = 2");
+			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			FermerLesMessages();
+			_P.Ouvrir<AutoVente>();
+			StandardVentes V = Poste.Fenetre<StandardVentes>();
+			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "CodeCassier"), "pas de caissier demandé: " + Poste.Champ<object>(O, "_PhaseDeVente") + " journal " + Poste.Journal);
+			V.ValeurCaissier = "16384";
+			Poste.Gestionnaire(V.ControlCaissier, "OnValidated", EventArgs.Empty);
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "3000000000052");
+			Assert.True(Poste.Attendre(() => Poste.Champ<Control>(V, "vLMontant").Text.StartsWith(string.Format("{0:n2}", 30m))), "total: " + Poste.Champ<Control>(V, "vLMontant").Text + " journal " + Poste.Journal);
+			Assert.EndsWith(" E", Poste.Champ<Control>(V, "vLMontant").Text);
 		}
 	}
 }

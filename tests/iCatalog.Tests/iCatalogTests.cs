@@ -42,7 +42,7 @@ namespace iCatalog.Tests
 			_Poste.Serveur.Daemon.Prepare();
 			// The service serves store 1 (its configuration's store, which the client reads at
 			// the login as CurrentService.NoMagasin).
-			_Poste.Serveur.Daemon.Config.RemoteConfiguration.NoMagasin = "1";
+			RepGestionBase.Tests.BaseServeur.ReglerService(_Poste.Serveur.Daemon, Service => Service.NoMagasin = "1");
 		}
 
 		void Connecter()
@@ -150,14 +150,27 @@ namespace iCatalog.Tests
 			Assert.True(Poste.Attendre(() => Poste.Textes(Lignes, 0).Contains("Boutique")), string.Join(", ", Poste.Textes(Lignes, 0)));
 		}
 
-		/// <summary>"Gestion des canevas" lists the site templates (si_template).</summary>
+		/// <summary>
+		/// "Gestion des canevas": its create button opens TemplateModif, whose template is saved
+		/// (si_template) and listed.
+		/// </summary>
 		[Fact]
-		public void LaListeDesCanevasMontreLesCanevas()
+		public void UnCanevasCreeEstEnregistreEtListe()
 		{
-			_Poste.Sql("INSERT INTO si_template (no_si_template, libelle, domain_name, path) VALUES (1, 'classique', 'modeles.test', 'classique/')");
 			Connecter();
 			_Poste.Item(typeof(TemplatesList)).PerformClick();
 			TemplatesList Liste = Poste.Fenetre<TemplatesList>();
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, "vButtonCreate").PerformClick();
+			Form Conteneur;
+			TemplateModif Canevas = Fiche<TemplateModif>(Avant, out Conteneur);
+			Poste.Champ<Control>(Canevas, "schemaTextBoxLibelle").Text = "Classique";
+			Poste.Champ<Control>(Canevas, "schemaTextBoxDomaine").Text = "Modeles.test";
+			Poste.Champ<Control>(Canevas, "schemaTextBoxChemin").Text = "classique/";
+			Poste.Champ<Button>(Conteneur, "vButtonOk").PerformClick();
+
+			Assert.True(Poste.Attendre(() => Conteneur.IsDisposed || !Conteneur.Visible), "la fiche reste ouverte " + Poste.Journal);
+			Assert.Equal("modeles.test:classique/", Convert.ToString(_Poste.Sql("SELECT domain_name || ':' || path FROM si_template WHERE libelle = 'Classique'")));
 			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse");
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste reste vide " + Poste.Journal);
 			Assert.Equal("modeles.test", Poste.Textes(Lignes, 1)[0], StringComparer.OrdinalIgnoreCase);
@@ -464,7 +477,7 @@ namespace iCatalog.Tests
 		public void LeColisEnvoyeTermineLaCommande()
 		{
 			Commande();
-			_Poste.Sql("UPDATE article SET stock = 5 WHERE no_article = 11");
+			_Poste.Sql("UPDATE article SET std = 5 WHERE no_article = 11");
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
 			// The payment type a web sale is settled with (077 Colis: reglement 393216).
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (393216, 1, 'Commande internet', 'WEB', 0)");
@@ -473,8 +486,7 @@ namespace iCatalog.Tests
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			_Poste.Sql("UPDATE si_site SET flags = " + (int)sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled + " WHERE no_si_site = 1");
 			Connecter();
-			_Poste.Serveur.Daemon.Config.RemoteConfiguration.SmtpHost = "127.0.0.1";
-			_Poste.Serveur.Daemon.Config.RemoteConfiguration.SmtpPort = _Smtp.Port;
+			RepGestionBase.Tests.BaseServeur.ReglerService(_Poste.Serveur.Daemon, Service => { Service.SmtpHost = "127.0.0.1"; Service.SmtpPort = _Smtp.Port; });
 			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
 			ListeCdeInternet Liste = Poste.Fenetre<ListeCdeInternet>();
 			Listes.BListView Lignes = Poste.Champ<Listes.BListView>(Liste, "browseCdes");
