@@ -2248,8 +2248,9 @@ namespace Rensaren
 				
 				Parametre.CurrentUser.Params = lNewUserParam.Load (new DesignProgress.Traitment(), null, null, "", "");
 				// The base's settings (the messages' level among them) are read at the login: until
-				// then the messages keep the client's own level, as set at start.
-				Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"] = LogType.Error;
+				// then, unless the machine's file names it, the messages keep the client's own level.
+				if (Equals (Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"], Parametre.Params.Set ["ParamsVegaLogsMsg"].DefaultValue))
+					Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"] = LogType.Error;
 				
 				Handle_LinkQuality (LienSGBDM.SGBDM.Replicateur, 0);
 				Handle_LinkConnection (LienSGBDM.SGBDM.Replicateur, 0);
