@@ -2247,6 +2247,10 @@ namespace Rensaren
 				RepGestionBase.ParamStock lNewUserParam = new RepGestionBase.ParamStock (Parametre.Params.Set);
 				
 				Parametre.CurrentUser.Params = lNewUserParam.Load (new DesignProgress.Traitment(), null, null, "", "");
+				// The base's settings (the messages' level among them) are read at the login: until
+				// then, unless the machine's file names it, the messages keep the client's own level.
+				if (Equals (Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"], Parametre.Params.Set ["ParamsVegaLogsMsg"].DefaultValue))
+					Parametre.CurrentUser.Params ["ParamsVegaLogsMsg"] = LogType.Error;
 				
 				Handle_LinkQuality (LienSGBDM.SGBDM.Replicateur, 0);
 				Handle_LinkConnection (LienSGBDM.SGBDM.Replicateur, 0);

@@ -57,7 +57,8 @@ namespace BaseSetup.Tests
 		/// <summary>
 		/// A rate is made on a tax of the country, not on the country's row: with the country row
 		/// chosen the rates' create button is off; with the tax chosen, the rate window takes the
-		/// tax and the rate is written on it.
+		/// tax and the rate typed with decimals (5,5 %: the scale db/schema.sql gives it) is
+		/// written on it as a fraction and read back as typed.
 		/// </summary>
 		[Fact]
 		public void UnTauxEstCreeSurLaTaxeDuPays()
@@ -82,9 +83,14 @@ namespace BaseSetup.Tests
 			RenraLix.AvRecherche Taxe = Session.Champ<RenraLix.AvRecherche>(Fenetre.GetContain(), "avRechercheTaxe");
 			Assert.True(Session.Attendre(() => Taxe.Text != ""), "la taxe n'est pas reprise " + Session.Journal);
 			Assert.Equal("7", Taxe.Choix);
-			Session.Champ<LienSGBDM.UIs.SchemaNumericUpDown>(Fenetre.GetContain(), "schemaNumericUpDown1").Value = 20;
+			MelnoBex.VNumericUpDown Taux = Session.Champ<MelnoBex.VNumericUpDown>(Fenetre.GetContain(), "schemaNumericUpDown1");
+			string Tape = 5.5m.ToString("N2", System.Globalization.CultureInfo.CurrentCulture);
+			Session.Champ<TextBox>(Taux, "vTextBox1").Text = Tape;
+			Taux.ForceSaisie();
 			Session.Valider(Fenetre);
-			Assert.Equal(0.2m, _S.Sql("SELECT taux FROM tauxtaxe WHERE no_taxe = 7"));
+			Assert.Equal(0.055m, _S.Sql("SELECT taux FROM tauxtaxe WHERE no_taxe = 7"));
+			ParamTauxTaxeModif Relue = _S.Relire<ParamTauxTaxeModif>(_S.Sql("SELECT no_tauxtaxe FROM tauxtaxe WHERE no_taxe = 7"));
+			Assert.Equal(Tape, Session.Champ<TextBox>(Session.Champ<MelnoBex.VNumericUpDown>(Relue, "schemaNumericUpDown1"), "vTextBox1").Text);
 		}
 
 		/// <summary>
