@@ -211,7 +211,7 @@ namespace TechUtils.Tests
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task TheSearchForPsqlEndsOnATreeWhoseFolderLinksLoopBack()
+        public void TheSearchForPsqlEndsOnATreeWhoseFolderLinksLoopBack()
         {
             // As /usr/lib/llvm-14/build/{Release,Debug+Asserts} -> .. on Debian
             string Arbre = Path.Combine(_Dir, "usr");
@@ -222,8 +222,9 @@ namespace TechUtils.Tests
 
             System.Threading.Tasks.Task<object> Recherche = System.Threading.Tasks.Task.Run(() => LookForFile.Invoke(new RestoreBDD(), new object[] { Arbre, "psql" }));
 
-            Assert.Same(Recherche, await System.Threading.Tasks.Task.WhenAny(Recherche, System.Threading.Tasks.Task.Delay(TimeSpan.FromSeconds(30))));
-            Assert.Equal("", await Recherche);
+            // Waited for here: an await would resume on the window's synchronisation context, which nothing pumps
+            Assert.True(Recherche.Wait(TimeSpan.FromSeconds(30)), "the search does not end");
+            Assert.Equal("", Recherche.Result);
         }
 
         [Fact]
