@@ -115,8 +115,8 @@ namespace LectureCodeBarres.Tests
 		/// </summary>
 		[Theory]
 		[InlineData("4006381333931", "article 100/11/M10/rouge/4006381333931")]
-		[InlineData("2000000000015", "bon 20/15/€/2030-06-30")]
-		[InlineData("3000000000014", "carte 30/50/€/1")]
+		[InlineData("2000000000015", "bon 20/15.00/€/2030-06-30")]
+		[InlineData("3000000000014", "carte 30/50.00/€/1")]
 		[InlineData("4000000000013", "client 41/40/martin/lyon")]
 		[InlineData("esp", "reglement 50/espèces")]
 		[InlineData("jup", "sous-famille 60/jupes")]

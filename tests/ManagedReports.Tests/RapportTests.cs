@@ -99,7 +99,7 @@ namespace ManagedReports.Tests
             Assert.Equal("Euro", Set.LibelleMonnaie);
 
             Stat Graphe = R.MakeSyntheticGraph(Set, null, ReportOptions.PrimaryHistogramme);
-            Assert.Equal(new[] { "ΣCA: NORD 180.5, SUD 200", "ΣArticles: NORD 6, SUD 4" },
+            Assert.Equal(new[] { "ΣCA: NORD 180.50, SUD 200.00", "ΣArticles: NORD 6, SUD 4" },
                 Graphe.Series.Select(S => S.Name + ": " + string.Join(", ", S.OrderBy(D => D.Legende).Select(D => D.Legende + " " + D.Valeur))).ToArray());
         }
 

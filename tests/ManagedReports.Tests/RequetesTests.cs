@@ -72,7 +72,7 @@ namespace ManagedReports.Tests
 
             Assert.Equal(new[] { "t1.date ::date", "null", "COUNT(t1.no_compterpassage)" },
                 Plan.Queries.Single(Q => Q.FromClause == "compterpassage AS t1").GetSelectFieldsCopy().Select(f => f.Trim()).ToArray());
-            Assert.Equal(new[] { "2023-03-07 80 ", "2023-03-08 250 ", "2024-03-05 150.5 3", "2024-03-06 230 2", "2024-03-07  1" },
+            Assert.Equal(new[] { "2023-03-07 80.00 ", "2023-03-08 250.00 ", "2024-03-05 150.50 3", "2024-03-06 230.00 2", "2024-03-07  1" },
                 Set.Where(L => L.Level == 1).Select(L => ((DateTime)L.Key).ToString("yyyy-MM-dd") + " " + RapportTests.Valeur(L, RapportTests.Colonne(R, 0)) + " " + RapportTests.Valeur(L, RapportTests.Colonne(R, 1))).OrderBy(s => s).ToArray());
         }
     }

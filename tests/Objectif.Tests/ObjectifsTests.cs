@@ -116,7 +116,7 @@ namespace Objectif.Tests
 
 			Saisir(F, L, J2, 250m);
 			Poste.Gestionnaire(F, "vOk_Click", null, EventArgs.Empty);
-			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT ca_prev FROM objectif WHERE no_magasin = 1 AND date_vte = '" + J(J2) + "'")) == "250"), "the target is not saved " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT ca_prev FROM objectif WHERE no_magasin = 1 AND date_vte = '" + J(J2) + "'")) == "250.00"), "the target is not saved " + Poste.Journal);
 			// Closed once the saved month is read again, the window leaves no upper header behind.
 			Assert.True(Poste.Attendre(() => !Poste.Champ<ManageObjectifs>(F, "_CurrentObjectifs").HasBeenModified));
 			Poste.Gestionnaire(F, "vFermer_Click", null, EventArgs.Empty);
@@ -142,7 +142,7 @@ namespace Objectif.Tests
 
 			Saisir(F, L, J1, 180m);
 			Poste.Gestionnaire(F, "vOk_Click", null, EventArgs.Empty);
-			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT ca_prev FROM objectifs_vendeur WHERE no_vendeur = 7 AND date_vte = '" + J(J1) + "'")) == "180"), "the target is not saved " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT ca_prev FROM objectifs_vendeur WHERE no_vendeur = 7 AND date_vte = '" + J(J1) + "'")) == "180.00"), "the target is not saved " + Poste.Journal);
 		}
 	}
 }
