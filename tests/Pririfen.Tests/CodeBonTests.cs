@@ -44,7 +44,7 @@ namespace Pririfen.Tests
 			Assert.True(Poste.Attendre(() => Fins == 2), "le bon n'est pas rendu " + Poste.Journal);
 			Assert.Null(Erreur);
 			QueVeuxTu.RetourBon Bon = Assert.IsType<QueVeuxTu.RetourBon>(Assert.Single(Recherche.Informations));
-			Assert.Equal("12.5|" + (int)RepCommon.TType_Bon.BonCadeaux + "|Pririfen|" + Code.Substring(2),
+			Assert.Equal("12.50|" + (int)RepCommon.TType_Bon.BonCadeaux + "|Pririfen|" + Code.Substring(2),
 				Convert.ToString(_Poste.Sql("SELECT concat_ws('|', b.montant, b.type_bon, b.libelle, c.code) FROM bon AS b JOIN code AS c ON (c.no_code = b.no_code) WHERE b.no_bon = " + Bon.No_Bon)));
 			Caisse.Kill();
 		}
