@@ -1870,12 +1870,13 @@ CREATE TABLE palierguelte (
   PRIMARY KEY (no_palierguelte)
 );
 
--- 017 LPrix_Solde
+-- 017 LPrix_Solde; 019 PlanSoldeBis (flag)
 CREATE TABLE prix_solde (
   no_prix_solde bigint NOT NULL,
   no_entsol bigint,
   no_tarification bigint,
   no_article bigint,
+  flag integer DEFAULT 0,
   pvs numeric(15,2),
   quarantaine integer NOT NULL DEFAULT 0,
   PRIMARY KEY (no_prix_solde)
