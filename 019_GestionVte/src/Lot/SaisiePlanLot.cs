@@ -161,7 +161,7 @@ namespace GestionVte.Lot
 			avListeRecherCriteres1.SQLAddWhere = string.Format("m.flag & {0} = {1}", 15, 0);
 			global::Browse.AutoFormat.ForceFormat(this.b2CodeModele, FormatHeaderType.Code_Modele, new String[] { "m" });
 			global::Browse.AutoFormat.ForceFormat(this.b2Marque, FormatHeaderType.Marque, new String[] { "ma" });
-			global::Browse.AutoFormat.ForceFormat(this.b2Rfs, FormatHeaderType.Fournisseur, new String[] { "sf" });
+			global::Browse.AutoFormat.ForceFormat(this.b2Rfs, FormatHeaderType.Sous_famille, new String[] { "sf" });
 			global::Browse.AutoFormat.ForceFormat(this.b2Cat1, FormatHeaderType.Categorie1, new String[] { "c1" });
 			global::Browse.AutoFormat.ForceFormat(this.b2Cat2, FormatHeaderType.Categorie2, new String[] { "c2" });
 			global::Browse.AutoFormat.ForceFormat(this.b2Cat3, FormatHeaderType.Categorie3, new String[] { "c3" });
