@@ -12,14 +12,15 @@ namespace Listes
         public object Tag;
 
         /// <summary>
-        /// Formats the raw value for the column's display type. Null gives "". Any failure in a
+        /// Formats the raw value for the column's display type. Null, and the DBNull that 005 Browse
+        /// reads for a NULL column with GetValue, give "". Any failure in a
         /// format step is rethrown as a UEG_Exception, except in the procedure cases, which log the
         /// error and show the translated "Err.".
         /// </summary>
         public string formatText(BColumnHeader Column)
         {
             string result = "";
-            if (donnee != null)
+            if (donnee != null && !(donnee is DBNull))
             {
                 try
                 {
