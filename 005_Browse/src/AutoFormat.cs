@@ -495,8 +495,10 @@ namespace Browse
 #endregion
 				#region Prix
 				case FormatHeaderType.Prix:
-					// ChampSQL is not touched here, so the caller must set the price field.
-					// AutoColonnesPrix later finds these columns by their Prix casing.
+					// The caller sets the price field; the currency table's alias, when given,
+					// adds its symbol, the second field that PPrix reads.
+					if (a != null && alias.Length != 0 && alias[0].Length != 0)
+						a.ChampSQL += String.Format(", {0}.symbole", alias[0].Trim());
 					Column.FormatChamp	= Listes.ColumnCasing.Nom;
 					Column.procStyle	= RepCommon.ProcedureFormatage.PPrix;
 					break;
