@@ -300,7 +300,7 @@ namespace GestionVte.Lot
             this.bPv.ColForeColor = System.Drawing.Color.Black;
             this.bPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPv.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bPv.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bPv.IconPackImg = null;
             this.bPv.ListView = this.vListeQuantiteLot;
             this.bPv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -399,7 +399,7 @@ namespace GestionVte.Lot
             this.bTaille.ColForeColor = System.Drawing.Color.Black;
             this.bTaille.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTaille.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTaille.FormatChamp = Listes.ColumnCasing.Upper;
+            this.bTaille.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bTaille.IconPackImg = null;
             this.bTaille.ImageIndex = 0;
             this.bTaille.ListView = this.vListeQuantiteLot;
@@ -415,7 +415,7 @@ namespace GestionVte.Lot
             this.bPa.ColForeColor = System.Drawing.Color.Black;
             this.bPa.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPa.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPa.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bPa.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bPa.IconPackImg = null;
             this.bPa.ListView = this.vListeQuantiteLot;
             this.bPa.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -448,7 +448,7 @@ namespace GestionVte.Lot
             this.bNewPv.ColonneEdit = true;
             this.bNewPv.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bNewPv.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bNewPv.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bNewPv.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bNewPv.IconPackImg = null;
             this.bNewPv.ListView = this.vListeQuantiteLot;
             this.bNewPv.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -961,7 +961,7 @@ namespace GestionVte.Lot
             this.bTailleQte.ColForeColor = System.Drawing.Color.Black;
             this.bTailleQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bTailleQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bTailleQte.FormatChamp = Listes.ColumnCasing.Upper;
+            this.bTailleQte.FormatChamp = Listes.ColumnCasing.ProcString;
             this.bTailleQte.IconPackImg = null;
             this.bTailleQte.ImageIndex = 0;
             this.bTailleQte.ListView = this.vSaisieLotQuantite;
@@ -978,7 +978,7 @@ namespace GestionVte.Lot
             this.bPaQte.ColForeColor = System.Drawing.Color.Black;
             this.bPaQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPaQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPaQte.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bPaQte.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bPaQte.IconPackImg = null;
             this.bPaQte.InfoToolTip = "Prix d\'achat pour toutes les pièces";
             this.bPaQte.ListView = this.vSaisieLotQuantite;
@@ -995,7 +995,7 @@ namespace GestionVte.Lot
             this.bPvQte.ColForeColor = System.Drawing.Color.Black;
             this.bPvQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bPvQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bPvQte.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bPvQte.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bPvQte.IconPackImg = null;
             this.bPvQte.InfoToolTip = "Prix de ventes original pour toutes les quantités";
             this.bPvQte.ListView = this.vSaisieLotQuantite;
@@ -1032,7 +1032,7 @@ namespace GestionVte.Lot
             this.bNewPvQte.ColonneEdit = true;
             this.bNewPvQte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bNewPvQte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bNewPvQte.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bNewPvQte.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             this.bNewPvQte.IconPackImg = null;
             this.bNewPvQte.InfoToolTip = "Prix de vente du lot";
             this.bNewPvQte.ListView = this.vSaisieLotQuantite;
