@@ -972,12 +972,12 @@ CREATE TABLE entsol (
   PRIMARY KEY (no_entsol)
 );
 
--- 017 TEntsolMagasin
+-- 017 TEntsolMagasin: the link of a markdown plan to each of its stores (InstInsLien)
 CREATE TABLE entsolmagasin (
   no_magasin bigint NOT NULL,
-  no_entsol bigint,
+  no_entsol bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
-  PRIMARY KEY (no_magasin)
+  PRIMARY KEY (no_magasin, no_entsol)
 );
 
 -- 017 TEntTra; 043 obteLin; 084 MAJTraBar (qt_d, qt_t, qt_a: the totals of the transfer)
