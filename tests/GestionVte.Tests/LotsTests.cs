@@ -24,6 +24,12 @@ namespace GestionVte.Tests
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1), (2, 2, 'SUD', 'nice', 1, 1)");
 			_P.Sql("INSERT INTO lotplan (no_lotplan, libelle, datedebut, datefin, maj) VALUES (4, 'trois pour deux', '2026-03-01', '2026-03-31', " + (int)RepCommon.OpMaj.Totale + ")");
 			_P.Sql("INSERT INTO lotplanmagasin (no_lotplan, no_magasin) VALUES (4, 1)");
+			_P.Sql("INSERT INTO sous_famille (no_sous_famille, code_rfs, libelle) VALUES (1, 'TS', 'tee-shirts')");
+			_P.Sql("INSERT INTO modele (no_modele, no_sous_famille, no_grille_taille, code_modele, libelle, flag) VALUES (1, 1, 1, 'TS01', 't-shirt', 0)");
+			_P.Sql("INSERT INTO grille_taille (no_grille_taille, libelle) VALUES (1, 'M')");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, pm) VALUES (1, 1, 'blanc', false)");
+			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'M', 1, 1)");
+			_P.Sql("INSERT INTO lot (no_lot, no_lotplan, no_critmod, qte) VALUES (1, 4, 1, 2)");
 		}
 
 		public void Dispose()
@@ -54,6 +60,41 @@ namespace GestionVte.Tests
 			TextBox Libelle = Poste.Champ<TextBox>(Plan, "vLibelle");
 			Assert.True(Poste.Attendre(() => Libelle.Text.ToLower() == "trois pour deux"), "plan non lu " + Poste.Journal + Libelle.Text);
 			Assert.Equal(new[] { "1" }, Poste.Champ<LanveTo.AvMultiMag>(Plan, "avMultiMag1").GetListMags().ToArray());
+			Browse.Browse Modeles = Poste.Champ<Browse.Browse>(Plan, "bModeleLot");
+			Assert.True(Poste.Attendre(() => Modeles.Items.Count == 1), "modèles du plan non listés " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// A plan saved without dates is listed and drawn with empty date cells; "Créer" →
+		/// SaisiePlanLot: a lot of 2 of the model shows each size's price for the lot (2 x 20).
+		/// </summary>
+		[Fact]
+		public void UnPlanSansDatesEtLePrixDuLot()
+		{
+			_P.Sql("INSERT INTO lotplan (no_lotplan, libelle, maj) VALUES (5, 'sans dates', " + (int)RepCommon.OpMaj.Totale + ")");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 10)");
+			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, " + Parametre.CurrentUser.Params.Comportement.TarificationDefaut + ", 1, 20)");
+			Type T = typeof(PluginParametrage).Assembly.GetType("GestionVte.Lot.GestionLot");
+			VBaseMenuItem Item = _P.Item(T);
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Lot_Read, CSTRights.Lot_Write));
+			Item.PerformClick();
+			Form F = Poste.Fenetre<Form>(f => f.GetType() == T);
+			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse");
+			Assert.True(Poste.Attendre(() => L.Items.Count == 2), "plans non listés " + Poste.Journal);
+			Listes.BListViewItem SansDates = L.Items.Cast<Listes.BListViewItem>().Single(i => i.data[0].Text.ToLower() == "sans dates");
+			Listes.BColumnHeader Debut = Poste.Champ<Listes.BColumnHeader>(F, "bDateDebut");
+			Assert.Equal("", SansDates.data[Debut.Index].formatText(Debut));
+
+			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
+			Form Plan = Poste.Fenetre<Form>(f => f.GetType().Name == "SaisiePlanLot");
+			Browse.Browse Modeles = Poste.Champ<Browse.Browse>(Poste.Champ<Control>(Plan, "avListeRecherCriteres1"), "vListeSelect");
+			Assert.True(Poste.Attendre(() => Modeles.Items.Count == 1), "modèles non listés " + Poste.Journal);
+			Poste.Champ<LanveTo.AvMultiMag>(Plan, "avMultiMag1").SelectTousMagasin();
+			Poste.Champ<VNumericUpDown>(Plan, "vNumericQte").Value = 2;
+			Poste.Gestionnaire(Plan, "avListeRecherCriteres1_EvNewSelectModele", null, EventArgs.Empty);
+			Listes.BListView Saisie = Poste.Champ<Listes.BListView>(Plan, "vSaisieLotQuantite");
+			Listes.BColumnHeader Pv = Poste.Champ<Listes.BColumnHeader>(Plan, "bPvQte");
+			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1 && Saisie.Items[0].data[Pv.Index].formatText(Pv).Contains("40")), "prix du lot non montré " + Poste.Journal);
 		}
 	}
 }

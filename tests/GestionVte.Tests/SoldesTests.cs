@@ -63,5 +63,40 @@ namespace GestionVte.Tests
 			Etiquettes.PerformClick();
 			Poste.Fenetre<Form>(f => f.GetType().Name == "EtiquettesSolde");
 		}
+
+		/// <summary>
+		/// "Créer" → PlanSoldeBis: the model's sizes list its price; "Solder la sélection" at 30 %
+		/// saves the plan and each article's markdown price (20 gives 14) in prix_solde, which
+		/// the list then shows with its currency.
+		/// </summary>
+		[Fact]
+		public void SolderLaSelectionA30PourCent()
+		{
+			_P.Sql("INSERT INTO grille_taille (no_grille_taille, libelle) VALUES (1, 'M')");
+			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (1, 'M', 1, 1)");
+			_P.Sql("INSERT INTO modele (no_modele, no_grille_taille, code_modele, libelle) VALUES (1, 1, 'TS01', 't-shirt')");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, pm) VALUES (1, 1, 'blanc', false)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa) VALUES (1, 1, 1, 1, 5)");
+			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, " + Parametre.CurrentUser.Params.Comportement.TarificationDefaut + ", 1, 20)");
+			_P.Item(typeof(ListeSolde));
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Solde_Read, CSTRights.Solde_Write));
+			ListeSolde F = _P.Ouvrir<ListeSolde>();
+			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
+			Form Plan = Poste.Fenetre<Form>(f => f.GetType().Name == "PlanSoldeBis");
+			Browse.Browse Saisie = Poste.Champ<Browse.Browse>(Plan, "browseSaisie");
+			Listes.BColumnHeader Pv = Poste.Champ<Listes.BColumnHeader>(Plan, "bPv"), Solde = Poste.Champ<Listes.BColumnHeader>(Plan, "bpRemise");
+			Poste.Champ<LanveTo.AvMultiMag>(Plan, "avMultiMag1").SelectTousMagasin();
+			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1), "modèle non lu " + Poste.Journal);
+			Assert.Contains("20", Saisie.Items[0].data[Pv.Index].formatText(Pv));
+
+			Poste.Champ<TextBox>(Plan, "schemaTextBox1").Text = "soldes d'été";
+			Poste.Gestionnaire(Plan, "vBSolde_Click", null, EventArgs.Empty);
+			Form Auto = Poste.Fenetre<Form>(f => f.GetType().Name == "SelectAuto");
+			Poste.Champ<VNumericUpDown>(Auto, "vP100").Value = 30;
+			Poste.Champ<Button>(Auto, "vOK").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT pvs FROM prix_solde WHERE no_article = 1")) == "14.00"), "prix soldé non sauvé " + Poste.Journal);
+			Assert.Equal("soldes d'été", Convert.ToString(_P.Sql("SELECT e.libelle FROM entsol e JOIN prix_solde p ON p.no_entsol = e.no_entsol")).ToLower());
+			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1 && Saisie.Items[0].data[Solde.Index].formatText(Solde).Contains("14")), "prix soldé non montré " + Poste.Journal);
+		}
 	}
 }
