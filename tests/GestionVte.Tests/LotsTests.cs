@@ -95,6 +95,7 @@ namespace GestionVte.Tests
 			Listes.BListView Saisie = Poste.Champ<Listes.BListView>(Plan, "vSaisieLotQuantite");
 			Listes.BColumnHeader Pv = Poste.Champ<Listes.BColumnHeader>(Plan, "bPvQte");
 			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1 && Saisie.Items[0].data[Pv.Index].formatText(Pv).Contains("40")), "prix du lot non montré " + Poste.Journal);
+			((ObnoTor.VForm)Plan).Kill();
 		}
 	}
 }
