@@ -16,55 +16,62 @@ namespace RenraLix
         /// </summary>
         public enum table
         {
-            Collection,
-            Grille_tailles,
-            Tarification,
-            Vendeur,
+            // Numbered as the first commit's casts read them: 042 ImportManuel (0-4, 13, 18-21,
+            // 24, 27), 093 StandardVentes (31, the cashier), 070 CParamPlanAchat (42, the plans).
+            Categorie1 = 0, Categorie2 = 1, Categorie3 = 2, Categorie4 = 3,
+            Collection = 4,
+            Grille_tailles = 5,
+            Tarification = 6,
+            Vendeur = 7,
             // 007 CronDesigner: owner profile, execution service and stock labels.
-            PROFIL,
-            REP_REPLICATEUR,
-            QuadrilleStock,
-            // 002 LanveTo (AvListeCriteres): the four product levels and the season.
-            Niveau1,
-            Niveau2,
-            Niveau3,
-            Niveau4,
-            Saison,
-            // 070 Parametrage (settings lookups, VisualRepRecord): stores, store groups,
-            // countries, currencies, companies, taxes, postal codes, card types, touch keyboards.
-            Magasin,
-            GroupeMagasins,
-            Pays,
-            Monnaie,
-            Societe,
-            Taxe,
-            CodePostal,
-            TypeCarte,
-            ClaviersTactile,
-            // 070 Parametrage: settings whose table stands in no SQL of the tree (no search set).
-            Caissier,
-            EtiquetteClient,
-            TypeClavier,
-            Depot,
+            PROFIL = 8,
+            REP_REPLICATEUR = 9,
+            QuadrilleStock = 10,
+            // 009 FicheStock (ParamModeleModif, TabFormChangePrixSolde): product themes and
+            // markdown plans.
+            Theme = 11,
+            Entsol = 12,
             // 004 BaseSetup (record windows): brands, suppliers, tax groups, size groups,
             // customers, customer families, payment methods.
-            Marque,
-            Fournisseur,
-            GroupeTaxe,
-            GroupeTaille,
-            Membre,
-            FamilleClient,
-            ModeReglement,
+            Marque = 13,
+            Fournisseur = 14,
+            GroupeTaxe = 15,
+            GroupeTaille = 16,
+            Membre = 17,
+            // 002 LanveTo (AvListeCriteres): the four product levels and the season.
+            Niveau1 = 18,
+            Niveau2 = 19,
+            Niveau3 = 20,
+            Niveau4 = 21,
+            FamilleClient = 22,
+            ModeReglement = 23,
+            Saison = 24,
+            // 070 Parametrage (settings lookups, VisualRepRecord): stores, store groups,
+            // countries, currencies, companies, taxes, postal codes, card types, touch keyboards.
+            Magasin = 25,
+            GroupeMagasins = 26,
+            SousFamille = 27,
+            Pays = 28,
+            Monnaie = 29,
+            Societe = 30,
+            Caissier = 31,
+            Taxe = 32,
+            CodePostal = 33,
+            TypeCarte = 34,
+            ClaviersTactile = 35,
+            // 070 Parametrage: settings whose table stands in no SQL of the tree (no search set).
+            EtiquetteClient = 36,
+            TypeClavier = 37,
+            Depot = 38,
             // 045 Echeancier: payment types of the supplier schedules (table regech, 004
             // ParamTypeReglEcheancier).
-            TypeReglEcheancier,
-            // 009 FicheStock (ParamModeleModif, TabFormChangePrixSolde): the four categories,
-            // product themes, sub-families and markdown plans.
-            Categorie1, Categorie2, Categorie3, Categorie4, Theme, SousFamille, Entsol,
+            TypeReglEcheancier = 39,
             // 034 Clients (ClientsModif): sales sectors.
-            SecteurCom,
+            SecteurCom = 40,
             // 056 SaisieCodeBarres (inventory count entry): inventories.
-            Invent,
+            Invent = 41,
+            // 070 CParamPlanAchat: the purchase plans (entplan has no label column: no search set).
+            PlanAchat = 42,
             // 014 GestionVteBis (ModifCartePaiement): types of internal payment cards.
             CartePaiement,
             // 042 Referencier: the supplier catalogues (param_referencier), and NONE for a
