@@ -216,8 +216,7 @@ namespace quaveZa
 			// parameter to be initialised.
 			base.ApplyParams(Options);
 
-			// ventes: the till's store is the one these settings were loaded for (the service's).
-			ParamVente.OptionVente.Code_Magasin = Options.No_Magasin;
+			// ventes
 			ParamVente.OptionVente.AutoCaissier = (bool)Options["ParamsCassierMagasin"];
             // The store-level cashier takes precedence over the profile one, as the profile
             // option's help text says: the profile values are read only when the store box is

@@ -215,8 +215,8 @@ namespace Ventes
 					// A seller of no store works for the till's store ("Standard").
 					return new TOutilVendeur() { Code_Vendeur = Vendeur[0], Prenom = Vendeur[1] ?? "", Code_Magasin = Vendeur[2] ?? "Standard" };
 				case LibEnumCom.TypeBase.Magasins:
-					// The till's store number (ParamVente.Code_Magasin, the service's store); none: the
-					// store of this post's till token.
+					// The till's store number (ParamVente.Code_Magasin); none: the store of this post's
+					// till token, the store its sale day is made in (AutoVente, ModifVente).
 					string[] Magasin = LectureCaisse.Ligne(Reader, "SELECT m.no_magasin, m.code_magasin, m.nom, m.ville, s.nom FROM magasin AS m LEFT JOIN societe AS s ON (s.no_societe = m.no_societe) WHERE m.no_magasin = CAST(:p0 AS bigint)", Valeur == null || Valeur == "" ? SGBDM.Replicateur.CurrentToken.NoMagasin : Valeur);
 					if (Magasin == null) return null;
 					return new TMagasin() { No_Magasin = Magasin[0], Code_Magasin = Magasin[1], Nom = Magasin[2] ?? "", Ville = Magasin[3] ?? "", RsSociete = Magasin[4] ?? "" };

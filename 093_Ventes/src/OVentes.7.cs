@@ -369,9 +369,14 @@ namespace Ventes
 					((Form)this._FenetreVente.GetForm()).Close();
 					return;
 				}
-				// Reached after printing or when a paid-out held sale was not being edited;
-				// prepares the next receipt number.
-				this.InitNewDebit();
+				// Reached after printing or when a paid-out held sale was not being edited: the
+				// written sale is cleared and the input unlocked (MaxDebitEtat), then the next
+				// receipt number is prepared.
+				MaxDebitEtat Etat = new MaxDebitEtat() { Owner = this };
+				DesignProgress.Traitment traitmentMax = new DesignProgress.Traitment();
+				traitmentMax.TraitmentProc += Etat.MaxTraitment;
+				traitmentMax.TraitmentComplete += delegate(DesignProgress.Traitment iSource, Exception iError, ref bool iHandled) { Etat.MaxTraitmentCompletion(iSource, iError, ref iHandled); this.InitNewDebit(); };
+				traitmentMax.BeginExecute((Form)this._FenetreVente.GetForm());
 				return;
 			}
 		}
@@ -766,7 +771,7 @@ namespace Ventes
 					this.InfoVente.NomMagasin = this.InfoVente.Magasin.Nom;
 					this.InfoVente.VilleMagasin = this.InfoVente.Magasin.Ville;
 					this.InfoVente.NomSociete = this.InfoVente.Magasin.RsSociete;
-					this.InfoVente.No_Magasin = this.InfoVente.Magasin.No_Magasin; // the till's store (OptionsVente.Code_Magasin, else the token's)
+					this.InfoVente.No_Magasin = this.InfoVente.Magasin.No_Magasin; // the till's store (OptionsVente.Code_Magasin, else the token's: its day's)
 					this.InfoVente.Date_Vte = DateTime.Now.Date;
 					this.InfoVente.CodeGroupeClient = this.InfoVente.OptionsVente.CodeGroupeClient;
 					this.InfoVente.PolitiqueMagasin = TPolitiqueMagasin.CreateOnPolitique(this.InfoVente.OptionsVente.Politique);
