@@ -90,7 +90,7 @@ namespace RepGestionBase.Replication
 						reader = myCommand.ExecuteReader();
 						while (reader.Read())
 						{
-							noLog = reader.GetString(0);
+							noLog = Convert.ToString(reader.GetValue(0)); // the number is a bigint column
 							currentLevel = (Typeligne)reader.GetInt32(1);
 
 							// Only the first matching row is cached; the loop breaks after one
