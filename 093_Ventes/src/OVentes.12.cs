@@ -251,6 +251,9 @@ namespace Ventes
 					}
 					else
 					{
+						// The owner is still disabled here (VForm enables it again after this
+						// handler) and a disabled form ignores Close.
+						_Owner.Enabled = true;
 						_Owner.Close();
 					}
 				};
