@@ -205,28 +205,47 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
-		/// With no default cashier in the settings (the default), the till asks for the cashier;
-		/// once typed, the sale's total shows the currency of the day's store.
+		/// With no default cashier in the settings (the default), the till asks for the cashier:
+		/// the code typed in its box finds the seller (not a payment mode), the sale's total shows
+		/// the currency of the day's store, and three sales follow in the one till window, each
+		/// with its typed cashier, each written with its ticket.
 		/// </summary>
 		[Fact]
 		public void LeCaissierSaisiVendDansLaMonnaieDuMagasin()
 		{
 			_P.Sql("DELETE FROM params_profil");
 			_P.Sql("UPDATE profil SET no_magasin = 2");
+			_P.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin, commissionne) VALUES (16385, 99, 'DURAND', 'luc', 2, 'N')");
 			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
 			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
+			string Ticket = Fichier("ticket");
+			Parametre.CurrentUser.Params["ParamsITicket"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Ticket });
 			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
 			FermerLesMessages();
 			_P.Ouvrir<AutoVente>();
 			StandardVentes V = Poste.Fenetre<StandardVentes>();
 			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
-			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "CodeCassier"), "pas de caissier demandé: " + Poste.Champ<object>(O, "_PhaseDeVente") + " journal " + Poste.Journal);
-			V.ValeurCaissier = "16384";
-			Poste.Gestionnaire(V.ControlCaissier, "OnValidated", EventArgs.Empty);
-			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
-			Scanner(V, O, "3000000000052");
-			Assert.True(Poste.Attendre(() => Poste.Champ<Control>(V, "vLMontant").Text.StartsWith(string.Format("{0:n2}", 30m))), "total: " + Poste.Champ<Control>(V, "vLMontant").Text + " journal " + Poste.Journal);
-			Assert.EndsWith(" E", Poste.Champ<Control>(V, "vLMontant").Text);
+			string[] Caissiers = { "1", "99", "1" };
+			for (int i = 0; i < Caissiers.Length; i++)
+			{
+				Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "CodeCassier"), "pas de caissier demandé (vente " + (i + 1) + "): " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+				// The code typed in the box, then the box left: the search finds the seller.
+				Poste.Champ<Control>(V.ControlCaissier, "vSaisieText").Text = Caissiers[i];
+				Poste.Gestionnaire(V.ControlCaissier, "OnValidated", EventArgs.Empty);
+				Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente: " + Poste.Champ<object>(O, "_PhaseDeVente") + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+				Assert.Equal(Caissiers[i], Convert.ToString(O.InfoVente.Vendeur.Code_Vendeur));
+				Scanner(V, O, "3000000000052");
+				Assert.True(Poste.Attendre(() => Poste.Champ<Control>(V, "vLMontant").Text.StartsWith(string.Format("{0:n2}", 30m))), "total: " + Poste.Champ<Control>(V, "vLMontant").Text + " journal " + Poste.Journal);
+				Assert.EndsWith(" E", Poste.Champ<Control>(V, "vLMontant").Text);
+				Scanner(V, O, "ES");
+				GestionBase.ClassWrite.TLigVte Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours");
+				Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 1), "espèces non ajoutées " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+				Scanner(V, O, "FT");
+				int n = i + 1;
+				Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM ligvte AS l JOIN vendeur AS v ON (v.no_vendeur = l.no_vendeur) WHERE l.no_entvte = 1")) == n), "vente " + n + " non écrite, messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+				Assert.True(Poste.Attendre(() => Lire(Ticket).Split(new[] { "3000000000052 M5" }, StringSplitOptions.None).Length == n + 1), "ticket " + n + ": " + Lire(Ticket) + " journal " + Poste.Journal);
+			}
+			Assert.Equal(new[] { "1", "99", "1" }, Enumerable.Range(0, 3).Select(i => Convert.ToString(_P.Sql("SELECT v.code_vendeur FROM ligvte AS l JOIN vendeur AS v ON (v.no_vendeur = l.no_vendeur) WHERE l.no_entvte = 1 ORDER BY l.n_debit OFFSET " + i + " LIMIT 1"))).ToArray());
 		}
 	}
 }
