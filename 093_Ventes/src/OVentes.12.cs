@@ -112,6 +112,10 @@ namespace Ventes
                 // instead.
                 _FenetreVente.ControlCaissier.Validated += delegate(object sender, EventArgs e)
                 {
+                    // Outside a sale (a sale's detail shown, a closing window, whose fields are
+                    // validated as it closes) the seller box starts no sale.
+                    if (_PhaseDeVente == PhaseDeVente.EnAttente)
+                        return;
                     if (_FenetreVente.ValeurCaissier != "")
                     {
                         this._No_Vendeur = _FenetreVente.ValeurCaissier;
