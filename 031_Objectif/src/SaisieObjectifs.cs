@@ -1878,7 +1878,7 @@ namespace Objectif
                this.bJour.ColForeColor = System.Drawing.Color.Black;
                this.bJour.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
                this.bJour.ForeColor = System.Drawing.SystemColors.ControlText;
-               this.bJour.FormatChamp = Listes.ColumnCasing.Date;
+               this.bJour.FormatChamp = Listes.ColumnCasing.ProcString;
                this.bJour.IconPackImg = null;
                this.bJour.ListView = this.listeObjectif1;
                this.bJour.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1951,7 +1951,7 @@ namespace Objectif
                this.bJour2.ColForeColor = System.Drawing.Color.Black;
                this.bJour2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
                this.bJour2.ForeColor = System.Drawing.SystemColors.ControlText;
-               this.bJour2.FormatChamp = Listes.ColumnCasing.Date;
+               this.bJour2.FormatChamp = Listes.ColumnCasing.ProcString;
                this.bJour2.IconPackImg = null;
                this.bJour2.ListView = this.listeObjectif1;
                this.bJour2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -2043,7 +2043,7 @@ namespace Objectif
                this.bJourC.ColForeColor = System.Drawing.Color.Black;
                this.bJourC.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
                this.bJourC.ForeColor = System.Drawing.SystemColors.ControlText;
-               this.bJourC.FormatChamp = Listes.ColumnCasing.Date;
+               this.bJourC.FormatChamp = Listes.ColumnCasing.ProcString;
                this.bJourC.IconPackImg = null;
                this.bJourC.Lieur = 1;
                this.bJourC.ListView = this.listeObjectif1;
@@ -2118,7 +2118,7 @@ namespace Objectif
                this.bJour2C.ColForeColor = System.Drawing.Color.Black;
                this.bJour2C.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
                this.bJour2C.ForeColor = System.Drawing.SystemColors.ControlText;
-               this.bJour2C.FormatChamp = Listes.ColumnCasing.Date;
+               this.bJour2C.FormatChamp = Listes.ColumnCasing.ProcString;
                this.bJour2C.IconPackImg = null;
                this.bJour2C.Lieur = 1;
                this.bJour2C.ListView = this.listeObjectif1;
