@@ -1353,8 +1353,9 @@ CREATE TABLE ligvte (
   majcarte boolean,
   n_point integer,
   n_passage integer,
-  n_article integer,
-  vente numeric(15,2),
+  -- what the sale adds to its card's counters (017 TLigVte.CalCulCarte): 0 without a card
+  n_article integer DEFAULT 0,
+  vente numeric(15,2) DEFAULT 0,
   montantcadeaux numeric(15,2),
   code_postal varchar,
   typevente integer DEFAULT 0,
@@ -2917,7 +2918,9 @@ CREATE TABLE IF NOT EXISTS invcritmod (
 -- pv, ligmvt.pa; entcde qt_cde, qt_liv, qt_ann, pa, pv, patheo_liv and patheo_ann (the delivered
 -- and cancelled quantities at the order's price), ligcde pa and patheo_ann; enttra qt_d, qt_t,
 -- qt_a; invent tqsr, tqsi (computed and counted stock) and tpqsr, tpqsi (at pamp, as 055
--- InventByModele sums them). Left, as the code does not say how they are derived: pvht (sale
+-- InventByModele sums them); entvte ca_reel (the day's sales that 031 ManageObjectifs and 093
+-- ListeVentes read as the store's achieved: its details' pvt - remise, out of quarantine, as 031
+-- sums a salesperson's). Left, as the code does not say how they are derived: pvht (sale
 -- excl. tax: nothing reads it, nor says how the second tax counts), critmod's n_art* counters
 -- and first/last delivery dates (which articles, which movement kinds).
 ALTER TABLE article ALTER COLUMN cde SET DEFAULT 0, ALTER COLUMN std SET DEFAULT 0, ALTER COLUMN qlv SET DEFAULT 0,
@@ -2987,6 +2990,15 @@ BEGIN
     WHERE no_invent = i.no_invent;
 END $$ LANGUAGE plpgsql;
 CREATE TRIGGER invarticle_compter AFTER INSERT OR UPDATE OR DELETE ON invarticle FOR EACH ROW EXECUTE FUNCTION compter();
+
+CREATE OR REPLACE FUNCTION detvte_compte(d detvte, s integer) RETURNS void AS $$
+BEGIN
+  IF d.quarantaine = 0 THEN
+    UPDATE entvte SET ca_reel = COALESCE(ca_reel, 0) + s * (COALESCE(d.pvt, 0) - COALESCE(d.remise, 0))
+      WHERE no_entvte = (SELECT no_entvte FROM ligvte WHERE no_ligvte = d.no_ligvte);
+  END IF;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER detvte_compter AFTER INSERT OR UPDATE OR DELETE ON detvte FOR EACH ROW EXECUTE FUNCTION compter();
 
 -- 064 iCatalog: the web site record (WebsiteModif, GestionBase Add/Update.SiteInternet), the
 -- site templates (TemplatesList, GestionBase Add/Update.Template), the order tag of the web-order

@@ -52,6 +52,13 @@ namespace Objectif.Tests
 			return Valeur == null ? -1 : Convert.ToDecimal(Valeur[0]);
 		}
 
+		/// <summary>The text the grid shows in the day cell of Date's row.</summary>
+		static string Jour(NewListeObjectif Liste, DateTime Date, BColumnHeader Colonne)
+		{
+			int Ligne = Enumerable.Range(0, Liste.Items.Count).Single(i => (DateTime)Liste.GetChampDeReference(i) == Date);
+			return Liste.Items[Ligne].data[Colonne.Index].formatText(Colonne);
+		}
+
 		/// <summary>The upper headers (column groups) the grid shows.</summary>
 		static IEnumerable<System.Windows.Forms.Control> EnTetesSuperieurs(System.Windows.Forms.Control c)
 		{
@@ -80,7 +87,10 @@ namespace Objectif.Tests
 		public void LesObjectifsMagasinDuMoisSontAffichesEtEnregistres()
 		{
 			_P.Sql("INSERT INTO objectif (no_objectif, no_magasin, date_vte, ca_prev) VALUES (1, 1, '" + J(J1) + "', 500)");
-			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, date_vte, ca_reel) VALUES (1, 1, '" + J(J1) + "', 400), (2, 1, '" + J(N1) + "', 300)");
+			// The days' sales: the base keeps each day's revenue from its details (pvt - remise).
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, date_vte) VALUES (1, 1, '" + J(J1) + "'), (2, 1, '" + J(N1) + "')");
+			_P.Sql("INSERT INTO ligvte (no_ligvte, no_entvte) VALUES (11, 1), (21, 2)");
+			_P.Sql("INSERT INTO detvte (no_detvte, no_ligvte, pvt, remise) VALUES (101, 11, 420, 20), (201, 21, 300, 0)");
 			VBaseMenuItem Item = _P.Item(typeof(SaisieObjectifsMagasin));
 			Assert.False(Item.Visible);
 			_P.Connecter(Poste.Droits(CSTRights.Ventes_ReadObjectif, CSTRights.Ventes_WriteObjectif));
@@ -92,6 +102,7 @@ namespace Objectif.Tests
 			Assert.Equal(500m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bObjectif")));
 			Assert.Equal(400m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bRealiser")));
 			Assert.Equal(300m, Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bRaliserAnn_1")));
+			Assert.Equal(RepCommon.ProcedureFormatage.PJourSemaine(Parametre.CurrentUser.Params, J1) + " 1", Jour(L, J1, Poste.Champ<BColumnHeader>(F, "bJour")));
 			// The grid's tab page is on the screen (its window was made before its tab control's).
 			Poste.Attendre(() => false, 300);
 			Assert.True(global::Tests.Ecran.PixelsSombres(Poste.Champ<VTabControl>(F, "vTabControlObjectif")) > 100, "the grid is not on the screen");
