@@ -199,16 +199,17 @@ namespace Ventes.Tests
 		/// <summary>
 		/// Ventes|Rétrocession à un confrère: VenteNegoce's "Créer" opens SaisieMasseVente; a debit
 		/// of one line (barcode, quantity, price) for store 1 is written through the server under
-		/// a new day of till 0, and listed.
+		/// a new day of till 0 (the article's qvt and the day's ca_reel counting it), and listed.
 		/// </summary>
 		[Fact]
 		public void UneVenteMassiveEstSaisieEtListee()
 		{
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1)");
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
-			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000050', 0)");
+			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (7, 'M')");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000050', 15)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7)");
-			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 1)");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (500, 5, 7, 1, 4)");
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));
 			VenteMassive.VenteNegoce F = _P.Ouvrir<VenteMassive.VenteNegoce>();
 			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
@@ -221,6 +222,10 @@ namespace Ventes.Tests
 			Poste.Champ<DataGridView>(S, "gridLignes").Rows.Add("3000000000050", 3, 12.5m);
 			Poste.Champ<Button>(R, "vButtonOk").PerformClick();
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) JOIN entvte AS e ON (e.no_entvte = l.no_entvte) WHERE e.caisse = 0 AND d.no_article = 500 AND d.qt_vte = 3 AND l.libelle = 'confrere'")) == 1), "vente non écrite " + Poste.Journal);
+			// The sold article's qvt, the day's revenue, the debit's card counters (no card: 0).
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT qvt FROM article WHERE no_article = 500")) == "3"), "qvt " + Poste.Journal);
+			Assert.Equal("37.50", Convert.ToString(_P.Sql("SELECT ca_reel FROM entvte WHERE caisse = 0")));
+			Assert.Equal("0 0.00", Convert.ToString(_P.Sql("SELECT n_article || ' ' || vente FROM ligvte")));
 			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse");
 			Assert.True(Poste.Attendre(() => L.Items.Count == 1), "vente non listée " + Poste.Journal);
 		}

@@ -40,7 +40,7 @@ namespace Ventes.VenteMassive
         /// <summary>Day of the store on till 0 found by CheckData ("" when it is to be created).</summary>
         private string _No_EntVte = "";
         private long _N_Debit;
-        /// <summary>Lines resolved by CheckData: no_article, no_critmod, no_sous_famille, qty, price.</summary>
+        /// <summary>Lines resolved by CheckData: no_article, no_critmod, no_sous_famille, qty, price, barcode.</summary>
         private readonly List<object[]> _Lignes = new List<object[]>();
 
         public SaisieMasseVente()
@@ -117,7 +117,7 @@ namespace Ventes.VenteMassive
                     _Commande("SELECT a.no_article, cc.no_critmod, m.no_sous_famille FROM code AS c JOIN critcode AS cc ON (cc.no_code = c.no_code) "
                         + "JOIN critmod AS cm ON (cm.no_critmod = cc.no_critmod) LEFT JOIN modele AS m ON (m.no_modele = cm.no_modele) "
                         + "LEFT JOIN article AS a ON (a.no_critmod = cc.no_critmod AND a.no_libtaille = cc.no_libtaille AND a.no_magasin = :magasin) WHERE c.code = :code",
-                        Reader => Article = new object[] { Reader.GetString(0), Reader.GetString(1), Reader.GetString(2), Qte, PV },
+                        Reader => Article = new object[] { Reader.GetString(0), Reader.GetString(1), Reader.GetString(2), Qte, PV, Code },
                         "magasin", _Long(avMagasin.Choix), "code", Code);
                 }
                 if (Article == null || Article[0] == null)
@@ -160,11 +160,18 @@ namespace Ventes.VenteMassive
             {
                 int Qte = (int)Ligne[3];
                 decimal PV = (decimal)Ligne[4];
-                LigVte.Instructions.Add(new InstructionInsert("detvte", new Field[] {
+                InstructionInsert DetVte = new InstructionInsert("detvte", new Field[] {
                     new Field("no_article", (string)Ligne[0]), new Field("no_critmod", (string)Ligne[1]),
                     new Field("no_sous_famille", (string)Ligne[2] ?? "%nil%"), new Field("no_vendeur", avVendeur.Choix == "" ? "%nil%" : avVendeur.Choix),
                     new Field("qt_vte", Qte.ToString()), new Field("pv", StringSQL.FormatSQLDecimal(PV)),
-                    new Field("pvt", StringSQL.FormatSQLDecimal(PV * Qte)), new Field("date_vte", StringSQL.FormatSQLDate(avDate.Date)) }));
+                    new Field("pvt", StringSQL.FormatSQLDecimal(PV * Qte)), new Field("date_vte", StringSQL.FormatSQLDate(avDate.Date)),
+                    new Field("code", (string)Ligne[5]) });
+                // The sold quantity goes to the article's qvt as the till's lines do (017
+                // TDetVte.InstructionWrite: the server's update chained after the line, which
+                // reads the line's barcode).
+                if (quaveZa.ParamVente.OptionVente.MajAuto)
+                    DetVte.Instructions.Add(new InstMajDetvte("") { Negatif = quaveZa.ParamVente.OptionVente.Negatif });
+                LigVte.Instructions.Add(DetVte);
             }
             if (_No_EntVte != "")
                 return LigVte;
