@@ -199,6 +199,10 @@ namespace Ventes.Tests
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.no_entvte = 1")) == 2), "vente non écrite, rg " + Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Sum(m => m.Rg) + " phase " + Poste.Champ<object>(O, "_PhaseDeVente") + " fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Assert.Equal(42.5m, Convert.ToDecimal(_P.Sql("SELECT SUM(m.rg) FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1")));
 			Assert.Equal(20m, Convert.ToDecimal(_P.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1 AND m.no_reglement = 5")));
+			// What the sale leaves in the base: each article's sold quantity (the server's update of
+			// the line), the day's revenue, no card counters (no card).
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT string_agg(qvt || '/' || stock, ' ' ORDER BY no_article) FROM article")) == "1/3 1/3"), "qvt " + Poste.Journal);
+			Assert.Equal("42.50 0 0.00", Convert.ToString(_P.Sql("SELECT e.ca_reel || ' ' || l.n_article || ' ' || l.vente FROM entvte AS e JOIN ligvte AS l ON (l.no_entvte = e.no_entvte) WHERE e.no_entvte = 1")));
 			// Paid in cash: the drawer is kicked and the ticket printed on their ports.
 			Assert.True(Poste.Attendre(() => Lire(Tiroir).Length > 0), "tiroir non ouvert " + Poste.Journal);
 			Assert.True(Poste.Attendre(() => Lire(Ticket).Contains("3000000000052 M5") && Lire(Ticket).Contains("3000000000069 M6") && Lire(Ticket).Contains("TOTAL        " + string.Format(LoadResources.LoadPack.CurrentCulture, "{0:f}", 42.5m)) && Lire(Ticket).Contains("Especes ")), "ticket: " + Lire(Ticket) + " journal " + Poste.Journal);
