@@ -1910,6 +1910,22 @@ namespace Browse
                                             if ((Boolean) row.data[i].Donnee) row.data[i].Check = CheckState.Checked;
                                             break;
 
+                                        case ColumnCasing.Entier:
+                                        case ColumnCasing.Entier0:
+                                        case ColumnCasing.Numeric:
+                                        case ColumnCasing.Numeric0:
+                                        case ColumnCasing.Monetaire:
+                                            // The designers' number formats of 058 Listes, of one
+                                            // field: read as they come and totalled, as 058
+                                            // BrowseMem totals them.
+                                            if (Columns[i].procStyle == null && Columns[i].NBChamp == 1)
+                                            {
+                                                row.data[i].Donnee = Reader.GetValue(j);
+                                                TotPlus[i] += BListView.ConvertDouble(row.data[i].Donnee);
+                                                break;
+                                            }
+                                            goto default;
+
                                         default:
                                             // A column formatted by its procStyle (a code, a store:
                                             // code, name, town, company) keeps its fields as an array
@@ -2039,6 +2055,19 @@ namespace Browse
                         					
                         				case ColumnCasing.MonnaieConverti:
                         					this.donneeTotal.data[Col.Index].Donnee = null;
+                        					break;
+
+                        				case ColumnCasing.Entier:
+                        				case ColumnCasing.Entier0:
+                        					if (Col.procStyle == null && Col.NBChamp == 1)
+                        						this.donneeTotal.data[Col.Index].Donnee = System.Convert.ToInt64(TotPlus[Col.Index]);
+                        					break;
+
+                        				case ColumnCasing.Numeric:
+                        				case ColumnCasing.Numeric0:
+                        				case ColumnCasing.Monetaire:
+                        					if (Col.procStyle == null && Col.NBChamp == 1)
+                        						this.donneeTotal.data[Col.Index].Donnee = TotPlus[Col.Index];
                         					break;
 
                         				default:

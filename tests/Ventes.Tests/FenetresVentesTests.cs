@@ -67,6 +67,10 @@ namespace Ventes.Tests
 			Browse.Browse Debits = Poste.Champ<Browse.Browse>(F, "browse2");
 			Assert.True(Poste.Attendre(() => Debits.Items.Count == 2), "débits non listés " + Poste.Journal);
 			Assert.Equal(new[] { "10", "11" }, Enumerable.Range(0, 2).Select(i => Convert.ToString(Debits.GetChampDeReference(i))).OrderBy(n => n));
+			// Three articles over two debits.
+			MelnoBex.VLabel Articles = Poste.Champ<MelnoBex.VLabel>(F, "vLabelNbart");
+			Assert.True(Poste.Attendre(() => Articles.Text != ""), "pas de nombre d'articles " + Poste.Journal);
+			Assert.Equal(LoadResources.LoadPack.StringFormat("Nombre d'articles par débit : {0:n2}", 1.5), Articles.Text);
 			// Every cell of both lists formatted as their drawing does (its error closed the client).
 			foreach (Browse.Browse Liste in new[] { Jours, Debits })
 				foreach (Listes.BColumnHeader Colonne in Liste.Columns)
