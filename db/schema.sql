@@ -1342,7 +1342,8 @@ CREATE TABLE ligtra (
 
 -- 017 TLigVte; 043 obteLin, 074 valsaNo
 CREATE TABLE ligvte (
-  flag integer,
+  -- bits 1 and 2: a debit on hold, cancelled (093 ListeVentes counts the debits with neither)
+  flag integer DEFAULT 0,
   maj integer,
   no_ligvte bigint NOT NULL,
   no_entvte bigint,

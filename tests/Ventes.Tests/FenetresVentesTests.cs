@@ -226,10 +226,11 @@ namespace Ventes.Tests
 			Poste.Champ<DataGridView>(S, "gridLignes").Rows.Add("3000000000050", 3, 12.5m);
 			Poste.Champ<Button>(R, "vButtonOk").PerformClick();
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) JOIN entvte AS e ON (e.no_entvte = l.no_entvte) WHERE e.caisse = 0 AND d.no_article = 500 AND d.qt_vte = 3 AND l.libelle = 'confrere'")) == 1), "vente non écrite " + Poste.Journal);
-			// The sold article's qvt, the day's revenue, the debit's card counters (no card: 0).
+			// The sold article's qvt, the day's revenue, the debit's card counters (no card: 0) and flag
+			// (neither on hold nor cancelled).
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT qvt FROM article WHERE no_article = 500")) == "3"), "qvt " + Poste.Journal);
 			Assert.Equal("37.50", Convert.ToString(_P.Sql("SELECT ca_reel FROM entvte WHERE caisse = 0")));
-			Assert.Equal("0 0.00", Convert.ToString(_P.Sql("SELECT n_article || ' ' || vente FROM ligvte")));
+			Assert.Equal("0 0.00 0", Convert.ToString(_P.Sql("SELECT n_article || ' ' || vente || ' ' || flag FROM ligvte")));
 			Browse.Browse L = Poste.Champ<Browse.Browse>(F, "browse");
 			Assert.True(Poste.Attendre(() => L.Items.Count == 1), "vente non listée " + Poste.Journal);
 		}
