@@ -24,6 +24,7 @@ namespace GestionVteBis.Cartepaiement
         public ListCarteInterne()
         {
             InitializeComponent();
+            AutoFormat.ForceFormat(bClient, FormatHeaderType.Membre, "m");
         }
 
         private void InitializeComponent()
