@@ -71,8 +71,9 @@ namespace RenraLix
             // mapping screen whose search table is not set yet (no search set).
             ParamReferencier,
             NONE,
-            // 019 GestionVte (BRemiseBanque): the banks of the deposit slips.
-            Banque,
+            // 019 GestionVte (BRemiseBanque): the banks of the deposit slips; (ParamRemiseBanqueModif)
+            // the bank account a deposit is made on.
+            Banque, CompteBanque,
             // 087 StockIdeal (AvAlertes): the dynamic stock alerts.
             Alerte,
             // 064 iCatalog: web sites, their templates (canevas), carriers and sizes.
@@ -303,6 +304,11 @@ namespace RenraLix
                         Colonne.ChampSQL = "banque.nom";
                         Colonne.Text = LoadPack.Translate("Banques");
                         _Fixe(Colonne, "banque", "banque.no_banque", "no_banque", LoadPack.Translate("Sélection d'une banque"));
+                        break;
+                    case table.CompteBanque:
+                        Colonne.ChampSQL = "comptebanque.nom";
+                        Colonne.Text = LoadPack.Translate("Comptes bancaires");
+                        _Fixe(Colonne, "comptebanque", "comptebanque.no_comptebanque", "no_comptebanque", LoadPack.Translate("Sélection d'un compte bancaire"));
                         break;
                     case table.CartePaiement:
                         Colonne.ChampSQL = "cp_param.libelle";

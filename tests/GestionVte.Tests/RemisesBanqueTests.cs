@@ -81,10 +81,10 @@ namespace GestionVte.Tests
 			Assert.Equal(2L, Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM remisebanque WHERE no_entremisebanque IS NULL AND notedit")));
 		}
 		/// <summary>
-		/// Ventes|Remises en banques|Remises en banques (SaisieRemiseBanque): the cheques taken in
-		/// store 1 on the day are listed; the one ticked, "OK" writes it as a deposited payment
-		/// and opens the deposit's record (ParamRemiseBanqueModif), whose label saved creates the
-		/// deposit holding that cheque.
+		/// Ventes|Remises en banques|Remises en banques (SaisieRemiseBanque): with its default dates
+		/// (today), the cheques taken in store 1 today are listed; the one ticked, "OK" writes it as
+		/// a deposited payment and opens the deposit's record (ParamRemiseBanqueModif), whose label
+		/// and bank account (that its slip reads) saved create the deposit holding that cheque.
 		/// </summary>
 		[Fact]
 		public void UneRemiseSeConstruitDesChequesCoches()
@@ -92,7 +92,7 @@ namespace GestionVte.Tests
 			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E')");
 			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1)");
-			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2026-03-10')");
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
 			_P.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, libelle, n_debit) VALUES (1, 1, 'vente', 1001)");
 			_P.Sql("INSERT INTO reglement (no_reglement, libelle, flag) VALUES (2, 'Chèque', 2621440)");
 			_P.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg) VALUES (21, 1, 2, 62.5)");
@@ -101,8 +101,6 @@ namespace GestionVte.Tests
 			SaisieRemiseBanque F = _P.Ouvrir<SaisieRemiseBanque>();
 			// The list is read on "Appliquer" only (no reading at each change of the dates).
 			Poste.Champ<CheckBox>(F, "vCheckAuto").Checked = false;
-			Poste.Champ<ObnoTor.AvDate>(F, "avDatedebut").Date = new DateTime(2026, 3, 10);
-			Poste.Champ<ObnoTor.AvDate>(F, "avDateFin").Date = new DateTime(2026, 3, 10);
 			Poste.Champ<LanveTo.AvMultiMag>(F, "avMultiMag1").LoadListMags(new System.Collections.Generic.List<string> { "1" });
 			Poste.Champ<Button>(F, "vAppliquer").PerformClick();
 			BListView L = Poste.Champ<BListView>(F, "browse1");
@@ -114,9 +112,13 @@ namespace GestionVte.Tests
 			Poste.Champ<Button>(F, "vOk").PerformClick();
 
 			TemplateRecord.RecordStdObjectContainer Fiche = Poste.Fenetre<TemplateRecord.RecordStdObjectContainer>();
-			Poste.Champ<TextBox>(Tous(Fiche).OfType<ParamRemiseBanqueModif>().Single(), "vLibelle").Text = "remise du 10 mars";
+			ParamRemiseBanqueModif Modif = Tous(Fiche).OfType<ParamRemiseBanqueModif>().Single();
+			Poste.Champ<TextBox>(Modif, "vLibelle").Text = "remise du 10 mars";
+			RenraLix.AvRechFile Compte = Poste.Champ<RenraLix.AvRechFile>(Modif, "avCompte");
+			Compte.Choix = "1";
+			Assert.True(Poste.Attendre(() => Compte.Text != ""), "compte non lu " + Poste.Journal);
 			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
-			Assert.True(Poste.Attendre(() => Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM remisebanque AS rb JOIN entremisebanque AS e ON (e.no_entremisebanque = rb.no_entremisebanque) WHERE rb.no_modreg = 21 AND rb.montant = 62.5 AND lower(e.libelle) = 'remise du 10 mars'")) == 1), "remise non créée " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM remisebanque AS rb JOIN entremisebanque AS e ON (e.no_entremisebanque = rb.no_entremisebanque) WHERE rb.no_modreg = 21 AND rb.montant = 62.5 AND lower(e.libelle) = 'remise du 10 mars' AND e.no_comptebanque = 1")) == 1), "remise non créée " + Poste.Journal);
 		}
 
 		static System.Collections.Generic.IEnumerable<Control> Tous(Control c)

@@ -28,6 +28,8 @@ namespace GestionVte.RemiseBanque
         private AvDateNull vDate;
         private VLabel vLabelCode;
         private SchemaTextBox vCodeRemise;
+        private VLabel vLabelCompte;
+        private RenraLix.AvRechFile avCompte;
 
         /// <summary>Lignes remisebanque à rattacher à la remise créée.</summary>
         private List<string> _NoRemiseBanques = new List<string>();
@@ -46,6 +48,8 @@ namespace GestionVte.RemiseBanque
             this.vDate = new AvDateNull();
             this.vLabelCode = new VLabel();
             this.vCodeRemise = new SchemaTextBox();
+            this.vLabelCompte = new VLabel();
+            this.avCompte = new RenraLix.AvRechFile();
             this.vGroupBox1.SuspendLayout();
             base.SuspendLayout();
             this.vGroupBox1.BackColor = Color.Transparent;
@@ -55,9 +59,11 @@ namespace GestionVte.RemiseBanque
             this.vGroupBox1.Controls.Add(this.vDate);
             this.vGroupBox1.Controls.Add(this.vLabelCode);
             this.vGroupBox1.Controls.Add(this.vCodeRemise);
+            this.vGroupBox1.Controls.Add(this.vLabelCompte);
+            this.vGroupBox1.Controls.Add(this.avCompte);
             this.vGroupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.vGroupBox1.Name = "vGroupBox1";
-            this.vGroupBox1.Size = new Size(324, 110);
+            this.vGroupBox1.Size = new Size(324, 138);
             this.vGroupBox1.Text = "Remise en banque";
             this.vLabelLibelle.Location = new Point(6, 20);
             this.vLabelLibelle.Name = "vLabelLibelle";
@@ -87,11 +93,20 @@ namespace GestionVte.RemiseBanque
             this.vCodeRemise.Name = "vCodeRemise";
             this.vCodeRemise.Size = new Size(180, 20);
             this.vCodeRemise.TabIndex = 5;
+            this.vLabelCompte.Location = new Point(6, 104);
+            this.vLabelCompte.Name = "vLabelCompte";
+            this.vLabelCompte.Size = new Size(120, 16);
+            this.vLabelCompte.Text = "C&ompte bancaire";
+            this.avCompte.Location = new Point(130, 102);
+            this.avCompte.Name = "avCompte";
+            this.avCompte.Size = new Size(180, 21);
+            this.avCompte.TabIndex = 7;
+            this.avCompte.TableToUse = RenraLix.AvRechFile.table.CompteBanque;
             base.Controls.Add(this.vGroupBox1);
             base.IdTable = "no_entremisebanque";
             base.Name = "ParamRemiseBanqueModif";
-            base.Size = new Size(324, 110);
-            base.SqlSelect = "libelle, date, code_remise FROM entremisebanque";
+            base.Size = new Size(324, 138);
+            base.SqlSelect = "libelle, date, code_remise, no_comptebanque FROM entremisebanque";
             this.vGroupBox1.ResumeLayout(false);
             base.ResumeLayout(false);
         }
@@ -129,7 +144,7 @@ namespace GestionVte.RemiseBanque
         }
 
         /// <summary>
-        /// SqlData follows SqlSelect: libelle, date, code_remise.
+        /// SqlData follows SqlSelect: libelle, date, code_remise, no_comptebanque.
         /// </summary>
         protected override void ReceiptSQLData(string[] SqlData)
         {
@@ -143,6 +158,7 @@ namespace GestionVte.RemiseBanque
                 vDate.Date = RepCommon.StringSQL.FromSQLDateTime(SqlData[1]);
             }
             vCodeRemise.Text = SqlData[2];
+            avCompte.Choix = SqlData[3];
         }
 
         protected override bool CheckData()
@@ -153,6 +169,9 @@ namespace GestionVte.RemiseBanque
                 new VCtrlHotSpot(vLibelle, TypeErros.ChampVide);
                 Valider = false;
             }
+            // The deposit slip (075 RemiseEnBanque) reads the deposit's bank account.
+            if (!avCompte.CheckMustExist(true))
+                Valider = false;
             return Valider;
         }
 
@@ -165,6 +184,7 @@ namespace GestionVte.RemiseBanque
             else
                 fields.Add(new Field("date", "%nil%"));
             fields.Add(new Field("code_remise", vCodeRemise.Text.ToLower()));
+            fields.Add(new Field("no_comptebanque", avCompte.Choix));
             return fields;
         }
 

@@ -611,7 +611,7 @@ namespace GestionVte.RemiseBanque
 		{
 			bool erreur = false;
 
-			if (avDatedebut.Date > avDateFin.Date)
+			if (avDatedebut.Date.Date > avDateFin.Date.Date)
 			{
 				erreur = true;
 				if ( Message )
