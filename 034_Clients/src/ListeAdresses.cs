@@ -34,7 +34,9 @@ namespace Clients
             if (reference == "" && (ContextControl is ClientsModif || ContextControl is MembreModif))
             {
                 if (ModeFenetre) Encrage();
-                if (TabPageInsert.Parent != null)
+                // A record opened in creation publishes its context before its tabs are docked:
+                // the tab has no page yet.
+                if (TabPageInsert != null && TabPageInsert.Parent != null)
                     ((MelnoBex.VTabControl)TabPageInsert.Parent).TabPages.Remove(TabPageInsert);
 
                 return;

@@ -40,6 +40,16 @@ namespace Clients.Tests
 			return L;
 		}
 
+		/// <summary>Créer on a list; the record window it opens.</summary>
+		static Form Creer(Form F)
+		{
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
+			Form Fiche = null;
+			Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "the record does not open " + Poste.Journal);
+			return Fiche;
+		}
+
 		/// <summary>
 		/// Type des cartes lists the card types; a discount card type created there (Créer ->
 		/// ParamTypeCarteModif) is written with its options.
@@ -49,16 +59,27 @@ namespace Clients.Tests
 		{
 			ParamTypeCarte F = _P.Ouvrir<ParamTypeCarte>();
 			Liste(F, "browse", 1);
-			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
-			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
-			Form Fiche = null;
-			Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "the record does not open " + Poste.Journal);
+			Form Fiche = Creer(F);
 			ParamTypeCarteModif C = (ParamTypeCarteModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
 			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(C, "vLibelle").Text = "Or";
 			Poste.Champ<MelnoBex.AvComboBoxEnum>(C, "avTypeCarte").SelectedItem = GestionBase.Carte.TypeCarte.CarteRemise;
 			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM typecarte WHERE libelle = 'or'")) == "1"), "the card type is not written " + Poste.Journal);
 			Assert.Contains("CarteRemise", Convert.ToString(_P.Sql("SELECT paramobject FROM typecarte WHERE libelle = 'or'")));
+		}
+
+		/// <summary>
+		/// Chèques cadeaux en automatique → Créer opens the rule's record (its rounding read from
+		/// the record's resources); the rule named and saved is written with the store chosen.
+		/// </summary>
+		[Fact]
+		public void UnChequeCadeauAutomatiqueEstCree()
+		{
+			Form Fiche = Creer(_P.Ouvrir<ChAuto>());
+			ParamChAutoModif C = (ParamChAutoModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
+			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(C, "vLibelle").Text = "Fidelite";
+			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM paramchauto AS p JOIN paramchautomagasin AS m ON (m.no_paramchauto = p.no_paramchauto) WHERE p.libelle = 'fidelite' AND m.no_magasin = 1")) == "1"), "the rule is not written " + Poste.Journal);
 		}
 
 		/// <summary>
