@@ -26,6 +26,9 @@ namespace GestionVteBis.Tests
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, n_artenstock) VALUES (100, 10, 'ROUGE', 2)");
 			// Store 1: 3 S and 1 M; store 2: 5 M.
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std, cde) VALUES (1, 100, 1, 11, 3, 0), (2, 100, 1, 12, 1, 0), (3, 100, 2, 12, 5, 0)");
+			_P.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1001, 11, 100)");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (1001, '2000000010010', 0)");
+			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 1, 1, 59.90)");
 		}
 
 		public void Dispose()
@@ -36,14 +39,15 @@ namespace GestionVteBis.Tests
 		/// <summary>
 		/// Opened as the reservation record's "Ajouter" opens it (stock per store with the order
 		/// lines), the aid lists the model; choosing it reads the stock of each store from the
-		/// server: one stock row per store, with its quantity in each size (keyed by size number).
+		/// server: one stock row per store, with its quantity in each size (keyed by size number);
+		/// its sizes are listed with their sale price in the store's currency.
 		/// </summary>
 		[Fact]
 		public void LeStockDuModeleChoisiEstLuEnDirectParMagasin()
 		{
 			_P.Connecter(Poste.Droits(CSTRights.Ventes_Read));
 			LienSGBDM.SGBDM.Replicateur.CurrentService.RepFiltreMagasin = true;
-			AideArticle Aide = new AideArticle(true, true, true, "", DateTime.Today, "1", "1");
+			AideArticle Aide = new AideArticle(true, true, true, "1", DateTime.Today, "1", "1");
 			Aide.ShowOwned(_P.Principale);
 			Browse.Browse Modeles = Poste.Champ<Browse.Browse>(Aide, "vModele");
 			Modeles.GeneListe();
@@ -59,6 +63,10 @@ namespace GestionVteBis.Tests
 			Assert.Equal(3, Nord.QteTailles["11"].Qte);
 			Assert.Equal(1, Nord.QteTailles["12"].Qte);
 			Assert.Equal(5, Sud.QteTailles["12"].Qte);
+			Browse.Browse Tailles = Poste.Champ<Browse.Browse>(Aide, "vTaille");
+			Browse.BrowseColumnHeader Pv = Poste.Champ<Browse.BrowseColumnHeader>(Aide, "bPv");
+			Assert.True(Poste.Attendre(() => Tailles.Items.Count == 1), "tailles " + Tailles.Items.Count + Poste.Journal);
+			Assert.Equal("59,90 €", Tailles.Items[0].data[Pv.Index].formatText(Pv).Trim());
 			// (closed here: its lists would go on answering selections in the next tests)
 			Aide.Close();
 		}

@@ -98,6 +98,21 @@ namespace GestionVteBis.Tests
 		}
 
 		/// <summary>
+		/// Liste des cartes pré-payées shows the name of the card's client in its Client column.
+		/// </summary>
+		[Fact]
+		public void LaListeDesCartesMontreLeNomDuClient()
+		{
+			TypeDeCarte(true, "");
+			_P.Sql("INSERT INTO membre (no_membre, nom, prenom) VALUES (3, 'dupont', 'jean')");
+			_P.Sql("INSERT INTO cp_carte (no_cp_carte, no_cp_param, no_membre, valeur) VALUES (1, 5, 3, 50)");
+			_P.Connecter(Poste.Droits(CSTRights.Params_ReadCartePaie, CSTRights.Params_WriteCartePaie));
+			Browse.Browse Cartes = Poste.Champ<Browse.Browse>(_P.Ouvrir<ListCarteInterne>(), "browse");
+			Assert.True(Poste.Attendre(() => Cartes.Items.Count == 1), "liste " + Poste.Journal);
+			Assert.Equal("DUPONT Jean", Cartes.Items[0].data[2].formatText((Listes.BColumnHeader)Cartes.Columns[2]).Trim());
+		}
+
+		/// <summary>
 		/// Liste des cartes pré-payées (ListCarteInterne, written for the menu entry) lists the
 		/// cards; a card created from it in ModifCartePaiement (type, amount, start date) is written
 		/// by the server in cp_carte with a barcode of the default mask (27...), shown in the list,
