@@ -938,7 +938,7 @@ namespace GestionVteBis
 			//
 			// bPv
 			//
-			this.bPv.ChampSQL = "pt.pv, mon.symbole";
+			this.bPv.ChampSQL = "pt.pv";
 			this.bPv.ColAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.bPv.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPv.ColForeColor = System.Drawing.Color.Black;
@@ -955,7 +955,7 @@ namespace GestionVteBis
 			//
 			// bPvs
 			//
-			this.bPvs.ChampSQL = "es.pvs, mon.symbole";
+			this.bPvs.ChampSQL = "es.pvs";
 			this.bPvs.ColAlign = System.Drawing.ContentAlignment.MiddleRight;
 			this.bPvs.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bPvs.ColForeColor = System.Drawing.Color.Black;
