@@ -635,6 +635,16 @@ namespace Listes
 				bvScrollBar.Height = bPanel.Height;
 		}
 		/// <summary>
+		/// The graphics the heights are measured on: the list's own once it has its window, else the
+		/// screen's. Measuring in the constructor made the list's window before it had a parent: Mono
+		/// left that window on its parking window (X11 BadMatch), and a list of a tab page not shown
+		/// first drew nothing.
+		/// </summary>
+		private Graphics _GraphicsMesure()
+		{
+			return IsHandleCreated ? CreateGraphics() : Graphics.FromHwnd(IntPtr.Zero);
+		}
+		/// <summary>
 		/// méthode de calcul de la hauteur standard des headers
 		/// </summary>
 		internal void _CalTailleHeader()
@@ -644,7 +654,7 @@ namespace Listes
 			if (_TailleHeaderAuto)
 			{
 				float Hauteur=0;
-                using (Graphics gg = CreateGraphics())
+                using (Graphics gg = _GraphicsMesure())
 				{
                     try
                     {
@@ -673,7 +683,7 @@ namespace Listes
 			if (_TailleSupHeaderAuto)
 			{
 				float Hauteur=0;
-                using (Graphics gg = CreateGraphics())
+                using (Graphics gg = _GraphicsMesure())
 				{
                     try
                     {
@@ -706,7 +716,7 @@ namespace Listes
 			if (_TailleLigneAuto)
 			{
 				float Hauteur=0;
-                using (Graphics gg = CreateGraphics())
+                using (Graphics gg = _GraphicsMesure())
 				{	
 					try
 					{
