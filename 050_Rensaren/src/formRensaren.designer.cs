@@ -2221,6 +2221,7 @@ namespace Rensaren
 	        {
 	            _cacheMagName = "";
 	        }
+			DisplayTitleName();
 		}
 
 		private void ProfilReading(RepGestionSQL.SQLDirectReader Reader, RepGestionSQL.SQLReaderResult ReaderResult)

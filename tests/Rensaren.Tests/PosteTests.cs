@@ -102,11 +102,17 @@ namespace Rensaren.Tests
 		{
 			using (ServeurDeTest Serveur = new ServeurDeTest())
 			{
-				Serveur.Sql("UPDATE profil SET datafilters = '<filters><Magasin mode=\"Exclude\"><i>2</i></Magasin></filters>' WHERE no_profil = '1'");
+				Serveur.Sql("UPDATE profil SET datafilters = '<filters><Magasin mode=\"Exclude\"><i>2</i></Magasin></filters>', no_magasin = 1 WHERE no_profil = '1'");
 				Serveur.Sql("INSERT INTO params_profil (no_params_profil, no_profil, params_key, params_value) VALUES (1, '1', 'ParamsAutoConnectProfil', 'profil-du-test')");
+				Serveur.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'alpha')");
+				Serveur.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'Euro', 'E')");
+				Serveur.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom) VALUES (1, 1, 1, 1, 'centre')");
+				RepGestionBase.Tests.BaseServeur.ReglerService(Serveur.Daemon, Service => Service.NoMagasin = "1");
 				try
 				{
 					Poste.Connecter(Serveur);
+					// The title names the service's store, read with the stores after the login.
+					Assert.True(Poste.Attendre(() => Poste.Principale.Text.Contains("Magasin CENTRE /"), 10000), Poste.Principale.Text);
 					Assert.True(Poste.Attendre(() => Parametre.CurrentUser.Params.GetString("ParamsAutoConnectProfil") == "profil-du-test"), "the profile's parameters are not loaded");
 					Assert.True(Poste.Attendre(() => FilterComponent.DataFilters.ContainsKey("entvte") && FilterComponent.DataFilters["entvte"] == "(entvte.no_magasin NOT IN ('2'))"), "the profile's data filters are not applied");
 
