@@ -41,8 +41,8 @@ namespace iCatalog.ManageWebsites
 		private BColumnHeader bColumnHeader2;
 		private AvRechFile avRechFilePays;
 		private VTabControl vTabControl1;
-		private TabPage tabPage1;
-		private TabPage tabPage2;
+		private VTabPage tabPage1;
+		private VTabPage tabPage2;
 		private VTextBox vTextBoxDescription;
 		private AvComboBoxEnum avComboBoxEnumType;
 		private VLabel vLabel4;
@@ -126,10 +126,10 @@ namespace iCatalog.ManageWebsites
             this.vButtonSupPalier = new MelnoBex.VButton();
             this.vButtonNewPalier = new MelnoBex.VButton();
             this.vTabControl1 = new MelnoBex.VTabControl();
-            this.tabPage1 = new System.Windows.Forms.TabPage();
+            this.tabPage1 = new MelnoBex.VTabPage();
             this.avComboBoxEnumType = new MelnoBex.AvComboBoxEnum();
             this.vLabel4 = new MelnoBex.VLabel();
-            this.tabPage2 = new System.Windows.Forms.TabPage();
+            this.tabPage2 = new MelnoBex.VTabPage();
             this.vTextBoxDescription = new MelnoBex.VTextBox();
             this.vGroupBoxWebsite.SuspendLayout();
             this.vTabControl1.SuspendLayout();
