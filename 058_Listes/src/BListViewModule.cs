@@ -25,22 +25,18 @@ namespace Listes
                 {
                     switch (Column._FormatChamp)
                     {
-                        case ColumnCasing.Lower:
-                            if (Donnee is string)
-                                result = ((string)Donnee).ToLower();
+                        case ColumnCasing.Lower when Donnee is string:
+                            result = ((string)Donnee).ToLower();
                             break;
-                        case ColumnCasing.Upper:
-                            if (Donnee is string)
-                                result = ((string)Donnee).ToUpper();
+                        case ColumnCasing.Upper when Donnee is string:
+                            result = ((string)Donnee).ToUpper();
                             break;
                         // toutes les premières lettres en Majuscules
-                        case ColumnCasing.Style:
-                            if (Donnee is string)
-                                result = TemplateObjet.API.FormatString.Style((string)Donnee);
+                        case ColumnCasing.Style when Donnee is string:
+                            result = TemplateObjet.API.FormatString.Style((string)Donnee);
                             break;
-                        case ColumnCasing.StylePrenom:
-                            if (Donnee is string)
-                                result = TemplateObjet.API.FormatString.StylePrenom((string)Donnee);
+                        case ColumnCasing.StylePrenom when Donnee is string:
+                            result = TemplateObjet.API.FormatString.StylePrenom((string)Donnee);
                             break;
                         case ColumnCasing.Duree:
                             result = LoadResources.LoadPack.FormatDuration(Convert.ToInt32(Donnee));
@@ -148,6 +144,7 @@ namespace Listes
                             else
                                 result = LoadResources.LoadPack.Translate("Non");
                             break;
+                        // A number or a date in a text format shows as the default does.
                         default:
                             // The formats that 005 Browse's AutoFormat gives with a procedure (Code,
                             // Nom, ...) keep their fields as an array: the procedure formats them.
