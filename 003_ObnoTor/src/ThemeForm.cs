@@ -162,7 +162,7 @@ namespace ObnoTor
         }
 
         /// <summary>
-        /// Un traitement se termine : après le dernier, les saisies désactivées sont réactivées.
+        /// Un traitement se termine : après le dernier, les saisies qu'il a désactivées et que la fenêtre n'a pas changées sont réactivées.
         /// Un traitement déjà terminé est ignoré.
         /// </summary>
         public void DecInterface(object Traitement)
@@ -172,10 +172,20 @@ namespace ObnoTor
             {
                 foreach (Control Saisie in _SaisiesDesactivees)
                 {
+                    Saisie.EnabledChanged -= _SaisieModifiee;
                     Saisie.Enabled = true;
                 }
                 _SaisiesDesactivees.Clear();
             }
+        }
+
+        /// <summary>
+        /// La fenêtre a changé l'état d'une saisie pendant le traitement : la fin du traitement le lui laisse.
+        /// </summary>
+        private void _SaisieModifiee(object sender, EventArgs e)
+        {
+            ((Control)sender).EnabledChanged -= _SaisieModifiee;
+            _SaisiesDesactivees.Remove((Control)sender);
         }
 
         private void _DesactiveSaisies(Control.ControlCollection Controles)
@@ -188,6 +198,7 @@ namespace ObnoTor
                     {
                         Controle.Enabled = false;
                         _SaisiesDesactivees.Add(Controle);
+                        Controle.EnabledChanged += _SaisieModifiee;
                     }
                 }
                 else
