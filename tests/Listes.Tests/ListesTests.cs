@@ -419,6 +419,18 @@ namespace Listes.Tests
             int Decimales = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
             Assert.Equal((1234.5).ToString("C" + Decimales, Fr), Montant.formatText(SelonType));
             Assert.Equal((0.125).ToString("P", Fr), Taux.formatText(SelonType));
+            // A number in a text format (a quantity taken Upper) shows.
+            Assert.Equal("5", new BListViewModule(5).formatText(FenetreListe.Colonne("Qté", 80, ColumnCasing.Upper)));
+        }
+
+        /// <summary>
+        /// A new list has no window until it has a parent (it made one in its constructor, which
+        /// Mono left on its parking window: a list of a tab page not shown first drew nothing).
+        /// </summary>
+        [Fact]
+        public void UneListeNeFaitSaFenetreQuAvecSonParent()
+        {
+            Assert.False(new BListView().IsHandleCreated);
         }
     }
 }

@@ -281,6 +281,13 @@ namespace ObnoTor.Tests
             Assert.True(f.Saisie.Enabled);
             Assert.False(fermee.Enabled);
             Assert.True(f.Onglets.Enabled);
+
+            // A field the window disables during a treatment stays disabled when it ends.
+            f.IncInterface(t1);
+            f.Saisie.Enabled = true;
+            f.Saisie.Enabled = false;
+            f.DecInterface(t1);
+            Assert.False(f.Saisie.Enabled);
         }
     }
 }
