@@ -80,7 +80,9 @@ namespace Listes
                         case ColumnCasing.Numeric0:
                             result = BListView.ReturnDouble0(Donnee);
                             break;
-                        case ColumnCasing.Monetaire:
+                        // An amount given with its currency symbol (an array) goes to the column's
+                        // procedure (PPrix), as the default case gives it.
+                        case ColumnCasing.Monetaire when !(donnee is object[] && Column.procStyle != null):
                             result = BListView.ReturnMonetaire(Donnee);
                             break;
                         case ColumnCasing.Pourcentage:

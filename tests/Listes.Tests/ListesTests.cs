@@ -421,6 +421,10 @@ namespace Listes.Tests
             Assert.Equal((0.125).ToString("P", Fr), Taux.formatText(SelonType));
             // A number in a text format (a quantity taken Upper) shows.
             Assert.Equal("5", new BListViewModule(5).formatText(FenetreListe.Colonne("Qté", 80, ColumnCasing.Upper)));
+            // An amount with its symbol in a Monetaire column of procedure PPrix (the deposits' Montant).
+            BColumnHeader Prix = FenetreListe.Colonne("Montant", 80, ColumnCasing.Monetaire);
+            Prix.procStyle = RepCommon.ProcedureFormatage.PPrix;
+            Assert.Contains("12,5", new BListViewModule(new object[] { 12.5m, "€" }).formatText(Prix));
         }
 
         /// <summary>
