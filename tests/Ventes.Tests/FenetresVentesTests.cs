@@ -114,6 +114,8 @@ namespace Ventes.Tests
 			Label CA = Poste.Champ<Label>(F, "vLabel2");
 			Assert.True(Poste.Attendre(() => CA.Text.Replace(",", ".").Contains("45.00")), "C.A. non affiché " + CA.Text + " " + Poste.Journal);
 			Assert.Contains("3", Poste.Champ<Label>(F, "vLabel3").Text);
+			// A label lower than its text's line is drawn empty under Mono.
+			Assert.True(CA.Height >= CA.PreferredHeight, "C.A. plus bas que son texte");
 			F.Close();
 		}
 
