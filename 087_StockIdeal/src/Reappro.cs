@@ -738,6 +738,11 @@ namespace StockIdeal
                 this.avDateVte.Enabled = false;
                 #endregion
             }
+            // Mono shows no page that takes the place of the selected page removed above: the
+            // place is selected again, which shows its page.
+            int Selection = this.vTabControlPriorites.SelectedIndex;
+            this.vTabControlPriorites.SelectedIndex = -1;
+            this.vTabControlPriorites.SelectedIndex = Selection;
         }
 
         private void Reappro_Load(object sender, EventArgs e)

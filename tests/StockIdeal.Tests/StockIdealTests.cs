@@ -82,6 +82,8 @@ namespace StockIdeal.Tests
 			Listes.BListView Emetteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagE");
 			Listes.BListView Recepteurs = Poste.Champ<Listes.BListView>(Panneau, "browseMagR");
 			Assert.True(Poste.Attendre(() => Emetteurs.Items.Count == 2 && Recepteurs.Items.Count == 2), "les magasins ne sont pas listés " + Poste.Journal);
+			// The stores' tab, which takes the place of the manual order's, is shown (Mono left it hidden).
+			Assert.True(Emetteurs.Visible, "l'onglet des magasins n'est pas montré");
 			Emetteurs.CheckBoxAll(Emetteurs.Columns[0]);
 			Recepteurs.CheckBoxAll(Recepteurs.Columns[0]);
 
