@@ -1533,7 +1533,10 @@ namespace RenraLix {
                 if (EvAvantAppelleFenetreSelection != null) { EvAvantAppelleFenetreSelection(this, EventArgs.Empty); }
 
                 RWindow = new SelectForm(_Titre, this, _FilterComponent);
-                RWindow.Size = _FormSize;
+                // FormSize (0, 0), as most windows set it, gives no size: the window keeps its own
+                // (Mono took 0 x 0 and opened it at 110 x 22 px, too small to draw).
+                if (!_FormSize.IsEmpty)
+                    RWindow.Size = _FormSize;
                 RWindow.BSelect.SqlAddColSelect = _SqlAddColSelect;
                 RWindow.BSelect.SqlAddLibre = _SqlAddLibre;
                 RWindow.BSelect.SqlAddOrder = _SqlAddOrder;

@@ -213,12 +213,14 @@ namespace RenraLix.Tests
 		[Fact]
 		public void LaFenetreDeSelectionDonneLaLigneChoisie()
 		{
-			AvRechFile Recherche = Montre(new AvRechFile { TableToUse = AvRechFile.table.Collection, FormSize = new System.Drawing.Size(400, 300), Width = 200 });
+			AvRechFile Recherche = Montre(new AvRechFile { TableToUse = AvRechFile.table.Collection, FormSize = new System.Drawing.Size(0, 0), Width = 200 });
 			BrowseEventDataArgs Apres = null;
 			Recherche.ApresSelectionParBouton += (s, e) => Apres = e;
 			Recherche.vBRecherche.PerformClick();
 			Pump();
 			Form Fenetre = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "SelectForm");
+			// FormSize (0, 0), as the windows' designers give it, keeps the window's own size.
+			Assert.True(Fenetre.Height >= Fenetre.MinimumSize.Height, "fenêtre de " + Fenetre.Size);
 			Browse.Browse Liste = Champ<Browse.Browse>(Fenetre, "BSelect");
 			Pump(() => Liste.Items.Count == 3);
 			Assert.Equal(3, Liste.Items.Count);
