@@ -62,9 +62,9 @@ namespace Clients {
                         Encrage();
                     }
 
-                    // The tab page may already be detached, in which case there is nothing to
-                    // remove.
-                    if(this.TabPageInsert.Parent != null) {
+                    // The tab page may already be detached, or not docked yet (a record opened in
+                    // creation publishes its context first): nothing to remove.
+                    if(this.TabPageInsert != null && this.TabPageInsert.Parent != null) {
                         ((ConteneurTabForm)this.TabPageInsert.Parent).TabPages.Remove(this.TabPageInsert);
                     }
                     return;
@@ -78,7 +78,7 @@ namespace Clients {
                         Encrage();
                     }
 
-                    if(this.TabPageInsert.Parent != null) {
+                    if(this.TabPageInsert != null && this.TabPageInsert.Parent != null) {
                         ((ConteneurTabForm)this.TabPageInsert.Parent).TabPages.Remove(this.TabPageInsert);
                     }
                     return;

@@ -711,7 +711,7 @@ namespace Clients
 					if( this.ModeFenetre )
 						this.Encrage();
 
-					if( this.TabPageInsert.Parent != null )
+					if( this.TabPageInsert != null && this.TabPageInsert.Parent != null )
 						(this.TabPageInsert.Parent as TabControl).TabPages.Remove(this.TabPageInsert);
 
 					return;
