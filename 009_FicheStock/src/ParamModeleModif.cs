@@ -1860,8 +1860,9 @@ namespace FicheStock
         private void ParamModeleModif_AfterEnregistrement(object sender, EventArgsNoReturns e)
         {
             // Price changes are saved after the record itself, using the references returned by
-            // the save.
-            this.tabFormChangePrix1.Enregistrer(e.NoReturns, null);
+            // the save, inside the save's own task: the window closes once that task ends, which
+            // would cancel a task of its own.
+            this.tabFormChangePrix1.Enregistrer(e.NoReturns, e.WritingTraitment);
         }
     }
 }
