@@ -192,6 +192,9 @@ namespace FicheStock
 			}
 			string tarification = EchapperSQL(avRechFileTarification.Choix);
 			string magasin = EchapperSQL(avMagasin1.Choix);
+			// A model with no article yet has no store: "0" keeps the article join a valid
+			// comparison (it matches no article), as for the currency above.
+			if (magasin == "") magasin = "0";
 			noMonnaieAchat = EchapperSQL(noMonnaieAchat);
 			// When the store box is unchecked, the article join is restricted to the selected
 			// store ({1}); when it is checked, articles of all stores are joined and aggregated.
