@@ -364,7 +364,9 @@ namespace StockIdeal
         {
             Traitment Sauvegarde = new Traitment(LoadPack.Translate("Sauvegarde des priorités..."));
             Sauvegarde.TraitmentProc += new Traitment.TraitmentEventHandler(savePriorities_TraitmentProc);
-            Sauvegarde.BeginExecute(this.FindForm());
+            // On the window that stays open (the owner): the form saves its options as it closes,
+            // and closing would cancel a task run on it.
+            Sauvegarde.BeginExecute(this.FindForm().Owner ?? this.FindForm());
         }
 
         /// <summary>

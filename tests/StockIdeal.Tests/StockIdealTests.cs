@@ -68,7 +68,7 @@ namespace StockIdeal.Tests
 		/// "Réapprovisionnement": the panel (saved priorities, the default) lists the stores as
 		/// senders and receivers, all checked by the user, and their order when the user forces
 		/// it; "Valider" saves them as the profile's priorities, one row a store however often the
-		/// window saves them (it saves on Valider and on closing: a row each time), and sends
+		/// window saves them (it saves on Valider and on closing: a row each time, with no task cancelled), and sends
 		/// 076's TacheCronReappro to the server (LAUNCHCRON new), which transfers to store 1 the 3
 		/// it lacks from store 2, and the window closes.
 		/// </summary>
@@ -94,7 +94,11 @@ namespace StockIdeal.Tests
 			Assert.True(Poste.Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre reste ouverte " + Poste.Journal);
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) == "12>11:3"),
 				Convert.ToString(_Poste.Sql("SELECT string_agg(no_articled || '>' || no_articlec || ':' || qt_d, ' ') FROM dettra")) + Poste.Journal);
-			Assert.Equal("1:3 2:3", Convert.ToString(_Poste.Sql("SELECT string_agg(no_magasin || ':' || flag, ' ' ORDER BY no_magasin) FROM priomagasin")));
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT string_agg(no_magasin || ':' || flag, ' ' ORDER BY no_magasin) FROM priomagasin")) == "1:3 2:3"),
+				Convert.ToString(_Poste.Sql("SELECT string_agg(no_magasin || ':' || flag, ' ' ORDER BY no_magasin) FROM priomagasin")) + Poste.Journal);
+			// The priorities the window saves as it closes run on its owner: no task is cancelled by the close.
+			Poste.Attendre(() => false, 2000);
+			Assert.DoesNotContain("CancelException", Poste.Journal.ToString());
 		}
 
 		/// <summary>
