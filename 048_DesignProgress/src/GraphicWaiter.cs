@@ -184,7 +184,7 @@ namespace DesignProgress
 
 			if ( System.Threading.Thread.CurrentThread != this._UIThread )
 			{
-				this._parentCtrl.BeginInvoke(new ThreadStart(this._BeginWait));
+				this._EnvoyerAuThreadUI(new ThreadStart(this._BeginWait));
 			}
 			else
 			{
@@ -197,7 +197,7 @@ namespace DesignProgress
 		{
 			if (System.Threading.Thread.CurrentThread != this._UIThread)
 			{
-				this._parentCtrl.BeginInvoke(new ThreadStart(this._StopWait));
+				this._EnvoyerAuThreadUI(new ThreadStart(this._StopWait));
 			}
 			else
 			{
@@ -221,7 +221,7 @@ namespace DesignProgress
 
 			if (System.Threading.Thread.CurrentThread != this._UIThread)
 			{
-				this._parentCtrl.BeginInvoke(new ThreadStart(this._parentCtrl.Invalidate));
+				this._EnvoyerAuThreadUI(new ThreadStart(this._parentCtrl.Invalidate));
 			}
 			else
 			{
@@ -234,6 +234,7 @@ namespace DesignProgress
 
 
 		private readonly System.Threading.Thread _UIThread;
+		private readonly System.Threading.SynchronizationContext _UIContext;
 
 		/// <summary>
 		/// Must run on the thread that owns ControlParent. Start, stop and error calls from any
@@ -242,6 +243,7 @@ namespace DesignProgress
 		public GraphicWaiter( System.Windows.Forms.Control ControlParent )
 		{
 			_UIThread = System.Threading.Thread.CurrentThread;
+			_UIContext = System.Threading.SynchronizationContext.Current;
 
 			this._parentCtrl = ControlParent;
 		}
@@ -280,6 +282,18 @@ namespace DesignProgress
 
 			this._waiting = true;
 			this._animTimer.Start();
+		}
+
+		/// <summary>
+		/// Sends a call to the UI thread: through the control, or, while it has no window yet (a
+		/// list of a record window that is read before it is shown), through the thread's context.
+		/// </summary>
+		private void _EnvoyerAuThreadUI(ThreadStart Appel)
+		{
+			if (!this._parentCtrl.IsHandleCreated && this._UIContext != null)
+				this._UIContext.Post(delegate { Appel(); }, null);
+			else
+				this._parentCtrl.BeginInvoke(Appel);
 		}
 
 		private void _StopWait()
