@@ -113,8 +113,9 @@ namespace Ventes
                 _FenetreVente.ControlCaissier.Validated += delegate(object sender, EventArgs e)
                 {
                     // Outside a sale (a sale's detail shown, a closing window, whose fields are
-                    // validated as it closes) the seller box starts no sale.
-                    if (_PhaseDeVente == PhaseDeVente.EnAttente)
+                    // validated as it closes: Fermer gives it the Cancel result first) the seller
+                    // box starts no sale, whose search the closing window would cancel.
+                    if (_PhaseDeVente == PhaseDeVente.EnAttente || _FenetreVente.GetForm().DialogResult == DialogResult.Cancel)
                         return;
                     if (_FenetreVente.ValeurCaissier != "")
                     {

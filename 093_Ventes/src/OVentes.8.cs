@@ -229,6 +229,8 @@ namespace Ventes
                 else
                 {
                     e.Cancel = true;
+                    // The window stays open: Fermer's Cancel result no longer holds.
+                    _FenetreVente.GetForm().DialogResult = DialogResult.None;
                 }
             }
         }
