@@ -20,7 +20,8 @@ namespace GestionVte.Tests
 
 		public RemisesBanqueTests()
 		{
-			_P.Sql("INSERT INTO banque (no_banque, nom, ville) VALUES (1, 'Banque du Nord', 'Lille')");
+			_P.Sql("INSERT INTO pays (no_pays, pays) VALUES (1, 'France')");
+			_P.Sql("INSERT INTO banque (no_banque, no_pays, nom, code_postal, ville) VALUES (1, 1, 'Banque du Nord', '59000', 'Lille')");
 			_P.Sql("INSERT INTO comptebanque (no_comptebanque, no_banque, nom, domiciliation, codebanque, codeguichet, numerocompte, clerib) VALUES (1, 1, 'Compte courant', 'Lille', '10000', '00001', '123', '45')");
 			_P.Sql("INSERT INTO entremisebanque (no_entremisebanque, no_comptebanque, libelle, date, code_remise) VALUES (5, 1, 'remise du 5 mars', '2026-03-06', 'r1')");
 			_P.Sql("INSERT INTO remisebanque (no_remisebanque, no_entremisebanque, no_modreg, banque, nom, prenom, note, date_vte, montant) VALUES (1, 5, 2, 'CIC', 'dupont', 'marie', '', '2026-03-05', 30), (2, 5, 3, 'LCL', 'moreau', 'jean', '', '2026-03-05', 45.5)");
@@ -31,13 +32,13 @@ namespace GestionVte.Tests
 			_P.Dispose();
 		}
 
-		static System.Windows.Forms.Timer Repondre(DialogResult Reponse)
+		static System.Windows.Forms.Timer Repondre(DialogResult Reponse, string Dialogue = "MessageBox")
 		{
 			System.Windows.Forms.Timer T = new System.Windows.Forms.Timer { Interval = 100 };
 			T.Tick += delegate
 			{
 				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-					if (f.GetType().Name.Contains("MessageBox") && f.Visible)
+					if (f.GetType().Name.Contains(Dialogue) && f.Visible)
 						f.DialogResult = Reponse;
 			};
 			T.Start();
@@ -46,13 +47,15 @@ namespace GestionVte.Tests
 
 		/// <summary>
 		/// The list entry is hidden before the login and shown with the deposits' rights; it lists
-		/// the deposit; "Edition" previews its slip (075 RemiseEnBanque); "Annuler la remise",
+		/// the deposit; "Edition" previews its slip (075 RemiseEnBanque), which "Imprimer" and OK in
+		/// the print dialog send to the printer without error; "Annuler la remise",
 		/// confirmed, puts the deposit in quarantine and frees its cheques (no deposit, to print
 		/// again) through the server.
 		/// </summary>
 		[Fact]
 		public void LaListeDesRemisesImprimeEtAnnuleUneRemise()
 		{
+			LienSGBDM.Tests.ImprimanteDeTest.Demarrer();
 			VBaseMenuItem Item = _P.Item(typeof(ParamRemiseBanque));
 			Assert.False(Item.Visible);
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Params_ReadListeRemiseBanque, CSTRights.Params_WriteListRemiseBanque));
@@ -64,6 +67,19 @@ namespace GestionVte.Tests
 
 			Poste.Champ<Button>(F, "vButtonTemplateEdition").PerformClick();
 			Form Apercu = Poste.Fenetre<LienSGBDM.Impressions.VPreviewWindow>();
+			int Erreurs = Poste.Journal.Length;
+			System.Windows.Forms.Timer Ok = Repondre(DialogResult.OK, "DialogForm");
+			try
+			{
+				Poste.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").AskPrint();
+			}
+			finally
+			{
+				Ok.Stop();
+			}
+			Assert.True(Poste.Journal.Length == Erreurs, "impression en erreur " + Poste.Journal);
+			string Pages = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Environment.GetEnvironmentVariable("CUPS_SERVER")), "page_log");
+			Assert.True(Poste.Attendre(() => System.IO.File.Exists(Pages)), "rien d'imprimé");
 			((ObnoTor.VForm)Apercu).Kill();
 
 			Button Annuler = Poste.Champ<Button>(F, "vButton1");

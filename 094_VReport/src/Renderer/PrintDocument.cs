@@ -189,7 +189,9 @@ namespace VReport.Renderer
                         PdfSharp.Drawing.XUnit.FromInch(e.MarginBounds.Location.Y).Point/100.0d,
                         PdfSharp.Drawing.XUnit.FromInch(e.PageBounds.Height-(e.MarginBounds.Height + e.MarginBounds.Location.Y)).Point/100.0d);
 
-                    if (!this._Document.PrintController.IsPreview)
+                    // A printer that reports no printable area (Mono's printing reports none) has no
+                    // hard margins: read as an area of nothing, they would take up the whole page.
+                    if (!this._Document.PrintController.IsPreview && !_Document.PrinterSettings.DefaultPageSettings.PrintableArea.IsEmpty)
                     {
                         // In landscape the printer's printable area is still reported in portrait,
                         // so it is transposed before the hard margins are computed.
