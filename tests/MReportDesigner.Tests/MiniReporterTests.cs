@@ -53,8 +53,10 @@ namespace MReportDesigner.Tests
 			Assert.True(PosteAnalyses.Attendre(() => Liste.Items.Count == 1), "pas d'analyse " + PosteAnalyses.Journal);
 			Assert.Equal("CA du client", Convert.ToString(Liste.Items[0].data[0].donnee));
 
-			Liste.Selected = 0;
+			// The record gives its number first (009 Analyses_Load), then the user picks the analysis:
+			// one computation.
 			Onglet.SetNoElem("50");
+			Liste.Selected = 0;
 			VPreviewControl Apercu = PosteAnalyses.Champ<VPreviewControl>(Rapporteur, "vPreviewControl1");
 			Assert.True(PosteAnalyses.Attendre(() => Apercu.Formater != null && Apercu.Formater.BaseDataSet != null), "pas d'aperçu " + PosteAnalyses.Journal);
 			DataSet Set = Apercu.Formater.BaseDataSet;
