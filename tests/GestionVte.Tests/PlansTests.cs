@@ -19,6 +19,9 @@ namespace GestionVte.Tests
 
 		public PlansTests()
 		{
+			// The printer is there before a preview of this process reads the printers (Mono keeps those it
+			// read first).
+			LienSGBDM.Tests.ImprimanteDeTest.Demarrer();
 			_P.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', 'E')");
 			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1), (2, 2, 'SUD', 'nice', 1, 1)");

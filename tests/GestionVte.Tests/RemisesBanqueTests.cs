@@ -20,6 +20,9 @@ namespace GestionVte.Tests
 
 		public RemisesBanqueTests()
 		{
+			// The printer is there before a preview of this process reads the printers (Mono keeps those it
+			// read first).
+			LienSGBDM.Tests.ImprimanteDeTest.Demarrer();
 			_P.Sql("INSERT INTO pays (no_pays, pays) VALUES (1, 'France')");
 			_P.Sql("INSERT INTO banque (no_banque, no_pays, nom, code_postal, ville) VALUES (1, 1, 'Banque du Nord', '59000', 'Lille')");
 			_P.Sql("INSERT INTO comptebanque (no_comptebanque, no_banque, nom, domiciliation, codebanque, codeguichet, numerocompte, clerib) VALUES (1, 1, 'Compte courant', 'Lille', '10000', '00001', '123', '45')");
@@ -55,7 +58,6 @@ namespace GestionVte.Tests
 		[Fact]
 		public void LaListeDesRemisesImprimeEtAnnuleUneRemise()
 		{
-			LienSGBDM.Tests.ImprimanteDeTest.Demarrer();
 			VBaseMenuItem Item = _P.Item(typeof(ParamRemiseBanque));
 			Assert.False(Item.Visible);
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Params_ReadListeRemiseBanque, CSTRights.Params_WriteListRemiseBanque));

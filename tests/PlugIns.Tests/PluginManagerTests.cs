@@ -153,7 +153,11 @@ namespace TestPlug
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Enterprise.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/', '\\'));
-            string bin = Path.Combine(root, "bin");
+            // The client's folder as it stands now: the build may still be writing it.
+            string bin = Path.Combine(Path.GetTempPath(), "plugins-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "bin")))
+                File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
 
             PluginManager m = new PluginManager();
             List<string> seen = new List<string>();
@@ -181,6 +185,7 @@ namespace TestPlug
             }
             string[] found = m.Cast<Plugin>().Select(p => p.GetType().FullName).OrderBy(n => n).ToArray();
             Assert.Equal(expected.OrderBy(n => n).ToArray(), found);
+            Directory.Delete(bin, true);
         }
     }
 }
