@@ -322,7 +322,10 @@ namespace BaseSetup.Tests
 			Assert.Equal("Planche d'étiquettes de test", Apercu.Text);
 			VReport.Formaters.PrintableFormater Planche = Session.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").Formater;
 			// The sheet holds the label of the test article, 50 times (the quantity "Tester" asks).
-			VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = ((VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet).Read();
+			// The sheet is read from its first label: the preview's pages may have read it already.
+			VReport.Etiquette.PlancheEtiquettesDataSet Feuille = (VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet;
+			Feuille.Rewind();
+			VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = Feuille.Read();
 			Assert.Equal(50, Lue.Data.Qty);
 			Assert.Contains("polo rouge", Convert.ToString(Lue.Data.GetData(Lue.Etiquette.Fields[0].ID)).ToLower());
 			using (System.IO.MemoryStream Pdf = new System.IO.MemoryStream())

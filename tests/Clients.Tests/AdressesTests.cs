@@ -123,7 +123,10 @@ namespace Clients.Tests
 			LienSGBDM.Impressions.VPreviewWindow Apercu = (LienSGBDM.Impressions.VPreviewWindow)ObnoTor.WindowsManager.Manager.Search(typeof(LienSGBDM.Impressions.VPreviewWindow)).Single();
 			VReport.Formaters.PrintableFormater Planche = null;
 			Assert.True(Poste.Attendre(() => (Planche = Poste.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").Formater) != null), "no sheet " + Poste.Journal);
-			VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = ((VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet).Read();
+			// The sheet is read from its first label: the preview's pages may have read it already.
+			VReport.Etiquette.PlancheEtiquettesDataSet Feuille = (VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet;
+			Feuille.Rewind();
+			VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = Feuille.Read();
 			Assert.Equal("lille", Convert.ToString(Lue.Data.GetData(Lue.Etiquette.Fields[0].ID)).ToLower());
 		}
 

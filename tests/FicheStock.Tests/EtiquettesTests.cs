@@ -58,7 +58,10 @@ INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);"))
 				LienSGBDM.Impressions.VPreviewWindow Apercu = (LienSGBDM.Impressions.VPreviewWindow)ObnoTor.WindowsManager.Manager.Search(typeof(LienSGBDM.Impressions.VPreviewWindow)).Single();
 				VReport.Formaters.PrintableFormater Planche = null;
 				Assert.True(Session.Attendre(() => (Planche = Session.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").Formater) != null), "pas de planche " + Session.Journal);
-				VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = ((VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet).Read();
+				// The sheet is read from its first label: the preview's pages may have read it already.
+				VReport.Etiquette.PlancheEtiquettesDataSet Feuille = (VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet;
+				Feuille.Rewind();
+				VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = Feuille.Read();
 				Assert.Equal(3, Lue.Data.Qty);
 				Assert.Equal("m001", Convert.ToString(Lue.Data.GetData(Lue.Etiquette.Fields[0].ID)).ToLower());
 			}
