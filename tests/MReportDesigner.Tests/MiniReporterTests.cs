@@ -47,16 +47,14 @@ namespace MReportDesigner.Tests
 			Hote.Show();
 			Assert.True(PosteAnalyses.Attendre(() => Hote.Visible));
 
+			// As 009 Analyses_Load: the type, then the record's number, before the list is loaded; the
+			// list's first analysis, selected as the list is built, is computed for that number.
 			Onglet.TypeRapport(TypeMiniReport.Client);
+			Onglet.SetNoElem("50");
 			MiniReporter Rapporteur = PosteAnalyses.Champ<MiniReporter>(Onglet, "miniReporter1");
 			BrowseMemMiniReports Liste = PosteAnalyses.Champ<BrowseMemMiniReports>(Rapporteur, "bListViewChoixAnalyse");
 			Assert.True(PosteAnalyses.Attendre(() => Liste.Items.Count == 1), "pas d'analyse " + PosteAnalyses.Journal);
 			Assert.Equal("CA du client", Convert.ToString(Liste.Items[0].data[0].donnee));
-
-			// The record gives its number first (009 Analyses_Load), then the user picks the analysis:
-			// one computation.
-			Onglet.SetNoElem("50");
-			Liste.Selected = 0;
 			VPreviewControl Apercu = PosteAnalyses.Champ<VPreviewControl>(Rapporteur, "vPreviewControl1");
 			Assert.True(PosteAnalyses.Attendre(() => Apercu.Formater != null && Apercu.Formater.BaseDataSet != null), "pas d'aperçu " + PosteAnalyses.Journal);
 			DataSet Set = Apercu.Formater.BaseDataSet;
