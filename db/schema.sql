@@ -2231,6 +2231,26 @@ CREATE TABLE si_transporteur (
   PRIMARY KEY (no_si_transporteur)
 );
 
+-- 077 sydaZo FraisDePort (022 InfosTransporteur, 064 ModifCde): a carrier's shipping-cost grid per
+-- destination country (typepalier: 077 TypePalier) and its steps (threshold, cost)
+CREATE TABLE si_grille_fports (
+  no_si_grille_fports bigint NOT NULL,
+  no_si_transporteur bigint,
+  no_pays bigint,
+  typepalier integer DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_grille_fports)
+);
+
+CREATE TABLE si_det_fports (
+  no_si_det_fports bigint NOT NULL,
+  no_si_grille_fports bigint,
+  valeurpalier integer DEFAULT 0,
+  montantfrais numeric(15,2) DEFAULT 0,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_si_det_fports)
+);
+
 -- 028 solreVo
 CREATE TABLE societe (
   no_societe bigint NOT NULL,

@@ -100,7 +100,8 @@ namespace RenraLix
 			{
 				//Construction des strings
 				float MaxWidth = 0.0f;
-				Graphics g = this.CreateGraphics();
+				// Measured on the screen until the list has its window (as 092 AvComboBoxEnum).
+				Graphics g = IsHandleCreated ? this.CreateGraphics() : Graphics.FromHwnd(IntPtr.Zero);
 				try
 				{
 					// On dit au combobox de ne pas se redessiner

@@ -132,7 +132,9 @@ namespace MelnoBex
             {
                 float cWidth = 0;
 
-                using (Graphics g = this.CreateGraphics())
+                // Measured on the screen until the list has its window: making it here, before the list is
+                // in its form, left it (and a tab page holding it) on Mono's parking window, drawn nowhere.
+                using (Graphics g = IsHandleCreated ? this.CreateGraphics() : Graphics.FromHwnd(IntPtr.Zero))
                 {
                     // BeginUpdate and EndUpdate in try/finally keep the control from redrawing for
                     // each added item, even if sorting throws.

@@ -123,11 +123,26 @@ namespace MelnoBex
         #region evenements
 
 
+        private string _TexteSignale;
+
         private void VComboBox_TextChanged(object sender, EventArgs e)
         {
+            _TexteSignale = Text;
 
             if (_DataChanged != null) { _DataChanged(this, EventArgs.Empty); }
 
+        }
+
+        /// <summary>
+        /// A pick in a drop-down list that has its window changes its text: Windows raises
+        /// TextChanged then, Mono does not, so it is raised here when the text is not the one last
+        /// reported.
+        /// </summary>
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            base.OnSelectedIndexChanged(e);
+            if (IsHandleCreated && Text != _TexteSignale)
+                OnTextChanged(EventArgs.Empty);
         }
 
         #endregion

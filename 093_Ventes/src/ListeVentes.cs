@@ -1760,7 +1760,7 @@ namespace Ventes
 			this.vLabel1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.vLabel1.BackColor = System.Drawing.Color.Transparent;
 			this.vLabel1.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.vLabel1.Location = new System.Drawing.Point(246, 159);
+			this.vLabel1.Location = new System.Drawing.Point(206, 159);
 			this.vLabel1.Name = "vLabel1";
 			this.vLabel1.Size = new System.Drawing.Size(183, 23);
 			this.vLabel1.TabIndex = 2;
@@ -1788,9 +1788,9 @@ namespace Ventes
 			this.vLabelNbart.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.vLabelNbart.BackColor = System.Drawing.Color.Transparent;
 			this.vLabelNbart.ForeColor = System.Drawing.SystemColors.WindowText;
-			this.vLabelNbart.Location = new System.Drawing.Point(435, 158);
+			this.vLabelNbart.Location = new System.Drawing.Point(395, 158);
 			this.vLabelNbart.Name = "vLabelNbart";
-			this.vLabelNbart.Size = new System.Drawing.Size(183, 23);
+			this.vLabelNbart.Size = new System.Drawing.Size(223, 23);
 			this.vLabelNbart.TabIndex = 0;
 			this.vLabelNbart.Text = "Nombre d\'articles par débit";
 			this.vLabelNbart.TextAlign = System.Drawing.ContentAlignment.MiddleRight;

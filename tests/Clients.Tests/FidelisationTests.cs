@@ -70,7 +70,8 @@ namespace Clients.Tests
 
 		/// <summary>
 		/// Chèques cadeaux en automatique → Créer opens the rule's record (its rounding read from
-		/// the record's resources); the rule named and saved is written with the store chosen.
+		/// the record's resources); the generation type picked opens its settings, and the rule
+		/// named, with two thresholds typed in their grid, is written with them and the store chosen.
 		/// </summary>
 		[Fact]
 		public void UnChequeCadeauAutomatiqueEstCree()
@@ -78,8 +79,23 @@ namespace Clients.Tests
 			Form Fiche = Creer(_P.Ouvrir<ChAuto>());
 			ParamChAutoModif C = (ParamChAutoModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
 			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(C, "vLibelle").Text = "Fidelite";
+			Listes.BListView Seuils = Poste.Champ<Listes.BListView>(C, "ListeChAutoSeuil");
+			Assert.True(Poste.Attendre(() => Seuils.Items.Count == 1), "the record is not filled " + Poste.Journal);
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(C, "avAction").SelectedItem = GestionBase.Carte.TypeChAuto.Montant;
+			Assert.True(Seuils.Enabled, "the thresholds stay disabled");
+			Poste.Champ<MelnoBex.VNumericUpDown>(C, "vChAutoPaliers").ValueInt = 2;
+			System.Reflection.MethodInfo Valider = typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			foreach (int[] Case in new[] { new[] { 0, 1, 50 }, new[] { 0, 2, 5 }, new[] { 1, 1, 100 }, new[] { 1, 2, 12 } })
+			{
+				Seuils.EditCase(Case[0], Case[1]);
+				Seuils.GetControlSaisie().Donnee = Case[2];
+				Valider.Invoke(Seuils, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
+			}
 			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM paramchauto AS p JOIN paramchautomagasin AS m ON (m.no_paramchauto = p.no_paramchauto) WHERE p.libelle = 'fidelite' AND m.no_magasin = 1")) == "1"), "the rule is not written " + Poste.Journal);
+			GestionBase.Carte.TOptionChAuto Options = GestionBase.Carte.TOptionChAuto.LoadFromXML(Convert.ToString(_P.Sql("SELECT paramobject FROM paramchauto WHERE libelle = 'fidelite'")));
+			Assert.Equal(GestionBase.Carte.TypeChAuto.Montant, Options.TypeChAuto);
+			Assert.Equal("50:5 100:12", string.Join(" ", Options.Paliers.Select(p => p.Seuil.ToString("0") + ":" + p.Remise.ToString("0"))));
 		}
 
 		/// <summary>

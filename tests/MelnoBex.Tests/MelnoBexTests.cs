@@ -195,6 +195,27 @@ namespace MelnoBex.Tests
                 Registry.CurrentUser.DeleteSubKeyTree(CleBrowse + Titre + "bisListe", false);
             }
         }
+
+        /// <summary>
+        /// A list of an enumeration filled before it has a parent makes no window (Mono left it,
+        /// and the tab page holding it, on its parking window: the page drew nothing); a pick
+        /// raises DataChanged (Windows raises TextChanged on it, Mono does not).
+        /// </summary>
+        [Fact]
+        public void EnumListFillsWithoutItsWindowAndReportsAPick()
+        {
+            using (Form f = new Form())
+            {
+                AvComboBoxEnum Liste = new AvComboBoxEnum { DropDownStyle = ComboBoxStyle.DropDownList, Enumeration = "System.DayOfWeek" };
+                Assert.False(Liste.IsHandleCreated);
+                f.Controls.Add(Liste);
+                Montre(f);
+                int Signales = 0;
+                Liste.DataChanged += (s, e) => Signales++;
+                Liste.SelectedIndex = 2;
+                Assert.Equal(1, Signales);
+            }
+        }
         #endregion
 
         #region Menus

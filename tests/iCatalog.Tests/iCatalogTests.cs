@@ -234,8 +234,9 @@ namespace iCatalog.Tests
 		}
 
 		/// <summary>
-		/// "Gestion des transporteurs": a carrier created on site 1 with its billing sub-family is
-		/// saved (si_transporteur) and listed beside the site's carrier.
+		/// "Gestion des transporteurs": a carrier created on site 1 with its billing sub-family and a
+		/// fee grid of two steps for France is saved (si_transporteur, si_grille_fports,
+		/// si_det_fports) and listed; reopened, it shows its steps, and a step's fee changed is saved.
 		/// </summary>
 		[Fact]
 		public void UnTransporteurCreeEstEnregistre()
@@ -251,12 +252,40 @@ namespace iCatalog.Tests
 			Choisir(Poste.Champ<RenraLix.AvRechFile>(Fiche, "avRechFileSite"), "1");
 			Poste.Champ<Control>(Fiche, "schemaTextBoxNom").Text = "Express";
 			Choisir(Poste.Champ<RenraLix.AvRechFile>(Fiche, "avRechFileRFS"), "5");
+			Choisir(Poste.Champ<RenraLix.AvRechFile>(Fiche, "avRechFilePays"), "1");
+			Poste.Champ<Button>(Fiche, "vButtonNewPalier").PerformClick();
+			Poste.Champ<Button>(Fiche, "vButtonNewPalier").PerformClick();
+			Frais(Fiche, 1, 3);
 			Poste.Champ<Button>(Conteneur, "vButtonOk").PerformClick();
 
 			Assert.True(Poste.Attendre(() => Conteneur.IsDisposed || !Conteneur.Visible), "la fiche reste ouverte " + Poste.Journal);
 			Assert.Equal("1:5", Convert.ToString(_Poste.Sql("SELECT no_si_site || ':' || no_sous_famille FROM si_transporteur WHERE nom = 'express'")));
+			const string Paliers = "SELECT string_agg(d.valeurpalier || '=' || d.montantfrais, ' ' ORDER BY d.valeurpalier) FROM si_det_fports AS d JOIN si_grille_fports AS g ON (g.no_si_grille_fports = d.no_si_grille_fports) JOIN si_transporteur AS t ON (t.no_si_transporteur = g.no_si_transporteur) WHERE t.nom = 'express' AND g.no_pays = 1";
+			Assert.Equal("1=0.00 2=3.00", Convert.ToString(_Poste.Sql(Paliers)));
 			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse");
 			Assert.True(Poste.Attendre(() => Poste.Textes(Lignes, 1).Contains("Express")), string.Join(", ", Poste.Textes(Lignes, 1)));
+
+			Lignes.Selected = Array.IndexOf(Poste.Textes(Lignes, 1), "Express");
+			Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, "vButtonModify").PerformClick();
+			Fiche = Fiche<TransporteurModif>(Avant, out Conteneur);
+			Listes.BListView Grille = Poste.Champ<Listes.BListView>(Fiche, "listeGrille");
+			Assert.True(Poste.Attendre(() => Poste.Champ<Control>(Fiche, "schemaTextBoxNom").Text != ""), "la fiche ne se charge pas " + Poste.Journal);
+			Choisir(Poste.Champ<RenraLix.AvRechFile>(Fiche, "avRechFilePays"), "1");
+			Assert.True(Poste.Attendre(() => Grille.Items.Count == 2), "les paliers ne sont pas relus " + Poste.Journal);
+			Frais(Fiche, 0, 5);
+			Poste.Champ<Button>(Conteneur, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql(Paliers)) == "1=5.00 2=3.00"), Convert.ToString(_Poste.Sql(Paliers)) + Poste.Journal);
+		}
+
+		/// <summary>The fee typed in a step's cell of the carrier's grid, validated as Enter does.</summary>
+		static void Frais(TransporteurModif Fiche, int Ligne, double Montant)
+		{
+			Listes.BListView Grille = Poste.Champ<Listes.BListView>(Fiche, "listeGrille");
+			Assert.True(Poste.Attendre(() => Grille.Items.Count > Ligne), "pas de palier " + Ligne);
+			Grille.EditCase(Ligne, 1);
+			Grille.GetControlSaisie().Donnee = Montant;
+			typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Grille, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
 		}
 
 		/// <summary>
