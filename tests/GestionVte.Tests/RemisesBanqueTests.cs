@@ -69,11 +69,15 @@ namespace GestionVte.Tests
 
 			Poste.Champ<Button>(F, "vButtonTemplateEdition").PerformClick();
 			Form Apercu = Poste.Fenetre<LienSGBDM.Impressions.VPreviewWindow>();
+			LienSGBDM.Impressions.VPreviewControl Controle = Poste.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1");
+			// Printed once the preview shows its page, as the user does (the preview's pages, still
+			// drawn on its worker, and the print's would fill the report's PDF fonts at once).
+			Assert.True(Poste.Attendre(() => Controle.LengthPage > 0), "pas d'aperçu " + Poste.Journal);
 			int Erreurs = Poste.Journal.Length;
 			System.Windows.Forms.Timer Ok = Repondre(DialogResult.OK, "DialogForm");
 			try
 			{
-				Poste.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").AskPrint();
+				Controle.AskPrint();
 			}
 			finally
 			{
