@@ -1189,6 +1189,10 @@ namespace RenraLix {
 
         private void AvRecherche_SizeChanged(object sender, EventArgs e) { _CalculSize(); }
 
+        // A form's scaling scales the two parts after the search itself: they are laid out again
+        // inside its width.
+        protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); _CalculSize(); }
+
         private void _CalculSize() {
             SuspendLayout();
             vSaisieText.Left = 0;

@@ -34,7 +34,9 @@ namespace Clients
 			_No_Membre = ListeCartes.NoMembre(ContextControl);
 			if (!IsVisible)
 				return;
-			browse.SqlAddWhere = "b.no_membre = '" + _No_Membre.Replace("'", "''") + "'";
+			long no;
+			// A customer not yet saved has no number, and nothing to list.
+			browse.SqlAddWhere = long.TryParse(_No_Membre, out no) ? "b.no_membre = " + no : "false";
 			browse.GeneListe();
 		}
 

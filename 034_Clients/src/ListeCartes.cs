@@ -49,7 +49,9 @@ namespace Clients
 			_No_Membre = NoMembre(ContextControl);
 			if (!IsVisible)
 				return;
-			browse.SqlAddWhere = "c.no_membre = '" + _No_Membre.Replace("'", "''") + "'";
+			long no;
+			// A customer not yet saved has no number, and nothing to list.
+			browse.SqlAddWhere = long.TryParse(_No_Membre, out no) ? "c.no_membre = " + no : "false";
 			browse.GeneListe();
 		}
 

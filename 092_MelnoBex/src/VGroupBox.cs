@@ -96,9 +96,8 @@ namespace MelnoBex
 				}
 				else
 				{
-					// Unthemed: clears to BackColor (Transparent by default) before the standard
-					// painting.
-					pe.Graphics.Clear(this.BackColor);
+					// Unthemed: the standard painting over the background OnPaintBackground drew (the
+					// parent's, the box being Transparent by default).
 					base.OnPaint(pe);
 				}
 			}

@@ -81,6 +81,20 @@ namespace MelnoBex
 			}
 		}
 
+		/// <summary>
+		/// Mono's Label draws no line of text that does not fit whole: a label lower than its line
+		/// draws it cut at its bottom edge, as Windows does.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (Height >= PreferredHeight || Text == "")
+				return;
+			int align = (int)TextAlign;
+			TextFormatFlags flags = TextFormatFlags.WordBreak | ((align & 0x444) != 0 ? TextFormatFlags.Right : (align & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left);
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, flags);
+		}
+
 		public virtual void UpdateIU()
 		{
 

@@ -101,7 +101,8 @@ namespace Clients.Tests
 		/// without a space are refused (check of the postcode/city field); "59100 roubaix" is
 		/// accepted, the customer, his family, address and loyalty card are written, and the
 		/// postcode/city, new to the base, is located by the geocoding service (076, stand-in
-		/// stubs/GeocodeServer) to be added to code_postal.
+		/// stubs/GeocodeServer) to be added to code_postal. Before it is written, its vouchers and
+		/// cards tabs list nothing, with no error (it has no number yet).
 		/// </summary>
 		[Fact]
 		public void UnClientCreeAjouteSonCodePostalGeolocalise()
@@ -112,13 +113,22 @@ namespace Clients.Tests
 			_P.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'normal')");
 			_Geocodage.Ajouter("59100", "roubaix", 50.69m, 3.17m);
 			norteRo.GeoLocalisation.GeoLocalisation.AdresseService = _Geocodage.Adresse;
-			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres));
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres, CSTRights.Client_ReadCarte, CSTRights.Bons_Read));
 			Parametres();
 			ListeClients L = _P.Ouvrir<ListeClients>();
 
 			Form F = Fiche(L, "vButtonCreate");
 			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
 			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRechFile>(C, "avRechFileCarte").Choix == "5"), "the new record is not prepared " + Poste.Journal);
+			ObnoTor.FormFlottante.ConteneurTabForm Onglets = Poste.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(C, "vTabFormConteneur");
+			foreach (Type T in new[] { typeof(ListeBons), typeof(ListeCartes) })
+			{
+				ObnoTor.FormFlottante.TabForm Tab = null;
+				Assert.True(Poste.Attendre(() => (Tab = Onglets.TabForms.FirstOrDefault(t => t.GetType() == T)) != null && Tab.TabPageInsert != null), T.Name + " is not docked");
+				Onglets.SelectedTab = Tab.TabPageInsert;
+				Poste.Attendre(() => Poste.Journal.Length > 0, 2000);
+				Assert.True(Poste.Journal.Length == 0 && Poste.Champ<Listes.BListView>(Tab, "browse").Items.Count == 0, T.Name + " " + Poste.Journal);
+			}
 			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxNom").Text = "MARTIN";
 			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxPrenom").Text = "paul";
 			Magasin(C);

@@ -51,6 +51,29 @@ namespace Clients.Tests
 		}
 
 		/// <summary>
+		/// A rule's record: named, of the generation type picked (which opens its thresholds), with
+		/// its thresholds typed in their grid ({row, column, value}).
+		/// </summary>
+		static ParamChAutoModif Regle(Form Fiche, string Nom, GestionBase.Carte.TypeChAuto Type, int Paliers, params int[][] Cases)
+		{
+			ParamChAutoModif C = (ParamChAutoModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
+			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(C, "vLibelle").Text = Nom;
+			Listes.BListView Seuils = Poste.Champ<Listes.BListView>(C, "ListeChAutoSeuil");
+			Assert.True(Poste.Attendre(() => Seuils.Items.Count == 1), "the record is not filled " + Poste.Journal);
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(C, "avAction").SelectedItem = Type;
+			Assert.True(Seuils.Enabled, "the thresholds stay disabled");
+			Poste.Champ<MelnoBex.VNumericUpDown>(C, "vChAutoPaliers").ValueInt = Paliers;
+			System.Reflection.MethodInfo Valider = typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			foreach (int[] Case in Cases)
+			{
+				Seuils.EditCase(Case[0], Case[1]);
+				Seuils.GetControlSaisie().Donnee = Case[2];
+				Valider.Invoke(Seuils, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
+			}
+			return C;
+		}
+
+		/// <summary>
 		/// Type des cartes lists the card types; a discount card type created there (Créer ->
 		/// ParamTypeCarteModif) is written with its options.
 		/// </summary>
@@ -77,25 +100,40 @@ namespace Clients.Tests
 		public void UnChequeCadeauAutomatiqueEstCree()
 		{
 			Form Fiche = Creer(_P.Ouvrir<ChAuto>());
-			ParamChAutoModif C = (ParamChAutoModif)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
-			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(C, "vLibelle").Text = "Fidelite";
-			Listes.BListView Seuils = Poste.Champ<Listes.BListView>(C, "ListeChAutoSeuil");
-			Assert.True(Poste.Attendre(() => Seuils.Items.Count == 1), "the record is not filled " + Poste.Journal);
-			Poste.Champ<MelnoBex.AvComboBoxEnum>(C, "avAction").SelectedItem = GestionBase.Carte.TypeChAuto.Montant;
-			Assert.True(Seuils.Enabled, "the thresholds stay disabled");
-			Poste.Champ<MelnoBex.VNumericUpDown>(C, "vChAutoPaliers").ValueInt = 2;
-			System.Reflection.MethodInfo Valider = typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-			foreach (int[] Case in new[] { new[] { 0, 1, 50 }, new[] { 0, 2, 5 }, new[] { 1, 1, 100 }, new[] { 1, 2, 12 } })
-			{
-				Seuils.EditCase(Case[0], Case[1]);
-				Seuils.GetControlSaisie().Donnee = Case[2];
-				Valider.Invoke(Seuils, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
-			}
+			Regle(Fiche, "Fidelite", GestionBase.Carte.TypeChAuto.Montant, 2, new[] { 0, 1, 50 }, new[] { 0, 2, 5 }, new[] { 1, 1, 100 }, new[] { 1, 2, 12 });
 			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM paramchauto AS p JOIN paramchautomagasin AS m ON (m.no_paramchauto = p.no_paramchauto) WHERE p.libelle = 'fidelite' AND m.no_magasin = 1")) == "1"), "the rule is not written " + Poste.Journal);
 			GestionBase.Carte.TOptionChAuto Options = GestionBase.Carte.TOptionChAuto.LoadFromXML(Convert.ToString(_P.Sql("SELECT paramobject FROM paramchauto WHERE libelle = 'fidelite'")));
 			Assert.Equal(GestionBase.Carte.TypeChAuto.Montant, Options.TypeChAuto);
 			Assert.Equal("50:5 100:12", string.Join(" ", Options.Paliers.Select(p => p.Seuil.ToString("0") + ":" + p.Remise.ToString("0"))));
+		}
+
+		/// <summary>
+		/// A rule of type "Pourcentage du débit en cours" gets its Arrondi page, whose list and
+		/// Créer lie inside it; a rounding step made there (070 FromBornArrondi) is written with
+		/// the rule.
+		/// </summary>
+		[Fact]
+		public void UnPalierDArrondiSAjouteAuChequeAutomatique()
+		{
+			Form Fiche = Creer(_P.Ouvrir<ChAuto>());
+			ParamChAutoModif C = Regle(Fiche, "Debit", GestionBase.Carte.TypeChAuto.PourcentageDebit, 1, new[] { 0, 1, 100 }, new[] { 0, 2, 5 });
+			TabPage Page = Poste.Champ<TabPage>(C, "vTArrondi");
+			Poste.Champ<TabControl>(C, "vTabTypeCarte").SelectedTab = Page;
+			Button Nouveau = Poste.Champ<Button>(Poste.Champ<Control>(C, "controlArrondi1"), "vBCreer");
+			Assert.True(Poste.Attendre(() => Nouveau.Visible && Page.RectangleToClient(Nouveau.RectangleToScreen(Nouveau.ClientRectangle)).Bottom <= Page.ClientSize.Height), "Créer lies below its page");
+
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Nouveau.PerformClick();
+			Form Borne = null;
+			Assert.True(Poste.Attendre(() => (Borne = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f.Visible)) != null), "no rounding step window " + Poste.Journal);
+			Poste.Champ<MelnoBex.VNumericUpDown>(Borne, "vNBorne").Value = 10;
+			Poste.Champ<ComboBox>(Borne, "vCType").SelectedIndex = (int)TemplateObjet.ParamsControl.TypeParametre.BorneArrondi.TypeArrondi.Superieur;
+			Poste.Champ<Button>(Borne, "vOk").PerformClick();
+			Poste.Champ<Button>(Fiche, "vButtonOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM paramchauto WHERE libelle = 'debit'")) == "1"), "the rule is not written " + Poste.Journal);
+			GestionBase.Carte.TOptionChAuto Options = GestionBase.Carte.TOptionChAuto.LoadFromXML(Convert.ToString(_P.Sql("SELECT paramobject FROM paramchauto WHERE libelle = 'debit'")));
+			Assert.Equal("0:Aucun 10:Superieur", string.Join(" ", Options.Arrondi.BorneArrondis.Select(b => b.BorneInferieur.ToString("0") + ":" + b.TArrondi)));
 		}
 
 		/// <summary>

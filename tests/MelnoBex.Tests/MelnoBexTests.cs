@@ -218,6 +218,27 @@ namespace MelnoBex.Tests
         }
         #endregion
 
+        #region Cadres
+        /// <summary>
+        /// A group box with no caption shows its parent's background (it cleared itself to its
+        /// Transparent colour: black), and a label lower than its line of text draws it (Mono's
+        /// draws no line that does not fit whole): the customer record's header.
+        /// </summary>
+        [Fact]
+        public void CaptionlessBoxShowsItsLowLabel()
+        {
+            using (Form f = new Form { BackColor = Color.White, ClientSize = new Size(200, 60) })
+            {
+                VGroupBox Boite = new VGroupBox { Text = "", Bounds = new Rectangle(0, 0, 200, 60) };
+                Boite.Controls.Add(new VLabel { Text = "Code client", ForeColor = Color.Black, Bounds = new Rectangle(6, 20, 90, 13) });
+                f.Controls.Add(Boite);
+                Montre(f);
+                int Sombres = global::Tests.Ecran.PixelsSombres(Boite);
+                Assert.InRange(Sombres, 1, 200 * 60 / 4);
+            }
+        }
+        #endregion
+
         #region Menus
         private static SizeF Mesure(string Texte)
         {

@@ -404,6 +404,30 @@ namespace RenraLix.Tests
 			Critere.Checked = true;
 			Assert.Equal(Avant + 1, Changements);
 		}
+
+		/// <summary>
+		/// The model search in a tab page of a record scaled by its font, laid out as its designer
+		/// does (the prepaid-card type's "Modèle"), keeps its list and its "?" inside its own
+		/// width: the "?" is how a model is chosen.
+		/// </summary>
+		[Fact]
+		public void LaRechercheDuModeleGardeSonBoutonDansSaFicheMiseALEchelle()
+		{
+			UserControl Fiche = new UserControl { Size = new Size(710, 310) };
+			TabControl Onglets = new TabControl { Size = new Size(700, 300) };
+			TabPage Page = new TabPage();
+			AvCritmod Recherche = new AvCritmod { Location = new Point(427, 6), Size = new Size(203, 21) };
+			Fiche.SuspendLayout();
+			Onglets.Controls.Add(Page);
+			Page.Controls.Add(Recherche);
+			Fiche.AutoScaleDimensions = new SizeF(6F, 13F);
+			Fiche.AutoScaleMode = AutoScaleMode.Font;
+			Fiche.Controls.Add(Onglets);
+			Fiche.ResumeLayout(false);
+			Montre(Fiche);
+			Control Bouton = Recherche.Controls["vBRecherche"];
+			Assert.InRange(Bouton.Right, Recherche.Controls["vSaisieText"].Right, Recherche.Width);
+		}
 		#endregion
 
 		/// <summary>

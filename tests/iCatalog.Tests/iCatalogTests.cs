@@ -114,7 +114,8 @@ namespace iCatalog.Tests
 		/// <summary>
 		/// "Gestion des sites Internet" lists the sites; its create button opens WebsiteModif, whose
 		/// site named, on store 1, with the order mail's subject and text typed in its mail
-		/// templates, is saved (si_site with its mails_template XML) and listed.
+		/// templates and its SIPS kit picked, is saved (si_site with its mails_template XML) and
+		/// listed; opened again by Modifier, it shows the kit it was saved with.
 		/// </summary>
 		[Fact]
 		public void UnSiteCreeAvecSesModelesDeMailEstEnregistre()
@@ -141,6 +142,8 @@ namespace iCatalog.Tests
 			Quitter(Poste.Champ<Control>(Site, "vTextBoxSujet"));
 			Poste.Champ<Control>(Site, "vTextBoxCorps").Text = "Merci de votre commande.";
 			Quitter(Poste.Champ<Control>(Site, "vTextBoxCorps"));
+			Poste.Champ<ComboBox>(Site, "avComboBoxEnumSIPSKit").SelectedIndex = 1;
+			Assert.Equal("Sherlocks", Convert.ToString(Poste.Champ<ComboBox>(Site, "avComboBoxEnumSIPSKit").SelectedItem));
 			Poste.Champ<Button>(Conteneur, "vButtonOk").PerformClick();
 
 			Assert.True(Poste.Attendre(() => Conteneur.IsDisposed || !Conteneur.Visible), "la fiche reste ouverte " + Poste.Journal);
@@ -148,6 +151,11 @@ namespace iCatalog.Tests
 			Assert.Contains("Merci de votre commande.", Convert.ToString(_Poste.Sql("SELECT mails_template FROM si_site WHERE libelle = 'boutique'")));
 			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse");
 			Assert.True(Poste.Attendre(() => Poste.Textes(Lignes, 0).Contains("Boutique")), string.Join(", ", Poste.Textes(Lignes, 0)));
+			Lignes.Selected = 0;
+			Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, "vButtonModify").PerformClick();
+			ComboBox Kit = Poste.Champ<ComboBox>(Fiche<WebsiteModif>(Avant, out Conteneur), "avComboBoxEnumSIPSKit");
+			Assert.True(Poste.Attendre(() => Convert.ToString(Kit.SelectedItem) == "Sherlocks"), "le site rouvert montre le kit " + Kit.SelectedItem);
 		}
 
 		/// <summary>

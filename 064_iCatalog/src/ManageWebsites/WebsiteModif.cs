@@ -164,6 +164,7 @@ namespace iCatalog.ManageWebsites
                 vTextBoxSIPSCurrency.Text =_PayConfig.SIPS.MerchantCurrency ;
                 vTextBoxSIPSMerchant.Text =_PayConfig.SIPS.MerchantID ;
                 vTextBoxSIPS_TYPEREG.Text=_PayConfig.SIPS.TypeReg ;
+                avComboBoxEnumSIPSKit.SelectedItem = _PayConfig.SIPS.Publisher ;
 
                 vCheckBoxChequeUse.Checked = _PayConfig.CHQ.Use ;
                 vGroupBoxCheque.Enabled = _PayConfig.CHQ.Use  ;

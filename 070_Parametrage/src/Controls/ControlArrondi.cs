@@ -145,6 +145,9 @@ namespace Parametrage.Controls
             this.browseArrondi.EventApresSuppression += new PEventArpreConstructeur(this.browseArrondi_EventApresCreation);
             this.browseArrondi.EventApresValidation += new System.EventHandler(this.browseArrondi_EventApresValidation);
 
+            // The box has the control's size before its parts are anchored in it: they keep their
+            // margins when it fills a larger page.
+            this.vGroupBox.Size = new System.Drawing.Size(248, 184);
             this.vGroupBox.Controls.Add(this.browseArrondi);
             this.vGroupBox.Controls.Add(this.vBCreer);
             this.vGroupBox.Controls.Add(this.vBModifier);
