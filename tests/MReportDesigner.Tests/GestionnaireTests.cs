@@ -100,8 +100,9 @@ namespace MReportDesigner.Tests
 			string Csv = Path.Combine(_Dir, "ventes.csv");
 
 			PosteAnalyses.AvecDialogue(Csv, () => PosteAnalyses.Appeler(Fenetre, "menu_item_CSV_Click", null, EventArgs.Empty));
-			Assert.True(PosteAnalyses.Attendre(() => File.Exists(Csv)), "pas d'export CSV " + PosteAnalyses.Journal);
-			string Texte = File.ReadAllText(Csv);
+			string Texte = "";
+			// The export runs on a worker: the file stands before its rows are written.
+			Assert.True(PosteAnalyses.Attendre(() => { try { return (Texte = File.ReadAllText(Csv)).Contains("SUD"); } catch (IOException) { return false; } }), "pas d'export CSV " + Texte + PosteAnalyses.Journal);
 			Assert.Contains("NORD", Texte);
 			Assert.Contains("SUD", Texte);
 
