@@ -34,9 +34,8 @@ namespace Clients
 			_No_Membre = ListeCartes.NoMembre(ContextControl);
 			if (!IsVisible)
 				return;
-			long no;
 			// A customer not yet saved has no number, and nothing to list.
-			browse.SqlAddWhere = long.TryParse(_No_Membre, out no) ? "b.no_membre = " + no : "false";
+			browse.SqlAddWhere = _No_Membre == "" ? "false" : "b.no_membre = '" + _No_Membre.Replace("'", "''") + "'";
 			browse.GeneListe();
 		}
 

@@ -49,9 +49,8 @@ namespace Clients
 			_No_Membre = NoMembre(ContextControl);
 			if (!IsVisible)
 				return;
-			long no;
 			// A customer not yet saved has no number, and nothing to list.
-			browse.SqlAddWhere = long.TryParse(_No_Membre, out no) ? "c.no_membre = " + no : "false";
+			browse.SqlAddWhere = _No_Membre == "" ? "false" : "c.no_membre = '" + _No_Membre.Replace("'", "''") + "'";
 			browse.GeneListe();
 		}
 
