@@ -116,6 +116,9 @@ namespace Referencier.Tests
 			Assert.IsType<Referencier.Objects.SEnum>(Options.GetControlSaisie());
 			Poste.Champ<MelnoBex.AvComboBoxEnum>(Options.GetControlSaisie(), "_AvComboBox").SelectedItem = TSeparateur.PointVirgule;
 			Options.Items[Separateur].data[1].donnee = Options.GetControlSaisie().Donnee;
+			// The value column shows the option's value (the editor's array), an enumerated one by its description.
+			Listes.BColumnHeader Valeur = Poste.Champ<Listes.BColumnHeader>(Fiche, "bValeur");
+			Assert.Equal("Point virgule", Options.Items[Separateur].data[1].formatText(Valeur));
 			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRechFile>(Fiche, "avFournisseur").Text != ""), "fournisseur non lu " + Poste.Journal);
 			Form Fenetre = Fiche.FindForm();
 			Poste.Champ<Button>(Fenetre, "vButtonOk").PerformClick();
@@ -133,6 +136,8 @@ namespace Referencier.Tests
 			Assert.True(Poste.Attendre(() => Poste.Champ<Control>(Fiche, "vLibelle").Text.Equals("Catalogue Deux", StringComparison.OrdinalIgnoreCase)), "profil non relu " + Poste.Journal);
 			Poste.Champ<MelnoBex.AvComboBoxEnum>(Fiche, "avTypeImp").SelectedItem = TImp.Cat1;
 			Assert.Equal(1, Poste.Champ<Referencier.Objects.BInfoChamp>(Fiche, "bChamps").Liste.First(c => c.TypeChamp == ChampDImportation.Code_Fournisseur).Colonne);
+			Options = Poste.Champ<Referencier.Objects.BInfoParam>(Fiche, "bParams");
+			Assert.Equal("Point virgule", Options.Items[Separateur].data[1].formatText(Poste.Champ<Listes.BColumnHeader>(Fiche, "bValeur")));
 			((ObnoTor.VForm)Fiche.FindForm()).Kill();
 			Liste.Kill();
 			Assert.True(Poste.Attendre(() => Liste.IsDisposed || !Liste.Visible), "la liste reste ouverte " + Poste.Journal);

@@ -108,6 +108,9 @@ namespace Referencier.Parametrages
       bValeur.Width = 150;
       bValeur.PosIndex = 1;
       bValeur.ColonneEdit = true;
+      // BInfoParam y range l'option dans un tableau, la forme de ses contrôles de saisie : la colonne
+      // en montre la valeur, une énumération par sa description ; un arrondi n'a pas de texte.
+      bValeur.procStyle = (UserParams, Reader) => ((InfoParam)Reader[0]).Donnee is IConvertible ? RepCommon.ProcedureFormatage.PEnum(UserParams, ((InfoParam)Reader[0]).Donnee) : "";
       bParams.Columns.AddRange(new Listes.BColumnHeader[] { bOption, bValeur });
       bParams.Location = new Point(6, 100);
       bParams.Name = "bParams";
