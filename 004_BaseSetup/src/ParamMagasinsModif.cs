@@ -329,7 +329,8 @@ namespace BaseSetup
             this.avSimpleMagCodeDepot.Name = "avSimpleMagCodeDepot";
             this.avSimpleMagCodeDepot.PreActiveRechereche = false;
             this.avSimpleMagCodeDepot.Size = new System.Drawing.Size(115, 21);
-            this.avSimpleMagCodeDepot.SqlAddColSelect = "nom";
+            // The store search (table.Magasin) reads magasin AS m joined with societe AS s: both have nom.
+            this.avSimpleMagCodeDepot.SqlAddColSelect = "m.nom";
             this.avSimpleMagCodeDepot.SqlAddTable = "magasin";
             this.avSimpleMagCodeDepot.TabIndex = 4;
             this.avSimpleMagCodeDepot.TableToUse = RenraLix.AvRechFile.table.Magasin;

@@ -156,7 +156,8 @@ namespace BaseSetup
 			this.avSimpleMag1.Name = "avSimpleMag1";
 			this.avSimpleMag1.PreActiveRechereche = false;
 			this.avSimpleMag1.Size = new System.Drawing.Size(187, 21);
-			this.avSimpleMag1.SqlAddColSelect = "nom";
+			// The store search (table.Magasin) reads magasin AS m joined with societe AS s: both have nom.
+			this.avSimpleMag1.SqlAddColSelect = "m.nom";
 			this.avSimpleMag1.SqlAddTable = "magasin";
 			this.avSimpleMag1.TabIndex = 3;
 			this.avSimpleMag1.TableToUse = AvRechFile.table.Magasin;

@@ -422,11 +422,8 @@ namespace FicheStock
 					bPre_Pa2.NonVisible = true;
 				}
 				
-				// This join text is overwritten by UpdateData when _PreLec is set, because
-				// UpdateData recomputes SqlAddTable.
-				browse2.SqlAddTable = String.Format("LEFT JOIN pamonnaies AS pa ON (pa.no_article = a.no_article AND pa.no_monnaies = '{0}') LEFT JOIN monnaies AS mo ON (mo.no_monnaies = pa.no_monnaies) LEFT JOIN prix_monnaies AS pm ON (pm.no_monnaies = mo.no_monnaies AND pm.no_article = a.no_article AND pm.no_tarification = '{1}')", EchapperSQL(monnaiesAchat1.Choix), EchapperSQL(avRechFileTarification.Choix));
-				// Before any model has been shown there is no base filter, so the refresh is
-				// skipped.
+				// UpdateData joins the chosen currency into the list's whole table text. Before any
+				// model has been shown there is no base filter, so the refresh is skipped.
 				if (_PreLec)
 				{
 					// On met à jour les données

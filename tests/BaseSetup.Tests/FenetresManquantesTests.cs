@@ -84,6 +84,35 @@ namespace BaseSetup.Tests
 			Assert.True(Session.Attendre(() => Session.Champ<TextBox>(Relu, "vTextBoxEnseigne").Text.ToLower() == "boutique du port"), Session.Champ<TextBox>(Relu, "vTextBoxEnseigne").Text + Session.Journal);
 		}
 
+		/// <summary>
+		/// "Code dépôt" of a new store: its "?" lists the stores and the one picked is saved as the
+		/// store's code_depot.
+		/// </summary>
+		[Fact]
+		public void LeDepotDUnMagasinSeChoisitParSonBouton()
+		{
+			// Code 0, the depot: out of the licence's count of stores (one).
+			_S.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, no_pays, no_monnaies, no_societe) VALUES (5, 0, 'entrepot', 33, 1, 1)");
+			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(_S.Ouvrir(typeof(ParamMagasins)));
+			ParamMagasinsModif Magasin = (ParamMagasinsModif)Fiche.GetContain();
+			Texte(Magasin, "vTextBoxEnseigne", "Boutique du Port");
+			Choix(Magasin, "avPays1", "33");
+			Choix(Magasin, "avRechercheMonnaie", "1");
+			Choix(Magasin, "avRechercheSte", "1");
+			Session.Champ<CheckBox>(Magasin, "vCheckBoxCodeDepot").Checked = true;
+			RenraLix.AvRechFile Depot = Session.Champ<RenraLix.AvRechFile>(Magasin, "avSimpleMagCodeDepot");
+			Depot.vBRecherche.PerformClick();
+			Form Selection = null;
+			Assert.True(Session.Attendre(() => (Selection = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "SelectForm")) != null), "pas de fenêtre de sélection " + Session.Journal);
+			Browse.Browse Magasins = Session.Champ<Browse.Browse>(Selection, "BSelect");
+			Assert.True(Session.Attendre(() => Magasins.Items.Count == 1), "magasins " + Session.Journal);
+			Magasins.Selected = 0;
+			Session.Champ<Button>(Selection, "vBok").PerformClick();
+			Assert.True(Session.Attendre(() => Depot.Text != ""), "le dépôt choisi n'est pas lu " + Session.Journal);
+			Session.Valider(Fiche);
+			Assert.Equal("5", Convert.ToString(_S.Sql("SELECT code_depot FROM magasin WHERE nom = 'boutique du port'")));
+		}
+
 		[Fact]
 		public void UnGroupeDeMagasinsEstCreeEtRelu()
 		{

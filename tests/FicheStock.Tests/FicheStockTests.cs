@@ -163,6 +163,35 @@ INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 0);
 INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);", "CodeArticle"), "3000000000017");
 		}
 
+		/// <summary>
+		/// Code article: the purchase currency picked through its "?" (one pick raises the lookup's
+		/// change twice) shows the sizes' prices in that currency, with no SQL error.
+		/// </summary>
+		[Fact]
+		public void OngletCodesArticlesMontreLesPrixDeLaMonnaieDAchat()
+		{
+			using (Session S = new Session(Session.Modele + @"
+INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 0);
+INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);
+INSERT INTO pamonnaies (no_pamonnaies, no_article, no_monnaies, pa_hc, pa, pamp, premier_pa) VALUES (1, 1, 1, 12.34, 12.34, 12.34, 12.34);"))
+			{
+				TabForm Tab = Onglet(OuvrirFiche(S), "CodeArticle");
+				Listes.BListView Liste = Session.Champ<Listes.BListView>(Tab, "browse2");
+				Lignes(Liste);
+				Control Monnaie = Session.Champ<Control>(Tab, "monnaiesAchat1");
+				Session.Champ<CheckBox>(Monnaie, "vCheckMonnaie").Checked = true;
+				Session.Champ<RenraLix.AvRechFile>(Monnaie, "avRechMonnaie").vBRecherche.PerformClick();
+				Form Choix = null;
+				Assert.True(Session.Attendre(() => (Choix = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "SelectForm")) != null), "pas de fenêtre de sélection " + Session.Journal);
+				Browse.Browse Monnaies = Session.Champ<Browse.Browse>(Choix, "BSelect");
+				Assert.True(Session.Attendre(() => Monnaies.Items.Count == 1), "monnaies " + Session.Journal);
+				Monnaies.Selected = 0;
+				Session.Champ<Button>(Choix, "vBok").PerformClick();
+				Assert.True(Session.Attendre(() => Lignes(Liste).Any(r => r.Contains("12,34") || r.Contains("12.34")) || Session.Journal.Length > 0), string.Join("\n", Lignes(Liste)));
+				Assert.True(Session.Journal.Length == 0, Session.Journal.ToString());
+			}
+		}
+
 		[Fact]
 		public void OngletTransfertsListeLesTransfertsDuModele()
 		{
