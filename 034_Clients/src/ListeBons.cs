@@ -9,7 +9,8 @@ namespace Clients
 {
 	/// <summary>
 	/// Onglet « Bons » des fiches clients : les bons émis pour le client (table bon : avoirs,
-	/// arrhes et acomptes des commandes...), ouverts dans la fiche de bon de 019 GestionVte.
+	/// arrhes et acomptes des commandes...), créés et ouverts dans les fiches de bon de 019
+	/// GestionVte.
 	/// </summary>
 	public class ListeBons : ObnoTor.FormFlottante.TabForm
 	{
@@ -39,8 +40,17 @@ namespace Clients
 			browse.GeneListe();
 		}
 
-		private void browse_EventCreationModification(object sender, BrowseEventDataArgs e)
+		private void browse_EventCreation(object sender, BrowseEventDataArgs e)
 		{
+			// As in 019 ListeBon: CreationBons makes the vouchers (for the customer handed on),
+			// ModifBons edits and deletes one.
+			browse.TypeFormSaisie = "GestionVte.Bons.CreationBons, GestionVte";
+			e.BrowseContext = _No_Membre;
+		}
+
+		private void browse_EventModification(object sender, BrowseEventDataArgs e)
+		{
+			browse.TypeFormSaisie = "GestionVte.Bons.ModifBons, GestionVte";
 			e.BrowseContext = _No_Membre;
 		}
 
@@ -88,8 +98,9 @@ namespace Clients
 			this.browse.SqlAddTable = "bon AS b LEFT JOIN code AS cd ON (cd.no_code = b.no_code)";
 			this.browse.SqlChampDeReference = "b.no_bon";
 			this.browse.TypeFormSaisie = "GestionVte.Bons.ModifBons, GestionVte";
-			this.browse.EventCreation += new EventData(this.browse_EventCreationModification);
-			this.browse.EventModification += new EventData(this.browse_EventCreationModification);
+			this.browse.EventCreation += new EventData(this.browse_EventCreation);
+			this.browse.EventModification += new EventData(this.browse_EventModification);
+			this.browse.EventSuppression += new EventData(this.browse_EventModification);
 			this.vButtonCreer.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 			this.vButtonCreer.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.Create;
 			this.vButtonCreer.Location = new Point(0, 134);

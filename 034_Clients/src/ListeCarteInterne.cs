@@ -34,7 +34,8 @@ namespace Clients
 			_No_Membre = ListeCartes.NoMembre(ContextControl);
 			if (!IsVisible)
 				return;
-			browse.SqlAddWhere = "cp.no_membre = '" + _No_Membre.Replace("'", "''") + "'";
+			// A customer not yet saved has no number, and nothing to list.
+			browse.SqlAddWhere = _No_Membre == "" ? "false" : "cp.no_membre = '" + _No_Membre.Replace("'", "''") + "'";
 			browse.GeneListe();
 		}
 
@@ -55,7 +56,7 @@ namespace Clients
 			this.vButtonModifier = new MelnoBex.Templates.VButtonTemplate();
 			this.vButtonSupprimer = new MelnoBex.Templates.VButtonTemplate();
 			this.SuspendLayout();
-			this.bColCode.ChampSQL = "cp.code";
+			this.bColCode.ChampSQL = "cd.code";
 			this.bColCode.Text = "Code";
 			this.bColCode.Width = 110;
 			this.bColCode.FormatChamp = ColumnCasing.Code;
@@ -84,7 +85,7 @@ namespace Clients
 			this.browse.Name = "browse";
 			this.browse.Rights = JaldaNex.CSTRights.Params_WriteCartePaie;
 			this.browse.Size = new Size(470, 130);
-			this.browse.SqlAddTable = "cp_carte AS cp LEFT JOIN cp_param AS p ON (p.no_cp_param = cp.no_cp_param)";
+			this.browse.SqlAddTable = "cp_carte AS cp LEFT JOIN cp_param AS p ON (p.no_cp_param = cp.no_cp_param) LEFT JOIN code AS cd ON (cd.no_code = cp.no_code)";
 			this.browse.SqlChampDeReference = "cp.no_cp_carte";
 			this.browse.TypeFormSaisie = "GestionVteBis.Cartepaiement.ModifCartePaiement,GestionVteBis";
 			this.browse.EventCreation += new EventData(this.browse_EventCreationModification);

@@ -833,6 +833,8 @@ namespace Clients
         protected override TClassWrite CreationTClassWrite()
         {
             _Membre = TMembre.CreateMembre();
+            // A member added to a family is not its head ("Nommer chef" makes one).
+            _Membre.Chef = false;
             SQLReader reader = new SQLReader("", new RepGestionSQL.SQLQuery[] {
                 new RepGestionSQL.SQLQuery(0, string.Format("SELECT paramobject FROM typecarte WHERE no_typecarte = '{0}'", EscapeSql(OptionClient.CarteDefaut))),
                 new RepGestionSQL.SQLQuery(1, string.Format("SELECT no_tarification, flag FROM membre WHERE chef = 'true' AND no_familleclient = '{0}'", EscapeSql(_No_FamilleClient)))

@@ -60,7 +60,7 @@ namespace Clients.Tests
 		}
 
 		/// <summary>Clicks a button of a window and returns the record window it opens.</summary>
-		static Form Fiche(Form Liste, string Bouton)
+		static Form Fiche(Control Liste, string Bouton)
 		{
 			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
 			Poste.Champ<Button>(Liste, Bouton).PerformClick();
@@ -101,8 +101,8 @@ namespace Clients.Tests
 		/// without a space are refused (check of the postcode/city field); "59100 roubaix" is
 		/// accepted, the customer, his family, address and loyalty card are written, and the
 		/// postcode/city, new to the base, is located by the geocoding service (076, stand-in
-		/// stubs/GeocodeServer) to be added to code_postal. Before it is written, its vouchers and
-		/// cards tabs list nothing, with no error (it has no number yet).
+		/// stubs/GeocodeServer) to be added to code_postal. Before it is written, its vouchers, cards
+		/// and internal cards tabs list nothing, with no error (it has no number yet).
 		/// </summary>
 		[Fact]
 		public void UnClientCreeAjouteSonCodePostalGeolocalise()
@@ -113,7 +113,7 @@ namespace Clients.Tests
 			_P.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'normal')");
 			_Geocodage.Ajouter("59100", "roubaix", 50.69m, 3.17m);
 			norteRo.GeoLocalisation.GeoLocalisation.AdresseService = _Geocodage.Adresse;
-			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres, CSTRights.Client_ReadCarte, CSTRights.Bons_Read));
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres, CSTRights.Client_ReadCarte, CSTRights.Bons_Read, CSTRights.Params_ReadCartePaie));
 			Parametres();
 			ListeClients L = _P.Ouvrir<ListeClients>();
 
@@ -121,7 +121,7 @@ namespace Clients.Tests
 			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
 			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRechFile>(C, "avRechFileCarte").Choix == "5"), "the new record is not prepared " + Poste.Journal);
 			ObnoTor.FormFlottante.ConteneurTabForm Onglets = Poste.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(C, "vTabFormConteneur");
-			foreach (Type T in new[] { typeof(ListeBons), typeof(ListeCartes) })
+			foreach (Type T in new[] { typeof(ListeBons), typeof(ListeCartes), typeof(ListeCarteInterne) })
 			{
 				ObnoTor.FormFlottante.TabForm Tab = null;
 				Assert.True(Poste.Attendre(() => (Tab = Onglets.TabForms.FirstOrDefault(t => t.GetType() == T)) != null && Tab.TabPageInsert != null), T.Name + " is not docked");
@@ -153,7 +153,9 @@ namespace Clients.Tests
 		/// The tabs 034 adds to the customer record (ClientsModif opened by Modifier from the
 		/// list): each one, once selected, lists the customer's rows: the other members of his
 		/// family, his account movements and purchases (read live through the server), his cards,
-		/// internal cards, memo, addresses, vouchers and invoices.
+		/// internal cards, memo, addresses, vouchers and invoices. An internal card, vouchers and a
+		/// member made from its tabs are written for him (the member not as head of the family) and
+		/// listed there, the card with its barcode.
 		/// </summary>
 		[Fact]
 		public void LesOngletsDeLaFicheClientListentSesLignes()
@@ -164,7 +166,11 @@ namespace Clients.Tests
 			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (70, '2999990000017', 0), (80, '2000000000080', 0)");
 			_P.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte, n_point) VALUES (7, 1, 5, 12)");
 			_P.Sql("INSERT INTO codecarte (no_code, no_carte) VALUES (70, 7)");
-			_P.Sql("INSERT INTO cp_param (no_cp_param, libelle) VALUES (3, 'cadeau')");
+			GestionBase.ClassWrite.OptionCPXml Options = new GestionBase.ClassWrite.OptionCPXml();
+			Options.OptionCP.ValeurMax = false;
+			_P.Sql("INSERT INTO cp_param (no_cp_param, libelle, paramobject) VALUES (3, 'cadeau', '" + Options.ToXml().Replace("'", "''") + "')");
+			_P.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'normal')");
+			_P.Sql("UPDATE membre SET no_tarification = 16384");
 			_P.Sql("INSERT INTO cp_carte (no_cp_carte, no_cp_param, code, valeur, no_membre) VALUES (9, 3, 'CP9', 50, 1)");
 			_P.Sql("INSERT INTO bon (no_bon, no_code, no_membre, montant, libelle, date_emis) VALUES (8, 80, 1, 20, 'avoir', now())");
 			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, now())");
@@ -200,6 +206,39 @@ namespace Clients.Tests
 			Assert.True(Poste.Attendre(() => Adresses.Items.Count == 1), "addresses " + Poste.Journal);
 			Assert.True(Liste(typeof(ListeComptesAchats), "browseComptes", 1), "accounts " + Poste.Journal);
 			Assert.Equal("fidèle", Poste.Champ<MelnoBex.VTextBox>(Onglet(typeof(ListeMemo)), "vTextBox1").Text);
+
+			Form Fenetre = Fiche(Onglet(typeof(ListeCarteInterne)), "vButtonCreer");
+			Control Carte = (Control)((Listes.IBrowseRecordFormTemplateContainer)Fenetre).GetContain();
+			RenraLix.AvRechFile Type = Poste.Champ<RenraLix.AvRechFile>(Carte, "avRechTypeCarte");
+			Type.Choix = "3";
+			Poste.Gestionnaire(Carte, "avRechTypeCarte_DataValidated", Type, EventArgs.Empty);
+			Assert.True(Poste.Attendre(() => Poste.Champ<object>(Carte, "_CP_Param") != null), "card type " + Poste.Journal);
+			Valider(Fenetre);
+			Assert.True(Liste(typeof(ListeCarteInterne), "browse", 2), "new internal card " + Poste.Journal);
+			string Code = Convert.ToString(_P.Sql("SELECT cd.code FROM cp_carte AS cp JOIN code AS cd ON (cd.no_code = cp.no_code) WHERE cp.no_membre = 1"));
+			Listes.BListView Cartes = Poste.Champ<Listes.BListView>(Onglet(typeof(ListeCarteInterne)), "browse");
+			Assert.Contains(Code, Enumerable.Range(0, 2).Select(i => Convert.ToString(Cartes.Items[i].data[0].Donnee)));
+
+			Poste.Champ<Button>(Onglet(typeof(ListeBons)), "vButtonCreer").PerformClick();
+			Form Bons = Poste.Fenetre<Form>(f => f.GetType().Name == "CreationBons");
+			Poste.Champ<MelnoBex.VNumericUpDown>(Bons, "vMontant").Value = 15;
+			Poste.Champ<MelnoBex.AvComboBoxEnum>(Bons, "vtypeBon").SelectedItem = RepCommon.TType_Bon.BonCadeaux;
+			Poste.Champ<TextBox>(Bons, "vlibelle").Text = "cadeau";
+			RenraLix.AvRechFile Client = Poste.Champ<RenraLix.AvRechFile>(Bons, "vClient");
+			Assert.True(Poste.Attendre(() => Client.Text != ""), "the voucher's customer " + Client.Choix + Poste.Journal);
+			Poste.Champ<Button>(Bons, "vOk").PerformClick();
+			Assert.True(Liste(typeof(ListeBons), "browse", 2), "new voucher " + Poste.Journal);
+
+			Fenetre = Fiche(Onglet(typeof(ListeMembres)), "vButtonCreateMembre");
+			MembreModif M = (MembreModif)((Listes.IBrowseRecordFormTemplateContainer)Fenetre).GetContain();
+			RenraLix.AvRecherche Tarif = Poste.Champ<RenraLix.AvRecherche>(M, "avRechercheTarification");
+			RenraLix.AvRechFile CarteDefaut = Poste.Champ<RenraLix.AvRechFile>(M, "avRechFileCarte");
+			Assert.True(Poste.Attendre(() => Tarif.Text != "" && CarteDefaut.Text != ""), "the new member is not prepared " + Poste.Journal);
+			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(M, "vTextBoxNom").Text = "DUPONT";
+			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>(M, "vTextBoxPrenom").Text = "lucie";
+			Valider(Fenetre);
+			Assert.True(Liste(typeof(ListeMembres), "browseMembres", 2), "new member " + Poste.Journal);
+			Assert.Equal("1 false", Convert.ToString(_P.Sql("SELECT no_familleclient || ' ' || chef FROM membre WHERE prenom = 'lucie'")));
 		}
 
 		/// <summary>

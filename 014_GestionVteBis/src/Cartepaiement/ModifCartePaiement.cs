@@ -301,6 +301,18 @@ namespace GestionVteBis.Cartepaiement
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// Opened from a customer's record (034 ListeCarteInterne), the context is that customer's
+		/// number: the card's Client.
+		/// </summary>
+		public override void SetBrowseContext(object Data)
+		{
+			if (Data != null)
+			{
+				((AvRecherche)avRechClient).Choix = (string)Data;
+			}
+		}
+
 		protected override string GetSQLTableName()
 		{
 			return "cp_carte";
