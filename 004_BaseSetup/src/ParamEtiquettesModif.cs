@@ -82,15 +82,15 @@ namespace BaseSetup
                 {
                     case TypeEtiquette.Article:
                         _PlancheTypeButton1 = PlancheEtiquettes.TypePlanche.Article;
-                        _PlancheTypeButton2 = PlancheEtiquettes.TypePlanche.Client;
+                        _PlancheTypeButton2 = PlancheEtiquettes.TypePlanche.Solde;
                         // For this type the second and third buttons share the same sheet type;
                         // only their stored layout differs.
-                        _PlancheTypeButton3 = PlancheEtiquettes.TypePlanche.Client;
+                        _PlancheTypeButton3 = PlancheEtiquettes.TypePlanche.Solde;
                         break;
                     case TypeEtiquette.Client:
                         _PlancheTypeButton1 = PlancheEtiquettes.TypePlanche.Client;
                         _PlancheTypeButton2 = PlancheEtiquettes.TypePlanche.Client;
-                        _PlancheTypeButton3 = PlancheEtiquettes.TypePlanche.BL;
+                        _PlancheTypeButton3 = PlancheEtiquettes.TypePlanche.Mailing;
                         break;
                 }
             }

@@ -315,20 +315,31 @@ namespace BaseSetup.Tests
 			Champ.FieldUID = Nom.UID;
 			Champ.FieldUIDLibs = "{e7170001-0000-4000-8000-0000000000aa}";
 			Modele.Normal.AddField(Champ);
-			_S.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def, typeetiquette) VALUES (1, 'prix', '" + Modele.ToXml().Replace("'", "''") + "', 0)");
+			_S.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def, typeetiquette) VALUES (1, 'prix', '" + Modele.ToXml().Replace("'", "''") + "', 0), (2, 'tickets', '', 1)");
 
 			Form Liste = _S.Ouvrir(typeof(ParamEtiquettes));
 			Browse.Browse b = Session.Champ<Browse.Browse>(Liste, "browse");
-			Assert.True(Session.Attendre(() => b.Items.Count == 1), "modèles " + Session.Journal);
+			Assert.True(Session.Attendre(() => b.Items.Count == 2), "modèles " + Session.Journal);
+			// A customer template's "Mailing" opens the designer on the mailing sheet, an article template's "Solde" on the markdown sheet.
+			b.Selected = 1;
+			IBrowseRecordFormTemplateContainer Client = _S.Creer(Liste, "vButtonModify");
+			Session.Champ<Button>(Client.GetContain(), "buttonEtq3").PerformClick();
+			Etiquettes.EtiquetteDesigner Concepteur = null;
+			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible && f.TypeEtiquette == EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Mailing)) != null), "Mailing " + Session.Journal);
+			Concepteur.Close();
+			((Form)Client).Close();
 			b.Selected = 0;
+			Assert.True(Session.Attendre(() => Session.Champ<Button>(Liste, "vButtonModify").Enabled), "liste " + Session.Journal);
 			IBrowseRecordFormTemplateContainer Fiche = _S.Creer(Liste, "vButtonModify");
 			ParamEtiquettesModif Etiquette = (ParamEtiquettesModif)Fiche.GetContain();
 			Button Normal = Session.Champ<Button>(Etiquette, "buttonEtq1");
 			Assert.True(Session.Attendre(() => Normal.Visible), "bouton " + Session.Journal);
+			Session.Champ<Button>(Etiquette, "buttonEtq2").PerformClick();
+			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible && f.TypeEtiquette == EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Solde)) != null), "Solde " + Session.Journal);
+			Concepteur.Close();
 			Normal.PerformClick();
 
-			Etiquettes.EtiquetteDesigner Concepteur = null;
-			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible)) != null), "le concepteur ne s'ouvre pas " + Session.Journal);
+			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible && f.TypeEtiquette == EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Article)) != null), "le concepteur ne s'ouvre pas " + Session.Journal);
 			Assert.Equal(new[] { "Promo" }, Concepteur.FormatEtiquette.Fields.Select(f => f.Name).ToArray());
 			Assert.Equal("50", Session.Champ<TextBox>(Concepteur, "vTailleW").Text);
 			DesignProgress.ObjectDesigner Dessin = Session.Champ<DesignProgress.ObjectDesigner>(Concepteur, "objectDesigner1");

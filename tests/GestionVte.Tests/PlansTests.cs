@@ -122,12 +122,18 @@ namespace GestionVte.Tests
 
 		/// <summary>
 		/// ListeSolde's labels button → EtiquettesSolde: "OK" reads the label format of the
-		/// plan's articles and shows the markdown label sheet in the preview.
+		/// plan's articles and shows the markdown label sheet in the preview: the template's Solde
+		/// layout, one label per article with its model and its markdown price.
 		/// </summary>
 		[Fact]
 		public void LesEtiquettesDeSoldeSontPrevisualisees()
 		{
-			_P.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def) VALUES (1, 'standard', '" + new VReport.Etiquette.Etiquettes().ToXml().Replace("'", "''") + "')");
+			// The template's Solde layout: the model's code and the markdown price ("Modèle", "PV soldé" of db/mr_element.sql).
+			_P.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(LienSGBDM.Tests.ServeurDeTest.Racine, "db/mr_element.sql")));
+			VReport.Etiquette.Etiquettes Modele = new VReport.Etiquette.Etiquettes();
+			foreach (string[] C in new[] { new[] { "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}", "{709f9489-2387-488f-a89c-db3968fb867b}" }, new[] { "{10ad265d-db62-4938-b0b3-607010c43b9c}", "" } })
+				Modele.Solde.AddField(new VReport.Etiquette.EtiquetteField() { FieldUID = C[0], FieldUIDLibs = C[1], Bounds = new System.Drawing.RectangleF(2, 2, 40, 10) });
+			_P.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def) VALUES (1, 'standard', '" + Modele.ToXml().Replace("'", "''") + "')");
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_etiquette) VALUES (1, 'M001', 'pull', 1)");
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (1, 1)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin) VALUES (1, 1, 1)");
@@ -144,10 +150,16 @@ namespace GestionVte.Tests
 			Form E = Poste.Fenetre<Form>(f => f.GetType().Name == "EtiquettesSolde");
 			Button Ok = Poste.Champ<Button>(E, "vButtonTemplateOK");
 			Assert.True(Poste.Attendre(() => Ok.Enabled), "plan non lu " + Poste.Journal);
+			Poste.Champ<RadioButton>(E, "vRadioButtonQty").Checked = true;
+			Poste.Champ<VNumericUpDown>(E, "vNumericUpDownQty").Value = 1;
 			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
 			Poste.Gestionnaire(E, "vButtonTemplateOK_Click", null, EventArgs.Empty);
 			Form Apercu = Poste.Fenetre<Form>(f => !Avant.Contains(f));
 			Assert.Contains("soldes d'hiver", Apercu.Text.ToLower());
+			VReport.Formaters.PrintableFormater Planche = null;
+			Assert.True(Poste.Attendre(() => (Planche = Poste.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").Formater) != null), "pas de planche " + Poste.Journal);
+			string Feuille = Planche.BaseDataSet.RawDump(true);
+			Assert.Contains("Modèle [M001] : PV soldé [20,00]", Feuille);
 		}
 	}
 }
