@@ -2473,6 +2473,15 @@ CREATE TABLE typecarte (
   PRIMARY KEY (no_typecarte)
 );
 
+-- 017 Add/Update/Delete.TypeClaviers (004 ListeClavier, Clavier): the programmable keyboards
+-- whose keys (touches) 051 ParamClavier loads
+CREATE TABLE typeclaviers (
+  no_typeclaviers bigint NOT NULL,
+  libelle varchar,
+  quarantaine integer NOT NULL DEFAULT 0,
+  PRIMARY KEY (no_typeclaviers)
+);
+
 -- 017 LVendeur; 022 InfosVendeur (030 AvVendeur) reads the shop, address and country columns
 CREATE TABLE vendeur (
   no_vendeur bigint NOT NULL,

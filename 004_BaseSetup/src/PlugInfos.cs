@@ -157,6 +157,7 @@ namespace BaseSetup
                 Entries[9],
                 Entries[10],
                 Entries[11],
+                new VFormPluginEntry("", Materiels + LoadPack.Translate("Claviers &relégendables"), "", typeof(ListeClavier), new CSTRights[] { CSTRights.Designer_ClavierTactil }),
                 new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.Connected }),
                 new VFormPluginEntry("", Parent + LoadPack.Translate("&Etiquettes"), "", typeof(ParamEtiquettes), new CSTRights[] { CSTRights.Params_ReadEtiquette, CSTRights.Params_WriteEtiquette}),
                 new PluginMenuSeparator("", Parent, new CSTRights[] { CSTRights.Connected }),

@@ -59,7 +59,8 @@ namespace RenraLix
             CodePostal = 33,
             TypeCarte = 34,
             ClaviersTactile = 35,
-            // 070 Parametrage: settings whose table stands in no SQL of the tree (no search set).
+            // 070 Parametrage: settings lookups; the programmable keyboards also for 004
+            // SaisieToucheSequences; the depots' table stands in no SQL of the tree (no search set).
             EtiquetteClient = 36,
             TypeClavier = 37,
             Depot = 38,
@@ -216,6 +217,11 @@ namespace RenraLix
                         Colonne.ChampSQL = "clavierstactile.libelle";
                         Colonne.Text = LoadPack.Translate("Claviers tactiles");
                         _Fixe(Colonne, "clavierstactile", "no_clavierstactile", "no_clavierstactile", LoadPack.Translate("Sélection d'un clavier tactile"));
+                        break;
+                    case table.TypeClavier:
+                        Colonne.ChampSQL = "typeclaviers.libelle";
+                        Colonne.Text = LoadPack.Translate("Claviers");
+                        _Fixe(Colonne, "typeclaviers", "no_typeclaviers", "no_typeclaviers", LoadPack.Translate("Sélection d'un clavier"));
                         break;
                     case table.Marque:
                         Colonne.ChampSQL = "marque.nom";

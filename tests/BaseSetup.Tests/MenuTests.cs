@@ -27,7 +27,7 @@ namespace BaseSetup.Tests
 			_S.Sql("INSERT INTO saison (no_saison, libelle) VALUES (3, 'été')");
 			PluginEntry[] Entrees = PluginManager.DefaultManager.GetAllEntries()
 				.Where(e => e.ParentPlugin is PlugInfos && e is ObnoTor.PluginMenuEntry && e.CallEntry != null).ToArray();
-			Assert.Equal(39, Entrees.Length);
+			Assert.Equal(40, Entrees.Length);
 			List<string> Erreurs = new List<string>();
 			foreach (PluginEntry Entree in Entrees)
 			{
