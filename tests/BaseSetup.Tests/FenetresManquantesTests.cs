@@ -271,23 +271,6 @@ namespace BaseSetup.Tests
 			Assert.Equal("matieres", Session.Champ<TextBox>(Relue, "schemaTextBox1").Text.ToLower());
 		}
 
-		int _NoBrique;
-
-		/// <summary>A report brick as the element windows write it (mr_element), with its label query.</summary>
-		ManagedReports.Elements.EMSQLElement Brique(string Uid, string Nom, string Champ, VReport.Constantes.ElementFieldType Type, string UidLibelles, string Libelles)
-		{
-			ManagedReports.Elements.EMSQLElement E = new ManagedReports.Elements.EMSQLElement();
-			E.UID = Uid;
-			E.Name[LoadResources.LoadPack.CurrentCulture] = E.Title[LoadResources.LoadPack.CurrentCulture] = Nom;
-			E.SQLField.SQLField = Champ;
-			E.Type = Type;
-			E.AddLibQuery(new ManagedReports.Elements.EMSQLQuery() { UID = UidLibelles, SQLQuery = Libelles });
-			_NoBrique++;
-			_S.Sql(string.Format("INSERT INTO mr_element (no_mr_element, uid, type_element, xml_def, libelle) VALUES ({0}, '{1}', 0, '{2}', '{3}')",
-				_NoBrique, Uid, E.ExportToXml().Replace("'", "''"), Nom.Replace("'", "''")));
-			return E;
-		}
-
 		/// <summary>
 		/// The label designer (EtiquetteDesigner) as the label template's record window opens it:
 		/// the "Etiquettes" list (menu), Modifier on the template, its first label button; the
@@ -298,24 +281,26 @@ namespace BaseSetup.Tests
 		public void LeConcepteurOuvreUnModeleEtLePrevisualise()
 		{
 			_S.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (3, 'm', 1)");
-			_S.Sql("INSERT INTO critmod (no_critmod, libelle) VALUES (9, 'polo rouge')");
+			_S.Sql("INSERT INTO modele (no_modele, code_modele, libelle) VALUES (9, 'p9', 'polo rouge')");
+			_S.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (9, 9, 'rouge')");
 			_S.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille) VALUES (90, 9, 3)");
-			// The report bricks of the label sheet (mr_element, shipped in a customer's database):
-			// the model's name that the label prints, and the two currency symbols that an
-			// article sheet always reads (075 PlancheEtiquettes, 094 PlancheEtiquettesDataSet).
-			ManagedReports.Elements.EMSQLElement Nom = Brique("{e7170001-0000-4000-8000-000000000001}", "Modèle", "article.no_article", VReport.Constantes.ElementFieldType.Reference,
-				"{e7170001-0000-4000-8000-0000000000aa}", "SELECT a.no_article, '', c.libelle FROM article AS a LEFT JOIN critmod AS c ON (c.no_critmod = a.no_critmod)");
-			Brique("{5f546330-d907-4227-9ba5-1980110f9a88}", "Monnaie", "'1'", VReport.Constantes.ElementFieldType.Reference, "{22126d71-45fd-4a7b-a175-e45c15d9afc4}", "SELECT no_monnaies, '', symbole FROM monnaies");
-			Brique("{15e2e0de-7562-40b4-a1c2-85ad5ead2109}", "Monnaie 2", "'1'", VReport.Constantes.ElementFieldType.Reference, "{97a8d72b-979b-4cc0-9110-2aa6dafe3b2c}", "SELECT no_monnaies, '', symbole FROM monnaies");
+			// The report bricks that ship (db/mr_element.sql): the model's name that the label prints,
+			// and the two currency symbols that an article sheet always reads (075 PlancheEtiquettes).
+			_S.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(LienSGBDM.Tests.ServeurDeTest.Racine, "db/mr_element.sql")));
 			VReport.Etiquette.Etiquettes Modele = new VReport.Etiquette.Etiquettes();
 			Modele.Normal.EtiquetteSize = new System.Drawing.SizeF(50, 30);
 			VReport.Etiquette.EtiquetteField Champ = new VReport.Etiquette.EtiquetteField();
 			Champ.Name = "Promo";
 			Champ.Bounds = new System.Drawing.RectangleF(2, 2, 40, 10);
-			Champ.FieldUID = Nom.UID;
-			Champ.FieldUIDLibs = "{e7170001-0000-4000-8000-0000000000aa}";
+			Champ.FieldUID = "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}";
+			Champ.FieldUIDLibs = "{839b52a3-f601-4232-8675-25fe31f89590}";
 			Modele.Normal.AddField(Champ);
 			_S.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def, typeetiquette) VALUES (1, 'prix', '" + Modele.ToXml().Replace("'", "''") + "', 0), (2, 'tickets', '', 1)");
+
+			// The program shows its warnings too in windows when its settings ask it to.
+			string Avertissements = "";
+			logger.LogMsgEventHandler Avertir = delegate (logger.LogEntry e) { Avertissements += e.ExMessage + "\n"; };
+			logger.RensarenLogs.logs.NewLogWarning += Avertir;
 
 			Form Liste = _S.Ouvrir(typeof(ParamEtiquettes));
 			Browse.Browse b = Session.Champ<Browse.Browse>(Liste, "browse");
@@ -373,6 +358,28 @@ namespace BaseSetup.Tests
 				new VReport.Renderer.PDF(Planche).Render(new TemplateObjet.ProgressTraitment(), Pdf);
 				Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(Pdf.ToArray(), 0, 4));
 			}
+
+			// The field's "Libellé" list names the label queries of its brick; "Changer la donnée"
+			// lists the bricks by name, with none of the sheet's own elements the example computed on;
+			// a price chosen there may carry a currency symbol.
+			Assert.True(Session.Attendre(() => !Session.Champ<VReport.Etiquette.EtiquetteData>(Concepteur, "_DatasMapping").IsNone), "pas d'exemple " + Session.Journal);
+			Session.Champ<TabControl>(Concepteur, "vTabControl1").SelectedIndex = 1;
+			Session.Champ<BListView>(Concepteur, "listeAvecBouton1").Selected = 0;
+			Etiquettes.FieldEtiquetteConfig Config = Session.Champ<Etiquettes.FieldEtiquetteConfig>(Concepteur, "fieldEtiquetteConfig1");
+			Assert.Equal(new[] { "Code", "Libellé" }, Session.Champ<ComboBox>(Config, "vComboBoxLib").Items.Cast<object>().Select(o => o.ToString()).ToArray());
+			Session.Champ<Button>(Config, "vButton1").PerformClick();
+			MReportDesigner.UI.Manager.SelectElements Choix = null;
+			Assert.True(Session.Attendre(() => (Choix = Application.OpenForms.OfType<MReportDesigner.UI.Manager.SelectElements>().FirstOrDefault()) != null), "pas de liste des éléments " + Session.Journal);
+			ListBox Elements = Session.Champ<ListBox>(Choix, "vListBoxElements");
+			string[] Briques = Elements.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+			Assert.Contains("Monnaie", Briques);
+			Assert.DoesNotContain(Briques, string.IsNullOrEmpty);
+			Elements.SelectedIndex = Array.IndexOf(Briques, "PV");
+			Session.Champ<Button>(Choix, "vButtonOK").PerformClick();
+			Assert.Equal("PV", Concepteur.FormatEtiquette.Fields[0].Name);
+			Assert.True(Session.Champ<Control>(Config, "avComboBoxEnumMoney").Enabled);
+			logger.RensarenLogs.logs.NewLogWarning -= Avertir;
+			Assert.True(Session.Journal.Length == 0 && Avertissements == "", Session.Journal + Avertissements);
 		}
 	}
 }

@@ -99,7 +99,8 @@ namespace Clients.Tests
 		public void LaPlancheDEtiquettesPorteLAdresseDeFacturation()
 		{
 			ManagedReports.Elements.EMSQLElement Ville = Brique(1, "{e7170034-0000-4000-8000-000000000001}", "_view_u_adresses_facturation.ville", VReport.Constantes.ElementFieldType.Texte);
-			Brique(2, "{ddf7a3a6-8d68-47f6-99c0-41ffdb47ef61}", "membre.no_membre", VReport.Constantes.ElementFieldType.Texte);
+			// The customer column every customer sheet adds ships with the program.
+			_P.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(LienSGBDM.Tests.ServeurDeTest.Racine, "db/mr_element.sql")));
 			VReport.Etiquette.Etiquettes Modele = new VReport.Etiquette.Etiquettes();
 			Modele.Normal.EtiquetteSize = new System.Drawing.SizeF(70, 35);
 			VReport.Etiquette.EtiquetteField Champ = new VReport.Etiquette.EtiquetteField();

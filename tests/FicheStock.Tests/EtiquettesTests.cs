@@ -15,7 +15,8 @@ namespace FicheStock.Tests
 		/// <summary>
 		/// "Etiquette" on a size of the barcode tab (CodeArticle) opens EditEtiquette on that
 		/// article with its model's label template; "Edition" previews the label sheet (075
-		/// PlancheEtiquettes): the label of the article, as many times as asked, with its model's code.
+		/// PlancheEtiquettes) on the bricks of db/mr_element.sql: the label of the article, as many
+		/// times as asked, with its model's code and its price with the store's currency symbol.
 		/// </summary>
 		[Fact]
 		public void LesEtiquettesDUneTailleSontPrevisualisees()
@@ -24,18 +25,22 @@ namespace FicheStock.Tests
 INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 0);
 INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);"))
 			{
-				// The report bricks of the sheet (mr_element, as 029 writes them): the model's code the
-				// label prints and the two currency symbols an article sheet reads.
-				ManagedReports.Elements.EMSQLElement Code = Brique(S, 1, "{e7170009-0000-4000-8000-000000000001}", "modele.code_modele", VReport.Constantes.ElementFieldType.Texte, null, null);
-				Brique(S, 2, "{5f546330-d907-4227-9ba5-1980110f9a88}", "'1'", VReport.Constantes.ElementFieldType.Reference, "{22126d71-45fd-4a7b-a175-e45c15d9afc4}", "SELECT no_monnaies, '', symbole FROM monnaies");
-				Brique(S, 3, "{15e2e0de-7562-40b4-a1c2-85ad5ead2109}", "'1'", VReport.Constantes.ElementFieldType.Reference, "{97a8d72b-979b-4cc0-9110-2aa6dafe3b2c}", "SELECT no_monnaies, '', symbole FROM monnaies");
+				// The shipped bricks: the model (its code) and the price, with the symbol of the
+				// store's currency that the sheet reads from its currency brick.
+				S.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(LienSGBDM.Tests.ServeurDeTest.Racine, "db/mr_element.sql")));
 				VReport.Etiquette.Etiquettes Modele = new VReport.Etiquette.Etiquettes();
 				Modele.Normal.EtiquetteSize = new System.Drawing.SizeF(50, 30);
 				VReport.Etiquette.EtiquetteField Champ = new VReport.Etiquette.EtiquetteField();
 				Champ.Name = "Code";
 				Champ.Bounds = new System.Drawing.RectangleF(2, 2, 40, 10);
-				Champ.FieldUID = Code.UID;
+				Champ.FieldUID = "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}";
 				Modele.Normal.AddField(Champ);
+				VReport.Etiquette.EtiquetteField Prix = new VReport.Etiquette.EtiquetteField();
+				Prix.Name = "PV";
+				Prix.Bounds = new System.Drawing.RectangleF(2, 14, 40, 10);
+				Prix.FieldUID = "{9b4351b5-cd33-4393-8609-673e84c6427e}";
+				Prix.Symbole = VReport.Etiquette.EtiquetteMoneyMode.Principal;
+				Modele.Normal.AddField(Prix);
 				S.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def, typeetiquette) VALUES (1, 'prix', '" + Modele.ToXml().Replace("'", "''") + "', 0)");
 				S.Sql("UPDATE modele SET no_etiquette = 1");
 
@@ -64,22 +69,9 @@ INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);"))
 				VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = Feuille.Read();
 				Assert.Equal(3, Lue.Data.Qty);
 				Assert.Equal("m001", Convert.ToString(Lue.Data.GetData(Lue.Etiquette.Fields[0].ID)).ToLower());
+				Assert.Matches(@"^25[,.]00\s*E$", Convert.ToString(Lue.Data.GetData(Lue.Etiquette.Fields[1].ID)));
+				Assert.True(Session.Journal.Length == 0, Session.Journal.ToString());
 			}
-		}
-
-		/// <summary>A report brick (mr_element, as 029 writes it) with its label query, that profile 1 may use.</summary>
-		static ManagedReports.Elements.EMSQLElement Brique(Session S, int No, string Uid, string Champ, VReport.Constantes.ElementFieldType Type, string UidLibelles, string Libelles)
-		{
-			ManagedReports.Elements.EMSQLElement E = new ManagedReports.Elements.EMSQLElement();
-			E.UID = Uid;
-			E.Name[LoadResources.LoadPack.CurrentCulture] = E.Title[LoadResources.LoadPack.CurrentCulture] = Uid;
-			E.SQLField.SQLField = Champ;
-			E.Type = Type;
-			if (Libelles != null)
-				E.AddLibQuery(new ManagedReports.Elements.EMSQLQuery() { UID = UidLibelles, SQLQuery = Libelles });
-			S.Sql(string.Format("INSERT INTO mr_element (no_mr_element, uid, type_element, xml_def) VALUES ({0}, '{1}', 0, '{2}')", No, Uid, E.ExportToXml().Replace("'", "''")));
-			S.Sql(string.Format("INSERT INTO mr_element_right (no_mr_element_right, no_mr_element, no_profil, can) VALUES ({0}, {0}, 1, 1)", No));
-			return E;
 		}
 	}
 }

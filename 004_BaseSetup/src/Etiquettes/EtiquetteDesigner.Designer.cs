@@ -1116,7 +1116,12 @@ namespace BaseSetup.Etiquettes {
 		private void example_load_TraitmentProc(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
 		{
 			EditionsSpec.Etiquettes.PlancheEtiquettes p = EditionsSpec.Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlancheByTypeEtq(Parametre.CurrentUser.Params, LienSGBDM.SGBDM.ListeConnexions, _CurrentFormatEtiquette, _TypePlancheDesign, _PlancheAttr.EtiquetteType, "'1'", new string[] { _Testeur.No_Test });
-			p.EMCollection = _CollectionToShow;
+			// The sheet adds its own elements ({ETIQ_NO_OBJECT}, ...) to the collection it computes on: it
+			// works on a copy, so that the element list offers the bricks alone.
+			ManagedReports.Elements.EMElementsCollection briques = new ManagedReports.Elements.EMElementsCollection();
+			foreach (ManagedReports.Elements.EMElement el in _CollectionToShow)
+				briques.Add(el);
+			p.EMCollection = briques;
 			VReport.Formaters.VReportFormater f = p.Build(LienSGBDM.SGBDM.ListeConnexions, Source, LoadResources.LoadPack.CurrentCulture);
 			if (f != null && f.BaseDataSet != null && f.BaseDataSet is VReport.Etiquette.PlancheEtiquettesDataSet) {
 				VReport.Etiquette.PlancheEtiquettesDataSet p2 = (VReport.Etiquette.PlancheEtiquettesDataSet)f.BaseDataSet;

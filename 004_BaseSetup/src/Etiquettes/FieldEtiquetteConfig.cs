@@ -353,9 +353,10 @@ namespace BaseSetup.Etiquettes
                 vLabelLib.Enabled = true;
 
 
-                // A currency symbol only applies to Currency or Numeric data, so the symbol combo
-                // is enabled for those types alone.
-                if (SelectedElement.Type == ElementFieldType.Money || SelectedElement.Type == ElementFieldType.Quantity)
+                // A currency symbol only applies to amounts and prices (the sheet puts it on Money
+                // and UnitPrice data, 094 PlancheEtiquettesDataSet), so the symbol combo is enabled
+                // for those types alone.
+                if (SelectedElement.Type == ElementFieldType.Money || SelectedElement.Type == ElementFieldType.UnitPrice)
                 {
                     avComboBoxEnumMoney.Enabled = true;
                 }

@@ -367,7 +367,9 @@ false)[0];
                 element.SQLField = new EMSQLField();
                 element.SQLField.SQLField = plancheAttributes.EtiquetteAttributes.SQLField;
                 element.UID = "{ETIQ_NO_OBJECT}";
-                element.Type = ElementFieldType.Reference;
+                // An identifier, with no label query: as text (a reference asks for one, and 037
+                // logs a warning for a reference that has none).
+                element.Type = ElementFieldType.Texte;
                 this.EMCollection.Add(element);
 
                 // The quantity element is added only when absent. An entry already in the
@@ -424,7 +426,7 @@ false)[0];
                     addon.SQLField = new EMSQLField();
                     addon.SQLField.SQLField = plancheAttributes.No_Addon;
                     addon.UID = addonUID;
-                    addon.Type = ElementFieldType.Reference;
+                    addon.Type = ElementFieldType.Texte;
                     this.EMCollection.Add(addon);
                 }
                 report.Parametres.Levels.Add(new EMEditionLevel(addonUID));
