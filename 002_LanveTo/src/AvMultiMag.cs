@@ -56,8 +56,7 @@ namespace LanveTo
             // GeneListe fills the list asynchronously; the loop below pumps messages until
             // ApresConstructionListe sets _LecteurUneFois, so reading Items before that would see
             // an empty or stale list. Every public reader repeats this wait.
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 // The 10 ms sleep keeps the wait from spinning at full CPU. DoEvents lets the UI
@@ -106,8 +105,7 @@ namespace LanveTo
                     Result.Add(item, true);
             }
 
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 Thread.Sleep(10);
@@ -152,6 +150,22 @@ namespace LanveTo
         /// skip the wait even if a reload is in progress.
         /// </summary>
         private bool _LecteurUneFois;
+        private bool _LectureDemandee;
+
+        /// <summary>
+        /// Asks the list's first read once, at the control's load or at the first reader that
+        /// comes before it. A second read asked while the first ran put back, as it ended, the
+        /// stores ticked when it was asked (none: nothing was listed yet) over those ticked since
+        /// (the markdown plan's "all stores" lost, its entry list read for no store).
+        /// </summary>
+        private void _LireUneFois()
+        {
+            if (this._LectureDemandee)
+                return;
+            // A list with no window yet reads nothing (GeneListe): the next reader asks again.
+            this._LectureDemandee = this.browseMag.FindForm() != null;
+            this.browseMag.GeneListe();
+        }
         private VCtrlHotSpot _VCtrlHotSpot;
 
         /// <summary>
@@ -198,8 +212,7 @@ namespace LanveTo
         /// </summary>
         public ArrayList GetArrayListMags()
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 Thread.Sleep(10);
@@ -232,8 +245,7 @@ namespace LanveTo
         /// </summary>
         public List<string> GetListMags()
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
 
             while (!this._LecteurUneFois)
             {
@@ -266,8 +278,7 @@ namespace LanveTo
         /// <returns>Retourne les magasins et code monnaies correspondants</returns>
         public Dictionary<string, string> GetListMagMonnnaies()
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 Thread.Sleep(10);
@@ -290,8 +301,7 @@ namespace LanveTo
         /// <returns>Liste des codes de magasins sélectionnés dans le contrôle.</returns>
         public List<int> GetListCodeMags()
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 Thread.Sleep(10);
@@ -324,8 +334,7 @@ namespace LanveTo
         /// </summary>
         public void Clear()
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 Thread.Sleep(10);
@@ -368,8 +377,7 @@ namespace LanveTo
         /// </summary>
         public void SelectTousMagasin()
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 Thread.Sleep(10);
@@ -401,8 +409,7 @@ namespace LanveTo
         /// <param name="mags">Liste de magasins assciés au composant magasin</param>
         public void LoadListMags(List<string> mags)
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
 
             while (!this._LecteurUneFois)
             {
@@ -437,8 +444,7 @@ namespace LanveTo
         /// <param name="mags">Liste de magasins associés au composant magasin</param>
         public void LoadListCodeMags(List<int> mags)
         {
-            if (!this._LecteurUneFois)
-                this.browseMag.GeneListe();
+            this._LireUneFois();
             while (!this._LecteurUneFois)
             {
                 Thread.Sleep(10);
@@ -510,7 +516,7 @@ namespace LanveTo
         private void AvMultiMag_Load(object sender, EventArgs e)
         {
             if (!Params.DesignMode)
-                this.browseMag.GeneListe();
+                this._LireUneFois();
         }
 
         /// <summary>

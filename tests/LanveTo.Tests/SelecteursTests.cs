@@ -70,6 +70,17 @@ namespace LanveTo.Tests
 			// Two currencies among the ticked stores: the check of the wizard refuses them.
 			Assert.True(Mag.MultiMonnaies);
 			Assert.True(Mag.MultiSociete());
+
+			// Every store ticked as the picker opens, before its first read has ended (the markdown
+			// plan's "all stores"): no second read puts back, as it ends, the stores ticked before
+			// the list was read (none).
+			AvMultiMag Tous = new AvMultiMag { Width = 400, Height = 150 };
+			Form.Controls.Add(Tous);
+			int Lectures = 0;
+			Champ<Browse.Browse>(Tous, "browseMag").ApresConstructionListe += (s, e) => Lectures++;
+			Tous.SelectTousMagasin();
+			Pump(() => Lectures > 1, 3000);
+			Assert.Equal(3, Tous.GetListMags().Count);
 			Assert.Empty(Erreurs);
 		}
 	
