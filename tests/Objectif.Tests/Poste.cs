@@ -134,6 +134,10 @@ namespace Plugins.Tests
 
 		public void Dispose()
 		{
+			// A list's load, asked for by the test's last steps too, calls the main window from its
+			// worker (005 Browse.ThreadProc): the windows close once the loads asked for
+			// (_StartThread) or running have ended.
+			Attendre(() => Application.OpenForms.Cast<Control>().SelectMany(ListesDe).All(l => !Champ<bool>(l, "_StartThread") && (Champ<DesignProgress.Traitment>(l, "_Traitment") == null || !Champ<DesignProgress.Traitment>(l, "_Traitment").Executing)));
 			foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
 				if (f != Principale && f is VForm)
 					((VForm)f).Kill();
@@ -143,6 +147,11 @@ namespace Plugins.Tests
 			Attendre(() => Application.OpenForms.Count == 0, 3000);
 			Serveur.Dispose();
 			try { Directory.Delete(_Dossier, true); } catch { }
+		}
+
+		static IEnumerable<Listes.ListeAvecBouton> ListesDe(Control Parent)
+		{
+			return Parent.Controls.Cast<Control>().SelectMany(c => (c is Listes.ListeAvecBouton ? new[] { (Listes.ListeAvecBouton)c } : new Listes.ListeAvecBouton[0]).Concat(ListesDe(c)));
 		}
 
 		public object Sql(string Query)
