@@ -960,9 +960,7 @@ namespace Listes
         {
             try
             {
-                // _StartThread prevents a second Restart while one is pending; ThreadProc clears
-                // it once the treatment really starts.
-                if (!_StartThread && !Parametre.Params.DesignMode)
+                if (!Parametre.Params.DesignMode)
                 {
                     if (Thread.CurrentThread != _ThreadGraph)
                     {
@@ -971,6 +969,14 @@ namespace Listes
                     else
                     {
                         PControlfocus();
+                    }
+                    // _StartThread prevents a second Restart while one is pending; ThreadProc clears
+                    // it once the treatment really starts, before it builds its SQL. Read after
+                    // PControlfocus (EventAvantGesliste sets the list's SQL), the pending load reads
+                    // the SQL of this request; read before, this request was dropped and its SQL lost.
+                    if (_StartThread)
+                    {
+                        return;
                     }
                     _StartThread = true;
                     // A closed or disposed parent form aborts the reload, since the treatment is
