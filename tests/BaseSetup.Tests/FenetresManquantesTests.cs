@@ -321,6 +321,8 @@ namespace BaseSetup.Tests
 			Assert.True(Session.Attendre(() => Normal.Visible), "bouton " + Session.Journal);
 			Session.Champ<Button>(Etiquette, "buttonEtq2").PerformClick();
 			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible && f.TypeEtiquette == EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Solde)) != null), "Solde " + Session.Journal);
+			// Closed once its test article is read (a read that ends in a closed window fails under Mono).
+			Assert.True(Session.Attendre(() => Session.Champ<Button>(Concepteur, "vButton3").Enabled), "pas d'article soldé de test " + Session.Journal);
 			Concepteur.Close();
 			Normal.PerformClick();
 
