@@ -150,7 +150,8 @@ namespace LanveTo
         }
 
         /// <summary>
-        /// Coche (ou décoche si elles le sont toutes) les lignes du regroupement choisi.
+        /// Coche (ou décoche si elles le sont toutes) les lignes du regroupement choisi, comme un
+        /// clic sur leurs cases.
         /// </summary>
         private void Item_Click(object sender, EventArgs e)
         {
@@ -159,15 +160,19 @@ namespace LanveTo
             CheckState Nouveau = _EtatRegroupement(Reference) == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
             int Index = _IndexReference();
             int Case = _ColonneCase();
+            List<BListViewItem> Lignes = new List<BListViewItem>();
             for (int i = 0; i < _Browse.Items.Count; i++)
             {
                 if (Convert.ToString(_Browse.GetCustomData(i, Index)) != Reference)
                     continue;
                 _Browse.Items[i].data[Case].Check = Nouveau;
+                Lignes.Add(_Browse.Items[i]);
             }
             UpdateSelection();
             if (CalculMax != null)
                 CalculMax();
+            // As a tick in the rows: the list's owner follows the change.
+            _Browse.OnEvCheckBoxChange(new EventArgsCheckBox(Lignes, _Browse.Columns[Case]));
             _Browse.Invalidate();
         }
 

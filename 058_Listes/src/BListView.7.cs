@@ -971,6 +971,14 @@ namespace Listes
             }
         }
 
+        public void OnEvCheckBoxChange(EventArgsCheckBox e)
+        {
+            if (this.w != null)
+            {
+                this.w(this, e);
+            }
+        }
+
         public void OnEvMultiSelectChange()
         {
             if (r != null)

@@ -72,7 +72,9 @@ namespace Listes
                         case ColumnCasing.Entier:
                             result = BListView.ReturnEntier(Donnee);
                             break;
-                        case ColumnCasing.Numeric:
+                        // A figure already formatted as text (the purchase plans' lists) shows
+                        // as the default does.
+                        case ColumnCasing.Numeric when !(Donnee is string):
                             result = BListView.ReturnDouble(Donnee);
                             break;
                         case ColumnCasing.Entier0:

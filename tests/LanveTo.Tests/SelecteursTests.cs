@@ -70,6 +70,14 @@ namespace LanveTo.Tests
 			// Two currencies among the ticked stores: the check of the wizard refuses them.
 			Assert.True(Mag.MultiMonnaies);
 			Assert.True(Mag.MultiSociete());
+			// The company "Nord" ticked from the header's list ticks Arras too, as a tick in the
+			// rows does: the picker's owner is told.
+			AvTreeSelect Societes = Champ<AvTreeSelect>(Mag, "avTreeSelect1");
+			Appelle(Societes, "AvTreeSelect_Click", Societes, EventArgs.Empty);
+			ToolStripItem Nord = Champ<ContextMenuStrip>(Societes, "_Menu").Items.Cast<ToolStripItem>().First(i => i.Text == "Nord");
+			Appelle(Societes, "Item_Click", Nord, EventArgs.Empty);
+			Assert.Equal(new[] { "11", "12", "13" }, Mag.GetListMags().OrderBy(s => s));
+			Assert.Equal(3, Changements);
 
 			// Every store ticked as the picker opens, before its first read has ended (the markdown
 			// plan's "all stores"): no second read puts back, as it ends, the stores ticked before

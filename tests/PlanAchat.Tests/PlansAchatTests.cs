@@ -183,6 +183,8 @@ namespace PlanAchat.Tests
 			Assert.Equal("200 / 10", Ligne(1));
 			Assert.Equal("80 / 4", Ligne(2));
 			Assert.Equal("120 / 6", Ligne(4));
+			// The figures are drawn as the list formats them (its columns are Numeric).
+			Assert.Equal("20", Budget.Items[0].data[2].formatText(Budget.Columns[2]));
 		}
 			/// <summary>
 		/// "Re-calcul du plan" brings this season's purchases into the current plan: the goods
