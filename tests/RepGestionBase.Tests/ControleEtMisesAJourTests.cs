@@ -216,5 +216,34 @@ namespace RepGestionBase.Tests
 		{
 			Assert.Equal(RepProtocol.BadParams, Envoi("QUEUEWORK", "Inconnu.Travail, Inconnu\n<Travail />").AnswerCode);
 		}
+
+		/// <summary>
+		/// Ventes|Liste des ventes, "Mise à jour" (093 Utilitaires): MAJVTE with the ParameCaisse
+		/// runs the sales update (084 MAJJournee): the day's sold line counts in its article's sales
+		/// and is marked updated; the answer (250) carries the update's log.
+		/// </summary>
+		[Fact]
+		public void MajVteMetAJourLesVentesDuJour()
+		{
+			_Base.Sql("INSERT INTO monnaies (no_monnaies, nom) VALUES (90, 'euro');"
+				+ "INSERT INTO magasin (no_magasin, code_magasin, no_monnaies) VALUES (1, 1, 90);"
+				+ "INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (20, 'pull', 70);"
+				+ "INSERT INTO critmod (no_critmod, no_modele, pm) VALUES (30, 20, false);"
+				+ "INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (40, 'm', 1);"
+				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std, stock, qvt, qvs, qlv, pamp) VALUES (60, 30, 40, 1, 10, 10, 0, 0, 0, 8);"
+				+ "INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (70, 1, 1, CURRENT_DATE);"
+				+ "INSERT INTO ligvte (no_ligvte, no_entvte, n_debit, maj) VALUES (71, 70, 1, 0);"
+				+ "INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, code, qt_vte, pv, pvt) VALUES (72, 71, 30, 60, '3760001', 1, 25, 25);");
+			RepCommon.ParameCaisse Parame = new RepCommon.ParameCaisse();
+			Parame.DateDeb = Parame.DateFin = DateTime.Today;
+			Parame.ListMagasin = new System.Collections.Generic.List<string> { "1" };
+			Parame.AllCaisse = true;
+
+			RepMessage Answer = Envoi("MAJVTE", Parame.ToXml());
+			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
+			Assert.NotNull(SerializableXml<Replication.NoReturns>.LoadFromXML(Answer.StrErr).ReturnNo_Interne("logapplicatif"));
+			Assert.Equal(1, _Base.Sql("SELECT qvt FROM article WHERE no_article = 60"));
+			Assert.Equal((int)RepCommon.OpMaj.Totale, _Base.Sql("SELECT maj FROM detvte WHERE no_detvte = 72"));
+		}
 	}
 }

@@ -30,7 +30,7 @@ namespace RepDaemon.Queries
 			return new IVNWQuery[] {
 				new HelloQuery(), new ProfilesQuery(), new LoginQuery(), new PassQuery(), new PingQuery(),
 				new WriteBaseQuery(), new TransactionQuery(), new CommitQuery(), new RollbackQuery(),
-				new LaunchCronQuery(), new TraitmentQuery(), new IsolationQuery(), new QueryCacheQuery(), new LiveQueryQuery(),
+				new LaunchCronQuery(), new TraitmentQuery(), new MajVteQuery(), new IsolationQuery(), new QueryCacheQuery(), new LiveQueryQuery(),
 				new BackupQuery(), new RestoreQuery(),
 				new CtrlRepQuery(), new LocalResyncQuery(), new SearchForUpdateQuery(),
 				new LicenceQuery(), new SayQuery(), new InterceptQuery(),

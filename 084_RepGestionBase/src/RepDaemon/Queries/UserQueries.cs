@@ -162,6 +162,20 @@ namespace RepDaemon.Queries
 	}
 
 	/// <summary>
+	/// MAJVTE ParameCaisse : mise à jour des ventes (MAJJournee), comme 079 IEReplicateur ; 093
+	/// Utilitaires "Mise à jour". Réponse : les numéros attribués (NoReturns), avec le journal.
+	/// </summary>
+	public class MajVteQuery : RepQuery
+	{
+		public MajVteQuery() : base("MAJVTE", true) { }
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			return Answer(Query, RepProtocol.OK, new MAJJournee(Session.Traitment, Session.Environment, Session.SqlConnection, ParameCaisse.LoadFromXML(Query.Data)).MettreAJour().ToXml());
+		}
+	}
+
+	/// <summary>
 	/// ISOLATION ISOLATE|RESET|REJOIN : fonctionnement isolé du service. ISOLATE sauvegarde la
 	/// base (comme BACKUP) et passe en mode isolé ; RESET revient en mode normal en restaurant
 	/// cette sauvegarde (comme restore), REJOIN en gardant les modifications faites depuis. Le
