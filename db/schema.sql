@@ -1369,9 +1369,9 @@ CREATE TABLE ligvte (
 -- 017 TLigVteCdeCli
 CREATE TABLE ligvtecdecli (
   no_si_entcdecli bigint NOT NULL,
-  no_ligvte bigint,
+  no_ligvte bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
-  PRIMARY KEY (no_si_entcdecli)
+  PRIMARY KEY (no_si_entcdecli, no_ligvte)
 );
 
 -- 065 IMailer (017 GestionBase Add/Update/Delete.ListeDiffusion): distribution lists of a profile
@@ -3186,3 +3186,8 @@ ALTER TABLE vendeur ADD COLUMN IF NOT EXISTS commissionne char(1) NOT NULL DEFAU
 CREATE OR REPLACE FUNCTION usp_plr_getvendeurcommisionne(codevendeur varchar) RETURNS char AS $$
   SELECT COALESCE((SELECT v.commissionne FROM vendeur AS v WHERE v.code_vendeur::varchar = codevendeur AND v.quarantaine = 0 LIMIT 1), 'N')::char;
 $$ LANGUAGE sql;
+-- 093 Ventes (an order paid at the till, 017 TLigVteCdeCli): the order-sale link row is an
+-- InstInsLien (084 InstMajCdeCli), checked on the table's foreign keys, which also give it the
+-- numbers of the sale line written with it; an order may be paid over several sales.
+ALTER TABLE ligvtecdecli ADD FOREIGN KEY (no_si_entcdecli) REFERENCES si_entcdecli (no_si_entcdecli) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE ligvtecdecli ADD FOREIGN KEY (no_ligvte) REFERENCES ligvte (no_ligvte) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;

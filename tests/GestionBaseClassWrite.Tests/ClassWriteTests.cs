@@ -185,5 +185,32 @@ namespace GestionBaseClassWrite.Tests
 			Assert.Equal("Hiver", Liste.RetClassWrite("2").Theme.Libelle);
 			Assert.False(Liste.IsGetModif());
 		}
+
+		/// <summary>
+		/// A customer order paid at the till (093 OVentes: the debit's TLigVteCdeCli): the link of
+		/// the order to the sale is written, the sold quantities are reserved on the sale's lines
+		/// and shipped on the order's, and the order, fully covered, is done.
+		/// </summary>
+		[Fact]
+		public void LaCommandeClientPayeeEnCaisseEstLieeALaVente()
+		{
+			Sql("INSERT INTO magasin (no_magasin) VALUES (2); INSERT INTO modele (no_modele) VALUES (5); INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5);"
+				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 2);"
+				+ "INSERT INTO si_entcdecli (no_si_entcdecli, typecommande, etat) VALUES (30, 2, 0);"
+				+ "INSERT INTO si_ligcdecli (no_si_ligcdecli, no_si_entcdecli, no_critmod) VALUES (31, 30, 5);"
+				+ "INSERT INTO si_detcdecli (no_si_detcdecli, no_si_ligcdecli, no_article, qte_cde) VALUES (32, 31, 500, 1);"
+				+ "INSERT INTO entvte (no_entvte, no_magasin) VALUES (40, 2); INSERT INTO ligvte (no_ligvte, no_entvte) VALUES (41, 40);"
+				+ "INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte) VALUES (42, 41, 5, 500, 1)");
+			TLigVteCdeCli Lien = new TLigVteCdeCli();
+			Lien.No_Si_EntCdeCli = "30";
+			Lien.No_LigVte = "41";
+
+			Ecrire(Lien.InstructionWrite());
+
+			Assert.Equal(1L, Sql("SELECT count(*) FROM ligvtecdecli WHERE no_si_entcdecli = 30 AND no_ligvte = 41"));
+			Assert.Equal(1, Sql("SELECT qteres FROM detvte"));
+			Assert.Equal(1, Sql("SELECT qte_exp FROM si_detcdecli"));
+			Assert.Equal((int)RepCommon.CdeClientState.Finie, Sql("SELECT etat FROM si_entcdecli"));
+		}
 	}
 }

@@ -76,7 +76,7 @@ namespace RepGestionBase.Replication
 
       var CoFirst=_Operation._SqlConnection.CreateCommand();
       CoFirst.CommandText=Cmd;
-      using(var R=CoFirst.ExecuteReader())
+      using(var R=new RepGestionSQL.TextDataReader(CoFirst.ExecuteReader()))
       {
         try
         {
@@ -105,7 +105,7 @@ namespace RepGestionBase.Replication
         List<string> Lstcmd=new List<string>();
 
         CoFirst.CommandText=Cmd;
-        using(var R=CoFirst.ExecuteReader())
+        using(var R=new RepGestionSQL.TextDataReader(CoFirst.ExecuteReader()))
         {
           try
           {
