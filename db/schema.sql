@@ -3186,3 +3186,14 @@ ALTER TABLE vendeur ADD COLUMN IF NOT EXISTS commissionne char(1) NOT NULL DEFAU
 CREATE OR REPLACE FUNCTION usp_plr_getvendeurcommisionne(codevendeur varchar) RETURNS char AS $$
   SELECT COALESCE((SELECT v.commissionne FROM vendeur AS v WHERE v.code_vendeur::varchar = codevendeur AND v.quarantaine = 0 LIMIT 1), 'N')::char;
 $$ LANGUAGE sql;
+
+-- 077 sydaZo (CommandeClient.LinkVte, Colis: the web sale of an order or a parcel) and 064
+-- AddReglement: the payment modes they take by number (TReglement.CreateOnReglement), keys on
+-- NUR 0 as db/mr_element.sql's: 16384 the order's discount (Remise), 376832 the deposit an order's
+-- payments make or a parcel's overpayment leaves (Acompte, negative), 393216 the deposit a parcel
+-- or a refund takes back (Acompte, positive).
+INSERT INTO reglement (no_reglement, libelle, libellecourt, flag) VALUES
+ (16384, 'Remise commande internet', 'REM WEB', 524288 | 1),
+ (376832, 'Acompte commande internet', 'ACPT WEB', 4718592 | 2),
+ (393216, 'Reprise acompte commande internet', 'RACPT WEB', 4718592 | 1)
+ON CONFLICT (no_reglement) DO NOTHING;
