@@ -475,6 +475,20 @@ namespace iCatalog.UserInterface
 		}
 		#endregion
 		
+		/// <summary>
+		/// A scanner ends its code with Return: in the barcode field Return reads the code as Tab
+		/// does (one scan, one article, the field ready for the next), not as the Valider button.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.Return && msg.HWnd == vTextBoxCB.Handle)
+			{
+				vTextBoxCB_Validated(vTextBoxCB, EventArgs.Empty);
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
 		#region events handler
 
 		/// <summary>
