@@ -114,5 +114,27 @@ namespace VReport.Tests
             // The graph is placed on the page as an image.
             Assert.Contains("/XObject", Doc.Pages[0].Resources.ToString());
         }
+
+        /// <summary>A formater whose text boxes are measured on a PDF page.</summary>
+        class BlocTexte : PrintableFormater
+        {
+            public PdfSharp.Drawing.XSize Mesurer(PdfSharp.Drawing.XGraphics G, string Texte)
+            {
+                Renderer = G;
+                return CorrectSizeWithMultilines(Texte, new PdfSharp.Drawing.XFont("Arial", 10), new PdfSharp.Drawing.XStringFormat(), 500, 0);
+            }
+        }
+
+        [Fact]
+        public void MeasuresAnAddressBlockLineByLine()
+        {
+            global::VReport.Utilitaires.MachineFontResolver.Register();
+            PdfSharp.Drawing.XGraphics G = PdfSharp.Drawing.XGraphics.FromPdfPage(new PdfSharp.Pdf.PdfDocument().AddPage());
+            BlocTexte F = new BlocTexte();
+            // The box of an address (street, a blank line, postcode and city, country) holds its
+            // four lines, as the slips and invoices draw it.
+            double Ligne = F.Mesurer(G, "3 rue des Lilas").Height;
+            Assert.Equal(4 * Ligne, F.Mesurer(G, "3 rue des Lilas\n\n69001 LYON\nFRANCE").Height, 3);
+        }
     }
 }

@@ -79,8 +79,8 @@ namespace sydaZo.Bons
         {
             StringBuilder ret = new StringBuilder();
 
-            // Empty address lines are left out, but the postal code and town line is always
-            // written, even when both are empty.
+            // Empty address lines are left out, but the postal code and town line and the
+            // country line (as on the order form, PFormatBonCdeCli) are always written.
             if (Adresse.Adresse1 != "")
                 ret.AppendLine(Adresse.Adresse1);
             if (Adresse.Adresse2 != "")
@@ -88,6 +88,7 @@ namespace sydaZo.Bons
             if (Adresse.Adresse3 != "")
                 ret.AppendLine(Adresse.Adresse3);
             ret.AppendLine(Adresse.CodePostal + " " + Adresse.Ville);
+            ret.AppendLine((Adresse.Pays.Nom + " " + Adresse.Pays.Province).ToUpper());
 
             return ret.ToString();
         }

@@ -573,17 +573,27 @@ namespace VReport.Formaters
         }
 
         /// <summary>
-        /// Returns the box needed for the text. When it is wider than MaxWidth, the width is capped
-        /// and the height grows by 10% per wrapped line. Example: text 250 wide, max 100, height 10
-        /// gives 3 lines and 33 high. Otherwise the width gets HMargin added, or the width of one
-        /// "i" when HMargin is -1.
+        /// Returns the box needed for the text, its lines one under the other (PDFsharp measures a
+        /// text as one line, and an empty one as 0 high: an empty line of several takes the height
+        /// of a space, as the drawing makes room for it). When it is wider than MaxWidth, the width
+        /// is capped and each line wider than it grows by 10% per wrapped line. Example: text 250
+        /// wide, max 100, height 10 gives 3 lines and 33 high. Otherwise the width gets HMargin
+        /// added, or the width of one "i" when HMargin is -1.
         /// </summary>
         protected XSize CorrectSizeWithMultilines(string Text, XFont UsedFont, XStringFormat Format, double MaxWidth, double HMargin)
         {
-            XSize Rv = Renderer.MeasureString(Text, UsedFont, Format);
+            XSize Rv = new XSize();
+            string[] Lines = Text.Split('\n');
+            foreach (string Line in Lines)
+            {
+                string Measured = Line.TrimEnd('\r');
+                XSize LineSize = Renderer.MeasureString(Measured == "" && Lines.Length > 1 ? " " : Measured, UsedFont, Format);
+                Rv.Width = Math.Max(Rv.Width, LineSize.Width);
+                Rv.Height += LineSize.Width >= MaxWidth ? LineSize.Height * 1.1 * Math.Ceiling((double)LineSize.Width / (double)MaxWidth) : LineSize.Height;
+            }
             if (Rv.Width >= MaxWidth)
             {
-                return new XSize(MaxWidth, Rv.Height * 1.1 * Math.Ceiling((double)Rv.Width / (double)MaxWidth));
+                return new XSize(MaxWidth, Rv.Height);
             }
             else
             {
