@@ -296,7 +296,7 @@ namespace iCatalog.UserInterface
             // 
             // bColAvisRate
             // 
-            this.bColAvisRate.ChampSQL = "sdiv(ur.rate, 100)";
+            this.bColAvisRate.ChampSQL = "ur.rate";
             this.bColAvisRate.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColAvisRate.ColForeColor = System.Drawing.Color.Black;
             this.bColAvisRate.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

@@ -77,8 +77,8 @@ namespace iCatalog
             vTextBoxLibelle.Text = SqlDatas[0];
             vTextBoxAvis.Text = SqlDatas[1];
             vCheckBoxPublie.Checked = Convert.ToInt32(SqlDatas[2]) != 0;
-            // La note est enregistrée en centièmes (la liste l'affiche divisée par 100).
-            vLabelClient.Text = LoadPack.StringFormat("{0} {1} : {2}", SqlDatas[4], SqlDatas[5], Convert.ToDecimal(SqlDatas[3]) / 100);
+            // La note est enregistrée telle que le site l'envoie (077 SOAPRequestUserRating).
+            vLabelClient.Text = LoadPack.StringFormat("{0} {1} : {2}", SqlDatas[4], SqlDatas[5], SqlDatas[3]);
         }
 
         protected override Instruction InstructionUpdate(string reference)
