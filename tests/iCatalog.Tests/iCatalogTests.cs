@@ -242,6 +242,68 @@ namespace iCatalog.Tests
 		}
 
 		/// <summary>
+		/// An order made by hand: "Créer" asks the site and the customer (ChoixSiteInternet); the new
+		/// order is delivered at his address and, with an article, saved for him (as ModifCde's
+		/// Valider records it).
+		/// </summary>
+		[Fact]
+		public void LaCommandeCreeeALaMainEstEnregistreePourSonClient()
+		{
+			Commande();
+			Connecter();
+			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
+			ListeCdeInternet Liste = Poste.Fenetre<ListeCdeInternet>();
+			Poste.Cliquer(Poste.Champ<Control>(Liste, "vButtonTemplateCreer"));
+			ChoixSiteInternet Choix = Poste.Fenetre<ChoixSiteInternet>();
+			Choisir(Poste.Champ<RenraLix.AvRechFile>(Choix, "avRechFileSite"), "1");
+			Choisir(Poste.Champ<RenraLix.AvRechFile>(Choix, "avRechFileClient"), "100");
+			Form[] Ouvertes = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Cliquer(Poste.Champ<Control>(Choix, "vButtonTemplateOK"));
+			PrepareCde Prepa = Poste.Fenetre<PrepareCde>(f => !Ouvertes.Contains(f));
+			Assert.Equal("200", Prepa.CurrentCde.AdresseLivraison.NoAdresse);
+			// An article added (as ModifCde adds it), then the order recorded.
+			TemplateObjet.ProgressTraitment T = new TemplateObjet.ProgressTraitment();
+			Prepa.CurrentCde.AddQte(InfosReaders.InfosProduit.CreateFromNo(T, SGBDM.ListeConnexions, "1", "1"), InfosReaders.InfosTaille.CreateFromNo(T, SGBDM.ListeConnexions, "1"), 1,
+				new sydaZo.GestionCdes.DetailLigneCommandeClient.DetailCommandeClientArgs(30, 30, 1, 1, DateTime.MinValue));
+			Prepa.RecordCommande(T);
+
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT count(*) FROM si_entcdecli WHERE no_si_entcdecli <> 500 AND no_membre = 100 AND no_adresses = 200")) == "1"),
+				"la commande n'est pas enregistrée " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// The order's payment ("Nouveau" règlement, by card) is recorded with its sale, the
+		/// deposit it makes in the payment mode that ships with the base (reglement 376832).
+		/// </summary>
+		[Fact]
+		public void LeReglementDeLaCommandeEstEnregistreAvecSaVente()
+		{
+			Commande();
+			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
+			Connecter();
+			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
+			ListeCdeInternet Liste = Poste.Fenetre<ListeCdeInternet>();
+			Listes.BListView Lignes = Poste.Champ<Listes.BListView>(Liste, "browseCdes");
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la commande n'est pas listée " + Poste.Journal);
+			Lignes.Selected = 0;
+			Form[] Ouvertes = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Cliquer(Poste.Champ<Control>(Liste, "vButtonGerer"));
+			PrepareCde Prepa = Poste.Fenetre<PrepareCde>(f => !Ouvertes.Contains(f));
+			Assert.True(Poste.Attendre(() => Prepa.CurrentCde != null && Prepa.CurrentCde.NoCde == "500"), "la commande ne se charge pas " + Poste.Journal);
+			Poste.Cliquer(Poste.Champ<Control>(Prepa, "vButtonNewRegl"));
+			AddReglement Regl = Poste.Fenetre<AddReglement>();
+			Control Valider = Poste.Champ<Control>(Regl, "vButtonValider");
+			Choisir(Poste.Champ<RenraLix.AvRechFile>(Regl, "avRechFileRegl"), "1");
+			Assert.True(Poste.Attendre(() => Valider.Enabled), "le règlement ne se charge pas " + Poste.Journal);
+			Poste.Champ<MelnoBex.VNumericUpDown>(Regl, "vNumericUpDownMontant").Value = 60;
+			Poste.Cliquer(Valider);
+
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT count(*) FROM modreg WHERE no_reglement = 376832 AND rg = -60")) == "1"),
+				"l'acompte n'est pas enregistré " + Poste.Journal);
+			Assert.Equal("1", Convert.ToString(_Poste.Sql("SELECT count(*) FROM si_modreg WHERE no_si_entcdecli = 500 AND no_reglement = 1 AND rg = 60")));
+		}
+
+		/// <summary>
 		/// "Gestion des transporteurs": a carrier created on site 1 with its billing sub-family and a
 		/// fee grid of two steps for France is saved (si_transporteur, si_grille_fports,
 		/// si_det_fports) and listed; reopened, it shows its steps, and a step's fee changed is saved.
@@ -403,13 +465,15 @@ namespace iCatalog.Tests
 		public void LAvisModereEstPublie()
 		{
 			Commande();
-			_Poste.Sql("INSERT INTO si_userrating (no_si_userrating, no_si_site, no_modele, no_membre, date_rating, rate, libelle, avis, published) VALUES (700, 1, 1, 100, now(), 400, 'Très bien', 'Taille bien', 0)");
+			_Poste.Sql("INSERT INTO si_userrating (no_si_userrating, no_si_site, no_modele, no_membre, date_rating, rate, libelle, avis, published) VALUES (700, 1, 1, 100, now(), 4, 'Très bien', 'Taille bien', 0)");
 			Connecter();
 			_Poste.Item(typeof(ListeUserRating)).PerformClick();
 			ListeUserRating Liste = Poste.Fenetre<ListeUserRating>();
 			Listes.BListView Lignes = Poste.Champ<Listes.BListView>(Liste, "browseAvis");
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "l'avis n'est pas listé " + Poste.Journal);
 			Assert.Equal("Durand", Poste.Textes(Lignes, 2)[0], StringComparer.OrdinalIgnoreCase);
+			// The rating as the site gave it (4 out of 5).
+			Assert.StartsWith("4", Poste.Textes(Lignes, 6)[0]);
 			Lignes.Selected = 0;
 			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
 			Poste.Cliquer(Poste.Champ<Control>(Liste, "vButtonTemplateModify"));
@@ -418,6 +482,7 @@ namespace iCatalog.Tests
 			CheckBox Publie = Poste.Champ<CheckBox>(Avis, "vCheckBoxPublie");
 			Assert.True(Poste.Attendre(() => Poste.Champ<Control>(Avis, "vTextBoxLibelle").Text == "Très bien"), "l'avis ne se charge pas " + Poste.Journal);
 			Assert.False(Publie.Checked);
+			Assert.EndsWith(": 4", Poste.Champ<Control>(Avis, "vLabelClient").Text);
 			Publie.Checked = true;
 			Poste.Champ<Button>(Conteneur, "vButtonOk").PerformClick();
 
@@ -427,9 +492,10 @@ namespace iCatalog.Tests
 
 		/// <summary>
 		/// The paid order (paid by card, si_modreg) is packed: PrepareCde's "Créer un colis" opens
-		/// PrepareColis; the article's barcode scanned twice puts both ordered units in the
-		/// parcel (an unknown code then is refused and kept in the field); "Valider" records the
-		/// parcel with its number and carrier, not sent yet.
+		/// PrepareColis; the article's barcode scanned twice (ended once with Return, as a scanner
+		/// sends it, once with Tab) puts both ordered units in the parcel (an unknown code then is
+		/// refused and kept in the field); "Valider" records the parcel with its number and
+		/// carrier, not sent yet.
 		/// </summary>
 		[Fact]
 		public void LeColisEstPrepareParLectureDesCodesBarres()
@@ -454,13 +520,15 @@ namespace iCatalog.Tests
 
 			PrepareColis Colis = Poste.Fenetre<PrepareColis>(f => !Ouvertes.Contains(f));
 			Control Code = Poste.Champ<Control>(Colis, "vTextBoxCB");
-			for (int i = 0; i < 2; i++)
-			{
-				Code.Text = "3000000000017";
-				Quitter(Code);
-				Assert.Equal("", Code.Text);
-				Poste.Attendre(() => false, 300);
-			}
+			Code.Text = "3000000000017";
+			Message Entree = Message.Create(Code.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+			Code.PreProcessMessage(ref Entree);
+			Assert.NotEqual(DialogResult.OK, Colis.DialogResult);
+			Assert.Equal("", Code.Text);
+			Poste.Attendre(() => false, 300);
+			Code.Text = "3000000000017";
+			Quitter(Code);
+			Assert.Equal("", Code.Text);
 			Code.Text = "9999999999999";
 			Quitter(Code);
 			Assert.Equal("9999999999999", Code.Text);
@@ -516,8 +584,6 @@ namespace iCatalog.Tests
 			Commande();
 			_Poste.Sql("UPDATE article SET std = 5 WHERE no_article = 11");
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
-			// The payment type a web sale is settled with (077 Colis: reglement 393216).
-			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (393216, 1, 'Commande internet', 'WEB', 0)");
 			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
 			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 13)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
