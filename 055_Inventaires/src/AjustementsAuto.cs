@@ -158,6 +158,9 @@ namespace Inventaires
 
                 Stats.CurrentNbMade++;
             }
+
+            // Its differences posted, the inventory is closed (ListeInventaires' "Clôturés" tab).
+            SaisieInventaire.Envoyer(Source, this.Inventaire, new RepGestionBase.Replication.Instructions() { GestionBase.Update.InventChangeState(InventaireStates.Closed, this.Inventaire.NoInvent) });
         }
 
         /// <summary>

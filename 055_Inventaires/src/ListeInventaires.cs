@@ -29,6 +29,10 @@ namespace Inventaires
         private MelnoBex.Templates.VButtonTemplate vButtonTemplateClose;
         private MelnoBex.Templates.VButtonTemplate vButtonTemplateModif;
         private MelnoBex.Templates.VButtonTemplate vButtonTemplateDel;
+        private MelnoBex.VButton vButtonTemplateSaisie;
+        private MelnoBex.VButton vButtonTemplateCloture;
+        /// <summary>Fenêtre à ouvrir sur l'inventaire que LoadInventaire lit (saisie directe, clôture), au lieu de sa saisie</summary>
+        private Action<Inventaire> _Ouvrir;
         private MelnoBex.VTabControl vTabControl1;
         private MelnoBex.VTabPage vTabPageCurrent;
         private Browse.Browse browse1;
@@ -267,7 +271,9 @@ namespace Inventaires
                         this.browse1,
                         this.vButtonTemplateCreate,
                         this.vButtonTemplateModif,
-                        this.vButtonTemplateDel 
+                        this.vButtonTemplateDel,
+                        this.vButtonTemplateSaisie,
+                        this.vButtonTemplateCloture
                     });
                 }
             }
@@ -293,6 +299,12 @@ namespace Inventaires
             {
                 // Reads custom column 0, the state of the selected row.
                 InventaireStates _CurrentState = (InventaireStates)Enum.Parse(typeof(InventaireStates), Convert.ToString(this.browse1.GetCustomData(0)));
+                // Direct entry counts an open inventory and shows a closed one's adjustments; closing
+                // (adjusting its differences) takes an open one and the finalisation right.
+                vButtonTemplateSaisie.Enabled = (_CurrentState == InventaireStates.Open || _CurrentState == InventaireStates.Closed)
+                    && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaire_saisie);
+                vButtonTemplateCloture.Enabled = _CurrentState == InventaireStates.Open
+                    && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaire_write);
 
                 if (_CurrentState == InventaireStates.Opening && this.browse1.BModifier != null)
                 {                    
@@ -341,6 +353,31 @@ namespace Inventaires
         private void browse1_EventModification(object sender, Listes.BrowseEventDataArgs e)
         {
                 LoadInventaire();
+        }
+
+        private void vButtonTemplateSaisie_Click(object sender, EventArgs e)
+        {
+            _Ouvrir = delegate (Inventaire Inventaire)
+            {
+                SaisieDirecte saisie = new SaisieDirecte(Inventaire, Inventaire.State == InventaireStates.Closed);
+                saisie.ApresParentReactive += saisieInventaire_ApresParentReactive;
+                saisie.Owner = this;
+                saisie.ShowOwned();
+            };
+            LoadInventaire();
+        }
+
+        private void vButtonTemplateCloture_Click(object sender, EventArgs e)
+        {
+            _Ouvrir = delegate (Inventaire Inventaire)
+            {
+                AjustementsAuto ajustements = new AjustementsAuto();
+                ajustements.Inventaire = Inventaire;
+                ajustements.ApresParentReactive += saisieInventaire_ApresParentReactive;
+                ajustements.Owner = this;
+                ajustements.ShowOwned();
+            };
+            LoadInventaire();
         }
 
         //Validation de l'autorisation modification inventaire EN COURS
@@ -434,7 +471,13 @@ namespace Inventaires
 
         private void loadInventaire_TraitmentComplete(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
         {
-            if (Error == null)
+            Action<Inventaire> ouvrir = _Ouvrir;
+            _Ouvrir = null;
+            if (Error == null && ouvrir != null)
+            {
+                ouvrir((Inventaire)((SQLReader)Source).ContextReturnData);
+            }
+            else if (Error == null)
             {
                 Inventaire LoadedInventaire = (Inventaire)((SQLReader)Source).ContextReturnData;
                 // Entry is opened only for inventories that are not Ouvert and when the user holds
@@ -553,6 +596,8 @@ namespace Inventaires
             this.vButtonTemplateClose = new MelnoBex.Templates.VButtonTemplate();
             this.vButtonTemplateModif = new MelnoBex.Templates.VButtonTemplate();
             this.vButtonTemplateDel = new MelnoBex.Templates.VButtonTemplate();
+            this.vButtonTemplateSaisie = new MelnoBex.VButton();
+            this.vButtonTemplateCloture = new MelnoBex.VButton();
             this.vTabControl1 = new MelnoBex.VTabControl();
             this.vTabPageCurrent = new MelnoBex.VTabPage();
             this.vButtonSelect = new MelnoBex.Templates.VButtonTemplate();
@@ -643,6 +688,30 @@ namespace Inventaires
             this.vToolTip.SetToolTip(this.vButtonTemplateDel, "Supprime l\'enregistrement actuellement sélectionné");
             this.vButtonTemplateDel.UseVisualStyleBackColor = true;
             // 
+            // vButtonTemplateSaisie
+            // 
+            this.vButtonTemplateSaisie.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.vButtonTemplateSaisie.Enabled = false;
+            this.vButtonTemplateSaisie.Location = new System.Drawing.Point(254, 302);
+            this.vButtonTemplateSaisie.Name = "vButtonTemplateSaisie";
+            this.vButtonTemplateSaisie.Size = new System.Drawing.Size(95, 23);
+            this.vButtonTemplateSaisie.TabIndex = 5;
+            this.vButtonTemplateSaisie.Text = "Saisie &directe";
+            this.vToolTip.SetToolTip(this.vButtonTemplateSaisie, "Saisit les quantités inventoriées par modèle et par taille, ou montre les ajustements d'un inventaire clôturé");
+            this.vButtonTemplateSaisie.Click += new System.EventHandler(this.vButtonTemplateSaisie_Click);
+            // 
+            // vButtonTemplateCloture
+            // 
+            this.vButtonTemplateCloture.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.vButtonTemplateCloture.Enabled = false;
+            this.vButtonTemplateCloture.Location = new System.Drawing.Point(355, 302);
+            this.vButtonTemplateCloture.Name = "vButtonTemplateCloture";
+            this.vButtonTemplateCloture.Size = new System.Drawing.Size(75, 23);
+            this.vButtonTemplateCloture.TabIndex = 6;
+            this.vButtonTemplateCloture.Text = "C&lôturer";
+            this.vToolTip.SetToolTip(this.vButtonTemplateCloture, "Ajuste le stock des différences de l'inventaire et le clôture");
+            this.vButtonTemplateCloture.Click += new System.EventHandler(this.vButtonTemplateCloture_Click);
+            // 
             // vTabControl1
             // 
             this.vTabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
@@ -666,6 +735,8 @@ namespace Inventaires
             this.vTabPageCurrent.Controls.Add(this.vButtonTemplateDel);
             this.vTabPageCurrent.Controls.Add(this.vButtonTemplateCreate);
             this.vTabPageCurrent.Controls.Add(this.vButtonTemplateModif);
+            this.vTabPageCurrent.Controls.Add(this.vButtonTemplateSaisie);
+            this.vTabPageCurrent.Controls.Add(this.vButtonTemplateCloture);
             this.vTabPageCurrent.Location = new System.Drawing.Point(4, 22);
             this.vTabPageCurrent.Name = "vTabPageCurrent";
             this.vTabPageCurrent.Size = new System.Drawing.Size(740, 330);

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using DesignProgress;
 using RepCommon;
 using RepCommon.Constantes;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire.Inventaires;
+using RepGestionSQL;
 using SaisieCodeBarres.Inventaire;
 using static Inventaires.ListeSaisieDirecte;
 
@@ -44,6 +46,7 @@ namespace Inventaires
 					champs.Add(new Field("no_magasin", info.No_Magasin));
 					champs.Add(new Field("libelle", LoadResources.LoadPack.StringFormat("Ajustement de l'inventaire {0}", Inventaire.Name)));
 					champs.Add(new Field("date_ent", Inventaire.Date));
+					champs.Add(new Field("flag_type", (int)TypeMvt.AI));
 					InstructionInsert entete;
 					if (Inventaire.Ajust_NoEntMulti != "")
 					{
@@ -69,12 +72,59 @@ namespace Inventaires
 			}
 			if (instructions.Count == 0)
 				return;
-			RepJob repJob = new RepJob(instructions);
+			RepClient.RepMessage answer = Envoyer(Source, Inventaire, instructions);
+			if (Inventaire.Ajust_NoEntMulti == "")
+			{
+				// Le premier mouvement d'ajustement devient celui de l'inventaire (invent.no_entmvt, relu par
+				// ListeInventaires) ; les suivants prennent son entmulti.
+				string noEntMvt = TemplateObjet.SerializableXml<NoReturns>.LoadFromXML(answer.StrErr).ReturnNo_Interne("entmvt");
+				Inventaire.Ajust_NoEntMulti = Lire("SELECT entmulti FROM entmvt WHERE no_entmvt = :no", Convert.ToInt64(noEntMvt))[0][0];
+				Envoyer(Source, Inventaire, new Instructions() { GestionBase.Update.InventChangeEntMvt(noEntMvt, Inventaire.NoInvent) });
+			}
+		}
+
+		/// <summary>Ecrit les instructions de l'inventaire (privé ou non)</summary>
+		internal static RepClient.RepMessage Envoyer(Traitment Source, Inventaire Inventaire, Instructions Instructions)
+		{
+			RepJob repJob = new RepJob(Instructions);
 			repJob.Priority = RepPriorities.High;
 			repJob.JobType = Inventaire.Private ? JobTypes.Private : JobTypes.Standard;
 			RepClient.RepMessage answer = LienSGBDM.SGBDM.SendToReplicateur(Source, repJob);
 			if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
 				throw new RepException(answer);
+			return answer;
+		}
+
+		/// <summary>Lignes (en texte) d'une requête dont la valeur :no est passée en paramètre</summary>
+		internal static List<string[]> Lire(string Requete, object No)
+		{
+			List<string[]> lignes = new List<string[]>();
+			SQLDirectReader lecture = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
+			lecture.RawTraitement += delegate (SQLDirectReader Reader)
+			{
+				IDbCommand commande = Reader.CreateCommand(Requete);
+				try
+				{
+					IDbDataParameter parametre = commande.CreateParameter();
+					parametre.ParameterName = "no";
+					parametre.Value = No;
+					commande.Parameters.Add(parametre);
+					using (IDataReader lu = commande.ExecuteReader())
+						while (lu.Read())
+						{
+							string[] ligne = new string[lu.FieldCount];
+							for (int i = 0; i < ligne.Length; i++)
+								ligne[i] = Convert.ToString(lu.GetValue(i));
+							lignes.Add(ligne);
+						}
+				}
+				finally
+				{
+					Reader.CloseCommand(commande);
+				}
+			};
+			lecture.Execute();
+			return lignes;
 		}
 	}
 

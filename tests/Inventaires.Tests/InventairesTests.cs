@@ -120,6 +120,69 @@ namespace Inventaires.Tests
 		}
 
 		/// <summary>
+		/// "Clôturer" on the counted inventory opens the automatic adjustments (AjustementsAuto);
+		/// "Valider" posts its difference as an inventory adjustment (article 12: 10 computed, 8
+		/// counted, its stock 10 becomes 8), closes it and keeps the movement; the list shows it under
+		/// "Clôturés", where "Saisie directe" shows the adjustment made (LoadAjust).
+		/// </summary>
+		[Fact]
+		public void LaClotureAjusteLeStockEtClotLInventaire()
+		{
+			InventairePrepare();
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '3000000000014', 1); INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 1, 1)");
+			Connecter();
+			_Poste.Item(typeof(ListeInventaires)).PerformClick();
+			ListeInventaires Liste = Poste.Fenetre<ListeInventaires>();
+			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse1");
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste ne montre pas l'inventaire " + Poste.Journal);
+			Lignes.Selected = 0;
+			Poste.Champ<Button>(Liste, "vButtonTemplateCloture").PerformClick();
+			Poste.Champ<Button>(Poste.Fenetre<AjustementsAuto>(), "vButtonTemplateOK").PerformClick();
+
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT state FROM invent WHERE no_invent = 5")) == "3"), "l'inventaire n'est pas clôturé " + Poste.Journal);
+			Assert.Equal("11:0 12:8", Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || stock, ' ' ORDER BY no_article) FROM article")));
+			Assert.Equal("2/131/-2", Convert.ToString(_Poste.Sql("SELECT e.no_magasin || '/' || e.flag_type || '/' || d.qt_liv FROM invent AS i JOIN entmvt AS e ON (e.no_entmvt = i.no_entmvt) JOIN ligmvt AS l ON (l.no_entmvt = e.no_entmvt) JOIN detmvt AS d ON (d.no_ligmvt = l.no_ligmvt)")));
+
+			TabControl Onglets = Poste.Champ<TabControl>(Liste, "vTabControl1");
+			Onglets.SelectedTab = Poste.Champ<TabPage>(Liste, "vTabPageClosed");
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1 && Poste.Textes(Lignes, 2)[0] == "Clôturé"), "l'inventaire n'est pas listé clôturé " + Poste.Journal);
+			Lignes.Selected = 0;
+			Poste.Champ<Button>(Liste, "vButtonTemplateSaisie").PerformClick();
+			Listes.BListView Grille = Poste.Champ<Listes.BListView>(Poste.Champ<ListeSaisieDirecte>(Poste.Fenetre<SaisieDirecte>(), "listeSaisieDirecte"), "listeSaisie");
+			Assert.True(Poste.Attendre(() => Grille.Items.Count == 2 && Poste.Textes(Grille, 1)[1] == "-2"), "l'ajustement n'est pas montré " + Poste.Journal);
+		}
+
+		/// <summary>
+		/// "Saisie directe" on the prepared inventory shows its model store by store, size by size,
+		/// with the counted quantities; 3 typed in store 1's size U and "Appliquer" count it on the
+		/// inventory's line of that article.
+		/// </summary>
+		[Fact]
+		public void LaSaisieDirecteCompteLesQuantites()
+		{
+			InventairePrepare();
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '3000000000014', 1); INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 1, 1)");
+			Connecter();
+			_Poste.Item(typeof(ListeInventaires)).PerformClick();
+			ListeInventaires Liste = Poste.Fenetre<ListeInventaires>();
+			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse1");
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste ne montre pas l'inventaire " + Poste.Journal);
+			Lignes.Selected = 0;
+			Poste.Champ<Button>(Liste, "vButtonTemplateSaisie").PerformClick();
+			SaisieDirecte Saisie = Poste.Fenetre<SaisieDirecte>();
+			ListeSaisieDirecte Directe = Poste.Champ<ListeSaisieDirecte>(Saisie, "listeSaisieDirecte");
+			Listes.BListView Grille = Poste.Champ<Listes.BListView>(Directe, "listeSaisie");
+			Assert.True(Poste.Attendre(() => Grille.Items.Count == 2), "la grille reste vide " + Poste.Journal);
+			Assert.Equal(new[] { "0", "8" }, Poste.Textes(Grille, 1));
+
+			Grille.EditCase(0, 2);
+			Grille.GetControlSaisie().Donnee = 3;
+			typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Grille, new object[] { Listes.EventArgsEdit.SensValidation.Aucun });
+			Poste.Champ<Button>(Directe, "vButtonApply").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT qsi FROM invarticle WHERE no_invarticle = 51")) == "3"), "la quantité n'est pas comptée " + Poste.Journal);
+		}
+
+		/// <summary>
 		/// The stock sheet (FSMere) carries the tab "inventory by model" (InventByModele); on model
 		/// M1 it lists the prepared inventory with its computed and counted stock.
 		/// </summary>
