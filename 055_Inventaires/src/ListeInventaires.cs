@@ -29,8 +29,8 @@ namespace Inventaires
         private MelnoBex.Templates.VButtonTemplate vButtonTemplateClose;
         private MelnoBex.Templates.VButtonTemplate vButtonTemplateModif;
         private MelnoBex.Templates.VButtonTemplate vButtonTemplateDel;
-        private MelnoBex.VButton vButtonTemplateSaisie;
-        private MelnoBex.VButton vButtonTemplateCloture;
+        private MelnoBex.VButton vButtonSaisieDirecte;
+        private MelnoBex.VButton vButtonCloture;
         /// <summary>Fenêtre à ouvrir sur l'inventaire que LoadInventaire lit (saisie directe, clôture), au lieu de sa saisie</summary>
         private Action<Inventaire> _Ouvrir;
         private MelnoBex.VTabControl vTabControl1;
@@ -272,8 +272,8 @@ namespace Inventaires
                         this.vButtonTemplateCreate,
                         this.vButtonTemplateModif,
                         this.vButtonTemplateDel,
-                        this.vButtonTemplateSaisie,
-                        this.vButtonTemplateCloture
+                        this.vButtonSaisieDirecte,
+                        this.vButtonCloture
                     });
                 }
             }
@@ -301,9 +301,9 @@ namespace Inventaires
                 InventaireStates _CurrentState = (InventaireStates)Enum.Parse(typeof(InventaireStates), Convert.ToString(this.browse1.GetCustomData(0)));
                 // Direct entry counts an open inventory and shows a closed one's adjustments; closing
                 // (adjusting its differences) takes an open one and the finalisation right.
-                vButtonTemplateSaisie.Enabled = (_CurrentState == InventaireStates.Open || _CurrentState == InventaireStates.Closed)
+                vButtonSaisieDirecte.Enabled = (_CurrentState == InventaireStates.Open || _CurrentState == InventaireStates.Closed)
                     && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaire_saisie);
-                vButtonTemplateCloture.Enabled = _CurrentState == InventaireStates.Open
+                vButtonCloture.Enabled = _CurrentState == InventaireStates.Open
                     && LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Inventaire_write);
 
                 if (_CurrentState == InventaireStates.Opening && this.browse1.BModifier != null)
@@ -355,7 +355,7 @@ namespace Inventaires
                 LoadInventaire();
         }
 
-        private void vButtonTemplateSaisie_Click(object sender, EventArgs e)
+        private void vButtonSaisieDirecte_Click(object sender, EventArgs e)
         {
             _Ouvrir = delegate (Inventaire Inventaire)
             {
@@ -367,7 +367,7 @@ namespace Inventaires
             LoadInventaire();
         }
 
-        private void vButtonTemplateCloture_Click(object sender, EventArgs e)
+        private void vButtonCloture_Click(object sender, EventArgs e)
         {
             _Ouvrir = delegate (Inventaire Inventaire)
             {
@@ -596,8 +596,8 @@ namespace Inventaires
             this.vButtonTemplateClose = new MelnoBex.Templates.VButtonTemplate();
             this.vButtonTemplateModif = new MelnoBex.Templates.VButtonTemplate();
             this.vButtonTemplateDel = new MelnoBex.Templates.VButtonTemplate();
-            this.vButtonTemplateSaisie = new MelnoBex.VButton();
-            this.vButtonTemplateCloture = new MelnoBex.VButton();
+            this.vButtonSaisieDirecte = new MelnoBex.VButton();
+            this.vButtonCloture = new MelnoBex.VButton();
             this.vTabControl1 = new MelnoBex.VTabControl();
             this.vTabPageCurrent = new MelnoBex.VTabPage();
             this.vButtonSelect = new MelnoBex.Templates.VButtonTemplate();
@@ -688,29 +688,29 @@ namespace Inventaires
             this.vToolTip.SetToolTip(this.vButtonTemplateDel, "Supprime l\'enregistrement actuellement sélectionné");
             this.vButtonTemplateDel.UseVisualStyleBackColor = true;
             // 
-            // vButtonTemplateSaisie
+            // vButtonSaisieDirecte
             // 
-            this.vButtonTemplateSaisie.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.vButtonTemplateSaisie.Enabled = false;
-            this.vButtonTemplateSaisie.Location = new System.Drawing.Point(254, 302);
-            this.vButtonTemplateSaisie.Name = "vButtonTemplateSaisie";
-            this.vButtonTemplateSaisie.Size = new System.Drawing.Size(95, 23);
-            this.vButtonTemplateSaisie.TabIndex = 5;
-            this.vButtonTemplateSaisie.Text = "Saisie &directe";
-            this.vToolTip.SetToolTip(this.vButtonTemplateSaisie, "Saisit les quantités inventoriées par modèle et par taille, ou montre les ajustements d'un inventaire clôturé");
-            this.vButtonTemplateSaisie.Click += new System.EventHandler(this.vButtonTemplateSaisie_Click);
+            this.vButtonSaisieDirecte.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.vButtonSaisieDirecte.Enabled = false;
+            this.vButtonSaisieDirecte.Location = new System.Drawing.Point(254, 302);
+            this.vButtonSaisieDirecte.Name = "vButtonSaisieDirecte";
+            this.vButtonSaisieDirecte.Size = new System.Drawing.Size(95, 23);
+            this.vButtonSaisieDirecte.TabIndex = 5;
+            this.vButtonSaisieDirecte.Text = "Saisie &directe";
+            this.vToolTip.SetToolTip(this.vButtonSaisieDirecte, "Saisit les quantités inventoriées par modèle et par taille, ou montre les ajustements d'un inventaire clôturé");
+            this.vButtonSaisieDirecte.Click += new System.EventHandler(this.vButtonSaisieDirecte_Click);
             // 
-            // vButtonTemplateCloture
+            // vButtonCloture
             // 
-            this.vButtonTemplateCloture.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.vButtonTemplateCloture.Enabled = false;
-            this.vButtonTemplateCloture.Location = new System.Drawing.Point(355, 302);
-            this.vButtonTemplateCloture.Name = "vButtonTemplateCloture";
-            this.vButtonTemplateCloture.Size = new System.Drawing.Size(75, 23);
-            this.vButtonTemplateCloture.TabIndex = 6;
-            this.vButtonTemplateCloture.Text = "C&lôturer";
-            this.vToolTip.SetToolTip(this.vButtonTemplateCloture, "Ajuste le stock des différences de l'inventaire et le clôture");
-            this.vButtonTemplateCloture.Click += new System.EventHandler(this.vButtonTemplateCloture_Click);
+            this.vButtonCloture.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.vButtonCloture.Enabled = false;
+            this.vButtonCloture.Location = new System.Drawing.Point(355, 302);
+            this.vButtonCloture.Name = "vButtonCloture";
+            this.vButtonCloture.Size = new System.Drawing.Size(75, 23);
+            this.vButtonCloture.TabIndex = 6;
+            this.vButtonCloture.Text = "C&lôturer";
+            this.vToolTip.SetToolTip(this.vButtonCloture, "Ajuste le stock des différences de l'inventaire et le clôture");
+            this.vButtonCloture.Click += new System.EventHandler(this.vButtonCloture_Click);
             // 
             // vTabControl1
             // 
@@ -735,8 +735,8 @@ namespace Inventaires
             this.vTabPageCurrent.Controls.Add(this.vButtonTemplateDel);
             this.vTabPageCurrent.Controls.Add(this.vButtonTemplateCreate);
             this.vTabPageCurrent.Controls.Add(this.vButtonTemplateModif);
-            this.vTabPageCurrent.Controls.Add(this.vButtonTemplateSaisie);
-            this.vTabPageCurrent.Controls.Add(this.vButtonTemplateCloture);
+            this.vTabPageCurrent.Controls.Add(this.vButtonSaisieDirecte);
+            this.vTabPageCurrent.Controls.Add(this.vButtonCloture);
             this.vTabPageCurrent.Location = new System.Drawing.Point(4, 22);
             this.vTabPageCurrent.Name = "vTabPageCurrent";
             this.vTabPageCurrent.Size = new System.Drawing.Size(740, 330);

@@ -136,7 +136,7 @@ namespace Inventaires.Tests
 			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse1");
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste ne montre pas l'inventaire " + Poste.Journal);
 			Lignes.Selected = 0;
-			Poste.Champ<Button>(Liste, "vButtonTemplateCloture").PerformClick();
+			Poste.Champ<Button>(Liste, "vButtonCloture").PerformClick();
 			Poste.Champ<Button>(Poste.Fenetre<AjustementsAuto>(), "vButtonTemplateOK").PerformClick();
 
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT state FROM invent WHERE no_invent = 5")) == "3"), "l'inventaire n'est pas clôturé " + Poste.Journal);
@@ -147,7 +147,7 @@ namespace Inventaires.Tests
 			Onglets.SelectedTab = Poste.Champ<TabPage>(Liste, "vTabPageClosed");
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1 && Poste.Textes(Lignes, 2)[0] == "Clôturé"), "l'inventaire n'est pas listé clôturé " + Poste.Journal);
 			Lignes.Selected = 0;
-			Poste.Champ<Button>(Liste, "vButtonTemplateSaisie").PerformClick();
+			Poste.Champ<Button>(Liste, "vButtonSaisieDirecte").PerformClick();
 			Listes.BListView Grille = Poste.Champ<Listes.BListView>(Poste.Champ<ListeSaisieDirecte>(Poste.Fenetre<SaisieDirecte>(), "listeSaisieDirecte"), "listeSaisie");
 			Assert.True(Poste.Attendre(() => Grille.Items.Count == 2 && Poste.Textes(Grille, 1)[1] == "-2"), "l'ajustement n'est pas montré " + Poste.Journal);
 		}
@@ -168,7 +168,7 @@ namespace Inventaires.Tests
 			Browse.Browse Lignes = Poste.Champ<Browse.Browse>(Liste, "browse1");
 			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la liste ne montre pas l'inventaire " + Poste.Journal);
 			Lignes.Selected = 0;
-			Poste.Champ<Button>(Liste, "vButtonTemplateSaisie").PerformClick();
+			Poste.Champ<Button>(Liste, "vButtonSaisieDirecte").PerformClick();
 			SaisieDirecte Saisie = Poste.Fenetre<SaisieDirecte>();
 			ListeSaisieDirecte Directe = Poste.Champ<ListeSaisieDirecte>(Saisie, "listeSaisieDirecte");
 			Listes.BListView Grille = Poste.Champ<Listes.BListView>(Directe, "listeSaisie");
