@@ -59,7 +59,7 @@ namespace EditionsSpec.Tests
 		public void EditBrouillardEnvoieLaFeuilleDeJourneeEnPdf()
 		{
 			Donnees.JourneeDeCaisse(_Service);
-			Donnees.BriquesDeLaFeuilleDeJournee(_Service);
+			Donnees.Briques(_Service);
 			CronArgsBrouillard Conf = new CronArgsBrouillard();
 			Conf.FeuilleJournee = true;
 			Conf.ReportOptions.FTP_URL = ServiceEditions.Mail();

@@ -99,16 +99,11 @@ namespace EditionsSpec.Tests
 		}
 
 		/// <summary>
-		/// The bricks the day sheet takes its columns from (seller, brand, sub-family, criterion,
-		/// size).
+		/// The report bricks that ship (db/mr_element.sql, beside db/schema.sql).
 		/// </summary>
-		public static void BriquesDeLaFeuilleDeJournee(ServiceEditions S)
+		public static void Briques(ServiceEditions S)
 		{
-			Brique(S, 20, "{6fb488cf-8689-493e-9576-d1826e110612}", "", VReport.Constantes.ElementFieldType.Reference, "{519bf021-0f3b-41ea-902b-4ac3310ad7c3}", "SELECT no_vendeur, '', nom FROM vendeur");
-			Brique(S, 21, "{d5ec042c-e1fe-4d17-aa07-f356643aed6d}", "", VReport.Constantes.ElementFieldType.Reference, "{d0285783-41e2-48af-b597-f87634facd44}", "SELECT no_marque, '', nom FROM marque");
-			Brique(S, 22, "{c89dca8f-b44e-46be-ac46-c83b59352965}", "", VReport.Constantes.ElementFieldType.Reference, "{a4260d07-9418-4aa1-894c-3604a5bf440d}", "SELECT no_sous_famille, code_rfs, libelle FROM sous_famille");
-			Brique(S, 23, "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}", "", VReport.Constantes.ElementFieldType.Reference, "{6ea3523a-52cc-419f-9640-221114d3fea5}", "SELECT no_critmod, '', libelle FROM critmod");
-			Brique(S, 24, "{e6aba08d-ab2e-4949-9627-bd06008bd7b5}", "", VReport.Constantes.ElementFieldType.Reference, "{66503acd-cca1-41a2-9fef-5db2ecf41a03}", "SELECT no_libtaille, '', libelle FROM libtaille");
+			S.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(RepGestionBase.Tests.BaseServeur.SchemaFile()), "mr_element.sql")));
 		}
 	}
 }

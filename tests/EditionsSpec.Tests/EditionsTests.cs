@@ -153,15 +153,18 @@ namespace EditionsSpec.Tests
 	
 		/// <summary>
 		/// The history by sub-family over the 12 months to March 2024: March's sales of 2024 (5)
-		/// and of 2023 (2) give the quantity line and its change on the year before.
+		/// and of 2023 (2) give the quantity line and its change on the year before. By store,
+		/// department, family and model, on the bricks of db/mr_element.sql, the reference is named.
 		/// </summary>
 		[Fact]
 		public void LHistoriqueParSousFamilleDonneLesVentesDuMois()
 		{
-			Donnees.Brique(_Service, 1, "{c89dca8f-b44e-46be-ac46-c83b59352965}", "h.no_sous_famille", VReport.Constantes.ElementFieldType.Reference,
-				"{6a587953-0832-40a8-bf1f-cd2d1f952d24}", "SELECT no_sous_famille, code_rfs, libelle FROM sous_famille");
-			_Service.Sql("INSERT INTO historique (no_historique, no_sous_famille, no_magasin, date, qt_vte, v_pv_r, v_pa, qt_liv, qt_st) VALUES " +
-				"(1, 1, 1, '2024-03-10', 5, 150, 60, 10, 4), (2, 1, 1, '2023-03-10', 2, 60, 24, 0, 0)");
+			Donnees.Briques(_Service);
+			_Service.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, 'H', 'Homme')");
+			_Service.Sql("INSERT INTO famille (no_famille, no_rayon, code_famille, libelle) VALUES (1, 1, 'A', 'Hauts et pulls')");
+			_Service.Sql("UPDATE sous_famille SET no_famille = 1");
+			_Service.Sql("INSERT INTO historique (no_historique, no_sous_famille, no_magasin, no_modele, date, qt_vte, v_pv_r, v_pa, qt_liv, qt_st) VALUES " +
+				"(1, 1, 1, 1, '2024-03-10', 5, 150, 60, 10, 4), (2, 1, 1, 1, '2023-03-10', 2, 60, 24, 0, 0)");
 			Historiques.HistoriquePar Histo = new Historiques.HistoriquePar(Parametres, new DateTime(2024, 3, 31), Historiques.HistoriqueParChoix.RFS, 12);
 
 			DataSet Set = Construire(Histo);
@@ -171,39 +174,31 @@ namespace EditionsSpec.Tests
 			Assert.Equal(5m, Convert.ToDecimal(Ventes.ColumnsDatas[Mars.DataStockIndex]));
 			DataSetLine AnneePrecedente = Set.First(L => L.Level == 3 && Convert.ToInt32(L.Key) == (int)Historiques.HistoriquePar.HistoLignes.VentesQteTotaleA1);
 			Assert.Equal(2m, Convert.ToDecimal(AnneePrecedente.ColumnsDatas[Mars.DataStockIndex]));
+			foreach (var Par in new[] { Tuple.Create(Historiques.HistoriqueParChoix.Magasin, "Centre"), Tuple.Create(Historiques.HistoriqueParChoix.Rayon, "Homme"),
+				Tuple.Create(Historiques.HistoriqueParChoix.Famille, "Hauts et pulls"), Tuple.Create(Historiques.HistoriqueParChoix.Modele, "TS01 T-shirt") })
+			{
+				Histo = new Historiques.HistoriquePar(Parametres, new DateTime(2024, 3, 31), Par.Item1, 12);
+				DataSetLine Reference = Assert.Single(Construire(Histo), L => L.Level == 1);
+				Assert.Equal(Par.Item2, Histo.LevelsDesc[0].SearchLibelle(Reference.Key).Libelle);
+			}
 		}
 	
 		/// <summary>
-		/// The bricks the photo editions take their columns from (UIDs of 075 EditionsPhotos).
+		/// The day sheet (093's Feuille de journée: new FeuilleJournee(params)) on the bricks of
+		/// db/mr_element.sql: the line sold names its seller, its sub-family and its criterion.
 		/// </summary>
-		void BriquesDesEditionsPhotos()
+		[Fact]
+		public void LaFeuilleDeJourneeNommeLeVendeurLaSousFamilleEtLeCritere()
 		{
-			string[][] Briques = new string[][] {
-				new[] { "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}", "{80963c1c-55ca-4ea0-afb9-40e8de8be9c4}", "SELECT no_critmod, '', libelle FROM critmod" },
-				new[] { "{c89dca8f-b44e-46be-ac46-c83b59352965}", "{6a587953-0832-40a8-bf1f-cd2d1f952d24}", "SELECT no_sous_famille, code_rfs, libelle FROM sous_famille" },
-				new[] { "{a28ab520-f3c7-4cfe-9e05-06479a77083e}", "{5916878b-5593-41d1-9cf5-589133281133}", "SELECT no_collection, '', libelle FROM collection" },
-				new[] { "{d5ec042c-e1fe-4d17-aa07-f356643aed6d}", "{d0285783-41e2-48af-b597-f87634facd44}", "SELECT no_marque, '', nom FROM marque" },
-				new[] { "{f0855dea-2e44-484b-a5c3-ac14d38603bd}", "{723d69dd-1ff7-4ec7-a94a-137c2f585647}", "SELECT no_saison, '', libelle FROM saison" },
-				new[] { "{c0c10f6e-1cfb-4841-943b-f1aee1d58d55}", "{9e798faf-48c1-4c51-aa79-facd63a094b7}", "SELECT no_categorie1, '', libelle FROM categorie1" },
-				new[] { "{5c7af48a-3dde-4d10-8252-51a26c4c062a}", "{d8db105a-9127-4644-b9f1-95cb375a98c4}", "SELECT no_categorie2, '', libelle FROM categorie2" },
-				new[] { "{fce0c47e-1cfb-4f11-a7d8-d7d0c4240a74}", "{56e1caae-d2b7-4565-8b41-92b6e85d85c6}", "SELECT no_categorie3, '', libelle FROM categorie3" },
-				new[] { "{73495368-4b9f-4765-85ef-7f14b39b47e9}", "{c8e55bb2-9de4-4597-bafa-61c377887193}", "SELECT no_categorie4, '', libelle FROM categorie4" },
-				new[] { "{2e880bfa-cf3d-41f4-aa75-33b51dd5dfb3}", "{bc43cc34-1842-4a8f-a5e9-7c955c48c186}", "SELECT no_theme, '', libelle FROM theme" } };
-			int No = 10;
-			foreach (string[] B in Briques)
-				Donnees.Brique(_Service, No++, B[0], "", VReport.Constantes.ElementFieldType.Reference, B[1], B[2]);
-			// The model, with its code and its label.
-			ManagedReports.Elements.EMSQLElement Modele = new ManagedReports.Elements.EMSQLElement();
-			Modele.UID = "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}";
-			Modele.Name[Fr] = Modele.Title[Fr] = "Modèle";
-			Modele.Type = VReport.Constantes.ElementFieldType.Reference;
-			Modele.AddLibQuery(new ManagedReports.Elements.EMSQLQuery() { UID = "{709f9489-2387-488f-a89c-db3968fb867b}", SQLQuery = "SELECT no_modele, '', code_modele FROM modele" });
-			Modele.AddLibQuery(new ManagedReports.Elements.EMSQLQuery() { UID = "{839b52a3-f601-4232-8675-25fe31f89590}", SQLQuery = "SELECT no_modele, '', libelle FROM modele" });
-			_Service.Sql(string.Format("INSERT INTO mr_element (no_mr_element, uid, type_element, xml_def) VALUES (30, '{0}', 0, '{1}')", Modele.UID, Modele.ExportToXml().Replace("'", "''")));
-			Donnees.Brique(_Service, 31, "{f1636086-1128-41be-8211-2c614b4ac796}", "", VReport.Constantes.ElementFieldType.RefPhoto, null, null);
-			Donnees.Brique(_Service, 32, "{1dec8db2-a658-4d51-ab9f-78f51f4cec13}", "", VReport.Constantes.ElementFieldType.Money, null, null);
-			Donnees.Brique(_Service, 33, "{9b4351b5-cd33-4393-8609-673e84c6427e}", "", VReport.Constantes.ElementFieldType.Money, null, null);
-			Donnees.Brique(_Service, 34, "{10ad265d-db62-4938-b0b3-607010c43b9c}", "", VReport.Constantes.ElementFieldType.Money, null, null);
+			Donnees.Briques(_Service);
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("UPDATE detvte SET no_sous_famille = 1");
+			FeuilleJournee.FeuilleJournee Feuille = new FeuilleJournee.FeuilleJournee(Parametres);
+
+			DataSetLine Ligne = Assert.Single(Construire(Feuille), L => L.Level == Feuille.LevelsDesc.Count);
+
+			Assert.Equal(new[] { "Martin", "Hauts", "Blanc" }, new[] { "{6fb488cf-8689-493e-9576-d1826e110612}", "{c89dca8f-b44e-46be-ac46-c83b59352965}", "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}" }
+				.Select(Uid => Feuille.ColumnsDesc.First(C => C.UID == Uid)).Select(C => C.SearchLibelle(Ligne.ColumnsDatas[C.DataStockIndex]).Libelle));
 		}
 
 		/// <summary>
@@ -213,7 +208,7 @@ namespace EditionsSpec.Tests
 		[Fact]
 		public void LeCatalogueDonneLesModelesAuPrixDuTarif()
 		{
-			BriquesDesEditionsPhotos();
+			Donnees.Briques(_Service);
 			_Service.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 1, 1, 19.9)");
 			EditionsPhotos.PlancheContact Catalogue = new EditionsPhotos.PlancheContact(Parametres, "1");
 

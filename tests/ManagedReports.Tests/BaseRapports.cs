@@ -130,7 +130,7 @@ namespace ManagedReports.Tests
             }
         }
 
-        static string SchemaFile()
+        internal static string SchemaFile()
         {
             for (DirectoryInfo D = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); D != null; D = D.Parent)
                 if (File.Exists(Path.Combine(D.FullName, "db/schema.sql")))

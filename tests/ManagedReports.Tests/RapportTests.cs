@@ -122,6 +122,29 @@ namespace ManagedReports.Tests
         }
 
         /// <summary>
+        /// The stock by model on the bricks of db/mr_element.sql, detailed by size rank: the report
+        /// also breaks on the model's size grid (the brick 037's QueryPlan adds) for its survey.
+        /// </summary>
+        [Fact]
+        public void LeStockDetailleParRangDeTailleSeRangeParGrilleDeTailles()
+        {
+            _Base.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(BaseRapports.SchemaFile()), "mr_element.sql")));
+            _Base.Sql("INSERT INTO mr_element_right (no_mr_element_right, no_mr_element, no_profil, can) SELECT no_mr_element, no_mr_element, '1', 1 FROM mr_element WHERE no_mr_element % 16384 = 0");
+            _Base.Sql("UPDATE modele SET no_grille_taille = 1");
+            ManagedReport R = new ManagedReport(_Base.Pool, _Base.Utilisateur);
+            R.Parametres.Levels.Add(new EMEditionLevel("{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}"));
+            R.Parametres.Columns.Add(new EMEditionColumn("{6eb10b31-33ff-4c25-9c69-212e3a27f92d}") { ColumnsDetail = new EMEditionDetail("{bf3f6e05-8e02-4246-bee7-3e7713b55e17}") });
+            ProgressTraitment T = new ProgressTraitment();
+            ManagedReport.StepsCompute(T, BaseRapports.Fr);
+            R.LoadReport(T, T.Stats);
+
+            DataSet Set = Calcul(R);
+
+            Assert.Single(Set.Report.SurveysDesc.OfType<GrTaillesSurveyParameter>());
+            Assert.Equal(new object[] { 8m, 10m }, Set.Where(L => L.Level == 1).OrderBy(L => Convert.ToInt64(L.Key)).Select(L => Valeur(L, Colonne(R, 0))).ToArray());
+        }
+
+        /// <summary>
         /// With a comparative filter (March 2023) each column gets its comparative twin and the
         /// evolutions: main minus comparative, and that difference over the comparative figure.
         /// </summary>

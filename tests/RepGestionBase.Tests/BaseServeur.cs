@@ -60,7 +60,7 @@ namespace RepGestionBase.Tests
 			Configs.SaveToXmlFile(ConfFile);
 		}
 
-		static string SchemaFile()
+		internal static string SchemaFile()
 		{
 			for (DirectoryInfo D = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); D != null; D = D.Parent)
 				if (File.Exists(Path.Combine(D.FullName, "db/schema.sql")))
