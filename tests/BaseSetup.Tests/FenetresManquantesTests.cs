@@ -368,7 +368,7 @@ namespace BaseSetup.Tests
 			Session.Champ<TabControl>(Concepteur, "vTabControl1").SelectedIndex = 1;
 			Session.Champ<BListView>(Concepteur, "listeAvecBouton1").Selected = 0;
 			Etiquettes.FieldEtiquetteConfig Config = Session.Champ<Etiquettes.FieldEtiquetteConfig>(Concepteur, "fieldEtiquetteConfig1");
-			Assert.Equal(new[] { "Code", "Libellé" }, Session.Champ<ComboBox>(Config, "vComboBoxLib").Items.Cast<object>().Select(o => o.ToString()).ToArray());
+			Assert.Equal(new[] { "Code", "Libellé", "Code et libellé" }, Session.Champ<ComboBox>(Config, "vComboBoxLib").Items.Cast<object>().Select(o => o.ToString()).ToArray());
 			Session.Champ<Button>(Config, "vButton1").PerformClick();
 			MReportDesigner.UI.Manager.SelectElements Choix = null;
 			Assert.True(Session.Attendre(() => (Choix = Application.OpenForms.OfType<MReportDesigner.UI.Manager.SelectElements>().FirstOrDefault()) != null), "pas de liste des éléments " + Session.Journal);
