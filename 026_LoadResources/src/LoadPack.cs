@@ -552,7 +552,9 @@ namespace LoadResources
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods")]
         public static string PseudoTranslate(string Txt, params object[] args)
         {
-            return string.Format(Txt, args);
+            // Called with a null args (PseudoTranslate(Txt, null), 077's pushers), the text is
+            // given as it is.
+            return args == null ? Txt : string.Format(Txt, args);
         }
 
         /// <summary>
