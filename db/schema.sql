@@ -3186,3 +3186,54 @@ ALTER TABLE vendeur ADD COLUMN IF NOT EXISTS commissionne char(1) NOT NULL DEFAU
 CREATE OR REPLACE FUNCTION usp_plr_getvendeurcommisionne(codevendeur varchar) RETURNS char AS $$
   SELECT COALESCE((SELECT v.commissionne FROM vendeur AS v WHERE v.code_vendeur::varchar = codevendeur AND v.quarantaine = 0 LIMIT 1), 'N')::char;
 $$ LANGUAGE sql;
+
+-- 077 IPSIO (ipsPushToServer, ipsPushers): the tables pushed to the web sites number their new and
+-- changed rows. A row written (but for its number) goes back to ipsrev 0, which the push numbers
+-- (IPS_REVMAX_<TABLE> in internaldatas) and sends; a row of a site's own table (si_critmod,
+-- si_modele...) puts its back-office row back to 0, and a published model's articles with it.
+CREATE OR REPLACE FUNCTION ipsrev_raz() RETURNS trigger AS $$
+BEGIN
+  IF NEW.ipsrev = OLD.ipsrev THEN NEW.ipsrev := 0; END IF;
+  RETURN NEW;
+END $$ LANGUAGE plpgsql;
+CREATE OR REPLACE FUNCTION ipsrev_raz_lien() RETURNS trigger AS $$
+BEGIN
+  EXECUTE format('UPDATE %I SET ipsrev = 0 WHERE %I = $1', TG_ARGV[0], TG_ARGV[1]) USING (to_jsonb(NEW) ->> TG_ARGV[1])::bigint;
+  RETURN NULL;
+END $$ LANGUAGE plpgsql;
+CREATE TABLE IF NOT EXISTS si_alias_redirection (
+  no_si_alias_redirection bigint NOT NULL, url_source varchar DEFAULT '', url_destination varchar DEFAULT '',
+  date_redirection timestamp, quarantaine integer NOT NULL DEFAULT 0, PRIMARY KEY (no_si_alias_redirection)
+);
+DO $$
+DECLARE t text;
+BEGIN
+  FOREACH t IN ARRAY ARRAY['si_site', 'pays', 'photo', 'sequencephoto', 'si_alias_redirection', 'magasin', 'collection',
+    'categorie1', 'categorie2', 'categorie3', 'categorie4', 'rayon', 'famille', 'sous_famille', 'marque', 'groupetheme',
+    'theme', 'modele', 'niveau1', 'niveau2', 'niveau3', 'niveau4', 'critmod', 'grille_taille', 'libtaille', 'article',
+    'entsol', 'prix_solde', 'membre', 'adresses', 'bon', 'si_transporteur', 'si_entcdecli', 'si_detcdecli', 'si_modreg',
+    'si_colis', 'si_colisdet', 'si_grille_fports', 'si_det_fports', 'si_userrating'] LOOP
+    EXECUTE format('ALTER TABLE %I ADD COLUMN IF NOT EXISTS ipsrev bigint NOT NULL DEFAULT 0', t);
+    EXECUTE format('CREATE TRIGGER ipsrev BEFORE UPDATE ON %I FOR EACH ROW EXECUTE FUNCTION ipsrev_raz()', t);
+  END LOOP;
+  FOREACH t IN ARRAY ARRAY['rayon', 'categorie1', 'categorie2', 'categorie3', 'categorie4', 'critmod', 'famille', 'magasin',
+    'marque', 'modele', 'sous_famille', 'theme'] LOOP
+    EXECUTE format('CREATE TRIGGER ipsrev AFTER INSERT OR UPDATE ON %I FOR EACH ROW EXECUTE FUNCTION ipsrev_raz_lien(%L, %L)', 'si_' || t, t, 'no_' || t);
+  END LOOP;
+END $$;
+CREATE TRIGGER ipsrev_article AFTER INSERT OR UPDATE ON si_critmod FOR EACH ROW EXECUTE FUNCTION ipsrev_raz_lien('article', 'no_critmod');
+ALTER TABLE si_critmod ADD COLUMN IF NOT EXISTS summary varchar DEFAULT '';
+-- ipsPusherArticle: the articles of the same model and size as the given ones, in every store;
+-- ipsPusherClient: a date from its text.
+CREATE OR REPLACE FUNCTION articlesconnexes(bigint[]) RETURNS SETOF bigint AS $$
+  SELECT a.no_article FROM article AS a JOIN article AS b ON (b.no_critmod = a.no_critmod AND b.no_libtaille = a.no_libtaille)
+  WHERE b.no_article = ANY($1);
+$$ LANGUAGE sql;
+CREATE OR REPLACE FUNCTION converttodate(text) RETURNS date AS $$ SELECT $1::date; $$ LANGUAGE sql;
+-- ipsPusherOrder: an order's year (date_cde_year), which the pushed orders are taken by.
+CREATE OR REPLACE FUNCTION si_entcdecli_annee() RETURNS trigger AS $$
+BEGIN
+  NEW.date_cde_year := EXTRACT(YEAR FROM NEW.date_cde);
+  RETURN NEW;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER si_entcdecli_annee BEFORE INSERT OR UPDATE ON si_entcdecli FOR EACH ROW EXECUTE FUNCTION si_entcdecli_annee();

@@ -25,7 +25,8 @@ namespace sydaZo.IPSIO
 {
     /// <summary>
     /// Pushes back-office revisions to each configured shop site on one background thread, woken by
-    /// Invalidate calls or by a 60 second timeout.
+    /// Invalidate calls or by a 60 second timeout. The server starts one per service
+    /// (084 RepDaemon.StartDemonsModules) and invalidates each table its operations write.
     /// </summary>
     public class ipsPushToServer
     {
@@ -45,6 +46,8 @@ namespace sydaZo.IPSIO
         private EventWaitHandle _ThreadSignaling = new EventWaitHandle(true, EventResetMode.AutoReset);
 
         private ProgressTraitment _PushTraitment;
+
+        private DateTime _NextScreening = DateTime.MinValue;
 
         private List<ipsPusher> _Pushers = new List<ipsPusher>();
         private Dictionary<string, ipsPusher> _PushersByIPSName = new Dictionary<string, ipsPusher>();
@@ -1177,8 +1180,9 @@ namespace sydaZo.IPSIO
         }
 
         /// <summary>
-        /// Main loop: reloads config when it changed, pushes to every site, then waits up to 60 s
-        /// for a signal. On failure it waits 30 s before trying again.
+        /// Main loop: reloads config when it changed, pushes to every site, screens the paid orders
+        /// (FIAnet_SAC, at most every 30 s), then waits up to 60 s for a signal. On failure it waits
+        /// 30 s before trying again.
         /// </summary>
         private void _PushThread()
         {
@@ -1199,6 +1203,12 @@ namespace sydaZo.IPSIO
                             if (_Config == null || _ConfigFlush != _ConfigFlushed)
                                 _LoadConfig(_PushTraitment);
                             _PushWork(_Config);
+                            // At most every 30 s: the screening's own writes wake this thread.
+                            if (DateTime.Now >= _NextScreening)
+                            {
+                                _NextScreening = DateTime.Now.AddSeconds(30);
+                                GestionCdes.FIAnet.FIAnet_SAC.Process(_PushTraitment, ParentDaemon.CreateEnvironment(), GestionCdes.ConfigSiteInternet.All(_PushTraitment, ParentDaemon.SqlPool));
+                            }
 
                             Logs.Replace(false, "Attente");
                             _ThreadSignaling.WaitOne(60000, false);

@@ -259,6 +259,8 @@ namespace RepDaemon
 		public void Run()
 		{
 			Start();
+			if (_LicenceLoaded)
+				StartDemonsModules();
 			_CronStop.Reset();
 			System.Threading.Thread CronThread = new System.Threading.Thread(_CronLoop);
 			CronThread.IsBackground = true;
@@ -304,6 +306,9 @@ namespace RepDaemon
 		void _DaemonStop(VNWDaemon Daemon, ref bool bCancel)
 		{
 			_CronStop.Set();
+			foreach (object Demon in _DemonsModules)
+				((Action)Delegate.CreateDelegate(typeof(Action), Demon, "Stop"))();
+			_DemonsModules.Clear();
 			if (_Announcer != null)
 				_Announcer.Stop();
 			_Announcer = null;
@@ -360,6 +365,55 @@ namespace RepDaemon
 			}
 		}
 
+		readonly List<object> _DemonsModules = new List<object>();
+
+		/// <summary>
+		/// Démons que les modules apportent au service : leurs classes construites sur
+		/// (ReplicationDaemon, ProgressTraitment) qui ont Start, Stop et Invalidate(table), comme 077
+		/// ipsPushToServer (la liaison avec les sites internet de si_site). Démarrés une fois, avec le
+		/// service licencié (ou à l'installation de sa licence), arrêtés avec lui ; Invalidate leur
+		/// signale chaque table qu'écrit une opération.
+		/// </summary>
+		public void StartDemonsModules()
+		{
+			lock (_DemonsModules)
+				if (_DemonsModules.Count == 0)
+					foreach (Type T in _TypesDesModules())
+					{
+						System.Reflection.ConstructorInfo Constructeur = T.GetConstructor(new Type[] { typeof(ReplicationDaemon), typeof(ProgressTraitment) });
+						if (Constructeur != null && T.GetMethod("Invalidate", new Type[] { typeof(string) }) != null)
+						{
+							object Demon = Constructeur.Invoke(new object[] { this, _GeneralTraitment });
+							((Action)Delegate.CreateDelegate(typeof(Action), Demon, "Start"))();
+							_DemonsModules.Add(Demon);
+						}
+					}
+		}
+
+		/// <summary>
+		/// Une opération a écrit dans Table : les démons des modules en sont avertis.
+		/// </summary>
+		public void Invalidate(string Table)
+		{
+			foreach (object Demon in _DemonsModules.ToArray())
+				((Action<string>)Delegate.CreateDelegate(typeof(Action<string>), Demon, "Invalidate"))(Table);
+		}
+
+		/// <summary>
+		/// Les classes publiques des assemblages des modules (plug-ins chargés).
+		/// </summary>
+		static IEnumerable<Type> _TypesDesModules()
+		{
+			List<System.Reflection.Assembly> Lues = new List<System.Reflection.Assembly>();
+			foreach (PlugIns.Plugin Module in PlugIns.PluginManager.DefaultManager)
+				if (!Lues.Contains(Module.Assembly))
+				{
+					Lues.Add(Module.Assembly);
+					foreach (Type T in Module.Assembly.GetExportedTypes())
+						yield return T;
+				}
+		}
+
 		List<Action> _TachesHoraires;
 
 		/// <summary>
@@ -373,22 +427,16 @@ namespace RepDaemon
 			if (_TachesHoraires == null)
 			{
 				_TachesHoraires = new List<Action>();
-				List<System.Reflection.Assembly> Lues = new List<System.Reflection.Assembly>();
-				foreach (PlugIns.Plugin Module in PlugIns.PluginManager.DefaultManager)
-					if (!Lues.Contains(Module.Assembly))
+				foreach (Type T in _TypesDesModules())
+				{
+					System.Reflection.ConstructorInfo Constructeur = T.Namespace == "RepDaemon.TachesCron" ? T.GetConstructor(new Type[] { typeof(ProgressTraitment), typeof(ReplicationDaemon) }) : null;
+					System.Reflection.MethodInfo EntryPoint = T.GetMethod("EntryPoint", Type.EmptyTypes);
+					if (Constructeur != null && EntryPoint != null)
 					{
-						Lues.Add(Module.Assembly);
-						foreach (Type T in Module.Assembly.GetExportedTypes())
-						{
-							System.Reflection.ConstructorInfo Constructeur = T.Namespace == "RepDaemon.TachesCron" ? T.GetConstructor(new Type[] { typeof(ProgressTraitment), typeof(ReplicationDaemon) }) : null;
-							System.Reflection.MethodInfo EntryPoint = T.GetMethod("EntryPoint", Type.EmptyTypes);
-							if (Constructeur != null && EntryPoint != null)
-							{
-								object Tache = Constructeur.Invoke(new object[] { _GeneralTraitment, this });
-								_TachesHoraires.Add(delegate { EntryPoint.Invoke(Tache, null); });
-							}
-						}
+						object Tache = Constructeur.Invoke(new object[] { _GeneralTraitment, this });
+						_TachesHoraires.Add(delegate { EntryPoint.Invoke(Tache, null); });
 					}
+				}
 			}
 			foreach (Action Tache in _TachesHoraires)
 				Tache();
@@ -599,7 +647,8 @@ namespace RepDaemon
 
 		/// <summary>
 		/// Déclencheurs des opérations du service : une opération validée qui a écrit dans
-		/// rep_replicateur (le schéma de la réplication) lui fait relire sa propre ligne.
+		/// rep_replicateur (le schéma de la réplication) lui fait relire sa propre ligne ; chaque
+		/// table écrite est signalée aux démons des modules (Invalidate).
 		/// </summary>
 		public override ReplicationTriggers CreateNewTriggersEnv()
 		{
@@ -609,7 +658,7 @@ namespace RepDaemon
 		class ServiceTriggers : ReplicationTriggers
 		{
 			readonly RepDaemon _Daemon;
-			bool _ServiceChanged;
+			readonly List<string> _Tables = new List<string>();
 
 			public ServiceTriggers(RepDaemon Daemon)
 			{
@@ -618,21 +667,25 @@ namespace RepDaemon
 
 			public override void Register(ProgressTraitment Traitment, IDbConnection SqlConnection, Operation Op)
 			{
-				_ServiceChanged |= _Writes(Op.Instructions);
+				_Writes(Op.Instructions);
 			}
 
-			static bool _Writes(Instructions List)
+			void _Writes(Instructions List)
 			{
 				foreach (Instruction Inst in List)
-					if (Inst.Table == "rep_replicateur" || _Writes(Inst.Instructions))
-						return true;
-				return false;
+				{
+					if (Inst.Table != null && !_Tables.Contains(Inst.Table))
+						_Tables.Add(Inst.Table);
+					_Writes(Inst.Instructions);
+				}
 			}
 
 			public override void Commit(ProgressTraitment Traitment, IDbConnection SqlConnection, NoReturns Results)
 			{
-				if (_ServiceChanged)
+				if (_Tables.Contains("rep_replicateur"))
 					_Daemon.LoadRemoteConfiguration(SqlConnection);
+				foreach (string Table in _Tables)
+					_Daemon.Invalidate(Table);
 			}
 		}
 

@@ -1,14 +1,17 @@
 // Stand-in for the outside servers that 077 sydaZo talks to over HTTP(S), which cannot be had:
 // - the exchange script of an e-shop web site ("http://<main_domain_name>/core/io/", read by
 //   ipsPopFromServer, ipsPushToServer and ipsSite.SendToSite): action=pop gives the requests the
-//   site holds for the shop, action=confirm acknowledges them, any other action (push) is taken;
+//   site holds for the shop (waiting a second for one, as the site's script holds the poll),
+//   action=confirm acknowledges them, action=check wants every record it is offered, any other
+//   action (push, revisionsList...) is taken; the records pushed are kept, decoded, in Recus;
 // - FIA-NET's screening service (FIAnet_SAC): engine/stacking.cgi takes an order to screen,
-//   get_validation.cgi gives its verdict.
+//   get_validation.cgi gives its verdict (in progress until Evaluations has one).
 // It listens on 127.0.0.1; the settings point at it: si_site.main_domain_name = "127.0.0.1:<Port>"
 // and the site's FIAnet_URL = "http://127.0.0.1:<Port>".
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -30,6 +33,8 @@ namespace SiteInternetStub
 		public readonly List<string> Controles = new List<string>();
 		/// <summary>Verdict (FIA-NET eval code: -1, 0, 100...) of each screened order reference.</summary>
 		public readonly Dictionary<string, string> Evaluations = new Dictionary<string, string>();
+		/// <summary>The XML of each push (&lt;revisions&gt;...), unzipped; "(chiffré)" for an encrypted one.</summary>
+		public readonly List<string> Recus = new List<string>();
 
 		public ServeurSiteInternet()
 		{
@@ -55,23 +60,44 @@ namespace SiteInternetStub
 				while (_Listener.IsListening)
 				{
 					HttpListenerContext Ctx = _Listener.GetContext();
-					string Corps = new StreamReader(Ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
-					string Reponse;
-					lock (this)
-					{
-						Requetes.Add(Ctx.Request.Url.PathAndQuery + (Corps != "" ? "\n" + Corps : ""));
-						Reponse = Repond(Ctx.Request.Url.AbsolutePath, HttpUtility.ParseQueryString(Ctx.Request.Url.Query), HttpUtility.ParseQueryString(Corps));
-					}
-					byte[] Octets = Encoding.UTF8.GetBytes(Reponse);
-					Ctx.Response.ContentType = "text/plain; charset=utf-8";
-					Ctx.Response.ContentLength64 = Octets.Length;
-					Ctx.Response.OutputStream.Write(Octets, 0, Octets.Length);
-					Ctx.Response.Close();
+					ThreadPool.QueueUserWorkItem(delegate { Traite(Ctx); });
 				}
 			}
 			catch (HttpListenerException) { }
 			catch (ObjectDisposedException) { }
 			catch (InvalidOperationException) { }
+		}
+
+		void Traite(HttpListenerContext Ctx)
+		{
+			try
+			{
+				string Corps = new StreamReader(Ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+				string Reponse;
+				lock (this)
+				{
+					Requetes.Add(Ctx.Request.Url.PathAndQuery + (Corps != "" ? "\n" + Corps : ""));
+					Reponse = Repond(Ctx.Request.Url.AbsolutePath, HttpUtility.ParseQueryString(Ctx.Request.Url.Query), HttpUtility.ParseQueryString(Corps));
+				}
+				byte[] Octets = Encoding.UTF8.GetBytes(Reponse);
+				Ctx.Response.ContentType = "text/plain; charset=utf-8";
+				Ctx.Response.ContentLength64 = Octets.Length;
+				Ctx.Response.OutputStream.Write(Octets, 0, Octets.Length);
+				Ctx.Response.Close();
+			}
+			catch (HttpListenerException) { }
+			catch (ObjectDisposedException) { }
+			catch (InvalidOperationException) { }
+		}
+
+		static string Decode(string Data, string Opt)
+		{
+			if (Opt == "2" || Opt == "3")
+				return "(chiffré)";
+			Stream Flux = new MemoryStream(Convert.FromBase64String(Data));
+			if (Opt == "1")
+				Flux = new GZipStream(Flux, CompressionMode.Decompress);
+			return new StreamReader(Flux, Encoding.UTF8).ReadToEnd();
 		}
 
 		string Repond(string Chemin, System.Collections.Specialized.NameValueCollection Query, System.Collections.Specialized.NameValueCollection Form)
@@ -82,10 +108,17 @@ namespace SiteInternetStub
 				{
 					case "pop":
 						if (APrendre.Count == 0)
+							Monitor.Wait(this, 1000);
+						if (APrendre.Count == 0)
 							return "OK\n0\n";
 						return "OK\n1\n" + Guid.NewGuid().ToString("N") + "\n" + APrendre.Dequeue();
 					case "confirm":
 						return "CONFIRMED\n";
+					case "check":
+						return "OK\n" + Form["data"];
+					case "push":
+						Recus.Add(Decode(Form["data"], Form["opt"]));
+						return "OK\n";
 					default:
 						return "OK\n";
 				}
@@ -98,6 +131,8 @@ namespace SiteInternetStub
 			if (Chemin.EndsWith("/get_validation.cgi"))
 			{
 				string Ref = Query["RefID"] ?? "";
+				if (!Evaluations.ContainsKey(Ref) && Controles.Exists(c => c.Contains("<refid>" + Ref + "</refid>")))
+					return "<?xml version=\"1.0\" encoding=\"utf-8\"?><result version=\"1.0\" retour=\"trouvee\" refid=\"" + Ref + "\"><transaction avancement=\"encours\"/></result>";
 				if (!Evaluations.ContainsKey(Ref))
 					return "<?xml version=\"1.0\" encoding=\"utf-8\"?><result version=\"1.0\" retour=\"absente\"/>";
 				return "<?xml version=\"1.0\" encoding=\"utf-8\"?><result version=\"1.0\" retour=\"trouvee\" refid=\"" + Ref + "\">"

@@ -10,8 +10,8 @@ namespace RepDaemon.Queries
 	/// (050 LicenceBox), puisque sans licence personne ne peut se connecter. La signature du
 	/// fichier est vérifiée par JaldaNex (clé publique du produit) ; un fichier valide remplace
 	/// licence.xml de LicencePath et le service le charge aussitôt (et fait sa ligne de
-	/// rep_replicateur s'il est le premier superviseur de la base). Un fichier refusé répond
-	/// AccessDenied avec la raison et ne touche à rien.
+	/// rep_replicateur s'il est le premier superviseur de la base, et démarre les démons des
+	/// modules). Un fichier refusé répond AccessDenied avec la raison et ne touche à rien.
 	/// </summary>
 	public class LicenceQuery : RepQuery
 	{
@@ -42,6 +42,7 @@ namespace RepDaemon.Queries
 			{
 				Daemon.SqlPool.Close(SqlConnection);
 			}
+			Daemon.StartDemonsModules();
 			return Answer(Query, RepProtocol.OK, "");
 		}
 	}
