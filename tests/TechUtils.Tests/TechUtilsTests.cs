@@ -136,7 +136,7 @@ namespace TechUtils.Tests
             string Script = File.ReadAllText("Base0000UTF8.sql");
             Assert.StartsWith("SET client_encoding = 'UTF8';", Script);
             Assert.Contains("ALTER TABLE bon DISABLE TRIGGER ALL;\r\nDELETE FROM bon;", Script.Replace(Environment.NewLine, "\r\n"));
-            Assert.Contains("INSERT INTO theme (no_theme, libelle, quarantaine, no_groupetheme) VALUES('2', null, '0', null);", Script);
+            Assert.Contains("INSERT INTO theme (no_theme, libelle, quarantaine, no_groupetheme, ipsrev) VALUES('2', null, '0', null, '0');", Script);
             Assert.DoesNotContain("_v_bon", Script);
             Assert.Contains("Fichier en cours : bon", Log);
 
