@@ -3202,3 +3202,22 @@ INSERT INTO reglement (no_reglement, libelle, libellecourt, flag) VALUES
  (376832, 'Acompte commande internet', 'ACPT WEB', 4718592 | 2),
  (393216, 'Reprise acompte commande internet', 'RACPT WEB', 4718592 | 1)
 ON CONFLICT (no_reglement) DO NOTHING;
+
+-- 037 ManagedReports joins an analysis's tables along the foreign keys: the schedules' edition of
+-- 045 (ListeEcheanciers' Editer, db/mr_element.sql) takes the instalments with their schedule.
+ALTER TABLE ligech ADD FOREIGN KEY (no_entech) REFERENCES entech (no_entech) DEFERRABLE INITIALLY DEFERRED;
+-- 069 ListeMailing (Rendement, Rendement CP: FROM _view_d_entmail_achat, filter Mailing on its
+-- no_entmail): one row per member of a campaign (climailing) with his billing postal code and
+-- what he bought from the mailing's dispatch to the evening of its closing (or since the
+-- dispatch while it is open), as MailingCloture counts the returns from achats: acheteur 1 if
+-- he bought, the quantity and the amount.
+CREATE OR REPLACE VIEW _view_d_entmail_achat AS
+  SELECT cl.no_entmail, cl.no_membre, MIN(ad.code_postal) AS code_postal,
+         CASE WHEN COUNT(a.no_achats) > 0 THEN 1 ELSE 0 END AS acheteur,
+         COALESCE(SUM(a.qt_vte), 0) AS qt_vte, COALESCE(SUM(a.pvt), 0) AS pvt
+  FROM climailing AS cl INNER JOIN entmail AS ma ON (ma.no_entmail = cl.no_entmail)
+    LEFT JOIN _view_u_adresses_facturation AS ad ON (ad.no_membre = cl.no_membre)
+    LEFT JOIN achats AS a ON (a.no_membre = cl.no_membre AND a.date_vte >= ma.date_exp
+      AND (ma.date_clo IS NULL OR a.date_vte < ma.date_clo + interval '1 day'))
+  WHERE cl.quarantaine = 0
+  GROUP BY cl.no_entmail, cl.no_membre;
