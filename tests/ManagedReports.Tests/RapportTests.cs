@@ -121,6 +121,80 @@ namespace ManagedReports.Tests
             Assert.Equal(new object[] { 8m, 10m }, new[] { M[1], M[2] }.Select(L => Valeur(L, Colonne(R, 0))).ToArray());
         }
 
+        /// <summary>The bricks and reports of db/mr_element.sql, loaded once, granted to profile "1".</summary>
+        internal static void Fichier(BaseRapports Base)
+        {
+            if (Convert.ToInt64(Base.Sql("SELECT COUNT(*) FROM mr_element WHERE original = 1")) > 0)
+                return;
+            Base.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(BaseRapports.SchemaFile()), "mr_element.sql")));
+            Base.Sql("INSERT INTO mr_element_right (no_mr_element_right, no_mr_element, no_profil, can) SELECT no_mr_element, no_mr_element, '1', 1 FROM mr_element WHERE no_mr_element % 16384 = 0");
+        }
+
+        /// <summary>
+        /// A saved report of db/mr_element.sql as 029's ReportBuilder opens it from a job: read from
+        /// mr_report by uid_export, loaded, given the job's filter as its basic filters.
+        /// </summary>
+        internal static ManagedReport Enregistre(BaseRapports Base, string Uid, FilterComponent Filtre)
+        {
+            Fichier(Base);
+            ManagedReport R = new ManagedReport(Base.Pool, Base.Utilisateur);
+            R.Parametres = SerializableXml<EMEdition>.LoadFromXMLWithError((string)Base.Sql("SELECT xml_def FROM mr_report WHERE uid_export = '" + Uid + "'"));
+            ProgressTraitment T = new ProgressTraitment();
+            ManagedReport.StepsCompute(T, BaseRapports.Fr);
+            R.LoadReport(T, T.Stats);
+            Filtre.Invalidate();
+            R.Parametres.EditionBasicFilters = Filtre.XMLFilter;
+            return R;
+        }
+
+        /// <summary>
+        /// 045 ListeEcheanciers' Editer ({c3b318cb}, FROM entech, invoices of the day): the
+        /// instalments of the day's invoices by supplier, invoice and due date.
+        /// </summary>
+        [Fact]
+        public void LEditionDesEcheanciersDonneLesEcheancesDesFacturesDuJour()
+        {
+            _Base.Sql("INSERT INTO fournisseur (no_fournisseur, nom) VALUES (1, 'Tissages')");
+            _Base.Sql("INSERT INTO entech (no_entech, no_fournisseur, facture, date_facture) VALUES (1, 1, 'F-1', current_date), (2, 1, 'F-2', current_date - 40)");
+            _Base.Sql("INSERT INTO ligech (no_ligech, no_entech, date_ech, somme) VALUES (1, 1, current_date + 30, 180), (2, 1, current_date + 60, 120), (3, 2, current_date + 10, 99)");
+            FilterComponent F = new ManagedReport(_Base.Pool, _Base.Utilisateur).GetNewFilterComponent();
+            F.FilterQuery("FROM entech");
+            ((DateFilter)F.RAWFilter.GetOrCreateFilter("Date.EntEch")).DateMode = FilterDateData.CurrentDay;
+            ManagedReport R = Enregistre(_Base, "{c3b318cb-3862-41c3-936f-7dd40a8dd8c6}", F);
+
+            DataSet Set = Calcul(R);
+
+            Assert.Equal(300m, Valeur(Set.MainTotalLevelLine, Colonne(R, 0)));
+        }
+
+        /// <summary>
+        /// 069 ListeMailing's Rendement CP ({e4c690ac}, FROM _view_d_entmail_achat, the chosen
+        /// campaigns): members mailed, buyers since the dispatch and their rate, by postal code.
+        /// </summary>
+        [Fact]
+        public void LeRendementDuMailingParCodePostalCompteLesAcheteursDepuisLEnvoi()
+        {
+            _Base.Sql("INSERT INTO adresses (no_adresses, code_postal) VALUES (1, '59000'), (2, '59000'), (3, '75001')");
+            _Base.Sql("INSERT INTO familleclient (no_familleclient, no_adresses) VALUES (1, 1), (2, 2), (3, 3)");
+            _Base.Sql("INSERT INTO membre (no_membre, no_familleclient) VALUES (1, 1), (2, 2), (3, 3)");
+            _Base.Sql("INSERT INTO entmail (no_entmail, libelle, date_exp) VALUES (1, 'Printemps', '2024-03-01'), (2, 'Hiver', '2024-01-01')");
+            _Base.Sql("INSERT INTO climailing (no_climailing, no_membre, no_entmail) VALUES (1, 1, 1), (2, 2, 1), (3, 3, 1), (4, 3, 2)");
+            _Base.Sql("INSERT INTO achats (no_achats, no_membre, date_vte, qt_vte, pvt) VALUES (1, 1, '2024-03-05', 2, 80), (2, 3, '2024-03-06', 1, 45.5), (3, 2, '2024-02-20', 1, 30)");
+            FilterComponent F = new ManagedReport(_Base.Pool, _Base.Utilisateur).GetNewFilterComponent();
+            F.FilterQuery("FROM _view_d_entmail_achat");
+            Filter M = F.RAWFilter.GetOrCreateFilter("Mailing");
+            M.ExcludeAll();
+            M.Datas["1"] = Filter.FilterMode.Include;
+            ManagedReport R = Enregistre(_Base, "{e4c690ac-94b0-441d-87ff-9759b026f8e2}", F);
+
+            DataSet Set = Calcul(R);
+
+            Dictionary<string, DataSetLine> Cp = Set.Where(L => L.Level == 2).ToDictionary(L => (string)L.Key);
+            Assert.Equal(new[] { 2m, 1m, 0.5m }, Enumerable.Range(0, 3).Select(i => Convert.ToDecimal(Valeur(Cp["59000"], Colonne(R, i)))).ToArray());
+            Assert.Equal(new[] { 1m, 1m, 1m }, Enumerable.Range(0, 3).Select(i => Convert.ToDecimal(Valeur(Cp["75001"], Colonne(R, i)))).ToArray());
+            Assert.Equal(125.5m, Valeur(Set.MainTotalLevelLine, Colonne(R, 4)));
+        }
+
         /// <summary>
         /// The stock by model on the bricks of db/mr_element.sql, detailed by size rank: the report
         /// also breaks on the model's size grid (the brick 037's QueryPlan adds) for its survey.
@@ -128,8 +202,7 @@ namespace ManagedReports.Tests
         [Fact]
         public void LeStockDetailleParRangDeTailleSeRangeParGrilleDeTailles()
         {
-            _Base.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(BaseRapports.SchemaFile()), "mr_element.sql")));
-            _Base.Sql("INSERT INTO mr_element_right (no_mr_element_right, no_mr_element, no_profil, can) SELECT no_mr_element, no_mr_element, '1', 1 FROM mr_element WHERE no_mr_element % 16384 = 0");
+            Fichier(_Base);
             _Base.Sql("UPDATE modele SET no_grille_taille = 1");
             ManagedReport R = new ManagedReport(_Base.Pool, _Base.Utilisateur);
             R.Parametres.Levels.Add(new EMEditionLevel("{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}"));
