@@ -3186,3 +3186,49 @@ ALTER TABLE vendeur ADD COLUMN IF NOT EXISTS commissionne char(1) NOT NULL DEFAU
 CREATE OR REPLACE FUNCTION usp_plr_getvendeurcommisionne(codevendeur varchar) RETURNS char AS $$
   SELECT COALESCE((SELECT v.commissionne FROM vendeur AS v WHERE v.code_vendeur::varchar = codevendeur AND v.quarantaine = 0 LIMIT 1), 'N')::char;
 $$ LANGUAGE sql;
+
+-- 093 Ventes (OVentes.VerifieEtCloture, the closing check of the till's end of day and of the
+-- sales list's utilities): the days (entvte) by No_Interne, No_Caisse, No_Magasin, Date_Vente,
+-- DebitEnAttente and Clos, kept from what the till writes: the key, the till, the date, the
+-- closing (cloture: 1) and a debit on hold in the day (ligvte flag bit 1, out of quarantine).
+-- The check's local server is the least ID of the tills (lclcais: each till of a store, by its
+-- first day's key, as that day is written) and of the salespersons (vendeur: its key).
+CREATE TABLE IF NOT EXISTS lclcais (
+  id bigint NOT NULL,
+  no_magasin bigint,
+  caisse smallint,
+  PRIMARY KEY (id)
+);
+ALTER TABLE entvte ADD COLUMN IF NOT EXISTS no_interne bigint;
+ALTER TABLE entvte ADD COLUMN IF NOT EXISTS no_caisse varchar;
+ALTER TABLE entvte ADD COLUMN IF NOT EXISTS date_vente timestamp;
+ALTER TABLE entvte ADD COLUMN IF NOT EXISTS debitenattente boolean NOT NULL DEFAULT false;
+ALTER TABLE entvte ADD COLUMN IF NOT EXISTS clos integer NOT NULL DEFAULT 0;
+CREATE OR REPLACE FUNCTION entvte_cloture() RETURNS trigger AS $$
+BEGIN
+  NEW.no_interne := NEW.no_entvte;
+  NEW.no_caisse := NEW.caisse;
+  NEW.date_vente := NEW.date_vte;
+  NEW.clos := CASE WHEN NEW.cloture THEN 1 ELSE 0 END;
+  IF TG_OP = 'INSERT' THEN
+    INSERT INTO lclcais (id, no_magasin, caisse) SELECT NEW.no_entvte, NEW.no_magasin, NEW.caisse
+      WHERE NOT EXISTS (SELECT 1 FROM lclcais AS t WHERE t.no_magasin IS NOT DISTINCT FROM NEW.no_magasin AND t.caisse IS NOT DISTINCT FROM NEW.caisse);
+  END IF;
+  RETURN NEW;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER entvte_cloture BEFORE INSERT OR UPDATE ON entvte FOR EACH ROW EXECUTE FUNCTION entvte_cloture();
+CREATE OR REPLACE FUNCTION ligvte_enattente() RETURNS trigger AS $$
+BEGIN
+  UPDATE entvte AS e SET debitenattente = EXISTS (SELECT 1 FROM ligvte AS l
+      WHERE l.no_entvte = e.no_entvte AND (COALESCE(l.flag, 0) & 1) = 1 AND l.quarantaine = 0)
+    WHERE e.no_entvte IN (OLD.no_entvte, NEW.no_entvte);
+  RETURN NULL;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER ligvte_enattente AFTER INSERT OR UPDATE OR DELETE ON ligvte FOR EACH ROW EXECUTE FUNCTION ligvte_enattente();
+ALTER TABLE vendeur ADD COLUMN IF NOT EXISTS id bigint;
+CREATE OR REPLACE FUNCTION vendeur_id() RETURNS trigger AS $$
+BEGIN
+  NEW.id := NEW.no_vendeur;
+  RETURN NEW;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER vendeur_id BEFORE INSERT OR UPDATE ON vendeur FOR EACH ROW EXECUTE FUNCTION vendeur_id();

@@ -620,7 +620,7 @@ namespace Ventes {
                     while(ReaderModel.Read()) {
                         InfoDebitCloture InfoDebit = new InfoDebitCloture();
                         InfoDebit.No_Caisse = (string)ReaderModel[0];
-                        InfoDebit.No_Magasin = (string)ReaderModel[1];
+                        InfoDebit.No_Magasin = Convert.ToString(ReaderModel[1]);
                         InfoDebit.Date = (DateTime)ReaderModel[2];
                         InfoDebit.DebitEnAttente = (bool)ReaderModel[3];
                         listdebitAttente.Add(InfoDebit);

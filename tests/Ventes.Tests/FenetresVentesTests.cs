@@ -141,6 +141,27 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
+		/// Ventes|Liste des ventes, the day chosen, "Statistiques et utilitaires" with C.A. général
+		/// validated: the closing check (OVentes.VerifieEtCloture) reads the open days as the till
+		/// wrote them, then the analysis opens on the day's figures.
+		/// </summary>
+		[Fact]
+		public void LesUtilitairesVerifientLesJourneesPuisOuvrentLeCAGeneral()
+		{
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Read_CA_Vente, CSTRights.CaGeneral));
+			ListeVentes F = _P.Ouvrir<ListeVentes>();
+			Browse.Browse Jours = Poste.Champ<Browse.Browse>(F, "browse1");
+			Assert.True(Poste.Attendre(() => Jours.Items.Count == 1), "journée non listée " + Poste.Journal);
+			Jours.Selected = 0;
+			Poste.Champ<Button>(F, "vStat").PerformClick();
+			Statistiques.Utilitaires U = Poste.Fenetre<Statistiques.Utilitaires>();
+			Poste.Champ<RenraLix.AvListEnum>(U, "avAction").SelectedItem = Statistiques.ListAction.CAGeneral;
+			Poste.Champ<Button>(U, "vOk").PerformClick();
+			Statistiques.AnalyseGeneral A = Poste.Fenetre<Statistiques.AnalyseGeneral>();
+			Assert.Equal("45.00", Poste.Champ<ListView>(A, "listCA").Items[1].SubItems[3].Text.Replace(",", "."));
+		}
+
+		/// <summary>
 		/// The blind bank deposit of the end of day (RBAvengle, opened by FinJournee with the day
 		/// and the login): the cashier's amount for cash, equal to the cash payments of the day,
 		/// is written as the day's deposit (remiseaveugle) and its cash record (gestioncaisse).
