@@ -1936,6 +1936,10 @@ namespace Browse
                                                 for (int k=0; k<Columns[i].NBChamp; k++) SousChamp[k] = Reader.GetValue(j+k);
                                                 j += (Columns[i].NBChamp - 1);
                                                 row.data[i].Donnee = SousChamp;
+                                                // An amount with its currency totalled: per currency, the
+                                                // total row giving the selected row's (058 ListeAvecBouton).
+                                                if (Columns[i].FormatChamp == ColumnCasing.ProcMonnaies && Columns[i].AutoTotal)
+                                                    this.AddMonnaies(SousChamp, i);
                                             }
                                             else
                                                 row.data[i].Donnee = Reader.GetValue(j);

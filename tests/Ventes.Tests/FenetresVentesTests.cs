@@ -81,11 +81,15 @@ namespace Ventes.Tests
 		/// <summary>
 		/// The till statistics by department/family/sub-family (AnalyseRFS, ListAction.CA) of the
 		/// day: the department tab read at load, the sub-family tab when shown, one row per
-		/// sub-family.
+		/// sub-family (a sub-family sale's own, an article's model's), the total row the day's.
 		/// </summary>
 		[Fact]
 		public void LAnalyseParSousFamilleTotaliseLaJournee()
 		{
+			// Debit 11 sells an article, as the till writes it: its criterion, its model's sub-family.
+			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (6, 'M6', 'pull', 2)");
+			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (6, 6)");
+			_P.Sql("UPDATE detvte SET no_sous_famille = NULL, no_critmod = 6 WHERE no_detvte = 101");
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.CaRFSV));
 			using (Statistiques.AnalyseRFS A = new Statistiques.AnalyseRFS(Journee()))
 			{
@@ -99,6 +103,8 @@ namespace Ventes.Tests
 				Browse.Browse L = Poste.Champ<Browse.Browse>(A, "browseSF");
 				Assert.True(Poste.Attendre(() => L.Items.Count == 2), "sous-familles non listées " + Poste.Journal);
 				Assert.Equal(new[] { "1", "2" }, Enumerable.Range(0, 2).Select(i => Convert.ToString(L.GetChampDeReference(i))).OrderBy(n => n));
+				// The total row: the day's revenue in the store's currency (20 + 25).
+				Assert.Equal(new object[] { 45m, "E" }, (object[])L.donneeTotal.data[Poste.Champ<Listes.BColumnHeader>(A, "bHeaderSF2").Index].Donnee);
 			}
 		}
 

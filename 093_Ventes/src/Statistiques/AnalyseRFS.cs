@@ -73,6 +73,9 @@ namespace Ventes.Statistiques
             Browse.AutoFormat.ForceFormat(bHeaderR10, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
             Browse.AutoFormat.ForceFormat(bHeaderF10, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
             Browse.AutoFormat.ForceFormat(bHeaderSF10, Browse.FormatHeaderType.MonnaieMag, new string[] { "mon" });
+            // The revenue (2) is totalled per currency (ProcMonnaies): the total row holds the
+            // selected row's currency and its total, as the total handlers below read it.
+            bHeaderF2.FormatChamp = bHeaderR2.FormatChamp = bHeaderSF2.FormatChamp = bHeaderV2.FormatChamp = Listes.ColumnCasing.ProcMonnaies;
             // Keep these copies and the placeholders in step: adding {0} to another column's SQL
             // also needs a field here and a matching line in _Lecture.
             bHeaderSF3ChampSQL = bHeaderSF3.ChampSQL;
