@@ -113,7 +113,7 @@ namespace sydaZo.Tests
 		{
 			// The credit notes' payment, and the deposit that balances a web order's payments on its
 			// sale (fixed number 376832).
-			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (60, 1, 'Avoir', " + (0x00380000 | 1) + "), (376832, 1, 'Acompte', " + 0x00480000 + ")");
+			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (60, 1, 'Avoir', " + (0x00380000 | 1) + ")");
 			_S.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte) VALUES (110, 100, 3)");
 			_S.Sql("INSERT INTO bon (no_bon, no_membre, no_monnaies, montant, type_bon, n_retour, date_emis, date_validite) VALUES (500, 100, 1, 30, 2, 0, '2026-01-01', '2030-01-01')");
 			_S.Importe(Commande());
@@ -131,7 +131,7 @@ namespace sydaZo.Tests
 		[Fact]
 		public void UnPaiementParCarteDuTotalSoldeLaCommande()
 		{
-			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (114688, 1, 'Carte bancaire', " + 0x00300000 + "), (376832, 1, 'Acompte', " + 0x00480000 + ")");
+			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (114688, 1, 'Carte bancaire', " + 0x00300000 + ")");
 			_S.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte) VALUES (110, 100, 3)");
 			_S.Importe(Commande());
 			string Retour = _S.Importe(new SOAPRequestUseCC { IdCde = NoCommande(), TypePayment = (int)EServicePaiement.CarteBancaire, Montantx100 = 10480, AuthorizationId = "A-991" });
