@@ -88,12 +88,12 @@ namespace GestionBaseClassWrite.Tests
 		/// <summary>
 		/// The service's write path: the instructions in one operation, run on a pooled connection.
 		/// </summary>
-		void Ecrire(Instructions Instructions)
+		void Ecrire(Instructions Instructions, RepGestionBase.RepEnvironment Environnement = null)
 		{
 			IDbConnection C = _Daemon.SqlPool.GetConnection(new ProgressTraitment());
 			try
 			{
-				new Operation(new RepJob(Instructions)).TraitementOperation(new ProgressTraitment(), _Daemon.CreateEnvironment(), C);
+				new Operation(new RepJob(Instructions)).TraitementOperation(new ProgressTraitment(), Environnement ?? _Daemon.CreateEnvironment(), C);
 			}
 			finally
 			{
@@ -170,6 +170,25 @@ namespace GestionBaseClassWrite.Tests
 			Assert.Matches("^29[0-9]{11}$", Lu.Code);
 			Assert.Equal(Lu.Code, TemplateObjet.API.Ean13.CalculEan(Lu.Code.Substring(0, 12)));
 			Assert.Equal(Lu.Code, Sql("SELECT max_code FROM maxcodebarre WHERE type = " + (int)RepCommon.TTypeDeCode.NonDefini));
+		}
+
+		/// <summary>
+		/// An article as a service receives it from another (InstArticle replayed), with the setting
+		/// "Générer un gencod à chaque création d'article": its size gets its own code (Ean13) and a
+		/// gencod, of the type the gencod window (018) and the article lookups read (Gencod).
+		/// </summary>
+		[Fact]
+		public void UnArticleRecuAvecLaGenerationDesGencodsRecoitSonGencod()
+		{
+			Sql("INSERT INTO modele (no_modele, code_modele) VALUES (1, 'm1'); INSERT INTO critmod (no_critmod, no_modele) VALUES (1, 1);"
+				+ "INSERT INTO libtaille (no_libtaille, libelle) VALUES (1, 's'); INSERT INTO magasin (no_magasin, code_magasin) VALUES (1, 1)");
+			RepGestionBase.RepEnvironment Environnement = _Daemon.CreateEnvironment();
+			Environnement.UserParams.Comportement.GenerationGencod = true;
+			InstArticle Article = new InstArticle(new Field("no_article", "5"), new Field("no_critmod", "1"), new Field("no_libtaille", "1"), new Field("no_magasin", "1"));
+			Article.TypeInstruction = RepCommon.TypeInstruction.Replicateur;
+			Ecrire(new Instructions { Article }, Environnement);
+
+			Assert.Equal("0 1", Sql("SELECT string_agg(c.type::text, ' ' ORDER BY c.type) FROM code AS c JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE cc.no_critmod = 1 AND cc.no_libtaille = 1"));
 		}
 
 		[Fact]

@@ -178,7 +178,7 @@ namespace RepGestionBase.Replication
 
 					if (Operation._Environment.UserParams.Comportement.GenerationGencod)
 					{
-						CommandStr = string.Format(@"SELECT DISTINCT cc.no_libtaille FROM critcode AS cc LEFT JOIN code AS c ON(cc.no_code = c.no_code) WHERE cc.no_critmod = '{1}' AND c.type = {0}", (int)TTypeDeCode.CodeBarres, _EscapeSql(No_CritMod));
+						CommandStr = string.Format(@"SELECT DISTINCT cc.no_libtaille FROM critcode AS cc LEFT JOIN code AS c ON(cc.no_code = c.no_code) WHERE cc.no_critmod = '{1}' AND c.type = {0}", (int)TTypeDeCode.Gencod, _EscapeSql(No_CritMod));
 						command = _Operation._SqlConnection.CreateCommand();
 						command.CommandText = CommandStr;
 						reader = null;
@@ -228,7 +228,7 @@ namespace RepGestionBase.Replication
 					//On met le code autogénéré
 					instCode.AutoCalCuls.AddRange(
 						new AutoCalCul[]{
-							new AutoCodeBarres("00<id>______<key>", TTypeDeCode.Ean13,TTypeDeCode.CodeBarres)
+							new AutoCodeBarres("00<id>______<key>", TTypeDeCode.Ean13,TTypeDeCode.Gencod)
 						});
 
 					Fields field2 = new Fields();
@@ -254,7 +254,7 @@ namespace RepGestionBase.Replication
 						Fields field1 = new Fields();
 						field1.Add(new Field("code", ""));
 						field1.Add(new Field("no_code", ""));
-						field1.Add(new Field("type", (int)TTypeDeCode.CodeBarres));
+						field1.Add(new Field("type", (int)TTypeDeCode.Gencod));
 						InstructionInsert instCodeBarres = new InstructionInsert("code", field1);
 
 						//On met le code autogénéré
@@ -263,7 +263,7 @@ namespace RepGestionBase.Replication
 
 						instCodeBarres.AutoCalCuls.AddRange(
 							new AutoCalCul[]{
-							new AutoCodeBarres(Operation._Environment.UserParams.Comportement.MaskGencod,TTypeDeCode.CodeBarres,TTypeDeCode.Ean13)
+							new AutoCodeBarres(Operation._Environment.UserParams.Comportement.MaskGencod,TTypeDeCode.Gencod,TTypeDeCode.Ean13)
 							});
 
 						Fields field2 = new Fields();
@@ -337,13 +337,13 @@ namespace RepGestionBase.Replication
 									Fields field1 = new Fields();
 									field1.Add(new Field("code", ""));
 									field1.Add(new Field("no_code", ""));
-									field1.Add(new Field("type", (int)TTypeDeCode.CodeBarres));
+									field1.Add(new Field("type", (int)TTypeDeCode.Gencod));
 									InstructionInsert instCodeBarres = new InstructionInsert("code", field1);
 
 									//On met le code autogénéré
 									instCodeBarres.AutoCalCuls.AddRange(
 										new AutoCalCul[]{
-								new AutoCodeBarres(Generation.MaskGencod,TTypeDeCode.CodeBarres,TTypeDeCode.Ean13)
+								new AutoCodeBarres(Generation.MaskGencod,TTypeDeCode.Gencod,TTypeDeCode.Ean13)
 							});
 
 									Fields field2 = new Fields();
