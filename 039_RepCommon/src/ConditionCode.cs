@@ -8,16 +8,17 @@ namespace RepCommon
 
         #region Retours
         /// <summary>
-        /// The article list groups letter, envelope and barcode types, in both plain and object
-        /// forms. The OR list is bracketed so it can be combined with AND.
+        /// The types an article's code is written with: its own EAN-13, the store's gencod, the
+        /// supplier's code and the duplicate code. The OR list is bracketed so it can be combined
+        /// with AND.
         /// </summary>
         public static string RetourWhereArticle(string alias)
         {
-            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}' OR {0}.type = '{4}' OR {0}.type = '{5}')", alias, (int)RepCommon.TTypeDeCode.Lettre, (int)RepCommon.TTypeDeCode.LettreObjet, (int)RepCommon.TTypeDeCode.Enveloppe, (int)RepCommon.TTypeDeCode.CodeBarres, (int)RepCommon.TTypeDeCode.CodeBarresObjet);
+            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}' OR {0}.type = '{4}')", alias, (int)RepCommon.TTypeDeCode.Ean13, (int)RepCommon.TTypeDeCode.Gencod, (int)RepCommon.TTypeDeCode.CodeBizarre, (int)RepCommon.TTypeDeCode.Doublon);
         }
         public static string RetourWhereArticle()
         {
-            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}' OR type = '{3}' OR type = '{4}')", (int)RepCommon.TTypeDeCode.Lettre, (int)RepCommon.TTypeDeCode.LettreObjet, (int)RepCommon.TTypeDeCode.Enveloppe, (int)RepCommon.TTypeDeCode.CodeBarres, (int)RepCommon.TTypeDeCode.CodeBarresObjet);
+            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}' OR type = '{3}')", (int)RepCommon.TTypeDeCode.Ean13, (int)RepCommon.TTypeDeCode.Gencod, (int)RepCommon.TTypeDeCode.CodeBizarre, (int)RepCommon.TTypeDeCode.Doublon);
         }
         /// <summary>
         /// Client types include the client-object barcode code.

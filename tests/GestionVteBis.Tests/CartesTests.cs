@@ -177,7 +177,7 @@ namespace GestionVteBis.Tests
 		{
 			TypeDeCarte(false, "21");
 			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (11, 'UNIQUE', 1)");
-			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '3000000000014', " + (int)RepCommon.TTypeDeCode.CodeBarres + ")");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '3000000000014', " + (int)RepCommon.TTypeDeCode.Gencod + ")");
 			_P.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 11, 1)");
 			_P.Connecter(Poste.Droits(CSTRights.Params_ReadCartePaie));
 

@@ -135,7 +135,7 @@ namespace GestionVteBis.Tests
 		[Fact]
 		public void UnDevisEstSaisiEtEnregistre()
 		{
-			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', " + (int)RepCommon.TTypeDeCode.CodeBarres + ")");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', " + (int)RepCommon.TTypeDeCode.Gencod + ")");
 			_P.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 11, 100)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std) VALUES (1, 100, 1, 11, 2)");
 			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 1, 45)");

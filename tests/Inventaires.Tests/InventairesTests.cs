@@ -66,7 +66,7 @@ namespace Inventaires.Tests
 			Prepa.Kill();
 			Assert.True(Poste.Attendre(() => Liste.Enabled), "la liste reste désactivée " + Poste.Journal);
 
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 15); INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 1, 1)");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 1); INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 1, 1)");
 			Lignes.Selected = 0;
 			Poste.Champ<Button>(Liste, "vButtonTemplateModif").PerformClick();
 			AskMagasin Magasin = Poste.Fenetre<AskMagasin>();

@@ -32,7 +32,7 @@ namespace LectureCodeBarres.Tests
 			_Poste.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (11, 'S', 1)");
 			_Poste.Sql("INSERT INTO modele (no_modele, code_modele, libelle) VALUES (10, 'M10', 'robe')");
 			_Poste.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (100, 10, 'rouge')");
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 15), (2000, '2000000000015', 9), "
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 1), (2000, '2000000000015', 9), "
 				+ "(3000, '3000000000014', 22), (4000, '4000000000013', 17), (7000, '7000000000017', 21)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 11, 100)");
 			_Poste.Sql("INSERT INTO bon (no_bon, no_code, no_monnaies, montant, type_bon, date_validite) VALUES (20, 2000, 1, 15, 1, '2030-06-30')");
@@ -135,7 +135,7 @@ namespace LectureCodeBarres.Tests
 		[Fact]
 		public void PlusieursCorrespondancesOuvrentLeChoix()
 		{
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (5000, '5000000000018', 15), (5001, '5000000000018', 17)");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (5000, '5000000000018', 1), (5001, '5000000000018', 17)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (5000, 11, 100)");
 			_Poste.Sql("INSERT INTO codecarte (no_code, no_carte) VALUES (5001, 40)");
 

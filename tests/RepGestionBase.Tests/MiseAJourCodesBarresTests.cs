@@ -42,7 +42,7 @@ namespace RepGestionBase.Tests
 				+ "INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, ''); INSERT INTO niveau4 (no_niveau4, libelle) VALUES (1, '');"
 				+ "INSERT INTO critmod (no_critmod, no_modele, pm, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (30, 20, false, 1, 1, 1, 1);"
 				+ "INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (40, 'm', 1);"
-				+ "INSERT INTO code (no_code, code, type) VALUES (50, '3760001', 15);"
+				+ "INSERT INTO code (no_code, code, type) VALUES (50, '3760001', 1);"
 				+ "INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 30, 40);"
 				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std, pa, pa_hc, pamp, premier_pa) VALUES (60, 30, 40, 1, 10, 8, 8, 8, 8);");
 		}
@@ -292,7 +292,7 @@ namespace RepGestionBase.Tests
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (21, 'veste', 73);"
 				+ "INSERT INTO critmod (no_critmod, no_modele, pm, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (31, 21, false, 1, 1, 1, 1);"
-				+ "INSERT INTO code (no_code, code, type) VALUES (51, '3760002', 15);"
+				+ "INSERT INTO code (no_code, code, type) VALUES (51, '3760002', 1);"
 				+ "INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (51, 31, 40);"
 				+ "INSERT INTO entcde (no_entcde, no_fournisseur, no_magasin, no_collection, libelle, date_ent) VALUES (130, 71, 1, 100, 'commande', '2026-02-01');"
 				+ "INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, date_liv) VALUES (131, 130, 30, '2026-03-01');"

@@ -69,7 +69,7 @@ namespace SaisieCodeBarres.Tests
 			Serveur.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (11, 'S', 1)");
 			Serveur.Sql("INSERT INTO modele (no_modele, code_modele, libelle) VALUES (10, 'M10', 'robe')");
 			Serveur.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (100, 10, 'rouge')");
-			Serveur.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 15)");
+			Serveur.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 1)");
 			Serveur.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 11, 100)");
 			Connecter();
 			_Reponses = new System.Threading.Timer(Repondre, null, 200, 200);

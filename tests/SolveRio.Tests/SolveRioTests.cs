@@ -37,7 +37,7 @@ INSERT INTO libtaille (no_libtaille, no_grille_taille, libelle, ordre) VALUES (1
 INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (1, 'M001', 'pull', 1, 0);
 INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (1, 1, 'bleu');
 INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std, pa, pa_hc) VALUES (1, 1, 1, 1, 5, 10, 10);
-INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 15);
+INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 1);
 INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1);
 INSERT INTO invent (no_invent, libelle, date, filtre, priv, no_monnaies, state, date_derniere_prepa, percentprepa) VALUES (5, 'inventaire de printemps', now() - interval '1 day', '', 0, 1, 2, now(), 100);
 INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VALUES (51, 5, 1, 5, 0, 10);");
@@ -164,6 +164,24 @@ INSERT INTO invarticle (no_invarticle, no_invent, no_article, qsr, qsi, pamp) VA
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Serveur.Sql("SELECT e.libelle || ':' || e.no_magasin || ':' || e.maj FROM entrecbar AS e")) == "reception portable:1:0"),
 				Convert.ToString(_Serveur.Sql("SELECT string_agg(libelle || ':' || no_magasin || ':' || maj, ' ') FROM entrecbar")) + Journal);
 			Assert.Equal("3000000000017:1 3000000000017:2", Convert.ToString(_Serveur.Sql("SELECT string_agg(code || ':' || qte_d, ' ' ORDER BY qte_d) FROM reccode")));
+		}
+
+		/// <summary>
+		/// A receipt of the handheld of an article of the référencier import (its barcode of the
+		/// type the import writes by default, Gencod), fetched and updated automatically
+		/// (MAJRECBAR): the article is found and received on a slip of its brand's supplier.
+		/// </summary>
+		[Fact]
+		public void UneReceptionDuPortableEstMiseAJour()
+		{
+			_Serveur.Sql("INSERT INTO fournisseur (no_fournisseur, nom) VALUES (1, 'nord'); INSERT INTO marque (no_marque, nom) VALUES (1, 'nordique');"
+				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (1, 1); UPDATE modele SET no_marque = 1");
+			Fichier("REC-2", new[] { "2026-12-01", "reception portable", "001", "Fourn" }, "3000000000017;3");
+			SolveRio Fenetre = Ouvrir();
+			Recuperer(Fenetre, Liste(Fenetre, 1), "reception portable");
+
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Serveur.Sql("SELECT (SELECT no_fournisseur FROM entmvt) || ':' || (SELECT qt_liv FROM detmvt WHERE no_article = 1)")) == "1:3"),
+				Convert.ToString(_Serveur.Sql("SELECT string_agg(message, ' | ' ORDER BY no_detlog) FROM detlog")) + Journal);
 		}
 
 		/// <summary>

@@ -26,7 +26,7 @@ namespace TelleLio.Tests
 			_Poste.Sql("INSERT INTO modele (no_modele, no_grille_taille, code_modele, libelle) VALUES (10, 1, 'M10', 'robe'), (20, 1, 'M20', 'jupe')");
 			_Poste.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, pm) VALUES (100, 10, 'rouge', false), (200, 20, 'bleu', false)");
 			_Poste.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, std, qvt, qvs, cde) VALUES (2001, 200, 1, 11, 10, 3, 0, 0, 0), (2002, 200, 1, 12, 10, 1, 0, 0, 0)");
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (2000, '4006381333931', " + (int)RepCommon.TTypeDeCode.CodeBarres + ")");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (2000, '4006381333931', " + (int)RepCommon.TTypeDeCode.Gencod + ")");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (2000, 11, 200)");
 		}
 

@@ -213,7 +213,7 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1)");
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
 			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (7, 'M')");
-			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000050', 15)");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000050', 1)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (500, 5, 7, 1, 4)");
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));

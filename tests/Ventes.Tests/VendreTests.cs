@@ -27,7 +27,8 @@ namespace Ventes.Tests
 			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin);
 			// the short label the ticket prints, as the payment-mode window writes it ('' when left empty).
 			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'ES', 'especes', 'Espèces', 2097153), (2, 1, 'CQ', 'cheque', 'Chèque', 2621440), (3, 1, 'RE', 'rendu', 'Rendu', 73400320), (4, 1, 'FT', 'fin', '', 268435456), (5, 1, 'CB', 'carte', 'Carte', 3145729)");
-			// Two articles of one sub-family, their barcodes and prices in the default pricing.
+			// Two articles of one sub-family and their prices in the default pricing; their barcodes as
+			// the program writes them: M5's typed in Fiche Stock (gencod), M6's own EAN-13 (InstArticle).
 			_P.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'textile')");
 			_P.Sql("INSERT INTO famille (no_famille, no_rayon, code_famille, code_rf, libelle) VALUES (1, 1, '1', '11', 'hauts')");
 			_P.Sql("INSERT INTO sous_famille (no_sous_famille, no_famille, code_rfs, libelle) VALUES (1, 1, '111', 'chemises')");
@@ -36,7 +37,7 @@ namespace Ventes.Tests
 			// Levels not given are a level of empty label, as 079's model import writes them.
 			_P.Sql("INSERT INTO niveau1 (no_niveau1, libelle) VALUES (1, ''); INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, ''); INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, ''); INSERT INTO niveau4 (no_niveau4, libelle) VALUES (1, '')");
 			_P.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (5, 5, 'veste bleue', 1, 1, 1, 1), (6, 6, 'pull gris', 1, 1, 1, 1)");
-			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000052', 15), (60, '3000000000069', 15)");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3000000000052', 1), (60, '3000000000069', 0)");
 			_P.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (50, 5, 7), (60, 6, 7)");
 			_P.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (500, 5, 7, 2, 4), (600, 6, 7, 2, 4)");
 			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 500, 30), (2, 16384, 600, 12.5)");

@@ -36,7 +36,7 @@ namespace evleNex.Tests
 			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (1, 'TU', 1)");
 			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (1, 1)");
 			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille) VALUES (1, 1, 1, 1)");
-			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000011', 15)");
+			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000011', 1)");
 			_Service.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1)");
 			_Service.Sql("INSERT INTO enttra (no_enttra, tag, code_ent, no_collection, maj) VALUES (1, 't1', 10, 1, 0)");
 			_Service.Sql("INSERT INTO ligtra (no_ligtra, no_enttra, no_magasind, no_magasinc, no_critmod) VALUES (1, 1, 1, 2, 1)");

@@ -437,7 +437,7 @@ namespace iCatalog.Tests
 			Commande();
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
 			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 13)");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 1)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			Connecter();
 			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
@@ -519,7 +519,7 @@ namespace iCatalog.Tests
 			// The payment type a web sale is settled with (077 Colis: reglement 393216).
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (393216, 1, 'Commande internet', 'WEB', 0)");
 			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 13)");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 1)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			_Poste.Sql("UPDATE si_site SET flags = " + (int)sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled + " WHERE no_si_site = 1");
 			Connecter();

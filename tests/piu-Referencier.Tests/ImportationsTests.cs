@@ -239,8 +239,8 @@ namespace mellaNia.Tests
 
 		/// <summary>
 		/// Store 1 (the supplier's code MAG-01), tax group 1 (20 %), and model TS01 of brand 1 in
-		/// size M: article 1 of store 1 (bought 5.00, sold 12.00), barcode 3000000000017 (an item
-		/// barcode, TTypeDeCode.CodeBarres).
+		/// size M: article 1 of store 1 (bought 5.00, sold 12.00), barcode 3000000000017 (its gencod,
+		/// TTypeDeCode.Gencod, as the model importer writes it).
 		/// </summary>
 		void Article()
 		{
@@ -253,7 +253,7 @@ namespace mellaNia.Tests
 			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele, no_collection, no_saison, libelle, pm) VALUES (1, 1, 16384, 1, 'blanc', false)");
 			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pa_hc, pamp, std) VALUES (1, 1, 1, 1, 5, 5, 5, 0)");
 			_Service.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 16384, 1, 12)");
-			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', " + (int)RepCommon.TTypeDeCode.CodeBarres + ")");
+			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', " + (int)RepCommon.TTypeDeCode.Gencod + ")");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1)");
 		}
 
@@ -463,10 +463,9 @@ namespace mellaNia.Tests
 			Info[OptionImportion.TypeDate].Donnee = TDate.YYYYMMDD;
 			Fournisseur(Options);
 			Article();
-			// The sales read the item by its internal code (TTypeDeCode.Ean13), the day's update by
-			// the item barcodes.
-			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (2, '2000000000015', " + (int)RepCommon.TTypeDeCode.Ean13 + "), (3, '2000000000015', " + (int)RepCommon.TTypeDeCode.CodeBarres + ")");
-			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (2, 1, 1), (3, 1, 1)");
+			// The sales and the day's update read the item by its own code (TTypeDeCode.Ean13).
+			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (2, '2000000000015', " + (int)RepCommon.TTypeDeCode.Ean13 + ")");
+			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (2, 1, 1)");
 			_Service.Sql("UPDATE article SET std = 5 WHERE no_article = 1");
 			_Service.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 16384, 'es', 'Especes', 'ESP', " + (int)RepCommon.ComportementReglement.Espece + ")");
 			File.WriteAllText(Path.Combine(_Service.Dossier, "ventes.csv"),
