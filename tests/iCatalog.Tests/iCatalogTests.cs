@@ -503,7 +503,7 @@ namespace iCatalog.Tests
 			Commande();
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
 			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 13)");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 1)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			Connecter();
 			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
@@ -585,7 +585,7 @@ namespace iCatalog.Tests
 			_Poste.Sql("UPDATE article SET std = 5 WHERE no_article = 11");
 			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
 			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
-			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 13)");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 1)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			_Poste.Sql("UPDATE si_site SET flags = " + (int)sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled + " WHERE no_si_site = 1");
 			Connecter();
