@@ -321,8 +321,10 @@ namespace BaseSetup.Tests
 			Assert.True(Session.Attendre(() => Normal.Visible), "bouton " + Session.Journal);
 			Session.Champ<Button>(Etiquette, "buttonEtq2").PerformClick();
 			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible && f.TypeEtiquette == EditionsSpec.Etiquettes.PlancheEtiquettes.TypePlanche.Solde)) != null), "Solde " + Session.Journal);
-			// Closed once its test article is read (a read that ends in a closed window fails under Mono).
-			Assert.True(Session.Attendre(() => Session.Champ<Button>(Concepteur, "vButton3").Enabled), "pas d'article soldé de test " + Session.Journal);
+			// Closed once its test article is read and its example computed (a read that ends in a closed
+			// window fails under Mono; the example's labels read as it closes are cancelled and logged).
+			Etiquettes.EtiquetteDesigner Solde = Concepteur;
+			Assert.True(Session.Attendre(() => Session.Champ<Button>(Solde, "vButton3").Enabled && Session.Champ<System.Collections.Generic.List<object>>(Solde, "_Traitements").Count == 0), "pas d'article soldé de test " + Session.Journal);
 			Concepteur.Close();
 			Normal.PerformClick();
 
