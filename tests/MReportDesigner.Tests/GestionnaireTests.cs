@@ -101,8 +101,9 @@ namespace MReportDesigner.Tests
 
 			PosteAnalyses.AvecDialogue(Csv, () => PosteAnalyses.Appeler(Fenetre, "menu_item_CSV_Click", null, EventArgs.Empty));
 			string Texte = "";
-			// The export runs on a worker: the file stands before its rows are written.
-			Assert.True(PosteAnalyses.Attendre(() => { try { return (Texte = File.ReadAllText(Csv)).Contains("SUD"); } catch (IOException) { return false; } }), "pas d'export CSV " + Texte + PosteAnalyses.Journal);
+			// The export runs on a worker: the file stands before its rows are written, and is
+			// read sharing its writing, so that a read does not refuse the worker its file.
+			Assert.True(PosteAnalyses.Attendre(() => { try { using (StreamReader Lecteur = new StreamReader(new FileStream(Csv, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return (Texte = Lecteur.ReadToEnd()).Contains("SUD"); } catch (IOException) { return false; } }), "pas d'export CSV " + Texte + PosteAnalyses.Journal);
 			Assert.Contains("NORD", Texte);
 			Assert.Contains("SUD", Texte);
 
