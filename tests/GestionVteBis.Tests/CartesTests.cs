@@ -153,7 +153,8 @@ namespace GestionVteBis.Tests
 				Assert.True(Poste.Attendre(() => Cartes.Items.Count == 1), "liste " + Poste.Journal);
 
 				string Imprime = "";
-				Assert.True(Poste.Attendre(() => System.IO.File.Exists(Port) && (Imprime = System.IO.File.ReadAllText(Port)).EndsWith("P1\n")), "rien sur l'imprimante de cartes " + Poste.Journal);
+				// The printing task may still hold the port open (Mono opens a write-only file without sharing).
+				Assert.True(Poste.Attendre(() => { try { return System.IO.File.Exists(Port) && (Imprime = System.IO.File.ReadAllText(Port)).EndsWith("P1\n"); } catch (System.IO.IOException) { return false; } }), "rien sur l'imprimante de cartes " + Poste.Journal);
 				Assert.StartsWith("N\nD15\n", Imprime);
 				Assert.Contains("N,\"CARTE CADEAU        \"\n", Imprime);
 				Assert.Contains(",E30,2,1,80,B,\"" + Code.PadLeft(13, '0') + "\"", Imprime);
