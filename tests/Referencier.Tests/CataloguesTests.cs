@@ -164,6 +164,9 @@ namespace Referencier.Tests
 			string Fichier = Path.Combine(_Dossier, "categories.txt");
 			// The reader skips lines of 10 characters or less (LecteurNormal).
 			File.WriteAllText(Fichier, "FOURN-0001;Pantalons\r\n");
+			// Every import asks a collection and a brand (_Verification): the window shows the
+			// user's default collection (16384) and the supplier's only brand.
+			_Poste.Sql("INSERT INTO collection (no_collection, libelle) VALUES (16384, 'Ete'); INSERT INTO marque (no_marque, no_fournisseur, nom) VALUES (1, 1, 'Fourni'); INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (1, 1)");
 			_Poste.Connecter(new Rights(CSTRights.RightReferencierMappageEcritue1));
 			_Poste.Item(typeof(InterfaceImportation)).PerformClick();
 			InterfaceImportation Fenetre = Poste.Fenetre<InterfaceImportation>();
@@ -172,6 +175,7 @@ namespace Referencier.Tests
 			Assert.True(Poste.Attendre(() => Referencier.Text != ""), "catalogue non lu " + Poste.Journal);
 			typeof(InterfaceImportation).GetMethod("avReferencier_DataValidated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Fenetre, new object[] { Referencier, EventArgs.Empty });
 			Assert.True(Poste.Attendre(() => Poste.Champ<OptionImp>(Fenetre, "_OptionImp") != null), "profil non lu " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Poste.Champ<RenraLix.AvRecherche>(Fenetre, "avCollection").Text != "" && Poste.Champ<RenraLix.AvRecherche>(Fenetre, "avMarque").Text != ""), "collection ou marque non lue " + Poste.Journal);
 			Poste.Champ<RenraLix.AvFichier>(Fenetre, "avFichier1").Fichier = Fichier;
 			Poste.Champ<RadioButton>(Fenetre, "vCheckCat1").Checked = true;
 			using (Timer T = Repondre(DialogResult.No))
