@@ -49,6 +49,8 @@ namespace sydaZo.IPSIO
 
         private DateTime _NextScreening = DateTime.MinValue;
 
+        private Thread _Thread;
+
         private List<ipsPusher> _Pushers = new List<ipsPusher>();
         private Dictionary<string, ipsPusher> _PushersByIPSName = new Dictionary<string, ipsPusher>();
 
@@ -430,12 +432,14 @@ namespace sydaZo.IPSIO
 
             this.Invalidate();
             this.InvalidateConfig();
-            new Thread(_PushThread) { Name = "IPS P->S" }.Start();
+            _Thread = new Thread(_PushThread) { Name = "IPS P->S" };
+            _Thread.Start();
         }
 
         /// <summary>
         /// Clears the flag and wakes the thread, which leaves its loop at the next while check. A
-        /// push already in progress is not interrupted here.
+        /// push already in progress is not interrupted here: it is waited for, as the sites' polls
+        /// are, so that the service closes its SQL links once nothing uses them.
         /// </summary>
         public void Stop()
         {
@@ -448,6 +452,9 @@ namespace sydaZo.IPSIO
                     if (site.POP != null)
                         site.POP.Stop();
                 }
+
+            if (_Thread != null)
+                _Thread.Join();
         }
 
         /// <summary>
