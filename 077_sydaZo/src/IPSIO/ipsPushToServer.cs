@@ -49,8 +49,6 @@ namespace sydaZo.IPSIO
 
         private DateTime _NextScreening = DateTime.MinValue;
 
-        private Thread _Thread;
-
         private List<ipsPusher> _Pushers = new List<ipsPusher>();
         private Dictionary<string, ipsPusher> _PushersByIPSName = new Dictionary<string, ipsPusher>();
 
@@ -432,14 +430,12 @@ namespace sydaZo.IPSIO
 
             this.Invalidate();
             this.InvalidateConfig();
-            _Thread = new Thread(_PushThread) { Name = "IPS P->S" };
-            _Thread.Start();
+            new Thread(_PushThread) { Name = "IPS P->S" }.Start();
         }
 
         /// <summary>
         /// Clears the flag and wakes the thread, which leaves its loop at the next while check. A
-        /// push already in progress is not interrupted here: it is waited for, as the sites' polls
-        /// are, so that the service closes its SQL links once nothing uses them.
+        /// push already in progress is not interrupted here.
         /// </summary>
         public void Stop()
         {
@@ -452,9 +448,6 @@ namespace sydaZo.IPSIO
                     if (site.POP != null)
                         site.POP.Stop();
                 }
-
-            if (_Thread != null)
-                _Thread.Join();
         }
 
         /// <summary>
