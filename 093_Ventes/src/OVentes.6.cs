@@ -236,11 +236,11 @@ namespace Ventes
                         case ComportementReglement.Espece:
                         case ComportementReglement.BonCadeaux:
                         {
-                            // When the payment type includes BonAchat, a voucher is issued, and
-                            // that takes priority over the return-date stamping below. An existing
+                            // When the payment type is BonAchat, a voucher is issued, and that
+                            // takes priority over the return-date stamping below. An existing
                             // issued voucher is reused, so repeated validation does not duplicate
                             // it.
-                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.BonAchat) != ComportementReglement.Normal)
+                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.BonAchat)
                             {
                                 TBon bonEmit;
                                 if (reg2.BonEmit != null)

@@ -200,6 +200,8 @@ namespace Ventes.Tests
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.no_entvte = 1")) == 2), "vente non écrite, rg " + Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Sum(m => m.Rg) + " phase " + Poste.Champ<object>(O, "_PhaseDeVente") + " fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Assert.Equal(42.5m, Convert.ToDecimal(_P.Sql("SELECT SUM(m.rg) FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1")));
 			Assert.Equal(20m, Convert.ToDecimal(_P.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1 AND m.no_reglement = 5")));
+			// Cash issues no voucher (bon): only a mode of the BonAchat type does.
+			Assert.Equal(0L, Convert.ToInt64(_P.Sql("SELECT COUNT(*) FROM bon")));
 			// What the sale leaves in the base: each article's sold quantity (the server's update of
 			// the line), the day's revenue, no card counters (no card).
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT string_agg(qvt || '/' || stock, ' ' ORDER BY no_article) FROM article")) == "1/3 1/3"), "qvt " + Poste.Journal);
