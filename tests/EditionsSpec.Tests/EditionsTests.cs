@@ -63,12 +63,36 @@ namespace EditionsSpec.Tests
 			{
 				new VReport.Renderer.PDF(Format).Render(new ProgressTraitment(), Fichier);
 				Assert.True(ServiceEditions.PagesPdf(File.ReadAllBytes(Fichier)) >= 1);
+				// The pages draw glyph numbers; each font's ToUnicode map gives their characters.
+				PdfSharp.Pdf.PdfDocument Pdf = PdfSharp.Pdf.IO.PdfReader.Open(Fichier, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import);
+				System.Collections.Generic.Dictionary<char, char> Caracteres = new System.Collections.Generic.Dictionary<char, char>();
+				foreach (PdfSharp.Pdf.PdfDictionary Police in Pdf.Pages.Cast<PdfSharp.Pdf.PdfPage>().SelectMany(P => P.Resources.Elements.GetDictionary("/Font").Elements.Values).Select(V => (PdfSharp.Pdf.PdfDictionary)((PdfSharp.Pdf.Advanced.PdfReference)V).Value))
+					foreach (System.Text.RegularExpressions.Match M in System.Text.RegularExpressions.Regex.Matches(System.Text.Encoding.ASCII.GetString(((PdfSharp.Pdf.PdfDictionary)Police.Elements.GetReference("/ToUnicode").Value).Stream.UnfilteredValue), "<([0-9A-F]{4})><\\1><([0-9A-F]{4})>"))
+						Caracteres[(char)Convert.ToInt32(M.Groups[1].Value, 16)] = (char)Convert.ToInt32(M.Groups[2].Value, 16);
+				_Textes = Pdf.Pages.Cast<PdfSharp.Pdf.PdfPage>().SelectMany(P => Chaines(PdfSharp.Pdf.Content.ContentReader.ReadContent(P)))
+					.Select(T => new string(Enumerable.Range(0, T.Length / 2).Select(i => Caracteres[(char)(T[2 * i] << 8 | T[2 * i + 1])]).ToArray())).ToList();
 			}
 			finally
 			{
 				File.Delete(Fichier);
 			}
 			return Format.BaseDataSet;
+		}
+
+		/// <summary>
+		/// The strings the last report built drew, in order (its PDF's text operators).
+		/// </summary>
+		System.Collections.Generic.List<string> _Textes;
+
+		static System.Collections.Generic.IEnumerable<string> Chaines(PdfSharp.Pdf.Content.Objects.CObject Objet)
+		{
+			if (Objet is PdfSharp.Pdf.Content.Objects.CString)
+				return new[] { ((PdfSharp.Pdf.Content.Objects.CString)Objet).Value };
+			if (Objet is PdfSharp.Pdf.Content.Objects.COperator)
+				return ((PdfSharp.Pdf.Content.Objects.COperator)Objet).Operands.SelectMany(Chaines);
+			if (Objet is PdfSharp.Pdf.Content.Objects.CSequence)
+				return ((PdfSharp.Pdf.Content.Objects.CSequence)Objet).SelectMany(Chaines);
+			return new string[0];
 		}
 
 		static object Valeur(DataSetLine Ligne, VReport.VReport Rapport, string Titre)
@@ -199,6 +223,9 @@ namespace EditionsSpec.Tests
 
 			Assert.Equal(new[] { "Martin", "Hauts", "Blanc" }, new[] { "{6fb488cf-8689-493e-9576-d1826e110612}", "{c89dca8f-b44e-46be-ac46-c83b59352965}", "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}" }
 				.Select(Uid => Feuille.ColumnsDesc.First(C => C.UID == Uid)).Select(C => C.SearchLibelle(Ligne.ColumnsDatas[C.DataStockIndex]).Libelle));
+			// The cash taken and the new float (no float before): the day's cash payments (Espece
+			// modes), as the Z counts them.
+			Assert.True(Enumerable.SequenceEqual(new[] { "Encaissement espèces", "30.00", "Remise en banque", "0.00", "Nouveau fond de caisse", "30.00" }, _Textes.SkipWhile(T => T != "Encaissement espèces").Take(6)), string.Join("|", _Textes));
 		}
 
 		/// <summary>

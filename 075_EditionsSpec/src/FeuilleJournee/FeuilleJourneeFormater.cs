@@ -383,14 +383,14 @@ namespace EditionsSpec.FeuilleJournee
                 if (_Desc != null)
                     _Comportement = _Desc.Comportement;
 
-                // Only the bits under FragmentFolioEspecesHorsMonnaieCaisse classify the mode, so
-                // the masked value is compared rather than the raw flags. A key with no
-                // description falls back to Reference, which matches neither branch.
+                // Only the payment type classifies the mode, so the masked value is compared
+                // rather than the raw flags: fees, and cash taken (the Z's Espece). A key with no
+                // description falls back to Normal, which matches neither branch.
                 if ((_Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.FraisCaisse)
                 {
                     _Frais += _kp.Value.Amount;
                 }
-                else if ((_Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Credit)
+                else if ((_Comportement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.Espece)
                 {
                     _Encaissements += _kp.Value.Amount;
                 }
