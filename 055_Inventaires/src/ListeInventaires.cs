@@ -295,6 +295,8 @@ namespace Inventaires
 
         private void browse1_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            // With no inventory chosen neither acts, as Supprimer.
+            vButtonSaisieDirecte.Enabled = vButtonCloture.Enabled = false;
             if (browse1.SelectValide())
             {
                 // Reads custom column 0, the state of the selected row.

@@ -142,6 +142,8 @@ namespace Inventaires.Tests
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT state FROM invent WHERE no_invent = 5")) == "3"), "l'inventaire n'est pas clôturé " + Poste.Journal);
 			Assert.Equal("11:0 12:8", Convert.ToString(_Poste.Sql("SELECT string_agg(no_article || ':' || stock, ' ' ORDER BY no_article) FROM article")));
 			Assert.Equal("2/131/-2", Convert.ToString(_Poste.Sql("SELECT e.no_magasin || '/' || e.flag_type || '/' || d.qt_liv FROM invent AS i JOIN entmvt AS e ON (e.no_entmvt = i.no_entmvt) JOIN ligmvt AS l ON (l.no_entmvt = e.no_entmvt) JOIN detmvt AS d ON (d.no_ligmvt = l.no_ligmvt)")));
+			// "En cours" lists it no more: with no inventory chosen, neither button acts.
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 0 && !Poste.Champ<Button>(Liste, "vButtonCloture").Enabled && !Poste.Champ<Button>(Liste, "vButtonSaisieDirecte").Enabled), "boutons actifs sans inventaire " + Lignes.Items.Count);
 
 			TabControl Onglets = Poste.Champ<TabControl>(Liste, "vTabControl1");
 			Onglets.SelectedTab = Poste.Champ<TabPage>(Liste, "vTabPageClosed");
