@@ -3202,6 +3202,33 @@ INSERT INTO reglement (no_reglement, libelle, libellecourt, flag) VALUES
  (376832, 'Acompte commande internet', 'ACPT WEB', 4718592 | 2),
  (393216, 'Reprise acompte commande internet', 'RACPT WEB', 4718592 | 1)
 ON CONFLICT (no_reglement) DO NOTHING;
+-- 093 Ventes (the till): the payment modes it takes by behaviour (TReglement.CreateOnCR on the
+-- Type_Reglement field, 039 ComportementReglement) and that Taxes et Monnaies|Modes de règlement
+-- (004 ParamModeReglModif: Normal, CarteCredit or Devise only) cannot make; type_reg is the code
+-- typed at the till. OVentes.9 DebutDeLaVente: Espece (cash, takes the amount due), Cheque,
+-- CarteCredit (takes the amount due), RENDU_ESPECES (change, takes what is overpaid),
+-- ARRONDI_ESPECES, CarteInterne (prepaid cards, sold and paid with) and the Fin mode (Commande
+-- field) without which no till opens; OVentes.8 AfficheDebit: Avoir with Positif and Avoir with
+-- Negatif (credit notes); OVentes.4 AddBon: per voucher type of Ventes|Bons, the mode of its
+-- BonRetour_ModeDéjàUtilisé_* type with Vente (Acompte, Bon retour and Bon de réduction: type 0
+-- with Vente). Keys on NUR 0 as above.
+INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALUES
+ (32768, 'ES', 'Espèces', 'Espèces', 2097152 | 1),
+ (49152, 'CH', 'Chèque', 'Chèque', 2621440),
+ (65536, 'CB', 'Carte bancaire', 'Carte', 3145728 | 1),
+ (81920, 'RE', 'Rendu espèces', 'Rendu', 73400320 | 2),
+ (98304, 'AR', 'Arrondi espèces', 'Arrondi', 72876032),
+ (114688, 'FT', 'Fin de transaction', '', 268435456),
+ (131072, 'CP', 'Carte pré-payée', 'Carte pré-payée', 8912896),
+ (147456, 'AV', 'Avoir', 'Avoir', 3670016 | 1),
+ (163840, 'AVR', 'Avoir rendu', 'Avoir rendu', 3670016 | 2),
+ (180224, 'BC', 'Bon cadeau', 'Bon cadeau', 77070336 | 65536),
+ (196608, 'CC', 'Chèque cadeau', 'Chèque cadeau', 82313216 | 65536),
+ (212992, 'BAR', 'Bon d''arrhes', 'Arrhes', 79691776 | 65536),
+ (229376, 'BAV', 'Bon d''avoir', 'Bon avoir', 82837504 | 65536),
+ (245760, 'TR', 'Ticket restaurant', 'Ticket resto', 83361792 | 65536),
+ (262144, 'BON', 'Bon', 'Bon', 65536)
+ON CONFLICT (no_reglement) DO NOTHING;
 
 
 -- 077 IPSIO (ipsPushToServer, ipsPushers): the tables pushed to the web sites number their new and
