@@ -3211,23 +3211,24 @@ ON CONFLICT (no_reglement) DO NOTHING;
 -- field) without which no till opens; OVentes.8 AfficheDebit: Avoir with Positif and Avoir with
 -- Negatif (credit notes); OVentes.4 AddBon: per voucher type of Ventes|Bons, the mode of its
 -- BonRetour_ModeDéjàUtilisé_* type with Vente (Acompte, Bon retour and Bon de réduction: type 0
--- with Vente). Keys on NUR 0 as above.
+-- with Vente). Keys on NUR 0 as above; 077's web payments (SOAPRequestUseCC) take cash, card and
+-- cheque by these numbers (98304, 114688, 163840) and keep 32768 and 196608 for theirs.
 INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALUES
- (32768, 'ES', 'Espèces', 'Espèces', 2097152 | 1),
- (49152, 'CH', 'Chèque', 'Chèque', 2621440),
- (65536, 'CB', 'Carte bancaire', 'Carte', 3145728 | 1),
- (81920, 'RE', 'Rendu espèces', 'Rendu', 73400320 | 2),
- (98304, 'AR', 'Arrondi espèces', 'Arrondi', 72876032),
- (114688, 'FT', 'Fin de transaction', '', 268435456),
+ (98304, 'ES', 'Espèces', 'Espèces', 2097152 | 1),
+ (163840, 'CH', 'Chèque', 'Chèque', 2621440),
+ (114688, 'CB', 'Carte bancaire', 'Carte', 3145728 | 1),
+ (49152, 'RE', 'Rendu espèces', 'Rendu', 73400320 | 2),
+ (65536, 'AR', 'Arrondi espèces', 'Arrondi', 72876032),
+ (81920, 'FT', 'Fin de transaction', '', 268435456),
  (131072, 'CP', 'Carte pré-payée', 'Carte pré-payée', 8912896),
  (147456, 'AV', 'Avoir', 'Avoir', 3670016 | 1),
- (163840, 'AVR', 'Avoir rendu', 'Avoir rendu', 3670016 | 2),
- (180224, 'BC', 'Bon cadeau', 'Bon cadeau', 77070336 | 65536),
- (196608, 'CC', 'Chèque cadeau', 'Chèque cadeau', 82313216 | 65536),
- (212992, 'BAR', 'Bon d''arrhes', 'Arrhes', 79691776 | 65536),
- (229376, 'BAV', 'Bon d''avoir', 'Bon avoir', 82837504 | 65536),
- (245760, 'TR', 'Ticket restaurant', 'Ticket resto', 83361792 | 65536),
- (262144, 'BON', 'Bon', 'Bon', 65536)
+ (180224, 'AVR', 'Avoir rendu', 'Avoir rendu', 3670016 | 2),
+ (212992, 'BC', 'Bon cadeau', 'Bon cadeau', 77070336 | 65536),
+ (229376, 'CC', 'Chèque cadeau', 'Chèque cadeau', 82313216 | 65536),
+ (245760, 'BAR', 'Bon d''arrhes', 'Arrhes', 79691776 | 65536),
+ (262144, 'BAV', 'Bon d''avoir', 'Bon avoir', 82837504 | 65536),
+ (278528, 'TR', 'Ticket restaurant', 'Ticket resto', 83361792 | 65536),
+ (294912, 'BON', 'Bon', 'Bon', 65536)
 ON CONFLICT (no_reglement) DO NOTHING;
 
 
