@@ -3204,31 +3204,32 @@ INSERT INTO reglement (no_reglement, libelle, libellecourt, flag) VALUES
 ON CONFLICT (no_reglement) DO NOTHING;
 -- 093 Ventes (the till): the payment modes it takes by behaviour (TReglement.CreateOnCR on the
 -- Type_Reglement field, 039 ComportementReglement) and that Taxes et Monnaies|Modes de règlement
--- (004 ParamModeReglModif: Normal, CarteCredit or Devise only) cannot make; type_reg is the code
--- typed at the till. OVentes.9 DebutDeLaVente: Espece (cash, takes the amount due), Cheque,
--- CarteCredit (takes the amount due), RENDU_ESPECES (change, takes what is overpaid),
--- ARRONDI_ESPECES, CarteInterne (prepaid cards, sold and paid with) and the Fin mode (Commande
--- field) without which no till opens; OVentes.8 AfficheDebit: Avoir with Positif and Avoir with
--- Negatif (credit notes); OVentes.4 AddBon: per voucher type of Ventes|Bons, the mode of its
--- BonRetour_ModeDéjàUtilisé_* type with Vente (Acompte, Bon retour and Bon de réduction: type 0
--- with Vente). Keys on NUR 0 as above; 077's web payments (SOAPRequestUseCC) take cash, card and
--- cheque by these numbers (98304, 114688, 163840) and keep 32768 and 196608 for theirs.
+-- (004 ParamModeReglModif: Normal, CarteCredit or Devise only) cannot make. OVentes.9
+-- DebutDeLaVente: Espece (cash, takes the amount due), Cheque, CarteCredit (takes the amount due),
+-- RENDU_ESPECES (change, takes what is overpaid), ARRONDI_ESPECES, CarteInterne (prepaid cards,
+-- sold and paid with) and the Fin mode (Commande field) without which no till opens; OVentes.8
+-- AfficheDebit: Avoir with Positif and Avoir with Negatif (credit notes); OVentes.4 AddBon: per
+-- voucher type of Ventes|Bons, the mode of its BonRetour_ModeDéjàUtilisé_* type with Vente
+-- (Acompte, Bon retour and Bon de réduction: type 0 with Vente). type_reg is the code typed at the
+-- till, in lower case as that window writes it and 067 QueVeuxTu looks it up. Keys on NUR 0 as
+-- above; 077's web payments (SOAPRequestUseCC) take cash, card and cheque by these numbers (98304,
+-- 114688, 163840) and keep 32768 and 196608 for theirs.
 INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALUES
- (98304, 'ES', 'Espèces', 'Espèces', 2097152 | 1),
- (163840, 'CH', 'Chèque', 'Chèque', 2621440),
- (114688, 'CB', 'Carte bancaire', 'Carte', 3145728 | 1),
- (49152, 'RE', 'Rendu espèces', 'Rendu', 73400320 | 2),
- (65536, 'AR', 'Arrondi espèces', 'Arrondi', 72876032),
- (81920, 'FT', 'Fin de transaction', '', 268435456),
- (131072, 'CP', 'Carte pré-payée', 'Carte pré-payée', 8912896),
- (147456, 'AV', 'Avoir', 'Avoir', 3670016 | 1),
- (180224, 'AVR', 'Avoir rendu', 'Avoir rendu', 3670016 | 2),
- (212992, 'BC', 'Bon cadeau', 'Bon cadeau', 77070336 | 65536),
- (229376, 'CC', 'Chèque cadeau', 'Chèque cadeau', 82313216 | 65536),
- (245760, 'BAR', 'Bon d''arrhes', 'Arrhes', 79691776 | 65536),
- (262144, 'BAV', 'Bon d''avoir', 'Bon avoir', 82837504 | 65536),
- (278528, 'TR', 'Ticket restaurant', 'Ticket resto', 83361792 | 65536),
- (294912, 'BON', 'Bon', 'Bon', 65536)
+ (49152, 're', 'Rendu espèces', 'Rendu', 73400320 | 2),
+ (65536, 'ar', 'Arrondi espèces', 'Arrondi', 72876032),
+ (81920, 'ft', 'Fin de transaction', '', 268435456),
+ (98304, 'es', 'Espèces', 'Espèces', 2097152 | 1),
+ (114688, 'cb', 'Carte bancaire', 'Carte', 3145728 | 1),
+ (131072, 'cp', 'Carte pré-payée', 'Carte pré-payée', 8912896),
+ (147456, 'av', 'Avoir', 'Avoir', 3670016 | 1),
+ (163840, 'ch', 'Chèque', 'Chèque', 2621440),
+ (180224, 'avr', 'Avoir rendu', 'Avoir rendu', 3670016 | 2),
+ (212992, 'bc', 'Bon cadeau', 'Bon cadeau', 77070336 | 65536),
+ (229376, 'cc', 'Chèque cadeau', 'Chèque cadeau', 82313216 | 65536),
+ (245760, 'bar', 'Bon d''arrhes', 'Arrhes', 79691776 | 65536),
+ (262144, 'bav', 'Bon d''avoir', 'Bon avoir', 82837504 | 65536),
+ (278528, 'tr', 'Ticket restaurant', 'Ticket resto', 83361792 | 65536),
+ (294912, 'bon', 'Bon', 'Bon', 65536)
 ON CONFLICT (no_reglement) DO NOTHING;
 
 
