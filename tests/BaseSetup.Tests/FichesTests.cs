@@ -84,7 +84,7 @@ namespace BaseSetup.Tests
 					Remplir = f => { Texte(f, "vTextSymbole").Text = "€"; Texte(f, "vTextBoxCodeInt").Text = "978"; };
 					break;
 				case "reglement":
-					Liste = typeof(ParamModeRegl); Champ = "schemaTextBoxLibelle"; Requete = "SELECT libelle FROM reglement WHERE no_reglement NOT IN (16384, 376832, 393216)";
+					Liste = typeof(ParamModeRegl); Champ = "schemaTextBoxLibelle"; Requete = "SELECT libelle FROM reglement WHERE no_reglement & 16383 <> 0"; // not the modes the base ships (NUR 0)
 					Remplir = f => { Texte(f, "schemaTextBoxAbrev").Text = "CB"; Texte(f, "schemaTextBoxCourt").Text = "Carte"; };
 					break;
 				case "compte":

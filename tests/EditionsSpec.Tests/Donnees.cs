@@ -7,7 +7,7 @@ namespace EditionsSpec.Tests
 	public static class Donnees
 	{
 		/// <summary>
-		/// Store 1 "Centre" (code 1) of company 1, in euros; payment 1 "Espèces" (cash); seller 7.
+		/// Store 1 "Centre" (code 1) of company 1, in euros; payment 98304 "Espèces" (cash, as the base ships it); seller 7.
 		/// </summary>
 		public static void Magasin(ServiceEditions S)
 		{
@@ -15,7 +15,6 @@ namespace EditionsSpec.Tests
 			S.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (1, 'Euro', '€', 'EUR')");
 			S.Sql("INSERT INTO societe (no_societe, nom, no_pays, ville) VALUES (1, 'Société test', 1, 'Lyon')");
 			S.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, ville, no_pays) VALUES (1, 1, 1, 1, 'Centre', 'Lyon', 1)");
-			S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'es', 'Espèces', 'ESP', " + (int)RepCommon.ComportementReglement.Espece + ")");
 			S.Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (1, 7, 'Martin', 'Paul', 1)");
 		}
 
@@ -44,7 +43,7 @@ namespace EditionsSpec.Tests
 			S.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2024-03-05')");
 			S.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit, vente, flag, libelle) VALUES (1, 1, 1, 1001, 30, 0, '')");
 			S.Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_vendeur, qt_vte, pv, pvt, remise, taxe1, code, defectueux, no_article, no_critmod) VALUES (1, 1, 1, 2, 15, 30, 0, 1.2, '3000000000017', false, 1, 1)");
-			S.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (1, 1, 1, 30, '2024-03-05')");
+			S.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (1, 1, 98304, 30, '2024-03-05')");
 		}
 
 		/// <summary>

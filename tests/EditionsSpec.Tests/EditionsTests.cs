@@ -137,8 +137,7 @@ namespace EditionsSpec.Tests
 		public void LaRemiseEnBanqueTotaliseSesCheques()
 		{
 			Donnees.JourneeDeCaisse(_Service);
-			_Service.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (2, 1, 'ch', 'Chèque', 'CHQ', " + (int)RepCommon.ComportementReglement.Cheque + ")");
-			_Service.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg) VALUES (2, 1, 2, 30), (3, 1, 2, 45.5)");
+			_Service.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg) VALUES (2, 1, 163840, 30), (3, 1, 163840, 45.5)");
 			_Service.Sql("INSERT INTO banque (no_banque, nom, adresse1, adresse2, adresse3, code_postal, ville, no_pays) VALUES (1, 'Banque du Rhône', '1 quai Sud', '', '', '69002', 'Lyon', 1)");
 			_Service.Sql("INSERT INTO comptebanque (no_comptebanque, no_banque, nom, domiciliation, codebanque, codeguichet, numerocompte, clerib) VALUES (1, 1, 'Compte courant', 'Lyon', '10000', '00001', '123', '45')");
 			_Service.Sql("INSERT INTO entremisebanque (no_entremisebanque, no_comptebanque, libelle, date, code_remise) VALUES (1, 1, 'Remise du 5 mars', '2024-03-06', 'R1')");

@@ -116,8 +116,7 @@ namespace GestionVte.Tests
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (1, 1, 'NORD', 'lille', 1, 1)");
 			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
 			_P.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, libelle, n_debit) VALUES (1, 1, 'vente', 1001)");
-			_P.Sql("INSERT INTO reglement (no_reglement, libelle, flag) VALUES (2, 'Chèque', 2621440)");
-			_P.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg) VALUES (21, 1, 2, 62.5)");
+			_P.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg) VALUES (21, 1, 163840, 62.5)");
 
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.RemiseBanque_Read, CSTRights.RemiseBanque_Write));
 			SaisieRemiseBanque F = _P.Ouvrir<SaisieRemiseBanque>();

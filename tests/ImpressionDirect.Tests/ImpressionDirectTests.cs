@@ -140,7 +140,6 @@ namespace ImpressionDirect.Tests
 			Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (1, 'Euro', '€', 'EUR')");
 			Sql("INSERT INTO societe (no_societe, nom, no_pays, ville) VALUES (1, 'Société test', 1, 'Lyon')");
 			Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, adresse1, code_postal, ville, no_pays) VALUES (1, 1, 1, 1, 'Centre', '12 rue des Lilas', '69001', 'Lyon', 1)");
-			Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'es', 'Espèces', 'ESP', " + (int)RepCommon.ComportementReglement.Espece + ")");
 			Sql("INSERT INTO vendeur (no_vendeur, code_vendeur, nom, prenom, no_magasin) VALUES (1, 7, 'Martin', 'Paul', 1)");
 			Sql("INSERT INTO fournisseur (no_fournisseur, nom, no_pays, ville) VALUES (1, 'Nord', 1, 'Lille')");
 			Sql("INSERT INTO marque (no_marque, no_fournisseur, nom) VALUES (1, 1, 'Nordique')");
@@ -156,7 +155,7 @@ namespace ImpressionDirect.Tests
 			Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, '2024-03-05')");
 			Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit, vente, flag, libelle) VALUES (1, 1, 1, 1001, 30, 0, '')");
 			Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_vendeur, qt_vte, pv, pvt, remise, taxe1, taxe2, code, defectueux, no_article, no_critmod, heure) VALUES (1, 1, 1, 2, 15, 30, 0, 1.2, 1, '3000000000017', false, 1, 1, '2024-03-05 10:30:00')");
-			Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (1, 1, 1, 30, '2024-03-05')");
+			Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (1, 1, 98304, 30, '2024-03-05')");
 		}
 
 		void Sql(string Requete)

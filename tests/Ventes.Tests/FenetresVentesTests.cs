@@ -175,8 +175,9 @@ namespace Ventes.Tests
 		[Fact]
 		public void LaRemiseEnBanqueAveugleEcritLeMontantSaisi()
 		{
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag, remiseaveugle) VALUES (1, NULL, 'ES', 'especes', " + (int)RepCommon.ComportementReglement.Espece + ", true)");
-			_P.Sql("UPDATE modreg SET no_reglement = 1");
+			// The cash mode db/schema.sql ships, counted in the blind deposit.
+			_P.Sql("UPDATE reglement SET remiseaveugle = true WHERE no_reglement = 98304");
+			_P.Sql("UPDATE modreg SET no_reglement = 98304");
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));
 			// The log of the deposit is filed under the session token's store (the test's names none).
 			LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin = "1";
@@ -189,7 +190,7 @@ namespace Ventes.Tests
 			Assert.True(Poste.Attendre(() => L.Items.Count == 1), "modes non listés " + Poste.Journal);
 			L.Items[0].data[1].Donnee = new object[] { 45m, "E" };
 			Poste.Champ<Button>(W, "vButtonOk").PerformClick();
-			Assert.True(Poste.Attendre(() => Convert.ToDecimal(_P.Sql("SELECT COALESCE(SUM(montant), 0) FROM remiseaveugle WHERE no_entvte = 1 AND no_reglement = 1")) == 45m), "remise non écrite " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => Convert.ToDecimal(_P.Sql("SELECT COALESCE(SUM(montant), 0) FROM remiseaveugle WHERE no_entvte = 1 AND no_reglement = 98304")) == 45m), "remise non écrite " + Poste.Journal);
 			Assert.Equal(45m, Convert.ToDecimal(_P.Sql("SELECT remiseespece FROM gestioncaisse WHERE no_entvte = 1")));
 		}
 

@@ -54,8 +54,9 @@ namespace Ventes.Tests
 		public void LaFinDeJourneeRemetEnBanqueSortLeZEtLeBrouillard()
 		{
 			string Fichier = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ventes-z-" + Guid.NewGuid().ToString("N"));
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag, remiseaveugle) VALUES (1, NULL, 'ES', 'especes', " + (int)RepCommon.ComportementReglement.Espece + ", true)");
-			_P.Sql("UPDATE modreg SET no_reglement = 1");
+			// The cash mode db/schema.sql ships, counted in the blind deposit.
+			_P.Sql("UPDATE reglement SET remiseaveugle = true WHERE no_reglement = 98304");
+			_P.Sql("UPDATE modreg SET no_reglement = 98304");
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Modif_Fond_Caisse, CSTRights.Question_Fond_Caisse));
 			Port.TOptionLPT Lpt = new Port.TOptionLPT();
 			Lpt.PortName = Fichier;
@@ -150,10 +151,8 @@ namespace Ventes.Tests
 		/// </summary>
 		void Caisse()
 		{
-			// The payment modes the till loads (as VendreTests): cash, card, change, the end code, and
-			// the cash rounding (ARRONDI_ESPECES, the till's ReglementRF, used by the card's count).
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, flag) VALUES (1, 1, 'ES', 'especes', 2097152), (2, 1, 'CB', 'carte bancaire', 3145728), (3, 1, 'RE', 'rendu', 73400320), (4, 1, 'FT', 'fin', 268435456), (5, 1, 'AR', 'arrondi', 72876032)");
-			_P.Sql("UPDATE modreg SET no_reglement = 1");
+			// The payment modes the till loads are those db/schema.sql ships; the debits paid in cash.
+			_P.Sql("UPDATE modreg SET no_reglement = 98304");
 			_P.Sql("UPDATE detvte SET heure = '" + Jour + " 10:15'");
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write, CSTRights.Read_CA_Vente, CSTRights.Modif_Ventes, CSTRights.Question_Ventes));
 			LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin = "1";

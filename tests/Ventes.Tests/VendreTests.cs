@@ -23,10 +23,7 @@ namespace Ventes.Tests
 			_P.Sql("INSERT INTO societe (no_societe, nom) VALUES (1, 'SOCIETE')");
 			// The store's number is not its code (the till reads it by number).
 			_P.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom, ville, no_monnaies, no_societe) VALUES (2, 1, 'NORD', 'lille', 1, 1)");
-			// Payment modes by their behaviour flag (039 ComportementReglement): cash Espece Positif
-			// (takes the amount due), cheque Cheque (its amount typed), change RENDU_ESPECES, and the code that ends the sale (Commande field Fin);
-			// the short label the ticket prints, as the payment-mode window writes it ('' when left empty).
-			_P.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 1, 'ES', 'especes', 'Espèces', 2097153), (2, 1, 'CQ', 'cheque', 'Chèque', 2621440), (3, 1, 'RE', 'rendu', 'Rendu', 73400320), (4, 1, 'FT', 'fin', '', 268435456), (5, 1, 'CB', 'carte', 'Carte', 3145729)");
+			// The payment modes are those db/schema.sql ships (codes ES, CH, CB, RE, FT...).
 			// Two articles of one sub-family and their prices in the default pricing; their barcodes as
 			// the program writes them: M5's typed in Fiche Stock (gencod), M6's own EAN-13 (InstArticle).
 			_P.Sql("INSERT INTO rayon (no_rayon, code_rayon, libelle) VALUES (1, '1', 'textile')");
@@ -176,7 +173,7 @@ namespace Ventes.Tests
 			Assert.Equal(2, Debit.DetVtes.Count);
 			// A cheque whose amount is not typed leaves the sale short of its total: the end code
 			// is refused (FinDeDebit, balance not zero) and nothing is written.
-			Scanner(V, O, "CQ");
+			Scanner(V, O, "CH");
 			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 1), "chèque non ajouté, fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Scanner(V, O, "FT");
 			Poste.Attendre(() => false, 2000);
@@ -199,7 +196,7 @@ namespace Ventes.Tests
 			Scanner(V, O, "FT");
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.no_entvte = 1")) == 2), "vente non écrite, rg " + Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Sum(m => m.Rg) + " phase " + Poste.Champ<object>(O, "_PhaseDeVente") + " fenêtres " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text).ToArray()) + " messages " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Assert.Equal(42.5m, Convert.ToDecimal(_P.Sql("SELECT SUM(m.rg) FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1")));
-			Assert.Equal(20m, Convert.ToDecimal(_P.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1 AND m.no_reglement = 5")));
+			Assert.Equal(20m, Convert.ToDecimal(_P.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE l.no_entvte = 1 AND m.no_reglement = 114688")));
 			// What the sale leaves in the base: each article's sold quantity (the server's update of
 			// the line), the day's revenue, no card counters (no card).
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT string_agg(qvt || '/' || stock, ' ' ORDER BY no_article) FROM article")) == "1/3 1/3"), "qvt " + Poste.Journal);

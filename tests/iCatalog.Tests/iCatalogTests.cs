@@ -279,7 +279,6 @@ namespace iCatalog.Tests
 		public void LeReglementDeLaCommandeEstEnregistreAvecSaVente()
 		{
 			Commande();
-			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
 			Connecter();
 			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
 			ListeCdeInternet Liste = Poste.Fenetre<ListeCdeInternet>();
@@ -293,14 +292,14 @@ namespace iCatalog.Tests
 			Poste.Cliquer(Poste.Champ<Control>(Prepa, "vButtonNewRegl"));
 			AddReglement Regl = Poste.Fenetre<AddReglement>();
 			Control Valider = Poste.Champ<Control>(Regl, "vButtonValider");
-			Choisir(Poste.Champ<RenraLix.AvRechFile>(Regl, "avRechFileRegl"), "1");
+			Choisir(Poste.Champ<RenraLix.AvRechFile>(Regl, "avRechFileRegl"), "114688");
 			Assert.True(Poste.Attendre(() => Valider.Enabled), "le règlement ne se charge pas " + Poste.Journal);
 			Poste.Champ<MelnoBex.VNumericUpDown>(Regl, "vNumericUpDownMontant").Value = 60;
 			Poste.Cliquer(Valider);
 
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT count(*) FROM modreg WHERE no_reglement = 376832 AND rg = -60")) == "1"),
 				"l'acompte n'est pas enregistré " + Poste.Journal);
-			Assert.Equal("1", Convert.ToString(_Poste.Sql("SELECT count(*) FROM si_modreg WHERE no_si_entcdecli = 500 AND no_reglement = 1 AND rg = 60")));
+			Assert.Equal("1", Convert.ToString(_Poste.Sql("SELECT count(*) FROM si_modreg WHERE no_si_entcdecli = 500 AND no_reglement = 114688 AND rg = 60")));
 		}
 
 		/// <summary>
@@ -501,8 +500,7 @@ namespace iCatalog.Tests
 		public void LeColisEstPrepareParLectureDesCodesBarres()
 		{
 			Commande();
-			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
-			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
+			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 114688, 60, now(), 1)");
 			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 1)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			Connecter();
@@ -583,8 +581,7 @@ namespace iCatalog.Tests
 		{
 			Commande();
 			_Poste.Sql("UPDATE article SET std = 5 WHERE no_article = 11");
-			_Poste.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, libellecourt, flag) VALUES (1, 1, 'Carte bancaire', 'CB', " + (int)RepCommon.ComportementReglement.CarteCredit + ")");
-			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 1, 60, now(), 1)");
+			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 114688, 60, now(), 1)");
 			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 1)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
 			_Poste.Sql("UPDATE si_site SET flags = " + (int)sydaZo.GestionCdes.Enums.FlagsConfigSite.MailEnabled + " WHERE no_si_site = 1");

@@ -111,15 +111,14 @@ namespace sydaZo.Tests
 		[Fact]
 		public void UnBonDuClientRegleUnePartieDeLaCommande()
 		{
-			// The credit notes' payment, and the deposit that balances a web order's payments on its
-			// sale (fixed number 376832).
-			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (60, 1, 'Avoir', " + (0x00380000 | 1) + ")");
+			// The credit notes' payment (Avoir Positif, 147456), and the deposit that balances a web
+			// order's payments on its sale (376832): both ship with the base.
 			_S.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte) VALUES (110, 100, 3)");
 			_S.Sql("INSERT INTO bon (no_bon, no_membre, no_monnaies, montant, type_bon, n_retour, date_emis, date_validite) VALUES (500, 100, 1, 30, 2, 0, '2026-01-01', '2030-01-01')");
 			_S.Importe(Commande());
 			string Retour = _S.Importe(new SOAPRequestUseBon { IdCde = NoCommande(), IdBon = "500" });
 			Assert.True(!Retour.Contains("Erreur"), Retour);
-			Assert.Equal(30m, _S.Sql("SELECT rg FROM si_modreg WHERE no_bon = 500 AND no_reglement = 60"));
+			Assert.Equal(30m, _S.Sql("SELECT rg FROM si_modreg WHERE no_bon = 500 AND no_reglement = 147456"));
 			Assert.Equal(2, _S.Sql("SELECT etat FROM si_entcdecli"));
 			Assert.Equal(30m, _S.Sql("SELECT m.rg FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) JOIN entvte AS e ON (e.no_entvte = l.no_entvte) WHERE e.no_magasin = 10"));
 		}
@@ -131,7 +130,6 @@ namespace sydaZo.Tests
 		[Fact]
 		public void UnPaiementParCarteDuTotalSoldeLaCommande()
 		{
-			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, libelle, flag) VALUES (114688, 1, 'Carte bancaire', " + 0x00300000 + ")");
 			_S.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte) VALUES (110, 100, 3)");
 			_S.Importe(Commande());
 			string Retour = _S.Importe(new SOAPRequestUseCC { IdCde = NoCommande(), TypePayment = (int)EServicePaiement.CarteBancaire, Montantx100 = 10480, AuthorizationId = "A-991" });
