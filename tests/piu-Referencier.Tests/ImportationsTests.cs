@@ -467,7 +467,7 @@ namespace mellaNia.Tests
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (2, '2000000000015', " + (int)RepCommon.TTypeDeCode.Ean13 + ")");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (2, 1, 1)");
 			_Service.Sql("UPDATE article SET std = 5 WHERE no_article = 1");
-			_Service.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (1, 16384, 'es', 'Especes', 'ESP', " + (int)RepCommon.ComportementReglement.Espece + ")");
+			// The payment code ES is the cash mode the base ships (98304).
 			File.WriteAllText(Path.Combine(_Service.Dossier, "ventes.csv"),
 				"ENTETE;MAG-01;20240315;1\r\nDEBIT;01001\r\nLIGNE;2000000000015;2;12,00;24,00\r\nREGLE;ES;24,00\r\n");
 
@@ -482,7 +482,7 @@ namespace mellaNia.Tests
 			Assert.Equal("2 24.00 1", _Service.Sql("SELECT d.qt_vte || ' ' || d.pvt || ' ' || d.no_article FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.n_debit >> 14 = 1001"));
 			// The day's update (MAJJournee) has taken the sold line in.
 			Assert.Equal((int)RepCommon.OpMaj.Totale, _Service.Sql("SELECT maj FROM detvte"));
-			Assert.Equal("24.00", _Service.Sql("SELECT m.rg::text FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE m.no_reglement = 1"));
+			Assert.Equal("24.00", _Service.Sql("SELECT m.rg::text FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE m.no_reglement = 98304"));
 		}
 	
 
