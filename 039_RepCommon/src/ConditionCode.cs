@@ -21,15 +21,16 @@ namespace RepCommon
             return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}' OR type = '{3}')", (int)RepCommon.TTypeDeCode.Ean13, (int)RepCommon.TTypeDeCode.Gencod, (int)RepCommon.TTypeDeCode.CodeBizarre, (int)RepCommon.TTypeDeCode.Doublon);
         }
         /// <summary>
-        /// Client types include the client-object barcode code.
+        /// The types a customer card's code is written with: the imported card's, a barcode added
+        /// to the card, and the card's own code (a new TCode's type).
         /// </summary>
         public static string RetourWhereClient(string alias)
         {
-            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}')", alias, (int)RepCommon.TTypeDeCode.Client, (int)RepCommon.TTypeDeCode.ClientObjet, (int)RepCommon.TTypeDeCode.CodeBarresClientObjet);
+            return string.Format("({0}.type = '{1}' OR {0}.type = '{2}' OR {0}.type = '{3}')", alias, (int)RepCommon.TTypeDeCode.Carte, (int)RepCommon.TTypeDeCode.Client, (int)RepCommon.TTypeDeCode.NonDefini);
         }
         public static string RetourWhereClient()
         {
-            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}')", (int)RepCommon.TTypeDeCode.Client, (int)RepCommon.TTypeDeCode.ClientObjet, (int)RepCommon.TTypeDeCode.CodeBarresClientObjet);
+            return string.Format("(type = '{0}' OR type = '{1}' OR type = '{2}')", (int)RepCommon.TTypeDeCode.Carte, (int)RepCommon.TTypeDeCode.Client, (int)RepCommon.TTypeDeCode.NonDefini);
         }
         /// <summary>
         /// Unlike the article and client filters, the Bon condition is not bracketed. Combining it
@@ -56,15 +57,15 @@ namespace RepCommon
             return string.Format("type = '{0}'", (int)RepCommon.TTypeDeCode.Vendeur);
         }
         /// <summary>
-        /// Matches only the internal-card object type.
+        /// The type a prepaid card's code is written with (PCode).
         /// </summary>
         public static string RetourWhereCarteInterne(string alias)
         {
-            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeDeCode.CarteInterneObjet);
+            return string.Format("{0}.type = '{1}'", alias, (int)RepCommon.TTypeDeCode.CarteCadeaux);
         }
         public static string RetourWhereCarteInterne()
         {
-            return string.Format("type = '{0}'", (int)RepCommon.TTypeDeCode.CarteInterneObjet);
+            return string.Format("type = '{0}'", (int)RepCommon.TTypeDeCode.CarteCadeaux);
         }
 
         #endregion

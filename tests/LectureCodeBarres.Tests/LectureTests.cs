@@ -26,14 +26,16 @@ namespace LectureCodeBarres.Tests
 		{
 			// An item (model M10 in red, size S) with its barcode; a voucher of 15 €; an internal
 			// card of 50 € sold for store 1; a customer card of Anne Martin of Lyon; the payment
-			// "esp"; the sub-family "jup"; the salesperson 7 with his card.
+			// "esp"; the sub-family "jup"; the salesperson 7 with his card. The cards' codes are of
+			// the types the program writes them with: a prepaid card's (017 PCode, 11), a customer
+			// card's own (a new TCode's, 23).
 			_Poste.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole) VALUES (1, 'euro', '€')");
 			_Poste.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_monnaies, nom) VALUES (1, 1, 1, 'lyon')");
 			_Poste.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (11, 'S', 1)");
 			_Poste.Sql("INSERT INTO modele (no_modele, code_modele, libelle) VALUES (10, 'M10', 'robe')");
 			_Poste.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (100, 10, 'rouge')");
 			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1000, '4006381333931', 1), (2000, '2000000000015', 9), "
-				+ "(3000, '3000000000014', 22), (4000, '4000000000013', 17), (7000, '7000000000017', 21)");
+				+ "(3000, '3000000000014', 11), (4000, '4000000000013', 23), (7000, '7000000000017', 21)");
 			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1000, 11, 100)");
 			_Poste.Sql("INSERT INTO bon (no_bon, no_code, no_monnaies, montant, type_bon, date_validite) VALUES (20, 2000, 1, 15, 1, '2030-06-30')");
 			_Poste.Sql("INSERT INTO cp_carte (no_cp_carte, no_code, no_cp_param, valeur, code, vendue, verrou, date_validite, date_depart) "
