@@ -3031,6 +3031,20 @@ BEGIN
 END $$ LANGUAGE plpgsql;
 CREATE TRIGGER detvte_compter AFTER INSERT OR UPDATE OR DELETE ON detvte FOR EACH ROW EXECUTE FUNCTION compter();
 
+-- A sale's payment on a prepaid card (modreg.no_cp_carte, 093 OVentes) moves the card's value:
+-- a payment with the card takes its amount off, a negative one (the card sold or reloaded at
+-- the till: the line at 0, the card's amount as a negative payment) puts it on. The sale writes
+-- only the bonus itself (017 TLigVte: a card sold takes RecalculValeur(amount) + rg, a reload
+-- RecalculValeur(-rg) + rg) and reads a sale back by adding its payments to the cards
+-- (_ReCalculMaxCarteInterne).
+CREATE OR REPLACE FUNCTION modreg_compte(d modreg, s integer) RETURNS void AS $$
+BEGIN
+  IF d.quarantaine = 0 THEN
+    UPDATE cp_carte SET valeur = COALESCE(valeur, 0) - s * COALESCE(d.rg, 0) WHERE no_cp_carte = d.no_cp_carte;
+  END IF;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER modreg_compter AFTER INSERT OR UPDATE OR DELETE ON modreg FOR EACH ROW EXECUTE FUNCTION compter();
+
 -- 064 iCatalog: the web site record (WebsiteModif, GestionBase Add/Update.SiteInternet), the
 -- site templates (TemplatesList, GestionBase Add/Update.Template), the order tag of the web-order
 -- list (ListeCdeInternet) and the per-site web data of the setup records (ExtensionInternet*:

@@ -207,6 +207,44 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
+		/// A prepaid card sold at the till: M5 is the card type's model (30.00), its details are
+		/// asked (014 AddInfoCarte) with the buyer chosen, the line goes to 0 and the card's amount
+		/// to a negative prepaid-card payment, cash pays it; the card is written sold, holding the
+		/// amount paid and belonging to its buyer.
+		/// </summary>
+		[Fact]
+		public void UneCartePrePayeeVendueALaCaisseGardeSonPrixEtSonAcheteur()
+		{
+			_P.Sql("INSERT INTO cp_param (no_cp_param, no_critmod, libelle, paramobject) VALUES (5, 5, 'Carte cadeau', '" + new GestionBase.ClassWrite.OptionCPXml().ToXml().Replace("'", "''") + "')");
+			_P.Sql("INSERT INTO cp_magasin (no_cp_param, no_magasin) VALUES (5, 2)");
+			_P.Sql("INSERT INTO membre (no_membre, nom, prenom) VALUES (3, 'LEGRAND', 'marc')");
+			_P.Sql("UPDATE profil SET no_magasin = 2");
+			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
+			// The card's ticket is not offered at the end of the sale (a question asked while the till waits).
+			Parametre.CurrentUser.Params["ParamsEditeTicketCP_Carte"] = false;
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			FermerLesMessages();
+			_P.Ouvrir<AutoVente>();
+			StandardVentes V = Poste.Fenetre<StandardVentes>();
+			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "3000000000052");
+			GestionVteBis.Cartepaiement.AddInfoCarte Infos = null;
+			Assert.True(Poste.Attendre(() => (Infos = Application.OpenForms.OfType<GestionVteBis.Cartepaiement.AddInfoCarte>().FirstOrDefault(f => f.Visible)) != null), "pas de complément d'informations " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Poste.Champ<RenraLix.AvRechFile>(Infos, "avRechClient").Choix = "3";
+			Poste.Champ<Button>(Infos, "vOk").PerformClick();
+			GestionBase.ClassWrite.TLigVte Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours");
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 1), "carte non ajoutée " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Assert.Equal(-30m, ((GestionBase.ClassWrite.TModReg)Debit.ModRegs[0]).Rg);
+			Scanner(V, O, "ES");
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 2), "espèces non ajoutées " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "FT");
+			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM cp_carte")) == 1), "carte non écrite " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Assert.Equal("30.00 3 true", Convert.ToString(_P.Sql("SELECT valeur || ' ' || COALESCE(no_membre::text, 'NULL') || ' ' || vendue FROM cp_carte")));
+		}
+
+		/// <summary>
 		/// With no default cashier in the settings (the default), the till asks for the cashier:
 		/// the code typed in its box finds the seller (not a payment mode), the sale's total shows
 		/// the currency of the day's store, and three sales follow in the one till window, each
