@@ -581,7 +581,7 @@ CREATE TABLE cp_carte (
   no_code bigint,
   no_cp_param bigint,
   date_emit timestamp,
-  date_depart timestamp,
+  date_depart date,
   valeur numeric(15,2),
   code varchar,
   vendue boolean,

@@ -143,10 +143,12 @@ namespace GestionVteBis.Tests
 				Poste.Gestionnaire(Carte, "avRechTypeCarte_DataValidated", Type, EventArgs.Empty);
 				Assert.True(Poste.Attendre(() => Poste.Champ<object>(Carte, "_CP_Param") != null), "type non lu " + Poste.Journal);
 				Poste.Champ<LienSGBDM.UIs.SchemaNumericUpDown>(Carte, "vMontant").Value = 50;
-				Poste.Champ<ObnoTor.AvDate>(Carte, "avDebut").Date = DateTime.Today;
 				Valider(Fiche);
 
 				Assert.Equal(50m, Convert.ToDecimal(_P.Sql("SELECT valeur FROM cp_carte WHERE no_cp_param = 5")));
+				// Valid from today (the window's start date, taken when it opened): the till, which
+				// compares it with the day's date, takes the card today.
+				Assert.Equal(true, _P.Sql("SELECT date_depart = CURRENT_DATE FROM cp_carte WHERE no_cp_param = 5"));
 				string Code = (string)_P.Sql("SELECT c.code FROM cp_carte AS cp LEFT JOIN code AS c ON (c.no_code = cp.no_code)");
 				Assert.StartsWith("27", Code);
 				Browse.Browse Cartes = Poste.Champ<Browse.Browse>(Liste, "browse");

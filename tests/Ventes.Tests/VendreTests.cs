@@ -244,6 +244,15 @@ namespace Ventes.Tests
 			Scanner(V, O, "FT");
 			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM cp_carte")) == 1), "carte non écrite " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Assert.Equal("30.00 3 true", Convert.ToString(_P.Sql("SELECT valeur || ' ' || COALESCE(no_membre::text, 'NULL') || ' ' || vendue FROM cp_carte")));
+			// The card, read at the till by its code, pays the next sale (M6, 12.50) and is
+			// charged with it.
+			GestionBase.ClassWrite.TLigVte Vente = Debit;
+			Scanner(V, O, "3000000000069");
+			Assert.True(Poste.Attendre(() => (Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours")) != Vente && Debit != null && Debit.DetVtes.Count == 1), "article non ajouté " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, Convert.ToString(_P.Sql("SELECT c.code FROM cp_carte AS cc JOIN code AS c ON (c.no_code = cc.no_code)")));
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 1), "carte non acceptée " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "FT");
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT valeur FROM cp_carte")) == "17.50"), "carte non débitée " + _P.Sql("SELECT valeur FROM cp_carte") + " " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 		}
 
 		/// <summary>
