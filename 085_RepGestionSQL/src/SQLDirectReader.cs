@@ -460,6 +460,8 @@ namespace RepGestionSQL
             }
             finally
             {
+                // The rows of a last Read left unread are closed before the connection goes back.
+                _FermeRecord();
                 _CurrentSqlConnection = null;
                 // Returned to the pool even when a query throws, or the pooled connection would
                 // stay locked.
