@@ -3258,6 +3258,17 @@ CREATE TRIGGER si_entcdecli_annee BEFORE INSERT OR UPDATE ON si_entcdecli FOR EA
 -- 037 ManagedReports joins an analysis's tables along the foreign keys: the schedules' edition of
 -- 045 (ListeEcheanciers' Editer, db/mr_element.sql) takes the instalments with their schedule.
 ALTER TABLE ligech ADD FOREIGN KEY (no_entech) REFERENCES entech (no_entech) DEFERRABLE INITIALLY DEFERRED;
+-- 075 PlancheEtiquettes: the labels' sort (SortEtiquettesStock: the criterion's levels, the
+-- article's size, the model's brand and RFS) and the returned articles' labels (a sale's detail
+-- with its line, then its sale and store).
+ALTER TABLE critmod ADD FOREIGN KEY (no_niveau1) REFERENCES niveau1 (no_niveau1) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE critmod ADD FOREIGN KEY (no_niveau2) REFERENCES niveau2 (no_niveau2) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE critmod ADD FOREIGN KEY (no_niveau3) REFERENCES niveau3 (no_niveau3) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE critmod ADD FOREIGN KEY (no_niveau4) REFERENCES niveau4 (no_niveau4) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE article ADD FOREIGN KEY (no_libtaille) REFERENCES libtaille (no_libtaille) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE modele ADD FOREIGN KEY (no_marque) REFERENCES marque (no_marque) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE modele ADD FOREIGN KEY (no_sous_famille) REFERENCES sous_famille (no_sous_famille) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE detvte ADD FOREIGN KEY (no_ligvte) REFERENCES ligvte (no_ligvte) DEFERRABLE INITIALLY DEFERRED;
 -- 069 ListeMailing (Rendement, Rendement CP: FROM _view_d_entmail_achat, filter Mailing on its
 -- no_entmail): one row per member of a campaign (climailing) with his billing postal code and
 -- what he bought from the mailing's dispatch to the evening of its closing (or since the

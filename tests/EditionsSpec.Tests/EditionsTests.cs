@@ -275,5 +275,52 @@ namespace EditionsSpec.Tests
 			while (Set.Next());
 			Assert.Equal(3, Nombre);
 		}
+
+		/// <summary>
+		/// The labels sorted by model, then size (the markdown plan's and the stock's "Tri des
+		/// étiquettes": SortEtiquettesStock, joined along critmod's levels and article's size):
+		/// model TS00 in M, then TS01 in S (order 1), then TS01 in M (order 2).
+		/// </summary>
+		[Fact]
+		public void LesEtiquettesSortentTrieesParModeleEtTaille()
+		{
+			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (2, 'S', 1, 1)");
+			_Service.Sql("INSERT INTO modele (no_modele, no_sous_famille, no_marque, code_modele, libelle) VALUES (2, 1, 1, 'TS00', 'Débardeur')");
+			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele, no_niveau1, libelle) VALUES (2, 2, 1, 'Blanc')");
+			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, std) VALUES (2, 1, 1, 2, 5, 5, 4), (3, 2, 1, 1, 5, 5, 4)");
+			Donnees.Brique(_Service, 40, "{6d1f2a34-0c5e-4b7a-9f43-2b8e9a0d7c11}", "modele.code_modele", VReport.Constantes.ElementFieldType.Texte, null, null);
+			VReport.Etiquette.Etiquette Modele = new VReport.Etiquette.Etiquette();
+			Modele.AddField(new VReport.Etiquette.EtiquetteField() { FieldUID = "{6d1f2a34-0c5e-4b7a-9f43-2b8e9a0d7c11}", Bounds = new System.Drawing.RectangleF(2, 2, 40, 10) });
+			Etiquettes.PlancheEtiquettes Planche = Etiquettes.PlancheEtiquettes.GetPlancheFromTypePlanche(Parametres, _Service.Daemon.SqlPool, Modele,
+				Etiquettes.PlancheEtiquettes.TypePlanche.Article, null, "'1'", null, "1", "2", "3");
+			Planche.ConfigurationTravail.SortingStock = new[] { Etiquettes.SortEtiquettesStock.Modele, Etiquettes.SortEtiquettesStock.Taille };
+
+			DataSet Set = Construire(Planche);
+
+			Assert.Equal(new[] { "3", "2", "1" }, Set.Datas.Where(L => L.Level == 1).Select(L => Convert.ToString(L.Key)));
+		}
+
+		/// <summary>
+		/// The returned articles' labels (093 Utilitaires' "Etiquette retour": GetPlancheFromRetours,
+		/// counted on the sale's details): an article returned at the till (quantity -1) gives one
+		/// label.
+		/// </summary>
+		[Fact]
+		public void LEtiquetteDUnArticleRenduSort()
+		{
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("UPDATE detvte SET qt_vte = -1, pvt = -15");
+			Donnees.Brique(_Service, 40, "{6d1f2a34-0c5e-4b7a-9f43-2b8e9a0d7c11}", "modele.code_modele", VReport.Constantes.ElementFieldType.Texte, null, null);
+			VReport.Etiquette.Etiquette Modele = new VReport.Etiquette.Etiquette();
+			Modele.AddField(new VReport.Etiquette.EtiquetteField() { FieldUID = "{6d1f2a34-0c5e-4b7a-9f43-2b8e9a0d7c11}", Bounds = new System.Drawing.RectangleF(2, 2, 40, 10) });
+			Etiquettes.PlancheEtiquettes Planche = Etiquettes.PlancheEtiquettes.GetPlancheFromRetours(Parametres, _Service.Daemon.SqlPool, Modele, null, null);
+
+			VReport.Etiquette.PlancheEtiquettesDataSet Set = (VReport.Etiquette.PlancheEtiquettesDataSet)Construire(Planche);
+
+			Set.Rewind();
+			VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Etiquette = Set.Read();
+			Assert.Equal(1, Etiquette.Data.Qty);
+			Assert.Equal("TS01", Convert.ToString(Etiquette.Data.GetData(Etiquette.Etiquette.Fields[0].ID)), StringComparer.OrdinalIgnoreCase);
+		}
 	}
 }

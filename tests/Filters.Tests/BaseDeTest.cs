@@ -36,6 +36,7 @@ namespace Filters.Tests
             // Sale lines: a plain one, a discounted one, a return.
             Sql("INSERT INTO detvte (no_detvte, qt_vte, remise, statutvte) VALUES (1, 1, 0, 0), (2, 1, 5, 0), (3, -1, 0, 0)");
             Sql("INSERT INTO membre (no_membre, nom, sexe) VALUES (1, 'alain', 1), (2, 'berthe', 2)");
+            Sql("INSERT INTO marque (no_marque, nom) VALUES (1, 'Nordique'), (2, 'Sudiste')");
             Sql("INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (1, 'M1', 1), (2, 'M2', 2)");
             Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (10, 1, 'rouge'), (20, 1, 'bleu'), (30, 2, 'vert')");
             Sql("INSERT INTO article (no_article, no_critmod, no_magasin, std) VALUES (100, 10, 1, 3), (200, 20, 2, 0), (300, 30, 1, -1)");

@@ -214,7 +214,7 @@ namespace GestionBaseClassWrite.Tests
 		public void LaCommandeClientPayeeEnCaisseEstLieeALaVente()
 		{
 			Sql("INSERT INTO magasin (no_magasin) VALUES (2); INSERT INTO modele (no_modele) VALUES (5); INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5);"
-				+ "INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 2);"
+				+ "INSERT INTO libtaille (no_libtaille) VALUES (7); INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 2);"
 				+ "INSERT INTO si_entcdecli (no_si_entcdecli, typecommande, etat) VALUES (30, 2, 0);"
 				+ "INSERT INTO si_ligcdecli (no_si_ligcdecli, no_si_entcdecli, no_critmod) VALUES (31, 30, 5);"
 				+ "INSERT INTO si_detcdecli (no_si_detcdecli, no_si_ligcdecli, no_article, qte_cde) VALUES (32, 31, 500, 1);"

@@ -53,6 +53,7 @@ namespace ManagedReports.Tests
             Sql("INSERT INTO ligvte (no_ligvte, no_entvte, vente, n_article) VALUES " +
                 "(11, 1, 100, 2), (12, 1, 50.5, 1), (21, 2, 30, 3), (31, 3, 200, 4), (41, 4, 80, 1), (51, 5, 250, 5)");
             // The stock: the articles of two models, of the brands 1 and 2, through their criteria.
+            Sql("INSERT INTO marque (no_marque, nom) VALUES (1, 'NORDIQUE'), (2, 'SUDISTE')");
             Sql("INSERT INTO modele (no_modele, no_marque) VALUES (301, 1), (302, 2)");
             Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (201, 301), (202, 302)");
             Sql("INSERT INTO article (no_article, no_critmod, no_magasin, std) VALUES (1001, 201, 1, 5), (1002, 201, 2, 3), (1003, 202, 1, 10)");

@@ -85,6 +85,7 @@ namespace obraVel.Tests
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3251110000012', 1)");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1)");
 			_Service.Sql("INSERT INTO critmod (no_critmod) VALUES (1)");
+			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (1, 'M')");
 			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (1, 1, 1, 1)");
 			_Service.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 2, '" + Jour.ToString("yyyy-MM-dd") + "')");
 			_Service.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit) VALUES (1, 1, 1, 16385)");
@@ -196,6 +197,7 @@ namespace obraVel.Tests
 			_Service.Sql("INSERT INTO sous_famille (no_sous_famille, no_groupe_taxe, libelle) VALUES (1, 1, 'divers')");
 			_Service.Sql("INSERT INTO modele (no_modele, no_sous_famille, no_groupe_taxe, code_modele, libelle) VALUES (1, 1, 1, 'ts01', 't-shirt')");
 			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (1, 1, 'blanc')");
+			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (1, 'M')");
 			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pamp, std) VALUES (1, 1, 1, 1, 5, 4)");
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 1)");
 			_Service.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1, 1, 1)");

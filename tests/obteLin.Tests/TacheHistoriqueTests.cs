@@ -17,6 +17,8 @@ namespace obteLin.Tests
 			using (BaseCron Base = new BaseCron("obtelin", typeof(PlugInfos).Assembly))
 			{
 				Base.Sql(@"
+INSERT INTO sous_famille (no_sous_famille) VALUES (15);
+INSERT INTO marque (no_marque) VALUES (16);
 INSERT INTO modele (no_modele, code_modele, no_categorie1, no_categorie2, no_categorie3, no_categorie4, no_sous_famille, no_marque) VALUES (1, 'MOD1', 11, 12, 13, 14, 15, 16);
 INSERT INTO critmod (no_critmod, no_modele, no_saison, no_collection) VALUES (2, 1, 1, 1);
 INSERT INTO article (no_article, no_critmod, no_magasin, std, pamp) VALUES (3, 2, 1, 8, 10);
