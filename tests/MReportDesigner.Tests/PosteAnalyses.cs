@@ -117,6 +117,8 @@ namespace MReportDesigner.Tests
 				"(1, 1, 1, '2024-03-05 10:00'), (2, 1, 2, '2024-03-06 15:00'), (3, 2, 1, '2024-03-06 09:00')");
 			Sql("INSERT INTO ligvte (no_ligvte, no_entvte, vente, n_article, no_carte) VALUES " +
 				"(11, 1, 100, 2, 501), (12, 1, 50.5, 1, 502), (21, 2, 30, 3, 501), (31, 3, 200, 4, 502)");
+			// Each line's detail (the articles it sold), as the till writes it.
+			Sql("INSERT INTO detvte (no_detvte, no_ligvte, qt_vte) VALUES (111, 11, 2), (121, 12, 1), (211, 21, 3), (311, 31, 4)");
 			Sql("INSERT INTO membre (no_membre, nom, prenom) VALUES (50, 'martin', 'paul'), (60, 'durand', 'anne')");
 			Sql("INSERT INTO carte (no_carte, no_membre) VALUES (501, 50), (502, 60)");
 

@@ -52,6 +52,8 @@ namespace ManagedReports.Tests
                 "(4, 1, 1, '2023-03-07 11:00'), (5, 2, 1, '2023-03-08 11:00')");
             Sql("INSERT INTO ligvte (no_ligvte, no_entvte, vente, n_article) VALUES " +
                 "(11, 1, 100, 2), (12, 1, 50.5, 1), (21, 2, 30, 3), (31, 3, 200, 4), (41, 4, 80, 1), (51, 5, 250, 5)");
+            // Each line's detail (the articles it sold), as the till writes it.
+            Sql("INSERT INTO detvte (no_detvte, no_ligvte, qt_vte) VALUES (111, 11, 2), (121, 12, 1), (211, 21, 3), (311, 31, 4), (411, 41, 1), (511, 51, 5)");
             // The stock: the articles of two models, of the brands 1 and 2, through their criteria.
             Sql("INSERT INTO marque (no_marque, nom) VALUES (1, 'NORDIQUE'), (2, 'SUDISTE')");
             Sql("INSERT INTO modele (no_modele, no_marque) VALUES (301, 1), (302, 2)");

@@ -21,7 +21,7 @@ namespace ManagedReports.Tests
         readonly BaseRapports _Base;
         public RequetesTests(BaseRapports Base) { _Base = Base; }
 
-        const string Jointure = "FROM ligvte AS t1 LEFT JOIN entvte AS t2 ON (t1.no_entvte = t2.no_entvte) LEFT JOIN magasin AS t3 ON (t2.no_magasin = t3.no_magasin)";
+        const string Jointure = "FROM detvte AS t1 LEFT JOIN ligvte AS t2 ON (t1.no_ligvte = t2.no_ligvte) LEFT JOIN entvte AS t3 ON (t2.no_entvte = t3.no_entvte) LEFT JOIN magasin AS t4 ON (t3.no_magasin = t4.no_magasin)";
 
         /// <summary>
         /// The two columns of one join are read by one query grouped on the level; Explain shows
@@ -37,15 +37,15 @@ namespace ManagedReports.Tests
             F.Exclude("Magasin", "2");
             R.SetFilters(F);
 
-            string Requete = "SELECT t2.no_magasin, SUM(t1.vente), SUM(t1.n_article) " + Jointure + " GROUP BY t2.no_magasin";
+            string Requete = "SELECT t3.no_magasin, SUM(t2.vente), SUM(t2.n_article) " + Jointure + " GROUP BY t3.no_magasin";
             Assert.Contains("Requête retenue (P): " + Requete, R.Explain(new ProgressTraitment()).ToString());
 
             DataSet Set = RapportTests.Calcul(R);
 
             Assert.Equal(Requete, Plan.Queries.Single().Query.Replace("\n", "").Replace(" WHERE " + Plan.Queries[0].FiltersClause, ""));
             string Where = Plan.FilteredQueries.Single().FiltersClause;
-            Assert.Contains("t2.date_vte", Where);
-            Assert.Contains("t2.no_magasin", Where);
+            Assert.Contains("t3.date_vte", Where);
+            Assert.Contains("t3.no_magasin", Where);
             Assert.Equal(new long[] { 1 }, RapportTests.Magasins(Set).Keys.ToArray());
             Assert.Equal(180.5m, RapportTests.Valeur(Set.MainTotalLevelLine, RapportTests.Colonne(R, 0)));
         }
