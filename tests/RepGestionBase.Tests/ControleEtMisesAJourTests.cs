@@ -227,6 +227,7 @@ namespace RepGestionBase.Tests
 		{
 			_Base.Sql("INSERT INTO monnaies (no_monnaies, nom) VALUES (90, 'euro');"
 				+ "INSERT INTO magasin (no_magasin, code_magasin, no_monnaies) VALUES (1, 1, 90);"
+				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (20, 'pull', 70);"
 				+ "INSERT INTO critmod (no_critmod, no_modele, pm) VALUES (30, 20, false);"
 				+ "INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (40, 'm', 1);"

@@ -37,6 +37,7 @@ namespace RepGestionBase.Tests
 			// size with its barcode "3760001", in stock 10 at PA 8 in store 1.
 			_Base.Sql("INSERT INTO monnaies (no_monnaies, nom) VALUES (90, 'euro');"
 				+ "INSERT INTO magasin (no_magasin, code_magasin, no_monnaies) VALUES (1, 1, 90), (2, 2, 90);"
+				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (20, 'pull', 70);"
 				+ "INSERT INTO niveau1 (no_niveau1, libelle) VALUES (1, 'rouge'); INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, 'laine');"
 				+ "INSERT INTO niveau3 (no_niveau3, libelle) VALUES (1, ''); INSERT INTO niveau4 (no_niveau4, libelle) VALUES (1, '');"
@@ -161,7 +162,6 @@ namespace RepGestionBase.Tests
 		public void ReceptionCreeLeBonDuFournisseurDeLaMarque()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
-				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO entrecbar (no_entrecbar, no_magasin, no_collection, libelle, date, coef_pa, flag) VALUES (110, 1, 100, 'arrivage', '2026-03-02', 1.5, 0);"
@@ -187,7 +187,6 @@ namespace RepGestionBase.Tests
 		public void ReceptionDUneMarqueAPlusieursFournisseursVaAuFournisseurChoisi()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
-				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur'), (72, 'second');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70), (72, 70);"
 				+ "INSERT INTO entrecbar (no_entrecbar, no_magasin, no_collection, libelle, date, coef_pa, flag) VALUES (110, 1, 100, 'arrivage', '2026-03-02', 1, 0);"
@@ -210,7 +209,6 @@ namespace RepGestionBase.Tests
 		public void RetourFournisseurSortLesQuantitesParUnBonDuFournisseur()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
-				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO entmvtbar (no_entmvtbar, no_magasin, no_collection, libelle, date, flag) VALUES (120, 1, 100, 'retour', '2026-03-02', 0);"
@@ -234,7 +232,6 @@ namespace RepGestionBase.Tests
 		public void RetourAuDelaDuStockEstRefuse()
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
-				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO entmvtbar (no_entmvtbar, no_magasin, no_collection, libelle, date, flag) VALUES (120, 1, 100, 'retour', '2026-03-02', 0);"
@@ -257,7 +254,6 @@ namespace RepGestionBase.Tests
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
 				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
-				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO entcde (no_entcde, no_fournisseur, no_magasin, no_collection, libelle, date_ent) VALUES (130, 71, 1, 100, 'commande', '2026-02-01');"
 				+ "INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, date_liv) VALUES (131, 130, 30, '2026-03-01');"
@@ -288,7 +284,7 @@ namespace RepGestionBase.Tests
 		{
 			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
 				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
-				+ "INSERT INTO marque (no_marque, nom) VALUES (70, 'marque');"
+				+ "INSERT INTO marque (no_marque, nom) VALUES (73, 'autre marque');"
 				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
 				+ "INSERT INTO modele (no_modele, code_modele, no_marque) VALUES (21, 'veste', 73);"
 				+ "INSERT INTO critmod (no_critmod, no_modele, pm, no_niveau1, no_niveau2, no_niveau3, no_niveau4) VALUES (31, 21, false, 1, 1, 1, 1);"

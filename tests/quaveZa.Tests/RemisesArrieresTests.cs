@@ -36,6 +36,7 @@ namespace quaveZa.Tests
 				+ "INSERT INTO collection (no_collection, libelle) VALUES (100, 'hiver');"
 				+ "INSERT INTO modele (no_modele, code_modele) VALUES (20, 'pull');"
 				+ "INSERT INTO critmod (no_critmod, no_modele, pm) VALUES (30, 20, false), (31, 20, false);"
+				+ "INSERT INTO libtaille (no_libtaille, libelle) VALUES (40, 'm');"
 				+ "INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, qvt, pa, pa_hc, pamp) VALUES (60, 30, 1, 40, 4, 10, 10, 10), (70, 31, 1, 40, 0, 9, 9, 9);"
 				+ "INSERT INTO entmvt (no_entmvt, no_fournisseur, no_magasin, no_collection, code_ent, date_ent, flag_type) VALUES (500, 300, 1, 100, 7, '2026-01-10', 0), (501, 301, 1, 100, 8, '2026-01-12', 0);"
 				+ "INSERT INTO ligmvt (no_ligmvt, no_entmvt, no_critmod) VALUES (510, 500, 30), (511, 501, 31);"
