@@ -246,9 +246,9 @@ namespace Ventes.Tests
 			Assert.Equal("30.00 3 true", Convert.ToString(_P.Sql("SELECT valeur || ' ' || COALESCE(no_membre::text, 'NULL') || ' ' || vendue FROM cp_carte")));
 			// The card, read at the till by its code, pays the next sale (M6, 12.50) and is
 			// charged with it.
-			GestionBase.ClassWrite.TLigVte Vente = Debit;
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente" && ((Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours")) == null || Debit.ModRegs.Count == 0)), "vente non terminée " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Scanner(V, O, "3000000000069");
-			Assert.True(Poste.Attendre(() => (Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours")) != Vente && Debit != null && Debit.DetVtes.Count == 1), "article non ajouté " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Assert.True(Poste.Attendre(() => (Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours")) != null && Debit.DetVtes.Count == 1), "article non ajouté " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Scanner(V, O, Convert.ToString(_P.Sql("SELECT c.code FROM cp_carte AS cc JOIN code AS c ON (c.no_code = cc.no_code)")));
 			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 1), "carte non acceptée " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
 			Scanner(V, O, "FT");
