@@ -53,9 +53,9 @@ namespace EditionsSpec.Tests
 
 		/// <summary>
 		/// Builds the report on the service's pool and writes it as a PDF: its data set, after the
-		/// number of pages has been checked.
+		/// number of pages has been checked; with Lire, the strings it drew are kept in _Textes.
 		/// </summary>
-		DataSet Construire(VReport.VReport Rapport)
+		DataSet Construire(VReport.VReport Rapport, bool Lire = false)
 		{
 			PrintableFormater Format = (PrintableFormater)Rapport.Build(_Service.Daemon.SqlPool, new ProgressTraitment(), Fr);
 			string Fichier = Path.GetTempFileName();
@@ -63,6 +63,8 @@ namespace EditionsSpec.Tests
 			{
 				new VReport.Renderer.PDF(Format).Render(new ProgressTraitment(), Fichier);
 				Assert.True(ServiceEditions.PagesPdf(File.ReadAllBytes(Fichier)) >= 1);
+				if (!Lire)
+					return Format.BaseDataSet;
 				// The pages draw glyph numbers; each font's ToUnicode map gives their characters.
 				PdfSharp.Pdf.PdfDocument Pdf = PdfSharp.Pdf.IO.PdfReader.Open(Fichier, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import);
 				System.Collections.Generic.Dictionary<char, char> Caracteres = new System.Collections.Generic.Dictionary<char, char>();
@@ -218,7 +220,7 @@ namespace EditionsSpec.Tests
 			_Service.Sql("UPDATE detvte SET no_sous_famille = 1");
 			FeuilleJournee.FeuilleJournee Feuille = new FeuilleJournee.FeuilleJournee(Parametres);
 
-			DataSetLine Ligne = Assert.Single(Construire(Feuille), L => L.Level == Feuille.LevelsDesc.Count);
+			DataSetLine Ligne = Assert.Single(Construire(Feuille, true), L => L.Level == Feuille.LevelsDesc.Count);
 
 			Assert.Equal(new[] { "Martin", "Hauts", "Blanc" }, new[] { "{6fb488cf-8689-493e-9576-d1826e110612}", "{c89dca8f-b44e-46be-ac46-c83b59352965}", "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}" }
 				.Select(Uid => Feuille.ColumnsDesc.First(C => C.UID == Uid)).Select(C => C.SearchLibelle(Ligne.ColumnsDatas[C.DataStockIndex]).Libelle));
