@@ -3220,8 +3220,9 @@ ON CONFLICT (no_reglement) DO NOTHING;
 -- Type_Reglement field, 039 ComportementReglement) and that Taxes et Monnaies|Modes de règlement
 -- (004 ParamModeReglModif: Normal, CarteCredit or Devise only) cannot make. OVentes.9
 -- DebutDeLaVente: Espece (cash, takes the amount due), Cheque, CarteCredit (takes the amount due),
--- RENDU_ESPECES (change, takes what is overpaid), ARRONDI_ESPECES, CarteInterne (prepaid cards,
--- sold and paid with) and the Fin mode (Commande field) without which no till opens; OVentes.8
+-- RENDU_ESPECES (change, takes what is overpaid: a negative Espece, out of the drawer's cash),
+-- ARRONDI_ESPECES, CarteInterne (prepaid cards, sold and paid with) and the Fin mode (Commande
+-- field) without which no till opens; OVentes.8
 -- AfficheDebit: Avoir with Positif and Avoir with Negatif (credit notes); OVentes.4 AddBon: per
 -- voucher type of Ventes|Bons, the mode of its BonRetour_ModeDéjàUtilisé_* type with Vente
 -- (Acompte, Bon retour and Bon de réduction: type 0 with Vente). type_reg is the code typed at the
@@ -3229,7 +3230,7 @@ ON CONFLICT (no_reglement) DO NOTHING;
 -- above; 077's web payments (SOAPRequestUseCC) take cash, card and cheque by these numbers (98304,
 -- 114688, 163840) and keep 32768 and 196608 for theirs.
 INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALUES
- (49152, 're', 'Rendu espèces', 'Rendu', 73400320 | 2),
+ (49152, 're', 'Rendu espèces', 'Rendu', 2097152 | 2),
  (65536, 'ar', 'Arrondi espèces', 'Arrondi', 72876032),
  (81920, 'ft', 'Fin de transaction', '', 268435456),
  (98304, 'es', 'Espèces', 'Espèces', 2097152 | 1),

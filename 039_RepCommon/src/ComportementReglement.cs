@@ -150,8 +150,10 @@ namespace RepCommon
 		Cpte_Porte_Monnaie = 0x04500000,
 		[System.ComponentModel.Description("Arrondi espèces")]
 		ARRONDI_ESPECES = 0x04580000,
+		// The change given is a negative cash payment: the Z (075 ZCaisse), the day sheet and the
+		// change of a cheque (093 OVentes.10, ReglementES) count it as Espece.
 		[System.ComponentModel.Description("Rendu espèces")]
-		RENDU_ESPECES = 0x04600000,
+		RENDU_ESPECES = Espece,
 		[System.ComponentModel.Description("Bons de revalorisation")]
 		Bon_Revalorisation = 0x04680000,
 		[System.ComponentModel.Description("Bons de réduction")]

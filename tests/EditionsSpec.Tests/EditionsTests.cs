@@ -218,6 +218,9 @@ namespace EditionsSpec.Tests
 			Donnees.Briques(_Service);
 			Donnees.JourneeDeCaisse(_Service);
 			_Service.Sql("UPDATE detvte SET no_sous_famille = 1");
+			// Paid 50 in cash and given 20 back with the change mode (re).
+			_Service.Sql("UPDATE modreg SET rg = 50 WHERE no_modreg = 1");
+			_Service.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (2, 1, 49152, -20, '2024-03-05')");
 			FeuilleJournee.FeuilleJournee Feuille = new FeuilleJournee.FeuilleJournee(Parametres);
 
 			DataSetLine Ligne = Assert.Single(Construire(Feuille, true), L => L.Level == Feuille.LevelsDesc.Count);
@@ -225,8 +228,9 @@ namespace EditionsSpec.Tests
 			Assert.Equal(new[] { "Martin", "Hauts", "Blanc" }, new[] { "{6fb488cf-8689-493e-9576-d1826e110612}", "{c89dca8f-b44e-46be-ac46-c83b59352965}", "{9a3f05c0-389a-45e6-be45-ca2c9b3f42cf}" }
 				.Select(Uid => Feuille.ColumnsDesc.First(C => C.UID == Uid)).Select(C => C.SearchLibelle(Ligne.ColumnsDatas[C.DataStockIndex]).Libelle));
 			// The cash taken and the new float (no float before): the day's cash payments (Espece
-			// modes), as the Z counts them.
+			// modes, the change given included), as the Z counts them.
 			Assert.True(Enumerable.SequenceEqual(new[] { "Encaissement espèces", "30.00", "Remise en banque", "0.00", "Nouveau fond de caisse", "30.00" }, _Textes.SkipWhile(T => T != "Encaissement espèces").Take(6)), string.Join("|", _Textes));
+			Assert.True(Enumerable.SequenceEqual(new[] { "Total encaissé :", "30.00" }, _Textes.SkipWhile(T => T != "Total encaissé :").Take(2)), string.Join("|", _Textes));
 		}
 
 		/// <summary>

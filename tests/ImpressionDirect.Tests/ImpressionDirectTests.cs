@@ -217,7 +217,7 @@ namespace ImpressionDirect.Tests
 		/// <summary>
 		/// Issue 13: a Z report goes to the port stand-in. The end of day prints the Z of till 1 of
 		/// store 1 for the 5 March (093 FinJournee: PortTicket.PrintZ), which 066's ZEpson reads
-		/// through 075's ZCaisse and writes to the port.
+		/// through 075's ZCaisse and writes to the port. The change given counts in the cash.
 		/// </summary>
 		[Fact]
 		public void UnZDeCaisseSortSurLePort()
@@ -225,6 +225,9 @@ namespace ImpressionDirect.Tests
 			Vente();
 			Appliquer("ParamsITicket");
 			DateTime Jour = new DateTime(2024, 3, 5);
+			// Paid 50 in cash and given 20 back with the change mode (re).
+			Sql("UPDATE modreg SET rg = 50 WHERE no_modreg = 1");
+			Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (2, 1, 49152, -20, '2024-03-05')");
 			ParamIDirect.OptionIDirect.PortTicket.PrintZ(Jour, Jour, new List<string> { "1" }, false, 1, 1, false, false, new ProgressTraitment());
 
 			string Z = Imprime();
@@ -233,7 +236,9 @@ namespace ImpressionDirect.Tests
 			Assert.Contains(string.Format("Z du {0:d} au {0:d}", Jour), Z);
 			Assert.Contains(Lignes, l => l.Trim() == "1 Centre");
 			Assert.Contains(Lignes, l => l.StartsWith("VENTES Article/Acces") && l.EndsWith(string.Format("{0:f}", 30m)));
-			Assert.Contains(Lignes, l => l.StartsWith("Esp") && l.EndsWith(string.Format("{0:f}", 30m)));
+			// The change is cash given back: the drawer holds 30.
+			Assert.Contains(Lignes, l => l.StartsWith("Total Especes") && l.EndsWith(string.Format("{0:f}", 30m)));
+			Assert.Contains(Lignes, l => l.StartsWith("Nouveau Fonds") && l.EndsWith(string.Format("{0:f}", 30m)));
 			Assert.Contains("Nombre de debit : 1", Z);
 			Assert.Contains("Nombre de pieces vendues : 2", Z);
 			// The footer: the next ticket's header (store 1, the till's service) before the cut.
