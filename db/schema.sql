@@ -3374,3 +3374,45 @@ BEGIN
   RETURN NEW;
 END $$ LANGUAGE plpgsql;
 CREATE TRIGGER vendeur_id BEFORE INSERT OR UPDATE ON vendeur FOR EACH ROW EXECUTE FUNCTION vendeur_id();
+
+-- 067 QueVeuxTu (the till's text search of a customer, of a model) and 030 AvRecherche (the
+-- customer boxes' pre-search on re_client: 093 AideClient, 014 AddinfoCarte and ModifReservation,
+-- 064 ChoixSiteInternet) take each typed word, lower case as they lower the typed text, as the
+-- start of a search word (champ LIKE 'word%'). The words are kept from what the program writes:
+-- a member's, those of his name (nom, prenom); a criterion's, those of its model's label and its
+-- own; none for a member, criterion or model in quarantine (076 FusionClient3 deletes a merged
+-- member's). A word's key is its owner's times 1000 plus its rank.
+CREATE OR REPLACE FUNCTION mots_recherche(text) RETURNS TABLE (rang bigint, mot text) AS $$
+  SELECT row_number() OVER (ORDER BY x.m), x.m
+  FROM (SELECT DISTINCT m FROM regexp_split_to_table(lower($1), '\s+') AS m WHERE m <> '') AS x LIMIT 999
+$$ LANGUAGE sql IMMUTABLE;
+CREATE OR REPLACE FUNCTION re_client_ecrire() RETURNS trigger AS $$
+BEGIN
+  DELETE FROM re_client WHERE no_membre IN (OLD.no_membre, NEW.no_membre);
+  INSERT INTO re_client (no_re_client, no_membre, champ)
+    SELECT NEW.no_membre * 1000 + w.rang, NEW.no_membre, w.mot FROM mots_recherche(concat_ws(' ', NEW.nom, NEW.prenom)) AS w
+    WHERE NEW.quarantaine = 0;
+  RETURN NULL;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER re_client_ecrire AFTER INSERT OR UPDATE OF no_membre, nom, prenom, quarantaine OR DELETE ON membre
+  FOR EACH ROW EXECUTE FUNCTION re_client_ecrire();
+CREATE OR REPLACE FUNCTION re_critmod_mots(bigint[]) RETURNS void AS $$
+  DELETE FROM re_critmod WHERE no_critmod = ANY($1);
+  INSERT INTO re_critmod (no_re_critmod, no_critmod, champ)
+    SELECT c.no_critmod * 1000 + w.rang, c.no_critmod, w.mot
+    FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele), mots_recherche(concat_ws(' ', m.libelle, c.libelle)) AS w
+    WHERE c.no_critmod = ANY($1) AND c.quarantaine = 0 AND COALESCE(m.quarantaine, 0) = 0;
+$$ LANGUAGE sql;
+CREATE OR REPLACE FUNCTION re_critmod_ecrire() RETURNS trigger AS $$
+BEGIN
+  IF TG_TABLE_NAME = 'critmod' THEN
+    PERFORM re_critmod_mots(ARRAY[OLD.no_critmod, NEW.no_critmod]);
+  ELSE
+    PERFORM re_critmod_mots(ARRAY(SELECT c.no_critmod FROM critmod AS c WHERE c.no_modele IN (OLD.no_modele, NEW.no_modele)));
+  END IF;
+  RETURN NULL;
+END $$ LANGUAGE plpgsql;
+CREATE TRIGGER re_critmod_ecrire AFTER INSERT OR UPDATE OF no_critmod, no_modele, libelle, quarantaine OR DELETE ON critmod
+  FOR EACH ROW EXECUTE FUNCTION re_critmod_ecrire();
+CREATE TRIGGER re_critmod_ecrire AFTER INSERT OR UPDATE OF no_modele, libelle, quarantaine OR DELETE ON modele
+  FOR EACH ROW EXECUTE FUNCTION re_critmod_ecrire();
