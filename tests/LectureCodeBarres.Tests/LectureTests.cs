@@ -112,8 +112,8 @@ namespace LectureCodeBarres.Tests
 		/// <summary>
 		/// Each kind of code the box reads, as the cashier types or scans it: an item, voucher,
 		/// internal card, customer card or salesperson card by its barcode, a payment or a
-		/// sub-family by its code, the multiplier as "*" and the factor. One match is handed to
-		/// the window (EvRechercheTerminee).
+		/// sub-family by its code, a customer by a word of his name, the multiplier as "*" and the
+		/// factor. One match is handed to the window (EvRechercheTerminee).
 		/// </summary>
 		[Theory]
 		[InlineData("4006381333931", "article 100/11/M10/rouge/4006381333931")]
@@ -123,11 +123,28 @@ namespace LectureCodeBarres.Tests
 		[InlineData("esp", "reglement 50/espèces")]
 		[InlineData("jup", "sous-famille 60/jupes")]
 		[InlineData("7000000000017", "vendeur 70/7/durand")]
+		[InlineData("Anne", "client 41/40/martin/lyon")]
 		[InlineData("*3", "multiplicateur 3")]
 		public void UnCodeLuDonneCeQuIlDesigne(string Texte, string Attendu)
 		{
 			Assert.Equal(Attendu, Decrire(Resoudre(Texte)));
 			Assert.Null(Poste.Ouverte<Ambiguite>());
+		}
+
+		/// <summary>
+		/// A word of a model's label finds its item by its own barcode (type 0, as Fiche Stock makes
+		/// it): after the model is renamed, by a word of the new label and no more by the old.
+		/// </summary>
+		[Fact]
+		public void UnMotDuLibelleTrouveLeModeleRenomme()
+		{
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (1003, '2000000001005', 0)");
+			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (1003, 11, 100)");
+			_Poste.Sql("UPDATE modele SET libelle = 'pull marin' WHERE no_modele = 10");
+			Assert.Equal("article 100/11/M10/rouge/2000000001005", Decrire(Resoudre("Marin")));
+			_Poste.Lire("robe");
+			Assert.True(Poste.Attendre(() => Poste.Ouverte<VCtrlHotSpot>() != null), "found by the old label " + Poste.Journal);
+			Assert.Single(_Poste.Choix);
 		}
 
 		/// <summary>
