@@ -197,14 +197,17 @@ namespace Ventes.Tests
 
 		/// <summary>
 		/// The detail in correction ("Modifier"); "Client" (F6) opens AideClient, customer 1 found
-		/// by his number and chosen is put on the debit with his card 7 (OVentes.ChangeClient).
+		/// by a word of his name typed in its box (its pre-search on re_client) and chosen is put
+		/// on the debit with his card 7 (OVentes.ChangeClient).
 		/// </summary>
 		static OVentes ChoisirClient(ModificationVte D)
 		{
 			OVentes O = Corriger(D);
 			Poste.Champ<ToolStripButton>(D, "tClient").PerformClick();
 			GestionVente.AideClient A = Poste.Fenetre<GestionVente.AideClient>();
-			Poste.Champ<RenraLix.AvRechFile>(A, "avRechClient").Choix = "1";
+			RenraLix.AvRechFile Recherche = Poste.Champ<RenraLix.AvRechFile>(A, "avRechClient");
+			Recherche.vSaisieText.Text = "Dupont";
+			Assert.Equal("1", Recherche.Choix);
 			Poste.Gestionnaire(A, "avRechClient_DataValidated", A, EventArgs.Empty);
 			Assert.True(Poste.Attendre(() => { if (!A.IsDisposed && A.Visible) Poste.Champ<Button>(A, "vSelect").PerformClick(); return A.IsDisposed || !A.Visible; }), "client non choisi " + Poste.Journal);
 			Assert.True(Poste.Attendre(() => O.InfoVente.Carte != null && O.InfoVente.Carte.No_Interne == "7"), "client non mis sur le débit " + Poste.Journal);
