@@ -298,6 +298,9 @@ namespace Clients
 		{
 			_FamilleClient = GestionBase.ClassWrite.TFamilleClient.CreateFamilleClientToMembre(_Reference as string, LoadingTraitment);
 			_Membre = _FamilleClient.Membres.RetClassWrite(_Reference as string);
+			// comme en création, la lecture sert de référence : une carte non modifiée ici n'est pas
+			// réécrite (les codes ajoutés depuis l'onglet Cartes restent liés)
+			_FamilleClient.ForceNew();
 
 			return _FamilleClient;
 		}
