@@ -242,6 +242,55 @@ namespace Clients.Tests
 		}
 
 		/// <summary>
+		/// A barcode added to the customer's card from his record (Cartes tab → Modifier → Créer a
+		/// code in ModifCarte) stays linked to the card once the record, changed, is validated after
+		/// it (issue 55, point 3).
+		/// </summary>
+		[Fact]
+		public void UnCodeAjouteALaCarteDepuisLaFicheResteLie()
+		{
+			TypeCarte();
+			_P.Sql("INSERT INTO pays (no_pays, pays, codeiso) VALUES (16384, 'france', 'fr-FR')");
+			_P.Sql("UPDATE adresses SET no_pays = 16384");
+			_P.Sql("INSERT INTO tarification (no_tarification, libelle) VALUES (16384, 'normal')");
+			_P.Sql("UPDATE membre SET no_tarification = 16384");
+			_P.Sql("INSERT INTO code (no_code, code, type) VALUES (70, '2900030000019', 17)");
+			_P.Sql("INSERT INTO carte (no_carte, no_membre, no_typecarte) VALUES (7, 1, 5)");
+			_P.Sql("INSERT INTO codecarte (no_code, no_carte) VALUES (70, 7)");
+			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres, CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte));
+			Parametres();
+			ListeClients L = _P.Ouvrir<ListeClients>();
+			Browse.Browse B = Poste.Champ<Browse.Browse>(L, "browse1");
+			Assert.True(Poste.Attendre(() => B.Items.Count == 1), "the customer is not listed " + Poste.Journal);
+			B.Selected = 0;
+			Form F = Fiche(L, "vButtonModify");
+			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
+			ObnoTor.FormFlottante.ConteneurTabForm Onglets = Poste.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(C, "vTabFormConteneur");
+			ObnoTor.FormFlottante.TabForm Tab = null;
+			Assert.True(Poste.Attendre(() => (Tab = Onglets.TabForms.FirstOrDefault(t => t is ListeCartes)) != null && Tab.TabPageInsert != null), "the cards tab is not docked");
+			Onglets.SelectedTab = Tab.TabPageInsert;
+			Browse.Browse Cartes = Poste.Champ<Browse.Browse>(Tab, "browse");
+			Assert.True(Poste.Attendre(() => Cartes.Items.Count == 1), "cards " + Poste.Journal);
+			Cartes.Selected = 0;
+
+			Form Fenetre = Fiche(Tab, "vButtonModifier");
+			Control Carte = (Control)((Listes.IBrowseRecordFormTemplateContainer)Fenetre).GetContain();
+			Listes.BListView Codes = Poste.Champ<Listes.BListView>(Carte, "BTWCode");
+			Assert.True(Poste.Attendre(() => Codes.Items.Count == 1), "the card's code " + Poste.Journal);
+			Form Code = Fiche(Carte, "vBCreer");
+			Poste.Champ<LienSGBDM.UIs.SchemaTextBox>((Control)((Listes.IBrowseRecordFormTemplateContainer)Code).GetContain(), "vTextBox1").Text = "2500000000010";
+			Valider(Code);
+			Assert.True(Poste.Attendre(() => Codes.Items.Count == 2), "the added code " + Poste.Journal);
+			Valider(Fenetre);
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT count(*) FROM codecarte WHERE no_carte = 7")) == "2"), "the code is not linked " + Poste.Journal);
+
+			Poste.Champ<MelnoBex.VTextBox>(C, "vTextBoxPrenom").Text = "marc";
+			Valider(F);
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT prenom FROM membre WHERE no_membre = 1")) == "marc"), "the customer is not written " + Poste.Journal);
+			Assert.Equal("2500000000010", Convert.ToString(_P.Sql("SELECT cd.code FROM codecarte AS cc JOIN code AS cd ON (cd.no_code = cc.no_code) WHERE cc.no_carte = 7 AND cd.no_code <> 70")));
+		}
+
+		/// <summary>
 		/// The till hook PluginCodeClient: an EAN-13 loyalty card of the configured prefix (299999)
 		/// that nothing in the base carries, scanned in the barcode box (067 ControlCode), opens a
 		/// new customer record (ClientsModif) for that card; once it is validated the box gets the
