@@ -69,6 +69,15 @@ namespace Clients.Tests
 			return F;
 		}
 
+		/// <summary>Modifier on the customer listed: his record (ClientsModif).</summary>
+		static Form Modifier(ListeClients L)
+		{
+			Browse.Browse B = Poste.Champ<Browse.Browse>(L, "browse1");
+			Assert.True(Poste.Attendre(() => B.Items.Count == 1), "the customer is not listed " + Poste.Journal);
+			B.Selected = 0;
+			return Fiche(L, "vButtonModify");
+		}
+
 		/// <summary>OK on a record window; waits for it to close (written through the server).</summary>
 		static void Valider(Form F)
 		{
@@ -180,11 +189,7 @@ namespace Clients.Tests
 				CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte, CSTRights.Params_ReadCartePaie, CSTRights.Params_WriteCartePaie, CSTRights.Client_ReadMemo,
 				CSTRights.Bons_Read, CSTRights.Bons_Write, CSTRights.Client_Factures));
 			Parametres();
-			ListeClients L = _P.Ouvrir<ListeClients>();
-			Browse.Browse B = Poste.Champ<Browse.Browse>(L, "browse1");
-			Assert.True(Poste.Attendre(() => B.Items.Count == 1), "the customer is not listed " + Poste.Journal);
-			B.Selected = 0;
-			Form F = Fiche(L, "vButtonModify");
+			Form F = Modifier(_P.Ouvrir<ListeClients>());
 			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
 			ObnoTor.FormFlottante.ConteneurTabForm Onglets = Poste.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(C, "vTabFormConteneur");
 			Assert.True(Poste.Attendre(() => Onglets.TabForms.Count() == 8), "the tabs are not added " + Onglets.TabForms.Count());
@@ -259,11 +264,7 @@ namespace Clients.Tests
 			_P.Sql("INSERT INTO codecarte (no_code, no_carte) VALUES (70, 7)");
 			_P.Connecter(Poste.Droits(CSTRights.Client_ReadMembres, CSTRights.Client_WriteMembres, CSTRights.Client_ReadCarte, CSTRights.Client_WriteCarte));
 			Parametres();
-			ListeClients L = _P.Ouvrir<ListeClients>();
-			Browse.Browse B = Poste.Champ<Browse.Browse>(L, "browse1");
-			Assert.True(Poste.Attendre(() => B.Items.Count == 1), "the customer is not listed " + Poste.Journal);
-			B.Selected = 0;
-			Form F = Fiche(L, "vButtonModify");
+			Form F = Modifier(_P.Ouvrir<ListeClients>());
 			ClientsModif C = (ClientsModif)((Listes.IBrowseRecordFormTemplateContainer)F).GetContain();
 			ObnoTor.FormFlottante.ConteneurTabForm Onglets = Poste.Champ<ObnoTor.FormFlottante.ConteneurTabForm>(C, "vTabFormConteneur");
 			ObnoTor.FormFlottante.TabForm Tab = null;
