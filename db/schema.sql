@@ -3312,6 +3312,10 @@ ALTER TABLE article ADD FOREIGN KEY (no_libtaille) REFERENCES libtaille (no_libt
 ALTER TABLE modele ADD FOREIGN KEY (no_marque) REFERENCES marque (no_marque) DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE modele ADD FOREIGN KEY (no_sous_famille) REFERENCES sous_famille (no_sous_famille) DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE detvte ADD FOREIGN KEY (no_ligvte) REFERENCES ligvte (no_ligvte) DEFERRABLE INITIALLY DEFERRED;
+-- A sales analysis by model or size: a sale's detail with the criterion and the article it sold (the
+-- till's TDetVte, NULL for a sale by sub-family).
+ALTER TABLE detvte ADD FOREIGN KEY (no_critmod) REFERENCES critmod (no_critmod) DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE detvte ADD FOREIGN KEY (no_article) REFERENCES article (no_article) DEFERRABLE INITIALLY DEFERRED;
 -- 069 ListeMailing (Rendement, Rendement CP: FROM _view_d_entmail_achat, filter Mailing on its
 -- no_entmail): one row per member of a campaign (climailing) with his billing postal code and
 -- what he bought from the mailing's dispatch to the evening of its closing (or since the
