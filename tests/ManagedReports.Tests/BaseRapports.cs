@@ -28,6 +28,8 @@ namespace ManagedReports.Tests
         public const string Passages = "{6f0c1d5e-0000-4000-8000-000000000007}";
         public const string Marque = "{6f0c1d5e-0000-4000-8000-000000000008}";
         public const string Stock = "{6f0c1d5e-0000-4000-8000-000000000009}";
+        public const string QteVendue = "{6f0c1d5e-0000-4000-8000-00000000000a}";
+        public const string CAVendu = "{6f0c1d5e-0000-4000-8000-00000000000b}";
 
         public static readonly System.Globalization.CultureInfo Fr = new System.Globalization.CultureInfo("fr-FR");
         public readonly SqlConnectionsPool Pool = new SqlConnectionsPool();
@@ -52,13 +54,15 @@ namespace ManagedReports.Tests
                 "(4, 1, 1, '2023-03-07 11:00'), (5, 2, 1, '2023-03-08 11:00')");
             Sql("INSERT INTO ligvte (no_ligvte, no_entvte, vente, n_article) VALUES " +
                 "(11, 1, 100, 2), (12, 1, 50.5, 1), (21, 2, 30, 3), (31, 3, 200, 4), (41, 4, 80, 1), (51, 5, 250, 5)");
-            // Each line's detail (the articles it sold), as the till writes it.
-            Sql("INSERT INTO detvte (no_detvte, no_ligvte, qt_vte) VALUES (111, 11, 2), (121, 12, 1), (211, 21, 3), (311, 31, 4), (411, 41, 1), (511, 51, 5)");
             // The stock: the articles of two models, of the brands 1 and 2, through their criteria.
             Sql("INSERT INTO marque (no_marque, nom) VALUES (1, 'NORDIQUE'), (2, 'SUDISTE')");
             Sql("INSERT INTO modele (no_modele, no_marque) VALUES (301, 1), (302, 2)");
             Sql("INSERT INTO critmod (no_critmod, no_modele) VALUES (201, 301), (202, 302)");
-            Sql("INSERT INTO article (no_article, no_critmod, no_magasin, std) VALUES (1001, 201, 1, 5), (1002, 201, 2, 3), (1003, 202, 1, 10)");
+            Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (1, 'S', 1), (2, 'M', 2)");
+            Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, std) VALUES (1001, 201, 1, 1, 5), (1002, 201, 2, 2, 3), (1003, 202, 1, 1, 10)");
+            // Each line's detail (the article it sold, of its criterion), as the till writes it.
+            Sql("INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt) VALUES (111, 11, 201, 1001, 2, 100), (121, 12, 202, 1003, 1, 50.5), " +
+                "(211, 21, 201, 1001, 3, 30), (311, 31, 201, 1002, 4, 200), (411, 41, 202, 1003, 1, 80), (511, 51, 201, 1002, 5, 250)");
             // The door counter: visitors by time, no key to the sales.
             Sql("INSERT INTO compterpassage (no_compterpassage, date) VALUES " +
                 "(1, '2024-03-05 10:01'), (2, '2024-03-05 11:30'), (3, '2024-03-05 17:00'), (4, '2024-03-06 09:10'), (5, '2024-03-06 15:20'), (6, '2024-03-07 12:00')");
@@ -71,6 +75,8 @@ namespace ManagedReports.Tests
             Brique(0, Element(Qte, "Articles", "SUM(ligvte.n_article)", ElementFieldType.Quantity, null));
             Brique(0, Element(Marque, "Marque", "modele.no_marque", ElementFieldType.Reference, null));
             Brique(0, Element(Stock, "Stock", "SUM(article.stock)", ElementFieldType.Quantity, null));
+            Brique(0, Element(QteVendue, "Qte vendue", "SUM(detvte.qt_vte)", ElementFieldType.Quantity, null));
+            Brique(0, Element(CAVendu, "CA vendu", "SUM(detvte.pvt)", ElementFieldType.Money, null));
             EMOperationElement Pm = new EMOperationElement();
             Pm.UID = PrixMoyen;
             Pm.Name[Fr] = Pm.Title[Fr] = "Prix moyen";

@@ -121,6 +121,31 @@ namespace ManagedReports.Tests
             Assert.Equal(new object[] { 8m, 10m }, new[] { M[1], M[2] }.Select(L => Valeur(L, Colonne(R, 0))).ToArray());
         }
 
+        /// <summary>
+        /// The sales details by model, then by size (the bricks of db/mr_element.sql): each
+        /// detail is joined to the criterion and the article it sold along the keys of
+        /// db/schema.sql, so each model and size has its own quantity and turnover.
+        /// </summary>
+        [Fact]
+        public void LesDetailsDeVenteSeTotalisentParModeleEtParTaille()
+        {
+            Fichier(_Base);
+            foreach (string Niveau in new[] { "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}", "{e6aba08d-ab2e-4949-9627-bd06008bd7b5}" })
+            {
+                ManagedReport R = new ManagedReport(_Base.Pool, _Base.Utilisateur);
+                R.Parametres.Levels.Add(new EMEditionLevel(Niveau));
+                R.Parametres.Columns.Add(new EMEditionColumn(BaseRapports.QteVendue));
+                R.Parametres.Columns.Add(new EMEditionColumn(BaseRapports.CAVendu));
+                ProgressTraitment T = new ProgressTraitment();
+                ManagedReport.StepsCompute(T, BaseRapports.Fr);
+                R.LoadReport(T, T.Stats);
+
+                Dictionary<long, DataSetLine> M = Magasins(Calcul(R));
+                Assert.Equal(Niveau.StartsWith("{2d3e") ? new object[] { 14m, 580m, 2m, 130.5m } : new object[] { 7m, 260.5m, 9m, 450m },
+                    M.OrderBy(L => L.Key).SelectMany(L => new[] { Valeur(L.Value, Colonne(R, 0)), Valeur(L.Value, Colonne(R, 1)) }).ToArray());
+            }
+        }
+
         /// <summary>The bricks and reports of db/mr_element.sql, loaded once, granted to profile "1".</summary>
         internal static void Fichier(BaseRapports Base)
         {
