@@ -130,10 +130,15 @@ namespace ManagedReports.Tests
         public void LesDetailsDeVenteSeTotalisentParModeleEtParTaille()
         {
             Fichier(_Base);
-            foreach (string Niveau in new[] { "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}", "{e6aba08d-ab2e-4949-9627-bd06008bd7b5}" })
+            Dictionary<string, object[]> Attendus = new Dictionary<string, object[]>
+            {
+                { "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}", new object[] { 14m, 580m, 2m, 130.5m } },
+                { "{e6aba08d-ab2e-4949-9627-bd06008bd7b5}", new object[] { 7m, 260.5m, 9m, 450m } }
+            };
+            foreach (KeyValuePair<string, object[]> Niveau in Attendus)
             {
                 ManagedReport R = new ManagedReport(_Base.Pool, _Base.Utilisateur);
-                R.Parametres.Levels.Add(new EMEditionLevel(Niveau));
+                R.Parametres.Levels.Add(new EMEditionLevel(Niveau.Key));
                 R.Parametres.Columns.Add(new EMEditionColumn(BaseRapports.QteVendue));
                 R.Parametres.Columns.Add(new EMEditionColumn(BaseRapports.CAVendu));
                 ProgressTraitment T = new ProgressTraitment();
@@ -141,8 +146,7 @@ namespace ManagedReports.Tests
                 R.LoadReport(T, T.Stats);
 
                 Dictionary<long, DataSetLine> M = Magasins(Calcul(R));
-                Assert.Equal(Niveau.StartsWith("{2d3e") ? new object[] { 14m, 580m, 2m, 130.5m } : new object[] { 7m, 260.5m, 9m, 450m },
-                    M.OrderBy(L => L.Key).SelectMany(L => new[] { Valeur(L.Value, Colonne(R, 0)), Valeur(L.Value, Colonne(R, 1)) }).ToArray());
+                Assert.Equal(Niveau.Value, M.OrderBy(L => L.Key).SelectMany(L => new[] { Valeur(L.Value, Colonne(R, 0)), Valeur(L.Value, Colonne(R, 1)) }).ToArray());
             }
         }
 
