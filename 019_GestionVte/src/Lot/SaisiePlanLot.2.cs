@@ -77,10 +77,10 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        // An empty category choice is replaced by the fixed value "16384" rather
-                        // than left empty; the same rule applies to every category, level and
-                        // sub-family field below.
-                        li.No_Categorie1 = "16384";
+                        // An empty category, level or sub-family stays empty: the model's write
+                        // links an empty category or level to the row with no label, as the stock
+                        // record does, and leaves an empty sub-family NULL.
+                        li.No_Categorie1 = "";
                     }
 
                     if (champModele1.avCat2.Choix != string.Empty)
@@ -89,7 +89,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Categorie2 = "16384";
+                        li.No_Categorie2 = "";
                     }
 
                     if (champModele1.avCat3.Choix != string.Empty)
@@ -98,7 +98,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Categorie3 = "16384";
+                        li.No_Categorie3 = "";
                     }
 
                     if (champModele1.avCat4.Choix != string.Empty)
@@ -107,7 +107,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Categorie4 = "16384";
+                        li.No_Categorie4 = "";
                     }
 
                     // Collection, label, size grid, tax group, brand and season are copied as they
@@ -127,7 +127,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Niveau1 = "16384";
+                        li.No_Niveau1 = "";
                     }
 
                     if (champModele1.avNiveau2.Choix != string.Empty)
@@ -136,7 +136,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Niveau2 = "16384";
+                        li.No_Niveau2 = "";
                     }
 
                     if (champModele1.avNiveau3.Choix != string.Empty)
@@ -145,7 +145,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Niveau3 = "16384";
+                        li.No_Niveau3 = "";
                     }
 
                     if (champModele1.avNiveau4.Choix != string.Empty)
@@ -154,7 +154,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Niveau4 = "16384";
+                        li.No_Niveau4 = "";
                     }
 
                     li.No_Saison = champModele1.avSaison.Choix;
@@ -165,7 +165,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Sous_famille = "16384";
+                        li.No_Sous_famille = "";
                     }
 
                     li.No_Tarification = this._No_Tarification;

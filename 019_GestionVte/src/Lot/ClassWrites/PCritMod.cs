@@ -36,6 +36,8 @@ namespace GestionVte.Lot.ClassWrites
                 {
                     Inst = new InstInsNotExist(GetNameTable(), Fcs, _AutoCalCul);
                     _Instruction = Inst;
+                    // Un niveau vide est écrit comme la fiche modèle l'écrit : le niveau sans libellé.
+                    ShemaInstructions.Add(PModele.SansLibelle(Inst, new string[] { No_Niveau1, No_Niveau2, No_Niveau3, No_Niveau4 }, new LNiveau1(), new LNiveau2(), new LNiveau3(), new LNiveau4()));
                     ShemaInstructions.Add(Inst);
                     OnInstructionsRenderer(Inst.Instructions);
                     InsertList(Inst.Instructions);

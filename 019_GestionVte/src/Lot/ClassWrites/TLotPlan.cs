@@ -441,6 +441,8 @@ namespace GestionVte.Lot.ClassWrites
                 {
                     Inst = new InstInsNotExist(this.GetNameTable(), Fld, this._AutoCalCul);
                     this._Instruction = Inst;
+                    // Une catégorie vide est écrite comme la fiche modèle l'écrit : la catégorie sans libellé.
+                    Retour.Add(SansLibelle(Inst, new string[] { No_Categorie1, No_Categorie2, No_Categorie3, No_Categorie4 }, new LCategorie1(), new LCategorie2(), new LCategorie3(), new LCategorie4()));
                     Retour.Add(Inst);
                     this.OnInstructionsRenderer(Inst.Instructions);
                     this.InsertList(Inst.Instructions);
@@ -457,6 +459,23 @@ namespace GestionVte.Lot.ClassWrites
                 this.InsertList(Retour);
             }
 
+            return Retour;
+        }
+
+        /// <summary>
+        /// Les lignes sans libellé (LNiveau, LCategorie) des références vides, liées à l'instruction qui les porte.
+        /// </summary>
+        internal static Instructions SansLibelle(Instruction Inst, string[] Nos, params TClassWrite[] Lignes)
+        {
+            Instructions Retour = new Instructions();
+            for (int i = 0; i < Nos.Length; i++)
+            {
+                if (Nos[i] != "")
+                    continue;
+                Instructions L = Lignes[i].InstructionWrite();
+                L[0].Liens.Add(Inst.IdInsttruction);
+                Retour.Add(L);
+            }
             return Retour;
         }
     }
