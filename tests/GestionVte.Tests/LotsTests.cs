@@ -97,5 +97,49 @@ namespace GestionVte.Tests
 			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1 && Saisie.Items[0].data[Pv.Index].formatText(Pv).Contains("40")), "prix du lot non montré " + Poste.Journal);
 			((ObnoTor.VForm)Plan).Kill();
 		}
+
+		/// <summary>
+		/// "Créer" → SaisiePlanLot's "Modèles par lots" tab: a lot of the model TS01 with its
+		/// categories and levels left empty is saved through the server (the base declares the
+		/// model's and criterion's keys): its criterion takes the levels with no label.
+		/// </summary>
+		[Fact]
+		public void UnModeleParLotsSansNiveauxEstSauve()
+		{
+			// TS01 as the stock record writes a model with a brand, a label, a tax, a collection and a season, and no category nor level: rows with no label.
+			for (int i = 1; i <= 4; i++)
+				_P.Sql(string.Format("INSERT INTO categorie{0} (no_categorie{0}, libelle) VALUES (7, ''); INSERT INTO niveau{0} (no_niveau{0}, libelle) VALUES (7, ''); UPDATE modele SET no_categorie{0} = 7; UPDATE critmod SET no_niveau{0} = 7", i));
+			_P.Sql("INSERT INTO marque (no_marque, nom) VALUES (1, 'Nordique'); INSERT INTO collection (no_collection, libelle) VALUES (7, 'été'); INSERT INTO saison (no_saison, libelle) VALUES (7, 'été')");
+			_P.Sql("INSERT INTO etiquette (no_etiquette, libelle) VALUES (1, 'standard'); INSERT INTO groupe_taxe (no_groupe_taxe, libelle) VALUES (1, 'normal')");
+			_P.Sql("UPDATE modele SET no_marque = 1, no_etiquette = 1, no_groupe_taxe = 1; UPDATE critmod SET no_collection = 7, no_saison = 7; UPDATE grille_taille SET no_groupe_taille = 1");
+			_P.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pamp, stock) VALUES (1, 1, 1, 1, 5, 5, 10)");
+			_P.Sql("INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, " + Parametre.CurrentUser.Params.Comportement.TarificationDefaut + ", 1, 20)");
+			Type T = typeof(PluginParametrage).Assembly.GetType("GestionVte.Lot.GestionLot");
+			VBaseMenuItem Item = _P.Item(T);
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Lot_Read, CSTRights.Lot_Write));
+			Item.PerformClick();
+			Form F = Poste.Fenetre<Form>(f => f.GetType() == T);
+			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
+			Form Plan = Poste.Fenetre<Form>(f => f.GetType().Name == "SaisiePlanLot");
+			Poste.Champ<TextBox>(Plan, "vLibelle").Text = "lot d'été";
+			Poste.Champ<LanveTo.AvMultiMag>(Plan, "avMultiMag1").SelectTousMagasin();
+			Poste.Champ<TabControl>(Plan, "vTabSaisie").SelectedTab = Poste.Champ<TabPage>(Plan, "vTabModele");
+			Poste.Champ<RenraLix.AvRecherche>(Plan, "avGrille").RechercheParRef("1");
+			Poste.Gestionnaire(Plan, "_AddModeleLot", "1");
+			Listes.BListView Saisie = Poste.Champ<Listes.BListView>(Plan, "vListeQuantiteLot");
+			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1), "modèle du lot non ajouté " + Poste.Journal);
+			Control Champs = Poste.Champ<Control>(Plan, "champModele1");
+			foreach (string Vide in new[] { "avCat1", "avCat2", "avCat3", "avCat4", "avNiveau1", "avNiveau2", "avNiveau3", "avNiveau4" })
+				Poste.Champ<RenraLix.AvRecherche>(Champs, Vide).ResetObject();
+			Poste.Champ<Control>(Champs, "avModele").Text = "LOT1";
+			// The lot's new price typed in its cell.
+			Listes.BColumnHeader NewPv = Poste.Champ<Listes.BColumnHeader>(Plan, "bNewPv");
+			Saisie.ControlSaisies[1].Donnee = new object[] { 15m, "E" };
+			Poste.Gestionnaire(Saisie, "BrowseSaisieQte_ValideChampSaisie", Saisie, new Listes.EventArgsEdit(Listes.EventArgsEdit.SensValidation.Aucun, NewPv.Index, 0, Saisie.ControlSaisies[1], NewPv));
+			Poste.Gestionnaire(Plan, "vOk_Click", null, EventArgs.Empty);
+			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT count(*) FROM critmod c JOIN modele m ON (m.no_modele = c.no_modele) WHERE m.code_modele = 'lot1' AND m.no_categorie1 = 7 AND c.no_niveau1 = 7 AND c.no_niveau4 = 7")) == 1),
+				"modèle du lot non sauvé " + Poste.Journal);
+			((ObnoTor.VForm)Plan).Kill();
+		}
 	}
 }
