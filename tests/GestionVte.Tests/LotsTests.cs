@@ -100,8 +100,9 @@ namespace GestionVte.Tests
 
 		/// <summary>
 		/// "Créer" → SaisiePlanLot's "Modèles par lots" tab: a lot of the model TS01 with its
-		/// categories and levels left empty is saved through the server (the base declares the
-		/// model's and criterion's keys): its criterion takes the levels with no label.
+		/// categories, levels and sub-family left empty is saved through the server (the base
+		/// declares the model's and criterion's keys): its criterion takes the levels with no
+		/// label, the model no sub-family.
 		/// </summary>
 		[Fact]
 		public void UnModeleParLotsSansNiveauxEstSauve()
@@ -117,6 +118,8 @@ namespace GestionVte.Tests
 			Type T = typeof(PluginParametrage).Assembly.GetType("GestionVte.Lot.GestionLot");
 			VBaseMenuItem Item = _P.Item(T);
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Lot_Read, CSTRights.Lot_Write));
+			// The sub-family set as optional, so that the plan's model may have none.
+			Parametre.CurrentUser.Params.Comportement.USous_Famille = 0;
 			Item.PerformClick();
 			Form F = Poste.Fenetre<Form>(f => f.GetType() == T);
 			Poste.Champ<Button>(F, "vButtonCreate").PerformClick();
@@ -129,7 +132,7 @@ namespace GestionVte.Tests
 			Listes.BListView Saisie = Poste.Champ<Listes.BListView>(Plan, "vListeQuantiteLot");
 			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1), "modèle du lot non ajouté " + Poste.Journal);
 			Control Champs = Poste.Champ<Control>(Plan, "champModele1");
-			foreach (string Vide in new[] { "avCat1", "avCat2", "avCat3", "avCat4", "avNiveau1", "avNiveau2", "avNiveau3", "avNiveau4" })
+			foreach (string Vide in new[] { "avCat1", "avCat2", "avCat3", "avCat4", "avNiveau1", "avNiveau2", "avNiveau3", "avNiveau4", "avSousFamille" })
 				Poste.Champ<RenraLix.AvRecherche>(Champs, Vide).ResetObject();
 			Poste.Champ<Control>(Champs, "avModele").Text = "LOT1";
 			// The lot's new price typed in its cell.
@@ -137,7 +140,7 @@ namespace GestionVte.Tests
 			Saisie.ControlSaisies[1].Donnee = new object[] { 15m, "E" };
 			Poste.Gestionnaire(Saisie, "BrowseSaisieQte_ValideChampSaisie", Saisie, new Listes.EventArgsEdit(Listes.EventArgsEdit.SensValidation.Aucun, NewPv.Index, 0, Saisie.ControlSaisies[1], NewPv));
 			Poste.Gestionnaire(Plan, "vOk_Click", null, EventArgs.Empty);
-			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT count(*) FROM critmod c JOIN modele m ON (m.no_modele = c.no_modele) WHERE m.code_modele = 'lot1' AND m.no_categorie1 = 7 AND c.no_niveau1 = 7 AND c.no_niveau4 = 7")) == 1),
+			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT count(*) FROM critmod c JOIN modele m ON (m.no_modele = c.no_modele) WHERE m.code_modele = 'lot1' AND m.no_sous_famille IS NULL AND m.no_categorie1 = 7 AND c.no_niveau1 = 7 AND c.no_niveau4 = 7")) == 1),
 				"modèle du lot non sauvé " + Poste.Journal);
 			((ObnoTor.VForm)Plan).Kill();
 		}

@@ -77,9 +77,9 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        // An empty category, level or sub-family stays empty: the model's write
-                        // links an empty category or level to the row with no label, as the stock
-                        // record does, and leaves an empty sub-family NULL.
+                        // An empty category or level stays empty: the model's write links it to
+                        // the row with no label, as the stock record does. An empty sub-family is
+                        // written NULL (%nil%).
                         li.No_Categorie1 = "";
                     }
 
@@ -165,7 +165,7 @@ namespace GestionVte.Lot
                     }
                     else
                     {
-                        li.No_Sous_famille = "";
+                        li.No_Sous_famille = "%nil%";
                     }
 
                     li.No_Tarification = this._No_Tarification;
