@@ -3221,7 +3221,8 @@ ON CONFLICT (no_reglement) DO NOTHING;
 -- (004 ParamModeReglModif: Normal, CarteCredit or Devise only) cannot make. OVentes.9
 -- DebutDeLaVente: Espece (cash, takes the amount due), Cheque, CarteCredit (takes the amount due),
 -- RENDU_ESPECES (change, takes what is overpaid: a negative Espece, out of the drawer's cash),
--- ARRONDI_ESPECES, CarteInterne (prepaid cards, sold and paid with) and the Fin mode (Commande
+-- ARRONDI_ESPECES, CarteInterne (prepaid cards, sold and paid with), RemiseAuto (a set promotion's
+-- discount, which 019 Promo.ValidePromo puts itself: no code typed) and the Fin mode (Commande
 -- field) without which no till opens; OVentes.8
 -- AfficheDebit: Avoir with Positif and Avoir with Negatif (credit notes); OVentes.4 AddBon: per
 -- voucher type of Ventes|Bons, the mode of its BonRetour_ModeDéjàUtilisé_* type with Vente
@@ -3244,7 +3245,8 @@ INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALU
  (245760, 'bar', 'Bon d''arrhes', 'Arrhes', 79691776 | 65536),
  (262144, 'bav', 'Bon d''avoir', 'Bon avoir', 82837504 | 65536),
  (278528, 'tr', 'Ticket restaurant', 'Ticket resto', 83361792 | 65536),
- (294912, 'bon', 'Bon', 'Bon', 65536)
+ (294912, 'bon', 'Bon', 'Bon', 65536),
+ (311296, '', 'Remise automatique', 'Remise auto', 7864320 | 1)
 ON CONFLICT (no_reglement) DO NOTHING;
 
 

@@ -135,7 +135,7 @@ namespace GestionBase.ClassWrite
         }
 
         /// <summary>
-        /// Only the three discount groups are searched; any other value returns null.
+        /// Only the three discount groups and the automatic discount (RemiseAuto) are searched; any other value returns null.
         /// </summary>
         public TModReg RechercherRemise(ComportementReglement Remise)
         {
@@ -144,6 +144,7 @@ namespace GestionBase.ClassWrite
                 case ComportementReglement.Remise:
                 case ComportementReglement.RemiseNegGB:
                 case (ComportementReglement.RemiseNeg | ComportementReglement.RemiseNegGB):
+                case ComportementReglement.RemiseAuto:
                     TModReg myTModReg = null;
                     foreach (TModReg Tmr in this)
                     {

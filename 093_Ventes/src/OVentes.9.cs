@@ -237,7 +237,7 @@ namespace Ventes
 							_SQLReader.Execute(Reader, _Owner);
 
 							// The slots of this array are read back by position elsewhere: 7 must
-							// hold the cash change payment type, because PromFE is built from it
+							// hold the automatic discount (RemiseAuto) type, because PromFE is built from it
 							// after the reader finishes, and slot 9 is filled with the promotion
 							// once it has loaded.
 							object[] datas = new object[15];
@@ -260,7 +260,7 @@ namespace Ventes
                             datas[2] = TReglement.CreateOnCR(ComportementReglement.Espece, InfoVente.Date_Vte, Reader);
                             datas[3] = TReglement.CreateOnCR(ComportementReglement.ARRONDI_ESPECES, InfoVente.Date_Vte, Reader);
                             datas[4] = TParamChAuto.CreateToMagasin(InfoVente.No_Magasin, Reader);
-                            datas[7] = TReglement.CreateOnCR(ComportementReglement.RENDU_ESPECES, InfoVente.Date_Vte, Reader);
+                            datas[7] = TReglement.CreateOnCR(ComportementReglement.RemiseAuto, InfoVente.Date_Vte, Reader);
 							datas[8] = LMonnaies.CreateOnMonnaies(InfoVente.No_Monnaies,
 											InfoVente.Date_Vte, Reader);
                             datas[13] = TReglement.CreateOnCR(ComportementReglement.Cheque, InfoVente.Date_Vte, Reader);

@@ -256,6 +256,51 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
+		/// Issue 59: a set promotion of store 2 (019 Promo: 15 % on 3 pieces) takes its discount at
+		/// the till on one automatic discount payment (RemiseAuto), recalculated in place as articles
+		/// come; cash pays the rest, and the Z counts as cash only what was paid in cash, the
+		/// discount among the till discounts.
+		/// </summary>
+		[Fact]
+		public void LaRemiseDUnePromotionParEnsembleNEstPasDeLEspece()
+		{
+			_P.Sql("INSERT INTO lotplan (no_lotplan, libelle, maj) VALUES (4, 'lots', " + (int)RepCommon.OpMaj.Totale + "); INSERT INTO lotplanmagasin (no_lotplan, no_magasin) VALUES (4, 2)");
+			_P.Sql("INSERT INTO promogroup (no_promogroup, no_lotplan, libelle, pourcentage) VALUES (1, 4, 'lot de 3 a 15', 0.15); INSERT INTO promounite (no_promounite, no_promogroup, qte, filtrexml) VALUES (1, 1, 3, '')");
+			_P.Sql("UPDATE profil SET no_magasin = 2");
+			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
+			string Ticket = Fichier("z");
+			Parametre.CurrentUser.Params["ParamsITicket"] = new Port.SerialiseurOption(new Port.TOptionLPT { PortName = Ticket });
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			FermerLesMessages();
+			_P.Ouvrir<AutoVente>();
+			StandardVentes V = Poste.Fenetre<StandardVentes>();
+			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			GestionBase.ClassWrite.TLigVte Debit = null;
+			Func<decimal[]> Remises = () => Debit.ModRegs.Cast<GestionBase.ClassWrite.TModReg>().Where(m => (m.Reglement.ComportementReglement & RepCommon.ComportementReglement.Type_Reglement) == RepCommon.ComportementReglement.RemiseAuto).Select(m => m.Rg).ToArray();
+			// Three M5 (30.00): 13.50 off; a fourth article (M6) leaves the same one discount.
+			foreach (string Code in new[] { "3000000000052", "3000000000052", "3000000000052", "3000000000069" })
+			{
+				int n = Debit == null ? 1 : Debit.DetVtes.Count + 1;
+				Scanner(V, O, Code);
+				Assert.True(Poste.Attendre(() => (Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours")) != null && Debit.DetVtes.Count == n), "article non ajouté " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+				Assert.Equal(n < 3 ? new decimal[0] : new[] { 13.5m }, Remises());
+			}
+			Scanner(V, O, "ES");
+			Assert.True(Poste.Attendre(() => Debit.ModRegs.Count == 2), "espèces non ajoutées " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			Scanner(V, O, "FT");
+			Assert.True(Poste.Attendre(() => Convert.ToInt32(_P.Sql("SELECT COUNT(*) FROM ligvte WHERE no_entvte = 1")) == 1), "vente non écrite " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			// The Z's footer is the next ticket's header: the store of the till's service.
+			LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin = "2";
+			ImpressionDirect.ParamIDirect.OptionIDirect.PortTicket.PrintZ(DateTime.Today, DateTime.Today, new System.Collections.Generic.List<string> { "2" }, true, 0, 0, false, false, new TemplateObjet.ProgressTraitment());
+			string[] Z = null;
+			Assert.True(Poste.Attendre(() => (Z = Lire(Ticket).Split('\n').Select(l => l.Trim('\r')).ToArray()).Any(l => l.StartsWith("Total remises caisses"))), "Z non sorti " + Lire(Ticket));
+			Assert.Contains(Z, l => l.StartsWith("C.A. Especes") && l.EndsWith(string.Format("{0:f}", 89m)));
+			Assert.Contains(Z, l => l.StartsWith("Total remises caisses") && l.EndsWith(string.Format("{0:f}", 13.5m)));
+		}
+
+		/// <summary>
 		/// With no default cashier in the settings (the default), the till asks for the cashier:
 		/// the code typed in its box finds the seller (not a payment mode), the sale's total shows
 		/// the currency of the day's store, and three sales follow in the one till window, each
