@@ -438,9 +438,10 @@ namespace LanveTo
 			_Mutex.WaitOne();
 			try
 			{
-				// When no RFS number is known yet, the default season stays Empty. It is filled in
-				// later through InitialisationDatas.
-				if (_No_RFS != "")
+				// When no RFS number is known yet (empty, or "%nil%" for a model with no
+				// sub-family), the default season stays Empty. It is filled in later through
+				// InitialisationDatas.
+				if (_No_RFS != "" && _No_RFS != "%nil%")
 				{
                     _SaisonDefaut = InfosReaders.InfosSaison.CreateFromNoRFS(Source, LienSGBDM.SGBDM.ListeConnexions, _No_RFS) ?? InfosReaders.InfosSaison.Empty;
 				}

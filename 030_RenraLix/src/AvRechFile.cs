@@ -295,8 +295,9 @@ namespace RenraLix
                         _Fixe(Colonne, "theme", "no_theme", "no_theme", LoadPack.Translate("Sélection d'un thème"));
                         break;
                     case table.SousFamille:
-                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Sous_famille, "sous_famille");
-                        _Fixe(Colonne, "sous_famille", "no_sous_famille", "no_sous_famille", LoadPack.Translate("Sélection d'une sous-famille"));
+                        // Aliased sf, as the conditions of 009's model record name it.
+                        AutoFormat.ForceFormat(Colonne, FormatHeaderType.Sous_famille, "sf");
+                        _Fixe(Colonne, "sous_famille AS sf", "sf.no_sous_famille", "no_sous_famille", LoadPack.Translate("Sélection d'une sous-famille"));
                         break;
                     case table.Entsol:
                         Colonne.ChampSQL = "entsol.libelle";

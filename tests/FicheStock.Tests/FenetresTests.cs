@@ -125,6 +125,27 @@ UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_
 		}
 
 		/// <summary>
+		/// A model with no sub-family (NULL, as the lot plan's model tab writes it) opens in the
+		/// sheet's "Modifier" with no error (its criteria list looked up the season of sub-family
+		/// '%nil%'); the sub-family chosen is read (its search is filtered on sf) and OK writes it.
+		/// </summary>
+		[Fact]
+		public void UnModeleSansSousFamilleSOuvreEtPrendUneSousFamille()
+		{
+			using (Session S = new Session(Session.Modele + Classement + "UPDATE modele SET no_sous_famille = NULL;"))
+			{
+				Form Dialogue = OuvrirModele(OuvrirFiche(S), "vButtonTemplateModif");
+				ParamModeleModif Modele = (ParamModeleModif)((Listes.IBrowseRecordFormTemplateContainer)Dialogue).GetContain();
+				RenraLix.AvRecherche Rfs = Session.Champ<RenraLix.AvRecherche>(Modele, "avRechercheCodeRFS");
+				Rfs.RechercheParRef("1");
+				Assert.True(Session.Attendre(() => Rfs.Text != "" && Rfs.Choix == "1"), "la sous-famille n'est pas lue " + Session.Journal);
+				Session.Champ<Button>(Dialogue, "vButtonOk").PerformClick();
+				Assert.True(Session.Attendre(() => Convert.ToString(S.Sql("SELECT no_sous_famille FROM modele")) == "1"), "la sous-famille n'est pas enregistrée " + Session.Journal);
+				Assert.Equal("", Session.Journal.ToString());
+			}
+		}
+
+		/// <summary>
 		/// The sheet's "Créer" opens an empty model record; its subfamily fills the size grid, and
 		/// its brand is found among the brands. The criteria list's "Créer", with no
 		/// default collection in the settings (a new base), adds a criterion with the subfamily's
