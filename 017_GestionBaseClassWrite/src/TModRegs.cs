@@ -135,7 +135,8 @@ namespace GestionBase.ClassWrite
         }
 
         /// <summary>
-        /// Only the three discount groups and the automatic discount (RemiseAuto) are searched; any other value returns null.
+        /// Only the three discount groups and the automatic discount (RemiseAuto) are searched;
+        /// any other value returns null.
         /// </summary>
         public TModReg RechercherRemise(ComportementReglement Remise)
         {

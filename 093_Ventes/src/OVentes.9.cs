@@ -237,9 +237,9 @@ namespace Ventes
 							_SQLReader.Execute(Reader, _Owner);
 
 							// The slots of this array are read back by position elsewhere: 7 must
-							// hold the automatic discount (RemiseAuto) type, because PromFE is built from it
-							// after the reader finishes, and slot 9 is filled with the promotion
-							// once it has loaded.
+							// hold the automatic discount (RemiseAuto) payment type, because PromFE
+							// is built from it after the reader finishes, and slot 9 is filled with
+							// the promotion once it has loaded.
 							object[] datas = new object[15];
 
 							// Without a second currency configured, slot 0 stays null, so
