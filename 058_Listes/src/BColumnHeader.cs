@@ -27,6 +27,7 @@ namespace Listes
         internal int _TypeSaisie = 0;
         internal bool _VideSiDouble = false;
         private EventHandler _Comportement = null;
+        private bool _Cache = false;
         public Object ContextData;
         
         public BColumnHeader()
@@ -36,6 +37,9 @@ namespace Listes
             // matches the Width DefaultValue.
             ControlHeader = new BenColumnHeader();
             ControlHeader.Width = 30;
+            // A header hidden as its window is made (a saved layout read at the form's Load) is
+            // given a width back by Mono when the window's first size comes in: it is hidden again.
+            ControlHeader.SizeChanged += (object sender, EventArgs e) => { if (_Cache && ControlHeader.Width != 0) Width = 0; };
         }
 
         private int _Lieur = 0;
@@ -376,7 +380,7 @@ namespace Listes
             get { return ControlHeader.Width; }
             set
             {
-
+                _Cache = value == 0;
                 // The position recalculation below runs only when the width really changes, which
                 // keeps repeated assignments of the same width cheap.
                 if (ControlHeader.Width != value)

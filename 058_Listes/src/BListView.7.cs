@@ -62,11 +62,13 @@ namespace Listes
                     //1) Recherche avec le caractere ':' qui represente la decomposition
 
                     string[] ChampRechercheSplit = ChampRecherche.Split(":".ToCharArray());
-                    IIRecCol = new IRecherCheDansUneColonne(this);
                     string _ChampRecherche = "";
                     int u = 0;
                     foreach (string s in ChampRechercheSplit)
                     {
+                        // A comparer for each key: it reads the casing of as many parts as its
+                        // first key has.
+                        IIRecCol = new IRecherCheDansUneColonne(this);
                         // Binary search only works if _Items is already sorted in the order
                         // IRecherCheDansUneColonne compares. The key is the text of the segments
                         // matched so far plus the segment being typed now.

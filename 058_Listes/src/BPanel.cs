@@ -748,7 +748,10 @@ namespace Listes {
 			if (!ParentList._ImediateModification)
 				return;
 			_ParentList.IMouseDown(e);
-			if (!_ParentList.ContainsFocus)
+			// Mono leaves the focus on a header that was clicked: the list takes it back unless
+			// it holds it itself or in its edit control.
+			ControlSaisie cs = _ParentList.GetControlSaisie();
+			if (!_ParentList.Focused && (cs == null || !cs.Focused))
 				_ParentList.Focus();
 			// The hover state is recalculated when nothing is hovered, since a click can come
 			// without any earlier mouse move.

@@ -260,6 +260,67 @@ namespace Listes.Tests
         }
 
         [Fact]
+        public void UneColonneCacheeEtSauveeResteCacheeALOuverture()
+        {
+            FenetreListe f = Montre(new FenetreListe());
+            f.Liste.Items = Articles();
+            f.Liste.Columns[1].Cacher();
+            f.Close();
+            Parametre.CurrentUser.ConfortParams.SauveXml();
+            Parametre.CurrentUser.ConfortParams = new ParamXml.UtilisateurParam(Utilisateur);
+
+            FenetreListe g = Montre(new FenetreListe());
+            BColumnHeader Nom = g.Liste.Columns[1];
+            Assert.True(Nom.IsCacher());
+            Assert.Equal(80, g.Liste.Columns[2].Control.Left);
+            g.Liste.ShowAllColumns();
+            Assert.Equal(150, Nom.Width);
+            Assert.Equal(230, g.Liste.Columns[2].Control.Left);
+            Assert.Empty(_Erreurs);
+        }
+
+        [Fact]
+        public void ApresUnClicSurLEnTeteUnClicSurLesLignesRendLesFlechesALaListe()
+        {
+            FenetreListe f = Montre(new FenetreListe());
+            ListeTest Liste = f.Liste;
+            Liste.Items = Articles();
+            Liste.Selected = 1;
+            // Under Mono a clicked header takes the focus, as any selectable control; then a click on the rows.
+            Liste.Columns[0].Control.Focus();
+            Assert.True(Attendre(() => Liste.Columns[0].Control.Focused), "header not focused");
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Liste.PanelPrincipal, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 60, 0) });
+            Assert.True(Liste.Touche(Keys.Down));
+            Assert.Equal(2, Liste.Selected);
+            Assert.Empty(_Erreurs);
+        }
+
+        [Fact]
+        public void LeCheminTapeDansUnArbreSelectionneLaBranche()
+        {
+            FenetreListe f = new FenetreListe();
+            ListeTest Liste = f.Liste;
+            Liste.TreeColumn = Liste.Columns[0];
+            Liste.ColonnesRecherche.Add(new ORecherche(Liste.Columns[0], true));
+            Montre(f);
+            BListViewItemCollection Items = new BListViewItemCollection();
+            BListViewItem Pulls = Ligne(3, "1 PULLS", "", 0.0);
+            BListViewItem Marins = Ligne(3, "11 MARINS", "", 0.0);
+            Items.AddTree(Pulls, null, true);
+            Items.AddTree(Marins, Pulls, true);
+            foreach (string Code in new[] { "111 RAYES", "112 UNIS", "113 COL ROND" })
+                Items.AddTree(Ligne(3, Code, "", 0.0), Marins, true);
+            Liste.Items = Items;
+
+            Liste.Search("1:11");
+            Assert.True(Attendre(() => Liste.Selected == 1), "11 MARINS");
+            Liste.Search("1:11:113");
+            Assert.True(Attendre(() => Liste.Selected == 4), "113 COL ROND");
+            Assert.Empty(_Erreurs);
+        }
+
+        [Fact]
         public void LImpressionDeLaListeSOuvreEnApercu()
         {
             FenetreListe f = Montre(new FenetreListe());
