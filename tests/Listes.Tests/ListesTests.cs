@@ -299,11 +299,9 @@ namespace Listes.Tests
         [Fact]
         public void LeCheminTapeDansUnArbreSelectionneLaBranche()
         {
-            FenetreListe f = new FenetreListe();
-            ListeTest Liste = f.Liste;
+            ListeTest Liste = Montre(new FenetreListe()).Liste;
             Liste.TreeColumn = Liste.Columns[0];
             Liste.ColonnesRecherche.Add(new ORecherche(Liste.Columns[0], true));
-            Montre(f);
             BListViewItemCollection Items = new BListViewItemCollection();
             BListViewItem Pulls = Ligne(3, "1 PULLS", "", 0.0);
             BListViewItem Marins = Ligne(3, "11 MARINS", "", 0.0);
