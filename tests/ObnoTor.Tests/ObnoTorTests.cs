@@ -264,6 +264,44 @@ namespace ObnoTor.Tests
         }
 
         [Fact]
+        public void AfterAFloatOrADockTheSelectedTabShowsItsPage()
+        {
+            Fiche f = new Fiche();
+            Onglet a = new Onglet(), b = new Onglet();
+            f.Onglets.TabForms.Add(a);
+            f.Onglets.TabForms.Add(b);
+            WindowsManager.Manager.Open(null, f);
+            a.Flottante();
+            Assert.True(f.Onglets.SelectedTab.Visible);
+            // Docked back at its place, the selected index's place.
+            ((Form)a.Parent).Close();
+            Assert.True(f.Onglets.SelectedTab.Visible);
+            Assert.Single(f.Onglets.TabPages.Cast<TabPage>().Where(p => p.Visible));
+        }
+
+        [Fact]
+        public void ADoubleClickOffTheSelectedTabDoesNotFloatIt()
+        {
+            Fiche f = Lance();
+            Onglet tab = (Onglet)f.LoadedAddons.Single();
+            // Right of the tab, at the strip's right end, where Mono draws its scroll arrows.
+            DoubleClic(f.Onglets, new Point(f.Onglets.Width - 10, 8));
+            Assert.False(tab.ModeFenetre);
+            DoubleClic(f.Onglets, f.Onglets.GetTabRect(0).Location + new Size(4, 4));
+            Assert.True(tab.ModeFenetre);
+        }
+
+        static void DoubleClic(Control c, Point p)
+        {
+            Cursor.Position = c.PointToScreen(p);
+            Pump(50);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
         public void TreatmentsLockTheInputsUntilTheLastEnds()
         {
             Fiche f = Lance();

@@ -1026,7 +1026,14 @@ namespace ObnoTor.FormFlottante
                             }
                             i++;
                         }
+                        // Mono keeps the selected index, not the selected page, over an insert at
+                        // or before it: the selected page is selected again so that it is drawn.
+                        TabPage selection = _ConteneurTabForm.TabCount > 0 ? _ConteneurTabForm.SelectedTab : null;
                         _ConteneurTabForm.TabPages.Insert(i, _TabPageInsert);
+                        if (selection != null)
+                        {
+                            _ConteneurTabForm.SelectedTab = selection;
+                        }
                     }
                     _TabPageInsert.Resize += _ISize;
                 }
@@ -1074,6 +1081,11 @@ namespace ObnoTor.FormFlottante
                 _TabPageInsert.AllowDrop = false;
                 _TabPageInsert.Dispose();
                 _TabPageInsert = null;
+                // Mono leaves the page that takes the removed one's selected index hidden.
+                if (TabRef.TabCount > 0)
+                {
+                    TabRef.SelectedTab.Show();
+                }
                 TabRef.Refresh();
             }
             if (myMoveFlotant != null)
@@ -1139,9 +1151,12 @@ namespace ObnoTor.FormFlottante
         private void _ConteneurTabForm_DoubleClick(object sender, EventArgs e)
         {
             // The control floats only when the double-click lands exactly on the point recorded by
-            // MouseDown on the selected tab. A double-click on a different tab, or after the
-            // pointer has moved, does nothing.
-            if (((MelnoBex.VTabControl)sender).SelectedTab == _TabPageInsert && _PointMouse == ((Control)sender).PointToClient(Control.MousePosition))
+            // MouseDown on the selected tab, and that point is on the tab, left of the strip's
+            // scroll arrows (Mono draws them over the tabs, two of 17 pixels at its right end). A
+            // double-click on a different tab, off the tab, on the arrows, or after the pointer has
+            // moved, does nothing.
+            if (((MelnoBex.VTabControl)sender).SelectedTab == _TabPageInsert && _PointMouse == ((Control)sender).PointToClient(Control.MousePosition)
+                && ((TabControl)sender).GetTabRect(((TabControl)sender).SelectedIndex).Contains(_PointMouse) && _PointMouse.X < ((Control)sender).ClientSize.Width - 34)
             {
                 this.Flottante();
             }
