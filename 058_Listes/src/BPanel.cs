@@ -154,7 +154,10 @@ namespace Listes {
 					R1.Y = 0;
 					R1.Width = P - _ParentList.bhScrollBar.Value;
 					R1.Height = this.Height;
-					pe.Graphics.DrawImage(_BufferControl, Pts, R1, GraphicsUnit.Pixel);
+					// A strip of no width is not drawn: libgdiplus aborts the process on it (the
+					// first column of a list without ticks has P = 0).
+					if (R1.Width > 0)
+						pe.Graphics.DrawImage(_BufferControl, Pts, R1, GraphicsUnit.Pixel);
 
 					// The right part starts just after the moved column's current width. Its
 					// source starts at P + _MoveW, so the cached columns shift when the moved
@@ -166,7 +169,8 @@ namespace Listes {
 					Pts[2].X = (P + _ParentList._Columns[_PosMove].Width) - _ParentList.bhScrollBar.Value-_Decalageligne;
 					Pts[2].Y = this.Height;
 					R1 = new Rectangle((P + _MoveW) - _Decalageligne, 0, this.Width - ((P + _ParentList._Columns[_PosMove].Width) - _ParentList.bhScrollBar.Value) + _Decalageligne , this.Height);
-					pe.Graphics.DrawImage(_BufferControl, Pts, R1, GraphicsUnit.Pixel);
+					if (R1.Width > 0)
+						pe.Graphics.DrawImage(_BufferControl, Pts, R1, GraphicsUnit.Pixel);
 				}
 				else
 					OnPaintCal(pe.Graphics, -_ParentList.bhScrollBar.Value, W, this.Height);

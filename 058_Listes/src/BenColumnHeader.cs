@@ -647,10 +647,11 @@ namespace Listes
 		{
 			if(_VSplitMove==true && e.Button==MouseButtons.Left)
 			{
-				// e.X is relative to the splitter, so it is the distance the pointer has moved
-				// past the header's right edge. Values above 2 grow the header. Zero or less
+				// The distance the pointer has moved past the header's right edge, taken from the
+				// screen: under Mono, once the headers were hidden at the press, e.X comes relative
+				// to the window under the pointer. Values above 2 grow the header. Zero or less
 				// shrink it. Values of 1 and 2 change nothing.
-				int newW = e.X;
+				int newW = bSplitter1.PointToClient(Control.MousePosition).X;
 				if(newW > 2)
 				{
 					this.Width += newW;
@@ -691,7 +692,9 @@ namespace Listes
 			if(List._MultiSelect)
 				PosXApres+=List.benColumnCheck0.Width;
 
-			foreach(BColumnHeader col1 in List._Columns)
+			// A copy is enumerated: under Mono hiding a header repaints the panel at once, and
+			// its paint sorts List._Columns.
+			foreach(BColumnHeader col1 in new System.Collections.ArrayList(List._Columns))
 			{
 				col1.ControlHeader.CalBuffPaint();
 				col1.ControlHeader.Visible=false;
@@ -736,7 +739,7 @@ namespace Listes
 			List._DesactiveHeader=false;
 			List._CalculPosHeader(-List.bhScrollBar.Value);
 
-			foreach(BColumnHeader col1 in List._Columns)
+			foreach(BColumnHeader col1 in new System.Collections.ArrayList(List._Columns))
 				col1.ControlHeader.Visible=true;
 
 			List.benColumnHeader0.Visible=true;
@@ -780,8 +783,8 @@ namespace Listes
 					}
 				}
 
-				// DoDragDrop blocks until the drop ends. Everything after it is cleanup and runs
-				// whether or not the drop succeeded.
+				// Under Mono DoDragDrop may return before the drop has run, so only the ghost is
+				// cleared here; the drop itself moves the column and calls _ApresDeplacement.
 				DragDropEffects dropEffect = this.DoDragDrop(new DataDragDrop(this, this.Index),
 					DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link | DragDropEffects.Scroll);
 				_BMousePress=false;
@@ -798,20 +801,24 @@ namespace Listes
 					}
 				}
 
-
-				// Columns are re-sorted by display order before listeners are told about the move,
-				// so they see the new order.
-				ListColumnHeader.TrieDansLOdreDAffichage otri = new ListColumnHeader.TrieDansLOdreDAffichage();
-				List._Columns.Sort(otri);
-
-				if(ce!=null)
-					ce(this.Parent.Parent,new EventArgsColonneChange(Index));
-
 				this._Colonne._ListView.Refresh();
 
 				_OldX = 0;
 			}
 			_OldX = e.X;
+		}
+
+		private void _ApresDeplacement()
+		{
+			// Columns are re-sorted by display order before listeners are told about the move,
+			// so they see the new order.
+			ListColumnHeader.TrieDansLOdreDAffichage otri = new ListColumnHeader.TrieDansLOdreDAffichage();
+			List._Columns.Sort(otri);
+
+			if(ce!=null)
+				ce(this.Parent.Parent,new EventArgsColonneChange(Index));
+
+			this._Colonne._ListView.Refresh();
 		}
 
 		private void BenColumnHeader_GiveFeedback(object sender, System.Windows.Forms.GiveFeedbackEventArgs e)
@@ -990,6 +997,10 @@ namespace Listes
 						}
 					}
 				}
+
+				// The dragged header's move ends here, whether DoDragDrop has returned or not.
+				if(ddd.Control is BenColumnHeader)
+					((BenColumnHeader)ddd.Control)._ApresDeplacement();
 			}
 		}
 

@@ -178,8 +178,26 @@ namespace Listes.Tests
             return f;
         }
 
-        [Fact]
-        public void UnClicSurLEnTeteTrieLaListeEtLaSelectionSuitLaLigne()
+        /// <summary>
+        /// The header of Glisse dropped on the header of Cible: Mono cannot run the drag loop
+        /// (DoDragDrop) under Xvfb, so the drop reaches the target header's own handler.
+        /// </summary>
+        static void DeposeLEnTete(BColumnHeader Glisse, BColumnHeader Cible)
+        {
+            Type DataDragDrop = typeof(BListView).Assembly.GetType("Listes.DataDragDrop");
+            object Donnees = Activator.CreateInstance(DataDragDrop, new object[] { Glisse.Control, Glisse.PosIndex });
+            DragEventArgs Depot = new DragEventArgs(new DataObject(Donnees), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+            Evenement(Cible.Control, "OnDragDrop", Depot);
+        }
+
+        static void Evenement(Control c, string Methode, EventArgs e)
+        {
+            typeof(Control).GetMethod(Methode, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(c, new object[] { e });
+        }
+
+        /// <summary>Une ListeAvecBouton (elle trie au clic sur un en-tête) montrée avec les articles.</summary>
+        static ListeAvecBouton ListeAvecBoutonMontree()
         {
             Form f = new Form();
             ListeAvecBouton Liste = new ListeAvecBouton();
@@ -191,6 +209,13 @@ namespace Listes.Tests
             f.Controls.Add(Liste);
             f.Show();
             Liste.Items = Articles();
+            return Liste;
+        }
+
+        [Fact]
+        public void UnClicSurLEnTeteTrieLaListeEtLaSelectionSuitLaLigne()
+        {
+            ListeAvecBouton Liste = ListeAvecBoutonMontree();
             Liste.Selected = 1;   // A1 Abricot
 
             Liste.Columns[2].PerformClick();
@@ -237,13 +262,7 @@ namespace Listes.Tests
             f.Liste.Items = Articles();
             BColumnHeader Prix = f.Liste.Columns[2];
 
-            // The header of "Prix" dropped on the header of "Code": Mono cannot run the drag
-            // loop (DoDragDrop) under Xvfb, so the drop reaches the target header's own handler.
-            Type DataDragDrop = typeof(BListView).Assembly.GetType("Listes.DataDragDrop");
-            object Donnees = Activator.CreateInstance(DataDragDrop, new object[] { Prix.Control, Prix.PosIndex });
-            DragEventArgs Depot = new DragEventArgs(new DataObject(Donnees), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
-            typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(f.Liste.Columns[0].Control, new object[] { Depot });
+            DeposeLEnTete(Prix, f.Liste.Columns[0]);
             f.Liste.RefreshPageList();
             Assert.Equal(new[] { "Prix", "Code", "Nom" }, f.Liste.Columns.Cast<BColumnHeader>().Select(c => c.Text).ToArray());
             Assert.True(Prix.Control.Left < f.Liste.Columns[1].Control.Left);
@@ -256,6 +275,48 @@ namespace Listes.Tests
             FenetreListe g = Montre(new FenetreListe());
             Assert.Equal(new[] { "Prix", "Code", "Nom" }, g.Liste.Columns.Cast<BColumnHeader>().Select(c => c.Text).ToArray());
             Assert.Equal(210, g.Liste.Columns[2].Width);
+            Assert.Empty(_Erreurs);
+        }
+
+        /// <summary>
+        /// Under Mono DoDragDrop can return before the drop: the drop alone re-sorts the rows as
+        /// the headers now read.
+        /// </summary>
+        [Fact]
+        public void UneColonneTrieeDeposeeDevantUneAutreRetrieLesLignes()
+        {
+            ListeAvecBouton Liste = ListeAvecBoutonMontree();
+            Liste.Columns[0].PerformClick();
+            Liste.Columns[2].PerformClick();
+            Assert.Equal(new[] { "A1", "B2", "C3", "C4" }, Codes(Liste));
+
+            DeposeLEnTete(Liste.Columns[2], Liste.Columns[0]);
+            Assert.Equal(new[] { "Prix", "Code", "Nom" }, Liste.Columns.Cast<BColumnHeader>().Select(c => c.Text).ToArray());
+            Assert.Equal(new[] { "C3", "C4", "B2", "A1" }, Codes(Liste));
+            Assert.Empty(_Erreurs);
+        }
+
+        /// <summary>
+        /// Hiding the headers at the press repaints the panel under Mono, whose paint sorts the
+        /// columns being enumerated; the first column of a list without ticks is drawn from a
+        /// strip of no width on its left.
+        /// </summary>
+        [Fact]
+        public void LeBordDUnEnTeteTireElargitLaColonne()
+        {
+            FenetreListe f = Montre(new FenetreListe());
+            f.Liste.Items = Articles();
+            BColumnHeader Code = f.Liste.Columns[0];
+            Control Bord = (Control)Code.Control.GetType().GetField("bSplitter1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Code.Control);
+
+            Evenement(Bord, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 5, 0));
+            Cursor.Position = Bord.PointToScreen(new Point(40, 5));
+            // Mono hands the move relative to the panel under the pointer, the headers being hidden.
+            int X = Code.Control.Parent.PointToClient(Cursor.Position).X;
+            Evenement(Bord, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, X, 5, 0));
+            Evenement(Bord, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, X, 5, 0));
+            Assert.Equal(120, Code.Width);
+            Assert.True(f.Liste.Columns[1].Control.Visible);
             Assert.Empty(_Erreurs);
         }
 
