@@ -117,6 +117,53 @@ namespace FicheStock.Tests
 				Assert.True(Rangs.Any(r => r.ToLower().Contains(Texte)), Texte + " absent de :\n" + string.Join("\n", Rangs));
 		}
 
+		/// <summary>
+		/// "Codes articles" floated when the sheet closed, so it opens floating; docked back and
+		/// shown, it keeps its list: choosing M002 lists M002's code, with no error.
+		/// </summary>
+		[Fact]
+		public void UnOngletOuvertFlottantPuisRentreGardeSaListe()
+		{
+			using (Session S = new Session(Session.Modele + @"
+INSERT INTO modele (no_modele, code_modele, libelle, no_grille_taille, flag) VALUES (2, 'M002', 'pull rayé', 1, 0);
+INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (2, 2, 'rouge');
+INSERT INTO code (no_code, code, type) VALUES (1, '3000000000017', 1);
+INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 2, 1);"))
+			{
+				FSMere Fiche = OuvrirFiche(S);
+				Onglet(Fiche, "CodeArticle").Flottante();
+				Fiche.Close();
+				Fiche = OuvrirFiche(S);
+				ConteneurTabForm Conteneur = Session.Champ<ConteneurTabForm>(Fiche, "conteneurTabForm1");
+				TabForm Codes = Conteneur.TabForms.Cast<TabForm>().First(t => t.GetType().Name == "CodeArticle");
+				Assert.True(Codes.ModeFenetre);
+				Codes.CloseFlotante();
+				Onglet(Fiche, "CodeArticle");
+				Session.Champ<Browse.Browse>(Fiche, "browse1").Selected = 1;
+				Assert.Contains("3000000000017", Lignes(Session.Champ<Listes.BListView>(Codes, "browse2"))[0]);
+				Assert.True(Session.Journal.Length == 0, Session.Journal.ToString());
+				// Closed docked, the sheet's next tests open the tab docked.
+				Fiche.Close();
+			}
+		}
+
+		/// <summary>"Général" floated and docked back: once its page is shown, its window sits in the page (its list drawn there).</summary>
+		[Fact]
+		public void LOngletGeneralRentreDansSaPage()
+		{
+			using (Session S = new Session())
+			{
+				FSMere Fiche = OuvrirFiche(S);
+				TabForm General = Onglet(Fiche, "GeneralMagasin");
+				General.Flottante();
+				General.CloseFlotante();
+				Onglet(Fiche, "Detail");
+				Onglet(Fiche, "GeneralMagasin");
+				Session.Attendre(() => false, 300);
+				Assert.Equal(General.Parent.PointToScreen(General.Location), General.PointToScreen(System.Drawing.Point.Empty));
+			}
+		}
+
 		[Fact]
 		public void OngletMagasinsGeneralResumeLeStockDuModeleParMagasin()
 		{

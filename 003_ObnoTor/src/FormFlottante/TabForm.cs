@@ -1030,6 +1030,10 @@ namespace ObnoTor.FormFlottante
                     }
                     _TabPageInsert.Resize += _ISize;
                 }
+                // The page's window is made before this control comes in: made later (a list's
+                // filter tab reads the page's place on screen as the control is resized below),
+                // Mono leaves this control's window out of it, and the page shows blank.
+                _ = _TabPageInsert.Handle;
                 _TabPageInsert.Controls.Add(this);
                 _DansBaladeuse = false;
                 if (myMoveEncrage != null)
@@ -1163,6 +1167,9 @@ namespace ObnoTor.FormFlottante
             // "True", which is the form bool.ToString() writes in SauvEncre.
             if (_ConteneurTabForm == null || modeFlottant == "True")
             {
+                // Docked first, as a tab floated from its page: its lists then hook the window
+                // of the tabs, not the floating one that closes when the tab docks back.
+                Encrage();
                 Flottante();
             }
             else
