@@ -280,6 +280,21 @@ namespace ObnoTor.Tests
         }
 
         [Fact]
+        public void ADockedBackTabKeepsItsAnchoredLayout()
+        {
+            Fiche f = Lance();
+            Onglet tab = (Onglet)f.LoadedAddons.Single();
+            // A list above a 30-pixel strip of buttons; the tab floats into a window lower than that strip.
+            Panel liste = new Panel();
+            liste.SetBounds(0, 0, tab.Width, tab.Height - 30);
+            liste.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            tab.Controls.Add(liste);
+            tab.Flottante();
+            ((Form)tab.Parent).Close();
+            Assert.Equal(tab.Height - 30, liste.Height);
+        }
+
+        [Fact]
         public void ADoubleClickOffTheSelectedTabDoesNotFloatIt()
         {
             Fiche f = Lance();

@@ -1041,6 +1041,9 @@ namespace ObnoTor.FormFlottante
                 // filter tab reads the page's place on screen as the control is resized below),
                 // Mono leaves this control's window out of it, and the page shows blank.
                 _ = _TabPageInsert.Handle;
+                // Held until the control fills the page, so that its children keep their anchors
+                // (see Flottante).
+                SuspendLayout();
                 _TabPageInsert.Controls.Add(this);
                 _DansBaladeuse = false;
                 if (myMoveEncrage != null)
@@ -1050,6 +1053,7 @@ namespace ObnoTor.FormFlottante
                 // The control fills the page's display area, then OnResize is raised by hand so
                 // derived layouts refresh even when the size did not change.
                 SetBounds(0, 0, _TabPageInsert.DisplayRectangle.Width, _TabPageInsert.DisplayRectangle.Height);
+                ResumeLayout();
                 this.OnResize(EventArgs.Empty);
                 // The floating window is closed last, after the control has been re-parented into
                 // the tab. Its FormClosed handler then finds _Baladeuse set and skips the docking
@@ -1075,7 +1079,10 @@ namespace ObnoTor.FormFlottante
             _DansBaladeuse = true;
             CreateBaladeuse();
             // The control is moved into the floating window before its tab page is disposed, so
-            // disposing the page does not also dispose this control.
+            // disposing the page does not also dispose this control. Its layout is held until the
+            // window shows: Mono takes the anchor distances of its children from their bounds when
+            // it shows or moves, and squeezed by a window lower than they need they would keep them.
+            SuspendLayout();
             _Baladeuse.Controls.Add(this);
             if (_TabPageInsert != null)
             {
@@ -1102,6 +1109,7 @@ namespace ObnoTor.FormFlottante
             // Show runs after SetBounds so the first paint already has the final size. OnResize is
             // raised by hand because SetBounds may not change the size.
             _Baladeuse.Show();
+            ResumeLayout();
             this.OnResize(EventArgs.Empty);
             _Baladeuse.Activate();
         }
