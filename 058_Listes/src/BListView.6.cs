@@ -1231,14 +1231,15 @@ namespace Listes
             {
                 int preColSelect = this.PreColSelect;
                 // Copies the text shown in the cell to the clipboard. The clipboard is cleared
-                // first, so an empty or null cell leaves the clipboard empty.
+                // first, so an empty or null cell leaves the clipboard empty. PreColSelect is the
+                // column's Index; Columns is in display order, so the column is taken by its Index.
                 if (((preColSelect > -1) && (preColSelect < this.Columns.Count)) && this.SelectValide())
                 {
                     Clipboard.Clear();
                     if (this.Items[this.Selected].data[preColSelect].donnee != null)
                     {
                         BListViewModule module1 = this.Items[this.Selected].data[preColSelect];
-                        string text = module1.formatText(this.Columns[preColSelect]);
+                        string text = module1.formatText(this.ColumnsIndex[preColSelect]);
                         if (text.Length > 0)
                         {
                             Clipboard.SetText(text, TextDataFormat.Text);

@@ -147,7 +147,11 @@ INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 2, 1);"))
 			}
 		}
 
-		/// <summary>"Général" floated and docked back: once its page is shown, its window sits in the page (its list drawn there).</summary>
+		/// <summary>
+		/// "Général" floated and docked back by its own "Fermer" button, clicked, so the tab's active
+		/// control: once its page is shown, its window sits in the page (its list drawn there) and
+		/// its list is in place, not scrolled towards the hidden button.
+		/// </summary>
 		[Fact]
 		public void LOngletGeneralRentreDansSaPage()
 		{
@@ -156,11 +160,14 @@ INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 2, 1);"))
 				FSMere Fiche = OuvrirFiche(S);
 				TabForm General = Onglet(Fiche, "GeneralMagasin");
 				General.Flottante();
-				General.CloseFlotante();
+				Button Fermer = Session.Champ<Button>(General, "vButton1");
+				General.ActiveControl = Fermer;
+				Fermer.PerformClick();
 				Onglet(Fiche, "Detail");
 				Onglet(Fiche, "GeneralMagasin");
 				Session.Attendre(() => false, 300);
 				Assert.Equal(General.Parent.PointToScreen(General.Location), General.PointToScreen(System.Drawing.Point.Empty));
+				Assert.Equal(0, Session.Champ<Control>(General, "browse2").Top);
 			}
 		}
 

@@ -320,6 +320,28 @@ namespace Listes.Tests
             Assert.Empty(_Erreurs);
         }
 
+        /// <summary>
+        /// The clicked cell is copied as its own column formats it, also once the columns no longer
+        /// stand in their first order.
+        /// </summary>
+        [Fact]
+        public void ApresUnDeplacementCopierPrendLaCelluleCliquee()
+        {
+            FenetreListe f = Montre(new FenetreListe());
+            ListeTest Liste = f.Liste;
+            Liste.Items = Articles();
+            DeposeLEnTete(Liste.Columns[2], Liste.Columns[0]);
+            // A click on the rows under "Nom", now third (170 to 320), where "Code" (upper case) stands second: the list reads the pointer's place.
+            Cursor.Position = Liste.PanelPrincipal.PointToScreen(new System.Drawing.Point(200, 30));
+            Evenement(Liste.PanelPrincipal, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 200, 30, 0));
+            Evenement(Liste.PanelPrincipal, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 200, 30, 0));
+            Assert.True(Liste.SelectValide());
+            Assert.Equal(1, Liste.PreColSelect);
+            ((MenuItem)typeof(BListView).GetField("menuItemCopyCurColumn", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Liste)).PerformClick();
+            Assert.Equal((string)Liste.Items[Liste.Selected].data[1].donnee, Clipboard.GetText());
+            Assert.Empty(_Erreurs);
+        }
+
         [Fact]
         public void UneColonneCacheeEtSauveeResteCacheeALOuverture()
         {

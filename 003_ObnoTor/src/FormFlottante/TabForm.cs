@@ -1182,6 +1182,17 @@ namespace ObnoTor.FormFlottante
             // This assumes a floating window exists and throws when the control is docked.
             _Baladeuse.Close();
         }
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            // A control hidden as the tab docked (the floating window's "Fermer", clicked last)
+            // stays the active one under Mono, which scrolls the shown page to bring it into view:
+            // the next shown control takes its place first.
+            if (Visible && ActiveControl != null && !ActiveControl.Visible)
+            {
+                SelectNextControl(ActiveControl, true, true, true, true);
+            }
+            base.OnVisibleChanged(e);
+        }
         private void Owner_Load(object sender, EventArgs e)
         {
             string modeFlottant = loadEncre();
