@@ -64,9 +64,12 @@ namespace LanveTo
                     Liste = liste;
                     GeneListeNonThread();
                 }
-                // Cleared after both success and failure, so CancelReload does not cancel a load
-                // that has already finished.
-                _LoadTraitment = null;
+                // Cleared after both success and failure when this load is still the tracked one,
+                // so CancelReload does not cancel a load that has already finished.
+                if (_LoadTraitment == Source)
+                {
+                    _LoadTraitment = null;
+                }
             };
 
             // Any load still running is cancelled before the new one is tracked, so only the
