@@ -192,11 +192,18 @@ namespace LanveTo
                 }
                 // Old buttons are removed only after the new list is built, so the panel is
                 // emptied and refilled in one step.
-                this.vPanelArbo.Controls.Clear();
+                this.ViderBoutons();
                 this.vPanelArbo.Controls.AddRange(buttons.ToArray());
             }
             else
-                this.vPanelArbo.Controls.Clear();
+                this.ViderBoutons();
+        }
+
+        private void ViderBoutons()
+        {
+            foreach (Control c in this.vPanelArbo.Controls.Cast<Control>().ToList())
+                c.Dispose();
+            this.vPanelArbo.Controls.Clear();
         }
 
         /// <summary>
