@@ -205,7 +205,7 @@ namespace LanveTo.GrilleNiveau
             PopGrilleNiveau.Liste = Liste;
             PopGrilleNiveau.EvGrilleNiveau += new EventHandler<EventArgsGrilleNiveau>(popGrilleNiveau_EvGrilleNiveau);
             // Places the popup just under the button, in screen coordinates.
-            Point point = PointToScreen(new Point(0, Bottom));
+            Point point = PointToScreen(new Point(0, Height));
 
             popupWindowHelper.ShowPopup(FindForm(), PopGrilleNiveau, point);
         }
