@@ -164,7 +164,7 @@ namespace LanveTo.Saison
             PopSaison pop = new PopSaison();
             pop.Liste = Liste;
             pop.EvGrilleSaison += popSaison_EvGrilleSaison;
-            Point pt = PointToScreen(new Point(0, 0 + Bottom));
+            Point pt = PointToScreen(new Point(0, 0 + Height));
             popupWindowHelper.ShowPopup(this.FindForm(), pop, pt);
         }
 
