@@ -92,9 +92,14 @@ namespace LanveTo
 					{
 						// This handler runs on the search thread, so the popup has to be updated
 						// through BeginInvoke.
+						FoundObjects Snapshot = new FoundObjects();
+						foreach (FoundableObject Item in FoundObjects)
+						{
+							Snapshot.Add(Item);
+						}
 						_Parent.BeginInvoke((ThreadStart)delegate()
 						{
-							_Parent.ShowResults(FoundObjects);
+							_Parent.ShowResults(Snapshot);
 						});
 						_LastResultsShown = DateTime.Now;
 					}
