@@ -180,7 +180,7 @@ namespace LanveTo
         }
         // MaximumSize of zero height means no limit, so this raises the limit only when one is set
         // and would block the new height.
-        if (this._WinParent.MaximumSize.Height < this._WinParent.Height + Decalage)
+        if (this._WinParent.MaximumSize.Height != 0 && this._WinParent.MaximumSize.Height < this._WinParent.Height + Decalage)
         {
           this._WinParent.MaximumSize = new Size(this._WinParent.MaximumSize.Width, this._WinParent.Height + Decalage);
         }
@@ -257,7 +257,7 @@ namespace LanveTo
         {
           this._WinParent.MinimumSize = new Size(this._WinParent.MinimumSize.Width, this._WinParent.Height + Decalage);
         }
-        if (this._WinParent.MaximumSize.Height < this._WinParent.Height + Decalage)
+        if (this._WinParent.MaximumSize.Height != 0 && this._WinParent.MaximumSize.Height < this._WinParent.Height + Decalage)
         {
           this._WinParent.MaximumSize = new Size(this._WinParent.MaximumSize.Width, this._WinParent.Height + Decalage);
         }
@@ -281,7 +281,7 @@ namespace LanveTo
           {
             CC.MinimumSize = new Size(CC.MinimumSize.Width, CC.Height + Decalage);
           }
-          if (CC.MaximumSize.Height < CC.Height + Decalage)
+          if (CC.MaximumSize.Height != 0 && CC.MaximumSize.Height < CC.Height + Decalage)
           {
             CC.MaximumSize = new Size(CC.MaximumSize.Width, CC.Height + Decalage);
           }
@@ -312,10 +312,10 @@ namespace LanveTo
       if (T is Form)
       {
         this._WinParent = (Form)T ;
-        // The window starts in normal mode. _OldCheched is set to true afterwards so that the next
+        // The window starts in normal mode. _OldCheched is set to false afterwards so that the next
         // switch to advanced counts as a real change and applies the width delta.
         this._ModeNormal() ;
-        this._OldCheched = true;
+        this._OldCheched = false;
         // Only VForm windows save and restore the chosen mode with their settings.
         if (this._WinParent is VForm)
         {
@@ -335,7 +335,8 @@ namespace LanveTo
 			VForm WFP = (VForm)this._WinParent;
 			// The mode is read under the window's save name, with key "TypeMode", defaulting to
 			// normal; the mode is then applied again explicitly.
-			this.Checked = (bool)Parametre.CurrentUser.ConfortParams.GetParamStruct(WFP.NomDeSauveGarde, "TypeMode", false);
+			if (Parametre.CurrentUser.ConfortParams != null)
+				this.Checked = (bool)Parametre.CurrentUser.ConfortParams.GetParamStruct(WFP.NomDeSauveGarde, "TypeMode", false);
       if (this.Checked)
       {
         this._ModeAvance() ;

@@ -127,6 +127,27 @@ namespace LanveTo.Tests
 		}
 
 		/// <summary>
+		/// The advanced button widens the window by DeltaWidth; back in normal mode the window has
+		/// its width again and still no height limit.
+		/// </summary>
+		[Fact]
+		public void LeBoutonAvanceRendLaLargeurSansBornerLaFenetre()
+		{
+			Form Fiche = new Form { Width = 500, Height = 400 };
+			Panel Normal = new Panel { Height = 50 }, Avance = new Panel { Height = 100 };
+			Fiche.Controls.Add(Normal);
+			Fiche.Controls.Add(Avance);
+			VBAvancer Bouton = new VBAvancer { Normal = Normal, Avance = Avance, DeltaWidth = 100 };
+			Fiche.Controls.Add(Bouton);
+			Bouton.Checked = true;
+			Assert.Equal(600, Fiche.Width);
+			Bouton.Checked = false;
+			Assert.Equal(500, Fiche.Width);
+			Assert.Equal(0, Fiche.MaximumSize.Height);
+			Fiche.Dispose();
+		}
+
+		/// <summary>
 		/// A click on a star gives the note (20 a star); a second click on it clears it.
 		/// </summary>
 		[Fact]
