@@ -376,7 +376,8 @@ namespace LanveTo
 
 		void Renomage_Click(object sender, EventArgs e)
 		{
-			SelectedItems[0].BeginEdit();
+			if (SelectedItems.Count > 0)
+				SelectedItems[0].BeginEdit();
 		}
 
 		void newDir_Click(object sender, EventArgs e)
@@ -576,6 +577,7 @@ namespace LanveTo
 			if (e.Item is ListViewItem)
 			{
 				CategoryPath item = (CategoryPath)((ListViewItem)e.Item).Tag;
+				if (item == null) return;
 				// A folder has no Object and can always be dragged. An item can be dragged only
 				// when it is editable.
 				if (item.Object == null)
@@ -647,7 +649,7 @@ namespace LanveTo
 				ListViewItem item = LContentDroped[i];
 				// Each entry is checked separately. Entries that fail the check stay where they
 				// are.
-				if (((CategoryPath)item.Tag).Object.IsEditable && ((CategoryPath)item.Tag).IsEnabled)
+				if (IsEditable(item) && item.Tag != itemrecept.Tag)
 				{
 					CategoryPath cpregenerate = (CategoryPath)item.Tag;
 					CategoryPath Container = cpregenerate.Parent;
@@ -774,7 +776,7 @@ namespace LanveTo
 		void VListViewIcones_ApresLectureXml(object sender, System.EventArgs e)
 		{
 			VForm frm = (VForm)FindForm();
-			if (frm != null)
+			if (frm != null && Parametre.CurrentUser.ConfortParams != null)
 			{
 				// Settings are keyed by the form's type name, so all windows of the same class
 				// share them.
