@@ -364,7 +364,11 @@ namespace ObnoTor
                 try
                 {
                     // This only checks that the text parses. A failure resets the date to now,
-                    // which also clears the bad entry.
+                    // which also clears the bad entry. An empty box (a cleared date) and the
+                    // formatted current date are kept as they are.
+                    if (vSaisieText.Text.Trim().Length == 0 || _FormatDate.Length != 0 && vSaisieText.Text ==
+                        FormatString.Style(string.Format("{0:" + _FormatDate + "}", _Date)))
+                        return;
                     if (MoisAnnee == false)
                     {
                         API.FormatDate.GetDate(vSaisieText.Text.Trim().ToLower());

@@ -202,6 +202,25 @@ namespace ObnoTor.Tests
         }
 
         [Fact]
+        public void LeavingTheDateBoxKeepsAFormattedDateAndAClearedOne()
+        {
+            VForm f = new VForm();
+            AvDate d = new AvDate();
+            f.Controls.Add(d);
+            WindowsManager.Manager.Open(null, f);
+            d.FormatDate = "MMMM yyyy";
+            d.Date = new DateTime(2024, 3, 1);
+            MethodInfo quitte = typeof(AvDate).GetMethod("AvDate_Leave", BindingFlags.NonPublic | BindingFlags.Instance);
+            quitte.Invoke(d, new object[] { d, EventArgs.Empty });
+            Assert.Equal(new DateTime(2024, 3, 1), d.Date);
+
+            d.MoisAnnee = true;
+            Assert.True(d.SetDate(""));
+            quitte.Invoke(d, new object[] { d, EventArgs.Empty });
+            Assert.Equal(DateTime.MinValue, d.Date);
+        }
+
+        [Fact]
         public void CalendarButtonOpensTheCalendarUnderTheBoxAndThePickedDayIsTaken()
         {
             VForm f = new VForm();
