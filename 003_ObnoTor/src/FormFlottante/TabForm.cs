@@ -1151,7 +1151,7 @@ namespace ObnoTor.FormFlottante
                     NomDeSauveGarde = this.GetType().ToString() + _Titre + this.Name;
                 }
                 UtilisateurParam userPrm = Parametre.CurrentUser.ConfortParams;
-                // Saving is skipped when no user parameters exist. loadEncre has no such check.
+                // Saving is skipped when no user parameters exist. loadEncre skips reading likewise.
                 if (userPrm != null)
                 {
                     userPrm.SetParam(NomDeSauveGarde, "ModeFenetre", this.ModeFenetre.ToString());
@@ -1230,7 +1230,10 @@ namespace ObnoTor.FormFlottante
                 // Defaults to "False" when nothing is saved, so a first run docks. When SauvePos
                 // is false or the program is in design mode, the empty string is returned instead,
                 // which also means docked.
-                modeFlottant = (string)userPrm.GetParam(NomDeSauveGarde, "ModeFenetre", "False");
+                if (userPrm != null)
+                {
+                    modeFlottant = (string)userPrm.GetParam(NomDeSauveGarde, "ModeFenetre", "False");
+                }
             }
             return modeFlottant;
         }
