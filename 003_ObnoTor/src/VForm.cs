@@ -369,7 +369,8 @@ namespace ObnoTor
 
                     if (DefautParamUser != null)
                     {
-                        ParamUser = Parametre.CurrentUser.ConfortParams.GetParamStruct(NomDeSauveGarde, "ParamUser", DefautParamUser);
+                        ParamUser = Parametre.CurrentUser.ConfortParams == null ? DefautParamUser
+                            : Parametre.CurrentUser.ConfortParams.GetParamStruct(NomDeSauveGarde, "ParamUser", DefautParamUser);
                     }
 
                     if (ApresLectureXml != null)
@@ -756,7 +757,14 @@ namespace ObnoTor
                         // Position is saved before the event handlers are removed and the
                         // references are cleared, because saving reads ListSauveControl and the
                         // Owner-related state.
-                        SauvePosForm();
+                        try
+                        {
+                            SauvePosForm();
+                        }
+                        catch (Exception es)
+                        {
+                            logger.RensarenLogs.logs.AddError(es);
+                        }
                         Parametre.CurrentUser.EventLoad -= Params_EventLoad;
                         Parametre.CurrentUser.EventSauv -= Params_EventSauv;
 
@@ -918,8 +926,10 @@ namespace ObnoTor
                     LoadPosForm();
                     _UniqueLoad = false;
                 }
-                // The handlers are added on every show and removed once in VForm_Closed. Showing
-                // the same instance several times therefore adds them several times.
+                // The handlers are removed before being added on every show and removed in
+                // VForm_Closed, so showing the same instance several times keeps one subscription.
+                Parametre.CurrentUser.EventLoad -= Params_EventLoad;
+                Parametre.CurrentUser.EventSauv -= Params_EventSauv;
                 Parametre.CurrentUser.EventLoad += Params_EventLoad;
                 Parametre.CurrentUser.EventSauv += Params_EventSauv;
             }
@@ -1124,6 +1134,8 @@ namespace ObnoTor
                     LoadPosForm();
                     _UniqueLoad = false;
                 }
+                Parametre.CurrentUser.EventLoad -= Params_EventLoad;
+                Parametre.CurrentUser.EventSauv -= Params_EventSauv;
                 Parametre.CurrentUser.EventLoad += Params_EventLoad;
                 Parametre.CurrentUser.EventSauv += Params_EventSauv;
             }
@@ -1139,6 +1151,8 @@ namespace ObnoTor
                     LoadPosForm();
                     _UniqueLoad = false;
                 }
+                Parametre.CurrentUser.EventLoad -= Params_EventLoad;
+                Parametre.CurrentUser.EventSauv -= Params_EventSauv;
                 Parametre.CurrentUser.EventLoad += Params_EventLoad;
                 Parametre.CurrentUser.EventSauv += Params_EventSauv;
             }
@@ -1154,6 +1168,8 @@ namespace ObnoTor
                     LoadPosForm();
                     _UniqueLoad = false;
                 }
+                Parametre.CurrentUser.EventLoad -= Params_EventLoad;
+                Parametre.CurrentUser.EventSauv -= Params_EventSauv;
                 Parametre.CurrentUser.EventLoad += Params_EventLoad;
                 Parametre.CurrentUser.EventSauv += Params_EventSauv;
             }
