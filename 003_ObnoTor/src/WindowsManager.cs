@@ -61,7 +61,7 @@ namespace ObnoTor
             {
                 ArrayList withQualifiedName = new ArrayList();
                 foreach (var Window in _windows)
-                    if (Window.GetType().AssemblyQualifiedName == QualifiedName)
+                    if (Window.GetType().FullName == QualifiedName || Window.GetType().AssemblyQualifiedName == QualifiedName)
                         withQualifiedName.Add(Window);
 
                 // Returns an empty array, never null, when no window matches, so callers can test
@@ -169,6 +169,8 @@ namespace ObnoTor
                 Form[] Windows = Search(QualifiedName);
                 if (Windows.Length > 0)
                 {   // Il y a déjà des fenêtres ouvertes
+                    if (Windows[0].InvokeRequired)
+                        return Windows[0].Invoke(new CreateFormAssemblyOpenDelegate((Name, Owner) => Open(Owner, Name, false)), new object[] { QualifiedName, Parent }) as Form;
                     Windows[0].BringToFront();
                     Windows[0].Visible = true;
                     return Windows[0];
@@ -200,6 +202,8 @@ namespace ObnoTor
                 Form[] Windows = Search(WindowType);
                 if (Windows.Length > 0)
                 {   // Il y a déjà des fenêtres ouvertes
+                    if (Windows[0].InvokeRequired)
+                        return Windows[0].Invoke(new CreateFormTypeOpenDelegate((Kind, Owner) => Open(Owner, Kind, false)), new object[] { WindowType, Parent }) as Form;
                     Windows[0].BringToFront();
                     Windows[0].Visible = true;
                     return Windows[0];
@@ -232,6 +236,10 @@ namespace ObnoTor
                 Window.Closing += new System.ComponentModel.CancelEventHandler(Window_Closing);
                 Window.Closed += new EventHandler(Window_Closed);
 
+                // The window is added before Show; a window closed from its own Load
+                // (WindowOpened cancelled) is then removed in Window_Closed.
+                _windows.Add(Window);
+
                 if (Parent == null)
                 {
                     Window.Owner = _main_window;
@@ -249,10 +257,6 @@ namespace ObnoTor
                         Window.Show();
                 }
 
-                // The window is added only after Show returns; a window closed from its own Load
-                // (WindowOpened cancelled) is removed in Window_Closed before this Add, and is
-                // then added here anyway.
-                _windows.Add(Window);
                 return Window;
             }
         }

@@ -362,6 +362,7 @@ namespace BaseSetup.Tests
 				new VReport.Renderer.PDF(Planche).Render(new TemplateObjet.ProgressTraitment(), Pdf);
 				Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(Pdf.ToArray(), 0, 4));
 			}
+			Apercu.Close();
 
 			// The field's "Libellé" list names the label queries of its brick; "Changer la donnée"
 			// lists the bricks by name, with none of the sheet's own elements the example computed on;

@@ -56,6 +56,8 @@ namespace BaseSetup.Tests
 				PluginManager.DefaultManager.AddPlugin(new PlugInfos(), true);
 				// As the client has it from bin/ (the report settings that the label sheets read).
 				PluginManager.DefaultManager.AddPlugin(new VReport.ParametresPlugin(), true);
+				// And the reports' settings, which the print preview reads (a class name that 037 has too).
+				PluginManager.DefaultManager.AddPlugin((Plugin)Activator.CreateInstance(Type.GetType("ManagedReports.PluginInfos, MReportDesigner", true)), true);
 				PluginManager.DefaultManager.SetParamsList(Parametre.Params.Set);
 				// As the client does after its plug-in scan (formRensaren: the built-in filter
 				// categories of the lists).
@@ -63,7 +65,8 @@ namespace BaseSetup.Tests
 				_PluginsEnregistres = true;
 			}
 			RepGestionBase.ParamStock.PathToLocalParams = Path.Combine(_Dossier, "local-params.xml");
-			Serveur = new ServeurDeTest();
+			// A licence whose label option lets the label designer edit (level 2).
+			Serveur = new ServeurDeTest("OptionCreateEtiquette", "2");
 			Serveur.Sql("UPDATE profil SET rights = '" + new string('Y', 420) + "'");
 			Serveur.Connexion();
 			Parametre.CurrentUser.Params = new RepGestionBase.ParamStock(Parametre.Params.Set).Load(new TemplateObjet.ProgressTraitment(), SGBDM.Replicateur.CurrentLicence, SGBDM.ListeConnexions, SGBDM.Replicateur.CurrentService.NoMagasin, SGBDM.Replicateur.CurrentUser.No_Profil);

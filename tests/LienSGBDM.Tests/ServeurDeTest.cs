@@ -26,7 +26,7 @@ namespace LienSGBDM.Tests
 		readonly string _Dir = Path.Combine(Path.GetTempPath(), "liensgbdm-tests-" + Guid.NewGuid().ToString("N"));
 		readonly JaldaNex.Tests.TestKeys _Keys = new JaldaNex.Tests.TestKeys();
 
-		public ServeurDeTest()
+		public ServeurDeTest(string OptionName = null, string OptionValue = null)
 		{
 			Url = _Admin.Clone();
 			Url.Path = _Admin.Path + "_liensgbdm_" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -37,7 +37,7 @@ namespace LienSGBDM.Tests
 			Sql("INSERT INTO internaldatas VALUES ('BDDNUR', '3')");
 
 			Directory.CreateDirectory(Path.Combine(_Dir, "licence"));
-			File.WriteAllText(Path.Combine(_Dir, "licence", "licence.xml"), JaldaNex.Tests.TestKeys.Licence("T-1", 2));
+			File.WriteAllText(Path.Combine(_Dir, "licence", "licence.xml"), JaldaNex.Tests.TestKeys.Licence("T-1", 2, OptionName, OptionValue));
 			// RepConfig.ListenPort is a short: a free port below 32768.
 			for (Port = 20000 + new Random().Next(10000); ; Port++)
 			{

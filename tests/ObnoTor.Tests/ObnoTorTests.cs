@@ -154,6 +154,19 @@ namespace ObnoTor.Tests
         }
 
         [Fact]
+        public void WindowsManagerFindsAWindowOpenedByNameAndForgetsOneWhoseOpeningIsCancelled()
+        {
+            Form a = WindowsManager.Manager.Open(null, "ObnoTor.VForm", false);
+            Assert.Same(a, WindowsManager.Manager.Open(null, "ObnoTor.VForm", false));
+
+            WindowsManagerStdEventHandler refuse = delegate(Form w, out bool Cancel) { Cancel = w is Fiche; };
+            WindowsManager.Manager.WindowOpened += refuse;
+            try { WindowsManager.Manager.Open(null, typeof(Fiche), false); }
+            finally { WindowsManager.Manager.WindowOpened -= refuse; }
+            Assert.Empty(WindowsManager.Manager.Search(typeof(Fiche)));
+        }
+
+        [Fact]
         public void AlterMenuUIBuildsTheTreeAndTheRightsCheckHidesWhatFails()
         {
             VMainMenu menu = new VMainMenu();
