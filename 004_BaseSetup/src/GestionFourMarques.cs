@@ -82,11 +82,13 @@ namespace BaseSetup
         }
 
         /// <summary>
-        /// Bound only in the supplier branch, so _Parent is a ParamFournisseursModif here.
+        /// Bound only in the supplier branch; does nothing once _Parent is no longer a ParamFournisseursModif.
         /// </summary>
         void Browse_ApresConstructionListe(object sender, Listes.EventBrowseArgs e)
         {
             ParamFournisseursModif win = _Parent as ParamFournisseursModif;
+            if (win == null)
+                return;
             // Keeps the supplier's default brand in step with the list. The first listed brand
             // becomes the default when none is set, and a default that is set but absent from an
             // empty list is added back to it.
