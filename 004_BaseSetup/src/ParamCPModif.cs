@@ -74,9 +74,9 @@ namespace BaseSetup
                 new VCtrlHotSpot(this.AvRechFilePays, 150994945);
                 flag = false;
             }
-            // Zero is accepted as "no position". Otherwise the latitude must lie between 0 and 90,
-            // so negative latitudes are rejected even though they are valid coordinates.
-            if ((decimal.Compare(this.schemaNumericUpDownLat.Value, 0.0M) != 0) && ((decimal.Compare(this.schemaNumericUpDownLat.Value, 0.0M) < 0) || (decimal.Compare(this.schemaNumericUpDownLat.Value, 90M) > 0)))
+            // Zero is accepted as "no position". Otherwise the latitude must lie between -90 and
+            // 90.
+            if ((decimal.Compare(this.schemaNumericUpDownLat.Value, 0.0M) != 0) && ((decimal.Compare(this.schemaNumericUpDownLat.Value, -90M) < 0) || (decimal.Compare(this.schemaNumericUpDownLat.Value, 90M) > 0)))
             {
                 new VCtrlHotSpot(this.schemaNumericUpDownLat, 150995027);
                 flag = false;
@@ -211,6 +211,7 @@ namespace BaseSetup
             this.schemaNumericUpDownLat.Increment = new decimal(new int[] { 1, 0, 0, 0x40000 });
             this.schemaNumericUpDownLat.Location = new System.Drawing.Point(0x7a, 0x98);
             this.schemaNumericUpDownLat.Name = "schemaNumericUpDownLat";
+            this.schemaNumericUpDownLat.Negatif = true;
             this.schemaNumericUpDownLat.Size = new System.Drawing.Size(0x99, 20);
             this.schemaNumericUpDownLat.TabIndex = 11;
             this.vLabelLat.AutoSize = true;
@@ -382,8 +383,8 @@ namespace BaseSetup
             // the parse.
             if (SqlData[6] != "")
             {
-                // decimal.Parse uses the current culture, so a stored value written with a dot is
-                // read differently under a culture that uses a comma as the decimal separator.
+                // The value is the text that the load made of the decimal with the current
+                // culture, so it is parsed back with that same culture.
                 this.schemaNumericUpDownLat.Value = decimal.Parse(SqlData[6]);
             }
             if (SqlData[7] != "")
