@@ -413,11 +413,11 @@ namespace BaseSetup
 			
 			long numeroFournisseur;
 			// If NumFourn does not parse, numeroFournisseur stays 0, so the filter becomes
-			// "no_fournisseur = 0".
+			// "f.no_fournisseur = 0".
 			long.TryParse(NumFourn, out numeroFournisseur);
 			// Building the clause from the parsed long keeps it purely numeric, whatever text was
 			// passed in.
-			this.browse.SqlAddWhere = "no_fournisseur = " + numeroFournisseur;
+			this.browse.SqlAddWhere = "f.no_fournisseur = " + numeroFournisseur;
 		}
     }
 }
