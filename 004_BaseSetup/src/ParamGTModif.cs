@@ -688,16 +688,15 @@ namespace BaseSetup
 		private void ResizeBrowse1()
 		{
 			this.SuspendLayout();
-			// This runs each time the scrollbar visibility changes, so the height alternates
-			// between adding and removing the bar height. A call with no real change would still
-			// shift the height by that amount.
+			// This runs each time the scrollbar visibility changes, so the height is rebuilt from
+			// the header and row sizes, and the bar height is added only when the bar is shown.
 			if (this.browse1.IsHScrollVisible())
 			{
-				this.browse1.Height += this.browse1.HauteurScrollBarH;
+				this.browse1.Height = this.browse1.TailleHeader + this.browse1.Tailleligne + this.browse1.DistanceAvecleBord * 2 + 2 + this.browse1.HauteurScrollBarH;
 			}
 			else
 			{
-				this.browse1.Height -= this.browse1.HauteurScrollBarH;
+				this.browse1.Height = this.browse1.TailleHeader + this.browse1.Tailleligne + this.browse1.DistanceAvecleBord * 2 + 2;
 			}
 			this.vPanel1.Height = this.browse1.Top + this.browse1.Height + 5;
 			this.ResumeLayout();
@@ -777,11 +776,11 @@ namespace BaseSetup
 				if (IsInCreation)
 				{
 					// A new grid has no internal number yet, so only the group filter is applied.
-					browseGTCompat.SqlAddWhere = string.Format("gt.no_groupe_taille = '{0}'", SqlQuote(avRecherche1.Choix));
+					browseGTCompat.SqlAddWhere = string.Format("gt.quarantaine = 0 AND gt.no_groupe_taille = '{0}'", SqlQuote(avRecherche1.Choix));
 				}
 				else
 				{
-					browseGTCompat.SqlAddWhere = string.Format("gt.no_groupe_taille = '{0}' AND gt.no_grille_taille <> '{1}'", SqlQuote(avRecherche1.Choix), SqlQuote(_Grille_Taille.No_Interne));
+					browseGTCompat.SqlAddWhere = string.Format("gt.quarantaine = 0 AND gt.no_groupe_taille = '{0}' AND gt.no_grille_taille <> '{1}'", SqlQuote(avRecherche1.Choix), SqlQuote(_Grille_Taille.No_Interne));
 				}
 				browseGTCompat.GeneListe();
 			}
