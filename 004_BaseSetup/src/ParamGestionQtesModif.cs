@@ -456,6 +456,10 @@ namespace BaseSetup
                                 while (SqlDataResult.DataReader.Read())
                                 {
                                     Reader.CancelCheck();
+                                    if (SqlDataResult.DataReader.IsDBNull(0))
+                                    {
+                                        continue;
+                                    }
                                     TListe_Grille_Qte TListe_Grille_Qte = new TListe_Grille_Qte();
                                     TListe_Grille_Qte.Ordre = SqlDataResult.DataReader.GetInt32(0);
                                     TListe_Grille_Qte.Qt_Liv = SqlDataResult.DataReader.GetInt32(1);
@@ -504,6 +508,9 @@ namespace BaseSetup
                         if (_DicListTailles.Count == 0)
                         {
                             new VCtrlHotSpot(avRechercheGroupeGT, 150994990);
+                            vLabelGT.Enabled = false;
+                            avGT1.Enabled = false;
+                            listeAvecBouton1.Enabled = false;
                             return;
                         }
 

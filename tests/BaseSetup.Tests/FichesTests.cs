@@ -120,5 +120,27 @@ namespace BaseSetup.Tests
 			_S.Relire(Relue, Fiche.GetActiveReference());
 			Assert.Equal("lille " + Sorte, Texte(Relue, Champ).Text.ToLower());
 		}
+
+		/// <summary>
+		/// A stored quantity grid that has no quantities yet opens with "Modifier" on its row of
+		/// quantities.
+		/// </summary>
+		[Fact]
+		public void UneGrilleDeQuantitesSansQuantiteSeRelit()
+		{
+			_S.Sql("INSERT INTO groupe_taille (no_groupe_taille, libelle) VALUES (5, 'vêtements')");
+			_S.Sql("INSERT INTO grille_taille (no_grille_taille, libelle, no_groupe_taille) VALUES (50, 'tailles', 5)");
+			_S.Sql("INSERT INTO libtaille (no_libtaille, libelle, ordre, no_grille_taille) VALUES (501, 's', 1, 50)");
+			_S.Sql("INSERT INTO grille_qte (no_grille_qte, no_groupe_taille, libelle) VALUES (60, 5, 'lot')");
+			Form Liste = _S.Ouvrir(typeof(ParamGestionQtes));
+			Browse.Browse b = Session.Champ<Browse.Browse>(Liste, "browse");
+			Assert.True(Session.Attendre(() => b.Items.Count == 1), "liste " + Session.Journal);
+			b.Selected = 0;
+			Assert.True(Session.Attendre(() => Session.Champ<Button>(Liste, "vButtonModify").Enabled), "liste " + Session.Journal);
+			object Fiche = _S.Creer(Liste, "vButtonModify").GetContain();
+			// Its row of quantities is shown.
+			BListView Grille = Session.Champ<BListView>(Fiche, "listeAvecBouton1");
+			Assert.True(Session.Attendre(() => Grille.Items.Count == 1), "grille " + Session.Journal);
+		}
 	}
 }
