@@ -499,7 +499,7 @@ namespace Browse
 					// adds its symbol, the second field that PPrix reads.
 					if (a != null && alias.Length != 0 && alias[0].Length != 0)
 						a.ChampSQL += String.Format(", {0}.symbole", alias[0].Trim());
-					Column.FormatChamp	= Listes.ColumnCasing.Nom;
+					Column.FormatChamp	= Listes.ColumnCasing.Prix;
 					Column.procStyle	= RepCommon.ProcedureFormatage.PPrix;
 					break;
 #endregion
