@@ -117,10 +117,11 @@ namespace Browse
                 {
                     BListViewItem NewLigne = new BListViewItem(NbDataItem);
 
-                    // A negative Index appends at the end; any other value inserts at that
-                    // position, and the same Index is used for the selection below.
+                    // A negative Index appends at the end; any other value inserts at the
+                    // matching visible position, and the same position is used for the selection below.
+                    int RowIndex = IndexVisible(Index);
                     if (Index >= 0)
-                        Items.Insert(Index, NewLigne);
+                        Items.Insert(RowIndex, NewLigne);
                     else
                         Items.Add(NewLigne);
 
@@ -139,7 +140,7 @@ namespace Browse
                     {
                         // When appending, the new row is the last item, so its position is
                         // Items.Count - 1.
-                        Selected = Index >= 0 ? Index : Items.Count - 1;
+                        Selected = Index >= 0 ? RowIndex : Items.Count - 1;
                         SelectReference = ClassWrite;
                     }
 
@@ -206,6 +207,20 @@ namespace Browse
 
             }
 
+        }
+
+        private int IndexVisible(int Index)
+        {
+            if (Index < 0 || ControleLigneParLigne == null) return Index;
+            int Position = 0, Visible = 0;
+            foreach (TClassWrite Element in _ClassWrites)
+            {
+                if (Position++ >= Index) break;
+                bool AfficherLigne = true;
+                ControleLigneParLigne(this._ClassWrites, Element, ref AfficherLigne);
+                if (AfficherLigne) Visible++;
+            }
+            return Visible;
         }
 
         /// <summary>
