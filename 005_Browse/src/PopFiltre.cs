@@ -126,6 +126,13 @@ namespace Browse
             Invalidate();
         }
 
+        private void SetBrush(Brush brush)
+        {
+            if (_MyBrush != null)
+                _MyBrush.Dispose();
+            _MyBrush = brush;
+        }
+
         /// <summary>
         /// Updates for filter.
         /// </summary>
@@ -296,7 +303,7 @@ namespace Browse
                                 if ((this._OldBackColor != Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1)
                                     || (this._OldBackColor2 != Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne2) || (this._OldDisplayRectangle != this.DisplayRectangle))
                                 {
-                                    this._MyBrush = new LinearGradientBrush(this.DisplayRectangle, Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne2, Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1, 45, false);
+                                    SetBrush(new LinearGradientBrush(this.DisplayRectangle, Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne2, Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1, 45, false));
 
                                     this._OldBackColor = Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1;
                                     this._OldBackColor2 = Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne2;
@@ -304,18 +311,18 @@ namespace Browse
                                 }
                             }
                             else
-                                _MyBrush = new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1);
+                                SetBrush(new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1));
                         else
-                            _MyBrush = new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1);
+                            SetBrush(new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1));
                     }
                     else
                     {
-                        _MyBrush = new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1);
+                        SetBrush(new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1));
                     }
                 }
                 else
                 {
-                    _MyBrush = new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1);
+                    SetBrush(new SolidBrush(Parametre.CurrentUser.Params.Theme.ParamsCouleurLigne1));
                 }
             }
             else
@@ -329,16 +336,16 @@ namespace Browse
                 if (DisplayRectangle.Width > 0)
                     if (this.DisplayRectangle.Height > 0)
                     {
-                        _MyBrush = new LinearGradientBrush(this.DisplayRectangle, _BackColor2, _BackColor1, _VibesNo, false);
+                        SetBrush(new LinearGradientBrush(this.DisplayRectangle, _BackColor2, _BackColor1, _VibesNo, false));
 
                         this._OldBackColor = _BackColor1;
                         this._OldBackColor2 = _BackColor2;
                         this._OldDisplayRectangle = this.DisplayRectangle;
                     }
                     else
-                        _MyBrush = new SolidBrush(this.BackColor);
+                        SetBrush(new SolidBrush(this.BackColor));
                 else
-                    _MyBrush = new SolidBrush(this.BackColor);
+                    SetBrush(new SolidBrush(this.BackColor));
             }
 
             // Outline with rounded top corners and an open bottom edge, drawn with the same path
@@ -356,6 +363,9 @@ namespace Browse
             pevent.Graphics.DrawLine(pen, Height / 2 + 1, 0, Width - Height / 2 - 2, 0);//ligne du haut
             pevent.Graphics.DrawArc(pen, Width - Height - 1, 0, this.Height, this.Height, -90, 90);//arc 2
             pevent.Graphics.DrawLine(pen, Width - 1, Height / 2 - 2, Width - 1, Height);//ultime ligne vers le bas
+
+            pen.Dispose();
+            gp.Dispose();
 
         } 
 
