@@ -130,7 +130,7 @@ namespace CronDesigner.CronTabConfControls
 
             // Only a fresh pick from the list replaces the file name; reloading saved settings
             // passes false so the saved name is kept.
-            if (ReplaceTitle == true)
+            if (ReplaceTitle == true && selectedReport != null)
             {
                 cronReportConfig1.Filename = LoadPack.StringLangFormat(cronReportConfig1.RenderCulture, "{0} du {1}", selectedReport.Title[cronReportConfig1.RenderCulture], "{y}-{m}-{d}-{h}-{i}");
             }
