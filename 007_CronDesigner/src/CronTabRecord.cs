@@ -989,11 +989,12 @@ namespace CronDesigner
 			avRechFile1.Choix	= _Tache.NoReplicateur;
 			avRechFile2.Choix	= _Tache.NoProfil;
 
-			// The handler is detached while the stored name is written, so loading a record does
-			// not count as a user edit and a later task pick does not overwrite the name.
+			// The handler is detached while the stored name is written, and the name is then
+			// marked as set so that a later task pick does not overwrite the stored name.
 			vTextBox1.TextChanged	-= vTextBox1_TextChanged;
 
 			vTextBox1.Text	= _Tache.Libelle;
+			_HaveNameModify	= true;
 
 			vTextBox1.TextChanged	+= vTextBox1_TextChanged;
 
@@ -1537,7 +1538,8 @@ namespace CronDesigner
             {
                 // Leaving the options tab saves the control's state into the task so it is not
                 // lost when the control is rebuilt on the next visit.
-                _Tache.Config = ((ICronConfControl)tabPage2.Controls[0]).SaveToString();
+                if (tabPage2.Controls.Count > 0)
+                    _Tache.Config = ((ICronConfControl)tabPage2.Controls[0]).SaveToString();
             }
 
             PrepareData();

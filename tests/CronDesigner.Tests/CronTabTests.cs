@@ -173,6 +173,25 @@ namespace CronDesigner.Tests
 		}
 
 		/// <summary>
+		/// A stored task opened in its record keeps its own name when its task is picked again in
+		/// the list: the pick names only a record whose name was never set.
+		/// </summary>
+		[Fact]
+		public void UneTacheOuverteGardeSonNom()
+		{
+			Taches();
+			CronTabRecord Fiche = new CronTabRecord();
+			VForm Fenetre = Fiche.CreateRecordWindow(_Poste.Principale);
+			Fenetre.Owner = _Poste.Principale;
+			Fiche.LoadData("8");
+			Assert.True(PosteDeTest.Attendre(() => Fenetre.Visible), PosteDeTest.Journal.ToString());
+			LanveTo.Categoriseur Liste = PosteDeTest.Trouver<LanveTo.Categoriseur>(Fiche, "bListTasks");
+			Assert.True(Liste.SelectedEntry(Purge));
+			PosteDeTest.Cliquer(Liste.Controls.OfType<ListView>().Single());
+			Assert.Equal("purge du soir", PosteDeTest.Trouver<TextBox>(Fiche, "vTextBox1").Text.ToLower());
+		}
+
+		/// <summary>
 		/// The tab of the profile record (added by 050 to BaseSetup.ParamProfilsModif): loading a
 		/// profile lists that profile's tasks, but not its system ones.
 		/// </summary>
