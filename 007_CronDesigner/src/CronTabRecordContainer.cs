@@ -51,8 +51,8 @@ namespace CronDesigner
         /// </summary>
         private void vButtonOk_Click(object sender, EventArgs e)
         {
-            // Any exception from SaveData is logged and swallowed; the button's DialogResult of OK
-            // still applies, so the window may close even when the save failed.
+            // Any exception from SaveData is logged and the DialogResult is reset to None,
+            // so the window stays open when the save failed.
             try
             {
                 // With no Child the click saves nothing and only lets the OK DialogResult take
@@ -65,6 +65,7 @@ namespace CronDesigner
             catch (Exception exc)
             {
                 RensarenLogs.logs.AddEntry(LogType.Error, exc);
+                DialogResult = DialogResult.None;
             }
         }
 
