@@ -239,6 +239,7 @@ namespace CronDesigner.LocalControls
 				vPdf.Checked = CAR.ExportPDF;
 				vCSV.Checked = CAR.ExportCSV;
 				avComboBoxEnumPageSize.SelectedItem = CAR.PageSize;
+				avComboBoxEnumSF.SelectedItem = CAR.SpecialFormat;
 				FilterComponent.XMLFilter = CAR.Filters;
 				FilterComponentComparative.XMLFilter = CAR.ComparativeFilters;
 				// The CSV box is enabled only when the licence option reads "1"; its checked state
