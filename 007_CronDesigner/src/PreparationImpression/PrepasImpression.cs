@@ -534,7 +534,7 @@ namespace CronDesigner.PreparationImpression
                 Microsoft.Win32.RegistryKey ShellExt = Reader.OpenSubKey("ShellExtensions", false);
                 // A trailing backslash is added so the executable name can be appended below.
                 Path2App = ShellExt.GetValue("SetupPath", "").ToString() + @"\";
-                if (Path2App != "")
+                if (Path2App != @"\")
                 {
                     try
                     {
@@ -728,7 +728,7 @@ namespace CronDesigner.PreparationImpression
                                 bool o = false;
                                 string Path2App_Foxit = DetectFoxitReader(ref o);
 
-                                if (o)
+                                if (o && Path2App_Foxit != "")
                                 {
                                     // créer un nom aléatoire pour éviter d'effacer un fichier avec le même nom utilisé par un autre programme ou l'utilisateur
                                     string Nomfic = Path.GetRandomFileName();
