@@ -490,10 +490,10 @@ namespace CronDesigner.TransfertCumule
 				this.vCheckBoxTPH.Checked = oOptions.TaxeHabillement;
 				avComboBoxEnumTitre.SelectedItem = oOptions.Titre;
 				avComboBoxEnumTri.SelectedItem = oOptions.Tri;
-				// Split on '\n' keeps any '\r' on each line; Lines joins them back with
+				// Split on "\r\n" or '\n' so no '\r' stays on a line; Lines joins them back with
 				// Environment.NewLine, so the text round-trips without doubled breaks. A null Txt
 				// would throw here.
-				this.vTextBoxFP.Lines = oOptions.Txt.Split('\n');
+				this.vTextBoxFP.Lines = oOptions.Txt.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 				this.vCheckBoxTitrePrix.Checked = oOptions.UtiliserLibellePrix;
 				vNumericUpDownTaxe.Value = oOptions.ValeurTaxeHabillement;
 				frontEndFilterComponent1.XMLFilter = oOptions.XMLFilters;
