@@ -427,6 +427,7 @@ namespace FicheStock
 				if (_PreLec)
 				{
 					// On met à jour les données
+					_CacheRefTable = "";
 					UpdateData();
 				}
 				browse2.RefreshColumns();
