@@ -124,11 +124,11 @@ namespace FicheStock
             switch (vComboBox1.SelectedIndex)
             {
                 case 2://Saison
-                    WhereQuery += " AND e.flag_type < '" + 258 + "'";
+                    WhereQuery += " AND e.flag_type < '" + 256 + "'";
 
                     break;
                 case 1://Réassort
-                    WhereQuery += " AND e.flag_type >= '" + 258 + "'";
+                    WhereQuery += " AND e.flag_type >= '" + 256 + "'";
                     break;
             }
             // Magasin
@@ -308,7 +308,7 @@ namespace FicheStock
                     object[] flags = (object[]) e.Items[index].data[browseColumnHeader3.Index].Donnee;
 
                     // A flag_type with bit 256 clear counts as saison. UpdateData applies the same
-                    // split in SQL as flag_type < 258 against >= 258.
+                    // split in SQL as flag_type < 256 against >= 256.
                     if ((Listes.BListView.ConvertEntier(flags[0]) & 256) == 0)
                     {
                         // saison

@@ -200,6 +200,27 @@ INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, code_ligne, date_liv) VALU
 INSERT INTO detcde (no_detcde, no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa) VALUES (1, 1, 1, 6, 0, 0, 10);", "Commande"), "100", "6");
 		}
 
+		/// <summary>
+		/// The réassort choice lists the orders of flag_type 256 (bit 256 set), as the grid
+		/// counts them, and no longer the saison ones.
+		/// </summary>
+		[Fact]
+		public void OngletCommandesReassortListeLesCommandesDeReassort()
+		{
+			using (Session S = new Session(Session.Modele + @"
+INSERT INTO entcde (no_entcde, no_collection, no_magasin, code_ent, flag_type, date_ent) VALUES (1, 1, 1, 100, 1, '2026-01-02'), (2, 1, 1, 101, 256, '2026-01-03');
+INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, code_ligne, date_liv) VALUES (1, 1, 1, 1, '2026-01-20'), (2, 2, 1, 1, '2026-01-20');
+INSERT INTO detcde (no_detcde, no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa) VALUES (1, 1, 1, 6, 0, 0, 10), (2, 2, 1, 3, 0, 0, 10);"))
+			{
+				TabForm Tab = Onglet(OuvrirFiche(S), "Commande");
+				Listes.BListView Liste = Session.Champ<Listes.BListView>(Tab, "browse2");
+				Contient(Lignes(Liste), "100", "101");
+				Session.Champ<ComboBox>(Tab, "vComboBox1").SelectedIndex = 1;
+				Assert.True(Session.Attendre(() => Liste.Items.Count < 2), Session.Journal.ToString());
+				Contient(Lignes(Liste), "101");
+			}
+		}
+
 		[Fact]
 		public void OngletReceptionsListeLesReceptionsDuModele()
 		{
