@@ -303,12 +303,12 @@ namespace FicheStock
                     CreatedSerie[i] = new VReport.Graphs.TypeDonnees.Serie(LoadPack.Translate(SerieName), "#0.00", VReport.Graphs.TypeGraphSerie.Histogramme);
 
                     StatToAdd[i].Clear();
-                    // The chart runs month by month from OnYear years before StartingDate, up to
-                    // but not including StartingDate. Months with no key in Indexes are plotted as
+                    // The chart runs month by month from the oldest month of the window up to and
+                    // including StartingDate. Months with no key in Indexes are plotted as
                     // 0.
-                    DateCourante = Datas.StartingDate.AddYears(-Datas.OnYear);
+                    DateCourante = Datas.StartingDate.AddMonths(1 - (Datas.OnYear * 12));
                     DateMax = Datas.StartingDate;
-                    while (DateCourante < DateMax)
+                    while (DateCourante <= DateMax)
                     {
                         string Index = DateCourante.Year + "-" + DateCourante.Month;
                         string PointDate = DateCourante.ToString("MMM") + " " + DateCourante.Year.ToString();
@@ -452,8 +452,9 @@ namespace FicheStock
 
                 // The lower bound is the first month of the window. For example, with StartingDate
                 // in March 2024 and OnYear = 2, AddMonths(-23) gives April 2022. The queries use
-                // '>' against this date.
-                string StartDate = RepCommon.StringSQL.FormatSQLDate(WorkData.StartingDate.AddMonths(1 - (WorkData.OnYear * 12)));
+                // '>=' against the first day of that month.
+                DateTime PremierMois = WorkData.StartingDate.AddMonths(1 - (WorkData.OnYear * 12));
+                string StartDate = RepCommon.StringSQL.FormatSQLDate(new DateTime(PremierMois.Year, PremierMois.Month, 1));
 
                 DateTime DateCourante = WorkData.StartingDate;
                 // Index n-1 is StartingDate's month and index 0 is the oldest month. AddQte relies
@@ -478,7 +479,7 @@ namespace FicheStock
                 StrReq.Append("SELECT date_part('year',e.date_vte) AS annee, date_part('month',e.date_vte) AS mois, SUM(d.qt_vte) ");
                 StrReq.Append("FROM detvte AS d LEFT JOIN ligvte AS l ON (d.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON (e.no_entvte = l.no_entvte) ");
                 StrReq.Append("LEFT JOIN critmod AS c ON (c.no_critmod = d.no_critmod) ");
-                StrReq.AppendFormat("WHERE e.date_vte > '{0}' ", StartDate);
+                StrReq.AppendFormat("WHERE e.date_vte >= '{0}' ", StartDate);
                 StrReq.AppendFormat("AND c.{0} = '{1}' {2}", WorkData.ReferenceType, WorkData.Reference, WorkData.Magasin);
                 StrReq.Append("GROUP BY annee, mois ORDER BY annee, mois");
 
@@ -486,7 +487,7 @@ namespace FicheStock
                 StrReqLiv.Append("SELECT\tdate_part('year', date_ent) AS annee, date_part('month', date_ent) AS mois, SUM(d.qt_liv) ");
                 StrReqLiv.Append("FROM detmvt AS d LEFT JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) LEFT JOIN entmvt AS e ON (e.no_entmvt = l.no_entmvt) ");
                 StrReqLiv.Append("LEFT JOIN critmod AS c ON (c.no_critmod = l.no_critmod) ");
-                StrReqLiv.AppendFormat("WHERE e.flag_type < 256 AND maj = 2 AND date_ent > '{0}' ", StartDate);
+                StrReqLiv.AppendFormat("WHERE e.flag_type < 256 AND maj = 2 AND date_ent >= '{0}' ", StartDate);
                 StrReqLiv.AppendFormat("AND c.{0} = '{1}' {2}", WorkData.ReferenceType, WorkData.Reference, WorkData.Magasin);
                 StrReqLiv.Append("GROUP BY annee, mois ORDER BY annee, mois");
 
@@ -494,7 +495,7 @@ namespace FicheStock
                 StrReqCde.Append("SELECT\tdate_part('year', date_ent) AS annee, date_part('month', date_ent) AS mois, SUM(d.qt_liv) ");
                 StrReqCde.Append("FROM detcde AS d LEFT JOIN ligcde AS l ON (l.no_ligcde = d.no_ligcde) LEFT JOIN entcde AS e ON (e.no_entcde = l.no_entcde) ");
                 StrReqCde.Append("LEFT JOIN critmod AS c ON (c.no_critmod = l.no_critmod) ");
-                StrReqCde.AppendFormat("WHERE e.flag_type < 256 AND maj = 2 AND date_ent > '{0}' ", StartDate);
+                StrReqCde.AppendFormat("WHERE e.flag_type < 256 AND maj = 2 AND date_ent >= '{0}' ", StartDate);
                 StrReqCde.AppendFormat("AND c.{0} = '{1}' {2}", WorkData.ReferenceType, WorkData.Reference, WorkData.Magasin);
                 StrReqCde.Append("GROUP BY annee, mois ORDER BY annee, mois");
 

@@ -309,6 +309,24 @@ INSERT INTO ligvte (no_ligvte, no_entvte, n_debit, flag) VALUES (1, 1, 7, 0);
 INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, statutvte, maj, date_vte) VALUES (1, 1, 1, 1, 2, 50, 0, 0, now());", "Ecoulement", "bListView1"), "2");
 		}
 
+		/// <summary>
+		/// A sale on the first day of the oldest month of the two years counts in that month: the
+		/// second Ventes row (the year before), first month column.
+		/// </summary>
+		[Fact]
+		public void OngletEcoulementCompteLePremierJourDuMoisLePlusAncien()
+		{
+			using (Session S = new Session(Session.Modele + @"
+INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, 1, 1, date_trunc('month', now()) - interval '23 months');
+INSERT INTO ligvte (no_ligvte, no_entvte, n_debit, flag) VALUES (1, 1, 7, 0);
+INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte, pvt, statutvte, maj, date_vte) VALUES (1, 1, 1, 1, 2, 50, 0, 0, date_trunc('month', now()) - interval '23 months');"))
+			{
+				Listes.BListView Liste = Session.Champ<Listes.BListView>(Onglet(OuvrirFiche(S), "Ecoulement"), "bListView1");
+				Lignes(Liste);
+				Assert.Equal(2, Convert.ToInt32(Liste.Items[3].data[1].donnee));
+			}
+		}
+
 		[Fact]
 		public void OngletLotsListeLesLotsDuModele()
 		{
