@@ -312,7 +312,7 @@ namespace FicheStock
 			else if((string)Liste.ChampDeReference == e.No_Reference)
 			{
 				
-				Liste.SetCustomData(0,Convert.ToInt64(e.No_SequencePhoto));
+				Liste.SetCustomData(0, e.No_SequencePhoto == "" ? 0L : Convert.ToInt64(e.No_SequencePhoto));
 				string no_exist = Liste.GetCustomData(0).ToString();
 				if(no_exist != "")
 					this.Diaporama1.NoDiaporama = Convert.ToInt64(no_exist);
@@ -1634,7 +1634,7 @@ namespace FicheStock
 		}
 		private void browse1_EventModification(object sender, Listes.BrowseEventDataArgs e)
 		{
-			int flag = Convert.ToInt32(browse1.GetCustomData(3));
+			int flag = Convert.ToInt32(browse1.GetCustomData(2)) & (int)RepCommon.TypeModeles.Mask;
 			if(flag > (int)RepCommon.TypeModeles.Lot)
 			{
 				MessageBox.Show(this, LoadPack.Translate("Ce type de modèle n'est pas modifiable!"), LoadPack.Translate("Information"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
