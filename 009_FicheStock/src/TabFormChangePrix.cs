@@ -279,8 +279,6 @@ namespace FicheStock
             // AddCritere already adds the criterion to the model and the filter and rebuilds the
             // list.
             this.AddCritere (critere);
-            avCritereManuelFiltre.AddCritere(critere);
-            this.listeDesPrix.GeneListeNonThread ();
         }
         #endregion
     }
