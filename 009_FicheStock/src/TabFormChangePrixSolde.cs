@@ -494,6 +494,7 @@ namespace FicheStock
         private void GenererAffichage(ref BListViewItem IndexDeSelection, BListViewItemCollection ItemsTrie)
         {
             if (_ManagePriceModele == null) return;
+            if (_TGrille_Taille == null) return;
             if (_CriteresList.Count == 0) return;
 
             foreach (InfosMagasin magasin in LienSGBDM.SGBDM.Magasins.GetMagasinsVisibleForLoadingProfil())
