@@ -20,7 +20,7 @@ namespace FicheStock.TabForms
             if (!Params.DesignMode)
             {
                 // The event is static, so subscribing holds this tab alive until Form_FormClosed
-                // removes it.
+                // or Dispose removes it.
                 FSMere.EvModificationDesMagasins += new EventHandler<FSMere.EventArgsListMagasin>(FSMere_EvModificationDesMagasins);
             }
         }
@@ -30,6 +30,10 @@ namespace FicheStock.TabForms
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && !Params.DesignMode)
+            {
+                FSMere.EvModificationDesMagasins -= new EventHandler<FSMere.EventArgsListMagasin>(FSMere_EvModificationDesMagasins);
             }
             base.Dispose(disposing);
         }
@@ -51,6 +55,7 @@ namespace FicheStock.TabForms
             // The form is looked up on first use and cached; this cast assumes the tab sits inside
             // an FSMere.
             if (_FS == null) { _FS = (FSMere)this.FindForm(); }
+            if (_FS == null) { return; }
             string Modele = _FS.GetSelectedModele();
             // An empty model means nothing is selected, so the report is left unchanged.
             if(Modele!=string.Empty)
