@@ -49,8 +49,9 @@ namespace PlugIns
                     if (s >= 64) { break; }
                     else s += 16;
             }
-            // If no size loaded at all, r stays null and the Width test below throws.
+            // If no size loaded at all, r stays null and nothing is returned.
             if (r == null) r = GetRawImage(64);
+            if (r == null) return null;
 
             // A stored image no larger than the request is returned as is, without padding;
             // anything larger is scaled into a new Size×Size bitmap.
@@ -85,7 +86,7 @@ namespace PlugIns
             }
             else
             {
-                // An empty base name leaves no images, so GetImage on such an icon throws.
+                // An empty base name leaves no images, so GetImage on such an icon returns null.
                 _Images = null;
             }
         }
