@@ -306,9 +306,9 @@ namespace PlugIns
 
                         foreach (Type type in asm.GetExportedTypes())
                         {
-                            // Only public non-abstract subclasses with a parameterless constructor
-                            // can be created; the others throw and end that file's loop.
-                            if (type.IsSubclassOf(typeof(Plugin)))
+                            // Abstract subclasses are skipped; other subclasses without a
+                            // parameterless constructor throw and end that file's loop.
+                            if (type.IsSubclassOf(typeof(Plugin)) && !type.IsAbstract)
                             {
                                 AddPlugin(Activator.CreateInstance(type) as Plugin, FullRegister);
                             }
