@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using RepCommon;
 using System.Data;
+using System.Globalization;
 using RepGestionSQL;
 
 namespace TechUtils
@@ -95,7 +96,9 @@ namespace TechUtils
                                             // strings are escaped (backslashes doubled, since the
                                             // script reads them as escapes), with newlines written as \n and
                                             // carriage returns dropped, so CRLF comes back as LF;
-                                            // any other type is quoted from its ToString text.
+                                            // floats use the invariant culture, binary data is
+                                            // written as octal bytea escapes, and any other type
+                                            // is quoted from its ToString text.
                                             if (Reader.IsDBNull(i))
                                                 Valeurs += ", null";
                                             else
@@ -114,7 +117,13 @@ namespace TechUtils
                                                                 if (Reader.GetValue(i) is String)
                                                                     Valeurs += String.Format(", '{0}'", StringSQL.AddSlash((String)Reader.GetValue(i)).Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", ""));
                                                                 else
-                                                                    Valeurs += String.Format(", '{0}'", Reader.GetValue(i));
+                                                                    if (Reader.GetValue(i) is Single)
+                                                                        Valeurs += String.Format(", '{0}'", ((Single)Reader.GetValue(i)).ToString("R", CultureInfo.InvariantCulture));
+                                                                    else
+                                                                        if (Reader.GetValue(i) is Byte[])
+                                                                            Valeurs += String.Format(", '{0}'", FormatSQLBytes((Byte[])Reader.GetValue(i)));
+                                                                        else
+                                                                            Valeurs += String.Format(", '{0}'", Reader.GetValue(i));
                                         }
                                         // Every field was prefixed with ", ", and this strips the
                                         // first one. A row with no columns would make Substring
@@ -164,6 +173,14 @@ namespace TechUtils
                     _CptFile++;
                     _File = new StreamWriter(String.Format("Base{0:0000}UTF8.sql", _CptFile), false, System.Text.Encoding.UTF8);
                 }
+            }
+
+            private static String FormatSQLBytes(Byte[] Octets)
+            {
+                StringBuilder sb = new StringBuilder(Octets.Length * 5);
+                foreach (Byte b in Octets)
+                    sb.Append("\\\\").Append(Convert.ToString(b, 8).PadLeft(3, '0'));
+                return sb.ToString();
             }
 
         }
