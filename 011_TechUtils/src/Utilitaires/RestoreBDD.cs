@@ -173,7 +173,7 @@ namespace TechUtils.Utilitaires
                     String CommonPlace = Environment.OSVersion.Platform == PlatformID.Unix ? "" : Path.GetPathRoot(Environment.SystemDirectory) + Path.DirectorySeparatorChar + "Program Files" + Path.DirectorySeparatorChar + "PostgreSQL";
                     // Reached only when psql.exe is missing from the configured folder; a
                     // successful search updates Configuration.BddSaveUtilities.
-                    CheckOrFindUtilityTool(ref Configuration.BddSaveUtilities, CommonPlace, "psql");
+                    CheckOrFindUtilityTool(ref Configuration.BddSaveUtilities, CommonPlace, Environment.OSVersion.Platform == PlatformID.Unix ? "psql" : "psql.exe");
                 }
 
                 //On commence par décoder le fichier
