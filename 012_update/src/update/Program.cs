@@ -109,6 +109,7 @@ namespace update
                 if (File.Exists(ToPath + Filename + ".update-backup-point"))
                 {
                     File.Copy(ToPath + Filename + ".update-backup-point", ToPath + Filename, true);
+                    File.Delete(ToPath + Filename + ".update-backup-point");
                 }
                 Logs("OK!");
             }
