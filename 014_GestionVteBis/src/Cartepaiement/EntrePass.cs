@@ -75,7 +75,7 @@ namespace GestionVteBis.Cartepaiement
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
-            this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.vOk.DialogResult = System.Windows.Forms.DialogResult.None;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
             this.vOk.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
