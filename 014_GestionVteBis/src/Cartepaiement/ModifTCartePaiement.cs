@@ -287,7 +287,7 @@ namespace GestionVteBis.Cartepaiement
             avDateDeb.Enabled = vBonus.Checked;
             avDateFin.Enabled = vBonus.Checked;
             vNumericP100.Enabled = vBonus.Checked;
-            vDebordement.Enabled = false;
+            vDebordement.Enabled = vBonus.Checked;
         }
         private void vCreat_CheckedChanged(object sender, EventArgs e)
         {
