@@ -181,22 +181,22 @@ namespace GestionVteBis.Cartepaiement
                     });
 
                     // When the query fails or returns no row, RArticle stays null: nothing is
-                    // added and the caller's completion handler is not called.
+                    // added, but the caller's completion handler is still called.
                     Pro.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
                     {
                         // Ajout au sources
                         if (Error == null && RArticle != null)
                         {
                             this._QueVeuxTu.Informations.Add(RArticle);
+                        }
 
-                            // Fin du traitement
-                            if (this._QueVeuxTu.TraitmentCompleteEventHandler != null)
-                            {
-                                bool dummy = false;
-                                // The caller's handler gets its own Traitment and a null error;
-                                // any ExceptionHandled value it sets is discarded.
-                                this._QueVeuxTu.TraitmentCompleteEventHandler(this._QueVeuxTu.Traitment, null, ref dummy);
-                            }
+                        // Fin du traitement
+                        if (this._QueVeuxTu.TraitmentCompleteEventHandler != null)
+                        {
+                            bool dummy = false;
+                            // The caller's handler gets its own Traitment and the error, if any;
+                            // any ExceptionHandled value it sets is discarded.
+                            this._QueVeuxTu.TraitmentCompleteEventHandler(this._QueVeuxTu.Traitment, Error, ref dummy);
                         }
                     });
 
