@@ -135,6 +135,11 @@ namespace GestionVteBis.GeoVentes
 
         string _Xml = "";
 
+        /// <summary>
+        /// Postal-code prefix typed when the generation being drawn was started.
+        /// </summary>
+        private string _TexteCP = "";
+
         public GeoVentes()
         {
             InitializeComponent();
@@ -241,14 +246,14 @@ namespace GestionVteBis.GeoVentes
                             x += long.Parse(v.Ventes);
                             break;
                         case TypeFiltreCodePostal.CodePostal:
-                            if (cp != "" && cp.Substring(0, vTextBoxCP.Text.Length) != v.Code_postal && x != 0)
+                            if (cp != "" && cp.Substring(0, _TexteCP.Length) != v.Code_postal && x != 0)
                             {
                                 x = 0;
                                 string cpTraite = cp.PadRight(5, '0');
                                 _resolutionCP.Add(cpTraite, v);
-                                s.Add(cp.Substring(0, vTextBoxCP.Text.Length), x);
+                                s.Add(cp.Substring(0, _TexteCP.Length), x);
                             }
-                            if (vTextBoxCP.Text == v.Code_postal.Substring(0, vTextBoxCP.Text.Length))
+                            if (_TexteCP == v.Code_postal.Substring(0, _TexteCP.Length))
                             {
                                 x += long.Parse(v.Ventes);
                             }
@@ -270,8 +275,8 @@ namespace GestionVteBis.GeoVentes
                         if (cp != "") s.Add(getRegion(pays, cp), x);
                         break;
                     case TypeFiltreCodePostal.CodePostal:
-                        if (cp != "" && vTextBoxCP.Text == cp.Substring(0, vTextBoxCP.Text.Length))
-                            s.Add(cp.Substring(0, vTextBoxCP.Text.Length), x);
+                        if (cp != "" && _TexteCP == cp.Substring(0, _TexteCP.Length))
+                            s.Add(cp.Substring(0, _TexteCP.Length), x);
                         break;
                 }
 
@@ -334,7 +339,7 @@ namespace GestionVteBis.GeoVentes
         /// Runs inside the Traitment worker. It fills VillesMag with one entry per group, reads the
         /// shops, and stores the map XML in _Xml for the completion handler.
         /// </summary>
-        private void _GenereXML(Traitment Source, Dictionary<string, Ville> ResolutionCP, List<Ville> VillesMag, TypeFiltreCodePostal type, bool DetailsModeles, bool DetailsClients, string SQLFilter)
+        private void _GenereXML(Traitment Source, Dictionary<string, Ville> ResolutionCP, List<Ville> VillesMag, TypeFiltreCodePostal type, bool DetailsModeles, bool DetailsClients, string SQLFilter, string TexteCP)
         {
             StringBuilder sbVille = new StringBuilder();
             switch (type)
@@ -370,7 +375,7 @@ namespace GestionVteBis.GeoVentes
                 case TypeFiltreCodePostal.CodePostal:
                     // The prefix length follows the typed text. For example, "750" groups and
                     // filters on SUBSTRING(code,1,3).
-                    int XX = vTextBoxCP.Text.Length; // Longueur filtre
+                    int XX = TexteCP.Length; // Longueur filtre
 
                     sbVille.AppendFormat("SELECT COUNT(DISTINCT lv.no_ligvte), AVG(cp.lat), AVG(cp.lng), '', SUBSTRING(lv.code_postal, 1, {0}), cp.no_pays FROM ligvte AS lv ", XX);
                     sbVille.Append(_JointureFiltre(DetailsModeles, DetailsClients));
@@ -378,7 +383,7 @@ namespace GestionVteBis.GeoVentes
                     sbVille.Append(XX);
                     // The typed prefix is escaped with AddSlash before being placed inside the
                     // quoted literal.
-                    sbVille.AppendFormat(" AND SUBSTRING(lv.code_postal, 1, {0}) = '{1}' ", XX, StringSQL.AddSlash(vTextBoxCP.Text));
+                    sbVille.AppendFormat(" AND SUBSTRING(lv.code_postal, 1, {0}) = '{1}' ", XX, StringSQL.AddSlash(TexteCP));
                     if (frontEndFilterComponent1.SQLFilter != "") sbVille.AppendFormat("AND {0} AND lv.flag & 3 = 0 AND (SELECT COALESCE(MAX(COALESCE(no_ligvte, 0)), 0) FROM modreg AS mo LEFT JOIN reglement AS r ON(r.no_reglement = mo.no_reglement) WHERE mo.no_ligvte = lv.no_ligvte AND (r.Flag & {1} = {2} OR r.Flag & {1} = {3} OR r.Flag & {1} = {4}) AND mo.quarantaine = 0) = 0 ",
                         SQLFilter, 133693440, 1048576, 4718592, 5242880);
                     sbVille.AppendFormat("GROUP BY SUBSTRING(lv.code_postal, 1, {0}), cp.no_pays ", XX);
@@ -412,7 +417,7 @@ namespace GestionVteBis.GeoVentes
                             ajouteVille(ville, VillesMag);
                             break;
                         case TypeFiltreCodePostal.CodePostal:
-                            ville.Nom = vTextBoxCP.Text;
+                            ville.Nom = TexteCP;
                             ajouteVille(ville, VillesMag);
                             break;
                         case TypeFiltreCodePostal.Departement:
@@ -586,6 +591,7 @@ namespace GestionVteBis.GeoVentes
             // the query runs.
             frontEndFilterComponent1.FilterQuery(filterQuery);
 
+            string texteCP = vTextBoxCP.Text;
             Traitment Trait = new Traitment();
             Dictionary<string, Ville> resolutionCP = new Dictionary<string, Ville>();
             List<Ville> villesMag = new List<Ville>();
@@ -593,7 +599,7 @@ namespace GestionVteBis.GeoVentes
             // and the completion handler through the closures.
             Trait.TraitmentProc += new Traitment.TraitmentEventHandler(delegate(Traitment Source, ProgressStats Stats)
             {
-                _GenereXML(Source, resolutionCP, villesMag, type, detailsModeles, detailsClients, frontEndFilterComponent1.SQLFilter);
+                _GenereXML(Source, resolutionCP, villesMag, type, detailsModeles, detailsClients, frontEndFilterComponent1.SQLFilter, texteCP);
             });
             Trait.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
             {
@@ -623,6 +629,7 @@ namespace GestionVteBis.GeoVentes
                             stream.Close();
                         }
                     }
+                    _TexteCP = texteCP;
                     _RempliGraphique(resolutionCP, villesMag);
                 }
             });
