@@ -243,22 +243,26 @@ namespace obraVel
 
                                 CultureInfo en = new System.Globalization.CultureInfo("en-GB", true);
 
-                                // Commas become dots before converting to an integer with the
-                                // en-GB culture, so a value like "12,5" becomes "12.5" and fails
-                                // to convert.
-                                famille.Membres[0].Cartes[0].N_Point = Convert.ToInt32(Data[13].Replace(',', '.'), en);
+                                // Commas become dots before reading the value as a decimal with the
+                                // en-GB culture, so a value like "12,5" becomes "12.5" and is then
+                                // converted to an integer.
+                                famille.Membres[0].Cartes[0].N_Point = Convert.ToInt32(Convert.ToDecimal(Data[13].Replace(',', '.'), en));
 
                                 // An empty internal number marks a family that was just created,
                                 // so only new customers get a store, a creation date, the card
                                 // code and the defaults; existing ones keep theirs.
                                 if (famille.No_Interne == "")
                                 {
-                                    // Takes the store of whichever mapping the dictionary yields
-                                    // first, not the store named by the file being read.
+                                    // Takes the store of the mapping named by the file being read,
+                                    // or the first mapping when no mapping matches the file name.
+                                    int Rang = 0;
                                     foreach (CronArgsPririfen.MapMagasin Item in _DicMapp.Values)
                                     {
-                                        famille.No_Magasin = Item.No_Magasin;
-                                        break;
+                                        bool Correspond = Chaine.Substring(0, Math.Min(11, Chaine.Length)).ToLower() == "client" + Item.Mapping.Trim();
+                                        if (Rang++ == 0 || Correspond)
+                                            famille.No_Magasin = Item.No_Magasin;
+                                        if (Correspond)
+                                            break;
                                     }
                                     famille.Date_Create = DateTime.Now;
                                     famille.Membres[0].Cartes[0].CodeCartes[0].Code.Code = Data[1];

@@ -170,6 +170,25 @@ namespace obraVel.Tests
 				Assert.Equal("9999000001|120", _Service.Sql("SELECT concat_ws('|', c.code, ca.n_point) FROM carte ca JOIN codecarte USING (no_carte) JOIN code c USING (no_code)"));
 			}
 		}
+
+		/// <summary>
+		/// With two stores mapped, the customer file of the second one (in a source folder) puts
+		/// its customer in that store, and points written with a decimal part are read.
+		/// </summary>
+		[Fact]
+		public void LesClientsDuSecondMagasinYSontImportes()
+		{
+			_Service.Sql("INSERT INTO magasin (no_magasin, code_magasin, nom) VALUES (1, 1, 'Lyon'), (2, 2, 'Paris')");
+			CronArgsPririfenClient Conf = new CronArgsPririfenClient();
+			Conf.URL = Dossier("clients");
+			File.WriteAllText(Path.Combine(Conf.URL.Path, "client00002.txt"), "magasin;carte;civilite;nom;prenom;naissance;adresse1;adresse2;cp;ville;tel;mail;info;points\r\n00002;0009999000002;M.;Autre;Paul;01/01/1970;1 rue;;75001;Paris;;;;12,5\r\n");
+			Conf.MappingMagasin.Add(Magasin1());
+			Conf.MappingMagasin.Add(new CronArgsPririfen.MapMagasin { No_Magasin = "2", Mapping = "00002" });
+
+			RepMessage Answer = Lancer(typeof(TachePririfenClient), Conf.ToXml());
+
+			Assert.True("2|12" == Convert.ToString(_Service.Sql("SELECT concat_ws('|', f.no_magasin, ca.n_point) FROM familleclient f JOIN membre m USING (no_familleclient) JOIN carte ca USING (no_membre)")), Answer.StrErr);
+		}
 	}
 
 	/// <summary>
