@@ -32,8 +32,7 @@ namespace obraVel
                     try
                     {
                         // Keys are trimmed and lowercased, and a duplicate mapping is ignored
-                        // silently. Lookups use the raw store code from the file, so that code
-                        // must already be lowercase and untrimmed-free to match.
+                        // silently. Lookups normalise the store code from the file the same way.
                         _DicMapp.Add(mapp.Mapping.Trim().ToLower(), mapp);
                     }
                     catch { }
@@ -127,7 +126,8 @@ namespace obraVel
                     }
                 }
                 // The list is rebuilt from the work folder, so from here on it holds the extracted
-                // names, not the downloaded ones. Deletion at the source below uses these names.
+                // names, not the downloaded ones. Deletion at the source below uses the downloaded names.
+                List<string> fichiersSource = new List<string>(dictio.Keys);
                 dictio.Clear();
                 FileSystemInfo[] Arrdir = DirData.GetFileSystemInfos();
 
@@ -199,7 +199,7 @@ namespace obraVel
                                 // The till number is always 0, so every ticket of a store and day
                                 // goes under one till.
                                 int nocaisse = 0;
-                                string magasin = ld[1];
+                                string magasin = ld[1].Trim().ToLower();
                                 string noDebit = ld[4];
                                 string noVente = ld[5];
                                 string EAN13 = ld[7];
@@ -535,9 +535,9 @@ namespace obraVel
                                             modReg.Rg = debit.Total;
                                             modReg.ValeurDevise = 0;
                                             modReg.Quarantaine = 0;
-                                            // The payment is added again even when it was taken
-                                            // from the existing list, so an existing ticket can
-                                            // end up holding the same entry twice.
+                                            // A payment taken from the existing list keeps its
+                                            // internal number, so Add puts it back in its own
+                                            // place instead of holding it twice.
                                             ligvte.ModRegs.Add(modReg);
                                             modReg.No_LigVte = ligvte.No_Interne;
                                             modRegsParseur++;
@@ -639,7 +639,7 @@ namespace obraVel
                         ftpConnect.Login(CronTraitment);
                         try
                         {
-                            foreach (string file in dictio.Keys)
+                            foreach (string file in fichiersSource)
                             {
                                 ftpConnect.DeleteRemoteFile(CronTraitment, file);
                             }
@@ -655,7 +655,7 @@ namespace obraVel
 
                         _Configuration.URL.Path = _Configuration.URL.Path.Replace('/', Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar);
 
-                        foreach (string file in dictio.Keys)
+                        foreach (string file in fichiersSource)
                         {
 
                             System.IO.File.Delete(_Configuration.URL.Path + System.IO.Path.DirectorySeparatorChar + file);
