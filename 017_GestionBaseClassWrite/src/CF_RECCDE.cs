@@ -101,7 +101,7 @@ namespace GestionBase.ClassWrite
                             // reversal above.
                             lig.Instruction.Instructions.Add(new InstMajPAMP(lig.No_Critmod, No_Magasin, detMvt.No_LibTaille, detMvt.PA, detMvt.Qt_Liv));
                             if (detMvt.PaMonnaies != null && detMvt.PaMonnaies.No_Interne != "")
-                                lig.Instruction.Instructions.Add(new InstMajPAMP_M(lig.No_Critmod, No_Magasin, detMvt.PaMonnaies.No_Monnaies, detMvt.No_LibTaille, detMvt.PaMonnaies.Pa_HC, detMvt.QteModif));
+                                lig.Instruction.Instructions.Add(new InstMajPAMP_M(lig.No_Critmod, No_Magasin, detMvt.PaMonnaies.No_Monnaies, detMvt.No_LibTaille, detMvt.PaMonnaies.Pa_HC, detMvt.Qt_Liv));
                         }
                         // Skips the aggregated path so PM lines are not counted twice.
                         continue;
@@ -134,7 +134,7 @@ namespace GestionBase.ClassWrite
                     {
                         lig.Instruction.Instructions.Add(new InstMajPAMP(lig.No_Critmod, No_Magasin, paRes, -qteMvt));
                         if (paMonnaiesModif != null)
-                            lig.Instruction.Instructions.Add(new InstMajPAMP_M(lig.No_Critmod, No_Magasin, paMonnaiesModif.No_Monnaies, paMonnaiesModif.PaModif, qteMvt));
+                            lig.Instruction.Instructions.Add(new InstMajPAMP_M(lig.No_Critmod, No_Magasin, paMonnaiesModif.No_Monnaies, paMonnaiesModif.PaModif, -qteMvt));
                     }
 
                     // Prices come from the last detail seen in the loop above.
@@ -222,8 +222,7 @@ namespace GestionBase.ClassWrite
             REntMvts res = new REntMvts();
 
             res.Traitment = Source;
-            // The key is concatenated into the filter text as given, with no quotes added.
-            res.Read("entmvt.entmulti = " + EntMulti);
+            res.Read("entmvt.entmulti = '" + (EntMulti ?? "").Replace("'", "''") + "'");
             return res;
         }
 
@@ -232,7 +231,7 @@ namespace GestionBase.ClassWrite
             REntMvts res = new REntMvts();
 
             res.Traitment = Source;
-            res.Read("entmvt.no_entmvt = " + No_EntMvt);
+            res.Read("entmvt.no_entmvt = '" + (No_EntMvt ?? "").Replace("'", "''") + "'");
             return res;
         }
 
@@ -937,7 +936,7 @@ namespace GestionBase.ClassWrite
             TMarque mark = new TMarque();
 
             mark.Traitment = Source;
-            mark.Read("marque.no_marque = " + No_Marque);
+            mark.Read("marque.no_marque = '" + (No_Marque ?? "").Replace("'", "''") + "'");
 
             return mark;
         }
