@@ -231,5 +231,24 @@ namespace GestionBaseClassWrite.Tests
 			Assert.Equal(1, Sql("SELECT qte_exp FROM si_detcdecli"));
 			Assert.Equal((int)RepCommon.CdeClientState.Finie, Sql("SELECT etat FROM si_entcdecli"));
 		}
+
+		/// <summary>
+		/// A photo added to a new slide show is stored as the image's own bytes: its size and data
+		/// are those of the image, with nothing after it.
+		/// </summary>
+		[Fact]
+		public void UnePhotoEstEnregistreeSansOctetsEnTrop()
+		{
+			MemoryStream Png = new MemoryStream();
+			using (System.Drawing.Bitmap B = new System.Drawing.Bitmap(40, 30))
+				B.Save(Png, System.Drawing.Imaging.ImageFormat.Png);
+			System.Drawing.Image Sortie;
+			Ecrire(GestionBase.Add.SequencePhoto("vitrine", 0, System.Drawing.Image.FromStream(Png), 100, out Sortie));
+
+			MemoryStream Attendu = new MemoryStream();
+			Sortie.Save(Attendu, System.Drawing.Imaging.ImageFormat.Png);
+			Assert.Equal(Convert.ToBase64String(Attendu.ToArray()), Sql("SELECT data FROM photo"));
+			Assert.Equal((int)Attendu.Length, Sql("SELECT size FROM photo"));
+		}
 	}
 }

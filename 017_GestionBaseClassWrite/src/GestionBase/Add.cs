@@ -209,7 +209,7 @@ namespace GestionBase
 					ImageFormatToUse = Img.RawFormat;
 				}
 				NewImg.Save(s, ImageFormatToUse);
-				byte[] bData = s.GetBuffer();
+				byte[] bData = s.ToArray();
 				string md5 = Md5Hash.HexaHash(bData);
 				var ret = new InstInsToUpdate("photo",new Field[]{new Field("md5",md5),new Field("size",bData.Length),new Field("data",Convert.ToBase64String(bData))});
 				string SqlVal = "";
