@@ -1262,7 +1262,7 @@ namespace GestionBase
 					imgFormat = Img.RawFormat;
 				}
 				im.Save(stream, imgFormat);
-				byte[] buffer = stream.GetBuffer();
+				byte[] buffer = stream.ToArray();
 
 				string md5 = Md5Hash.HexaHash(buffer);
 
