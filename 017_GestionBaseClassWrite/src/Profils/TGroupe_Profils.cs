@@ -60,7 +60,7 @@ namespace GestionBase.ClassWrite.Profils
 		{
 			TGroupe_Profils T=new TGroupe_Profils();
 			T.Traitment = Source;
-			T.Read("groupe_profils.no_groupe_profils = " + No_Groupe_Profils);
+			T.Read("groupe_profils.no_groupe_profils = '" + (No_Groupe_Profils ?? "").Replace("'", "''") + "'");
 			return T;
 		}
 
