@@ -44,7 +44,7 @@ namespace GestionBase.ClassWrite
 			// Only store and criterion go into the condition; the price list number is passed but
 			// not used in it.
 			InstructionUpdateWithCondition ins = new InstructionUpdateWithCondition("article",
-			new Field[] { new Field("pa", PA.ToString()) }, "no_magasin = '{0}' AND no_critmod = '{1}'",
+			new Field[] { new Field("pa", PA.ToString(System.Globalization.CultureInfo.InvariantCulture)) }, "no_magasin = '{0}' AND no_critmod = '{1}'",
 			new Field[] { new Field("no_magasin", No_Magasin), new Field("no_critmod", No_Critmod), new Field("no_tarification", No_Tarification) });
 			// Marked to not count as an error.
 			ins.Erreur = false;
