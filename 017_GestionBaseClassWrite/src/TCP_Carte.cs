@@ -319,7 +319,7 @@ namespace GestionBase.ClassWrite
             if (CP_Param.CP_Magasins.MagasinExist(No_Magasin) == false)
                 return false;
             else
-                if (Date_Validite >= DateVte || Date_Validite == DateTime.MinValue)
+                if (Date_Validite >= DateVte.Date || Date_Validite == DateTime.MinValue)
                     return true;
                 else
                     return false;
