@@ -319,8 +319,9 @@ namespace GestionBase.ClassWrite
 
         public void Remove(ClassWrite value)
         {
-            // A null No_Interne makes Dictionary.Remove throw before the list is changed.
-            this._ListeH.Remove(value.No_Interne);
+            // Records with a null or empty No_Interne are not indexed, so only the list is changed.
+            if (value.No_Interne != null && value.No_Interne != "")
+                this._ListeH.Remove(value.No_Interne);
             this.List.Remove(value);
         }
 
@@ -620,7 +621,11 @@ namespace GestionBase.ClassWrite
             Type t = this.GetType();
             TClassWrites<ClassWrite> o = (TClassWrites<ClassWrite>)Activator.CreateInstance(t);
 
-            FieldInfo[] ListChamp = t.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            List<FieldInfo> ListChamp = new List<FieldInfo>(t.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance));
+            for (Type b = t.BaseType; b != null && b != typeof(TClassWrites); b = b.BaseType)
+                foreach (FieldInfo f in b.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+                    if (f.IsPrivate)
+                        ListChamp.Add(f);
             foreach (FieldInfo FieldPointeur in ListChamp)
             {
                 object PointeurCopie = FieldPointeur.GetValue(this);
