@@ -231,15 +231,15 @@ namespace GestionBase.ClassWrite
         }
 
         /// <summary>
-        /// The number is concatenated directly into the filter, so it must be a plain numeric
-        /// value. RIGHT join is set before Read so the row is read with that join.
+        /// The number is quoted and escaped into the filter. RIGHT join is set before Read so the
+        /// row is read with that join.
         /// </summary>
         public static TCpt_Compte CreateCpt_Compte(string No_Cpt_Compte, RepGestionSQL.SQLDirectReader Source)
         {
             TCpt_Compte cpt_compte = new TCpt_Compte();
             cpt_compte.Traitment = Source;
             cpt_compte.Jointure = "RIGHT";
-            cpt_compte.Read("cpt_compte.no_cpt_compte = " + No_Cpt_Compte);
+            cpt_compte.Read("cpt_compte.no_cpt_compte = '" + No_Cpt_Compte.Replace("'", "''") + "'");
             return cpt_compte;
         }
 
