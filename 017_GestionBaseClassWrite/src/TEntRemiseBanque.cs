@@ -36,7 +36,7 @@ namespace GestionBase.ClassWrite
         public static TEntRemiseBanque CreateEntRemiseBanque(string No_EntRemiseBanque, SQLDirectReader Source)
         {
             var newClass = new TEntRemiseBanque() { Traitment = Source };
-            newClass.Read("entremisebanque.no_entremisebanque = " + No_EntRemiseBanque);
+            newClass.Read("entremisebanque.no_entremisebanque = '" + No_EntRemiseBanque.Replace("'", "''") + "'");
             return newClass;
         }
         #endregion
