@@ -610,9 +610,9 @@ namespace GestionBase.ClassWrite {
                 }
             }
 
-            // The gift base is converted to an amount at the card percentage. With a base of 80
+            // On a discount card, the gift base is converted to an amount at the card percentage. With a base of 80
             // and a card rate of 10, this gives 8, rounded with the card rounding.
-            if (CadeauxMarque)
+            if (CadeauxMarque && Carte.TypeCarte.OptionCarte.ActionCarte == GestionBase.Carte.TypeCarte.CarteRemise)
                 Cadeaux_Marque = Carte.TypeCarte.OptionCarte.Arrondi.Round(Cadeaux_Marque * Carte.P_Rem / 100, Round);
 
             // The gift amount is handed out separately after the spread below, so it is taken off
@@ -2425,6 +2425,9 @@ namespace GestionBase.ClassWrite {
                             if (ListeSA != null && ListeSA.ContainsKey(Code))
                                 SA = ListeSA[Code];
                         } else {
+                            if (Listecode != null && ListeSFam == null && Vte.No_Sous_Famille != "%nil%")
+                                continue;
+
                             if (ListeSFam != null && ListeSFam.IndexOf(Vte.No_Sous_Famille) < 0) {
                                 Opt = false;
                             }
