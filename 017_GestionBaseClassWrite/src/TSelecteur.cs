@@ -15,9 +15,9 @@ namespace GestionBase.ClassWrite
     public class TSelecteur : TClassWrite
     {
         /// <summary>
-        /// Filtre de Collecteur de donnees SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n3.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille ".
+        /// Filtre de Collecteur de donnees SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n4.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille ".
         /// </summary>
-        public const string RFiltre = "SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n3.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille " +
+        public const string RFiltre = "SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n4.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille " +
             " FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille)" +
             " LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)" +
             " LEFT JOIN niveau1 AS n1 ON (c.no_niveau1 = n1.no_niveau1)" +
