@@ -69,7 +69,7 @@ namespace GestionBase.ClassWrite
         public static TTypeCarte CreateTypeCarte(string No_TypeCarte, SQLDirectReader Source)
         {
             var newClass = new TTypeCarte() { Traitment = Source };
-            newClass.Read("typecarte.no_typecarte = " + No_TypeCarte);
+            newClass.Read("typecarte.no_typecarte = '" + (No_TypeCarte ?? "").Replace("'", "''") + "'");
             return newClass;
         }
 
