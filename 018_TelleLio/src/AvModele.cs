@@ -1348,7 +1348,11 @@ namespace TelleLio
     {
       // Nothing to save when the entry list is empty or no model had been selected before.
       if (browseSaisie.Items.Count == 0 || _OldIndex < 0)
+      {
+        _Modif = false;
+        GraphicProc(null, null);
         return;
+      }
 
       //Annule la saisie pour avoir les bonnes infos
       browseSaisie.AnnuleSaisie();
@@ -1441,7 +1445,7 @@ namespace TelleLio
             BListViewItem ValeurIsole = Items[clé];
 
             Fields Fields = new Fields();
-            Fields.Add(new Field(_ChampsLien, _No_Ent));
+            Fields.Add(new Field(_ChampsLien, _NoEnt));
             Fields.Add(new Field("no_article", Tuple.No_Article));
             Fields.Add(new Field("no_tarification", _No_Tarification));
 

@@ -69,5 +69,32 @@ namespace TelleLio.Tests
 			Assert.Equal("1", Convert.ToString(Saisie.GetCustomData(0, 2)));
 			Assert.True(PosteDeTest.Journal.Length == 0, PosteDeTest.Journal.ToString());
 		}
+
+		/// <summary>
+		/// With saving on change, the default percentage changed before any model is chosen: the
+		/// model chosen then has nothing to save, and its articles are listed for entry.
+		/// </summary>
+		[Fact]
+		public void UnDefautChangeAvantLeModeleLaisseListerLeModele()
+		{
+			VForm Fenetre = new VForm();
+			AvModele Grille = new AvModele();
+			Grille.PvRemise = "NULL";
+			Grille.Dock = DockStyle.Fill;
+			Fenetre.Controls.Add(Grille);
+			Fenetre.Show();
+			Assert.True(PosteDeTest.Attendre(() => Fenetre.IsHandleCreated));
+			Browse.Browse Modeles = PosteDeTest.Trouver<Browse.Browse>(Grille, "browseModele");
+			Browse.Browse Saisie = PosteDeTest.Trouver<Browse.Browse>(Grille, "browseSaisie");
+			Grille.GeneListeModele();
+			Assert.True(PosteDeTest.Attendre(() => Modeles.Items.Count == 2), "models not listed " + PosteDeTest.Journal);
+
+			PosteDeTest.Trouver<CheckBox>(Grille, "vEng").Checked = true;
+			PosteDeTest.Trouver<MelnoBex.VNumericUpDown>(Grille, "vDefaut").Value = 10;
+			Modeles.Selected = Modeles.IndexReference("200");
+
+			Assert.True(PosteDeTest.Attendre(() => Saisie.Items.Count == 1), "the model's articles are not listed " + PosteDeTest.Journal);
+			Assert.False(Grille.Modif);
+		}
 	}
 }
