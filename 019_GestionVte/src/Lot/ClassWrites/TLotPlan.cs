@@ -256,11 +256,9 @@ namespace GestionVte.Lot.ClassWrites
 
 
                         // Quantity mode appends "-x" plus the quantity to the model code, cut to
-                        // the column size minus 3, e.g. "ABC" with quantity 4 gives "abc-x4".
-                        // Quantities of 10 or more make a longer suffix than the 3 characters
-                        // reserved.
+                        // the column size minus the suffix length, e.g. "ABC" with quantity 4 gives "abc-x4".
                         if (Quantitatif)
-                            Lot.Modele.Code_Modele = string.Format("{0}-x{1}", Data.Code_Modele.Substring(0, Math.Min(Data.Code_Modele.Length, Convert.ToInt32(champsModele.Taille) - 3)).ToLower(), Qte);
+                            Lot.Modele.Code_Modele = string.Format("{0}-x{1}", Data.Code_Modele.Substring(0, Math.Min(Data.Code_Modele.Length, Convert.ToInt32(champsModele.Taille) - ("-x" + Qte).Length)).ToLower(), Qte);
                         else
                             Lot.Modele.Code_Modele = Data.Code_Modele.Trim().Substring(0, Math.Min(Data.Code_Modele.Trim().Length, Convert.ToInt32(champsModele.Taille))).ToLower();
 
