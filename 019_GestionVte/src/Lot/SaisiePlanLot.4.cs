@@ -47,9 +47,10 @@ namespace GestionVte.Lot
         {
             if (Error == null)
             {
-                // cpt is not checked here, so a read that finished with results before a newer one
-                // replaced it still fills the grid; the newer completion then overwrites it.
+                // A read replaced by a newer one is dropped here; the newer completion fills the
+                // grid.
                 int cpt = (int)((object[])Source.ContextDatas)[0];
+                if (_OnSort(cpt)) return;
 
                 vSaisieLotQuantite.Liste = (List<DonneeSaisieQte>)((object[])Source.ContextReturnDatas)[0];
                 // Quantity, tariff, existing lines and rounding are all set before
@@ -78,7 +79,7 @@ namespace GestionVte.Lot
 
             StringBuilder query = new StringBuilder();
 
-            query.Append("SELECT ma.code_magasin, ma.nom, ma.ville, so.ville, ma.no_magasin, a.pamp, a.stock, pt.pv, lt.libelle, lt.ordre, lt.no_libtaille, mo.symbole, mo.no_monnaies, m.code_modele, m.libelle, m.no_categorie1, m.no_categorie2, m.no_categorie3, m.no_categorie4, m.no_grille_taille, m.no_sous_famille, m.no_marque, c.libelle, c.no_niveau1, c.no_niveau2, c.no_niveau3, c.no_niveau4, c.no_saison, c.no_collection, c.pm, m.no_etiquette, m.no_groupe_taxe, a.pa_hc, a.pa, a.no_article ");
+            query.Append("SELECT ma.code_magasin, ma.nom, ma.ville, so.nom, ma.no_magasin, a.pamp, a.stock, pt.pv, lt.libelle, lt.ordre, lt.no_libtaille, mo.symbole, mo.no_monnaies, m.code_modele, m.libelle, m.no_categorie1, m.no_categorie2, m.no_categorie3, m.no_categorie4, m.no_grille_taille, m.no_sous_famille, m.no_marque, c.libelle, c.no_niveau1, c.no_niveau2, c.no_niveau3, c.no_niveau4, c.no_saison, c.no_collection, c.pm, m.no_etiquette, m.no_groupe_taxe, a.pa_hc, a.pa, a.no_article ");
             query.Append("FROM article AS a ");
             query.Append("LEFT JOIN libtaille AS lt ON(lt.no_libtaille = a.no_libtaille) ");
             query.Append("LEFT JOIN magasin AS ma ON(ma.no_magasin = a.no_magasin) ");
@@ -173,13 +174,16 @@ namespace GestionVte.Lot
                 donne.No_Tarification = no_tarification;
 
                 string index = string.Format("{0}-{1}-{2}", donne.No_Magasin, donne.QteLot, donne.No_LibTaille);
-                // Keys are store-bundle quantity-size, so a second row with the same store, bundle
-                // quantity and size throws here on Dictionary.Add and aborts the whole read.
-                dic.Add(index, donne);
+                // Keys are store-bundle quantity-size; a second row with the same store, bundle
+                // quantity and size reuses the entry already read.
+                if (dic.ContainsKey(index))
+                    donne = dic[index];
+                else
+                    dic.Add(index, donne);
                 string index2 = string.Format("{0}-{1}", donne.No_Magasin, donne.No_LibTaille);
 
-                // donne is new on every row, so its DicNo_LotComposant never already holds index2
-                // and this check never skips the add; each entry ends up holding one component id.
+                // The component id is added to the entry's DicNo_LotComposant unless it already
+                // holds index2.
                 if (!donne.DicNo_LotComposant.ContainsKey(index2))
                     donne.DicNo_LotComposant.Add(index2, SqlDataResult.DataReader.GetString(4));
             }
