@@ -1000,8 +1000,8 @@ namespace GestionVte.Solde
             this.Text = "Plans de soldes";
             this.vToolTip.SetToolTip(this, "");
             this.Load += new System.EventHandler(this.PlanSoldeBis_Load);
-            this.ApresLectureXml += new System.EventHandler(this.PlanSoldeBis_ApresLectureXml);
-            this.AvantSauvegardXml += new System.EventHandler(this.PlanSoldeBis_AvantSauvegardXml);
+            this.ApresLectureXml += new System.EventHandler(this.PlanSoldeBis_AvantSauvegardXml);
+            this.AvantSauvegardXml += new System.EventHandler(this.PlanSoldeBis_ApresLectureXml);
             this.vEntete.vPanelContainer.ResumeLayout(false);
             this.vEntete.vPanelContainer.PerformLayout();
             this.vEntete.ResumeLayout(false);
@@ -2008,6 +2008,14 @@ namespace GestionVte.Solde
                 engine.TraitmentComplete += Eng_TraitmentComplete;
                 // On lance en mode asynchrone
                 engine.BeginExecute(this, this._Implementation(), pvs, TousReference, avListeRecherCriteres1.Choix);
+            }
+            else
+            {
+                // Aucun prix modifié, on enregistre l'entête seule
+                Traitment engine = new Traitment();
+                engine.TraitmentProc += Eng_TraitmentProc_Entete;
+                engine.TraitmentComplete += Eng_TraitmentComplete;
+                engine.BeginExecute(this, this._Implementation());
             }
             // True when the grid had edits, which lets the Next & Save button move on; the save
             // itself runs in the background and can still fail afterwards.
