@@ -101,5 +101,30 @@ namespace GestionVte.Tests
 			Assert.Equal("soldes d'été", Convert.ToString(_P.Sql("SELECT e.libelle FROM entsol e JOIN prix_solde p ON p.no_entsol = e.no_entsol")).ToLower());
 			Assert.True(Poste.Attendre(() => Saisie.Items.Count == 1 && Saisie.Items[0].data[Solde.Index].formatText(Solde).Contains("14")), "prix soldé non montré " + Poste.Journal);
 		}
+
+		/// <summary>
+		/// The markdown choice (SelectAuto) at 3 %, refused at the warning (No): the window stays
+		/// open without an OK result, so closing it applies nothing.
+		/// </summary>
+		[Fact]
+		public void UnPourcentageRefuseNeValidePasLeChoix()
+		{
+			Form Auto = (Form)Activator.CreateInstance(typeof(PluginParametrage).Assembly.GetType("GestionVte.Solde.SelectAuto"), true);
+			Auto.Show();
+			Poste.Champ<VNumericUpDown>(Auto, "vP100").Value = 3;
+			System.Windows.Forms.Timer Non = new System.Windows.Forms.Timer { Interval = 100 };
+			Non.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					if (f.GetType().Name.Contains("MessageBox") && f.Visible)
+						f.DialogResult = DialogResult.No;
+			};
+			Non.Start();
+			try { Poste.Champ<Button>(Auto, "vOK").PerformClick(); }
+			finally { Non.Stop(); }
+			Assert.True(Auto.Visible);
+			Assert.NotEqual(DialogResult.OK, Auto.DialogResult);
+			Auto.Dispose();
+		}
 	}
 }

@@ -189,6 +189,9 @@ namespace GestionVte.Solde
 
         private void vOK_Click(object sender, EventArgs e)
         {
+            // The button has already put its OK result on the form; it is cleared so that a
+            // refusal below leaves none.
+            this.DialogResult = DialogResult.None;
             if (!this.EnFixe)
             {
                 // Percentages under 5 or over 90 need a Yes to go through; the default button is
