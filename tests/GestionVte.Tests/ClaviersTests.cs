@@ -63,5 +63,21 @@ namespace GestionVte.Tests
 			Assert.Equal(6, Lu.Taille);
 			Assert.Equal("Café", Lu.ToucheTactiles.Single().TextBouton);
 		}
+
+		/// <summary>
+		/// The sale screen's keyboard (ControleTactile.Build) with a key wider than its columns, a
+		/// three-wide key on two columns: the key is put at the first cell.
+		/// </summary>
+		[Fact]
+		public void UneToucheTropLargeSeConstruitAuDebutDuClavier()
+		{
+			ToucheTactile Touche = new ToucheTactile();
+			Touche.Taille = TailleBouton.x3x1;
+			ToucheTactiles Touches = new ToucheTactiles();
+			Touches.Add(Touche);
+			ControleTactile Clavier = new ControleTactile();
+			Clavier.Build(Touches, 2, true);
+			Assert.Equal(System.Drawing.Point.Empty, Clavier.Controls.Cast<Control>().Single().Location);
+		}
 	}
 }

@@ -130,7 +130,7 @@ namespace GestionVte.Tactile
                 // and Y are swapped here on the way in and again on the returned point, so one
                 // search serves both directions.
                 Tailleblock = SwapPoint(Tailleblock, !vertical);
-                if (Tailleblock.Y > _Colonne)
+                if (Tailleblock.X > _Colonne)
                     return new Point();
                 //POur chaque ligne depuis la premiere vide on cherche la premiere column comnpatible
                 for (int y = _Full; y < _ListCase.Count; y++)
