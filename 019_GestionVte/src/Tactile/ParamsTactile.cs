@@ -358,6 +358,8 @@ namespace GestionVte.Tactile
         private void Ajout()
         {
             ToucheTactile ToucheTactile = (ToucheTactile)ListeBouton.ChampDeReference;
+            if (ToucheTactile == null)
+                return;
             ToucheTactile.SequenceTouchess.Add((int)_ToucheSuite);
 
             browseTouches.GeneListe();
@@ -453,7 +455,11 @@ namespace GestionVte.Tactile
                     catch { }
 
                     if (ToucheTactilesXML == null)
-                        ToucheTactilesXML = new ToucheTactilesXML();
+                    {
+                        _NotModif = false;
+                        MessageBox.Show(FindForm(), LoadResources.LoadPack.Translate("Le fichier ne contient pas un clavier tactile valide."), LoadResources.LoadPack.Translate("Importation"));
+                        return;
+                    }
 
                     _ToucheTactiles = ToucheTactilesXML.GetToucheTactiles();
                     _Taille = ToucheTactilesXML.Taille;
