@@ -504,7 +504,11 @@ namespace SqlPhotosCollection
 			{
 				// On any failure, cancellation included, the collection is reset to empty and the
 				// exception is handed to LoadComplete.
+				long save = _noCollection;
 				this._InitCollection();
+				// A cancelled load keeps the id, which may already be the next load target.
+				if( this.bAbort )
+					_noCollection = save;
 				exc = e;
 			}
 			finally
@@ -700,10 +704,10 @@ namespace SqlPhotosCollection
 			{
 				SqlPhoto tmpSqlPhoto = new SqlPhoto( Photo.Index , Photo.PhotoID , resImg );
 				// Remove matches by reference, so Photo must be an object held in this collection.
+				int pos = this.Images.IndexOf( Photo );
 				this.Images.Remove( Photo );
-				// The new entry goes back at its stored Index, which is the list position only
-				// when the indexes line up with the list.
-				Images.Insert( tmpSqlPhoto.Index , tmpSqlPhoto );
+				// The new entry goes back at the list position of the replaced photo.
+				Images.Insert( pos >= 0 ? pos : tmpSqlPhoto.Index , tmpSqlPhoto );
 				// The caller's object also gets the new image, so references held outside stay
 				// current.
 				Photo.Photo = tmpSqlPhoto.Photo;
