@@ -203,11 +203,11 @@ namespace SqlPhotosCollection.MiniPhoto
 				diaporama1.NoDiaporama=(Int64)0;
 			else
 				diaporama1.NoDiaporama=Convert.ToInt64(SqlDataResult.DataReader.GetString(5));
-			string Modele=SqlDataResult.DataReader.GetString(0);
-			string L11=SqlDataResult.DataReader.GetString(1);
-			string L12=SqlDataResult.DataReader.GetString(2);
-			string L13=SqlDataResult.DataReader.GetString(3);
-			string L14=SqlDataResult.DataReader.GetString(4);
+			string Modele=SqlDataResult.DataReader.IsDBNull(0) ? "" : SqlDataResult.DataReader.GetString(0);
+			string L11=SqlDataResult.DataReader.IsDBNull(1) ? "" : SqlDataResult.DataReader.GetString(1);
+			string L12=SqlDataResult.DataReader.IsDBNull(2) ? "" : SqlDataResult.DataReader.GetString(2);
+			string L13=SqlDataResult.DataReader.IsDBNull(3) ? "" : SqlDataResult.DataReader.GetString(3);
+			string L14=SqlDataResult.DataReader.IsDBNull(4) ? "" : SqlDataResult.DataReader.GetString(4);
 			// The model and four level labels are passed to SansChaineVide with "-" to build the
 			// title.
 			diaporama1.TitleDiaporamaByDefault=LoadPack.StringFormat("Modèle {0}",	
