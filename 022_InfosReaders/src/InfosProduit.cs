@@ -161,10 +161,10 @@ namespace InfosReaders
 
             // A site-specific label, when not empty, takes the place of the general one. With no
             // matching site row, the LEFT JOIN leaves this column NULL.
-            string critmod_lib = DataReader.GetString(DataReader.GetOrdinal(sicrit_alias + "_libelle"));
+            string critmod_lib = DataReader.IsDBNull(DataReader.GetOrdinal(sicrit_alias + "_libelle")) ? "" : DataReader.GetString(DataReader.GetOrdinal(sicrit_alias + "_libelle"));
             if (critmod_lib == "")
                 critmod_lib = DataReader.GetString(DataReader.GetOrdinal(alias_critmod + "_libelle"));
-            string modele_lib = DataReader.GetString(DataReader.GetOrdinal(simod_alias + "_libelle"));
+            string modele_lib = DataReader.IsDBNull(DataReader.GetOrdinal(simod_alias + "_libelle")) ? "" : DataReader.GetString(DataReader.GetOrdinal(simod_alias + "_libelle"));
             if (modele_lib == "")
                 modele_lib = DataReader.GetString(DataReader.GetOrdinal(alias_modele + "_libelle"));
             // Trim removes the space left when one of the two labels is empty. For model "Robe"

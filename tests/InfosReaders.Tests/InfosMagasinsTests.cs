@@ -101,5 +101,17 @@ namespace InfosReaders.Tests
 			Utilisateur.Comportement.TypeMagasin = (int)TypeMagasin.CodeMag_NomSoc_VilleMag;
 			Assert.Equal("2 Mode sa Paris", Centre.ToString(Utilisateur));
 		}
+
+		/// <summary>
+		/// InfosProduit.CreateFromNo names a product with no label of its own on the site (the
+		/// site's LEFT JOINs give NULL) by its model's and its variant's general labels.
+		/// </summary>
+		[Fact]
+		public void UnProduitSansLibelleDuSitePrendSonLibelleGeneral()
+		{
+			Run(_Url, "INSERT INTO modele (no_modele, code_modele, libelle, encombrement) VALUES (200, 'R1', 'ROBE', 1)");
+			Run(_Url, "INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (100, 200, 'ROUGE')");
+			Assert.Equal("ROBE ROUGE", InfosProduit.CreateFromNo(new ProgressTraitment(), _Pool, "1", "100").LibelleInternet);
+		}
 	}
 }
