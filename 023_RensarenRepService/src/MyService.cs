@@ -39,7 +39,7 @@ namespace RensarenRepService
         /// <summary>
         /// Permet de savoir si le service est en train de s'arreter.
         /// </summary>
-        Boolean _CurrentlyStopping;
+        volatile Boolean _CurrentlyStopping;
         #endregion
 
         #region Initialisations
@@ -108,6 +108,8 @@ namespace RensarenRepService
             // start-up times out.
             // Mono's ServiceBase (mono-service) has no service control manager to ask and throws.
             try { RequestAdditionalTime(1000*300); } catch (NotImplementedException) { }
+            // A start after a stop prepares and runs the farm again.
+            _CurrentlyStopping = false;
 
             RepDaemon.RepDaemon._ExecutingMethod = UpdateParams.ExecutingMethod.Service;
             string lPathName = RepDaemon.RepDaemon._ConfPath + "repdconf.xml";
@@ -122,6 +124,8 @@ namespace RensarenRepService
                     RepDaemon.RepDaemon.InitRepDaemon();
                     
                     Thread.Sleep(3000);
+                    if (_CurrentlyStopping)
+                        return;
                     _ServicesFarm.Prepare();
 
                     // Handlers are attached after Prepare and before Run, so a daemon that stops
@@ -129,6 +133,8 @@ namespace RensarenRepService
                     foreach (RepDaemon.RepDaemon lRepDaemon in _ServicesFarm)
                         lRepDaemon.DaemonStopped += new DaemonStdEventHandler(daemon_DaemonStopped);
 
+                    if (_CurrentlyStopping)
+                        return;
                     _ServicesFarm.Run();
                 })).Start();
             }
@@ -156,6 +162,7 @@ namespace RensarenRepService
         /// </summary>
         protected override void OnStop()
         {
+            _CurrentlyStopping = true;
             if (_ServicesFarm != null)
             {
                 // Reset to true before the thread starts, so the loop runs even if an earlier stop
