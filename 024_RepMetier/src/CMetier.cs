@@ -161,7 +161,7 @@ namespace RepMetier
                                 if (BlockInstructions.Instructions.Count == 0) continue; // Aucune instruction a implémenter
                                 // Tailles des instructions non spécifiée ou supérieur on la taille de bloc généré
                                 if (this._TailleBlockInstructions == 0)
-                                    Replication = ContexteMetier.SendToReplicateur(BlockInstructions.GetInstuctions(), this._RepPriorities, BlockInstructions.Magasins);
+                                    Replication.Add(ContexteMetier.SendToReplicateur(BlockInstructions.GetInstuctions(), this._RepPriorities, BlockInstructions.Magasins));
                                 else
                                 {
                                     Instructions Block = new Instructions();

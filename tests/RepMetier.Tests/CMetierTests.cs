@@ -48,5 +48,38 @@ namespace RepMetier.Tests
 				Assert.Equal("3:7 4:2", Base.Sql("SELECT string_agg(no_bon || ':' || no_code, ' ' ORDER BY no_bon) FROM bon"));
 			}
 		}
+
+		/// <summary>Two lists of bons, each saved by its own send to the replicator.</summary>
+		class DeuxListes : CMetier
+		{
+			public TClassTables Liste(int i) { return (TClassTables)ClassTables[i]; }
+
+			protected override TClassTable[] NewClass()
+			{
+				return new TClassTable[] { new TClassTables(new Ref_Bon()), new TClassTables(new Ref_Bon()) };
+			}
+		}
+
+		/// <summary>
+		/// A save with reload of new rows in two tables gives each new row the number the
+		/// replicator created for it.
+		/// </summary>
+		[Fact]
+		public void SauvegardeAvecRechargementNumeroteChaqueTable()
+		{
+			using (BaseCron Base = new BaseCron("repmetier"))
+			{
+				ContexteReplicateur Contexte = new ContexteReplicateur(new ProgressTraitment(), Base.Daemon.CreateEnvironment(), Base.SqlConnection);
+				DeuxListes Metier = new DeuxListes();
+				TClassTable Premier = Metier.Liste(0).AddNewClassTable();
+				Premier["no_code"] = 1;
+				TClassTable Second = Metier.Liste(1).AddNewClassTable();
+				Second["no_code"] = 2;
+				Metier.Sauvegarde(Contexte, true);
+
+				Assert.Equal(Base.Sql("SELECT no_bon FROM bon WHERE no_code = 1"), Premier["no_bon"]);
+				Assert.Equal(Base.Sql("SELECT no_bon FROM bon WHERE no_code = 2"), Second["no_bon"]);
+			}
+		}
 	}
 }

@@ -243,9 +243,10 @@ namespace RepGestionBase.Replication
         /// <seealso cref="Add(NoReturn)"/>
         public void Add(NoReturns NoReturns)
         {
-            // Appends to the list only; the caches catch up on the next lookup through the count
-            // checks. Duplicates are not filtered.
+            // Appends to both lists (returns and magic numbers); the caches catch up on the next
+            // lookup through the count checks. Duplicates are not filtered.
             ListReturn.AddRange(NoReturns._ListReturn);
+            ListMagic.AddRange(NoReturns._ListMagic);
         }
     }
 }
