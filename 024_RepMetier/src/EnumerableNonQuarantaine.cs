@@ -18,18 +18,19 @@ namespace RepMetier
         public EnumerableNonQuarantaine(TClassTable TClassTable)
         {
             _List = TClassTable._ClassTables;
-            if (!(TClassTable is TClassTables))
+            if (!(TClassTable is TClassTables) && !TClassTable._ClassTables.Contains(TClassTable))
                 TClassTable._ClassTables.Add(TClassTable);
         }
 
         #region IEnumerable<TClassTable> Members
 
         /// <summary>
-        /// Returns this same object, so two enumerations at once share one position.
+        /// Returns an enumerator over the rows kept by Reset.
         /// </summary>
         public IEnumerator<TClassTable> GetEnumerator()
         {
-            return (IEnumerator<TClassTable>)this;
+            Reset();
+            return _ListNonQuarantaine.GetEnumerator();
         }
 
         #endregion
@@ -57,10 +58,12 @@ namespace RepMetier
         }
 
         /// <summary>
-        /// Reset must run first: until then _ListNonQuarantaine is null and MoveNext throws.
+        /// If Reset has not run yet, MoveNext runs it first to build _ListNonQuarantaine.
         /// </summary>
         public bool MoveNext()
         {
+            if (_ListNonQuarantaine == null)
+                Reset();
             this._IEnumeratorPos++;
             return this._IEnumeratorPos < _ListNonQuarantaine.Count;
         }
