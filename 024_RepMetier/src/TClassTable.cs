@@ -1080,10 +1080,9 @@ namespace RepMetier
         /// <returns></returns>
         public virtual IEnumerator<TClassTable> GetEnumerator()
         {
-            // A single record enumerates as a one-item sequence made of itself. Because the
-            // instance is its own enumerator, _IEnumeratorPos is shared, so Reset is needed before
-            // enumerating again and nested loops over the same instance interfere with each other.
-            return (IEnumerator<TClassTable>)this;
+            // A single record enumerates as a one-item sequence made of itself. Each call returns
+            // a new enumerator, so loops over the same instance do not share a position.
+            return ((IEnumerable<TClassTable>)new TClassTable[] { this }).GetEnumerator();
         }
 
 
