@@ -552,15 +552,16 @@ namespace RepMetier
             #region IComparer Members
 
             /// <summary>
-            /// Fields are compared in the order given; the first field that differs decides. If x
-            /// has null in a field, Cont_x is null and the comparison throws.
+            /// Fields are compared in the order given; the first field that differs decides. Null
+            /// or database null values sort before the others.
             /// </summary>
             public int Compare(TClassTable x, TClassTable y)
             {
                 foreach (string Champ in this._Champs)
                 {
                     IComparable Cont_x = x[Champ] as IComparable;
-                    int Cont = Cont_x.CompareTo(y[Champ]);
+                    object Val_y = y[Champ] is DBNull ? null : y[Champ];
+                    int Cont = Cont_x == null ? (Val_y == null ? 0 : -1) : (Val_y == null ? 1 : Cont_x.CompareTo(Val_y));
                     if (Cont != 0)
                     {
                         return Cont;
