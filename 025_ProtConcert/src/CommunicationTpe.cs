@@ -325,8 +325,11 @@ namespace ProtConcert
 						break;
 				}
 			}
-            catch (InvalidOperationException)
-            { }
+            catch (InvalidOperationException e)
+            {
+                Erreur(
+                    LoadPack.StringFormat("Erreur sur le TPE\n{0}", e.Message));
+            }
             catch (ThreadAbortException)
             { }
 			catch (TimeoutException e)
@@ -505,6 +508,7 @@ namespace ProtConcert
             try 
             {
                 _Sortie = false;
+                _Buffer = "";
                 int i = (int)tobject[0];
                 decimal decimal1 = (decimal)tobject[1];
                 int p = (int)tobject[2];
@@ -560,8 +564,9 @@ namespace ProtConcert
             finally
             {
                 _Mutex.ReleaseMutex();
-                // Closes the waiting form on the UI thread; this needs _FromInvoke set.
-                _FromInvoke.Invoke(new ThreadStart(CloseFrom));
+                // Closes the waiting form on the UI thread; skipped when no form was given.
+                if (_FromInvoke != null)
+                    _FromInvoke.Invoke(new ThreadStart(CloseFrom));
             }
         }
 
