@@ -41,7 +41,7 @@ public  class ComputerShutterDown
             catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException) { return TimeSpan.Zero; }
             // Tick counts are milliseconds; times 10000 gives the 100-nanosecond units TimeSpan
             // expects.
-            return new TimeSpan((Environment.TickCount - lii.dwTime)*10000);
+            return new TimeSpan((long)unchecked((uint)Environment.TickCount - lii.dwTime)*10000);
         }
 		#region Shutdown
 
