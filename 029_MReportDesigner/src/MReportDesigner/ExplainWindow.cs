@@ -14,8 +14,8 @@ namespace MReportDesigner
 
         private string _LinearForm = "";
         /// <summary>
-        /// Replaces the whole tree. Null leaves it empty and makes the copy button copy an empty
-        /// string.
+        /// Replaces the whole tree. Null leaves it empty and makes the copy button empty the
+        /// clipboard.
         /// </summary>
         public QueryPlanDebugger Explainations
         {
@@ -55,7 +55,10 @@ namespace MReportDesigner
 
         private void button2_Click(object sender, EventArgs e)
         {
-            Clipboard.SetText(this._LinearForm);
+            if (string.IsNullOrEmpty(this._LinearForm))
+                Clipboard.Clear();
+            else
+                Clipboard.SetText(this._LinearForm);
             this.Close();
         }
 
