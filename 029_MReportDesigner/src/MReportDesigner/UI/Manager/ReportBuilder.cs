@@ -151,7 +151,7 @@ namespace MReportDesigner.UI.Manager
                 win.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(
                     (DesignProgress.Traitment Sourc, Exception Error, ref bool ExceptionHandled) => 
                     {
-                        if (Error == null)
+                        if (Error == null && selectedReport != null)
                         {
                             LoadReport(selectedReport);
                         }
@@ -655,7 +655,7 @@ namespace MReportDesigner.UI.Manager
                     vLabelNoPage.Enabled  = true;
                     vNumericUpDownNoPage.Enabled = true;
 
-                    if (printPreview.CurrentPage < 2)
+                    if (printPreview.CurrentPage < 1)
                     {
                         vButtonPageBack.Enabled = false;
                         vButtonPageStart.Enabled = false;
