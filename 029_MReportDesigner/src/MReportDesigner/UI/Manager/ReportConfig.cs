@@ -467,6 +467,7 @@ namespace MReportDesigner.UI.Manager
             {
                 _OriginalReport = _LastLoadedReport;
                 _ConfigurationResult |= ReportNeeds.NeedRecompute;
+                _ExitFlag |= ReportNeeds.NeedRecompute;
             }
             else
             {
