@@ -1251,7 +1251,7 @@ namespace MReportDesigner.UI
                 _element.LinkWithContext(_GeneralElementCollection);
 
                 String S;
-                // Strings are compiled as they are. Logical formulas are wrapped in a string cast,
+                // Strings are compiled as they are. Logical formulas are wrapped in a bool cast,
                 // and every other type in a decimal cast, so the cast expression has to compile
                 // for the chosen type.
                 if (_element.Type == ElementFieldType.Reference)
@@ -1260,7 +1260,7 @@ namespace MReportDesigner.UI
                 }
                 else if (_element.Type == ElementFieldType.Bool)
                 {
-                    S = @"(string)(" + _element.ExecutableFormula + ")";
+                    S = @"(bool)(" + _element.ExecutableFormula + ")";
                 }
                 else
                 {
