@@ -183,7 +183,7 @@ namespace RenraLix
         /// <summary>
         /// Retourne ou définit si le checkbox de sélection de toutes les collections doit être caché
         /// </summary>
-        [Category("Base"), Browsable(true), Description("Retourne ou définit si le checkbox de sélection de toutes les collections doit être caché"), DefaultValue(true)]
+        [Category("Base"), Browsable(true), Description("Retourne ou définit si le checkbox de sélection de toutes les collections doit être caché"), DefaultValue(false)]
         public bool HideCheckBox
         {
             get { return _bHideCheckBox; }
