@@ -49,7 +49,7 @@ namespace RenraLix
 		{
 			get
 			{
-				return new ComboBox.ObjectCollection(this);
+				return base.Items;
 			}
 		}
 		#endregion Interface
