@@ -172,7 +172,9 @@ namespace RenraLix
 			}
 			set
 			{				
+				this.vCheckBox1.CheckedChanged -= new System.EventHandler(this.vCheckBox1_CheckedChanged);
 				this.vCheckBox1.Checked = value;
+				this.vCheckBox1.CheckedChanged += new System.EventHandler(this.vCheckBox1_CheckedChanged);
 
 				// The handler is called directly so the enabled state and text are refreshed even
 				// when the value does not change; DataChanged is raised from it.
@@ -199,6 +201,7 @@ namespace RenraLix
 				{
 					_DefaultValue = value;
 				}
+				vCheckBox1.Text = _DefaultValue;
 				// While unchecked the box shows the current criterion, so the caption is only
 				// stored and appears at the next check.
 				if (vCheckBox1.Checked)
