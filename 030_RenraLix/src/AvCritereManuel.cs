@@ -212,6 +212,8 @@ namespace RenraLix
                 else
                 { _DefaultValue = value;}
 
+                vCheckBoxAllCriteres.Text = _DefaultValue;
+
                 if (vCheckBoxAllCriteres.Checked && !_bHideCheckBox)
                 { vComboBox1.Text = _DefaultValue; }
             }
@@ -378,10 +380,11 @@ namespace RenraLix
         }
 
         /// <summary>
-        /// Only the internal list is cleared; combo box items are left in place.
+        /// Clears the internal list and the combo box items.
         /// </summary>
         public void Clear()
         {
+            this.vComboBox1.Items.Clear();
             _Criteres.Clear();
         }
 
