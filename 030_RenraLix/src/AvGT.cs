@@ -132,10 +132,12 @@ namespace RenraLix
             switch (keyData)
             {
                 case Keys.Home:
-                    _Display(0);
+                    _Index = 0;
+                    _Display(_Index);
                     return true;
                 case Keys.End:
-                    _Display(_ListNoGT.Count - 1);
+                    _Index = _ListNoGT.Count - 1;
+                    _Display(_Index);
                     return true;
                 // PageUp steps forward and PageDown steps back, both through the buttons so the
                 // same wrap-around rules apply.
