@@ -51,7 +51,7 @@ namespace RenraLix
         {
             _Donnee[0] = 0m;
             _Donnee[1] = symbole;
-            AvNumerique.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
+            this.AvNumerique.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
         }
         #endregion
 
