@@ -777,10 +777,10 @@ namespace RenraLix {
         ) {
             // Cleared first, so a new search started from the events below does not try to cancel
             // this finished run.
+            bool bCurrent = _Lecture == null || _Lecture == Source;
             _Lecture = null;
-            // On error, _Executing stays true and the wait loop in Choix runs until its 5 s
-            // timeout.
-            if (Error != null) { return; }
+            // On error, _Executing is cleared unless a newer read has already replaced this one.
+            if (Error != null) { if (bCurrent) { _Executing = false; } return; }
             try {
                 _myItems = (List<AvRechercheItem>)((object[])Source.ContextReturnDatas)[1];
                 _Executing = false;
@@ -1382,12 +1382,12 @@ namespace RenraLix {
                                     continue;
                                 }
 
-                                // The first column is compared against the lowercased stored
-                                // value, while the other columns use the stored value as-is.
-                                parenthesys += string.Format("{0} ='{1}'", tableau[0].Trim(), StringSQL.AddSlash(subrecent[0].TrimStart().ToLower()));
+                                // Each column is lowercased and compared against the lowercased
+                                // stored value.
+                                parenthesys += string.Format("LOWER({0}::varchar) ='{1}'", tableau[0].Trim(), StringSQL.AddSlash(subrecent[0].TrimStart().ToLower()));
                                 for (int idx = 1; idx < tableau.Length; idx++) {
                                     if (subrecent.Length > idx) {
-                                        parenthesys += string.Format("AND {0} ='{1}'", tableau[idx].Trim(), StringSQL.AddSlash(subrecent[idx].Trim()));
+                                        parenthesys += string.Format("AND LOWER({0}::varchar) ='{1}'", tableau[idx].Trim(), StringSQL.AddSlash(subrecent[idx].Trim()));
                                     }
                                 }
 
@@ -1633,8 +1633,10 @@ namespace RenraLix {
         public void RechercheParRef(string ChampDeSelection) {
             // Goes through the Choix setter, which starts an asynchronous read by key. The loop
             // below only binds straight away if the row is already among the loaded items.
+            var loadedItems = new List<AvRechercheItem>(_myItems);
+            _Donnees = null;
             Choix = ChampDeSelection;
-            foreach (AvRechercheItem avItem in _myItems) {
+            foreach (AvRechercheItem avItem in loadedItems) {
                 if (avItem.Ref == ChampDeSelection) {
                     vSaisieText.Text = avItem.Text.Trim();
                     _Choixref = avItem.Ref;
