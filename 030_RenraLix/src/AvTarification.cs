@@ -300,9 +300,8 @@ namespace RenraLix
             if (_Tarifications.Count <= 0)
                 return;
 
-            // Wraps around to the last scheme. From -1 it steps down to -2, which displays as the
-            // default label.
-            if (_SelectedIndex == 0)
+            // Wraps around to the last scheme. From -1 it also wraps to the last scheme.
+            if (_SelectedIndex <= 0)
             {
                 _SelectedIndex = _Tarifications.Count - 1;
             }
@@ -427,9 +426,11 @@ namespace RenraLix
             }
             set
             {
+                this.vCheckBoxAllTarifications.CheckedChanged -= new System.EventHandler(this.vCheckBoxAllCriteres_CheckedChanged);
                 this.vCheckBoxAllTarifications.Checked = value;
-                // The handler is called directly as well as through CheckedChanged. When the value
-                // changes, it therefore runs twice and DataChanged fires twice.
+                this.vCheckBoxAllTarifications.CheckedChanged += new System.EventHandler(this.vCheckBoxAllCriteres_CheckedChanged);
+                // The handler is called directly, once, so DataChanged fires once even when the
+                // value does not change.
                 vCheckBoxAllCriteres_CheckedChanged(vCheckBoxAllTarifications, EventArgs.Empty);
             }
         }
