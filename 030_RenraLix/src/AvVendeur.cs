@@ -68,7 +68,9 @@ namespace RenraLix
 			set {
 				if(vCheckBox1.Checked != value)
 				{
+					vCheckBox1.CheckedChanged -= new System.EventHandler(this.vCheckBox1_CheckedChanged);
 					vCheckBox1.Checked = value;
+					vCheckBox1.CheckedChanged += new System.EventHandler(this.vCheckBox1_CheckedChanged);
 					// Calls the handler directly after setting the box, so a change made in code
 					// runs the same enable and event logic as a click.
 					vCheckBox1_CheckedChanged(vCheckBox1, EventArgs.Empty);
@@ -390,26 +392,23 @@ namespace RenraLix
 				{
 					InfosVendeurs vendeurs = this._VendeursDispo;
 					InfosVendeur vendeur = this._SelectedVd;
-					if (vendeur == null)
-						throw new UEG_Exception(16777304);
 					int index = 0;
 					// Finds the position of the current seller; if none matches, index ends at
-					// vendeurs.Count and the IsActif check that follows indexes past the end of
-					// the list.
+					// vendeurs.Count and the search starts from the beginning of the list.
 					for (index = 0; index < vendeurs.Count; index++)
 					{
-						if (this._SelectedVd.NoVendeur == vendeurs[index].NoVendeur)
+						if (vendeur != null && vendeur.NoVendeur == vendeurs[index].NoVendeur)
 						{
 							break;
 						}
 					}
 					//
-					if (!IsActif(vendeurs[index]))
+					if (index >= vendeurs.Count || !IsActif(vendeurs[index]))
 					{
 						// Searches forward from the current seller for the first active one, then
 						// wraps to the start of the list; with 5 sellers and the current one at 3,
 						// it checks 3, 4, then 0, 1, 2.
-						while (!IsActif(vendeurs[index]))
+						while (index < vendeurs.Count && !IsActif(vendeurs[index]))
 						{
 							index++;
 							if (index >= vendeurs.Count)
@@ -419,7 +418,7 @@ namespace RenraLix
 						if (index >= vendeurs.Count)
 						{
 							index = 0;
-							while (!IsActif(vendeurs[index]))
+							while (index < vendeurs.Count && !IsActif(vendeurs[index]))
 							{
 								index++;
 								if (index >= vendeurs.Count)
