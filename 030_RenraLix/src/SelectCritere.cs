@@ -24,7 +24,7 @@ namespace RenraLix
         private Listes.BColumnHeader bColumnHeader3;
         private Listes.BColumnHeader bColumnHeader4;
         private GestionBase.ClassWrite.SModele _ListCrit;
-        private int _NoIndex;
+        private int _NoIndex = -1;
 
         protected override void Dispose(bool disposing)
         {
@@ -229,15 +229,16 @@ namespace RenraLix
         /// <summary>
         /// Closes the dialog only when a row is selected; with no selection it does nothing and the
         /// dialog stays open. If the dialog closes any other way, NoIndex keeps its last value,
-        /// which is 0 on a new dialog.
+        /// which is -1 on a new dialog.
         /// </summary>
         private void Selection()
         {
             if (BListViewListeCrit.Selected >= 0)
             {
-                // The selection button has no DialogResult, so the caller gets the row through
-                // NoIndex and not through the dialog result.
+                // A selection closes the dialog with DialogResult.OK, and the caller gets the row
+                // through NoIndex.
                 _NoIndex = BListViewListeCrit.Selected;
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
         }
