@@ -2386,11 +2386,10 @@ namespace Objectif
                 // Each date's target is read from the data, not from the cell text.
                 _TotalCumulObjToDoA += _CurrentObjectifs[_NoEntite, dateC].ObjectifToDo;
                 ((object[])listeObjectif1.Items[cpt].data[bObjectifC.Index].Donnees)[0] = _TotalCumulObjToDoA;
+                // The cumulative variations of this row depend on the new cumulative target.
+                _CalculSurLaLigne(listeObjectif1.Items[cpt]);
             }
 
-            // Only the edited row and the total row have their variations recomputed. The other
-            // rows' variations depend only on their own day values.
-            _CalculSurLaLigne(listeObjectif1.Items[e.Ligne]);
             // The total row's variations are refreshed too.
             _CalculSurLaLigne(listeObjectif1.donneeTotal);
             // Repaint.
@@ -3430,11 +3429,11 @@ namespace Objectif
             }
             else
             {
-                bObjectif.ColonneEdit = true;
+                bObjectif.ColonneEdit = SGBDM.Replicateur.CurrentRights[CSTRights.Ventes_WriteObjectif];
                 // Only the picker visible for this form is enabled again.
                 avMagasin.Enabled = avMagasin.Visible;
                 avVendeur.Enabled = avVendeur.Visible;
-                vTabControl1.Enabled = true;
+                vTabControl1.Enabled = SGBDM.Replicateur.CurrentRights[CSTRights.Ventes_WriteObjectif];
             }
             LoadObjectifs(avDate.Date);
         }

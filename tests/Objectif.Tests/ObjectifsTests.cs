@@ -135,6 +135,21 @@ namespace Objectif.Tests
 		}
 
 		/// <summary>
+		/// Without Ventes_WriteObjectif the target column stays read-only, "Tous" ticked and
+		/// unticked again.
+		/// </summary>
+		[Fact]
+		public void SansLeDroitDEcritureLObjectifResteEnLecture()
+		{
+			_P.Connecter(Poste.Droits(CSTRights.Ventes_ReadObjectif));
+			SaisieObjectifsMagasin F = _P.Ouvrir<SaisieObjectifsMagasin>();
+			VCheckBox Tous = Poste.Champ<VCheckBox>(F, "vCheckTout");
+			Tous.Checked = true;
+			Tous.Checked = false;
+			Assert.False(Poste.Champ<BColumnHeader>(F, "bObjectif").ColonneEdit);
+		}
+
+		/// <summary>
 		/// Objectifs vendeur: the salesperson's month, his sales summed from the sale details
 		/// (price less discount), his target typed and saved in objectifs_vendeur.
 		/// </summary>
@@ -152,6 +167,12 @@ namespace Objectif.Tests
 			Assert.True(Poste.Attendre(() => L.Items.Count > 0 && Cellule(L, J1, Poste.Champ<BColumnHeader>(F, "bRealiser")) == 140m), "the salesperson's sales are not listed " + Poste.Journal);
 
 			Saisir(F, L, J1, 180m);
+			// The next day's cumulative target now holds J1's 180 too, so its cumulative variation
+			// is worked again, as J1's is.
+			BColumnHeader VariationC = Poste.Champ<BColumnHeader>(F, "bVariationC");
+			Func<DateTime, decimal> Cumul = d => L.Items[Enumerable.Range(0, L.Items.Count).Single(i => (DateTime)L.GetChampDeReference(i) == d)].data[VariationC.Index].Decimal;
+			Assert.NotEqual(0m, Cumul(J1));
+			Assert.Equal(Cumul(J1), Cumul(J2));
 			Poste.Gestionnaire(F, "vOk_Click", null, EventArgs.Empty);
 			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT ca_prev FROM objectifs_vendeur WHERE no_vendeur = 7 AND date_vte = '" + J(J1) + "'")) == "180.00"), "the target is not saved " + Poste.Journal);
 		}
