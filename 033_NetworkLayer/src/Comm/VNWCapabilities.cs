@@ -58,7 +58,7 @@ namespace NetworkLayer.Comm
                         Sec = System.Security.Cryptography.Rijndael.Create();
                         if (!Sec.ValidKeySize(Key.Length * 8)) throw new System.Security.Cryptography.CryptographicException(LoadResources.LoadPack.Translate("La clé AES spécifiée n'a pas une longueur compatible avec le système de cryptage local"));
                         Sec.Key = Key;
-                        byte[] nIV = new byte[Key.Length/2];
+                        byte[] nIV = new byte[Sec.BlockSize/8];
                         System.Array.Copy(System.Text.Encoding.ASCII.GetBytes(_AESIV), nIV, nIV.Length);
                         Sec.IV = nIV;
                         break;
