@@ -335,6 +335,7 @@ namespace NetworkLayer.Comm
                         catch
                         {
                             ret._type = VNWTypePacket.Query;
+                            ret._Data.Length = 0;
                             string[] sqData = Msg.Split(QuerySplitter,2);
                             if (sqData.Length == 2) ret._Data.Append(sqData[1].Trim());
                             ret._Query = sqData[0].Trim();
