@@ -111,7 +111,7 @@ namespace NetworkLayer.Stats
         /// </summary>
         public static NWStats operator +(NWStats A, NWStats B)
         {
-            NWStats Result = new NWStats();
+            NWStats Result = new NWStats(Math.Max(A._SampleRate, B._SampleRate));
             A._StatsMutex.WaitOne();
             try
             {
