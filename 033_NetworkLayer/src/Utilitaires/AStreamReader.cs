@@ -70,6 +70,10 @@ namespace NetworkLayer.Utilitaires
 			}
 			_Inited = true;
 			_EndOfFile = false;
+			_PositionInBuffer = 0;
+			_BufferValidLen = 0;
+			_IgnoreNextLF = false;
+			_StringDecoder.Reset();
 			if (_LectureNormale == false)
 			{
 				// Going backward, this first call consumes the final line of the file and discards
@@ -195,22 +199,25 @@ namespace NetworkLayer.Utilitaires
 						// Commencer la lecture de ce nouveau bloc à la fin (on repassera par la méthode, en changeant le paramètre).
 						_PositionInBuffer = _BufferValidLen - 1;
 						// Si le précédent était "coupé à cheval", on ignore le CR qui précède le LF déjà traité.
-						if (_IgnoreNextLF && _Buffer[_PositionInBuffer] == '\r')
+						if (_IgnoreNextLF && _PositionInBuffer >= 0 && _Buffer[_PositionInBuffer] == '\r')
 						{
 							_PositionInBuffer--;
 						}
 						_IgnoreNextLF = false;
 
-						// A short block means the start of the file was reached. Any text still
-						// collected on this pass is discarded and "" is returned.
-						if (LastBlockLen < _Buffer.Length)
+						// An empty block means the start of the file was reached. Any text still
+						// collected on this pass is returned as the first line of the file.
+						if (LastBlockLen == 0)
 						{
 							_EndOfFile = true;
 						}
 					}
 				}
 			}
-			return "";
+			// Début du fichier : on renvoie la partie collectée.
+			Char[] FirstChars = new char[PartLine.Count];
+			int FirstExtract = _StringDecoder.GetChars(PartLine.ToArray(), 0, PartLine.Count, FirstChars, 0, true);
+			return new String(FirstChars, 0, FirstExtract);
 		}
 
 		private string ReadForward()
@@ -286,9 +293,9 @@ namespace NetworkLayer.Utilitaires
 						}
 						_IgnoreNextLF = false;
 
-						// A short read marks end of file. Any characters still collected when no
+						// An empty read marks end of file. Any characters still collected when no
 						// terminator follows are discarded, and the call returns "".
-						if (_BufferValidLen < _Buffer.Length)
+						if (_BufferValidLen == 0)
 						{
 							_EndOfFile = true;
 						}
