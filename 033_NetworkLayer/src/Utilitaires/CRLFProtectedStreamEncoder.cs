@@ -177,11 +177,11 @@ namespace NetworkLayer.Utilitaires
             }
 
             int TotalRead = 0;
-            while (count > 0) //on a pas rempli le buffer de sortie
+            while (count > 0 && TotalRead == 0) //on a pas encore de données pour le buffer de sortie
             {
                 int ReadLen = _ReadBuffer.Length - _ReadBufferValidLen; //on calcul ce que on a comme buffer à remplir en lecture, si 0, alors pas la peine de faire le read et on passe directement au décodage
                 int LastRead;
-                if (ReadLen > 0) //il reste de la place on rempli le buffer en avance de phase
+                if (ReadLen > 0 && _ReadBufferValidLen < _EscapeSequenceLen) //il reste de la place et pas assez de données décodables, on rempli le buffer en avance de phase
                 {
                     LastRead = BaseStream.Read(_ReadBuffer, _ReadBufferValidLen, ReadLen); //on lit la suite du tampon
                     if (LastRead == 0) //fin du flux amont: on finalise le décodage des données restantes
