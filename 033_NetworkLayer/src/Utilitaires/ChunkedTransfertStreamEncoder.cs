@@ -15,6 +15,7 @@ namespace NetworkLayer.Utilitaires
         byte[] _ChunkBuffer;
         int _ChunkBufferPosition;
         bool _CloseBaseStreamOnClose = false;
+        bool _Closed = false;
 
         /// <summary>
         /// Constructeur, encapsule un stream par un encodeur de flux chunké pour l'envoi serveur<->client
@@ -72,6 +73,9 @@ namespace NetworkLayer.Utilitaires
         // Ferme le stream, qui sera officiellement inaccessible une fois terminé.
         public override void Close()
         {
+            if (_Closed)
+                return;
+            _Closed = true;
             _InternalFlush();
             byte[] HeaderEncoded = UTF8Encoding.ASCII.GetBytes("0\r\n\r\n");
             _OutStream.Write(HeaderEncoded, 0, HeaderEncoded.Length);
