@@ -546,7 +546,7 @@ namespace NetworkLayer.Utilitaires
             }
 
             //on récupère les fichiers du serveur pour savoir ce qui a déjà été envoyé.
-            Dictionary<string, long> currentFileList = GetFilesWithSize(Source);
+            Dictionary<string, long> currentFileList = null;
 
             int Progress = 0;
             int oldProgress = 0;
@@ -557,7 +557,9 @@ namespace NetworkLayer.Utilitaires
             // The new folder is created and then becomes the working path. Every following URI is
             // built under it, and RemotePath stays changed after this method returns.
             MakeDirectory(Source, folderName);
-            this.RemotePath = folderName;
+            string parentPath = this.RemotePath.Replace("\\", "/").TrimEnd('/');
+            this.RemotePath = (parentPath.Length == 0) ? folderName : parentPath + "/" + folderName;
+            currentFileList = GetFilesWithSize(Source);
 
             //Envoi les fichiers les uns après les autres
             foreach (string filePath in filesList)
@@ -568,10 +570,10 @@ namespace NetworkLayer.Utilitaires
                 //Vérifie si le fichier a déjà été envoyé.
                 long resumePoint = 0;
 
-                //Si un fichier est déjà terminé, l'envoi s'arrête.
+                //Si un fichier est déjà terminé, il est ignoré.
                 if (currentFileList.ContainsKey(Path.GetFileName(filePath)))
                 {
-                    return;
+                    continue;
                 }
                 //s'il n'est pas terminé la taille déjà envoyée est notée.
                 if (currentFileList.ContainsKey(uploadingFTPFilename))
@@ -1013,7 +1015,7 @@ namespace NetworkLayer.Utilitaires
         {
             Dictionary<string, long> result = new Dictionary<string, long>();
 
-            // Each line is split on single spaces. The last field is taken as the name and field 9
+            // Each line is split on runs of spaces. The last field is taken as the name and field 4
             // as the size, so the result depends on the server's listing format. A repeated name
             // makes Dictionary.Add throw.
             FtpWebResponse response = GetResponse(Source, GetUri(), WebRequestMethods.Ftp.ListDirectoryDetails);
@@ -1030,8 +1032,8 @@ namespace NetworkLayer.Utilitaires
                     {
                         continue;
                     }
-                    string[] parts = line.Split(' ');
-                    result.Add(parts[parts.Length - 1], long.Parse(parts[9]));
+                    string[] parts = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    result.Add(parts[parts.Length - 1], long.Parse(parts[4]));
                 } while (line != null);
             }
             finally
