@@ -15,9 +15,9 @@ namespace NetworkLayer.Tests
     public class MailTests
     {
         /// <summary>
-        /// A POP3 server on 127.0.0.1 holding one quoted-printable mail; it records the commands.
+        /// A POP3 server on 127.0.0.1 holding one mail, quoted-printable unless Retr is given; it records the commands.
         /// </summary>
-        private static Thread Pop3Server(TcpListener Listener, List<string> Commands)
+        private static Thread Pop3Server(TcpListener Listener, List<string> Commands, string Retr = "+OK\r\nSubject: Commande 12\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Transfer-Encoding: quoted-printable\r\n\r\nR=C3=A9ception =\r\nfaite\r\n.\r\n")
         {
             Thread t = new Thread(() =>
             {
@@ -34,7 +34,7 @@ namespace NetworkLayer.Tests
                         if (line == "LIST")
                             w.Write("+OK 1 messages\r\n1 120\r\n.\r\n");
                         else if (line == "RETR 1")
-                            w.Write("+OK\r\nSubject: Commande 12\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Transfer-Encoding: quoted-printable\r\n\r\nR=C3=A9ception =\r\nfaite\r\n.\r\n");
+                            w.Write(Retr);
                         else
                             w.WriteLine(line.StartsWith("PASS") && line != "PASS secret" ? "-ERR bad" : "+OK");
                         if (line == "QUIT") break;
@@ -72,6 +72,28 @@ namespace NetworkLayer.Tests
                 Assert.Equal(new[] { "USER shop", "PASS secret", "LIST", "RETR 1", "DELE 1", "QUIT" }, commands.ToArray());
 
                 Assert.Throws<ArgumentException>(() => new Pop3MailClient().Connect(t, VNWURL.FromString("imap://a@b")));
+            }
+            finally { listener.Stop(); }
+        }
+
+        /// <summary>A plain 7bit mail of two lines is read whole, its lines kept apart.</summary>
+        [Fact]
+        public void Pop3ClientReadsA7BitMailLineByLine()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                Pop3Server(listener, new List<string>(), "+OK\r\nSubject: Stock\r\nContent-Transfer-Encoding: 7bit\r\n\r\nLigne 1\r\nLigne 2\r\n.\r\n");
+                ProgressTraitment t = new ProgressTraitment();
+                Pop3MailClient client = new Pop3MailClient();
+
+                client.Connect(t, VNWURL.FromString("pop3://shop:secret@127.0.0.1:" + port));
+                Mail[] mails = client.ListMails(t);
+                client.RetrieveMail(t, mails[0]);
+                Assert.Equal("Ligne 1" + Environment.NewLine + "Ligne 2", mails[0].MessageBody);
+                client.Disconnect(t);
             }
             finally { listener.Stop(); }
         }

@@ -22,6 +22,8 @@ namespace NetworkLayer.Utilitaires.MailClients
 
     private System.Net.Mime.TransferEncoding _TransfertEncoding = System.Net.Mime.TransferEncoding.Unknown;
 
+    private bool _NewLinePending;
+
     internal Mail(string Id, long Size)
     {
       this.Id = Id;
@@ -54,7 +56,7 @@ namespace NetworkLayer.Utilitaires.MailClients
       {
         if (LCHeader.StartsWith("content-type: text/plain; charset=iso-"))
         {
-          this._BodyEncoding = System.Text.Encoding.Unicode;
+          this._BodyEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
           return;
         }
         switch (Header.ToLower())
@@ -69,10 +71,13 @@ namespace NetworkLayer.Utilitaires.MailClients
       }
       else if (LCHeader.StartsWith("content-transfer-encoding: "))
       {
-        // Any transfer encoding other than quoted-printable is rejected with an exception, so such
-        // a mail cannot be read.
+        // 7bit and 8bit bodies are kept as is. Any other transfer encoding than quoted-printable is
+        // rejected with an exception, so such a mail cannot be read.
         switch (LCHeader)
         {
+          case "content-transfer-encoding: 7bit":
+          case "content-transfer-encoding: 8bit":
+            return;
           case "content-transfer-encoding: quoted-printable":
             this._TransfertEncoding = System.Net.Mime.TransferEncoding.QuotedPrintable;
             return;
@@ -83,6 +88,10 @@ namespace NetworkLayer.Utilitaires.MailClients
 
     internal void AppendBody(byte[] BodyPart)
     {
+      // Lines come without their terminator, which is put back before the next line.
+      if (_NewLinePending)
+        this._MessageBody.AppendLine();
+      _NewLinePending = true;
       switch (_TransfertEncoding)
       {
         case System.Net.Mime.TransferEncoding.QuotedPrintable:
@@ -95,7 +104,10 @@ namespace NetworkLayer.Utilitaires.MailClients
             // A trailing "=" is a soft line break, so it is dropped and the next part continues
             // this line.
             if (RawBody.EndsWith("="))
+            {
               RawBody = RawBody.Substring(0, RawBody.Length - 1);
+              _NewLinePending = false;
+            }
             int Position = 0;
             int PartSize = 0;
             while (EncodedChar.IsMatch(RawBody, Position))
