@@ -19,6 +19,7 @@ namespace NetworkLayer.Utilitaires.MailClients
 		ushort Port = 110;
 		string Username = "";
 		string Password = "";
+		bool EndOfStreamReached = false;
 
 		#region Read/Write functions
 		private string _ReadHeaderLine()
@@ -40,6 +41,7 @@ namespace NetworkLayer.Utilitaires.MailClients
 		{
 			using(MemoryStream Buffer = new MemoryStream()) {
 				NetworkStream S = GetStream();
+				EndOfStreamReached = false;
 				
 				int C = 0;
 				
@@ -49,13 +51,14 @@ namespace NetworkLayer.Utilitaires.MailClients
 					// ReadByte returns -1 at end of stream; without this break the loop would spin
 					// forever on a closed connection.
 					if (C < 0) {
+						EndOfStreamReached = true;
 						break;
 					} else if (C == 10) {
 						break;
 					} else if (C == 13) {
 						int R = S.ReadByte();
 						
-						if (R < 0) break;
+						if (R < 0) { EndOfStreamReached = true; break; }
 						if (R == 10) break;
 						
 						Buffer.WriteByte((byte) C);
@@ -241,6 +244,9 @@ namespace NetworkLayer.Utilitaires.MailClients
 						// A line holding only "." ends the message. Dot-stuffed body lines such as
 						// "..x" are appended as received.
 						if (Line.Length == 1 && Line[0]=='.') break;
+						if (Line.Length == 0 && EndOfStreamReached) {
+							throw new IOException(LoadPack.Translate("La connexion a été fermée par le serveur !"));
+						}
 						
 						MailToRetrieve.AppendBody(Line);
 					}
