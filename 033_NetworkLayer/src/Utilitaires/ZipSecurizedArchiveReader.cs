@@ -3,6 +3,7 @@ using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Text;
 using System.IO;
+using System.Collections.Generic;
 using LoadResources;
 
 namespace NetworkLayer.Utilitaires
@@ -32,6 +33,7 @@ namespace NetworkLayer.Utilitaires
             byte[] FinalHash = null;
             var MD5Check = new SHA1CryptoServiceProvider();
             MD5Check.Initialize();
+            var WrittenFiles = new List<string>();
 
             ZipEntry NextEntry;
             while ((NextEntry = GetNextEntry()) != null)
@@ -83,6 +85,7 @@ namespace NetworkLayer.Utilitaires
                             CurrentOutPut = Pathdir + "/" + NextEntry.Name;
                         }
                         EnsureInsideFolder(BaseFullPath, CurrentOutPut);
+                        WrittenFiles.Add(CurrentOutPut);
                         using (var streamWriter = File.Create(CurrentOutPut))
                         {
                             var size = 2048;
@@ -102,13 +105,24 @@ namespace NetworkLayer.Utilitaires
 
             if (_publicKeys != null && _publicKeys.Length > 0)
             {
-                if (FinalHash == null) throw new Exception(LoadPack.Translate("Aucune signature dans l'archive ?"));
+                if (FinalHash == null)
+                {
+                    DeleteFiles(WrittenFiles);
+                    throw new Exception(LoadPack.Translate("Aucune signature dans l'archive ?"));
+                }
                 foreach (var pk in _publicKeys)
                 {
                     if (pk.VerifyHash(MD5Check.Hash, CryptoConfig.MapNameToOID("SHA1"), FinalHash)) return;
                 }
+                DeleteFiles(WrittenFiles);
                 throw new Exception(LoadPack.Translate("La signature fournie avec l'archive n'est pas correcte, rien ne prouve que cette archive a été émise par un prestataire de confiance !"));
             }
+        }
+
+        private static void DeleteFiles(List<string> Files)
+        {
+            foreach (var f in Files)
+                if (File.Exists(f)) File.Delete(f);
         }
 
         private static void EnsureInsideFolder(string BaseFullPath, string TargetPath)
