@@ -226,7 +226,7 @@ namespace NetworkLayer
                 if (_RangerHeader != null)
                 {
                     Headers.Append("Content-Range: bytes ");
-                    Headers.AppendLine(_RangerHeader.Start.ToString() + "-" + _RangerHeader.End.ToString() + "/" + _RangerHeader.Length.ToString());
+                    Headers.AppendLine(_RangerHeader.Start.ToString() + "-" + (_RangerHeader.End - 1).ToString() + "/" + _RangerHeader.Length.ToString());
                     Headers.Append("Content-Length: ");
                     Headers.AppendLine((_RangerHeader.End - _RangerHeader.Start).ToString());
                 }
@@ -323,17 +323,19 @@ namespace NetworkLayer
 
             /// <summary>
             /// Needs a seekable stream because Length is read. Headers and body are written later,
-            /// when the packet is serialised, so the stream must stay open until then. The using
-            /// blocks in PushBinResource and PushBinFile may dispose it first.
+            /// when the packet is serialised, so the stream must stay open until then; SendPacket
+            /// serialises it before returning, inside the using blocks of PushBinResource and
+            /// PushBinFile.
             /// </summary>
             public void WriteFromStream(Stream Flux)
             {
                 _ContentLength = Flux.Length;
 
                 VNWPacket Packet = VNWPacket.BuildRaw();
+                bool SendHeaders = !_HeadersSent;
                 Packet.StreamWrite += delegate(VNWPacket.StreamWriteEventArgs Args)
                 {
-                    Args.OutputStream.Write(GetRawHeaders());
+                    if (SendHeaders) Args.OutputStream.Write(GetRawHeaders());
                     Args.OutputStream.Write(Flux);
                 };
 
