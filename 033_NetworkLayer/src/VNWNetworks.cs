@@ -206,8 +206,8 @@ namespace NetworkLayer
 					List<VNWNetworks> Networks = new List<VNWNetworks>();
 					
                     // On Unix the interface API does not provide IPv4 masks reliably, so ifconfig
-                    // output is parsed instead. The pattern accepts both the "adr:" label and
-                    // either of "Masque" or "Mask".
+                    // output is parsed instead. The pattern accepts either of the "adr:" or "addr:"
+                    // labels and either of "Masque" or "Mask".
                     if (Environment.OSVersion.Platform != PlatformID.Unix) {
                         foreach (NetworkInterface Ifce in NetworkInterface.GetAllNetworkInterfaces()) {
                             foreach (UnicastIPAddressInformation Unit in Ifce.GetIPProperties().UnicastAddresses) {
@@ -226,7 +226,7 @@ namespace NetworkLayer
                             }
                         }
                     } else {
-                        Regex R = new Regex(@"inet(.*) adr:(?<ip>[0-9.]+)(.*) (Masque|Mask):(?<mask>[0-9.]+)",RegexOptions.IgnoreCase);
+                        Regex R = new Regex(@"inet(.*) (?:adr|addr):(?<ip>[0-9.]+)(.*) (Masque|Mask):(?<mask>[0-9.]+)",RegexOptions.IgnoreCase);
     
 						ProcessStartInfo PS = new ProcessStartInfo("/sbin/ifconfig");
 						
