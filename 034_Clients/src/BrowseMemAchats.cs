@@ -87,9 +87,9 @@ namespace Clients {
                 achat.No_detvte = s[3];
                 achat.No_critmod = s[4];
                 // The date is read only from its first ten characters, so any time part is
-                // dropped; a value of ten characters or fewer, or null, leaves Date_Vte at its
+                // dropped; a value of fewer than ten characters, or null, leaves Date_Vte at its
                 // default rather than throwing.
-                if (s[5] != null && s[5].Length > 10) achat.Date_Vte = DateTime.Parse(s[5].Substring(0, 10));
+                if (s[5] != null && s[5].Length >= 10) achat.Date_Vte = DateTime.Parse(s[5].Substring(0, 10));
                 int autre;
                 // Quantity and prices use TryParse, so a null or unparsable value leaves the field
                 // at zero instead of aborting the whole fill.
