@@ -109,6 +109,21 @@ namespace Clients.Tests
 		}
 
 		/// <summary>
+		/// The rule's check refuses a threshold left with a voucher of zero, and two thresholds
+		/// giving the same voucher, rather than failing on them.
+		/// </summary>
+		[Fact]
+		public void UnChequeNulOuEnDoubleEstRefuse()
+		{
+			Form Fiche = Creer(_P.Ouvrir<ChAuto>());
+			ParamChAutoModif C = Regle(Fiche, "Double", GestionBase.Carte.TypeChAuto.Montant, 2, new[] { 0, 1, 50 }, new[] { 0, 2, 5 }, new[] { 1, 1, 100 });
+			System.Reflection.MethodInfo Verifier = typeof(ParamChAutoModif).GetMethod("CheckData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			Assert.False((bool)Verifier.Invoke(C, null), "a voucher of zero is accepted");
+			Poste.Champ<Listes.BListView>(C, "ListeChAutoSeuil").Items[1].data[2].donnee = 5;
+			Assert.False((bool)Verifier.Invoke(C, null), "the same voucher twice is accepted");
+		}
+
+		/// <summary>
 		/// A rule of type "Pourcentage du débit en cours" gets its Arrondi page, whose list and
 		/// Créer lie inside it; a rounding step made there (070 FromBornArrondi) is written with
 		/// the rule.

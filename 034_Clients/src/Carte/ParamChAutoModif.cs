@@ -192,7 +192,7 @@ namespace Clients.Carte
                         break;
                     }
                     dictionary.Add(key, true);
-                    if (dictionary2.ContainsKey(num3) && (num3 == 0M))
+                    if (dictionary2.ContainsKey(num3) || ((num3 == 0M) && (((TypeChAuto)this.avAction.SelectedItem) != TypeChAuto.SelonArticle)))
                     {
                         this._ListeErreur.Add(new VCtrlHotSpot(this.ListeChAutoSeuil, 150994977));
                         flag = false;
