@@ -348,7 +348,7 @@ namespace Clients.Carte
             base.OnOpeningCreation();
             // The catalogue query is set before the filter is read back, so the stored filter
             // belongs to this item, model and variant column set; {0} is filled with 0.
-            this.extractComponent1.FilterQuery(string.Format("SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n3.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille " +
+            this.extractComponent1.FilterQuery(string.Format("SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n4.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille " +
                 " FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (c.no_niveau1 = n1.no_niveau1) LEFT JOIN " +
                 "niveau2 AS n2 ON (c.no_niveau2 = n2.no_niveau2) LEFT JOIN niveau3 AS n3 ON (c.no_niveau3 = n3.no_niveau3) LEFT JOIN niveau4 AS n4 ON (c.no_niveau4 = n4.no_niveau4)", 0));
             // The empty filter and the empty rounding are written into the new record at once, so
@@ -398,7 +398,7 @@ namespace Clients.Carte
 
         protected override void DataLoaded(object LoadedData)
         {
-            this.extractComponent1.FilterQuery(string.Format("SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n3.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille " +
+            this.extractComponent1.FilterQuery(string.Format("SELECT m.code_modele, m.libelle, c.libelle, n1.libelle, n2.libelle, n3.libelle, n4.libelle, lt.libelle, a.no_article, {0}, a.no_critmod, a.no_libtaille " +
                 " FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (c.no_niveau1 = n1.no_niveau1) LEFT JOIN " +
                 "niveau2 AS n2 ON (c.no_niveau2 = n2.no_niveau2) LEFT JOIN niveau3 AS n3 ON (c.no_niveau3 = n3.no_niveau3) LEFT JOIN niveau4 AS n4 ON (c.no_niveau4 = n4.no_niveau4)", 0));
             // The query must be set before the saved XML filter is applied, as during creation.
