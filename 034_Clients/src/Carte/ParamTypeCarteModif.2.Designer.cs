@@ -188,6 +188,7 @@ namespace Clients.Carte
 					if (Selecteur.Donnee == 0)
 					{
 						// Aucun article n'est défini
+						_dicErreurSelecteur[Selecteurs] = true;
 						_ErreurCoherence = true;
 						CheckData();
 
@@ -201,15 +202,28 @@ namespace Clients.Carte
 				LienSGBDM.SQLReader Reader = new LienSGBDM.SQLReader(Requete);
 				Reader.DatasTraitment += new LienSGBDM.SQLReader.DataTraitmentEventHandler(reader_DatasTraitment);
 				Reader.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(reader_TraitmentComplete);
+				_dicReaderSelecteur[Reader] = Selecteurs;
 				Reader.BeginExecute(this.FindForm());
 			}
 		}
 
+		private System.Collections.Generic.Dictionary<object, GestionBase.ClassWrite.TSelecteurs> _dicReaderSelecteur = new System.Collections.Generic.Dictionary<object, GestionBase.ClassWrite.TSelecteurs>();
+		private System.Collections.Generic.Dictionary<object, bool> _dicErreurSelecteur = new System.Collections.Generic.Dictionary<object, bool>();
+
 		void reader_TraitmentComplete(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
 		{
+			GestionBase.ClassWrite.TSelecteurs Selecteurs;
+			bool bConnu = _dicReaderSelecteur.TryGetValue(Source, out Selecteurs);
+			if (bConnu) _dicReaderSelecteur.Remove(Source);
 			if (Error == null)
 			{
-				_ErreurCoherence = (bool)((TemplateObjet.ProgressTraitment)Source).ContextReturnData;
+				bool bErreur = (bool)((TemplateObjet.ProgressTraitment)Source).ContextReturnData;
+				if (bConnu)
+				{
+					_dicErreurSelecteur[Selecteurs] = bErreur;
+					_ErreurCoherence = _dicErreurSelecteur.ContainsValue(true);
+				}
+				else _ErreurCoherence = bErreur;
 				CheckData();
 			}
 		}

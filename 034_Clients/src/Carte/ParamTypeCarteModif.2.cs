@@ -34,6 +34,8 @@ namespace Clients.Carte
             // values.
             if (_OptionCarteSelect == null)
                 return;
+            // The selector lists are refilled below, so errors found in their former contents go.
+            _dicErreurSelecteur.Clear();
 
             var _option = _OptionCarteSelect;
 
