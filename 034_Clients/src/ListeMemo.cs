@@ -54,6 +54,7 @@ namespace Clients
 
 		#region "listemodif"
 		private bool _First = true;
+		private Control _DernierControl;
 		#endregion
 
 		#region "FormFlottante"
@@ -87,16 +88,17 @@ namespace Clients
 					memo = ((GestionBase.ClassWrite.StuctureTable.AMembre) m._Membre).Memo;
 					vTextBox1.ReadOnly = false;
 				}
-				// The text is replaced only on the first showing after a list, so edits survive
-				// the panel being hidden and shown again.
-				if (_First) {
-					this.vTextBox1.Lines = memo.Split('\n');
+				// The text is replaced only on the first showing after a list or for another control,
+				// so edits survive the panel being hidden and shown again.
+				if (_First || ContextControl != _DernierControl) {
+					this.vTextBox1.Lines = memo.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
 				}
 				// Lacking the licence right overrides any editable state set above.
 				if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(JaldaNex.CSTRights.Client_WriteMemo)) {
 					vTextBox1.ReadOnly = true;
 				}
+				_DernierControl = ContextControl;
 				_First = false;
 			}
 
