@@ -855,7 +855,7 @@ namespace Clients.Masse
             this.avRechCrit3.BaseModifier = "";
             this.avRechCrit3.Champ = "crit3";
             this.avRechCrit3.Columns.AddRange(new Listes.BColumnHeader[] {
-            this.browseCrit2ColumnHeader1});
+            this.browseCrit3ColumnHeader1});
             this.avRechCrit3.FormSize = new System.Drawing.Size(0, 0);
             this.avRechCrit3.IgnoreRef = "";
             this.avRechCrit3.Location = new System.Drawing.Point(146, 0);
