@@ -42,7 +42,7 @@ namespace Clients.Masse
             avRControlNumeriqueTotalVente.Visible = true;
             // Sets the base FROM used by the filter, with the same aliases m, ac and ad that the
             // member query uses, so the filter's conditions stay valid there.
-            frontEndFilterComponent1.FilterQuery("FROM membre AS m LEFT JOIN familleclient AS ac ON (m.no_familleclient = ac.no_familleclient) LEFT JOIN adresses AS ad");
+            frontEndFilterComponent1.FilterQuery("FROM membre AS m LEFT JOIN familleclient AS ac ON (m.no_familleclient = ac.no_familleclient) LEFT JOIN adresses AS ad ON (ac.no_adresses = ad.no_adresses)");
             this.EvPlugIn += ModificationMassif_EvPlugIn;
         }
 
