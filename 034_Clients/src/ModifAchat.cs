@@ -245,9 +245,9 @@ namespace Clients
             0});
             this.vNumericUpDownPVtotal.Location = new System.Drawing.Point(208, 177);
             this.vNumericUpDownPVtotal.Maximum = new decimal(new int[] {
-            100,
-            0,
-            0,
+            -1,
+            -1,
+            -1,
             0});
             this.vNumericUpDownPVtotal.Minimum = new decimal(new int[] {
             0,
@@ -283,9 +283,9 @@ namespace Clients
             0});
             this.vNumericUpDownPV.Location = new System.Drawing.Point(108, 177);
             this.vNumericUpDownPV.Maximum = new decimal(new int[] {
-            100,
-            0,
-            0,
+            -1,
+            -1,
+            -1,
             0});
             this.vNumericUpDownPV.Minimum = new decimal(new int[] {
             0,
