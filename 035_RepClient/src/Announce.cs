@@ -193,8 +193,8 @@ namespace RepClient
 		/// </summary>
 		/// <returns></returns>
 		private int MeilleureIP(VNWURL A, VNWURL B) {
-			IPAddress[] Ips_A = System.Net.Dns.GetHostAddresses(A.Host);
-			IPAddress[] Ips_B = System.Net.Dns.GetHostAddresses(B.Host);
+			IPAddress[] Ips_A = ResoudreHote(A.Host);
+			IPAddress[] Ips_B = ResoudreHote(B.Host);
 
 			if (Ips_A.Length == 0 || Ips_B.Length == 0) {
 				if (Ips_A.Length == 0 && Ips_B.Length == 0)
@@ -245,6 +245,21 @@ namespace RepClient
 				return 1;
 
 			return 0;
+		}
+
+		/// <summary>
+		/// Résout un hôte ; un nom introuvable donne une liste vide.
+		/// </summary>
+		private static IPAddress[] ResoudreHote(string host)
+		{
+			try
+			{
+				return System.Net.Dns.GetHostAddresses(host);
+			}
+			catch (SocketException)
+			{
+				return new IPAddress[0];
+			}
 		}
 
 		/// <summary>
