@@ -50,9 +50,8 @@ namespace RepClient.RepMessaging
             }
             public override int GetHashCode()
             {
-                // Built on the default struct hash, which is not defined only by NUR, while
-                // equality compares NUR alone.
-                return base.GetHashCode();
+                // Defined by NUR alone, matching equality.
+                return NUR.GetHashCode();
             }
         }
         #endregion
