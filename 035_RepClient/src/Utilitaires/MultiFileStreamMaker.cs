@@ -168,7 +168,7 @@ namespace RepClient.Utilitaires
         /// </summary>
         private void _PrepareFileInfoForPosition(long Position)
         {
-            if (Position == 0)
+            if (Position < _Header.Length)
             {
                 if (_CurrentFileStream != null)
                     _CurrentFileStream.Close();
