@@ -56,6 +56,24 @@ namespace RepClient.Tests
             Assert.Equal("CREATE TABLE t (a int);\nINSERT INTO t VALUES (1);\n", File.ReadAllText(pmpf + ".decompressed"));
         }
 
+        /// <summary>
+        /// An empty file reached just as the previous one ends does not end the stream: the files
+        /// after it are read too.
+        /// </summary>
+        [Fact]
+        public void AnEmptyFileDoesNotEndTheStream()
+        {
+            string[] files = { Path.Combine(dir, "a.sql"), Path.Combine(dir, "vide.sql"), Path.Combine(dir, "b.sql") };
+            File.WriteAllText(files[0], "SELECT;");
+            File.WriteAllText(files[1], "");
+            File.WriteAllText(files[2], "END;");
+            MemoryStream pmpf = new MemoryStream();
+            using (MultiFileStreamMaker maker = new MultiFileStreamMaker(files))
+                maker.CopyTo(pmpf);
+            pmpf.Position = 0;
+            Assert.Equal("SELECT;END;", ReadAll(new MultiFileStreamUnpacker(pmpf)));
+        }
+
         [Fact]
         public void EmptyOrForeignStreamsAreRefused()
         {

@@ -204,18 +204,15 @@ namespace RepClient.Utilitaires
 		#region Gestion basse du flux
 		public override int Read(byte[] buffer, int offset, int count) {
 			int red = _ReadStream.Read(buffer, offset, count);
-			// When the current entry runs short, this moves on to exactly one next entry; the
-			// caller's loop picks up the rest. An empty entry can end the stream early.
-			if (red < count) {
-				if (_CurrentFile < _FilesSizes.Count) {
-					_ReadStream = new ReadLimitStream(_InputStream, _FilesSizes[_CurrentFile++]);
-					Stream UnZipper = GetReadableStreamForArchive(_ReadStream);
-					if (UnZipper != null)
-						_ReadStream = UnZipper;
-					// The next entry fills the rest of the same buffer from where the previous one
-					// stopped.
-					red += _ReadStream.Read(buffer, offset + red, count - red);
-				}
+			// When the current entry is exhausted, this moves on to the next entries until one
+			// yields data; the caller's loop picks up the rest.
+			while (red == 0 && count > 0 && _CurrentFile < _FilesSizes.Count) {
+				_ReadStream = new ReadLimitStream(_InputStream, _FilesSizes[_CurrentFile++]);
+				Stream UnZipper = GetReadableStreamForArchive(_ReadStream);
+				if (UnZipper != null)
+					_ReadStream = UnZipper;
+				// The next entry fills the same buffer from its start.
+				red = _ReadStream.Read(buffer, offset, count);
 			}
 			return red;
 		}
