@@ -98,15 +98,13 @@ namespace web_ui.Base
             // non-floating child or after the last child, so later content does not wrap around
             // them.
             bool _Float = false;
-            int Z = 0;
             foreach (WElement A in this._Childs)
             {
-                A.ToHTML(HTMLDoc);
                 if (_Float)
-                    if (!A.Float || Z + 1 >= _Childs.Count)
+                    if (!A.Float)
                         HTMLDoc.DoSpacer();
+                A.ToHTML(HTMLDoc);
                 _Float = A.Float;
-                Z++;
             }
             if (_Float)
                 HTMLDoc.DoSpacer();
