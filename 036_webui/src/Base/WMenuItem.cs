@@ -236,7 +236,7 @@ namespace web_ui.Base
                         System.Drawing.Graphics g;
                         // Text is measured with GDI against the desktop window, so this needs a
                         // Windows host with a desktop handle. The Graphics and Font are created
-                        // once per item and not disposed here.
+                        // once per item and disposed after measuring.
                         g = System.Drawing.Graphics.FromHwnd(GetDesktopWindow());
                         // With a 0.95 font size the measured width comes out at a scale close to
                         // em. For example, a widest label of 6.40 with children gives
@@ -246,6 +246,8 @@ namespace web_ui.Base
                         // counted in the width.
                         string siText = HttpUtility.HtmlDecode(item.Label.Trim(new char[]{'&'}));
                         System.Drawing.SizeF s = g.MeasureString(siText, f);
+                        f.Dispose();
+                        g.Dispose();
 
                         // On compte l'espace pour le triangle déroulant quand l'item contient un sous élément
                         if (!item.IsEmpty())
