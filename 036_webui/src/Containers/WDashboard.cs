@@ -70,7 +70,9 @@ namespace web_ui.Containers
                     return 1;
                 else if (x.Pos < y.Pos)
                     return -1;
-                else return 1;
+                else if (x.Pos > y.Pos)
+                    return 1;
+                else return 0;
             }
         }
     }
