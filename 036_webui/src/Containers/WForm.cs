@@ -35,6 +35,7 @@ namespace web_ui.Containers
         /// <param name="ID">Set this to null for autoid</param>
         public WForm(string Title, string ID)
         {
+            this.Title = Title;
             _ID = ID;
         }
 
