@@ -139,17 +139,16 @@ namespace web_ui.Containers
                 }
                 if (Type == WGroupBoxTypes.Gadget)
                 {
-                    // This selects every .portlet on the page, not just this box, and runs once
-                    // per gadget. With two gadgets the icon is prepended twice and the click
-                    // toggles twice, cancelling out.
+                    // This is scoped by id, so several gadgets on one page each bind only their
+                    // own header.
                     HTMLDoc.InitScript.Append(
-                            "$('.portlet')"
+                            "$('#" + Name + "')"
                             + ".addClass('ui-widget ui-widget-content ui-helper-clearfix ui-corner-all')"
                             + ".find('.portlet-header')"
                             + ".addClass('ui-widget-header ui-corner-all')"
                             + ".prepend('<span class=\"ui-icon ui-icon-circle-triangle-n\" style=\"float:right;margin:-2px 2px 0 0;padding:0;cursor:pointer;\"></span>')"
                             + ".end().find('.portlet-content');"
-                            + "$('.portlet-header .ui-icon').click(function() {"
+                            + "$('#" + Name + " .portlet-header .ui-icon').click(function() {"
                             + "$( this ).toggleClass('ui-icon-minusthick').toggleClass('ui-icon-plusthick');"
                             + "$( this ).parents('.portlet:first').find('.portlet-content').toggle();"
                             + "});"
