@@ -81,7 +81,7 @@ namespace web_ui.Containers
             HTMLDoc.Open(T, "WTitle", s.ToString());
             try
             {
-                HTMLDoc.Write(this.Label);
+                HTMLDoc.Write(System.Net.WebUtility.HtmlEncode(this.Label));
             }
             finally
             {
