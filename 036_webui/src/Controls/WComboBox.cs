@@ -153,7 +153,7 @@ namespace web_ui.Controls
 
 
 
-            HTMLDoc.InitScript.Append("$('#" + HTMLForm.Name + " #" + Name + "').combobox({" + selected + " 'libReq' : '" + libReq + "', 'form': '" + EditForm + "'});");
+            HTMLDoc.InitScript.Append("$('#" + HTMLForm.Name + " #" + Name + "').combobox({" + selected + " 'libReq' : " + new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(libReq.ToString()) + ", 'form': '" + EditForm + "'});");
             HTMLDoc.InitScript.Append("$('#" + HTMLForm.Name + " #" + Name + "').autocomplete({" + ReqReq + "});");
 
             if (selected != "")
@@ -186,7 +186,7 @@ namespace web_ui.Controls
             HTMLDoc.Open("select", "", _GetIdString(), "name='" + Table + "'");
             try
             {
-                HTMLDoc.Open("option", "", "selected='selected'", "value='" + Id + "'");
+                HTMLDoc.Open("option", "", "selected='selected'", "value='" + System.Net.WebUtility.HtmlEncode(Id) + "'");
                 try
                 {
                     if (Id != "")
@@ -277,8 +277,8 @@ namespace web_ui.Controls
 
             if (Args.ContainsKey("term") && (Args["term"] != ""))
             {
-                if (joins.Length > 0) query.Append(" AND ");
-                else query.Append(" WHERE ");
+                if (joins.Length > 0) query.Append(" AND (");
+                else query.Append(" WHERE (");
 
                 string[] argss = _SQLFields.Split(',');
                 bool first = true;
@@ -288,6 +288,7 @@ namespace web_ui.Controls
                     first = false;
                     query.Append(StringSQL.AddSlash(i) + " ILIKE '" + StringSQL.AddSlash(Args["term"]) + "%' ");
                 }
+                query.Append(") ");
             }
 
             query.Append(" ORDER BY " + _SQLFields);
