@@ -43,7 +43,8 @@ namespace web_ui.Controls
 
         public override void SetValue(string Value)
         {
-            this.Value = DateTime.Parse(Value);
+            DateTime parsed;
+            this.Value = DateTime.TryParse(Value, out parsed) ? parsed : DateTime.MinValue;
         }
 
         protected override void _ToHTML(HTMLRenderer HTMLDoc)
@@ -52,10 +53,10 @@ namespace web_ui.Controls
             string disabled = "";
             if (ReadOnly)
                 disabled = "disabled='disabled'";
-            HTMLDoc.InitScript.Append("$('#" + form.Name + " #" + Name + "').datepicker({changeMonth: true,\tchangeYear: true, yearRange: '1900:2020'});");
+            HTMLDoc.InitScript.Append("$('#" + form.Name + " #" + Name + "').datepicker({changeMonth: true,\tchangeYear: true, yearRange: '1900:+10'});");
             if (Value != DateTime.MinValue)
             {
-                HTMLDoc.OpenClose("input", new string[] { "", "value='" + Value + "'", _GetIdString(), "style='" + GetFormatedWidth() + "'", disabled });
+                HTMLDoc.OpenClose("input", new string[] { "", "value='" + Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'", _GetIdString(), "style='" + GetFormatedWidth() + "'", disabled });
             }
             else
             {
