@@ -109,5 +109,19 @@ namespace webui.Tests
 			Assert.Equal("text/css", Style.TypeDeContenu);
 			Assert.Contains(".WForm", Style.Texte);
 		}
+
+		/// <summary>
+		/// A chart of three series on the same axes: each series gets its data and its options,
+		/// separated from the next one's.
+		/// </summary>
+		[Fact]
+		public void UnGraphiqueMontreSesTroisSeries()
+		{
+			string Cookie = _Service.Connexion();
+			string Contenu = _Service.Get("/iw/content?type=VentesParRayon", Cookie).Texte.Replace("\r", "");
+			Assert.Equal(3, Regex.Matches(Contenu, "renderer:\\$\\.jqplot\\.BarRenderer").Count);
+			Assert.DoesNotContain("]\n[", Contenu);
+			Assert.DoesNotContain("}\n{", Contenu);
+		}
 	}
 }

@@ -28,6 +28,7 @@ namespace webui.Tests
 				Application,
 				new PluginWebMenuEntry("", "&Stock|Liste des &magasins", "magasin", typeof(ListeMagasins)),
 				new PluginWebMenuEntry("", "&Stock|&Ventes du jour", "", typeof(VentesDuJour)),
+				new PluginWebMenuEntry("", "&Stock|Ventes par &rayon", "", typeof(VentesParRayon)),
 				new PluginWebMenuEntry("", "Interventions", typeof(WGadgetInterventions), false) };
 		}
 	}
@@ -101,6 +102,25 @@ namespace webui.Tests
 			Vitrine.SetPixel(1, 1, Color.Red);
 			Photos.Add(Vitrine, "Vitrine");
 			Add(Graphique, Photos);
+		}
+	}
+
+	/// <summary>A chart of three series on the same axes.</summary>
+	public class VentesParRayon : WForm
+	{
+		public VentesParRayon() : base("Ventes par rayon")
+		{
+			WGraph Graphique = new WGraph();
+			foreach (decimal Vente in new[] { 120m, 80m, 40m })
+			{
+				WSerie Serie = new WSerie();
+				Serie.TypeGraph = WGraphType.Histogramme;
+				Serie.XTitle.Title = "Heure";
+				Serie.YTitle.Title = "CA";
+				Serie.Add("10h", Vente);
+				Graphique.AddSerie(Serie);
+			}
+			Add(Graphique);
 		}
 	}
 }

@@ -37,15 +37,15 @@ namespace web_ui.Controls
         public void AddSerie(WSerie Serie)
         {
             _Series.Add(Serie);
-            if (_XAxisTitle == "")
+            if (_XAxisTitle == "" || _XAxisTitle == Serie.XTitle.Title)
                 _XAxisTitle = Serie.XTitle.Title;
-            else if (_X2AxisTitle == "")
+            else if (_X2AxisTitle == "" || _X2AxisTitle == Serie.XTitle.Title)
                 _X2AxisTitle = Serie.XTitle.Title;
             else
                 throw new ArgumentException(LoadPack.Translate("Le graphique peut avoir au maximum deux axes horizontaux"));
-            if (_YAxisTitle == "")
+            if (_YAxisTitle == "" || _YAxisTitle == Serie.YTitle.Title)
                 _YAxisTitle = Serie.YTitle.Title;
-            else if (_Y2AxisTitle == "")
+            else if (_Y2AxisTitle == "" || _Y2AxisTitle == Serie.YTitle.Title)
                 _Y2AxisTitle = Serie.YTitle.Title;
             else
                 throw new ArgumentException(LoadPack.Translate("Le graphique peut avoir au maximum deux axes verticaux"));
@@ -76,11 +76,11 @@ namespace web_ui.Controls
                 {
                     HTMLDoc.InitScript.AppendLine("[");
                     HTMLDoc.InitScript.AppendLine("'" + System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(Val.Legende)) + "',");
-                    HTMLDoc.InitScript.AppendLine(Val.Valeur.ToString());                                        
+                    HTMLDoc.InitScript.AppendLine(Convert.ToString(Val.Valeur, System.Globalization.CultureInfo.InvariantCulture));
                     HTMLDoc.InitScript.AppendLine("],");    
                 }
                 HTMLDoc.InitScript.Remove(HTMLDoc.InitScript.Length - 1, 1);
-                HTMLDoc.InitScript.AppendLine("]");    
+                HTMLDoc.InitScript.AppendLine("],");
             }
             HTMLDoc.InitScript.AppendLine("]");
             HTMLDoc.InitScript.AppendLine("var opts = {");
@@ -105,7 +105,7 @@ namespace web_ui.Controls
                     HTMLDoc.InitScript.AppendLine("yaxis:'yaxis',");
                 else
                     HTMLDoc.InitScript.AppendLine("yaxis:'y2axis',");
-                HTMLDoc.InitScript.AppendLine("}");
+                HTMLDoc.InitScript.AppendLine("},");
                 i++;
             }
             HTMLDoc.InitScript.AppendLine("],");
