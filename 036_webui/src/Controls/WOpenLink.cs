@@ -46,7 +46,7 @@ namespace web_ui.Controls
         {
             base.ToHTML(HTMLDoc);
             string onClick = "onclick='";
-            string arg = System.Web.HttpUtility.HtmlEncode(UrlOpenArgs);
+            string arg = System.Web.HttpUtility.HtmlEncode(System.Web.HttpUtility.JavaScriptStringEncode(UrlOpenArgs));
             switch (OpenMethod)
             {
                 case WOpenMethod.NewWorkspace:
