@@ -72,7 +72,10 @@ namespace web_ui.Controls
             int i = 0;
             foreach (KeyValuePair<string, string> Val in _Vals)
             {
-                HTMLDoc.OpenClose("input", new string[] { "type='radio'", "name='radio'", "id='" + Name + i.ToString() + "'", "value='" + Val.Key + "'" });
+                List<string> attrs = new List<string> { "type='radio'", "name='" + Name + "'", "id='" + Name + i.ToString() + "'", "value='" + Val.Key + "'" };
+                if (Val.Key == Value)
+                    attrs.Add("checked='checked'");
+                HTMLDoc.OpenClose("input", attrs.ToArray());
                 HTMLDoc.Open("label", "", new string[]{"for='"+Name+i.ToString()+"'"});
                 HTMLDoc.Write(Val.Value);
                 HTMLDoc.Close();
