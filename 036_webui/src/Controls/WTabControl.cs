@@ -71,7 +71,7 @@ namespace web_ui.Controls
                 }
 
                 HTMLDoc.InitScript.Append("$('#" + Name + "').tabs({ ");
-                HTMLDoc.InitScript.Append("show: function(event, ui) { $('#" + Name + "-' + ui.index).trigger('resize'); }");
+                HTMLDoc.InitScript.Append("show: function(event, ui) { $('#" + Name + "-' + (ui.index + 1)).trigger('resize'); }");
                 HTMLDoc.InitScript.Append("});");
             }
             finally { HTMLDoc.Close(); }
