@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using web_ui.Base;
 using web_ui.Controls;
 using web_ui.Containers;
@@ -29,11 +30,11 @@ namespace web_ui.FormElements
 
             HTMLDoc.InitScript.Append(
                 "$('#" + WForm.Name + " #" + Name + "').datepicker({" +
-                "changeMonth: true,\tchangeYear: true, yearRange: '1900:2020'});"
+                "changeMonth: true,\tchangeYear: true, yearRange: '1900:+10'});"
                 );
 
             if (Value != DateTime.MinValue)
-                HTMLDoc.OpenClose("input", "WDateTimePicker", "value='" + Value.Date + "'", _GetIdString(), "style='width:" + (int)WWidth.Small + "em'", ro);
+                HTMLDoc.OpenClose("input", "WDateTimePicker", "value='" + Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "'", _GetIdString(), "style='width:" + (int)WWidth.Small + "em'", ro);
             else
                 HTMLDoc.OpenClose("input", "WDateTimePicker", _GetIdString(), "style='width:" + (int)WWidth.Small + "em'", ro);
 
@@ -44,7 +45,8 @@ namespace web_ui.FormElements
         }
         public override void SetValue(string Value)
         {
-            this.Value = DateTime.Parse(Value);
+            DateTime parsed;
+            this.Value = DateTime.TryParse(Value, out parsed) ? parsed : DateTime.MinValue;
         }
     }
 }
