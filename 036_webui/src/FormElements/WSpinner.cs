@@ -45,8 +45,8 @@ namespace web_ui.FormElements
         protected override void _ToHTML(HTMLRenderer HTMLDoc)
         {
             // The "" argument only adds a stray space, since OpenClose has no class parameter.
-            // Value is never written into the input, so the spinner always starts empty.
-            HTMLDoc.OpenClose("input", "", _GetIdString(), "style='" + GetFormatedWidth() + "'");
+            // Value is written into the input, so the spinner starts with the stored value.
+            HTMLDoc.OpenClose("input", "", _GetIdString(), "style='" + GetFormatedWidth() + "'", "value='" + System.Net.WebUtility.HtmlEncode(Value) + "'");
             // Name is the element id, and the widget is built on page load; this relies on Name
             // and the id from _GetIdString being the same.
             HTMLDoc.InitScript.Append(
