@@ -91,7 +91,10 @@ namespace ManagedReports.Elements
 			XmlSerializer XmlOperationSerializer = new XmlSerializer(typeof(EMOperationElement));
 
 
+			bool IsEmptyCollection = reader.IsEmptyElement;
 			reader.Read();
+			if (IsEmptyCollection)
+				return;
 			while (reader.NodeType != XmlNodeType.EndElement)
 			{
 				EMElement CurrentItem = null;
@@ -115,6 +118,7 @@ namespace ManagedReports.Elements
 				if (CurrentItem != null)
 					Add(CurrentItem);
 			}
+			reader.ReadEndElement();
 		}
 		#endregion
 		#region Ecriture
