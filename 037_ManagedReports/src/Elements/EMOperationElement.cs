@@ -125,7 +125,7 @@ namespace ManagedReports.Elements
                         remplacement = "nombre[" + pos.ToString() + "]";
                 }
                 // Remplacement dans l'executable de la formule;
-                ExeFormula = ExeFormula.Replace('{' + UID + '/' + mode.ToString() + '}', remplacement);
+                ExeFormula = ExeFormula.Replace('{' + UID + '/' + l[0].Groups["mode"].Value + '}', remplacement);
             }
 
             // Normaux
@@ -208,8 +208,8 @@ namespace ManagedReports.Elements
         // Reconstruit l'objet a partir d'un export
         public IEMExportable ImportFromXml(string Xml)
         {
-            // This import goes through EMSQLElement.FromXml, not this class's FromXml.
-            return EMSQLElement.FromXml(Xml);
+            // This import goes through this class's FromXml.
+            return FromXml(Xml);
         }
     }
 }
