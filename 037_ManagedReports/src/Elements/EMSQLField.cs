@@ -60,7 +60,7 @@ namespace ManagedReports.Elements
     {
       get
       {
-        int FirstOpPos = _SQLField.IndexOf("(SELECT");
+        int FirstOpPos = _SQLField.IndexOf("(SELECT", StringComparison.CurrentCultureIgnoreCase);
 
         if (FirstOpPos < 0)//Pas d'opération
           FirstOpPos = int.MaxValue;
@@ -124,7 +124,7 @@ namespace ManagedReports.Elements
           }
 
           //On extraits les champs de la requete (ex : t.testcible)
-          MatchCollection mc = new Regex(@"([a-z_0-9]+\.[^ ]+)", RegexOptions.Compiled).Matches(ClearedSQL.ToString());
+          MatchCollection mc = new Regex(@"([a-z_0-9]+\.\w*)", RegexOptions.Compiled).Matches(ClearedSQL.ToString());
 
           foreach (Match m in mc)
           {
