@@ -29,6 +29,7 @@ using logger;
 using static PlugIns.PluginSelectList;
 using VReport.Formaters;
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace ManagedReports
 {
@@ -1098,12 +1099,13 @@ namespace ManagedReports
                 List<string> tempviews = new List<string>();
                 foreach (RepGestionSQL.SQLQuery quer in Queries)
                 {
-                    // Rewritten queries are lower-cased, so the view names match those returned by
+                    // View names are looked up in a lower-cased copy, so they match those returned by
                     // ExtractTablesFromQuery.
-                    string query = quer.Query.ToLower();
-                    if (query.IndexOf("_view_")>=0)
+                    string query = quer.Query;
+                    string lowerQuery = query.ToLower();
+                    if (lowerQuery.IndexOf("_view_")>=0)
                     {
-                        var tables = FilterComponent.ExtractTablesFromQuery(query);
+                        var tables = FilterComponent.ExtractTablesFromQuery(lowerQuery);
                         foreach (TableFromQuery tab in tables)
                         {
                             if (tab.Table.IndexOf("_view_")>=0 && !tempviews.Contains(tab.Table))
@@ -1125,7 +1127,7 @@ namespace ManagedReports
                         }
                         foreach (string v in tempviews)
                         {
-                            query = query.Replace(v, "_solid" + v);
+                            query = Regex.Replace(query, @"\b" + Regex.Escape(v) + @"\b", v.Replace("_view_", "_solid_view_").Replace("$", "$$"), RegexOptions.IgnoreCase);
                         }
                         newqueries.Add(new RepGestionSQL.SQLQuery(quer.UID, query));
                     }
