@@ -206,7 +206,7 @@ namespace ManagedReports.QueryComputer
 
       // Split with a capture group keeps the matched table.field tokens in the output, so each
       // piece is either a reference or plain text.
-      Regex reg = new Regex(@"([a-z0-9_]+\.[a-z0-9_]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+      Regex reg = new Regex(@"\b([a-z_][a-z0-9_]*\.[a-z0-9_]+)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
       all_resolved = true;
 
       StringBuilder to_return = new StringBuilder();
