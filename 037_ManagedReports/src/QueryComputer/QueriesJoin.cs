@@ -254,7 +254,7 @@ internal class QueriesJoin : IEnumerable
 				// If no condition submitted by users, then we select default conditions
 				if (ec=="")
 					for (int r=0;r<R.Index.Length;r++)
-						ec+="AND "+a1+"."+T1.Champs[R.Index[r]].Nom+" = "+a2+"."+T2.Champs[R.ForeignIndex[r]].Nom;
+						ec+=(r>0?" ":"")+"AND "+a1+"."+T1.Champs[R.Index[r]].Nom+" = "+a2+"."+T2.Champs[R.ForeignIndex[r]].Nom;
 
 				// Assemble all conditions
 				Condition+=ec;
