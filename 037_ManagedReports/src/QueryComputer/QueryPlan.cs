@@ -133,7 +133,7 @@ namespace ManagedReports.QueryComputer
                 // Any query whose filter does not exclude quarantined data makes the whole plan
                 // count as having quarantines.
                 haveQuarantines |= Filters.IncludeQuarantineDatas != global::Filters.Extractor.Filters.QuarantineState.No;
-                if (Filters.SQLFilter != "")
+                if (Filters.SQLFilter != "" || Addon == false)
                 {
                     // Without Addon, the new filter replaces any earlier clause. With Addon, both
                     // are kept and wrapped in parentheses, e.g. "(a=1) AND (b=2)", so OR inside
@@ -614,7 +614,7 @@ namespace ManagedReports.QueryComputer
                                 {
                                     bool FoundColumn = false;
                                     // A column detail is joined only for the column being
-                                    // computed. Other columns get "null" in its slot.
+                                    // computed. Other columns get "null" in each of its slots.
                                     if (Col == Column) // Validation en colonne
                                         foreach (Elements.EMSQLField SCol in Col.TemplateElement.SqlFields)
                                             if (SCol == Field)
@@ -627,7 +627,8 @@ namespace ManagedReports.QueryComputer
                                         debugLog = debugLog.Section;
                                     }
                                     else
-                                        Query.AddSelectField("null");
+                                        foreach (Elements.EMSQLField DCol in Col.ColumnsDetail.GetTemplateElement().SqlFields)
+                                            Query.AddSelectField("null");
                                 }
                                 // Every SQL field of every computed column takes a slot. Only the
                                 // field being computed is filled; all others are "null", so
