@@ -342,6 +342,8 @@ namespace Ventes
                             else
                             {
                                 // lister les sfamillies à controler
+                                // A code-less line with a sub-family waits for the sub-family pass.
+                                if (Listecode != null && ListeSFam == null && DetVte.No_Sous_Famille != "%nil%") continue;
                                 if (ListeSFam != null && ListeSFam.IndexOf(DetVte.No_Sous_Famille) < 0) ok = false;
                             }
                         }
