@@ -535,7 +535,7 @@ namespace iCatalog.ManageWebsites
 			// The stored description is split on '\n' into lines. _CurrentDesc is read back from
 			// Text after that assignment, so the update compares against the text as the box
 			// rebuilt it, not against the raw column value.
-			vTextBoxDescription.Lines = SqlDatas[3].Split('\n');
+			vTextBoxDescription.Lines = SqlDatas[3].Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 			_CurrentDesc = vTextBoxDescription.Text;
 			avRechFileRFS.Choix = SqlDatas[4];
 			// Runs after the fields are filled so the grid for the selected country is shown.
