@@ -44,9 +44,9 @@ namespace Parametrage
                 vTextBox1.ScrollBars = ScrollBars.Both;
                 vTextBox1.WordWrap = false;
                 vTextBox1.TabIndex = 0;
-                // The stored value is split on line feed only; a carriage return left at the end
-                // of each piece stays in the line.
-                vTextBox1.Lines = ((string)ParamValue).Split("\n".ToCharArray());
+                // The stored value is split on "\r\n" or line feed, so no carriage return stays
+                // at the end of a line.
+                vTextBox1.Lines = ((string)ParamValue).Split(new string[] { "\r\n", "\n" }, System.StringSplitOptions.None);
 
                 if (toolTip != null) toolTip.SetToolTip(vTextBox1, Definition.Description);
 
