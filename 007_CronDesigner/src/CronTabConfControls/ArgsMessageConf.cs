@@ -37,7 +37,7 @@ namespace CronDesigner.CronTabConfControls
             if (_data == null)
                 _data = new CronArgsMessage();
             vCheckBox1.Checked = _data.SendToAllNetwork;
-            vTextBox1.Lines = _data.Message.Split('\n');
+            vTextBox1.Lines = _data.Message.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
         }
 
         #endregion
