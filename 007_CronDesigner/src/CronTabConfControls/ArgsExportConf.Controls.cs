@@ -162,7 +162,7 @@ namespace CronDesigner.CronTabConfControls
             this.avComboBoxEnumEncodage.SelectedItem = _data.Encodage;
             this.vCheckBoxEOF.Checked = _data.OptionEOF;
 
-            this.vTextBoxSQLNext.Lines = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(_data.b64SqlQueryUnion)).Split('\n');
+            this.vTextBoxSQLNext.Lines = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(_data.b64SqlQueryUnion)).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
             this.bListRequete.Liste = _data.ListRequet;
             this.bListRequete.GeneListeNonThread();
