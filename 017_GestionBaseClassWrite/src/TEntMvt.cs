@@ -45,7 +45,7 @@ namespace GestionBase.ClassWrite
         public static TEntMvt CreateEntMvt(string No_Magasin, SQLDirectReader Source)
         {
             var newClass = new TEntMvt() { Traitment = Source };
-            newClass.Read("entmvt.no_magasin = " + No_Magasin);
+            newClass.Read("entmvt.no_magasin = '" + (No_Magasin ?? "").Replace("'", "''") + "'");
             return newClass;
         }
 
