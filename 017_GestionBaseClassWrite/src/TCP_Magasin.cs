@@ -101,7 +101,7 @@ namespace GestionBase.ClassWrite
             TCP_Param res = new TCP_Param();
 
             res.Traitment = Source;
-            res.Read("cp_param.no_cp_param= " + No_CP_Param);
+            res.Read("cp_param.no_cp_param= '" + (No_CP_Param ?? "").Replace("'", "''") + "'");
             return res;
         }
 
