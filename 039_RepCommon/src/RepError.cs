@@ -121,9 +121,9 @@ namespace RepCommon
 			}
 			Res.Append(StartOfEachLine);
 			Res.Append(CallStackChannel);
-			// CallStack may be null for an exception that was never thrown, and Replace would then
-			// throw.
-			Res.AppendLine(CallStack.Replace("\n", "\n"+StartCallStack));
+			// CallStack may be null for an exception that was never thrown; it is then treated as
+			// empty.
+			Res.AppendLine((CallStack ?? "").Replace("\n", "\n"+StartCallStack));
 			if (InnerError != null)
 			{
 				Res.Append(StartOfEachLine);
