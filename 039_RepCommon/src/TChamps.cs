@@ -20,7 +20,10 @@ namespace RepCommon
 			}
 			set
 			{
+				Champ old = (Champ) this.List[index];
 				this.List[index] = value;
+				this._ListeH.Remove(old.Reference);
+				this._ListeH[value.Reference] = value;
 			}
 		}
 		/// <summary>
@@ -92,6 +95,7 @@ namespace RepCommon
 		{
 			if ((value is Champ) == false)
 				throw new ArgumentException(string.Format("Le type {0} n'est pas pris en compte dans le type {1}", value.GetType().ToString(), this.GetType().ToString()));
+			this._ListeH.Remove(((Champ) value).Reference);
 		}
 		protected override void OnSet(int index, object oldValue, object newValue)
 		{
