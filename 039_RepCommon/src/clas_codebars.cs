@@ -221,29 +221,29 @@ namespace RepCommon
 				char[] tmpTabCar = new char[16];
 
 				// On place le champ gene grace au premier caractere
-				int ind = Convert.ToInt32(tmpEan13[1]);
+				int ind = tmpEan13[1] - '0';
 				tmpTabCar[0] = (char)tmpAutocid[ind, 0];
 				// le !
 				tmpTabCar[1] = (char)33;
 
-				// Each character is the table entry for its column plus the character code of the
-				// digit at that position.
-				tmpTabCar[2] = (char)((int)tmpAutocid[ind, 1] + tmpEan13[1]);
-				tmpTabCar[3] = (char)((int)tmpAutocid[ind, 2] + tmpEan13[2]);
-				tmpTabCar[4] = (char)((int)tmpAutocid[ind, 3] + tmpEan13[3]);
-				tmpTabCar[5] = (char)((int)tmpAutocid[ind, 4] + tmpEan13[4]);
-				tmpTabCar[6] = (char)((int)tmpAutocid[ind, 5] + tmpEan13[5]);
-				tmpTabCar[7] = (char)((int)tmpAutocid[ind, 6] + tmpEan13[6]);
+				// Each character is the table entry for its column plus the value of the digit at
+				// that position.
+				tmpTabCar[2] = (char)((int)tmpAutocid[ind, 1] + (tmpEan13[1] - '0'));
+				tmpTabCar[3] = (char)((int)tmpAutocid[ind, 2] + (tmpEan13[2] - '0'));
+				tmpTabCar[4] = (char)((int)tmpAutocid[ind, 3] + (tmpEan13[3] - '0'));
+				tmpTabCar[5] = (char)((int)tmpAutocid[ind, 4] + (tmpEan13[4] - '0'));
+				tmpTabCar[6] = (char)((int)tmpAutocid[ind, 5] + (tmpEan13[5] - '0'));
+				tmpTabCar[7] = (char)((int)tmpAutocid[ind, 6] + (tmpEan13[6] - '0'));
 
 				// le caractere de séparation
 				tmpTabCar[8] = (char)45; // '-'
 				// Positions 7 to 12 are offset from 'a' and do not depend on the table.
-				tmpTabCar[9] = (char)((int)'a' + tmpEan13[7]);
-				tmpTabCar[10] = (char)((int)'a' + tmpEan13[8]);
-				tmpTabCar[11] = (char)((int)'a' + tmpEan13[9]);
-				tmpTabCar[12] = (char)((int)'a' + tmpEan13[10]);
-				tmpTabCar[13] = (char)((int)'a' + tmpEan13[11]);
-				tmpTabCar[14] = (char)((int)'a' + tmpEan13[12]);
+				tmpTabCar[9] = (char)((int)'a' + (tmpEan13[7] - '0'));
+				tmpTabCar[10] = (char)((int)'a' + (tmpEan13[8] - '0'));
+				tmpTabCar[11] = (char)((int)'a' + (tmpEan13[9] - '0'));
+				tmpTabCar[12] = (char)((int)'a' + (tmpEan13[10] - '0'));
+				tmpTabCar[13] = (char)((int)'a' + (tmpEan13[11] - '0'));
+				tmpTabCar[14] = (char)((int)'a' + (tmpEan13[12] - '0'));
 				// Le caractere final d'arret
 				tmpTabCar[15] = (char)33;
 
