@@ -22,6 +22,7 @@ using PlugIns;
 using TemplateObjet;
 using System.IO;
 using System.Data;
+using System.Security.Cryptography;
 
 namespace evleNex
 {
@@ -33,6 +34,15 @@ namespace evleNex
         public TacheRalvemexClient()
             : base()
         {
+        }
+
+        private static string GenererMotDePasse()
+        {
+            byte[] octets = new byte[4];
+            RandomNumberGenerator.Create().GetBytes(octets);
+            StringBuilder sb = new StringBuilder();
+            foreach (byte o in octets) sb.Append((char)('0' + o % 10));
+            return sb.ToString();
         }
 
 
@@ -162,6 +172,7 @@ namespace evleNex
                         sbm.Append("LEFT JOIN pays AS p ON(p.no_pays = a.no_pays)");
 
                         Dictionary<string, string> dicmail = new Dictionary<string, string>();
+                        Dictionary<string, string> dicmdp = new Dictionary<string, string>();
                         SQLDirectReader Sqlm = new SQLDirectReader(SqlConnection, sbm.ToString());
                         Sqlm.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
                         {
@@ -187,7 +198,7 @@ namespace evleNex
                                 string mdp = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("motdepasse"));
                                 if (mail == "")
                                 {
-                                    string[] Codes = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("codes")).Split(',');
+                                    string[] Codes = SqlDataResult.DataReader.IsDBNull(SqlDataResult.DataReader.GetOrdinal("codes")) ? new string[0] : SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("codes")).Split(',');
                                     string carteref = "";
                                     foreach (string obj in Codes)
                                     {
@@ -199,11 +210,13 @@ namespace evleNex
                                     }
 
                                     mail = string.Format("{0}@loyalty.example", carteref);
-                                    mdp = "0000";
-
                                     string id = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("no_membre"));
                                     if (!dicmail.ContainsKey(id))
+                                    {
                                         dicmail.Add(id, mail);
+                                        dicmdp.Add(id, GenererMotDePasse());
+                                    }
+                                    mdp = dicmdp[id];
                                 }
                                 ligne.Append("\"" + mail + "\";");
                                 ligne.Append("\"" + mdp + "\";");
@@ -217,7 +230,7 @@ namespace evleNex
                         Operation opermaj = new Operation();
                         foreach (KeyValuePair<string, string> m in dicmail)
                         {
-                            InstructionUpdate insmaj = new InstructionUpdate("membre", new Field[] { new Field("mail", m.Value), new Field("motdepasse", "0000") }, m.Key);
+                            InstructionUpdate insmaj = new InstructionUpdate("membre", new Field[] { new Field("mail", m.Value), new Field("motdepasse", dicmdp[m.Key]) }, m.Key);
                             opermaj.Instructions.Add(insmaj);
                         }
                         if (opermaj.Instructions.Count > 0)

@@ -100,7 +100,7 @@ namespace evleNex.Tests
 		/// <summary>
 		/// Customer export to a folder: the loyalty card "99..." of customer 1 holds 120 points, so
 		/// two vouchers of 50 ("98...") are made and the card keeps 20; the customer without an
-		/// e-mail gets the card's address and password 0000; Clients.Csv lists the customer (line
+		/// e-mail gets the card's address and a password; Clients.Csv lists the customer (line
 		/// "1") and the two vouchers (lines "2").
 		/// </summary>
 		[Fact]
@@ -122,7 +122,8 @@ namespace evleNex.Tests
 			string[] Lignes = File.ReadAllLines(Fichier);
 			Assert.Equal(3, Lignes.Length);
 			Assert.StartsWith("\"1\";\"jdupont\";\"dupont\";\"jean\";", Lignes[0]);
-			Assert.EndsWith("\"990000000018@loyalty.example\";\"0000\";", Lignes[0]);
+			// The password written to the file is the one stored for the member, drawn at random.
+			Assert.EndsWith("\"990000000018@loyalty.example\";\"" + _Service.Sql("SELECT motdepasse FROM membre WHERE no_membre = 1") + "\";", Lignes[0]);
 			Assert.All(Lignes.Skip(1), l => Assert.StartsWith("\"2\";", l));
 			Assert.Equal(2L, _Service.Sql("SELECT count(*) FROM bon b JOIN code c USING (no_code) WHERE b.montant = 50 AND b.no_membre = 1 AND c.code LIKE '98%'"));
 			Assert.Equal(20, Convert.ToInt32(_Service.Sql("SELECT n_point FROM carte WHERE no_carte = 1")));
