@@ -302,8 +302,8 @@ namespace SolveRio
             {
                 this.labelWarning.Text = "";
                 List<BListViewItem> LesItems = this.listeFichiers.GetMultiSelect();
-                // Every item overwrites buttonRecup.Enabled, so the last selected item decides the
-                // button, while the warning text stays once any item has set it.
+                // An in-use item disables buttonRecup and ends the loop, so any in-use file in the
+                // selection keeps the button disabled and the warning shown.
                 foreach (BListViewItem item in LesItems)
                 {
                     // Must use the same translated key as BuildListFiles; a different string would
@@ -312,6 +312,7 @@ namespace SolveRio
                     {
                         this.labelWarning.Text = LoadPack.Translate("Ce fichier est en cours d'utilisation sur le portable");
                         this.buttonRecup.Enabled = false;
+                        break;
                     }
                     else
                     {
@@ -833,6 +834,7 @@ namespace SolveRio
         private void GetRecords_TraitmentProc(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
         {
             int Cpt = 0;
+            Exception ErreurTelechargement = null;
             List<BListViewItem> LesEntetes = (List<BListViewItem>)((object[])Source.ContextDatas)[0];
             
             try
@@ -866,11 +868,13 @@ namespace SolveRio
             }
             catch (ExceptionTime)
             {
-                RensarenLogs.logs.AddError(new Exception(LoadPack.Translate("TimeOut sur le traitement des fichiers")));
+                ErreurTelechargement = new Exception(LoadPack.Translate("TimeOut sur le traitement des fichiers"));
+                RensarenLogs.logs.AddError(ErreurTelechargement);
             }
             catch (Exception ex)
             {
-                RensarenLogs.logs.AddError(new Exception(LoadPack.Translate("Une erreur s'est produite lors du traitement des fichiers"), ex));
+                ErreurTelechargement = new Exception(LoadPack.Translate("Une erreur s'est produite lors du traitement des fichiers"), ex);
+                RensarenLogs.logs.AddError(ErreurTelechargement);
             }
             finally
             {
@@ -931,6 +935,14 @@ namespace SolveRio
             catch (Exception ex)
             {
                 RensarenLogs.logs.AddError(new Exception(LoadPack.Translate("Une erreur s'est produite lors de la mise à jour des bons"), ex));
+            }
+            finally
+            {
+                this._BonsToUpdate.Clear();
+            }
+            if (ErreurTelechargement != null)
+            {
+                throw ErreurTelechargement;
             }
         }
 
