@@ -696,8 +696,8 @@ namespace Referencier.EDI
             else if (Info is BloqueSegment)
             {
                 BloqueSegment Segment = (BloqueSegment)Item.data[_TailleLigne - 1].donnee;
-                // The new-line setting is keyed by the text in the info cell of the row.
-                _NextGenEDI.AddRemoveNewLigne(Segment, (string)Item.data[_IndexInfo].donnee);
+                // The new-line setting is keyed by the text in the value cell of the row.
+                _NextGenEDI.AddRemoveNewLigne(Segment, (string)Item.data[_IndexValue].donnee);
             }
         }
 
