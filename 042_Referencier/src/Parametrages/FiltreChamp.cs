@@ -83,7 +83,7 @@ namespace Referencier.Parametrages
                 _VCtrlHotSpot1 = new ObnoTor.VCtrlHotSpot(vSepChar, 150994945);
                 valeurEstNulle = true;
             }
-            if (vFiltre.Checked && bFiltreSupp.Items.Count == 0)
+            if (vFiltre.Checked && !bFiltreSupp.Liste.Exists(f => f.Filtre != ""))
             {
                 _VCtrlHotSpot2 = new ObnoTor.VCtrlHotSpot(bFiltreSupp, 150994945);
                 valeurEstNulle = true;
