@@ -127,9 +127,10 @@ namespace Echeancier
                 // editing, it is not counted twice against the new value. Example: total of
                 // instalments 900, this one stored at 300, typed 400 gives 600 + 400 = 1000.
                 decimal num = this._ManageEcheancier.MontantTotalDesEcheances - this._ManageEcheance.Montant;
+                decimal montant = (((TypeMontant) this.avComboBoxEnumTypeMontant.SelectedItem) == TypeMontant.Pourcentage) ? Math.Round(this._ManageEcheancier.TotalAPayer * this.vNumericUpDownMontant.Value / 100M, Parametre.CurrentUser.Params.Comportement.TailleDecimal) : this.vNumericUpDownMontant.Value;
                 // The warning fires only when the new sum exceeds TotalAPayer. Its default button
                 // is No, so pressing Enter cancels the save; answering Yes saves anyway.
-                if ((this._ManageEcheancier.TotalAPayer < (num + this.vNumericUpDownMontant.Value)) && (MessageBox.Show(LoadPack.Translate("Le total des montants de chaque échéance est supérieur au montant de l'échéancier à régler.\nConfirmez-vous ce choix ?"), LoadPack.Translate("Attention !"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No))
+                if ((this._ManageEcheancier.TotalAPayer < (num + montant)) && (MessageBox.Show(LoadPack.Translate("Le total des montants de chaque échéance est supérieur au montant de l'échéancier à régler.\nConfirmez-vous ce choix ?"), LoadPack.Translate("Attention !"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No))
                 {
                     return;
                 }
