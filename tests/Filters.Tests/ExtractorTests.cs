@@ -94,6 +94,18 @@ namespace Filters.Tests
         }
 
         [Fact]
+        public void ADateOutsideTheRangeOrWithNoFilterIsNotExcluded()
+        {
+            DateFilter Date = new DateFilter();
+            Date.IncludeAll();
+            Assert.Equal(Filter.FilterMode.Include, Date[new DateTime(2024, 3, 6)]);
+            Date.FirstDate = new DateTime(2024, 3, 6);
+            Date.LastDate = new DateTime(2024, 3, 31);
+            Date[new DateTime(2024, 4, 2)] = Filter.FilterMode.Exclude;
+            Assert.Equal(new DateTime(2024, 3, 6), Date.FirstDate);
+        }
+
+        [Fact]
         public void RelativeDateModesFollowTheCalendar()
         {
             DateTime Today = DateTime.Today;

@@ -145,7 +145,7 @@ namespace Filters.Extractor
                 }
                 else
                 {
-                    if (Date >= _PStartDate || Date <= _PEndDate)
+                    if (Date >= _PStartDate && Date <= _PEndDate)
                     {
                         _PStartDate=(new DateTime(Date.Year, Date.Month, Date.Day)).AddDays(1);
                     }
@@ -260,7 +260,7 @@ namespace Filters.Extractor
             switch (_DateMode)
             {
                 case FilterDateData.NoFilter:
-                    return MinDate;
+                    return DateTime.MaxValue;
                 case FilterDateData.Personalized:
                     return _PEndDate;
                 case FilterDateData.CurrentDay:
@@ -462,6 +462,7 @@ namespace Filters.Extractor
 
             switch (_DateMode)
             {
+                case FilterDateData.NoFilter:
                 case FilterDateData.Personalized:
                     {
                         if (_DateMode == FilterDateData.NoFilter)
