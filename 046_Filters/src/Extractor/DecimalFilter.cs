@@ -164,7 +164,7 @@ namespace Filters.Extractor
                 }
                 else
                 {                        
-                    if (Num >= _PStartNum || Num <= _PEndNum)
+                    if (Num >= _PStartNum && Num <= _PEndNum)
                     {
                         _PStartNum = Num;
                     }
@@ -318,6 +318,7 @@ namespace Filters.Extractor
 
             switch (NumMode)
             {
+                case FilterNumData.NoFilter:
                 case FilterNumData.Intervalle:
                      if (_NumMode == FilterNumData.NoFilter)
                      {
@@ -334,10 +335,10 @@ namespace Filters.Extractor
                              return LoadPack.StringLangFormat(Culture, "les données comprises entre le {0} et le {1} inclus ne sont pas prises en compte", StartNum.ToString(), EndNum.ToString());
                          }
                     }
-                // This text is given StartNum, which is the lower sentinel in Inferieur mode, not
-                // the stored upper bound.
+                // This text is given EndNum, which is the stored upper bound in Inferieur mode, not
+                // the lower sentinel.
                 case FilterNumData.Inferieur:
-                    return LoadPack.StringLangFormat(Culture, "seules les données inférieures ou égales à {0} sont prises en compte" , StartNum);
+                    return LoadPack.StringLangFormat(Culture, "seules les données inférieures ou égales à {0} sont prises en compte" , EndNum);
                 case FilterNumData.Inferieur0:
                     return LoadPack.StringLangFormat(Culture, "les données supérieures ou égales à 0 ne sont pas prises en compte");
                 case FilterNumData.Superieur:
