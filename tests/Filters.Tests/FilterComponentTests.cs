@@ -36,6 +36,16 @@ namespace Filters.Tests
         }
 
         [Fact]
+        public void ExcludeAllKeepsNoRowUntilANewSelectionIsSet()
+        {
+            UserFilterComponent Filtre = _Base.Filtre(VentesSeules);
+            Filtre.ExcludeAll("Magasin");
+            Assert.Empty(_Base.Ventes(VentesSeules, Filtre.SQLFilter));
+            Filtre.RAWFilter = new Extractor.Filters();
+            Assert.NotEmpty(_Base.Ventes(VentesSeules, Filtre.SQLFilter));
+        }
+
+        [Fact]
         public void FilterQueryPicksTheCategoriesOfTheQueryTables()
         {
             TableFromQuery[] Tables = FilterComponent.ExtractTablesFromQuery(

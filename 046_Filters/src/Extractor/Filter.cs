@@ -332,7 +332,12 @@ namespace Filters.Extractor {
                 SQLBuilder.Append(")");
                 return true;
             }
-            // An empty list adds nothing and returns false, so the caller must not emit a dangling
+            // An empty inclusion list matches no row, so a condition that is always false is added.
+            if (SaveMode == FilterMode.Include) {
+                SQLBuilder.Append("1 = 0");
+                return true;
+            }
+            // An empty exclusion list adds nothing and returns false, so the caller must not emit a dangling
             // AND/OR.
             return false;
         }
