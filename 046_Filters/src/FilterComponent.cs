@@ -353,6 +353,7 @@ namespace Filters
 				lock (_Selection)
 				{
 					_Selection = value;
+					bIsSelectionCacheValid = false;
 					if (SelectionChanged != null) { SelectionChanged(this, EventArgs.Empty); }
 				}
 			}
@@ -1769,7 +1770,7 @@ namespace Filters
 						if (_ChoosenExtractionCategories.ContainsKey(Key))
 						{
 							// Only categories matched by the current query produce SQL. Errors in
-							// one category are swallowed so the others still produce conditions.
+							// one category are passed on to the caller.
 							if (_ChoosenExtractionCategories[Key].Category.ExtractInfos.Having != Having) { continue; }
 							if (!firstElement) { SQLComplement.Append(" AND "); }
 							if (Filter.ModeDynamique && Filter.CalculDynamique)
@@ -1798,7 +1799,7 @@ namespace Filters
 							}
 						}
 					}
-					catch { }
+					catch { throw; }
 				}
 				SQLWhere.Append(")");
 			}
