@@ -43,6 +43,11 @@ namespace DesignProgress
 						w = (int)((float)h * r);
 					}
 				}
+				else
+				{
+					w = ImageSize.Width;
+					h = ImageSize.Height;
+				}
 			}
 
 			Bitmap B = new Bitmap(w, h);  //créée l'image finale dans son format définitif
