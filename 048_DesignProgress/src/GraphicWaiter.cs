@@ -50,7 +50,7 @@ namespace DesignProgress
 					szTxt.Height += 4f;
 				}
 
-				PointF pImgLocation = new PointF((szClient.Width - this._loadingImg.Width) / 2, (szClient.Height - this._loadingImg.Height - szTxt.Height) / 2);
+				PointF pImgLocation = this._loadingImg == null ? PointF.Empty : new PointF((szClient.Width - this._loadingImg.Width) / 2, (szClient.Height - this._loadingImg.Height - szTxt.Height) / 2);
 
 				g.DrawString(this._Error, this._parentCtrl.Font, Brushes.DarkGray, new RectangleF(0, 0, this._parentCtrl.ClientRectangle.Width, this._parentCtrl.ClientRectangle.Height), sfbTxt);	
 

@@ -263,6 +263,19 @@ namespace DesignProgress.Tests
         }
 
         [Fact]
+        public void GraphicWaiter_shows_an_error_before_any_wait()
+        {
+            using (Form f = new Form())
+            using (Bitmap bmp = new Bitmap(200, 200))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                GraphicWaiter w = new GraphicWaiter(f);
+                w.DisplayError("Erreur de lecture");
+                Assert.True(w.Paint(g));
+            }
+        }
+
+        [Fact]
         public void ProgressAlertWindow_closes_itself_once_complete()
         {
             ProgressAlertWindow w = new ProgressAlertWindow("Sauvegarde");
