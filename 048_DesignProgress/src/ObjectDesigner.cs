@@ -584,7 +584,7 @@ namespace DesignProgress
 							// that point under the cursor.
 							this._MovePoint.X = pRealCoord.X - rObjRetang.X;
 							this._MovePoint.Y = pRealCoord.Y - rObjRetang.Y;
-							this._current_action = ActionSelect(pRealCoord, _HoverObject);
+							this._current_action = ActionSelect(pRealCoord, oItem);
 
 						}
 					}
