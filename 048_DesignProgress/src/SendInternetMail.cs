@@ -44,6 +44,7 @@ namespace DesignProgress
 
 		void _Client_SendCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
 		{
+			_SendError = e.Error;
 			_Finished = true;
 		}
 
@@ -63,6 +64,7 @@ namespace DesignProgress
 		}
 
 		private bool _Finished = false;
+		private Exception _SendError = null;
 		void SendingMail_TraitmentProc(Traitment Source, ProgressStats Stats)
 		{
 			Stats.ChangeToStep(0, 3);
@@ -70,6 +72,7 @@ namespace DesignProgress
 
 			// The flag is reset before sending so an earlier completion cannot end this wait.
 			_Finished = false;
+			_SendError = null;
 
 			_Client.SendAsync((MailMessage)Source.ContextData, null);
 
@@ -81,6 +84,9 @@ namespace DesignProgress
 
 				System.Threading.Thread.Sleep(50);
 			}
+
+			if (_SendError != null)
+				throw _SendError;
 		}
     }
 }

@@ -376,5 +376,24 @@ namespace DesignProgress.Tests
                 server.Stop();
             }
         }
+
+        [Fact]
+        public void SendInternetMail_reports_a_mail_that_was_not_sent()
+        {
+            using (VForm main = MainWindow())
+            {
+                bool finished = false;
+                Exception error = null;
+                // no server listens on this address
+                SendInternetMail mail = new SendInternetMail("127.0.0.2", "");
+                mail.Finish += delegate(Traitment Source, Exception Error, ref bool Handled) { finished = true; error = Error; Handled = true; };
+                MailMessage message = new MailMessage();
+                message.To.Add("support@example.com");
+                mail.Send(main, message);
+
+                Assert.True(Pump(() => finished, 15000));
+                Assert.NotNull(error);
+            }
+        }
     }
 }
