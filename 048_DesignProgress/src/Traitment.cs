@@ -35,11 +35,13 @@ namespace DesignProgress
             set { 
                 _Cacher = value;
                 // Marshals to the parent window's thread because the progress form may only be
-                // touched there; throws if no parent window is set, since Invoke is called on a
-                // null reference.
-                this._InvokeCtrl.Invoke(new ThreadStart(delegate() {
-                    this._GestionCacheCache();
-                }));
+                // touched there; with no parent window only the flag is stored.
+                if (this._InvokeCtrl != null)
+                {
+                    this._InvokeCtrl.Invoke(new ThreadStart(delegate() {
+                        this._GestionCacheCache();
+                    }));
+                }
             }
         }
         protected Exception _InvokeErr = null;
@@ -171,6 +173,10 @@ namespace DesignProgress
         /// la thread liée au traitement
         /// </summary>
         private Thread _TraitmentThread = null;
+        /// <summary>
+        /// vrai si le traitement tourne dans une thread créée par BeginExecute
+        /// </summary>
+        private bool _ThreadDediee = false;
         /// <summary>
         /// prévu pour ne lever l'exception d'un traitement uniquement 
         /// si la thread appelante est en attente de la fin du traitement
@@ -335,9 +341,9 @@ namespace DesignProgress
                         // runs and the progress window and input lock stay in place.
                         ObnoTor.WindowsManager.Manager.MainWindow.BeginInvoke(new EndInvokeTraitmentProc(EndOfProc), new object[] { ex });
                     }
-                    // Rethrowing here runs on the worker thread, where nothing shown catches it;
-                    // the finally still clears _TraitmentThread.
-                    if (ex != null && _ThrowErrors)
+                    // Rethrown only for a synchronous run, on the caller's thread; the finally
+                    // still clears _TraitmentThread.
+                    if (ex != null && _ThrowErrors && !_ThreadDediee)
                     {
                         throw ex;
                     }
@@ -536,11 +542,11 @@ namespace DesignProgress
             // cas special de l'execution avec un control sait on jamais
             // comtexte d'execution en premier
             Form ParentControl = null;
-            // A leading Control is taken as the parent and removed from the data; the cast to Form
-            // throws InvalidCastException when the control is not a Form.
+            // A leading Control is removed from the data and the form containing it is taken as
+            // the parent.
             if (Donnees.Length > 0 && Donnees[0] is Control)
             {
-                ParentControl = (Form)Donnees[0];
+                ParentControl = ((Control)Donnees[0]).FindForm();
                 object[] Donnees1 = new object[Donnees.Length - 1];
                 if (Donnees1.Length > 0)
                 {
@@ -585,6 +591,7 @@ namespace DesignProgress
                 // cannot both pass the check.
                 OnStartExecute();
                 _InvokeCtrl = ParentControl;
+                this._ThreadDediee = false;
                 this._TraitmentThread = Thread.CurrentThread;
             }
             finally
@@ -639,6 +646,7 @@ namespace DesignProgress
                     _InvokeCtrl.FormClosed+=new FormClosedEventHandler(Traitment_FormClosed);
                 }
                 // on demarre le traitement dans une thread
+                this._ThreadDediee = true;
                 this._TraitmentThread = new Thread(new ThreadStart(this.ThreadProc));
             }
             finally

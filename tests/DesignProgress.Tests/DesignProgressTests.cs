@@ -234,6 +234,25 @@ namespace DesignProgress.Tests
         }
 
         [Fact]
+        public void Execute_takes_the_form_of_a_leading_control_and_Cacher_needs_no_window()
+        {
+            using (VForm main = MainWindow())
+            {
+                Panel zone = new Panel();
+                main.Controls.Add(zone);
+                Traitment t = new Traitment();
+                t.Cacher = true;
+                object donnee = null;
+                bool complete = false;
+                t.TraitmentProc += delegate(Traitment Source, ProgressStats Stats) { donnee = Source.ContextDatas[0]; };
+                t.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool Handled) { complete = true; };
+                t.Execute(zone, "ARTICLES");
+                Assert.True(Pump(() => complete));
+                Assert.Equal("ARTICLES", donnee);
+            }
+        }
+
+        [Fact]
         public void GraphicWaiter_shows_the_animation_after_its_delay_and_an_error_at_any_time()
         {
             using (Form f = new Form())
