@@ -161,6 +161,9 @@ namespace Rensaren.Utilitaires
 
                         for (int i = 0; i < rel.Index.Length; i++)
                         {
+                            if (rel.Index[i] < 0)
+                                break;
+
                             bListView1.Items.AddTree(new BListViewItem(string.Format("{0} ({1}) NoNull = {2}",
                                 infoTable.Champs[rel.Index[i]].Nom,
                                 infoTable.Champs[rel.Index[i]].TypeChamp,
@@ -180,6 +183,8 @@ namespace Rensaren.Utilitaires
 
                         for (int i = 0; i < rel.ForeignIndex.Length; i++)
                         {
+                            if (rel.ForeignIndex[i] < 0)
+                                break;
                             // ForeignIndex holds positions in the foreign table's Champs, not in
                             // this table's.
                             bListView1.Items.AddTree(new BListViewItem(string.Format("{0} ({1}) NoNull = {2}",
