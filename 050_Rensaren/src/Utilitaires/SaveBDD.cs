@@ -54,6 +54,11 @@ namespace Rensaren.Utilitaires
         private void vButtonTemplateOK_Click(object sender, EventArgs e)
         {
             string saveDir = avRepertoire1.Repertoire;
+            if (string.IsNullOrEmpty(saveDir))
+            {
+                MessageBox.Show(this, LoadPack.Translate("Veuillez choisir un répertoire de sauvegarde."));
+                return;
+            }
             if (!Directory.Exists(saveDir))
                 Directory.CreateDirectory(saveDir);
 
