@@ -233,7 +233,7 @@ namespace Rensaren.Tests
 
 		/// <summary>
 		/// DBMS upgrade, on a server older than the advised version: OK starts upgrade_db.exe of
-		/// the working directory (here a wrapper, built with mcs, that writes its arguments), with "resync=1" when
+		/// the application folder (here a wrapper, built with mcs, that writes its arguments), with "resync=1" when
 		/// the local resync is checked (a service that is not the master).
 		/// </summary>
 		[Fact]
@@ -245,7 +245,7 @@ namespace Rensaren.Tests
 				LoadResources.LoadPack.PostgreSQL_Conseillee = new Version(99, 0);
 				Serveur.Daemon.Config.IsMasterRep = false;
 				Poste.Connecter(Serveur);
-								string Programme = Path.Combine(Directory.GetCurrentDirectory(), "upgrade_db.exe");
+				string Programme = Path.Combine(Application.StartupPath, "upgrade_db.exe");
 				string Arguments = Path.Combine(Poste.Dossier, "upgrade_db.args");
 				string Source = Path.Combine(Poste.Dossier, "upgrade_db.cs");
 				File.WriteAllText(Source, "class P { static void Main(string[] a) { System.IO.File.WriteAllText(@\"" + Arguments + "\", string.Join(\" \", a)); } }");

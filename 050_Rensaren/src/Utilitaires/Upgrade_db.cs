@@ -34,12 +34,12 @@ namespace Rensaren.Utilitaires
 
         private void vButtonTemplateOK_Click(object sender, EventArgs e)
         {
-            // upgrade_db.exe is looked up in the current working directory, and "resync=1" is
+            // upgrade_db.exe is looked up in the application folder, and "resync=1" is
             // passed only when the box is checked.
             if (vCheckBoxResync.Checked)
-                Process.Start(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "upgrade_db.exe", "resync=1");
+                Process.Start(Application.StartupPath + Path.DirectorySeparatorChar + "upgrade_db.exe", "resync=1");
             else
-                Process.Start(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "upgrade_db.exe");
+                Process.Start(Application.StartupPath + Path.DirectorySeparatorChar + "upgrade_db.exe");
 
             Close();
         }
