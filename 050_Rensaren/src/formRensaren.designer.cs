@@ -1421,9 +1421,6 @@ namespace Rensaren
 			                vPuce1.Visible = false;
 			            }
 				        
-				        vButtonPropReceive.Enabled = true;
-				        vButtonPropSend.Enabled = true;
-				        
 				        if ((rs.OptionPropagate & RepClient.RepMessaging.RepState.PropagateWay.Send) > 0)
 				        {
 					        vButtonPropSend.ImageFromIconPack = "propa_out16on";
