@@ -180,7 +180,7 @@ namespace LogApplicatif
             }
         }
 
-        private string GetHTMLForNoLog(string[] NoLogs, Traitment Source)
+        private string GetHTMLForNoLog(string[] NoLogs, Traitment Source, bool Fax = false)
         {
             StringBuilder HTMLOut = new StringBuilder();
             SQLDirectReader rl = new SQLDirectReader(SGBDM.ListeConnexions);
@@ -191,6 +191,8 @@ namespace LogApplicatif
                 for (int i = 0; i < NoLogs.Length; i++)
                 {
                     LogWriter Log = LogWriter.Read(Reader, NoLogs[i]);
+                    if (Fax)
+                        Log.BlackCSS(CurrentUser.Params);
                     // For a single id both flags are true. Otherwise only the first log gets
                     // IsFirst and only the last gets IsLast, so the pieces join into one document.
                     bool IsFirst = i == 0;
@@ -208,7 +210,7 @@ namespace LogApplicatif
         {
             VWebBrowser browser = new VWebBrowser();
             browser.Visible = false;
-            if (Fax)
+            if (Fax && _LogWriter != null)
             {
                 _LogWriter.BlackCSS(CurrentUser.Params);
             }
@@ -220,7 +222,7 @@ namespace LogApplicatif
             {
                 ((VWebBrowser)sender2).Print();
             };
-            if (Fax)
+            if (Fax && _LogWriter != null)
             {
                 _LogWriter.NormalCSS(CurrentUser.Params);
             }
@@ -236,6 +238,7 @@ namespace LogApplicatif
                 {
                     if (_LogWriter != null)
                     {
+                        _LogWriter.BlackCSS(CurrentUser.Params);
                         PrintWithHTML(_FilterBalise.Changement(_LogWriter.GenerationHtml(CurrentUser.Params)), true);
                     }
                 }
@@ -246,7 +249,7 @@ namespace LogApplicatif
 
                     t.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
                     {
-                        HTML = GetHTMLForNoLog(selectedLogs, Source);
+                        HTML = GetHTMLForNoLog(selectedLogs, Source, true);
                     };
                     t.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
                     {
