@@ -49,10 +49,13 @@ namespace AnalysesParGraph.CA
 
 			frontEndFilterComponent1.FilterQuery(query.Query);
 
-			// There is no default here: the user's filter is used as it stands, and " AND ..." is
-			// appended to it.
+			// The user's filter is used as it stands, and " AND ..." is appended to it; with no
+			// filter, only the date condition is used.
 			query.WhereClause = frontEndFilterComponent1.SQLFilter;
-			query.WhereClause += " AND e.date_vte IS NOT NULL";
+			if (string.IsNullOrEmpty(frontEndFilterComponent1.SQLFilter))
+				query.WhereClause = "e.date_vte IS NOT NULL";
+			else
+				query.WhereClause += " AND e.date_vte IS NOT NULL";
 
 			return query;
 		}
