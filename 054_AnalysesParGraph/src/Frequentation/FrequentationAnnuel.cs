@@ -55,7 +55,10 @@ namespace AnalysesParGraph.Frequentation
 
 			// The user's filter is always used here, with no default period.
 			query.WhereClause = frontEndFilterComponent1.SQLFilter;
-			query.WhereClause += " AND e.date_vte IS NOT NULL";
+			if (string.IsNullOrEmpty(frontEndFilterComponent1.SQLFilter))
+				query.WhereClause = "e.date_vte IS NOT NULL";
+			else
+				query.WhereClause += " AND e.date_vte IS NOT NULL";
 
 			return query;
 		}
