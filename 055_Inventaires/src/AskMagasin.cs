@@ -68,6 +68,7 @@ namespace Inventaires
             }
             else
             {
+                this.DialogResult = DialogResult.None;
                 avRechFile1.Focus();
             }
         }
