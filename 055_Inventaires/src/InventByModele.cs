@@ -75,7 +75,7 @@ public 	class InventByModele : TabForm
 			Form parent = Parent.FindForm();
 			if (parent is FSMere)
 			{
-				_ = (parent as FSMere).CurrentMagasin;
+				(parent as FSMere).CurrentMagasin.DataChanged += CurrentMagasin_DataChanged;
 				avMagasin1.DataChanged += avMagasin1_DataChanged;
 				parent.FormClosed += Form_FormClosed;
 			}
