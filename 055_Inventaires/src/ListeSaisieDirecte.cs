@@ -924,6 +924,8 @@ namespace Inventaires
         }
         private void SaveTraitment_TraitmentComplete(Traitment Source, Exception Error, ref bool ExceptionHandled)
         {
+            if (Error != null)
+                return;
             this.listeSaisie.AnnuleSaisie();
             object[] arg = (object[])Source.ContextReturnDatas;
             ParameterizedThreadStart callBack = (ParameterizedThreadStart)arg[0];
