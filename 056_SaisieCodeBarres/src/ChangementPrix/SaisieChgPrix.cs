@@ -289,6 +289,7 @@ namespace SaisieCodeBarres.ChangementPrix
 
         private void ReInitCBFields()
         {
+            _RefCodeBarres = "";
             controlCodeBarres.Text = "";
             controlCodeBarres.Focus();
             schemaNumUpDownPV.Value = 0;
