@@ -70,8 +70,8 @@ namespace SaisieCodeBarres
             this.No_EntMvtBar = no_entmvtbar;
             this.Force_Update = force;
 
-            // The list builder is attached on Load, so GeneListe below runs before
-            // ConstructionList is set.
+            // The list builder is attached on Load; GeneListe below only queues the load, which
+            // reads it once the form has loaded.
             Load += SelectFournisseurs_Load;
             listeAvecBouton1.GeneListe();
         }
@@ -179,7 +179,7 @@ namespace SaisieCodeBarres
             // 
             this.vOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.vOk.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
-            this.vOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            ((System.Windows.Forms.Button)this.vOk).DialogResult = System.Windows.Forms.DialogResult.None;
             this.vOk.IconSize = 32;
             this.vOk.Image = null;
             this.vOk.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -177,6 +177,25 @@ namespace SaisieCodeBarres.Tests
 		}
 
 		/// <summary>
+		/// The choice of one supplier per brand (SelectFournisseurs) lists the brands that have
+		/// several suppliers, and its OK is refused while a brand has none chosen.
+		/// </summary>
+		[Fact]
+		public void LeChoixDesFournisseursDemandeUnFournisseurParMarque()
+		{
+			var Fourns = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>();
+			Fourns["7"] = new System.Collections.Generic.List<string> { "1", "2" };
+			Fourns["8"] = new System.Collections.Generic.List<string> { "1" };
+			var Marques = new System.Collections.Generic.Dictionary<string, string> { { "7", "NORDIK" }, { "8", "SUDAS" } };
+			SelectFournisseurs Choix = new SelectFournisseurs(Fourns, Marques, "23", false);
+			Choix.Show(_Session.Principale);
+			Listes.ListeAvecBouton Lignes = Session.Champ<Listes.ListeAvecBouton>(Choix, "listeAvecBouton1");
+			Assert.True(Session.Attendre(() => Lignes.Items.Count == 1, 5000), "aucune marque " + Session.Journal);
+			Session.Champ<Button>(Choix, "vOk").PerformClick();
+			Assert.NotEqual(DialogResult.OK, Choix.DialogResult);
+		}
+
+		/// <summary>
 		/// The inventory count entry SaisieInventaire (the count-entry window 055 opens): from the
 		/// inventory tab of Stock|Barcode entry, a count file for store 1 and inventory 5
 		/// (EnteteInv) records the scanned code and its counted quantity (entinvbar + invcode).
