@@ -177,6 +177,31 @@ namespace SaisieCodeBarres.Tests
 		}
 
 		/// <summary>
+		/// A line chosen for modification, then left by selecting another row: the next scan
+		/// adds a line of its own and leaves the chosen one as it was.
+		/// </summary>
+		[Fact]
+		public void UnScanApresUneLigneQuitteeAjouteUneLigne()
+		{
+			Form Liste = _Session.Ouvrir(typeof(ListeSaisieTrf));
+			Transfert.EnteteTra Entete = Creer<Transfert.EnteteTra>(Liste, "vButtonCreerTra");
+			Session.Champ<TextBox>(Entete, "schemaTextBoxLib").Text = "vers paris";
+			Form Saisie = Valider(Entete, typeof(Transfert.SaisieTransfert));
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Saisie, "avRechFileMagEme"), "1");
+			Choisir(Session.Champ<RenraLix.AvRecherche>(Saisie, "avRechFileMagRec"), "2");
+			Scanner(Saisie, 4);
+			Browse.Browse Lignes = Session.Champ<Browse.Browse>(Saisie, "browseCb");
+			Assert.True(Session.Attendre(() => Lignes.Items.Count == 1), "la ligne n'est pas relue " + Session.Journal);
+
+			Lignes.Selected = 0;
+			Session.Handler(Saisie, "browseCb_EventModification", Lignes, null);
+			Session.Handler(Saisie, "browseCb_SelectedIndexChanged", Lignes, EventArgs.Empty);
+			Scanner(Saisie, 6);
+			Assert.True(Session.Attendre(() => Valeur("SELECT count(*) FROM tracode") == "2"), "la ligne choisie est écrasée " + Session.Journal);
+			Assert.Equal("4/6", Valeur("SELECT string_agg(qte_d::text, '/' ORDER BY qte_d) FROM tracode"));
+		}
+
+		/// <summary>
 		/// The choice of one supplier per brand (SelectFournisseurs) lists the brands that have
 		/// several suppliers, and its OK is refused while a brand has none chosen.
 		/// </summary>

@@ -459,6 +459,7 @@ namespace SaisieCodeBarres.Transfert
 
         private void ReInitCBFields()
         {
+            _RefCodeBarres = "";
             controlCodeBarres.Text = "";
             schemaNumSaisieQte.Value = 1;
         }
