@@ -805,7 +805,7 @@ namespace Listes
                 // When _VideSiDouble is set, text equal to the previous row's text is blanked. The
                 // first visible row is never blanked. Once a row differs, _ForceNondouble stays
                 // set, and no later row is blanked until something else resets it.
-                if (_Columns[IndexColonne]._VideSiDouble)
+                if (_Columns[IndexPosition]._VideSiDouble)
                 {
                     String tText = "";
                     if (ligne - 1 >= 0 && ligne > _PremierVisible)
