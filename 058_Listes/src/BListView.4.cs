@@ -199,7 +199,7 @@ namespace Listes
 			VisualStyleRenderer renderer;
 			ButtonState bstate;
 			Rectangle rectangle1;
-			// With themes active the glyph is drawn with the theme renderer, using radio button
+			// With themes active the glyph is drawn with the theme renderer, using check box
 			// elements. The indeterminate states 9 to 12 have no case here and leave renderer
 			// null.
 			if (ThemeRoutines.IsThemeActive() == 1)
@@ -208,28 +208,28 @@ namespace Listes
 				switch (etat)
 				{
 					case 8:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.CheckedDisabled);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.CheckedDisabled);
 						break;
 					case 5:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.CheckedNormal);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.CheckedNormal);
 						break;
 					case 6:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.CheckedHot);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.CheckedHot);
 						break;
 					case 7:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.CheckedPressed);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.CheckedPressed);
 						break;
 					case 2:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.UncheckedHot);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.UncheckedHot);
 						break;
 					case 4:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.UncheckedDisabled);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.UncheckedDisabled);
 						break;
 					case 1:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.UncheckedNormal);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.UncheckedNormal);
 						break;
 					case 3:
-						renderer = new VisualStyleRenderer(VisualStyleElement.Button.RadioButton.UncheckedPressed);
+						renderer = new VisualStyleRenderer(VisualStyleElement.Button.CheckBox.UncheckedPressed);
 						break;
 				}
 				renderer.DrawBackground(interGraphics, rect.ToRectangle());
