@@ -175,7 +175,7 @@ namespace Listes
                     _ChampRecherche = "^" + _ChampRecherche.Substring(1) + "$";
                     _ChampRecherche = _ChampRecherche.Replace("?", "(.)");
                     _ChampRecherche = _ChampRecherche.Replace("*", "(.*)");
-                    Regex r1 = new Regex(_ChampRecherche);
+                    Regex r1 = new Regex(_ChampRecherche, RegexOptions.IgnoreCase);
                     // AlInvalid is set when an earlier multi-selection was cleared, so r still
                     // fires even if nothing matches now.
                     bool AlInvalid = false;
@@ -450,6 +450,7 @@ namespace Listes
                                     }
                                     else
                                     {
+                                        _Font = this.Font;
                                         if (_StartPasIcone == null)
                                         {
                                             _StartPasIcone = delegate()
