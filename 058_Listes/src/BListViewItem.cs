@@ -472,7 +472,7 @@ namespace Listes
 
         public int CompareTo(Hashtable Analyse, object obj)
         {
-            return AutoObject.StaticCompareTo(obj, obj);
+            return AutoObject.StaticCompareTo(Analyse, this, obj);
         }
 
         public object Clone()
