@@ -255,12 +255,12 @@ namespace Listes
 				if(this._ListTree[index]._Node!=null)
 				{
 					this._ListTree[index]._Node._NBChildTotal=this._ListTree[index]._Node._NBChildTotal-2;
-					this._ListTree[index]._NBChild--;
+					this._ListTree[index]._Node._NBChild--;
 					if(this._ListTree[index].CheckTree == CheckState.Indeterminate)
 						this._ListTree[index]._Node._NBChildCheck=this._ListTree[index]._Node._NBChildCheck-1;
 					else if(this._ListTree[index].CheckTree == CheckState.Checked)
 						this._ListTree[index]._Node._NBChildCheck=this._ListTree[index]._Node._NBChildCheck -2;
-					this._ListTree[index]._ControlCheck();
+					this._ListTree[index]._Node._ControlCheck();
 
 					// On enlève le razccord anterieur si on supprime le _Node suivant
 					int zParent=this._ListTree.IndexOf(this._ListTree[index]._Node)+1;
@@ -303,9 +303,9 @@ namespace Listes
 					return j;
 				}
 			}
-			// When nothing shallower follows, index+1 is returned. For a branch that reaches the
-			// end of the list, that covers only the item itself.
-			return index+1;
+			// When nothing shallower follows, the list Count is returned, so a branch that reaches
+			// the end of the list is covered whole.
+			return list.Count;
 		}
 		#endregion
 
@@ -641,7 +641,7 @@ namespace Listes
 
 			for(;;)
 			{
-				if(I+1 >= this._ListTree.Count-1)
+				if(I+1 >= this._ListTree.Count)
 				{
 					return this._ListTree[this._ListTree.Count-1];
 				}

@@ -402,6 +402,25 @@ namespace Listes.Tests
         }
 
         [Fact]
+        public void LaDerniereBrancheRetireeEmporteSesLignes()
+        {
+            ListeTest Liste = Montre(new FenetreListe()).Liste;
+            Liste.TreeColumn = Liste.Columns[0];
+            BListViewItemCollection Items = new BListViewItemCollection();
+            BListViewItem Pulls = Ligne(3, "1 PULLS", "", 0.0);
+            BListViewItem Marins = Ligne(3, "11 MARINS", "", 0.0);
+            Items.AddTree(Pulls, null, true);
+            Items.AddTree(Marins, Pulls, true);
+            Items.AddTree(Ligne(3, "111 RAYES", "", 0.0), Marins, true);
+            Items.AddTree(Ligne(3, "112 UNIS", "", 0.0), Marins, true);
+            Liste.Items = Items;
+
+            Liste.Items.RemoveTree(Marins);
+            Assert.Equal(new[] { "1 PULLS" }, Codes(Liste));
+            Assert.Empty(_Erreurs);
+        }
+
+        [Fact]
         public void LImpressionDeLaListeSOuvreEnApercu()
         {
             FenetreListe f = Montre(new FenetreListe());
