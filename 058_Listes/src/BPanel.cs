@@ -812,7 +812,7 @@ namespace Listes {
 				}
 				else {
 					CheckState Check = CheckState.Unchecked;
-					if (PreS < 0)
+					if (PreS < 0 || _ParentList.PreColSelect >= _ParentList._Items[PreS].data.Length)
 						return;
 					if (_ParentList._Items[PreS].data[_ParentList.PreColSelect].Tag is CheckState) {
 						Check = (CheckState)_ParentList._Items[PreS].data[_ParentList.PreColSelect].Tag;
@@ -829,6 +829,8 @@ namespace Listes {
 							if (EvTreeCheckBoxChange != null)
 								EvTreeCheckBoxChange(_ParentList, new EventArgsCheckBox(_ParentList._Items[PreS], _ParentList.Columns[_ParentList.PreColSelect]));
 						}
+						else
+							_ParentList._Items[PreS].data[_ParentList.PreColSelect].Tag = Check;
 						if (EvCheckBoxChange != null)
 							EvCheckBoxChange(_ParentList, new EventArgsCheckBox(_ParentList._Items[PreS], _ParentList.Columns[_ParentList.PreColSelect]));
 					}
@@ -903,8 +905,8 @@ namespace Listes {
 								}
 								// Shift+click replaces the multi-selection with the range from the
 								// anchor to the clicked row. The anchor is first clamped into the
-								// item range. Going backwards, the loop stops before PreS and does
-								// not add the clicked row.
+								// item range. Both directions include the anchor and the clicked
+								// row.
 								if (_ParentList._Selected >= _ParentList.Items.Count)
 									_ParentList._Selected = _ParentList.Items.Count - 1;
 								if (_ParentList._Selected < 0)
@@ -916,7 +918,7 @@ namespace Listes {
 									}
 								}
 								else {
-									for (int i = _ParentList._Selected; i > PreS; i--) {
+									for (int i = _ParentList._Selected; i >= PreS; i--) {
 										_ParentList._ListeMultiSelect.Add(_ParentList.Items[i]);
 										Changement = true;
 									}
@@ -941,7 +943,7 @@ namespace Listes {
 									}
 								}
 								else {
-									for (int i = _ParentList._Selected; i > PreS; i--) {
+									for (int i = _ParentList._Selected; i >= PreS; i--) {
 										if (_ParentList._ListeMultiSelect.IndexOf(_ParentList.Items[i]) == -1) {
 											_ParentList._ListeMultiSelect.Add(_ParentList.Items[i]);
 											Changement = true;
