@@ -39,8 +39,8 @@ namespace Listes
 		internal int _IconSize = 32;
 
 		/// <summary>
-		/// One pen per style for drawing frames. Clone copies this reference, so a clone and its
-		/// source draw with the same Pen object.
+		/// One pen per style for drawing frames. Clone copies this pen, so a clone and its
+		/// source draw with separate Pen objects.
 		/// </summary>
 		internal Pen _Pen=new Pen(Color.Black);
 		#endregion
@@ -86,8 +86,7 @@ namespace Listes
 			set
 			{
 				_CadreColor = value;
-				// Keeps the frame pen in step with CadreColor. Because clones share the pen, this
-				// also recolours the frames of every style cloned from this one.
+				// Keeps the frame pen in step with CadreColor.
 				_Pen.Color=_CadreColor;
 				if(_ListView!=null)
 					_ListView.bPanel.Invalidate();
@@ -540,9 +539,8 @@ namespace Listes
 		#region ICloneable Membres
 
 		/// <summary>
-		/// Copies every field except _ListView, _ColorStyleBackDefaut and _IconSize. The clone is
-		/// detached from any list, and those two take their defaults (true and 32). Font, Image and
-		/// Pen are shared by reference, not copied.
+		/// Copies every field except _ListView. The clone is detached from any list. Font and Image
+		/// are shared by reference, not copied; the Pen is copied.
 		/// </summary>
 		public object Clone()
 		{
@@ -558,6 +556,8 @@ namespace Listes
 			style._Font= this._Font;
 			style._EcritureStyleDefaut= this._EcritureStyleDefaut;
 			style._ColorStyleDefaut= this._ColorStyleDefaut;
+			style._ColorStyleBackDefaut= this._ColorStyleBackDefaut;
+			style._IconSize= this._IconSize;
 			style._AlignCol= this._AlignCol;
 			style._ImageIndex= this._ImageIndex;
 			style._IconPackImg= this._IconPackImg;
@@ -567,7 +567,7 @@ namespace Listes
 
 			style._Bordure = this._Bordure;
 			style._CadreColor = this._CadreColor;
-			style._Pen = this._Pen;
+			style._Pen = (Pen)this._Pen.Clone();
 			style._DistanceDuCadre = this._DistanceDuCadre;
             return style;
 		}
