@@ -108,10 +108,10 @@ namespace Listes
         /// <param name="value">Array of ControlSaisie.</param>
         public void Add(ControlSaisie[] value)
         {
-            // Only stores the items: unlike the single Add they are not hidden, not hosted in the
-            // panel and get no context menu.
+            // Each item goes through the single Add, so it is hidden, hosted in the panel and
+            // given the context menu.
             foreach (ControlSaisie Child in value)
-                List.Add(Child);
+                Add(Child);
         }
  
 		/// <summary>
