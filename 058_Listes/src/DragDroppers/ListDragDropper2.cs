@@ -114,7 +114,8 @@ namespace Listes.DragDroppers
             {
                 _listTo._HandleDragAndDrop = true;
 
-                _listTo.DragDrop += _parentList_DragDrop;
+                if (_listTo != _listFrom)
+                    _listTo.DragDrop += _parentList_DragDrop;
                 _listTo.DragEnter += _parentList_DragEnter;
                 _listTo.DragLeave += _parentList_DragLeave;
                 _listTo.DragOver += _parentList_DragOver;
@@ -139,8 +140,8 @@ namespace Listes.DragDroppers
                 Point PosDrag = ((BListView)sender).PointToClient(_OldDrag);
                 e.Graphics.DrawImage(_Thumbnail, PosDrag.X, PosDrag.Y);
             }
-            // When _listTo is null, this line throws on a repaint of the source list.
-            if (sender != _listTo)
+            // When _listTo is null, nothing is invalidated on a repaint of the source list.
+            if (sender != _listTo && _listTo != null)
                 _listTo.Invalidate();
         }
 
