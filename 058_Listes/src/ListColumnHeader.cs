@@ -298,6 +298,13 @@ namespace Listes
                         }
                     }
                 }
+                foreach (BColumnHeader BCol in this)
+                {
+                    if (!(BCol.ControlHeader._BoisMort))
+                    {
+                        BCol._EvColonneEdit -= new BListView.PEdit(_ListView._EvColonneEdit);
+                    }
+                }
                 _ListView.bPanel.ResumeLayout();
             }
         }
