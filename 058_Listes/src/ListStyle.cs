@@ -104,9 +104,12 @@ namespace Listes
 
         public virtual void SetRange(int index, BStyle[] value)
         {
-            // Writes to InnerList directly: OnInsertComplete does not run, so the new styles keep
-            // whatever _ListView they had.
+            // Writes to InnerList directly: OnInsertComplete does not run, so the list view is set
+            // on the new styles here.
             InnerList.SetRange(index, value);
+            for (int i = 0; i < value.Length; i++)
+                if (value[i] != null)
+                    value[i]._ListView = _ListView;
         }
  
 		public virtual void Sort()
