@@ -494,7 +494,7 @@ namespace Listes
                             if (FormatChamp == ColumnCasing.ProcMonnaies)
                             {
                                 sb.Append("\"");
-                                sb.Append(col.Text);
+                                sb.Append(col.Text.Replace("\"", "\"\""));
                                 sb.Append("\"");
                                 sb.Append(szSep);
                                 sb.Append("\"");
@@ -504,7 +504,7 @@ namespace Listes
                             else
                             {
                                 sb.Append("\"");
-                                sb.Append(col.Text);
+                                sb.Append(col.Text.Replace("\"", "\"\""));
                                 sb.Append("\"");
                             }
                         }
@@ -554,9 +554,8 @@ namespace Listes
                                         break;
                                     default:
                                         sb.Append("\"");
-                                        // Text values are quoted but inner quotes are not doubled,
-                                        // so text containing a quote ends up as a malformed field.
-                                        sb.Append(item.data[col.Index].formatText(col).Trim());
+                                        // Text values are quoted and inner quotes are doubled.
+                                        sb.Append(item.data[col.Index].formatText(col).Trim().Replace("\"", "\"\""));
                                         sb.Append("\"");
                                         break;
                                 }
