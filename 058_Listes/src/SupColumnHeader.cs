@@ -731,11 +731,11 @@ namespace Listes
                                 // takes the remainder so rounding never leaves a gap.
                                 int w = (int)((decimal)Maxwidth * Mrelatif);
                                 // A share that truncates below MinTaille is raised to MinTaille,
-                                // and Maxwidth is overwritten with the shortfall for the columns
+                                // and Maxwidth is reduced by the shortfall for the columns
                                 // that follow.
                                 if (w < MinTaille)
                                 {
-                                    Maxwidth = MinTaille - w;
+                                    Maxwidth -= MinTaille - w;
                                     w = MinTaille;
                                 }
                                 newWidth += w;
