@@ -128,6 +128,7 @@ namespace Ralvemex
 
             }
 
+            _CronArgsRalvemexVente.Compression = this.sendWorkControl1.Compression;
             _CronArgsRalvemexVente.CodeMagasin = vCodemagasin.ValueInt;
             _CronArgsRalvemexVente.No_Magasin = avMagasin.Choix;
             _CronArgsRalvemexVente.NbJour = vNjour.ValueInt;
