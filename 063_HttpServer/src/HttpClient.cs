@@ -106,7 +106,13 @@ namespace HttpServer
                 _ClientSocket = null;
                 if (_s != null)
                 {
-                    _s.Shutdown(SocketShutdown.Both);
+                    try
+                    {
+                        _s.Shutdown(SocketShutdown.Both);
+                    }
+                    catch (SocketException)
+                    {
+                    }
                     _s.Close();
                     // While reading, the failing receive path runs Clean itself; Cleaning means
                     // cleanup is already under way.
