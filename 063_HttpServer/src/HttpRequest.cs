@@ -219,9 +219,9 @@ namespace HttpServer
                                     int _Sep = _s.IndexOf('=');
                                     if (_Sep >= 0)
                                     {
-                                        string _Key = Uri.UnescapeDataString(_s.Substring(0, _Sep));
+                                        string _Key = Uri.UnescapeDataString(_s.Substring(0, _Sep).Replace('+', ' '));
                                         _Sep++;
-                                        string _Val = Uri.UnescapeDataString(_s.Substring(_Sep, _s.Length - _Sep));
+                                        string _Val = Uri.UnescapeDataString(_s.Substring(_Sep, _s.Length - _Sep).Replace('+', ' '));
                                         // "key[]=v" collects repeated values in ArrayArgs; for
                                         // plain keys the last value wins.
                                         if (_Key.EndsWith("[]"))
@@ -310,7 +310,7 @@ namespace HttpServer
             {
                 case HttpDecodeStep.ReadHttpMethod:
                 case HttpDecodeStep.ReadHttpOptions:
-                    for (int i = 0; i < count; i++)
+                    for (int i = 0; (i < count) && (_Step != HttpDecodeStep.Finished); i++)
                     {
                         byte _c = buffer[i];
                         string _HeaderLine;
@@ -347,7 +347,7 @@ namespace HttpServer
 
                     // Unterminated trailing bytes are buffered until the next read completes the
                     // line.
-                    if (StartIndex != count)
+                    if ((_Step != HttpDecodeStep.Finished) && (StartIndex != count))
                     {
                         if (count - StartIndex > 0)
                             _Buffer.Append(Encoding.ASCII.GetString(buffer, StartIndex, count - StartIndex));

@@ -131,8 +131,8 @@ namespace HttpServer.Tests
         [Fact]
         public void QueryArgumentsAreDecodedAndArraysCollected()
         {
-            Assert.Equal("new|/q|k=2,s= z|t=x+y",
-                Body(Get("/q?k=1&k=2&t[]=x&s=%20z&t[]=y")));
+            Assert.Equal("new|/q|k=2,p=a b,s= z|t=x+y",
+                Body(Get("/q?k=1&k=2&t[]=x&s=%20z&t[]=y&p=a+b")));
         }
 
         [Fact]
@@ -160,6 +160,23 @@ namespace HttpServer.Tests
                 Assert.Equal(0, c.GetStream().Read(new byte[256], 0, 256));
             }
             Assert.Equal(0, _Server.Handled);
+        }
+
+        [Fact]
+        public void BytesAfterHeadersInSameReadAreIgnored()
+        {
+            using (TcpClient c = new TcpClient())
+            {
+                c.ReceiveTimeout = 10000;
+                IAsyncResult connect = c.BeginConnect(IPAddress.Loopback, _Port, null, null);
+                Assert.True(connect.AsyncWaitHandle.WaitOne(10000));
+                c.EndConnect(connect);
+                byte[] req = Encoding.ASCII.GetBytes("GET /p HTTP/1.1\r\nHost: x\r\n\r\nGET /p HTTP/1.1\r\n");
+                c.GetStream().Write(req, 0, req.Length);
+                string resp = new StreamReader(c.GetStream(), Encoding.ASCII).ReadToEnd();
+                Assert.StartsWith("HTTP/1.1 200 OK", resp);
+            }
+            Assert.Equal(1, _Server.Handled);
         }
     }
 }
