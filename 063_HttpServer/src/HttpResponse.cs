@@ -448,10 +448,9 @@ namespace HttpServer
             Request._Client._State = HttpClient.ClientState.Writing;
             try
             {
-                // The gzip wrapper is installed on the first Write, even one with count 0. Because
-                // _ZipOnFly is always true, direct writes are always compressed, whatever the
-                // client supports.
-                if (_ZipOnFly && !_ZipStreamOn)
+                // The gzip wrapper is installed on the first Write, even one with count 0. Direct
+                // writes are compressed only when Zip is on, matching the Content-Encoding header.
+                if (_ZipOnFly && this.Zip && !_ZipStreamOn)
                 {
                     Stream GZipStream = new GZipStream(this._OutputStream, CompressionMode.Compress, false);
                     _OutputStream = GZipStream;
