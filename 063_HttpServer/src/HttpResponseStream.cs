@@ -145,6 +145,8 @@ namespace HttpServer
 
             if (_ChunkedTransfert)
             {
+                if (count == 0)
+                    return;
                 // Each chunk is framed as hex length, CRLF, data, CRLF; for example 255 bytes give
                 // the prefix "FF\r\n".
                 SocketSend(Encoding.ASCII.GetBytes(String.Format("{0:X}\r\n", count)), 0, -1);
