@@ -231,7 +231,7 @@ namespace iCatalog.ExtensionInternet {
         protected override void MoreFieldsOnUpdate(Fields Fields) {
             // Always adds the summary, changed or not. Any subclass update therefore carries at
             // least one field and always yields an instruction.
-            this.MoreFieldsOnCreate(Fields);
+            Fields.Add(new Field("summary", this.Summary.ToLower()));
         }
     }
 
