@@ -424,6 +424,7 @@ namespace iCatalog.PluginsBaseSetup
 				if (this.vTBSmartURL.Text == this._Categorie.Current.SmartURLize(this._Categorie.Current.Libelle))
 				{
 					this.vTBSmartURL.Text = this._Categorie.Current.SmartURLize(schemaTextBoxLibelle.Text);
+					this._Categorie.Current.SmartURL = this.vTBSmartURL.Text;
 				}
 
 				// Assigned after the comparison above, which needs the previous label.
