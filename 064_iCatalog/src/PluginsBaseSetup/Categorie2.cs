@@ -108,7 +108,10 @@ namespace iCatalog.PluginsBaseSetup
             {
                 // si le smarturl correspond au libellé, on le met à jour
                 if (vTBSmartURL.Text == _Categorie.Current.SmartURLize(_Categorie.Current.Libelle))
+                {
                     vTBSmartURL.Text = _Categorie.Current.SmartURLize(schemaTextBoxLibelle.Text);
+                    _Categorie.Current.SmartURL = vTBSmartURL.Text;
+                }
                 
                 _Categorie.Current.Libelle = schemaTextBoxLibelle.Text;
             }
