@@ -379,6 +379,7 @@ namespace iCatalog.PluginsBaseSetup
                 if (vTBSmartURL.Text == _Categorie.Current.SmartURLize(_Categorie.Current.Libelle))
                 {
                     vTBSmartURL.Text = _Categorie.Current.SmartURLize(schemaTextBoxLibelle.Text);
+                    _Categorie.Current.SmartURL = vTBSmartURL.Text;
                 }
                 _Categorie.Current.Libelle = schemaTextBoxLibelle.Text;
             }
