@@ -110,6 +110,7 @@ namespace iCatalog.PluginsBaseSetup
                 if (this.vTBSmartURL.Text == _Rayon.Current.SmartURLize(_Rayon.Current.Libelle))
                 {
                     this.vTBSmartURL.Text = _Rayon.Current.SmartURLize(this.schemaTextBoxLibelle.Text);
+                    _Rayon.Current.SmartURL = this.vTBSmartURL.Text;
                 }
 				_Rayon.Current.Libelle = this.schemaTextBoxLibelle.Text;
             }
