@@ -81,6 +81,7 @@ namespace iCatalog.PluginsBaseSetup
                 if (vTBSmartURL.Text == _Theme.Current.SmartURLize(_Theme.Current.Libelle))
                 {
                     vTBSmartURL.Text = _Theme.Current.SmartURLize(schemaTextBoxLibelle.Text);
+                    _Theme.Current.SmartURL = vTBSmartURL.Text;
                 }
                 // Libelle is updated after the comparison above, which needs the previous title.
                 _Theme.Current.Libelle=schemaTextBoxLibelle.Text;
