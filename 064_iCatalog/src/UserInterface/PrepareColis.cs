@@ -678,6 +678,8 @@ namespace iCatalog.UserInterface
 				{
 					if (Error == null)
 					{
+						if (!SendColis)
+							this.DialogResult = DialogResult.OK;
 						this.Close();
 						if (factures != null)
 							VReporter.BuildAndPreview(this, factures, LoadPack.CurrentCulture);
@@ -694,9 +696,8 @@ namespace iCatalog.UserInterface
 
 		private void vButtonValider_Click(object sender, EventArgs e)
 		{
-			// DialogResult is set before saving, so the caller sees OK even if the save later
-			// fails; Envoyer leaves it unset.
-			this.DialogResult = DialogResult.OK;
+			// DialogResult is set to OK only once the save has completed without error;
+			// Envoyer leaves it unset.
 			SaveAndClose(false);
 		}
 		
