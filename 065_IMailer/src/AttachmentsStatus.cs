@@ -179,6 +179,11 @@ namespace IMailer
             {
                 components.Dispose();
             }
+            if (disposing && _Timer != null)
+            {
+                _Timer.Stop();
+                _Timer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
