@@ -743,13 +743,15 @@ namespace IMailer
                         ((ProgressTraitment)Source).Stats.ChangeToStep(currItem, 1);
                         if (item.Status != AttachmentStatus.OK && item.Status != AttachmentStatus.Download)
                         {
-                            this.SendCommand("COPY", item.Attachment);
-                            item.Status = AttachmentStatus.Download;
-                            if (!this.vTimer1.Enabled)
+                            this.Invoke((MethodInvoker)delegate()
                             {
-                                this.vTimer1.Start();
-                            }
-                            return;
+                                this.SendCommand("COPY", item.Attachment);
+                                item.Status = AttachmentStatus.Download;
+                                if (!this.vTimer1.Enabled)
+                                {
+                                    this.vTimer1.Start();
+                                }
+                            });
 
                         }
                         else if (item.Status == AttachmentStatus.OK)
@@ -784,8 +786,6 @@ namespace IMailer
         private void listView1_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
         {
             e.Effect = DragDropEffects.Copy;
-
-            PrepareDrag();
         }
 
         private void PrepareDrag()
@@ -804,6 +804,7 @@ namespace IMailer
                     items[counter++] = newItem;
                 }
             }
+            Array.Resize(ref items, counter);
             {
                 CustomDataObject data = new CustomDataObject(items);
                 // Init the custom DataObject with the desired clipboard formats:
