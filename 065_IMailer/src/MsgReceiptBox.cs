@@ -197,6 +197,7 @@ namespace IMailer
                 try
                 {
                     sel = this.listeBox.Selected;
+                    string selBox = this.listeBox.SelectValide() ? (string)this.listeBox.Items[sel].data[1].donnee : null;
 
                     this.listeBox.Items.Clear();
 
@@ -213,6 +214,16 @@ namespace IMailer
 
                     this.listeBox.Items.Add( _CreateBox( nbMsgPerBox, "SENT", LoadPack.Translate( "Eléments envoyés" ) ) );
                     this.listeBox.Items.Add( _CreateBox( nbMsgPerBox, "TRASH", LoadPack.Translate( "Corbeille" ) ) );
+
+                    if( selBox != null )
+                    {
+                        sel = -1;
+                        for( int i = 0; i < this.listeBox.Items.Count; i++ )
+                        {
+                            if( (string)this.listeBox.Items[i].data[1].donnee == selBox )
+                                sel = i;
+                        }
+                    }
                 }
                 finally
                 {
@@ -344,10 +355,10 @@ namespace IMailer
         private void listeBox_SelectedIndexChanged( object sender, EventArgs e )
         {
             // En corbeille on affiche "Restaurer"
-            if( listeBox.SelectValide() && (string)listeBox.Items[listeBox.Selected].data[1].donnee == "TRASH"
-                && this.toolStripButtonMoveToTrash.Text != LoadPack.Translate( "Restaurer" ) )
+            if( listeBox.SelectValide() && (string)listeBox.Items[listeBox.Selected].data[1].donnee == "TRASH" )
             {
-                this.toolStripButtonMoveToTrash.Text = LoadPack.Translate( "Restaurer" );
+                if( this.toolStripButtonMoveToTrash.Text != LoadPack.Translate( "Restaurer" ) )
+                    this.toolStripButtonMoveToTrash.Text = LoadPack.Translate( "Restaurer" );
             }
             // On re-affiche "Supprimer" comme quoi.
             else if( this.toolStripButtonMoveToTrash.Text != LoadPack.Translate( "Supprimer" ) )
