@@ -58,7 +58,7 @@ namespace ImpressionDirect.Afficheur
                     Result = FormatString.PadRight(Balise(_Ligne), AfficheurEpson.TailleX);
                     break;
                 case TypeAffichage.Droite:
-                    Result = FormatString.PadRight(Balise(_Ligne), AfficheurEpson.TailleX);
+                    Result = FormatString.PadLeft(Balise(_Ligne), AfficheurEpson.TailleX);
                     break;
                 case TypeAffichage.Centrer:
                     // Centering uses the raw length, before placeholders are expanded; with
