@@ -91,6 +91,15 @@ namespace ImpressionDirect.Afficheur
                         }
                         catch
                         {
+                            try
+                            {
+                                if (Afficheur != null && Afficheur.IsOpen())
+                                    Afficheur.Close();
+                            }
+                            catch
+                            {
+                            }
+                            Afficheur = null;
                         }
                     }
 
