@@ -100,7 +100,11 @@ namespace ImpressionDirect
         private void GestionAfficheurMutexWaitOne()
         {
             if (_AttentAfficheur)
+            {
                 System.Threading.Monitor.Enter(ImpressionDirect.Afficheur.GestionAfficheur.Monitor);
+                if (!_AttentAfficheur)
+                    System.Threading.Monitor.Exit(ImpressionDirect.Afficheur.GestionAfficheur.Monitor);
+            }
         }
         private void GestionAfficheurMutexReleaseMutex()
         {
