@@ -34,6 +34,8 @@ namespace ImpressionDirect.Tests
 			// reader holds a link.
 			PluginManager.DefaultManager.AddPlugin(new PlugInfosUtils(), true);
 			PluginManager.DefaultManager.AddPlugin(new ImpressionDirect.PluginParametrage(), true);
+			// 075's plug-in declares the card printer switch that the client labels read.
+			PluginManager.DefaultManager.AddPlugin(new EditionsSpec.Common.PlugInfos(), true);
 		}
 
 		readonly Session _Session = new Session(true);
@@ -278,6 +280,24 @@ namespace ImpressionDirect.Tests
 			Euros.CurrencyGroupSeparator = "";
 			Assert.True(Session.Attendre(() => Imprime().Contains("\u001f$\u0001\u0002" + string.Format(Euros, "{0}x{1} = {2:c}", 2, 15, 30m).PadLeft(20))), "la vente n'est pas affichée " + Session.Journal);
 			Assert.Contains("\u001f$\u0001\u0001T-shirt TS01        ", Imprime());
+		}
+
+		/// <summary>
+		/// Issue 72: client card labels sorted by postal code print. The Eltron's query groups by
+		/// member, so the sort takes the member's family address postcode through MIN.
+		/// </summary>
+		[Fact]
+		public void LesEtiquettesClientsTrieesParCodePostalSortent()
+		{
+			Sql("INSERT INTO membre (no_membre, ident, nom, prenom) VALUES (1, 'M.', 'Durand', 'Anne')");
+			Sql("INSERT INTO carte (no_carte, no_membre) VALUES (1, 1)");
+			Sql("INSERT INTO code (no_code, code, type) VALUES (1, '2000000000015', 1)");
+			Sql("INSERT INTO codecarte (no_code, no_carte) VALUES (1, 1)");
+			Appliquer("ParamsIEltronCli");
+			Port.OptionClients Option = new Port.OptionClients("1");
+			Option.TrieCodePostal = true;
+			ParamIDirect.OptionIDirect.PortEltronCli.PrintEtiquetteClient(Option, new ProgressTraitment());
+			Assert.Contains("DURAND", Imprime());
 		}
 
 		static string Cparam(Control c)

@@ -47,7 +47,7 @@ namespace ImpressionDirect.Eltron
             {
                 // The adresses join is needed only for this postal-code sort; within a postal
                 // code, rows are still ordered by name.
-                SbSQL.Append("order BY ad.code_posta, m.nom, m.prenom ");
+                SbSQL.Append("order BY MIN(ad.code_postal), m.nom, m.prenom ");
             }
             else
             {
