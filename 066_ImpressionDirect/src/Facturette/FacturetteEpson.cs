@@ -597,7 +597,7 @@ namespace ImpressionDirect.Facturette
                 _NumberFormatInfoDevise.CurrencyDecimalDigits = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
 
                 if (DataARemettre != DateTime.MinValue)
-                    WriteLn(String.Format("{0} {4} {2} {1}",
+                    WriteLn(String.Format("{0} {3} {2} {1}",
                                                                         TemplateObjet.API.FormatString.PadRight(libelle.ToString(), ParamIDirect.OptionIDirect.InformationEpson.LargeurFacturette.PoliceB - 20 - 12 - Symbole.Length - _Symbole.Length),
                                                      TemplateObjet.API.FormatString.PadLeft(String.Format(_NumberFormatInfo, "{0:c}", Montant), 10 + _Symbole.Length),
                                                      TemplateObjet.API.FormatString.PadLeft(String.Format(_NumberFormatInfoDevise, "{0:c}", Devise), 10 + Symbole.Length),
@@ -625,18 +625,18 @@ namespace ImpressionDirect.Facturette
 
             Reader.CancelCheck();
             
-            _InfoTicket.Nom = SqlDataResult.DataReader.GetString(1);
-            _InfoTicket.Adresss1 = SqlDataResult.DataReader.GetString(2);
-            _InfoTicket.Adresss2 = SqlDataResult.DataReader.GetString(3);
-            _InfoTicket.Adresss3 = SqlDataResult.DataReader.GetString(4);
-            _InfoTicket.Code_Postal = SqlDataResult.DataReader.GetString(5);
-            _InfoTicket.Ville = SqlDataResult.DataReader.GetString(6);
-            _InfoTicket.Tel = SqlDataResult.DataReader.GetString(7);
-            _InfoTicket.Fax = SqlDataResult.DataReader.GetString(8);
-            _InfoTicket.Mail = SqlDataResult.DataReader.GetString(9);
-            _InfoTicket.Web = SqlDataResult.DataReader.GetString(10);
-            _InfoTicket.Pays = SqlDataResult.DataReader.GetString(11);
-            _InfoTicket.Province = SqlDataResult.DataReader.GetString(12);
+            _InfoTicket.Nom = SqlDataResult.DataReader.IsDBNull(1) ? "" : SqlDataResult.DataReader.GetString(1);
+            _InfoTicket.Adresss1 = SqlDataResult.DataReader.IsDBNull(2) ? "" : SqlDataResult.DataReader.GetString(2);
+            _InfoTicket.Adresss2 = SqlDataResult.DataReader.IsDBNull(3) ? "" : SqlDataResult.DataReader.GetString(3);
+            _InfoTicket.Adresss3 = SqlDataResult.DataReader.IsDBNull(4) ? "" : SqlDataResult.DataReader.GetString(4);
+            _InfoTicket.Code_Postal = SqlDataResult.DataReader.IsDBNull(5) ? "" : SqlDataResult.DataReader.GetString(5);
+            _InfoTicket.Ville = SqlDataResult.DataReader.IsDBNull(6) ? "" : SqlDataResult.DataReader.GetString(6);
+            _InfoTicket.Tel = SqlDataResult.DataReader.IsDBNull(7) ? "" : SqlDataResult.DataReader.GetString(7);
+            _InfoTicket.Fax = SqlDataResult.DataReader.IsDBNull(8) ? "" : SqlDataResult.DataReader.GetString(8);
+            _InfoTicket.Mail = SqlDataResult.DataReader.IsDBNull(9) ? "" : SqlDataResult.DataReader.GetString(9);
+            _InfoTicket.Web = SqlDataResult.DataReader.IsDBNull(10) ? "" : SqlDataResult.DataReader.GetString(10);
+            _InfoTicket.Pays = SqlDataResult.DataReader.IsDBNull(11) ? "" : SqlDataResult.DataReader.GetString(11);
+            _InfoTicket.Province = SqlDataResult.DataReader.IsDBNull(12) ? "" : SqlDataResult.DataReader.GetString(12);
         }
 
         /// <summary>
