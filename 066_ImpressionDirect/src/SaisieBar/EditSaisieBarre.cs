@@ -470,8 +470,8 @@ namespace ImpressionDirect.SaisieBar
                         }
                     case TypeSaisie.ChangementDePrix:
                         {
-                            // The selling price is read as an integer and then widened to decimal.
-                            decimal pv = SqlDataResult.DataReader.GetInt32(NbrCol);
+                            // The selling price is read as a decimal amount.
+                            decimal pv = SqlDataResult.DataReader.GetDecimal(NbrCol);
                             if (ModeTri == 0)
                             {
                                 editeEnteteModele();
