@@ -202,11 +202,11 @@ namespace ImpressionDirect.Ticket
 
                 CutTicket();
                 // Bit 1 marks the voucher as printed. It is set and replicated only after the
-                // paper cut, so a printing failure leaves it unset. The assignment replaces the
-                // whole flag value with 1.
+                // paper cut, so a printing failure leaves it unset. The other flag bits are
+                // kept.
                 if ((Bon.Flag & 1) == 0)
                 {
-                    Bon.Flag = 1;
+                    Bon.Flag |= 1;
                     var Instructions = Bon.InstructionWrite();
                     var Answer = LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions);
                     // A failed replication throws after the paper has already been printed; the
