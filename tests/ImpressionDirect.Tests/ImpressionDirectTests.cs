@@ -283,6 +283,24 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
+		/// Issue 72: a deferred-cheque voucher printed without a sale (093 may pass none) gives its
+		/// amount and cashing date; the footer takes the till's store.
+		/// </summary>
+		[Fact]
+		public void UnBonDeChequeDiffereSansVenteSort()
+		{
+			Vente();
+			Appliquer("ParamsITicket");
+			TModReg Cheque = new TModReg();
+			Cheque.Rg = 40;
+			Cheque.Date_Dif = new DateTime(2024, 4, 5);
+			ParamIDirect.OptionIDirect.PortTicket.PrintBonCD(Cheque, null, new ProgressTraitment());
+			string Bon = Imprime();
+			Assert.Contains(string.Format("{0:d}", Cheque.Date_Dif), Bon);
+			Assert.EndsWith("\u001bi", Bon);
+		}
+
+		/// <summary>
 		/// Issue 72: client card labels sorted by postal code print. The Eltron's query groups by
 		/// member, so the sort takes the member's family address postcode through MIN.
 		/// </summary>

@@ -48,7 +48,8 @@ namespace ImpressionDirect.Ticket
             // The number format is set up before the port check, from LoadPack's culture, with no
             // grouping and TailleDecimal decimals.
             _NumberFormatInfo = (System.Globalization.NumberFormatInfo)LoadPack.CurrentCulture.NumberFormat.Clone();
-            _NumberFormatInfo.CurrencySymbol = OptionVente.SymboleMonnaies.Trim();
+            if (OptionVente != null)
+                _NumberFormatInfo.CurrencySymbol = OptionVente.SymboleMonnaies.Trim();
             _NumberFormatInfo.CurrencyGroupSeparator = "";
             _NumberFormatInfo.CurrencyDecimalDigits = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
 
@@ -89,9 +90,9 @@ namespace ImpressionDirect.Ticket
                 Command(CodePos.SautLigne); 
 
 
-                // The common ticket footer is printed before the cut, and it receives the same
-                // OptionVente, which may be null.
-                TicketEpson.FinTicket(this, OptionVente); 
+                // The common ticket footer is printed before the cut. Without a sale it gets
+                // options holding only the till's store, as PBon does.
+                TicketEpson.FinTicket(this, OptionVente ?? new OptionVente { No_Magasin = LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin }); 
 
                 // Commande de coupure
                 CutTicket();
