@@ -63,11 +63,9 @@ namespace ImpressionDirect.Ticket
 
                     // comparer les sous-famille
 
-                    if (det1.Sous_Famille.ReadOk() && det2.Critmod.ReadOk() && det2.Sous_Famille.ReadOk())
+                    if (det1.Sous_Famille.ReadOk() && det2.Sous_Famille.ReadOk())
                     {
-                        // Unlike the Marque branch, this test also needs det2.Critmod to be
-                        // readable. If det2 has a sub-family but no readable Critmod, the fallback
-                        // below runs instead of the label comparison.
+                        // Both lines have a readable sub-family, so the labels are compared.
                         return ((ASous_Familles)(det1.Sous_Famille)).Libelle.CompareTo(((ASous_Familles)det2.Sous_Famille).Libelle);
                     }
                     else
