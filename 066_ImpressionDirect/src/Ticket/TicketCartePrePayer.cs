@@ -44,6 +44,7 @@ namespace ImpressionDirect.Ticket
             {
                 Open();
 
+                bool optionFournie = OptionVente != null;
                 if (OptionVente == null)
                 {
                     OptionVente = new OptionVente();
@@ -86,7 +87,7 @@ namespace ImpressionDirect.Ticket
 
                 // The full sale header needs both the options and the sale line. Otherwise only
                 // the current date and time are printed.
-                if (OptionVente != null && LigVte != null)
+                if (optionFournie && LigVte != null)
                 {
                     Command(CodePos.Centrer);
                     WriteLn(LoadResources.LoadPack.StringLangFormat(LoadResources.LoadPack.CurrentCulture, "V{4}M{0}C{1}D{3} {2:d} {5:t}", OptionVente.Code_Magasin, OptionVente.Caisse, OptionVente.Date_Vte, ProcedureFormatage.PCode(Parametre.CurrentUser.Params, Convert.ToInt64(LigVte.N_Debit)), OptionVente.Code_Vendeur, DateTime.Now));
