@@ -1141,10 +1141,10 @@ namespace LienSGBDM.Impressions
                                         min = originalSettings.FromPage - 1;
                                         if (min < 0)
                                             min = 0;
-                                        max = originalSettings.ToPage - 1;
+                                        max = originalSettings.ToPage;
                                         // An end past the list, or a missing end, falls back to
                                         // the whole list.
-                                        if (max > list.Count || max < 0)
+                                        if (max > list.Count || max <= 0)
                                             max = list.Count;
                                         break;
                                 }
