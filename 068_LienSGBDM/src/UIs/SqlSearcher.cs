@@ -244,7 +244,7 @@ namespace LienSGBDM.UIs
         public void DoSearch(String Text)
         {
             Dictionary<String, bool> WordsSearched = new Dictionary<string, bool>();
-            Regex CatchSequence = new Regex("\"(.*)\"", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
+            Regex CatchSequence = new Regex("\"(.*?)\"", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
             String TmpSeqWord;
             Text = Text.ToLower();
 
