@@ -38,7 +38,7 @@ namespace Mailing
         private string _SQLNonAchats = "SELECT DISTINCT a.no_membre FROM achats AS a LEFT JOIN modcrit AS mc ON(mc.no_modcrit = a.no_modcrit) WHERE {0}";
         private string _SQLCompte = "SELECT DISTINCT co.no_membre FROM compte AS co WHERE {0}";
         private string _SQLBon = "SELECT DISTINCT b.no_membre FROM bon AS b WHERE {0}";
-        private string _SQLEntMail = "SELECT DISTINCT cl.no_membre FROM entmail AS ma LEFT JOIN climailing AS cl ON(cl.no_entmail = ma.no_entmail) WHERE ma.no_entmail <> '{0}' AND ({1})";
+        private string _SQLEntMail = "SELECT DISTINCT cl.no_membre FROM entmail AS ma LEFT JOIN climailing AS cl ON(cl.no_entmail = ma.no_entmail) WHERE cl.no_membre IS NOT NULL AND ma.no_entmail <> '{0}' AND ({1})";
 
         private string _Query1 = "SELECT DISTINCT m.no_membre FROM membre AS m WHERE {0}";
         private string _Query2 = "SELECT DISTINCT m.no_membre, m.no_familleclient,(SELECT count(*) FROM membre) FROM membre AS m WHERE {0} ORDER BY m.no_familleclient";

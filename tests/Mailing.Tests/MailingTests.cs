@@ -133,6 +133,28 @@ namespace Mailing.Tests
 			Assert.Contains("FiltreMailing", Convert.ToString(_P.Sql("SELECT filtres FROM entmail WHERE libelle = 'ete'")));
 		}
 
+		/// <summary>
+		/// The mailing line excludes the members of the other campaigns, also when one of them
+		/// ("vide") has no member yet: member 2 only.
+		/// </summary>
+		[Fact]
+		public void UneCampagneSansMembreNExclutPasTout()
+		{
+			ListeMailing Liste = Ouvrir();
+			_P.Sql("INSERT INTO entmail (no_entmail, libelle, date_exp, flag, filtres) VALUES (2, 'vide', current_date, 0, '')");
+			Form[] Avant = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Champ<Button>(Liste, "vButtonCreate").PerformClick();
+			Form Fiche = null;
+			Assert.True(Poste.Attendre(() => (Fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !Avant.Contains(f) && f is Listes.IBrowseRecordFormTemplateContainer && f.Visible)) != null), "pas de fiche " + Poste.Journal);
+			RechercheMailing R = (RechercheMailing)((Listes.IBrowseRecordFormTemplateContainer)Fiche).GetContain();
+			Poste.Champ<Control>(R, "avLibelle").Text = "ete";
+			Poste.Champ<CheckBox>(R, "vCheckClient").Checked = true;
+			Poste.Champ<CheckBox>(R, "vCheckMailing").Checked = true;
+			Poste.Champ<Button>(R, "vOk").PerformClick();
+			Assert.True(Poste.Attendre(() => Convert.ToString(_P.Sql("SELECT flag FROM entmail WHERE libelle = 'ete'")) == "2"), "campagne non calculée " + Poste.Journal);
+			Assert.Equal("2", Convert.ToString(_P.Sql("SELECT string_agg(cl.no_membre::text, ',') FROM climailing AS cl JOIN entmail AS ma ON(ma.no_entmail = cl.no_entmail) WHERE ma.libelle = 'ete'")));
+		}
+
 		/// <summary>"Bons": a voucher of 10 in euros to each member of the campaign, linked to its line.</summary>
 		[Fact]
 		public void UnBonEstEmisPourChaqueMembre()
