@@ -356,7 +356,6 @@ namespace Parametrage
                 OptionProper.Dock = DockStyle.Top;
                 
                 //On construit les contrôles lié directement aux options
-                if (bConnected)
                 {
                     foreach (Param P in Root.ParamOrdered)
                     {
@@ -455,7 +454,6 @@ namespace Parametrage
             // Options inside a block are numbered just after the block itself.
             int NumTab = Block.TabIndex + 1;
 
-            if (bConnected)
             {
                 // The whole set is scanned and only options of this exact category are kept.
                 // Sub-categories are handled by the recursion below.
