@@ -977,8 +977,10 @@ namespace Rensaren.Configuration
                     string nb = SqlDataResult.DataReader.GetString(1);
                     TokenKind type = (TokenKind)SqlDataResult.DataReader.GetInt32(2);
 
-                    // Unlike the cron reader, this indexer throws KeyNotFoundException if a token
-                    // belongs to a service that was filtered out as quarantined.
+                    // Like the cron reader, tokens that belong to a service that was filtered out
+                    // as quarantined are dropped from the export.
+                    if (!servicesReplication.ContainsKey(norep))
+                        continue;
                     if (servicesReplication[norep].NbJetons.ContainsKey(type))                    
                         servicesReplication[norep].NbJetons[type] = int.Parse(nb);
                     
@@ -1092,7 +1094,7 @@ namespace Rensaren.Configuration
                     mag.No_societe = SqlDataResult.DataReader.GetString(2);
                     mag.No_pays = SqlDataResult.DataReader.GetString(3);
                     mag.No_monnaies = SqlDataResult.DataReader.GetString(4);
-                    if (mag.No_double_monnaie != "")
+                    if (!SqlDataResult.DataReader.IsDBNull(5))
                         mag.No_double_monnaie = SqlDataResult.DataReader.GetString(5);
                     mag.Nom = SqlDataResult.DataReader.GetString(6);
                     mag.Adresse1 = SqlDataResult.DataReader.GetString(7);
