@@ -140,6 +140,7 @@ namespace Parametrage.Replication
 
         private void vButtonTemplateOK_Click(object sender, EventArgs e)
         {
+            this.ControlFermeture -= new FormClosingEventHandler(this.ConfigImportSchemaRep_ControlFermeture);
             this.ControlFermeture += new FormClosingEventHandler(this.ConfigImportSchemaRep_ControlFermeture);
         }
 
