@@ -745,6 +745,7 @@ namespace Parametrage.Replication
                             do
                             {
                                 Source.CancelCheck();
+                                reader.MoveToContent();
                                 tokenString = reader.ReadOuterXml();
 
                                 if (tokenString.StartsWith("<orgtoken "))
@@ -1042,8 +1043,8 @@ namespace Parametrage.Replication
         /// Edits on the quota row are refused. For any other row, the change in a kind cell is
         /// taken from or returned to the quota row of the same column, so the column total stays
         /// constant. Example: from 2 to 5 with 4 in the quota row leaves 1 in it. When the quota
-        /// row holds less than the increase, the entered value is replaced by the quota row's count
-        /// before the difference is applied. If there is no quota row, the value is accepted
+        /// row holds less than the increase, the entered value is capped at the previous value plus
+        /// the quota row's count before the difference is applied. If there is no quota row, the value is accepted
         /// unchanged.
         /// </summary>
         private void listeParServices_ValideEdit(object sender, EventArgsEdit e)
@@ -1078,7 +1079,7 @@ namespace Parametrage.Replication
                     if (nbCurrent < diffNb)
                     {
                         //Il n'y a pas assez de quota, donc on empêche l'entrée d'une valeur trop élevée
-                        nbNow = nbCurrent;
+                        nbNow = nbBefore + nbCurrent;
                         diffNb = nbNow - nbBefore;
                     }
                     e.ControlSaisie.Donnee = nbNow;
