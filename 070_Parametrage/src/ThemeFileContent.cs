@@ -125,11 +125,16 @@ namespace Parametrage
                                 // Elements with a missing or empty key are ignored.
                                 if (key != null && key != "")
                                 {
-                                    // Moves onto the text node; an empty element yields the value
-                                    // of whatever node follows. A key that repeats makes Add
+                                    // Moves onto the text node; a self-closed element yields an
+                                    // empty value. A key that repeats makes Add
                                     // throw.
-                                    reader.Read();
-                                    ThemesValues.Add(key, reader.Value);
+                                    if (reader.IsEmptyElement)
+                                        ThemesValues.Add(key, "");
+                                    else
+                                    {
+                                        reader.Read();
+                                        ThemesValues.Add(key, reader.Value);
+                                    }
                                 }
                             }
                         } 
