@@ -114,13 +114,14 @@ namespace quaveZa
                 case 0:
                     while (SqlDataResult.DataReader.Read())
                     {
-                        String noArticle = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("a_no_article"));
+                        Boolean hasArticle = !SqlDataResult.DataReader.IsDBNull(SqlDataResult.DataReader.GetOrdinal("a_no_article"));
+                        String noArticle = hasArticle ? SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("a_no_article")) : null;
                         String noCrit = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("a_no_critmod"));
-                        String noMagasin = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("a_no_magasin"));
-                        String noTaille = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("a_no_libtaille"));
-                        Decimal pa = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pa"));
-                        Decimal paHc = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pa_hc"));
-                        Decimal pamp = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pamp"));
+                        String noMagasin = hasArticle ? SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("a_no_magasin")) : null;
+                        String noTaille = hasArticle ? SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("a_no_libtaille")) : null;
+                        Decimal pa = hasArticle ? SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pa")) : 0;
+                        Decimal paHc = hasArticle ? SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pa_hc")) : 0;
+                        Decimal pamp = hasArticle ? SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pamp")) : 0;
                         Boolean isPrixMult = SqlDataResult.DataReader.GetBoolean(SqlDataResult.DataReader.GetOrdinal("c_pm"));
 
                         String niv1 = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("n1_libelle"));
@@ -141,9 +142,12 @@ namespace quaveZa
                             mpc = new ManagePriceCritere(this, noCrit, isPrixMult);
                             _ManagePriceCritere.Add(key, mpc);
                         }
-                        ManagePriceArticle mpa = new ManagePriceArticle(mpc, noArticle, noMagasin, noTaille);
-                        mpa.SetPrices(paHc, pamp, pa);
-                        mpc.AddArticle(mpa);
+                        if (hasArticle)
+                        {
+                            ManagePriceArticle mpa = new ManagePriceArticle(mpc, noArticle, noMagasin, noTaille);
+                            mpa.SetPrices(paHc, pamp, pa);
+                            mpc.AddArticle(mpa);
+                        }
                     }
 
                     break;
