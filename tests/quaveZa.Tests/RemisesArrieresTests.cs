@@ -79,6 +79,29 @@ namespace quaveZa.Tests
 		}
 
 		/// <summary>
+		/// Another supplier's delivery of the same article in the period keeps its price, and the
+		/// sale is costed at the average of the deliveries made before it, not after: supplier
+		/// 301 delivers 5 at 12 on 2026-01-15, supplier 300 delivers 5 more at 20 on 2026-01-25
+		/// (the article's average cost is then 13.75).
+		/// </summary>
+		[Fact]
+		public void LesAutresFournisseursEtLesLivraisonsPosterieuresNeChangentPasLaVente()
+		{
+			UneLivraisonEtUneVente();
+			_Poste.Sql("INSERT INTO entmvt (no_entmvt, no_fournisseur, no_magasin, no_collection, code_ent, date_ent, flag_type) VALUES (502, 301, 1, 100, 9, '2026-01-15', 0), (503, 300, 1, 100, 10, '2026-01-25', 0);"
+				+ "INSERT INTO ligmvt (no_ligmvt, no_entmvt, no_critmod) VALUES (512, 502, 30), (513, 503, 30);"
+				+ "INSERT INTO detmvt (no_detmvt, no_ligmvt, no_article, qt_liv, pa, flag_type) VALUES (522, 512, 60, 5, 12, 0), (523, 513, 60, 5, 20, 0);"
+				+ "UPDATE article SET pamp = 13.75 WHERE no_article = 60;");
+
+			RepMessage Reponse = Rembourser("40");
+
+			Assert.True(RepProtocol.OK == Reponse.AnswerCode, Reponse.StrErr);
+			Assert.Equal("12", Prix("SELECT pa FROM detmvt WHERE no_detmvt = 522"));
+			Assert.Equal("16", Prix("SELECT pa FROM detmvt WHERE no_detmvt = 523"));
+			Assert.Equal("9.33", Prix("SELECT pamp FROM detvte WHERE no_detvte = 620"));
+		}
+
+		/// <summary>
 		/// A rebate as large as the deliveries (coefficient 0) changes no price: only the log of
 		/// the run is written.
 		/// </summary>

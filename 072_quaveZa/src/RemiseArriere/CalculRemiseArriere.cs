@@ -169,7 +169,7 @@ namespace quaveZa.RemiseArriere
                 #region Liste des transfers dans la période
 
                 req = new StringBuilder();
-                req.Append("SELECT d.no_articlec, d.no_articled, l.no_critmod, c.pm, e.date_ent, l.no_magasinc, l.no_magasinc ");
+                req.Append("SELECT d.no_articlec, d.no_articled, l.no_critmod, c.pm, e.date_ent, l.no_magasinc, l.no_magasind ");
                 req.Append("FROM dettra AS d ");
                 req.Append("LEFT JOIN ligtra AS l ON(l.no_ligtra = d.no_ligtra) ");
                 req.Append("LEFT JOIN enttra AS e ON(e.no_enttra = l.no_enttra) ");
@@ -241,7 +241,7 @@ namespace quaveZa.RemiseArriere
                 req = new StringBuilder();
 
                 req.Append("(");
-                req.Append("SELECT '0' AS code, d.qt_liv, d.pa, d.no_detmvt, e.date_ent AS date, e.flag_type, c.pm, c.no_critmod, e.no_magasin, d.no_article ");
+                req.AppendFormat("SELECT '0' AS code, d.qt_liv, d.pa, d.no_detmvt, e.date_ent AS date, e.flag_type, c.pm, c.no_critmod, e.no_magasin, d.no_article, CASE WHEN e.no_fournisseur = '{0}' THEN 1 ELSE 0 END AS fourn ", _TexteSQL(_No_Fournisseur));
                 req.Append("FROM detmvt AS d ");
                 req.Append("LEFT JOIN ligmvt AS l ON(l.no_ligmvt = d.no_ligmvt) ");
                 req.Append("LEFT JOIN entmvt AS e ON(e.no_entmvt = l.no_entmvt) ");
@@ -268,7 +268,7 @@ namespace quaveZa.RemiseArriere
 
                 req.Append(" UNION ");
 
-                req.Append("SELECT '2' AS code , d.qt_t, d.pac, d.no_dettra, e.date_ent AS date, 0, c.pm, c.no_critmod, l.no_magasinc, d.no_articlec ");
+                req.Append("SELECT '2' AS code , d.qt_t, d.pac, d.no_dettra, e.date_ent AS date, 0, c.pm, c.no_critmod, l.no_magasinc, d.no_articlec, 0 ");
                 req.Append("FROM dettra AS d ");
                 req.Append("LEFT JOIN ligtra AS l ON(l.no_ligtra = d.no_ligtra) ");
                 req.Append("LEFT JOIN enttra AS e ON(e.no_enttra = l.no_enttra) ");
@@ -292,7 +292,7 @@ namespace quaveZa.RemiseArriere
 
                 req.Append(" UNION ");
 
-                req.Append("SELECT '1' AS code , d.qt_t, d.pad, d.no_dettra, e.date_ent AS date, 0, c.pm, c.no_critmod, l.no_magasind, d.no_articled ");
+                req.Append("SELECT '1' AS code , d.qt_t, d.pad, d.no_dettra, e.date_ent AS date, 0, c.pm, c.no_critmod, l.no_magasind, d.no_articled, 0 ");
                 req.Append("FROM dettra AS d ");
                 req.Append("LEFT JOIN ligtra AS l ON(l.no_ligtra = d.no_ligtra) ");
                 req.Append("LEFT JOIN enttra AS e ON(e.no_enttra = l.no_enttra) ");
@@ -316,7 +316,7 @@ namespace quaveZa.RemiseArriere
 
                 req.Append(" UNION ");
 
-                req.Append("SELECT '3' AS code , d.qt_vte, d.pamp, d.no_detvte, e.date_vte AS date, 0, c.pm, c.no_critmod, e.no_magasin, d.no_article ");
+                req.Append("SELECT '3' AS code , d.qt_vte, d.pamp, d.no_detvte, e.date_vte AS date, 0, c.pm, c.no_critmod, e.no_magasin, d.no_article, 0 ");
                 req.Append("FROM detvte AS d ");
                 req.Append("LEFT JOIN ligvte AS l ON(l.no_ligvte = d.no_ligvte) ");
                 req.Append("LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) ");
@@ -338,10 +338,10 @@ namespace quaveZa.RemiseArriere
                 if (listCrit.Count != 0 && listmagasin.Count != 0)
                     req.AppendFormat("(d.no_critmod IN({0}) AND e.no_magasin IN({1}))) ", StringSQL.GenerationIN(listCrit), StringSQL.GenerationIN(listmagasin));
 
-                // Rows are sorted by code first, then date, so all deliveries (0) are replayed
-                // before transfers out (1), transfers in (2) and sales (3). They are not replayed
-                // in strict chronological order across types.
-                req.Append(") ORDER BY code, date");
+                // Rows are sorted by date first, then code, so movements are replayed in
+                // chronological order; on the same date deliveries (0) come before transfers
+                // out (1), transfers in (2) and sales (3).
+                req.Append(") ORDER BY date, code");
 
                 SQLDirectReader readMouvement = new SQLDirectReader(Pool, req.ToString());
                 readMouvement.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
@@ -374,10 +374,10 @@ namespace quaveZa.RemiseArriere
                             switch (type)
                             {
                                 case "0":
-                                    // Only deliveries inside the rebate window and on or after the
-                                    // key's first delivery get the lowered price. Earlier or later
+                                    // Only this supplier's deliveries inside the rebate window and on
+                                    // or after the key's first delivery get the lowered price. Other
                                     // deliveries add value at their stored price.
-                                    if (date <= _DateFin && date >= modifPamp.Date)
+                                    if (date <= _DateFin && date >= modifPamp.Date && Convert.ToInt32(SqlDataResult.DataReader.GetValue(10)) == 1)
                                     {
                                         ins2 = new InstructionUpdate("detmvt", new Field[] { new Field("pa", pamp) }, SqlDataResult.DataReader.GetString(3));
                                         ins.Add(ins2);
