@@ -42,13 +42,14 @@ namespace melnoZo
 
             //Création d'un repertoire temporaire
             string RepTemp = daemon.GetNewTmpFilename();
-            // A leftover folder with the same name is emptied and removed here, so dossier then
-            // points at a missing directory.
+            // A leftover folder with the same name is emptied, removed and created again here, so
+            // dossier then points at an empty directory.
             if (Directory.Exists(RepTemp))
             {
                 dossier = new DirectoryInfo(RepTemp);
                 Message(LoadPack.StringFormat("Suppression des fichiers temporaires dans le dossier {0}", RepTemp));
                 DeleteDossier(RepTemp);
+                dossier = Directory.CreateDirectory(RepTemp);
             }
             else
             {
