@@ -76,6 +76,11 @@ namespace melnoZo.Tests
 				"Comptipix;export\ndate;heure;entrees;sorties\n05/03/2024;10:00:00;4;2\n05/03/2024;11:00:00;0;1\n",
 				new TSens[0],
 				"2024-03-05 10:00 3 0 1 4|2024-03-05 10:00 3 1 2 -2|2024-03-05 11:00 3 1 2 -1" };
+			// A short line and a trailing blank line are skipped.
+			yield return new object[] { "iComptipix", "passages.csv",
+				"date;heure;entrees;sorties\n05/03/2024;10:00:00;4;2\n05/03/2024\n\n",
+				new TSens[0],
+				"2024-03-05 10:00 3 0 1 4|2024-03-05 10:00 3 1 2 -2" };
 		}
 
 		/// <summary>

@@ -35,11 +35,11 @@ namespace melnoZo.TypeCompter
             {
                 string Ligne = _File.ReadLine();
                 List<string> Colonnes = LecteurFile.AvSplit(Ligne, TSeparateur.PointVirgule);
-                if (Colonnes[0].ToLower() == "date")
+                if (Colonnes.Count > 0 && Colonnes[0].ToLower() == "date")
                 {
                     fond = true;
                 }
-                else if (fond)
+                else if (fond && Colonnes.Count >= 2 && Colonnes[0].Length >= 10 && Colonnes[1].Length >= 8)
                 {
                     string DateC = Colonnes[0];
                     string HeureC = Colonnes[1];
