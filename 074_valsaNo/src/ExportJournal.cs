@@ -56,17 +56,18 @@ namespace valsaNo
         {
             StringBuilder SqlQuery = new StringBuilder();
 
-            SqlQuery.Append("SELECT cj1.codejournal, m.code_magasin, cj1.caisse ");
+            SqlQuery.Append("SELECT cj1.codejournal, m.code_magasin, cj1.caisse, 0 AS ordre ");
             SqlQuery.Append("FROM magasin AS m ");
             // The first branch picks journals set on the store itself, the second those set on its
             // company; rows in quarantine are ignored in both.
             SqlQuery.AppendFormat("LEFT JOIN cpt_journal AS cj1 ON(cj1.type = '{0}' AND cj1.no_magasin = m.no_magasin AND cj1.quarantaine = 0) ", (int)JournauxCompta);
             SqlQuery.AppendFormat("WHERE cj1.codejournal IS NOT NULL AND m.no_magasin IN({0})", StringSQL.GenerationIN(_Data.CronArgsCompta.ListeMagasin));
             SqlQuery.Append("UNION ");
-            SqlQuery.Append("SELECT cj2.codejournal, m.code_magasin, cj2.caisse ");
+            SqlQuery.Append("SELECT cj2.codejournal, m.code_magasin, cj2.caisse, 1 AS ordre ");
             SqlQuery.Append("FROM magasin AS m ");
             SqlQuery.AppendFormat("LEFT JOIN cpt_journal AS cj2 ON(cj2.type = '{0}' AND cj2.no_societe = m.no_societe AND cj2.quarantaine = 0) ", (int)JournauxCompta);
             SqlQuery.AppendFormat("WHERE cj2.codejournal IS NOT NULL AND m.no_magasin IN({0})", StringSQL.GenerationIN(_Data.CronArgsCompta.ListeMagasin));
+            SqlQuery.Append(" ORDER BY ordre");
 
             SQLDirectReader SqlRead = new SQLDirectReader(_Data.SqlConnection, SqlQuery.ToString());
             SqlRead.DatasTraitment += (Reader, SqlDataResult) =>
@@ -77,10 +78,10 @@ namespace valsaNo
                                                   // target, so the whole run stops here.
                                                   if (SqlDataResult.DataReader.IsDBNull(0)) throw new UEG_Exception(150995032);
                                                   string Clef = string.Format("{0}-{1}",SqlDataResult.DataReader.GetInt32(1),SqlDataResult.DataReader.GetInt32(2));
-                                                  // The store-level rows come first in the union, and
+                                                  // The store-level rows are sorted first (ordre 0), and
                                                   // the first code stored for a key is kept, so a
-                                                  // store journal normally wins over a company journal
-                                                  // with the same store and till.
+                                                  // store journal wins over a company journal with the
+                                                  // same store and till.
                                                   if (!_CodeJournal.ContainsKey(Clef)) _CodeJournal.Add(Clef, SqlDataResult.DataReader.GetString(0));
                                               }
                                           };
