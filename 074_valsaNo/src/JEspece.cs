@@ -300,9 +300,9 @@ namespace valsaNo
                 Sqlbuilder.Append("AND e.compta = false ");
             }
             Sqlbuilder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ComportementReglement.Type_Reglement, (Int32)ComportementReglement.FraisCaisse);
-            // UNION without ALL drops rows that are identical in rg, no_entvte, type_reg and
+            // UNION ALL keeps rows that are identical in rg, no_entvte, type_reg and
             // libelle.
-            Sqlbuilder.Append(" UNION ");
+            Sqlbuilder.Append(" UNION ALL ");
             //Reste remise espèce
             Sqlbuilder.Append("SELECT ");
             Sqlbuilder.Append("gc.remiseespece AS rg, e.no_entvte, ");
