@@ -173,7 +173,7 @@ namespace valsaNo
             Sql.AppendFormat("WHERE cc3_2.no_familleclient IS null AND cc3_2.no_membre IS null AND cc3_2.lien = {0} ", (int)LienCompta.FClient);
             Sql.Append("AND cc3_2.no_societe = m.no_societe AND cc3_2.quarantaine = 0), ''))))))");
 
-            Sql.Append(" UNION ");
+            Sql.Append(" UNION ALL ");
             ///FIN REGLEMENTS VTE
 
 
@@ -290,7 +290,7 @@ namespace valsaNo
                 Sql.Append(") ORDER BY date_vte, code_magasin, caisse, n_debit, type");
 
             else
-                Sql.Append(") ORDER BY date_vte, code_magasin, caisse, type");
+                Sql.Append(") ORDER BY date_vte, code_magasin, caisse, no_entvte, type");
 
             return Sql.ToString();
         }
