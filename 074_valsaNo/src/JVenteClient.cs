@@ -102,8 +102,8 @@ namespace valsaNo
             SQLText.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_familleclient IS null AND cc3.no_membre IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (int)LienCompta.FClient);
             SQLText.AppendFormat("COALESCE((SELECT addstr(cc3_2.compte, '|', cc3_2.libelle) FROM cpt_compte AS cc3_2 WHERE cc3_2.no_familleclient IS null AND cc3_2.no_membre IS null AND cc3_2.lien = {0} AND cc3_2.no_societe = m.no_societe AND cc3_2.quarantaine = 0), ''))))))", (int)LienCompta.FClient);
             #endregion
-            // UNION drops rows that are identical in every column, in the branches on both sides.
-            SQLText.Append(" UNION ");
+            // UNION ALL keeps every row of the branches on both sides, identical ones included.
+            SQLText.Append(" UNION ALL ");
             #region TVA
             SQLText.Append("SELECT ");
             SQLText.Append("'2' As type, ");
@@ -156,7 +156,7 @@ namespace valsaNo
             SQLText.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_groupe_taxe IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.sens = {1} AND cc3.quarantaine = 0), ", (int)LienCompta.TVA, (int)SensCompta.Vente);
             SQLText.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4 WHERE cc4.no_groupe_taxe IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompta.TVA, (int)SensCompta.Vente);
             #endregion
-            SQLText.Append(" UNION ");
+            SQLText.Append(" UNION ALL ");
             #region REG
             SQLText.Append("SELECT ");
             SQLText.Append("'3' As type, ");
