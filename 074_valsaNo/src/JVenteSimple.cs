@@ -120,8 +120,8 @@ namespace valsaNo
             SB.AppendFormat("WHERE cc4.no_cpt_compte IN(SELECT lc2.no_cpt_compte FROM cpt_liencomptarfs AS lc2 WHERE lc2.no_sous_famille IS null) AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.sens = {1} AND cc4.quarantaine = 0), ''))))", (int)LienCompta.Marchandises, (int)SensCompta.Vente);
 
 
-            // UNION rather than UNION ALL removes identical rows across and within branches.
-            SB.Append(" UNION ");
+            // UNION ALL keeps identical rows across and within branches.
+            SB.Append(" UNION ALL ");
 
             // Lignes des articles d'une vente dont le compte d'article n'est pas paramétré au niveau de la société mais au niveau tarif
             SB.Append("SELECT ");
@@ -148,7 +148,7 @@ namespace valsaNo
             if (!_Data.CronArgsCompta.RemiseReg)
                 SB.Append("SUM(ROUND(d.pvt - d.remise, 2) - ROUND(SDIV(ROUND(d.pvt - d.remise, 2), d.taxe1) :: numeric, 2)), ");
             else
-                SB.Append("SUM(ROUND(d.pvt, 2) - ROUND(SDIV(ROUND(d.pvt - d.remise, 2), d.taxe1) :: numeric, 2)), ");
+                SB.Append("SUM(ROUND(d.pvt, 2) - ROUND(SDIV(ROUND(d.pvt, 2), d.taxe1) :: numeric, 2)), ");
 
             // The VAT amount is the gross price minus the net computed by SDIV; rounding both to
             // two places keeps product plus VAT equal to the rounded gross, e.g. 12.00 gross at
@@ -185,7 +185,7 @@ namespace valsaNo
 
 
             // Third branch: payments of the sale, summed per payment method and account.
-            SB.Append(" UNION ");
+            SB.Append(" UNION ALL ");
 
             // Règlements d'une vente
             SB.Append("SELECT ");
