@@ -282,9 +282,9 @@ namespace EditionsSpec.BalanceClients
 				object membre = SqlDataResult.DataReader.GetValue(0);
 				decimal debits = SqlDataResult.DataReader.GetDecimal(1);
 				decimal credits = SqlDataResult.DataReader.GetDecimal(2);
-				// Row layout: member, opening balance (null here), credits, debits, final balance.
+				// Row layout: member, opening balance (null here), debits, credits, final balance.
 				// Example: debits 120, credits 200 gives debits - credits = -80.
-				dataSet.AddData(new object[] { membre, null, credits, debits, debits - credits });
+				dataSet.AddData(new object[] { membre, null, debits, credits, debits - credits });
 			}
 		}
 
