@@ -111,7 +111,8 @@ namespace EditionsSpec.Brouillard
             #region Requètes sur les libelles.
 
             // Store filters are applied against entvte, the table every query here joins as "e".
-            Filters.PreciseTableToUse("Magasin", "entvte");
+            if (Filters != null)
+                Filters.PreciseTableToUse("Magasin", "entvte");
 
             string ChampsMagasin = ProcedureFormatage.ChampSqlMagasin("m", "s");
             _nbDatasMagasins = StringSQL.AnalytiqueVirgule(ChampsMagasin) + 1;
@@ -918,10 +919,10 @@ namespace EditionsSpec.Brouillard
                     }
                 }
 
-                // This pass runs once the whole UID 160 result set has been read, so every page
-                // already holds its final per-method totals before the compensating amounts are
-                // moved onto the target method.
-                if (SqlDataResult.Query.UID == 160)
+                // This pass runs once the UID 161 result set has been read, after all UID 160
+                // rows, so every page already holds its final per-method totals and bank deposits
+                // before the compensating amounts are moved onto the target method.
+                if (SqlDataResult.Query.UID == 161)
                 {
                     long NoReglementCible = 98304L;
                     // Only pages that hold a line for the compensating method are touched: its
