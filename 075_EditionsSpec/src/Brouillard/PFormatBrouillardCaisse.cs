@@ -83,6 +83,34 @@ namespace EditionsSpec.Brouillard
 
             List<CSchema> schemas = new List<CSchema>();
             List<PSchema> mschemas = new List<PSchema>();
+            // Takes the ratio of the last schema in the list, once a schema is complete.
+            void CloseLastSchema()
+            {
+                CColumn col = schemas[schemas.Count - 1].Columns[0];
+                foreach (CSingleColumn c in schemas[schemas.Count - 1].Columns)
+                {
+                    // The first "{REDIM." column absorbs the stretch; without one the
+                    // first column is used.
+                    if (c.Cells[0].ReportColumn.UID.StartsWith("{REDIM."))
+                    {
+                        col = c;
+                        break;
+                    }
+                }
+                PageBounds = new XRect(Renderer.PageOrigin.X + _RealPageMargins.Left,
+                    Renderer.PageOrigin.Y + _RealPageMargins.Top,
+                    Renderer.PageSize.Width - _RealPageMargins.Width,
+                    Renderer.PageSize.Height - _RealPageMargins.Height);
+                double ratio = ExtendToPageBounds(schemas[schemas.Count - 1], col, PageBounds);
+                RecomputePageBounds(ratio);
+                // Keeps the smallest ratio and its bounds so every schema shares one
+                // scale, e.g. ratios 0.9 and 0.8 give 0.8 for all.
+                if (ratio < minratio)
+                {
+                    minratio = ratio;
+                    savebounds = PageBounds;
+                }
+            }
             foreach (VReport.Configuration.ColumnParameter cp in Report.ColumnsDesc)
             {
                 // Each "{REF." column opens a new schema; columns that follow belong to it, so the
@@ -90,32 +118,7 @@ namespace EditionsSpec.Brouillard
                 if (cp.UID.StartsWith("{REF."))
                 {
                     if (schemas.Count - 1 >= 0)
-                    {
-                        CColumn col = schemas[schemas.Count - 1].Columns[0];
-                        foreach (CSingleColumn c in schemas[schemas.Count - 1].Columns)
-                        {
-                            // The first "{REDIM." column absorbs the stretch; without one the
-                            // first column is used.
-                            if (c.Cells[0].ReportColumn.UID.StartsWith("{REDIM."))
-                            {
-                                col = c;
-                                break;
-                            }
-                        }
-                        PageBounds = new XRect(Renderer.PageOrigin.X + _RealPageMargins.Left,
-                            Renderer.PageOrigin.Y + _RealPageMargins.Top,
-                            Renderer.PageSize.Width - _RealPageMargins.Width,
-                            Renderer.PageSize.Height - _RealPageMargins.Height);
-                        double ratio = ExtendToPageBounds(schemas[schemas.Count - 1], col, PageBounds);
-                        RecomputePageBounds(ratio);
-                        // Keeps the smallest ratio and its bounds so every schema shares one
-                        // scale, e.g. ratios 0.9 and 0.8 give 0.8 for all.
-                        if (ratio < minratio)
-                        {
-                            minratio = ratio;
-                            savebounds = PageBounds;
-                        }
-                    }
+                        CloseLastSchema();
                     schemas.Add(new CSchema(Styles, Renderer, ReportDataSet));
                 }
                 int index = schemas.Count - 1;
@@ -126,6 +129,10 @@ namespace EditionsSpec.Brouillard
                 }
                 schemas[index].Columns.Add(new CSingleColumn(schemas[index], style, cp));
             }
+
+            // The last schema is closed by no following "{REF." column, so its ratio is taken here.
+            if (schemas.Count - 1 >= 0)
+                CloseLastSchema();
 
             foreach (CSchema schema in schemas)
             {
