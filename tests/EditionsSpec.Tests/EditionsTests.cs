@@ -234,6 +234,23 @@ namespace EditionsSpec.Tests
 		}
 
 		/// <summary>
+		/// The Z of 5 March 2024 (ZCaisse on its dates and store) with two tills open that day: the
+		/// store's footfall of that day is counted once, and that of another day is left out.
+		/// </summary>
+		[Fact]
+		public void LeZCompteLesPassagesDuJourUneFois()
+		{
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (2, 1, 2, '2024-03-05'), (3, 1, 1, '2024-04-01')");
+			_Service.Sql("INSERT INTO compterpassage (no_compterpassage, date, no_magasin, sens, passage) VALUES (1, '2024-03-05', 1, 0, 10), (2, '2024-04-01', 1, 0, 99)");
+			Brouillard.ZCaisse Z = new Brouillard.ZCaisse(_Service.Daemon.SqlPool, Parametres, Fr, false, false, false, new DateTime(2024, 3, 5), new DateTime(2024, 3, 5), true, 0, 0, new[] { "1" });
+
+			Z.Load(new ProgressTraitment(), _Service.Daemon.SqlPool);
+
+			Assert.Equal(10m, Z.Totalisation.totalPassages);
+		}
+
+		/// <summary>
 		/// The photo catalogue (009 EditionsPhotoMenu: new PlancheContact(params, default tariff)):
 		/// one block per model, priced in the tariff asked for.
 		/// </summary>

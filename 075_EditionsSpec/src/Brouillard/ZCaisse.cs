@@ -239,6 +239,8 @@ namespace EditionsSpec.Brouillard
                 this.ListeRGDIF.Clear();
                 this.ListeGestionCaisse.Clear();
                 this.ListeRemiseAveugle.Clear();
+                this.Reglements.Clear();
+                this.listeMonnaie.Clear();
 
                 totalRemiseCaisse =  0;
                 totalEspece =  0;
@@ -315,17 +317,22 @@ namespace EditionsSpec.Brouillard
 
             public void Totalize()
             {
-                // Cash fees are folded into the cash total first, then every cash payment line
+                // Cash fees are folded into the cash total first, then the first cash payment line
                 // also gets the fees added to its own amount. With fees of 10 and two cash payment
-                // types of 100 and 50, totalEspece becomes 160 and the lines show 110 and 60, so
-                // the fee is counted once per cash line. Calling this twice adds the fees again to
-                // each line.
+                // types of 100 and 50, totalEspece becomes 160 and the lines show 110 and 50, so
+                // the fee is counted once. Calling this twice adds the fees again to that
+                // line.
+                bool fraisAjoutes = false;
                 this.totalEspece = totalFraisDeCaisse;
                 foreach (InfoReglement ireglement in Reglements.Values)
                     if (((int)ireglement.Flag & MasqueTypeReglement) == TypeEspece)
                     {
                         totalEspece += ireglement.Montant;
-                        ireglement.Montant += totalFraisDeCaisse;
+                        if (!fraisAjoutes)
+                        {
+                            ireglement.Montant += totalFraisDeCaisse;
+                            fraisAjoutes = true;
+                        }
                     }
             }
             public class Defectueux
@@ -666,11 +673,12 @@ namespace EditionsSpec.Brouillard
 							}
 							else
 							{
-                                // A new sale line or a payment that is not cash resets the running
-                                // cash net. Other types count each row by its own sign: EnPlus
+                                // A new sale line or a payment that is not cash restarts the running
+                                // cash net, from this row's amount when it is cash. Other types
+                                // count each row by its own sign: EnPlus
                                 // goes up for positive rows and EnMoins goes down for negative
                                 // ones, so EnMoins holds a negative count.
-                                pageResult.especedebit = 0;
+                                pageResult.especedebit = typeReglement == TypeEspece ? montant : 0;
 								if (montant > 0) 
                                     info.EnPlus++;
 								else if (montant < 0) 
@@ -899,10 +907,13 @@ namespace EditionsSpec.Brouillard
 
 				//Nb de passage Caisses
                 Tabq[cntr].AddSelectField("UPPER(cp.date)", "cp.no_magasin", "cp.sens", "cp.passage");
-                Tabq[cntr].FromClause = "compterpassage AS cp LEFT JOIN entvte AS e ON(cp.date = e.date_vte AND cp.no_magasin = e.no_magasin)";
+                Tabq[cntr].FromClause = "compterpassage AS cp";
                 Tabq[cntr].AddOrderByField("cp.date");
-                Filter.FilterQuery( Tabq[ cntr ].Query );
-                Tabq[ cntr++ ].FiltersClause = Filter.SQLFilter;
+                // The sale headers are only used to apply the filter, each footfall row is read once.
+                Filter.FilterQuery( "FROM compterpassage AS cp LEFT JOIN entvte AS e ON(cp.date = e.date_vte AND cp.no_magasin = e.no_magasin)" );
+                Tabq[ cntr ].FiltersClause = Filter.SQLFilter;
+                if ( Tabq[ cntr ].FiltersClause != "" ) Tabq[ cntr ].FiltersClause = "EXISTS (SELECT 1 FROM entvte AS e WHERE cp.date = e.date_vte AND cp.no_magasin = e.no_magasin AND (" + Tabq[ cntr ].FiltersClause + "))";
+                cntr++;
                        
 				//Défectueux
                 Tabq[cntr].AddSelectField("UPPER(e.date_vte)", "e.no_magasin", "e.caisse", "COALESCE(d.code, sf.code_rfs)", "SUM(d.qt_vte)", "SUM(d.pvt)");
