@@ -146,12 +146,17 @@ namespace EditionsSpec.Cron
                                     finally
                                     {
                                         m.Close();
+                                        Changedimg.Dispose();
                                     }
                                 }
                                 catch (Exception ex)
                                 {
                                     my_stats.Warnings.Add(LoadPack.StringFormat(
                                         "Erreur au retaillage de la photo n°{0} : {1}", no_photo, ex.Message));
+                                }
+                                finally
+                                {
+                                    img.Dispose();
                                 }
                             }
                             catch (Exception ex)
