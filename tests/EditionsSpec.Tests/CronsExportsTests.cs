@@ -163,5 +163,26 @@ namespace EditionsSpec.Tests
 			using (Image Jpeg = Image.FromStream(new MemoryStream(ServiceEditions.PieceJointe(_Service.Smtp.Messages[0], "TS01-Coton-1.jpg"))))
 				Assert.Equal(new Size(512, 256), Jpeg.Size);
 		}
+
+		/// <summary>
+		/// A criterion with none of the optional levels 2 to 4 still has its photo exported.
+		/// </summary>
+		[Fact]
+		public void ExportPhotosModeleExporteUnCritereSansNiveauxOptionnels()
+		{
+			Donnees.Modele(_Service);
+			Photo();
+			_Service.Sql("INSERT INTO sequencephoto (no_sequencephoto, nom) VALUES (1, 'TS01')");
+			_Service.Sql("INSERT INTO listesequencephoto (no_photo, no_sequencephoto, index) VALUES (5, 1, 1)");
+			_Service.Sql("UPDATE critmod SET no_sequencephoto = 1 WHERE no_critmod = 1");
+			Cron.ExportPhotosModeleCronArgs Conf = new Cron.ExportPhotosModeleCronArgs();
+			Conf.URL = ServiceEditions.Mail();
+			Conf.EmailAddress = "web@magasin.test";
+			Conf.HTMLColor = "#FFFFFF";
+
+			RepMessage Answer = _Service.LancerCron(typeof(Cron.ExportPhotosModele), "EditionsSpec", Conf.ToXml());
+
+			Assert.True(Answer.StrErr.StartsWith("L'exportation des photos s'est bien déroulée. 1 photos"), Answer.StrErr);
+		}
 	}
 }

@@ -120,10 +120,10 @@ namespace EditionsSpec.Cron
 						// Slashes and backslashes in the name parts become '_', so a value cannot
 						// add a folder level to the file name.
 						string codeModele = SqlDataResult.DataReader.GetString(2).Trim().Replace('\\', '_').Replace('/', '_');
-						string niveau1 = SqlDataResult.DataReader.GetString(3).Trim().Replace('\\', '_').Replace('/', '_');
-						string niveau23 = SqlDataResult.DataReader.GetString(4).Trim().Replace('\\', '_').Replace('/', '_');
-						string niveau33 = SqlDataResult.DataReader.GetString(5).Trim().Replace('\\', '_').Replace('/', '_');
-						string niveau44 = SqlDataResult.DataReader.GetString(6).Trim().Replace('\\', '_').Replace('/', '_');
+						string niveau1 = (SqlDataResult.DataReader.IsDBNull(3) ? "" : SqlDataResult.DataReader.GetString(3)).Trim().Replace('\\', '_').Replace('/', '_');
+						string niveau23 = (SqlDataResult.DataReader.IsDBNull(4) ? "" : SqlDataResult.DataReader.GetString(4)).Trim().Replace('\\', '_').Replace('/', '_');
+						string niveau33 = (SqlDataResult.DataReader.IsDBNull(5) ? "" : SqlDataResult.DataReader.GetString(5)).Trim().Replace('\\', '_').Replace('/', '_');
+						string niveau44 = (SqlDataResult.DataReader.IsDBNull(6) ? "" : SqlDataResult.DataReader.GetString(6)).Trim().Replace('\\', '_').Replace('/', '_');
 						string index = SqlDataResult.DataReader.GetString(7).Trim();
 
 						// An empty photo stops the whole export instead of adding a warning. The
@@ -135,14 +135,15 @@ namespace EditionsSpec.Cron
 						// the loop goes on with the next one.
 						try
 						{
-							System.Drawing.Image img = StringSQL.ImgFromSQL(stringData);
+							using (System.Drawing.Image img = StringSQL.ImgFromSQL(stringData))
 							try
 							{
-								System.Drawing.Image imgo = MetierMsgAttachement.RetailImg(img,
+								using (System.Drawing.Image imgo = MetierMsgAttachement.RetailImg(img,
 																						  _Configuration.Width,
 																						  _Configuration.Height,
 																						  _Configuration.Strict,
-																						  StringSQL.FromHTMLColorCode(_Configuration.HTMLColor));
+																						  StringSQL.FromHTMLColorCode(_Configuration.HTMLColor)))
+								{
 
 								string tmpFilename = Environment.Daemon.GetNewTmpFilename();
 								// The template is lower-cased before the tags are replaced, so
@@ -175,6 +176,7 @@ namespace EditionsSpec.Cron
 									{
 										my_stats.Warnings.Add("Erreur à l'extraction de la photo n°{0} : {1}".StringFormat(idPhoto, e.Message));
 									}
+								}
 								}
 							}
 							catch (Exception e)
