@@ -319,7 +319,7 @@ namespace EditionsSpec.EditionsPhotos
 				// Requête pour récupérer les grilles de tailles.
 				while (SqlDataResult.DataReader.Read())
 				{
-					string gt = SqlDataResult.DataReader.GetString(0);
+					string gt = SqlDataResult.DataReader.GetInt32(0).ToString(System.Globalization.CultureInfo.InvariantCulture);
 					int ordre = SqlDataResult.DataReader.GetInt32(1);
 					string libelle = SqlDataResult.DataReader.GetString(2);
 
