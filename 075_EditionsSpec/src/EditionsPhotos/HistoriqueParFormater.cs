@@ -37,15 +37,16 @@ namespace EditionsSpec.EditionsPhotos
                 {
                     XGraphics Graph = (Args.Cell.BaseColumn as PColumn).Schema.Renderer;
                     PrintableFormaterStyle DataLineStyle = _CumulStyle.Normal;
+                    PFontModifier LineModifier = DataLineStyle.FontModifier;
                     // A cell with neither text nor report column swaps bold for italic while
                     // keeping the font name and size.
                     if (Args.Cell.Text == null && Args.Cell.ReportColumn == null)
-                        DataLineStyle.FontModifier = new PFontModifier
+                        LineModifier = new PFontModifier
                             (DataLineStyle.FontModifier.Name,
                             DataLineStyle.FontModifier.VarSize,
                             (DataLineStyle.FontModifier.Style & ~XFontStyle.Bold) | XFontStyle.Italic);
 
-                    PrintableFontStyle.FontData LineFont = (Args.Cell.BaseColumn as PColumn).Schema.Styles.GetFont(DataLineStyle.FontModifier);
+                    PrintableFontStyle.FontData LineFont = (Args.Cell.BaseColumn as PColumn).Schema.Styles.GetFont(LineModifier);
                     double nbLigneD = (double)Args.DataLine.NbLinesToDraw;
                     double hl = LineFont.BaseLineHeight(Graph);
                     // Height is the font's base line height times the lines needed, e.g. 12 points
