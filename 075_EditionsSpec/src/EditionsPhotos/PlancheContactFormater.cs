@@ -366,7 +366,8 @@ namespace EditionsSpec.EditionsPhotos
 				System.Drawing.Image I = _ColumnsDescriber.Photo.GetImageFromResultLine(Data);
 				if(I != null)
 				{
-					DrawImageWithRatio(_ColumnsDescriber.Photo.GetImageFromResultLine(Data), PhotoBounds);
+					DrawImageWithRatio(I, PhotoBounds);
+					I.Dispose();
 				}
 				else
 				{
