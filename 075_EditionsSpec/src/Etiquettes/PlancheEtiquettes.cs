@@ -335,6 +335,24 @@ false)[0];
             return new PlancheEtiquettesFormater() { DecalageColumn = ConfigurationTravail.DecalageColumn, DecalageLine = ConfigurationTravail.DecalageLine };
         }
 
+        List<KeyValuePair<EMSQLField, String>> SqlFieldsOrigines = new List<KeyValuePair<EMSQLField, String>>();
+
+        void RestoreSqlFields()
+        {
+            if (this.SqlFieldsOrigines.Count == 0) return;
+            this.EMCollection.LockCollection.WaitOne();
+            try
+            {
+                for (Int32 n = this.SqlFieldsOrigines.Count - 1; n >= 0; n--)
+                    this.SqlFieldsOrigines[n].Key.SQLField = this.SqlFieldsOrigines[n].Value;
+                this.SqlFieldsOrigines.Clear();
+            }
+            finally
+            {
+                this.EMCollection.LockCollection.ReleaseMutex();
+            }
+        }
+
         Boolean UseModeleCollection()
         {
             if (this.ConfigurationTravail.TypeGeneration == TypePlanche.BL)
@@ -550,8 +568,12 @@ false)[0];
                             // On movements, the collection comes from critmod when flag_type is
                             // above 127, and from the movement header otherwise.
                             String collectionMvt = String.Format("CASE WHEN entmvt.flag_type > {0} THEN critmod.no_collection ELSE entmvt.no_collection END", 127);
+                            this.EMCollection.LockCollection.WaitOne();
+                            try
+                            {
                             foreach (EMSQLField sqlField in source.SqlFields)
                             {
+                                this.SqlFieldsOrigines.Add(new KeyValuePair<EMSQLField, String>(sqlField, sqlField.SQLField));
                                 switch (this.ConfigurationTravail.TypeBon)
                                 {
                                     case TypeBon.Commande:
@@ -570,6 +592,11 @@ false)[0];
                                     default:
                                         throw new NotSupportedException();
                                 }
+                            }
+                            }
+                            finally
+                            {
+                                this.EMCollection.LockCollection.ReleaseMutex();
                             }
                         }
                     }
@@ -937,6 +964,8 @@ false)[0];
             PlancheEtiquettesDataSet dsResult;
             Int32 i;
             
+            try
+            {
             PrepareSqlQuery(BuildTraitment, SQLLink, out report);
             if (report == null) return null;
 
@@ -967,6 +996,11 @@ false)[0];
 
             report.CreateDataSet += new ManagedReports.ManagedReport.CreateDataSetEventHandler(report_CreateDataSet);
             dsResult = (PlancheEtiquettesDataSet)report.Compute(BuildTraitment, stats, new ManagedReport.MngReportArgs(null));
+            }
+            finally
+            {
+                RestoreSqlFields();
+            }
             if (dsResult == null) return null;
 
             if ((this.ConfigurationTravail.CalculOptions & PlancheEtiquettesOptions.Marquee) == PlancheEtiquettesOptions.Marquee)
