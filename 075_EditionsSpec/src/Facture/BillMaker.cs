@@ -29,9 +29,9 @@ namespace EditionsSpec.Facture
 		{
 		}
 		/// <summary>
-		/// Member and shop keep the first non-empty value read, so lines from a different member or
-		/// shop are accepted silently. A currency that differs from the first one throws, and in
-		/// that case none of this call's ids are recorded.
+		/// Member and shop keep the first non-empty value read, so lines from a different shop are
+		/// accepted silently. A member (other than none) or currency that differs from the first
+		/// one throws, and in that case none of this call's ids are recorded.
 		/// </summary>
 		public void AddDebit(ProgressTraitment AddTraitment, IDbConnection SqlConnection, params string[] no_debit)
 		{
@@ -58,6 +58,8 @@ namespace EditionsSpec.Facture
 						throw new Exception(LoadResources.LoadPack.Translate("Les factures ne peuvent pas cumuler des débits aux monnaies différentes !"));
 					if (_NoMembre == null || _NoMembre == "")
 						_NoMembre = NoMembre;
+					if (NoMembre != null && NoMembre != "" && _NoMembre != NoMembre)
+						throw new Exception(LoadResources.LoadPack.Translate("Les factures ne peuvent pas cumuler des débits de clients différents !"));
 				}
 			};
 			R.Execute(AddTraitment);
