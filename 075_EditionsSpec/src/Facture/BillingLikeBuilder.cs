@@ -427,7 +427,7 @@ namespace EditionsSpec.Facture
 
             // Bills whose number was not found keep the contact they already had.
             foreach (Facture LaFacture in ListeFactures)
-                if (LaFacture.Fournisseur.No != "" && Contacts.ContainsKey(LaFacture.Fournisseur.No))
+                if (!string.IsNullOrEmpty(LaFacture.Fournisseur.No) && Contacts.ContainsKey(LaFacture.Fournisseur.No))
                     LaFacture.Fournisseur = Contacts[LaFacture.Fournisseur.No];
         }
 
