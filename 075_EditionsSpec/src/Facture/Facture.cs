@@ -174,10 +174,9 @@ namespace EditionsSpec.Facture
 
 		public decimal ConvertToDevise(decimal Montant, int Round)
 		{
-			// A device parity of exactly 1 returns the amount unrounded and skips the first parity
-			// as well.
+			// A device parity of exactly 1 only applies the first parity and the requested rounding.
 			if (PariteMonnaieDevise == 1)
-				return Montant;
+				return Math.Round(PariteMonnaie.Monnaie1ToMonnaieRef(Montant, 28), Round);
 
 			// The reference amount is kept at 28 decimals; only the final device conversion uses
 			// the requested rounding.
