@@ -42,7 +42,8 @@ namespace EditionsSpec.Facture
         {
             System.Text.StringBuilder SQLReq = new System.Text.StringBuilder();
             SQLReq.Append("SELECT l.no_ligvte, l.n_debit, UPPER(e.date_vte), e.caisse, m.code_magasin, c.no_membre, e.no_magasin, m.no_societe, code.code, m1.nom ");
-            SQLReq.Append(", m2.nom, p1.parite, p1.flag, p2.parite, p2.flag, md.nom, p3.parite, p3.flag ");
+            SQLReq.Append(", m2.nom, p1.parite, p1.flag, p2.parite, p2.flag, ");
+            SQLReq.Append(NoDevise != "" ? "md.nom, p3.parite, p3.flag " : "'' ");
             SQLReq.Append(" FROM ligvte AS l LEFT JOIN entvte AS e ON (e.no_entvte = l.no_entvte) LEFT JOIN magasin AS m ON (m.no_magasin = e.no_magasin) ");
             SQLReq.Append("LEFT JOIN carte AS c ON (c.no_carte = l.no_carte) LEFT JOIN codecarte AS cc ON (cc.no_carte = c.no_carte) LEFT JOIN code ON (code.no_code = cc.no_code) ");
             SQLReq.Append("LEFT JOIN monnaies AS m1 ON (m1.no_monnaies = m.no_monnaies) ");
@@ -839,10 +840,9 @@ namespace EditionsSpec.Facture
                 int NoPiece = SqlDataResult.DataReader.GetInt32(i++);
 
                 tmpFact.NoDebit = No_Debit;
-                // Invoice number made of sale date, receipt number, till number and formatted shop
-                // code. For example 14 March 2023, piece 7, till 3 gives "140323-007-03-" followed
-                // by the shop code. Two sales with the same date, piece, till and shop would share
-                // a number.
+                // Invoice number made of sale date, shop code (read as NoPiece), till number and
+                // formatted receipt code (read as No_Magasin). For example 14 March 2023, shop 7,
+                // till 3 gives "140323-007-03-" followed by the receipt code.
                 tmpFact.NoFacture = string.Format("{0}-{1:000}-{2:00}-{3}", DateCreation.ToString("ddMMyy"), NoPiece, NoCaisse, ProcedureFormatage.PCode(UserParams, No_Magasin));
                 tmpFact.DateCreation = DateCreation;
                 tmpFact.DateExigible = OptionsFactures.Exigibilite;
