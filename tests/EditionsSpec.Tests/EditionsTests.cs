@@ -251,6 +251,22 @@ namespace EditionsSpec.Tests
 		}
 
 		/// <summary>
+		/// The day sheet with a second receipt that has no live detail line: the sheet still
+		/// builds, and the average basket is that of the one receipt with a purchase.
+		/// </summary>
+		[Fact]
+		public void LaFeuilleDeJourneeAccepteUnDebitSansDetail()
+		{
+			Donnees.Briques(_Service);
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("INSERT INTO ligvte (no_ligvte, no_entvte, no_vendeur, n_debit, vente, flag, libelle) VALUES (2, 1, 1, 1002, 0, 0, '')");
+
+			Construire(new FeuilleJournee.FeuilleJournee(Parametres), true);
+
+			Assert.True(Enumerable.SequenceEqual(new[] { "Panier moyen", "30.00" }, _Textes.SkipWhile(T => T != "Panier moyen").Take(2)), string.Join("|", _Textes));
+		}
+
+		/// <summary>
 		/// The photo catalogue (009 EditionsPhotoMenu: new PlancheContact(params, default tariff)):
 		/// one block per model, priced in the tariff asked for.
 		/// </summary>

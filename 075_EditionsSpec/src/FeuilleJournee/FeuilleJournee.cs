@@ -186,9 +186,9 @@ namespace EditionsSpec.FeuilleJournee
             sb.Append("c.no_critmod, "); // CritereColumndataIndex
             sb.Append("a.no_libtaille, "); // TailleColumndataIndex
             sb.Append("d.qt_vte, "); // QteColumndataIndex
-            // Line amount is quantity times unit price. For example, 2 × 19.90 gives 39.80.
-            sb.Append("(d.qt_vte * d.pv), "); // PrixVenteColumndataIndex
-            sb.Append("d.pvt, "); // PrixTheoriqueColumndataIndex
+            // Theoretical amount is quantity times unit price. For example, 2 × 19.90 gives 39.80.
+            sb.Append("(d.qt_vte * d.pv), "); // PrixTheoriqueColumndataIndex
+            sb.Append("d.pvt, "); // PrixVenteColumndataIndex
             // The gap is always positive, whichever way it goes. For example, a line worth 39.80
             // against a theoretical 45.00 gives 5.20.
             sb.Append("ABS(d.qt_vte * d.pv - d.pvt), "); // EcartTarifColumndataIndex
@@ -342,7 +342,7 @@ namespace EditionsSpec.FeuilleJournee
                         {
                             string[] StatSplit = Convert.ToString(Data[_ColumnsDescriber.NatureVente.DataIndex]).Split(new char[]{','});
 
-                            if (StatSplit.Length > 1)
+                            if (StatSplit.Length > 1 && StatSplit[0].Trim() != "")
                             {
                                 int statutvte = Convert.ToInt16(StatSplit[0].Trim());
                                 defectueux = Convert.ToBoolean(StatSplit[1].Trim());
