@@ -156,12 +156,12 @@ namespace EditionsSpec.FeuilleJournee
 					break;
 			}
 
-			// The customer is recorded once, however many lines they bought.
+			// The debit (SqlRow[2], l.n_debit) is recorded once, however many lines it holds.
 			if(itemCount!=0)
 			{
 				this.NbVendus+= itemCount;
 
-				if(!this.DebitsAvecAchat.ContainsKey(NoClient))
+				if(NoClient!=null && !this.DebitsAvecAchat.ContainsKey(NoClient))
 					this.DebitsAvecAchat.Add(NoClient,true);
 			}
 		}
