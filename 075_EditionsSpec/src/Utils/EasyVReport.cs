@@ -110,6 +110,7 @@ namespace EditionsSpec.Utils
 		{
 			EMElement Element = EasyFindElement(ElementUID, true);
 			DetailParameter Result = new DetailParameter();
+			Result.Type = Element.Type;
 			
 			Result.UID = Element.UID;
 			Result.Title = Element.Title;
