@@ -41,6 +41,24 @@ namespace norteRo.Tests
 		}
 
 		/// <summary>
+		/// A postal code without a country is located too, and does not stop the others.
+		/// </summary>
+		[Fact]
+		public void UnCodePostalSansPaysEstLocalise()
+		{
+			using (ServiceStock Service = new ServiceStock(true))
+			{
+				DesCodesPostaux(Service);
+				Service.Sql("INSERT INTO code_postal (no_code_postal, code_poste, ville, no_pays, lat, lng) VALUES (5, '33000', 'Bordeaux', NULL, NULL, NULL)");
+
+				Service.Lancer("5", Tache, "");
+
+				Assert.Equal("44.84122500 -0.58003640", Convert.ToString(Service.Sql("SELECT lat::text || ' ' || lng::text FROM code_postal WHERE no_code_postal = 5")));
+				Assert.Equal("48.86404930 2.33105260", Convert.ToString(Service.Sql("SELECT lat::text || ' ' || lng::text FROM code_postal WHERE no_code_postal = 1")));
+			}
+		}
+
+		/// <summary>
 		/// Without the right GeoLocalisation the service refuses the task: nothing is asked of the
 		/// geocoding service and nothing is written.
 		/// </summary>

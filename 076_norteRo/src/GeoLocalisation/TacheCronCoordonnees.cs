@@ -54,11 +54,14 @@ namespace norteRo.GeoLocalisation
                     tmpville.no_code_postal = SqlDataResult.DataReader.GetString(0);
                     tmpville.code_postal = SqlDataResult.DataReader.GetString(1);
                     tmpville.ville = SqlDataResult.DataReader.GetString(2);
-                    tmpville.pays = SqlDataResult.DataReader.GetString(3);
-                    string isoPays = SqlDataResult.DataReader.GetString(4);
-                    // Only the last two characters of the ISO code are kept; a code shorter than
-                    // two characters makes Substring throw.
-                    tmpville.isoPays = isoPays.Substring(isoPays.Length - 2, 2);
+                    tmpville.pays = SqlDataResult.DataReader.IsDBNull(3) ? "" : SqlDataResult.DataReader.GetString(3);
+                    if (!SqlDataResult.DataReader.IsDBNull(4))
+                    {
+                        string isoPays = SqlDataResult.DataReader.GetString(4);
+                        // Only the last two characters of the ISO code are kept; a code shorter than
+                        // two characters makes Substring throw.
+                        tmpville.isoPays = isoPays.Substring(isoPays.Length - 2, 2);
+                    }
                     villes.Add(tmpville);
                 }
             };
