@@ -90,7 +90,7 @@ namespace RepDaemon.TachesCron
 									StringBuilder clauseapp = new StringBuilder();
 									clauseapp.Append("SELECT SUM(dv.qt_vte), a.no_article, a.stock, aa.no_alerte_article, m.code_modele, lt.libelle, mag.nom ");
 									clauseapp.Append("FROM article AS a ");
-									clauseapp.Append("LEFT JOIN detvte AS dv ON (a.no_article = dv.no_article) ");
+									clauseapp.AppendFormat("LEFT JOIN detvte AS dv ON (a.no_article = dv.no_article AND dv.date_vte > '{0}' AND dv.maj = 2) ", StringSQL.FormatSQLDate(kvp.Value.date));
 									clauseapp.Append("LEFT JOIN critmod AS c ON (a.no_critmod = c.no_critmod) ");
 									clauseapp.Append("LEFT JOIN modele AS m ON (c.no_modele = m.no_modele) ");
 									// Joins this alert's existing per-article record, if any; the
@@ -108,7 +108,6 @@ namespace RepDaemon.TachesCron
 									// Articles already in alert are skipped, and only validated
 									// sales (maj = 2) after the alert date count.
 									clauseapp.Append("WHERE (COALESCE(aa.enAlerte, false) = false) ");
-									clauseapp.AppendFormat(" AND dv.date_vte > '{0}' AND dv.maj = 2 ", StringSQL.FormatSQLDate(kvp.Value.date));
 									if (filterapp.SQLFilter != "")
 									{
 										clauseapp.Append(" AND ");
@@ -184,8 +183,11 @@ namespace RepDaemon.TachesCron
 											int stock = SqlDataResult.DataReader.GetInt32(2) + qte;
 											string no_alerte_art = SqlDataResult.DataReader.GetString(3);
 
-											// champsInsert is shared across rows, so each article
-											// adds another no_article field to the same set.
+											// Each article gets its own insert field set.
+											champsInsert = new Fields();
+											champsInsert.Add(new Field("no_alerte", kvp.Key));
+											champsInsert.Add(new Field("date_debut", StringSQL.FormatSQLDateTime(DateTime.Now)));
+											champsInsert.Add(new Field("enAlerte", true));
 											champsInsert.Add(new Field("no_article", no_article));
 											switch (dicoAlertes[no_alerte].type)
 											{
@@ -253,6 +255,10 @@ namespace RepDaemon.TachesCron
 								// stops the scan.
 								repEnv.Daemon.SqlPool.Delock(connexion);
 							}
+						}
+						catch (Exception)
+						{
+							// Errors end this scan only; a later tick starts a new one.
 						}
 						finally
 						{
