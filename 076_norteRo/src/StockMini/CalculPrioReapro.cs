@@ -117,8 +117,9 @@ namespace norteRo.StockMini
             strSQL.Append("(SELECT COALESCE(SUM(tra.qt_t), 0) " +
                 "FROM (SELECT COALESCE(SUM(dt.qt_t), 0) AS qt_t, lt.no_magasind, lt.no_magasinc, lt.no_critmod " +
                 "FROM dettra dt " +
-                "LEFT JOIN ligtra lt ON (dt.no_ligtra = lt.no_ligtra) ");
-            strSQL.AppendFormat("WHERE lt.date_tra >= '{0}' AND lt.no_critmod IN ({1}) ", StringSQL.FormatSQLDate(DateDebutMvt), StringSQL.GenerationIN(nos_critmod));
+                "LEFT JOIN ligtra lt ON (dt.no_ligtra = lt.no_ligtra) " +
+                "LEFT JOIN enttra et ON (lt.no_enttra = et.no_enttra) ");
+            strSQL.AppendFormat("WHERE lt.date_tra >= '{0}' AND lt.no_critmod IN ({1}) AND et.quarantaine = 0 ", StringSQL.FormatSQLDate(DateDebutMvt), StringSQL.GenerationIN(nos_critmod));
             strSQL.Append("GROUP BY lt.no_magasind, lt.no_magasinc, lt.no_critmod " +
                 ") AS tra " +
                 "WHERE tra.no_magasinc = mag.no_magasin AND tra.no_critmod = c.no_critmod), ");
