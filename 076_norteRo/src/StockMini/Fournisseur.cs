@@ -30,9 +30,9 @@ namespace norteRo.StockMini
 			//On ignore les prios = 0 pour la recherche du fournisseur le + prioritaire
 			if (x.Priorite != y.Priorite)
 			{
-				if (x.Priorite < y.Priorite && x.Priorite != 0)
+				if (x.Priorite != 0 && (x.Priorite < y.Priorite || y.Priorite == 0))
 					return -1;
-				else if (x.Priorite > y.Priorite)
+				else
 					return 1;
 			}
 			if (string.Compare(x.Nom, y.Nom, true) < 0)
