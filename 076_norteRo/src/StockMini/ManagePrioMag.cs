@@ -276,9 +276,17 @@ namespace norteRo.StockMini
         public Instructions GetSavePrioriteMagsInstructions(ProgressTraitment LoadingTraitment, ParamsValues UserParams)
         {
             Instructions Instructions = new Instructions();
-            // Only sending stores are walked, yet the row written holds both priorities, so a
-            // store that only receives is never saved.
-            foreach (Magasin mag in this._MagasinsE.Values)
+            // Sending and receiving stores are each walked once, since the row written holds
+            // both priorities.
+            List<Magasin> magsToSave = new List<Magasin>(this._MagasinsE.Values);
+            foreach (Magasin magR in this._MagasinsR.Values)
+            {
+                if (!magsToSave.Contains(magR))
+                {
+                    magsToSave.Add(magR);
+                }
+            }
+            foreach (Magasin mag in magsToSave)
             {
                 // Writes a row only when a priority or a flag differs from the loaded value.
                 if (mag.PrioriteR_Orig != mag.PrioriteR || mag.PrioriteE_Orig != mag.PrioriteE || mag.ActifE != mag.ActifE_Orig || mag.ActifR != mag.ActifR_Orig)
