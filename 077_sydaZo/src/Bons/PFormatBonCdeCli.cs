@@ -270,7 +270,7 @@ namespace sydaZo.Bons
         protected override double EndEditionRender(double Position, bool Simulate)
         {
             double RetPosition = Position;
-            if (_CurrentCde == null)
+            if (_LastCde == null)
                 return 0;
             PrintableFontStyle.FontData fd = this.Styles.GetFont(this.Styles.Levels[0].Normal.FontModifier);
             double height = fd.BaseLineHeight(this.Renderer) + 2.0 * Styles.VConvSpace;
