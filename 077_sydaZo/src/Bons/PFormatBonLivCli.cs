@@ -300,7 +300,7 @@ namespace sydaZo.Bons
             foreach (var p in cToHide)
                 p.SetVisibility(p.DataUID, true);
 
-            Position += SubLineTotal(Position, Simulate, LoadResources.LoadPack.Translate("Frais de port"), _CurrentColis.Commande.TotalFraisDePortTTC);
+            Position += SubLineTotal(Position, Simulate, LoadResources.LoadPack.Translate("Frais de port"), _bons.FindColis(_LastTotal.Key).Commande.TotalFraisDePortTTC);
 
             return Position - BasePosition;
         }
