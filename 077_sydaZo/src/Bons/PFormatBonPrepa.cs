@@ -242,7 +242,7 @@ namespace sydaZo.Bons
 
 			// Shipping costs are printed under the total line from the order, not from the report
 			// data.
-			Position += SubLineTotal(Position, Simulate, LoadPack.Translate("Frais de port"), _CurrentCde.TotalFraisDePortTTC);
+			Position += SubLineTotal(Position, Simulate, LoadPack.Translate("Frais de port"), _bons.FindCde(_LastTotal.Key).TotalFraisDePortTTC);
 
 			return Position - StartPosition;
 		}
