@@ -742,7 +742,7 @@ namespace sydaZo.GestionCdes
         decimal _AddFraisDePort(SQLDirectReader Reader, ParamsValues UserParams)
         {
             if (Commande.TotalFraisDePortTTC == 0
-                && Transporteur != null && Transporteur.NoSousFamille != null && Transporteur.NoSousFamille != "")
+                || Transporteur == null || Transporteur.NoSousFamille == null || Transporteur.NoSousFamille == "")
             {
                 return 0;
             }
