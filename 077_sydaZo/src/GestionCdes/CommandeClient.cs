@@ -662,6 +662,11 @@ namespace sydaZo.GestionCdes
                 // instructions have been sent.
                 if (_NoCdeClient == "")
                     _NoCdeClient = nos.ReturnNo_Interne("si_entcdecli");
+                if (!_Exists)
+                {
+                    _NoCdeClientAdrLiv = nos.ReturnNo_Interne("si_entcde_adr_liv");
+                    _Exists = true;
+                }
             }
             // Envoi des notifications aux profils concernés
             if (saveInstrs.IMsgToSend.Count > 0)
@@ -670,10 +675,12 @@ namespace sydaZo.GestionCdes
                     iMsg.Send(Context);
             }
 
-            // Mails queued by state changes during this object's life are enqueued on every save.
-            // _Mails is never cleared here, so they are all sent again on each save.
+            // Mails queued by state changes since the last save are enqueued, then the queue is
+            // emptied so they are not sent again on the next save.
             foreach (RepEMail Mail in GetMailsToSend())
                 Context.EnqueueWork(Mail);
+            lock (_Mails)
+                _Mails.Clear();
 
 
             return nos;
@@ -1310,35 +1317,41 @@ namespace sydaZo.GestionCdes
         public void LoadBarCodes(ProgressTraitment LoadingTraitment, ISqlConnectionsPool SqlPool)
         {
             IDbConnection SqlConnection = SqlPool.GetConnection(LoadingTraitment);
-
-            StringBuilder sqlBarCode = new StringBuilder();
-            sqlBarCode.Append("SELECT c.code, cc.no_libtaille, cc.no_critmod FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
-            sqlBarCode.AppendFormat("WHERE cc.no_critmod IN ({0})", StringSQL.GenerationIN(_LignesCommande.Keys));
-
-            SQLDirectReader readerCodesBarres = new SQLDirectReader(SqlConnection, sqlBarCode.ToString());
-            readerCodesBarres.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+            try
             {
-                while (SqlDataResult.DataReader.Read())
+                StringBuilder sqlBarCode = new StringBuilder();
+                sqlBarCode.Append("SELECT c.code, cc.no_libtaille, cc.no_critmod FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
+                sqlBarCode.AppendFormat("WHERE cc.no_critmod IN ({0})", StringSQL.GenerationIN(_LignesCommande.Keys));
+
+                SQLDirectReader readerCodesBarres = new SQLDirectReader(SqlConnection, sqlBarCode.ToString());
+                readerCodesBarres.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
                 {
-                    ((ProgressTraitment)Reader).CancelCheck();
-                    string Code = SqlDataResult.DataReader.GetString(0).Trim();
-                    string No_LibTaille = SqlDataResult.DataReader.GetString(1);
-                    string No_CritMod = SqlDataResult.DataReader.GetString(2);
-                    // When a barcode maps to several sizes, only the first row read is kept.
-                    if (!_CodesBarres.ContainsKey(Code))
+                    while (SqlDataResult.DataReader.Read())
                     {
-                        // The line lookup cannot miss, because the query only selects products of
-                        // this order's lines.
-                        DetailLigneCommandeClient dlcc = _LignesCommande[No_CritMod].FindDetailByNoLibTaille(No_LibTaille);
-                        if (dlcc != null)
+                        ((ProgressTraitment)Reader).CancelCheck();
+                        string Code = SqlDataResult.DataReader.GetString(0).Trim();
+                        string No_LibTaille = SqlDataResult.DataReader.GetString(1);
+                        string No_CritMod = SqlDataResult.DataReader.GetString(2);
+                        // When a barcode maps to several sizes, only the first row read is kept.
+                        if (!_CodesBarres.ContainsKey(Code))
                         {
-                            _CodesBarres.Add(Code, new InfosCodeBarres(Code, _LignesCommande[No_CritMod].Produit, dlcc.Taille));
+                            // The line lookup cannot miss, because the query only selects products of
+                            // this order's lines.
+                            DetailLigneCommandeClient dlcc = _LignesCommande[No_CritMod].FindDetailByNoLibTaille(No_LibTaille);
+                            if (dlcc != null)
+                            {
+                                _CodesBarres.Add(Code, new InfosCodeBarres(Code, _LignesCommande[No_CritMod].Produit, dlcc.Taille));
+                            }
                         }
                     }
-                }
-                return;
-            };
-            readerCodesBarres.Execute(LoadingTraitment);
+                    return;
+                };
+                readerCodesBarres.Execute(LoadingTraitment);
+            }
+            finally
+            {
+                SqlPool.Delock(SqlConnection);
+            }
         }
 
         public InfosCodeBarres GetInfosBarCode(string cb)
