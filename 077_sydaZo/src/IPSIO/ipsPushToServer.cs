@@ -239,9 +239,9 @@ namespace sydaZo.IPSIO
                                     else
                                         site.NoMagasinsStockDiff = site.NoMagasinsStockDiff + ", " + SqlDataResult.DataReader.GetString(0);
                                     // The second column is a comparison of currencies, so a store
-                                    // joins the price list when the database returns zero or more
-                                    // for it.
-                                    if (SqlDataResult.DataReader.GetInt64(1) >= 0)
+                                    // joins the price list when the database returns a positive
+                                    // value for it.
+                                    if (SqlDataResult.DataReader.GetInt64(1) > 0)
                                         site.NoMagasinsPV = site.NoMagasinsPV + ", " + SqlDataResult.DataReader.GetString(0);
                                 }
                             };
