@@ -43,7 +43,7 @@ namespace sydaZo.IPSIO.ipsPushers
                 StringToComplete.Append(" AND ");
 
             // Only members with a non-empty e-mail get addresses pushed.
-            StringToComplete.Append("((m.no_membre IS NULL AND ) OR (m.no_membre IS NOT NULL AND m.mail <> ''))");
+            StringToComplete.Append("((m.no_membre IS NULL) OR (m.no_membre IS NOT NULL AND m.mail <> ''))");
 
             return true;
         }
