@@ -101,6 +101,9 @@ namespace sydaZo.Tests
 			Assert.True(!Retour.Contains("Erreur"), Retour);
 			Assert.Equal("10 rue neuve", _S.Sql("SELECT adresse1 FROM adresses WHERE no_membre = 100 AND libelle = 'bureau'"));
 			Assert.Equal(1, _S.Sql("SELECT typeadresse FROM adresses WHERE libelle = 'bureau'"));
+			// The client's main address, his family's, cannot be deleted.
+			Assert.Contains("Il est impossible de supprimer les adresses principales", _S.Importe(new SOAPRequestAddress { IdSite = "1", NoAdresse = "200", Delete = true }));
+			Assert.Equal(0, _S.Sql("SELECT quarantaine FROM adresses WHERE no_adresses = 200"));
 		}
 	
 		/// <summary>

@@ -185,6 +185,19 @@ namespace sydaZo.Importation.Requests
 			}
 			else
 			{
+				dr = new SQLDirectReader(Context.Pool);
+				dr.RawTraitement += delegate(SQLDirectReader Reader)
+				{
+					IDbCommand Cmd = Reader.CreateCommand("SELECT f.no_adresses FROM familleclient AS f WHERE f.no_adresses = :no");
+					IDbDataParameter P = Cmd.CreateParameter();
+					P.ParameterName = "no";
+					P.Value = Convert.ToInt64(NoAdresse);
+					Cmd.Parameters.Add(P);
+					if (Cmd.ExecuteScalar() != null)
+						no_adresse_famille = NoAdresse;
+					Reader.CloseCommand(Cmd);
+				};
+				dr.Execute(Context.ProgressTraitment);
 				if (NoAdresse == no_adresse_famille)
 				{
 					throw new SOAPException(LoadPack.Translate("Il est impossible de supprimer les adresses principales des clients !"));
