@@ -404,6 +404,8 @@ namespace melbeRia
                                             if (lcarte.ContainsKey(no_type_carte))
                                             {
                                                 erreur.AppendLine(LoadPack.StringFormat("Erreur sur le code {0}", listeCode[0].Trim()));
+                                                j = k;
+                                                continue;
                                             }
                                             // on ajoute la carte avec son type initial
                                             lcarte.Add(no_type_carte, tcarte);
@@ -621,7 +623,7 @@ namespace melbeRia
                     string format = tcarte.OptionCarte.FormatCode.Trim();
                     foreach (string codeun in lcode)
                     {
-                        if (codeun.Substring(0, format.Length) == format)
+                        if (codeun.StartsWith(format, StringComparison.Ordinal))
                             return tcarte.No_Interne;
                     }
                 }
