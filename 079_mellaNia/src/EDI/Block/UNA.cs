@@ -27,6 +27,8 @@ namespace mellaNia.EDI.Block
 			this.SerparateurInterne = SerparateurInterne;
 			this.Jokere = Jokere;
 			this.Decimaux = Decimaux;
+			NumberFormatInfo.CurrencyDecimalSeparator = Decimaux.ToString();
+			NumberFormatInfo.NumberDecimalSeparator = Decimaux.ToString();
 			_Write = true;
 		}
 
@@ -37,6 +39,7 @@ namespace mellaNia.EDI.Block
 
 		public string FiltreService(string Donnees, int Max)
 		{
+			Donnees = Donnees.Replace(Jokere.ToString(), Jokere.ToString() + Jokere);
 			Donnees = Donnees.Replace(FinSegment.ToString(), Jokere.ToString()+FinSegment);
 			Donnees = Donnees.Replace(Separateur.ToString(), Jokere.ToString() + Separateur);
 			Donnees = Donnees.Replace(SerparateurInterne.ToString(), Jokere.ToString() + SerparateurInterne);
