@@ -39,7 +39,7 @@ namespace mellaNia.EDI.Block
             if (UNA == null)
                 return null;
             
-            int nb = _WriteEDIs.Count;
+            int nb = _WriteEDIs.Count + 2;
             StringBuilder SB = new StringBuilder();
             
             SB.Append("UNT");
