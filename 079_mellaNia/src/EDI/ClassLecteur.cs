@@ -786,7 +786,7 @@ namespace mellaNia.EDI
                     // Each value is quoted and followed by ';', so a line with n values has n
                     // separators. For example, a and b give "a";"b";.
                     Ligne.Append("\"");
-                    Ligne.Append(chp);
+                    Ligne.Append(chp.Replace("\"", "\"\""));
                     Ligne.Append("\";");
                 }
                 String Ligne2;
