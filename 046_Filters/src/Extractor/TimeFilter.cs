@@ -222,7 +222,7 @@ namespace Filters.Extractor {
             now = new DateTime(2000, 1, 1, now.Hour, now.Minute, 0).AddMinutes(1).AddMilliseconds(-1);
             switch (this._TimeMode) {
                 case FilterTimeData.NoFilter:
-                    return MinTime;
+                    return new DateTime(2000, 1, 2, 0, 0, 0).AddMilliseconds(-1);
 
                 case FilterTimeData.Personalized:
                     return this._PEndTime;
@@ -360,8 +360,8 @@ namespace Filters.Extractor {
             DateTime dtStart = GetStartTime();
             DateTime dtEnd = GetEndTime();
             switch (_TimeMode) {
+                case FilterTimeData.NoFilter:
                 case FilterTimeData.Personalized:
-                    // Never true in this case, since the switch has already matched Personalized.
                     if (_TimeMode == FilterTimeData.NoFilter) {
                         return "";
                     }
