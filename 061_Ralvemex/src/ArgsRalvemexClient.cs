@@ -85,6 +85,7 @@ namespace Ralvemex
              break;
          }
 
+          _CronArgsRalvemexClient.Compression = sendWorkControl1.Compression;
           return _CronArgsRalvemexClient.ToXml();
         }
     }
