@@ -1095,6 +1095,7 @@ namespace SaisieCodeBarres.Retours
 
         private void ReInitCBFields()
         {
+            _RefCodeBarres = "";
             controlCodeBarres.Text = "";
             controlCodeBarres.Focus();
             schemaNumSaisieQte.Value = 1;
