@@ -94,7 +94,10 @@ namespace iCatalog.PluginsBaseSetup
                 // Only regenerate the URL while it still equals the one derived from the old
                 // label, so a URL the user typed by hand is kept when the label changes.
                 if (vTBSmartURL.Text==_Categorie.Current.SmartURLize(_Categorie.Current.Libelle))
+                {
                     vTBSmartURL.Text = _Categorie.Current.SmartURLize(schemaTextBoxLibelle.Text);
+                    _Categorie.Current.SmartURL = vTBSmartURL.Text;
+                }
                 // Assign the label after the comparison above, because that comparison needs the
                 // previous label.
                 _Categorie.Current.Libelle = schemaTextBoxLibelle.Text;
