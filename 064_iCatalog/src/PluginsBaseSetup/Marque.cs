@@ -144,6 +144,7 @@ namespace iCatalog.PluginsBaseSetup
                 if (vTBSmartURL.Text == _Marque.Current.SmartURLize(_Marque.Current.Libelle))
                 {
                     vTBSmartURL.Text = _Marque.Current.SmartURLize(schemaTextBoxLibelle.Text);
+                    _Marque.Current.SmartURL = vTBSmartURL.Text;
                 }
 
                 _Marque.Current.Libelle = schemaTextBoxLibelle.Text;
