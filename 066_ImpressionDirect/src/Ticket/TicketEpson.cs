@@ -971,18 +971,18 @@ namespace ImpressionDirect.Ticket
 
             // Only the first row is read; CancelCheck is called before the fields are copied.
             Reader.CancelCheck();
-            _InfoTicket.Nom = SqlDataResult.DataReader.GetString(1);
-            _InfoTicket.Adresss1 = SqlDataResult.DataReader.GetString(2);
-            _InfoTicket.Adresss2 = SqlDataResult.DataReader.GetString(3);
-            _InfoTicket.Adresss3 = SqlDataResult.DataReader.GetString(4);
-            _InfoTicket.Code_Postal = SqlDataResult.DataReader.GetString(5);
-            _InfoTicket.Ville = SqlDataResult.DataReader.GetString(6);
-            _InfoTicket.Tel = SqlDataResult.DataReader.GetString(7);
-            _InfoTicket.Fax = SqlDataResult.DataReader.GetString(8);
-            _InfoTicket.Mail = SqlDataResult.DataReader.GetString(9);
-            _InfoTicket.Web = SqlDataResult.DataReader.GetString(10);
-            _InfoTicket.Pays = SqlDataResult.DataReader.GetString(11);
-            _InfoTicket.Province = SqlDataResult.DataReader.GetString(12);
+            _InfoTicket.Nom = SqlDataResult.DataReader.GetString(1) ?? "";
+            _InfoTicket.Adresss1 = SqlDataResult.DataReader.GetString(2) ?? "";
+            _InfoTicket.Adresss2 = SqlDataResult.DataReader.GetString(3) ?? "";
+            _InfoTicket.Adresss3 = SqlDataResult.DataReader.GetString(4) ?? "";
+            _InfoTicket.Code_Postal = SqlDataResult.DataReader.GetString(5) ?? "";
+            _InfoTicket.Ville = SqlDataResult.DataReader.GetString(6) ?? "";
+            _InfoTicket.Tel = SqlDataResult.DataReader.GetString(7) ?? "";
+            _InfoTicket.Fax = SqlDataResult.DataReader.GetString(8) ?? "";
+            _InfoTicket.Mail = SqlDataResult.DataReader.GetString(9) ?? "";
+            _InfoTicket.Web = SqlDataResult.DataReader.GetString(10) ?? "";
+            _InfoTicket.Pays = SqlDataResult.DataReader.GetString(11) ?? "";
+            _InfoTicket.Province = SqlDataResult.DataReader.GetString(12) ?? "";
         }
 
         /// <summary>
