@@ -194,11 +194,12 @@ namespace EditionsSpec.EditionsPhotos
 
             if (!Evaluate)
             {
-                // The image is fetched a second time for drawing. Only the first fetch is checked
-                // for null.
                 XImage image = _ColumnsDescriber.Photo.GetImageFromResultLine(Data);
                 if (image != null)
-                    DrawImageWithRatio(_ColumnsDescriber.Photo.GetImageFromResultLine(Data), PhotoBounds);
+                {
+                    DrawImageWithRatio(image, PhotoBounds);
+                    image.Dispose();
+                }
                 else
                 {
                     XFont AFont = this.Styles.FontCollection.Get(this.Styles.BaseFont.Variant(FontStyle.Italic));
