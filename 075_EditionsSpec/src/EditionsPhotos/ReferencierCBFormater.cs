@@ -194,7 +194,8 @@ namespace EditionsSpec.EditionsPhotos
         var img = _ColumnsDescriber.Photo.GetImageFromResultLine(Data);
         if (img != null)
         {
-          DrawImageWithRatio(_ColumnsDescriber.Photo.GetImageFromResultLine(Data), imgRect);
+          DrawImageWithRatio(img, imgRect);
+          img.Dispose();
         }
         else
         {
@@ -330,7 +331,8 @@ namespace EditionsSpec.EditionsPhotos
         var img = _ColumnsDescriber.Photo.GetImageFromResultLine(Data);
         if (img != null)
         {
-          DrawImageWithRatio(_ColumnsDescriber.Photo.GetImageFromResultLine(Data), imgRect);
+          DrawImageWithRatio(img, imgRect);
+          img.Dispose();
         }
         else
         {
