@@ -2178,7 +2178,7 @@ namespace Rensaren
 		            
 						if (MessageBox.Show (FindForm (), txtMsg, LoadResources.LoadPack.Translate ("Mise à jour de votre système de gestion de bases de données"), MessageBoxButtons.YesNo) == DialogResult.Yes)
 						{
-			                System.Diagnostics.Process.Start(Directory.GetCurrentDirectory().TrimEnd(Path.DirectorySeparatorChar)+Path.DirectorySeparatorChar+"upgrade_db.exe");
+			                System.Diagnostics.Process.Start(Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar)+Path.DirectorySeparatorChar+"upgrade_db.exe");
 						    LienSGBDM.SGBDM.Replicateur.Close();
 		                }
 		            });
