@@ -1317,36 +1317,37 @@ namespace sydaZo.GestionCdes
         public void LoadBarCodes(ProgressTraitment LoadingTraitment, ISqlConnectionsPool SqlPool)
         {
             IDbConnection SqlConnection = SqlPool.GetConnection(LoadingTraitment);
+
             try
             {
-                StringBuilder sqlBarCode = new StringBuilder();
-                sqlBarCode.Append("SELECT c.code, cc.no_libtaille, cc.no_critmod FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
-                sqlBarCode.AppendFormat("WHERE cc.no_critmod IN ({0})", StringSQL.GenerationIN(_LignesCommande.Keys));
+            StringBuilder sqlBarCode = new StringBuilder();
+            sqlBarCode.Append("SELECT c.code, cc.no_libtaille, cc.no_critmod FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
+            sqlBarCode.AppendFormat("WHERE cc.no_critmod IN ({0})", StringSQL.GenerationIN(_LignesCommande.Keys));
 
-                SQLDirectReader readerCodesBarres = new SQLDirectReader(SqlConnection, sqlBarCode.ToString());
-                readerCodesBarres.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+            SQLDirectReader readerCodesBarres = new SQLDirectReader(SqlConnection, sqlBarCode.ToString());
+            readerCodesBarres.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+            {
+                while (SqlDataResult.DataReader.Read())
                 {
-                    while (SqlDataResult.DataReader.Read())
+                    ((ProgressTraitment)Reader).CancelCheck();
+                    string Code = SqlDataResult.DataReader.GetString(0).Trim();
+                    string No_LibTaille = SqlDataResult.DataReader.GetString(1);
+                    string No_CritMod = SqlDataResult.DataReader.GetString(2);
+                    // When a barcode maps to several sizes, only the first row read is kept.
+                    if (!_CodesBarres.ContainsKey(Code))
                     {
-                        ((ProgressTraitment)Reader).CancelCheck();
-                        string Code = SqlDataResult.DataReader.GetString(0).Trim();
-                        string No_LibTaille = SqlDataResult.DataReader.GetString(1);
-                        string No_CritMod = SqlDataResult.DataReader.GetString(2);
-                        // When a barcode maps to several sizes, only the first row read is kept.
-                        if (!_CodesBarres.ContainsKey(Code))
+                        // The line lookup cannot miss, because the query only selects products of
+                        // this order's lines.
+                        DetailLigneCommandeClient dlcc = _LignesCommande[No_CritMod].FindDetailByNoLibTaille(No_LibTaille);
+                        if (dlcc != null)
                         {
-                            // The line lookup cannot miss, because the query only selects products of
-                            // this order's lines.
-                            DetailLigneCommandeClient dlcc = _LignesCommande[No_CritMod].FindDetailByNoLibTaille(No_LibTaille);
-                            if (dlcc != null)
-                            {
-                                _CodesBarres.Add(Code, new InfosCodeBarres(Code, _LignesCommande[No_CritMod].Produit, dlcc.Taille));
-                            }
+                            _CodesBarres.Add(Code, new InfosCodeBarres(Code, _LignesCommande[No_CritMod].Produit, dlcc.Taille));
                         }
                     }
-                    return;
-                };
-                readerCodesBarres.Execute(LoadingTraitment);
+                }
+                return;
+            };
+            readerCodesBarres.Execute(LoadingTraitment);
             }
             finally
             {
