@@ -545,5 +545,27 @@ namespace mellaNia.Tests
 			Assert.True("1 2024-03-15" == Convert.ToString(_Service.Sql("SELECT no_magasin || ' ' || date_ent::date FROM entcde")), Answer.StrErr + Journal());
 			Assert.Equal("2024-03-20 4 5.50 12.90", _Service.Sql("SELECT l.date_liv::date || ' ' || d.qt_cde || ' ' || d.pa || ' ' || d.pv FROM detcde AS d JOIN ligcde AS l ON (l.no_ligcde = d.no_ligcde) WHERE d.no_article = 1"));
 		}
+
+		/// <summary>
+		/// A separator escaped by the release character stays in its value: the order number of
+		/// RFF+ON "CDE?+001" is the order's tag "cde+001" (column 8 of the reader).
+		/// </summary>
+		[Fact]
+		public void UnSeparateurLibereResteDansLaValeurEancom()
+		{
+			OptionImp Options = Colonnes(TImp.Commande, ChampDImportation.DateCde, ChampDImportation.Magasin, ChampDImportation.Gencod,
+				ChampDImportation.Qte, ChampDImportation.PA, ChampDImportation.PV, ChampDImportation.DateLivPre, ChampDImportation.EnteteCde);
+			Options[TImp.Commande][OptionImportion.NormeEDI].Donnee = NormeEDI.Eancom_D96A;
+			Options[TImp.Commande][OptionImportion.TypeDate].Donnee = TDate.YYYYMMDD;
+			Fournisseur(Options);
+			Article();
+			File.WriteAllText(Path.Combine(_Service.Dossier, "orders.edi"), "UNB+UNOC:3+3012345000010:14+3098765000019:14+240315:1200+INT001'" +
+				"UNH+MSG001+ORDERS:D:96A:UN:EAN008'BGM+220+CDE001+9'DTM+137:20240315:102'DTM+2:20240320:102'RFF+ON:CDE?+001'" +
+				"NAD+DP+MAG-01::9'LIN+1++3000000000017:EN'QTY+21:4'PRI+AAA:5.50::NTP'PRI+AAA:12.90::SRP'UNS+S'UNT+12+MSG001'UNZ+1+INT001'");
+
+			RepMessage Answer = Importer(Taches(Dossier(), "*.edi", TImp.Commande));
+
+			Assert.True("cde+001" == Convert.ToString(_Service.Sql("SELECT tag FROM entcde")), Answer.StrErr + Journal());
+		}
 	}
 }

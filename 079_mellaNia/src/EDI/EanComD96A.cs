@@ -380,10 +380,9 @@ namespace mellaNia.EDI
 
                                             #region FTX : details
                                             case "FTX":
-                                                // The Count checks guard the indexing, but only up
-                                                // to the fourth data element. AAI with SEA also
-                                                // reads the fifth one, and a shorter segment throws
-                                                // there.
+                                                // The Count checks guard the indexing. AAI with SEA
+                                                // also reads the fifth data element, and is skipped
+                                                // when the segment is shorter.
                                                 if (LigneEDI.Segments.Count > 1)
                                                     switch (LigneEDI.Segments[1].ChampSegments[0].Champ)
                                                     {
@@ -392,7 +391,8 @@ namespace mellaNia.EDI
                                                                 switch (LigneEDI.Segments[3].ChampSegments[0].Champ)
                                                                 {
                                                                     case "SEA":// collection
-                                                                        BuffChamp.Collection = LigneEDI.Segments[4].ChampSegments[0].Champ;
+                                                                        if (LigneEDI.Segments.Count > 4)
+                                                                            BuffChamp.Collection = LigneEDI.Segments[4].ChampSegments[0].Champ;
                                                                         break;
                                                                     default:
                                                                         _IExtracteur.Message(LoadResources.LoadPack.StringFormat("Segment \"{0}\" non supporté : {1}", LigneEDI.Segments[3].ChampSegments[0].Champ, Ligne));
@@ -1086,7 +1086,7 @@ namespace mellaNia.EDI
                 // characters, zero included. The returned text keeps the terminator as its last
                 // character. LigneEdi.Extraction later splits on it.
                 if (chars[0] == UNA.Terminaison && (suspension % 2) == 0)
-                    return RetourTexte;
+                    break;
                 else if (chars[0] == '\n' || chars[0] == '\r')
                     RetourTexte = "";
 
@@ -1098,11 +1098,11 @@ namespace mellaNia.EDI
                 
             }
 
-            // This only runs when the stream ends without a terminator. Each escaped pair is
-            // swapped for a tag, so that splitting on the separators cannot cut through it.
-            // ChampSegment.Extraction turns the tags back into plain characters. The release pair
-            // is handled last, so "??" cannot be mistaken for the start of another pair.
-            RetourTexte = RetourTexte.Replace(UNA.Suspensif.ToString() + UNA.Terminaison, TagTerminaison).Replace(UNA.Suspensif.ToString() + UNA.Donnee, TagDonnee).Replace(UNA.Suspensif.ToString() + UNA.Element, TagElement).Replace(UNA.Suspensif.ToString() + UNA.Decimal, TagDecimal).Replace(UNA.Suspensif.ToString() + UNA.Suspensif, TagSuspensif);
+            // Each escaped pair is swapped for a tag, so that splitting on the separators cannot
+            // cut through it. ChampSegment.Extraction turns the tags back into plain characters.
+            // The release pair is handled first, so in "??:" the second release character is not
+            // taken as escaping the separator.
+            RetourTexte = RetourTexte.Replace(UNA.Suspensif.ToString() + UNA.Suspensif, TagSuspensif).Replace(UNA.Suspensif.ToString() + UNA.Terminaison, TagTerminaison).Replace(UNA.Suspensif.ToString() + UNA.Donnee, TagDonnee).Replace(UNA.Suspensif.ToString() + UNA.Element, TagElement).Replace(UNA.Suspensif.ToString() + UNA.Decimal, TagDecimal);
             return RetourTexte;
         }
 
