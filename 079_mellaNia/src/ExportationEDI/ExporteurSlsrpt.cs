@@ -270,6 +270,7 @@ namespace mellaNia.ExportationEDI
             // Lines whose article has no barcode of type 1 are dropped here, so Enregistrement
             // never writes an empty article code.
             Sb.Append("HAVING MAX(co.code) is not null ");
+            Sb.Append("ORDER BY m.no_marque ");
 
             return Sb.ToString();
         }
