@@ -114,6 +114,7 @@ namespace mellaNia.Importateur
             Instructions Instructions = new Instructions();
 
             int CptBon = 0;
+            HashSet<string> CodesGeneres = new HashSet<string>();
             foreach (_ImportBase ImportBase in _DicBase.Values)
             {
                 // The code is cut to the column size, trimmed and stripped of leading zeros, so
@@ -135,7 +136,7 @@ namespace mellaNia.Importateur
                 SqlDirectReader.Execute(Source);
                 #endregion
 
-                if (nbLine == 0)
+                if (nbLine == 0 && CodesGeneres.Add(ImportBase.Code_Barres))
                 {
                     #region Génération du bon
                     TBon Bon = new TBon();
