@@ -817,8 +817,9 @@ namespace mellaNia.Importateur
             Source.Stats.ChangeToStep(0, nbrLigCdeImp);
             Source.Stats.Invalidate();
 
-            foreach (List<TEntCde> entcdes in mapImportationEntCdes.Values)
+            foreach (KeyValuePair<string, List<TEntCde>> entreeImport in mapImportationEntCdes)
             {
+                List<TEntCde> entcdes = entreeImport.Value;
                 #region  "Ecriture des entêtes"
                 TEntCdes instEntcdes = new TEntCdes();
 
@@ -871,7 +872,7 @@ namespace mellaNia.Importateur
                 
                 instEntcdes.ForceNew();
 
-                string strChapo = string.Format("{0}-{1:d}-{2}", instEntcdes[0].No_Collection, instEntcdes[0].Date_Ent, instEntcdes[0].Tag);
+                string strChapo = entreeImport.Key;
 
                 foreach (List<TLigCde> ligcdes in importLigCdes[strChapo].Values)
                 {
