@@ -1157,10 +1157,12 @@ namespace mellaNia.Importateur
                     ssPss.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
                     {
                         Boolean isFirst = true;
+                        Int32 nbrestockees = 0;
                         while (SqlDataResult.DataReader.Read())
                         {
                             Reader.CancelCheck();
                             isFirst = false;
+                            nbrestockees++;
                             String md5 = SqlDataResult.DataReader.GetString(0);
                             Int32 size = SqlDataResult.DataReader.GetInt32(1);
                             Int32 rang = SqlDataResult.DataReader.GetInt32(2);
@@ -1181,8 +1183,8 @@ namespace mellaNia.Importateur
                             }
                         }
                         // No row at all means the critmod has no stored photo sequence, so any
-                        // imported photo counts as a change.
-                        if (isFirst)
+                        // imported photo counts as a change; a different number of photos too.
+                        if (isFirst || nbrestockees != stModele.Photos.Count)
                         {
                             stModele.ModifPhoto = true;
                         }
@@ -1231,11 +1233,8 @@ namespace mellaNia.Importateur
                     stModele.LibelleCritere = SqlDataResult.DataReader.GetString(3);
                 }
             }
-            // Reaching this throw means more than one critmod matched the level labels, so the
-            // caller's "> 1" branch after this reader is only reached if the exception is handled
-            // elsewhere.
-            if (nbrererrcritmode > 1)
-                throw new UEG_Exception(16777325);
+            // More than one critmod matching the level labels is returned as a count, and the
+            // caller's "> 1" branch reports the model and skips it.
             Reader.ContextReturnData = nbrererrcritmode;
         }
 
