@@ -353,6 +353,27 @@ namespace mellaNia.Tests
 			Assert.True("1 256" == Convert.ToString(_Service.Sql("SELECT no_magasin || ' ' || flag_type FROM entmvt")), Answer.StrErr + Journal());
 			Assert.Equal("9.90", _Service.Sql("SELECT d.pv::text FROM detmvt AS d WHERE d.no_article = 1"));
 		}
+
+		/// <summary>
+		/// Without a store column the price change goes to each store of the task's settings: one
+		/// movement per store, with that store's article at the new price.
+		/// </summary>
+		[Fact]
+		public void UnChangementDePrixVaAChaqueMagasinDeLaTache()
+		{
+			Fournisseur(Colonnes(TImp.ChangementPrix, ChampDImportation.Gencod, ChampDImportation.PV));
+			Article();
+			_Service.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, ville, no_pays) VALUES (2, 2, 16384, 16384, 'Sud', 'Nice', 16384)");
+			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_magasin, no_libtaille, pa, pa_hc, pamp, std) VALUES (2, 1, 2, 1, 5, 5, 5, 0)");
+			File.WriteAllText(Path.Combine(_Service.Dossier, "prix.csv"), "3000000000017;9,90\r\n");
+			CronArgsImportation Conf = Taches(Dossier(), "*.csv", TImp.ChangementPrix);
+			Conf.ListMagasin.Add("1");
+			Conf.ListMagasin.Add("2");
+
+			RepMessage Answer = Importer(Conf);
+
+			Assert.True("1 1 9.90;2 2 9.90" == Convert.ToString(_Service.Sql("SELECT string_agg(e.no_magasin || ' ' || d.no_article || ' ' || d.pv, ';' ORDER BY e.no_magasin) FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) JOIN entmvt AS e ON (e.no_entmvt = l.no_entmvt)")), Answer.StrErr + Journal());
+		}
 	
 
 		/// <summary>Settings of the barcode inventory: store, date (YYYYMMDD), barcode, quantity.</summary>

@@ -130,8 +130,11 @@ namespace mellaNia.Importateur
       #endregion
 
       //pour chaque magasin
+      string CodeMagasin = NewLig.Magasin;
       foreach (string magasin in _ListMagasin)
       {
+        NewLig = new LigneRec();
+        NewLig.Magasin = CodeMagasin;
         NewLig.No_Magasin = magasin;
 
         #region Recherche d'un article à partir d'un gencod
