@@ -492,7 +492,7 @@ namespace mellaNia.Importateur
                     _Taxes.Add(KeyInter, GpTaxe.Taxes);
                 }
 
-                KeyInter = string.Format("{0}-{1}-{2:d}-{3}", Rec.No_Magasin, Rec.No_Collection, Rec.DateLiv, Rec.TagCde, Rec.TagMvt);
+                KeyInter = string.Format("{0}-{1}-{2:d}-{3}-{4}", Rec.No_Magasin, Rec.No_Collection, Rec.DateLiv, Rec.TagCde, Rec.TagMvt);
 
                 REntMvt REntMvt = null;
                 if (!DicREntMvts.ContainsKey(KeyInter))
@@ -776,7 +776,7 @@ namespace mellaNia.Importateur
                             DicRLigMvts[REntMvt].Add(RLigMvt);
                         }
 
-                        KeyInter = string.Format("{0}-{1:d}-{2}", Rec.No_Collection, Rec.DateLiv, Rec.TagCde, Rec.TagMvt);
+                        KeyInter = string.Format("{0}-{1:d}-{2}-{3}", Rec.No_Collection, Rec.DateLiv, Rec.TagCde, Rec.TagMvt);
 
                         Dictionary<string, List<RLigMvt>> DicREntMvtsMultiTmp = null;
                         if (!DicRLigMvtsMulti.ContainsKey(KeyInter))
@@ -848,7 +848,7 @@ namespace mellaNia.Importateur
 
                 InstREntMvts.ForceNew();
 
-                string Key2 = string.Format("{0}-{1:d}-{2}", InstREntMvts[0].No_Collection, InstREntMvts[0].Date_Ent, InstREntMvts[0].TagCde);
+                string Key2 = string.Format("{0}-{1:d}-{2}-{3}", InstREntMvts[0].No_Collection, InstREntMvts[0].Date_Ent, InstREntMvts[0].TagCde, InstREntMvts[0].TagMvt);
 
                 //Boucle raccourci pour éviter les erreurs
                 foreach (List<RLigMvt> RLigMvts in DicRLigMvtsMulti[Key2].Values)
