@@ -465,6 +465,37 @@ namespace mellaNia.Tests
 		[Fact]
 		public void LesVentesCreentLaJourneeEtSesDebits()
 		{
+			RepMessage Answer = Importer(Ventes());
+
+			Assert.True("1 1 2024-03-15" == Convert.ToString(_Service.Sql("SELECT no_magasin || ' ' || caisse || ' ' || date_vte::date FROM entvte")), Answer.StrErr + Journal());
+			Assert.Equal("2 24.00 1", _Service.Sql("SELECT d.qt_vte || ' ' || d.pvt || ' ' || d.no_article FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.n_debit >> 14 = 1001"));
+			// The day's update (MAJJournee) has taken the sold line in.
+			Assert.Equal((int)RepCommon.OpMaj.Totale, _Service.Sql("SELECT maj FROM detvte"));
+			Assert.Equal("24.00", _Service.Sql("SELECT m.rg::text FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE m.no_reglement = 98304"));
+		}
+
+		/// <summary>
+		/// The sales of a till day already closed are not written: the journal says the day is
+		/// closed.
+		/// </summary>
+		[Fact]
+		public void UneJourneeClotureeNeRecoitPasLesVentes()
+		{
+			CronArgsImportation Conf = Ventes();
+			_Service.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte, cloture) VALUES (1, 1, 1, '2024-03-15', true)");
+
+			RepMessage Answer = Importer(Conf);
+
+			Assert.True(0L == Convert.ToInt64(_Service.Sql("SELECT count(*) FROM ligvte")), Answer.StrErr + Journal());
+			Assert.Contains("est clôturée", Journal());
+		}
+
+		/// <summary>
+		/// The settings and rows of the sales import: a file of tagged lines, one day of store 1
+		/// and till 1 with one receipt (item 2000000000015, 2 x 12.00, paid cash).
+		/// </summary>
+		CronArgsImportation Ventes()
+		{
 			OptionImp Options = Colonnes(TImp.Vente, ChampDImportation.EntVte, ChampDImportation.Magasin, ChampDImportation.DateVte, ChampDImportation.Caisse);
 			InfoImportation Info = Options[TImp.Vente];
 			// Every kind of line is told by its first column.
@@ -496,14 +527,7 @@ namespace mellaNia.Tests
 			// The task's settings give the seller of the imported receipts.
 			CronArgsImportation Conf = Taches(Dossier(), "*.csv", TImp.Vente);
 			Conf.No_Vendeur = "1";
-
-			RepMessage Answer = Importer(Conf);
-
-			Assert.True("1 1 2024-03-15" == Convert.ToString(_Service.Sql("SELECT no_magasin || ' ' || caisse || ' ' || date_vte::date FROM entvte")), Answer.StrErr + Journal());
-			Assert.Equal("2 24.00 1", _Service.Sql("SELECT d.qt_vte || ' ' || d.pvt || ' ' || d.no_article FROM detvte AS d JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) WHERE l.n_debit >> 14 = 1001"));
-			// The day's update (MAJJournee) has taken the sold line in.
-			Assert.Equal((int)RepCommon.OpMaj.Totale, _Service.Sql("SELECT maj FROM detvte"));
-			Assert.Equal("24.00", _Service.Sql("SELECT m.rg::text FROM modreg AS m JOIN ligvte AS l ON (l.no_ligvte = m.no_ligvte) WHERE m.no_reglement = 98304"));
+			return Conf;
 		}
 	
 

@@ -567,6 +567,7 @@ namespace mellaNia.Importateur
 									if (iReader.GetBoolean(1))
 									{
 										MessageErr(LOC.StringFormat("Journée de vente du {0:d} du magasin [MAG({1})] de la caisse {2} est clôturée ", EV.Date_Vte, EV.Code_Magasin, EC.Caisse));
+										continue;
 									}
 								}
 								iReader.Close(); // the connection is free for the insert below
@@ -696,7 +697,7 @@ namespace mellaNia.Importateur
 										{
 											using (IDataReader iReader = new RepGestionSQL.TextDataReader(CommandeCode.ExecuteReader()))
 											{
-												if (!iReader.Read())
+												if (!iReader.Read() || iReader.IsDBNull(1) || iReader.IsDBNull(2))
 												{
 													DET.Ean13 = "";
 												}
@@ -840,7 +841,7 @@ namespace mellaNia.Importateur
 											else 
 											{
 												MessageErr(LOC.StringFormat("Mode de règlement {0} inconnue", REG.TypeReg));
-												return;
+												continue;
 											}
 										}
 									}
