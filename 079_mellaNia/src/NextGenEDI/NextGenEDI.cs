@@ -861,9 +861,8 @@ namespace mellaNia.NextGenEDI
 			{
 				// Escaped separators are swapped for tags so later splits on separators do not cut
 				// inside values; _ChampSegment restores them.
-				text = text.Replace(_UNA.Suspensif.ToString() + _UNA.Terminaison, TagTerminaison).Replace(_UNA.Suspensif.ToString() + _UNA.Donnee, TagDonnee).Replace(_UNA.Suspensif.ToString() + _UNA.Element, TagElement)
-					.Replace(_UNA.Suspensif.ToString() + _UNA.Decimal, TagDecimal)
-					.Replace(_UNA.Suspensif.ToString() + _UNA.Suspensif, TagSuspensif);
+				text = text.Replace(_UNA.Suspensif.ToString() + _UNA.Suspensif, TagSuspensif).Replace(_UNA.Suspensif.ToString() + _UNA.Terminaison, TagTerminaison).Replace(_UNA.Suspensif.ToString() + _UNA.Donnee, TagDonnee).Replace(_UNA.Suspensif.ToString() + _UNA.Element, TagElement)
+					.Replace(_UNA.Suspensif.ToString() + _UNA.Decimal, TagDecimal);
 			}
 			CptSegment++;
 			return text;
