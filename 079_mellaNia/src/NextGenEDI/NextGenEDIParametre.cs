@@ -208,14 +208,12 @@ namespace mellaNia.NextGenEDI
 						importance12 = Convert.ToInt32(Value.Substring(11, 2));
 						break;
 					case "718":
-						importance = Convert.ToInt32(Value.Substring(0, 2));
-						importance = ((importance < 50) ? (importance + 2000) : (importance + 1900));
-						importance2 = Convert.ToInt32(Value.Substring(2, 2));
-						importance3 = Convert.ToInt32(Value.Substring(4, 2));
-						importance10 = Convert.ToInt32(Value.Substring(7, 2));
-						importance10 = ((importance10 < 50) ? (importance10 + 2000) : (importance10 + 1900));
-						importance11 = Convert.ToInt32(Value.Substring(9, 2));
-						importance12 = Convert.ToInt32(Value.Substring(11, 2));
+						importance = Convert.ToInt32(Value.Substring(0, 4));
+						importance2 = Convert.ToInt32(Value.Substring(4, 2));
+						importance3 = Convert.ToInt32(Value.Substring(6, 2));
+						importance10 = Convert.ToInt32(Value.Substring(9, 4));
+						importance11 = Convert.ToInt32(Value.Substring(13, 2));
+						importance12 = Convert.ToInt32(Value.Substring(15, 2));
 						break;
 					case "20E":
 						importance = Convert.ToInt32(Value.Substring(0, 4));
