@@ -76,8 +76,8 @@ namespace mellaNia.NextGenEDI.Structure
                     if (item is Element)
                     {
                         // An element with data is copied before its value is set, so the template
-                        // instance is never written; without data the template element itself is
-                        // shared.
+                        // instance is never written; without data a copy of the template element
+                        // is used.
                         CodeUtilise CodeUtilise = null;
                         if (Cpt < Donnes.Count && Donnes[Cpt].ChampSegments.Count > 0)
                         {
@@ -86,7 +86,7 @@ namespace mellaNia.NextGenEDI.Structure
                             Element.Valeur = Donnes[Cpt].ChampSegments[0].Champ;
                         }
                         else
-                            CodeUtilise = item;
+                            CodeUtilise = item.ToCodeUtilise();
                         Segment.SousSegments.Add(CodeUtilise);
                         Segment.AddElement("", (Element)CodeUtilise, item.Cpt, DCount);
                     }
@@ -99,7 +99,7 @@ namespace mellaNia.NextGenEDI.Structure
                             foreach (Element item1 in ((SousSegment)item).Elements)
                             {
                                 // Data fields fill the elements of a sub-segment in order;
-                                // elements beyond the received fields reuse the template elements.
+                                // elements beyond the received fields take copies of the template elements.
                                 if (c < Donnes[Cpt].ChampSegments.Count)
                                 {
                                     Element EElement = item1.ToElement();
@@ -118,20 +118,24 @@ namespace mellaNia.NextGenEDI.Structure
                                     // for trailing empty elements to be dropped.
                                     if (SousSegment == null || c >= Donnes[Cpt].ChampSegments.Count && NextGenEDI._SansSousSeg)
                                         break;
-                                    SousSegment.Elements.Add(item1);
-                                    Segment.AddElement(item.Code, item1, item1.Cpt, DCount);
+                                    Element EVide = item1.ToElement();
+                                    SousSegment.Elements.Add(EVide);
+                                    Segment.AddElement(item.Code, EVide, item1.Cpt, DCount);
                                 }
                                 c++;
                             }
                         }
-                        // No data for this sub-segment: the template is added as is, with all its
-                        // elements indexed.
+                        // No data for this sub-segment: a copy of the template is added, with all
+                        // its elements indexed.
                         if (SousSegment == null)
                         {
-                            Segment.SousSegments.Add(item);
+                            SousSegment = ((SousSegment)item).ToCodeUtiliseBase();
+                            Segment.SousSegments.Add(SousSegment);
                             foreach (Element item1 in ((SousSegment)item).Elements)
                             {
-                                Segment.AddElement(item.Code, item1, item1.Cpt, DCount);
+                                Element ECopie = item1.ToElement();
+                                SousSegment.Elements.Add(ECopie);
+                                Segment.AddElement(item.Code, ECopie, item1.Cpt, DCount);
                             }
                         }
 
