@@ -44,8 +44,8 @@ namespace mellaNia.TacheCron
 				#region ALlocation chemin travail
 
 				Dictionary<String,String> ZipExtraite = new Dictionary<String,String>();
-				// If this folder already exists, DeleteDossier removes it along with its files, so
-				// d then points to a folder that is no longer on disk.
+				// If this folder already exists, DeleteDossier removes it along with its files, and
+				// it is then created again empty.
 				String cheminDeTravail = ((VNWDaemon)(this.Environment.Daemon)).GetNewTmpFilename();
 				DirectoryInfo d = null;
 				
@@ -55,6 +55,7 @@ namespace mellaNia.TacheCron
 					IExtracteur.Message(
 						LoadPack.StringFormat("Suppression des fichiers temporaires dans le dossier {0}",cheminDeTravail)); 
 					this.DeleteDossier(cheminDeTravail);
+					d = Directory.CreateDirectory(cheminDeTravail);
 				}
 				else
 				{
