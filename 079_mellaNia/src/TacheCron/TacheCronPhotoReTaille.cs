@@ -106,6 +106,7 @@ namespace mellaNia.TacheCron
 
                     if (photo != null)
                     {
+                        Image original = photo;
                         // on retaille les photo 
                         if (photo.Height > _Configuration.TailleMax || photo.Width > _Configuration.TailleMax)
                         {
@@ -122,6 +123,9 @@ namespace mellaNia.TacheCron
                                 // on est dans un cron tache on ne fait rien
                             }
                         }
+                        if (photo != original)
+                            photo.Dispose();
+                        original.Dispose();
                     }
                 }
                 _Message(LoadPack.StringFormat("Nombre de photos traitées : {0}", cptret));
