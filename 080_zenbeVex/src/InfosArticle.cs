@@ -155,6 +155,9 @@ namespace zenbeVex
                         ((object[])Reader.ContextDatas)[3] as TGrille_Taille,
                         ((object[])Reader.ContextDatas)[4] as System.Collections.Generic.IEnumerable<LTaxes>,
                         SqlDataResult.DataReader);
+                // An article of a store that is not in the given list is left out.
+                if (article.Magasin == null)
+                    continue;
                 // The model is not read from the row; every article gets the model object given by
                 // the caller.
                 article.Critmod = ((object[])Reader.ContextDatas)[1] as SCritMod;
@@ -198,8 +201,7 @@ namespace zenbeVex
             
             // Récupère le magasin de l'article
             string NoMagasin = DataReader.GetString(DataReader.GetOrdinal(article_alias + "_no_magasin"));
-            // If no store matches, Magasin stays null and the tax lookup below throws on
-            // article.Magasin.Pays.
+            // If no store matches, Magasin stays null and the article keeps an empty LTaxes.
             foreach (InfosMagasin mag in Magasins)
             {
                 if (mag.NoMagasin == NoMagasin)
@@ -213,7 +215,7 @@ namespace zenbeVex
             // The first tax list for the store's country wins; with none, an empty LTaxes is kept.
             foreach (LTaxes taxe in listeTaxes)
             {
-                if (taxe.Pays_Ref == article.Magasin.Pays.NoPays)
+                if (article.Magasin != null && taxe.Pays_Ref == article.Magasin.Pays.NoPays)
                 {
                     article.Taxes = taxe;
                     break;
