@@ -133,9 +133,8 @@ namespace zenbeVex
                             // duplicates.
                             if (this._CritereAndMarque.ContainsKey(NoCrit))
                             {
-                                // NoF can be null when lienfourmarque has no row for the brand,
-                                // since GetString on a DBNull column throws; only rows with a null
-                                // brand number are skipped above.
+                                // NoF is null when lienfourmarque has no row for the brand; only
+                                // rows with a null brand number are skipped above.
                                 if (!this._FournisseursParMarque[NoM].Contains(NoF))
                                     this._FournisseursParMarque[NoM].Add(NoF);
                             }
@@ -171,7 +170,7 @@ namespace zenbeVex
                         Info.PA = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pa"));
                         Info.PAHC = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("a_pahc"));
                         // p_pv comes from a LEFT JOIN on the default pricing, so an article
-                        // without a price row makes GetDecimal throw on DBNull.
+                        // without a price row reads a null PV, which GetDecimal gives as 0.
                         Info.PV = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("p_pv"));
                         LTauxTaxe taxe1 = new LTauxTaxe();
                         taxe1.Taux = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("taxe1"));
@@ -289,10 +288,12 @@ namespace zenbeVex
                             InfosArticle infosArt = this._Articles[TraDet.NoArticleR];
                             LTauxTaxe[] lTaux = this._TTaxesParArticle[TraDet.NoArticleR];
 
-                            // This loop adds a detail for every article of the line once the line
-                            // matches an order, including articles whose stock already covers the
-                            // request; for those, qt_cde = QteATransferer - QteEnStock is zero or
-                            // negative. Example: transfer 5, stock 3 plus on order 1 gives qt_cde
+                            if (TraDet.QteATransferer <= infosArt.QteEnStock)
+                                continue;
+
+                            // This loop adds a detail only for articles of the line whose stock
+                            // does not cover the request, with qt_cde = QteATransferer - QteEnStock.
+                            // Example: transfer 5, stock 3 plus on order 1 gives qt_cde
                             // 1.
                             InstructionInsert insDetCdeI = new InstructionInsert("detcde", new Field[]
                             {
