@@ -66,9 +66,9 @@ namespace Port
 
         private void vOk_Click(object sender, EventArgs e)
         {
-            // Stores the selected text as is; choosing entry 0 stores the translated "Aucun" text
-            // as the port name.
-            _OptionLPT.PortName = (string)vComboBox1.SelectedItem;
+            // Stores the selected text as is; choosing entry 0 ("Aucun") stores an empty port
+            // name.
+            _OptionLPT.PortName = vComboBox1.SelectedIndex <= 0 ? string.Empty : (string)vComboBox1.SelectedItem;
             this.Close();
         }
         #endregion
