@@ -121,7 +121,7 @@ namespace RepGestionBase
 			}
 		}
 		/// <summary>
-		/// Does nothing when no transaction is open; _TransactionName is left as it was here.
+		/// Does nothing when no transaction is open; otherwise rolls it back and clears _TransactionName.
 		/// </summary>
 		public override void RollBack()
 		{
@@ -131,6 +131,7 @@ namespace RepGestionBase
 				if (this._TransactionName != null)
 				{
 					Operation.RollBackTransaction(this._TransactionName);
+					this._TransactionName = null;
 				}
 			}
 			finally

@@ -49,6 +49,40 @@ namespace RepMetier.Tests
 			}
 		}
 
+		/// <summary>Bons saved in a transaction, whose first save fails before its commit.</summary>
+		class BonsEnTransaction : Bons
+		{
+			public bool Echec = true;
+			public BonsEnTransaction() { TransactionClient = true; }
+			public override RepGestionBase.Replication.NoReturns SauvegardeAvantCommit()
+			{
+				if (Echec) { Echec = false; throw new InvalidOperationException(); }
+				return base.SauvegardeAvantCommit();
+			}
+		}
+
+		/// <summary>
+		/// A save in a transaction that fails is rolled back; saving again on the same context
+		/// writes the change.
+		/// </summary>
+		[Fact]
+		public void UneSauvegardeAnnuleePeutEtreRefaite()
+		{
+			using (BaseCron Base = new BaseCron("repmetier"))
+			{
+				Base.Sql("INSERT INTO bon (no_bon, no_code, date_emis) VALUES (3, 1, '2020-01-01')");
+				ContexteReplicateur Contexte = new ContexteReplicateur(new ProgressTraitment(), Base.Daemon.CreateEnvironment(), Base.SqlConnection);
+				BonsEnTransaction Metier = new BonsEnTransaction();
+				Metier.Load(Contexte, new ChampWhere("bon", "bon.no_bon = 3"));
+				Assert.Single(Metier.Liste)["no_code"] = 7;
+
+				Assert.Throws<InvalidOperationException>(() => Metier.Sauvegarde(Contexte));
+				Metier.Sauvegarde(Contexte);
+
+				Assert.Equal(7L, Convert.ToInt64(Base.Sql("SELECT no_code FROM bon")));
+			}
+		}
+
 		/// <summary>Two lists of bons, each saved by its own send to the replicator.</summary>
 		class DeuxListes : CMetier
 		{
