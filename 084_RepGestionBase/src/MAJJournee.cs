@@ -1077,6 +1077,7 @@ namespace RepGestionBase
 											}
 
 											Info.Qte -= QteDeplac;
+											CurrentInfoTra.Stock -= QteDeplac;
 
 											if (!CollectionIJ.ContainsKey(Key2))
 											{
