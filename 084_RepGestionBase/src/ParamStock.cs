@@ -178,6 +178,10 @@ namespace RepGestionBase
 						}
 					}
 				}
+				catch(DirectoryNotFoundException)
+				{
+                    RensarenLogs.logs.AddWarning(new Exception(LoadPack.Translate("Les paramètres locaux n'ont pas été trouvés, utilisation des valeurs par défaut...")));
+				}
 				catch(FileNotFoundException)
 				{
                     // A missing file is not an error; defaults stay in place.
@@ -244,9 +248,8 @@ namespace RepGestionBase
                     {
                         string value = (string)valueEntry.Value;
                         string name = (string)valueEntry.Key;
-                        // Names and values are written unescaped, so a value containing '<' or '&'
-                        // produces a file that the next read cannot parse.
-                        tfile.WriteLine("<" + name + ">" + value + "</" + name + ">");
+                        // Values are escaped so that '<' or '&' remain readable on the next read.
+                        tfile.WriteLine("<" + name + ">" + System.Security.SecurityElement.Escape(value) + "</" + name + ">");
                     }
                     foreach (Param param in Set)
                     {
@@ -257,7 +260,7 @@ namespace RepGestionBase
                             // parameter.
                             string tmp = TypeDescriptor.GetConverter(value.GetType()).ConvertToString(null, System.Globalization.CultureInfo.InvariantCulture, value);
                             string name = param.Name;
-                            tfile.WriteLine("<" + name + ">" + tmp + "</" + name + ">");
+                            tfile.WriteLine("<" + name + ">" + System.Security.SecurityElement.Escape(tmp) + "</" + name + ">");
                         }
                     }
                     tfile.WriteLine("</localparams>");
