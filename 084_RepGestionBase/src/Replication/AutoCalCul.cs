@@ -154,7 +154,8 @@ namespace RepGestionBase.Replication
 					string[] TValeur = new string[_SQLReference.Length];
 					for(int Ind = 0, Fin = _SQLReference.Length; Ind < Fin; Ind++)
 					{
-						TValeur[Ind] = InstructionInsert.Fields.ReturnObject(_SQLReference[Ind]).Value;
+						string Valeur = InstructionInsert.Fields.ReturnObject(_SQLReference[Ind]).Value;
+						TValeur[Ind] = Valeur == null ? null : Valeur.Replace("'", "''");
 					}
 					_SQL = string.Format(_SQLAutoCalcul, TValeur);
 				}else 
