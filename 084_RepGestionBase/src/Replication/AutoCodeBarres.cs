@@ -124,7 +124,7 @@ namespace RepGestionBase.Replication
                 String TableName = String.Format("{0}-{1}-{2}-{3}", _Masque, InstructionInsert.NUR,
                     ((int)_TypeDeCode[0]).ToString(), InstructionInsert._Operation._Environment.Daemon.Licence.LicenceID);
 
-                Regex MyRegex = new Regex(_ControlFormat);
+                Regex MyRegex = new Regex("^" + _ControlFormat + "$");
 
                 string code_retour = "";
                 string code_retour1 = "";
@@ -138,10 +138,9 @@ namespace RepGestionBase.Replication
 
                     if (code_retour1 != null && code_retour1 != "")
                     {
-                        // The maxcodebarre value wins when it matches the mask and sorts higher.
-                        // This is a string comparison, so it only orders correctly for equal
-                        // lengths.
-                        if (MyRegex.IsMatch(code_retour1) && code_retour.CompareTo(code_retour1) < 0)
+                        // The maxcodebarre value wins when it matches the mask and is numerically
+                        // higher.
+                        if (MyRegex.IsMatch(code_retour1) && Convert.ToDecimal(code_retour).CompareTo(Convert.ToDecimal(code_retour1)) < 0)
                             code_retour = code_retour1;
                     }
                     else
