@@ -160,10 +160,14 @@ namespace RepGestionBase.Replication
         ///  <paramref name="value"/> n'est pas trouv&eacute; dans la collection.</exception>
         public void Remove(string value)
         {
-            // Indexes of the remaining elements in _ListeH are not shifted, so they go stale after
-            // any removal except the last one.
+            // Indexes of the elements stored after the removed one are shifted down in _ListeH.
+            int index = List.IndexOf(value);
             _ListeH.Remove(value);
             List.Remove(value);
+            foreach (object key in new ArrayList(_ListeH.Keys))
+            {
+                if (index >= 0 && (int)_ListeH[key] > index) _ListeH[key] = (int)_ListeH[key] - 1;
+            }
         }
 
         /// <summary>
