@@ -92,7 +92,7 @@ namespace RepGestionBase.Replication
                         DataReader = null;
                         try
                         {
-                            DataReader = DbCommand.ExecuteReader();
+                            DataReader = new RepGestionSQL.TextDataReader(DbCommand.ExecuteReader());
                             while (DataReader.Read())
                             {
                                 _Article _A = new _Article();
@@ -143,7 +143,7 @@ namespace RepGestionBase.Replication
                         DataReader = null;
                         try
                         {
-                            DataReader = DbCommand.ExecuteReader();
+                            DataReader = new RepGestionSQL.TextDataReader(DbCommand.ExecuteReader());
                             while (DataReader.Read())
                             {
                                 _Article _A = new _Article();
