@@ -126,7 +126,7 @@ namespace RepGestionBase.Replication
 		}
 
 		/// <summary>
-		/// Uses LEFT JOINs, so GetString throws when any link is missing; if the card is not found,
+		/// Uses LEFT JOINs, so a missing link is returned as an empty string; if the card is not found,
 		/// the result keeps its empty strings.
 		/// </summary>
 		private DonneeFusion RetourDonneeFusion(string no)
@@ -143,9 +143,9 @@ namespace RepGestionBase.Replication
 
 				while (reader.Read())
 				{
-					result.No_Membre = reader.GetString(0);
-					result.No_FamilleClient = reader.GetString(1);
-					result.No_Adresses = reader.GetString(2);
+					result.No_Membre = reader.IsDBNull(0) ? "" : reader.GetString(0);
+					result.No_FamilleClient = reader.IsDBNull(1) ? "" : reader.GetString(1);
+					result.No_Adresses = reader.IsDBNull(2) ? "" : reader.GetString(2);
 				}
 
 				return result;
