@@ -68,6 +68,10 @@ namespace RepGestionBase.Replication
 							if (Operation._EspaceOperation._DicMagic.ContainsKey(id))
 							{
 								fields.Add(new Field(f.Champ, Operation._EspaceOperation._DicMagic[id].Valeur));
+								if (this.ChampInterne() == f.Champ)
+								{
+									internalfind = true;
+								}
 							}
 							else
 							{
