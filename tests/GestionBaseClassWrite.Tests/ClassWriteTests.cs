@@ -191,6 +191,25 @@ namespace GestionBaseClassWrite.Tests
 			Assert.Equal("0 1", Sql("SELECT string_agg(c.type::text, ' ' ORDER BY c.type) FROM code AS c JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE cc.no_critmod = 1 AND cc.no_libtaille = 1"));
 		}
 
+		/// <summary>
+		/// A gencod typed for a size whose value is an own code (Ean13) linked to no size: the
+		/// code is written for that size.
+		/// </summary>
+		[Fact]
+		public void UnGencodDUnCodeSansTailleEstLieASaTaille()
+		{
+			Sql("INSERT INTO modele (no_modele, code_modele) VALUES (1, 'm1'); INSERT INTO critmod (no_critmod, no_modele) VALUES (1, 1);"
+				+ "INSERT INTO libtaille (no_libtaille, libelle) VALUES (1, 's'); INSERT INTO code (no_code, code, type) VALUES (70, '5901234123457', 0)");
+			TGencod Gencod = new TGencod();
+			Gencod.Code = "5901234123457";
+			Gencod.No_CritMod = "1";
+			Gencod.No_LibTaille = "1";
+
+			Ecrire(Gencod.InstructionWrite());
+
+			Assert.Equal("5901234123457", Sql("SELECT c.code FROM code AS c JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE cc.no_critmod = 1 AND cc.no_libtaille = 1"));
+		}
+
 		[Fact]
 		public void UneListeLitSesLignesAvecLeursJointures()
 		{

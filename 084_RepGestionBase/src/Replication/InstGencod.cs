@@ -132,12 +132,12 @@ namespace RepGestionBase.Replication
                 IDataReader DataReader = null;
                 try
                 {
-                    DataReader = Command.ExecuteReader();
+                    DataReader = new RepGestionSQL.TextDataReader(Command.ExecuteReader());
                     while (DataReader.Read())
                     {
                         _ControlCrit C = new _ControlCrit();
-                        C.No_CritMod = DataReader.GetString(0);
-                        C.No_LibTaille = DataReader.GetString(1);
+                        C.No_CritMod = DataReader.IsDBNull(0) ? "" : DataReader.GetString(0);
+                        C.No_LibTaille = DataReader.IsDBNull(1) ? "" : DataReader.GetString(1);
                         C.No_Code = DataReader.GetString(2);
                         L.Add(C);
                     }
@@ -167,22 +167,27 @@ namespace RepGestionBase.Replication
                     {
                         if (C1.No_Code == No_Code)
                         {
+                            int Lignes = 0;
                             try
                             {
                                 // Le code se trouve en base, mettre à jour les autres champs (critmod, libtaille)
-                                Select = string.Format("UPDATE critcode SET no_critcode = '{1}', no_libtaille = '{2}' WHERE no_code = '{0}'", _SqlQuote(No_Code), _SqlQuote(_No_CritMod), _SqlQuote(_No_LibTaille));
+                                Select = string.Format("UPDATE critcode SET no_critmod = '{1}', no_libtaille = '{2}' WHERE no_code = '{0}'", _SqlQuote(No_Code), _SqlQuote(_No_CritMod), _SqlQuote(_No_LibTaille));
                                 Command.CommandText = Select;
-                                Command.ExecuteNonQuery();
+                                Lignes = Command.ExecuteNonQuery();
                             }
                             catch { }
-                            // Creer le Lien.
-                            try
+                            // Creer le Lien, when the code had none to update: a failed insert
+                            // would abort the operation's transaction.
+                            if (Lignes == 0)
                             {
-                                Select = string.Format("INTERT INTO critcode (no_critcode, no_libtaille, no_code) VALUES ('{1}', '{2}', '{0}')", _SqlQuote(No_Code), _SqlQuote(_No_CritMod), _SqlQuote(_No_LibTaille));
-                                Command.CommandText = Select;
-                                Command.ExecuteNonQuery();
+                                try
+                                {
+                                    Select = string.Format("INSERT INTO critcode (no_critmod, no_libtaille, no_code) VALUES ('{1}', '{2}', '{0}')", _SqlQuote(No_Code), _SqlQuote(_No_CritMod), _SqlQuote(_No_LibTaille));
+                                    Command.CommandText = Select;
+                                    Command.ExecuteNonQuery();
+                                }
+                                catch { }
                             }
-                            catch { }
                         }
                         // Code qui ne concorde pas avec les nouveaux champs, update critlien. 
                         else if (C1.No_CritMod != _No_CritMod || C1.No_LibTaille != _No_LibTaille)
