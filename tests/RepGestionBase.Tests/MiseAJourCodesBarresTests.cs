@@ -154,6 +154,22 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// A sale price of the period already there is replaced, not doubled.
+		/// </summary>
+		[Fact]
+		public void ChangementDePrixDeSoldesRemplaceLePrixDejaLa()
+		{
+			Sql("INSERT INTO entsol (no_entsol, libelle) VALUES (95, 'soldes');"
+				+ "INSERT INTO prix_solde (no_prix_solde, no_article, no_entsol, no_tarification, pvs) VALUES (96, 60, 95, 16384, 15);"
+				+ "INSERT INTO entprixbar (no_entprixbar, no_magasin, no_collection, no_entsol, no_tarification, libelle, date, flag) VALUES (91, 1, 100, 95, 16384, 'soldes', '2026-03-02', 1);"
+				+ "INSERT INTO prixcode (no_prixcode, no_entprixbar, code, pv) VALUES (92, 91, '3760001', 12);");
+
+			Traitment("MAJCHGPRIXBAR 91 OFF ");
+
+			Assert.True("12.00".Equals(Convert.ToString(Sql("SELECT string_agg(pvs::text, ' ') FROM prix_solde"))), Journal());
+		}
+
+		/// <summary>
 		/// MAJRECBAR: the scanned lines of a direct reception file become a reception slip of the
 		/// brand's supplier, at the read purchase price times the file's coefficient; the lines
 		/// and the file are marked applied.

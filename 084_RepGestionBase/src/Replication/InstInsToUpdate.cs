@@ -40,7 +40,7 @@ namespace RepGestionBase.Replication
                 // In add-or-modify mode the incoming internal number is kept instead of being
                 // recalculated. It must parse as Int64, or Convert throws.
                 _ChangeNumeroKey();
-                if (!_ExistChampUnique())
+                if (!_ExistChampUnique() && (LocalKeys == null || _ReturnChampUnique(LocalKeys) == ""))
                 {
                     noreturn.No_Interne = Convert.ToInt64(_Fields.ValeurChamp(_ChampInterne));
                     _Fields.Add(new Field(ChampInterne(), noreturn.No_Interne.ToString()));
@@ -69,7 +69,7 @@ namespace RepGestionBase.Replication
             }
             else
             {
-                if (!_ExistChampUnique())
+                if (!_ExistChampUnique() && (LocalKeys == null || _ReturnChampUnique(LocalKeys) == ""))
                 {
                     // AvantCreation runs only on a real insert, just before a new internal number
                     // is computed.
@@ -86,8 +86,10 @@ namespace RepGestionBase.Replication
                         UneAutreValeur = _ReturnChampUnique();
                     else
                         UneAutreValeur = _ReturnChampUnique(LocalKeys);
-                    // Here an empty result from _ReturnChampUnique is not replaced, so
-                    // Convert.ToInt64 throws on it.
+                    // A row matched only by the default unique columns is the one updated; an
+                    // empty result from that lookup too is not replaced, so Convert.ToInt64
+                    // throws on it.
+                    if (UneAutreValeur == "") UneAutreValeur = _ReturnChampUnique();
                     noreturn.No_Interne = Convert.ToInt64(UneAutreValeur);
                     _Fields.Add(new Field(ChampInterne(), noreturn.No_Interne.ToString()));
                     _ForceNoInterne(noreturn.No_Interne.ToString());
