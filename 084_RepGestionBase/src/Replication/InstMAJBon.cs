@@ -91,7 +91,8 @@ namespace RepGestionBase.Replication
 			try
 			{
 				r = cmd1.ExecuteReader();
-				// With no payment row, cmdStr stays empty and n_retour is left untouched.
+				// With no payment row, n_retour is reset to zero.
+				cmdStr = string.Format("UPDATE bon SET n_retour = '{0}' WHERE no_bon = '{1}'", 0, SqlText(_Fields.ValeurChamp("no_bon")));
 				if (r.Read())
 				{
 					int nbRetours = r.GetInt32(0);
