@@ -225,12 +225,10 @@ namespace GestionBaseClassWrite.Tests
 		}
 
 		/// <summary>
-		/// A customer order paid at the till (093 OVentes: the debit's TLigVteCdeCli): the link of
-		/// the order to the sale is written, the sold quantities are reserved on the sale's lines
-		/// and shipped on the order's, and the order, fully covered, is done.
+		/// The web order 30 of 1 article 500 (model 5, size 7, store 2), linked to the sale line 41
+		/// of the given details (no_detvte, no_ligvte, no_critmod, no_article, qt_vte).
 		/// </summary>
-		[Fact]
-		public void LaCommandeClientPayeeEnCaisseEstLieeALaVente()
+		void PayerLaCommande(string Details)
 		{
 			Sql("INSERT INTO magasin (no_magasin) VALUES (2); INSERT INTO modele (no_modele) VALUES (5); INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5);"
 				+ "INSERT INTO libtaille (no_libtaille) VALUES (7); INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin) VALUES (500, 5, 7, 2);"
@@ -238,17 +236,41 @@ namespace GestionBaseClassWrite.Tests
 				+ "INSERT INTO si_ligcdecli (no_si_ligcdecli, no_si_entcdecli, no_critmod) VALUES (31, 30, 5);"
 				+ "INSERT INTO si_detcdecli (no_si_detcdecli, no_si_ligcdecli, no_article, qte_cde) VALUES (32, 31, 500, 1);"
 				+ "INSERT INTO entvte (no_entvte, no_magasin) VALUES (40, 2); INSERT INTO ligvte (no_ligvte, no_entvte) VALUES (41, 40);"
-				+ "INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte) VALUES (42, 41, 5, 500, 1)");
+				+ "INSERT INTO detvte (no_detvte, no_ligvte, no_critmod, no_article, qt_vte) VALUES " + Details);
 			TLigVteCdeCli Lien = new TLigVteCdeCli();
 			Lien.No_Si_EntCdeCli = "30";
 			Lien.No_LigVte = "41";
 
 			Ecrire(Lien.InstructionWrite());
+		}
+
+		/// <summary>
+		/// A customer order paid at the till (093 OVentes: the debit's TLigVteCdeCli): the link of
+		/// the order to the sale is written, the sold quantities are reserved on the sale's lines
+		/// and shipped on the order's, and the order, fully covered, is done.
+		/// </summary>
+		[Fact]
+		public void LaCommandeClientPayeeEnCaisseEstLieeALaVente()
+		{
+			PayerLaCommande("(42, 41, 5, 500, 1)");
 
 			Assert.Equal(1L, Sql("SELECT count(*) FROM ligvtecdecli WHERE no_si_entcdecli = 30 AND no_ligvte = 41"));
 			Assert.Equal(1, Sql("SELECT qteres FROM detvte"));
 			Assert.Equal(1, Sql("SELECT qte_exp FROM si_detcdecli"));
 			Assert.Equal((int)RepCommon.CdeClientState.Finie, Sql("SELECT etat FROM si_entcdecli"));
+		}
+
+		/// <summary>
+		/// An order of 1 paid with a sale of two lines of its variant and size: only the ordered
+		/// one is reserved and shipped.
+		/// </summary>
+		[Fact]
+		public void LaCommandeNeReserveQueSaQuantite()
+		{
+			PayerLaCommande("(42, 41, 5, 500, 1), (43, 41, 5, 500, 1)");
+
+			Assert.Equal(1, Sql("SELECT qte_exp FROM si_detcdecli"));
+			Assert.Equal(1L, Sql("SELECT sum(qteres) FROM detvte"));
 		}
 
 		/// <summary>

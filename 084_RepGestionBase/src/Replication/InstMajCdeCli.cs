@@ -115,12 +115,12 @@ namespace RepGestionBase.Replication
               string CrtMod=R.GetString(2);
               string LibTaille=R.GetString(3);
 
-              // One order detail can draw from several sale details until its quantity runs out,
-              // but Qqt is never reduced, so each matching sale detail is offered the full
-              // remaining order quantity.
+              // One order detail can draw from several sale details until its quantity runs out;
+              // Qqt is reduced by each reservation, so later sale details are offered only what
+              // remains on the order.
               foreach(_detvte item in Lst)
               {
-                if(item.Qte>0 && item.No_CritMod==CrtMod && item.No_LibTaille==LibTaille)
+                if(Qqt>0 && item.Qte>0 && item.No_CritMod==CrtMod && item.No_LibTaille==LibTaille)
                 {
                   int Com=Qqt;
                   // Takes the smaller of the two quantities, so 5 open on the order against 3
@@ -131,6 +131,7 @@ namespace RepGestionBase.Replication
                   // Lowering the in-memory quantity keeps later order rows from reserving the same
                   // sold units again.
                   item.Qte-=Com;
+                  Qqt-=Com;
                 }
               }
             }
