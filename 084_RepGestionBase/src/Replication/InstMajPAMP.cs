@@ -80,12 +80,12 @@ namespace RepGestionBase.Replication
 					{
 						reader = requete.ExecuteReader();
 
-						if (!reader.Read())
+						if (!reader.Read() || reader.IsDBNull(0))
 						{
 							return;
 						}
 
-						// GetDecimal throws when MAX is NULL, that is when no article matches.
+						// MAX is NULL when no article matches; that case returns above.
 						oldPA = reader.GetDecimal(0);
 						stockTotal = reader.GetInt32(1);
 					}
