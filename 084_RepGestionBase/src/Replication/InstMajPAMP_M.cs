@@ -99,8 +99,8 @@ namespace RepGestionBase.Replication
                         {
                             return;
                         }
-                        oldPa = Reader.GetDecimal(0);
-                        oldQte = Reader.GetInt32(1);
+                        oldPa = Reader.IsDBNull(0) ? 0 : Reader.GetDecimal(0);
+                        oldQte = Reader.IsDBNull(1) ? 0 : Reader.GetInt32(1);
                     }
                     finally
                     {
