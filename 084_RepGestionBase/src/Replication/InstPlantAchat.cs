@@ -162,7 +162,7 @@ namespace RepGestionBase.Replication
                 IDataReader Data = null;
                 try
                 {
-                    Data = Cmd.ExecuteReader();
+                    Data = new RepGestionSQL.TextDataReader(Cmd.ExecuteReader());
                     while (Data.Read())
                     {
                         _InfoPlan	Info = new _InfoPlan();
@@ -209,7 +209,7 @@ namespace RepGestionBase.Replication
                 {
                     // For each collection, reads its start date and the next later start date
                     // anywhere in collection, giving a half-open window [start, next). If no later
-                    // collection exists, the second column is NULL and GetDateTime throws.
+                    // collection exists, the second column is NULL and the window has no end.
                     string Query = String.Format("SELECT DISTINCT c.no_collection, c.date_debut, (SELECT MIN(c1.date_debut) FROM collection AS c1 WHERE c1.date_debut > c.date_debut) FROM collection AS c WHERE no_collection IN({0})", RepCommon.StringSQL.GenerationIN(_Operation._EspaceOperation._ListCollection));   //Sélection des info nécessaire
                     Cmd.CommandText = Query;
                     Cmd.Parameters.Clear();
@@ -217,11 +217,11 @@ namespace RepGestionBase.Replication
                     IDataReader Data = null;
                     try
                     {
-                        Data = Cmd.ExecuteReader();
+                        Data = new RepGestionSQL.TextDataReader(Cmd.ExecuteReader());
                         while (Data.Read())
                         {
                             // Dictionary.Add throws if the same no_collection came back twice.
-                            _Operation._EspaceOperation._DicCollection.Add(Data.GetString(0), new DateTime[] { Data.GetDateTime(1), Data.GetDateTime(2) });
+                            _Operation._EspaceOperation._DicCollection.Add(Data.GetString(0), new DateTime[] { Data.GetDateTime(1), Data.IsDBNull(2) ? DateTime.MaxValue : Data.GetDateTime(2) });
                         }
                     }
                     catch (Exception e)
