@@ -195,12 +195,12 @@ namespace RepGestionBase.Replication
 		}
 
 		/// <summary>
-		/// Treats null as an empty string, so a grouping missing from the LEFT JOIN is looked up
-		/// with ''.
+		/// Treats null as 0, so the lookup of a grouping missing from the LEFT JOIN stays valid SQL
+		/// ('' is no number for PostgreSQL); that grouping is not created anyway.
 		/// </summary>
 		private static string _QuoteSql(string value)
 		{
-			return (value ?? "").Replace("'", "''");
+			return (value ?? "0").Replace("'", "''");
 		}
 
         private void verifyExists_DatasTraitment(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
@@ -269,8 +269,8 @@ namespace RepGestionBase.Replication
 				{
 					((ProgressTraitment)Reader).CancelCheck();
 
-					// GetString throws on a NULL column, for example when the model or one of its
-					// groupings is missing.
+					// A NULL column, for example when the model or one of its groupings is
+					// missing, reads as null and that grouping is not created.
 					data.no_marque = SqlDataResult.DataReader.GetString(0);
 					data.no_rayon = SqlDataResult.DataReader.GetString(1);
 					data.no_famille = SqlDataResult.DataReader.GetString(2);
@@ -280,6 +280,15 @@ namespace RepGestionBase.Replication
 					data.no_categorie2 = SqlDataResult.DataReader.GetString(6);
 					data.no_categorie3 = SqlDataResult.DataReader.GetString(7);
 					data.no_categorie4 = SqlDataResult.DataReader.GetString(8);
+					data.create_marque = (data.no_marque != null);
+					data.create_rayon = (data.no_rayon != null);
+					data.create_famille = (data.no_famille != null);
+					data.create_sous_famille = (data.no_sous_famille != null);
+					data.create_modele = (data.no_modele != null);
+					data.create_categorie1 = (data.no_categorie1 != null);
+					data.create_categorie2 = (data.no_categorie2 != null);
+					data.create_categorie3 = (data.no_categorie3 != null);
+					data.create_categorie4 = (data.no_categorie4 != null);
 				}
 			}
 			else
