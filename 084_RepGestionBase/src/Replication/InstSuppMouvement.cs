@@ -220,7 +220,7 @@ namespace RepGestionBase.Replication
                         cmd.CommandText = sSql;
                         try
                         {
-                            dr = cmd.ExecuteReader();
+                            dr = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
                             while (dr.Read())
                             {
                                 // Layout: [0] received, [1] quantity credited to the order, [2]
@@ -251,7 +251,7 @@ namespace RepGestionBase.Replication
                                 order[5] = dr.GetDecimal(5);
                                 order[6] = dr.GetString(10);
                                 order[8] = dr.GetBoolean(8);
-                                order[9] = dr.GetString(9);
+                                order[9] = dr.IsDBNull(9) ? "" : dr.GetString(9);
                                 mouvements.Add(order);
                                 nomagcde10 = dr.GetString(6);
                                 nomagent10 = dr.GetString(7);
