@@ -314,7 +314,7 @@ namespace RepGestionBase.Replication
                     try
                     {
                         string key = string.Format("{0}-{1}-{2}", table, this.NUR, this._Operation._Environment.Daemon.Licence.LicenceID);
-                        if (!Instruction._DicMapping.ContainsKey(key))
+                        if (Instruction._DicMapping != null && !Instruction._DicMapping.ContainsKey(key))
                             Instruction._DicMapping.Add(key, true);
                     }
                     finally
