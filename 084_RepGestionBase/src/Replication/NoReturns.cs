@@ -105,13 +105,16 @@ namespace RepGestionBase.Replication
         /// </summary>
         void ControlID()
         {
-            // A rebuild throws ArgumentException if two returns share the same IdIns.
+            // If two returns share the same IdIns, the rebuild keeps the first one.
             if (_DicIdReturn.Count != _ListReturn.Count)
             {
                 _DicIdReturn.Clear();
                 foreach (var returnValue in _ListReturn)
                 {
-                    _DicIdReturn.Add(returnValue.IdIns, returnValue);
+                    if (!_DicIdReturn.ContainsKey(returnValue.IdIns))
+                    {
+                        _DicIdReturn.Add(returnValue.IdIns, returnValue);
+                    }
                 }
             }
         }
