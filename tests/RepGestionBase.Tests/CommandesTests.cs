@@ -127,6 +127,24 @@ namespace RepGestionBase.Tests
 			Assert.Null(Valeur("B"));
 		}
 
+		/// <summary>
+		/// A transaction whose file holds a line that is no job fails at its commit, and the
+		/// session's next write still goes through.
+		/// </summary>
+		[Fact]
+		public void UnCommitEnEchecLaisseLaSessionEcrire()
+		{
+			string Nom = Envoi(new TransactionQuery(), "TRANSACTION", "").StrErr;
+			Envoi(new WriteBaseQuery(), "WRITEBASE", Job(Nom, "A", "1"));
+			File.AppendAllText(Path.Combine(_Daemon.Config.TmpPath, Nom), "pas un travail\n");
+			Assert.Equal(RepProtocol.Failed, Envoi(new CommitQuery(), "COMMIT", Nom).AnswerCode);
+
+			RepMessage Answer = Envoi(new WriteBaseQuery(), "WRITEBASE", Job("", "B", "2"));
+			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
+			Assert.Equal("2", Valeur("B"));
+			Assert.Null(Valeur("A"));
+		}
+
 		[Fact]
 		public void UneCommandeAnonymeRefuseeHorsSession()
 		{

@@ -450,6 +450,12 @@ namespace RepGestionBase.Replication {
                         catch
                         {
                             HaveDelayedOperation = false;
+                            try
+                            {
+                                _AnnulBuffer();
+                                SqlTransaction.Rollback();
+                            }
+                            catch { }
                             SqlTransaction = null;
                             throw;
                         }
@@ -607,7 +613,7 @@ namespace RepGestionBase.Replication {
                 }
             }
 
-            if (OpContext.HaveCallsAfterCommit)
+            if (OpContext._CommitDone && OpContext.HaveCallsAfterCommit)
             {
                 foreach (EspaceOperation.DelegateToCall cell in OpContext.CallsAfterCommit)
                 {
@@ -615,7 +621,7 @@ namespace RepGestionBase.Replication {
                 }
             }
 
-            if (OpContext.HaveInstrsAfterCommit)
+            if (OpContext._CommitDone && OpContext.HaveInstrsAfterCommit)
             {
                 foreach (RepJob job in OpContext.JobsAfterCommit)
                 {
