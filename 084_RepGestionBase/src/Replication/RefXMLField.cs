@@ -320,10 +320,10 @@ namespace RepGestionBase.Replication
 					foreach (KeyValuePair<string, Filter.FilterMode> subflt in flt.Datas)
 					{
 						string local_pointe = Field.GetLocalNo(Environment, SqlConnection, Table, subflt.Key);
-						// A key is skipped when its local number already exists, so Add below can
-						// never hit a duplicate; the unmapped entry then stays under its remote
-						// number.
-						if (local_pointe != subflt.Key && !flt.Datas.ContainsKey(local_pointe))
+						// A key is skipped when its local number already exists or is already the
+						// target of another rename, so Add below can never hit a duplicate; the
+						// unmapped entry then stays under its remote number.
+						if (local_pointe != subflt.Key && !flt.Datas.ContainsKey(local_pointe) && !ModifierMode.ContainsValue(local_pointe))
 							ModifierMode.Add(subflt.Key, local_pointe);
 					}
 
