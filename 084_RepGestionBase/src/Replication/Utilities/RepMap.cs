@@ -201,7 +201,7 @@ namespace RepGestionBase.Replication.Utilities
 
         /// <summary>
         /// Builds a SQL condition for unflagged operations whose ID is strictly below the stored ID
-        /// of their NUR for each priority. This runs without taking the lock.
+        /// of their NUR for each priority. This runs under the lock.
         /// </summary>
         public string GetCleanQuery()
         {            
@@ -211,6 +211,7 @@ namespace RepGestionBase.Replication.Utilities
             s.Append("flag = 0 AND ( ");
 
             bool firstnur;
+            lock (_P_NUR_IDs)
             foreach (RepPriorities P in Enum.GetValues(typeof(RepPriorities)))
             {
                 if (first)
@@ -228,7 +229,7 @@ namespace RepGestionBase.Replication.Utilities
 
                 firstnur = true;
 
-                // A priority with no NUR produces "(priority = P AND ())", which is not valid SQL.
+                // A priority with no NUR gets an always-false condition.
                 foreach (KeyValuePair<int, ulong> pair in _P_NUR_IDs[(int)P])
                 {
                     if (firstnur)
@@ -242,6 +243,10 @@ namespace RepGestionBase.Replication.Utilities
                     // 16383 is the 14-bit NUR mask. {2} is the NUR and {3} is the stored ID.
                     s.AppendFormat("((op_id & {0}) = {2} AND (op_id >> {1}) < {3})",
                                    16383, 14, pair.Key, pair.Value);
+                }
+                if (firstnur)
+                {
+                    s.Append("1 = 0");
                 }
                 s.Append("))");
             }
