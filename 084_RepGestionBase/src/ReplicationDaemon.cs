@@ -478,9 +478,8 @@ namespace RepGestionBase
 
           int pLength = NbPrioritiesHandled;
 
-          // The cache is replaced before the query runs, so if the read fails the new object stays
-          // in place with whatever values were filled so far.
-          _CachesOA = new RepOA(this);
+          // The new cache is filled aside and only published once the read has completed.
+          RepOA newCache = new RepOA(this);
 
           String InterrogationQuery = "SELECT priority, COALESCE(MAX(oa), 0) FROM operations GROUP BY priority";
 
@@ -505,7 +504,7 @@ namespace RepGestionBase
               if (priority >= 0 && priority < pLength)
               {
                 ulong OA = Convert.ToUInt64(SqlDataResult.DataReader.GetValue(1));
-                _CachesOA[(RepPriorities)priority] = OA;
+                newCache[(RepPriorities)priority] = OA;
               }
               else
               {
@@ -515,6 +514,8 @@ namespace RepGestionBase
           };
 
           Reader.Execute(GetTraitment);
+
+          _CachesOA = newCache;
         }
         finally
         {
