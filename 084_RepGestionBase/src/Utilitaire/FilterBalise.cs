@@ -235,8 +235,9 @@ namespace RepGestionBase.Utilitaire
                         // substituted cannot be matched again.
                         Donnees = Donnees.Substring(0, Begin) + Donnees.Substring(Begin).Replace(Key, NewValue);
 
-                        // Pos still points into the text from before the replacement. It becomes
+                        // Pos resumes just after the inserted value. It becomes
                         // -1 when it lies past the new end.
+                        Pos = Begin + NewValue.Length;
                         if (Pos > Donnees.Length) Pos = -1;
                     }
                 }
