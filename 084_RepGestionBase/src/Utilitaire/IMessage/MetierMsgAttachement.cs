@@ -293,10 +293,9 @@ namespace RepGestionBase.Utilitaire.IMessage
                 g.Clear(Backcolor);
                 int X = 0;
                 int Y = 0;
-                // Centres the image on one axis only. It pads vertically when the fitted image is
-                // wider than tall.
-                if (w > h) Y = (Height - h) / 2;
-                else X = (Width - w) / 2;
+                // Centres the image on both axes.
+                Y = (Height - h) / 2;
+                X = (Width - w) / 2;
                 System.Drawing.Rectangle rectDestination = new System.Drawing.Rectangle(X, Y, w, h);
                 g.DrawImage(Img, rectDestination);
                 g.Dispose();
@@ -339,6 +338,7 @@ namespace RepGestionBase.Utilitaire.IMessage
                     throw new UEG_Exception(33554597, MaxPJsSize);
                 }
                 MetierMsgAttachement mma = new MetierMsgAttachement(); ;
+                mma.AttachmentDataSourceFilename = Filename;
                 mma.DeleteAfterSend = Delete;
                 mma.AttachmentDataSource = ms;
                 mma.Name = AttachmentName;
