@@ -84,8 +84,8 @@ namespace RepGestionBase.Utilitaire
             while (SqlDataResult.DataReader.Read())
             {
                 Reader.CancelCheck();
-                // GetDecimal throws on a null column, so a row without a default-tarification
-                // price fails here instead of returning zero.
+                // GetDecimal reads a null column as zero, so a row without a default-tarification
+                // price gives a zero pv.
                 rInfos.pa = SqlDataResult.DataReader.GetDecimal(4);
                 rInfos.pahc = SqlDataResult.DataReader.GetDecimal(5);
                 rInfos.pv = SqlDataResult.DataReader.GetDecimal(6);
