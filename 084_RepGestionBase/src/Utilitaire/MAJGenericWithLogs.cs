@@ -28,7 +28,7 @@ namespace RepGestionBase.Utilitaire
 			// Called before the log writer exists, so a subclass can load what GetTraitmentName or
 			// GetTypeLog will need.
 			OnLoadBeforeLogCreate();
-			logs = new LogWriter(base.GetTraitmentName(), GetTypeLog());
+			logs = new LogWriter(GetTraitmentName(), GetTypeLog());
 			logs.DateTime = DateTime.Now;
 			try
 			{
