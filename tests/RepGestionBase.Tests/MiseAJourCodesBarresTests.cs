@@ -218,6 +218,24 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// A brand linked to no supplier receives for the supplier stored on the brand itself.
+		/// </summary>
+		[Fact]
+		public void ReceptionDUneMarqueSansLienVaAuFournisseurDeLaMarque()
+		{
+			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
+				+ "UPDATE marque SET no_fournisseur = 71;"
+				+ "INSERT INTO entrecbar (no_entrecbar, no_magasin, no_collection, libelle, date, coef_pa, flag) VALUES (110, 1, 100, 'arrivage', '2026-03-02', 1, 0);"
+				+ "INSERT INTO reccode (no_reccode, no_entrecbar, code, qte_d, qte_m, pa, pv) VALUES (111, 110, '3760001', 4, 0, 10, 30);");
+
+			Traitment("MAJRECBAR 110 OFF ");
+
+			Assert.True(71L.Equals(Sql("SELECT no_fournisseur FROM entmvt")), Journal());
+			Assert.Equal(4, Sql("SELECT qte_m FROM reccode"));
+		}
+
+		/// <summary>
 		/// MAJRETBAR: the scanned lines of a supplier return file (flag RT) become a return slip
 		/// (RB) of the brand's supplier, the quantities going out of stock.
 		/// </summary>

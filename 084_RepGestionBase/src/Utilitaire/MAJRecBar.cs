@@ -216,7 +216,7 @@ namespace RepGestionBase.Utilitaire
             ligneCBSql.Append("(");
             // A brand with exactly one linked supplier uses that supplier. Otherwise the supplier
             // stored on the brand itself is used.
-            ligneCBSql.Append("CASE WHEN count(*) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
+            ligneCBSql.Append("CASE WHEN count(fm.no_fournisseur) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
             ligneCBSql.Append(") as nofournisseur ");
             ligneCBSql.Append("FROM marque As ma ");
             ligneCBSql.Append("LEFT JOIN lienfourmarque fm ON(fm.no_marque = ma.no_marque) ");
