@@ -341,6 +341,29 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// Two scans of the article fill the order's details in delivery order, each detail up to
+		/// its open quantity; a scan already used in part keeps what it had used.
+		/// </summary>
+		[Fact]
+		public void ReceptionSurCommandeRemplitLesDetailsLUnApresLAutre()
+		{
+			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
+				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
+				+ "INSERT INTO entcde (no_entcde, no_fournisseur, no_magasin, no_collection, libelle, date_ent) VALUES (130, 71, 1, 100, 'commande', '2026-02-01');"
+				+ "INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, date_liv) VALUES (131, 130, 30, '2026-03-01'), (133, 130, 30, '2026-03-10');"
+				+ "INSERT INTO detcde (no_detcde, no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa, pa_hc, pv) VALUES (132, 131, 60, 2, 0, 0, 9, 9, 30), (134, 133, 60, 2, 0, 0, 9, 9, 30);"
+				+ "INSERT INTO entrecbar (no_entrecbar, no_magasin, no_collection, libelle, date, coef_pa, flag) VALUES (140, 1, 100, 'arrivage', '2026-03-02', 1, 1);"
+				+ "INSERT INTO lienrecbar (no_entrecbar, no_entcde) VALUES (140, 130);"
+				+ "INSERT INTO reccode (no_reccode, no_entrecbar, code, qte_d, qte_m, maj) VALUES (141, 140, '3760001', 2, 0, 0), (142, 140, '3760001', 4, 2, 1);");
+
+			Traitment("MAJRECCDEBAR 140 OFF ");
+
+			Assert.True("2/2".Equals(Sql("SELECT string_agg(qt_liv::text, '/' ORDER BY no_detcde) FROM detcde")), Journal());
+			Assert.Equal("2/4", Sql("SELECT string_agg(qte_m::text, '/' ORDER BY no_reccode) FROM reccode"));
+		}
+
+		/// <summary>
 		/// MAJTRABAR of a direct transfer file (TD): a transfer by barcodes (CB) from the sending
 		/// to the receiving store, its whole quantity shipped, the scans and the file marked
 		/// applied.

@@ -491,6 +491,9 @@ namespace RepGestionBase.Utilitaire
                                 // scanned with 4 already used gives 6. A barcode that appears in
                                 // several scan rows keeps one quantity per row so each row can be
                                 // credited separately.
+                                // The stored used quantity is the starting total for the row.
+                                if (!_ForceMaj)
+                                    _Qte_Used[no_reccode] = qte_m;
                                 if (_ForceMaj)
                                     detcode.Qtes.Add(new DetReceptionQte(qte_d, no_reccode));
                                 else
@@ -501,6 +504,14 @@ namespace RepGestionBase.Utilitaire
                     break;
 			    #endregion
             }
+        }
+
+        private static int QteAllouee(_DetCde detcde)
+        {
+            int total = 0;
+            foreach (DetReceptionUsedQte used in detcde.UsedQtes)
+                total += used.UsedQte;
+            return total;
         }
 
         /// <summary>
@@ -525,18 +536,20 @@ namespace RepGestionBase.Utilitaire
                         // by ascending delivery date, so the earliest deliveries are filled first.
                         foreach (_DetCde detcde in _CritTailleCde[index])
                         {
-                            // An order detail whose open quantity (ordered minus cancelled) fits
+                            // An order detail whose open quantity (ordered minus cancelled, less
+                            // what earlier scans already put on it) fits
                             // in what is left of this scan is filled completely and the remainder
                             // moves to the next detail. Example: open 4, scan 10 gives Qt_Liv 4
                             // and leaves 6 for the next detail.
-                            if ((detcde.Qt_Cde - detcde.Qt_Ann) <= qte.Qte)
+                            int ouvert = Math.Max(0, detcde.Qt_Cde - detcde.Qt_Ann - QteAllouee(detcde));
+                            if (ouvert <= qte.Qte)
                             {
                                 // Qt_Liv is overwritten here rather than added to. The quantity
                                 // that is finally written comes from summing UsedQtes in
                                 // GenerationBonsLivraison, not from this value.
-                                detcde.Qt_Liv = detcde.Qt_Cde - detcde.Qt_Ann;
-                                qte.Qte -= (detcde.Qt_Cde - detcde.Qt_Ann);
-                                detcde.UsedQtes.Add(new DetReceptionUsedQte(detcde.Qt_Cde - detcde.Qt_Ann, qte.No_RecCode));
+                                detcde.Qt_Liv = ouvert;
+                                qte.Qte -= ouvert;
+                                detcde.UsedQtes.Add(new DetReceptionUsedQte(ouvert, qte.No_RecCode));
                             }
                             else
                             {
@@ -710,6 +723,7 @@ namespace RepGestionBase.Utilitaire
                         decimal pa = 0;
                         decimal pv = 0;
                         decimal paHC = 0;
+                        bool detailLivre = false;
                         
                         foreach (string no_detcde in ligcde.Details.Keys)
                         {
@@ -735,6 +749,7 @@ namespace RepGestionBase.Utilitaire
                             {
                                 detcde.Qt_Liv = total;
                                 qteLiv += total;
+                                detailLivre = true;
 
                                 // pa, pv and paHC keep the prices of the last delivered detail on
                                 // this line. The price update, the average cost update and the
@@ -774,10 +789,10 @@ namespace RepGestionBase.Utilitaire
                         if (_CriteresRestants.ContainsKey(ligcde.No_Critmod))
                         {
                             _DetCde detcde = null;
-                            // For a line without Pm that has details, the leftovers take their
-                            // prices from the last detail of this line. Otherwise CreateDetMvt
-                            // looks up the prices from the articles.
-                            if (!ligcde.Pm && ligcde.Details.Keys.Count > 0)
+                            // For a line without Pm that has a detail delivered in this run, the
+                            // leftovers take their prices from the last delivered detail of this
+                            // line. Otherwise CreateDetMvt looks up the prices from the articles.
+                            if (!ligcde.Pm && detailLivre)
                             {
                                 detcde = new _DetCde();
                                 detcde.PA = pa;
@@ -815,7 +830,7 @@ namespace RepGestionBase.Utilitaire
                         // have their sale price updated for each size inside CreateDetMvt instead.
                         if (!ligcde.Pm && qteLiv != 0)
                         {
-                            if (ligcde.Details.Keys.Count > 0)
+                            if (detailLivre)
                             {
                                 InstMajPrix majprix = new InstMajPrix(ligcde.No_Critmod, magasin_entete, paHC, pa, pv, _Environment.UserParams.Comportement.TarificationDefaut);
                                 instructionLigne.Instructions.Add(majprix);
@@ -992,10 +1007,13 @@ namespace RepGestionBase.Utilitaire
 
         /// <summary>
         /// Article prices and taxes for the delivery store, keyed by model and size, are loaded
-        /// once, on the first call to CreateDetMvt, and cached for the whole run.
+        /// once per delivery store, on the first call to CreateDetMvt for that store, and cached
+        /// for the whole run.
         /// </summary>
         Dictionary<CritTailleIndex, InfoArticle> _InfosArticles = null; 
         Dictionary<string, List<InfoArticle>> _InfosCritArticles = null;
+        Dictionary<string, Dictionary<CritTailleIndex, InfoArticle>> _InfosArticlesMags = new Dictionary<string, Dictionary<CritTailleIndex, InfoArticle>>();
+        Dictionary<string, Dictionary<string, List<InfoArticle>>> _InfosCritArticlesMags = new Dictionary<string, Dictionary<string, List<InfoArticle>>>();
 
         /// <summary>
         /// Only articles whose model and size appear among the scanned barcodes are loaded. Taxes
@@ -1075,7 +1093,14 @@ namespace RepGestionBase.Utilitaire
         /// </summary>
         private Instructions CreateDetMvt(string no_magasin_a_livrer, string No_Critmod, string No_LibTaille, int QteLiv, _DetCde DetCde, bool Pm, ref decimal Pa)
         {
-            if (_InfosArticles == null) LectureNoArticles(no_magasin_a_livrer);
+            if (!_InfosArticlesMags.ContainsKey(no_magasin_a_livrer))
+            {
+                LectureNoArticles(no_magasin_a_livrer);
+                _InfosArticlesMags.Add(no_magasin_a_livrer, _InfosArticles);
+                _InfosCritArticlesMags.Add(no_magasin_a_livrer, _InfosCritArticles);
+            }
+            _InfosArticles = _InfosArticlesMags[no_magasin_a_livrer];
+            _InfosCritArticles = _InfosCritArticlesMags[no_magasin_a_livrer];
 
             InfoArticle tmpInfo = null;
             Instruction tmpInst = null;
