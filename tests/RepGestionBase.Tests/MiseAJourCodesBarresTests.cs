@@ -279,6 +279,25 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// Two scans of the same article go out on one detail, and each scan is marked applied
+		/// with its own quantity, so a later run returns neither again.
+		/// </summary>
+		[Fact]
+		public void RetourDeDeuxLecturesDuMemeArticleLesMarqueToutesDeux()
+		{
+			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
+				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
+				+ "INSERT INTO entmvtbar (no_entmvtbar, no_magasin, no_collection, libelle, date, flag) VALUES (120, 1, 100, 'retour', '2026-03-02', 0);"
+				+ "INSERT INTO mvtcode (no_mvtcode, no_entmvtbar, code, qte_d, qte_m) VALUES (121, 120, '3760001', 1, 0), (122, 120, '3760001', 2, 0);");
+
+			Traitment("MAJRETBAR 120 OFF");
+
+			Assert.True((-3).Equals(Sql("SELECT qt_liv FROM detmvt WHERE no_article = 60")), Journal());
+			Assert.Equal("1/1 2/1", Sql("SELECT string_agg(qte_m || '/' || (maj = " + (int)RepCommon.OpMaj.Totale + ")::int, ' ' ORDER BY no_mvtcode) FROM mvtcode"));
+		}
+
+		/// <summary>
 		/// MAJRECCDEBAR: the scanned lines of a reception file linked to an order are received on
 		/// that order: a delivery slip (LBC) of the order's supplier at the ordered prices, the
 		/// delivered quantity written on the order detail and the used quantity on the scan.

@@ -644,8 +644,8 @@ namespace RepGestionBase.Utilitaire
 			}
 		}
 		/// <summary>
-		/// One document line per critmod. Its sizes are keyed by article number, so scans of the
-		/// same article are merged.
+		/// One document line per critmod. Its sizes are keyed by movement id, so each scan keeps
+		/// its own entry and is merged per size later.
 		/// </summary>
 		class _lLigneRetour
 		{
@@ -655,15 +655,15 @@ namespace RepGestionBase.Utilitaire
 			public Dictionary<string, _lDetailRetour> Tailles = new Dictionary<string, _lDetailRetour>();
 			public void Add(_lDetailRetour DetailToAdd)
 			{
-				// All missing articles share a null article number, and a null dictionary key
+				// Each scan is kept under its own movement id, and a null dictionary key
 				// throws here.
-				if (Tailles.ContainsKey(DetailToAdd.No_Art))
+				if (Tailles.ContainsKey(DetailToAdd.No_MvtCode))
 				{
-					this.Tailles[DetailToAdd.No_Art].Add(DetailToAdd);
+					this.Tailles[DetailToAdd.No_MvtCode].Add(DetailToAdd);
 					return;
 				}
 
-				this.Tailles.Add(DetailToAdd.No_Art, DetailToAdd);
+				this.Tailles.Add(DetailToAdd.No_MvtCode, DetailToAdd);
 			}
 		}
 
