@@ -425,6 +425,26 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// With negative transfers forced, a sending store that does not have the article yet
+		/// gets it created and still ships the scanned quantity.
+		/// </summary>
+		[Fact]
+		public void TransfertForceDepuisUnMagasinSansLArticleLeCree()
+		{
+			_Session.Environment.UserParams.Comportement.ForceNegTraProfil = true;
+			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
+				+ "INSERT INTO enttrabar (no_enttrabar, no_collection, libelle, date, coef_pa, flag) VALUES (150, 100, 'navette', '2026-03-02', 1, 0);"
+				+ "INSERT INTO tracode (no_tracode, no_enttrabar, code, qte_d, qte_m, no_magasind, no_magasinc) VALUES (151, 150, '3760001', 2, 0, 2, 1);");
+
+			Traitment("MAJTRABAR 150 OFF ");
+
+			object Cree = Sql("SELECT no_article FROM article WHERE no_magasin = 2 AND no_critmod = 30 AND no_libtaille = 40");
+			Assert.True(Cree != null, Journal());
+			Assert.Equal(2, Sql("SELECT qt_t FROM dettra WHERE no_articlec = 60 AND no_articled = " + Cree));
+			Assert.Equal(2, Sql("SELECT qte_m FROM tracode"));
+		}
+
+		/// <summary>
 		/// MAJTRABAR of a validation file (VD): the scanned quantities are shipped on the open
 		/// details of the linked transfer, and the scans and the file, all placed, are marked
 		/// applied.

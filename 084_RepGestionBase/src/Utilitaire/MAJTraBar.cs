@@ -248,9 +248,9 @@ namespace RepGestionBase.Utilitaire
                                 string t_code = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("t_code"));
 
                                 string no_article_ae = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("ad_no_article"));
-                                // A missing sender article ends the row here, so the ForceNegTra
-                                // branch below is never reached with a null sender.
-                                if (no_article_ae == null)
+                                // A missing sender article ends the row here unless the store
+                                // pair has ForceNegTra, which is handled in the branch below.
+                                if (no_article_ae == null && !optiontra.ReturnInfo(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("t_no_magasind")), SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("t_no_magasinc"))).ForceNegTra)
                                 {
                                     _LogWriter.Add(LoadPack.StringFormat("Aucun article existant dans le magasin émetteur pour le code barres «{0}»", t_code), Typeligne.Warning);
                                     continue;
@@ -352,6 +352,9 @@ namespace RepGestionBase.Utilitaire
                                         diccreate.Add(index, new List<_lDetailTransfert>());
 
                                     diccreate[index].Add(detail);
+                                    if (!transfert.Lignes.ContainsKey(index))
+                                        transfert.Lignes.Add(index, ligneTra);
+                                    continue;
                                 }
                                 // A new _lLigneTransfert takes its PM flag from the first row of
                                 // the group. Later rows for the same key do not change it.
@@ -374,6 +377,7 @@ namespace RepGestionBase.Utilitaire
                         foreach (_lDetailTransfert detail in item.Value)
                         {
                             InstCreateArticle("e", item.Key, detail);
+                            transfert.Add(item.Key, detail);
                         }
                     }
 
@@ -662,20 +666,10 @@ namespace RepGestionBase.Utilitaire
                             }
 
                             // The plan instructions below are attached to creationLigneTra after
-                            // it was queued. They still run only if the same object is committed
-                            // later, so they do not apply once a batch flush has already run it.
+                            // it was queued. They still run because the batch flush only happens
+                            // once they have been added.
                             i++;
                             maj.Instructions.Add(creationLigneTra);
-
-                            // The operation is committed every 10 ligtra groups to keep each
-                            // transaction bounded. The last partial batch is committed with the
-                            // header updates below.
-                            if (i >= _LignesBlocInstructions)
-                            {
-                                maj.TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);
-                                maj = new Operation();
-                                i = 0;
-                            }
 
                             //Plan d'achat du magasin emetteur
 
@@ -726,6 +720,16 @@ namespace RepGestionBase.Utilitaire
                                 creationLigneTra.Instructions.Add(SPlanA);
                                 creationLigneTra.Liens.Add(RPlanA.IdInsttruction);
                                 creationLigneTra.Instructions.Add(RPlanA);
+                            }
+
+                            // The operation is committed every 10 ligtra groups to keep each
+                            // transaction bounded. The last partial batch is committed with the
+                            // header updates below.
+                            if (i >= _LignesBlocInstructions)
+                            {
+                                maj.TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);
+                                maj = new Operation();
+                                i = 0;
                             }
                         }
 
@@ -1211,7 +1215,7 @@ namespace RepGestionBase.Utilitaire
                                                                                   item.Code.Trim()), Typeligne.Warning);
                             }
                             //affichage des qresultats
-                            for (int o = somme_Qte_t + 1; o < item.QteTransferts.Count; o++)
+                            for (int o = (qte_cyb != 0 ? somme_Qte_t + 1 : somme_Qte_t); o < item.QteTransferts.Count; o++)
                             {
                                 _LogWriter.Add(LoadPack.StringFormat("Modele {0} {1} ({2}) transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]",
                                                                                  item.Code_Modele.ToUpper(),
