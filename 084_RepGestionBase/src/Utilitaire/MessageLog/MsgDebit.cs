@@ -571,11 +571,11 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 sb.AppendFormat("[(VEN {0})];{0};", t.CodeVendeur);
                 sb.AppendFormat("[(RFS {0})];{0};", t.RFS);
                 
-                sb.AppendFormat("{0};{1:c};{2:c};", t.Qte, t.PVU, t.PVT);
+                sb.AppendFormat(_Format, "{0};{1:c};{2:c};", t.Qte, t.PVU, t.PVT);
                 
                 if (t.No_Profil != "" && t.No_Profil != No_Profil)
                 {
-                    sb.AppendFormat("[(PROFIL {0})];{0})", t.No_Profil);
+                    sb.AppendFormat("[(PROFIL {0})];{0}", t.No_Profil);
                 }
                 else sb.Append(";");
                 sb.Append(";");
