@@ -93,6 +93,8 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 Caisse);
 
             list.Add(strbuilder.ToString());
+            if (Msg != null)
+                list.AddRange(Msg.ToStringForCSV(UserParam, datetime, typeligne, entete));
 
             return list;
         }
