@@ -279,7 +279,8 @@ namespace RepGestionBase.Utilitaire
 							client.SendCompleted += delegate(object Sender, AsyncCompletedEventArgs e)
 							{
 								((SendMailParams)e.UserState).e = e.Error;
-								((SendMailParams)e.UserState).waiter.Set();
+								try { ((SendMailParams)e.UserState).waiter.Set(); }
+								catch (ObjectDisposedException) { }
 							};
 							// The wait handle and the send error travel together in the user
 							// state, so the completion callback can report both back to this
@@ -417,6 +418,7 @@ namespace RepGestionBase.Utilitaire
 					}
 				}
 			}
+			catch (CancelException) { throw; }
 			catch (Exception e)
 			{
 				StringBuilder html = new StringBuilder();
