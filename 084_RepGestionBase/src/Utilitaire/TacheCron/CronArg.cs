@@ -64,9 +64,9 @@ namespace RepGestionBase.Utilitaire.TacheCron
 {
     /// <summary>
     /// Settings for the scheduled customer-invoice report. It derives from SerializableXml of
-    /// CronArgsBon, not of its own type.
+    /// its own type.
     /// </summary>
-    public class CronArgsFactures : SerializableXml<CronArgsBon>
+    public class CronArgsFactures : SerializableXml<CronArgsFactures>
     {
         public enum PhotoFacture
         {
