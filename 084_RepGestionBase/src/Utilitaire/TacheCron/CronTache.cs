@@ -283,9 +283,9 @@ namespace RepGestionBase.Utilitaire.TacheCron
                             else
                                 RFN_Place = fi2.Name + ".zip";
                             string tmpfichier = fi.DirectoryName + @"\" + RFN_Place;
-                            // OpenOrCreate does not truncate an existing file, which is why any
-                            // older file at this path matters.
-                            using (FileStream fs = new FileStream(tmpfichier, FileMode.OpenOrCreate))
+                            // Create truncates an existing file, so any older file at this path
+                            // is replaced.
+                            using (FileStream fs = new FileStream(tmpfichier, FileMode.Create))
                             {
                                 using (ZipSecurizedArchive data = new ZipSecurizedArchive(fs))
                                 {
@@ -1043,9 +1043,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
                         string Subject = LoadPack.StringFormat("Tâche «{0}» finie !", Libelle);
                         string MessageBody = sb.ToString();
                         this.Environment.Daemon.SendIMessage(CronTraitment, this.Environment, SqlConnection,LoadPack.Translate("Planificateur de tâches"),new string[]{NoProfil},"",Subject,MessageBody,LoadPack.Translate("Rapports de tâches"),ForOutArgs.Attachments.ToArray());
-                        // The attachment streams are closed only on the notification path; when no
-                        // message is sent they stay open.
-                        ForOutArgs.CloseStreams();
+                        // The attachment streams are closed in the finally block below.
                     }
                 }
             }
@@ -1055,6 +1053,7 @@ namespace RepGestionBase.Utilitaire.TacheCron
                 // Always recalculated, even after an exception, starting from the next whole
                 // minute so the run that just ended is not chosen again.
                 NextExecution = GetNextExecution(new DateTime(now.Year,now.Month,now.Day,now.Hour,now.Minute,0).AddMinutes(1));
+                ForOutArgs.CloseStreams();
             }
             return ForOutArgs.Message;
         }
