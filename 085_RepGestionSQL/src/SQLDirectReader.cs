@@ -273,7 +273,7 @@ namespace RepGestionSQL
 			// Appends to an existing list from the return data, or from the first context item, so
 			// several queries can fill one list.
 			List<string> l = Reader.ContextReturnData as List<string>;
-			if (l == null)
+			if (l == null && Reader.ContextDatas != null)
 				l = Reader.ContextDatas[0] as List<string>;
 			if(l == null)
 			{
