@@ -842,7 +842,7 @@ namespace RepGestionSQL
 			// Integrity counts as suspect only while the connection is still open; an error from a
 			// broken or closed link is not blamed on the base.
 			bool BaseIntegrityCheck = (SqlConnection.State & ConnectionState.Broken) != ConnectionState.Broken
-				&& (SqlConnection.State & ConnectionState.Closed) != ConnectionState.Closed;
+				&& SqlConnection.State != ConnectionState.Closed;
 
 			while (e!=null)
 			{
