@@ -967,7 +967,7 @@ namespace SelectionUniversel
 			// 
 			// bTagStock
 			// 
-			this.bTagStock.ChampSQL = "'', (case when c.n_artenstock <> 0 then 1 ELSE 0 END) AS artstock";
+			this.bTagStock.ChampSQL = "'', (case when c.n_artenstock > 0 then 1 when c.n_artenstock < 0 then -1 ELSE 0 END) AS artstock";
 			this.bTagStock.ColFont = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
 			this.bTagStock.ColForeColor = Color.Black;
 			this.bTagStock.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
