@@ -280,9 +280,8 @@ namespace SelectionUniversel
         private string _Transform(ParamsControl.ParamsValues UserParams, Object[] Reader)
         {
             // Reader columns follow the order in avRecherche.Champ: the model code in upper case,
-            // then the four level labels. A non-string value in any of these columns fails the
-            // cast.
-            return FormatString.SansChaineVide((((string)Reader[0])).ToUpper(), FormatString.Style((string)Reader[1]), FormatString.Style((string)Reader[2]), FormatString.Style((string)Reader[3]), FormatString.Style((string)Reader[4]));
+            // then the four level labels. An unset level label is read as an empty string.
+            return FormatString.SansChaineVide((((string)Reader[0])).ToUpper(), FormatString.Style(Convert.ToString(Reader[1])), FormatString.Style(Convert.ToString(Reader[2])), FormatString.Style(Convert.ToString(Reader[3])), FormatString.Style(Convert.ToString(Reader[4])));
         }
 
         void AnnulationCollection_Click(object sender, EventArgs e)

@@ -200,6 +200,22 @@ namespace SelectionUniversel.Tests
 		}
 
 		/// <summary>
+		/// The criterion picker's search on a typed model code lists its criterion, whose level
+		/// labels are unset (no niveau rows), as the model code alone.
+		/// </summary>
+		[Fact]
+		public void LaRechercheDeCritereListeUnCritereSansNiveaux()
+		{
+			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Params_ReadFicheStock));
+			AvSelectCritere SC = new AvSelectCritere();
+			Hote(SC);
+			SC.AvRecherche.vSaisieText.Text = "pu0";
+			SC.AvRecherche.RechercheInformation("");
+			Assert.True(Poste.Attendre(() => SC.AvRecherche.vSaisieText.Items.Count == 1), "the criterion is not found " + Poste.Journal);
+			Assert.StartsWith("PU02", Convert.ToString(SC.AvRecherche.vSaisieText.Items[0]));
+		}
+
+		/// <summary>
 		/// The list pickers (AvListeRecherCriteres, AvListeRecherModeles): they list the criteria
 		/// (models); a filter on the brand ALPHA keeps its criterion (model); the row clicked is
 		/// the control's choice.
