@@ -359,9 +359,9 @@ namespace StockIdeal
 
         private void InitialisationDemarrage()
         {
-            this.vPrecedent.Enabled = !this.vCheckBox1.Checked;
-            this.vSuivant.Enabled = !this.vCheckBox1.Checked;
-            this.avSimpleMag1.Enabled = !this.vCheckBox1.Checked;
+            this.vPrecedent.Enabled = _bHideCheckBox || !this.vCheckBox1.Checked;
+            this.vSuivant.Enabled = _bHideCheckBox || !this.vCheckBox1.Checked;
+            this.avSimpleMag1.Enabled = _bHideCheckBox || !this.vCheckBox1.Checked;
 
             if (!this.vCheckBox1.Checked)
             {
@@ -379,15 +379,25 @@ namespace StockIdeal
             switch (keyData)
             {
                 case System.Windows.Forms.Keys.Home:
-                    // Home and End only change _SelectedAlerte; the search box text and Choix are
-                    // not updated and DataChanged is not raised. Both keys are consumed even when
-                    // the list is empty.
+                    // Home and End push the new choice to the search box through Choix, like the
+                    // buttons. They are left to the search box while it has focus or while
+                    // navigation is disabled.
+                    if (this.avSimpleMag1.ContainsFocus || !this.vPrecedent.Enabled)
+                        break;
                     if (_Alertes.Count > 0)
+                    {
                         _SelectedAlerte = (Alerte)_Alertes[0];
+                        this.avSimpleMag1.Choix = _SelectedAlerte.no_alerte;
+                    }
                     return true;
                 case System.Windows.Forms.Keys.End:
+                    if (this.avSimpleMag1.ContainsFocus || !this.vPrecedent.Enabled)
+                        break;
                     if (_Alertes.Count > 0)
+                    {
                         _SelectedAlerte = (Alerte)_Alertes[(_Alertes.Count - 1)];
+                        this.avSimpleMag1.Choix = _SelectedAlerte.no_alerte;
+                    }
                     return true;
                 // PageUp goes to the next alert and PageDown to the previous one, following list
                 // order.
