@@ -48,6 +48,10 @@ namespace StockIdeal
         //pour les fonctions de raccourcis
         bool _bHasBeenAModification = false;
 
+        //ligne cible de la grille qté choisie
+        string _GrilleQteNoMagasin = "";
+        string _GrilleQteNoCritmod = "";
+
         //contrôles
         private System.ComponentModel.IContainer components = null;
         private MelnoBex.VFlowPanelResize vFlowPanelResizeQte;
@@ -399,11 +403,14 @@ namespace StockIdeal
         private void avMagasinQTe_DataChanged(object sender, EventArgs e)
         {
             // When the "all shops" box is checked, the shop filter is cleared. When it is
-            // unchecked, the chosen shop is only applied after the list has been generated, in
-            // browseQte_ApresGenerationList.
+            // unchecked, the chosen shop is applied before the list is generated.
             if (avMagasinQTe.Checked)
             {
                 _FilterNoMag = "";
+            }
+            else
+            {
+                _FilterNoMag = avMagasinQTe.Choix;
             }
             browseQte.ActiveFocus = false;
             browseQte.GeneListeNonThread();
@@ -616,6 +623,11 @@ namespace StockIdeal
         {
             // The grid is regenerated whether or not the operation failed, because part of the
             // values may already have been changed.
+            _bHasBeenAModification = true;
+            if (_AvListeRecherCriteres != null)
+            {
+                _AvListeRecherCriteres.HasBeenAModification = true;
+            }
             browseQte.ActiveFocus = false;
             browseQte.GeneListeNonThread();
         }
@@ -695,6 +707,13 @@ namespace StockIdeal
 
         void ParamGestionQtes_OnSelect(object source, BrowseEventDataArgs e)
         {
+            if (!browseQte.SelectValide())
+            {
+                return;
+            }
+            _GrilleQteNoMagasin = Convert.ToString(browseQte.Items[browseQte.Selected].data[0].Tag);
+            _GrilleQteNoCritmod = Convert.ToString(browseQte.Items[browseQte.Selected].data[1].Tag);
+
             Traitment traitement = new Traitment();
             traitement.ContextData = e.ChampDeSelection;
             traitement.TraitmentProc += new Traitment.TraitmentEventHandler(getGrilleQuantitative_TraitmentProc);
@@ -749,10 +768,10 @@ namespace StockIdeal
             if (Error == null)
             {
                 Dictionary<int, int> QteList = (Dictionary<int, int>)Source.ContextReturnData;
-                // The grid values are applied to the row that is selected when loading ends, which
-                // may not be the row that was selected when the grid was picked.
-                string NoMagasin = Convert.ToString(browseQte.Items[browseQte.Selected].data[0].Tag);
-                string NoCritmod = Convert.ToString(browseQte.Items[browseQte.Selected].data[1].Tag);
+                // The grid values are applied to the row that was selected when the grid was
+                // picked.
+                string NoMagasin = _GrilleQteNoMagasin;
+                string NoCritmod = _GrilleQteNoCritmod;
 
                 foreach (KeyValuePair<int, int> item in QteList)
                 {
@@ -760,6 +779,11 @@ namespace StockIdeal
                     // passed to the key.
                     CleArticle ClefArticle = new CleArticle(NoCritmod, NoMagasin, GetNoTailleFromOrdre(item.Key));
                     _StockIdeal.CreateOrUpdateQteIdeale(ClefArticle, item.Value);
+                }
+                _bHasBeenAModification = true;
+                if (_AvListeRecherCriteres != null)
+                {
+                    _AvListeRecherCriteres.HasBeenAModification = true;
                 }
                 browseQte.GeneListeNonThread();
             }

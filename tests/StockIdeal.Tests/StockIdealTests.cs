@@ -65,6 +65,24 @@ namespace StockIdeal.Tests
 		}
 
 		/// <summary>
+		/// A bulk change of the manual entry (Ctrl+F6: the chosen line copied to every store) marks
+		/// the entry modified, as a typed value does, so that leaving the model asks first.
+		/// </summary>
+		[Fact]
+		public void UneCopieDeLigneMarqueLaSaisieModifiee()
+		{
+			Connecter();
+			_Poste.Item(typeof(SaisieManuelle)).PluginEntry.Launch("1");
+			BrowseStockIdeal Grille = Poste.Champ<BrowseStockIdeal>(Poste.Fenetre<SaisieManuelle>(), "browseStockI");
+			Listes.BListView Qte = Poste.Champ<Listes.BListView>(Grille, "browseQte");
+			Assert.True(Poste.Attendre(() => Qte.Items.Count == 2), "la grille ne se remplit pas " + Poste.Journal);
+
+			Qte.Selected = 0;
+			Poste.Champ<MelnoBex.VMenuItem>(Grille, "vMenuItemQtesOneCritInEachMag").PerformClick();
+			Assert.True(Poste.Attendre(() => Grille.HasBeenAModification), "la copie ne marque pas la saisie modifiée " + Poste.Journal);
+		}
+
+		/// <summary>
 		/// "Réapprovisionnement": the panel (saved priorities, the default) lists the stores as
 		/// senders and receivers, all checked by the user, and their order when the user forces
 		/// it; "Valider" saves them as the profile's priorities, one row a store however often the
