@@ -352,6 +352,9 @@ namespace StockIdeal
                 }
                 else if (No_Critmod != "" && No_Magasin == "")
                 {
+                    if (!_ArtsByCrit.ContainsKey(No_Critmod))
+                        return ArtsToRet;
+
                     foreach (StockArticle Art in _ArtsByCrit[No_Critmod])
                     {
                         ArtsToRet.Add(Art);
@@ -359,6 +362,9 @@ namespace StockIdeal
                 }
                 else if (No_Critmod == "" && No_Magasin != "")
                 {
+                    if (!_ArtsByMag.ContainsKey(No_Magasin))
+                        return ArtsToRet;
+
                     foreach (StockArticle Art in _ArtsByMag[No_Magasin])
                     {
                         ArtsToRet.Add(Art);
