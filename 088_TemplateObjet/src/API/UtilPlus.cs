@@ -85,6 +85,8 @@ namespace TemplateObjet.API
 		/// <returns>Correctness of the checksum</returns>
 		public static bool CheckSum(List<byte> Info)
 		{
+			if (Info.Count < 2)
+				return false;
 			uint Sum = 0;
 			int i;
 			for (i=0; i<Info.Count-2; i++)
@@ -160,7 +162,7 @@ namespace TemplateObjet.API
 
 			ListeB.RemoveAt(0);                             //On vire la commande
 			ListeB.RemoveRange(ListeB.Count - 2, 2);        //On vire les checksums
-			System.Text.ASCIIEncoding ascii = new System.Text.ASCIIEncoding();
+			System.Text.Encoding ascii = System.Text.Encoding.GetEncoding("iso-8859-1");
 			string ChaineCar="";
 			foreach (char c in ascii.GetChars(ListeB.ToArray()))
 			{
