@@ -352,15 +352,12 @@ namespace TemplateObjet
                             }
                             else if (value is System.Collections.IEnumerable)
                             {
-                                // An empty list or dictionary field is not assigned, so the copy
+                                // An empty dictionary field is not assigned, so the copy
                                 // keeps the field initializer's value, which may be null. Any
                                 // other enumerable is not assigned either.
                                 if (value is System.Collections.IList)
                                 {
-                                    if ((value as System.Collections.IList).Count != 0)
-                                    {
-                                        item.SetValue(NewObject, StaticClone(Analyse, value));
-                                    }
+                                    item.SetValue(NewObject, StaticClone(Analyse, value));
                                 }
                                 else if (value is System.Collections.IDictionary && (value as System.Collections.IDictionary).Count != 0)
                                 {
@@ -715,13 +712,13 @@ namespace TemplateObjet
                         if (Analyse.ContainsKey(value1))
                         {
                             resultintern = 0;
-                            goto end;
+                            continue;
                         }
                         else
                         {
-                            // The overload without Analyse starts a new visited table, so a cycle
-                            // that passes through this field is no longer detected.
-                            resultintern = (value1 as IAutoObject).CompareTo(value2);
+                            // The visited table is passed on, so a cycle that passes through
+                            // this field is detected.
+                            resultintern = (value1 as IAutoObject).CompareTo(Analyse, value2);
                             if (!Analyse.ContainsKey(value1))
                             {
                                 Analyse.Add(value1, 0);
@@ -730,7 +727,12 @@ namespace TemplateObjet
                     }
                     else
                     {
-                        if (ItemType.IsValueType && !ItemType.IsNested)
+                        if (ItemType.IsValueType && !ItemType.IsNested && (!(value1 is IConvertible) || value1 is char || value1 is DateTime))
+                        {
+                            // A value with no order (a colour, a point, a handle) is only equal or not.
+                            resultintern = value1 is IComparable ? (value1 as IComparable).CompareTo(value2) : (value1.Equals(value2) ? 0 : 1);
+                        }
+                        else if (ItemType.IsValueType && !ItemType.IsNested)
                         {
                             double i = Convert.ToDouble(value1), j = Convert.ToDouble(value2);
                             if (i > j)

@@ -67,6 +67,39 @@ namespace TemplateObjet.Tests
             Assert.Single(roots);
             Assert.Equal("ventes", set.GetTopRootCategory(set["paramstiroir"]).Name);
         }
+
+        [Fact]
+        public void BehaviourAndColoursCompareByTheirDateAndColourValues()
+        {
+            PreParamsComportement comportement = new PreParamsComportement();
+            Assert.Equal(0, AutoObject.StaticCompareTo(comportement, AutoObject.StaticClone(comportement)));
+
+            // The first two colours become the same; the other object keeps them apart.
+            PreParamsGraphs graphs = new PreParamsGraphs();
+            graphs.Colors1 = graphs.Colors0;
+            Assert.NotEqual(0, AutoObject.StaticCompareTo(graphs, new PreParamsGraphs()));
+        }
+
+        private class Noeud : AutoObject
+        {
+            public Noeud Parent;
+            public Noeud Enfant;
+            public string Nom;
+        }
+
+        private static Noeud Arbre(string NomEnfant)
+        {
+            Noeud racine = new Noeud { Nom = "racine" };
+            racine.Enfant = new Noeud { Parent = racine, Nom = NomEnfant };
+            return racine;
+        }
+
+        [Fact]
+        public void ChildrenThatPointBackToTheirParentAreCompared()
+        {
+            Assert.Equal(0, Arbre("a").CompareTo(Arbre("a")));
+            Assert.NotEqual(0, Arbre("a").CompareTo(Arbre("b")));
+        }
     }
 
     public class SerializableXmlTests
