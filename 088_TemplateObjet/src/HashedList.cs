@@ -163,9 +163,8 @@ namespace TemplateObjet
 			int i = 0;
 			foreach(T tItem in this)
 			{
-				// Temp[i] looks items up by the key i (an int), not by position, so this only
-				// matches items whose key equals that index.
-				int RetCmp = AutoObject.StaticCompareTo(tItem, Temp[i]);
+				// Each item is matched with the item of Temp that has the same key.
+				int RetCmp = AutoObject.StaticCompareTo(tItem, Temp[GetKey(tItem)]);
 				if (RetCmp != 0) return RetCmp;
 				i++;
 			}
@@ -185,7 +184,7 @@ namespace TemplateObjet
 			int i = 0;
 			foreach(T tItem in this)
 			{
-				int RetCmp = AutoObject.StaticCompareTo(Analyse, tItem, Temp[i]);
+				int RetCmp = AutoObject.StaticCompareTo(Analyse, tItem, Temp[GetKey(tItem)]);
 				if (RetCmp != 0) return RetCmp;
 				i++;
 			}

@@ -100,6 +100,17 @@ namespace TemplateObjet.Tests
             Assert.Equal(0, Arbre("a").CompareTo(Arbre("a")));
             Assert.NotEqual(0, Arbre("a").CompareTo(Arbre("b")));
         }
+
+        [Fact]
+        public void ParamListsWithTheSameParamsCompareEqual()
+        {
+            ParamListes list = new ParamListes(), same = new ParamListes();
+            foreach (Param p in DeclaredSet())
+                list.Add(p);
+            foreach (Param p in DeclaredSet())
+                same.Add(p);
+            Assert.Equal(0, list.CompareTo(same));
+        }
     }
 
     public class SerializableXmlTests
