@@ -29,13 +29,13 @@ namespace TemplateObjet
         }
 
         /// <summary>
-        /// Hashtable.Add throws on a duplicate key, but only after the item is already in the list,
-        /// which leaves the list and the table out of step.
+        /// Hashtable.Add throws on a duplicate key before the item is put in the list,
+        /// which keeps the list and the table in step.
         /// </summary>
         public virtual void Add(T item)
         {
+            _ITable.Add(GetKey(item), _IOrdered.Count);
             _IOrdered.Add(item);
-            _ITable.Add(GetKey(item), _IOrdered.Count - 1);
         }
 
         public virtual void Clear()
