@@ -13,7 +13,7 @@ namespace TemplateObjet.ParamsControl.TypeParametre
     {
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            if (sourceType == typeof(T))
+            if (sourceType == typeof(string))
                 return true;
             return base.CanConvertFrom(context, sourceType);
         }
@@ -50,7 +50,7 @@ namespace TemplateObjet.ParamsControl.TypeParametre
     {
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            if (sourceType == typeof(T))
+            if (sourceType == typeof(string))
                 return true;
             return base.CanConvertFrom(context, sourceType);
         }
