@@ -33,6 +33,9 @@ namespace TemplateObjet
 
 		private bool _running;
 
+		private Thread _stdOutThread;
+		private Thread _stdErrThread;
+
 		public event DataReceivedEventHandler StdOutReceived;
 		public event DataReceivedEventHandler StdErrReceived;
 		public event ExceptionOnReceiveReceivedEventHandler ExceptionOnReceived;
@@ -74,7 +77,7 @@ namespace TemplateObjet
 		public virtual void Run()
 		{
 			// A caller runs one process at a time. It can run again only after WaitForExit has
-			// seen the process exit, or after Start returned false.
+			// seen the process exit, or after Start returned false or threw.
 			if (_running)
 				throw new AlreadyInRunException();
 
@@ -96,12 +99,24 @@ namespace TemplateObjet
 			if (OutputErrorEncoding != null)
 				_process.StartInfo.StandardErrorEncoding = OutputErrorEncoding;
 
-            if (_process.Start())
+			bool Started;
+			try
+			{
+				Started = _process.Start();
+			}
+			catch
+			{
+				_running = false;
+				throw;
+			}
+            if (Started)
 			{
 				// Both streams are drained on their own threads. A child that fills an unread pipe
 				// would otherwise block and never exit.
-				new Thread(new ThreadStart(ReadStdOut)).Start();
-				new Thread(new ThreadStart(ReadStdErr)).Start();
+				_stdOutThread = new Thread(new ThreadStart(ReadStdOut));
+				_stdErrThread = new Thread(new ThreadStart(ReadStdErr));
+				_stdOutThread.Start();
+				_stdErrThread.Start();
 			}
 			else
 				_running = false;
@@ -124,6 +139,10 @@ namespace TemplateObjet
 					CancelCheck();
 				}
 			}
+			if (_stdOutThread != null)
+				_stdOutThread.Join();
+			if (_stdErrThread != null)
+				_stdErrThread.Join();
 			_running = false;
 		}
 		
@@ -145,7 +164,7 @@ namespace TemplateObjet
 						{
 							if (PostEventSynchronizeObject == null)
 								StdOutReceived(this, null);
-							else PostEventSynchronizeObject.Invoke(StdOutReceived, new object[] { null });
+							else PostEventSynchronizeObject.Invoke(StdOutReceived, new object[] { this, null });
 						}
 					} while (CurReadLength > 0);
 				}
@@ -158,7 +177,7 @@ namespace TemplateObjet
 						{
 							if (PostEventSynchronizeObject == null)
 								StdOutReceived(this, Elem);
-							else PostEventSynchronizeObject.Invoke(StdOutReceived, new object[] { Elem });
+							else PostEventSynchronizeObject.Invoke(StdOutReceived, new object[] { this, Elem });
 						}
 					}
 				}
@@ -183,7 +202,7 @@ namespace TemplateObjet
 					{
 						if (PostEventSynchronizeObject == null)
 							StdErrReceived(this, Elem);
-						else PostEventSynchronizeObject.Invoke(StdErrReceived, new object[] { Elem });
+						else PostEventSynchronizeObject.Invoke(StdErrReceived, new object[] { this, Elem });
 					}
 				}
 			}
