@@ -175,10 +175,10 @@ namespace TemplateObjet
 		{
 			lock(this)
 			{
-				// Unlike the CurrentNbToDo setter, NewToDo is not floored here; 0 makes the
-				// division below give infinity or NaN, which the clamping absorbs only for
-				// infinity.
+				// As in the CurrentNbToDo setter, NewToDo is floored at 1 so the division
+				// below never divides by zero.
 				_CurrentNbToDo = NewToDo;
+				if (_CurrentNbToDo < 1) _CurrentNbToDo = 1;
 				// An index past the end is set to Count, which reads as every step finished
 				// (100%).
 				if (noStep < _Steps.Count) 
