@@ -15,6 +15,29 @@ namespace TemplateObjet
         /// </summary>
         static Type[] _InheritedTypes;
 
+        static Dictionary<Type, XmlSerializer> _SerializerCache = new Dictionary<Type, XmlSerializer>();
+        static Type[] _CachedInheritedTypes;
+
+        private static XmlSerializer GetInheritedSerializer(Type t)
+        {
+            lock (_SerializerCache)
+            {
+                Type[] types = _InheritedTypes;
+                if (_CachedInheritedTypes != types)
+                {
+                    _SerializerCache.Clear();
+                    _CachedInheritedTypes = types;
+                }
+                XmlSerializer serializer;
+                if (!_SerializerCache.TryGetValue(t, out serializer))
+                {
+                    serializer = new XmlSerializer(t, types);
+                    _SerializerCache[t] = serializer;
+                }
+                return serializer;
+            }
+        }
+
         /// <summary>
         /// Types only accumulate and are never removed. Each call rebuilds the array.
         /// </summary>
@@ -45,7 +68,7 @@ namespace TemplateObjet
                 // With registered types the serializer is built for typeof(T); without them it is
                 // built for the runtime type, so XML written in the two cases can differ.
                 if (_InheritedTypes != null)
-                    serializer = new XmlSerializer(typeof(T), _InheritedTypes);
+                    serializer = GetInheritedSerializer(typeof(T));
                     else
                     serializer = new XmlSerializer(this.GetType());
                 serializer.Serialize(XML_Writer, this);
@@ -64,7 +87,7 @@ namespace TemplateObjet
                 XML_Writer.Indentation = 0;
                 XmlSerializer serializer;
                 if (_InheritedTypes != null)
-                    serializer = new XmlSerializer(typeof(T), _InheritedTypes);
+                    serializer = GetInheritedSerializer(typeof(T));
                 else
                     serializer = new XmlSerializer(this.GetType());
                 serializer.Serialize(XML_Writer, this);
@@ -128,7 +151,7 @@ namespace TemplateObjet
         {
             XmlSerializer serializer;
             if (_InheritedTypes != null)
-                serializer = new XmlSerializer(t, _InheritedTypes);
+                serializer = GetInheritedSerializer(t);
             else
                 serializer = new XmlSerializer(t);
             try
@@ -146,7 +169,7 @@ namespace TemplateObjet
         {
             XmlSerializer serializer;
             if (_InheritedTypes != null)
-                serializer = new XmlSerializer(t, _InheritedTypes);
+                serializer = GetInheritedSerializer(t);
             else
                 serializer = new XmlSerializer(t);
             try
@@ -179,7 +202,7 @@ namespace TemplateObjet
                 XmlSerializer serializer;
                 Type t = typeof(T);
                 if (_InheritedTypes != null)
-                    serializer = new XmlSerializer(t, _InheritedTypes);
+                    serializer = GetInheritedSerializer(t);
                 else
                     serializer = new XmlSerializer(t);
                     T t2 = (T)serializer.Deserialize(w);
@@ -196,7 +219,7 @@ namespace TemplateObjet
         {
             XmlSerializer serializer;
             if (_InheritedTypes != null)
-                serializer = new XmlSerializer(t, _InheritedTypes);
+                serializer = GetInheritedSerializer(t);
             else
                 serializer = new XmlSerializer(t);
             T t2 = (T)serializer.Deserialize(s);
@@ -242,7 +265,7 @@ namespace TemplateObjet
             {
                 XmlSerializer serializer;
                    if (_InheritedTypes != null)
-                    serializer = new XmlSerializer(typeof(T), _InheritedTypes); else
+                    serializer = GetInheritedSerializer(typeof(T)); else
                        serializer=new XmlSerializer(t.GetType());
                 serializer.Serialize(o, t);
                 return o.ToString();
