@@ -250,9 +250,8 @@ namespace TemplateRecord
                 TClassWrite TClassTmp = (TClassWrite)_ClassWrite.Clone();
                 Implementation(TClassTmp);
 
-                // An unsaved new object (empty No_Interne) counts as modified only if the edits
-                // changed it. A loaded object is always reported as modified until it is saved.
-                if (_ClassWrite.No_Interne == "" && !TClassTmp.IsGetModif())
+                // An object, new or loaded, counts as modified only if the edits changed it.
+                if (!TClassTmp.IsGetModif())
                     return false;
 
                 return true;

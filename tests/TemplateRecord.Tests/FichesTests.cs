@@ -266,5 +266,28 @@ namespace TemplateRecord.Tests
 			Assert.Same(Codes[0], Fiche.GetActiveReference());
 			Assert.Equal(0L, _Serveur.Sql("SELECT COUNT(*) FROM operations WHERE pk_id > 1"));
 		}
+
+		/// <summary>
+		/// A code read from the base and opened in that window without a change is not modified:
+		/// closing the window asks nothing.
+		/// </summary>
+		[Fact]
+		public void UnCodeLuSansChangementNEstPasModifie()
+		{
+			_Serveur.Sql("INSERT INTO code (no_code, code, type) VALUES (5, '2900000000017', 1)");
+			GestionBase.ClassWrite.TCodes Codes = new GestionBase.ClassWrite.TCodes();
+			RepGestionSQL.SQLDirectReader Lecteur = new RepGestionSQL.SQLDirectReader(SGBDM.ListeConnexions);
+			Lecteur.RawTraitement += delegate { Codes.Traitment = Lecteur; Codes.Read("code.no_code = 5"); };
+			Lecteur.Execute();
+			CodeMemModif Fiche = new CodeMemModif();
+			VForm Fenetre = Fiche.CreateRecordWindow(_Principale);
+			Fenetre.Owner = _Principale;
+			Fiche.SetBrowseContext(Codes);
+			Fiche.LoadData(Codes[0]);
+			Assert.True(Attendre(() => Fenetre.Visible), "la fenêtre ne s'ouvre pas");
+
+			Assert.Equal("2900000000017", Fiche.vTextBox1.Text);
+			Assert.False(Fiche.ContainHasBeenModified());
+		}
 	}
 }
