@@ -85,7 +85,7 @@ namespace TemplateRecord{
 				}
 				if (this.Child.MaximumSize.Height > 0)
 				{
-					this.MaximumSize = new System.Drawing.Size(this.Child.MaximumSize.Width + dx, this.Child.MaximumSize.Height + dy);
+					this.MaximumSize = new System.Drawing.Size(this.Child.MaximumSize.Width > 0 ? this.Child.MaximumSize.Width + dx : 0, this.Child.MaximumSize.Height + dy);
 				}
 				// Docking is applied only after the sizes are computed, because Fill would change
 				// the child's size to fit the form.
