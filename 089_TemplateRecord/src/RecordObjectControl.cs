@@ -105,7 +105,7 @@ namespace TemplateRecord
                     if (this.MinimumSize.Width > 0)
                         f.MinimumSize = new Size(this.MinimumSize.Width + dx, this.MinimumSize.Height + dy);//par précaution, on calcule un décalge en pixel entre la fenêtre et son contrôle qui l'occupe;
                     if (this.MaximumSize.Height > 0)
-                        f.MaximumSize = new Size(this.MaximumSize.Width + dx, this.MaximumSize.Height + dy);
+                        f.MaximumSize = new Size(this.MaximumSize.Width > 0 ? this.MaximumSize.Width + dx : 0, this.MaximumSize.Height + dy);
                 }
             }
         }
