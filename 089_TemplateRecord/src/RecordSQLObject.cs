@@ -502,6 +502,9 @@ namespace TemplateRecord{
             {
                 _CreationMode = false;
 
+                // The reference is now the update instructions of the saved record.
+                SnapData();
+
                 if (AfterCreation != null)
                 {
                     AfterCreation(this, new EventArgsNoReturns(noReturns));
