@@ -510,6 +510,15 @@ namespace upgrade_db
             return Value == null ? Value : Value.Replace("'", "''");
         }
 
+        private static string _GetMajorVersion(string Version)
+        {
+            string[] parts = Version.Split('-')[0].Split('.');
+            int major;
+            if (parts.Length > 1 && int.TryParse(parts[0], out major) && major < 10)
+                return parts[0] + "." + parts[1];
+            return parts[0];
+        }
+
         private static void Log(StreamWriter Log, string Message)
         {
             Console.WriteLine(Message);
@@ -749,7 +758,8 @@ namespace upgrade_db
                     if (l.StartsWith("port ="))
                     {
                         string port = l.Substring("port =".Length);
-                        return port.Substring(0, port.IndexOf('\t')).Trim();
+                        int end = port.IndexOf('\t');
+                        return (end >= 0 ? port.Substring(0, end) : port).Trim();
                     }
                 }
             }
@@ -889,9 +899,9 @@ namespace upgrade_db
             if (files.Count > 0)
             {
                 string majVersion = Path.GetFileName(files[0]).Replace("postgresql-", "");
-                if (NaturalComparer.Comp(Path.GetFileName(files[0]), LoadResources.LoadPack.PostgreSQL_Conseillee.ToString()) >= 0)
+                if (NaturalComparer.Comp(majVersion, LoadResources.LoadPack.PostgreSQL_Conseillee.ToString()) >= 0)
                 {
-                    return new InstallerInfos(files[0], majVersion.Substring(0, 3), false, Is64Bits);
+                    return new InstallerInfos(files[0], _GetMajorVersion(majVersion), false, Is64Bits);
                 }
                 else
                     throw new Exception("L'installeur trouvé est d'une version précédente !");
@@ -922,7 +932,7 @@ namespace upgrade_db
 
                     if (fileName.Length > 0)
                     {
-                        if (NaturalComparer.Comp(fileName, LoadResources.LoadPack.PostgreSQL_Conseillee.ToString()) >= 0)
+                        if (NaturalComparer.Comp(fileName.Replace("postgresql-", ""), LoadResources.LoadPack.PostgreSQL_Conseillee.ToString()) >= 0)
                         {
                             Log(LogFile, "Téléchargement de " + fileName);
                             string FullPath = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + fileName;
@@ -951,7 +961,7 @@ namespace upgrade_db
                             //Si on reviens ici sans exception on à téléchargé le fichier dans sa totalité, on le renomme pour ne plus avoir l'extension .downloading
                             System.IO.File.Move(FullPath + ".downloading", FullPath);
 
-                            return new InstallerInfos(FullPath, fileName.Replace("postgresql-", "").Substring(0, 3), true, Is64Bits);
+                            return new InstallerInfos(FullPath, _GetMajorVersion(fileName.Replace("postgresql-", "")), true, Is64Bits);
                         }
 
                         throw new ArgumentException("Impossible de télécharger la version en ligne, vous avez déjà la derniere version");
@@ -997,10 +1007,12 @@ namespace upgrade_db
             ps.StartInfo.RedirectStandardError = true;
             ps.StartInfo.RedirectStandardOutput = true;
             ps.Start();
+            ps.BeginOutputReadLine();
+            string errOutput = ps.StandardError.ReadToEnd();
             ps.WaitForExit();
 
             if (ps.ExitCode != 0)
-                throw new Exception("Erreur pendant l'installation de PostgreSQL ! Erreur retournée :"+ps.ExitCode+" "+ ps.StandardError.ReadToEnd());
+                throw new Exception("Erreur pendant l'installation de PostgreSQL ! Erreur retournée :"+ps.ExitCode+" "+ errOutput);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading.Tasks;
 using NetworkLayer.Utilitaires;
 using Npgsql;
 using RepClient;
@@ -141,6 +142,24 @@ namespace upgrade_db.Tests
 
             Assert.Equal("5433", Call("_ReadPortFromConfigFile", conf));
             Assert.Equal(new[] { "listen_addresses = '*'\t\t# what IP", "port = 5433\t\t\t\t# (change requires restart)", "#port = 5432\t\t# old" }, File.ReadAllLines(conf));
+        }
+
+        [Fact]
+        public void PortIsReadFromALineWithoutComment()
+        {
+            string conf = Path.Combine(dir, "postgresql.conf");
+            File.WriteAllLines(conf, new[] { "port = 5432" });
+            Assert.Equal("5432", Call("_ReadPortFromConfigFile", conf));
+        }
+
+        [Fact]
+        public void AnInstallerWritingMuchOutputIsWaitedFor()
+        {
+            string installer = Path.Combine(dir, "installer.sh");
+            File.WriteAllText(installer, "#!/bin/sh\nhead -c 1000000 /dev/zero | tr '\\0' x\n");
+            Process.Start("chmod", "+x \"" + installer + "\"").WaitForExit();
+            Task install = Task.Run(() => Call("_InstallPgSql", installer, "postgres", "secret", "5433"));
+            Assert.True(install.Wait(30000), "the install hangs");
         }
 
         [Fact]
