@@ -284,7 +284,7 @@ namespace MelnoBex
 
             foreach (Object o in Enum.GetValues(_TypeEnum))
             {
-                _Restrictions.Add(o, true);
+                _Restrictions[o] = true;
             }
 
             foreach (Object o in Restrictions)
@@ -307,7 +307,7 @@ namespace MelnoBex
 
             foreach (Object o in Enum.GetValues(_TypeEnum))
             {
-                _Restrictions.Add(o, true);
+                _Restrictions[o] = true;
             }
 
             foreach (Object o in Restrictions)
