@@ -57,7 +57,7 @@ namespace MelnoBex.Designers
         public override ControlDesigner InternalControlDesigner(int internalControlIndex)
         {
             if (internalControlIndex == 0)
-                return designerHost.GetDesigner((Control)_control_to_design) as ControlDesigner;
+                return designerHost.GetDesigner(_control_to_design.GetNestedControl()) as ControlDesigner;
             return null;
         }
  
