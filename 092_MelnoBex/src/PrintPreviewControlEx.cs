@@ -321,9 +321,8 @@ namespace MelnoBex
         /// </summary>
         private void CalculatePageInfo()
         {
-            // Runs on a worker thread started from OnPaint. The flag is raised only once this
-            // method runs, and it is always lowered in the finally block.
-            if (!_pageInfoCalcPending)
+            // Runs on a worker thread started from OnPaint. The flag is raised by OnPaint before
+            // the thread starts, and it is always lowered in the finally block.
             {
                 _pageInfoCalcPending = true;
                 try
@@ -472,11 +471,17 @@ namespace MelnoBex
                 MyPreviewPrintController myPreviewPrintController = new MyPreviewPrintController();
                 myPreviewPrintController.UseAntiAlias = this.UseAntiAlias;
                  _document.PrintController = myPreviewPrintController;
-                // A cancel requested before printing starts never reaches Print.
-                if (_Cancel) throw new TemplateObjet.CancelException(false);
-                  _document.Print();
-                _pageInfo = myPreviewPrintController.GetPreviewPageInfo();
-                 _document.PrintController = printController;
+                try
+                {
+                    // A cancel requested before printing starts never reaches Print.
+                    if (_Cancel) throw new TemplateObjet.CancelException(false);
+                    _document.Print();
+                    _pageInfo = myPreviewPrintController.GetPreviewPageInfo();
+                }
+                finally
+                {
+                    _document.PrintController = printController;
+                }
             }
             if (num != StartPage)
             {
@@ -669,6 +674,7 @@ namespace MelnoBex
                     if (!_pageInfoCalcPending)
                     {
                         _Cancel = false;
+                        _pageInfoCalcPending = true;
                         _animTimerLoop = 0;
                         _animTimer.Start();
                         new Thread(new ThreadStart(this.CalculatePageInfo)).Start();
@@ -804,14 +810,15 @@ namespace MelnoBex
         {
             Keys keyData = (Keys)(int)msg.WParam | ModifierKeys;
             // With Ctrl held, these key codes step the zoom by 0.1 or reset it to 1. Setting Zoom
-            // turns auto zoom off, and the setter throws for results at or below zero.
+            // turns auto zoom off; a step down to zero or below, where the setter throws, is skipped.
             if ((int)msg.WParam == 107 && System.Windows.Forms.Control.ModifierKeys == Keys.Control)
             {
                 Zoom += 0.1f;
             }
             if ((int)msg.WParam == 109 && System.Windows.Forms.Control.ModifierKeys == Keys.Control)
             {
-                Zoom -= 0.1f;
+                if (Zoom - 0.1f > 0.0)
+                    Zoom -= 0.1f;
             }
 
             if ((int)msg.WParam == 96 && System.Windows.Forms.Control.ModifierKeys == Keys.Control)

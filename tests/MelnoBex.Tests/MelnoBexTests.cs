@@ -431,6 +431,31 @@ namespace MelnoBex.Tests
                 Assert.Equal(4, Threads.Count);
             }
         }
+
+        /// <summary>
+        /// A render whose page handler fails gives the document its own controller back, so a
+        /// later print goes to the printer again.
+        /// </summary>
+        [Fact]
+        public void FailedPreviewGivesTheDocumentItsControllerBack()
+        {
+            using (Form f = new Form())
+            using (PrintDocument Document = new PrintDocument())
+            {
+                PrintController Controleur = new StandardPrintController();
+                Document.PrintController = Controleur;
+                Document.PrintPage += (s, e) => { throw new InvalidOperationException("Page"); };
+                PrintPreviewControlEx Apercu = new PrintPreviewControlEx { Dock = DockStyle.Fill, Document = Document };
+                int Fins = 0;
+                Apercu.PreviewFinished += (c, d) => Fins++;
+                f.Controls.Add(Apercu);
+                Montre(f);
+                Pump(() => Fins == 1);
+
+                Assert.Equal(1, Fins);
+                Assert.Same(Controleur, Document.PrintController);
+            }
+        }
         #endregion
     }
 }
