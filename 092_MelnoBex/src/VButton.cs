@@ -551,11 +551,12 @@ namespace MelnoBex
                 {
                     case ContentAlignment.BottomCenter:
                         // The top and bottom margins use Height - 3 rather than Height - 6. With
-                        // Height 30 and a 32 px image the text loses 27 px of height.
+                        // Height 30 and a 32 px image the text loses 27 px of height. Here the
+                        // image box is as tall as that margin and sits in it, above the bottom edge.
                         BottomMargin = Math.Min(DisplayRectangle.Height - MargeImageText, BImage.Width);
                         BRectangle = new Rectangle(DisplayRectangle.Left + (DisplayRectangle.Width - DisplayRectangle.Height)/2 + MargeImageText,
-                                                   DisplayRectangle.Top + MargeImageText, DisplayRectangle.Height - tab,
-                                                   DisplayRectangle.Height - tab);
+                                                   DisplayRectangle.Top + DisplayRectangle.Height - MargeImageText - BottomMargin, DisplayRectangle.Height - tab,
+                                                   BottomMargin);
                         break;
                     case ContentAlignment.MiddleCenter:
                         BRectangle = new Rectangle(DisplayRectangle.Left + 3 + (DisplayRectangle.Width - DisplayRectangle.Height) / 2,
