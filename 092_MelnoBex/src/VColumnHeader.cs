@@ -72,7 +72,7 @@ namespace MelnoBex
 		/// </summary>
 		private void AffecteImage() 
 		{
-			if(ListView.Handle != IntPtr.Zero)
+			if(ListView != null && ListView.Handle != IntPtr.Zero)
 			{
 				Win32.LVCOLUMN lvc = new Win32.LVCOLUMN() ;
 				lvc.mask = (int) (Win32.ColumnMask.LVCF_IMAGE | Win32.ColumnMask.LVCF_FMT) ;
