@@ -112,6 +112,7 @@ namespace MelnoBex
                 if (xType == 0) { xType = 1; }
                 int xxPosX = 0;
                 int xPosY = 0;
+                int xRowHeight = 0;
                 int xWidth;
                 for (int s = 0; s < cs.Count; s++)
                 {
@@ -127,9 +128,9 @@ namespace MelnoBex
                         {
                             cs[s].SetBounds(xxPosX, xPosY, xWidth, cs[s].Height);
                         }
-                        // The row height comes from the panel in the last column, so taller panels
-                        // earlier in the same row can overlap the next row.
-                        xPosY = xPosY + cs[s].Height;
+                        // The row height comes from the tallest panel in the row.
+                        xPosY = xPosY + Math.Max(xRowHeight, cs[s].Height);
+                        xRowHeight = 0;
                         xxPosX = 0;
 					}
 					else
@@ -140,10 +141,11 @@ namespace MelnoBex
                             cs[s].SetBounds(xxPosX, xPosY, xColMax, cs[s].Height);
                         }
                         xxPosX = xxPosX + xColMax;
+                        xRowHeight = Math.Max(xRowHeight, cs[s].Height);
                         // A last row that is not full still adds its height to the total.
                         if (s==cs.Count-1)
                         {
-                            xPosY=xPosY+cs[s].Height;
+                            xPosY=xPosY+xRowHeight;
                         }
 					}
 					#endregion

@@ -237,6 +237,24 @@ namespace MelnoBex.Tests
                 Assert.InRange(Sombres, 1, 200 * 60 / 4);
             }
         }
+
+        /// <summary>
+        /// Two columns: a row is as tall as its tallest panel, so the next row starts below it.
+        /// </summary>
+        [Fact]
+        public void FlowPanelRowIsAsTallAsItsTallestPanel()
+        {
+            VFlowPanelResize Flux = new VFlowPanelResize { Width = 200 };
+            VPanelFlow Haut = new VPanelFlow { MinWidth = 100, ListPos = 0, Height = 50 };
+            VPanelFlow Bas = new VPanelFlow { MinWidth = 100, ListPos = 1, Height = 30 };
+            VPanelFlow Suivant = new VPanelFlow { MinWidth = 100, ListPos = 2, Height = 20 };
+            Flux.Controls.AddRange(new Control[] { Haut, Bas, Suivant });
+            Flux.ReLoad();
+
+            Assert.Equal(new Point(100, 0), Bas.Location);
+            Assert.Equal(new Point(0, 50), Suivant.Location);
+            Assert.Equal(70, Flux.Height);
+        }
         #endregion
 
         #region Menus
