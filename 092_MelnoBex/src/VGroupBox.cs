@@ -93,6 +93,7 @@ namespace MelnoBex
 	
 					picGraph.Dispose();
 					pe.Graphics.DrawImage(pic,new System.Drawing.Point(0,0));
+					pic.Dispose();
 				}
 				else
 				{
