@@ -134,6 +134,7 @@ namespace MelnoBex
 				   onSelect,
 				   (MenuItem[]) items)
 		{
+			IMenu=new VMMenuItemCollection(this);
 			this.OwnerDraw=true;
 		}//new
 
