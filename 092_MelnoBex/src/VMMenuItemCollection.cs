@@ -12,8 +12,8 @@ using System.Windows.Forms.VisualStyles;
 namespace MelnoBex
 {
 	/// <summary>
-	/// Collection that owner-draws the items of a menu. Only items added through Add(VMMenuItem) or
-	/// AddRange get the draw and measure handlers.
+	/// Collection that owner-draws the items of a menu. Only items added through Add without an
+	/// index or through AddRange get the draw and measure handlers.
 	/// </summary>
 	public class VMMenuItemCollection : System.Windows.Forms.Menu.MenuItemCollection, System.Collections.IEnumerable
 	{
@@ -736,8 +736,8 @@ namespace MelnoBex
 		/// <returns></returns>
 		public virtual int Add(VMMenuItem menuItem)
 		{	
-			// Only this overload attaches the draw and measure handlers and sets OwnerDraw. It
-			// acts on the last item, the one just added.
+			// This overload, which the caption overloads use too, attaches the draw and measure
+			// handlers and sets OwnerDraw. It acts on the last item, the one just added.
 			int ret=_Menu.MenuItems.Add(menuItem);
 			_Menu.MenuItems[_Menu.MenuItems.Count-1].DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.menuItem1_DrawItem);
 			_Menu.MenuItems[_Menu.MenuItems.Count-1].MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.menuItem1_MeasureItem);
@@ -761,7 +761,9 @@ namespace MelnoBex
 		/// <returns>VMMenuItem</returns>
 		public virtual VMMenuItem Add(string caption)
 		{
-			return _Menu.MenuItems.Add(caption) as VMMenuItem;
+			VMMenuItem item = new VMMenuItem(caption);
+			Add(item);
+			return item;
 		}
 		/// <summary>
 		/// <b>Ajoute une options de menu</b>
@@ -771,7 +773,9 @@ namespace MelnoBex
 		/// <returns>VMMenuItem</returns>
 		public virtual VMMenuItem Add(string caption,System.EventHandler onClick)
 		{
-			return _Menu.MenuItems.Add(caption,onClick) as VMMenuItem;
+			VMMenuItem item = Add(caption);
+			item.Click += onClick;
+			return item;
 		}
 
 		/// <summary>
@@ -782,7 +786,10 @@ namespace MelnoBex
 		/// <returns>VMMenuItem</returns>
 		public virtual VMMenuItem Add(string caption,VMMenuItem[] Item)
 		{
-			return _Menu.MenuItems.Add(caption,Item) as VMMenuItem;
+			VMMenuItem item = Add(caption);
+			if (Item != null)
+				item.MenuItems.AddRange(Item);
+			return item;
 
 		}
 		/// <summary>
