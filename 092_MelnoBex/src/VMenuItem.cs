@@ -206,8 +206,7 @@ namespace MelnoBex
                           string text, EventHandler onClick, EventHandler onPopup, EventHandler onSelect,
                           VMenuItem[] items)
             : base(mergeType, mergeOrder, shortcut, text, onClick, onPopup, onSelect, (MenuItem[])items)
-        {
-        }
+        { IMenu = new VMenuItemCollection(this); }
         #endregion
 
         /// <summary>
