@@ -216,6 +216,8 @@ namespace MelnoBex
             }
 
             e.Graphics.DrawLine(p, point1, point2);
+            p.Dispose();
+            grad.Dispose();
             // Base painting runs after the line is drawn.
             base.OnPaint(e);
         }
