@@ -42,9 +42,10 @@ namespace MelnoBex
         {
             if (Params.DesignMode) return;
 
-            // Registration runs only on the first visibility change; later show and hide cycles do
-            // not add the splitter again.
-            if (!_FirstLoad)
+            // Registration runs only on the first visibility change on a form; later show and hide
+            // cycles do not add the splitter again. Off any form (FindForm gives null), it registers
+            // on its form the next time it is shown on one.
+            if (!_FirstLoad && this.FindForm() != null)
             {
                 _FirstLoad = true;
                 //'---------------------------------------------------
@@ -60,8 +61,6 @@ namespace MelnoBex
                     tmp = tmp.Parent;
                     this._Indice++;
                 }
-                // FindForm returns null when the splitter is not yet on a form; this line then
-                // throws.
                 _Form.FormClosed += new FormClosedEventHandler(_Form_FormClosed);
                 //'---------------------------------------------------
             }
