@@ -244,8 +244,8 @@ namespace MelnoBex
                         {
                             // The arrow strip starts one pixel before the end of the narrowed main
                             // part, so the two overlap by one pixel. With X at 0 and width 40, the
-                            // strip covers 11 to 22.
-                            ButtonRectangle.X += VToolBarNeValantPasUnClout.__TailleDropDownButton - 1;
+                            // strip covers 27 to 38.
+                            ButtonRectangle.X += Btn.Rectangle.Width - VToolBarNeValantPasUnClout.__TailleDropDownButton - 1;
                             ButtonRectangle.Width = VToolBarNeValantPasUnClout.__TailleDropDownButton;
 					
                             // The arrow works out its own state apart from the main part, and it
