@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using ObnoTor;
 
@@ -43,7 +44,7 @@ namespace Ventes
             string valeur = this._Edit.Text.Trim();
             try
             {
-                _Donnee = Convert.ToInt32(valeur);
+                _Donnee = int.Parse(valeur, NumberStyles.Integer | NumberStyles.AllowThousands);
                 return true;
             }
             catch
