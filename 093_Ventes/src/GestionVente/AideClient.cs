@@ -97,6 +97,8 @@ namespace Ventes.GestionVente
 
         if(_Comptes!=null) Page.Body.AddRange(this._HTMLReglement.Generation(_Comptes,_InfoVente));
 
+        if(_Bons!=null) Page.Body.AddRange(this._HTMLBons.Generation(_Bons,_InfoVente));
+
         this._HTMLClient.AddCSS(Page.CSS);
         this._HTMLCarte.AddCSS(Page.CSS);
         this._HTMLReglement.AddCSS(Page.CSS);
