@@ -331,6 +331,7 @@ namespace Ventes.GestionVente
                     if (Liste != null)
                     {
                         _Apres.Remove(Liste.No_Article);
+                        Liste = null;
                     }
                 }
                 if (Liste != null)
@@ -452,6 +453,7 @@ namespace Ventes.GestionVente
                 if (Liste != null)
                 {
                     _Apres.Remove(Liste.Montant.ToString());
+                    Liste = null;
                 }
             }
             if (Liste != null)
