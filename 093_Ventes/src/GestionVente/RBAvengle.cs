@@ -121,7 +121,7 @@ namespace Ventes.GestionVente
 
         protected override string GetSQLTableName()
         {
-            return "remisaveugle";
+            return "remiseaveugle";
         }
 
         protected override string GetTitleOnCreate()
