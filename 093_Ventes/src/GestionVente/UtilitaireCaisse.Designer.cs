@@ -1149,6 +1149,10 @@ namespace Ventes.GestionVente
 
 		private void vAdresse_Click(object sender, EventArgs e)
 		{
+            if (_LigVte == null)
+            {
+                return;
+            }
             Clients.AdresseMembre m_AdrMbre = new Clients.AdresseMembre();
             m_AdrMbre.No_Membre = _LigVte.Carte.Membre.No_Membre;
             m_AdrMbre.OnSelect += new Templates.ManagingParent.SelectEventHandler(AdresseMembre_OnSelect);
