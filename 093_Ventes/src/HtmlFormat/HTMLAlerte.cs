@@ -205,7 +205,7 @@ namespace Ventes.HtmlFormat
                         html.AddBody("<a href=\"#fidelisation\" id=\"" + eAlerte.FidelisationActive.ToString().ToLower() + "\">");
                         if (Erreur)
                             html.AddBody("<blink>" + LoadPack.Translate("Erreur sur la fidélisation") + "</blink>");
-                        else if (FPoint >= MinMontant)
+                        else
                             html.AddBody("<blink>" + LoadPack.Translate("Le client peut choisir un cadeaux") + "</blink>");
                         html.AddBody("</a>");
                     }
