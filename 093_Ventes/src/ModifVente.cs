@@ -643,12 +643,12 @@ namespace Ventes
                 return;
             }
             string to_modify = (string)readEntvte.ContextData;
-            // The takings of the previous session come from three queries joined with UNION. The
-            // reader handler then adds rows that share a currency into one total per currency.
+            // The takings of the previous session come from three queries joined with UNION ALL.
+            // The reader handler then adds rows that share a currency into one total per currency.
             string sqlDepots = String.Format("SELECT SUM(mr.rg), m.no_monnaies FROM modreg AS mr LEFT JOIN reglement AS r ON(r.no_reglement = mr.no_reglement) LEFT JOIN ligvte AS l ON(mr.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON(l.no_entvte = e.no_entvte) LEFT JOIN magasin AS m ON(e.no_magasin = m.no_magasin) WHERE e.no_entvte = '{0}' AND r.flag & {2} = '{1}' GROUP BY m.no_monnaies", _EchappeSQL(dernier_noentvte), 2097152, 133693440);
             string sqlBankRemise = String.Format("SELECT SUM(mr.valeurdevise), COALESCE(m.no_double_monnaie,0) FROM modreg AS mr LEFT JOIN reglement AS r ON(r.no_reglement = mr.no_reglement) LEFT JOIN ligvte AS l ON(mr.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON(l.no_entvte = e.no_entvte) LEFT JOIN magasin AS m ON(e.no_magasin = m.no_magasin) WHERE e.no_entvte = '{0}' AND r.flag & {1} <> 0 AND (r.flag & {4} = '{2}' OR r.flag & {4} = '{3}') GROUP BY COALESCE(m.no_double_monnaie,0)", _EchappeSQL(dernier_noentvte), 256, 3145728, 2621440, 133693440);
             string sqlReglement = String.Format("SELECT SUM(mr.valeurdevise), r.no_monnaies FROM modreg AS mr LEFT JOIN reglement AS r ON(r.no_reglement = mr.no_reglement) LEFT JOIN ligvte AS l ON(mr.no_ligvte = l.no_ligvte) WHERE l.no_entvte = '{0}' AND r.no_monnaies IS NOT NULL GROUP BY r.no_monnaies", _EchappeSQL(dernier_noentvte));
-            LienSGBDM.SQLReader readReglement = new LienSGBDM.SQLReader(String.Format("{0} UNION {1} UNION {2}", sqlDepots, sqlBankRemise, sqlReglement));
+            LienSGBDM.SQLReader readReglement = new LienSGBDM.SQLReader(String.Format("{0} UNION ALL {1} UNION ALL {2}", sqlDepots, sqlBankRemise, sqlReglement));
             readReglement.DatasTraitment += new LienSGBDM.SQLReader.DataTraitmentEventHandler(readReglement_DatasTraitment);
             readReglement.Execute(Source);
             Dictionary<string, decimal> Reglement = (Dictionary<string, decimal>)readReglement.ContextReturnData;
