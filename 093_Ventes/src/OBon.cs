@@ -110,9 +110,9 @@ namespace Ventes
 
                     OBon OBon = new OBon();
 
-                    // GetString throws on a NULL code, which the LEFT JOIN allows when no matching
-                    // code row exists.
-                    OBon.Code = SqlDataResult.DataReader.GetString(0).Trim();
+                    // A NULL code, which the LEFT JOIN allows when no matching code row exists,
+                    // is read as an empty string.
+                    OBon.Code = SqlDataResult.DataReader.IsDBNull(0) ? string.Empty : SqlDataResult.DataReader.GetString(0).Trim();
                     OBon.Montant = SqlDataResult.DataReader.GetDecimal(1);
                     OBon.TypeBon = (RepCommon.TType_Bon)SqlDataResult.DataReader.GetInt32(2);
                     // A NULL expiry leaves the field at DateTime.MaxValue, meaning no expiry.
