@@ -175,7 +175,7 @@ namespace Ventes
 												continue;
 											}
 										}
-										else if (listeSFam != null && listeSFam.IndexOf(detvte.No_Sous_Famille) < 0)
+										else if (listeSFam != null && listeSFam.IndexOf(detvte.No_Sous_Famille.TrimStart(new char[] { '0' }).Trim()) < 0)
 										{
 											continue;
 										}
