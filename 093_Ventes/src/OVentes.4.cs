@@ -650,11 +650,12 @@ namespace Ventes
                                                                                                     };
                                                                         _Compte(Reader2);
                                                                     };
-                                            // Reader.ContextReturnData is never copied to
-                                            // Source.ContextReturnData here, unlike in
+                                            // Reader.ContextReturnData is copied to
+                                            // Source.ContextReturnData here, as in
                                             // ChangeClient, so Traitment_TraitmentCompleteClient
-                                            // reads whatever the Traitment already holds.
+                                            // reads the reader's result.
                                             Reader.Execute(Source);
+                                            Source.ContextReturnData = Reader.ContextReturnData;
 
                                         };
             _Traitment.TraitmentComplete += Traitment_TraitmentCompleteClient;
