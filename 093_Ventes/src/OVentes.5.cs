@@ -331,6 +331,10 @@ namespace Ventes
                                 // the reader put in the list; without this a code typed with
                                 // padding would be seen as absent and marked Incompris.
                                 string cod = (DetVte.Code.TrimStart(new char[] { '0' }).Trim());
+                                // Lines gathered for the code reader are left Inconnu by the
+                                // sub-family pass, so the code pass still judges them.
+                                if (Listecode == null && ListeSA == null &&
+                                    DetVte.No_Critmod != "" && DetVte.No_Critmod != "%nil%") continue;
                                 // A null list means no code check ran, so every code passes; only
                                 // a non-null list that lacks the code refuses the line.
                                 if (Listecode != null &&
