@@ -735,6 +735,7 @@ namespace Ventes
 					// Unless DebitUnique is set, the next sequence is one past the highest stored
 					// one; with DebitUnique the highest sequence is reused.
 					if (this.InfoVente.OptionsVente.DebitUnique == false) this._MaxNDebit = (this._MaxNDebit >> Base.NbrBitFact) + 1;
+					else this._MaxNDebit = this._MaxNDebit >> Base.NbrBitFact;
 					// The sequence is shifted back up and this till's poste goes into the low
 					// bits, giving the full receipt number checked in ControlNDebit_PressTabKey.
 					this._MaxNDebit = (this._MaxNDebit << Base.NbrBitFact) | (long)this.InfoVente.Caisse;
@@ -743,8 +744,12 @@ namespace Ventes
 						SQLDirectReader SqlReader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
 						SqlReader.RawTraitement += delegate(SQLDirectReader Reader1)
 						{
-                            this.InfoVente.OutilVendeur = (TOutilVendeur)TBases.CreateOnCode(this.InfoVente.Vendeur.Code_Vendeur, LibEnumCom.TypeBase.OutilVendeurs);
-                            if (this.InfoVente.OutilVendeur == null) return;
+                            this.InfoVente.OutilVendeur = this.InfoVente.Vendeur == null ? null : (TOutilVendeur)TBases.CreateOnCode(this.InfoVente.Vendeur.Code_Vendeur, LibEnumCom.TypeBase.OutilVendeurs);
+                            if (this.InfoVente.OutilVendeur == null)
+                            {
+                                this.InfoVente.Magasin = (TMagasin)TBases.CreateOnCode(this.InfoVente.OptionsVente.Code_Magasin, LibEnumCom.TypeBase.Magasins);
+                                return;
+                            }
                             this._FenetreVente.OutilVendeur = this.InfoVente.OutilVendeur;
                             this.InfoVente.OutilVendeur.NomCompletDuVendeur = this.InfoVente.Vendeur.Nom + " " + this.InfoVente.OutilVendeur.Prenom;
                             this._FenetreVente.SetOutilVendeur(this.InfoVente.OutilVendeur);
