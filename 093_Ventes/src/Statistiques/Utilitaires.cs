@@ -335,9 +335,9 @@ namespace Ventes.Statistiques
       FilterComponent filter = FilterComponent.CreateForEntvte(LienSGBDM.SGBDM.ListeConnexions, Parametre.CurrentUser.Params, avDateDeb.Date, avDateFin.Date, vAllCaisse.Checked,
                                                                        vCaisseDeb.ValueInt, vCaisseFin.ValueInt, avMagasin.GetListMags());
 
-      // Only article lines with a negative quantity are read. DISTINCT collapses identical label,
-      // article and quantity rows, so two such lines give one row.
-      string sql = "SELECT DISTINCT m.no_etiquette, d.no_article, d.qt_vte " +
+      // Only article lines with a negative quantity are read; each such line gives its own row,
+      // even when label, article and quantity are identical.
+      string sql = "SELECT m.no_etiquette, d.no_article, d.qt_vte " +
                       @"FROM detvte AS d " +
                         @"LEFT JOIN ligvte AS l ON (l.no_ligvte = d.no_ligvte) " +
                         @"LEFT JOIN entvte AS e ON (e.no_entvte = l.no_entvte) " +
@@ -604,6 +604,7 @@ namespace Ventes.Statistiques
         case ListAction.EditModele:
           if (blockEditionModele1.Check())
           {
+            isOk = false;
           }
           break;
       }
