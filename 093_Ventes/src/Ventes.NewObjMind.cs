@@ -71,7 +71,7 @@ namespace Ventes
                                 // The line's own quantity is added back, so the stock counted is
                                 // what remains plus what this line already holds. With 0 left and
                                 // 2 on the line, Stock is 2 and no authorization is asked.
-                                Stock = _DicStock[detVte.Article.No_Interne] + detVte.QT_Vte;
+                                Stock = detVte.Article.Stock - _DicStock[detVte.Article.No_Interne] + detVte.QT_Vte;
                             }
                                 // Authorization is needed only when stock is at or below zero and
                                 // the new quantity is positive; returns and zero quantities pass
@@ -202,12 +202,12 @@ namespace Ventes
                               }
                               // When the line's discount is above the allowed percentage, the
                               // total is recomputed from that percentage. With PV 10, quantity 3
-                              // and a limit of 30, it gives Round(900) / 100 = 9.
+                              // and a limit of 30, it gives Round(2100) / 100 = 21.
                               if (ParamVente.OptionVente.BP100Solde && (detVte.P100Solde*100)
                                   > (decimal)ParamVente.OptionVente.P100Solde)
                               {
                                   detVte.PVT =
-                                     Math.Round(detVte.PV * detVte.QT_Vte * (decimal)ParamVente.OptionVente.P100Solde) / 100;
+                                     Math.Round(detVte.PV * detVte.QT_Vte * (100 - (decimal)ParamVente.OptionVente.P100Solde)) / 100;
                               }
                           }
                         else if (colonne == _FenetreVente.Statut)

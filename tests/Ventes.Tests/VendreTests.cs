@@ -300,6 +300,40 @@ namespace Ventes.Tests
 			Assert.Contains(Z, l => l.StartsWith("Total remises caisses") && l.EndsWith(string.Format("{0:f}", 13.5m)));
 		}
 
+		/// <summary>Ventes|Vendre opened on today's day: the till's engine, once it sells.</summary>
+		OVentes EnVente(out StandardVentes V)
+		{
+			FermerLesMessages();
+			_P.Ouvrir<AutoVente>();
+			V = Poste.Fenetre<StandardVentes>();
+			OVentes O = Poste.Champ<OVentes>(V, "_OVentes");
+			Assert.True(Poste.Attendre(() => Convert.ToString(Poste.Champ<object>(O, "_PhaseDeVente")) == "Vente"), "pas en vente " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			return O;
+		}
+
+		/// <summary>
+		/// With the markdown limit on (30 %), a line total typed below it (10.00 for M5 at 30.00)
+		/// is brought back to the largest markdown allowed: the line costs 21.00.
+		/// </summary>
+		[Fact]
+		public void UnTotalDeLigneSaisiGardeLaRemiseMaximum()
+		{
+			_P.Sql("UPDATE profil SET no_magasin = 2");
+			_P.Connecter(Poste.Droits(Enum.GetValues(typeof(CSTRights)).Cast<CSTRights>().ToArray()));
+			_P.Sql("INSERT INTO entvte (no_entvte, no_magasin, caisse, date_vte) VALUES (1, " + LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin + ", " + LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse + ", '" + Jour + "')");
+			Parametre.CurrentUser.Params["iParamsP100Solde"] = true;
+			Parametre.CurrentUser.Params["ParamsP100Solde"] = 30;
+			PlugIns.PluginManager.DefaultManager.ApplyOptions(Parametre.CurrentUser.Params);
+			StandardVentes V;
+			OVentes O = EnVente(out V);
+			Scanner(V, O, "3000000000052");
+			GestionBase.ClassWrite.TLigVte Debit = null;
+			Assert.True(Poste.Attendre(() => (Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours")) != null && Debit.DetVtes.Count == 1), "article non ajouté " + string.Join(" // ", _Messages) + " journal " + Poste.Journal);
+			V.ListDetvte.ControlSaisies[V.PVT.TypeSaisie].Donnee = 10m;
+			Poste.Gestionnaire(O, "ListDetvte_ValideEdit", V.ListDetvte, new Listes.EventArgsEdit(Listes.EventArgsEdit.SensValidation.Suivant, V.ListDetvte.Columns.IndexOf(V.PVT), 0, null, V.PVT));
+			Assert.Equal(21m, ((GestionBase.ClassWrite.TDetVte)Debit.DetVtes[0]).PVT);
+		}
+
 		/// <summary>
 		/// With no default cashier in the settings (the default), the till asks for the cashier:
 		/// the code typed in its box finds the seller (not a payment mode), the sale's total shows
