@@ -24,7 +24,7 @@ namespace VReport.AutoFormat
 			// The second selected column is an empty string so the column layout matches the other
 			// lookups, which all return a number, a code and a label.
 			return
-				"{PModele, SELECT c.no_critmod, '', " + ProcedureFormatage.ChampModele("m", "c", "n1", "n2", "n3", "n4") + " FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau1 = c.no_niveau2) LEFT JOIN niveau3 AS n3 ON (n3.no_niveau1 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau1 = c.no_niveau4)}";
+				"{PModele, SELECT c.no_critmod, '', " + ProcedureFormatage.ChampModele("m", "c", "n1", "n2", "n3", "n4") + " FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2) LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4)}";
 		}
 	}
 }
