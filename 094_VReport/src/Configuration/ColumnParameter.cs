@@ -210,7 +210,7 @@ namespace VReport.Configuration
 					return new PrintableString("");
 				// Deviation views add a "+" in front of positive values, so 0.125 is shown as
 				// "+12.50 %" and -0.125 as "-12.50 %".
-				if(resolvedDataAreDiff && ((decimal)Data)>0)
+				if(resolvedDataAreDiff && Data is decimal && ((decimal)Data)>0)
 					return new PrintableString(((resolvedDataAreDiff ) ? "+" : "") + String.Format(RenderCulture,"{0:p2}",Data));
       			return new PrintableString(String.Format(RenderCulture,"{0:p2}",Data));
 			}
