@@ -684,12 +684,14 @@ namespace VReport.Configuration
         #endregion
 
         /// <summary>
-        /// This is a shallow copy. The clone shares the label dictionary, the photo cache and the
-        /// GetLibelle subscribers with the original.
+        /// This is a shallow copy. The clone shares the label dictionary and the GetLibelle
+        /// subscribers with the original, but not the photo cache.
         /// </summary>
         public object Clone()
         {
-            return MemberwiseClone();
+            ElementParameter c = (ElementParameter)MemberwiseClone();
+            c._TmpPhotoData = null;
+            return c;
         }
 
         /// <summary>
@@ -710,7 +712,7 @@ namespace VReport.Configuration
 
         public object Clone(Hashtable Analyse)
         {
-            return MemberwiseClone();
+            return Clone();
         }
 
         public int CompareTo(Hashtable Analyse, object obj)
@@ -1022,8 +1024,8 @@ namespace VReport.Configuration
             TransformProc = null;
 
             // This reads the field LibRequest, not the ref parameter of the same name. Line breaks
-            // are removed before the prefix test.
-            string request = this.LibRequest.Trim().Replace("\n", "").Replace("\r", "");
+            // are replaced by spaces before the prefix test.
+            string request = this.LibRequest.Trim().Replace("\n", " ").Replace("\r", " ");
             string upper = request.ToUpper();
 
 
