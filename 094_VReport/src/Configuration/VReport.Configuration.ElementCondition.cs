@@ -149,13 +149,22 @@ namespace VReport.Configuration
 							Operande = Convert.ToBoolean(Operande);
 						else
 						{
-
+							decimal Nombre;
+							if ((Data is int || Data is long || Data is short || Data is byte || Data is uint || Data is ulong || Data is ushort || Data is sbyte)
+								&& decimal.TryParse(Operande.ToString(), out Nombre))
+							{
+								// An integer against a numeric value is compared as two decimals.
+								Data = Convert.ToDecimal(Data);
+								Operande = Nombre;
+							}
+							else
+							{
 							//Conversion de types inappropriée ou inutile:
 							Data = Data.ToString();
 							// When types are mixed and nothing else applies, both sides are
-							// compared as strings. For example, 10 against 9 then compares as "10"
-							// against "9", which is lower.
+							// compared as strings.
 							Operande = Operande.ToString();
+							}
 						}
 					}
 					else
