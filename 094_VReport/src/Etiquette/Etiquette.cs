@@ -157,27 +157,31 @@ namespace VReport.Etiquette
         public int QuantityPerPage(XRect PageBounds)
         {
             int result = 0;
-            double W = 0;
-            double H = 0;
+            double W = PageBounds.X;
+            double H = PageBounds.Y;
             // The outer label size in points is the label size plus its margins, each given in
             // millimetres. For example, a 50 mm label with 0 margins is about 141.7 pt wide.
             XSize EtSize = new XSize(XUnit.FromMillimeter(EtiquetteMargins.Left).Point + XUnit.FromMillimeter(EtiquetteMargins.Right).Point + XUnit.FromMillimeter(EtiquetteSize.Width).Point, XUnit.FromMillimeter(EtiquetteMargins.Top).Point + XUnit.FromMillimeter(EtiquetteMargins.Bottom).Point + XUnit.FromMillimeter(EtiquetteSize.Height).Point);
-            if (W + EtSize.Width > PageBounds.X + PageBounds.Width + MargeErreurInPoint)
+            while (H + EtSize.Height <= PageBounds.Bottom)
             {
-                if (W == PageBounds.X)
+                if (W + EtSize.Width > PageBounds.X + PageBounds.Width + MargeErreurInPoint)
                 {
-                    // Thrown when even the first label at the left edge does not fit the page
-                    // width.
-                    throw new Exception(LoadResources.LoadPack.Translate("L'étiquette ne tient pas dans le format de papier sélectionné. Merci de sélectionner un autre format."));
+                    if (W == PageBounds.X)
+                    {
+                        // Thrown when even the first label at the left edge does not fit the page
+                        // width.
+                        throw new Exception(LoadResources.LoadPack.Translate("L'étiquette ne tient pas dans le format de papier sélectionné. Merci de sélectionner un autre format."));
+                    }
+                    W = PageBounds.X;
+                    H += EtSize.Height;
+                    if (H + EtSize.Height > PageBounds.Bottom)
+                    {
+                        return result;
+                    }
                 }
-                W = PageBounds.X;
-                H += EtSize.Height;
-                if (H + EtSize.Height > PageBounds.Bottom)
-                {
-                    return result;
-                }
+                W += EtSize.Width;
+                result++;
             }
-            W += EtSize.Width;
             return result;
         }
 
