@@ -235,6 +235,7 @@ namespace VReport.Etiquette
 
 					if (Col.LibFormat == ReportLibFormat.Shortest && Col.MoneyCulture != null)
 					{
+						int slot = nFld++;
 						try
 						{
 							decimal val = Convert.ToDecimal(DataLine.ColumnsDatas[Col.DataStockIndex]);
@@ -246,11 +247,11 @@ namespace VReport.Etiquette
 
 							try
 							{
-								if (val == (int)val)
+								if (val == decimal.Truncate(val))
 								{
 									Col.MoneyCulture.NumberFormat.CurrencyDecimalDigits = 0;
 								}
-								Values[nFld++] = Col.Format(DataLine.ColumnsDatas[Col.DataStockIndex]);
+								Values[slot] = Col.Format(DataLine.ColumnsDatas[Col.DataStockIndex]);
 							}
 							finally
 							{
@@ -258,7 +259,14 @@ namespace VReport.Etiquette
 							}
 						}
 						catch
-						{ }
+						{
+							try
+							{
+								Values[slot] = Col.Format(DataLine.ColumnsDatas[Col.DataStockIndex]);
+							}
+							catch
+							{ }
+						}
 					}
 					else
 					{
