@@ -29,6 +29,16 @@ namespace VReport.Tests
         }
 
         [Fact]
+        public void CsvToAStreamDoublesQuotesInText()
+        {
+            VentesParMagasin R = ReportTests.Report();
+            R.Rows = new object[][] { new object[] { "Lyon \"Part-Dieu\"", 120.5m, 3 } };
+            MemoryStream Stream = new MemoryStream();
+            ReportTests.Build(R, new CSVFormater(Stream));
+            Assert.Contains("\n\"Lyon \"\"Part-Dieu\"\"\",120.5,3", System.Text.Encoding.UTF8.GetString(Stream.ToArray()));
+        }
+
+        [Fact]
         public void SummingTextRaisesMergeError()
         {
             VentesParMagasin R = ReportTests.Report();

@@ -96,7 +96,7 @@ namespace VReport.Formaters
               {
                 stringBuilder.Append(this._Sep);
                 stringBuilder.Append("\"");
-                stringBuilder.Append(columnParameter.DetailsElement.Format(key).Text.Replace('\n', ' ').Replace('\r', ' '));
+                stringBuilder.Append(columnParameter.DetailsElement.Format(key).Text.Replace('\n', ' ').Replace('\r', ' ').Replace("\"", "\"\""));
                 stringBuilder.Append("\"");
               }
             }
@@ -148,7 +148,7 @@ namespace VReport.Formaters
         case ElementFieldType.Heure:
         default:
           str += "\"";
-          str += Formated.Replace('\n', ' ').Replace('\r', ' ');
+          str += Formated.Replace('\n', ' ').Replace('\r', ' ').Replace("\"", "\"\"");
           str += "\"";
           break;
       }
@@ -244,6 +244,8 @@ namespace VReport.Formaters
       {
         if (this._FileStream != null && this._MustCloseStream)
           this._FileStream.Close();
+        else if (this._FileStream != null)
+          this._FileStream.Flush();
       }
     }
   }
