@@ -60,8 +60,9 @@ namespace VReport.Formaters.PrintableUtils.C
             if (!ColumnBase.HaveTotalColumn && PColumn.ExDataInfosSortedKeys.Count > 1 && PColumn.ProvideTotal)
             {
                 CSingleColumn c = new CSingleColumn(ColumnBase.Schema, LoadResources.LoadPack.Translate(ColumnBase.Schema.Set.RenderCulture, "Total"), "");
-                foreach (CCell ce in ColumnBase.Columns[0].Cells)
+                for (int k = 0; k < ColumnBase.Columns[0].Cells.Count - 1; k++)
                 {
+                    CCell ce = ColumnBase.Columns[0].Cells[k];
                     c.Cells.Add(new CCell(c, ce.CellStyle, null, ce.ReportColumn, null));
                 }
                 ColumnBase.Columns.Insert(1, c);
