@@ -189,8 +189,8 @@ namespace VReport.Formaters.PrintableUtils.P
                 }
                 else
                 {
-                    // Unlike GetValue, this guard does not test for a negative DataIndex.
-                    if (Data.ColumnsDatas.Count > DetailInfo.DataIndex)
+                    // Like GetValue, this guard also tests for a negative DataIndex.
+                    if (Data.ColumnsDatas.Count > DetailInfo.DataIndex && DetailInfo.DataIndex >= 0)
                         name = ReportColumn.Format(Data.ColumnsDatas[DetailInfo.DataIndex]).Text;
                     else
                         name = "";
@@ -251,7 +251,7 @@ namespace VReport.Formaters.PrintableUtils.P
                     }
                     else
                     {
-                        if (Data.ColumnsDatas.Count > DetailInfo.DataIndex)
+                        if (Data.ColumnsDatas.Count > DetailInfo.DataIndex && DetailInfo.DataIndex >= 0)
                             img = ReportColumn.FormatImage(Data.ColumnsDatas[DetailInfo.DataIndex]);
                     }
                 }
