@@ -115,6 +115,28 @@ namespace VReport.Tests
             Assert.Contains("/XObject", Doc.Pages[0].Resources.ToString());
         }
 
+        class CompteLignes : PrintableFormater
+        {
+            public int Lignes;
+            protected override double RenderLine(double Position, DataSetLine Data, bool Evaluate)
+            {
+                if (!Evaluate && Data.Level == 1) Lignes++;
+                return base.RenderLine(Position, Data, Evaluate);
+            }
+        }
+
+        [Fact]
+        public void LimitedLevelShowsItsLimitAcrossPages()
+        {
+            // 150 stores, the first 120 shown: more than one page holds.
+            VentesParMagasin R = Report();
+            R.Rows = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(1000, 150), i => new object[] { "M" + i, 1m, 1 }));
+            R.LevelsDesc[0].LimitResults = 120;
+            CompteLignes F = (CompteLignes)Build(R, new CompteLignes());
+            new global::VReport.Renderer.PDF(F).Render(Path.Combine(Path.GetTempPath(), "vreport-limite.pdf"));
+            Assert.Equal(120, F.Lignes);
+        }
+
         /// <summary>A formater whose text boxes are measured on a PDF page.</summary>
         class BlocTexte : PrintableFormater
         {

@@ -756,7 +756,7 @@ namespace VReport.Formaters
                     this._IndexNextFilter++;
                 }
             }
-            else
+            else if (this._WhatIamDoing == WhatIamDoingType.RenderFilters)
             {
                 this._WhatIamDoing = WhatIamDoingType.RenderComparativeFilters;
             }
@@ -810,7 +810,7 @@ namespace VReport.Formaters
                     this._IndexNextComparativeFilter++;
                 }
             }
-            else
+            else if (this._WhatIamDoing == WhatIamDoingType.RenderComparativeFilters)
             {
                 this._WhatIamDoing = WhatIamDoingType.RenderSortsLegend;
             }
@@ -864,7 +864,7 @@ namespace VReport.Formaters
                     this._IndexNextSortsLegend++;
                 }
             }
-            else
+            else if (this._WhatIamDoing == WhatIamDoingType.RenderSortsLegend)
             {
                 this._WhatIamDoing = WhatIamDoingType.RenderLegend;
             }
@@ -917,7 +917,7 @@ namespace VReport.Formaters
                     this._IndexNextLegend++;
                 }
             }
-            else
+            else if (this._WhatIamDoing == WhatIamDoingType.RenderLegend)
             {
                 this._WhatIamDoing = WhatIamDoingType.RenderGraphiques;
             }
@@ -973,7 +973,7 @@ namespace VReport.Formaters
                         this._IndexNextGraphique++;
                     }
             }
-            else
+            else if (this._WhatIamDoing != WhatIamDoingType.RenderEdition)
             {
                 // This branch runs only while the charts are still unfinished and the page is
                 // full; _WhatIamDoing stays unchanged, so the charts resume on the next page.
@@ -1109,16 +1109,6 @@ namespace VReport.Formaters
                             NoLineInLastBlock = 0;
                         }
 
-                        // incrémente les indices
-                        if (DataLine.DetailLevel > 0)
-                        {
-                            this._NbElementsInDetails[DataLine.DetailLevel - 1]++;
-                        }
-                        else if (DataLine.Level > 0)
-                        {
-                            this._NbElementsInLevels[ConcernLevel]++;
-                        }
-
                         if (HaveTotalToProvide)
                         {
                             RenderingHeight = RenderLine(Position, DataLine, true);
@@ -1199,6 +1189,16 @@ namespace VReport.Formaters
                             {
                                 break;
                             }
+                        }
+
+                        // incrémente les indices
+                        if (DataLine.DetailLevel > 0)
+                        {
+                            this._NbElementsInDetails[DataLine.DetailLevel - 1]++;
+                        }
+                        else if (DataLine.Level > 0)
+                        {
+                            this._NbElementsInLevels[ConcernLevel]++;
                         }
 
                         this._LastIndexLevel = DataLine.Level;
