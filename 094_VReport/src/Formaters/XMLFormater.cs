@@ -67,6 +67,9 @@ namespace VReport.Formaters {
 					title += "_";
 				}
 			}
+			if (title.Length == 0 || char.IsDigit(title[0])) {
+				title = "_" + title;
+			}
 
 			_Cache.Add(fullTitle,title);
 			return title;
@@ -158,9 +161,11 @@ namespace VReport.Formaters {
 				do {
 				} while (!this.RenderPage(false));
 				int i;
-				// Closes one open element per level before the root is closed.
+				// Closes one open element per opened level before the root is closed.
 				for (i = 0; i < this._nbLevels; i++) {
-					_Writer.WriteEndElement();
+					if (_LastLevels[i] != null) {
+						_Writer.WriteEndElement();
+					}
 				}
 				_Writer.WriteEndDocument();
 			} finally {
