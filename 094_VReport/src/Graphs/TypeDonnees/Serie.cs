@@ -104,6 +104,7 @@ namespace VReport.Graphs.TypeDonnees
         public void SetTotal(decimal Total)
         {
             _Total = Total;
+            _ForceTotal = true;
         }
 
         public void Add(string Legende, decimal Valeur)
