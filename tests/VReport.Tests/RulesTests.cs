@@ -60,6 +60,17 @@ namespace VReport.Tests
         }
 
         [Fact]
+        public void CumulOfDetailLinesRunsOverTheSameDetailKey()
+        {
+            VentesParMagasin R = ReportTests.Report();
+            R.DetailsDesc.Add(new DetailParameter { UID = "VEN", Type = ElementFieldType.Quantity });
+            R.ColumnsDesc[0].Presentation = ReportRelativeOp.Cumul;
+            // Seller 1 sells in Lyon, then in Paris: his Paris line carries his running total.
+            R.Rows = new object[][] { new object[] { "Lyon", 1, 10m, 1 }, new object[] { "Paris", 1, 20m, 1 }, new object[] { "Paris", 2, 5m, 1 } };
+            Assert.Equal(new string[] { "\"Lyon\",1,10,1", "\"Paris\",1,30,1", "\"Paris\",2,5,1" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Skip(Csv(R), 1)));
+        }
+
+        [Fact]
         public void BlackAndWhiteDrawsBlackOnNoBackground()
         {
             VentesParMagasin R = ReportTests.Report();

@@ -42,8 +42,8 @@ namespace VReport.ReportDatas
             { 
                 for (int det = _Set._DetailsDef.Length; det >= 0; det--) 
                 { 
-                    // Here det is above 0, but the test inside also requires det == 0, so
-                    // OnDataSetCalculPass is never reached on this path.
+                    // Here det is above 0, and lines are matched on level, detail level and
+                    // detail key.
                     if (det > 0)
                     {
                         foreach (DataSetLine line in _Set._TotalLevel.Details)
@@ -60,7 +60,7 @@ namespace VReport.ReportDatas
                                 {
                                     CalculTraitment.CancelCheck();
                                     object datas = thisLine.ColumnsDatas[dataStockIndex];
-                                    if (thisLine.Level == niv && thisLine.DetailLevel == det && thisLine.Key == refKey && det == 0)
+                                    if (thisLine.Level == niv && thisLine.DetailLevel == det && Equals(thisLine.Key, refKey))
                                         OnDataSetCalculPass(thisLine, dataStockIndex, UserData, noPass);
 
                                 }
