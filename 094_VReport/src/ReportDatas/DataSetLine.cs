@@ -265,7 +265,8 @@ namespace VReport.ReportDatas
 				PositionTotal = Set._LevelsDef[Level - 1].PositionTotal;
 			}
 			// Zero is compared directly, so the enum value 0 prints the total above like Haut.
-			if (PositionTotal == 0 || PositionTotal == PositionTotal.LesDeux)
+			if (PositionTotal == 0 || PositionTotal == PositionTotal.LesDeux
+				|| (Level == Set._LevelsDef.Length && PositionTotal == PositionTotal.Bas))
 				PublishingList.Add(this);
 
 			if (Details != null)
@@ -289,8 +290,8 @@ namespace VReport.ReportDatas
 					Line.Linearize(PublishingList);
 			}
 
-			// Deepest level nodes are never appended after their children, so Bas has no effect on
-			// them.
+			// Deepest level nodes are never appended after their children; with Bas they are added
+			// before them.
 			if (Level != Set._LevelsDef.Length
 				&& ( PositionTotal == PositionTotal.Bas
 				|| PositionTotal == PositionTotal.LesDeux))
@@ -512,7 +513,7 @@ namespace VReport.ReportDatas
 										MyParms[j] = ColumnsDatas[cIndex + j];
 										if (MyParms[j] != null)
 											DataFoundInDetails = true;
-										else
+										else if (! MyColumn.FormulaHandleNull)
 											MyParms[j] = _GetTransformedNullObject(MyColumn.Type);
 									}
 									if (DataFoundInDetails)
@@ -649,7 +650,7 @@ namespace VReport.ReportDatas
 		{
 			DataSetLine set = obj as DataSetLine;
 			// The argument's key is compared to this key, which reverses the natural order.
-			return set.Key.ToString().CompareTo(this.Key);
+			return set.Key.ToString().CompareTo(this.Key.ToString());
 		}
 
 		public object Clone(Hashtable Analyse)
