@@ -410,6 +410,8 @@ namespace mellaNia.TacheCron
 				// match.
 				file.PhotoBytes = imagefinal.GetBuffer();
 				file.Md5 = Md5Hash.HexaHash(file.PhotoBytes);
+				imageReduite.Dispose();
+				image.Dispose();
 			}
 
 			// Sorting is by name length first, then ordinal text, so "a2.jpg" comes before
