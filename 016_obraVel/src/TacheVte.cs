@@ -292,11 +292,12 @@ namespace obraVel
                                         if (SqlDataResult.DataReader.Read())
                                         {
                                             no_entvte = SqlDataResult.DataReader.GetString(0);
-                                            // A closed day is only reported. Processing still
-                                            // carries on with the existing header id.
+                                            // A closed day is reported and its till is left
+                                            // without a header id, so its sales are skipped.
                                             if (SqlDataResult.DataReader.GetBoolean(1))
                                             {
                                                 MessageErr(LoadPack.StringFormat("Journée de vente du {0:d} du magasin [MAG({1})] de la caisse {2} est clôturée ", entvte.Date_Vte, entvte.Code_Magasin, caisse.Caisse));
+                                                return;
                                             }
                                         }
                                         SqlDataResult.DataReader.Close(); // closed before the insert below (one command at a time on the connection)
@@ -312,6 +313,8 @@ namespace obraVel
                                         caisse.No_EntVte = no_entvte;
                                     };
                                 lectureEntVte.Execute(CronTraitment);
+                                if (caisse.No_EntVte == "")
+                                    continue;
 
                                 string No_Pays = DonneeMoiLeNoDe(CronTraitment, SqlConnection, String.Format("SELECT no_pays FROM magasin WHERE no_magasin = '{0}'", EchapperSQL(entvte.No_Magasin)));
                                 foreach (DebitVente debit in caisse.ListDebit.Values)
@@ -366,10 +369,10 @@ namespace obraVel
                                                 lectureCode.DatasTraitment +=
                                                     (Reader, SqlDataResult) =>
                                                     {
-                                                        // An unknown barcode is cleared, so the line falls
-                                                        // back to the configured sub-family and its tax
-                                                        // group further down.
-                                                        if (!SqlDataResult.DataReader.Read())
+                                                        // An unknown barcode, or one with no model, is
+                                                        // cleared, so the line falls back to the configured
+                                                        // sub-family and its tax group further down.
+                                                        if (!SqlDataResult.DataReader.Read() || SqlDataResult.DataReader.IsDBNull(1) || SqlDataResult.DataReader.IsDBNull(2))
                                                         {
                                                             //code inconnu
                                                             detvente.Ean13 = "";
