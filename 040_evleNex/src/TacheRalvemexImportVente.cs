@@ -423,10 +423,11 @@ namespace evleNex {
                                         // article row, no_article stays empty.
                                         SQLDirectReader sdrInfoCode = new SQLDirectReader(SqlConnection, string.Format("SELECT co.no_code, m.no_groupe_taxe, c.no_critmod, a.no_article, m.no_sous_famille FROM code AS co LEFT JOIN critcode AS cc ON(cc.no_code = co.no_code) LEFT JOIN critmod AS c ON(c.no_critmod = cc.no_critmod) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN article AS a ON(a.no_libtaille = cc.no_libtaille AND a.no_critmod = cc.no_critmod AND a.no_magasin = '{3}') WHERE co.code = '{0}' AND (co.type = '{1}' OR co.type = '{2}')", _Code.Replace("'", "''"), 1, 0, no_magasin));
                                         sdrInfoCode.DatasTraitment += (SQLDirectReader Reader, SQLReaderResult SqlDataResult) => {
-                                            if (!SqlDataResult.DataReader.Read()) {
+                                            if (!SqlDataResult.DataReader.Read() || SqlDataResult.DataReader.IsDBNull(1) || SqlDataResult.DataReader.IsDBNull(2)) {
                                                 Reader.CancelCheck();
-                                                // An unknown code is cleared, so the item falls back
-                                                // to the sub-family given by the department column.
+                                                // An unknown code, or one with no model, is cleared,
+                                                // so the item falls back to the sub-family given by
+                                                // the department column.
                                                 _Code = "";
                                                 return;
                                             }
