@@ -889,7 +889,7 @@ namespace FicheStock
             // 
             // bTagStock
             // 
-            this.bTagStock.ChampSQL = "\'\', (case when c.n_artenstock <> 0 then 1 ELSE 0 END) AS artstock";
+            this.bTagStock.ChampSQL = "\'\', (case when c.n_artenstock > 0 then 1 when c.n_artenstock < 0 then -1 ELSE 0 END) AS artstock";
             this.bTagStock.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bTagStock.ColForeColor = System.Drawing.Color.Black;
             this.bTagStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
