@@ -1186,7 +1186,7 @@ namespace GestionVteBis
 			//
 			// bTagStock
 			//
-			this.bTagStock.ChampSQL = "'', (case when c.n_artenstock <> 0 then 1 ELSE 0 END) AS artstock";
+			this.bTagStock.ChampSQL = "'', (case when c.n_artenstock > 0 then 1 when c.n_artenstock < 0 then -1 ELSE 0 END) AS artstock";
 			this.bTagStock.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bTagStock.ColForeColor = System.Drawing.Color.Black;
 			this.bTagStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
