@@ -33,7 +33,7 @@ namespace SelectionUniversel.Control
             // Two bits packed into one value: alert is bit 1 and stock minimum is bit 0, e.g.
             // alert and minimum both set give 3.
             this.bTagSTM.ChampSQL = "'', ((case when bit_or(c.n_artenalerte) <> 0 then 1 ELSE 0 END) << 1) + (case when bit_or(c.n_artavecstockmin) <> 0 then 1 ELSE 0 END) AS artalert";
-            this.bTagStock.ChampSQL = "'', (case when bit_or(c.n_artenstock) <> 0 then 1 ELSE 0 END) AS artstock";
+            this.bTagStock.ChampSQL = "'', (case when max(c.n_artenstock) > 0 then 1 when min(c.n_artenstock) < 0 then -1 ELSE 0 END) AS artstock";
             this.vListeSelect.ActiveGroupeBy = true;
             this.vListeSelect.SqlAddColSelect = "m.no_modele, m.flag, false";
             this.vListeSelect.SqlChampDeReference = "m.no_modele";
