@@ -201,6 +201,8 @@ namespace RepGestionBase.Replication
 								if (Operation._EspaceOperation._DicMagic.ContainsKey(IdMagic))
 								{	// Exsite patch le champ
 									LstFields.Add(new Field(Fld.Champ, Operation._EspaceOperation._DicMagic[IdMagic].Valeur));
+									if (ChampInterne() == Fld.Champ)
+										AddMagicInterne = true;
 								}
 								else
 								{	// S'il s'agit du numero interne, c'est normal... TypeCreation = TypeMagic...
