@@ -135,7 +135,7 @@ namespace RepGestionBase.Utilitaire
 			// A brand linked to exactly one supplier in lienfourmarque returns that supplier; with
 			// zero or several links it falls back to the brand's own no_fournisseur, which may be
 			// null and then skips the code below.
-			query2.Append("CASE WHEN count(*) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
+			query2.Append("CASE WHEN count(fm.no_fournisseur) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
 			query2.Append(") as nofournisseur ");
 			query2.Append("FROM marque As ma ");
 			query2.Append("LEFT JOIN lienfourmarque fm ON(fm.no_marque = ma.no_marque) ");
