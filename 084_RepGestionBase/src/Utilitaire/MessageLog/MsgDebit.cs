@@ -629,7 +629,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
 
                 if (reg.No_Profil != "" && reg.No_Profil != No_Profil)
                 {
-                    sb.AppendFormat("[(PROFIL {0})];{0})", reg.No_Profil);
+                    sb.AppendFormat("[(PROFIL {0})];{0}", reg.No_Profil);
                 }
                 else sb.Append(";");
                 sb.Append(";");
@@ -691,11 +691,11 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 sb.AppendFormat("[(VEN {0})];{0};", t.CodeVendeur);
                 sb.AppendFormat("[(RFS {0})];{0};", t.RFS);
 
-                sb.AppendFormat("{0};{1:c};{2:c};", t.Qte, t.PVU, t.PVT);
+                sb.AppendFormat(_Format, "{0};{1:c};{2:c};", t.Qte, t.PVU, t.PVT);
 
                 if (t.No_Profil != "" && t.No_Profil != No_Profil)
                 {
-                    sb.AppendFormat("[(PROFIL {0})];{0})", t.No_Profil);
+                    sb.AppendFormat("[(PROFIL {0})];{0}", t.No_Profil);
                 }
                 else sb.Append(";");
                 sb.Append(";");
@@ -744,7 +744,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
 
                 if (reg.No_Profil != "" && reg.No_Profil != No_Profil)
                 {
-                    sb.AppendFormat("[(PROFIL {0})];{0})", reg.No_Profil);
+                    sb.AppendFormat("[(PROFIL {0})];{0}", reg.No_Profil);
                 }
                 else sb.Append(";");
                 sb.Append(";");
