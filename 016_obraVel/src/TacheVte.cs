@@ -156,7 +156,7 @@ namespace obraVel
                     // are not allowed in Windows file names.
                     String FilePath = Path + System.IO.Path.DirectorySeparatorChar + LoadPack.StringFormat("Archive-{0:s}.zip", DateTime.Now).Replace(':', '.');
                     Message(LoadPack.StringFormat("Création de l'archive : {0}", FilePath));
-                    using (System.IO.Stream newZip = new System.IO.FileStream(FilePath, FileMode.OpenOrCreate))
+                    using (System.IO.Stream newZip = new System.IO.FileStream(FilePath, FileMode.Create))
                     {
                         var myZip = new ZipSecurizedArchive(newZip);
                         try
