@@ -187,9 +187,9 @@ namespace mellaNia.TacheCron
 					IExtracteur.Message(
 						LoadPack.StringFormat("Création de l'archive : {0}",fichierArchive));
 					
-					// OpenOrCreate does not truncate, so two runs within the same second would
-					// write into an existing file.
-					fluxArchive = new System.IO.FileStream(fichierArchive,System.IO.FileMode.OpenOrCreate);
+					// Create truncates, so an archive left by a run within the same second is
+					// replaced.
+					fluxArchive = new System.IO.FileStream(fichierArchive,System.IO.FileMode.Create);
 
 					try
 					{
