@@ -619,21 +619,27 @@ public VMenuItemCollection(System.Windows.Forms.Menu pmenu):base(pmenu)
 			return num;
 		}
 		/// <summary>
-		/// Items created from a caption are plain MenuItems, so this cast yields null and they are
-		/// not owner-drawn.
+		/// Items created from a caption are VMenuItems added through Add, so they are owner-drawn.
 		/// </summary>
 		public virtual VMenuItem Add(string caption)
 		{
-            return this.menu.MenuItems.Add(caption) as VMenuItem;
+            VMenuItem item = new VMenuItem(caption);
+            Add(item);
+            return item;
         }
 		public virtual VMenuItem Add(string caption, EventHandler onClick)
 		{
-            return this.menu.MenuItems.Add(caption, onClick) as VMenuItem;
+            VMenuItem item = Add(caption);
+            item.Click += onClick;
+            return item;
         }
 		
 		public virtual VMenuItem Add(string caption, VMenuItem[] Item)
 		{
-            return this.menu.MenuItems.Add(caption, (MenuItem[])Item) as VMenuItem;
+            VMenuItem item = Add(caption);
+            if (Item != null)
+                item.MenuItems.AddRange(Item);
+            return item;
         }
 		
 		public VMenuItem this[int index]
