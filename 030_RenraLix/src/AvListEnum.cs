@@ -170,7 +170,7 @@ namespace RenraLix
         {
             Dictionary<object, bool> Filter = new Dictionary<object, bool>();
             foreach (object o in Enum.GetValues(_TypeEnum))
-                Filter.Add(o, true);
+                Filter[o] = true;
 
             foreach (object o in Restrictions)
             {
