@@ -444,7 +444,7 @@ namespace Ventes
                 // from the stock; a cancelled line or an article missing from _DicStock counts as
                 // 1, which needs no check.
                 if (DetVte.Article.ReadOk() && DetVte.MAJ != OpMaj.Delete && _DicStock.ContainsKey(DetVte.Article.No_Interne))
-                    qtStock = _DicStock[DetVte.Article.No_Interne] + DetVte.QT_Vte;
+                    qtStock = DetVte.Article.Stock - _DicStock[DetVte.Article.No_Interne] + DetVte.QT_Vte;
 
                 // Needs a manager right only when stock is out and the quantity is raised to a
                 // positive value; setting it to zero or less never asks.
