@@ -348,7 +348,7 @@ namespace Ventes
                                 // lister les sfamillies à controler
                                 // A code-less line with a sub-family waits for the sub-family pass.
                                 if (Listecode != null && ListeSFam == null && DetVte.No_Sous_Famille != "%nil%") continue;
-                                if (ListeSFam != null && ListeSFam.IndexOf(DetVte.No_Sous_Famille) < 0) ok = false;
+                                if (ListeSFam != null && ListeSFam.IndexOf(DetVte.No_Sous_Famille.TrimStart(new char[] { '0' }).Trim()) < 0) ok = false;
                             }
                         }
                     }
