@@ -1634,7 +1634,7 @@ namespace FicheStock
 		}
 		private void browse1_EventModification(object sender, Listes.BrowseEventDataArgs e)
 		{
-			int flag = Convert.ToInt32(browse1.GetCustomData(2)) & (int)RepCommon.TypeModeles.Mask;
+			int flag = (int)TypeModeleSelect();
 			if(flag > (int)RepCommon.TypeModeles.Lot)
 			{
 				MessageBox.Show(this, LoadPack.Translate("Ce type de modèle n'est pas modifiable!"), LoadPack.Translate("Information"), MessageBoxButtons.OK, MessageBoxIcon.Hand);

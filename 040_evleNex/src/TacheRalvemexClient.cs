@@ -22,7 +22,6 @@ using PlugIns;
 using TemplateObjet;
 using System.IO;
 using System.Data;
-using System.Security.Cryptography;
 
 namespace evleNex
 {
@@ -34,15 +33,6 @@ namespace evleNex
         public TacheRalvemexClient()
             : base()
         {
-        }
-
-        private static string GenererMotDePasse()
-        {
-            byte[] octets = new byte[4];
-            RandomNumberGenerator.Create().GetBytes(octets);
-            StringBuilder sb = new StringBuilder();
-            foreach (byte o in octets) sb.Append((char)('0' + o % 10));
-            return sb.ToString();
         }
 
 
@@ -214,7 +204,7 @@ namespace evleNex
                                     if (!dicmail.ContainsKey(id))
                                     {
                                         dicmail.Add(id, mail);
-                                        dicmdp.Add(id, GenererMotDePasse());
+                                        dicmdp.Add(id, TemplateObjet.API.Password.CreateRandomPassword(4));
                                     }
                                     mdp = dicmdp[id];
                                 }

@@ -140,11 +140,11 @@ namespace Echeancier
                 if (((TypeMontant) this.avComboBoxEnumTypeMontant.SelectedItem) == TypeMontant.Pourcentage)
                 {
                     this._ManageEcheance.Pourcentage = this.vNumericUpDownMontant.Value;
-                    this._ManageEcheance.Montant = Math.Round(this._ManageEcheancier.TotalAPayer * this.vNumericUpDownMontant.Value / 100M, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
+                    this._ManageEcheance.Montant = montant;
                 }
                 else
                 {
-                    this._ManageEcheance.Montant = this.vNumericUpDownMontant.Value;
+                    this._ManageEcheance.Montant = montant;
                 }
                 this._ManageEcheance.DatePaiement = this.avDatePaiement.Date;
                 this._ManageEcheance.NoTypeReglement = this.avRechFileTypeReglEcheancier.Choix;

@@ -145,7 +145,7 @@ namespace Inventaires
 			// 
 			this.vButtonTemplateValid.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.vButtonTemplateValid.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
-			this.vButtonTemplateValid.DialogResult = System.Windows.Forms.DialogResult.None;
+			((System.Windows.Forms.Button)this.vButtonTemplateValid).DialogResult = System.Windows.Forms.DialogResult.None;
 			this.vButtonTemplateValid.IconSize = 32;
 			this.vButtonTemplateValid.Image = null;
 			this.vButtonTemplateValid.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

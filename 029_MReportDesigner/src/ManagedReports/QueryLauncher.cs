@@ -419,8 +419,8 @@ namespace ManagedReports
             {
                 bListViewResult.BeginUpdate();
                 bListViewResult.Columns.Clear();
-                bListViewResult.Columns.AddRange(((List<BColumnHeader>)((object[])Reader.ContextReturnData)[0]).ToArray());
-                bListViewResult.Items = (BListViewItemCollection)((object[])Reader.ContextReturnData)[1];
+                bListViewResult.Columns.AddRange(((List<BColumnHeader>)((object[])Reader.ContextReturnDatas)[0]).ToArray());
+                bListViewResult.Items = (BListViewItemCollection)((object[])Reader.ContextReturnDatas)[1];
                 bListViewResult.EndUpdate();
 
                 vButtonSave.Enabled = true;

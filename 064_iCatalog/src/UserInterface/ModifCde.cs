@@ -774,7 +774,7 @@ namespace iCatalog.UserInterface
             // 
             this.vButtonValider.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.vButtonValider.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
-            this.vButtonValider.DialogResult = System.Windows.Forms.DialogResult.None;
+            ((System.Windows.Forms.Button)this.vButtonValider).DialogResult = System.Windows.Forms.DialogResult.None;
             this.vButtonValider.IconSize = 32;
             this.vButtonValider.Image = null;
             this.vButtonValider.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -662,7 +662,7 @@ namespace EditionsSpec.Brouillard
             }
 
             // Queries are run in the order ConstructSqlQueries returns them, and the handler
-            // depends on that order: 20 before 21, and the full UID 160 set before its
+            // depends on that order: 20 before 21, and UID 160 then 161 before the
             // compensation pass.
             SQLDirectReader DataReader = new SQLDirectReader(SQLLink, ConstructSqlQueries(RenderCulture));
             DataReader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(DataReader_DatasTraitment);

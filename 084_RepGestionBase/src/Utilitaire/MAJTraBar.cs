@@ -248,13 +248,6 @@ namespace RepGestionBase.Utilitaire
                                 string t_code = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("t_code"));
 
                                 string no_article_ae = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("ad_no_article"));
-                                // A missing sender article ends the row here unless the store
-                                // pair has ForceNegTra, which is handled in the branch below.
-                                if (no_article_ae == null && !optiontra.ReturnInfo(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("t_no_magasind")), SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("t_no_magasinc"))).ForceNegTra)
-                                {
-                                    _LogWriter.Add(LoadPack.StringFormat("Aucun article existant dans le magasin émetteur pour le code barres «{0}»", t_code), Typeligne.Warning);
-                                    continue;
-                                }
                                 string no_magasinc = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("t_no_magasinc"));
                                 string code_magasind = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("magd_code_magasin"));
 
@@ -277,7 +270,7 @@ namespace RepGestionBase.Utilitaire
                                         ForceUpdate = true;
                                     else
                                     {
-                                        _LogWriter.Add(LoadPack.StringFormat("Aucun article existant dans le magasin [(MAG {0})] pour le code barres «{0}»", code_magasind, t_code), Typeligne.Warning);
+                                        _LogWriter.Add(LoadPack.StringFormat("Aucun article existant dans le magasin [(MAG {0})] pour le code barres «{1}»", code_magasind, t_code), Typeligne.Warning);
                                         continue;
                                     }
                                 }

@@ -256,9 +256,10 @@ namespace RepDaemon.TachesCron
 								repEnv.Daemon.SqlPool.Delock(connexion);
 							}
 						}
-						catch (Exception)
+						catch (Exception e)
 						{
-							// Errors end this scan only; a later tick starts a new one.
+							// Errors end this scan only, and are logged; a later tick starts a new one.
+							logger.RensarenLogs.logs.AddError(e);
 						}
 						finally
 						{
