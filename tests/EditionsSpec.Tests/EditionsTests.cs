@@ -251,6 +251,24 @@ namespace EditionsSpec.Tests
 		}
 
 		/// <summary>
+		/// The Z of 5 March 2024 on a receipt paid 50 in cash and given 20 back, whose change row
+		/// the base returns before its cash row: one cash sale in the plus column of Espèces, and
+		/// no count for Rendu.
+		/// </summary>
+		[Fact]
+		public void LeZCompteUneVenteEspecesRenduAvantEspeces()
+		{
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("UPDATE modreg SET rg = 50 WHERE no_modreg = 1");
+			_Service.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (2, 1, 49152, -20, '2024-03-05')");
+			Brouillard.ZCaisse Z = new Brouillard.ZCaisse(_Service.Daemon.SqlPool, Parametres, Fr, false, false, false, new DateTime(2024, 3, 5), new DateTime(2024, 3, 5), true, 0, 0, new[] { "1" });
+
+			Z.Load(new ProgressTraitment(), _Service.Daemon.SqlPool);
+
+			Assert.Equal("1 0 | 0 0", string.Join(" | ", new[] { "98304", "49152" }.Select(R => Z.Totalisation.Reglements[R].EnPlus + " " + Z.Totalisation.Reglements[R].EnMoins)));
+		}
+
+		/// <summary>
 		/// The day sheet with a second receipt that has no live detail line: the sheet still
 		/// builds, and the average basket is that of the one receipt with a purchase.
 		/// </summary>

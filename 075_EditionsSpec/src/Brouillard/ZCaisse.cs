@@ -263,6 +263,7 @@ namespace EditionsSpec.Brouillard
             public decimal totalFraisDeCaisse = 0;
             public decimal totalPassages = 0;
             public decimal especedebit = 0;
+            public InfoReglement especeinfo;
             public decimal fontCaisse = 0;
             public decimal remiseBanque = 0;
 
@@ -658,18 +659,19 @@ namespace EditionsSpec.Brouillard
                             if (pageResult.oldno_ligvte == no_ligvte 
                                 && typeReglement == TypeEspece)
 							{
-                                // The previous net contribution is undone before the new amount is
-                                // added, so that only the sign of the running net for the line is
-                                // counted. Example: +50 gives EnPlus 1; then -20 gives a net of
-                                // +30, the first plus is removed and then put back, so EnPlus
-                                // stays 1.
+                                // The previous net contribution is undone on the mode that counted
+                                // it, then only the sign of the running net for the line is
+                                // counted, on the mode of a row of that sign, whatever the order
+                                // of the rows. Example: Espèces +50 and Rendu -20 give a net of
+                                // +30, so EnPlus 1 for Espèces and no count for Rendu.
                                 if (pageResult.especedebit > 0)
-									info.EnPlus--;
-                                else if (pageResult.especedebit < 0) info.EnMoins++;
+									pageResult.especeinfo.EnPlus--;
+                                else if (pageResult.especedebit < 0) pageResult.especeinfo.EnMoins++;
                                 pageResult.especedebit += montant;
+                                if (Math.Sign(pageResult.especedebit) == Math.Sign(montant)) pageResult.especeinfo = info;
                                 if (pageResult.especedebit > 0)
-									info.EnPlus++;
-                                else if (pageResult.especedebit < 0) info.EnMoins--;
+									pageResult.especeinfo.EnPlus++;
+                                else if (pageResult.especedebit < 0) pageResult.especeinfo.EnMoins--;
 							}
 							else
 							{
@@ -679,6 +681,7 @@ namespace EditionsSpec.Brouillard
                                 // goes up for positive rows and EnMoins goes down for negative
                                 // ones, so EnMoins holds a negative count.
                                 pageResult.especedebit = typeReglement == TypeEspece ? montant : 0;
+                                pageResult.especeinfo = info;
 								if (montant > 0) 
                                     info.EnPlus++;
 								else if (montant < 0) 
