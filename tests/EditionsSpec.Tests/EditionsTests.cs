@@ -137,6 +137,21 @@ namespace EditionsSpec.Tests
 		}
 
 		/// <summary>
+		/// The invoice of a receipt whose store's currency has no parity row for the sale's date:
+		/// it prints the amounts the sale holds.
+		/// </summary>
+		[Fact]
+		public void LaFactureDUnTicketSansPariteImprimeSesMontants()
+		{
+			VenteAuClient();
+			Facture.Factures Factures = new Facture.Factures(Parametres, new[] { "1" });
+
+			DataSetLine Ligne = Assert.Single(Construire(Factures), L => L.Level == Factures.LevelsDesc.Count);
+
+			Assert.Equal(30m, Convert.ToDecimal(Valeur(Ligne, Factures, LoadResources.LoadPack.Translate("Montant TTC."))));
+		}
+
+		/// <summary>
 		/// BillMaker turns sale lines into one invoice of their customer and store; the service
 		/// writes it (WRITEBASE) and marks the lines as billed.
 		/// </summary>

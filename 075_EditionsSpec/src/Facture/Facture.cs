@@ -174,9 +174,10 @@ namespace EditionsSpec.Facture
 
 		public decimal ConvertToDevise(decimal Montant, int Round)
 		{
-			// A device parity of exactly 1 only applies the first parity and the requested rounding.
+			// A device parity of exactly 1 only applies the first parity, when the sale's date has
+			// one (none reads as 0), and the requested rounding.
 			if (PariteMonnaieDevise == 1)
-				return Math.Round(PariteMonnaie.Monnaie1ToMonnaieRef(Montant, 28), Round);
+				return Math.Round(PariteMonnaie.PariteMonnaie1 != 0 ? PariteMonnaie.Monnaie1ToMonnaieRef(Montant, 28) : Montant, Round);
 
 			// The reference amount is kept at 28 decimals; only the final device conversion uses
 			// the requested rounding.
