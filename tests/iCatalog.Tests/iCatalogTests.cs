@@ -620,5 +620,45 @@ namespace iCatalog.Tests
 			Assert.Contains("application/pdf", _Smtp.Messages[0]);
 			Colis.Close();
 		}
+
+		/// <summary>
+		/// A parcel already recorded (empty, not sent) edited by PrepareCde's "Modifier": one scan
+		/// and "Envoyer" record one unit in one row, and the parcel's sale sells that one unit.
+		/// </summary>
+		[Fact]
+		public void LeColisModifieEnvoyeCompteUneFoisLaLecture()
+		{
+			Commande();
+			_Poste.Sql("UPDATE article SET std = 5 WHERE no_article = 11");
+			_Poste.Sql("INSERT INTO si_modreg (no_si_modreg, no_si_entcdecli, no_reglement, rg, date_reg, prisencompte) VALUES (510, 500, 114688, 60, now(), 1)");
+			_Poste.Sql("INSERT INTO code (no_code, code, type) VALUES (800, '3000000000017', 1)");
+			_Poste.Sql("INSERT INTO critcode (no_code, no_libtaille, no_critmod) VALUES (800, 1, 1)");
+			_Poste.Sql("INSERT INTO si_colis (no_si_colis, no_si_entcdecli, no_profil, no_adresses, id_colis, no_si_transporteur) VALUES (600, 500, '1', 200, 'COLIS-1', 40)");
+			Connecter();
+			_Poste.Item(typeof(ListeCdeInternet)).PerformClick();
+			ListeCdeInternet Liste = Poste.Fenetre<ListeCdeInternet>();
+			Listes.BListView Lignes = Poste.Champ<Listes.BListView>(Liste, "browseCdes");
+			Assert.True(Poste.Attendre(() => Lignes.Items.Count == 1), "la commande n'est pas listée " + Poste.Journal);
+			Lignes.Selected = 0;
+			Form[] Ouvertes = Application.OpenForms.Cast<Form>().ToArray();
+			Poste.Cliquer(Poste.Champ<Control>(Liste, "vButtonGerer"));
+			PrepareCde Prepa = Poste.Fenetre<PrepareCde>(f => !Ouvertes.Contains(f));
+			Listes.BListView Colis = Poste.Champ<Listes.BListView>(Prepa, "browseColis");
+			Assert.True(Poste.Attendre(() => Prepa.CurrentCde != null && Prepa.CurrentCde.NoCde == "500" && Colis.Items.Count == 1), "le colis n'est pas listé " + Poste.Journal);
+			Colis.Selected = 0;
+			Poste.Cliquer(Poste.Champ<Control>(Prepa, "vButtonModifierColis"));
+			PrepareColis Modif = Poste.Fenetre<PrepareColis>(f => !Ouvertes.Contains(f));
+			Control Code = Poste.Champ<Control>(Modif, "vTextBoxCB");
+			Code.Text = "3000000000017";
+			Quitter(Code);
+			Choisir(Poste.Champ<RenraLix.AvRechFile>(Modif, "avRechFileTransporteur"), "40");
+			Poste.Cliquer(Poste.Champ<Control>(Modif, "vButtonEnvoiColis"));
+
+			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql("SELECT count(*) FROM si_colis WHERE no_si_colis = 600 AND date_envoi IS NOT NULL AND no_ligvte IS NOT NULL")) == "1"),
+				"le colis n'est pas envoyé " + Poste.Journal);
+			Assert.Equal("1|1", Convert.ToString(_Poste.Sql("SELECT count(*) || '|' || sum(qte_liv) FROM si_colisdet WHERE no_si_colis = 600")));
+			Assert.Equal("1", Convert.ToString(_Poste.Sql("SELECT sum(qt_vte) FROM detvte WHERE no_critmod = 1")));
+			Modif.Close();
+		}
 	}
 }

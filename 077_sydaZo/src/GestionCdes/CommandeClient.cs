@@ -1140,7 +1140,8 @@ namespace sydaZo.GestionCdes
         {
             // Adding a parcel moves the order to EnPrepa, unless it is already further along.
             ChangeEtatCde(CdeClientState.EnPreparation);
-            _Colis.Add(colis);
+            if (FindColis(colis) == null)
+                _Colis.Add(colis);
         }
 
         public void CancelColis(List<Colis> Colis)
