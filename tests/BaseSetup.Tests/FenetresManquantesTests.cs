@@ -386,5 +386,39 @@ namespace BaseSetup.Tests
 			logger.RensarenLogs.logs.NewLogWarning -= Avertir;
 			Assert.True(Session.Journal.Length == 0 && Avertissements == "", Session.Journal + Avertissements);
 		}
+
+		/// <summary>
+		/// The label designer's example is the label of its test article (the highest model, M002),
+		/// not that of another priced article: the sheet it reads its first line from keeps the
+		/// test article alone, its price too.
+		/// </summary>
+		[Fact]
+		public void LExempleDuConcepteurEstLArticleDeTest()
+		{
+			_S.Sql(@"INSERT INTO libtaille (no_libtaille, libelle, ordre) VALUES (3, 's', 1);
+INSERT INTO modele (no_modele, code_modele, libelle) VALUES (1, 'm001', 'pull'), (2, 'm002', 'gilet torsade');
+INSERT INTO critmod (no_critmod, no_modele, libelle) VALUES (1, 1, 'gris'), (2, 2, 'bleu');
+INSERT INTO article (no_article, no_critmod, no_libtaille) VALUES (1, 1, 3), (2, 2, 3);
+INSERT INTO tarification (no_tarification, libelle) VALUES (1, 'base');
+INSERT INTO prix_tarification (no_prix_tarification, no_tarification, no_article, pv) VALUES (1, 1, 1, 35), (2, 1, 2, 59);");
+			_S.Sql(System.IO.File.ReadAllText(System.IO.Path.Combine(LienSGBDM.Tests.ServeurDeTest.Racine, "db/mr_element.sql")));
+			// The model's name and its price (PV).
+			VReport.Etiquette.Etiquettes Modele = new VReport.Etiquette.Etiquettes();
+			Modele.Normal.AddField(new VReport.Etiquette.EtiquetteField() { FieldUID = "{2d3e92f7-a98b-43f0-ba2a-88ceb3d1d0ef}", FieldUIDLibs = "{839b52a3-f601-4232-8675-25fe31f89590}", Bounds = new System.Drawing.RectangleF(2, 2, 40, 10) });
+			Modele.Normal.AddField(new VReport.Etiquette.EtiquetteField() { FieldUID = "{9b4351b5-cd33-4393-8609-673e84c6427e}", Bounds = new System.Drawing.RectangleF(2, 14, 40, 10) });
+			_S.Sql("INSERT INTO etiquette (no_etiquette, libelle, xml_def, typeetiquette) VALUES (1, 'prix', '" + Modele.ToXml().Replace("'", "''") + "', 0)");
+
+			Form Liste = _S.Ouvrir(typeof(ParamEtiquettes));
+			Assert.True(Session.Attendre(() => Session.Champ<Button>(Liste, "vButtonModify").Enabled), "liste " + Session.Journal);
+			Button Normal = Session.Champ<Button>(_S.Creer(Liste, "vButtonModify").GetContain(), "buttonEtq1");
+			Assert.True(Session.Attendre(() => Normal.Visible), "bouton " + Session.Journal);
+			Normal.PerformClick();
+			Etiquettes.EtiquetteDesigner Concepteur = null;
+			Assert.True(Session.Attendre(() => (Concepteur = Application.OpenForms.OfType<Etiquettes.EtiquetteDesigner>().FirstOrDefault(f => f.Visible)) != null), "le concepteur ne s'ouvre pas " + Session.Journal);
+			Assert.True(Session.Attendre(() => !Session.Champ<VReport.Etiquette.EtiquetteData>(Concepteur, "_DatasMapping").IsNone && Session.Champ<System.Collections.Generic.List<object>>(Concepteur, "_Traitements").Count == 0), "pas d'exemple " + Session.Journal);
+			VReport.Etiquette.EtiquetteData Exemple = Session.Champ<VReport.Etiquette.EtiquetteData>(Concepteur, "_DatasMapping");
+			Assert.Contains("gilet torsade", Convert.ToString(Exemple.GetData(Concepteur.FormatEtiquette.Fields[0].ID)).ToLower());
+			Assert.StartsWith("59", Convert.ToString(Exemple.GetData(Concepteur.FormatEtiquette.Fields[1].ID)));
+		}
 	}
 }

@@ -64,11 +64,8 @@ INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1);"))
 				VReport.Formaters.PrintableFormater Planche = null;
 				Assert.True(Session.Attendre(() => (Planche = Session.Champ<LienSGBDM.Impressions.VPreviewControl>(Apercu, "vPreviewControl1").Formater) != null), "pas de planche " + Session.Journal);
 				// The sheet is read from its first label: the preview's pages may have read it already.
-				// Lines without a quantity (the price list's other articles) are drawn on no label.
 				VReport.Etiquette.PlancheEtiquettesDataSet Feuille = (VReport.Etiquette.PlancheEtiquettesDataSet)Planche.BaseDataSet;
 				Feuille.Rewind();
-				while (Feuille.Read().Data.Qty == 0)
-					Feuille.Next();
 				VReport.Etiquette.PlancheEtiquettesDataSet.CoupleEtiquetteData Lue = Feuille.Read();
 				Assert.Equal(3, Lue.Data.Qty);
 				Assert.Equal("m001", Convert.ToString(Lue.Data.GetData(Lue.Etiquette.Fields[0].ID)).ToLower());

@@ -866,7 +866,7 @@ false)[0];
             return new ExtractCategory(new ExtractCategoryInfos()
             {
                 bNeedCache = false,
-                ConcernedFields = new ExtractFieldInfos[] { new ExtractFieldInfos("article", "no_article") },
+                ConcernedFields = new ExtractFieldInfos[] { new ExtractFieldInfos("article", "no_article"), new ExtractFieldInfos("prix_tarification", "no_article") },
                 Id = "custom_no_art",
                 RetrieveDataSqlQuery = "SELECT no_article, no_article FROM article"
             });
