@@ -309,8 +309,8 @@ namespace RenraLix {
         public string Choix {
             get {
                 {
-                    // A pending reference set through Choix or FixeValeur wins. It is returned at
-                    // once and no query runs.
+                    // A pending reference set through Choix or FixeValeur wins until the user
+                    // types in the box. It is returned at once and no query runs.
                     if (_TemporaryChoixRef != "") {
                         return _TemporaryChoixRef;
                     }
@@ -1271,10 +1271,12 @@ namespace RenraLix {
 
                     // The search timer is re-armed only when there is text and it is not entirely
                     // selected; this avoids searching again on an auto-filled completion. Clearing
-                    // _OldSaisie forces the next search to run.
+                    // _OldSaisie forces the next search to run, and the pending key of the text
+                    // typed over is dropped, so Choix gives the row the typed text names.
                     if (vSaisieText.Text.Trim() != "" && vSaisieText.Text != vSaisieText.SelectedText)
                     {
                         _OldSaisie = "";
+                        _TemporaryChoixRef = "";
                         TReche.Enabled = true;
                     }
 

@@ -67,6 +67,24 @@ namespace RenraLix.Tests
 		}
 
 		/// <summary>
+		/// A list's lookup cell (the criteria list's collection) opened on a chosen row: a label
+		/// typed over it and Tab before the search has run gives the typed label's key.
+		/// </summary>
+		[Fact]
+		public void UnLibelleTapeSurLaCaseDonneSaClef()
+		{
+			AvRechFile Recherche = new AvRechFile { TableToUse = AvRechFile.table.Collection };
+			AvRControlSaisie Case = Montre(new AvRControlSaisie(Recherche) { Width = 200, Visible = true });
+			Case.Donnee = new object[] { "Hiver 2023", "1" };
+			Recherche.vSaisieText.Text = "ete 2024";
+			Recherche.vSaisieText.SelectionStart = 8;
+			Appelle(Recherche, "vSaisieText_KeyUp", Recherche.vSaisieText, new KeyEventArgs(Keys.E));
+			Touche(Recherche, Keys.Tab);
+			Assert.Equal("3", Case.Choix);
+			Assert.Empty(Erreurs);
+		}
+
+		/// <summary>
 		/// A typed word also matches the start of a later word of the label; labels that start
 		/// with it come first.
 		/// </summary>
