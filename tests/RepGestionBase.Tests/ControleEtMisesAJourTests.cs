@@ -246,5 +246,28 @@ namespace RepGestionBase.Tests
 			Assert.Equal(1, _Base.Sql("SELECT qvt FROM article WHERE no_article = 60"));
 			Assert.Equal((int)RepCommon.OpMaj.Totale, _Base.Sql("SELECT maj FROM detvte WHERE no_detvte = 72"));
 		}
+
+		/// <summary>
+		/// Ma messagerie (065 ListePJ, AttachmentStatusPoller): CTRLCOPY PJ COPY answers from the
+		/// base, the attachment done when its blocks are all there, in error when one is missing;
+		/// PJ STATUS gives the profile's progressions, PJ CLEAR forgets the finished ones.
+		/// </summary>
+		[Fact]
+		public void CtrlCopyDonneLaProgressionDesBlocsDeLaBase()
+		{
+			_Base.Sql("INSERT INTO piece_jointe (no_piece_jointe, total_block) VALUES (5, 2), (6, 2);"
+				+ "INSERT INTO piece_jointe_data (no_piece_jointe_data, no_piece_jointe, ordre) VALUES (51, 5, 0), (52, 5, 1), (62, 6, 1);");
+			Assert.Equal(RepProtocol.OK, Envoi("CTRLCOPY", "PJ COPY 1 5").AnswerCode);
+			Assert.Equal(RepProtocol.OK, Envoi("CTRLCOPY", "PJ COPY 1 6").AnswerCode);
+
+			PJProfil[] Progressions = PJProgression.LoadFromXML(Envoi("CTRLCOPY", "PJ STATUS 1").StrErr).Progressions;
+			Assert.Equal(new[] { "5", "6" }, Array.ConvertAll(Progressions, P => P.PieceJointe.No_PieceJointe));
+			Assert.Equal(new[] { 2, 2, 2 }, new[] { Progressions[0].PieceJointe.NbBlockDone, Progressions[0].PieceJointe.NbBlockTotal, Progressions[1].PieceJointe.NbBlockTotal });
+			Assert.Equal("", Progressions[0].PieceJointe.Erreur);
+			Assert.NotEqual("", Progressions[1].PieceJointe.Erreur);
+
+			Assert.Equal(RepProtocol.OK, Envoi("CTRLCOPY", "PJ CLEAR 1").AnswerCode);
+			Assert.Empty(PJProgression.LoadFromXML(Envoi("CTRLCOPY", "PJ STATUS 1").StrErr).Progressions);
+		}
 	}
 }

@@ -1,6 +1,7 @@
 namespace RepDaemon.Queries
 {
 	using System;
+	using System.Collections.Generic;
 	using System.Data;
 	using LoadResources;
 	using NetworkLayer.Comm;
@@ -79,6 +80,75 @@ namespace RepDaemon.Queries
 			Cmd.Parameters.Add(Param);
 			object No = Cmd.ExecuteScalar();
 			return No == null || No is DBNull ? null : Convert.ToString(No);
+		}
+	}
+
+	/// <summary>
+	/// CTRLCOPY PJ COPY no_profil no_piece_jointe : le poste (065 ListePJ) demande la pièce jointe
+	/// qui n'est pas complète dans sa base ; elle est à rapatrier du service superviseur, mais aucun
+	/// service supérieur ne se relie à celui-ci dans cette version (comme FILE OPEN-DISTANT) : sa
+	/// progression est celle de ses blocs dans la base, terminée s'ils y sont tous, en erreur sinon.
+	/// CTRLCOPY PJ STATUS no_profil : les progressions du profil (PJProgression en XML, 065
+	/// AttachmentStatusPoller) ; CTRLCOPY PJ CLEAR no_profil oublie celles terminées (complètes ou en
+	/// erreur).
+	/// </summary>
+	public class CtrlCopyQuery : RepQuery
+	{
+		public CtrlCopyQuery() : base("CTRLCOPY", true) { }
+
+		readonly Dictionary<string, List<PJProfil>> _Progressions = new Dictionary<string, List<PJProfil>>();
+
+		protected override VNWPacket Execute(RepSession Session, VNWPacket Query)
+		{
+			string[] Args = Query.Data.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (Args.Length < 3 || Args[0].ToUpper() != "PJ")
+				return Answer(Query, RepProtocol.BadParams, "");
+			lock (_Progressions)
+			{
+				List<PJProfil> Profil;
+				if (!_Progressions.TryGetValue(Args[2], out Profil))
+					_Progressions[Args[2]] = Profil = new List<PJProfil>();
+				switch (Args[1].ToUpper())
+				{
+					case "STATUS":
+						return Answer(Query, RepProtocol.OK, new PJProgression { Progressions = Profil.ToArray() }.ToXml());
+					case "CLEAR":
+						Profil.RemoveAll(P => P.PieceJointe.Erreur != "" || P.PieceJointe.NbBlockDone == P.PieceJointe.NbBlockTotal);
+						return Answer(Query, RepProtocol.OK, "");
+					case "COPY":
+						if (Args.Length < 4)
+							return Answer(Query, RepProtocol.BadParams, "");
+						Profil.RemoveAll(P => P.PieceJointe.No_PieceJointe == Args[3]);
+						Profil.Add(new PJProfil { No_Profil = Args[2], PieceJointe = _Blocs(Session, Args[3]) });
+						return Answer(Query, RepProtocol.OK, "");
+					default:
+						return Answer(Query, RepProtocol.BadParams, "");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Les blocs de la pièce jointe dans la base (piece_jointe_data), en erreur s'il en manque.
+		/// </summary>
+		static PJProgress _Blocs(RepSession Session, string NoPieceJointe)
+		{
+			PJProgress Progress = new PJProgress { No_PieceJointe = NoPieceJointe };
+			IDbCommand Cmd = Session.SqlConnection.CreateCommand();
+			Cmd.CommandText = "SELECT pj.total_block, COUNT(DISTINCT pjd.ordre) FROM piece_jointe AS pj "
+				+ "LEFT JOIN piece_jointe_data AS pjd ON (pjd.no_piece_jointe = pj.no_piece_jointe) WHERE pj.no_piece_jointe = :no GROUP BY pj.total_block";
+			IDbDataParameter Param = Cmd.CreateParameter();
+			Param.ParameterName = "no";
+			Param.Value = Convert.ToInt64(NoPieceJointe);
+			Cmd.Parameters.Add(Param);
+			using (IDataReader R = Cmd.ExecuteReader())
+				if (R.Read())
+				{
+					Progress.NbBlockTotal = Convert.ToInt32(R[0]);
+					Progress.NbBlockDone = Convert.ToInt32(R[1]);
+				}
+			if (Progress.NbBlockDone != Progress.NbBlockTotal)
+				Progress.Erreur = LoadPack.StringFormat("La pièce jointe {0} n'est pas complète dans la base, et aucun service superviseur ne la fournit.", NoPieceJointe);
+			return Progress;
 		}
 	}
 

@@ -32,7 +32,7 @@ namespace RepDaemon.Queries
 				new WriteBaseQuery(), new TransactionQuery(), new CommitQuery(), new RollbackQuery(),
 				new LaunchCronQuery(), new TraitmentQuery(), new MajVteQuery(), new IsolationQuery(), new QueryCacheQuery(), new LiveQueryQuery(),
 				new BackupQuery(), new RestoreQuery(),
-				new CtrlRepQuery(), new LocalResyncQuery(), new SearchForUpdateQuery(),
+				new CtrlRepQuery(), new CtrlCopyQuery(), new LocalResyncQuery(), new SearchForUpdateQuery(),
 				new LicenceQuery(), new SayQuery(), new InterceptQuery(),
 				// 004 ChangePassword: the check of the current password.
 				new UserOkQuery(),
