@@ -3,7 +3,7 @@ namespace GestionVte.Lot
 {
     partial class SaisiePlanLot
     {
-#if SAISIEPLANLOT_REPEAT // repeat of components (SaisiePlanLot.cs) and Dispose (SaisiePlanLot.3.cs), built from there
+#if SAISIEPLANLOT_REPEAT // repeat of components (SaisiePlanLot.cs) and Dispose (SaisiePlanLot.EnregistrementEntete.cs), built from there
         /// <summary> 
         /// Variable nécessaire au concepteur.
         /// </summary>
