@@ -66,32 +66,32 @@ namespace Listes
         #endregion
 
         #region Délégués des événements publics
-        private EventHandler l;   // EventApresLectureXml
-        private EventHandler n;   // ApresDefautColonne
-        private EventHandler t;   // ApresRestaureColonnes
-        private EventHandler u;   // ChangeVisibleVScrollbar
-        private EventHandler v;   // ChangeVisibleHScrollbar
-        private EventHandler<EventArgsCheckBox> w;   // EvCheckBoxChange
-        private EventHandler<EventArgsCheckBox> z;   // EvTreeCheckBoxChange
-        private EventHandler p;   // EvAffichageProgress
-        private EventHandler q;   // EvMultiSelectCheckChange
-        private EventHandler r;   // EvMultiSelectChange
-        private EventHandler aa;  // EventResizeColonne
-        private PHeaderClickColumn ab;
-        private PSelectedIndexChanged ac;
-        private EventHandler<CancelEventArgs> ad;
-        private PChangeColonneDePlace ae;
-        private PRechercheChanged af;
-        private PEdit ag;         // EvColonneEdit
-        private PEdit ah;         // SelectEdit
-        private PEdit ai;         // ValideEdit
-        private PEdit aj;         // ValideChampSaisie
-        private PEdit ak;         // CanEditLine
-        private EventHandler al;  // FormTrouver
-        private PaintEventHandler am;   // ListViewPainted
-        private ContextMenuShowedEventHandler an;
-        private RightClickEventHandler ao;
-        private TreeCheckStateChangeEventHandler ap;
+        private EventHandler eventApresLectureXml;
+        private EventHandler apresDefautColonne;
+        private EventHandler apresRestaureColonnes;
+        private EventHandler changeVisibleVScrollbar;
+        private EventHandler changeVisibleHScrollbar;
+        private EventHandler<EventArgsCheckBox> evCheckBoxChange;
+        private EventHandler<EventArgsCheckBox> evTreeCheckBoxChange;
+        private EventHandler evAffichageProgress;
+        private EventHandler evMultiSelectCheckChange;
+        private EventHandler evMultiSelectChange;
+        private EventHandler eventResizeColonne;
+        private PHeaderClickColumn headerClickColumn;
+        private PSelectedIndexChanged selectedIndexChanged;
+        private EventHandler<CancelEventArgs> evAvantSelectedIndexChanged;
+        private PChangeColonneDePlace changeColonneDePlace;
+        private PRechercheChanged rechercheChanged;
+        private PEdit evColonneEdit;
+        private PEdit selectEdit;
+        private PEdit valideEdit;
+        private PEdit valideChampSaisie;
+        private PEdit canEditLine;
+        private EventHandler formTrouver;
+        private PaintEventHandler listViewPainted;
+        private ContextMenuShowedEventHandler contextMenuShowed;
+        private RightClickEventHandler rightClick;
+        private TreeCheckStateChangeEventHandler treeCheckStateChange;
         #endregion
 
         #region Etat de la liste
@@ -171,8 +171,8 @@ namespace Listes
             set
             {
                 _ChampRecherche = value;
-                if (af != null)
-                    af(this, EventArgs.Empty);
+                if (rechercheChanged != null)
+                    rechercheChanged(this, EventArgs.Empty);
             }
         }
 
@@ -192,10 +192,10 @@ namespace Listes
         /// </summary>
         internal void SetSelect(int Index)
         {
-            if (ad != null)
+            if (evAvantSelectedIndexChanged != null)
             {
                 CancelEventArgs e = new CancelEventArgs();
-                ad(this, e);
+                evAvantSelectedIndexChanged(this, e);
                 if (e.Cancel)
                     return;
             }

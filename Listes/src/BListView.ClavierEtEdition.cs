@@ -87,7 +87,7 @@ namespace Listes
 					if (!CaseEditActivate && SelectValide())
 					{
 						// _ListCheck and _ListeMultiSelect are changed only while _MutexMulti is
-						// held, and the finally block always releases it, even when the q handler
+						// held, and the finally block always releases it, even when the EvMultiSelectCheckChange handler
 						// throws.
 						_MutexMulti.WaitOne();
 						try
@@ -123,8 +123,8 @@ namespace Listes
 									}
 								}
 							}
-							if (q != null)
-								q(this, EventArgs.Empty);
+							if (evMultiSelectCheckChange != null)
+								evMultiSelectCheckChange(this, EventArgs.Empty);
 						}
 						finally
 						{
@@ -136,7 +136,7 @@ namespace Listes
 					break;
 
 				// Ctrl+Space only adds rows to the checked set and Shift+Space only removes them.
-				// The q event fires only when the set really changes.
+				// The EvMultiSelectCheckChange event fires only when the set really changes.
 				case Keys.Space | Keys.Control:
 					if (!CaseEditActivate && SelectValide())
 					{
@@ -159,8 +159,8 @@ namespace Listes
 									changed = true;
 								}
 							}
-							if (changed && q != null)
-								q(this, EventArgs.Empty);
+							if (changed && evMultiSelectCheckChange != null)
+								evMultiSelectCheckChange(this, EventArgs.Empty);
 						}
 						finally
 						{
@@ -194,8 +194,8 @@ namespace Listes
 									changed = true;
 								}
 							}
-							if (changed && q != null)
-								q(this, EventArgs.Empty);
+							if (changed && evMultiSelectCheckChange != null)
+								evMultiSelectCheckChange(this, EventArgs.Empty);
 						}
 						finally
 						{
@@ -216,8 +216,8 @@ namespace Listes
 							if (_ListCheck.Count > 0)
 							{
 								_ListCheck.Clear();
-								if (q != null)
-									q(this, EventArgs.Empty);
+								if (evMultiSelectCheckChange != null)
+									evMultiSelectCheckChange(this, EventArgs.Empty);
 							}
 						}
 						finally
@@ -699,7 +699,7 @@ namespace Listes
 		#region Events Internal
 		internal void _EvColonneEdit(object sender, EventArgsEdit e)
 		{
-			if (ag != null)
+			if (evColonneEdit != null)
 			{
 				// A line out of range can never be edited. A column out of range counts as
 				// editable when the line is valid.
@@ -708,7 +708,7 @@ namespace Listes
 					if (e.Colonne >= 0 && e.Colonne < Columns.Count)
 					{
 						EventArgsEdit _e = new EventArgsEdit(EventArgsEdit.SensValidation.Aucun, e.Colonne, e.Ligne, _ControlSaisies[_Columns[e.Colonne]._TypeSaisie], e.Column);
-						ag(this, _e);
+						evColonneEdit(this, _e);
 						e.Valide = _e.Valide;
 					}
 					else
@@ -722,16 +722,16 @@ namespace Listes
 		internal void ActionChangeColonneDePlace(object sender, EventArgsColonneChange e)
 		{
 			RefreshPageList();
-			if (ae != null)
-				ae(sender, e);
+			if (changeColonneDePlace != null)
+				changeColonneDePlace(sender, e);
 		}
 
 		internal void HeaderClick(object sender, int Index)
 		{
 			if (_HeaderCliquable)
 			{
-				if (ab != null)
-					ab(sender, Index);
+				if (headerClickColumn != null)
+					headerClickColumn(sender, Index);
 			}
 		}
 
@@ -765,13 +765,13 @@ namespace Listes
 						return false;
 
 					// Si l´event OnUpdate est gerrer
-					if (ai != null)
+					if (valideEdit != null)
 					{
-						// Order: the ai handler first, then the control's own ControleValidating,
-						// then aj. The cell gets the new value only after all three accept it.
+						// Order: the ValideEdit handler first, then the control's own ControleValidating,
+						// then ValideChampSaisie. The cell gets the new value only after all three accept it.
 						EventArgsEdit e = new EventArgsEdit(SensDeLaValidation, _ColSelect, _Selected, _ControlSaisies[_Columns[_ColSelect]._TypeSaisie], _Columns[_ColSelect]);
 						// sinon on lance l´event de validation avant le controlvalidating
-						ai(this, e);
+						valideEdit(this, e);
 						if (!e.Valide)
 						{
 							if (_ColSelect >= 0 && _ColSelect < _Columns.Count && (_Selected >= 0 && _Selected < _Items.Count) && CaseEditActivate)
@@ -785,9 +785,9 @@ namespace Listes
 								if (_ControlSaisies[_Columns[_ColSelect]._TypeSaisie].ControleValidating())
 								{
 									// lance l´event Edit de validation si ControlValidating est ok
-									if (aj != null)
+									if (valideChampSaisie != null)
 									{
-										aj(this, e);
+										valideChampSaisie(this, e);
 										if (!e.Valide)
 										{
 											if (_ColSelect >= 0 && _ColSelect < _Columns.Count && (_Selected >= 0 && _Selected < _Items.Count) && CaseEditActivate)
@@ -813,10 +813,10 @@ namespace Listes
 							if (cs.ControleValidating())
 							{
 								// lance l´event formel de validation du controle lors de la sortie du controle
-								if (aj != null)
+								if (valideChampSaisie != null)
 								{
 									EventArgsEdit e = new EventArgsEdit(SensDeLaValidation, _ColSelect, _Selected, cs, _Columns[_ColSelect]);
-									aj(this, e);
+									valideChampSaisie(this, e);
 									if (!e.Valide)
 									{
 										if (_ColSelect >= 0 && _ColSelect < _Columns.Count && (_Selected >= 0 && _Selected < _Items.Count) && CaseEditActivate)
@@ -872,9 +872,9 @@ namespace Listes
 			_EvColonneEdit(this, e);
 			if (!e.Valide) return false;
 
-			if (ak != null)
+			if (canEditLine != null)
 			{
-				ak(this, e);
+				canEditLine(this, e);
 				// si on peut pas editer on lache le focus
 				if (!e.Valide && CaseEditActivate)
 				{
@@ -1041,8 +1041,8 @@ namespace Listes
 			RefreshPageList();
 			bPanel.Invalidate();
 
-			if (t != null)
-				t(this, EventArgs.Empty);
+			if (apresRestaureColonnes != null)
+				apresRestaureColonnes(this, EventArgs.Empty);
 		}
         #endregion
 

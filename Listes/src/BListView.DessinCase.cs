@@ -756,7 +756,7 @@ namespace Listes
                     _ControlSaisies[_Columns[_ColSelect]._TypeSaisie].Bounds = _ControlSaisies[_Columns[_ColSelect]._TypeSaisie].DefBounds(
                         new Rectangle(RectangleCase.Left + _RelatifX, RectangleCase.Top + ImageSizeH, RectangleCase.Width + _RelatifW, RectangleCase.Height - ImageSizeH - ImageSizeB));
                     // Data is loaded into the editor only once for each request. The flag is
-                    // cleared before SelectEdit and before the SelectEdit event (ah) is raised, so their handlers
+                    // cleared before SelectEdit and before the SelectEdit event is raised, so their handlers
                     // see it as already loaded.
                     if (_ForceLoadEdit)
                     {
@@ -766,8 +766,8 @@ namespace Listes
                         _ControlSaisies[_Columns[_ColSelect]._TypeSaisie].SelectAll();
                         _ForceLoadEdit = false;
                         _ControlSaisies[_Columns[_ColSelect]._TypeSaisie].SelectEdit(_Columns[_ColSelect], _Selected);
-                        if (ah != null)
-                            ah.Invoke(this, new EventArgsEdit(EventArgsEdit.SensValidation.Aucun,
+                        if (selectEdit != null)
+                            selectEdit.Invoke(this, new EventArgsEdit(EventArgsEdit.SensValidation.Aucun,
                                     _ColSelect, _Selected, this._ControlSaisies[_Columns[_ColSelect]._TypeSaisie], _Columns[_ColSelect]));
 
                     }

@@ -770,10 +770,10 @@ namespace Listes
 			bPanel.ResumeLayout();
 			bhScrollBar.ResumeLayout();
 			bvScrollBar.ResumeLayout();
-			// EventResizeColonne (aa) is raised only after layout has resumed, so handlers see the final
+			// EventResizeColonne is raised only after layout has resumed, so handlers see the final
 			// geometry.
-			if (aa!=null)
-				aa(this,EventArgs.Empty);
+			if (eventResizeColonne!=null)
+				eventResizeColonne(this,EventArgs.Empty);
 		}
 		/// <summary>
 		/// méthode à utiliser juste avant un "chargement" virtuel du browser
@@ -1258,7 +1258,7 @@ namespace Listes
 				_Form.Activated += new System.EventHandler(BListView_InvalidateFocus);
 				_Form.Deactivate+=new System.EventHandler(BListView_InvalidateFocus);
 				_Form.Activated += new System.EventHandler(OldForm_Activated);
-				if (al != null) al(this, EventArgs.Empty);
+				if (formTrouver != null) formTrouver(this, EventArgs.Empty);
 			}
 			else if (parent1 !=null)
 			{

@@ -584,9 +584,9 @@ namespace Listes
                         list.Add(this._Items._ListTree[i]);
                     }
                 }
-                if (this.w != null)
+                if (this.evCheckBoxChange != null)
                 {
-                    this.w(this, new EventArgsCheckBox(list, CheckColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(list, CheckColumn));
                 }
             }
             else
@@ -595,9 +595,9 @@ namespace Listes
                 {
                     this._Items[i].data[CheckColumn._PosIndex].Tag = CheckState.Checked;
                 }
-                if (this.w != null)
+                if (this.evCheckBoxChange != null)
                 {
-                    this.w(this, new EventArgsCheckBox(this._Items, CheckColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(this._Items, CheckColumn));
                 }
             }
             this.Invalidate();
@@ -620,9 +620,9 @@ namespace Listes
                         list.Add(this._Items._ListTree[i]);
                     }
                 }
-                if (this.w != null)
+                if (this.evCheckBoxChange != null)
                 {
-                    this.w(this, new EventArgsCheckBox(list, CheckColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(list, CheckColumn));
                 }
             }
             else
@@ -631,9 +631,9 @@ namespace Listes
                 {
                     this._Items[i].data[CheckColumn._PosIndex].Tag = CheckState.Unchecked;
                 }
-                if (this.w != null)
+                if (this.evCheckBoxChange != null)
                 {
-                    this.w(this, new EventArgsCheckBox(this._Items, CheckColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(this._Items, CheckColumn));
                 }
             }
             this.Invalidate();
@@ -670,9 +670,9 @@ namespace Listes
                         list.Add(this._Items._ListTree[i]);
                     }
                 }
-                if (this.w != null)
+                if (this.evCheckBoxChange != null)
                 {
-                    this.w(this, new EventArgsCheckBox(list, InvertColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(list, InvertColumn));
                 }
             }
             else
@@ -693,9 +693,9 @@ namespace Listes
                         this._Items[i].data[InvertColumn._PosIndex].Tag = CheckState.Unchecked;
                     }
                 }
-                if (this.w != null)
+                if (this.evCheckBoxChange != null)
                 {
-                    this.w(this, new EventArgsCheckBox(this._Items, InvertColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(this._Items, InvertColumn));
                 }
             }
             this.Invalidate();
@@ -1055,17 +1055,17 @@ namespace Listes
 
         private void bvScrollBar_VisibleChanged(object sender, EventArgs e)
         {
-            if (this.u != null)
+            if (this.changeVisibleVScrollbar != null)
             {
-                this.u(this, e);
+                this.changeVisibleVScrollbar(this, e);
             }
         }
 
         private void bhScrollBar_VisibleChanged(object sender, EventArgs e)
         {
-            if (this.v != null)
+            if (this.changeVisibleHScrollbar != null)
             {
-                this.v(this, e);
+                this.changeVisibleHScrollbar(this, e);
             }
         }
 
@@ -1100,13 +1100,13 @@ namespace Listes
                     this._ListeMultiSelect.Add(this.Items[i]);
                     flag = true;
                 }
-                if (flag && (this.r != null))
+                if (flag && (this.evMultiSelectChange != null))
                 {
-                    this.r(this, EventArgs.Empty);
+                    this.evMultiSelectChange(this, EventArgs.Empty);
                 }
-                if (this.ac != null)
+                if (this.selectedIndexChanged != null)
                 {
-                    this.ac(this, EventArgs.Empty);
+                    this.selectedIndexChanged(this, EventArgs.Empty);
                 }
                 this.Invalidate();
             }
@@ -1149,13 +1149,13 @@ namespace Listes
                 {
                     this._Selected = -1;
                 }
-                if (flag && (this.r != null))
+                if (flag && (this.evMultiSelectChange != null))
                 {
-                    this.r(this, EventArgs.Empty);
+                    this.evMultiSelectChange(this, EventArgs.Empty);
                 }
-                if (this.ac != null)
+                if (this.selectedIndexChanged != null)
                 {
-                    this.ac(this, EventArgs.Empty);
+                    this.selectedIndexChanged(this, EventArgs.Empty);
                 }
                 this.Invalidate();
             }

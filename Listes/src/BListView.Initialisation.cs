@@ -321,9 +321,9 @@ namespace Listes
             // event, with this list as sender. Nothing is raised when no handler is attached.
             this.bPanel.GraphicWaiter.EvAffichageProgress += new EventHandler((object sender, EventArgs e) =>
             {
-                if (p != null)
+                if (evAffichageProgress != null)
                 {
-                    p(this, EventArgs.Empty);
+                    evAffichageProgress(this, EventArgs.Empty);
                 }
             });
 
@@ -396,9 +396,9 @@ namespace Listes
                 }
                 UpdateColumns();
                 // utilisé pour le mode Desktop uniquement
-                if (n != null)
+                if (apresDefautColonne != null)
                 {
-                    n(this, EventArgs.Empty);
+                    apresDefautColonne(this, EventArgs.Empty);
                 }
             }
         }
@@ -712,9 +712,9 @@ namespace Listes
         /// </summary>
         internal void ListPainted(PaintEventArgs pe)
         {
-            if (am != null)
+            if (listViewPainted != null)
             {
-                am(this, pe);
+                listViewPainted(this, pe);
             }
         }
         

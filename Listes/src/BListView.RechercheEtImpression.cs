@@ -176,7 +176,7 @@ namespace Listes
                     _ChampRecherche = _ChampRecherche.Replace("?", "(.)");
                     _ChampRecherche = _ChampRecherche.Replace("*", "(.*)");
                     Regex r1 = new Regex(_ChampRecherche, RegexOptions.IgnoreCase);
-                    // AlInvalid is set when an earlier multi-selection was cleared, so r still
+                    // AlInvalid is set when an earlier multi-selection was cleared, so EvMultiSelectChange still
                     // fires even if nothing matches now.
                     bool AlInvalid = false;
                     if (_ListeMultiSelect.Count > 0)
@@ -216,9 +216,9 @@ namespace Listes
                     }
                     if (AlInvalid)
                     {
-                        if (r != null)
+                        if (evMultiSelectChange != null)
                         {
-                            r(this, System.EventArgs.Empty);
+                            evMultiSelectChange(this, System.EventArgs.Empty);
                         }
                     }
                     // With no match the first row is selected.
@@ -770,7 +770,7 @@ namespace Listes
         }
 
         /// <summary>
-        /// Both lists are cleared under _MutexMulti. q and r fire only for a list that was not
+        /// Both lists are cleared under _MutexMulti. EvMultiSelectCheckChange and EvMultiSelectChange fire only for a list that was not
         /// already empty.
         /// </summary>
         public void AnnuleMultiSelect()
@@ -781,17 +781,17 @@ namespace Listes
                 if (this._ListCheck.Count > 0)
                 {
                     _ListCheck.Clear();
-                    if (this.q != null)
+                    if (this.evMultiSelectCheckChange != null)
                     {
-                        this.q(this, System.EventArgs.Empty);
+                        this.evMultiSelectCheckChange(this, System.EventArgs.Empty);
                     }
                 }
                 if (this._ListeMultiSelect.Count > 0)
                 {
                     _ListeMultiSelect.Clear();
-                    if (this.r != null)
+                    if (this.evMultiSelectChange != null)
                     {
-                        this.r(this, System.EventArgs.Empty);
+                        this.evMultiSelectChange(this, System.EventArgs.Empty);
                     }
                 }
             }
@@ -822,9 +822,9 @@ namespace Listes
                             event1 = true;
                         }
                     }
-                    if (this.q != null && event1)
+                    if (this.evMultiSelectCheckChange != null && event1)
                     {
-                        this.q(this, System.EventArgs.Empty);
+                        this.evMultiSelectCheckChange(this, System.EventArgs.Empty);
                     }
                 }
                 else
@@ -832,9 +832,9 @@ namespace Listes
                     if (this._ListCheck.Count > 0)
                     {
                         _ListCheck.Clear();
-                        if (this.q != null)
+                        if (this.evMultiSelectCheckChange != null)
                         {
-                            this.q(this, System.EventArgs.Empty);
+                            this.evMultiSelectCheckChange(this, System.EventArgs.Empty);
                         }
                     }
                 }
@@ -928,9 +928,9 @@ namespace Listes
             if (_ListeMultiSelect.IndexOf(Item) < 0)
             {
                 _ListeMultiSelect.Add(Item);
-                if (r != null)
+                if (evMultiSelectChange != null)
                 {
-                    r(this, System.EventArgs.Empty);
+                    evMultiSelectChange(this, System.EventArgs.Empty);
                 }
             }
             return _ListeMultiSelect;
@@ -946,17 +946,17 @@ namespace Listes
                 if (_ListCheck.ContainsKey(Item.data[Columns.Count].donnee))
                 {
                     _ListCheck.Remove(Item.data[Columns.Count].donnee);
-                    if (q != null)
+                    if (evMultiSelectCheckChange != null)
                     {
-                        q(this, System.EventArgs.Empty);
+                        evMultiSelectCheckChange(this, System.EventArgs.Empty);
                     }
                 }
                 if (_ListeMultiSelect.IndexOf(Item) >= 0)
                 {
                     _ListeMultiSelect.Remove(Item);
-                    if (r != null)
+                    if (evMultiSelectChange != null)
                     {
-                        r(this, System.EventArgs.Empty);
+                        evMultiSelectChange(this, System.EventArgs.Empty);
                     }
                 }
             }
@@ -968,41 +968,41 @@ namespace Listes
 
         public void OnEvMultiSelectCheckChange()
         {
-            if (q != null)
+            if (evMultiSelectCheckChange != null)
             {
-                q(this, System.EventArgs.Empty);
+                evMultiSelectCheckChange(this, System.EventArgs.Empty);
             }
         }
 
         public void OnEvCheckBoxChange(EventArgsCheckBox e)
         {
-            if (this.w != null)
+            if (this.evCheckBoxChange != null)
             {
-                this.w(this, e);
+                this.evCheckBoxChange(this, e);
             }
         }
 
         public void OnEvMultiSelectChange()
         {
-            if (r != null)
+            if (evMultiSelectChange != null)
             {
-                r(this, System.EventArgs.Empty);
+                evMultiSelectChange(this, System.EventArgs.Empty);
             }
         }
 
         private void bPanel_EvCheckBoxChange(object sender, EventArgsCheckBox e)
         {
-            if (this.w != null)
+            if (this.evCheckBoxChange != null)
             {
-                this.w(this, e);
+                this.evCheckBoxChange(this, e);
             }
         }
 
         private void bPanel_EvTreeCheckBoxChange(object sender, EventArgsCheckBox e)
         {
-            if (this.z != null)
+            if (this.evTreeCheckBoxChange != null)
             {
-                this.z(this, e);
+                this.evTreeCheckBoxChange(this, e);
             }
         }
 

@@ -306,215 +306,215 @@ namespace Listes
 			// Each event accessor is synchronised, so adding and removing handlers lock on this
 			// control instance and cannot interleave.
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { l += value; }
+			add { eventApresLectureXml += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { l -= value; }
+			remove { eventApresLectureXml -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Retourne ou définit l'événement se produisant après la restauration des colonnes")]
 		public event System.EventHandler ApresDefautColonne {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { n += value; }
+			add { apresDefautColonne += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { n -= value; }
+			remove { apresDefautColonne -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit apres la restauration des colonnes")]
 		public event System.EventHandler ApresRestaureColonnes {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { t += value; }
+			add { apresRestaureColonnes += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { t -= value; }
+			remove { apresRestaureColonnes -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit quand la ScrollBar verticale devient visible ou non visible")]
 		public event System.EventHandler ChangeVisibleVScrollbar {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { u += value; }
+			add { changeVisibleVScrollbar += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { u -= value; }
+			remove { changeVisibleVScrollbar -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit quand la ScrollBar horizontale devient visible ou non visible")]
 		public event System.EventHandler ChangeVisibleHScrollbar {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { v += value; }
+			add { changeVisibleHScrollbar += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { v -= value; }
+			remove { changeVisibleHScrollbar -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit lors d'un changement de valeur d'un CheckBox avec la souris")]
 		public event EventHandler<EventArgsCheckBox> EvCheckBoxChange {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { w += value; }
+			add { evCheckBoxChange += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { w -= value; }
+			remove { evCheckBoxChange -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit lors d'un changement de valeur d'un CheckBox dans un arbre")]
 		public event EventHandler<EventArgsCheckBox> EvTreeCheckBoxChange {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { z += value; }
+			add { evTreeCheckBoxChange += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { z -= value; }
+			remove { evTreeCheckBoxChange -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit apres la restauration des colonnes")]
 		public event System.EventHandler EvAffichageProgress {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { p += value; }
+			add { evAffichageProgress += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { p -= value; }
+			remove { evAffichageProgress -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Ce produit quand la multi selection par coche change")]
 		public event System.EventHandler EvMultiSelectCheckChange {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { q += value; }
+			add { evMultiSelectCheckChange += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { q -= value; }
+			remove { evMultiSelectCheckChange -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Ce produit quand la multi selection par coche change")]
 		public event System.EventHandler EvMultiSelectChange {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { r += value; }
+			add { evMultiSelectChange += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { r -= value; }
+			remove { evMultiSelectChange -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit après une modification sur la taille des colonnes +++")]
 		public event System.EventHandler EventResizeColonne {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { aa += value; }
+			add { eventResizeColonne += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { aa -= value; }
+			remove { eventResizeColonne -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit quand on clic sur l'entête d'une colonne")]
 		public event PHeaderClickColumn HeaderClickColumn {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ab += value; }
+			add { headerClickColumn += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ab -= value; }
+			remove { headerClickColumn -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit quand l'index de sélection change")]
 		public event PSelectedIndexChanged SelectedIndexChanged {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ac += value; }
+			add { selectedIndexChanged += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ac -= value; }
+			remove { selectedIndexChanged -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit avant que l'index de sélection ne change")]
 		public event EventHandler<System.ComponentModel.CancelEventArgs> EvAvantSelectedIndexChanged {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ad += value; }
+			add { evAvantSelectedIndexChanged += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ad -= value; }
+			remove { evAvantSelectedIndexChanged -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit quand la colonne change d'ordre")]
 		public event PChangeColonneDePlace ChangeColonneDePlace {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ae += value; }
+			add { changeColonneDePlace += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ae -= value; }
+			remove { changeColonneDePlace -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit quand le champ de recherche change")]
 		public event PRechercheChanged RechercheChanged {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { af += value; }
+			add { rechercheChanged += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { af -= value; }
+			remove { rechercheChanged -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit à la demande de colonne à éditer")]
 		public event PEdit EvColonneEdit {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ag += value; }
+			add { evColonneEdit += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ag -= value; }
+			remove { evColonneEdit -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit quand l'EditBox prend le focus")]
 		public event PEdit SelectEdit {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ah += value; }
+			add { selectEdit += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ah -= value; }
+			remove { selectEdit -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit quand l'EditBox est validé. Doit retourner vrai si la saisie est valide")]
 		public event PEdit ValideEdit {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ai += value; }
+			add { valideEdit += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ai -= value; }
+			remove { valideEdit -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit quand l'EditBox est validé et que le champs de saisie est contôlé. Doit retourner vrai si la saisie est valide")]
 		public event PEdit ValideChampSaisie {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { aj += value; }
+			add { valideChampSaisie += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { aj -= value; }
+			remove { valideChampSaisie -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Doit retourner vrai si une ligne peut être éditée")]
 		public event PEdit CanEditLine {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ak += value; }
+			add { canEditLine += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ak -= value; }
+			remove { canEditLine -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit quand le contrôle a trouvé la fenêtre")]
 		public event System.EventHandler FormTrouver {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { al += value; }
+			add { formTrouver += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { al -= value; }
+			remove { formTrouver -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit une fois le contrôle entièrement redessiné, afin de completer le dessin au besoin")]
 		public event System.Windows.Forms.PaintEventHandler ListViewPainted {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { am += value; }
+			add { listViewPainted += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { am -= value; }
+			remove { listViewPainted -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Comportement"), System.ComponentModel.Description("Se produit lorsque le menu contextuel est affiché (vous permet d'ajouter vos options au menu)")]
 		public event BListView.ContextMenuShowedEventHandler ContextMenuShowed {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { an += value; }
+			add { contextMenuShowed += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { an -= value; }
+			remove { contextMenuShowed -= value; }
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("BListView.Action"), System.ComponentModel.Description("Se produit quand l'utilisateur relache le bouton droit de la souris sur le contenu de la liste")]
 		public event BListView.RightClickEventHandler RightClick {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ao += value; }
+			add { rightClick += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ao -= value; }
+			remove { rightClick -= value; }
 		}
 		/// <summary>
 		/// Raised only when a handler is attached; the same arguments are passed through unchanged.
 		/// </summary>
 		internal void _DoRightClickEventProcess (BListView.RightClickEventArgs args)
 		{
-			if ((ao != null))
-				ao(this, args);
+			if ((rightClick != null))
+				rightClick(this, args);
 		}
 		public event BListView.TreeCheckStateChangeEventHandler TreeCheckStateChange {
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { ap += value; }
+			add { treeCheckStateChange += value; }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { ap -= value; }
+			remove { treeCheckStateChange -= value; }
 		}
 		/// <summary>
 		/// The argument object is built only when some handler listens, so a check change with no
@@ -522,10 +522,10 @@ namespace Listes
 		/// </summary>
 		internal void OnCheckStateChange (BListViewItem Item)
 		{
-			if ((ap != null)) {
+			if ((treeCheckStateChange != null)) {
 				BListView.TreeCheckStateChangeEventArgs args = new BListView.TreeCheckStateChangeEventArgs();
 				args.ItemChanged = Item;
-				ap(this, args);
+				treeCheckStateChange(this, args);
 			}
 		}
 	}

@@ -165,9 +165,9 @@ namespace Listes
 
             AfficherTypeTotalPop();
             UpdateColumns();
-            // Subscribers to an receive the menu items last, after every built-in visibility
+            // Subscribers to ContextMenuShowed receive the menu items last, after every built-in visibility
             // change, so they can override any of them.
-            if (an != null) an(this, MBrowse.MenuItems);
+            if (contextMenuShowed != null) contextMenuShowed(this, MBrowse.MenuItems);
         }
         #endregion //Browse
 
@@ -229,8 +229,8 @@ namespace Listes
                 }
                 menuItemActiveSauvTrie.Checked = SauveIcone;
 
-                if (l != null)
-                    l(this, EventArgs.Empty);
+                if (eventApresLectureXml != null)
+                    eventApresLectureXml(this, EventArgs.Empty);
             }
         }
 
@@ -350,7 +350,7 @@ namespace Listes
 		
 		public virtual void AnnounceNewSelection()
 		{
-			if (ac != null) ac(this,EventArgs.Empty);
+			if (selectedIndexChanged != null) selectedIndexChanged(this,EventArgs.Empty);
 		}
 				# endregion Sélection changement de ligne avec latence
 
@@ -543,8 +543,8 @@ namespace Listes
                     }
                 }
 
-                if (q != null)
-                    q(this, EventArgs.Empty); 
+                if (evMultiSelectCheckChange != null)
+                    evMultiSelectCheckChange(this, EventArgs.Empty); 
             }
 
             finally
@@ -581,9 +581,9 @@ namespace Listes
                     }
                 }
 
-                if (q != null)
+                if (evMultiSelectCheckChange != null)
                     if (ok)
-                        q(this, EventArgs.Empty);
+                        evMultiSelectCheckChange(this, EventArgs.Empty);
             }
             finally
             {
@@ -620,9 +620,9 @@ namespace Listes
                     }
                 }
 
-                if (q != null)
+                if (evMultiSelectCheckChange != null)
                     if (ok)
-                        q(this, EventArgs.Empty);
+                        evMultiSelectCheckChange(this, EventArgs.Empty);
             }
             finally
             {
