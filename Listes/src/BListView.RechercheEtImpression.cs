@@ -363,7 +363,7 @@ namespace Listes
 
         private void vAutoResize_Click(object sender, EventArgs e)
         {
-            // The grid stays disabled while columns are measured in the background. bg re-enables
+            // The grid stays disabled while columns are measured in the background. autoResize_TraitmentComplete re-enables
             // it when the work completes.
             this.Enabled = false;
             Traitment _TraitAutoRes = new Traitment(LoadResources.LoadPack.Translate("Redimensionnement des colonnes"));
@@ -483,7 +483,7 @@ namespace Listes
                     }
                 }
             };
-            _TraitAutoRes.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(bg); 
+            _TraitAutoRes.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(autoResize_TraitmentComplete); 
             _TraitAutoRes.BeginExecute(this.FindForm());
         }
 
@@ -1009,7 +1009,7 @@ namespace Listes
         /// <summary>
         /// Runs on completion whether or not an error occurred, so the grid is always re-enabled.
         /// </summary>
-        private void bg(Traitment Source, Exception Error, ref bool ExceptionHandled)
+        private void autoResize_TraitmentComplete(Traitment Source, Exception Error, ref bool ExceptionHandled)
         {
             Enabled = true;
         }
