@@ -575,18 +575,18 @@ namespace Listes
         {
             if ((this._TreeColumn != null) && (this._TreeColumn == CheckColumn))
             {
-                List<BListViewItem> list = new List<BListViewItem>();
+                List<BListViewItem> feuilles = new List<BListViewItem>();
                 for (int i = 0; i < this._Items._ListTree.Count; i++)
                 {
                     if (this._Items._ListTree[i]._NBChild == 0)
                     {
                         this._Items._ListTree[i].CheckTree = CheckState.Checked;
-                        list.Add(this._Items._ListTree[i]);
+                        feuilles.Add(this._Items._ListTree[i]);
                     }
                 }
                 if (this.evCheckBoxChange != null)
                 {
-                    this.evCheckBoxChange(this, new EventArgsCheckBox(list, CheckColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(feuilles, CheckColumn));
                 }
             }
             else
@@ -611,18 +611,18 @@ namespace Listes
         {
             if ((this._TreeColumn != null) && (this._TreeColumn == CheckColumn))
             {
-                List<BListViewItem> list = new List<BListViewItem>();
+                List<BListViewItem> feuilles = new List<BListViewItem>();
                 for (int i = 0; i < this._Items._ListTree.Count; i++)
                 {
                     this._Items._ListTree[i].CheckTree = CheckState.Unchecked;
                     if (this._Items._ListTree[i]._NBChild == 0)
                     {
-                        list.Add(this._Items._ListTree[i]);
+                        feuilles.Add(this._Items._ListTree[i]);
                     }
                 }
                 if (this.evCheckBoxChange != null)
                 {
-                    this.evCheckBoxChange(this, new EventArgsCheckBox(list, CheckColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(feuilles, CheckColumn));
                 }
             }
             else
@@ -647,48 +647,48 @@ namespace Listes
         {
             if ((this._TreeColumn != null) && (this._TreeColumn == InvertColumn))
             {
-                List<BListViewItem> list = new List<BListViewItem>();
+                List<BListViewItem> feuilles = new List<BListViewItem>();
                 for (int i = 0; i < this._Items._ListTree.Count; i++)
                 {
-                    CheckState checked2 = CheckState.Unchecked;
+                    CheckState etat = CheckState.Unchecked;
                     // The tree column is read through each node's own data at the column's
                     // _PosIndex.
                     if (this._Items._ListTree[i].data[InvertColumn._PosIndex].Tag is CheckState)
                     {
-                        checked2 = (CheckState) this._Items._ListTree[i].data[InvertColumn._PosIndex].Tag;
+                        etat = (CheckState) this._Items._ListTree[i].data[InvertColumn._PosIndex].Tag;
                     }
-                    if (checked2 == CheckState.Unchecked)
+                    if (etat == CheckState.Unchecked)
                     {
                         this._Items._ListTree[i].CheckTree = CheckState.Checked;
                     }
-                    else if (checked2 == CheckState.Checked)
+                    else if (etat == CheckState.Checked)
                     {
                         this._Items._ListTree[i].CheckTree = CheckState.Unchecked;
                     }
                     if (this._Items._ListTree[i]._NBChild == 0)
                     {
-                        list.Add(this._Items._ListTree[i]);
+                        feuilles.Add(this._Items._ListTree[i]);
                     }
                 }
                 if (this.evCheckBoxChange != null)
                 {
-                    this.evCheckBoxChange(this, new EventArgsCheckBox(list, InvertColumn));
+                    this.evCheckBoxChange(this, new EventArgsCheckBox(feuilles, InvertColumn));
                 }
             }
             else
             {
                 for (int i = 0; i < this._Items.Count; i++)
                 {
-                    CheckState checked2 = CheckState.Unchecked;
+                    CheckState etat = CheckState.Unchecked;
                     if (this._Items[i].data[InvertColumn._PosIndex].Tag is CheckState)
                     {
-                        checked2 = (CheckState) this._Items[i].data[InvertColumn._PosIndex].Tag;
+                        etat = (CheckState) this._Items[i].data[InvertColumn._PosIndex].Tag;
                     }
-                    if (checked2 == CheckState.Unchecked)
+                    if (etat == CheckState.Unchecked)
                     {
                         this._Items[i].data[InvertColumn._PosIndex].Tag = CheckState.Checked;
                     }
-                    else if (checked2 == CheckState.Checked)
+                    else if (etat == CheckState.Checked)
                     {
                         this._Items[i].data[InvertColumn._PosIndex].Tag = CheckState.Unchecked;
                     }
@@ -766,16 +766,16 @@ namespace Listes
             {
                 return false;
             }
-            bool flag = false;
+            bool trier = false;
             foreach (BColumnHeader header in this.Columns)
             {
                 if ((header.ImageIndex != -1) && header.AutoTrie)
                 {
-                    flag = true;
+                    trier = true;
                     break;
                 }
             }
-            return flag;
+            return trier;
         }
 
         public virtual void OrderList()
@@ -808,10 +808,10 @@ namespace Listes
         {
             try
             {
-                BListViewItem x = null;
+                BListViewItem ligneSelectionnee = null;
                 if (IndexDeSelection != null)
                 {
-                    x = IndexDeSelection;
+                    ligneSelectionnee = IndexDeSelection;
                 }
                 if (ItemsTrie.Count > 0)
                 {
@@ -824,11 +824,11 @@ namespace Listes
                     {
                         this.Items = ItemsTrie;
                     }
-                    if (x != null)
+                    if (ligneSelectionnee != null)
                     {
                         // IndexOf gives -1 when the item is no longer in the list, and the bounds
                         // checks below then move the selection to row 0.
-                        int index = ItemsTrie.IndexOf(x);
+                        int index = ItemsTrie.IndexOf(ligneSelectionnee);
                         if (newSelect)
                         {
                             if (index != this.Selected)
@@ -852,9 +852,9 @@ namespace Listes
                     {
                         this.Items = ItemsTrie;
                     }
-                    if (x != null)
+                    if (ligneSelectionnee != null)
                     {
-                        int index = ItemsTrie.IndexOf(x);
+                        int index = ItemsTrie.IndexOf(ligneSelectionnee);
                         if (newSelect)
                         {
                             if (index != this.Selected)
@@ -998,50 +998,50 @@ namespace Listes
         }
 
         /// <summary>
-        /// Scrolls horizontally only as far as needed to bring the column fully into view. num2 is
-        /// the width of all columns before the target, plus the multi-select check column. The
-        /// total in num is not used afterwards.
+        /// Scrolls horizontally only as far as needed to bring the column fully into view.
+        /// largeurAvant is the width of all columns before the target. The total in largeurTotale,
+        /// which also counts the multi-select check column, is not used afterwards.
         /// </summary>
         public void EnsureVisibleColumn(int Index)
         {
             if (this.bhScrollBar.Visible && (Index != -1))
             {
-                int num = 0;
-                int num2 = 0;
-                BColumnHeader header = null;
+                int largeurTotale = 0;
+                int largeurAvant = 0;
+                BColumnHeader colonne = null;
                 if (this._MultiSelect)
                 {
-                    num += this.benColumnCheck0.Width;
+                    largeurTotale += this.benColumnCheck0.Width;
                 }
                 for (int i = 0; i < this._Columns.Count; i++)
                 {
-                    BColumnHeader header2 = this._Columns[i];
-                    if (header2.Index == Index)
+                    BColumnHeader entete = this._Columns[i];
+                    if (entete.Index == Index)
                     {
-                        header = header2;
+                        colonne = entete;
                     }
-                    num += header2.ControlHeader.Width;
-                    if (header == null)
+                    largeurTotale += entete.ControlHeader.Width;
+                    if (colonne == null)
                     {
-                        num2 += header2.ControlHeader.Width;
+                        largeurAvant += entete.ControlHeader.Width;
                     }
                 }
-                // num5 is the column's left edge as seen on screen, and num4 its right edge. For
+                // bordGauche is the column's left edge as seen on screen, and bordDroit its right edge. For
                 // example, with 300 px of columns before it, a scroll of 100 and a width of 80,
                 // the column spans 200 to 280 on screen.
-                int num4 = (num2 - this.bhScrollBar.Value) + header.ControlHeader.Width;
-                int num5 = num2 - this.bhScrollBar.Value;
-                if (num5 < 0)
+                int bordDroit = (largeurAvant - this.bhScrollBar.Value) + colonne.ControlHeader.Width;
+                int bordGauche = largeurAvant - this.bhScrollBar.Value;
+                if (bordGauche < 0)
                 {
                     // Columns to the left are brought in by aligning their left edge. Columns past
                     // the right edge are brought in by aligning their right edge with the panel.
-                    this.bhScrollBar.Value = num2;
+                    this.bhScrollBar.Value = largeurAvant;
                     this._CalculPosHeader(-this.bhScrollBar.Value);
                     this.Invalidate();
                 }
-                else if (num4 > this.bPanel.Width)
+                else if (bordDroit > this.bPanel.Width)
                 {
-                    this.bhScrollBar.Value = (num2 + header.ControlHeader.Width) - this.bPanel.Width;
+                    this.bhScrollBar.Value = (largeurAvant + colonne.ControlHeader.Width) - this.bPanel.Width;
                     this._CalculPosHeader(-this.bhScrollBar.Value);
                     this.Invalidate();
                 }
@@ -1083,11 +1083,11 @@ namespace Listes
         {
             if (this._MultiSelect)
             {
-                bool flag = false;
+                bool modifie = false;
                 if (this._ListeMultiSelect.Count > 0)
                 {
                     this._ListeMultiSelect.Clear();
-                    flag = true;
+                    modifie = true;
                 }
                 // This test can never be true, because _Selected cannot be both below 0 and at or
                 // past Count. The line below never runs.
@@ -1098,9 +1098,9 @@ namespace Listes
                 for (int i = 0; i < this.Items.Count; i++)
                 {
                     this._ListeMultiSelect.Add(this.Items[i]);
-                    flag = true;
+                    modifie = true;
                 }
-                if (flag && (this.evMultiSelectChange != null))
+                if (modifie && (this.evMultiSelectChange != null))
                 {
                     this.evMultiSelectChange(this, EventArgs.Empty);
                 }
@@ -1120,23 +1120,23 @@ namespace Listes
         {
             if (this._MultiSelect)
             {
-                bool flag = false;
+                bool modifie = false;
                 if (((this._Selected >= 0) && (this._Selected < this.Items.Count)) && (this._ListeMultiSelect.IndexOf(this.Items[this._Selected]) == -1))
                 {
                     this._ListeMultiSelect.Add(this.Items[this._Selected]);
-                    flag = true;
+                    modifie = true;
                 }
                 for (int i = 0; i < this.Items.Count; i++)
                 {
                     if (this._ListeMultiSelect.IndexOf(this.Items[i]) == -1)
                     {
                         this._ListeMultiSelect.Add(this.Items[i]);
-                        flag = true;
+                        modifie = true;
                     }
                     else
                     {
                         this._ListeMultiSelect.Remove(this.Items[i]);
-                        flag = true;
+                        modifie = true;
                     }
                 }
                 if (this._ListeMultiSelect.Count > 0)
@@ -1149,7 +1149,7 @@ namespace Listes
                 {
                     this._Selected = -1;
                 }
-                if (flag && (this.evMultiSelectChange != null))
+                if (modifie && (this.evMultiSelectChange != null))
                 {
                     this.evMultiSelectChange(this, EventArgs.Empty);
                 }
@@ -1169,17 +1169,17 @@ namespace Listes
         private void myNewItem_Click(object sender, EventArgs e)
         {
             VMenuItem item = (VMenuItem) sender;
-            BColumnHeader tag = (BColumnHeader) item.Tag;
-            if (tag != null)
+            BColumnHeader colonne = (BColumnHeader) item.Tag;
+            if (colonne != null)
             {
-                if ((object) tag == this.menuItemHideCurColumn.Tag)
+                if (colonne == this.menuItemHideCurColumn.Tag)
                 {
-                    tag.Cacher();
-                    foreach (VMenuItem item2 in (IEnumerable) this.menuItemShowHideColumns.MenuItems)
+                    colonne.Cacher();
+                    foreach (VMenuItem entree in (IEnumerable) this.menuItemShowHideColumns.MenuItems)
                     {
-                        if (item2.Tag == (object) tag)
+                        if (entree.Tag == colonne)
                         {
-                            item2.Checked = false;
+                            entree.Checked = false;
                             break;
                         }
                     }
@@ -1189,15 +1189,15 @@ namespace Listes
                 else
                 {
                     item.Checked = !item.Checked;
-                    if (item.Checked && tag.IsCacher())
+                    if (item.Checked && colonne.IsCacher())
                     {
-                        tag.Montrer();
+                        colonne.Montrer();
                         this.RefreshPageList();
                         base.Invalidate(true);
                     }
-                    else if (!item.Checked && !tag.IsCacher())
+                    else if (!item.Checked && !colonne.IsCacher())
                     {
-                        tag.Cacher();
+                        colonne.Cacher();
                         this.RefreshPageList();
                         base.Invalidate(true);
                     }
@@ -1238,8 +1238,8 @@ namespace Listes
                     Clipboard.Clear();
                     if (this.Items[this.Selected].data[preColSelect].donnee != null)
                     {
-                        BListViewModule module1 = this.Items[this.Selected].data[preColSelect];
-                        string text = module1.formatText(this.ColumnsIndex[preColSelect]);
+                        BListViewModule cellule = this.Items[this.Selected].data[preColSelect];
+                        string text = cellule.formatText(this.ColumnsIndex[preColSelect]);
                         if (text.Length > 0)
                         {
                             Clipboard.SetText(text, TextDataFormat.Text);
@@ -1291,49 +1291,47 @@ namespace Listes
         /// </summary>
         private object[] _TypeSaisie(string Recherche)
         {
-            List<OInfoRecherche> list = new List<OInfoRecherche>();
-            string[] strArray = Recherche.Split(":".ToCharArray());
-            object[] objArray = new object[strArray.Length];
+            List<OInfoRecherche> infos = new List<OInfoRecherche>();
+            string[] parties = Recherche.Split(":".ToCharArray());
+            object[] valeurs = new object[parties.Length];
             if (this._ColonnesRecherche.Count > 0)
             {
-                int num2;
+                int position;
                 if (this.TreeColumn != null)
                 {
                     // In tree mode, the saved search info gives the casings. Without it, every
                     // part is compared as upper-case text in ascending order.
                     if (this._OInfoRecherches.Count > 0)
                     {
-                        foreach (OInfoRecherche recherche in this._OInfoRecherches)
+                        foreach (OInfoRecherche info in this._OInfoRecherches)
                         {
-                            list.Add(new OInfoRecherche(null, recherche.ColumnCasing, recherche.OrdreCroissant));
+                            infos.Add(new OInfoRecherche(null, info.ColumnCasing, info.OrdreCroissant));
                         }
                     }
                     else
                     {
-                        num2 = 0;
-                        while (num2 < strArray.Length)
+                        position = 0;
+                        while (position < parties.Length)
                         {
-                            list.Add(new OInfoRecherche(null, ColumnCasing.Normal, true));
-                            num2++;
+                            infos.Add(new OInfoRecherche(null, ColumnCasing.Normal, true));
+                            position++;
                         }
                     }
                 }
                 else
                 {
-                    foreach (ORecherche recherche2 in this._ColonnesRecherche)
+                    foreach (ORecherche recherche in this._ColonnesRecherche)
                     {
-                        if (recherche2.ColonneRecherche != null)
+                        if (recherche.ColonneRecherche != null)
                         {
-                            list.Add(new OInfoRecherche(null, recherche2.ColonneRecherche.FormatChamp, recherche2.OrdreCroissant));
+                            infos.Add(new OInfoRecherche(null, recherche.ColonneRecherche.FormatChamp, recherche.OrdreCroissant));
                         }
                     }
                 }
-                num2 = 0;
-                foreach (OInfoRecherche recherche3 in list)
+                position = 0;
+                foreach (OInfoRecherche info in infos)
                 {
-                    string[] strArray2;
-                    ColumnCasing casing = recherche3.ColumnCasing;
-                    switch (casing)
+                    switch (info.ColumnCasing)
                     {
                         case ColumnCasing.Numeric:
                         case ColumnCasing.Entier:
@@ -1342,15 +1340,15 @@ namespace Listes
                         case ColumnCasing.Numeric0:
                         case ColumnCasing.Entier0:
                         {
-                            double num3 = 0.0;
+                            double nombre = 0.0;
                             try
                             {
-                                num3 = Convert.ToDouble(strArray[num2]);
+                                nombre = Convert.ToDouble(parties[position]);
                             }
                             catch
                             {
                             }
-                            objArray[num2] = num3;
+                            valeurs[position] = nombre;
                             break;
                         }
                         case ColumnCasing.ProcNumeric:
@@ -1358,82 +1356,76 @@ namespace Listes
                         {
                             // Value-with-unit casings keep the number before the first space and
                             // the rest of the text as the unit, so "12 EUR" gives {12.0, "EUR"}.
-                            strArray2 = strArray[num2].Split(new char[] { ' ' });
-                            double num4 = 0.0;
+                            string[] nombreEtUnite = parties[position].Split(new char[] { ' ' });
+                            double nombre = 0.0;
                             try
                             {
-                                num4 = Convert.ToDouble(strArray2[0]);
+                                nombre = Convert.ToDouble(nombreEtUnite[0]);
                             }
                             catch
                             {
                             }
-                            string str2 = "";
-                            if (strArray2.Length > 1)
+                            string unite = "";
+                            if (nombreEtUnite.Length > 1)
                             {
-                                str2 = strArray[num2].Substring(strArray[num2].IndexOf(' ') + 1);
+                                unite = parties[position].Substring(parties[position].IndexOf(' ') + 1);
                             }
-                            objArray[num2] = new object[] { num4, str2 };
+                            valeurs[position] = new object[] { nombre, unite };
                             break;
                         }
                         case ColumnCasing.LocalizedDateTime:
                         {
-                            DateTime time2;
                             try
                             {
-                                time2 = TemplateObjet.API.FormatDate.GetDate(strArray[num2]);
                                 // Localized dates are compared in UTC. Any date that cannot be
                                 // parsed becomes the current time.
-                                objArray[num2] = time2.ToUniversalTime();
+                                valeurs[position] = TemplateObjet.API.FormatDate.GetDate(parties[position]).ToUniversalTime();
                             }
                             catch
                             {
-                                objArray[num2] = DateTime.Now;
+                                valeurs[position] = DateTime.Now;
                             }
                             break;
                         }
                         case ColumnCasing.Date:
                         case ColumnCasing.DateTime:
                         {
-                            DateTime time3;
                             try
                             {
-                                time3 = TemplateObjet.API.FormatDate.GetDate(strArray[num2]);
-                                objArray[num2] = time3;
+                                valeurs[position] = TemplateObjet.API.FormatDate.GetDate(parties[position]);
                             }
                             catch
                             {
-                                objArray[num2] = DateTime.Now;
+                                valeurs[position] = DateTime.Now;
                             }
                             break;
                         }
                         case ColumnCasing.Heure:
                         {
-                            DateTime time;
                             try
                             {
-                                time = TemplateObjet.API.FormatDate.GetTime(strArray[num2]);
-                                objArray[num2] = time;
+                                valeurs[position] = TemplateObjet.API.FormatDate.GetTime(parties[position]);
                             }
                             catch
                             {
-                                objArray[num2] = DateTime.Now;
+                                valeurs[position] = DateTime.Now;
                             }
                             break;
                         }
                         default:
                             // Text is compared in upper case, so the search does not depend on
                             // letter case.
-                            objArray[num2] = strArray[num2].ToUpper();
+                            valeurs[position] = parties[position].ToUpper();
                             break;
                     }
-                    num2++;
-                    if (num2 >= strArray.Length)
+                    position++;
+                    if (position >= parties.Length)
                     {
                         break;
                     }
                 }
             }
-            return objArray;
+            return valeurs;
         }
     }
 }
