@@ -198,7 +198,7 @@ namespace Listes
 			}
 			VisualStyleRenderer renderer;
 			ButtonState bstate;
-			Rectangle rectangle1;
+			Rectangle caseClassique;
 			// With themes active the glyph is drawn with the theme renderer, using check box
 			// elements. The indeterminate states 9 to 12 have no case here and leave renderer
 			// null.
@@ -278,12 +278,12 @@ namespace Listes
 					break;
 			}
 			// The classic glyph is shrunk by one more pixel on each side than the themed one.
-			rectangle1 = rect.ToRectangle();
-			rectangle1.X+=1;
-			rectangle1.Y+=1;
-			rectangle1.Width-=2;
-			rectangle1.Height-=2;
-			ControlPaint.DrawCheckBox(interGraphics, rectangle1, bstate);
+			caseClassique = rect.ToRectangle();
+			caseClassique.X+=1;
+			caseClassique.Y+=1;
+			caseClassique.Width-=2;
+			caseClassique.Height-=2;
+			ControlPaint.DrawCheckBox(interGraphics, caseClassique, bstate);
 		}
 		/// <summary>
 		/// m²thode de créartion des Headers Supérieurs

@@ -140,38 +140,38 @@ namespace Listes
         /// </summary>
         public static string ReturnEntier(object o)
         {
-            long num = 0L;
+            long entier = 0L;
             if (o is long)
             {
-                num = (long) o;
+                entier = (long) o;
             }
             else if (o is int)
             {
-                num = Convert.ToInt64((int) o);
+                entier = Convert.ToInt64((int) o);
             }
             else if (o is short)
             {
-                num = Convert.ToInt64((short) o);
+                entier = Convert.ToInt64((short) o);
             }
             else if (o is byte)
             {
-                num = Convert.ToInt64((byte) o);
+                entier = Convert.ToInt64((byte) o);
             }
             else if (o is double)
             {
-                num = Convert.ToInt64((double) o);
+                entier = Convert.ToInt64((double) o);
             }
             else if (o is decimal)
             {
-                num = Convert.ToInt64((decimal) o);
+                entier = Convert.ToInt64((decimal) o);
             }
             else if (o is DBNull)
             {
-                num = 0L;
+                entier = 0L;
             }
-            if (num != 0L)
+            if (entier != 0L)
             {
-                return string.Format(LoadPack.CurrentCulture, "{0:n0}", new object[] { num }).Trim();
+                return string.Format(LoadPack.CurrentCulture, "{0:n0}", new object[] { entier }).Trim();
             }
             return "";
         }
@@ -182,36 +182,36 @@ namespace Listes
         /// </summary>
         public static string ReturnEntier0(object o)
         {
-            long num = 0L;
+            long entier = 0L;
             if (o is long)
             {
-                num = (long) o;
+                entier = (long) o;
             }
             else if (o is int)
             {
-                num = Convert.ToInt64((int) o);
+                entier = Convert.ToInt64((int) o);
             }
             else if (o is short)
             {
-                num = Convert.ToInt64((short) o);
+                entier = Convert.ToInt64((short) o);
             }
             else if (o is byte)
             {
-                num = Convert.ToInt64((byte) o);
+                entier = Convert.ToInt64((byte) o);
             }
             else if (o is double)
             {
-                num = Convert.ToInt64((double) o);
+                entier = Convert.ToInt64((double) o);
             }
             else if (o is decimal)
             {
-                num = Convert.ToInt64((decimal) o);
+                entier = Convert.ToInt64((decimal) o);
             }
             else if (o is DBNull)
             {
-                num = 0L;
+                entier = 0L;
             }
-            return string.Format(LoadPack.CurrentCulture, "{0:n0}", new object[] { num }).Trim();
+            return string.Format(LoadPack.CurrentCulture, "{0:n0}", new object[] { entier }).Trim();
         }
 
         /// <summary>
@@ -220,36 +220,36 @@ namespace Listes
         /// </summary>
         public static long ConvertEntier(object o)
         {
-            long num = 0L;
+            long entier = 0L;
             if (o is long)
             {
-                num = (long) o;
+                entier = (long) o;
             }
             else if (o is int)
             {
-                num = Convert.ToInt64((int) o);
+                entier = Convert.ToInt64((int) o);
             }
             else if (o is short)
             {
-                num = Convert.ToInt64((short) o);
+                entier = Convert.ToInt64((short) o);
             }
             else if (o is byte)
             {
-                num = Convert.ToInt64((byte) o);
+                entier = Convert.ToInt64((byte) o);
             }
             else if (o is double)
             {
-                num = Convert.ToInt64((double) o);
+                entier = Convert.ToInt64((double) o);
             }
             else if (o is decimal)
             {
-                num = Convert.ToInt64((decimal) o);
+                entier = Convert.ToInt64((decimal) o);
             }
             else if (o is DBNull)
             {
-                num = 0L;
+                entier = 0L;
             }
-            return num;
+            return entier;
         }
 
         /// <summary>
@@ -745,8 +745,8 @@ namespace Listes
                 // later put back on row 0 after sorting.
                 if (this._Selected == 0)
                 {
-                    BListViewItem newValue = new BListViewItem();
-                    this.OrderList(newValue);
+                    BListViewItem horsListe = new BListViewItem();
+                    this.OrderList(horsListe);
                 }
                 else
                 {

@@ -163,15 +163,15 @@ namespace Listes
                 // Splitting on "|" means a cell text containing "|" or "§" does not read back the
                 // same. A missing appearance part leaves Apparence at 0, and a non-numeric one
                 // throws from Convert.ToInt32.
-                string[] list = value.Split("|".ToCharArray());
-                this.data = new BListViewModule[list.Length];
-                for (int i = 0; i < list.Length; i++)
+                string[] cases = value.Split("|".ToCharArray());
+                this.data = new BListViewModule[cases.Length];
+                for (int i = 0; i < cases.Length; i++)
                 {
-                    string[] list2 = list[i].Split("§".ToCharArray());
-                    this.data[i].Text = list2[0].Trim();
-                    if (list2.Length >= 2)
+                    string[] texteEtApparence = cases[i].Split("§".ToCharArray());
+                    this.data[i].Text = texteEtApparence[0].Trim();
+                    if (texteEtApparence.Length >= 2)
                     {
-                        this.data[i].Apparence = Convert.ToInt32(list2[1]);
+                        this.data[i].Apparence = Convert.ToInt32(texteEtApparence[1]);
                     }
                 }
             }

@@ -1363,9 +1363,9 @@ protected virtual void ClickSuppression(object sender, System.EventArgs e)
 	{
 		if(_BSupprimer!=null && this.Items.Count>0 && this.Selected>=0 && this.Selected<Items.Count && IsReference() == true)
 		{
-			System.ComponentModel.CancelEventArgs args2=new CancelEventArgs();
-            if (_EvAvantDemandeSuppression != null) { _EvAvantDemandeSuppression(this, args2);}else{}
-			if(args2.Cancel==true){return;}else{}
+			System.ComponentModel.CancelEventArgs annulation=new CancelEventArgs();
+            if (_EvAvantDemandeSuppression != null) { _EvAvantDemandeSuppression(this, annulation);}else{}
+			if(annulation.Cancel==true){return;}else{}
 			//nb enregistrements:
 			List<BListViewItem> ListItemCollection=this.GetMultiSelect();
 			string msgbox = MessageSuppression(ListItemCollection.Count > 1);
