@@ -227,7 +227,7 @@ namespace Listes
                         // own row.
                         interGraphics.DrawLine(mapen, rdes.X + rdes.Width / 2 + 1, rdes.Y + rdes.Height / 2 - 1, rdes.X + rdes.Width - 1, rdes.Y + rdes.Height / 2 - 1); //-
 
-                        BListViewItem temp = item;
+                        BListViewItem ancetre = item;
                         Rectangle ri = new Rectangle(rdes.Location, rdes.Size);
                         // The loop walks up through the _Node parents, moving one row height
                         // further left at each step. At each level it draws a full vertical line
@@ -235,15 +235,15 @@ namespace Listes
                         // it is the last child, gets a half line that stops at mid height.
                         do
                         {
-                            if (temp._Node != null)
-                                if (temp._NodeSuivant != null)
+                            if (ancetre._Node != null)
+                                if (ancetre._NodeSuivant != null)
                                     interGraphics.DrawLine(mapen, ri.X + ri.Width / 2 - 1, ri.Y, ri.X + ri.Width / 2 - 1, ri.Y + ri.Height - 1); //--
                                 else
-                                    if (temp == item)
+                                    if (ancetre == item)
                                         interGraphics.DrawLine(mapen, ri.X + ri.Width / 2 - 1, ri.Y, ri.X + ri.Width / 2 - 1, ri.Y + ri.Height / 2); //|--
-                            temp = temp._Node;
+                            ancetre = ancetre._Node;
                             ri.X -= ri.Height;
-                        } while (temp != null);
+                        } while (ancetre != null);
                         // The glyph is drawn only for rows that have children. A negative _Niveau
                         // means collapsed and shows "+"; zero or above means expanded and shows
                         // "-".
@@ -500,26 +500,26 @@ namespace Listes
             }
             if (_StyleCase.Count > 0 && hec.Apparence < _StyleCase.Count)
             {
-                BStyle temp = _StyleCase[hec.Apparence];
+                BStyle styleCase = _StyleCase[hec.Apparence];
                 Bitmap wimage = null;
                 // An icon-pack image is loaded on first use and cached in the style, except in
                 // design mode, where it is reloaded on every paint. If loading fails, the
                 // "Warning" image is used and cached the same way.
-                if (temp._IconPackImg != null && temp._IconPackImg != "" && temp._Image == null)
+                if (styleCase._IconPackImg != null && styleCase._IconPackImg != "" && styleCase._Image == null)
                 {
                     try
                     {
-                        wimage = (Bitmap)LoadResources.LoadPack.Images(temp._IconPackImg, temp._IconSize);
+                        wimage = (Bitmap)LoadResources.LoadPack.Images(styleCase._IconPackImg, styleCase._IconSize);
                         if (!Parametre.Params.DesignMode)
-                            temp._Image = wimage;
+                            styleCase._Image = wimage;
                     }
                     catch
                     {
 
-                        wimage = (Bitmap)LoadResources.LoadPack.Images("Warning", temp._IconSize);
+                        wimage = (Bitmap)LoadResources.LoadPack.Images("Warning", styleCase._IconSize);
 
                         if (!Parametre.Params.DesignMode)
-                            temp._Image = wimage;
+                            styleCase._Image = wimage;
 
                     }
                 }
@@ -527,14 +527,14 @@ namespace Listes
                 // When an image list is set and _ImageIndex is zero or more, the list takes
                 // priority over _Image. An index past the end keeps whatever image the pack load
                 // produced, possibly none.
-                if (_SmallImageList != null && temp._ImageIndex >= 0)
+                if (_SmallImageList != null && styleCase._ImageIndex >= 0)
                 {
-                    if (temp._ImageIndex < _SmallImageList.Images.Count)
-                        wimage = (Bitmap)_SmallImageList.Images[temp._ImageIndex];
+                    if (styleCase._ImageIndex < _SmallImageList.Images.Count)
+                        wimage = (Bitmap)_SmallImageList.Images[styleCase._ImageIndex];
                 }
                 else
-                    if (temp._Image != null)
-                        wimage = (Bitmap)temp._Image;
+                    if (styleCase._Image != null)
+                        wimage = (Bitmap)styleCase._Image;
 
                 if (wimage != null)
                 {

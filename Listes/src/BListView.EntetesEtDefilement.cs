@@ -306,24 +306,24 @@ namespace Listes
 							_InfosSupEntete[_InfosSupEntete.Count - 1].Lieur!=_Columns[j].Lieur
 							)
 						{
-							BListView._SupEnteteInfo info1 = new BListView._SupEnteteInfo();
-							info1.Text = _Columns[j].TitreSuperieur;
-							info1.SFont = _Columns[j].SFont;
-							info1.SAlign = _Columns[j].SAlign;
-							info1.Lieur = _Columns[j].Lieur;
-							_InfosSupEntete.Add(info1);
+							BListView._SupEnteteInfo groupe = new BListView._SupEnteteInfo();
+							groupe.Text = _Columns[j].TitreSuperieur;
+							groupe.SFont = _Columns[j].SFont;
+							groupe.SAlign = _Columns[j].SAlign;
+							groupe.Lieur = _Columns[j].Lieur;
+							_InfosSupEntete.Add(groupe);
 						}
-						((BListView._SupEnteteInfo) _InfosSupEntete[_InfosSupEntete.Count - 1]).Taille += ((BColumnHeader) _Columns[j]).Width;
-						((BListView._SupEnteteInfo) _InfosSupEntete[(_InfosSupEntete.Count - 1)]).BColumnHeaders.Add(_Columns[j]);
+						_InfosSupEntete[_InfosSupEntete.Count - 1].Taille += _Columns[j].Width;
+						_InfosSupEntete[_InfosSupEntete.Count - 1].BColumnHeaders.Add(_Columns[j]);
 					}
-					foreach (BListView._SupEnteteInfo i2 in _InfosSupEntete)
+					foreach (BListView._SupEnteteInfo groupe in _InfosSupEntete)
 					{
 						// A group with no upper title and a single column becomes "Unique". It
 						// shows that column's text and spans both header rows.
-						if ((i2.Text == "") && (i2.BColumnHeaders.Count == 1))
+						if ((groupe.Text == "") && (groupe.BColumnHeaders.Count == 1))
 						{
-							i2.Text = i2.BColumnHeaders[0].Text;
-							i2.Unique = true;
+							groupe.Text = groupe.BColumnHeaders[0].Text;
+							groupe.Unique = true;
 						}
 					}
 					{
@@ -332,21 +332,21 @@ namespace Listes
 						// dropped one is disposed (Mono still paints a removed one, with no parent).
 						if (this._SupColumns.Count > _InfosSupEntete.Count)
 						{
-							for (int i3 = _SupColumns.Count - 1; i3 >= _InfosSupEntete.Count; i3--)
+							for (int i = _SupColumns.Count - 1; i >= _InfosSupEntete.Count; i--)
 							{
-								this._SupColumns[i3].Dispose();
-								this._SupColumns.RemoveAt(i3);
+								this._SupColumns[i].Dispose();
+								this._SupColumns.RemoveAt(i);
 							}
 						}
 						else if (this._SupColumns.Count < _InfosSupEntete.Count)
 						{
-							for (int i4 = _SupColumns.Count; i4 < _InfosSupEntete.Count; i4++)
+							for (int i = _SupColumns.Count; i < _InfosSupEntete.Count; i++)
 							{
-								SupColumnHeader header1 = new SupColumnHeader();
-								header1.ImageList = this._HeaderImageList;
-								header1.Click += new System.EventHandler(columnHeader_Click);
-								this.bPanel.Controls.Add(header1);
-								this._SupColumns.Add(header1);
+								SupColumnHeader nouvelEntete = new SupColumnHeader();
+								nouvelEntete.ImageList = this._HeaderImageList;
+								nouvelEntete.Click += new System.EventHandler(columnHeader_Click);
+								this.bPanel.Controls.Add(nouvelEntete);
+								this._SupColumns.Add(nouvelEntete);
 							}
 						}
 					}
@@ -354,88 +354,88 @@ namespace Listes
 				{
 					// The upper headers are laid out left to right from depart, the negative
 					// horizontal scroll offset, after the check column when multi selection is on.
-					int i5 = 0;
-					int i6 = depart;
+					int position = 0;
+					int gauche = depart;
 					if (this._MultiSelect)
 					{
-						i6 += benColumnCheck0.Width;
+						gauche += benColumnCheck0.Width;
 					}
-					foreach (SupColumnHeader header2 in _SupColumns)
+					foreach (SupColumnHeader entete in _SupColumns)
 					{
 						// Every property is compared before it is set, to avoid relayout and
 						// repaint when nothing changes on a refresh.
-						if (header2.Top != 0)
+						if (entete.Top != 0)
 						{
-							header2.Top = 0;
+							entete.Top = 0;
 						}
 						if (RecalculSupHeader)
 						{
-							header2.BColumnHeaders = (this._InfosSupEntete[i5].BColumnHeaders);
-							header2.SupEnteteInfo = _InfosSupEntete[i5];
+							entete.BColumnHeaders = (this._InfosSupEntete[position].BColumnHeaders);
+							entete.SupEnteteInfo = _InfosSupEntete[position];
 						}
-						// This reads _InfosSupEntete[i5] even when RecalculSupHeader is false. It
+						// This reads _InfosSupEntete[position] even when RecalculSupHeader is false. It
 						// therefore relies on the groups from the previous rebuild still matching
 						// _SupColumns one for one.
-						header2.Unique=_InfosSupEntete[i5].Unique;
-						if (_InfosSupEntete[i5].Unique)
+						entete.Unique=_InfosSupEntete[position].Unique;
+						if (_InfosSupEntete[position].Unique)
 						{
 							// A unique header covers the normal header row, takes over its click,
 							// image and tooltip, and is brought to the front above it.
-							if (header2.Height !=(this._TailleSupHeader+_TailleHeader))
+							if (entete.Height !=(this._TailleSupHeader+_TailleHeader))
 							{
-								header2.Height = this._TailleSupHeader+_TailleHeader;
+								entete.Height = this._TailleSupHeader+_TailleHeader;
 							}
-							header2.Cliquable=header2.BColumnHeaders[0].ControlHeader.Cliquable;
-							header2.ImageAlign=header2.BColumnHeaders[0].ControlHeader.ImageAlign;
-							header2.ImageIndex=header2.BColumnHeaders[0].ControlHeader.ImageIndex;
-							header2.ReturnLigne=header2.BColumnHeaders[0].ReturnLigne;
-							header2.InfoToolTip=header2.BColumnHeaders[0].InfoToolTip;
-							header2.IInfoToolTip=header2.BColumnHeaders[0].IInfoToolTip;
-							header2.BringToFront();
+							entete.Cliquable=entete.BColumnHeaders[0].ControlHeader.Cliquable;
+							entete.ImageAlign=entete.BColumnHeaders[0].ControlHeader.ImageAlign;
+							entete.ImageIndex=entete.BColumnHeaders[0].ControlHeader.ImageIndex;
+							entete.ReturnLigne=entete.BColumnHeaders[0].ReturnLigne;
+							entete.InfoToolTip=entete.BColumnHeaders[0].InfoToolTip;
+							entete.IInfoToolTip=entete.BColumnHeaders[0].IInfoToolTip;
+							entete.BringToFront();
 						}
 						else
 						{
 							// A shared group header is only a title band: not clickable, with no
 							// image or tooltip, and only _TailleSupHeader high.
-							header2.ReturnLigne=false;
-							header2.ImageIndex = -1;
-							header2.Cliquable=false;
-							header2.InfoToolTip="";
-							header2.IInfoToolTip="";
-							if (header2.Height !=this._TailleSupHeader)
+							entete.ReturnLigne=false;
+							entete.ImageIndex = -1;
+							entete.Cliquable=false;
+							entete.InfoToolTip="";
+							entete.IInfoToolTip="";
+							if (entete.Height !=this._TailleSupHeader)
 							{
-								header2.Height = this._TailleSupHeader;
+								entete.Height = this._TailleSupHeader;
 							}
 						}
-						if (header2.Width != _InfosSupEntete[i5].Taille)
+						if (entete.Width != _InfosSupEntete[position].Taille)
 						{
-							header2.Width = _InfosSupEntete[i5].Taille;
+							entete.Width = _InfosSupEntete[position].Taille;
 						}
-						if (header2.Text != _InfosSupEntete[i5].Text)
+						if (entete.Text != _InfosSupEntete[position].Text)
 						{
-							header2.Text = _InfosSupEntete[i5].Text;
+							entete.Text = _InfosSupEntete[position].Text;
 						}
-						header2.Font=_InfosSupEntete[i5].SFont;
-						if (header2.TextAlign != _InfosSupEntete[i5].SAlign)
+						entete.Font=_InfosSupEntete[position].SFont;
+						if (entete.TextAlign != _InfosSupEntete[position].SAlign)
 						{
-							header2.TextAlign = _InfosSupEntete[i5].SAlign;
+							entete.TextAlign = _InfosSupEntete[position].SAlign;
 						}
-						if (header2.Left != i6)
+						if (entete.Left != gauche)
 						{
-							header2.Left = i6;
+							entete.Left = gauche;
 						}
-						i6 +=header2.Width;
-						header2.Invalidate();
-						i5++;
+						gauche +=entete.Width;
+						entete.Invalidate();
+						position++;
 					}
 				}
 			}
 			else if (_SupColumns.Count !=0)
 			{
-				foreach (SupColumnHeader header2 in _SupColumns)
+				foreach (SupColumnHeader entete in _SupColumns)
 				{
-					header2.AllowDrop=false;
-					header2.Dispose();
+					entete.AllowDrop=false;
+					entete.Dispose();
 				}				
 				_SupColumns.Clear();
 			}
@@ -447,14 +447,14 @@ namespace Listes
 		{
 			// The index follows _SupColumns in step with _InfosSupEntete, so both lists must have
 			// the same length and order.
-			int i5 = 0;
-			foreach (SupColumnHeader header2 in _SupColumns)
+			int position = 0;
+			foreach (SupColumnHeader entete in _SupColumns)
 			{
-				if (_InfosSupEntete[i5].Unique)
+				if (_InfosSupEntete[position].Unique)
 				{
-					header2.IInfoToolTip=header2.BColumnHeaders[0].IInfoToolTip;
+					entete.IInfoToolTip=entete.BColumnHeaders[0].IInfoToolTip;
 				}
-				i5++;
+				position++;
 			}
 
 		}
