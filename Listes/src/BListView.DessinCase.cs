@@ -693,7 +693,7 @@ namespace Listes
             // The text rectangle is inset by _TailleEspace on every side, by 2 more pixels on the
             // left and right, and by any reserved image space. For example, width 100,
             // _TailleEspace 2 and ImageSizeG 16 give X + 20 and width 76.
-            Rectangle wrectangle2 = new Rectangle(RectangleCase.Left + _TailleEspace + 2 + ImageSizeG, RectangleCase.Top + 
+            Rectangle rectTexte = new Rectangle(RectangleCase.Left + _TailleEspace + 2 + ImageSizeG, RectangleCase.Top + 
                 _TailleEspace + ImageSizeH, RectangleCase.Width - (_TailleEspace * 2) - 4 - ImageSizeG - ImageSizeD, 
                 RectangleCase.Height - (_TailleEspace * 2) - ImageSizeH - ImageSizeB);
 
@@ -710,7 +710,7 @@ namespace Listes
                         // premier is the number of characters that fit. Fewer than the full length
                         // means the text is clipped, so the full text becomes the tooltip.
                         // Otherwise an empty string clears the tooltip.
-                        interGraphics.MeasureString(stringtext, mStyle, new SizeF(wrectangle2.Width, wrectangle2.Height), format, out premier, out second);
+                        interGraphics.MeasureString(stringtext, mStyle, new SizeF(rectTexte.Width, rectTexte.Height), format, out premier, out second);
                         string toolString = "";
                         Control ctrlsup=null;
                         if (premier < stringtext.Length)
@@ -818,7 +818,7 @@ namespace Listes
 
 
 
-                interGraphics.DrawString(stringtext, mStyle, _Bush, wrectangle2, format);
+                interGraphics.DrawString(stringtext, mStyle, _Bush, rectTexte, format);
             }
         }
     }

@@ -558,23 +558,23 @@ namespace Listes
 		/// </summary>
 		private void _CalculScroll()
 		{
-			// largeur is the total width of the non-BoisMort columns. largeur2 stops growing once
-			// it passes the visible right edge, bPanel.Width + scroll value. largeur2 is not read
+			// largeur is the total width of the non-BoisMort columns. largeurVisible stops growing once
+			// it passes the visible right edge, bPanel.Width + scroll value. largeurVisible is not read
 			// further on.
 			int largeur = 0;
-			int largeur2 = 0;
+			int largeurVisible = 0;
 			if (this._MultiSelect)
 			{
 				largeur += benColumnCheck0.Width;
-				largeur2 += benColumnCheck0.Width;
+				largeurVisible += benColumnCheck0.Width;
 			}
 			foreach (BColumnHeader p in _Columns)
 			{
 				if (!p.ControlHeader.BoisMort)
 				{
 					largeur += p.Width;
-					if (largeur2<(bPanel.Width+bhScrollBar.Value))
-						largeur2 += p.Width;
+					if (largeurVisible<(bPanel.Width+bhScrollBar.Value))
+						largeurVisible += p.Width;
 				}
 			}
 			
@@ -1238,13 +1238,13 @@ namespace Listes
 			if (Parametre.Params.DesignMode)
 				return;
 
-			// parent1 becomes the root of the parent chain. Until a form exists, the control
+			// racine becomes the root of the parent chain. Until a form exists, the control
 			// listens for the root's ParentChanged and retries when the chain is attached.
 			_Form = FindForm();
-			Control parent1 = ((Control) sender).Parent;
-			if (parent1 !=null)
+			Control racine = ((Control) sender).Parent;
+			if (racine !=null)
 			{
-				for (; parent1.Parent!=null; parent1 = parent1.Parent);
+				for (; racine.Parent!=null; racine = racine.Parent);
 			}
 			if (_Form != null)
 			{
@@ -1252,7 +1252,7 @@ namespace Listes
 				// If the form has already loaded, its Load event will not fire again, so the load
 				// is run at once.
 				if (_Form is ObnoTor.VForm && (_Form as ObnoTor.VForm).IsLoad)  
-					VBrowse_Load(parent1,System.EventArgs.Empty);
+					VBrowse_Load(racine,System.EventArgs.Empty);
 				_Form.Closed += new System.EventHandler(OldForm_Closed);
 				_Form.Enter += new System.EventHandler(OldForm_Enter);
 				_Form.Activated += new System.EventHandler(BListView_InvalidateFocus);
@@ -1260,15 +1260,15 @@ namespace Listes
 				_Form.Activated += new System.EventHandler(OldForm_Activated);
 				if (formTrouver != null) formTrouver(this, EventArgs.Empty);
 			}
-			else if (parent1 !=null)
+			else if (racine !=null)
 			{
-				parent1.ParentChanged+=new EventHandler(this.BListView_ParentChanged);
+				racine.ParentChanged+=new EventHandler(this.BListView_ParentChanged);
 			}
 				
 
 			// Once the root has been reached, this handler is detached from intermediate parents
 			// so it does not fire again for them.
-			if ((Control)sender !=parent1)
+			if ((Control)sender !=racine)
 			{
 				((Control) sender).ParentChanged-= new EventHandler(BListView_ParentChanged);
 			}

@@ -272,8 +272,8 @@ namespace Listes
                 }
                 // Parsing as a double first lets text with decimals or group separators in the
                 // current culture get through.
-                double d1 = Convert.ToDouble(s32, LoadPack.CurrentCulture);
-                return (int) d1;
+                double nombre = Convert.ToDouble(s32, LoadPack.CurrentCulture);
+                return (int) nombre;
             }
             catch (Exception err)
             {

@@ -175,7 +175,7 @@ namespace Listes
                     _ChampRecherche = "^" + _ChampRecherche.Substring(1) + "$";
                     _ChampRecherche = _ChampRecherche.Replace("?", "(.)");
                     _ChampRecherche = _ChampRecherche.Replace("*", "(.*)");
-                    Regex r1 = new Regex(_ChampRecherche, RegexOptions.IgnoreCase);
+                    Regex motif = new Regex(_ChampRecherche, RegexOptions.IgnoreCase);
                     // AlInvalid is set when an earlier multi-selection was cleared, so EvMultiSelectChange still
                     // fires even if nothing matches now.
                     bool AlInvalid = false;
@@ -207,7 +207,7 @@ namespace Listes
                         }
                         // The key is matched in upper case. A zero-length match counts as no
                         // match.
-                        Match m = r1.Match(FullString.ToUpper());
+                        Match m = motif.Match(FullString.ToUpper());
                         if (m.Length > 0)
                         {
                             _ListeMultiSelect.Add(_Items[i]);
@@ -810,7 +810,7 @@ namespace Listes
             {
                 if (vCheckBoxAll.Checked)
                 {
-                    bool event1 = false;
+                    bool ajoute = false;
                     foreach (BListViewItem Ele in Items)
                     {
                         // Checks are keyed by the value stored in the extra slot
@@ -819,10 +819,10 @@ namespace Listes
                         if (!_ListCheck.ContainsKey(Ele.data[Columns.Count].donnee))
                         {
                             this._ListCheck.Add(Ele.data[Columns.Count].donnee, false);
-                            event1 = true;
+                            ajoute = true;
                         }
                     }
-                    if (this.evMultiSelectCheckChange != null && event1)
+                    if (this.evMultiSelectCheckChange != null && ajoute)
                     {
                         this.evMultiSelectCheckChange(this, System.EventArgs.Empty);
                     }

@@ -694,14 +694,14 @@ namespace Listes
 
 			// A copy is enumerated: under Mono hiding a header repaints the panel at once, and
 			// its paint sorts List._Columns.
-			foreach(BColumnHeader col1 in new System.Collections.ArrayList(List._Columns))
+			foreach(BColumnHeader colonne in new System.Collections.ArrayList(List._Columns))
 			{
-				col1.ControlHeader.CalBuffPaint();
-				col1.ControlHeader.Visible=false;
-				PosXApres+=col1.ControlHeader.Width;
+				colonne.ControlHeader.CalBuffPaint();
+				colonne.ControlHeader.Visible=false;
+				PosXApres+=colonne.ControlHeader.Width;
 
-				if(this.Index==col1.ControlHeader.Index)
-					IndexSortie=col1.PosIndex;
+				if(this.Index==colonne.ControlHeader.Index)
+					IndexSortie=colonne.PosIndex;
 			}
 
 			if(List.benColumnHeader0.Width!=0)
@@ -739,8 +739,8 @@ namespace Listes
 			List._DesactiveHeader=false;
 			List._CalculPosHeader(-List.bhScrollBar.Value);
 
-			foreach(BColumnHeader col1 in new System.Collections.ArrayList(List._Columns))
-				col1.ControlHeader.Visible=true;
+			foreach(BColumnHeader colonne in new System.Collections.ArrayList(List._Columns))
+				colonne.ControlHeader.Visible=true;
 
 			List.benColumnHeader0.Visible=true;
 			List.benColumnCheck0.Visible=true;
@@ -1057,8 +1057,8 @@ namespace Listes
 						}
 						else if(this._RefSubTitre!=null)
 						{
-							Point cur1 = this._RefSubTitre.PointToClient(Control.MousePosition);
-							if(cur1.X>=this._RefSubTitre.Width/2 && cur1.X<this._RefSubTitre.Width)
+							Point curseur = this._RefSubTitre.PointToClient(Control.MousePosition);
+							if(curseur.X>=this._RefSubTitre.Width/2 && curseur.X<this._RefSubTitre.Width)
 							{
 								gcontrol.DrawLine(monpen,this.Width-1,0,this.Width-1,this.Height);
 							}
@@ -1070,8 +1070,8 @@ namespace Listes
 					}
 					else if(this._RefSubTitre!=null)
 					{
-						Point cur1 = this._RefSubTitre.PointToClient(Control.MousePosition);
-						if(cur1.X>=this._RefSubTitre.Width/2 && cur1.X<this._RefSubTitre.Width)
+						Point curseur = this._RefSubTitre.PointToClient(Control.MousePosition);
+						if(curseur.X>=this._RefSubTitre.Width/2 && curseur.X<this._RefSubTitre.Width)
 						{
 							gcontrol.DrawLine(monpen,this.Width-1,0,this.Width-1,this.Height);
 						}

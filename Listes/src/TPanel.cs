@@ -189,11 +189,11 @@ else
     // Column edges are walked from the scroll offset, in the same way as painting.
     int Elargi = -Bl.bhScrollBar.Value;
     int cla = -1;
-    foreach (BColumnHeader colonne2 in Bl._Columns)
+    foreach (BColumnHeader colonne in Bl._Columns)
     {                    
-        if (pt.X >= Elargi && pt.X < Elargi + colonne2.Width)
+        if (pt.X >= Elargi && pt.X < Elargi + colonne.Width)
         {
-            cla = colonne2.Index;
+            cla = colonne.Index;
             // A repaint happens only when the column under the cursor changes and totals exist.
             if (cla != Bl.PreColSelect && Bl.donneeTotal != null)
             {
@@ -202,7 +202,7 @@ else
             Bl._PreColSelect = cla;
             break;
         }
-        Elargi += colonne2.Width;
+        Elargi += colonne.Width;
     }
     // This also resets to -1 when the cursor is in the panel but past the last column.
     Bl._PreColSelect = cla;
