@@ -611,7 +611,7 @@ namespace Listes
                             break;
                         case ColumnCasing.Lower:
                         default:
-                            if ((object)Col != (object)_TreeColumn)
+                            if (Col != _TreeColumn)
                             {
                                 Ret[pos] = Champ.formatText(Col);
                             }
