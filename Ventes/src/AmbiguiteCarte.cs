@@ -9,7 +9,7 @@ using MelnoBex.Templates;
 namespace Ventes
 {
     /// <summary>
-    /// Choice among several cards that answer the customer searched at the till (OVentes.4,
+    /// Choice among several cards that answer the customer searched at the till (OVentes.ChangeClient,
     /// non-modal): the cards are listed with their code, type, holder and validity; the one
     /// chosen is given by EventSelect, then the window closes.
     /// </summary>

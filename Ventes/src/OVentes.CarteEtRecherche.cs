@@ -706,7 +706,7 @@ namespace Ventes
 
         #region Lecteurs du contrôle de la carte
         // The raw handlers _ListeControleCarte's readers are wired to (never written): they read
-        // as the card control of OVentes.13 does (ControleCarte, ModificationCarte) and hand back
+        // as the card control of OVentes.ContextesTraitement does (ControleCarte, ModificationCarte) and hand back
         // what the completion handlers above read.
 
         /// <summary>

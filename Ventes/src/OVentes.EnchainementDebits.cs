@@ -921,7 +921,7 @@ namespace Ventes
 				Process.Execute(iSource);
 				iSource.ContextReturnData = Process.ContextReturnData;
 			};
-			VendeurEtat Etat = new VendeurEtat() { Owner = this }; // the cashier loaded, the new sale starts (OVentes.14 VendeurEtat: wired nowhere)
+			VendeurEtat Etat = new VendeurEtat() { Owner = this }; // the cashier loaded, the new sale starts (OVentes.PhasesEtTraitements VendeurEtat: wired nowhere)
 			traitment.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled) { Etat.Vendeur = this.InfoVente.Vendeur; Etat.VendeurTraitmentCompletion(Source, Error, ref ExceptionHandled); };
 			traitment.BeginExecute((Form)this._FenetreVente.GetForm());
 		}

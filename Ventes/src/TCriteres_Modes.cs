@@ -1,7 +1,7 @@
 namespace Ventes
 {
     /// <summary>
-    /// A model's criterion (table critmod, key no_critmod) read by OVentes.4 AddCarteInterne
+    /// A model's criterion (table critmod, key no_critmod) read by OVentes.AddCarteInterne
     /// through SQLDirectReader.Read.
     /// </summary>
     internal class TCriteres_Modes : RepGestionSQL.ISQLRecord
