@@ -39,7 +39,7 @@ namespace Ventes
         /// </summary>
         public bool FinDeDebit()
         {
-            TModReg model;
+            TModReg reglementNonRendu;
             // A validation is already under way, so a second click must not start another save.
             if (this._Verrou)
             {
@@ -48,14 +48,14 @@ namespace Ventes
             // An empty sale, with no items and no payments, cannot be closed.
             if ((this._DebitEncours.DetVtes.Count == 0) && (this._DebitEncours.ModRegs.Count == 0))
             {
-                new VCtrlHotSpot((Control)this._FenetreVente.ControlRecherche, 150994987);
+                new VCtrlHotSpot(this._FenetreVente.ControlRecherche, 150994987);
                 return false;
             }
             // Payments must balance the items exactly. Any remaining amount, positive or negative,
             // blocks closing.
             if (this._TotalDebit != 0)
             {
-                new VCtrlHotSpot((Control)this._FenetreVente.ControlRecherche, 150994987);
+                new VCtrlHotSpot(this._FenetreVente.ControlRecherche, 150994987);
                 return false;
             }
             // A due-date payment runs _MessageFc first. A true answer stops here, and the sale
@@ -67,10 +67,10 @@ namespace Ventes
             // Cash kept rather than given back needs a note when the user lacks the right that
             // waives it. The rule applies only to a non-quarantined, non-zero entry. Focus moves
             // to the note field so it can be typed.
-            if ((((model = this._DebitEncours.ModRegs.RechercherRemise(ComportementReglement.NonRendu)) != null) && (model.Quarantaine == TypeQuarantaine.Disable)) && ((model.Rg != 0) && (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.Autorisation_ReSansjustificatif }) && (this._DebitEncours.Libelle == ""))))
+            if ((((reglementNonRendu = this._DebitEncours.ModRegs.RechercherRemise(ComportementReglement.NonRendu)) != null) && (reglementNonRendu.Quarantaine == TypeQuarantaine.Disable)) && ((reglementNonRendu.Rg != 0) && (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(new CSTRights[] { CSTRights.Autorisation_ReSansjustificatif }) && (this._DebitEncours.Libelle == ""))))
             {
-                new VCtrlHotSpot((Control)this._FenetreVente.ControlNote, 150995042);
-                ((Control)this._FenetreVente.ControlNote).Focus();
+                new VCtrlHotSpot(this._FenetreVente.ControlNote, 150995042);
+                this._FenetreVente.ControlNote.Focus();
                 return true;
             }
             if (this.InfoVente.Carte != null)
@@ -82,17 +82,17 @@ namespace Ventes
                     // The card balance plus the points earned by this sale must cover every reward
                     // taken. For example, 40 on the card plus 15 earned, minus 2 rewards at 30,
                     // gives -5, so the sale is refused.
-                    int num = this.InfoVente.Carte.N_Point + this._DebitEncours.N_Point;
+                    int soldePoints = this.InfoVente.Carte.N_Point + this._DebitEncours.N_Point;
                     foreach (TLigVte.TInfoCadeaux cadeaux in this._DebitEncours.ListCadeaux.Values)
                     {
-                        num -= cadeaux.Point * cadeaux.Qte;
+                        soldePoints -= cadeaux.Point * cadeaux.Qte;
                     }
                     // A shortfall is tolerated when the item total is not positive, as in a
                     // return.
-                    if ((num < 0) && ((this.TotalDetVte > 0M)))
+                    if ((soldePoints < 0) && ((this.TotalDetVte > 0M)))
                     {
-                        new VCtrlHotSpot((Control)this._FenetreVente.ControlRecherche, 150994978);
-                        ((Control)this._FenetreVente.ControlRecherche).Focus();
+                        new VCtrlHotSpot(this._FenetreVente.ControlRecherche, 150994978);
+                        this._FenetreVente.ControlRecherche.Focus();
                         return true;
                     }
                 }
@@ -101,19 +101,19 @@ namespace Ventes
                     // This card type counts only the points earned by this sale, not the stored
                     // balance. Only rewards tied to an article spend them, and amount-only rewards
                     // are not charged here.
-                    int num2 = this._DebitEncours.FPoint;
+                    int pointsFidelite = this._DebitEncours.FPoint;
                     TFidelite fidelite = (TFidelite)this.InfoVente.Carte.TypeCarte.OptionCarte;
-                    foreach (TLigVte.TInfoCadeaux cadeaux2 in this._DebitEncours.ListCadeaux.Values)
+                    foreach (TLigVte.TInfoCadeaux cadeaux in this._DebitEncours.ListCadeaux.Values)
                     {
-                        if (cadeaux2.No_Article != "")
+                        if (cadeaux.No_Article != "")
                         {
-                            num2 -= cadeaux2.Point * cadeaux2.Qte;
+                            pointsFidelite -= cadeaux.Point * cadeaux.Qte;
                         }
                     }
-                    if ((num2 < 0) && ((this.TotalDetVte > 0M)))
+                    if ((pointsFidelite < 0) && ((this.TotalDetVte > 0M)))
                     {
-                        new VCtrlHotSpot((Control)this._FenetreVente.ControlRecherche, 150994978);
-                        ((Control)this._FenetreVente.ControlRecherche).Focus();
+                        new VCtrlHotSpot(this._FenetreVente.ControlRecherche, 150994978);
+                        this._FenetreVente.ControlRecherche.Focus();
                         return true;
                     }
                 }
@@ -144,59 +144,59 @@ namespace Ventes
             if (this.InfoVente.Carte != null)
             {
                 TPoint optionCarte;
-                bool flag = false;
-                bool flag1 = false;
+                bool emetBonsCadeaux = false;
+                bool cartePoints = false;
                 if (this.InfoVente.Carte.TypeCarte.OptionCarte is TPoint)
                 {
                     optionCarte = (TPoint)this.InfoVente.Carte.TypeCarte.OptionCarte;
-                    flag = optionCarte.Cheque;
-                    flag1 = true;
+                    emetBonsCadeaux = optionCarte.Cheque;
+                    cartePoints = true;
                 }
                 else if (this.InfoVente.Carte.TypeCarte.OptionCarte is TFidelite)
                 {
                     TFidelite option = (TFidelite)this.InfoVente.Carte.TypeCarte.OptionCarte;
                     // With this card type, a loyalty voucher is not issued when the sale already
                     // marks Cadeaux.
-                    flag = option.Cheque && !this._DebitEncours.Cadeaux;
+                    emetBonsCadeaux = option.Cheque && !this._DebitEncours.Cadeaux;
                 }
-                foreach (TLigVte.TInfoCadeaux cadeaux2 in this._DebitEncours.ListCadeaux.Values)
+                foreach (TLigVte.TInfoCadeaux cadeaux in this._DebitEncours.ListCadeaux.Values)
                 {
                     TBon bon;
-                    OptionsBon bon2;
+                    OptionsBon optionsBon;
                     // An amount-only reward becomes one voucher per unit taken, for example Qte 3
                     // gives 3 vouchers. This happens only on a new debit, never when a debit is
                     // being modified.
-                    if (((cadeaux2.Montant != 0) && (cadeaux2.No_Article == "")) && (flag && !this._DebitEncours.ModificationDebit))
+                    if (((cadeaux.Montant != 0) && (cadeaux.No_Article == "")) && (emetBonsCadeaux && !this._DebitEncours.ModificationDebit))
                     {
-                        for (int i = 0; i < cadeaux2.Qte; i++)
+                        for (int i = 0; i < cadeaux.Qte; i++)
                         {
                             bon = new TBon
                             {
                                 Date_Emis = this.InfoVente.Date_Vte,
                                 Libelle = LoadResources.LoadPack.StringFormat("Création sur fidélisation : {0:d}", new object[] { this.InfoVente.Date_Vte }),
-                                Montant = cadeaux2.Montant,
+                                Montant = cadeaux.Montant,
                                 No_Monnaies = this.InfoVente.No_Monnaies,
                                 Type_Bon = TType_Bon.BonCadeaux
                             };
-                            bon2 = quaveZa.ParamVente.OptionVente.SelectParamBon(bon.Type_Bon);
+                            optionsBon = quaveZa.ParamVente.OptionVente.SelectParamBon(bon.Type_Bon);
                             // A zero or negative day count leaves the validity date unset.
-                            if (bon2.NombreJours > 0)
+                            if (optionsBon.NombreJours > 0)
                             {
-                                bon.Date_Validite = this.InfoVente.Date_Vte.AddDays(bon2.NombreJours);
+                                bon.Date_Validite = this.InfoVente.Date_Vte.AddDays(optionsBon.NombreJours);
                             }
                             bon.SetCarte(this.InfoVente.Carte);
                             bon.No_LigVte = i_Lig.No_Interne;
                             i_Lig.Bons.Add(bon);
                         }
                     }
-                    if (flag1)
+                    if (cartePoints)
                     {
                         optionCarte = (TPoint)this.InfoVente.Carte.TypeCarte.OptionCarte;
                         // A card that resets points clears the whole stored balance. Otherwise
                         // each reward deducts its points times its quantity.
                         if (!optionCarte.ResetPoint)
                         {
-                            i_Lig.N_Point -= cadeaux2.Point * cadeaux2.Qte;
+                            i_Lig.N_Point -= cadeaux.Point * cadeaux.Qte;
                         }
                         else
                         {
@@ -221,14 +221,14 @@ namespace Ventes
             {
                 i_Lig.SetCarte(null);
             }
-            foreach (TModReg reg2 in i_Lig.ModRegs)
+            foreach (TModReg modReg in i_Lig.ModRegs)
             {
                 // Lines marked for deletion produce no voucher.
-                if (reg2.Quarantaine != TypeQuarantaine.Enable)
+                if (modReg.Quarantaine != TypeQuarantaine.Enable)
                 {
                     // The mask keeps only the behaviour bits that matter here. A combination of
                     // several bits falls outside every case and is ignored.
-                    switch (reg2.Reglement.ComportementReglement & (ComportementReglement.BonCadeaux | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
+                    switch (modReg.Reglement.ComportementReglement & (ComportementReglement.BonCadeaux | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
                     {
                         case ComportementReglement.BonLavage:
                         case ComportementReglement.BonAchat:
@@ -240,12 +240,12 @@ namespace Ventes
                             // takes priority over the return-date stamping below. An existing
                             // issued voucher is reused, so repeated validation does not duplicate
                             // it.
-                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.BonAchat)
+                            if ((modReg.Reglement.ComportementReglement & ComportementReglement.Type_Reglement) == ComportementReglement.BonAchat)
                             {
                                 TBon bonEmit;
-                                if (reg2.BonEmit != null)
+                                if (modReg.BonEmit != null)
                                 {
-                                    bonEmit = reg2.BonEmit;
+                                    bonEmit = modReg.BonEmit;
                                 }
                                 else
                                 {
@@ -256,10 +256,10 @@ namespace Ventes
                                 // Rg is negative for money owed back to the customer. The voucher
                                 // therefore carries the positive amount; for example, Rg -12.50
                                 // gives a voucher of 12.50.
-                                bonEmit.Montant = -reg2.Rg;
+                                bonEmit.Montant = -modReg.Rg;
                                 bonEmit.No_Monnaies = this.InfoVente.No_Monnaies;
                                 bonEmit.Quarantaine = TypeQuarantaine.Disable;
-                                switch (reg2.Reglement.ComportementReglement & (ComportementReglement.BonCadeaux | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
+                                switch (modReg.Reglement.ComportementReglement & (ComportementReglement.BonCadeaux | ComportementReglement.BonLavage | ComportementReglement.BonAchat | ComportementReglement.BonRetour | ComportementReglement.Echeance | ComportementReglement.NonRendu | ComportementReglement.Espece))
                                 {
                                     case ComportementReglement.BonLavage:
                                         bonEmit.Type_Bon = TType_Bon.BonCadeaux;
@@ -281,18 +281,18 @@ namespace Ventes
                                         bonEmit.Type_Bon = TType_Bon.Avoir;
                                         break;
                                 }
-                                OptionsBon bon3 = quaveZa.ParamVente.OptionVente.SelectParamBon(bonEmit.Type_Bon);
-                                if (bon3.NombreJours > 0)
+                                OptionsBon optionsBon = quaveZa.ParamVente.OptionVente.SelectParamBon(bonEmit.Type_Bon);
+                                if (optionsBon.NombreJours > 0)
                                 {
-                                    bonEmit.Date_Validite = this.InfoVente.Date_Vte.AddDays(bon3.NombreJours);
+                                    bonEmit.Date_Validite = this.InfoVente.Date_Vte.AddDays(optionsBon.NombreJours);
                                 }
                                 bonEmit.SetCarte(this.InfoVente.Carte);
-                                reg2.SetBonEmis(bonEmit);
+                                modReg.SetBonEmis(bonEmit);
                                 break;
                             }
-                            if ((reg2.Reglement.ComportementReglement & ComportementReglement.BonRetour) != ComportementReglement.Normal)
+                            if ((modReg.Reglement.ComportementReglement & ComportementReglement.BonRetour) != ComportementReglement.Normal)
                             {
-                                reg2.BonRetour.Date_Retour = this.InfoVente.Date_Vte;
+                                modReg.BonRetour.Date_Retour = this.InfoVente.Date_Vte;
                             }
                             break;
                         }
@@ -302,8 +302,8 @@ namespace Ventes
             // The background work reads the sale, a copy of the rewards and a copy of the seller.
             // Copies keep it independent of later screen edits.
             trait.ContextData = new object[] { i_Lig, AutoObject.StaticClone(this._DebitEncours.ListCadeaux), this.InfoVente.Vendeur.Clone() };
-            bool flag2 = false;
-            bool flag3 = false;
+            bool prixModifie = false;
+            bool remiseAppliquee = false;
             foreach (TDetVte vte in i_Lig.DetVtes)
             {
                 if (vte.Quarantaine != TypeQuarantaine.Enable)
@@ -312,20 +312,20 @@ namespace Ventes
                     // real change counts as a price change.
                     if ((vte.PV_Sauv != 0) && (vte.PV_Sauv != vte.PV))
                     {
-                        flag2 = true;
+                        prixModifie = true;
                     }
                     // A list price above the line total means a discount was applied. Abs keeps
                     // this test valid for negative quantities.
                     if (Math.Abs(vte.PV * (decimal)vte.QT_Vte) > Math.Abs(vte.PVT))
                     {
-                        flag3 = true;
+                        remiseAppliquee = true;
                     }
                 }
             }
             // A changed unit price needs supervisor approval before the balance check and the save
             // go ahead. A refusal only shows a hotspot, and the screen stays locked until
             // _CancelVente runs.
-            if (flag2)
+            if (prixModifie)
             {
                 MessageLog.MsgLogin login = new MessageLog.MsgLogin
                 {
@@ -334,29 +334,27 @@ namespace Ventes
                     Date = this.InfoVente.Date_Vte,
                     Nofication = true
                 };
-                CSTRights p_Right1 = CSTRights.Autorisation_ModifPVU;
-                CSTRights p_Right2 = CSTRights.Question_ModifPVU;
-                if (!VBVerrou.Autorisation(p_Right1, p_Right2, (Form)this._FenetreVente.GetForm(), login, new TemplateDelegateP<object>(this.ValidationPVU), new TemplateDelegateP<object>(this._CancelVente), new object[] { trait, flag3, login, i_Lig }))
+                if (!VBVerrou.Autorisation(CSTRights.Autorisation_ModifPVU, CSTRights.Question_ModifPVU, this._FenetreVente.GetForm(), login, new TemplateDelegateP<object>(this.ValidationPVU), new TemplateDelegateP<object>(this._CancelVente), new object[] { trait, remiseAppliquee, login, i_Lig }))
                 {
-                    new VCtrlHotSpot((Control)this._FenetreVente.ControlRecherche, 150994973);
+                    new VCtrlHotSpot(this._FenetreVente.ControlRecherche, 150994973);
                 }
             }
             else
             {
-                this._ControleSoldeFT(flag3, trait, i_Lig);
+                this._ControleSoldeFT(remiseAppliquee, trait, i_Lig);
             }
             return false;
         }
 
         private void TraitmentFt_Canceling(object sender, EventArgs e)
         {
-            ((Control)this._FenetreVente.GetForm()).BeginInvoke(new ThreadStart(delegate {
+            this._FenetreVente.GetForm().BeginInvoke(new ThreadStart(delegate {
                 this._VerrouSaisie(false);
             }));
         }
 
         /// <summary>
-        /// The order in the array must match the one built in FinDeDebit: trait, flag3, login,
+        /// The order in the array must match the one built in FinDeDebit: trait, remiseAppliquee, login,
         /// i_Lig. Index 2 (login) is not used here.
         /// </summary>
         private void ValidationPVU(params object[] Parametre)
@@ -370,11 +368,11 @@ namespace Ventes
         /// </summary>
         private void TraitmentFt_TraitmentProc(Traitment Source, ProgressStats Stats)
         {
-            SQLDirectReader reader1 = new SQLDirectReader((ISqlConnectionsPool)SGBDM.ListeConnexions);
-            reader1.ContextData = Source.ContextData;
-            reader1.RawTraitement += new SQLDirectReader.RawTraitementEventHandler(this.CalculEnrOption);
-            reader1.Execute(Source, new object[0]);
-            Source.ContextReturnData = reader1.ContextReturnData;
+            SQLDirectReader reader = new SQLDirectReader(SGBDM.ListeConnexions);
+            reader.ContextData = Source.ContextData;
+            reader.RawTraitement += new SQLDirectReader.RawTraitementEventHandler(this.CalculEnrOption);
+            reader.Execute(Source, new object[0]);
+            Source.ContextReturnData = reader.ContextReturnData;
         }
     }
 }
