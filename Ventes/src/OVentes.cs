@@ -147,8 +147,8 @@ namespace Ventes
                     // With no valid selection, nothing opens, but the key still counts as handled.
                     if (_FenetreVente.ListDetvte.SelectValide())
                     {
-                        TDetVte tDetVte2 = (TDetVte)_FenetreVente.ListDetvte.GetChampDeReference(_FenetreVente.ListDetvte.Selected);
-                        MessageDefectueux.Appel(tDetVte2, _FenetreVente.GetForm());
+                        TDetVte ligneSelectionnee = (TDetVte)_FenetreVente.ListDetvte.GetChampDeReference(_FenetreVente.ListDetvte.Selected);
+                        MessageDefectueux.Appel(ligneSelectionnee, _FenetreVente.GetForm());
                     }
                     return true;
                 case Keys.N | Keys.Control:
@@ -171,31 +171,23 @@ namespace Ventes
                     {
                         return true;
                     }
-                    // temp is always null at this point, so the handler is created on every call.
-                    // The check only keeps a single delegate instance per call.
-                    EventHandler temp = null;
                     TDetVte tDetVte = (TDetVte)_FenetreVente.ListDetvte.GetChampDeReference(_FenetreVente.ListDetvte.Selected);
                     // Only lines that carry internal card data can have their card options edited.
                     // For any other line the key is swallowed.
                     if (tDetVte.DonneeCarteInterne != null)
                     {
                         AddInfoCarte addInfoCarte = new AddInfoCarte(tDetVte.DonneeCarteInterne.Option, tDetVte.DonneeCarteInterne, InfoVente.Date_Vte);
-                        AddInfoCarte addInfoCarte2 = addInfoCarte;
-                        if (temp == null)
+                        addInfoCarte.ApresParentReactive += delegate(object sender, EventArgs e)
                         {
-                            temp = delegate(object sender, EventArgs e)
+                            AddInfoCarte fenetreCarte = (AddInfoCarte)sender;
+                            // The card data is replaced only when the dialog ends with OK, and
+                            // the prepaid-card validation is then run again on that line.
+                            if (fenetreCarte.DialogResult == DialogResult.OK)
                             {
-                                AddInfoCarte addInfoCarte3 = (AddInfoCarte)sender;
-                                // The card data is replaced only when the dialog ends with OK, and
-                                // the prepaid-card validation is then run again on that line.
-                                if (addInfoCarte3.DialogResult == DialogResult.OK)
-                                {
-                                    tDetVte.DonneeCarteInterne = addInfoCarte3.Ret;
-                                    _CartePrePayee.OnEvValidation(tDetVte);
-                                }
-                            };
-                        }
-                        addInfoCarte2.ApresParentReactive += temp;
+                                tDetVte.DonneeCarteInterne = fenetreCarte.Ret;
+                                _CartePrePayee.OnEvValidation(tDetVte);
+                            }
+                        };
                         addInfoCarte.ShowOwned(_FenetreVente.GetForm());
                     }
                     return true;
@@ -238,31 +230,31 @@ namespace Ventes
                         // member to that member's family (Yes) and creating a new client (No).
                         if (MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Voulez-vous créer un nouveau membre au client déjà sélectionné [Oui] ou créer un nouveau client [Non]?"), LoadPack.Translate("Que voulez-vous créer?"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            IBrowseRecordFormTemplate browseRecordFormTemplate3 = new MembreModif();
-                            VForm vForm3 = browseRecordFormTemplate3.CreateRecordWindow(_FenetreVente.GetForm());
-                            vForm3.Owner = _FenetreVente.GetForm();
-                            vForm3.ApresParentReactive += Window_ApresParentReactive_Membre;
+                            IBrowseRecordFormTemplate ficheMembre = new MembreModif();
+                            VForm fenetreMembre = ficheMembre.CreateRecordWindow(_FenetreVente.GetForm());
+                            fenetreMembre.Owner = _FenetreVente.GetForm();
+                            fenetreMembre.ApresParentReactive += Window_ApresParentReactive_Membre;
                             // The family number is passed as the browse context so that the new
                             // member is attached to the current client family.
-                            browseRecordFormTemplate3.SetBrowseContext(InfoVente.Membre.No_FamilleClient);
-                            browseRecordFormTemplate3.LoadData("");
+                            ficheMembre.SetBrowseContext(InfoVente.Membre.No_FamilleClient);
+                            ficheMembre.LoadData("");
                         }
                         else
                         {
-                            IBrowseRecordFormTemplate browseRecordFormTemplate4 = new ClientsModif();
-                            VForm vForm4 = browseRecordFormTemplate4.CreateRecordWindow(_FenetreVente.GetForm());
-                            vForm4.Owner = _FenetreVente.GetForm();
-                            vForm4.ApresParentReactive += Window_ApresParentReactive_Membre;
-                            browseRecordFormTemplate4.LoadData("");
+                            IBrowseRecordFormTemplate ficheClient = new ClientsModif();
+                            VForm fenetreClient = ficheClient.CreateRecordWindow(_FenetreVente.GetForm());
+                            fenetreClient.Owner = _FenetreVente.GetForm();
+                            fenetreClient.ApresParentReactive += Window_ApresParentReactive_Membre;
+                            ficheClient.LoadData("");
                         }
                     }
                     else
                     {
-                        IBrowseRecordFormTemplate browseRecordFormTemplate5 = new ClientsModif();
-                        VForm vForm5 = browseRecordFormTemplate5.CreateRecordWindow(_FenetreVente.GetForm());
-                        vForm5.Owner = _FenetreVente.GetForm();
-                        vForm5.ApresParentReactive += Window_ApresParentReactive_Membre;
-                        browseRecordFormTemplate5.LoadData("");
+                        IBrowseRecordFormTemplate ficheClient = new ClientsModif();
+                        VForm fenetreClient = ficheClient.CreateRecordWindow(_FenetreVente.GetForm());
+                        fenetreClient.Owner = _FenetreVente.GetForm();
+                        fenetreClient.ApresParentReactive += Window_ApresParentReactive_Membre;
+                        ficheClient.LoadData("");
                     }
                     return true;
                 case Keys.F4:
@@ -273,19 +265,17 @@ namespace Ventes
                         break;
                     }
                     {
-                        IBrowseRecordFormTemplate browseRecordFormTemplate2 = new ClientsModif();
-                        VForm vForm2 = browseRecordFormTemplate2.CreateRecordWindow(_FenetreVente.GetForm());
-                        vForm2.Owner = _FenetreVente.GetForm();
-                        VForm vForm = vForm2;
-                        EventHandler value = delegate (object sender, EventArgs e)
+                        IBrowseRecordFormTemplate ficheClient = new ClientsModif();
+                        VForm fenetreClient = ficheClient.CreateRecordWindow(_FenetreVente.GetForm());
+                        fenetreClient.Owner = _FenetreVente.GetForm();
+                        fenetreClient.ApresParentReactive += delegate (object sender, EventArgs e)
                         {
-                            IBrowseRecordFormTemplateContainer iBrowseRecordFormTemplateContainer = (IBrowseRecordFormTemplateContainer)sender;
+                            IBrowseRecordFormTemplateContainer conteneur = (IBrowseRecordFormTemplateContainer)sender;
                             // When the edit window closes, the sale switches to whatever client
                             // reference that window holds as active.
-                            ChangeClient((string)iBrowseRecordFormTemplateContainer.GetContain().GetActiveReference());
+                            ChangeClient((string)conteneur.GetContain().GetActiveReference());
                         };
-                        vForm.ApresParentReactive += value;
-                        browseRecordFormTemplate2.LoadData(InfoVente.Membre.No_Membre);
+                        ficheClient.LoadData(InfoVente.Membre.No_Membre);
                         return true;
                     }
                 case Keys.F5:
@@ -308,7 +298,7 @@ namespace Ventes
                                 {
                                     string no_entcdecli = listeReservation.No_Si_EntCdeCli;
                                     decimal total = listeReservation.MontantTotal;
-                                    string text3 = listeReservation.No_MembreRet;
+                                    string no_membreRet = listeReservation.No_MembreRet;
                                     // The deposit dialog is offered only when the order has a
                                     // non-zero total.
                                     if (total != 0)
@@ -318,14 +308,14 @@ namespace Ventes
                                         {
                                             if (generationAcompteResevation.DialogResult == DialogResult.OK)
                                             {
-                                                TReglement tReglement2 = null;
+                                                TReglement reglement = null;
                                                 // The dialog's Acompte flag picks the AC payment
                                                 // template. Otherwise the AR template is used. The
                                                 // template is cloned so the shared one stays
                                                 // unchanged.
-                                                tReglement2 = ((!generationAcompteResevation.Acompte) ? ((TReglement)((TClassWrite)InfoVente.ReglementAR).Clone()) : ((TReglement)((TClassWrite)InfoVente.ReglementAC).Clone()));
+                                                reglement = ((!generationAcompteResevation.Acompte) ? ((TReglement)((TClassWrite)InfoVente.ReglementAR).Clone()) : ((TReglement)((TClassWrite)InfoVente.ReglementAC).Clone()));
                                                 TModReg tModReg = new TModReg();
-                                                tModReg.SetReglement(tReglement2);
+                                                tModReg.SetReglement(reglement);
                                                 tModReg.SetSi_EntCdeCli(no_entcdecli);
                                                 // The deposit is entered as a negative amount,
                                                 // rounded with Math.Round's default banker's
@@ -342,30 +332,30 @@ namespace Ventes
                                     }
                                     // Each order is linked to the debit only once, even if it is
                                     // selected again.
-                                    bool flag = false;
+                                    bool dejaLiee = false;
                                     foreach (TLigVteCdeCli ligVteCdeCli in _DebitEncours.LigVteCdeClis)
                                     {
                                         if (no_entcdecli == ligVteCdeCli.No_Si_EntCdeCli)
                                         {
-                                            flag = true;
+                                            dejaLiee = true;
                                             break;
                                         }
                                     }
-                                    if (!flag)
+                                    if (!dejaLiee)
                                     {
-                                        TLigVteCdeCli tLigVteCdeCli2 = new TLigVteCdeCli();
-                                        tLigVteCdeCli2.No_Si_EntCdeCli = no_entcdecli;
-                                        tLigVteCdeCli2.No_LigVte = ((TClassWrite)_DebitEncours).No_Interne;
-                                        _DebitEncours.LigVteCdeClis.Add(tLigVteCdeCli2);
+                                        TLigVteCdeCli lien = new TLigVteCdeCli();
+                                        lien.No_Si_EntCdeCli = no_entcdecli;
+                                        lien.No_LigVte = ((TClassWrite)_DebitEncours).No_Interne;
+                                        _DebitEncours.LigVteCdeClis.Add(lien);
                                     }
                                     _FenetreVente.ControlRecherche.Focus();
                                     // The reservation's client is applied only when no member is
                                     // loaded and the reservation has one.
-                                    if ((InfoVente.Membre != null && InfoVente.Membre.ReadOk()) || !(text3 != ""))
+                                    if ((InfoVente.Membre != null && InfoVente.Membre.ReadOk()) || !(no_membreRet != ""))
                                     {
                                         return;
                                     }
-                                    ChangeClient(text3);
+                                    ChangeClient(no_membreRet);
                                 }
                                 else if (listeReservation.TypeCommande == TypeCdeClient.Devis)
                                 {
@@ -376,7 +366,7 @@ namespace Ventes
                         };
                         // The selection work runs through Traitment, which shows progress while
                         // SelectionReservation handles the chosen rows.
-                        ManagingParent.SelectEventHandler value2 = delegate (object source, BrowseEventDataArgs e)
+                        ((ManagingWindow)listeReservation).OnSelect += delegate (object source, BrowseEventDataArgs e)
                         {
                             ImportCdesClient selection = new ImportCdesClient();
                             selection.source = source;
@@ -389,7 +379,6 @@ namespace Ventes
                             traitment.TraitmentComplete += selection.ChargementCommandes_Complete;
                             traitment.BeginExecute(_FenetreVente.GetForm(), new object[0]);
                         };
-                        ((ManagingWindow)listeReservation).OnSelect += value2;
                         listeReservation.ShowOwned(_FenetreVente.GetForm());
                         return true;
                     }
@@ -461,10 +450,10 @@ namespace Ventes
                                     // The card totals are recalculated before the points dialog
                                     // opens, so that the points count matches the current lines.
                                     _DebitEncours.CalCulCarte(InfoVente.Carte, InfoVente.No_Magasin, InfoVente.Date_Vte, InfoVente.ReglementRF, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
-                                    decimal val = 0m;
-                                    int val2 = 0;
-                                    _DebitEncours.CalculTotalCarte(ref val, ref val2, InfoVente.Carte.TypeCarte);
-                                    GestionPoint gestionPoint = new GestionPoint(val);
+                                    decimal montantCarte = 0m;
+                                    int qteCarte = 0;
+                                    _DebitEncours.CalculTotalCarte(ref montantCarte, ref qteCarte, InfoVente.Carte.TypeCarte);
+                                    GestionPoint gestionPoint = new GestionPoint(montantCarte);
                                     gestionPoint.Carte = InfoVente.Carte;
                                     gestionPoint.N_Point = _DebitEncours.N_Point;
                                     gestionPoint.No_Magasin = InfoVente.No_Magasin;
@@ -611,23 +600,23 @@ namespace Ventes
                 tFidelite.Cheque = gestionCadeaux.EnChequeCadeaux;
                 _DebitEncours.Cadeaux = gestionCadeaux.Cadeaux;
                 _DebitEncours.ListCadeaux = gestionCadeaux.Apres;
-                decimal num = 0m;
+                decimal montantRemise = 0m;
                 // Discount amounts count only when gifts are neither given as gift vouchers nor as
                 // articles. Example: two entries of 5.00 × 2 give a total of 20.00.
                 if (!tFidelite.Cheque && !_DebitEncours.Cadeaux)
                 {
-                    foreach (TLigVte.TInfoCadeaux value in _DebitEncours.ListCadeaux.Values)
+                    foreach (TLigVte.TInfoCadeaux cadeau in _DebitEncours.ListCadeaux.Values)
                     {
-                        if (value.Montant != 0m && value.No_Article == "")
+                        if (cadeau.Montant != 0m && cadeau.No_Article == "")
                         {
-                            num += value.Montant * (decimal)value.Qte;
+                            montantRemise += cadeau.Montant * (decimal)cadeau.Qte;
                         }
                     }
                 }
                 TModReg tModReg = _DebitEncours.ModRegs.RechercherRemise(ComportementReglement.Comp_Remise_fidelite);
                 // When there is nothing to discount, the existing discount line is removed, unless
                 // its quarantine is Validee.
-                if (num == 0m || _DebitEncours.Cadeaux)
+                if (montantRemise == 0m || _DebitEncours.Cadeaux)
                 {
                     if (tModReg != null && tModReg.Quarantaine != TypeQuarantaine.Disable)
                     {
@@ -647,21 +636,21 @@ namespace Ventes
                     }
                     // The line is also refreshed when its amount has not changed but it was
                     // Validee, because that status is reset below.
-                    if (num != tModReg.Rg || tModReg.Quarantaine == TypeQuarantaine.Disable)
+                    if (montantRemise != tModReg.Rg || tModReg.Quarantaine == TypeQuarantaine.Disable)
                     {
-                        tModReg.Rg = num;
+                        tModReg.Rg = montantRemise;
                         // The list is locked so that the index lookup and the cell write refer to
                         // the same list contents.
                         lock (_FenetreVente.ListReglement)
                         {
-                            int num2 = _DebitEncours.ModRegs.IndexOf(tModReg);
+                            int index = _DebitEncours.ModRegs.IndexOf(tModReg);
                             // In-place editing needs the line to be found in the list and not
                             // quarantined. Otherwise the quarantine is cleared and the whole list
                             // is rebuilt.
-                            if (num2 >= 0 && tModReg.Quarantaine == TypeQuarantaine.Disable)
+                            if (index >= 0 && tModReg.Quarantaine == TypeQuarantaine.Disable)
                             {
                                 // Column 2 of the payment list holds the amount.
-                                _FenetreVente.ListReglement.Items[num2].data[2].Decimal = num;
+                                _FenetreVente.ListReglement.Items[index].data[2].Decimal = montantRemise;
                                 _FenetreVente.ListReglement.Invalidate();
                                 _ReCalculTotalReg(true);
                             }
