@@ -444,7 +444,7 @@ namespace Ventes
 						// of 30 with 20 already on the line gives 50. Quarantined lines are left
 						// out so they can still be refunded.
 						CurrentModReg = _DebitEncours.ModRegs.RechercherReg(TReglement.DefineComportement.ModRegPlus);
-						//#21876: on ne tient pas compte des règlements en quarantaine sinon on urait pas la possibilité de rembourser un règlement en quarantaine
+						// on ne tient pas compte des règlements en quarantaine sinon on urait pas la possibilité de rembourser un règlement en quarantaine
 						if(CurrentModReg != null && CurrentModReg.Quarantaine == TypeQuarantaine.Disable)
 							_TotalDebit += CurrentModReg.Rg;
 					}
@@ -653,12 +653,11 @@ namespace Ventes
 		{
 			bool Afficher = false;
 			TModReg MrR = LigVte.ModRegs.RechercherRegMoins(TReglement.NatureComportement.Monnaies);
-			//#21876
 			if(MrR != null && MrR.Quarantaine == TypeQuarantaine.Disable)
 			{
 				//On recherche le modReglement Plus en Remboursement
 				TModReg MrV = LigVte.ModRegs.RechercherRegPlus(TReglement.NatureComportement.Monnaies);
-				//#21876: on ne tient pas compte des règlements en quaratein mais si un seul est en quarantaine on tient compte du ModReg
+				// on ne tient pas compte des règlements en quaratein mais si un seul est en quarantaine on tient compte du ModReg
 				if (MrV != null && MrV.Quarantaine == TypeQuarantaine.Disable)
 				{
 					if (MrV.Rg < MrR.Rg)
