@@ -97,10 +97,10 @@ namespace Ventes
                                     win.ApresParentReactive += new EventHandler(
                                         delegate(object sender1, EventArgs e1)
                                         {
-                                            VForm win1 = (VForm)sender1;
+                                            VForm fenetre = (VForm)sender1;
                                             // Any result other than OK, including closing the
                                             // window, ends the starter.
-                                            if (win1.DialogResult != System.Windows.Forms.DialogResult.OK)
+                                            if (fenetre.DialogResult != System.Windows.Forms.DialogResult.OK)
                                             {
                                                 Close();
                                             }

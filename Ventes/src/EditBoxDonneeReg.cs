@@ -196,14 +196,14 @@ namespace Ventes
         /// </summary>
         public static string PTDonneeReg(TemplateObjet.ParamsControl.ParamsValues UserParam, object[] Reader)
         {
-            object obj = Reader[0];
+            object donnee = Reader[0];
             ComportementReglement c = (ComportementReglement)Reader[1];
 
             // ----------------------------------------------------------------------------------------
             // TYPE DE REGLEMENT : DATE
             if ((c & ComportementReglement.Date) == ComportementReglement.Date)
             {
-                return Listes.BListView.ReturnDate(obj);
+                return Listes.BListView.ReturnDate(donnee);
             }
             // ----------------------------------------------------------------------------------------
 
@@ -211,7 +211,7 @@ namespace Ventes
             // SAISIE EN ARGENT DE LA DEVISE
             else if ((c & ComportementReglement.Devise) > 0)
             {
-                return Listes.BListView.ReturnDouble0(obj);
+                return Listes.BListView.ReturnDouble0(donnee);
             }
             // ----------------------------------------------------------------------------------------
 
@@ -219,13 +219,13 @@ namespace Ventes
             // REMISE GLOBALE
             else if ((c & ComportementReglement.AnyTextBox) == ComportementReglement.RemiseSurCaisse)
             {
-                return string.Format("{0:p}", obj);
+                return string.Format("{0:p}", donnee);
             }
             else if ((c & ComportementReglement.AnyTextBox) == ComportementReglement.LibelleCaisse)
             {
                 // Throws if the stored value is null; only non-null defaults are set by Defaut and
                 // the constructor.
-                return obj.ToString();
+                return donnee.ToString();
             }
             // ----------------------------------------------------------------------------------------
 
@@ -239,7 +239,7 @@ namespace Ventes
                          (c & ComportementReglement.AnyTextBox) == ComportementReglement.NoGiftBons ||
                          (c & ComportementReglement.AnyTextBox) == ComportementReglement.TextBoxLibre)
             {
-                return API.FormatString.FormatageCodeBarre(obj.ToString());
+                return API.FormatString.FormatageCodeBarre(donnee.ToString());
             }
             // ----------------------------------------------------------------------------------------
 

@@ -336,11 +336,11 @@ namespace Ventes
 						// the article number, so the same article on two lines would throw on Add.
 						if (detVte.Quarantaine != TypeQuarantaine.Enable && detVte.PointCadeaux != 0)
 						{
-							TLigVte.TInfoCadeaux tInfoCadeaux2 = new TLigVte.TInfoCadeaux();
-							tInfoCadeaux2.No_Article = detVte.No_Article;
-							tInfoCadeaux2.Point = detVte.PointCadeaux;
-							tInfoCadeaux2.Qte = detVte.QT_Vte;
-							_DebitEncours.ListCadeaux.Add(detVte.No_Article, tInfoCadeaux2);
+							TLigVte.TInfoCadeaux cadeauArticle = new TLigVte.TInfoCadeaux();
+							cadeauArticle.No_Article = detVte.No_Article;
+							cadeauArticle.Point = detVte.PointCadeaux;
+							cadeauArticle.Qte = detVte.QT_Vte;
+							_DebitEncours.ListCadeaux.Add(detVte.No_Article, cadeauArticle);
 						}
 					}
 				}

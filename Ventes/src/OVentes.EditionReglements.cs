@@ -194,11 +194,11 @@ namespace Ventes
 								{
 									MRDetaxe.Rg = _CalCulDetaxe();
 									MRDetaxe.Quarantaine = TypeQuarantaine.Disable;
-									int index1 = _DebitEncours.ModRegs.IndexOf(MRDetaxe);
+									int index = _DebitEncours.ModRegs.IndexOf(MRDetaxe);
 									// The grid row is found by the position of the payment in
 									// ModRegs. This assumes the grid rows keep the same order as
 									// _DebitEncours.ModRegs.
-									Liste.Items[index1].data[_FenetreVente.Montant.Index].Decimal = MRDetaxe.Rg;
+									Liste.Items[index].data[_FenetreVente.Montant.Index].Decimal = MRDetaxe.Rg;
 								}
 							}
 

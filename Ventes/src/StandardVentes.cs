@@ -1887,13 +1887,13 @@ namespace Ventes
 		/// </summary>
 		private void vWebInfo_Navigating(object sender, WebBrowserNavigatingEventArgs e)
 		{
-			string[] array = e.Url.AbsoluteUri.Split(new char[]
+			string[] parties = e.Url.AbsoluteUri.Split(new char[]
 			{
 				':'
 			});
-			if (array.Length > 1 && array[0] == "code")
+			if (parties.Length > 1 && parties[0] == "code")
 			{
-				this._OVentes.Add(array[1], (Control)sender);
+				this._OVentes.Add(parties[1], (Control)sender);
 				e.Cancel = true;
 			}
 		}

@@ -282,22 +282,22 @@ namespace Ventes.Statistiques
         {
             // The three readers reuse the connection of the outer reader. They run one after
             // another on it, in the order Brut, Net, Passage.
-            SQLDirectReader reader = new SQLDirectReader(Reader.SQLConnection, (string)(((Object[])Reader.ContextDatas)[0]));
-            SQLDirectReader reader1 = new SQLDirectReader(Reader.SQLConnection, (string)(((Object[])Reader.ContextDatas)[1]));
-            SQLDirectReader reader2 = new SQLDirectReader(Reader.SQLConnection, (string)(((Object[])Reader.ContextDatas)[2]));
+            SQLDirectReader readerBrut = new SQLDirectReader(Reader.SQLConnection, (string)(((Object[])Reader.ContextDatas)[0]));
+            SQLDirectReader readerNet = new SQLDirectReader(Reader.SQLConnection, (string)(((Object[])Reader.ContextDatas)[1]));
+            SQLDirectReader readerPassage = new SQLDirectReader(Reader.SQLConnection, (string)(((Object[])Reader.ContextDatas)[2]));
 
-            reader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(readIndice0_DatasTraitment);
-            reader1.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(readIndice1_DatasTraitment);
-            reader2.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(readIndice2_DatasTraitment);
+            readerBrut.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(readIndice0_DatasTraitment);
+            readerNet.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(readIndice1_DatasTraitment);
+            readerPassage.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(readIndice2_DatasTraitment);
 
             // One dictionary is shared by the three readers, keyed by hour or weekday. Each reader
             // fills only its own field. A key missing from one query keeps 0 in that field, and a
             // key found only by a later query is created there.
             Dictionary<int, DonneeIndice> dic = new Dictionary<int, DonneeIndice>();
 
-            ((ProgressTraitment)reader).Execute((ProgressTraitment)Reader, new object[] { dic });
-            ((ProgressTraitment)reader1).Execute((ProgressTraitment)Reader, new object[] { dic });
-            ((ProgressTraitment)reader2).Execute((ProgressTraitment)Reader, new object[] { dic });
+            ((ProgressTraitment)readerBrut).Execute((ProgressTraitment)Reader, new object[] { dic });
+            ((ProgressTraitment)readerNet).Execute((ProgressTraitment)Reader, new object[] { dic });
+            ((ProgressTraitment)readerPassage).Execute((ProgressTraitment)Reader, new object[] { dic });
 
             List<DonneeIndice> datas = new List<DonneeIndice>();
             datas.AddRange(dic.Values);
@@ -316,7 +316,7 @@ namespace Ventes.Statistiques
                 ((ProgressTraitment)Reader).CancelCheck();
                 // The key from each query must share the same meaning as in the other two queries,
                 // hour or weekday, or the three counts would be joined on different keys.
-                int i = (int)SqlDataResult.DataReader.GetInt32(0);
+                int i = SqlDataResult.DataReader.GetInt32(0);
                 if (!dic.ContainsKey(i))
                 {
                     DonneeIndice di = new DonneeIndice();
@@ -337,7 +337,7 @@ namespace Ventes.Statistiques
             while (SqlDataResult.DataReader.Read())
             {
                 ((ProgressTraitment)Reader).CancelCheck();
-                int i = (int)SqlDataResult.DataReader.GetInt32(0);
+                int i = SqlDataResult.DataReader.GetInt32(0);
                 if (!dic.ContainsKey(i))
                 {
                     DonneeIndice di = new DonneeIndice();
@@ -358,7 +358,7 @@ namespace Ventes.Statistiques
             while (SqlDataResult.DataReader.Read())
             {
                 ((ProgressTraitment)Reader).CancelCheck();
-                int i = (int)SqlDataResult.DataReader.GetInt32(0);
+                int i = SqlDataResult.DataReader.GetInt32(0);
                 if (!dic.ContainsKey(i))
                 {
                     DonneeIndice di = new DonneeIndice();
