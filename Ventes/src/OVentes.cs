@@ -280,14 +280,14 @@ namespace Ventes
                     }
                 case Keys.F5:
                     {
-                        string s = "";
+                        string no_membre = "";
                         // The reservation list is filtered by the current member only when one is
                         // loaded. An empty string is passed otherwise.
                         if (InfoVente.Membre != null && InfoVente.Membre.ReadOk())
                         {
-                            s = InfoVente.Membre.No_Membre;
+                            no_membre = InfoVente.Membre.No_Membre;
                         }
-                        ListeReservation listeReservation = new ListeReservation(InfoVente.No_Magasin, s, InfoVente.Date_Vte);
+                        ListeReservation listeReservation = new ListeReservation(InfoVente.No_Magasin, no_membre, InfoVente.Date_Vte);
                         listeReservation.ApresParentReactive += delegate
                         {
                             if (listeReservation.DialogResult == DialogResult.OK)
