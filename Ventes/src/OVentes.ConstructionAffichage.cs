@@ -924,7 +924,7 @@ namespace Ventes
                 );
             Filling.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(Continue);
 
-            Filling.BeginExecute((Form)_FenetreVente.GetForm());
+            Filling.BeginExecute(_FenetreVente.GetForm());
         }
         #endregion
         #endregion Methode protected

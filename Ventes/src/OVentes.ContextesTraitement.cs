@@ -346,7 +346,7 @@ namespace Ventes
           bool isPrepayee = false;
           OptionCP option_cp;
 
-          if (Owner._CartePrePayee.Identif(det, ref isPrepayee, out option_cp, (Form)Owner._FenetreVente.GetForm(), Owner.InfoVente.Date_Vte,
+          if (Owner._CartePrePayee.Identif(det, ref isPrepayee, out option_cp, Owner._FenetreVente.GetForm(), Owner.InfoVente.Date_Vte,
             no_membre, no_carte_pay, type_prepay, no_cp_param, det.PVT) && isPrepayee == false)
           {
             SendKeys.Send("%a");

@@ -124,7 +124,7 @@ namespace Ventes
 											_MutexEdition.ReleaseMutex();
 										}
 									};
-									traitment.BeginExecute((Form)this._FenetreVente.GetForm());
+									traitment.BeginExecute(this._FenetreVente.GetForm());
 									WaitHandle.WaitAll(autoEvents, 60000, true);
 								}
 
@@ -154,7 +154,7 @@ namespace Ventes
 											_MutexEdition.ReleaseMutex();
 										}
 									};
-									traitment.BeginExecute((Form)this._FenetreVente.GetForm());
+									traitment.BeginExecute(this._FenetreVente.GetForm());
 									WaitHandle.WaitAll(autoEvents, 60000, true);
 								}
 							}
@@ -310,7 +310,7 @@ namespace Ventes
 						Process.Execute(iSource);
 						iSource.ContextReturnData = Process.ContextReturnData;
 					};
-					traitmentFt.BeginExecute((Form)this._FenetreVente.GetForm(), ligvte, optionVente, ticket);
+					traitmentFt.BeginExecute(this._FenetreVente.GetForm(), ligvte, optionVente, ticket);
 
 					// This prompt can appear while the background receipt job is still running;
 					// the shared mutex keeps the two print jobs in order.
@@ -350,7 +350,7 @@ namespace Ventes
 									_MutexEdition.ReleaseMutex();
 								}
 							};
-							traitment.BeginExecute((Form)this._FenetreVente.GetForm());
+							traitment.BeginExecute(this._FenetreVente.GetForm());
 							WaitHandle.WaitAll(autoEvents, 60000, true);
 						}
 					}
@@ -366,7 +366,7 @@ namespace Ventes
 				{
 					this._DebitEncours = null;
 					this._Promo.SetDebit(this._DebitEncours);
-					((Form)this._FenetreVente.GetForm()).Close();
+					this._FenetreVente.GetForm().Close();
 					return;
 				}
 				// Reached after printing or when a paid-out held sale was not being edited: the
@@ -376,7 +376,7 @@ namespace Ventes
 				DesignProgress.Traitment traitmentMax = new DesignProgress.Traitment();
 				traitmentMax.TraitmentProc += Etat.MaxTraitment;
 				traitmentMax.TraitmentComplete += delegate(DesignProgress.Traitment iSource, Exception iError, ref bool iHandled) { Etat.MaxTraitmentCompletion(iSource, iError, ref iHandled); this.InitNewDebit(); };
-				traitmentMax.BeginExecute((Form)this._FenetreVente.GetForm());
+				traitmentMax.BeginExecute(this._FenetreVente.GetForm());
 				return;
 			}
 		}
@@ -464,7 +464,7 @@ namespace Ventes
 			else
 			{
 				((Control)_FenetreVente.ControlCaissier).Enabled = true;
-				((Control)_FenetreVente.ControlCaissier).Focus();
+				_FenetreVente.ControlCaissier.Focus();
 			}
 		}
 
@@ -674,7 +674,7 @@ namespace Ventes
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 				}
 			};
-			traitment.BeginExecute((Form)this._FenetreVente.GetForm());
+			traitment.BeginExecute(this._FenetreVente.GetForm());
 		}
 
 		/// <summary>
@@ -821,7 +821,7 @@ namespace Ventes
 					this._FenetreVente.ChangementDePhase(PhaseDeVente.EnAttente);
 				}
 			};
-			traitment.BeginExecute((Form)this._FenetreVente.GetForm());
+			traitment.BeginExecute(this._FenetreVente.GetForm());
 		}
 
 		/// <summary>
@@ -923,7 +923,7 @@ namespace Ventes
 			};
 			VendeurEtat Etat = new VendeurEtat() { Owner = this }; // the cashier loaded, the new sale starts (OVentes.PhasesEtTraitements VendeurEtat: wired nowhere)
 			traitment.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled) { Etat.Vendeur = this.InfoVente.Vendeur; Etat.VendeurTraitmentCompletion(Source, Error, ref ExceptionHandled); };
-			traitment.BeginExecute((Form)this._FenetreVente.GetForm());
+			traitment.BeginExecute(this._FenetreVente.GetForm());
 		}
 		/// <summary>
 		/// Permet de reprendre une vente.

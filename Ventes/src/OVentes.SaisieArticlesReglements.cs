@@ -144,7 +144,7 @@ namespace Ventes
 				{
 					// A hotspot with the case's message code is shown on the search control when
 					// authorisation is not given.
-					VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, CodeErreur);
+					VCtrlHotSpot Aide = new VCtrlHotSpot(_FenetreVente.ControlRecherche, CodeErreur);
 				}
 
 			}
@@ -228,7 +228,7 @@ namespace Ventes
 			CSTRights ParamTest = CSTRights.Question_VteRFS;
 			if (!VBVerrou.Autorisation(ProTest, ParamTest, _FenetreVente.GetForm(), MsgnLogin, _AddSousFamille, _CancelVente, No_Sous_Famille))
 			{
-				VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150995035);
+				VCtrlHotSpot Aide = new VCtrlHotSpot(_FenetreVente.ControlRecherche, 150995035);
 			}
 		}
 		/// <summary>
@@ -341,14 +341,14 @@ namespace Ventes
 					}
 					else
 					{
-						VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150994968);
+						VCtrlHotSpot Aide = new VCtrlHotSpot(_FenetreVente.ControlRecherche, 150994968);
 						SendKeys.Send("%a");
 						return true;
 					}
 				}
 				else
 				{
-					VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150994968);
+					VCtrlHotSpot Aide = new VCtrlHotSpot(_FenetreVente.ControlRecherche, 150994968);
 					SendKeys.Send("%a");
 					return true;
 				}
@@ -363,7 +363,7 @@ namespace Ventes
 		{
 			if (_DebitEncours.DetVtes.Count != 0 || (InfoVente.Carte != null && InfoVente.Carte.ReadOk()))
 			{
-				VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150994968);
+				VCtrlHotSpot Aide = new VCtrlHotSpot(_FenetreVente.ControlRecherche, 150994968);
 				SendKeys.Send("%a");
 				return true;
 			}
@@ -615,7 +615,7 @@ namespace Ventes
 				CSTRights ParamTest = CSTRights.FL_Ventes_ClotureVenteSoldeIncorrect_Param;
 				if (!VBVerrou.Autorisation(ProTest, ParamTest, _FenetreVente.GetForm(), MsgnLogin, _ValideControleSoldeFT, _CancelVente, TraitmentFt, MsgnLogin, LigVte))
 				{
-					VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150994974);
+					VCtrlHotSpot Aide = new VCtrlHotSpot(_FenetreVente.ControlRecherche, 150994974);
 				}
 				return;
 			}
@@ -680,7 +680,7 @@ namespace Ventes
 				CSTRights ParamTest = CSTRights.Question_Remboursement;
 				if (!VBVerrou.Autorisation(ProTest, ParamTest, _FenetreVente.GetForm(), MsgnLogin, _ValideRemboursement, _CancelVente, TraitmentFt, MsgnLogin, MrR))
 				{
-					VCtrlHotSpot Aide = new VCtrlHotSpot((Control) _FenetreVente.ControlRecherche, 150995020);
+					VCtrlHotSpot Aide = new VCtrlHotSpot(_FenetreVente.ControlRecherche, 150995020);
 				}
 				return;
 			}
