@@ -491,10 +491,10 @@ namespace Ventes
 				// The low 14 bits of a receipt number hold the till (poste) and the rest hold the
 				// sequence; 16383 is 2^14 - 1. For example 0x14005 splits into poste 5 and
 				// sequence 5.
-				long Poste = ((long)_MaxNDebit) & 16383L;
-				long PosteNouvelArticle = ((long)NDebit) & 16383L;
-				long Numero = ((long)_MaxNDebit) >> 14;
-				long NumeroNouvelArticle = ((long)NDebit) >> 14;
+				long Poste = _MaxNDebit & 16383L;
+				long PosteNouvelArticle = NDebit & 16383L;
+				long Numero = _MaxNDebit >> Base.NbrBitFact;
+				long NumeroNouvelArticle = NDebit >> Base.NbrBitFact;
 
 				// An older sequence or another till's number is an existing receipt, so it is
 				// looked up on the server instead of being started as a new sale.

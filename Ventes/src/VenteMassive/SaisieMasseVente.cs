@@ -139,9 +139,9 @@ namespace Ventes.VenteMassive
             _Commande("SELECT no_entvte FROM entvte WHERE no_magasin = :magasin AND date_vte = :date AND caisse = 0",
                 Reader => _No_EntVte = Reader.GetString(0), "magasin", _Long(avMagasin.Choix), "date", avDate.Date.Date);
             long Nur = SGBDM.Replicateur.CurrentService.NUR;
-            _N_Debit = 16384 + Nur;
+            _N_Debit = Base.MultFact + Nur;
             _Commande("SELECT COALESCE(MAX(l.n_debit & ~16383), 0) FROM ligvte AS l JOIN entvte AS e ON (e.no_entvte = l.no_entvte) WHERE e.no_magasin = :magasin AND e.date_vte = :date AND e.caisse = 0 AND (l.n_debit & 16383) = :nur",
-                Reader => _N_Debit = Reader.GetInt64(0) + 16384 + Nur, "magasin", _Long(avMagasin.Choix), "date", avDate.Date.Date, "nur", Nur);
+                Reader => _N_Debit = Reader.GetInt64(0) + Base.MultFact + Nur, "magasin", _Long(avMagasin.Choix), "date", avDate.Date.Date, "nur", Nur);
             return true;
         }
 
