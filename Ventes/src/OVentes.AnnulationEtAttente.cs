@@ -636,8 +636,8 @@ namespace Ventes {
                     // The loop runs over a copy, so headers with no global sale can be removed
                     // from listdebitAttente during it. After an alert they drop out of the list.
                     foreach(InfoDebitCloture infodebit in new Collection<InfoDebitCloture>(listdebitAttente)) {
-                        object UnsafeSource = LigVte.FromEntVte(ParameCaisse, infodebit.No_Caisse, infodebit.No_Magasin, infodebit.Date, infodebit.DebitEnAttente, Source2);
-                        if(UnsafeSource != null) {
+                        object DebitGlobal = LigVte.FromEntVte(ParameCaisse, infodebit.No_Caisse, infodebit.No_Magasin, infodebit.Date, infodebit.DebitEnAttente, Source2);
+                        if(DebitGlobal != null) {
                             Source.CreateProgressStats(++controle, count, infodebit.No_Caisse + " " + infodebit.No_Magasin);
                         } else {
                             RensarenLogs.logs.AddWarning("N° version : " + Assembly.GetExecutingAssembly().GetName().Version + "\r\nLe débit global est introuvable. No_Caisse='" + infodebit.No_Caisse + "' No_Magasin='" + infodebit.No_Magasin + "'");

@@ -396,8 +396,8 @@ namespace Ventes
                 if (_CartePrePayee.DicParam.ContainsKey(CarteInterne.No_CP_Param))//paramétrage de la carte valide?
                 {
                     long no_critmod = Convert.ToInt64(_CartePrePayee.DicParam[CarteInterne.No_CP_Param].No_Critmod);
-                    Traitment _Traitment3 = new Traitment();
-                    _Traitment3.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
+                    Traitment _Traitment = new Traitment();
+                    _Traitment.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
                                                  {
                                                      SQLDirectReader Reader = new SQLDirectReader(SGBDM.ListeConnexions) { ContextData = Source.ContextData};
                                                      Reader.RawTraitement += delegate(SQLDirectReader Reader2)
@@ -478,7 +478,7 @@ namespace Ventes
                                                      Reader.Execute(Source);
                                                      Source.ContextReturnData = Reader.ContextReturnData;
                                                  };
-                    _Traitment3.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
+                    _Traitment.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
                                                      {
                                                          // On error nothing is shown and the card is not
                                                          // added; the ref ExceptionHandled flag is left
@@ -516,7 +516,7 @@ namespace Ventes
                                                              }
                                                          }
                                                      };
-                    _Traitment3.BeginExecute(_FenetreVente.GetForm(), no_critmod);
+                    _Traitment.BeginExecute(_FenetreVente.GetForm(), no_critmod);
                 }
                 else
                 {

@@ -89,8 +89,8 @@ namespace Ventes
 
           //Verification des débits  en attente
 
-          SQLDirectReader Sqlread2 = new SQLDirectReader(SGBDM.ListeConnexions, sqlcount);
-          Sqlread2.DatasTraitment +=
+          SQLDirectReader SqlreadAttente = new SQLDirectReader(SGBDM.ListeConnexions, sqlcount);
+          SqlreadAttente.DatasTraitment +=
             delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
             {
               while (SqlDataResult.DataReader.Read())
@@ -106,7 +106,7 @@ namespace Ventes
                 listdebitAttente.Add(info);
               }
             };
-          Sqlread2.Execute(Source);
+          SqlreadAttente.Execute(Source);
         }
 
       }

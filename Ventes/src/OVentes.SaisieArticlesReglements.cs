@@ -301,8 +301,8 @@ namespace Ventes
 			if (_DebitEncours.ModRegs.Count != 0)
 			{
 				int Nb = 0;
-				TModReg ModReg = null;
-				TModReg ModReg2 = null;
+				TModReg PremierModReg = null;
+				TModReg SecondModReg = null;
 				foreach (TModReg MR in _DebitEncours.ModRegs)
 				{
 					//Pas en quarantaine
@@ -311,12 +311,12 @@ namespace Ventes
 						if (Nb == 0)
 						{
 							Nb++;
-							ModReg = MR;
+							PremierModReg = MR;
 						}
 						else if (Nb == 1)
 						{
 							Nb++;
-							ModReg2 = MR;
+							SecondModReg = MR;
 						}
 						else
 							Nb++;
@@ -325,7 +325,7 @@ namespace Ventes
 
 				// A single payment alone is refused only when it is outgoing (ModRegMoins) and
 				// _ErreurFC finds articles or a read card.
-				if (Nb == 1 && (ModReg.Reglement.ComportementReglement & TReglement.DefineComportement.SensModReg) == TReglement.DefineComportement.ModRegMoins)
+				if (Nb == 1 && (PremierModReg.Reglement.ComportementReglement & TReglement.DefineComportement.SensModReg) == TReglement.DefineComportement.ModRegMoins)
 				{
 					if (_ErreurFC())
 						return true;
@@ -334,7 +334,7 @@ namespace Ventes
 				{
 					// Two payments pass the _ErreurFC check only when the first is outgoing and
 					// the second incoming, in list order. Any other pair is refused outright.
-					if ((ModReg.Reglement.ComportementReglement & TReglement.DefineComportement.SensModReg) == TReglement.DefineComportement.ModRegMoins && (ModReg2.Reglement.ComportementReglement & TReglement.DefineComportement.SensModReg) == TReglement.DefineComportement.ModRegPlus)
+					if ((PremierModReg.Reglement.ComportementReglement & TReglement.DefineComportement.SensModReg) == TReglement.DefineComportement.ModRegMoins && (SecondModReg.Reglement.ComportementReglement & TReglement.DefineComportement.SensModReg) == TReglement.DefineComportement.ModRegPlus)
 					{
 						if (_ErreurFC())
 							return true;
