@@ -35,7 +35,7 @@ namespace Ventes
 		}
 
 		#region Traitements
-		private sealed partial class ac
+		private sealed partial class LigneVenteContexte
 		{
 			/// <summary>
 			/// Runs on the progress worker: it only builds ligvte from the reader, and the screen
@@ -49,12 +49,12 @@ namespace Ventes
 
 				SqlRequest.RawTraitement += new RepGestionSQL.SQLDirectReader.RawTraitementEventHandler( delegate ( RepGestionSQL.SQLDirectReader Reader )
 				{
-					ligvte = GestionBase.ClassWrite.TLigVte.CreateOnEntVte(gd.InfoVente.No_EntVte,Demande,gd.InfoVente.No_Pays,
+					ligvte = GestionBase.ClassWrite.TLigVte.CreateOnEntVte(Owner.InfoVente.No_EntVte,Demande,Owner.InfoVente.No_Pays,
 						new GestionBase.ClassWrite.TLigVte.TInfoEntete(
-						gd.InfoVente.Date_Vte,
-						gd.InfoVente.No_Magasin,
-						gd.InfoVente.Caisse,
-						gd.InfoVente.Code_Magasin,
+						Owner.InfoVente.Date_Vte,
+						Owner.InfoVente.No_Magasin,
+						Owner.InfoVente.Caisse,
+						Owner.InfoVente.Code_Magasin,
 						LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil),
 						new GestionBase.ClassWrite.TLigVte.TOptionMaj(
 						quaveZa.ParamVente.OptionVente.MajAuto,
@@ -73,39 +73,39 @@ namespace Ventes
 				if ((Error == null) && (ligvte != null) && ligvte.ReadOk())
 				{
 					Control.Focus();
-					gd._DebitEncours = ligvte;
+					Owner._DebitEncours = ligvte;
 					// A pending sale takes its card through _NouvelleCarte, while a closed one
 					// only copies the card into InfoVente.
-					if (gd._DebitEncours.DebitEnAttente)
+					if (Owner._DebitEncours.DebitEnAttente)
 					{
-						gd._Promo.SetDebit(gd._DebitEncours);
-						gd._NouvelleCarte(gd._DebitEncours.Carte);
+						Owner._Promo.SetDebit(Owner._DebitEncours);
+						Owner._NouvelleCarte(Owner._DebitEncours.Carte);
 					}
 					else
 					{
-						gd._Promo.SetDebit(gd._DebitEncours);
-						gd.InfoVente.Carte = gd._DebitEncours.Carte;
+						Owner._Promo.SetDebit(Owner._DebitEncours);
+						Owner.InfoVente.Carte = Owner._DebitEncours.Carte;
 					}
 					// Carte is read without a null check here, so a loaded sale is expected to
 					// always carry a card.
-					gd.InfoVente.Membre = gd._DebitEncours.Carte.Membre;
+					Owner.InfoVente.Membre = Owner._DebitEncours.Carte.Membre;
 
-					gd._FenetreVente.ControlNDebit.Enabled = true;
-					gd.AfficheDebit(gd._DebitEncours);
+					Owner._FenetreVente.ControlNDebit.Enabled = true;
+					Owner.AfficheDebit(Owner._DebitEncours);
 					// Only a pending sale is resumed; otherwise the next free sale number is
 					// proposed again.
-					if (gd._DebitEncours.DebitEnAttente)
-						gd._RepriseDebit(gd._DebitEncours);
+					if (Owner._DebitEncours.DebitEnAttente)
+						Owner._RepriseDebit(Owner._DebitEncours);
 					else
 					{
-						gd._FenetreVente.ValeurNDebit = gd._MaxNDebit;
-						gd._FenetreVente.ControlNDebit.Focus();
+						Owner._FenetreVente.ValeurNDebit = Owner._MaxNDebit;
+						Owner._FenetreVente.ControlNDebit.Focus();
 					}
 				}
 				else
 				{
-					gd._FenetreVente.ValeurNDebit = gd._MaxNDebit;
-					gd._FenetreVente.ControlNDebit.Focus();
+					Owner._FenetreVente.ValeurNDebit = Owner._MaxNDebit;
+					Owner._FenetreVente.ControlNDebit.Focus();
 				}
 
 			}
