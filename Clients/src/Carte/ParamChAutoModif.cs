@@ -100,8 +100,8 @@ namespace Clients.Carte
             // Reader holds the value and its type, as set in _FormatArticle. A percentage is
             // stored as a whole number: 15 shows as 15.00 %; other values use the user's decimal
             // count.
-            TypeSelecteurChAuto auto = (TypeSelecteurChAuto)Reader[1];
-            if (auto == TypeSelecteurChAuto.ArticleP100)
+            TypeSelecteurChAuto typeSelecteur = (TypeSelecteurChAuto)Reader[1];
+            if (typeSelecteur == TypeSelecteurChAuto.ArticleP100)
             {
                 return string.Format("{0:p}", ((decimal)Reader[0]) / 100M);
             }
@@ -152,16 +152,16 @@ namespace Clients.Carte
             // Hot spots from the previous check and from the article overlap search are closed
             // first, so each check starts with no marks showing.
             this._SuppErreur();
-            bool flag = true;
+            bool valide = true;
             if (this.vLibelle.Text == "")
             {
                 new VCtrlHotSpot(this.vLibelle, 150994945);
-                flag = false;
+                valide = false;
             }
             // ControlSaisie returning true counts as a failed store selection here.
             if (this.avMultiMagasin.ControlSaisie(false))
             {
-                flag = false;
+                valide = false;
             }
             // Tier checks run only when a reward type is chosen, matching _ControlAffichage, which
             // disables the tier controls for TypeChAuto.No.
@@ -170,44 +170,44 @@ namespace Clients.Carte
                 if (this.vChAutoPaliers.ValueInt == 0)
                 {
                     new VCtrlHotSpot(this.vChAutoPaliers, 150994945);
-                    flag = false;
+                    valide = false;
                 }
                 // Keys are the thresholds and rewards seen so far; a repeated value makes Add
                 // throw unless the check above it has already left the loop.
-                Dictionary<decimal, bool> dictionary = new Dictionary<decimal, bool>();
-                Dictionary<decimal, bool> dictionary2 = new Dictionary<decimal, bool>();
+                Dictionary<decimal, bool> seuils = new Dictionary<decimal, bool>();
+                Dictionary<decimal, bool> remises = new Dictionary<decimal, bool>();
                 for (int i = 0; i < this.ListeChAutoSeuil.Items.Count; i++)
                 {
                     // Column 1 holds the threshold and column 2 the reward, in the same order as
                     // the rows built in _Affecte and _Controle_listeChAuto; Convert.ToDecimal lets
                     // cells hold either the int 0 of a padded row or an edited decimal.
-                    decimal key = Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[1].donnee);
-                    decimal num3 = Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[2].donnee);
+                    decimal seuil = Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[1].donnee);
+                    decimal remise = Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[2].donnee);
                     // A threshold of zero or one already seen fails the whole list; the loop stops
                     // at the first bad row, so only one hot spot is raised for the list.
-                    if (dictionary.ContainsKey(key) || (key == 0M))
+                    if (seuils.ContainsKey(seuil) || (seuil == 0M))
                     {
                         this._ListeErreur.Add(new VCtrlHotSpot(this.ListeChAutoSeuil, 150994977));
-                        flag = false;
+                        valide = false;
                         break;
                     }
-                    dictionary.Add(key, true);
-                    if (dictionary2.ContainsKey(num3) || ((num3 == 0M) && (((TypeChAuto)this.avAction.SelectedItem) != TypeChAuto.SelonArticle)))
+                    seuils.Add(seuil, true);
+                    if (remises.ContainsKey(remise) || ((remise == 0M) && (((TypeChAuto)this.avAction.SelectedItem) != TypeChAuto.SelonArticle)))
                     {
                         this._ListeErreur.Add(new VCtrlHotSpot(this.ListeChAutoSeuil, 150994977));
-                        flag = false;
+                        valide = false;
                         break;
                     }
-                    dictionary2.Add(num3, true);
+                    remises.Add(remise, true);
                 }
             }
-            return flag;
+            return valide;
         }
 
         protected override void DataLoaded(object LoadedData)
         {
-            TParamChAuto auto = (TParamChAuto)LoadedData;
-            this.vLibelle.Text = auto.Libelle;
+            TParamChAuto paramChAuto = (TParamChAuto)LoadedData;
+            this.vLibelle.Text = paramChAuto.Libelle;
             // In update mode the filter works from the code table, while creation uses the
             // model-level query set in OnOpeningCreation.
             this.extractComponent1.FilterQuery("FROM code AS co LEFT JOIN critcode AS cc ON(co.no_code = cc.no_code) LEFT JOIN critmod AS c ON(c.no_critmod = cc.no_critmod) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)");
@@ -237,27 +237,27 @@ namespace Clients.Carte
         {
             if (this._OptionChAuto != null)
             {
-                TOptionChAuto auto = this._OptionChAuto;
-                this.extractComponent1.XMLFilter = auto.DonneeFiltre;
-                this.vCheckFiltre.Checked = auto.Filtre;
-                this.vChAutoPaliers.ValueInt = auto.NbPalier;
-                this.vChAutoRepate.Checked = auto.Repeat;
-                this.vSansRemise.Checked = auto.SansRemise;
-                this.vSansFedilisation.Checked = auto.SansFidelite;
-                this.vCheckArtErr.Checked = auto.ArtErr;
-                this.avAction.SelectedItem = auto.TypeChAuto;
-                this.avOptionCalcul.SelectedItem = auto.CalculChAuto;
+                TOptionChAuto option = this._OptionChAuto;
+                this.extractComponent1.XMLFilter = option.DonneeFiltre;
+                this.vCheckFiltre.Checked = option.Filtre;
+                this.vChAutoPaliers.ValueInt = option.NbPalier;
+                this.vChAutoRepate.Checked = option.Repeat;
+                this.vSansRemise.Checked = option.SansRemise;
+                this.vSansFedilisation.Checked = option.SansFidelite;
+                this.vCheckArtErr.Checked = option.ArtErr;
+                this.avAction.SelectedItem = option.TypeChAuto;
+                this.avOptionCalcul.SelectedItem = option.CalculChAuto;
                 // Rounding is read and written under the same lock as in Implementation.
                 lock (this.controlArrondi1)
                 {
-                    this.controlArrondi1.Arrondi = auto.Arrondi;
+                    this.controlArrondi1.Arrondi = option.Arrondi;
                 }
                 this.ListeChAutoSeuil.Items.Clear();
-                for (int i = 0; i < auto.Paliers.Count; i++)
+                for (int i = 0; i < option.Paliers.Count; i++)
                 {
                     // The first column is the 1-based tier number; the saved threshold and reward
                     // follow.
-                    this.ListeChAutoSeuil.Items.Add(new BListViewItem(new object[] { i + 1, auto.Paliers[i].Seuil, auto.Paliers[i].Remise }));
+                    this.ListeChAutoSeuil.Items.Add(new BListViewItem(new object[] { i + 1, option.Paliers[i].Seuil, option.Paliers[i].Remise }));
                 }
                 // Makes the row count match the tier count, adding or removing rows when stored
                 // tiers and NbPalier disagree.
@@ -295,47 +295,47 @@ namespace Clients.Carte
         protected override void Implementation(TClassWrite TModule)
         {
             TParamChAuto chAuto = (TParamChAuto)TModule;
-            TOptionChAuto auto2 = this._OptionChAuto;
-            auto2.DonneeFiltre = this.extractComponent1.XMLFilter;
-            auto2.Filtre = this.vCheckFiltre.Checked;
-            auto2.NbPalier = this.vChAutoPaliers.ValueInt;
-            auto2.Repeat = this.vChAutoRepate.Checked;
-            auto2.SansRemise = this.vSansRemise.Checked;
-            auto2.SansFidelite = this.vSansFedilisation.Checked;
-            auto2.ArtErr = this.vCheckArtErr.Checked;
-            auto2.TypeChAuto = (TypeChAuto)this.avAction.SelectedItem;
-            auto2.CalculChAuto = (CalculChAuto)this.avOptionCalcul.SelectedItem;
+            TOptionChAuto option = this._OptionChAuto;
+            option.DonneeFiltre = this.extractComponent1.XMLFilter;
+            option.Filtre = this.vCheckFiltre.Checked;
+            option.NbPalier = this.vChAutoPaliers.ValueInt;
+            option.Repeat = this.vChAutoRepate.Checked;
+            option.SansRemise = this.vSansRemise.Checked;
+            option.SansFidelite = this.vSansFedilisation.Checked;
+            option.ArtErr = this.vCheckArtErr.Checked;
+            option.TypeChAuto = (TypeChAuto)this.avAction.SelectedItem;
+            option.CalculChAuto = (CalculChAuto)this.avOptionCalcul.SelectedItem;
             lock (this.controlArrondi1)
             {
-                auto2.Arrondi = this.controlArrondi1.Arrondi;
+                option.Arrondi = this.controlArrondi1.Arrondi;
             }
             // Tiers are rebuilt from the grid rows in order, so the saved tier list always follows
             // the grid.
-            auto2.Paliers.Clear();
+            option.Paliers.Clear();
             for (int i = 0; i < this.ListeChAutoSeuil.Items.Count; i++)
             {
-                auto2.Paliers.Add(new TOptionChAuto.TPaliers(Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[1].donnee), Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[2].donnee)));
+                option.Paliers.Add(new TOptionChAuto.TPaliers(Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[1].donnee), Convert.ToDecimal(this.ListeChAutoSeuil.Items[i].data[2].donnee)));
             }
             chAuto.SelecteurChAutos.Implementation(this.TWListeChAutoArticle.ClassWrites);
             chAuto.Libelle = this.vLibelle.Text;
             // Options are serialised only after every field above is set, so the XML matches the
             // screen.
-            chAuto.ParamObject = auto2.ToXml();
+            chAuto.ParamObject = option.ToXml();
             // Every selector and store link is tagged with this record's internal number so that
             // they are saved under it.
             string no_Interne = chAuto.No_Interne;
-            foreach (TSelecteurChAuto auto3 in chAuto.SelecteurChAutos)
+            foreach (TSelecteurChAuto selecteur in chAuto.SelecteurChAutos)
             {
-                auto3.No_ParamChAuto = no_Interne;
+                selecteur.No_ParamChAuto = no_Interne;
             }
             // Store links are rebuilt from the current choice rather than merged, so stores that
             // were unticked are dropped.
             chAuto.ParamChAutoMagasins.Clear();
-            foreach (string str2 in this.avMultiMagasin.GetListMags())
+            foreach (string noMagasin in this.avMultiMagasin.GetListMags())
             {
                 TParamChAutoMagasin paramChAutoMagasin = new TParamChAutoMagasin
                 {
-                    No_Magasin = str2,
+                    No_Magasin = noMagasin,
                     No_ParamChAuto = no_Interne
                 };
                 chAuto.ParamChAutoMagasins.Add(paramChAutoMagasin);
@@ -496,11 +496,11 @@ namespace Clients.Carte
 
         private void vSModele_Click(object sender, EventArgs e)
         {
-            SaisieModeleChAuto auto = new SaisieModeleChAuto
+            SaisieModeleChAuto saisieModele = new SaisieModeleChAuto
             {
                 No_Ent = this._ParamChAuto.No_Interne
             };
-            auto.ShowOwned(this.FindForm());
+            saisieModele.ShowOwned(this.FindForm());
         }
 
         private void _SuppErreur()
@@ -534,18 +534,18 @@ namespace Clients.Carte
         /// </summary>
         private void reader_DatasTraitment(SQLReader Reader, SQLReaderResult SqlDataResult)
         {
-            Dictionary<string, bool> dictionary = new Dictionary<string, bool>();
+            Dictionary<string, bool> articles = new Dictionary<string, bool>();
             while (SqlDataResult.DataReader.Read())
             {
                 // Lets the user cancel a long scan between rows.
                 Reader.CancelCheck();
-                string key = SqlDataResult.DataReader.GetString(0);
-                if (dictionary.ContainsKey(key))
+                string noArticle = SqlDataResult.DataReader.GetString(0);
+                if (articles.ContainsKey(noArticle))
                 {
                     Reader.ContextReturnData = true;
                     return;
                 }
-                dictionary.Add(key, true);
+                articles.Add(noArticle, true);
             }
             Reader.ContextReturnData = false;
         }
@@ -554,47 +554,46 @@ namespace Clients.Carte
         {
             if (!Parametre.Params.DesignMode)
             {
-                string str = "";
-                FrontEndFilterComponent component = new FrontEndFilterComponent();
+                string requete = "";
+                FrontEndFilterComponent frontEnd = new FrontEndFilterComponent();
                 // Only the column list is set here; each selector below builds its own query, with
                 // the selector's 1-based position as the second selected column.
-                component.FilterQuery(string.Format("SELECT a.no_article, {0} FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", 0));
-                int num = 0;
-                // num counts every selector, including those in quarantine, so a selector keeps
+                frontEnd.FilterQuery(string.Format("SELECT a.no_article, {0} FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", 0));
+                int indexSelecteur = 0;
+                // indexSelecteur counts every selector, including those in quarantine, so a selector keeps
                 // the same position whether or not earlier ones are skipped.
-                foreach (TSelecteurChAuto auto in Selecteurs)
+                foreach (TSelecteurChAuto selecteur in Selecteurs)
                 {
-                    num++;
-                    if (auto.Quarantaine == 0)
+                    indexSelecteur++;
+                    if (selecteur.Quarantaine == 0)
                     {
-                        component.XMLFilter = auto.ParamSelecteur;
-                        string str2 = component.SQLFilter;
-                        string str3 = "";
+                        frontEnd.XMLFilter = selecteur.ParamSelecteur;
+                        string sqlFilter = frontEnd.SQLFilter;
+                        string requeteSelecteur = "";
                         // An empty SQL filter means the selector takes every article, so its query
                         // has no WHERE clause.
-                        if (str2 != "")
+                        if (sqlFilter != "")
                         {
-                            str3 = string.Format("{0} WHERE {1}", string.Format("SELECT a.no_article, {0} FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", num), str2);
+                            requeteSelecteur = string.Format("{0} WHERE {1}", string.Format("SELECT a.no_article, {0} FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", indexSelecteur), sqlFilter);
                         }
                         else
                         {
-                            object obj2 = str3;
-                            str3 = string.Concat(new object[] { obj2, string.Format("SELECT a.no_article, {0} FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", num) });
+                            requeteSelecteur += string.Format("SELECT a.no_article, {0} FROM article AS a LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod) LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", indexSelecteur);
                         }
-                        if (str == "")
+                        if (requete == "")
                         {
-                            str = str3;
+                            requete = requeteSelecteur;
                         }
                         else
                         {
                             // The selections are joined with UNION so the reader below sees one
                             // article number per row per selector. With selectors 1 and 2 both
                             // holding article A, A comes back twice, once with 1 and once with 2.
-                            str = str + " UNION " + str3;
+                            requete = requete + " UNION " + requeteSelecteur;
                         }
                         // A selector whose value is zero raises the coherence mark at once and
                         // returns before any query is run.
-                        if (auto.Donnee == 0M)
+                        if (selecteur.Donnee == 0M)
                         {
                             this._SuppErreur();
                             this._ErreurCoherence = true;
@@ -608,9 +607,9 @@ namespace Clients.Carte
                 }
                 // Nothing is queried when no selector is active, and an earlier coherence mark
                 // then stays as it was.
-                if (str != "")
+                if (requete != "")
                 {
-                    SQLReader reader = new SQLReader(str);
+                    SQLReader reader = new SQLReader(requete);
                     reader.DatasTraitment += new SQLReader.DataTraitmentEventHandler(this.reader_DatasTraitment);
                     reader.DatasReady += new SQLReader.DataReadyEventHandler(this.reader_DatasReady);
                     // The query runs asynchronously against the form; the result is reported
@@ -637,7 +636,7 @@ namespace Clients.Carte
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(ParamChAutoModif));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(ParamChAutoModif));
             this.vLibelle = new SchemaTextBox();
             this.vLabel1 = new VLabel();
             this.extractComponent1 = new FrontEndFilterComponent(this.components);
@@ -1075,7 +1074,7 @@ namespace Clients.Carte
             this.vTArrondi.Size = new Size(0x25a, 320);
             this.vTArrondi.TabIndex = 7;
             this.vTArrondi.Text = "Arrondi";
-            this.controlArrondi1.Arrondi = (Arrondi)manager.GetObject("controlArrondi1.Arrondi");
+            this.controlArrondi1.Arrondi = (Arrondi)resources.GetObject("controlArrondi1.Arrondi");
             this.controlArrondi1.BackColor = SystemColors.Control;
             this.controlArrondi1.Dock = DockStyle.Fill;
             this.controlArrondi1.Location = new Point(0, 0);
