@@ -69,7 +69,7 @@ namespace Clients
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(AllCartes));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(AllCartes));
             this.browseColumnHeader1 = new BrowseColumnHeader();
             this.browseColumnHeader2 = new BrowseColumnHeader();
             this.browseColumnHeader3 = new BrowseColumnHeader();
@@ -145,7 +145,7 @@ namespace Clients
               });
             this.browse.Rights = CSTRights.Client_WriteCarte | CSTRights.Client_WriteCarte | CSTRights.Client_WriteCarte | CSTRights.Client_WriteCarte;
             this.browse.SqlAddColSelect = "COALESCE(m.no_membre, 0)";
-            this.browse.SqlAddTable = manager.GetString("browse.SqlAddTable");
+            this.browse.SqlAddTable = resources.GetString("browse.SqlAddTable");
             this.browse.SqlChampDeReference = "c.no_carte";
             this.browse.TailleHeader = 20;
             this.browse.Tailleligne = 0x12;

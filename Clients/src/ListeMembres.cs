@@ -907,9 +907,7 @@ namespace Clients
 		void readall_RawTraitement(SQLDirectReader Reader)
 		{
 			// Runs inside Reader.Execute; ContextReturnData is read right after Execute returns.
-			TFamilleClient obj = TFamilleClient.CreateFamilleClientToMembre( (string)Reader.ContextData, Reader);
-
-			Reader.ContextReturnData = obj;
+			Reader.ContextReturnData = TFamilleClient.CreateFamilleClientToMembre( (string)Reader.ContextData, Reader);
 		}
 
         private void vDefMembre_Click(object sender, EventArgs e)

@@ -395,7 +395,7 @@ namespace Clients.Carte
 
 		private void supcadeau()
 		{
-			avComboBoxEnum1.Filter((object)TypeSelecteur.Aucun, (object)TypeSelecteur.Cadeaux);
+			avComboBoxEnum1.Filter(TypeSelecteur.Aucun, TypeSelecteur.Cadeaux);
 		}
 
 		private void selontype()

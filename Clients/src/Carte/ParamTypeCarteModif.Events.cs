@@ -174,11 +174,11 @@ namespace Clients.Carte
 					}
 					else
 					{
-						requete = string.Format("{0}", string.Format("SELECT a.no_article, {0}, a.no_critmod, a.no_libtaille"
+						requete = string.Format("SELECT a.no_article, {0}, a.no_critmod, a.no_libtaille"
 					+ " FROM article AS a"
 					+ " LEFT JOIN critmod AS c ON(a.no_critmod = c.no_critmod)"
 					+ " LEFT JOIN libtaille AS lt ON (a.no_libtaille = lt.no_libtaille)"
-					+ " LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", indexSel));
+					+ " LEFT JOIN modele AS m ON(m.no_modele = c.no_modele)", indexSel);
 					}
 
 					if (Requete == "") Requete = requete;
