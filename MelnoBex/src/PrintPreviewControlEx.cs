@@ -402,35 +402,35 @@ namespace MelnoBex
             {
                 CalculateDpi();
                 // Sizes here are in hundredths of an inch, for example 800 px at 96 dpi is 833.
-                Size size = new Size(PixelsToPhysical(new Point(ClientSize), _screendpi));
+                Size clientSize = new Size(PixelsToPhysical(new Point(ClientSize), _screendpi));
                 // StartPage is clamped to the page count, so this index is valid whenever pages
                 // exist.
-                Size size2 = _pageInfo[StartPage].PhysicalSize;
-                double num, num2;
+                Size pageSize = _pageInfo[StartPage].PhysicalSize;
+                double zoomWidth, zoomHeight;
                 if (_autoZoom)
                 {
                     // The vertical scroll bar is always present, so the client width excludes it,
                     // and its width is added back here. The 2-unit gaps on both sides of every
                     // column are then removed. Example: client 833, bar 18, one column, page 850
                     // gives (833+18-4)/850 ≈ 0.996.
-                    num = ((double)(size.Width + PixelsToPhysical(SystemInformation.VerticalScrollBarWidth, _screendpi.X) - 2 * (_columns + 1))) / (_columns * size2.Width);
+                    zoomWidth = ((double)(clientSize.Width + PixelsToPhysical(SystemInformation.VerticalScrollBarWidth, _screendpi.X) - 2 * (_columns + 1))) / (_columns * pageSize.Width);
                     // Same for height without a bar. Example: client 625, one row, page 1100 gives
                     // 621/1100 ≈ 0.565, so FitAll would keep 0.565.
-                    num2 = (double)(size.Height - 2 * (_rows + 1)) / (_rows * size2.Height);
+                    zoomHeight = (double)(clientSize.Height - 2 * (_rows + 1)) / (_rows * pageSize.Height);
                     switch (_autoZoomMode)
                     {
                         case EnumAutoZoomMode.FitAll:
-                            _zoom = Math.Min(num, num2);
+                            _zoom = Math.Min(zoomWidth, zoomHeight);
                             break;
                         case EnumAutoZoomMode.FitWidth:
-                            _zoom = (double)num;
+                            _zoom = zoomWidth;
                             break;
                         default:
                             throw new NotImplementedException(LoadPack.Translate("Type de zoom inconnu !"));
                     }
                 }
                 // Width is rounded and height is truncated.
-                _imageSize = new Size((int)Math.Round(_zoom * size2.Width), (int)(_zoom * size2.Height));
+                _imageSize = new Size((int)Math.Round(_zoom * pageSize.Width), (int)(_zoom * pageSize.Height));
                 // Total content is the pages plus a 2-unit gap before, between and after them,
                 // converted to pixels as the scroll range.
                 int width = _imageSize.Width * _columns + 2 * (_columns + 1);
@@ -458,7 +458,7 @@ namespace MelnoBex
         private void ComputePreview()
         {
             // Kept to detect whether the new page count clamps StartPage to a different value.
-            int num = StartPage;
+            int oldStartPage = StartPage;
             if (_document == null)
             {
                 _pageInfo = new PreviewPageInfo[0];
@@ -483,7 +483,7 @@ namespace MelnoBex
                     _document.PrintController = printController;
                 }
             }
-            if (num != StartPage)
+            if (oldStartPage != StartPage)
             {
                 // Raised through BeginInvoke, because this runs on the worker thread.
                 this.OnStartPageChanged(EventArgs.Empty);
@@ -512,12 +512,12 @@ namespace MelnoBex
         /// <param name="e"></param>
         protected override void OnPaint(PaintEventArgs e)
         {
-            Brush brush;
+            Brush background;
             if (_Border)
-                brush = (Brush)SystemBrushes.AppWorkspace.Clone();
+                background = (Brush)SystemBrushes.AppWorkspace.Clone();
             else
-                brush = (Brush)Brushes.White.Clone();
-            Brush brush2 = (Brush)Brushes.White.Clone();
+                background = (Brush)Brushes.White.Clone();
+            Brush pageBrush = (Brush)Brushes.White.Clone();
             try
             {
                 // Pages exist, so the animation stops and the grid is drawn. A null array means
@@ -529,51 +529,51 @@ namespace MelnoBex
                     {
                         ComputeLayout();
                     }
-                    Point point = PhysicalToPixels(new Point(_imageSize), _screendpi);
-                    Point point2 = new Point(VirtualSize);
+                    Point pageSize = PhysicalToPixels(new Point(_imageSize), _screendpi);
+                    Point virtualSize = new Point(VirtualSize);
                     // When the content is smaller than the control it is centred; otherwise the
                     // scroll position shifts it.
-                    Point point3 = new Point(Math.Max(0, (Size.Width - point2.X) / 2), Math.Max(0, (Size.Height - point2.Y) / 2));
-                    point3.X -= Position.X;
-                    point3.Y -= Position.Y;
-                    _lastOffset = point3;
+                    Point offset = new Point(Math.Max(0, (Size.Width - virtualSize.X) / 2), Math.Max(0, (Size.Height - virtualSize.Y) / 2));
+                    offset.X -= Position.X;
+                    offset.Y -= Position.Y;
+                    _lastOffset = offset;
                     // The 2-unit gap converted to pixels for each axis.
-                    int num = PhysicalToPixels(2, _screendpi.X);
-                    int num2 = PhysicalToPixels(2, _screendpi.Y);
+                    int gapX = PhysicalToPixels(2, _screendpi.X);
+                    int gapY = PhysicalToPixels(2, _screendpi.Y);
                     Region clip = e.Graphics.Clip;
                     // One cell per grid slot. Slots past the last page stay empty and are skipped
                     // below by the same index test.
-                    Rectangle[] array = new Rectangle[_rows * _columns];
+                    Rectangle[] pageRects = new Rectangle[_rows * _columns];
                     try
                     {
                         for (int i = 0; i < _rows; i++)
                         {
                             for (int j = 0; j < _columns; j++)
                             {
-                                int num3 = StartPage + j + i * _columns;
-                                if (num3 < _pageInfo.Length)
+                                int page = StartPage + j + i * _columns;
+                                if (page < _pageInfo.Length)
                                 {
-                                    int x = point3.X + num * (j + 1) + point.X * j;
-                                    int y = point3.Y + num2 * (i + 1) + point.Y * i;
-                                    array[num3 - StartPage] = new Rectangle(x, y, point.X, point.Y);
+                                    int x = offset.X + gapX * (j + 1) + pageSize.X * j;
+                                    int y = offset.Y + gapY * (i + 1) + pageSize.Y * i;
+                                    pageRects[page - StartPage] = new Rectangle(x, y, pageSize.X, pageSize.Y);
                                     // Page rectangles are cut out of the clip before the
                                     // background fill, so the background never paints under a
                                     // page. The clip is restored for the page drawing.
-                                    e.Graphics.ExcludeClip(array[num3 - StartPage]);
+                                    e.Graphics.ExcludeClip(pageRects[page - StartPage]);
                                 }
                             }
                         }
-                        e.Graphics.FillRectangle(brush, ClientRectangle);
+                        e.Graphics.FillRectangle(background, ClientRectangle);
                     }
                     finally
                     {
                         e.Graphics.Clip = clip;
                     }
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < pageRects.Length; i++)
                     {
                         if (i + StartPage < _pageInfo.Length)
                         {
-                            Rectangle rc = array[i];
+                            Rectangle rc = pageRects[i];
                             //un rectangle sur chaque page, ensuite remplie la page en blanc
                             if (_Border)
                             {
@@ -582,7 +582,7 @@ namespace MelnoBex
                                 // on the inset rectangle after the image.
                                 rc.Inflate(-1, -1);
                             }
-                            e.Graphics.FillRectangle(brush2, rc);
+                            e.Graphics.FillRectangle(pageBrush, rc);
                             if (_pageInfo[i + StartPage].Image != null)
                             {
                                 e.Graphics.DrawImage(_pageInfo[i + StartPage].Image, rc);
@@ -683,8 +683,8 @@ namespace MelnoBex
             }
             finally
             {
-                brush.Dispose();
-                brush2.Dispose();
+                background.Dispose();
+                pageBrush.Dispose();
             }
             base.OnPaint(e);
         }
@@ -699,14 +699,14 @@ namespace MelnoBex
             }
             else
             {
-                Point point = new Point(VirtualSize);
-                Point point2 = PhysicalToPixels(new Point(_imageSize), _screendpi);
-                Point point3 = new Point(Math.Max(0, (Size.Width - point.X) / 2), Math.Max(0, (Size.Height - point.Y) / 2));
-                point3.X -= Position.X;
-                point3.Y -= Position.Y;
+                Point virtualSize = new Point(VirtualSize);
+                Point pageSize = PhysicalToPixels(new Point(_imageSize), _screendpi);
+                Point offset = new Point(Math.Max(0, (Size.Width - virtualSize.X) / 2), Math.Max(0, (Size.Height - virtualSize.Y) / 2));
+                offset.X -= Position.X;
+                offset.Y -= Position.Y;
                 // With manual zoom only the centring offset can change, so a repaint happens only
                 // if the pages would move.
-                if (_lastOffset.X != point3.X || _lastOffset.Y != point3.Y)
+                if (_lastOffset.X != offset.X || _lastOffset.Y != offset.Y)
                 {
                     Invalidate();
                 }
@@ -756,8 +756,7 @@ namespace MelnoBex
         {
             // The division is decimal and rounded to the nearest unit. Example: 17 px at 96 dpi
             // gives 17.7, which becomes 18.
-            decimal num = pixels * 100 / (decimal)dpi;
-            return (int)Math.Round(num);
+            return (int)Math.Round(pixels * 100 / (decimal)dpi);
         }
 
         private void SetPositionNoInvalidate(Point value)
@@ -1080,14 +1079,14 @@ namespace MelnoBex
         {
             get
             {
-                int num = _startPage;
+                int startPage = _startPage;
                 if (_pageInfo != null)
                 {
                     // Keeps a full grid on screen. Example: 5 pages in a 2x2 grid give at most 1,
                     // showing pages 2 to 5. With fewer pages than cells, the result is 0.
-                    num = Math.Min(num, _pageInfo.Length - _rows * _columns);
+                    startPage = Math.Min(startPage, _pageInfo.Length - _rows * _columns);
                 }
-                return Math.Max(num, 0);
+                return Math.Max(startPage, 0);
             }
             set
             {

@@ -602,11 +602,11 @@ public VMenuItemCollection(System.Windows.Forms.Menu pmenu):base(pmenu)
 		}
 		public virtual int Add(VMenuItem menuItem)
 		{
-			int item = this.menu.MenuItems.Add((MenuItem) menuItem);
+			int position = this.menu.MenuItems.Add(menuItem);
 			menuItem.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.menuItem1_DrawItem);
 			menuItem.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.menuItem1_MeasureItem);
 			menuItem.OwnerDraw = true;
-			return item;
+			return position;
 		}
 		/// <summary>
 		/// The item is appended first and then moved to index, so the returned value is the append
@@ -614,9 +614,9 @@ public VMenuItemCollection(System.Windows.Forms.Menu pmenu):base(pmenu)
 		/// </summary>
 		public virtual int Add(int index, VMenuItem item)
 		{
-			int num = this.Add(item);
+			int position = this.Add(item);
 			item.Index = index;
-			return num;
+			return position;
 		}
 		/// <summary>
 		/// Items created from a caption are VMenuItems added through Add, so they are owner-drawn.
@@ -670,12 +670,12 @@ public VMenuItemCollection(System.Windows.Forms.Menu pmenu):base(pmenu)
 		}
 		public virtual void AddRange(VMenuItem[] menuItem)
 		{
-			foreach(VMenuItem item1 in menuItem)
-				Add(item1);
+			foreach(VMenuItem item in menuItem)
+				Add(item);
 		}
 		public virtual int IndexOf(VMenuItem value)
 		{
-			return this.menu.MenuItems.IndexOf((MenuItem) value);
+			return this.menu.MenuItems.IndexOf(value);
 		}
 
 
