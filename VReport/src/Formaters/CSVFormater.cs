@@ -55,7 +55,7 @@ namespace VReport.Formaters
     public override string ToString()
     {
       if (this._Filename != "")
-        return LoadPack.StringFormat("Exportation CSV vers le fichier '{0}'", (object) Path.GetFileName(this._Filename));
+        return LoadPack.StringFormat("Exportation CSV vers le fichier '{0}'", Path.GetFileName(this._Filename));
       return LoadPack.Translate("Exportation CSV");
     }
 
@@ -72,14 +72,14 @@ namespace VReport.Formaters
         {
           stringBuilder.Append(this._Sep);
           stringBuilder.Append("\"");
-          stringBuilder.Append(((object) levelParameter.Title).ToString().Replace('\n', ' ').Replace('\r', ' '));
+          stringBuilder.Append(levelParameter.Title.ToString().Replace('\n', ' ').Replace('\r', ' '));
           stringBuilder.Append("\"");
         }
         foreach (DetailParameter detailParameter in ReportDataSet._DetailsDef)
         {
           stringBuilder.Append(this._Sep);
           stringBuilder.Append("\"");
-          stringBuilder.Append(((object) detailParameter.Title).ToString().Replace('\n', ' ').Replace('\r', ' '));
+          stringBuilder.Append(detailParameter.Title.ToString().Replace('\n', ' ').Replace('\r', ' '));
           stringBuilder.Append("\"");
         }
         foreach (ColumnParameter columnParameter in ReportDataSet._ColumnsDef)
@@ -88,7 +88,7 @@ namespace VReport.Formaters
           {
             stringBuilder.Append(this._Sep);
             stringBuilder.Append("\"");
-            stringBuilder.Append(((object) columnParameter.Title).ToString().Replace('\n', ' ').Replace('\r', ' '));
+            stringBuilder.Append(columnParameter.Title.ToString().Replace('\n', ' ').Replace('\r', ' '));
             stringBuilder.Append("\"");
             if (columnParameter.DetailsElement != null)
             {
@@ -118,12 +118,12 @@ namespace VReport.Formaters
     {
       if (Parameter == null)
         return;
-      string str = this._Sep;
+      string field = this._Sep;
       switch (Parameter.Type)
       {
         case ElementFieldType.Image:
         case ElementFieldType.RefPhoto:
-          str += "\"\"";
+          field += "\"\"";
           break;
         case ElementFieldType.Money:
         case ElementFieldType.UnitPrice:
@@ -132,10 +132,10 @@ namespace VReport.Formaters
         case ElementFieldType.Multiplic:
           if (Data != null)
           {
-            str = str + string.Format((IFormatProvider) CultureInfo.InvariantCulture, "{0}", Data).Replace('\n', ' ').Replace('\r', ' ');
+            field += string.Format(CultureInfo.InvariantCulture, "{0}", Data).Replace('\n', ' ').Replace('\r', ' ');
             break;
           }
-          str += "0";
+          field += "0";
           break;
         case ElementFieldType.Reference:
         case ElementFieldType.Date:
@@ -147,20 +147,20 @@ namespace VReport.Formaters
         case ElementFieldType.Trimestre:
         case ElementFieldType.Heure:
         default:
-          str += "\"";
-          str += Formated.Replace('\n', ' ').Replace('\r', ' ').Replace("\"", "\"\"");
-          str += "\"";
+          field += "\"";
+          field += Formated.Replace('\n', ' ').Replace('\r', ' ').Replace("\"", "\"\"");
+          field += "\"";
           break;
       }
       if (first)
       {
         // Key columns are found walking from child to parent, so inserting at the front puts the
         // outermost level first.
-        Builder.Insert(0, str);
+        Builder.Insert(0, field);
       }
       else
       {
-        Builder.Append(str);
+        Builder.Append(field);
       }
     }
 
@@ -189,21 +189,21 @@ namespace VReport.Formaters
         {
           if (columnParameter.Visible)
           {
-            object obj1 = Datas.ColumnsDatas[columnParameter.DataStockIndex];
-            this.ToCSV(stringBuilder, false, columnParameter, columnParameter.Format(obj1).Text, obj1);
+            object data = Datas.ColumnsDatas[columnParameter.DataStockIndex];
+            this.ToCSV(stringBuilder, false, columnParameter, columnParameter.Format(data).Text, data);
             if (columnParameter.DetailsElement != null)
             {
               foreach (object key in columnParameter.ExDataInfosSortedKeys)
               {
                 int dataIndex = columnParameter.ExDataInfos[key].DataIndex;
-                object obj2;
+                object detailData;
                 // An out-of-range detail data index is exported as null, so numeric cells become 0
                 // instead of throwing.
                 if (dataIndex >= 0 && dataIndex < Datas.ColumnsDatas.Count)
-                  obj2 = Datas.ColumnsDatas[dataIndex];
+                  detailData = Datas.ColumnsDatas[dataIndex];
                 else
-                  obj2 = null;
-                this.ToCSV(stringBuilder, false, columnParameter, columnParameter.DetailedFormat(obj2).Text, obj2);
+                  detailData = null;
+                this.ToCSV(stringBuilder, false, columnParameter, columnParameter.DetailedFormat(detailData).Text, detailData);
               }
             }
           }

@@ -604,27 +604,27 @@ namespace VReport.ReportDatas
 
 			List<object> Datas = ColumnsDatas;
 			int Current = 0;
-			foreach (ColumnParameter obj in Set._ColumnsDef)
+			foreach (ColumnParameter column in Set._ColumnsDef)
 			{
 				object data = Datas[Current++];
-				a += ((object)obj.Title).ToString();
-				if (obj.DetailsElement != null)
+				a += column.Title.ToString();
+				if (column.DetailsElement != null)
 					a += " (Total";
 
-				a += string.Format(" [{0}] : ", obj.Format(data));
-				if (obj.DetailsElement != null)
+				a += string.Format(" [{0}] : ", column.Format(data));
+				if (column.DetailsElement != null)
 				{
 					int cIndex;
-					foreach (object objKey in obj.ExDataInfosSortedKeys)
+					foreach (object objKey in column.ExDataInfosSortedKeys)
 					{
-						cIndex = obj.ExDataInfos[objKey].DataIndex;
+						cIndex = column.ExDataInfos[objKey].DataIndex;
 						if (cIndex >= 0 && cIndex < Datas.Count)
 							data = Datas[cIndex];
 						else
 							data = null;
 						
-						a += obj.DetailsElement.Format(objKey)
-						+ string.Format(" [{0}] : ", obj.Format(data));
+						a += column.DetailsElement.Format(objKey)
+						+ string.Format(" [{0}] : ", column.Format(data));
 					}
 					// Drops the trailing " : " of the last detail and closes the Total
 					// parenthesis.

@@ -15,10 +15,10 @@ namespace VReport.Formaters.PrintableUtils.C
       {
         // Starts at minus one spacing, so n columns add only n-1 gaps: widths 10 and 20 with
         // spacing 2 give 32.
-        double num = -this.Schema.Styles.HConvSpace;
+        double width = -this.Schema.Styles.HConvSpace;
         foreach (CSingleColumn singleColumn in this.Columns)
-          num = num + singleColumn.Width + this.Schema.Styles.HConvSpace;
-        return num;
+          width = width + singleColumn.Width + this.Schema.Styles.HConvSpace;
+        return width;
       }
     }
 
@@ -29,14 +29,14 @@ namespace VReport.Formaters.PrintableUtils.C
     {
       get
       {
-        double num1 = 0.0;
+        double maxLines = 0.0;
         foreach (CColumn ccolumn in this.Columns)
         {
-          double num2 = ccolumn.NbLines;
-          if (num2 > num1)
-            num1 = num2;
+          double lines = ccolumn.NbLines;
+          if (lines > maxLines)
+            maxLines = lines;
         }
-        return num1;
+        return maxLines;
       }
     }
 
@@ -44,14 +44,14 @@ namespace VReport.Formaters.PrintableUtils.C
     {
       get
       {
-        double num1 = 0.0;
+        double maxMultiply = 0.0;
         foreach (CColumn ccolumn in this.Columns)
         {
-          double num2 = ccolumn.MinHeightMultiply;
-          if (num2 > num1)
-            num1 = num2;
+          double multiply = ccolumn.MinHeightMultiply;
+          if (multiply > maxMultiply)
+            maxMultiply = multiply;
         }
-        return num1;
+        return maxMultiply;
       }
     }
 
@@ -79,9 +79,9 @@ namespace VReport.Formaters.PrintableUtils.C
     {
       if (this.Columns.Count == 0)
         return;
-      double num = FreeSpace / (double) this.Columns.Count;
+      double share = FreeSpace / this.Columns.Count;
       foreach (CSingleColumn singleColumn in this.Columns)
-        singleColumn.Cells[0].MinWidth = singleColumn.Cells[0].Width + num;
+        singleColumn.Cells[0].MinWidth = singleColumn.Cells[0].Width + share;
     }
   }
 }
