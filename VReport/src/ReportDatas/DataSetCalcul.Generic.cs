@@ -53,9 +53,8 @@ namespace VReport.ReportDatas
                             T UserData;
                             // A new context is made per detail key, and every pass completes over
                             // the whole list before the next pass starts.
-                            for (int i = 1, count = OnDataSetCalculInit(out UserData); i <= count; i++)
+                            for (int noPass = 1, count = OnDataSetCalculInit(out UserData); noPass <= count; noPass++)
                             {
-                                int noPass = i;
                                 foreach (DataSetLine thisLine in publishingList)
                                 {
                                     CalculTraitment.CancelCheck();
@@ -74,10 +73,8 @@ namespace VReport.ReportDatas
                         // with two passes, pass 1 accumulates and pass 2 reads the finished
                         // totals.
                         T UserData;
-                        for (int i = 1, count = OnDataSetCalculInit(out UserData); i <= count; i++)
+                        for (int noPass = 1, count = OnDataSetCalculInit(out UserData); noPass <= count; noPass++)
                         {
-                            int noPass = i;
-
                             foreach (DataSetLine thisLine in publishingList)
                             {
                                 CalculTraitment.CancelCheck();
