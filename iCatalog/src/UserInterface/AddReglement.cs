@@ -179,22 +179,22 @@ public class AddReglement : VForm
 		{
 			return;
 		}
-		decimal num = vNumericUpDownMontant.Value;
-		decimal num2 = num;
+		decimal montant = vNumericUpDownMontant.Value;
+		decimal montantSigne = montant;
 		// Forces the sign the payment behaviour demands: with the Negative flag, 50 becomes -50;
 		// with the Positive flag, -50 becomes 50.
-		if (num > 0m && (_CurrentReg.ComportementReglement & (ComportementReglement.Remise | ComportementReglement.Negatif | ComportementReglement.FraisCaisse | ComportementReglement.Positif) & ComportementReglement.Negatif) == ComportementReglement.Negatif)
+		if (montant > 0m && (_CurrentReg.ComportementReglement & (ComportementReglement.Remise | ComportementReglement.Negatif | ComportementReglement.FraisCaisse | ComportementReglement.Positif) & ComportementReglement.Negatif) == ComportementReglement.Negatif)
 		{
-			num2 = 0m - Math.Abs(num);
+			montantSigne = 0m - Math.Abs(montant);
 		}
-		else if (num < 0m && (_CurrentReg.ComportementReglement & (ComportementReglement.Remise | ComportementReglement.Negatif | ComportementReglement.FraisCaisse | ComportementReglement.Positif) & ComportementReglement.Positif) == ComportementReglement.Positif)
+		else if (montant < 0m && (_CurrentReg.ComportementReglement & (ComportementReglement.Remise | ComportementReglement.Negatif | ComportementReglement.FraisCaisse | ComportementReglement.Positif) & ComportementReglement.Positif) == ComportementReglement.Positif)
 		{
-			num2 = Math.Abs(num);
+			montantSigne = Math.Abs(montant);
 		}
 		// Writing back only on a change keeps the second ValueChanged call from looping.
-		if (num2 != num)
+		if (montantSigne != montant)
 		{
-			vNumericUpDownMontant.Value = num2;
+			vNumericUpDownMontant.Value = montantSigne;
 		}
 	}
 
