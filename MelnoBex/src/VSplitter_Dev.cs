@@ -91,7 +91,7 @@ namespace MelnoBex
                 Color Color2 = CurrentUser.Params.Theme.ParamsCouleurSeparateur2;
                 //'--------------------------------------
                 System.Drawing.Drawing2D.LinearGradientBrush gdb = new System.Drawing.Drawing2D.LinearGradientBrush(ClientRectangle, Color1, Color2, Angle, false);
-                Pen point = new Pen(gdb, GradientMode);
+                Pen pen = new Pen(gdb, GradientMode);
                 Point P0 = new Point(), P1 = new Point();
                 //'-------------------------
                 if (Horizontal)
@@ -113,7 +113,7 @@ namespace MelnoBex
                     P1.Y = P0.Y;
                 }
                 //'---------------------------------------------------
-                pevent.Graphics.DrawLine(point, P0, P1);
+                pevent.Graphics.DrawLine(pen, P0, P1);
                 //'---------------------------------------------------
                 return;
             }
