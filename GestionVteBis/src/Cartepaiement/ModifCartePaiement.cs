@@ -96,204 +96,194 @@ namespace GestionVteBis.Cartepaiement
 			vSeparator1 = new VSeparator();
 			vVendue = new VCheckBox();
 			vVerrou = new VCheckBox();
-			((System.Windows.Forms.Control)(object)this).SuspendLayout();
+			SuspendLayout();
 			vLabel5.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel5).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel5).Location = new Point(3, 217);
-			((System.Windows.Forms.Control)(object)vLabel5).Name = "vLabel5";
-			((System.Windows.Forms.Control)(object)vLabel5).Size = new Size(127, 21);
-			((System.Windows.Forms.Control)(object)vLabel5).TabIndex = 15;
-			((System.Windows.Forms.Control)(object)vLabel5).Text = "Réenter du m&ot de passe ";
-			((Label)(object)vLabel5).TextAlign = ContentAlignment.MiddleLeft;
+			vLabel5.ForeColor = SystemColors.WindowText;
+			vLabel5.Location = new Point(3, 217);
+			vLabel5.Name = "vLabel5";
+			vLabel5.Size = new Size(127, 21);
+			vLabel5.TabIndex = 15;
+			vLabel5.Text = "Réenter du m&ot de passe ";
+			vLabel5.TextAlign = ContentAlignment.MiddleLeft;
 			vPass2.Champs = "code";
 			vPass2.FileSchema = TableSchema;
-			((VTextBox)vPass2).ForceColor = false;
-			((System.Windows.Forms.Control)(object)vPass2).Location = new Point(136, 217);
-			((System.Windows.Forms.Control)(object)vPass2).Name = "vPass2";
-			((TextBox)(object)vPass2).PasswordChar = '*';
-			((System.Windows.Forms.Control)(object)vPass2).Size = new Size(272, 20);
-			((System.Windows.Forms.Control)(object)vPass2).TabIndex = 16;
+			vPass2.ForceColor = false;
+			vPass2.Location = new Point(136, 217);
+			vPass2.Name = "vPass2";
+			vPass2.PasswordChar = '*';
+			vPass2.Size = new Size(272, 20);
+			vPass2.TabIndex = 16;
 			vPass1.Champs = "code";
 			vPass1.FileSchema = TableSchema;
-			((VTextBox)vPass1).ForceColor = false;
-			((System.Windows.Forms.Control)(object)vPass1).Location = new Point(136, 191);
-			((System.Windows.Forms.Control)(object)vPass1).Name = "vPass1";
-			((TextBox)(object)vPass1).PasswordChar = '*';
-			((System.Windows.Forms.Control)(object)vPass1).Size = new Size(272, 20);
-			((System.Windows.Forms.Control)(object)vPass1).TabIndex = 14;
+			vPass1.ForceColor = false;
+			vPass1.Location = new Point(136, 191);
+			vPass1.Name = "vPass1";
+			vPass1.PasswordChar = '*';
+			vPass1.Size = new Size(272, 20);
+			vPass1.TabIndex = 14;
 			vLabel4.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel4).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel4).Location = new Point(3, 191);
-			((System.Windows.Forms.Control)(object)vLabel4).Name = "vLabel4";
-			((System.Windows.Forms.Control)(object)vLabel4).Size = new Size(127, 21);
-			((System.Windows.Forms.Control)(object)vLabel4).TabIndex = 13;
-			((System.Windows.Forms.Control)(object)vLabel4).Text = "&Mot de passe";
-			((Label)(object)vLabel4).TextAlign = ContentAlignment.MiddleLeft;
-			((VTextBox)vCodeBarre).ForceColor = false;
-			((System.Windows.Forms.Control)(object)vCodeBarre).Location = new Point(136, 148);
-			((System.Windows.Forms.Control)(object)vCodeBarre).Name = "vCodeBarre";
-			((System.Windows.Forms.Control)(object)vCodeBarre).Size = new Size(272, 20);
-			((System.Windows.Forms.Control)(object)vCodeBarre).TabIndex = 11;
+			vLabel4.ForeColor = SystemColors.WindowText;
+			vLabel4.Location = new Point(3, 191);
+			vLabel4.Name = "vLabel4";
+			vLabel4.Size = new Size(127, 21);
+			vLabel4.TabIndex = 13;
+			vLabel4.Text = "&Mot de passe";
+			vLabel4.TextAlign = ContentAlignment.MiddleLeft;
+			vCodeBarre.ForceColor = false;
+			vCodeBarre.Location = new Point(136, 148);
+			vCodeBarre.Name = "vCodeBarre";
+			vCodeBarre.Size = new Size(272, 20);
+			vCodeBarre.TabIndex = 11;
 			vLabel3.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel3).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel3).Location = new Point(3, 147);
-			((System.Windows.Forms.Control)(object)vLabel3).Name = "vLabel3";
-			((System.Windows.Forms.Control)(object)vLabel3).Size = new Size(127, 21);
-			((System.Windows.Forms.Control)(object)vLabel3).TabIndex = 10;
-			((System.Windows.Forms.Control)(object)vLabel3).Text = "&Code barres de la carte";
-			((Label)(object)vLabel3).TextAlign = ContentAlignment.MiddleLeft;
+			vLabel3.ForeColor = SystemColors.WindowText;
+			vLabel3.Location = new Point(3, 147);
+			vLabel3.Name = "vLabel3";
+			vLabel3.Size = new Size(127, 21);
+			vLabel3.TabIndex = 10;
+			vLabel3.Text = "&Code barres de la carte";
+			vLabel3.TextAlign = ContentAlignment.MiddleLeft;
 			vLabel2.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel2).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel2).Location = new Point(3, 67);
-			((System.Windows.Forms.Control)(object)vLabel2).Name = "vLabel2";
-			((System.Windows.Forms.Control)(object)vLabel2).Size = new Size(103, 21);
-			((System.Windows.Forms.Control)(object)vLabel2).TabIndex = 4;
-			((System.Windows.Forms.Control)(object)vLabel2).Text = "&Date de début";
-			((Label)(object)vLabel2).TextAlign = ContentAlignment.MiddleLeft;
-			((VUserControl)avDebut).BackColor = SystemColors.Control;
+			vLabel2.ForeColor = SystemColors.WindowText;
+			vLabel2.Location = new Point(3, 67);
+			vLabel2.Name = "vLabel2";
+			vLabel2.Size = new Size(103, 21);
+			vLabel2.TabIndex = 4;
+			vLabel2.Text = "&Date de début";
+			vLabel2.TextAlign = ContentAlignment.MiddleLeft;
+			avDebut.BackColor = SystemColors.Control;
 			avDebut.DateMin = null;
-			((System.Windows.Forms.Control)(object)avDebut).Location = new Point(136, 67);
-			((System.Windows.Forms.Control)(object)avDebut).Name = "avDebut";
-			((System.Windows.Forms.Control)(object)avDebut).Size = new Size(125, 21);
-			((System.Windows.Forms.Control)(object)avDebut).TabIndex = 5;
-			vToolTip.SetToolTip((System.Windows.Forms.Control)(object)avDebut, "Date de début de validité de la carte");
+			avDebut.Location = new Point(136, 67);
+			avDebut.Name = "avDebut";
+			avDebut.Size = new Size(125, 21);
+			avDebut.TabIndex = 5;
+			vToolTip.SetToolTip(avDebut, "Date de début de validité de la carte");
 			vLabel6.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel6).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel6).Location = new Point(3, 121);
-			((System.Windows.Forms.Control)(object)vLabel6).Name = "vLabel6";
-			((System.Windows.Forms.Control)(object)vLabel6).Size = new Size(103, 21);
-			((System.Windows.Forms.Control)(object)vLabel6).TabIndex = 8;
-			((System.Windows.Forms.Control)(object)vLabel6).Text = "&Client";
-			((Label)(object)vLabel6).TextAlign = ContentAlignment.MiddleLeft;
-			((VUserControl)avRechClient).BackColor = SystemColors.Control;
-			((AvRecherche)avRechClient).FormSize = new Size(0, 0);
-			((AvRecherche)avRechClient).IgnoreRef = "";
-			((System.Windows.Forms.Control)(object)avRechClient).Location = new Point(136, 121);
-			((System.Windows.Forms.Control)(object)avRechClient).Name = "avRechClient";
-			((System.Windows.Forms.Control)(object)avRechClient).Size = new Size(272, 21);
-			((System.Windows.Forms.Control)(object)avRechClient).TabIndex = 9;
-			((AvRechFile)avRechClient).TableToUse = AvRechFile.table.Membre;
-			((AvRecherche)avRechClient).Titre = "";
+			vLabel6.ForeColor = SystemColors.WindowText;
+			vLabel6.Location = new Point(3, 121);
+			vLabel6.Name = "vLabel6";
+			vLabel6.Size = new Size(103, 21);
+			vLabel6.TabIndex = 8;
+			vLabel6.Text = "&Client";
+			vLabel6.TextAlign = ContentAlignment.MiddleLeft;
+			avRechClient.BackColor = SystemColors.Control;
+			avRechClient.FormSize = new Size(0, 0);
+			avRechClient.IgnoreRef = "";
+			avRechClient.Location = new Point(136, 121);
+			avRechClient.Name = "avRechClient";
+			avRechClient.Size = new Size(272, 21);
+			avRechClient.TabIndex = 9;
+			avRechClient.TableToUse = AvRechFile.table.Membre;
+			avRechClient.Titre = "";
 			vLabel1.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel1).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel1).Location = new Point(3, 94);
-			((System.Windows.Forms.Control)(object)vLabel1).Name = "vLabel1";
-			((System.Windows.Forms.Control)(object)vLabel1).Size = new Size(127, 21);
-			((System.Windows.Forms.Control)(object)vLabel1).TabIndex = 6;
-			((System.Windows.Forms.Control)(object)vLabel1).Text = "&Montant";
-			((Label)(object)vLabel1).TextAlign = ContentAlignment.MiddleLeft;
-			((VNumericUpDown)vMontant).BackColor = SystemColors.Window;
+			vLabel1.ForeColor = SystemColors.WindowText;
+			vLabel1.Location = new Point(3, 94);
+			vLabel1.Name = "vLabel1";
+			vLabel1.Size = new Size(127, 21);
+			vLabel1.TabIndex = 6;
+			vLabel1.Text = "&Montant";
+			vLabel1.TextAlign = ContentAlignment.MiddleLeft;
+			vMontant.BackColor = SystemColors.Window;
 			vMontant.Champs = "valeur";
 			vMontant.FileSchema = TableSchema;
-			((VNumericUpDown)vMontant).ForeColor = SystemColors.WindowText;
-			SchemaNumericUpDown obj = vMontant;
-			int[] array = new int[4];
-			array[0] = 1;
-			((VNumericUpDown)obj).Increment = new decimal(array);
-			((System.Windows.Forms.Control)(object)vMontant).Location = new Point(136, 94);
-			SchemaNumericUpDown obj2 = vMontant;
-			int[] array2 = new int[4];
-			array2[0] = 100;
-			((VNumericUpDown)obj2).Maximum = new decimal(array2);
-			SchemaNumericUpDown obj3 = vMontant;
-			int[] array3 = new int[4];
-			((VNumericUpDown)obj3).Minimum = new decimal(array3);
-			((System.Windows.Forms.Control)(object)vMontant).Name = "vMontant";
-			((VNumericUpDown)vMontant).SelectionLength = 0;
-			((VNumericUpDown)vMontant).SelectionStart = 0;
-			((System.Windows.Forms.Control)(object)vMontant).Size = new Size(125, 21);
-			((System.Windows.Forms.Control)(object)vMontant).TabIndex = 7;
-			SchemaNumericUpDown obj4 = vMontant;
-			int[] array4 = new int[4];
-			((VNumericUpDown)obj4).Value = new decimal(array4);
-			((VNumericUpDown)vMontant).ValueDouble = 0.0;
-			((VNumericUpDown)vMontant).ValueInt = 0;
+			vMontant.ForeColor = SystemColors.WindowText;
+			vMontant.Increment = new decimal(new int[] { 1, 0, 0, 0 });
+			vMontant.Location = new Point(136, 94);
+			vMontant.Maximum = new decimal(new int[] { 100, 0, 0, 0 });
+			vMontant.Minimum = new decimal(new int[] { 0, 0, 0, 0 });
+			vMontant.Name = "vMontant";
+			vMontant.SelectionLength = 0;
+			vMontant.SelectionStart = 0;
+			vMontant.Size = new Size(125, 21);
+			vMontant.TabIndex = 7;
+			vMontant.Value = new decimal(new int[] { 0, 0, 0, 0 });
+			vMontant.ValueDouble = 0.0;
+			vMontant.ValueInt = 0;
 			vLabel7.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel7).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel7).Location = new Point(3, 39);
-			((System.Windows.Forms.Control)(object)vLabel7).Name = "vLabel7";
-			((System.Windows.Forms.Control)(object)vLabel7).Size = new Size(103, 21);
-			((System.Windows.Forms.Control)(object)vLabel7).TabIndex = 2;
-			((System.Windows.Forms.Control)(object)vLabel7).Text = "Date de &validité";
-			((Label)(object)vLabel7).TextAlign = ContentAlignment.MiddleLeft;
-			((VUserControl)avValidite).BackColor = SystemColors.Control;
+			vLabel7.ForeColor = SystemColors.WindowText;
+			vLabel7.Location = new Point(3, 39);
+			vLabel7.Name = "vLabel7";
+			vLabel7.Size = new Size(103, 21);
+			vLabel7.TabIndex = 2;
+			vLabel7.Text = "Date de &validité";
+			vLabel7.TextAlign = ContentAlignment.MiddleLeft;
+			avValidite.BackColor = SystemColors.Control;
 			avValidite.IsUsed = false;
-			((System.Windows.Forms.Control)(object)avValidite).Location = new Point(136, 39);
-			((System.Windows.Forms.Control)(object)avValidite).Name = "avValidite";
-			((System.Windows.Forms.Control)(object)avValidite).Size = new Size(125, 22);
-			((System.Windows.Forms.Control)(object)avValidite).TabIndex = 3;
-			((VUserControl)avRechTypeCarte).BackColor = SystemColors.Control;
-			((AvRecherche)avRechTypeCarte).FormSize = new Size(0, 0);
-			((AvRecherche)avRechTypeCarte).IgnoreRef = "";
-			((System.Windows.Forms.Control)(object)avRechTypeCarte).Location = new Point(136, 12);
-			((System.Windows.Forms.Control)(object)avRechTypeCarte).Name = "avRechTypeCarte";
-			((System.Windows.Forms.Control)(object)avRechTypeCarte).Size = new Size(272, 21);
-			((System.Windows.Forms.Control)(object)avRechTypeCarte).TabIndex = 1;
-			((AvRechFile)avRechTypeCarte).TableToUse = AvRechFile.table.CartePaiement;
-			((AvRecherche)avRechTypeCarte).Titre = "";
-			((AvRecherche)avRechTypeCarte).DataValidated += avRechTypeCarte_DataValidated;
+			avValidite.Location = new Point(136, 39);
+			avValidite.Name = "avValidite";
+			avValidite.Size = new Size(125, 22);
+			avValidite.TabIndex = 3;
+			avRechTypeCarte.BackColor = SystemColors.Control;
+			avRechTypeCarte.FormSize = new Size(0, 0);
+			avRechTypeCarte.IgnoreRef = "";
+			avRechTypeCarte.Location = new Point(136, 12);
+			avRechTypeCarte.Name = "avRechTypeCarte";
+			avRechTypeCarte.Size = new Size(272, 21);
+			avRechTypeCarte.TabIndex = 1;
+			avRechTypeCarte.TableToUse = AvRechFile.table.CartePaiement;
+			avRechTypeCarte.Titre = "";
+			avRechTypeCarte.DataValidated += avRechTypeCarte_DataValidated;
 			vLabel8.BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vLabel8).ForeColor = SystemColors.WindowText;
-			((System.Windows.Forms.Control)(object)vLabel8).Location = new Point(3, 12);
-			((System.Windows.Forms.Control)(object)vLabel8).Name = "vLabel8";
-			((System.Windows.Forms.Control)(object)vLabel8).Size = new Size(103, 21);
-			((System.Windows.Forms.Control)(object)vLabel8).TabIndex = 0;
-			((System.Windows.Forms.Control)(object)vLabel8).Text = "&Type de carte";
-			((Label)(object)vLabel8).TextAlign = ContentAlignment.MiddleLeft;
-			((VUserControl)vSeparator1).BackColor = SystemColors.Control;
+			vLabel8.ForeColor = SystemColors.WindowText;
+			vLabel8.Location = new Point(3, 12);
+			vLabel8.Name = "vLabel8";
+			vLabel8.Size = new Size(103, 21);
+			vLabel8.TabIndex = 0;
+			vLabel8.Text = "&Type de carte";
+			vLabel8.TextAlign = ContentAlignment.MiddleLeft;
+			vSeparator1.BackColor = SystemColors.Control;
 			vSeparator1.ColorEnd = SystemColors.Control;
 			vSeparator1.ColorStart = SystemColors.Control;
-			((System.Windows.Forms.Control)(object)vSeparator1).Location = new Point(6, 175);
-			((System.Windows.Forms.Control)(object)vSeparator1).Name = "vSeparator1";
-			((System.Windows.Forms.Control)(object)vSeparator1).Size = new Size(402, 10);
-			((System.Windows.Forms.Control)(object)vSeparator1).TabIndex = 12;
-			((System.Windows.Forms.Control)(object)vSeparator1).TabStop = false;
-			((System.Windows.Forms.Control)(object)vVendue).AutoSize = true;
+			vSeparator1.Location = new Point(6, 175);
+			vSeparator1.Name = "vSeparator1";
+			vSeparator1.Size = new Size(402, 10);
+			vSeparator1.TabIndex = 12;
+			vSeparator1.TabStop = false;
+			vVendue.AutoSize = true;
 			((CheckBox)vVendue).BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vVendue).Enabled = false;
-			((VCheckBox)vVendue).ImageFromIconPack = null;
-			((System.Windows.Forms.Control)(object)vVendue).Location = new Point(136, 243);
-			((System.Windows.Forms.Control)(object)vVendue).Name = "vVendue";
-			((System.Windows.Forms.Control)(object)vVendue).Size = new Size(63, 17);
-			((System.Windows.Forms.Control)(object)vVendue).TabIndex = 17;
-			((System.Windows.Forms.Control)(object)vVendue).Text = "Vendue";
-			((ButtonBase)vVendue).UseVisualStyleBackColor = true;
-			((System.Windows.Forms.Control)(object)vVerrou).AutoSize = true;
+			vVendue.Enabled = false;
+			vVendue.ImageFromIconPack = null;
+			vVendue.Location = new Point(136, 243);
+			vVendue.Name = "vVendue";
+			vVendue.Size = new Size(63, 17);
+			vVendue.TabIndex = 17;
+			vVendue.Text = "Vendue";
+			vVendue.UseVisualStyleBackColor = true;
+			vVerrou.AutoSize = true;
 			((CheckBox)vVerrou).BackColor = Color.Transparent;
-			((System.Windows.Forms.Control)(object)vVerrou).Enabled = false;
-			((VCheckBox)vVerrou).ImageFromIconPack = null;
-			((System.Windows.Forms.Control)(object)vVerrou).Location = new Point(321, 243);
-			((System.Windows.Forms.Control)(object)vVerrou).Name = "vVerrou";
-			((System.Windows.Forms.Control)(object)vVerrou).Size = new Size(75, 17);
-			((System.Windows.Forms.Control)(object)vVerrou).TabIndex = 18;
-			((System.Windows.Forms.Control)(object)vVerrou).Text = "Verrouillée";
-			((ButtonBase)vVerrou).UseVisualStyleBackColor = true;
-			((ContainerControl)this).AutoScaleDimensions = new SizeF(6f, 13f);
-			((ContainerControl)this).AutoScaleMode = AutoScaleMode.Font;
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vVerrou);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vVendue);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vSeparator1);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel8);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)avRechTypeCarte);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)avValidite);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel7);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vMontant);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel1);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel5);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vPass2);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vPass1);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel4);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vCodeBarre);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel3);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel2);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)avDebut);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)vLabel6);
-			((System.Windows.Forms.Control)(object)this).Controls.Add((System.Windows.Forms.Control)(object)avRechClient);
-			((System.Windows.Forms.Control)(object)this).Name = "ModifCartePaiement";
-			((System.Windows.Forms.Control)(object)this).Size = new Size(419, 272);
+			vVerrou.Enabled = false;
+			vVerrou.ImageFromIconPack = null;
+			vVerrou.Location = new Point(321, 243);
+			vVerrou.Name = "vVerrou";
+			vVerrou.Size = new Size(75, 17);
+			vVerrou.TabIndex = 18;
+			vVerrou.Text = "Verrouillée";
+			vVerrou.UseVisualStyleBackColor = true;
+			AutoScaleDimensions = new SizeF(6f, 13f);
+			AutoScaleMode = AutoScaleMode.Font;
+			Controls.Add(vVerrou);
+			Controls.Add(vVendue);
+			Controls.Add(vSeparator1);
+			Controls.Add(vLabel8);
+			Controls.Add(avRechTypeCarte);
+			Controls.Add(avValidite);
+			Controls.Add(vLabel7);
+			Controls.Add(vMontant);
+			Controls.Add(vLabel1);
+			Controls.Add(vLabel5);
+			Controls.Add(vPass2);
+			Controls.Add(vPass1);
+			Controls.Add(vLabel4);
+			Controls.Add(vCodeBarre);
+			Controls.Add(vLabel3);
+			Controls.Add(vLabel2);
+			Controls.Add(avDebut);
+			Controls.Add(vLabel6);
+			Controls.Add(avRechClient);
+			Name = "ModifCartePaiement";
+			Size = new Size(419, 272);
 			AfterCreation += ModifCartePaiement_AfterCreation;
-			((System.Windows.Forms.Control)(object)this).ResumeLayout(false);
-			((System.Windows.Forms.Control)(object)this).PerformLayout();
+			ResumeLayout(false);
+			PerformLayout();
 		}
 
 		public ModifCartePaiement()
@@ -309,7 +299,7 @@ namespace GestionVteBis.Cartepaiement
 		{
 			if (Data != null)
 			{
-				((AvRecherche)avRechClient).Choix = (string)Data;
+				avRechClient.Choix = (string)Data;
 			}
 		}
 
@@ -352,7 +342,7 @@ namespace GestionVteBis.Cartepaiement
 		protected override bool CheckData()
 		{
 			bool isAllCorrect = true;
-			if (!((AvRecherche)avRechTypeCarte).CheckMustExist(true) || _CP_Param == null)
+			if (!avRechTypeCarte.CheckMustExist(true) || _CP_Param == null)
 			{
 				isAllCorrect = false;
 			}
@@ -390,21 +380,21 @@ namespace GestionVteBis.Cartepaiement
 			avDebut.Date = loadeCarte.Date_Depart;
 			if (loadeCarte.No_Membre != "" && loadeCarte.No_Membre != "%nil%")
 			{
-				((AvRecherche)avRechClient).Choix = loadeCarte.No_Membre;
+				avRechClient.Choix = loadeCarte.No_Membre;
 			}
-			((AvRecherche)avRechTypeCarte).Choix = loadeCarte.No_Cp_Param;
+			avRechTypeCarte.Choix = loadeCarte.No_Cp_Param;
 			// A MinValue validity date leaves the validity box unused.
 			if (loadeCarte.Date_Validite != DateTime.MinValue)
 			{
 				avValidite.Date = loadeCarte.Date_Validite;
 				avValidite.IsUsed = true;
 			}
-			((CheckBox)vVendue).Checked = loadeCarte.Vendue;
-			((CheckBox)vVerrou).Checked = loadeCarte.Verrou;
-			((System.Windows.Forms.Control)(object)vCodeBarre).Enabled = false;
-			((AvRecherche)avRechTypeCarte).Enabled = false;
-			((System.Windows.Forms.Control)(object)vVendue).Enabled = true;
-			((System.Windows.Forms.Control)(object)vVerrou).Enabled = true;
+			vVendue.Checked = loadeCarte.Vendue;
+			vVerrou.Checked = loadeCarte.Verrou;
+			vCodeBarre.Enabled = false;
+			avRechTypeCarte.Enabled = false;
+			vVendue.Enabled = true;
+			vVerrou.Enabled = true;
 		}
 
 		protected override void Implementation(TClassWrite TModule)
@@ -437,15 +427,15 @@ namespace GestionVteBis.Cartepaiement
 			carte.Date_Depart = avDebut.Date;
 			// An empty client choice is stored as "%nil%". DataLoaded treats that value like an
 			// empty one when filling the client search.
-			if (((AvRecherche)avRechClient).Choix != "")
+			if (avRechClient.Choix != "")
 			{
-				carte.No_Membre = ((AvRecherche)avRechClient).Choix;
+				carte.No_Membre = avRechClient.Choix;
 			}
 			else
 			{
 				carte.No_Membre = "%nil%";
 			}
-			carte.No_Cp_Param = ((AvRecherche)avRechTypeCarte).Choix;
+			carte.No_Cp_Param = avRechTypeCarte.Choix;
 			if (avValidite.IsUsed)
 			{
 				carte.Date_Validite = avValidite.Date;
@@ -471,17 +461,16 @@ namespace GestionVteBis.Cartepaiement
 		/// </summary>
 		private void avRechTypeCarte_DataValidated(object sender, EventArgs e)
 		{
-			string no_cp_param = ((AvRecherche)avRechTypeCarte).Choix;
+			string no_cp_param = avRechTypeCarte.Choix;
 			Traitment _Traitment = new Traitment();
 			_Traitment.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
 			{
 				SQLDirectReader _SQLDirectReader = new SQLDirectReader(SGBDM.ListeConnexions);
 				_SQLDirectReader.RawTraitement += delegate(SQLDirectReader Reader)
 				{
-					TCP_Param tCP_Param = TCP_Param.CreateCP_Param(no_cp_param, Reader);
 					Reader.ContextReturnData = new object[1]
 					{
-						tCP_Param
+						TCP_Param.CreateCP_Param(no_cp_param, Reader)
 					};
 				};
 				_SQLDirectReader.Execute(Source);
