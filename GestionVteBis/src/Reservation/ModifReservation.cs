@@ -466,10 +466,10 @@ namespace GestionVteBis.Reservation
 							// With no active sale price (pvs is NULL), the sale price falls back
 							// to the normal price.
 							decimal pvs = pv;
-							object obj = SqlDataResult.DataReader.GetValue(SqlDataResult.DataReader.GetOrdinal("pvs"));
-							if (! (obj is DBNull))
+							object pvsValue = SqlDataResult.DataReader.GetValue(SqlDataResult.DataReader.GetOrdinal("pvs"));
+							if (! (pvsValue is DBNull))
 							{
-								pvs = Convert.ToDecimal(obj);
+								pvs = Convert.ToDecimal(pvsValue);
 							}
 							this._DictNoLibTailleDetCdeClientArgs.Add(libtaille, new DetailLigneCommandeClient.DetailCommandeClientArgs(pvs, pv,
 								SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("taxe1")),
