@@ -158,23 +158,23 @@ namespace SaisieCodeBarres
 			this.imageList1.Images.Add(LoadResources.LoadPack.Images("NullIcon", 32));
 			this.imageList1.Images.Add(LoadResources.LoadPack.Images("MiseJourErr", 32));
 			this.imageList1.Images.Add(LoadResources.LoadPack.Images("MiseJourOK", 32));
-			BStyle style = new BStyle();
-			BStyle style2 = new BStyle();
-			BStyle item = new BStyle();
-			BStyle[] value = new BStyle[]
+			BStyle styleNeverUpdated = new BStyle();
+			BStyle styleUpdateError = new BStyle();
+			BStyle styleUpdated = new BStyle();
+			BStyle[] styles = new BStyle[]
 			{
-				style,
-				style2,
-				item
+				styleNeverUpdated,
+				styleUpdateError,
+				styleUpdated
 			};
-			style.ImageIndex = 0;
-			style2.ImageIndex = 1;
-			item.ImageIndex = 2;
-			this.browseInv.StyleCase.AddRange(value);
-			this.browseTra.StyleCase.AddRange(value);
-			this.browseRet.StyleCase.AddRange(value);
-			this.browseRec.StyleCase.AddRange(value);
-			this.browsePrix.StyleCase.AddRange(value);
+			styleNeverUpdated.ImageIndex = 0;
+			styleUpdateError.ImageIndex = 1;
+			styleUpdated.ImageIndex = 2;
+			this.browseInv.StyleCase.AddRange(styles);
+			this.browseTra.StyleCase.AddRange(styles);
+			this.browseRet.StyleCase.AddRange(styles);
+			this.browseRec.StyleCase.AddRange(styles);
+			this.browsePrix.StyleCase.AddRange(styles);
 			// PublishStyleToBrowse, called further down, replaces these handlers with FormatLigne
 			// on every list.
 			this.browseInv.procGT = new Browse.PTransformeGT(this.IconMaj);
@@ -225,7 +225,7 @@ namespace SaisieCodeBarres
 				"m",
 				"so"
 			});
-			Browse.Browse[] array = new Browse.Browse[]
+			Browse.Browse[] browses = new Browse.Browse[]
 			{
 				this.browseInv,
 				this.browseTra,
@@ -244,7 +244,7 @@ namespace SaisieCodeBarres
 			}
 			// From here on, vTabSaisie shows no page until InitSpecific runs.
 			this.vTabSaisie.TabPages.Clear();
-			this.PublishStyleToBrowse(array);
+			this.PublishStyleToBrowse(browses);
 			this.vCheckBoxOnlyInvent.Visible = false;
 			this.InvSelectionButton = false;
 			// Inventory transfer headers are kept out of the transfer list's filter.
@@ -256,8 +256,7 @@ namespace SaisieCodeBarres
 		private void IconMaj(IDataReader Reader, int l, BrowseColumnHeader[] TmpTableColAdd, BListViewItemCollection items)
 		{
 			BListViewItem bListViewItem = items[items.Count - 1];
-			int num = Reader.GetInt32(0);
-			switch (num)
+			switch (Reader.GetInt32(0))
 			{
 			case 1:
 				bListViewItem.data[0].Apparence = 3;
@@ -286,10 +285,9 @@ namespace SaisieCodeBarres
 		/// </summary>
 		private void PublishStyleToBrowse(Browse.Browse[] Browses)
 		{
-			Browse.Browse[] array = Browses;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < Browses.Length; i++)
 			{
-				Browse.Browse browse = array[i];
+				Browse.Browse browse = Browses[i];
 				browse.ActiveLecture = false;
 				browse.procGT = new Browse.PTransformeGT(this.FormatLigne);
 				if (browse != this.browseInv)
@@ -599,8 +597,8 @@ namespace SaisieCodeBarres
 			// completion, and only when no error occurred.
 			traitment.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
 			{
-				SQLDirectReader sQLDirectReader = new SQLDirectReader(SGBDM.ListeConnexions, queryGetMAJ.ToString());
-				sQLDirectReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+				SQLDirectReader sqlReader = new SQLDirectReader(SGBDM.ListeConnexions, queryGetMAJ.ToString());
+				sqlReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 				{
 					while (SqlDataResult.DataReader.Read())
 					{
@@ -608,7 +606,7 @@ namespace SaisieCodeBarres
 						flagMaj = SqlDataResult.DataReader.GetInt32(0);
 					}
 				};
-				sQLDirectReader.Execute(Source, new object[0]);
+				sqlReader.Execute(Source, new object[0]);
 			};
 			traitment.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
 			{
@@ -684,9 +682,9 @@ namespace SaisieCodeBarres
 		}
 		private void MajInventaire(string No_Entete, RepCommon.OpMaj EtatMaj, string Libelle)
 		{
-			MAJInventaire mAJInventaire = new MAJInventaire();
-			mAJInventaire.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.maji_TraitmentCompleteEventHandler);
-			mAJInventaire.Run(this, No_Entete, EtatMaj, Libelle);
+			MAJInventaire majInventaire = new MAJInventaire();
+			majInventaire.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.maji_TraitmentCompleteEventHandler);
+			majInventaire.Run(this, No_Entete, EtatMaj, Libelle);
 		}
 		private void maji_TraitmentCompleteEventHandler(Traitment Source, Exception Error, ref bool ExceptionHandled)
 		{
@@ -709,8 +707,8 @@ namespace SaisieCodeBarres
 		/// </summary>
 		private void MajTransfert(string No_Entete, RepCommon.OpMaj EtatMaj, string Libelle)
 		{
-			MAJTransfert mAJTransfert = new MAJTransfert();
-			mAJTransfert.TraitmentCompleteEventHandler += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
+			MAJTransfert majTransfert = new MAJTransfert();
+			majTransfert.TraitmentCompleteEventHandler += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
 			{
 				if (Convert.ToInt32(this.browseTra.GetCustomData(1)) == 4)
 				{
@@ -749,7 +747,7 @@ namespace SaisieCodeBarres
 					this.browseTra.GeneListe();
 				}
 			};
-			mAJTransfert.Run(this, No_Entete, EtatMaj, Libelle);
+			majTransfert.Run(this, No_Entete, EtatMaj, Libelle);
 		}
 		/// <summary>
 		/// For receptions, cell 3 holds an object array whose first element is the reception type.
@@ -760,8 +758,8 @@ namespace SaisieCodeBarres
 			{
 				if (this.GetEtatQuarantaine(current.data[this.browseRec.Columns.Count + 1].donnee))
 				{
-					object[] flag = (object[])current.data[3].donnee;
-					RepCommon.OpRec typeRec = (RepCommon.OpRec)flag[0];
+					object[] receptionData = (object[])current.data[3].donnee;
+					RepCommon.OpRec typeRec = (RepCommon.OpRec)receptionData[0];
 					this.MajReception(typeRec, this.browseRec.GetChampDeReference(current).ToString(), (RepCommon.OpMaj)this.browseRec.GetCustomData(current, 0), current.data[this.bColumnRecLib.Index].donnee.ToString());
 				}
 			}
@@ -771,9 +769,9 @@ namespace SaisieCodeBarres
 		/// </summary>
 		private void MajReception(RepCommon.OpRec typeRec, string No_Entete, RepCommon.OpMaj EtatMaj, string Libelle)
 		{
-			MAJReceptionX mAJReceptionX = new MAJReceptionX();
-			mAJReceptionX.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.maj_TraitmentCompleteEventHandler);
-			mAJReceptionX.Run(this, No_Entete, EtatMaj, Libelle);
+			MAJReceptionX majReceptionX = new MAJReceptionX();
+			majReceptionX.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.maj_TraitmentCompleteEventHandler);
+			majReceptionX.Run(this, No_Entete, EtatMaj, Libelle);
 		}
 		private void maj_TraitmentCompleteEventHandler(Traitment Source, Exception Error, ref bool ExceptionHandled)
 		{
@@ -791,9 +789,9 @@ namespace SaisieCodeBarres
 		}
 		private void MajRetour(string No_Entete, RepCommon.OpMaj EtatMaj, string Libelle)
 		{
-			MAJAjustement mAJAjustement = new MAJAjustement();
-			mAJAjustement.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.maja_TraitmentCompleteEventHandler);
-			mAJAjustement.Run(this, No_Entete, EtatMaj, Libelle);
+			MAJAjustement majAjustement = new MAJAjustement();
+			majAjustement.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.maja_TraitmentCompleteEventHandler);
+			majAjustement.Run(this, No_Entete, EtatMaj, Libelle);
 		}
 		private void maja_TraitmentCompleteEventHandler(Traitment Source, Exception Error, ref bool ExceptionHandled)
 		{
@@ -811,9 +809,9 @@ namespace SaisieCodeBarres
 		}
 		private void MajChangementPrix(string No_Entete, RepCommon.OpMaj EtatMaj, string Libelle)
 		{
-			MAJChangPrix mAJChangPrix = new MAJChangPrix();
-			mAJChangPrix.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.magp_TraitmentCompleteEventHandler);
-			mAJChangPrix.Run(this, No_Entete, EtatMaj, Libelle);
+			MAJChangPrix majChangPrix = new MAJChangPrix();
+			majChangPrix.TraitmentCompleteEventHandler += new Traitment.TraitmentCompleteEventHandler(this.magp_TraitmentCompleteEventHandler);
+			majChangPrix.Run(this, No_Entete, EtatMaj, Libelle);
 		}
 		private void magp_TraitmentCompleteEventHandler(Traitment Source, Exception Error, ref bool ExceptionHandled)
 		{
@@ -858,23 +856,23 @@ namespace SaisieCodeBarres
 		/// </summary>
 		private void rechFournisseurs_TraitmentProc(Traitment Source, ProgressStats Stats)
 		{
-			object[] array = (object[])Source.ContextData;
-			string text = Convert.ToString(array[0]);
-			string text2 = Convert.ToString(array[1]);
-			string value = Convert.ToString(array[2]);
+			object[] contextData = (object[])Source.ContextData;
+			string libTableCode = Convert.ToString(contextData[0]);
+			string libNoInterneEntete = Convert.ToString(contextData[1]);
+			string noInterneEntete = Convert.ToString(contextData[2]);
 			StringBuilder stringBuilder = new StringBuilder();
 			stringBuilder.Append("SELECT DISTINCT marq.no_marque AS marq_no_marque, marq.nom AS marq_nom, lfm.no_fournisseur AS lfm_no_fournisseur ");
-			stringBuilder.AppendFormat("FROM {0} AS t ", text);
+			stringBuilder.AppendFormat("FROM {0} AS t ", libTableCode);
 			stringBuilder.AppendFormat("LEFT JOIN code AS c ON (c.code = t.code AND {0}) ", ConditionCode.RetourWhereArticle("c"));
 			stringBuilder.Append("LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
 			stringBuilder.Append("LEFT JOIN critmod AS crit ON (cc.no_critmod = crit.no_critmod) ");
 			stringBuilder.Append("LEFT JOIN modele AS mod ON (crit.no_modele = mod.no_modele) ");
 			stringBuilder.Append("LEFT JOIN marque AS marq ON (marq.no_marque = mod.no_marque) ");
 			stringBuilder.Append("LEFT JOIN lienfourmarque AS lfm ON (lfm.no_marque = marq.no_marque) ");
-			stringBuilder.AppendFormat("WHERE t.{0} = '{1}' ", text2, EscapeSql(value));
-			SQLDirectReader sQLDirectReader = new SQLDirectReader(SGBDM.ListeConnexions, stringBuilder.ToString());
-			sQLDirectReader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.getFourn_DatasTraitment);
-			sQLDirectReader.Execute(Source, new object[0]);
+			stringBuilder.AppendFormat("WHERE t.{0} = '{1}' ", libNoInterneEntete, EscapeSql(noInterneEntete));
+			SQLDirectReader sqlReader = new SQLDirectReader(SGBDM.ListeConnexions, stringBuilder.ToString());
+			sqlReader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.getFourn_DatasTraitment);
+			sqlReader.Execute(Source, new object[0]);
 		}
 		/// <summary>
 		/// The first row of a brand creates its supplier list and records its name. Later rows of
@@ -882,21 +880,21 @@ namespace SaisieCodeBarres
 		/// </summary>
 		private void getFourn_DatasTraitment(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 		{
-			string text = "";
+			string noMarque = "";
 			while (SqlDataResult.DataReader.Read())
 			{
 				Reader.CancelCheck();
-				text = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("marq_no_marque"));
-				if (this._MarqueFourns.ContainsKey(text))
+				noMarque = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("marq_no_marque"));
+				if (this._MarqueFourns.ContainsKey(noMarque))
 				{
-					this._MarqueFourns[text].Add(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("lfm_no_fournisseur")));
+					this._MarqueFourns[noMarque].Add(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("lfm_no_fournisseur")));
 				}
 				else
 				{
-					List<string> list = new List<string>();
-					list.Add(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("lfm_no_fournisseur")));
-					this._MarqueFourns.Add(text, list);
-					this._Marques.Add(text, SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("marq_nom")));
+					List<string> fournisseurs = new List<string>();
+					fournisseurs.Add(SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("lfm_no_fournisseur")));
+					this._MarqueFourns.Add(noMarque, fournisseurs);
+					this._Marques.Add(noMarque, SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("marq_nom")));
 				}
 			}
 		}
