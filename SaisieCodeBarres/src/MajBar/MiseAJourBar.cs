@@ -139,10 +139,10 @@ namespace SaisieCodeBarres.MajBar
 		{
 			// Synchronous version of the same send; an empty command returns null and nothing is
 			// sent.
-			string str = ReturnCommande(Source, No_Ent, Force);
-			if (str!="")
+			string commande = ReturnCommande(Source, No_Ent, Force);
+			if (commande!="")
 			{
-				RepMessage repReturn = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("TRAITMENT", str));
+				RepMessage repReturn = SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("TRAITMENT", commande));
 
 				if ((int)repReturn.AnswerCode != 250) // Le traitment s'est mal terminé
 					throw new RepException(repReturn);

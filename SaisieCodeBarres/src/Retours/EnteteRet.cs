@@ -426,7 +426,7 @@ namespace SaisieCodeBarres.Retours
         private void EnteteRet_ApresLectureXml(object sender, EventArgs e)
         {
             // When no value has been stored, index 0 is selected.
-            vComboBoxTypeRet.SelectedIndex = (Int32)CurrentUser.ConfortParams.GetParam("Entête de retour CB", "Type Ret", (object)0);
+            vComboBoxTypeRet.SelectedIndex = (Int32)CurrentUser.ConfortParams.GetParam("Entête de retour CB", "Type Ret", 0);
         }
         #endregion
         /// <summary>
