@@ -58,37 +58,37 @@ namespace BaseSetup
         /// </summary>
         protected override bool CheckData()
         {
-            bool flag = true;
+            bool isValid = true;
             if (this.vTextBoxVille.Text == "")
             {
                 new VCtrlHotSpot(this.vTextBoxVille, 150994945);
-                flag = false;
+                isValid = false;
             }
             if (this.vTextBoxCP.Text == "")
             {
                 new VCtrlHotSpot(this.vTextBoxCP, 150994945);
-                flag = false;
+                isValid = false;
             }
             if (this.AvRechFilePays.Choix == "")
             {
                 new VCtrlHotSpot(this.AvRechFilePays, 150994945);
-                flag = false;
+                isValid = false;
             }
             // Zero is accepted as "no position". Otherwise the latitude must lie between -90 and
             // 90.
             if ((decimal.Compare(this.schemaNumericUpDownLat.Value, 0.0M) != 0) && ((decimal.Compare(this.schemaNumericUpDownLat.Value, -90M) < 0) || (decimal.Compare(this.schemaNumericUpDownLat.Value, 90M) > 0)))
             {
                 new VCtrlHotSpot(this.schemaNumericUpDownLat, 150995027);
-                flag = false;
+                isValid = false;
             }
             // Zero again means "no position". Otherwise the longitude must lie between -180 and
             // 180.
             if ((decimal.Compare(this.schemaNumericUpDownLng.Value, 0.0M) != 0) && ((decimal.Compare(this.schemaNumericUpDownLng.Value, -180M) < 0) || (decimal.Compare(this.schemaNumericUpDownLng.Value, 180M) > 0)))
             {
                 new VCtrlHotSpot(this.schemaNumericUpDownLng, 150995028);
-                flag = false;
+                isValid = false;
             }
-            return flag;
+            return isValid;
         }
 
         protected override void Dispose(bool disposing)
@@ -322,14 +322,14 @@ namespace BaseSetup
 
         protected override RepGestionBase.Replication.Instruction InstructionAdd()
         {
-            string param = "0";
-            string str2 = "0";
+            string lat = "0";
+            string lng = "0";
             // The control's value is formatted with the current culture, so a comma decimal
             // separator is swapped for a dot before the value goes into the replicated
             // instruction. A latitude of 48,8566 becomes "48.8566".
-            param = this.schemaNumericUpDownLat.Value.ToString().Replace(',', '.');
-            str2 = this.schemaNumericUpDownLng.Value.ToString().Replace(',', '.');
-            return GestionBase.Add.Code_Postal(this.vTextBoxCP.Text, this.vTextBoxVille.Text, this._bureau, this.vTextBoxLieudit.Text, this.AvRechFilePays.ChoixSql, param, str2);
+            lat = this.schemaNumericUpDownLat.Value.ToString().Replace(',', '.');
+            lng = this.schemaNumericUpDownLng.Value.ToString().Replace(',', '.');
+            return GestionBase.Add.Code_Postal(this.vTextBoxCP.Text, this.vTextBoxVille.Text, this._bureau, this.vTextBoxLieudit.Text, this.AvRechFilePays.ChoixSql, lat, lng);
         }
 
         protected override RepGestionBase.Replication.Instruction InstructionDelete(string reference, string Quarantaine)
@@ -339,11 +339,11 @@ namespace BaseSetup
 
         protected override RepGestionBase.Replication.Instruction InstructionUpdate(string reference)
         {
-            string param = "0";
-            string str2 = "0";
-            param = this.schemaNumericUpDownLat.Value.ToString().Replace(',', '.');
-            str2 = this.schemaNumericUpDownLng.Value.ToString().Replace(',', '.');
-            return GestionBase.Update.Code_Postal(this.vTextBoxCP.Text, this.vTextBoxVille.Text, this._bureau, this.vTextBoxLieudit.Text, this.AvRechFilePays.ChoixSql, param, str2, reference);
+            string lat = "0";
+            string lng = "0";
+            lat = this.schemaNumericUpDownLat.Value.ToString().Replace(',', '.');
+            lng = this.schemaNumericUpDownLng.Value.ToString().Replace(',', '.');
+            return GestionBase.Update.Code_Postal(this.vTextBoxCP.Text, this.vTextBoxVille.Text, this._bureau, this.vTextBoxLieudit.Text, this.AvRechFilePays.ChoixSql, lat, lng, reference);
         }
 
         /// <summary>

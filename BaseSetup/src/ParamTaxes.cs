@@ -125,12 +125,12 @@ namespace BaseSetup
         /// </summary>
         private void browseSD_EventApresCreation(object sender, EventRecord e)
         {
-            ((ParamTaxesModif)e.CtrlModif).No_Groupe_Taxe = ((object)browse.ChampDeReference).ToString();
+            ((ParamTaxesModif)e.CtrlModif).No_Groupe_Taxe = browse.ChampDeReference.ToString();
         }
 
         private void browseSD_EventApresModification(object sender, EventRecord e)
         {
-            string refGroupe = ((object)browse.ChampDeReference).ToString();
+            string refGroupe = browse.ChampDeReference.ToString();
             ((ParamTaxesModif)e.CtrlModif).No_Groupe_Taxe = refGroupe;
         }
 
@@ -139,12 +139,12 @@ namespace BaseSetup
         /// </summary>
         private void browse3_EventApresCreation(object sender, EventRecord e)
         {
-            ((ParamTauxTaxeModif)e.CtrlModif).No_Taxe = ((object)browseSD.ChampDeReference).ToString();
+            ((ParamTauxTaxeModif)e.CtrlModif).No_Taxe = browseSD.ChampDeReference.ToString();
         }
 
         private void browse3_EventApresModification(object sender, EventRecord e)
         {
-            ((ParamTauxTaxeModif)e.CtrlModif).No_Taxe = ((object)browseSD.ChampDeReference).ToString();
+            ((ParamTauxTaxeModif)e.CtrlModif).No_Taxe = browseSD.ChampDeReference.ToString();
         }
 
         private void browse3_ApresConstructionListe(object sender, EventBrowseArgs e)
@@ -166,7 +166,7 @@ namespace BaseSetup
 
         private void browseSD_EventModification(object sender, BrowseEventDataArgs e)
         {
-            string refTaxe = ((object)browseSD.ChampDeReference).ToString();
+            string refTaxe = browseSD.ChampDeReference.ToString();
             // A reference starting with 'P' belongs to a country header row, which cannot be
             // edited.
             if (0 == refTaxe.IndexOf('P'))

@@ -68,15 +68,15 @@ public class Article : MelnoBex.VUserControl, ITestSelector
 	public void InitExample(ProgressTraitment Source)
 	{
 		string noCritmod = "";
-		SQLDirectReader sQLDirectReader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions, "SELECT COALESCE(MAX(no_critmod), 0) FROM critmod");
-		sQLDirectReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+		SQLDirectReader sqlReader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions, "SELECT COALESCE(MAX(no_critmod), 0) FROM critmod");
+		sqlReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 		{
 			while (SqlDataResult.DataReader.Read())
 			{
 				noCritmod = SqlDataResult.DataReader.GetString(0);
 			}
 		};
-		sQLDirectReader.Execute(Source);
+		sqlReader.Execute(Source);
 		// The query may finish off the UI thread, so control updates are marshalled through
 		// Invoke.
 		base.Invoke(new ThreadStart(delegate
@@ -183,16 +183,16 @@ public class Article : MelnoBex.VUserControl, ITestSelector
 			{
 				// Lets a cancelled read stop between rows.
 				Reader.CancelCheck();
-				string text = SqlDataResult.DataReader.GetString(1);
-				if (!dic_tailles.ContainsKey(text))
+				string libTaille = SqlDataResult.DataReader.GetString(1);
+				if (!dic_tailles.ContainsKey(libTaille))
 				{
 					ComboArticle elem = new ComboArticle
 					{
 						no_article = SqlDataResult.DataReader.GetString(0),
-						taille = text.ToUpper()
+						taille = libTaille.ToUpper()
 					};
 					this.vComboBox1.Items.Add(elem);
-					dic_tailles.Add(text, true);
+					dic_tailles.Add(libTaille, true);
 				}
 			}
 		}
