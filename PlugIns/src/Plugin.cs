@@ -40,10 +40,10 @@ namespace PlugIns
         {
             get
             {
-                string str = Name.ToLower();
+                string lowerName = Name.ToLower();
                 foreach (PluginEntry p in this.PluginEntries)
                 {
-                    PluginEntry pe = p.SearchPlugEntry(str);
+                    PluginEntry pe = p.SearchPlugEntry(lowerName);
                     if (pe != null)
                     {
                         return pe;

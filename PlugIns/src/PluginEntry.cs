@@ -132,7 +132,7 @@ namespace PlugIns
         /// </summary>
         public virtual void Launch()
         {
-            Launch((object)null);
+            Launch(null);
         }
 
         /// <summary>
