@@ -49,7 +49,7 @@ namespace quaveZa
 						// Rows are separated with a plain line feed inside HTML, not with a
 						// paragraph tag.
 						msg.AppendFormat("{0:d} magasin {1} caisse {2}\n", SqlDataResult.DataReader.GetDateTime(0),
-							SqlDataResult.DataReader.IsDBNull(2) ? (object)string.Empty : RepCommon.ProcedureFormatage.PMagasin(this.Environment.UserParams, SqlDataResult.DataReader.GetInt32(2), Convert.ToString(SqlDataResult.DataReader.GetValue(3)), Convert.ToString(SqlDataResult.DataReader.GetValue(4)), Convert.ToString(SqlDataResult.DataReader.GetValue(5))),
+							SqlDataResult.DataReader.IsDBNull(2) ? string.Empty : RepCommon.ProcedureFormatage.PMagasin(this.Environment.UserParams, SqlDataResult.DataReader.GetInt32(2), Convert.ToString(SqlDataResult.DataReader.GetValue(3)), Convert.ToString(SqlDataResult.DataReader.GetValue(4)), Convert.ToString(SqlDataResult.DataReader.GetValue(5))),
 							SqlDataResult.DataReader.GetValue(1));
 					}
 				};
