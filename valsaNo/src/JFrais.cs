@@ -37,8 +37,8 @@ namespace valsaNo
             builder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             builder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             // Default accounts here use lien 2.
-            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", 2);
-            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ", 2);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (Int32)LienCompta.Reglement);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ", (Int32)LienCompta.Reglement);
             // Summed per sale, payment type and account, so repeated payments of one type give one
             // amount.
             builder.Append("SUM(mr.rg), ");
@@ -58,15 +58,15 @@ namespace valsaNo
             // not yet flagged compta.
             if (_Data.CronArgsCompta.ForceExport) builder.AppendFormat("AND e.date_vte >= '{0}' AND e.date_vte <= '{1}' ", StringSQL.FormatSQLDate(_Data.CronArgsCompta.DateDeb), StringSQL.FormatSQLDate(_Data.CronArgsCompta.DateFin));
             else builder.Append("AND e.compta = false ");
-            builder.AppendFormat("AND r.flag & {0} = {1} ", 0x07F80000, 0x00100000);                 // Exclusion des modes de règlement fonctionnel
+            builder.AppendFormat("AND r.flag & {0} = {1} ", (Int32)ComportementReglement.Type_Reglement, (Int32)ComportementReglement.FraisCaisse);                 // Exclusion des modes de règlement fonctionnel
             // The grouping must repeat the column 5 expression exactly and follow the same n_debit
             // choice as the select list.
             if (!_Data.CronArgsCompta.EntVte) builder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, l.n_debit, e.no_entvte, r.type_reg, r.libelle, ");
             else builder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, e.no_entvte, r.type_reg, r.libelle, ");
             builder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             builder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
-            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", 2);
-            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))", 2);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (Int32)LienCompta.Reglement);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))", (Int32)LienCompta.Reglement);
             return builder.ToString();
         }
 
@@ -88,15 +88,15 @@ namespace valsaNo
             // A row without a resolved account aborts the export rather than writing a line with
             // no account.
             if ((Reader.IsDBNull(5) || Reader.GetString(5).Trim() == "") && type == "1") throw new UEG_Exception(0x09000057, LoadPack.Translate("Erreur sur le compte règlement du ") + libelleVte);                                              // 0x09000057 Erreur sur le compte règlement du
-            string[] strArray = Reader.GetString(5).Split(new char[] { '|' });
-            string str2 = strArray[0].Trim().ToUpper();
-            string s = "";
-            if (strArray.Length > 1) s = strArray[1].Trim();
+            string[] cptLib = Reader.GetString(5).Split(new char[] { '|' });
+            string compte = cptLib[0].Trim().ToUpper();
+            string libelleCpt = "";
+            if (cptLib.Length > 1) libelleCpt = cptLib[1].Trim();
             line.Append(libelleVte);
             if (libelleVte != "") line.Append(", ");
-            line.Append(API.FormatString.Style(s));
+            line.Append(API.FormatString.Style(libelleCpt));
             line.Append(";");
-            line.Append(str2);
+            line.Append(compte);
             line.Append(";");
             decimal montant = Reader.GetDecimal(6);
             // Negative sums go into the second amount field as positive, e.g. -8 with
@@ -141,17 +141,17 @@ namespace valsaNo
             line.Append(Journal.ToUpper());
             line.Append(",");
             if ((Reader.IsDBNull(5) || Reader.GetString(5).Trim() == "") && type == "1") throw new UEG_Exception(0x09000057, LoadPack.Translate("Erreur sur le compte règlement du ") + libelleVte);                                                    // 0x09000057 Erreur sur le compte règlement du
-            string[] strArray = Reader.GetString(5).Split(new char[] { '|' });
-            string str2 = strArray[0].Trim().ToUpper();
-            string s = "";
-            if (strArray.Length > 1) s = strArray[1].Trim();
-            line.Append(str2);
+            string[] cptLib = Reader.GetString(5).Split(new char[] { '|' });
+            string compte = cptLib[0].Trim().ToUpper();
+            string libelleCpt = "";
+            if (cptLib.Length > 1) libelleCpt = cptLib[1].Trim();
+            line.Append(compte);
             line.Append(",");
             line.Append(",");
             line.Append("\"");
             line.Append(libelleVte);
             if (libelleVte != "") line.Append(", ");
-            line.Append(API.FormatString.Style(s));
+            line.Append(API.FormatString.Style(libelleCpt));
             line.Append("\"");
             line.Append(",");
             line.Append("\"\"");

@@ -38,8 +38,8 @@ namespace valsaNo
             builder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             builder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
             // The defaults use lien 1 here; the ledger query uses lien 2 for its own defaults.
-            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", 1);
-            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ", 1);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (Int32)LienCompta.FClient);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), '')))), ", (Int32)LienCompta.FClient);
             // Payments are summed per sale, payment type and account, so one sale paid twice by
             // card gives a single amount.
             builder.Append("SUM(mr.rg), ");
@@ -68,8 +68,8 @@ namespace valsaNo
             else builder.Append("GROUP BY e.date_vte, m.code_magasin, m.no_magasin, e.caisse, e.no_entvte, r.type_reg, r.libelle, ");
             builder.Append("COALESCE((SELECT addstr(cc1.compte, '|', cc1.libelle) FROM cpt_compte AS cc1 WHERE mr.no_reglement = cc1.no_reglement AND cc1.no_magasin = m.no_magasin AND cc1.quarantaine = 0), ");
             builder.Append("COALESCE((SELECT addstr(cc2.compte, '|', cc2.libelle) FROM cpt_compte AS cc2 WHERE mr.no_reglement = cc2.no_reglement AND cc2.no_societe = m.no_societe AND cc2.quarantaine = 0), ");
-            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", 1);
-            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))", 1);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc3.compte, '|', cc3.libelle) FROM cpt_compte AS cc3 WHERE cc3.no_reglement IS null AND cc3.lien = {0} AND cc3.no_magasin = m.no_magasin AND cc3.quarantaine = 0), ", (Int32)LienCompta.FClient);
+            builder.AppendFormat("COALESCE((SELECT addstr(cc4.compte, '|', cc4.libelle) FROM cpt_compte AS cc4  WHERE cc4.no_reglement IS null AND cc4.lien = {0} AND cc4.no_societe = m.no_societe AND cc4.quarantaine = 0), ''))))", (Int32)LienCompta.FClient);
             return builder.ToString();
         }
 
@@ -96,17 +96,16 @@ namespace valsaNo
             // A payment with no resolved account stops the export with this error instead of
             // writing a line without an account.
             if ((Reader.IsDBNull(5) || Reader.GetString(5).Trim() == "") && type == "1") throw new UEG_Exception(0x08FD33D7, LoadPack.Translate("Erreur sur le compte règlement du ") + libelleVte);                                            // 0x08FD33D7 Erreur sur le compte règlement du
-            string[] strArray = "".Split(new char[] { '|' });
-            strArray = Reader.GetString(5).Split(new char[] { '|' });
-            string str2 = strArray[0].Trim().ToUpper();
-            string s = "";
+            string[] cptLib = Reader.GetString(5).Split(new char[] { '|' });
+            string compte = cptLib[0].Trim().ToUpper();
+            string libelleCpt = "";
             // When the account has no '|' part, the label suffix stays empty.
-            if (strArray.Length > 1) s = strArray[1].Trim();
+            if (cptLib.Length > 1) libelleCpt = cptLib[1].Trim();
             line.Append(libelleVte);
             if (libelleVte != "") line.Append(", ");
-            line.Append(API.FormatString.Style(s));
+            line.Append(API.FormatString.Style(libelleCpt));
             line.Append(";");
-            line.Append(str2);
+            line.Append(compte);
             line.Append(";");
             decimal montant = Reader.GetDecimal(6);
             // A negative sum goes positive in the second amount field, e.g. -12.5 with
@@ -158,17 +157,17 @@ namespace valsaNo
             line.Append(Journal.ToUpper());
             line.Append(",");
             if ((Reader.IsDBNull(5) || Reader.GetString(5).Trim() == "") && type == "1") throw new UEG_Exception(0x08FD33D7, LoadPack.Translate("Erreur sur le compte règlement du ") + libelleVte);                                                // 0x08FD33D7 Erreur sur le compte règlement du
-            string[] strArray = Reader.GetString(5).Split(new char[] { '|' });
-            string str2 = strArray[0].Trim().ToUpper();
-            string s = "";
-            if (strArray.Length > 1) s = strArray[1].Trim();
-            line.Append(str2);
+            string[] cptLib = Reader.GetString(5).Split(new char[] { '|' });
+            string compte = cptLib[0].Trim().ToUpper();
+            string libelleCpt = "";
+            if (cptLib.Length > 1) libelleCpt = cptLib[1].Trim();
+            line.Append(compte);
             line.Append(",");
             line.Append(",");
             line.Append("\"");
             line.Append(libelleVte);
             if (libelleVte != "") line.Append(", ");
-            line.Append(API.FormatString.Style(s));
+            line.Append(API.FormatString.Style(libelleCpt));
             line.Append("\"");
             line.Append(",");
             line.Append("\"\"");
