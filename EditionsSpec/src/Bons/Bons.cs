@@ -92,300 +92,299 @@ namespace EditionsSpec.Bons
         {
             // Subclasses may force option flags here, before any flag is read below.
             this.ForceParams();
-            string str = "";
+            string sql = "";
             string noEnt = this.GetNoEnt();
             this.ColumnsDesc.Clear();
             this.LevelsDesc.Clear();
             this.DetailsDesc.Clear();
             this.Description[Culture] = LoadPack.Translate(Culture, "Edition de Bons");
             this.RefTitle[Culture] = LoadPack.Translate(Culture, "Ligne");
-            int num = 0;
-            LevelParameter item = null;
-            ColumnParameter parameter2 = null;
-            item = new LevelParameter();
-            item.UID = "{NO_MONNAIE}";
-            item.Order = num++;
-            item.Type = ElementFieldType.Reference;
-            item.Title[Culture] = "";
-            item.ProvideTotal = false;
-            item.Visible = false;
-            this.LevelsDesc.Add(item);
+            int order = 0;
+            LevelParameter level = null;
+            ColumnParameter column = null;
+            level = new LevelParameter();
+            level.UID = "{NO_MONNAIE}";
+            level.Order = order++;
+            level.Type = ElementFieldType.Reference;
+            level.Title[Culture] = "";
+            level.ProvideTotal = false;
+            level.Visible = false;
+            this.LevelsDesc.Add(level);
             // Every piece starts with ", ". The leading comma is stripped when the SELECT is put
             // together.
-            str = str + ", " + this.GetNoMonnaie();
-            item = new LevelParameter();
-            item.UID = "{NO_BON}";
-            item.Order = num++;
-            item.Type = ElementFieldType.Reference;
-            item.Title[Culture] = LoadPack.Translate(Culture, "Bon");
-            item.ProvideTotal = true;
-            item.GetLibelle += new ElementParameter.GetLibelleHandler(this.Level_GetLibelle);
-            this.LevelsDesc.Add(item);
+            sql = sql + ", " + this.GetNoMonnaie();
+            level = new LevelParameter();
+            level.UID = "{NO_BON}";
+            level.Order = order++;
+            level.Type = ElementFieldType.Reference;
+            level.Title[Culture] = LoadPack.Translate(Culture, "Bon");
+            level.ProvideTotal = true;
+            level.GetLibelle += new ElementParameter.GetLibelleHandler(this.Level_GetLibelle);
+            this.LevelsDesc.Add(level);
             // If a subclass groups vouchers on another expression, that expression takes the
             // voucher key's place. OnBuild uses it again when it loads header details.
-            string str3 = this.SpecialRegroupEnt();
-            str = (str3 != "") ? (str + ", " + str3) : (str + ", " + noEnt);
-            item = new LevelParameter();
-            item.Order = num++;
-            item.Type = ElementFieldType.Reference;
-            item.Title[Culture] = "";
-            item.GetLibelle += new ElementParameter.GetLibelleHandler(this.levelCodeProd_GetLibelle);
-            item.SortDescription = this.GetSort();
-            this.LevelsDesc.Add(item);
+            string regroupEnt = this.SpecialRegroupEnt();
+            sql = (regroupEnt != "") ? (sql + ", " + regroupEnt) : (sql + ", " + noEnt);
+            level = new LevelParameter();
+            level.Order = order++;
+            level.Type = ElementFieldType.Reference;
+            level.Title[Culture] = "";
+            level.GetLibelle += new ElementParameter.GetLibelleHandler(this.levelCodeProd_GetLibelle);
+            level.SortDescription = this.GetSort();
+            this.LevelsDesc.Add(level);
             // The product level key is "code-product", upper-cased. levelCodeProd_GetLibelle reads
             // the number before the first '-', so the line code must be numeric.
-            str = str + ", ADDSTR(UPPER(" + this.GetCodeLigne() + "), '-', UPPER(" + this.GetProduit() + "))";
-            item = new LevelParameter();
-            item.Order = num++;
-            item.Type = ElementFieldType.Reference;
-            this.FinishCodeLigneLevel(item);
-            item.Title[Culture] = LoadPack.Translate(Culture, "Ligne");
-            this.LevelsDesc.Add(item);
-            str = str + ", " + this.GetCodeLigne();
-            GrTaillesSurveyParameter parameter3 = new GrTaillesSurveyParameter();
-            parameter3.LastLevelOnly = true;
-            parameter3.RepeatOnNewPage = true;
-            this.SurveysDesc.Add(parameter3);
+            sql = sql + ", ADDSTR(UPPER(" + this.GetCodeLigne() + "), '-', UPPER(" + this.GetProduit() + "))";
+            level = new LevelParameter();
+            level.Order = order++;
+            level.Type = ElementFieldType.Reference;
+            this.FinishCodeLigneLevel(level);
+            level.Title[Culture] = LoadPack.Translate(Culture, "Ligne");
+            this.LevelsDesc.Add(level);
+            sql = sql + ", " + this.GetCodeLigne();
+            GrTaillesSurveyParameter survey = new GrTaillesSurveyParameter();
+            survey.LastLevelOnly = true;
+            survey.RepeatOnNewPage = true;
+            this.SurveysDesc.Add(survey);
             // Value for the size grid survey. It is a table column, so the FROM clause must
             // provide the "taille" alias.
-            str = str + ", taille.no_grille_taille";
-            this.GetOtherSurvey(Culture, ref str, this.SurveysDesc);
-            num = 0;
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "RFS"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
-            parameter2.UID = "{RFS}";
-            parameter2.ProvideTotal = false;
-            this.ColumnsDesc.Add(parameter2);
+            sql = sql + ", taille.no_grille_taille";
+            this.GetOtherSurvey(Culture, ref sql, this.SurveysDesc);
+            order = 0;
+            column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "RFS"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
+            column.UID = "{RFS}";
+            column.ProvideTotal = false;
+            this.ColumnsDesc.Add(column);
             // A flag is set when its bit is present. "> None" holds because no flag takes the sign
             // bit.
             if ((this.Params & ParamMvtEdition.FullRFS) > 0)
             {
-                parameter2.LibRequest = "SELECT no_sous_famille, code_rfs, ADDSTR(upper(code_rfs), '-', ucfirst(libelle)) FROM sous_famille";
+                column.LibRequest = "SELECT no_sous_famille, code_rfs, ADDSTR(upper(code_rfs), '-', ucfirst(libelle)) FROM sous_famille";
             }
             else
             {
-                parameter2.LibRequest = "SELECT no_sous_famille, code_rfs, code_rfs FROM sous_famille";
+                column.LibRequest = "SELECT no_sous_famille, code_rfs, code_rfs FROM sous_famille";
             }
-            str = str + ", " + this.GetRFS();
+            sql = sql + ", " + this.GetRFS();
             if ((this.Params & ParamMvtEdition.Marque) > 0)
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Marque"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
-                parameter2.UID = "{MARQUE}";
-                parameter2.ProvideTotal = false;
-                this.ColumnsDesc.Add(parameter2);
-                parameter2.LibRequest = "SELECT no_marque, '', ucfirst(nom) FROM marque";
-                str = str + ", " + this.GetMarque();
+                column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "Marque"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
+                column.UID = "{MARQUE}";
+                column.ProvideTotal = false;
+                this.ColumnsDesc.Add(column);
+                column.LibRequest = "SELECT no_marque, '', ucfirst(nom) FROM marque";
+                sql = sql + ", " + this.GetMarque();
             }
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Modèle"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
-            parameter2.UID = "{NO_CRITMOD}";
-            parameter2.NormalStyle.TextStyle = FontStyle.Bold;
-            parameter2.ProvideTotal = false;
-            string str4 = string.Empty;
+            column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "Modèle"), ElementFieldType.Reference, VReportAgregatMode.Invariant);
+            column.UID = "{NO_CRITMOD}";
+            column.NormalStyle.TextStyle = FontStyle.Bold;
+            column.ProvideTotal = false;
+            string libModele = string.Empty;
             if ((this.Params & ParamMvtEdition.Categories) > 0)
             {
-                str4 = "ADDSTR(UPPER(m.code_modele), '-', ADDSTR(n1.libelle,' ', ADDSTR(n2.libelle, ' ', ADDSTR(n3.libelle, ' ', ADDSTR(n4.libelle, ' ', ADDSTR(c1.libelle,' ', ADDSTR(c2.libelle, ' ', ADDSTR(c3.libelle, ' ', c4.libelle))))))))";
+                libModele = "ADDSTR(UPPER(m.code_modele), '-', ADDSTR(n1.libelle,' ', ADDSTR(n2.libelle, ' ', ADDSTR(n3.libelle, ' ', ADDSTR(n4.libelle, ' ', ADDSTR(c1.libelle,' ', ADDSTR(c2.libelle, ' ', ADDSTR(c3.libelle, ' ', c4.libelle))))))))";
                 if ((this.Params & ParamMvtEdition.LibelleModele) > 0)
                 {
-                    str4 = "EMPILESTR(" + str4 + ", m.libelle)";
+                    libModele = "EMPILESTR(" + libModele + ", m.libelle)";
                 }
                 if ((this.Params & ParamMvtEdition.LibelleCrit) > 0)
                 {
-                    str4 = "EMPILESTR(" + str4 + ", c.libelle)";
+                    libModele = "EMPILESTR(" + libModele + ", c.libelle)";
                 }
-                parameter2.LibRequest = ("SELECT no_critmod, '', " + str4 + " FROM critmod AS c") + " LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2) LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4)";
-                parameter2.LibRequest = parameter2.LibRequest + " LEFT JOIN categorie1 AS c1 ON (c1.no_categorie1 = m.no_categorie1) LEFT JOIN categorie2 AS c2 ON (c2.no_categorie2 = m.no_categorie2) LEFT JOIN categorie3 AS c3 ON (c3.no_categorie3 = m.no_categorie3) LEFT JOIN categorie4 AS c4 ON (c4.no_categorie4 = m.no_categorie4)";
+                column.LibRequest = ("SELECT no_critmod, '', " + libModele + " FROM critmod AS c") + " LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2) LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4)";
+                column.LibRequest = column.LibRequest + " LEFT JOIN categorie1 AS c1 ON (c1.no_categorie1 = m.no_categorie1) LEFT JOIN categorie2 AS c2 ON (c2.no_categorie2 = m.no_categorie2) LEFT JOIN categorie3 AS c3 ON (c3.no_categorie3 = m.no_categorie3) LEFT JOIN categorie4 AS c4 ON (c4.no_categorie4 = m.no_categorie4)";
             }
             else
             {
-                str4 = "ADDSTR(UPPER(m.code_modele), '-', ADDSTR(n1.libelle,' ', ADDSTR(n2.libelle, ' ', ADDSTR(n3.libelle, ' ', n4.libelle))))";
+                libModele = "ADDSTR(UPPER(m.code_modele), '-', ADDSTR(n1.libelle,' ', ADDSTR(n2.libelle, ' ', ADDSTR(n3.libelle, ' ', n4.libelle))))";
                 if ((this.Params & ParamMvtEdition.LibelleModele) > 0)
                 {
-                    str4 = "EMPILESTR(" + str4 + ", m.libelle)";
+                    libModele = "EMPILESTR(" + libModele + ", m.libelle)";
                 }
                 if ((this.Params & ParamMvtEdition.LibelleCrit) > 0)
                 {
-                    str4 = "EMPILESTR(" + str4 + ", c.libelle)";
+                    libModele = "EMPILESTR(" + libModele + ", c.libelle)";
                 }
-                parameter2.LibRequest = ("SELECT no_critmod, '', " + str4 + " FROM critmod AS c") + " LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2) LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4)";
+                column.LibRequest = ("SELECT no_critmod, '', " + libModele + " FROM critmod AS c") + " LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = c.no_niveau2) LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = c.no_niveau4)";
             }
-            parameter2.QuaRequest = "SELECT no_critmod FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) WHERE c.quarantaine <> 0 OR m.quarantaine <> 0";
+            column.QuaRequest = "SELECT no_critmod FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) WHERE c.quarantaine <> 0 OR m.quarantaine <> 0";
             // The model column is the one that stretches to fill the row width. Its index is taken
             // before it is added.
             this.AutoSizeableColumn = this.ColumnsDesc.Count;
-            this.ColumnsDesc.Add(parameter2);
-            str = str + ", " + this.GetProduit();
-            this.GetOtherDatas(Culture, ref str, ref num, this.ColumnsDesc);
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "Quantités"), ElementFieldType.Quantity, VReportAgregatMode.Sum);
-            this.ColumnsDesc.Add(parameter2);
-            parameter2.DetailsElement = new DetailParameter();
-            parameter2.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
-            parameter2.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
-            parameter2.DetailsElement.Type = ElementFieldType.Reference;
-            str = str + ", " + this.GetTaille();
-            str = str + ", " + this.GetQte();
+            this.ColumnsDesc.Add(column);
+            sql = sql + ", " + this.GetProduit();
+            this.GetOtherDatas(Culture, ref sql, ref order, this.ColumnsDesc);
+            column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "Quantités"), ElementFieldType.Quantity, VReportAgregatMode.Sum);
+            this.ColumnsDesc.Add(column);
+            column.DetailsElement = new DetailParameter();
+            column.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
+            column.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
+            column.DetailsElement.Type = ElementFieldType.Reference;
+            sql = sql + ", " + this.GetTaille();
+            sql = sql + ", " + this.GetQte();
             // Hidden per-line value. The unit price columns below only spread across sizes when it
             // equals "1".
-            parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PM"), ElementFieldType.Quantity, VReportAgregatMode.Invariant);
-            parameter2.Visible = false;
-            this.ColumnsDesc.Add(parameter2);
-            str = str + ", " + this.GetPM();
+            column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "PM"), ElementFieldType.Quantity, VReportAgregatMode.Invariant);
+            column.Visible = false;
+            this.ColumnsDesc.Add(column);
+            sql = sql + ", " + this.GetPM();
             // Kept so the unit price columns can refer to the PM column in their show condition.
-            string uID = parameter2.UID;
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PAUHT) > 0) && this.CanShowPA())
+            string pmUID = column.UID;
+            if (((this.Params & ParamMvtEdition.PAUHT) > 0) && this.CanShowPA())
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
-                this.ColumnsDesc.Add(parameter2);
-                parameter2.ShowLineMultiColumnsCondition.IsActive = true;
-                parameter2.ShowLineMultiColumnsCondition.Operand1 = uID;
-                parameter2.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equality;
-                parameter2.ShowLineMultiColumnsCondition.Operand2 = "1";
-                parameter2.DetailsElement = new DetailParameter();
-                parameter2.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
-                parameter2.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
-                parameter2.DetailsElement.Type = ElementFieldType.Reference;
-                str = str + ", " + this.GetTaille();
-                str = str + ", " + this.GetPA();
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
+                column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
+                this.ColumnsDesc.Add(column);
+                column.ShowLineMultiColumnsCondition.IsActive = true;
+                column.ShowLineMultiColumnsCondition.Operand1 = pmUID;
+                column.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equality;
+                column.ShowLineMultiColumnsCondition.Operand2 = "1";
+                column.DetailsElement = new DetailParameter();
+                column.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
+                column.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
+                column.DetailsElement.Type = ElementFieldType.Reference;
+                sql = sql + ", " + this.GetTaille();
+                sql = sql + ", " + this.GetPA();
+                column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "PAHT\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
                 // Unit purchase price on total rows is the total divided by the quantity. If the
                 // quantity is 0 or null it falls back to the raw unit price. Example: total 120
                 // over 8 units gives 10.
-                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.Quantity) };
-                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[0].RestrictAgregat();
-                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[1].RestrictAgregat();
-                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[2].RestrictAgregat();
-                parameter2.Formula = "(nombre[2] == 0 || nombre[2] == null)?nombre[1]:(nombre[0]/nombre[2])";
-                parameter2.FormulaHandleNull = true;
-                this.ColumnsDesc.Add(parameter2);
+                column.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.Quantity) };
+                column.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[0].RestrictAgregat();
+                column.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[1].RestrictAgregat();
+                column.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[2].RestrictAgregat();
+                column.Formula = "(nombre[2] == 0 || nombre[2] == null)?nombre[1]:(nombre[0]/nombre[2])";
+                column.FormulaHandleNull = true;
+                this.ColumnsDesc.Add(column);
                 // Three values, fed to the three parts in the same order: total, unit, quantity.
-                str = str + ", " + this.GetTPA() + ", " + this.GetPA() + ", " + this.GetQte();
+                sql = sql + ", " + this.GetTPA() + ", " + this.GetPA() + ", " + this.GetQte();
             }
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PVUHT) > 0))
+            if (((this.Params & ParamMvtEdition.PVUHT) > 0))
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
-                parameter2.NormalStyle.TextStyle = FontStyle.Italic;
-                this.ColumnsDesc.Add(parameter2);
-                parameter2.ShowLineMultiColumnsCondition.IsActive = true;
-                parameter2.ShowLineMultiColumnsCondition.Operand1 = uID;
-                parameter2.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equality;
-                parameter2.ShowLineMultiColumnsCondition.Operand2 = "1";
-                parameter2.DetailsElement = new DetailParameter();
-                parameter2.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
-                parameter2.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
-                parameter2.DetailsElement.Type = ElementFieldType.Reference;
-                str = str + ", " + this.GetTaille();
-                str = str + ", " + this.GetPV();
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
-                parameter2.UID = "{PVU}";
-                parameter2.NormalStyle.TextStyle = FontStyle.Italic;
-                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.Quantity) };
-                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[0].RestrictAgregat();
-                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[1].RestrictAgregat();
-                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[2].RestrictAgregat();
-                parameter2.Formula = "(nombre[2] == 0 || nombre[2] == null)?nombre[1]:(nombre[0]/nombre[2])";
-                parameter2.FormulaHandleNull = true;
-                this.ColumnsDesc.Add(parameter2);
-                str = str + ", " + this.GetTPV() + ", " + this.GetPV() + ", " + this.GetQte();
+                column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
+                column.NormalStyle.TextStyle = FontStyle.Italic;
+                this.ColumnsDesc.Add(column);
+                column.ShowLineMultiColumnsCondition.IsActive = true;
+                column.ShowLineMultiColumnsCondition.Operand1 = pmUID;
+                column.ShowLineMultiColumnsCondition.Operator = ConditionOperator.Equality;
+                column.ShowLineMultiColumnsCondition.Operand2 = "1";
+                column.DetailsElement = new DetailParameter();
+                column.DetailsElement.UID = "{bf3f6e05-8e02-4246-bee7-3e7713b55e17}";
+                column.DetailsElement.Title[Culture] = LoadPack.Translate(Culture, "Taille");
+                column.DetailsElement.Type = ElementFieldType.Reference;
+                sql = sql + ", " + this.GetTaille();
+                sql = sql + ", " + this.GetPV();
+                column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "PVTTC\nUnitaire"), ElementFieldType.UnitPrice, VReportAgregatMode.Invariant);
+                column.UID = "{PVU}";
+                column.NormalStyle.TextStyle = FontStyle.Italic;
+                column.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.Quantity) };
+                column.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[0].RestrictAgregat();
+                column.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[1].RestrictAgregat();
+                column.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[2].RestrictAgregat();
+                column.Formula = "(nombre[2] == 0 || nombre[2] == null)?nombre[1]:(nombre[0]/nombre[2])";
+                column.FormulaHandleNull = true;
+                this.ColumnsDesc.Add(column);
+                sql = sql + ", " + this.GetTPV() + ", " + this.GetPV() + ", " + this.GetQte();
             }
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PAHT) > 0) && this.CanShowPA())
+            if (((this.Params & ParamMvtEdition.PAHT) > 0) && this.CanShowPA())
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PAHT\nTotal"), ElementFieldType.Money, VReportAgregatMode.Sum);
-                this.ColumnsDesc.Add(parameter2);
-                str = str + ", " + this.GetTPA();
+                column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "PAHT\nTotal"), ElementFieldType.Money, VReportAgregatMode.Sum);
+                this.ColumnsDesc.Add(column);
+                sql = sql + ", " + this.GetTPA();
             }
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.PVTTC) > 0))
+            if (((this.Params & ParamMvtEdition.PVTTC) > 0))
             {
-                parameter2 = this.NewColumn(Culture, ref num, LoadPack.Translate(Culture, "PVTTC\nTotal"), ElementFieldType.Money, VReportAgregatMode.Sum);
-                parameter2.UID = "{PVTU}";
-                parameter2.NormalStyle.TextStyle = FontStyle.Italic;
-                this.ColumnsDesc.Add(parameter2);
-                str = str + ", " + this.GetTPV();
+                column = this.NewColumn(Culture, ref order, LoadPack.Translate(Culture, "PVTTC\nTotal"), ElementFieldType.Money, VReportAgregatMode.Sum);
+                column.UID = "{PVTU}";
+                column.NormalStyle.TextStyle = FontStyle.Italic;
+                this.ColumnsDesc.Add(column);
+                sql = sql + ", " + this.GetTPV();
             }
             // The multiple is the total sale price over the total purchase price. If the purchase
             // total is 0 or null it uses unit sale over unit purchase. Example: 300 / 120 gives
             // 2.5.
-            if (((((ParamMvtEdition) this.Params) & ParamMvtEdition.Mult) > 0) && this.CanShowPA())
+            if (((this.Params & ParamMvtEdition.Mult) > 0) && this.CanShowPA())
             {
-                parameter2 = new ColumnParameter();
-                parameter2.Type = ElementFieldType.Multiplic;
-                parameter2.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.UnitPrice) };
-                parameter2.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Composantes[3].AgregatMode = VReportAgregatMode.Sum;
-                parameter2.Formula = "(nombre[1] == 0 || nombre[1] == null)?(nombre[2]/nombre[3]):(nombre[0]/nombre[1])";
-                parameter2.Order = num++;
-                parameter2.ClearZeros = true;
-                parameter2.Title[Culture] = LoadPack.Translate(Culture, "Mult.");
-                this.ColumnsDesc.Add(parameter2);
-                str = str + ", " + this.GetTPV();
-                str = str + ", " + this.GetTPA();
-                str = str + ", " + this.GetPV();
-                str = str + ", " + this.GetPA();
+                column = new ColumnParameter();
+                column.Type = ElementFieldType.Multiplic;
+                column.Composantes = new ColumnComposanteParameter[] { new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.Money), new ColumnComposanteParameter(ElementFieldType.UnitPrice), new ColumnComposanteParameter(ElementFieldType.UnitPrice) };
+                column.Composantes[0].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[1].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[2].AgregatMode = VReportAgregatMode.Sum;
+                column.Composantes[3].AgregatMode = VReportAgregatMode.Sum;
+                column.Formula = "(nombre[1] == 0 || nombre[1] == null)?(nombre[2]/nombre[3]):(nombre[0]/nombre[1])";
+                column.Order = order++;
+                column.ClearZeros = true;
+                column.Title[Culture] = LoadPack.Translate(Culture, "Mult.");
+                this.ColumnsDesc.Add(column);
+                sql = sql + ", " + this.GetTPV();
+                sql = sql + ", " + this.GetTPA();
+                sql = sql + ", " + this.GetPV();
+                sql = sql + ", " + this.GetPA();
             }
-            str = str + this.AddSomeColumns(ref num, Culture, this);
+            sql = sql + this.AddSomeColumns(ref order, Culture, this);
             // Substring(1) drops the leading comma. "WHERE True" lets every later condition start
             // with AND.
-            str = "SELECT" + str.Substring(1) + " FROM " + this.GetFromClause() + " WHERE True ";
-            // This test works only while HideNullQty is the single bit 0x400.
-            if (((int)(this.Params & ParamMvtEdition.DontShowEmptyQuantity)) == 0x400)
+            sql = "SELECT" + sql.Substring(1) + " FROM " + this.GetFromClause() + " WHERE True ";
+            if ((this.Params & ParamMvtEdition.DontShowEmptyQuantity) == ParamMvtEdition.DontShowEmptyQuantity)
             {
                 // A subclass may keep zero-quantity lines that match its own condition.
-                string str5 = this.DoNotFilterQtyOnFlag();
-                str = ((str5 == null) || (str5 == "")) ? (str + " AND (" + this.GetQte() + " <> 0)") : (str + " AND (" + this.GetQte() + " <> 0 OR (" + str5 + "))");
+                string keepCondition = this.DoNotFilterQtyOnFlag();
+                sql = ((keepCondition == null) || (keepCondition == "")) ? (sql + " AND (" + this.GetQte() + " <> 0)") : (sql + " AND (" + this.GetQte() + " <> 0 OR (" + keepCondition + "))");
             }
-            string str6 = "";
+            string bonsFilter = "";
             if (this.CodeBons != null)
             {
-                string str7 = this.GetCodeEnt();
+                string codeEnt = this.GetCodeEnt();
                 foreach (PlageBon bon in this.CodeBons)
                 {
                     // The range and number conditions are OR'ed together. Substring(4) below
                     // removes the first " OR ". If neither is given, no voucher filter is applied.
-                    str6 = str6 + " OR " + bon.GetSQL(str7);
+                    bonsFilter = bonsFilter + " OR " + bon.GetSQL(codeEnt);
                 }
             }
             if (this.NoBons != null)
             {
-                foreach (string str8 in this.NoBons)
+                foreach (string noBon in this.NoBons)
                 {
-                    str6 = str6 + " OR " + noEnt + " = '" + EscapeSqlLiteral(str8) + "'";
+                    bonsFilter = bonsFilter + " OR " + noEnt + " = '" + EscapeSqlLiteral(noBon) + "'";
                 }
             }
-            if (str6.Length > 0)
+            if (bonsFilter.Length > 0)
             {
-                str = str + " AND (" + str6.Substring(4) + ")";
+                sql = sql + " AND (" + bonsFilter.Substring(4) + ")";
             }
             if ((this.CodeBons != null) && (this.CodeBons.Length > 0))
             {
                 // Voucher ranges are looked up inside one collection. This applies even when
                 // NoCollection is empty.
-                str = str + " AND (" + this.GetNoCollection() + " = '" + EscapeSqlLiteral(this.NoCollection) + "')";
+                sql = sql + " AND (" + this.GetNoCollection() + " = '" + EscapeSqlLiteral(this.NoCollection) + "')";
             }
             // Raw SQL added as it stands, with no escaping.
             if (this.SqlAddWhere.Length > 0)
             {
-                str = str + " AND (" + this.SqlAddWhere + ")";
+                sql = sql + " AND (" + this.SqlAddWhere + ")";
             }
             if (this.Filter != null)
             {
                 // Filtered items in quarantine are hidden. The filter reads the built query before
                 // its own condition is added.
                 this.Filter.RAWFilter.QuarantineMethod = QuarantineState.No;
-                this.Filter.FilterQuery(str);
-                string sQLFilter = this.Filter.SQLFilter;
-                if (sQLFilter.Length > 0)
+                this.Filter.FilterQuery(sql);
+                string sqlFilter = this.Filter.SQLFilter;
+                if (sqlFilter.Length > 0)
                 {
-                    str = str + " AND (" + sQLFilter + ")";
+                    sql = sql + " AND (" + sqlFilter + ")";
                 }
             }
             // By default the order is voucher code, then line code. The levels above rely on rows
             // arriving grouped this way.
-            return (str + " ORDER BY " + this.GetOrderBy());
+            return (sql + " ORDER BY " + this.GetOrderBy());
         }
 
         /// <summary>
@@ -410,8 +409,8 @@ namespace EditionsSpec.Bons
         {
             // DBNull has already been turned into "" by the caller, and Convert.ToInt64 throws on
             // "". So a null code in the header query stops the build.
-            long num = Convert.ToInt64(Data);
-            return string.Format("{0}-{1:000000}", num & 0x3fff, num >> 14);
+            long code = Convert.ToInt64(Data);
+            return string.Format("{0}-{1:000000}", code & 0x3fff, code >> 14);
         }
 
         /// <summary>
@@ -426,10 +425,10 @@ namespace EditionsSpec.Bons
                 object key = SqlDataResult.DataReader.GetValue(0);
                 for (int i = 0; i < SqlDataResult.DataReader.FieldCount; i++)
                 {
-                    object obj3 = SqlDataResult.DataReader.GetValue(i);
-                    if (obj3 is DBNull)
+                    object value = SqlDataResult.DataReader.GetValue(i);
+                    if (value is DBNull)
                     {
-                        obj3 = "";
+                        value = "";
                     }
                     string name = SqlDataResult.DataReader.GetName(i);
                     // When a voucher matches several rows, its "code" values are joined with ", ".
@@ -438,17 +437,17 @@ namespace EditionsSpec.Bons
                     {
                         if (!this.EntInfos[key].ContainsKey(name))
                         {
-                            this.EntInfos[key].Add(name, FormatCode(obj3));
+                            this.EntInfos[key].Add(name, FormatCode(value));
                         }
                         else
                         {
-                            Dictionary<string, object> dictionary3 = this.EntInfos[key];
-                            dictionary3[name] = string.Concat(dictionary3[name], ", ", FormatCode(obj3));
+                            Dictionary<string, object> infos = this.EntInfos[key];
+                            infos[name] = string.Concat(infos[name], ", ", FormatCode(value));
                         }
                     }
                     else if (!this.EntInfos[key].ContainsKey(name))
                     {
-                        this.EntInfos[key].Add(name, obj3);
+                        this.EntInfos[key].Add(name, value);
                     }
                 }
             }
@@ -497,9 +496,9 @@ namespace EditionsSpec.Bons
 
         protected virtual string GetNoMonnaie()
         {
-            // Bit 0x2000 prefers the voucher's second currency, falling back to the shop's
+            // MonnaieSecIfPossible prefers the voucher's second currency, falling back to the shop's
             // currency when it is null.
-            if (((int)this.Params & 0x2000) == 0x2000)
+            if ((this.Params & ParamMvtEdition.MonnaieSecIfPossible) == ParamMvtEdition.MonnaieSecIfPossible)
             {
                 return "COALESCE(e.no_double_monnaie, mag.no_monnaies)";
             }
@@ -601,62 +600,62 @@ namespace EditionsSpec.Bons
         /// </summary>
         public static ParamMvtEdition LoadDefaultParams(ParamsValues UserParams)
         {
-            ParamMvtEdition none = 0;
+            ParamMvtEdition defaults = 0;
             try
             {
                 if (UserParams.GetBool("BI_PAUHT"))
                 {
-                    none |= ParamMvtEdition.PAUHT;
+                    defaults |= ParamMvtEdition.PAUHT;
                 }
                 if (UserParams.GetBool("BI_PVUHT"))
                 {
-                    none |= ParamMvtEdition.PVUHT;
+                    defaults |= ParamMvtEdition.PVUHT;
                 }
                 if (UserParams.GetBool("BI_PAHT"))
                 {
-                    none |= ParamMvtEdition.PAHT;
+                    defaults |= ParamMvtEdition.PAHT;
                 }
                 if (UserParams.GetBool("BI_PVTTC"))
                 {
-                    none |= ParamMvtEdition.PVTTC;
+                    defaults |= ParamMvtEdition.PVTTC;
                 }
                 if (UserParams.GetBool("BI_PAMP"))
                 {
-                    none |= ParamMvtEdition.PAMP;
+                    defaults |= ParamMvtEdition.PAMP;
                 }
                 if (UserParams.GetBool("BI_DateLiv"))
                 {
-                    none |= ParamMvtEdition.DateLivPrev;
+                    defaults |= ParamMvtEdition.DateLivPrev;
                 }
                 if (UserParams.GetBool("BI_Mult"))
                 {
-                    none |= ParamMvtEdition.Mult;
+                    defaults |= ParamMvtEdition.Mult;
                 }
                 if (UserParams.GetBool("BI_LibMod"))
                 {
-                    none |= ParamMvtEdition.LibelleModele;
+                    defaults |= ParamMvtEdition.LibelleModele;
                 }
                 if (UserParams.GetBool("BI_LibCrit"))
                 {
-                    none |= ParamMvtEdition.LibelleCrit;
+                    defaults |= ParamMvtEdition.LibelleCrit;
                 }
                 if (UserParams.GetBool("BI_FullRFS"))
                 {
-                    none |= ParamMvtEdition.FullRFS;
+                    defaults |= ParamMvtEdition.FullRFS;
                 }
                 if (UserParams.GetBool("BI_Marque"))
                 {
-                    none |= ParamMvtEdition.Marque;
+                    defaults |= ParamMvtEdition.Marque;
                 }
                 if (UserParams.GetBool("BI_LibCats"))
                 {
-                    none |= ParamMvtEdition.Categories;
+                    defaults |= ParamMvtEdition.Categories;
                 }
             }
             catch
             {
             }
-            return none;
+            return defaults;
         }
 
         private void Level_GetLibelle(ElementParameter Source, object Data, ref ElementParameter.ElementLib Libelle)
@@ -670,13 +669,13 @@ namespace EditionsSpec.Bons
         /// </summary>
         private void levelCodeProd_GetLibelle(ElementParameter Source, object Data, ref ElementParameter.ElementLib Libelle)
         {
-            string[] strArray;
-            ulong num = 0L;
+            string[] parts;
+            ulong sortValue = 0L;
             if ((Data != null) && (Data is string))
             {
-                strArray = ((string)Data).Split(new char[] { '-' }, 2);
-                num = Convert.ToUInt64(strArray[0]);
-                Libelle = new ElementParameter.ElementLib(num, (string)Data);
+                parts = ((string)Data).Split(new char[] { '-' }, 2);
+                sortValue = Convert.ToUInt64(parts[0]);
+                Libelle = new ElementParameter.ElementLib(sortValue, (string)Data);
             }
         }
 
@@ -694,31 +693,31 @@ namespace EditionsSpec.Bons
             this.Options &= ~ReportOptions.SQLResults;
             this.Options &= ~ReportOptions.ExportFormulaDef;
             this.Options &= ~ReportOptions.AllowExport;
-            string str = this.ConstructSqlQuery(BuildTraitment, RenderCulture);
-            BuildTraitment.Stats.CurrentNbMade += (long)1;
+            string sql = this.ConstructSqlQuery(BuildTraitment, RenderCulture);
+            BuildTraitment.Stats.CurrentNbMade += 1;
             DataSet datas = new DataSet(BuildTraitment, SQLLink, this, RenderCulture);
-            BuildTraitment.Stats.CurrentNbMade += (long)1;
-            SQLDirectReader instance = new SQLDirectReader(SQLLink, str);
-            instance.ContextData = datas;
-            instance.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.DataReader_DatasTraitment);
-            instance.Execute(BuildTraitment, new object[0]);
+            BuildTraitment.Stats.CurrentNbMade += 1;
+            SQLDirectReader reader = new SQLDirectReader(SQLLink, sql);
+            reader.ContextData = datas;
+            reader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.DataReader_DatasTraitment);
+            reader.Execute(BuildTraitment, new object[0]);
             BuildTraitment.Stats.ChangeToStep(2, 2);
-            BuildTraitment.Stats.CurrentNbMade += (long)1;
+            BuildTraitment.Stats.CurrentNbMade += 1;
             // If the main query returned no rows, the header query is skipped.
             if (this.EntInfos.Count > 0)
             {
-                string str2 = this.SpecialRegroupEnt();
-                if (str2 == "")
+                string regroupEnt = this.SpecialRegroupEnt();
+                if (regroupEnt == "")
                 {
-                    str2 = this.GetNoEnt();
+                    regroupEnt = this.GetNoEnt();
                 }
                 // The header query is split into several queries over the collected keys, each
                 // with a WHERE on the grouping expression. GetEntInfos must begin with the select
                 // list and contain the FROM clause.
-                SQLQuery[] queries = SQLQuery.GetQueriesForWhere("SELECT DISTINCT " + str2 + " AS no, " + this.GetEntInfos() + " WHERE {0}", str2, this.EntInfos.Keys);
-                SQLDirectReader reader2 = new SQLDirectReader(SQLLink, queries);
-                reader2.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.EntDataReader_DatasTraitment);
-                reader2.Execute(BuildTraitment, new object[0]);
+                SQLQuery[] queries = SQLQuery.GetQueriesForWhere("SELECT DISTINCT " + regroupEnt + " AS no, " + this.GetEntInfos() + " WHERE {0}", regroupEnt, this.EntInfos.Keys);
+                SQLDirectReader entReader = new SQLDirectReader(SQLLink, queries);
+                entReader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.EntDataReader_DatasTraitment);
+                entReader.Execute(BuildTraitment, new object[0]);
             }
             // Reloaded on every build. If a currency number appears twice, the first one is kept.
             this._Monnaies.Clear();
@@ -730,7 +729,7 @@ namespace EditionsSpec.Bons
                 }
             }
             BuildTraitment.Stats.ChangeToStep(1, 2);
-            BuildTraitment.Stats.CurrentNbMade += (long)1;
+            BuildTraitment.Stats.CurrentNbMade += 1;
             return datas;
         }
 

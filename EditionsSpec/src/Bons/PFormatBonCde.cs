@@ -63,16 +63,16 @@ namespace EditionsSpec.Bons
 			// The label goes on its own line after the header, and only when it is non-empty.
 			if (lib != "")
 				lib = '\n' + lib;
-			DateTime dt = (DateTime)CurrentEntInfos ["datecde"];
+			DateTime dateCde = (DateTime)CurrentEntInfos ["datecde"];
 			// lastmodif is stored as a string and parsed with the current thread culture, not
 			// RenderCulture; datecde already arrives as a DateTime.
-			DateTime dt2 = DateTime.Parse ((string)CurrentEntInfos ["lastmodif"]);
+			DateTime dateModif = DateTime.Parse ((string)CurrentEntInfos ["lastmodif"]);
 			return GetSpecialInfos ()
 				+ LoadResources.LoadPack.StringLangFormat (ReportDataSet.RenderCulture, "Collection {0}, Commande du {1}, \ndernière modification sur cette commande le {2} à {3}"
 			                                           ,CurrentEntInfos ["collection"]
-			                                           ,dt.ToString ("d", ReportDataSet.RenderCulture)
-			                                           ,dt2.ToString ("d", ReportDataSet.RenderCulture)
-			                                           ,dt2.ToString ("T", ReportDataSet.RenderCulture)
+			                                           ,dateCde.ToString ("d", ReportDataSet.RenderCulture)
+			                                           ,dateModif.ToString ("d", ReportDataSet.RenderCulture)
+			                                           ,dateModif.ToString ("T", ReportDataSet.RenderCulture)
 			                                           ) + lib;
 		}
 

@@ -832,8 +832,7 @@ false)[0];
             // Drops the innermost "ADDSTR(", so the last field stands alone inside the previous
             // ADDSTR. The a, b example ends as "ADDSTR(UPPER(a), '-', UPPER(b))". A single field
             // ends as "UPPER(a)".
-            String tmp2 = tmp.Remove(tmp.LastIndexOf("ADDSTR("), "ADDSTR(".Length);
-            return tmp2;
+            return tmp.Remove(tmp.LastIndexOf("ADDSTR("), "ADDSTR(".Length);
         }
         
         void report_AlterCervoWork(ManagedReport Report, QueryPlan Plan)

@@ -1,5 +1,6 @@
 using VReport;
 using VReport.Configuration;
+using Constantes = VReport.Constantes;
 using VReport.ReportDatas;
 using VReport.Utilitaires;
 
@@ -228,15 +229,15 @@ namespace EditionsSpec.FactureTraCumulee
 					TitleRect.Y+=VertSpace;
 					AdvancedMLDrawString(Styles,Renderer,TitleText,TitleFont,Style.BrushForeground,TitleRect,Style.StringFormat);
 				}
-				// Bit 1024 of the report options halves the vertical gaps from 16 to 8 points. The
+				// The Landscape report option halves the vertical gaps from 16 to 8 points. The
 				// same test appears after each header block.
-				if(((int)Report.Options & 1024)>0)
+				if(((int)Report.Options & (int)Constantes.ReportOptions.Landscape)>0)
                 {
-	               OldPosition+=TitleRect.Height+(double)4*2;
+	               OldPosition+=TitleRect.Height+4*2;
                 }
                 else
                 {
-					OldPosition+=TitleRect.Height+(double)4*4;
+					OldPosition+=TitleRect.Height+4*4;
 	            }
 
 				//Nom de l'expéditeur et lieu en haut à gauche 
@@ -276,13 +277,13 @@ namespace EditionsSpec.FactureTraCumulee
                 if(!Evaluate)
                     AdvancedMLDrawString(Styles,Renderer,InformationEntete31,InstructionFont3,Styles.DefaultStyle.BrushForeground,new XRect(PageBounds.Right-PageBounds.Width*0.4,OldPosition,InformationSize.Width,InformationSize.Height),Styles.MainFilters.StringFormat);
 
-				if(((int)Report.Options & 1024)>0)
+				if(((int)Report.Options & (int)Constantes.ReportOptions.Landscape)>0)
                 {
-	               OldPosition+=InformationSize.Height+(double)4*2;
+	               OldPosition+=InformationSize.Height+4*2;
                 }
                 else
                 {
-					OldPosition+=InformationSize.Height+(double)4*4;
+					OldPosition+=InformationSize.Height+4*4;
 	            }
 
                 InformationSize=CorrectSizeWithMultilines(InformationEntete32,InstructionFont3,Styles.MainFilters.StringFormat,PageBounds.Width,Styles.HConvSpace*2);
@@ -297,13 +298,13 @@ namespace EditionsSpec.FactureTraCumulee
                 if(!Evaluate)
                     AdvancedMLDrawString(Styles,Renderer,InformationEntete33,InstructionFont3,Styles.DefaultStyle.BrushForeground,new XRect(PageBounds.Right-PageBounds.Width*0.4,OldPosition,InformationSize.Width,InformationSize.Height),Styles.MainFilters.StringFormat);
 
-                if(((int)Report.Options & 1024)>0)
+                if(((int)Report.Options & (int)Constantes.ReportOptions.Landscape)>0)
                 {
-	               OldPosition+=InformationSize.Height+(double)4*2;
+	               OldPosition+=InformationSize.Height+4*2;
                 }
                 else
                 {
-					OldPosition+=InformationSize.Height+(double)4*4;
+					OldPosition+=InformationSize.Height+4*4;
 	            }
 
 				//Devise: Lignes de libellés
