@@ -312,24 +312,24 @@ namespace mellaNia.Importateur
 
             if (CPCF.Actif)
             {
-              NewTaille.PCF /= (decimal)100;
-              NewTaille.PCFfile /= (decimal)100;
-              NewTaille.PA_Reel /= (decimal)100;
-              NewTaille.PA_Reelfile /= (decimal)100;
+              NewTaille.PCF /= 100;
+              NewTaille.PCFfile /= 100;
+              NewTaille.PA_Reel /= 100;
+              NewTaille.PA_Reelfile /= 100;
             }
             else
             {
               if (CPA_Reel.Actif)
               {
-                NewTaille.PA_Reel /= (decimal)100;
-                NewTaille.PA_Reelfile /= (decimal)100;
+                NewTaille.PA_Reel /= 100;
+                NewTaille.PA_Reelfile /= 100;
               }
             }
 
             if (CPV.Actif)
             {
-              NewTaille.Pv /= (decimal)100;
-              NewTaille.Pvfile /= (decimal)100;
+              NewTaille.Pv /= 100;
+              NewTaille.Pvfile /= 100;
             }
           }
 

@@ -131,7 +131,7 @@ namespace mellaNia.NextGenEDI
 				return;
 			}
 			string key = BloqueSegment.Segments[0].GetKeyShort();
-			int oRDREEDI = ((Segment)(object)BloqueSegment.Segments[0]).OrdreEDI;
+			int ordreEDI = ((Segment)BloqueSegment.Segments[0]).OrdreEDI;
 			if (_Parametre.NewLigne.ContainsKey(key))
 			{
 				if (_Parametre.NewLigne[key].RetLigne)
@@ -146,7 +146,7 @@ namespace mellaNia.NextGenEDI
 			else
 			{
 				// A null field text is stored as empty so later comparisons against "" hold.
-				_Parametre.NewLigne.Add(key, new OrdreNewLigne(oRDREEDI, key, (Champ == null) ? "" : Champ));
+				_Parametre.NewLigne.Add(key, new OrdreNewLigne(ordreEDI, key, (Champ == null) ? "" : Champ));
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace mellaNia.NextGenEDI
 			if (BloqueSegment.Segments.Count > 0)
 			{
 				string key = BloqueSegment.Segments[0].GetKeyShort();
-				_ = ((Segment)(object)BloqueSegment.Segments[0]).OrdreEDI;
+				_ = ((Segment)BloqueSegment.Segments[0]).OrdreEDI;
 				if (_Parametre.NewLigne.ContainsKey(key))
 				{
 					Champ = _Parametre.NewLigne[key].Champ;
@@ -185,7 +185,7 @@ namespace mellaNia.NextGenEDI
 				Champ = "";
 			}
 			string key = BloqueSegment.Segments[0].GetKeyShort();
-			_ = ((Segment)(object)BloqueSegment.Segments[0]).OrdreEDI;
+			_ = ((Segment)BloqueSegment.Segments[0]).OrdreEDI;
 			if (_Parametre.NewLigne.ContainsKey(key))
 			{
 				_Parametre.NewLigne[key].Champ = Champ;
@@ -330,15 +330,15 @@ namespace mellaNia.NextGenEDI
 		{
 			_CalculOrdre();
 			LigneEncours LigneEncours = new LigneEncours(GetCountExport(), _Parametre.DefautEntete);
-			List<string[]> list = new List<string[]>();
-			int num = 0;
+			List<string[]> lignes = new List<string[]>();
+			int nbMessages = 0;
 			foreach (BloqueSegment item in ListeAnalyse)
 			{
 				// Each message after the first starts from a copy of the row in progress, so
 				// values from earlier segments carry into the next message's rows.
 				if (item.Code == "UNH")
 				{
-					if (num > 0)
+					if (nbMessages > 0)
 					{
 						LigneEncours = new LigneEncours(GetCountExport(), _Parametre.DefautEntete)
 						{
@@ -346,11 +346,11 @@ namespace mellaNia.NextGenEDI
 						};
 						LigneEncours.First = true;
 					}
-					num++;
+					nbMessages++;
 				}
-				_CalculCSVSegment(item, list, ref LigneEncours);
+				_CalculCSVSegment(item, lignes, ref LigneEncours);
 			}
-			return list;
+			return lignes;
 		}
 
 		/// <summary>
@@ -373,72 +373,72 @@ namespace mellaNia.NextGenEDI
 					_Parametre.LigneEntete = true;
 				}
 			}
-			List<string> list = new List<string>();
-			list.AddRange(_Parametre.OrdreOriginal);
-			List<string> list2 = default(List<string>);
+			List<string> clesLibres = new List<string>();
+			clesLibres.AddRange(_Parametre.OrdreOriginal);
+			List<string> clesPrises = null;
 			// Walks the breaks from the last to the first, so a key matching a nested break's
 			// prefix is claimed by the deepest break before its parent sees it.
-			for (int num = _OrdreNewLigne.Count - 1; num >= 0; num--)
+			for (int iNewLigne = _OrdreNewLigne.Count - 1; iNewLigne >= 0; iNewLigne--)
 			{
-				list2 = new List<string>();
-				foreach (string item2 in list)
+				clesPrises = new List<string>();
+				foreach (string cle in clesLibres)
 				{
 					// A key belongs to a break when it starts with the break key. For example, a
 					// key "A-B-C" goes to break "A-B" rather than "A" when both exist.
-					if (item2.IndexOf(_OrdreNewLigne[num].Cle) == 0)
+					if (cle.IndexOf(_OrdreNewLigne[iNewLigne].Cle) == 0)
 					{
-						_OrdreNewLigne[num].Cles.Add(item2);
-						list2.Add(item2);
+						_OrdreNewLigne[iNewLigne].Cles.Add(cle);
+						clesPrises.Add(cle);
 					}
 				}
-				foreach (string item3 in list2)
+				foreach (string cle in clesPrises)
 				{
-					list.Remove(item3);
+					clesLibres.Remove(cle);
 				}
 			}
-			int num2 = (_Parametre.LigneEntete ? 1 : 0);
-			int num3 = 0;
+			int colonne = (_Parametre.LigneEntete ? 1 : 0);
+			int maxColonnes = 0;
 			_OrdreCalculer.Clear();
 			// Keys not claimed by any break form the first row layout.
-			if (list.Count > 0)
+			if (clesLibres.Count > 0)
 			{
 				_OrdreCalculer.Add(new List<string>());
-				foreach (string item4 in list)
+				foreach (string cle in clesLibres)
 				{
-					_Parametre.Export[item4]._SousOrdre = num2++;
-					_OrdreCalculer[_OrdreCalculer.Count - 1].Add(item4);
+					_Parametre.Export[cle]._SousOrdre = colonne++;
+					_OrdreCalculer[_OrdreCalculer.Count - 1].Add(cle);
 				}
 			}
 			else if (_OrdreNewLigne.Count > 0 && !_OrdreNewLigne[0].RetLigne)
 			{
 				_OrdreCalculer.Add(new List<string>());
 			}
-			// num3 keeps the largest column count seen; with a header and keys x and y, the
+			// maxColonnes keeps the largest column count seen; with a header and keys x and y, the
 			// indices are 1 and 2 and the count is 3.
-			if (num3 < num2)
+			if (maxColonnes < colonne)
 			{
-				num3 = num2;
+				maxColonnes = colonne;
 			}
-			foreach (OrdreNewLigne item5 in _OrdreNewLigne)
+			foreach (OrdreNewLigne ordreNewLigne in _OrdreNewLigne)
 			{
 				// Only a true line break starts a new row layout with numbering restarted; other
 				// breaks keep appending columns to the current layout.
-				if (item5.RetLigne)
+				if (ordreNewLigne.RetLigne)
 				{
-					num2 = (_Parametre.LigneEntete ? 1 : 0);
+					colonne = (_Parametre.LigneEntete ? 1 : 0);
 					_OrdreCalculer.Add(new List<string>());
 				}
-				foreach (string cle in item5.Cles)
+				foreach (string cle in ordreNewLigne.Cles)
 				{
-					_Parametre.Export[cle]._SousOrdre = num2++;
+					_Parametre.Export[cle]._SousOrdre = colonne++;
 					_OrdreCalculer[_OrdreCalculer.Count - 1].Add(cle);
 				}
-				if (num3 < num2)
+				if (maxColonnes < colonne)
 				{
-					num3 = num2;
+					maxColonnes = colonne;
 				}
 			}
-			_MaxCount = num3;
+			_MaxCount = maxColonnes;
 		}
 
 		/// <summary>
@@ -449,16 +449,16 @@ namespace mellaNia.NextGenEDI
 		{
 			if (BloqueSegment is Segment)
 			{
-				Segment segment = (Segment)(object)BloqueSegment;
+				Segment segment = (Segment)BloqueSegment;
 				LigneEncours = NewLigne(Liste, segment, ref LigneEncours);
 				foreach (CodeUtilise sousSegment in segment.SousSegments)
 				{
 					_CalculCSVCodeUtilise(sousSegment, Liste, segment, ref LigneEncours);
 				}
 			}
-			foreach (BloqueSegment segment2 in BloqueSegment.Segments)
+			foreach (BloqueSegment enfant in BloqueSegment.Segments)
 			{
-				_CalculCSVSegment(segment2, Liste, ref LigneEncours);
+				_CalculCSVSegment(enfant, Liste, ref LigneEncours);
 			}
 		}
 
@@ -466,11 +466,11 @@ namespace mellaNia.NextGenEDI
 		{
 			if (CodeUtilise is SousSegment)
 			{
-				_CalculCSVSousSegment((SousSegment)(object)CodeUtilise, Liste, Segment, ref LigneEncours);
+				_CalculCSVSousSegment((SousSegment)CodeUtilise, Liste, Segment, ref LigneEncours);
 			}
 			else if (CodeUtilise is Element)
 			{
-				_CalculCSVElement((Element)(object)CodeUtilise, Liste, Segment, ref LigneEncours);
+				_CalculCSVElement((Element)CodeUtilise, Liste, Segment, ref LigneEncours);
 			}
 		}
 
@@ -510,14 +510,14 @@ namespace mellaNia.NextGenEDI
 		{
 			if (_Parametre.NewLigne.ContainsKey(Segment.Cle))
 			{
-				bool flag = false;
+				bool retLigne = false;
 				if (_Parametre.NewLigne.ContainsKey(Segment.Cle) && _Parametre.NewLigne[Segment.Cle].RetLigne)
 				{
-					flag = true;
+					retLigne = true;
 				}
 				int index = _OrdreNewLigne.IndexOf(_Parametre.NewLigne[Segment.Cle]);
-				bool flag2 = _CalculFirst(index);
-				if (flag)
+				bool first = _CalculFirst(index);
+				if (retLigne)
 				{
 					// The pending row is emitted only if it has received at least one value, so
 					// empty rows are not added.
@@ -526,7 +526,7 @@ namespace mellaNia.NextGenEDI
 						Liste.Add(LigneEncours.NewLigneEnCours);
 					}
 					LigneEncours = new LigneEncours(GetCountExport(), _Parametre.DefautEntete);
-					LigneEncours.First = flag2;
+					LigneEncours.First = first;
 					// When no nested break follows, the new row is added to Liste at once and
 					// keeps being filled by reference.
 					if (!LigneEncours.First)
@@ -536,7 +536,7 @@ namespace mellaNia.NextGenEDI
 				}
 				else if (LigneEncours.First)
 				{
-					LigneEncours.First = flag2;
+					LigneEncours.First = first;
 					if (!LigneEncours.First)
 					{
 						Liste.Add(LigneEncours.NewLigneEnCours);
@@ -548,12 +548,12 @@ namespace mellaNia.NextGenEDI
 					// emitted row so that values from the parent level repeat on each line.
 					LigneEncours = new LigneEncours(GetCountExport(), _Parametre.DefautEntete);
 					LigneEncours.First = false;
-					if (Liste.Count > 0 && !flag)
+					if (Liste.Count > 0 && !retLigne)
 					{
-						string[] array = Liste[Liste.Count - 1];
-						for (int i = 0; i < array.Length; i++)
+						string[] derniereLigne = Liste[Liste.Count - 1];
+						for (int i = 0; i < derniereLigne.Length; i++)
 						{
-							LigneEncours.NewLigneEnCours[i] = array[i];
+							LigneEncours.NewLigneEnCours[i] = derniereLigne[i];
 						}
 					}
 					Liste.Add(LigneEncours.NewLigneEnCours);
@@ -618,7 +618,7 @@ namespace mellaNia.NextGenEDI
 			_ProgressTraitment = ProgressTraitment;
 			_SansSeg = SansSeg;
 			_SansSousSeg = SansSousSeg;
-			List<BloqueSegment> list = new List<BloqueSegment>();
+			List<BloqueSegment> arbre = new List<BloqueSegment>();
 			// The UNA header is read with a separate reader first, so separators are known before
 			// segments are split; the main reader starts again at offset zero.
 			_UNA = UNA.Lecture(Fichier, _Encoding());
@@ -627,14 +627,14 @@ namespace mellaNia.NextGenEDI
 			{
 				LigneEdi LigneEdi = null;
 				int Cpt = 0;
-				ReturnSegment(list, Messages.Segments, ref LigneEdi, streamReader, ref Cpt);
+				ReturnSegment(arbre, Messages.Segments, ref LigneEdi, streamReader, ref Cpt);
 			}
 			finally
 			{
 				streamReader.Close();
 			}
-			_CalculeCleSegmentDeDonnee(list);
-			return list;
+			_CalculeCleSegmentDeDonnee(arbre);
+			return arbre;
 		}
 
 		private void _CalculeCleSegmentDeDonnee(List<BloqueSegment> List)
@@ -662,128 +662,124 @@ namespace mellaNia.NextGenEDI
 				{
 					foreach (BloqueSegment item in ListIn)
 					{
-						BloqueSegment bloqueSegment = item.ToBloqueSegment(this, true);
-						ListOut.Add(bloqueSegment);
+						ListOut.Add(item.ToBloqueSegment(this, true));
 					}
 					return;
 				}
 			}
-			bool flag = default(bool);
-			int num = default(int);
-			BloqueSegment bloqueSegment2 = default(BloqueSegment);
-			Segment segment = default(Segment);
-			int cpt = default(int);
-			int cpt2 = default(int);
-			Segment segment2 = default(Segment);
-			Segment segment3 = default(Segment);
-			BloqueSegment bloqueSegment3 = default(BloqueSegment);
-			int cpt3 = default(int);
+			bool nouveauMessage = false;
+			int cptUNH = 0;
+			Segment modele = null;
+			int cptOccurrence = 0;
+			int cptEnfants = 0;
+			Segment segmentVide = null;
+			BloqueSegment bloque = null;
+			int cptBloque = 0;
 			do
 			{
 				foreach (BloqueSegment item in ListIn)
 				{
-					if (flag)
+					if (nouveauMessage)
 					{
 						if (!(item.Code == "UNH"))
 						{
 							continue;
 						}
-						flag = false;
+						nouveauMessage = false;
 					}
 					if (item.Code == "UNH")
 					{
-						num = Cpt;
+						cptUNH = Cpt;
 					}
 					if (item is Segment)
 					{
-						bloqueSegment2 = item;
-						segment = (Segment)(object)bloqueSegment2;
-						cpt = 0;
+						modele = (Segment)item;
+						cptOccurrence = 0;
 						// A model segment can repeat; each occurrence gets a 1-based _Cpt and the
 						// child model is matched against the following lines.
-						while (LigneEdi != null && segment.Code == LigneEdi.CodeSegment.ToUpper())
+						while (LigneEdi != null && modele.Code == LigneEdi.CodeSegment.ToUpper())
 						{
-							cpt++;
-							Segment segment4 = LigneEdi.ToSegment((Segment)(object)bloqueSegment2, this);
-							segment4._FileExist = true;
-							segment4._Cpt = cpt;
-							ListOut.Add(segment4);
+							cptOccurrence++;
+							Segment segmentLu = LigneEdi.ToSegment(modele, this);
+							segmentLu._FileExist = true;
+							segmentLu._Cpt = cptOccurrence;
+							ListOut.Add(segmentLu);
 							LigneEdi = null;
-							cpt2 = 0;
-							ReturnSegment(((BloqueSegment)(object)segment4).Segments, ((BloqueSegment)(object)segment).Segments, ref LigneEdi, File, ref cpt2);
+							cptEnfants = 0;
+							ReturnSegment(segmentLu.Segments, modele.Segments, ref LigneEdi, File, ref cptEnfants);
 							Cpt++;
 							// Under BGM, any unmatched line up to UNT, UNE or UNZ is attached as
 							// an error segment, so it does not stall the matching.
-							while (bloqueSegment2.Code == "BGM" && LigneEdi != null && LigneEdi.CodeSegment.ToUpper() != "UNT" && LigneEdi.CodeSegment.ToUpper() != "UNE" && LigneEdi.CodeSegment.ToUpper() != "UNZ")
+							while (item.Code == "BGM" && LigneEdi != null && LigneEdi.CodeSegment.ToUpper() != "UNT" && LigneEdi.CodeSegment.ToUpper() != "UNE" && LigneEdi.CodeSegment.ToUpper() != "UNZ")
 							{
-								cpt++;
-								Segment segment5 = LigneEdi.ToSegment(LigneEdi.CodeSegment.ToUpper(), this);
-								segment5._FileExist = true;
-								segment5._Cpt = cpt;
-								((BloqueSegment)(object)segment4).Segments.Add(segment5);
-								segment5.AddMessageErr(LoadPack.Translate("Segment Erreur"));
+								cptOccurrence++;
+								Segment segmentErreur = LigneEdi.ToSegment(LigneEdi.CodeSegment.ToUpper(), this);
+								segmentErreur._FileExist = true;
+								segmentErreur._Cpt = cptOccurrence;
+								segmentLu.Segments.Add(segmentErreur);
+								segmentErreur.AddMessageErr(LoadPack.Translate("Segment Erreur"));
 								LigneEdi = Read(File);
 							}
 							if (LigneEdi == null)
 							{
 								LigneEdi = Read(File);
 							}
-							// A UNH after UNT means another message. The flag makes the do-loop
+							// A UNH after UNT means another message. The nouveauMessage flag makes the do-loop
 							// run the model again from UNH and restores the counter saved at UNH.
-							if (bloqueSegment2.Code == "UNT" && LigneEdi != null && LigneEdi.CodeSegment.ToUpper() == "UNH")
+							if (item.Code == "UNT" && LigneEdi != null && LigneEdi.CodeSegment.ToUpper() == "UNH")
 							{
-								flag = true;
-								Cpt = num;
+								nouveauMessage = true;
+								Cpt = cptUNH;
 							}
 						}
-						if (cpt == 0)
+						if (cptOccurrence == 0)
 						{
 							if (_SansSeg)
 							{
-								if (segment.Type == Obligatoire)
+								if (modele.Type == Obligatoire)
 								{
-									segment2 = (segment3 = segment.ToSegment(this, true));
-									segment2.AddMessageErr(LoadPack.Translate("Ce segment est obligatoire. L'importion ne fonctionnera pas sans"));
-									ListOut.Add(segment3);
+									segmentVide = modele.ToSegment(this, true);
+									segmentVide.AddMessageErr(LoadPack.Translate("Ce segment est obligatoire. L'importion ne fonctionnera pas sans"));
+									ListOut.Add(segmentVide);
 								}
 							}
 							else
 							{
-								segment3 = segment.ToSegment(this, true);
-								ListOut.Add(segment3);
-								if (segment.Type == Obligatoire)
+								segmentVide = modele.ToSegment(this, true);
+								ListOut.Add(segmentVide);
+								if (modele.Type == Obligatoire)
 								{
-									segment3.AddMessageErr(LoadPack.Translate("Ce segment est obligatoire. L'importion ne fonctionnera pas sans"));
+									segmentVide.AddMessageErr(LoadPack.Translate("Ce segment est obligatoire. L'importion ne fonctionnera pas sans"));
 								}
 							}
 						}
 					}
 					else
 					{
-						bloqueSegment3 = item.ToBloqueSegment(this, LigneEdi == null);
-						cpt3 = 0;
-						ReturnSegment(((BloqueSegment)(object)bloqueSegment3).Segments, item.Segments, ref LigneEdi, File, ref cpt3);
-						bloqueSegment3._Cpt = cpt3;
+						bloque = item.ToBloqueSegment(this, LigneEdi == null);
+						cptBloque = 0;
+						ReturnSegment(bloque.Segments, item.Segments, ref LigneEdi, File, ref cptBloque);
+						bloque._Cpt = cptBloque;
 						// A group with no occurrences is kept only when placeholders are wanted.
-						if (cpt3 != 0 || !_SansSeg)
+						if (cptBloque != 0 || !_SansSeg)
 						{
-							ListOut.Add(bloqueSegment3);
+							ListOut.Add(bloque);
 						}
 					}
 				}
 			}
-			while (flag);
+			while (nouveauMessage);
 		}
 
 		private LigneEdi Read(StreamReader File)
 		{
-			string text;
+			string ligne;
 			while (true)
 			{
 				if (!File.EndOfStream)
 				{
-					text = _ReadEDI(File);
-					if (text != "")
+					ligne = _ReadEDI(File);
+					if (ligne != "")
 					{
 						break;
 					}
@@ -795,7 +791,7 @@ namespace mellaNia.NextGenEDI
 			{
 				_ProgressTraitment.CancelCheck();
 			}
-			return LigneEdi.Extraction(_UNA, text);
+			return LigneEdi.Extraction(_UNA, ligne);
 		}
 
 		protected void MessageErr(string Msg)
@@ -823,49 +819,49 @@ namespace mellaNia.NextGenEDI
 		/// </summary>
 		private string _ReadEDI(StreamReader File)
 		{
-			char[] array = new char[1];
-			string text = "";
-			int num = 0;
-			int num2 = 0;
-			bool flag = false;
-			while (File.Read(array, 0, 1) != 0)
+			char[] caractere = new char[1];
+			string lu = "";
+			int nbSuspensifs = 0;
+			int nbLus = 0;
+			bool avecSuspensif = false;
+			while (File.Read(caractere, 0, 1) != 0)
 			{
-				num2++;
-				text += array[0];
-				if (array[0] == _UNA.Suspensif)
+				nbLus++;
+				lu += caractere[0];
+				if (caractere[0] == _UNA.Suspensif)
 				{
-					num++;
-					flag = true;
+					nbSuspensifs++;
+					avecSuspensif = true;
 				}
-				if (array[0] == _UNA.Terminaison && (num & 1) == 0)
+				if (caractere[0] == _UNA.Terminaison && (nbSuspensifs & 1) == 0)
 				{
 					break;
 				}
 				// Line breaks discard what was read so far, so text before a newline is not kept
 				// in the segment.
-				if (array[0] == '\n' || array[0] == '\r')
+				if (caractere[0] == '\n' || caractere[0] == '\r')
 				{
-					text = "";
+					lu = "";
 				}
-				if (array[0] != _UNA.Suspensif)
+				if (caractere[0] != _UNA.Suspensif)
 				{
-					num = 0;
+					nbSuspensifs = 0;
 				}
 			}
 			if (_ProgressTraitment != null)
 			{
-				_ProgressTraitment.Stats.CurrentNbMade += num2;
+				_ProgressTraitment.Stats.CurrentNbMade += nbLus;
 				_ProgressTraitment.CancelCheck();
 			}
-			if (flag)
+			if (avecSuspensif)
 			{
 				// Escaped separators are swapped for tags so later splits on separators do not cut
 				// inside values; _ChampSegment restores them.
-				text = text.Replace(_UNA.Suspensif.ToString() + _UNA.Suspensif, TagSuspensif).Replace(_UNA.Suspensif.ToString() + _UNA.Terminaison, TagTerminaison).Replace(_UNA.Suspensif.ToString() + _UNA.Donnee, TagDonnee).Replace(_UNA.Suspensif.ToString() + _UNA.Element, TagElement)
+				lu = lu.Replace(_UNA.Suspensif.ToString() + _UNA.Suspensif, TagSuspensif).Replace(_UNA.Suspensif.ToString() + _UNA.Terminaison, TagTerminaison).Replace(_UNA.Suspensif.ToString() + _UNA.Donnee, TagDonnee).Replace(_UNA.Suspensif.ToString() + _UNA.Element, TagElement)
 					.Replace(_UNA.Suspensif.ToString() + _UNA.Decimal, TagDecimal);
 			}
 			CptSegment++;
-			return text;
+			return lu;
 		}
 
 		public AideSegment RetourInfo(Segment Segment)

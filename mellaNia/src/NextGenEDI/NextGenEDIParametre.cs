@@ -55,39 +55,39 @@ namespace mellaNia.NextGenEDI
 			/// </summary>
 			public void SetKey(mellaNia.NextGenEDI.Structure.Element Element)
 			{
-				string text = "";
+				string typeColonne = "";
 				if (Element.Segment.NextGenEDI._Parametre.NewTypeColonne.ContainsKey(Element.GetKeyShort()))
 				{
-					text = Element.Segment.NextGenEDI._Parametre.NewTypeColonne[Element.GetKeyShort()].Type;
+					typeColonne = Element.Segment.NextGenEDI._Parametre.NewTypeColonne[Element.GetKeyShort()].Type;
 				}
 				Donnee.Code = Element.Code;
 				Donnee.Valeur = Element.Valeur;
 				Keys = "";
 				InfoTags.Clear();
-				if (text != "")
+				if (typeColonne != "")
 				{
-					string[] array = text.Split(';');
-					foreach (string text2 in array)
+					string[] references = typeColonne.Split(';');
+					foreach (string reference in references)
 					{
-						string[] array2 = text2.Split('-');
-						string text3 = "";
+						string[] parties = reference.Split('-');
+						string cleElement = "";
 						// A reference with no occurrence suffix gets "-1". One with three parts,
 						// or a second part of up to two characters, is used as is.
-						if (array2.Length == 1)
+						if (parties.Length == 1)
 						{
-							text3 = text2 + "-1";
+							cleElement = reference + "-1";
 						}
-						else if (array2.Length == 3 || array2[1].Length <= 2)
+						else if (parties.Length == 3 || parties[1].Length <= 2)
 						{
-							text3 = text2;
+							cleElement = reference;
 						}
 						else
 						{
-							text3 = text2 + "-1";
+							cleElement = reference + "-1";
 						}
-						if (Element.Segment.DicSElements.ContainsKey(text3))
+						if (Element.Segment.DicSElements.ContainsKey(cleElement))
 						{
-							mellaNia.NextGenEDI.Structure.Element element = Element.Segment.DicSElements[text3];
+							mellaNia.NextGenEDI.Structure.Element element = Element.Segment.DicSElements[cleElement];
 							InfoTags.Add(new Infos(element.Code, element.Valeur));
 							Keys = Keys + "-" + element.Code + "-" + element.Valeur;
 						}
@@ -112,170 +112,170 @@ namespace mellaNia.NextGenEDI
 			/// </summary>
 			public string Date2379(string Param, string Value)
 			{
-				int importance = 0;
-				int importance2 = 0;
-				int importance3 = 0;
-				int importance4 = 0;
-				int importance5 = 0;
-				int importance6 = 0;
-				int importance7 = 0;
-				int importance8 = 0;
-				int importance9 = 0;
-				int importance10 = 0;
-				int importance11 = 0;
-				int importance12 = 0;
+				int annee = 0;
+				int mois = 0;
+				int jour = 0;
+				int heure = 0;
+				int minute = 0;
+				int seconde = 0;
+				int heureFin = 0;
+				int minuteFin = 0;
+				int secondeFin = 0;
+				int anneeFin = 0;
+				int moisFin = 0;
+				int jourFin = 0;
 				try
 				{
 					switch (Param)
 					{
 					case "2":
-						importance = Convert.ToInt32(Value.Substring(4, 2));
-						importance = ((importance < 50) ? (importance + 2000) : (importance + 1900));
-						importance2 = Convert.ToInt32(Value.Substring(2, 2));
-						importance3 = Convert.ToInt32(Value.Substring(0, 2));
+						annee = Convert.ToInt32(Value.Substring(4, 2));
+						annee = ((annee < 50) ? (annee + 2000) : (annee + 1900));
+						mois = Convert.ToInt32(Value.Substring(2, 2));
+						jour = Convert.ToInt32(Value.Substring(0, 2));
 						break;
 					case "101":
-						importance = Convert.ToInt32(Value.Substring(0, 2));
-						importance = ((importance < 50) ? (importance + 2000) : (importance + 1900));
-						importance2 = Convert.ToInt32(Value.Substring(2, 2));
-						importance3 = Convert.ToInt32(Value.Substring(4, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 2));
+						annee = ((annee < 50) ? (annee + 2000) : (annee + 1900));
+						mois = Convert.ToInt32(Value.Substring(2, 2));
+						jour = Convert.ToInt32(Value.Substring(4, 2));
 						break;
 					case "102":
-						importance = Convert.ToInt32(Value.Substring(0, 4));
-						importance2 = Convert.ToInt32(Value.Substring(4, 2));
-						importance3 = Convert.ToInt32(Value.Substring(6, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 4));
+						mois = Convert.ToInt32(Value.Substring(4, 2));
+						jour = Convert.ToInt32(Value.Substring(6, 2));
 						break;
 					case "201":
-						importance = Convert.ToInt32(Value.Substring(0, 2));
-						importance = ((importance < 50) ? (importance + 2000) : (importance + 1900));
-						importance2 = Convert.ToInt32(Value.Substring(2, 2));
-						importance3 = Convert.ToInt32(Value.Substring(4, 2));
-						importance4 = Convert.ToInt32(Value.Substring(6, 2));
-						importance5 = Convert.ToInt32(Value.Substring(8, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 2));
+						annee = ((annee < 50) ? (annee + 2000) : (annee + 1900));
+						mois = Convert.ToInt32(Value.Substring(2, 2));
+						jour = Convert.ToInt32(Value.Substring(4, 2));
+						heure = Convert.ToInt32(Value.Substring(6, 2));
+						minute = Convert.ToInt32(Value.Substring(8, 2));
 						break;
 					case "203":
-						importance = Convert.ToInt32(Value.Substring(0, 4));
-						importance2 = Convert.ToInt32(Value.Substring(4, 2));
-						importance3 = Convert.ToInt32(Value.Substring(6, 2));
-						importance4 = Convert.ToInt32(Value.Substring(8, 2));
-						importance5 = Convert.ToInt32(Value.Substring(10, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 4));
+						mois = Convert.ToInt32(Value.Substring(4, 2));
+						jour = Convert.ToInt32(Value.Substring(6, 2));
+						heure = Convert.ToInt32(Value.Substring(8, 2));
+						minute = Convert.ToInt32(Value.Substring(10, 2));
 						break;
 					case "204":
-						importance = Convert.ToInt32(Value.Substring(0, 4));
-						importance2 = Convert.ToInt32(Value.Substring(4, 2));
-						importance3 = Convert.ToInt32(Value.Substring(6, 2));
-						importance4 = Convert.ToInt32(Value.Substring(8, 2));
-						importance5 = Convert.ToInt32(Value.Substring(10, 2));
-						importance6 = Convert.ToInt32(Value.Substring(12, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 4));
+						mois = Convert.ToInt32(Value.Substring(4, 2));
+						jour = Convert.ToInt32(Value.Substring(6, 2));
+						heure = Convert.ToInt32(Value.Substring(8, 2));
+						minute = Convert.ToInt32(Value.Substring(10, 2));
+						seconde = Convert.ToInt32(Value.Substring(12, 2));
 						break;
 					case "401":
-						importance4 = Convert.ToInt32(Value.Substring(0, 2));
-						importance5 = Convert.ToInt32(Value.Substring(2, 2));
+						heure = Convert.ToInt32(Value.Substring(0, 2));
+						minute = Convert.ToInt32(Value.Substring(2, 2));
 						break;
 					case "501":
-						importance4 = Convert.ToInt32(Value.Substring(0, 2));
-						importance5 = Convert.ToInt32(Value.Substring(2, 2));
-						importance7 = Convert.ToInt32(Value.Substring(4, 2));
-						importance8 = Convert.ToInt32(Value.Substring(6, 2));
+						heure = Convert.ToInt32(Value.Substring(0, 2));
+						minute = Convert.ToInt32(Value.Substring(2, 2));
+						heureFin = Convert.ToInt32(Value.Substring(4, 2));
+						minuteFin = Convert.ToInt32(Value.Substring(6, 2));
 						break;
 					case "502":
-						importance4 = Convert.ToInt32(Value.Substring(0, 2));
-						importance5 = Convert.ToInt32(Value.Substring(2, 2));
-						importance6 = Convert.ToInt32(Value.Substring(4, 2));
+						heure = Convert.ToInt32(Value.Substring(0, 2));
+						minute = Convert.ToInt32(Value.Substring(2, 2));
+						seconde = Convert.ToInt32(Value.Substring(4, 2));
 						// Offsets skip the character at 6, which separates the two times of this
 						// range.
-						importance7 = Convert.ToInt32(Value.Substring(7, 2));
-						importance8 = Convert.ToInt32(Value.Substring(9, 2));
-						importance9 = Convert.ToInt32(Value.Substring(11, 2));
+						heureFin = Convert.ToInt32(Value.Substring(7, 2));
+						minuteFin = Convert.ToInt32(Value.Substring(9, 2));
+						secondeFin = Convert.ToInt32(Value.Substring(11, 2));
 						break;
 					case "609":
-						importance = Convert.ToInt32(Value.Substring(0, 2));
-						importance = ((importance < 50) ? (importance + 2000) : (importance + 1900));
-						importance2 = Convert.ToInt32(Value.Substring(2, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 2));
+						annee = ((annee < 50) ? (annee + 2000) : (annee + 1900));
+						mois = Convert.ToInt32(Value.Substring(2, 2));
 						break;
 					case "610":
-						importance = Convert.ToInt32(Value.Substring(0, 4));
-						importance2 = Convert.ToInt32(Value.Substring(4, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 4));
+						mois = Convert.ToInt32(Value.Substring(4, 2));
 						break;
 					case "717":
-						importance = Convert.ToInt32(Value.Substring(0, 2));
-						importance = ((importance < 50) ? (importance + 2000) : (importance + 1900));
-						importance2 = Convert.ToInt32(Value.Substring(2, 2));
-						importance3 = Convert.ToInt32(Value.Substring(4, 2));
-						importance10 = Convert.ToInt32(Value.Substring(7, 2));
-						importance10 = ((importance10 < 50) ? (importance10 + 2000) : (importance10 + 1900));
-						importance11 = Convert.ToInt32(Value.Substring(9, 2));
-						importance12 = Convert.ToInt32(Value.Substring(11, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 2));
+						annee = ((annee < 50) ? (annee + 2000) : (annee + 1900));
+						mois = Convert.ToInt32(Value.Substring(2, 2));
+						jour = Convert.ToInt32(Value.Substring(4, 2));
+						anneeFin = Convert.ToInt32(Value.Substring(7, 2));
+						anneeFin = ((anneeFin < 50) ? (anneeFin + 2000) : (anneeFin + 1900));
+						moisFin = Convert.ToInt32(Value.Substring(9, 2));
+						jourFin = Convert.ToInt32(Value.Substring(11, 2));
 						break;
 					case "718":
-						importance = Convert.ToInt32(Value.Substring(0, 4));
-						importance2 = Convert.ToInt32(Value.Substring(4, 2));
-						importance3 = Convert.ToInt32(Value.Substring(6, 2));
-						importance10 = Convert.ToInt32(Value.Substring(9, 4));
-						importance11 = Convert.ToInt32(Value.Substring(13, 2));
-						importance12 = Convert.ToInt32(Value.Substring(15, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 4));
+						mois = Convert.ToInt32(Value.Substring(4, 2));
+						jour = Convert.ToInt32(Value.Substring(6, 2));
+						anneeFin = Convert.ToInt32(Value.Substring(9, 4));
+						moisFin = Convert.ToInt32(Value.Substring(13, 2));
+						jourFin = Convert.ToInt32(Value.Substring(15, 2));
 						break;
 					case "20E":
-						importance = Convert.ToInt32(Value.Substring(0, 4));
-						importance2 = Convert.ToInt32(Value.Substring(4, 2));
-						importance3 = Convert.ToInt32(Value.Substring(6, 2));
-						importance4 = Convert.ToInt32(Value.Substring(8, 2));
-						importance5 = Convert.ToInt32(Value.Substring(10, 2));
-						importance6 = Convert.ToInt32(Value.Substring(12, 2));
+						annee = Convert.ToInt32(Value.Substring(0, 4));
+						mois = Convert.ToInt32(Value.Substring(4, 2));
+						jour = Convert.ToInt32(Value.Substring(6, 2));
+						heure = Convert.ToInt32(Value.Substring(8, 2));
+						minute = Convert.ToInt32(Value.Substring(10, 2));
+						seconde = Convert.ToInt32(Value.Substring(12, 2));
 						// The second half starts at 15, after one separator character following
 						// the first 14 digits.
-						importance10 = Convert.ToInt32(Value.Substring(15, 4));
-						importance11 = Convert.ToInt32(Value.Substring(19, 2));
-						importance12 = Convert.ToInt32(Value.Substring(21, 2));
-						importance7 = Convert.ToInt32(Value.Substring(23, 2));
-						importance8 = Convert.ToInt32(Value.Substring(25, 2));
-						importance9 = Convert.ToInt32(Value.Substring(27, 2));
+						anneeFin = Convert.ToInt32(Value.Substring(15, 4));
+						moisFin = Convert.ToInt32(Value.Substring(19, 2));
+						jourFin = Convert.ToInt32(Value.Substring(21, 2));
+						heureFin = Convert.ToInt32(Value.Substring(23, 2));
+						minuteFin = Convert.ToInt32(Value.Substring(25, 2));
+						secondeFin = Convert.ToInt32(Value.Substring(27, 2));
 						break;
 					}
-					string text = "";
+					string resultat = "";
 					// A part equal to zero is treated as absent, so day 00 or hour 00 drops that
 					// segment of the output.
-					if (importance != 0)
+					if (annee != 0)
 					{
-						text += $"{importance:0000}-{importance2:00}";
-						if (importance3 != 0)
+						resultat += $"{annee:0000}-{mois:00}";
+						if (jour != 0)
 						{
-							text += $"-{importance3:00}";
+							resultat += $"-{jour:00}";
 						}
 					}
-					if (importance4 != 0)
+					if (heure != 0)
 					{
-						if (text != "")
+						if (resultat != "")
 						{
-							text += " ";
+							resultat += " ";
 						}
 						// Seconds print as 00 when the code carries none.
-						text += $"{importance4:00}:{importance5:00}:{importance6:00}";
+						resultat += $"{heure:00}:{minute:00}:{seconde:00}";
 					}
-					if (importance10 != 0)
+					if (anneeFin != 0)
 					{
-						if (text != "")
+						if (resultat != "")
 						{
-							text += " ";
+							resultat += " ";
 						}
-						if (text != "")
+						if (resultat != "")
 						{
-							text += $"{importance10:0000}-{importance11:00}";
+							resultat += $"{anneeFin:0000}-{moisFin:00}";
 						}
-						if (importance12 != 0)
+						if (jourFin != 0)
 						{
-							text += $"-{importance12:00}";
+							resultat += $"-{jourFin:00}";
 						}
 					}
-					if (importance7 != 0)
+					if (heureFin != 0)
 					{
-						if (text != "")
+						if (resultat != "")
 						{
-							text += " ";
+							resultat += " ";
 						}
-						text += $"{importance7:00}:{importance8:00}:{importance9:00}";
+						resultat += $"{heureFin:00}:{minuteFin:00}:{secondeFin:00}";
 					}
-					return (text == "") ? Value : text;
+					return (resultat == "") ? Value : resultat;
 				}
 				catch
 				{
@@ -465,17 +465,17 @@ namespace mellaNia.NextGenEDI
 
 			public static List<_Segment> Extraction(UNA UNA, string Ligne)
 			{
-				List<_Segment> list = new List<_Segment>();
-				string[] array = Ligne.Split(UNA.Donnee);
-				foreach (string ligne in array)
+				List<_Segment> segments = new List<_Segment>();
+				string[] lignes = Ligne.Split(UNA.Donnee);
+				foreach (string ligne in lignes)
 				{
-					_Segment item = new _Segment
+					_Segment segment = new _Segment
 					{
 						ChampSegments = _ChampSegment.Extraction(UNA, ligne)
 					};
-					list.Add(item);
+					segments.Add(segment);
 				}
-				return list;
+				return segments;
 			}
 		}
 
@@ -485,18 +485,18 @@ namespace mellaNia.NextGenEDI
 
 			public static List<_ChampSegment> Extraction(UNA UNA, string Ligne)
 			{
-				List<_ChampSegment> list = new List<_ChampSegment>();
-				string[] array = Ligne.Split(UNA.Element);
-				foreach (string text in array)
+				List<_ChampSegment> champs = new List<_ChampSegment>();
+				string[] textes = Ligne.Split(UNA.Element);
+				foreach (string texte in textes)
 				{
-					_ChampSegment _ChampSegment2 = new _ChampSegment();
-					string champ = text.Replace(TagTerminaison, UNA.Terminaison.ToString()).Replace(TagDonnee, UNA.Donnee.ToString()).Replace(TagElement, UNA.Element.ToString())
+					_ChampSegment champSegment = new _ChampSegment();
+					string champ = texte.Replace(TagTerminaison, UNA.Terminaison.ToString()).Replace(TagDonnee, UNA.Donnee.ToString()).Replace(TagElement, UNA.Element.ToString())
 						.Replace(TagDecimal, UNA.Decimal.ToString())
 						.Replace(TagSuspensif, UNA.Suspensif.ToString());
-					_ChampSegment2.Champ = champ;
-					list.Add(_ChampSegment2);
+					champSegment.Champ = champ;
+					champs.Add(champSegment);
 				}
-				return list;
+				return champs;
 			}
 		}
 
@@ -520,7 +520,7 @@ namespace mellaNia.NextGenEDI
 			{
 				if (!(Ligne.Substring(0, 3).ToUpper() == "UNA"))
 				{
-					throw new UEG_Exception(16777338, new object[1] { $"{"UNA"} - {Ligne}" });
+					throw new UEG_Exception(16777338, new object[1] { $"UNA - {Ligne}" });
 				}
 				Element = Ligne[3];
 				Donnee = Ligne[4];
@@ -540,18 +540,17 @@ namespace mellaNia.NextGenEDI
 			/// </summary>
 			public static UNA Lecture(StreamReader File)
 			{
-				char[] array = new char[9];
-				if (File.Read(array, 0, 9) == 9)
+				char[] entete = new char[9];
+				if (File.Read(entete, 0, 9) == 9)
 				{
-					string text = "";
-					char[] array2 = array;
-					foreach (char c in array2)
+					string ligneUNA = "";
+					foreach (char c in entete)
 					{
-						text += c;
+						ligneUNA += c;
 					}
-					if (text.Substring(0, 3).ToUpper() == "UNA")
+					if (ligneUNA.Substring(0, 3).ToUpper() == "UNA")
 					{
-						return new UNA(text);
+						return new UNA(ligneUNA);
 					}
 				}
 				return new UNA();
@@ -600,12 +599,12 @@ namespace mellaNia.NextGenEDI
 			public static LigneEdi Extraction(UNA UNA, string Ligne)
 			{
 				LigneEdi ligneEdi = new LigneEdi();
-				string[] array = Ligne.Split(UNA.Terminaison);
-				if (array.Length > 1)
+				string[] parties = Ligne.Split(UNA.Terminaison);
+				if (parties.Length > 1)
 				{
-					ligneEdi.Commentaire = array[1];
+					ligneEdi.Commentaire = parties[1];
 				}
-				ligneEdi.Segments = _Segment.Extraction(UNA, array[0]);
+				ligneEdi.Segments = _Segment.Extraction(UNA, parties[0]);
 				return ligneEdi;
 			}
 

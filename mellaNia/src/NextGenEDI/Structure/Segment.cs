@@ -96,13 +96,13 @@ namespace mellaNia.NextGenEDI.Structure
                         int c = 0;
                         if (Cpt < Donnes.Count && Donnes[Cpt].ChampSegments.Count > 0)
                         {
-                            foreach (Element item1 in ((SousSegment)item).Elements)
+                            foreach (Element modeleElement in ((SousSegment)item).Elements)
                             {
                                 // Data fields fill the elements of a sub-segment in order;
                                 // elements beyond the received fields take copies of the template elements.
                                 if (c < Donnes[Cpt].ChampSegments.Count)
                                 {
-                                    Element EElement = item1.ToElement();
+                                    Element EElement = modeleElement.ToElement();
                                     EElement.Valeur = Donnes[Cpt].ChampSegments[c].Champ;
                                     if (SousSegment == null)
                                     {
@@ -110,7 +110,7 @@ namespace mellaNia.NextGenEDI.Structure
                                         Segment.SousSegments.Add(SousSegment);
                                     }
                                     SousSegment.Elements.Add(EElement);
-                                    Segment.AddElement(item.Code, EElement, item1.Cpt, DCount);
+                                    Segment.AddElement(item.Code, EElement, modeleElement.Cpt, DCount);
                                 }
                                 else
                                 {
@@ -118,9 +118,9 @@ namespace mellaNia.NextGenEDI.Structure
                                     // for trailing empty elements to be dropped.
                                     if (SousSegment == null || c >= Donnes[Cpt].ChampSegments.Count && NextGenEDI._SansSousSeg)
                                         break;
-                                    Element EVide = item1.ToElement();
+                                    Element EVide = modeleElement.ToElement();
                                     SousSegment.Elements.Add(EVide);
-                                    Segment.AddElement(item.Code, EVide, item1.Cpt, DCount);
+                                    Segment.AddElement(item.Code, EVide, modeleElement.Cpt, DCount);
                                 }
                                 c++;
                             }
@@ -131,11 +131,11 @@ namespace mellaNia.NextGenEDI.Structure
                         {
                             SousSegment = ((SousSegment)item).ToCodeUtiliseBase();
                             Segment.SousSegments.Add(SousSegment);
-                            foreach (Element item1 in ((SousSegment)item).Elements)
+                            foreach (Element modeleElement in ((SousSegment)item).Elements)
                             {
-                                Element ECopie = item1.ToElement();
+                                Element ECopie = modeleElement.ToElement();
                                 SousSegment.Elements.Add(ECopie);
-                                Segment.AddElement(item.Code, ECopie, item1.Cpt, DCount);
+                                Segment.AddElement(item.Code, ECopie, modeleElement.Cpt, DCount);
                             }
                         }
 
