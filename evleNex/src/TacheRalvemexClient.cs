@@ -190,11 +190,11 @@ namespace evleNex
                                 {
                                     string[] Codes = SqlDataResult.DataReader.IsDBNull(SqlDataResult.DataReader.GetOrdinal("codes")) ? new string[0] : SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("codes")).Split(',');
                                     string carteref = "";
-                                    foreach (string obj in Codes)
+                                    foreach (string code in Codes)
                                     {
-                                        if (obj.Trim().PadLeft(13, '0').Substring(0, TacheRalvemexImportClient._CodeDeb.Length) == TacheRalvemexImportClient._CodeDeb)
+                                        if (code.Trim().PadLeft(13, '0').Substring(0, TacheRalvemexImportClient._CodeDeb.Length) == TacheRalvemexImportClient._CodeDeb)
                                         {
-                                            carteref = obj;
+                                            carteref = code;
                                             break;
                                         }
                                     }

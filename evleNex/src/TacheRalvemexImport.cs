@@ -270,7 +270,7 @@ namespace evleNex
                                         {
                                             throw new UEG_Exception(16777381, LoadPack.StringFormat("Erreur de format sur la ligne {0}", Ligne));
                                         }
-                                        string tag2 = Ligne.Substring(8, 20).ToLower().Trim();
+                                        string tagLigne = Ligne.Substring(8, 20).ToLower().Trim();
                                         // The barcode is columns 35 to 50, lower-cased and
                                         // trimmed. It must match how c.code is compared in the
                                         // lookup query, because the result is used again as a key
@@ -280,21 +280,21 @@ namespace evleNex
                                         // A detail line may come before its header or have no
                                         // header at all; the tag is then created with Date left at
                                         // DateTime.MinValue.
-                                        if (!DicCodeTag.ContainsKey(tag2))
+                                        if (!DicCodeTag.ContainsKey(tagLigne))
                                         {
                                             CodeTag codeTag = new CodeTag();
-                                            codeTag.Tag = tag2;
-                                            DicCodeTag.Add(tag2, codeTag);
+                                            codeTag.Tag = tagLigne;
+                                            DicCodeTag.Add(tagLigne, codeTag);
                                         }
-                                        if (!DicCodeTag[tag2].DicCode.ContainsKey(code))
+                                        if (!DicCodeTag[tagLigne].DicCode.ContainsKey(code))
                                         {
                                             CodeEan codeEan = new CodeEan();
                                             codeEan.Code = code;
                                             codeEan.Qte = quantite;
-                                            DicCodeTag[tag2].DicCode.Add(code, codeEan);
+                                            DicCodeTag[tagLigne].DicCode.Add(code, codeEan);
                                         }
                                         else
-                                            DicCodeTag[tag2].DicCode[code].Qte += quantite;
+                                            DicCodeTag[tagLigne].DicCode[code].Qte += quantite;
                                     }
                                     else if (Ligne.Substring(0, 1).ToLower() == "f")
                                     {
@@ -458,14 +458,14 @@ namespace evleNex
                                     // so nothing is written for it and no warning is given.
                                     if (Donnee.QteSaisies.Count == 0) continue;
                                     // on compare les quantité a enregistrer et les quantité a regularisé
-                                    int QteRegulariser = 0, QteSaisies = 0, qtejourCumule = 0, i3 = 0;
+                                    int QteRegulariser = 0, QteSaisies = 0, qtejourCumule = 0, iTransfert = 0;
                                     #region Enregistrer les ligne rertransférées dont la demande saisies réussie
 
-                                    for (int i1 = 0; i1 < Donnee.QteSaisies.Count; i1++)
+                                    for (int iSaisie = 0; iSaisie < Donnee.QteSaisies.Count; iSaisie++)
                                     {
                                         int qteCumulDacts = 0;
 
-                                        if (i3 < Donnee.QteTransferts.Count)
+                                        if (iTransfert < Donnee.QteTransferts.Count)
                                         {
                                             do
                                             {
@@ -476,44 +476,44 @@ namespace evleNex
                                                 // of 4 and 6: first scan fills line one (4) and
                                                 // carries 1, second scan adds 3, and the remaining 4
                                                 // is written after the loop to line two.
-                                                if (Donnee.QteSaisies[i1].QteDemander - qteCumulDacts >= Donnee.QteTransferts[i3].QteDemander - QteRegulariser)
+                                                if (Donnee.QteSaisies[iSaisie].QteDemander - qteCumulDacts >= Donnee.QteTransferts[iTransfert].QteDemander - QteRegulariser)
                                                 {
                                                     // cas ou la quantité saisie es supérieure ou égale à la quantité transfert
-                                                    qteCumulDacts += Donnee.QteTransferts[i3].QteDemander - QteRegulariser;
-                                                    QteRegulariser += Donnee.QteTransferts[i3].QteDemander - QteRegulariser;
+                                                    qteCumulDacts += Donnee.QteTransferts[iTransfert].QteDemander - QteRegulariser;
+                                                    QteRegulariser += Donnee.QteTransferts[iTransfert].QteDemander - QteRegulariser;
                                                     // qt_t is set absolutely to the previous transferred
                                                     // quantity plus the quantity allotted now, so the
                                                     // previous qt_t read from the query must be current.
-                                                    InstructionUpdate instr = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", QteRegulariser + Donnee.QteTransferts[i3].QteAjour) }, Donnee.QteTransferts[i3].No_Dettail);
+                                                    InstructionUpdate instr = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", QteRegulariser + Donnee.QteTransferts[iTransfert].QteAjour) }, Donnee.QteTransferts[iTransfert].No_Dettail);
                                                     instructions.Add(instr);
 
                                                    
-                                                    _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i3].Code_Ent), Donnee.QteTransferts[i3].No_Collection, Donnee.Code.Trim()), Typeligne.Information);
+                                                    _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[iTransfert].Code_Ent), Donnee.QteTransferts[iTransfert].No_Collection, Donnee.Code.Trim()), Typeligne.Information);
                                                     qtejourCumule += QteRegulariser;
                                                     // The carry-over is reset once a transfer line is
                                                     // filled. A carry below a line's remaining quantity
                                                     // stays pending until the next scan or the write
                                                     // after the loop.
                                                     QteRegulariser = 0;
-                                                    i3++;
+                                                    iTransfert++;
 
                                                 }
                                                 else
                                                 {
                                                     // On cumul la quantité
-                                                    QteRegulariser += Donnee.QteSaisies[i1].QteDemander - qteCumulDacts;
-                                                    qteCumulDacts += Donnee.QteSaisies[i1].QteDemander - qteCumulDacts;
+                                                    QteRegulariser += Donnee.QteSaisies[iSaisie].QteDemander - qteCumulDacts;
+                                                    qteCumulDacts += Donnee.QteSaisies[iSaisie].QteDemander - qteCumulDacts;
                                                     break;
                                                 }
-                                                if (Donnee.QteSaisies[i1].QteDemander - qteCumulDacts <= 0)
+                                                if (Donnee.QteSaisies[iSaisie].QteDemander - qteCumulDacts <= 0)
                                                     break;
-                                            } while (i3 < Donnee.QteTransferts.Count);
+                                            } while (iTransfert < Donnee.QteTransferts.Count);
                                         }
                                         else
                                         {
                                             // on signale la quantité non demandée mais scannée par le système
                                             // Cumul des quantité
-                                            for (int i = i1; i < Donnee.QteSaisies.Count; i++)
+                                            for (int i = iSaisie; i < Donnee.QteSaisies.Count; i++)
                                             {
                                                 QteSaisies += Donnee.QteSaisies[i].QteDemander;
                                             }
@@ -524,11 +524,11 @@ namespace evleNex
                                         }
                                         // difference sur la quantité
                                         // On calcule la quantité demandé sur le scannes de l'utilisateur pour controler au dernier passage car les quantité n'on pas de rélation
-                                        QteSaisies += Donnee.QteSaisies[i1].QteDemander;
+                                        QteSaisies += Donnee.QteSaisies[iSaisie].QteDemander;
 
                                         // A difference is counted when a scan filled at least one
                                         // line but still had quantity left over.
-                                        if (qteCumulDacts != 0 && Donnee.QteSaisies[i1].QteDemander - qteCumulDacts > 0)
+                                        if (qteCumulDacts != 0 && Donnee.QteSaisies[iSaisie].QteDemander - qteCumulDacts > 0)
                                         {
                                             // Difference sur la quantité 
                                             countdif++;
@@ -541,17 +541,17 @@ namespace evleNex
                                     // Enregistrement de la ligne suivante qui n'a pas de correspondance dans la demande
                                     if (QteRegulariser != 0)
                                     {
-                                        InstructionUpdate instr = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", QteRegulariser + Donnee.QteTransferts[i3].QteAjour) }, Donnee.QteTransferts[i3].No_Dettail);
+                                        InstructionUpdate instr = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", QteRegulariser + Donnee.QteTransferts[iTransfert].QteAjour) }, Donnee.QteTransferts[iTransfert].No_Dettail);
                                         instructions.Add(instr);
 
                                     
-                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i3].Code_Ent), Donnee.QteTransferts[i3].No_Collection, Donnee.QteTransferts[i3].QteDemander, Donnee.Code.Trim()), Typeligne.Warning);
+                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, QteRegulariser, ProcedureFormatage.PCode(null, Donnee.QteTransferts[iTransfert].Code_Ent), Donnee.QteTransferts[iTransfert].No_Collection, Donnee.QteTransferts[iTransfert].QteDemander, Donnee.Code.Trim()), Typeligne.Warning);
 
                                     }
                                     // Signalement des lignes sur dettra restantes
-                                    for (int i2 = i3 + 1; i2 < Donnee.QteTransferts.Count; i2++)
+                                    for (int iTransfertRestant = iTransfert + 1; iTransfertRestant < Donnee.QteTransferts.Count; iTransfertRestant++)
                                     {
-                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, 0, ProcedureFormatage.PCode(null, Donnee.QteTransferts[i2].Code_Ent), Donnee.QteTransferts[i2].No_Collection, Donnee.QteTransferts[i2].QteDemander), Typeligne.Warning);
+                                        _LogWriterAdd(LoadPack.StringFormat("Modele {0} {1} ({2}) transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]", Donnee.Code_Modele.ToUpper(), FormatString.SansChaineVide(new string[] { FormatString.Style(Donnee.Niveau1), FormatString.Style(Donnee.Niveau2), FormatString.Style(Donnee.Niveau3), FormatString.Style(Donnee.Niveau4) }), Donnee.Taille.ToUpper(), Donnee.No_MagasinD, Donnee.No_MagasinC, 0, ProcedureFormatage.PCode(null, Donnee.QteTransferts[iTransfertRestant].Code_Ent), Donnee.QteTransferts[iTransfertRestant].No_Collection, Donnee.QteTransferts[iTransfertRestant].QteDemander), Typeligne.Warning);
 
                                     }
 
