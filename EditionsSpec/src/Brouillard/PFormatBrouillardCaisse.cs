@@ -342,12 +342,12 @@ namespace EditionsSpec.Brouillard
                     {
                         NoLineInLastBlock++;
                     }
-                    object obj = Data.ColumnsDatas[1];
+                    object colonne1 = Data.ColumnsDatas[1];
                     // A string in column 1 means a document header; anything else renders as an
                     // ordinary row.
-                    if (obj is string)
+                    if (colonne1 is string)
                     {
-                        Position += DrawDocComptableHeader(Simulate, Position, Data, obj.ToString());
+                        Position += DrawDocComptableHeader(Simulate, Position, Data, colonne1.ToString());
                     }
                     else
                     {

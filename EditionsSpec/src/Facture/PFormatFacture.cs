@@ -480,9 +480,9 @@ namespace EditionsSpec.Facture
 				
 				// Amounts use the configured number of decimals with the grouping format of the
 				// current render culture.
-				string str = string.Format(this.ReportDataSet.RenderCulture, "{0:n" + this.Report.UserParams.Comportement.TailleDecimal + "}", Total);
+				string totalText = string.Format(this.ReportDataSet.RenderCulture, "{0:n" + this.Report.UserParams.Comportement.TailleDecimal + "}", Total);
 				rs = new XRect(PageBounds.Right - _TotalSW, Position, _TotalSW - Styles.HConvSpace, msize.Height);
-				Renderer.DrawString(str, PTest.Font, this.Styles.DefaultStyle.BrushForeground, rs, sf);
+				Renderer.DrawString(totalText, PTest.Font, this.Styles.DefaultStyle.BrushForeground, rs, sf);
 				Renderer.DrawLine(Styles.PenLight, new XPoint(_TotalX, Position + msize.Height), new XPoint(PageBounds.Right, Position + msize.Height));
 			}
 			Position += msize.Height;
@@ -574,9 +574,9 @@ namespace EditionsSpec.Facture
             {
                 PrintableFontStyle.FontData PO = Styles.GetFont(new PFontModifier(XFontStyle.Italic));
 
-                string str = ((Factures)this.Report).OptionsFactures.Notes;
+                string notes = ((Factures)this.Report).OptionsFactures.Notes;
 
-                XSize psizep = CorrectSizeWithMultilines(str, PO.Font, Styles.DefaultStyle.StringFormat, PageBounds.Width, 10);
+                XSize psizep = CorrectSizeWithMultilines(notes, PO.Font, Styles.DefaultStyle.StringFormat, PageBounds.Width, 10);
 
                 // An extra gap of one and a half line heights, measured on a sample glyph,
                 // separates the tax table from the free notes text.
@@ -585,7 +585,7 @@ namespace EditionsSpec.Facture
                 {
                     XStringFormat sf = new XStringFormat();
                     sf.Alignment = XStringAlignment.Near;
-                    AdvancedMLDrawString(Styles, Renderer, str, PO.Font, this.Styles.DefaultStyle.BrushForeground, new XRect(PageBounds.X, Position, PageBounds.Width, psizep.Height), sf);
+                    AdvancedMLDrawString(Styles, Renderer, notes, PO.Font, this.Styles.DefaultStyle.BrushForeground, new XRect(PageBounds.X, Position, PageBounds.Width, psizep.Height), sf);
                 }
                 Position += psizep.Height;
             }
@@ -619,7 +619,7 @@ namespace EditionsSpec.Facture
 					XRect[] Cols = new XRect[3];
 
 					string sFormatTaux = LoadResources.LoadPack.Translate(this.RenderCulture, "Taux à {0:p2}");
-					string sFormat2 = "{0:n" + this.Report.UserParams.Comportement.TailleDecimal + "}";
+					string sFormatBase = "{0:n" + this.Report.UserParams.Comportement.TailleDecimal + "}";
 					string sFormatM = "{0:n" + this.Report.UserParams.Comportement.TailleDecimal + "}";
 
 					// Colonne 1
@@ -643,7 +643,7 @@ namespace EditionsSpec.Facture
 					w = 15 * Styles.HConvSpace;
 					foreach(Facture.DetailTVA DTE in DTs)
 					{
-						double wm = Renderer.MeasureString(string.Format(sFormat2, DTE.Base), FSmall.Font).Width;
+						double wm = Renderer.MeasureString(string.Format(sFormatBase, DTE.Base), FSmall.Font).Width;
 						if(wm > w)
 							w = wm;
 					}
@@ -708,12 +708,12 @@ namespace EditionsSpec.Facture
 						decimal mttva = 0.0m;
 						for(int i = 0 ; i < Cols.Length ; i++)
 						{
-							string str = "-";
+							string cellText = "-";
 							switch(i)
 							{
-								case 0: str = string.Format(sFormatTaux, DTE.Taux); sf.Alignment = XStringAlignment.Near; break;
+								case 0: cellText = string.Format(sFormatTaux, DTE.Taux); sf.Alignment = XStringAlignment.Near; break;
 								case 1: 
-									str = string.Format(sFormat2, _LastFacture.ConvertToDevise(DTE.Base, this.Report.UserParams.Comportement.TailleDecimal));
+									cellText = string.Format(sFormatBase, _LastFacture.ConvertToDevise(DTE.Base, this.Report.UserParams.Comportement.TailleDecimal));
 									sf.Alignment = XStringAlignment.Far;
 									break;
 								case 2: 
@@ -721,7 +721,7 @@ namespace EditionsSpec.Facture
 									// amount. ttva accumulates these amounts for the "Total Taxes"
 									// cell.
 									mttva += DTE.Montant;
-									str = string.Format(sFormatM, _LastFacture.ConvertToDevise(mttva, this.Report.UserParams.Comportement.TailleDecimal));
+									cellText = string.Format(sFormatM, _LastFacture.ConvertToDevise(mttva, this.Report.UserParams.Comportement.TailleDecimal));
 									sf.Alignment = XStringAlignment.Far;
 									break;
 								default: break;
@@ -730,7 +730,7 @@ namespace EditionsSpec.Facture
 							Cols[i].Height = FLL.BaseLineHeight(Renderer);
 							XRect rc = Cols[i];
 							rc.Width -= Styles.HConvSpace;
-							AdvancedDrawString(Styles, Renderer, str, FLL.Font, Styles.DefaultStyle.BrushForeground, rc, sf);
+							AdvancedDrawString(Styles, Renderer, cellText, FLL.Font, Styles.DefaultStyle.BrushForeground, rc, sf);
 						}
 						ttva += mttva;
 						vPosition += FLL.BaseLineHeight(Renderer);
