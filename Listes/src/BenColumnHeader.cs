@@ -54,17 +54,17 @@ namespace Listes
 
 		#region Evenement
 
-		private BListView.PHeaderClickColumn cd;
+		private BListView.PHeaderClickColumn headerClickColumn;
 		public event BListView.PHeaderClickColumn HeaderClickColumn
 		{
-			add {cd+=value;}
-			remove {cd-=value;}
+			add {headerClickColumn+=value;}
+			remove {headerClickColumn-=value;}
 		}
-		private BListView.PChangeColonneDePlace ce;
+		private BListView.PChangeColonneDePlace changeColonneDePlace;
 		public event BListView.PChangeColonneDePlace ChangeColonneDePlace
 		{
-			add {ce+=value;}
-			remove {ce-=value;}
+			add {changeColonneDePlace+=value;}
+			remove {changeColonneDePlace-=value;}
 		}
 
 		#endregion
@@ -815,8 +815,8 @@ namespace Listes
 			ListColumnHeader.TrieDansLOdreDAffichage otri = new ListColumnHeader.TrieDansLOdreDAffichage();
 			List._Columns.Sort(otri);
 
-			if(ce!=null)
-				ce(this.Parent.Parent,new EventArgsColonneChange(Index));
+			if(changeColonneDePlace!=null)
+				changeColonneDePlace(this.Parent.Parent,new EventArgsColonneChange(Index));
 
 			this._Colonne._ListView.Refresh();
 		}
@@ -1101,8 +1101,8 @@ namespace Listes
 		private void BenColumnHeader_Click(object sender, System.EventArgs e)
 		{
 			// Clicks are reported only for clickable headers with a subscriber.
-			if(_Cliquable && cd!=null)
-				cd(sender, Index);
+			if(_Cliquable && headerClickColumn!=null)
+				headerClickColumn(sender, Index);
 		}
 
 		private void BenColumnHeader_SizeChanged(object sender, System.EventArgs e)

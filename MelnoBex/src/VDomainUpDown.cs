@@ -13,7 +13,7 @@ namespace MelnoBex
 	{
         #region Evenements
 
-        private System.EventHandler d;
+        private System.EventHandler dataChanged;
         [Category("Rensaren Event")]
         [Description("Evénement produit lorsque la valeur principale du contrôle change")]
         [Browsable(true)]
@@ -24,12 +24,12 @@ namespace MelnoBex
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                d = (System.EventHandler)System.Delegate.Combine(d, value);
+                dataChanged = (System.EventHandler)System.Delegate.Combine(dataChanged, value);
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                d = (System.EventHandler)System.Delegate.Remove(d, value);
+                dataChanged = (System.EventHandler)System.Delegate.Remove(dataChanged, value);
             }
         }
         #endregion
@@ -41,8 +41,8 @@ namespace MelnoBex
         public void OnDataChanged()
         {
             // Si on a informé l’envoi, on le fait :
-            if (d != null)
-                d(this, EventArgs.Empty);
+            if (dataChanged != null)
+                dataChanged(this, EventArgs.Empty);
         }
 
         private bool _TagVisible;
@@ -61,8 +61,8 @@ namespace MelnoBex
         /// </summary>
         private void VDomainUpDown_TextChanged(object sender, EventArgs e)
         {
-            if (d != null)
-                d(this, EventArgs.Empty);
+            if (dataChanged != null)
+                dataChanged(this, EventArgs.Empty);
 
         }
 

@@ -152,7 +152,7 @@ namespace MelnoBex
 		//***********************************************************************************
 		// Description: Evénement qui intercepte le changement d'ordre des colonnes
 		//***********************************************************************************
-		private EventHandlerOrder p;
+		private EventHandlerOrder columnOderChange;
 		[Category("Action")]
 		[Description("Evenement de changement de position de la colonne")]
 		[Browsable(true)] 
@@ -160,11 +160,11 @@ namespace MelnoBex
 			// Synchronized accessors lock on this control instance.
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add{
-				p += value;
+				columnOderChange += value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove{
-				p -= value;
+				columnOderChange -= value;
 			}
 		}
 		#endregion
@@ -989,10 +989,10 @@ namespace MelnoBex
 						// Fires once for every column whose display position differs from the last
 						// call. OnPaint calls this method, so handlers can run in the middle of a
 						// paint.
-						if(indexs[x.Order]!=x.Index && p!=null)
+						if(indexs[x.Order]!=x.Index && columnOderChange!=null)
 						{
 							// on envoie l'evenement que nous avons n nouveau ordre
-							p(this, new EventOrderArgs(x.Index));
+							columnOderChange(this, new EventOrderArgs(x.Index));
 						}
 					}	
 				}

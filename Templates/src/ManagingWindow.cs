@@ -113,7 +113,7 @@ namespace Templates
 		#endregion
 
 		#region OnSelect
-		private SelectEventHandler d;
+		private SelectEventHandler onSelect;
 
 		[Category("Comportement")]
 		[Browsable(true)]
@@ -124,8 +124,8 @@ namespace Templates
 			// is subscribed. It starts hidden, with no button linked.
 			add
 			{
-				d += value;
-				if (d == null)
+				onSelect += value;
+				if (onSelect == null)
 				{
 					vButtonSelect.Hide();
 					browse.BSelect = null;
@@ -138,10 +138,10 @@ namespace Templates
 			}
 			remove
 			{
-				// Removing the last handler leaves d null, which hides the Select button again and
+				// Removing the last handler leaves onSelect null, which hides the Select button again and
 				// unlinks it from the browse.
-				d -= value;
-				if (d == null)
+				onSelect -= value;
+				if (onSelect == null)
 				{
 					vButtonSelect.Hide();
 					browse.BSelect = null;
@@ -158,13 +158,13 @@ namespace Templates
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				this.d += value;
+				this.onSelect += value;
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				this.d -= value;
+				this.onSelect -= value;
 			}
 		}
 		#endregion
@@ -444,8 +444,8 @@ namespace Templates
 		{
 			// Passes the browse selection on to subscribers. With none subscribed, the selection
 			// is ignored.
-			if (d != null)
-				d(this, e);
+			if (onSelect != null)
+				onSelect(this, e);
 		}
 		#endregion
 
