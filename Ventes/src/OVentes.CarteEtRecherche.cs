@@ -720,8 +720,8 @@ namespace Ventes
             ControleCarte Controle = new ControleCarte();
             Controle.Carte = (LCarte)Ctx[0];
             Controle.listecode = (List<string>)Ctx[1];
-            Controle.et = new ListeCritContexte();
-            Controle.et.listeCrit = (string)Ctx[2];
+            Controle.listeCritContexte = new ListeCritContexte();
+            Controle.listeCritContexte.listeCrit = (string)Ctx[2];
             Controle.querie = (string)Ctx[3];
             Controle.no_magasin = (string)Ctx[4];
             Controle.no_tarification = (string)Ctx[5];

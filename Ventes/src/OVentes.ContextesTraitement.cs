@@ -491,7 +491,7 @@ namespace Ventes
 
     private sealed class ControleCarte
     {
-      public ListeCritContexte et;
+      public ListeCritContexte listeCritContexte;
       public string querie;
       public Dictionary<string, TypeSA> listSA;
       public List<string> listecode;
@@ -540,7 +540,7 @@ namespace Ventes
                 string recherche =
                     "SELECT co.code, {1} FROM code AS co LEFT JOIN critcode AS cc ON(co.no_code = cc.no_code) LEFT JOIN critmod AS c ON(c.no_critmod = cc.no_critmod) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) WHERE cc.no_critmod IN ({0}) AND {2}";
 
-                string sql = string.Format(recherche, et.listeCrit, 0, "");
+                string sql = string.Format(recherche, listeCritContexte.listeCrit, 0, "");
 
                 filtre.FilterQuery(sql);
                 string requete = "";
@@ -562,7 +562,7 @@ namespace Ventes
                         requete += " UNION ";
                       }
 
-                      requete += string.Format(recherche, et.listeCrit, i, myfiltre);
+                      requete += string.Format(recherche, listeCritContexte.listeCrit, i, myfiltre);
                     }
                   }
 
@@ -598,7 +598,7 @@ namespace Ventes
               }
 
 
-              SQLDirectReader msqlinSAAC = new SQLDirectReader(Reader.SQLConnection, string.Format("SELECT co.code, ct.montant FROM code AS co LEFT JOIN critcode AS cc ON(co.no_code = cc.no_code) LEFT JOIN critmod AS c ON(c.no_critmod = cc.no_critmod) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN article AS a ON(cc.no_critmod = a.no_critmod AND cc.no_libtaille = a.no_libtaille) LEFT JOIN critmodtypecarte AS ct ON(a.no_article = ct.no_article) WHERE cc.no_critmod IN ({0}) AND a.no_magasin = '{1}' AND ct.no_tarification = '{2}' AND no_typecarte = '{3}'", et.listeCrit, this.no_magasin, this.no_tarification, Carte.TypeCarte.No_Interne));
+              SQLDirectReader msqlinSAAC = new SQLDirectReader(Reader.SQLConnection, string.Format("SELECT co.code, ct.montant FROM code AS co LEFT JOIN critcode AS cc ON(co.no_code = cc.no_code) LEFT JOIN critmod AS c ON(c.no_critmod = cc.no_critmod) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN article AS a ON(cc.no_critmod = a.no_critmod AND cc.no_libtaille = a.no_libtaille) LEFT JOIN critmodtypecarte AS ct ON(a.no_article = ct.no_article) WHERE cc.no_critmod IN ({0}) AND a.no_magasin = '{1}' AND ct.no_tarification = '{2}' AND no_typecarte = '{3}'", listeCritContexte.listeCrit, this.no_magasin, this.no_tarification, Carte.TypeCarte.No_Interne));
 
               msqlinSAAC.DatasTraitment += delegate(SQLDirectReader iReaderSA, SQLReaderResult SqlDataResult)
               {
@@ -660,7 +660,7 @@ namespace Ventes
 
     private sealed class ModificationCarte
     {
-      public ListeCritContexte et;
+      public ListeCritContexte listeCritContexte;
       public string querie;
       public List<string> listeSFam;
       public OVentes Owner;
