@@ -3218,13 +3218,13 @@ INSERT INTO reglement (no_reglement, libelle, libellecourt, flag) VALUES
 ON CONFLICT (no_reglement) DO NOTHING;
 -- 093 Ventes (the till): the payment modes it takes by behaviour (TReglement.CreateOnCR on the
 -- Type_Reglement field, 039 ComportementReglement) and that Taxes et Monnaies|Modes de règlement
--- (004 ParamModeReglModif: Normal, CarteCredit or Devise only) cannot make. OVentes.9
--- DebutDeLaVente: Espece (cash, takes the amount due), Cheque, CarteCredit (takes the amount due),
+-- (004 ParamModeReglModif: Normal, CarteCredit or Devise only) cannot make.
+-- OVentes.DebutDeLaVente: Espece (cash, takes the amount due), Cheque, CarteCredit (takes the amount due),
 -- RENDU_ESPECES (change, takes what is overpaid: a negative Espece, out of the drawer's cash),
 -- ARRONDI_ESPECES, CarteInterne (prepaid cards, sold and paid with), RemiseAuto (a set promotion's
 -- discount, which 019 Promo.ValidePromo puts itself: no code typed) and the Fin mode (Commande
--- field) without which no till opens; OVentes.8
--- AfficheDebit: Avoir with Positif and Avoir with Negatif (credit notes); OVentes.4 AddBon: per
+-- field) without which no till opens;
+-- OVentes.AfficheDebit: Avoir with Positif and Avoir with Negatif (credit notes); OVentes.AddBon: per
 -- voucher type of Ventes|Bons, the mode of its BonRetour_ModeDéjàUtilisé_* type with Vente
 -- (Acompte, Bon retour and Bon de réduction: type 0 with Vente). type_reg is the code typed at the
 -- till, in lower case as that window writes it and 067 QueVeuxTu looks it up. Keys on NUR 0 as

@@ -246,9 +246,9 @@ namespace LectureCodeBarres
 			Defectueux = 0x2000,
             CarteInterne = 0x4000,
             // Named by 093 Ventes and produced by no search here: items sold without stock (tokens,
-            // deposits; OVentes.3 AddArticle), codes known only in purchases, sales, inventories or
-            // the trace (OVentes.5), and the till's own entry modes (OVentes.13
-            // MiseAJourAprèsChoixCouleur's manual markdowns and signed sales).
+            // deposits; OVentes.AddArticle), codes known only in purchases, sales, inventories or
+            // the trace (OVentes), and the till's own entry modes (OVentes'
+            // MiseAJourAprèsChoixCouleur: manual markdowns and signed sales).
             Jeton = 0x8000,
             Consigne = 0x10000,
             EnAchat = 0x20000,

@@ -151,7 +151,7 @@ namespace RepCommon
 		[System.ComponentModel.Description("Arrondi espèces")]
 		ARRONDI_ESPECES = 0x04580000,
 		// The change given is a negative cash payment: the Z (075 ZCaisse), the day sheet and the
-		// change of a cheque (093 OVentes.10, ReglementES) count it as Espece.
+		// change of a cheque (093 OVentes, InfoVente.ReglementES) count it as Espece.
 		[System.ComponentModel.Description("Rendu espèces")]
 		RENDU_ESPECES = Espece,
 		[System.ComponentModel.Description("Bons de revalorisation")]

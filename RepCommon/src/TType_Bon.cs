@@ -20,7 +20,7 @@ namespace RepCommon
 		BonRetour = 5,
 		[System.ComponentModel.Description("Bon de réduction")]
 		BonReduction = 6,
-		// Named by 093 Ventes (OVentes.4 AddBon: a meal voucher paid back as BonRetour_ModeDéjàUtilisé_TicketRestaurant).
+		// Named by 093 Ventes (OVentes.AddBon: a meal voucher paid back as BonRetour_ModeDéjàUtilisé_TicketRestaurant).
 		[System.ComponentModel.Description("Ticket restaurant")]
 		Ticket_Restaurant = 7
 	}

@@ -2,7 +2,7 @@ namespace RepGestionSQL
 {
     /// <summary>
     /// A row named by its table, key column and key value, read with SQLDirectReader.Read
-    /// (added for 093 OVentes.4, whose TCriteres_Modes names a critmod row).
+    /// (added for 093 OVentes, whose TCriteres_Modes names a critmod row).
     /// </summary>
     public interface ISQLRecord
     {

@@ -509,7 +509,7 @@ namespace RepGestionSQL
         #endregion // getting executed command
 
         #region Lecture d'un enregistrement
-        // Added for 093 OVentes.4 (AddCarteInterne), which reads, from a RawTraitement handler,
+        // Added for 093 OVentes.AddCarteInterne, which reads, from a RawTraitement handler,
         // one column of a row named by a record (Read), then the rows of that last read one by one
         // (ReadNext) until LastEOF.
         private IDbCommand _RecordCommand;

@@ -34,7 +34,7 @@ namespace GestionBase.Carte
         Montant,
         [Description("Selon les articles achetés")]
         SelonArticle,
-        // Named by 093 Ventes (OVentes.5: the card's composition filters the taxes).
+        // Named by 093 Ventes (OVentes: the card's composition filters the taxes).
         [Description("Filtrage de taxe")]
         FiltreTaxe,
         // Named by 093 Ventes (OVentes.cs F3: gifts and a mixed advantage both open the gift
@@ -53,7 +53,7 @@ namespace GestionBase.Carte
         CartePoint,
         [Description("Carte avec une remise automatique en caisse")]
         CarteRemise,
-        // Named by 093 Ventes (OVentes.12: a card whose action changes the member's status).
+        // Named by 093 Ventes (OVentes: a card whose action changes the member's status).
         [Description("Changement de statut")]
         ChangementStatut
     }
