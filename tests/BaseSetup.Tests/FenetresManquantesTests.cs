@@ -9,8 +9,8 @@ using Xunit;
 namespace BaseSetup.Tests
 {
 	/// <summary>
-	/// 004's windows written for issue 13/14 (ParamMagasins, ParamGroupesMagasins, ParamVendeurs,
-	/// ParamBanque, ParamMarques, ParamPays, GrilleNiveau2) and 26 (ParamCompteBanqueModif): each
+	/// 004's windows (ParamMagasins, ParamGroupesMagasins, ParamVendeurs,
+	/// ParamBanque, ParamMarques, ParamPays, GrilleNiveau2, ParamCompteBanqueModif): each
 	/// list opens from its menu entry of PlugInfos, its create button opens its record window, the
 	/// record is written through the server's WRITEBASE, then read back by the list itself and by
 	/// the record window.

@@ -6,7 +6,7 @@ using Xunit;
 namespace BaseSetup.Tests
 {
 	/// <summary>
-	/// 004 Work base, the list windows of the first commit and their record windows: each list
+	/// 004 Work base, its list windows and their record windows: each list
 	/// opens from its menu entry, its create button opens the record window, the record is written
 	/// through the server's WRITEBASE (behind the login) and read back into its window.
 	/// </summary>

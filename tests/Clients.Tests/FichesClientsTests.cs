@@ -249,7 +249,7 @@ namespace Clients.Tests
 		/// <summary>
 		/// A barcode added to the customer's card from his record (Cartes tab → Modifier → Créer a
 		/// code in ModifCarte) stays linked to the card once the record, changed, is validated after
-		/// it (issue 55, point 3).
+		/// it.
 		/// </summary>
 		[Fact]
 		public void UnCodeAjouteALaCarteDepuisLaFicheResteLie()

@@ -13,7 +13,7 @@ namespace CronDesigner.Tests
 	/// <summary>
 	/// The client as it stands once logged in (050 formRensaren): the plug-ins of its folder with
 	/// their parameters, the user's parameters, the rights handed to the plug-ins and the main
-	/// window; logged in to the server of issue 6 started in this process (ServeurDeTest: a
+	/// window; logged in to the replication server started in this process (ServeurDeTest: a
 	/// database of its own, a licence signed in memory).
 	/// </summary>
 	public class PosteDeTest : IDisposable

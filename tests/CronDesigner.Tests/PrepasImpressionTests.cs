@@ -28,7 +28,7 @@ namespace CronDesigner.Tests
 		}
 
 		/// <summary>
-		/// Issue 13 (007's job "PrepasImpression"): a label job prepared for store 1 (two labels
+		/// 007's job "PrepasImpression": a label job prepared for store 1 (two labels
 		/// "type 6" of the model TS01) is chosen in the queue and printed: the label printer
 		/// receives its EPL commands (label layout, price, barcode, two copies) and the job is
 		/// marked printed.

@@ -15,7 +15,7 @@ using TemplateObjet;
 namespace EditionsSpec.Tests
 {
 	/// <summary>
-	/// The service of issue 6 as the farm prepares it (every plug-in of its folder, their
+	/// The replication service as the farm prepares it (every plug-in of its folder, their
 	/// parameters and filter categories), in this process: a database of its own (BaseServeur), a licence signed in memory
 	/// with the DataExport option, and a session logged in as profile "1" (all rights, its
 	/// parameters), through

@@ -146,7 +146,7 @@ namespace IMailer.Tests
 		}
 
 		/// <summary>
-		/// The job: "caisse" writes to "gerant" in the compose window, with a file attached;
+		/// A message's round trip: "caisse" writes to "gerant" in the compose window, with a file attached;
 		/// "gerant" finds it in his mailbox as an unread message, opens it in the reader (subject,
 		/// sender, recipients, attachment), which marks it read; "caisse" keeps it in his sent box.
 		/// </summary>

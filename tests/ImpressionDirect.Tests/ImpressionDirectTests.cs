@@ -94,7 +94,7 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
-		/// Issue 13: the hardware settings page (System|Settings, "Paramétrage du matériel",
+		/// The hardware settings page (System|Settings, "Paramétrage du matériel",
 		/// "Imprimante ticket") saves a printer model. Choosing the Epson TM-88 and "Appliquer"
 		/// runs 066's AutoConfig, which fills the model's widths and capabilities on the page;
 		/// "Valider" keeps them in the machine's settings and 066 applies them to its printing.
@@ -166,7 +166,7 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
-		/// Issue 13: a sale ticket goes to the port stand-in. The till prints receipt 1001 as 093
+		/// A sale ticket goes to the port stand-in. The till prints receipt 1001 as 093
 		/// does (the sale read by TLigVte.CreateOnEntVte, the sale's options, PortTicket.PrintTicket):
 		/// 082 hands the job to 066's TicketEpson, whose ESC/POS bytes land in the port's file.
 		/// </summary>
@@ -217,7 +217,7 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
-		/// Issue 13: a Z report goes to the port stand-in. The end of day prints the Z of till 1 of
+		/// A Z report goes to the port stand-in. The end of day prints the Z of till 1 of
 		/// store 1 for the 5 March (093 FinJournee: PortTicket.PrintZ), which 066's ZEpson reads
 		/// through 075's ZCaisse and writes to the port. The change given counts in the cash.
 		/// </summary>
@@ -249,7 +249,7 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
-		/// Issue 13: the customer display writes to the port stand-in. Its port comes from the
+		/// The customer display writes to the port stand-in. Its port comes from the
 		/// settings (ParamsIAfficheur) and 050's MasterPlugin.ApplyParams restarts the display on
 		/// the main window (SystemCancel, EndExecute, BeginExecute): the waiting message
 		/// ("Test Afficheur", line 1) is shown, then, in sale mode, the line 093 queues for an
@@ -283,7 +283,7 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
-		/// Issue 72: a deferred-cheque voucher printed without a sale (093 may pass none) gives its
+		/// A deferred-cheque voucher printed without a sale (093 may pass none) gives its
 		/// amount and cashing date; the footer takes the till's store.
 		/// </summary>
 		[Fact]
@@ -301,7 +301,7 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
-		/// Issue 72: client card labels sorted by postal code print. The Eltron's query groups by
+		/// Client card labels sorted by postal code print. The Eltron's query groups by
 		/// member, so the sort takes the member's family address postcode through MIN.
 		/// </summary>
 		[Fact]

@@ -121,7 +121,7 @@ namespace LienSGBDM.Tests
 		}
 
 		/// <summary>
-		/// Issue 25: "INTERCEPT ON IPSNOTICE", as the client sends it at its login (050), makes the
+		/// "INTERCEPT ON IPSNOTICE", as the client sends it at its login (050), makes the
 		/// server send that optional notice (OptionalBroadCast) to the session; before it, and
 		/// after "INTERCEPT OFF", the session gets none.
 		/// </summary>

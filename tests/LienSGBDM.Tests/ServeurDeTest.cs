@@ -11,7 +11,7 @@ using RepCommon;
 namespace LienSGBDM.Tests
 {
 	/// <summary>
-	/// The replication server of issue 6 started in this process: a database of its own
+	/// The replication server started in this process: a database of its own
 	/// (RENSAREN_TEST_DB + "_liensgbdm_" + a random suffix, loaded from db/schema.sql, dropped at
 	/// the end), a licence signed in memory with TestKeys in LicencePath, a RepDaemon listening on a
 	/// free port of 127.0.0.1, and the profile "caisse" to log in with.

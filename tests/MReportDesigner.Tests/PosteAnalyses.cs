@@ -21,7 +21,7 @@ namespace MReportDesigner.Tests
 	/// <summary>
 	/// The client as it stands once logged in (050 formRensaren): the plug-ins of its folder with
 	/// their parameters and filter categories, the user's parameters, the licence and rights
-	/// handed to the plug-ins and the main window; logged in to the server of issue 6 started in
+	/// handed to the plug-ins and the main window; logged in to the replication server started in
 	/// this process (ServeurDeTest: a database of its own, a licence signed in memory). The
 	/// database holds two stores and their sales, the report bricks of mr_element that profile
 	/// "1" may use and one analysis "Ventes par magasin" (CA by store).

@@ -41,7 +41,7 @@ namespace Parametrage.Tests
 		}
 
 		/// <summary>
-		/// Issue 14: the theme is exported to a file, changed, then imported back from the file
+		/// The theme is exported to a file, changed, then imported back from the file
 		/// and accepted ("Valider"): the user's setting is the exported one again and is kept in
 		/// the machine's settings.
 		/// </summary>

@@ -20,9 +20,9 @@ namespace Parametrage.Tests
 		}
 
 		/// <summary>
-		/// Issue 14: the window opens from its menu entry and lists the replication services of
+		/// The window opens from its menu entry and lists the replication services of
 		/// the base (rep_replicateur) with their address, port and token count: the service
-		/// that the server made for itself at its start on this new base (issue 25) and one of
+		/// that the server made for itself at its start on this new base and one of
 		/// its subordinates.
 		/// </summary>
 		[Fact]
@@ -45,7 +45,7 @@ namespace Parametrage.Tests
 		}
 
 		/// <summary>
-		/// Issue 25: the service's own settings (its store, its SMTP relay), saved from its record
+		/// The service's own settings (its store, its SMTP relay), saved from its record
 		/// in the schema with its certificate loaded from a file, are those the running server
 		/// uses at once; HELLO then gives the client the service's number and store.
 		/// </summary>

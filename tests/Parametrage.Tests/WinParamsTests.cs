@@ -23,7 +23,7 @@ namespace Parametrage.Tests
 		}
 
 		/// <summary>
-		/// Issue 13: the window opens from its menu entry and saves a setting. The slideshow time
+		/// The window opens from its menu entry and saves a setting. The slideshow time
 		/// (ParamsDiversSqlPhotoST, a setting of the whole base) is changed on its page and
 		/// written to params_base by the server; the user's current settings take the new value.
 		/// </summary>

@@ -103,7 +103,7 @@ namespace SqlPhotosCollection.Tests
 		}
 
 		/// <summary>
-		/// The load job: a collection put in the base is read by the control, in its
+		/// The load job: a collection put in the base is read by the control, in its
 		/// order, with its name as title; the slideshow then moves to the next photo by itself.
 		/// </summary>
 		[Fact]

@@ -17,7 +17,7 @@ namespace TelleLio.Tests
 	/// <summary>
 	/// The client as it stands once logged in (050 formRensaren): the plug-ins of its folder with
 	/// their parameters, the rights handed to the plug-ins and the main window; logged in to the
-	/// server of issue 6 started in this process (ServeurDeTest: a database of its own, a licence
+	/// replication server started in this process (ServeurDeTest: a database of its own, a licence
 	/// signed in memory), with a profile that holds every right.
 	/// </summary>
 	public class PosteDeTest : IDisposable

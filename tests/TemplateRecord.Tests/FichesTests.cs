@@ -82,7 +82,7 @@ namespace TemplateRecord.Tests
 		}
 
 		/// <summary>
-		/// The test: a size group read into its window (RecordStdObjectContainer around
+		/// A size group read into its window (RecordStdObjectContainer around
 		/// RecordSQLObject), changed and written back; the write is an operation of the server.
 		/// </summary>
 		[Fact]

@@ -256,7 +256,7 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
-		/// Issue 59: a set promotion of store 2 (019 Promo: 15 % on 3 pieces) takes its discount at
+		/// A set promotion of store 2 (019 Promo: 15 % on 3 pieces) takes its discount at
 		/// the till on one automatic discount payment (RemiseAuto), recalculated in place as articles
 		/// come; cash pays the rest, and the Z counts as cash only what was paid in cash, the
 		/// discount among the till discounts.

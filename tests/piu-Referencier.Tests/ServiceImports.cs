@@ -13,7 +13,7 @@ using TemplateObjet;
 namespace mellaNia.Tests
 {
 	/// <summary>
-	/// The service of issue 6 as the farm prepares it (every plug-in of its folder, their
+	/// The replication service as the farm prepares it (every plug-in of its folder, their
 	/// parameters), in this process: a database of its own (BaseServeur), a licence signed in
 	/// memory with the options given, and a session logged in as profile "1" (all rights), through
 	/// which the tests send LAUNCHCRON. Mail goes to the SMTP stand-in (stubs/SmtpServer).
