@@ -906,7 +906,7 @@ namespace Browse
 			// BrowseColumnHeader.
 			foreach (BrowseColumnHeader caption in Browse.Columns)
 				if (caption.FormatChamp == Listes.ColumnCasing.Prix)
-					ForceFormat((BrowseColumnHeader)caption, FormatHeaderType.MonnaieMag, "mon");
+					ForceFormat(caption, FormatHeaderType.MonnaieMag, "mon");
 			if (Alias != "")
 				Browse.SqlAddTable += String.Format(" LEFT JOIN monnaies AS mon ON ({0}.no_monnaies = mon.no_monnaies)", Alias);
 		}

@@ -220,7 +220,7 @@ namespace FicheStock
             // An empty size grid number leaves no grid. Rendering and the copy menus read the
             // grid's size labels.
             if (noGrilleTaille != "") {
-                _TGrille_Taille = TGrille_Taille.CreateGrille_Taille(noGrilleTaille, (SQLDirectReader)Source);
+                _TGrille_Taille = TGrille_Taille.CreateGrille_Taille(noGrilleTaille, Source);
             } else {
                 _TGrille_Taille = null;
             }

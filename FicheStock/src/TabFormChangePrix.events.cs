@@ -440,7 +440,7 @@ namespace FicheStock
         {
             // The copy shortcuts act only while the price list has focus. Otherwise the key goes
             // to the base handling.
-            switch ((Keys)keyData) {
+            switch (keyData) {
                 case Keys.F10 | Keys.Control:
                     if (listeDesPrix.ContainsFocus) {
                         _MenuApplyToAllCriteresInMagasin.PerformClick();
@@ -594,18 +594,18 @@ namespace FicheStock
             ControlSaisie SaisiePrix = this.listeDesPrix.ControlSaisies[Column.TypeSaisie];
             BListViewItem Ligne = this.listeDesPrix.Items[e.Ligne];
 
-            if ((object)SaisiePrix is AvRControlMonetaire) {
-                if ((object)Column == (object)bColPCF) {
+            if (SaisiePrix is AvRControlMonetaire) {
+                if (Column == bColPCF) {
                     _OldPrice = Convert.ToDecimal(((object[])Ligne.data[bColPCF.Index].Donnees)[0]);
-                } else if ((object)Column == (object)bColPA) {
+                } else if (Column == bColPA) {
                     _OldPrice = Convert.ToDecimal(((object[])Ligne.data[bColPA.Index].Donnees)[0]);
-                } else if ((object)Column == (object)bColPAMP) {
+                } else if (Column == bColPAMP) {
                     _OldPrice = Convert.ToDecimal(((object[])Ligne.data[bColPAMP.Index].Donnees)[0]);
-                } else if ((object)Column == (object)bColPV) {
+                } else if (Column == bColPV) {
                     _OldPrice = Convert.ToDecimal(((object[])Ligne.data[bColPV.Index].Donnees)[0]);
                 }
-            } else if ((object)SaisiePrix is AvRControlNumerique) {
-                if ((object)Column == (object)bColMultiplicateur) {
+            } else if (SaisiePrix is AvRControlNumerique) {
+                if (Column == bColMultiplicateur) {
                     _OldMulti = Convert.ToDecimal(Ligne.data[bColMultiplicateur.Index].Donnee);
                 }
             }
@@ -625,7 +625,7 @@ namespace FicheStock
                 BListViewItem Ligne = this.listeDesPrix.Items[e.Ligne];
                 TabFormChangePrix.KeyLine Key = (TabFormChangePrix.KeyLine)this.listeDesPrix.ChampDeReference;
 
-                if ((object)SaisiePrix is AvRControlMonetaire) {
+                if (SaisiePrix is AvRControlMonetaire) {
                     object[] TabDonnee = SaisiePrix.Donnee as object[];
                     decimal NewPrix = Convert.ToDecimal(TabDonnee[0]);
 
@@ -636,7 +636,7 @@ namespace FicheStock
 
                     _BHasBeenModification = true;
 
-                    if ((object)Colonne == (object)bColPCF) {
+                    if (Colonne == bColPCF) {
                         this._PrixModele.SetPCF(Key.TagCritMod, Key.NoMagasin, Key.NoTaille, NewPrix);
                         //Si on a pas de prix on calcule.
                         if (_OldPrice == 0) {
@@ -645,18 +645,18 @@ namespace FicheStock
                             decimal PV = Parametre.CurrentUser.Params.Comportement.Arrondi.Round(NewPrix * this.vNumericUpDownMultiplicateur.Value, Parametre.CurrentUser.Params.Comportement.TailleDecimal);
                             this._PrixModele.SetPV(Key.TagCritMod, Key.NoMagasin, Key.NoTaille, Key.NoTarification, PV);
                         }
-                    } else if ((object)Colonne == (object)bColPA) {
+                    } else if (Colonne == bColPA) {
                         this._PrixModele.SetPA(Key.TagCritMod, Key.NoMagasin, Key.NoTaille, NewPrix);
-                    } else if ((object)Colonne == (object)bColPAMP) {
+                    } else if (Colonne == bColPAMP) {
                         this._PrixModele.SetPAMP(Key.TagCritMod, Key.NoMagasin, Key.NoTaille, NewPrix);
-                    } else if ((object)Colonne == (object)bColPV) {
+                    } else if (Colonne == bColPV) {
                         this._PrixModele.SetPV(Key.TagCritMod, Key.NoMagasin, Key.NoTaille, Key.NoTarification, NewPrix);
                     }
 
-                } else if ((object)SaisiePrix is AvRControlNumerique) {
+                } else if (SaisiePrix is AvRControlNumerique) {
                     decimal NewMulti = Convert.ToDecimal(SaisiePrix.Donnee);
 
-                    if ((object)Colonne == (object)bColMultiplicateur) {
+                    if (Colonne == bColMultiplicateur) {
                         // The old multiplier is read again from the cell, not from the value kept
                         // when editing started.
                         _OldMulti = Convert.ToDecimal(Ligne.data[bColMultiplicateur.Index].Donnee);

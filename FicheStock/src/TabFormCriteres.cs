@@ -412,7 +412,7 @@ namespace FicheStock
             critere.InstructionsRendered += new TClassWrite.InstructionsRenderedEventHandler(this.newCritere_InstructionsRendered);
             if (this.afterCritereAdded != null)
             {
-                this.afterCritereAdded((TCritMod) critere, EventArgs.Empty);
+                this.afterCritereAdded(critere, EventArgs.Empty);
             }
         }
 
@@ -421,7 +421,7 @@ namespace FicheStock
             TCritMod critere = (TCritMod) sender;
             if (this.afterCritereRemoved != null)
             {
-                this.afterCritereRemoved((TCritMod) critere, EventArgs.Empty);
+                this.afterCritereRemoved(critere, EventArgs.Empty);
             }
         }
 
@@ -430,7 +430,7 @@ namespace FicheStock
             TCritMod critere = (TCritMod) sender;
             if (this.afterCritereRestored != null)
             {
-                this.afterCritereRestored((TCritMod) critere, EventArgs.Empty);
+                this.afterCritereRestored(critere, EventArgs.Empty);
             }
         }
 
