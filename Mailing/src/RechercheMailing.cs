@@ -528,7 +528,7 @@ namespace Mailing
                             "entmail",
                             new Field("libelle", Libelle.ToLower()),
                             new Field("date_exp", Date),
-                            new Field("flag", (int)-1),
+                            new Field("flag", -1),
                             new RefXMLField("filtres", Filtres.ToXml())
                         );
                     RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
@@ -538,7 +538,7 @@ namespace Mailing
                     No_Interne = N.ReturnNo_Interne("entmail");
                     // The new id is written back to the form so a later validation updates this
                     // same row instead of inserting it again.
-                    _No_Interne = ((string)(object)No_Interne);
+                    _No_Interne = No_Interne;
                 }
                 else
                 {///////////////////////////UPDATE///////////////////////////
@@ -546,9 +546,9 @@ namespace Mailing
                             "entmail",
                             new Field[] { new Field("libelle", Libelle.ToLower()),
                             new Field("date_exp", Date),
-                            new Field("flag", (int)-1),
+                            new Field("flag", -1),
                             new RefXMLField("filtres", Filtres.ToXml()) },
-                            ((string)No_Interne)
+                            No_Interne
                         );
                     RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
                     if ((int)R.AnswerCode != 250)
@@ -702,15 +702,15 @@ namespace Mailing
 
                     n_cl_sel = Liste.Count;
 
-                    SQLReader reader2 = new SQLReader(string.Format("SELECT no_climailing, no_membre, no_bon FROM climailing WHERE no_entmail = '{0}'", _ProtegeSql(No_Interne)));
-                    reader2.DatasReady += new SQLReader.DataReadyEventHandler(readerexistant_DatasReady);
-                    reader2.ThrowErrors = true;
-                    reader2.Execute(Source);
+                    SQLReader readerExistant = new SQLReader(string.Format("SELECT no_climailing, no_membre, no_bon FROM climailing WHERE no_entmail = '{0}'", _ProtegeSql(No_Interne)));
+                    readerExistant.DatasReady += new SQLReader.DataReadyEventHandler(readerexistant_DatasReady);
+                    readerExistant.ThrowErrors = true;
+                    readerExistant.Execute(Source);
 
                     // The keys are the no_membre of rows already attached to this mailing. In the
                     // loop below, a member found in both lists is removed from the dictionary and
                     // needs no new insert. Only members not found get an insert.
-                    Dictionary<string, _DonneeCliMailing> CliMailings = (Dictionary<string, _DonneeCliMailing>)reader2.ContextReturnData;
+                    Dictionary<string, _DonneeCliMailing> CliMailings = (Dictionary<string, _DonneeCliMailing>)readerExistant.ContextReturnData;
 
                     Instructions Insts = new Instructions();
                     foreach (string NoMembre in Liste)
@@ -783,8 +783,8 @@ namespace Mailing
                             new Field[] { new Field("n_cl_lus", n_cl_lus),
                             new Field("n_fam_sel", n_fam_sel),
                             new Field("n_cl_sel", n_cl_sel),
-                            new Field("flag", (int)2) },
-                            ((string)No_Interne)
+                            new Field("flag", 2) },
+                            No_Interne
                         );
                 RepMessage Rp = SGBDM.SendToReplicateur(Source, Instr);
                 if ((int)Rp.AnswerCode != 250)
@@ -798,12 +798,12 @@ namespace Mailing
                     // After an error, the mailing is flagged 1 only when it already has an id. Any
                     // failure while setting this flag is ignored, so the original exception is the
                     // one raised again.
-                    if (((string)No_Interne) != "")
+                    if (No_Interne != "")
                     {
                         InstructionUpdate Inst = new InstructionUpdate(
                             "entmail",
-                            new Field[] { new Field("flag", (int)1) },
-                            ((string)No_Interne)
+                            new Field[] { new Field("flag", 1) },
+                            No_Interne
                         );
                         RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
                         if ((int)R.AnswerCode != 250)
