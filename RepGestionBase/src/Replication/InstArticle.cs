@@ -219,11 +219,11 @@ namespace RepGestionBase.Replication
 					_Operation._EspaceOperation._DicCountTaille.Add(ValeurDeTailleElement, true);
 
 #region generation de code
-					Fields field1 = new Fields();
-					field1.Add(new Field("code", ""));
-					field1.Add(new Field("no_code", ""));
-					field1.Add(new Field("type", (int)TTypeDeCode.Ean13));
-					InstructionInsert instCode = new InstructionInsert("code", field1);
+					Fields champsCode = new Fields();
+					champsCode.Add(new Field("code", ""));
+					champsCode.Add(new Field("no_code", ""));
+					champsCode.Add(new Field("type", (int)TTypeDeCode.Ean13));
+					InstructionInsert instCode = new InstructionInsert("code", champsCode);
 
 					//On met le code autogénéré
 					instCode.AutoCalCuls.AddRange(
@@ -231,11 +231,11 @@ namespace RepGestionBase.Replication
 							new AutoCodeBarres("00<id>______<key>", TTypeDeCode.Ean13,TTypeDeCode.Gencod)
 						});
 
-					Fields field2 = new Fields();
-					field2.Add(new Field("no_critmod", No_CritMod));
-					field2.Add(new Field("no_libtaille", No_LibTaille));
-					field2.Add(new Field("no_code", ""));
-					InstInsLien instCritCode = new InstInsLien("critcode", field2);
+					Fields champsCritCode = new Fields();
+					champsCritCode.Add(new Field("no_critmod", No_CritMod));
+					champsCritCode.Add(new Field("no_libtaille", No_LibTaille));
+					champsCritCode.Add(new Field("no_code", ""));
+					InstInsLien instCritCode = new InstInsLien("critcode", champsCritCode);
 
 					instCode.Instructions.Add(instCritCode);
 
@@ -251,11 +251,11 @@ namespace RepGestionBase.Replication
 						_Operation._EspaceOperation._DicCountTailleGencod.Add(ValeurDeTailleElement, true);
 
 #region generation de gencode
-						Fields field1 = new Fields();
-						field1.Add(new Field("code", ""));
-						field1.Add(new Field("no_code", ""));
-						field1.Add(new Field("type", (int)TTypeDeCode.Gencod));
-						InstructionInsert instCodeBarres = new InstructionInsert("code", field1);
+						Fields champsCode = new Fields();
+						champsCode.Add(new Field("code", ""));
+						champsCode.Add(new Field("no_code", ""));
+						champsCode.Add(new Field("type", (int)TTypeDeCode.Gencod));
+						InstructionInsert instCodeBarres = new InstructionInsert("code", champsCode);
 
 						//On met le code autogénéré
 						if (Operation._Environment.UserParams.Comportement.MaskGencod == "")
@@ -266,11 +266,11 @@ namespace RepGestionBase.Replication
 							new AutoCodeBarres(Operation._Environment.UserParams.Comportement.MaskGencod,TTypeDeCode.Gencod,TTypeDeCode.Ean13)
 							});
 
-						Fields field2 = new Fields();
-						field2.Add(new Field("no_critmod", No_CritMod));
-						field2.Add(new Field("no_libtaille", No_LibTaille));
-						field2.Add(new Field("no_code", ""));
-						InstInsLien instCritCodeBarres = new InstInsLien("critcode", field2);
+						Fields champsCritCode = new Fields();
+						champsCritCode.Add(new Field("no_critmod", No_CritMod));
+						champsCritCode.Add(new Field("no_libtaille", No_LibTaille));
+						champsCritCode.Add(new Field("no_code", ""));
+						InstInsLien instCritCodeBarres = new InstInsLien("critcode", champsCritCode);
 
 						instCodeBarres.Instructions.Add(instCritCodeBarres);
 
@@ -334,11 +334,11 @@ namespace RepGestionBase.Replication
 								if (!ValiderFiltreArt)
 								{
 									#region generation de gencode
-									Fields field1 = new Fields();
-									field1.Add(new Field("code", ""));
-									field1.Add(new Field("no_code", ""));
-									field1.Add(new Field("type", (int)TTypeDeCode.Gencod));
-									InstructionInsert instCodeBarres = new InstructionInsert("code", field1);
+									Fields champsCode = new Fields();
+									champsCode.Add(new Field("code", ""));
+									champsCode.Add(new Field("no_code", ""));
+									champsCode.Add(new Field("type", (int)TTypeDeCode.Gencod));
+									InstructionInsert instCodeBarres = new InstructionInsert("code", champsCode);
 
 									//On met le code autogénéré
 									instCodeBarres.AutoCalCuls.AddRange(
@@ -346,11 +346,11 @@ namespace RepGestionBase.Replication
 								new AutoCodeBarres(Generation.MaskGencod,TTypeDeCode.Gencod,TTypeDeCode.Ean13)
 							});
 
-									Fields field2 = new Fields();
-									field2.Add(new Field("no_critmod", No_CritMod));
-									field2.Add(new Field("no_libtaille", No_LibTaille));
-									field2.Add(new Field("no_code", ""));
-									InstInsLien instCritCodeBarres = new InstInsLien("critcode", field2);
+									Fields champsCritCode = new Fields();
+									champsCritCode.Add(new Field("no_critmod", No_CritMod));
+									champsCritCode.Add(new Field("no_libtaille", No_LibTaille));
+									champsCritCode.Add(new Field("no_code", ""));
+									InstInsLien instCritCodeBarres = new InstInsLien("critcode", champsCritCode);
 
 									instCodeBarres.Instructions.Add(instCritCodeBarres);
 

@@ -84,8 +84,8 @@ namespace RepGestionBase.Replication
 				// member, no row comes back and the else branch quarantines instead.
 				cmdStr = string.Format("SELECT m.no_membre FROM membre AS m LEFT JOIN carte As c ON(c.no_membre = m.no_membre) LEFT JOIN ligvte AS l ON(l.no_carte = c.no_carte) WHERE l.no_ligvte = '{0}'", SqlText(no_ligvte));
 
-				IDbCommand cmd1 = _Operation._SqlConnection.CreateCommand();
-				cmd1.CommandText = cmdStr;
+				IDbCommand cmd = _Operation._SqlConnection.CreateCommand();
+				cmd.CommandText = cmdStr;
 
 				bool blnNoMembreFind = false;
 				string no_membre = "";
@@ -93,7 +93,7 @@ namespace RepGestionBase.Replication
 				IDataReader r = null;
 				try
 				{
-					r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
+					r = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
 					if (r.Read())
 					{
 						blnNoMembreFind = true;
@@ -123,11 +123,11 @@ namespace RepGestionBase.Replication
 							Dictionary<string, string> requestQuarantaine2 = new Dictionary<string, string>();
 							cmdStr = string.Format("SELECT a.no_detvte,a.no_achats FROM achats AS a WHERE a.no_detvte IN (SELECT d.no_detvte FROM detvte AS d WHERE d.no_ligvte = '{0}')", SqlText(no_ligvte));
 
-							cmd1.CommandText = cmdStr;
+							cmd.CommandText = cmdStr;
 
 							try
 							{
-								r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
+								r = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
 								while (r.Read())
 								{
 									requestQuarantaine2.Add(r.GetString(0), r.GetString(1));
@@ -180,48 +180,48 @@ namespace RepGestionBase.Replication
 								if (ListeModCrit[key] == "")
 								{
 									InstructionInsert addNew = null;
-									IDataReader rdr3 = null;
+									IDataReader rdrModCrit = null;
 
-									IDbCommand cmd3 = _Operation._SqlConnection.CreateCommand();
+									IDbCommand cmdModCrit = _Operation._SqlConnection.CreateCommand();
 
 									//on recherche le top_mc par le code_modele//categorie
-									string cmdStr2 = string.Format("SELECT m.code_modele, c1.libelle, c2.libelle, c3.libelle, c4.libelle, n1.libelle, n2.libelle, n3.libelle, n4.libelle, m.libelle, c.libelle, m.no_modele, c.no_critmod FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) "
+									string cmdStrModCrit = string.Format("SELECT m.code_modele, c1.libelle, c2.libelle, c3.libelle, c4.libelle, n1.libelle, n2.libelle, n3.libelle, n4.libelle, m.libelle, c.libelle, m.no_modele, c.no_critmod FROM critmod AS c LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) "
 									 + " LEFT JOIN categorie1 AS c1 ON(c1.no_categorie1 = m.no_categorie1) LEFT JOIN categorie2 AS c2 ON(c2.no_categorie2 = m.no_categorie2) LEFT JOIN categorie3 AS c3 ON(c3.no_categorie3 = m.no_categorie3) LEFT JOIN categorie4 AS c4 ON(c4.no_categorie4 = m.no_categorie4) LEFT JOIN niveau1 AS n1 ON(n1.no_niveau1 = c.no_niveau1) LEFT JOIN niveau2 AS n2 ON(n2.no_niveau2 = c.no_niveau2) LEFT JOIN niveau3 AS n3 ON(n3.no_niveau3 = c.no_niveau3) LEFT JOIN niveau4 AS n4 ON(n4.no_niveau4 = c.no_niveau4) WHERE c.no_critmod = '{0}'", SqlText(key));
-									cmd3.CommandText = cmdStr2;
+									cmdModCrit.CommandText = cmdStrModCrit;
 
 									try
 									{
-										rdr3 = new RepGestionSQL.TextDataReader(cmd3.ExecuteReader());
-										if (rdr3.Read())
+										rdrModCrit = new RepGestionSQL.TextDataReader(cmdModCrit.ExecuteReader());
+										if (rdrModCrit.Read())
 										{
 											//on lui crée un ModCrit  //Il faut le clé Unique pour ne pas le redéclarer
 											addNew = new InstructionInsert("modcrit",
-												new Field("code_modele", rdr3.GetString(0)),
-												new Field("categorie1", rdr3.GetString(1)),
-												new Field("categorie2", rdr3.GetString(2)),
-												new Field("categorie3", rdr3.GetString(3)),
-												new Field("categorie4", rdr3.GetString(4)),
-												new Field("niveau1", rdr3.GetString(5)),
-												new Field("niveau2", rdr3.GetString(6)),
-												new Field("niveau3", rdr3.GetString(7)),
-												new Field("niveau4", rdr3.GetString(8)),
-												new Field("libmod", rdr3.GetString(9)),
-												new Field("libcrit", rdr3.GetString(10)),
-												new Field("no_modele", rdr3.GetString(11)),
-												new Field("no_critmod", rdr3.GetString(12)));
+												new Field("code_modele", rdrModCrit.GetString(0)),
+												new Field("categorie1", rdrModCrit.GetString(1)),
+												new Field("categorie2", rdrModCrit.GetString(2)),
+												new Field("categorie3", rdrModCrit.GetString(3)),
+												new Field("categorie4", rdrModCrit.GetString(4)),
+												new Field("niveau1", rdrModCrit.GetString(5)),
+												new Field("niveau2", rdrModCrit.GetString(6)),
+												new Field("niveau3", rdrModCrit.GetString(7)),
+												new Field("niveau4", rdrModCrit.GetString(8)),
+												new Field("libmod", rdrModCrit.GetString(9)),
+												new Field("libcrit", rdrModCrit.GetString(10)),
+												new Field("no_modele", rdrModCrit.GetString(11)),
+												new Field("no_critmod", rdrModCrit.GetString(12)));
 										}
 									}
 									catch (Exception ex)
 									{
 										// Error code and query text are kept for the caller's
 										// readable message.
-										throw new logger.UEG_Exception(ex, 16777274, cmdStr2);
+										throw new logger.UEG_Exception(ex, 16777274, cmdStrModCrit);
 									}
 									finally
 									{
-										if (rdr3 != null)
-											rdr3.Close();
-										rdr3 = null;
+										if (rdrModCrit != null)
+											rdrModCrit.Close();
+										rdrModCrit = null;
 									}
 
 									if (addNew != null)
@@ -239,12 +239,12 @@ namespace RepGestionBase.Replication
 							cmdStr = string.Format("SELECT d.no_detvte, e.no_magasin, e.caisse, e.date_vte, l.n_debit, d.qt_vte, d.pv, d.pvt "
 							  + ", d.no_sous_famille, m.no_marque, a.no_libtaille, lt.libelle, c.no_critmod, mc.no_modcrit FROM detvte AS d LEFT JOIN ligvte AS l ON(d.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) "
 							  + "LEFT JOIN critmod AS c ON(c.no_critmod = d.no_critmod) LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) LEFT JOIN modcrit AS mc ON(mc.no_modele = c.no_modele AND mc.no_critmod = c.no_critmod) LEFT JOIN article AS a ON(a.no_article = d.no_article) LEFT JOIN libtaille AS lt ON(lt.no_libtaille = a.no_libtaille) WHERE d.no_ligvte = '{0}' AND d.quarantaine = '0'", SqlText(no_ligvte));
-							cmd1.CommandText = cmdStr;
+							cmd.CommandText = cmdStr;
 
 							try
 							{
 								Instructions insts = new Instructions();
-								r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
+								r = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
 
 								while (r.Read())
 								{
@@ -336,8 +336,8 @@ namespace RepGestionBase.Replication
 								ImpactedkeysTicket = ImpactedkeysTicket.Substring(1);
 
 								cmdStr = string.Format("UPDATE achats SET quarantaine = '{0}' WHERE no_detvte IN ({1})", 1, ImpactedkeysTicket);
-								cmd1.CommandText = cmdStr;
-								cmd1.ExecuteNonQuery();
+								cmd.CommandText = cmdStr;
+								cmd.ExecuteNonQuery();
 							}
 						}
 					}
@@ -353,11 +353,11 @@ namespace RepGestionBase.Replication
 								Dictionary<string, string> requestQuarantaine = new Dictionary<string, string>();
 								cmdStr = string.Format("SELECT c.no_modreg, c.no_compte FROM compte AS c WHERE c.no_modreg IN (SELECT m.no_modreg FROM modreg AS m WHERE m.no_ligvte = '{0}')", SqlText(no_ligvte));
 
-								cmd1.CommandText = cmdStr;
+								cmd.CommandText = cmdStr;
 
 								try
 								{
-									r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
+									r = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
 									while (r.Read())
 									{
 										requestQuarantaine.Add(r.GetString(0), r.GetString(1));
@@ -381,12 +381,12 @@ namespace RepGestionBase.Replication
 								cmdStr = string.Format("SELECT m.no_modreg, e.no_magasin, e.caisse, e.date_vte, l.n_debit, m.rg, m.no_reglement, r.type_reg, m.date_dif FROM modreg AS m LEFT JOIN ligvte AS l ON(m.no_ligvte = l.no_ligvte) LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) LEFT JOIN reglement AS r ON(m.no_reglement = r.no_reglement) "
 													 + " WHERE m.no_ligvte = '{0}' " + " AND m.quarantaine = '0'" + andSqlFlagTypeReg, SqlText(no_ligvte));
 
-								cmd1.CommandText = cmdStr;
+								cmd.CommandText = cmdStr;
 
 								try
 								{
 									Instructions insts = new Instructions();
-									r = new RepGestionSQL.TextDataReader(cmd1.ExecuteReader());
+									r = new RepGestionSQL.TextDataReader(cmd.ExecuteReader());
 
 									while (r.Read())
 									{
@@ -446,8 +446,8 @@ namespace RepGestionBase.Replication
 									ImpactedkeysCompte = ImpactedkeysCompte.Substring(1);
 
 									cmdStr = string.Format("UPDATE compte SET quarantaine = '{0}' WHERE no_modreg IN ({1})", 1, ImpactedkeysCompte);
-									cmd1.CommandText = cmdStr;
-									cmd1.ExecuteNonQuery();
+									cmd.CommandText = cmdStr;
+									cmd.ExecuteNonQuery();
 								}
 							}
 							break;
@@ -460,8 +460,8 @@ namespace RepGestionBase.Replication
 					if (_Operation._Environment.UserParams.Comportement.AMajClient == TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Full)
 					{
 						cmdStr = string.Format("UPDATE achats SET quarantaine = '{0}' WHERE no_detvte IN (SELECT d.no_detvte FROM detvte AS d WHERE d.no_ligvte = '{1}')", 1, SqlText(no_ligvte));
-						cmd1.CommandText = cmdStr;
-						cmd1.ExecuteNonQuery();
+						cmd.CommandText = cmdStr;
+						cmd.ExecuteNonQuery();
 					}
 					switch (_Operation._Environment.UserParams.Comportement.AMajClient)
 					{
@@ -469,16 +469,16 @@ namespace RepGestionBase.Replication
 						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.Compte:
 						case TemplateObjet.ParamsControl.PreParamsComportement.TypeAMajClient.CompteFull:
 							cmdStr = string.Format("UPDATE compte SET quarantaine = '{0}' WHERE no_modreg IN (SELECT m.no_modreg FROM modreg AS m WHERE m.no_ligvte = '{1}')", 1, SqlText(no_ligvte));
-							cmd1.CommandText = cmdStr;
-							cmd1.ExecuteNonQuery();
+							cmd.CommandText = cmdStr;
+							cmd.ExecuteNonQuery();
 							break;
 					}
 				}
 
 				//Count for the daily resume
 				cmdStr = string.Format("UPDATE ligvte SET maj = '{0}' WHERE no_ligvte = '{1}'", 2, SqlText(no_ligvte));
-				cmd1.CommandText = cmdStr;
-				cmd1.ExecuteNonQuery();
+				cmd.CommandText = cmdStr;
+				cmd.ExecuteNonQuery();
 
 				this.TypeInstruction = RepCommon.TypeInstruction.Replicateur;
 				NoReturns.Add(noReturn);

@@ -116,31 +116,31 @@ namespace RepGestionBase.Replication
             string no_tarification = _Fields.ValeurChamp("no_tarification");
 
             string no_mag = "";
-            string no_critmod2 = "";
+            string no_critmod_article = "";
             // Finds the criterion and store of the article; if no row matches, both stay empty and
             // the next query runs with empty strings.
-            string sqlQuery2 = "SELECT DISTINCT a.no_critmod, a.no_magasin FROM article AS a WHERE a.no_article = @no_article";
-            IDbCommand query2 = _Operation._SqlConnection.CreateCommand();
-            query2.CommandText = sqlQuery2;
-            AddParameter(query2, "@no_article", no_article);
-            IDataReader reader2 = null;
+            string sqlArticleQuery = "SELECT DISTINCT a.no_critmod, a.no_magasin FROM article AS a WHERE a.no_article = @no_article";
+            IDbCommand articleQuery = _Operation._SqlConnection.CreateCommand();
+            articleQuery.CommandText = sqlArticleQuery;
+            AddParameter(articleQuery, "@no_article", no_article);
+            IDataReader articleReader = null;
             try
             {
-                reader2 = query2.ExecuteReader();
-                while (reader2.Read())
+                articleReader = articleQuery.ExecuteReader();
+                while (articleReader.Read())
                 {
-                    no_critmod2 = reader2.GetString(0);
-                    no_mag = reader2.GetString(1);
+                    no_critmod_article = articleReader.GetString(0);
+                    no_mag = articleReader.GetString(1);
                     break;
                 }
             }
             finally
             {
-                if (reader2 != null)
+                if (articleReader != null)
                 {
-                    reader2.Close();
+                    articleReader.Close();
                 }
-                reader2 = null;
+                articleReader = null;
             }
 
             // The incoming pv is the default; a sale price already stored for this pricing
@@ -154,26 +154,26 @@ namespace RepGestionBase.Replication
             // Reads the prices of the first article sharing the criterion and store; the LEFT JOIN
             // keeps that article even when it has no price for this pricing, in which case pv
             // keeps the incoming value.
-            string sqlQuery3 = "SELECT DISTINCT a.pa, a.pa_hc, a.pamp, p.pv FROM article AS a LEFT JOIN prix_tarification AS p ON(p.no_article = a.no_article AND p.no_tarification = @no_tarification) WHERE a.no_critmod = @no_critmod AND a.no_magasin = @no_magasin";
-            IDbCommand query3 = _Operation._SqlConnection.CreateCommand();
-            query3.CommandText = sqlQuery3;
-            AddParameter(query3, "@no_tarification", no_tarification);
-            AddParameter(query3, "@no_critmod", no_critmod2);
-            AddParameter(query3, "@no_magasin", no_mag);
-            IDataReader reader3 = null;
+            string sqlPrixQuery = "SELECT DISTINCT a.pa, a.pa_hc, a.pamp, p.pv FROM article AS a LEFT JOIN prix_tarification AS p ON(p.no_article = a.no_article AND p.no_tarification = @no_tarification) WHERE a.no_critmod = @no_critmod AND a.no_magasin = @no_magasin";
+            IDbCommand prixQuery = _Operation._SqlConnection.CreateCommand();
+            prixQuery.CommandText = sqlPrixQuery;
+            AddParameter(prixQuery, "@no_tarification", no_tarification);
+            AddParameter(prixQuery, "@no_critmod", no_critmod_article);
+            AddParameter(prixQuery, "@no_magasin", no_mag);
+            IDataReader prixReader = null;
             try
             {
-                reader3 = query3.ExecuteReader();
-                while (reader3.Read())
+                prixReader = prixQuery.ExecuteReader();
+                while (prixReader.Read())
                 {
                     // GetDecimal throws on NULL, so pa, pa_hc and pamp must be non-null on the
                     // first matching article.
-                    pa = reader3.GetDecimal(0);
-                    pa_hc = reader3.GetDecimal(1);
-                    pamp = reader3.GetDecimal(2);
-                    if (!reader3.IsDBNull(3))
+                    pa = prixReader.GetDecimal(0);
+                    pa_hc = prixReader.GetDecimal(1);
+                    pamp = prixReader.GetDecimal(2);
+                    if (!prixReader.IsDBNull(3))
                      {
-                         pv = reader3.GetDecimal(3);
+                         pv = prixReader.GetDecimal(3);
                      }
                     // Set only when a matching article exists, so the updates below run only then.
                     isModify = true;
@@ -182,11 +182,11 @@ namespace RepGestionBase.Replication
             }
             finally
             {
-                if (reader3 != null)
+                if (prixReader != null)
                 {
-                    reader3.Close();
+                    prixReader.Close();
                 }
-                reader3 = null;
+                prixReader = null;
             }
 
             // The base write runs before the updates so that the prix_tarification row exists when
@@ -196,18 +196,18 @@ namespace RepGestionBase.Replication
 
             if (isModify)
             {
-                IDbCommand update = _Operation._SqlConnection.CreateCommand();
+                IDbCommand updateArticle = _Operation._SqlConnection.CreateCommand();
                 // Decimals are inlined as SQL literals through FormatSQLDecimal while the article
                 // number stays a parameter.
-                update.CommandText = string.Format("UPDATE article SET pa = {0}, pa_hc = {1}, pamp = {2} WHERE no_article = @no_article", StringSQL.FormatSQLDecimal(pa), StringSQL.FormatSQLDecimal(pa_hc), StringSQL.FormatSQLDecimal(pamp));
-                AddParameter(update, "@no_article", no_article);
-                update.ExecuteNonQuery();
+                updateArticle.CommandText = string.Format("UPDATE article SET pa = {0}, pa_hc = {1}, pamp = {2} WHERE no_article = @no_article", StringSQL.FormatSQLDecimal(pa), StringSQL.FormatSQLDecimal(pa_hc), StringSQL.FormatSQLDecimal(pamp));
+                AddParameter(updateArticle, "@no_article", no_article);
+                updateArticle.ExecuteNonQuery();
 
-                IDbCommand update2 = _Operation._SqlConnection.CreateCommand();
-                update2.CommandText = string.Format("UPDATE prix_tarification SET pv = {0} WHERE no_article = @no_article AND no_tarification = @no_tarification", StringSQL.FormatSQLDecimal(pv));
-                AddParameter(update2, "@no_article", no_article);
-                AddParameter(update2, "@no_tarification", no_tarification);
-                update2.ExecuteNonQuery();
+                IDbCommand updatePrix = _Operation._SqlConnection.CreateCommand();
+                updatePrix.CommandText = string.Format("UPDATE prix_tarification SET pv = {0} WHERE no_article = @no_article AND no_tarification = @no_tarification", StringSQL.FormatSQLDecimal(pv));
+                AddParameter(updatePrix, "@no_article", no_article);
+                AddParameter(updatePrix, "@no_tarification", no_tarification);
+                updatePrix.ExecuteNonQuery();
             }
 
             // Marked as extracted so it is not treated as pending again.
