@@ -272,11 +272,11 @@ namespace RepGestionBase.Utilitaire
             {
                 entete.Append(";;");
             }
-            string entete2 = entete.ToString();
+            string enteteTexte = entete.ToString();
 
             foreach (LigneWriter ligne in _LigneWriters)
             {
-                lignes.AddRange(ligne.ToStringForCSV(UserParams, entete2));
+                lignes.AddRange(ligne.ToStringForCSV(UserParams, enteteTexte));
             }        
             return lignes;
         }

@@ -562,15 +562,15 @@ namespace RepGestionBase.Utilitaire
 
             #region Création des bons par fournisseur
             // One receiving slip is created for each supplier collected while reading.
-            foreach (var keyValuePair in reception)
+            foreach (var receptionFournisseur in reception)
             {
                 var PreLaunch = false;
 
                 
-                foreach (var keyValuePair2 in keyValuePair.Value.Lignes.Values)
+                foreach (var ligneReception in receptionFournisseur.Value.Lignes.Values)
                 {
                     // A supplier whose lines hold no detail gets no slip.
-                    if (keyValuePair2.Tailles.Count > 0)
+                    if (ligneReception.Tailles.Count > 0)
                     {
                         PreLaunch = true;
                         break;
@@ -581,7 +581,7 @@ namespace RepGestionBase.Utilitaire
                 if (PreLaunch)
                 {
                     #region Création de l'entête
-                    string cle = keyValuePair.Key;
+                    string cle = receptionFournisseur.Key;
                     var inter_ent_mvt = new InstructionInsert(
                         "entmvt",
                         new[] {
@@ -618,8 +618,7 @@ namespace RepGestionBase.Utilitaire
 
                     noBon.Execute(_MAJTraitment);
 
-                    // ReSharper disable once RedundantCast
-                    var face = ProcedureFormatage.PCode(_Environment.UserParams, new object[1] {(object)Convert.ToString(noBon.ContextReturnData)});
+                    var face = ProcedureFormatage.PCode(_Environment.UserParams, new object[1] {Convert.ToString(noBon.ContextReturnData)});
                     #endregion
                     
                     _LogWriter.Add(LoadPack.StringFormat("Bon n° {0} créé.", face), Typeligne.Information);
@@ -628,37 +627,37 @@ namespace RepGestionBase.Utilitaire
                     #region Création des lignes
                     oper_ent_mvt = new Operation();
 
-                    foreach (var valueX in keyValuePair.Value.Lignes.Values)
+                    foreach (var ligneReception in receptionFournisseur.Value.Lignes.Values)
                     {
                         #region Créer une ligne de bon de réception
                         var inter_lig_ent_mvt = new InstructionInsert(
                             "ligmvt",
                             new[] {
                                 new Field("no_entmvt", no_entmvt),
-                                new Field("no_critmod", valueX.No_Critmod)
+                                new Field("no_critmod", ligneReception.No_Critmod)
                             },
                             new AutoCalCul[] {
                                 new AutoCode("code_ligne", "no_entmvt"),
                                 new AutoMulti("ligmulti")
                             });
 
-                        var retourLigne = valueX.Tailles;
+                        var retourLigne = ligneReception.Tailles;
 
                         #region Créer la grille des quantités
                         var lignes = new List<NiveauTaille>();
-                        foreach (var valueY in retourLigne)
+                        foreach (var detailTaille in retourLigne)
                         {
                             var ligne = new NiveauTaille
                             {
-                                No_LibTaille = valueY.No_Taille,
-                                Qte = valueY.Qte_D - valueY.Qte_M
+                                No_LibTaille = detailTaille.No_Taille,
+                                Qte = detailTaille.Qte_D - detailTaille.Qte_M
                             };
 
                             // The grid value is quantity times unit PA, e.g. 3 received at PA 15
                             // gives 45. A size is left out only when both its quantity and its
                             // value are zero, so a negative quantity (more already received than
                             // delivered) is still posted.
-                            ligne.PA = (decimal)ligne.Qte * valueY.PA;
+                            ligne.PA = (decimal)ligne.Qte * detailTaille.PA;
 
                             if (ligne.Qte != 0 || ligne.PA != 0)
                                 lignes.Add(ligne);
@@ -671,7 +670,7 @@ namespace RepGestionBase.Utilitaire
                             var inter_plan = new GenPlan(
                                 new[] {
                                     new Field("no_magasin", _EnteteCB.No_Magasin),
-                                    new Field("no_critmod", valueX.No_Critmod),
+                                    new Field("no_critmod", ligneReception.No_Critmod),
                                     new Field("no_collection", _EnteteCB.No_Collection),
                                     new Field("date", _EnteteCB.Date)
                                 },
@@ -688,14 +687,14 @@ namespace RepGestionBase.Utilitaire
                         #region Met à jour les quantités et crée un détail
                         if (retourLigne.Count > 0)
                         {
-                            foreach (var valueZ in retourLigne)
+                            foreach (var detailTaille in retourLigne)
                             {
                                 var upod = new InstructionUpdate("reccode",
                                     new[] {
                                         new Field("maj", (int)OpMaj.Totale),
-                                        new Field("qte_m", valueZ.Qte_D)
+                                        new Field("qte_m", detailTaille.Qte_D)
                                     },
-                                    valueZ.No_RecCode);
+                                    detailTaille.No_RecCode);
                                 oper_ent_mvt.Instructions.Add(upod);
                                 // Updates are sent in blocks of _LignesBlocInstructions to keep
                                 // each operation small. A fresh Operation is started after each
@@ -762,7 +761,7 @@ namespace RepGestionBase.Utilitaire
                                     // PM models update the default tariff sale price and the
                                     // average cost per article, using that size's PA and its
                                     // received quantity.
-                                    if (valueX.PM && dret.Qte_D - dret.Qte_M > 0)
+                                    if (ligneReception.PM && dret.Qte_D - dret.Qte_M > 0)
                                     {
                                         #region PM : mise à jour du prix de vente dans le tarif par défaut et du PAMP
 
@@ -778,7 +777,7 @@ namespace RepGestionBase.Utilitaire
                                         };
                                         inter_lig_ent_mvt.Instructions.Add(updatetPrixTarif);
 
-                                        inter_lig_ent_mvt.Instructions.Add(new InstMajPAMP(valueX.No_Critmod, _EnteteCB.No_Magasin, dret.No_Taille, dret.PA, dret.Qte_D - dret.Qte_M));
+                                        inter_lig_ent_mvt.Instructions.Add(new InstMajPAMP(ligneReception.No_Critmod, _EnteteCB.No_Magasin, dret.No_Taille, dret.PA, dret.Qte_D - dret.Qte_M));
 
                                         #endregion
                                     }
@@ -790,7 +789,7 @@ namespace RepGestionBase.Utilitaire
                             // Models without per-size pricing (PM false) get one price update and
                             // one average cost update for the whole model, with size 0, instead of
                             // one per article.
-                            if (dicDetailsToAdd.Values.Count > 0 && !valueX.PM)
+                            if (dicDetailsToAdd.Values.Count > 0 && !ligneReception.PM)
                             {
                                 var upod_perso_PA = 0M;
                                 var upod_perso_PV = 0M;
@@ -814,7 +813,7 @@ namespace RepGestionBase.Utilitaire
                                 if (upod_perso_qte > 0)
                                 {
                                     inter_lig_ent_mvt.Instructions.Add(
-                                        new InstMajPrix(valueX.No_Critmod,
+                                        new InstMajPrix(ligneReception.No_Critmod,
                                                         _EnteteCB.No_Magasin,
                                                         0,
                                                         upod_perso_PA,
@@ -822,7 +821,7 @@ namespace RepGestionBase.Utilitaire
                                                         _Environment.UserParams.Comportement.TarificationDefaut));
 
                                     inter_lig_ent_mvt.Instructions.Add(
-                                        new InstMajPAMP(valueX.No_Critmod,
+                                        new InstMajPAMP(ligneReception.No_Critmod,
                                                         _EnteteCB.No_Magasin,
                                                         upod_perso_PA,
                                                         upod_perso_qte));

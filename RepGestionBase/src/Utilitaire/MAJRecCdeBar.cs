@@ -236,72 +236,72 @@ namespace RepGestionBase.Utilitaire
         #region Internes
         private void Lecture()
         {
-            StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("SELECT e.date AS e_date, e.no_magasin AS e_no_magasin, e.no_collection AS e_no_collection, e.libelle AS e_libelle, ");
-            strBuilder.Append("e.coef_pa AS e_coef_pa, e.flag AS e_flag, et.libelle AS et_libelle, m.no_double_monnaie AS m_no_double_monnaie, et.no_entcde AS et_no_entcde ");
-            strBuilder.Append("FROM entrecbar AS e ");
-            strBuilder.Append("LEFT JOIN lienrecbar AS l ON (e.no_entrecbar = l.no_entrecbar) ");
-            strBuilder.Append("LEFT JOIN entcde AS et ON (l.no_entcde = et.no_entcde) ");
-            strBuilder.Append("LEFT JOIN magasin AS m ON (e.no_magasin = m.no_magasin) ");
-            strBuilder.AppendFormat("WHERE e.no_entrecbar = '{0}'", _NoEntRecBar);
+            StringBuilder sqlEntete = new StringBuilder();
+            sqlEntete.Append("SELECT e.date AS e_date, e.no_magasin AS e_no_magasin, e.no_collection AS e_no_collection, e.libelle AS e_libelle, ");
+            sqlEntete.Append("e.coef_pa AS e_coef_pa, e.flag AS e_flag, et.libelle AS et_libelle, m.no_double_monnaie AS m_no_double_monnaie, et.no_entcde AS et_no_entcde ");
+            sqlEntete.Append("FROM entrecbar AS e ");
+            sqlEntete.Append("LEFT JOIN lienrecbar AS l ON (e.no_entrecbar = l.no_entrecbar) ");
+            sqlEntete.Append("LEFT JOIN entcde AS et ON (l.no_entcde = et.no_entcde) ");
+            sqlEntete.Append("LEFT JOIN magasin AS m ON (e.no_magasin = m.no_magasin) ");
+            sqlEntete.AppendFormat("WHERE e.no_entrecbar = '{0}'", _NoEntRecBar);
 
-            StringBuilder strBuilder2 = new StringBuilder();
-            strBuilder2.Append("SELECT DISTINCT lfm.no_marque AS lfm_no_marque ");
-            strBuilder2.Append("FROM entrecbar AS e ");
-            strBuilder2.Append("LEFT JOIN lienrecbar AS l ON (e.no_entrecbar = l.no_entrecbar) ");
-            strBuilder2.Append("LEFT JOIN entcde AS ent ON (l.no_entcde = ent.no_entcde) ");
-            strBuilder2.Append("LEFT JOIN lienfourmarque AS lfm ON (lfm.no_fournisseur = ent.no_fournisseur) ");
-            strBuilder2.AppendFormat("WHERE e.no_entrecbar = '{0}'", _NoEntRecBar);
+            StringBuilder sqlMarques = new StringBuilder();
+            sqlMarques.Append("SELECT DISTINCT lfm.no_marque AS lfm_no_marque ");
+            sqlMarques.Append("FROM entrecbar AS e ");
+            sqlMarques.Append("LEFT JOIN lienrecbar AS l ON (e.no_entrecbar = l.no_entrecbar) ");
+            sqlMarques.Append("LEFT JOIN entcde AS ent ON (l.no_entcde = ent.no_entcde) ");
+            sqlMarques.Append("LEFT JOIN lienfourmarque AS lfm ON (lfm.no_fournisseur = ent.no_fournisseur) ");
+            sqlMarques.AppendFormat("WHERE e.no_entrecbar = '{0}'", _NoEntRecBar);
 
-            StringBuilder strBuilder3 = new StringBuilder();
-            strBuilder3.Append("SELECT ent.no_entcde AS ent_no_entcde, ent.no_fournisseur AS ent_no_fournisseur, ent.no_magasin AS ent_no_magasin, ");
-            strBuilder3.Append("lig.no_ligcde AS lig_no_ligcde, lig.no_critmod AS lig_no_critmod, det.no_detcde AS det_no_detcde, a.no_article AS a_no_article, ");
-            strBuilder3.Append("a.no_libtaille AS a_no_libtaille, det.qt_cde AS det_qt_cde, det.qt_liv AS det_qt_liv, det.qt_ann AS det_qt_ann, ");
-            strBuilder3.Append("det.pa AS det_pa, det.pa_hc AS det_pa_hc, det.pa2 AS det_pa2, det.pa_hc2 AS det_pa_hc2, det.pv AS det_pv, det.pv2 AS det_pv2, ");
-            strBuilder3.Append("det.taxe1 AS det_taxe1, det.taxe2 AS det_taxe2, ent.no_collection AS ent_no_collection, ent.date_ent AS ent_date_ent, c.pm as pm ");
-            strBuilder3.Append("FROM entrecbar AS e ");
-            strBuilder3.Append("LEFT JOIN lienrecbar AS l ON (e.no_entrecbar = l.no_entrecbar) ");
-            strBuilder3.Append("LEFT JOIN entcde AS ent ON (l.no_entcde = ent.no_entcde) ");
-            strBuilder3.Append("LEFT JOIN ligcde AS lig ON (lig.no_entcde = ent.no_entcde) ");
-            strBuilder3.Append("LEFT JOIN detcde AS det ON (lig.no_ligcde = det.no_ligcde) ");
-            strBuilder3.Append("LEFT JOIN article AS a ON (det.no_article = a.no_article) ");
-            strBuilder3.Append("LEFT JOIN critmod AS c ON (c.no_critmod = lig.no_critmod) ");
+            StringBuilder sqlCommandes = new StringBuilder();
+            sqlCommandes.Append("SELECT ent.no_entcde AS ent_no_entcde, ent.no_fournisseur AS ent_no_fournisseur, ent.no_magasin AS ent_no_magasin, ");
+            sqlCommandes.Append("lig.no_ligcde AS lig_no_ligcde, lig.no_critmod AS lig_no_critmod, det.no_detcde AS det_no_detcde, a.no_article AS a_no_article, ");
+            sqlCommandes.Append("a.no_libtaille AS a_no_libtaille, det.qt_cde AS det_qt_cde, det.qt_liv AS det_qt_liv, det.qt_ann AS det_qt_ann, ");
+            sqlCommandes.Append("det.pa AS det_pa, det.pa_hc AS det_pa_hc, det.pa2 AS det_pa2, det.pa_hc2 AS det_pa_hc2, det.pv AS det_pv, det.pv2 AS det_pv2, ");
+            sqlCommandes.Append("det.taxe1 AS det_taxe1, det.taxe2 AS det_taxe2, ent.no_collection AS ent_no_collection, ent.date_ent AS ent_date_ent, c.pm as pm ");
+            sqlCommandes.Append("FROM entrecbar AS e ");
+            sqlCommandes.Append("LEFT JOIN lienrecbar AS l ON (e.no_entrecbar = l.no_entrecbar) ");
+            sqlCommandes.Append("LEFT JOIN entcde AS ent ON (l.no_entcde = ent.no_entcde) ");
+            sqlCommandes.Append("LEFT JOIN ligcde AS lig ON (lig.no_entcde = ent.no_entcde) ");
+            sqlCommandes.Append("LEFT JOIN detcde AS det ON (lig.no_ligcde = det.no_ligcde) ");
+            sqlCommandes.Append("LEFT JOIN article AS a ON (det.no_article = a.no_article) ");
+            sqlCommandes.Append("LEFT JOIN critmod AS c ON (c.no_critmod = lig.no_critmod) ");
             // Only order details with an open quantity above zero are loaded. Sorting by line
             // delivery date sets the order in which scans are spread over the details.
-            strBuilder3.AppendFormat("WHERE e.no_entrecbar = '{0}' AND (det.qt_cde - det.qt_ann > 0) ", _NoEntRecBar);
-            strBuilder3.Append("ORDER BY lig.date_liv ASC");
+            sqlCommandes.AppendFormat("WHERE e.no_entrecbar = '{0}' AND (det.qt_cde - det.qt_ann > 0) ", _NoEntRecBar);
+            sqlCommandes.Append("ORDER BY lig.date_liv ASC");
 
-            StringBuilder strBuilder4 = new StringBuilder();
-            strBuilder4.Append("SELECT t.no_reccode AS t_no_reccode, t.code AS t_code, t.qte_d AS t_qte_d, t.qte_m AS t_qte_m, t.pa AS t_pa, t.pv AS t_pv, ");
+            StringBuilder sqlCodesBarres = new StringBuilder();
+            sqlCodesBarres.Append("SELECT t.no_reccode AS t_no_reccode, t.code AS t_code, t.qte_d AS t_qte_d, t.qte_m AS t_qte_m, t.pa AS t_pa, t.pv AS t_pv, ");
             // cpt counts how many article codes share this barcode. The reader rejects anything
             // above 1 because it cannot tell which article is meant.
-            strBuilder4.AppendFormat("cc.no_critmod AS cc_no_critmod, cc.no_libtaille AS cc_no_libtaille, c.code AS c_code, mod.no_marque AS mod_no_marque, c.type, mod.code_modele, n1.libelle AS niv1, n2.libelle AS niv2, n3.libelle AS niv3, n4.libelle AS niv4, lt.libelle AS taille, (SELECT COUNT(*) FROM code AS c1 WHERE c1.code = c.code AND ({0})) AS cpt, crit.pm AS cc_pm ",RepCommon.ConditionCode.RetourWhereArticle("c1"));
-            strBuilder4.Append("FROM reccode AS t ");
-            strBuilder4.Append("LEFT JOIN entrecbar AS entt ON (entt.no_entrecbar = t.no_entrecbar) ");
-            strBuilder4.AppendFormat("LEFT JOIN code AS c ON (c.code = t.code AND {0}) ", RepCommon.ConditionCode.RetourWhereArticle("c"));
-            strBuilder4.Append("LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
-            strBuilder4.Append("LEFT JOIN critmod AS crit ON (crit.no_critmod = cc.no_critmod) ");
-            strBuilder4.Append("LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = crit.no_niveau1) ");
-            strBuilder4.Append("LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = crit.no_niveau2) ");
-            strBuilder4.Append("LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = crit.no_niveau3) ");
-            strBuilder4.Append("LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = crit.no_niveau4) ");
-            strBuilder4.Append("LEFT JOIN libtaille AS lt ON (lt.no_libtaille = cc.no_libtaille) ");
-            strBuilder4.Append("LEFT JOIN modele AS mod ON (mod.no_modele = crit.no_modele) ");
-            strBuilder4.AppendFormat("WHERE t.no_entrecbar = '{0}' AND t.quarantaine = '0' ", _NoEntRecBar);
+            sqlCodesBarres.AppendFormat("cc.no_critmod AS cc_no_critmod, cc.no_libtaille AS cc_no_libtaille, c.code AS c_code, mod.no_marque AS mod_no_marque, c.type, mod.code_modele, n1.libelle AS niv1, n2.libelle AS niv2, n3.libelle AS niv3, n4.libelle AS niv4, lt.libelle AS taille, (SELECT COUNT(*) FROM code AS c1 WHERE c1.code = c.code AND ({0})) AS cpt, crit.pm AS cc_pm ",RepCommon.ConditionCode.RetourWhereArticle("c1"));
+            sqlCodesBarres.Append("FROM reccode AS t ");
+            sqlCodesBarres.Append("LEFT JOIN entrecbar AS entt ON (entt.no_entrecbar = t.no_entrecbar) ");
+            sqlCodesBarres.AppendFormat("LEFT JOIN code AS c ON (c.code = t.code AND {0}) ", RepCommon.ConditionCode.RetourWhereArticle("c"));
+            sqlCodesBarres.Append("LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
+            sqlCodesBarres.Append("LEFT JOIN critmod AS crit ON (crit.no_critmod = cc.no_critmod) ");
+            sqlCodesBarres.Append("LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = crit.no_niveau1) ");
+            sqlCodesBarres.Append("LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = crit.no_niveau2) ");
+            sqlCodesBarres.Append("LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = crit.no_niveau3) ");
+            sqlCodesBarres.Append("LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = crit.no_niveau4) ");
+            sqlCodesBarres.Append("LEFT JOIN libtaille AS lt ON (lt.no_libtaille = cc.no_libtaille) ");
+            sqlCodesBarres.Append("LEFT JOIN modele AS mod ON (mod.no_modele = crit.no_modele) ");
+            sqlCodesBarres.AppendFormat("WHERE t.no_entrecbar = '{0}' AND t.quarantaine = '0' ", _NoEntRecBar);
 
             // Without force, only scan rows that are not yet applied or were received in a store
             // are read.
             if (!_ForceMaj)
-                strBuilder4.AppendFormat("AND ( t.maj = '{0}' OR t.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
+                sqlCodesBarres.AppendFormat("AND ( t.maj = '{0}' OR t.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
 
             // The sort groups scans by model and size. Nothing later depends on this order.
-            strBuilder4.Append("ORDER BY cc.no_critmod, cc.no_libtaille");
+            sqlCodesBarres.Append("ORDER BY cc.no_critmod, cc.no_libtaille");
 
             SQLDirectReader reader = new SQLDirectReader(_SqlConnection, new SQLQuery[] {
-                                                         new SQLQuery(1, strBuilder.ToString(), "Récupération de l'entête de saisie des codes barres"),
-                                                         new SQLQuery(4, strBuilder2.ToString(), "Récupération des marques"),
-                                                         new SQLQuery(2, strBuilder3.ToString(), "Récupération des commandes liées"),
-                                                         new SQLQuery(3, strBuilder4.ToString(), "Récupération des codes barres")
+                                                         new SQLQuery(1, sqlEntete.ToString(), "Récupération de l'entête de saisie des codes barres"),
+                                                         new SQLQuery(4, sqlMarques.ToString(), "Récupération des marques"),
+                                                         new SQLQuery(2, sqlCommandes.ToString(), "Récupération des commandes liées"),
+                                                         new SQLQuery(3, sqlCodesBarres.ToString(), "Récupération des codes barres")
                                                          });
             reader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(reader_DatasTraitment);
             reader.Execute();
@@ -684,8 +684,8 @@ namespace RepGestionBase.Utilitaire
 
             if (nbqte_used != 0)
             {
-                string tmpString = "";
-                string tmpString2 = "";
+                string premierNoEntmvt = "";
+                string premierMagasin = "";
                 foreach (KeyValuePair<string, _EntCde> entfourn in _EntCdes)
                 {
                     Operation operationEntête = new Operation();
@@ -868,10 +868,10 @@ namespace RepGestionBase.Utilitaire
                                 no_entmvt = CreateEntMvt(entfourn.Key, magasin_entete, entfourn.Value);
                                 // The first note created, and its store, are remembered so that
                                 // leftovers with no matching order line can go on it.
-                                if (tmpString == "")
+                                if (premierNoEntmvt == "")
                                 {
-                                    tmpString = no_entmvt;
-                                    tmpString2 = magasin_entete;
+                                    premierNoEntmvt = no_entmvt;
+                                    premierMagasin = magasin_entete;
                                 }
                             }
                             instructionLigne.Fields.Add(new Field("no_entmvt", no_entmvt));
@@ -900,7 +900,7 @@ namespace RepGestionBase.Utilitaire
                 // exists yet.
                 if (_CriteresRestants.Count > 0)
                 {
-                    string magasin_entete = tmpString2;
+                    string magasin_entete = premierMagasin;
 
                     // When no note was created, the store is the one of the first order, or the
                     // one of the barcode entry, following the same rule as the notes above.
@@ -920,11 +920,11 @@ namespace RepGestionBase.Utilitaire
 
                     Operation operationEntBQ = new Operation();
                     
-                    if (tmpString == "")
+                    if (premierNoEntmvt == "")
                     {
                         foreach (var item in _EntCdes)
                         {
-                            tmpString = CreateEntMvt(item.Key, magasin_entete, item.Value);
+                            premierNoEntmvt = CreateEntMvt(item.Key, magasin_entete, item.Value);
                             break;
                         }
                     }
@@ -934,7 +934,7 @@ namespace RepGestionBase.Utilitaire
                         InstructionInsert instructionLigneAelimineraLaFin = new InstructionInsert ("ligmvt",
                                         //Insertion des champs avec valeur
                                         new Field[] {
-                                        new Field("no_entmvt", tmpString),
+                                        new Field("no_entmvt", premierNoEntmvt),
                                         new Field("no_critmod", rest.Key) },
                                         //Insertion des auto calculs
                                         new AutoCalCul[] {
@@ -981,8 +981,8 @@ namespace RepGestionBase.Utilitaire
 
                     // The leftover note can already be in no_bons when it is also an order note,
                     // so it is only added once and validated once.
-                    if(!no_bons.Contains(tmpString))
-                        no_bons.Add(tmpString);
+                    if(!no_bons.Contains(premierNoEntmvt))
+                        no_bons.Add(premierNoEntmvt);
 
                     if (operationEntBQ.Instructions.Count > 0)
                         operationEntBQ.TraitementOperation(_MAJTraitment, _Environment, _SqlConnection);

@@ -44,9 +44,9 @@ namespace RepGestionBase.Utilitaire.TacheCron
             {
                 // An empty Start, as left by the parameterless constructor, makes this throw
                 // FormatException.
-                Int64 i = Convert.ToInt64(this.Start);
-                Int64 numBonSL = i & (Int64)RepCommon.ConstId.Masque;
-                Int64 numBonM = i >> (int)RepCommon.ConstId.DecalageDroit;
+                Int64 noDebut = Convert.ToInt64(this.Start);
+                Int64 numBonSL = noDebut & (Int64)RepCommon.ConstId.Masque;
+                Int64 numBonM = noDebut >> (int)RepCommon.ConstId.DecalageDroit;
                 // This is a string comparison, so "5" and "05" take the range branch.
                 if (Start == End)
                 {
@@ -55,11 +55,11 @@ namespace RepGestionBase.Utilitaire.TacheCron
                 }
                 else
                 {
-                    Int64 i2 = Convert.ToInt64(End);
-                    Int64 numBonM2 = i2 >> (int)RepCommon.ConstId.DecalageDroit;
+                    Int64 noFin = Convert.ToInt64(End);
+                    Int64 numBonMFin = noFin >> (int)RepCommon.ConstId.DecalageDroit;
                     return "(" + FieldNo + "&" + Convert.ToInt32(RepCommon.ConstId.Masque).ToString() + " = " + numBonSL.ToString() +
                         " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.DecalageDroit).ToString() + " >= " + numBonM.ToString() +
-                        " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.DecalageDroit).ToString() + " <= " + numBonM2.ToString() + ")";
+                        " AND " + FieldNo + ">>" + Convert.ToInt32(RepCommon.ConstId.DecalageDroit).ToString() + " <= " + numBonMFin.ToString() + ")";
                 }
             }
             public PlageBon(string Start, string End)

@@ -267,21 +267,21 @@ namespace RepGestionBase.Utilitaire.TacheCron
                         {
                             FileInfo fi = new FileInfo(ResultsFiles[ct]);
                             //renommage avec le bon nom de fichier
-                            string tmpfichier2 = fi.DirectoryName + @"\" + ResultsFinalNames[ct];
-                            try { File.Delete(tmpfichier2); }
+                            string fichierRenomme = fi.DirectoryName + @"\" + ResultsFinalNames[ct];
+                            try { File.Delete(fichierRenomme); }
                             catch { }
-                            File.Move(ResultsFiles[ct], tmpfichier2);
+                            File.Move(ResultsFiles[ct], fichierRenomme);
                             //compression
-                            FileInfo fi2 = new FileInfo(tmpfichier2);
+                            FileInfo fiRenomme = new FileInfo(fichierRenomme);
                             // The zip name keeps only the part before the first dot, so
                             // "report.2024.csv" becomes "report.zip"; two final names sharing that
                             // prefix produce the same zip path.
-                            int pointCourant = fi2.Name.IndexOf('.');
+                            int pointCourant = fiRenomme.Name.IndexOf('.');
                             string RFN_Place = "";
                             if (pointCourant >= 0)
-                                RFN_Place = fi2.Name.Substring(0, fi2.Name.IndexOf('.')) + ".zip";
+                                RFN_Place = fiRenomme.Name.Substring(0, fiRenomme.Name.IndexOf('.')) + ".zip";
                             else
-                                RFN_Place = fi2.Name + ".zip";
+                                RFN_Place = fiRenomme.Name + ".zip";
                             string tmpfichier = fi.DirectoryName + @"\" + RFN_Place;
                             // Create truncates an existing file, so any older file at this path
                             // is replaced.
@@ -290,12 +290,12 @@ namespace RepGestionBase.Utilitaire.TacheCron
                                 using (ZipSecurizedArchive data = new ZipSecurizedArchive(fs))
                                 {
                                     data.Password = null;
-                                    data.AddFile(tmpfichier2, ResultsFinalNames[ct]);
+                                    data.AddFile(fichierRenomme, ResultsFinalNames[ct]);
                                     data.Close();
                                 }
                                 fs.Close();
                             }
-                            try { File.Delete(tmpfichier2); }
+                            try { File.Delete(fichierRenomme); }
                             catch { }
                             ResultsFiles[ct] = tmpfichier;
                             ResultsFinalNames[ct] = RFN_Place;
