@@ -568,15 +568,15 @@ namespace RepCommon
                 if (Reader[i] is System.DBNull)
                     Reader[i] = "";
 
-            string pays = ((string)Reader[0]).ToLower();
-            pays = pays.Trim();
+            string reglement = ((string)Reader[0]).ToLower();
+            reglement = reglement.Trim();
 
-            string pays2 = ((string)Reader[1]).ToLower();
-            pays2 = pays2.Trim();
+            string reglement2 = ((string)Reader[1]).ToLower();
+            reglement2 = reglement2.Trim();
 
-            if (pays2.Length > 0)
-                return FormatString.Style(pays) + ", " + FormatString.Style(pays2.Replace("{0}", "monnaie secondaire"));
-            return FormatString.Style(pays);
+            if (reglement2.Length > 0)
+                return FormatString.Style(reglement) + ", " + FormatString.Style(reglement2.Replace("{0}", "monnaie secondaire"));
+            return FormatString.Style(reglement);
         }
         #endregion
 

@@ -488,18 +488,18 @@ namespace RepCommon
 			// Counts commas at parenthesis depth zero: "a, f(b, c), d" gives 2. It returns a
 			// count, not a position.
 			int res = 0;
-			int res2 = 0;
+			int niveauParentheses = 0;
 			for (int i=0; i<AnalyseString.Length; i++)
 			{
 				if (AnalyseString[i]=='(')
 				{
-					res2++;
+					niveauParentheses++;
 				}
 				if (AnalyseString[i]==')')
 				{
-					res2--;
+					niveauParentheses--;
 				}
-				if (AnalyseString[i]== ',' && res2 == 0)
+				if (AnalyseString[i]== ',' && niveauParentheses == 0)
 				{
 					res ++;
 				}

@@ -378,23 +378,23 @@ namespace RepCommon.SchemaHandler
             // constraints.
             cmd.CommandText = "SELECT c.relname AS tablename, i.relname AS indexname, x.indkey, x.indisunique FROM pg_index x JOIN pg_class c ON c.oid = x.indrelid JOIN pg_class i ON i.oid = x.indexrelid LEFT JOIN pg_namespace n ON n.oid = c.relnamespace LEFT JOIN pg_tablespace t ON t.oid = i.reltablespace WHERE c.relkind = 'r'::\"char\" AND i.relkind = 'i'::\"char\" AND n.nspname = 'public' AND x.indisprimary = false";
             {
-                IDataReader reader2 = cmd.ExecuteReader();
+                IDataReader indexReader = cmd.ExecuteReader();
                 try
                 {
                     Dictionary<string, DescriptionCle> descriptions = new Dictionary<string, DescriptionCle>();
-                    while (reader2.Read())
+                    while (indexReader.Read())
                     {
-                        InfoTable infoTable = infoTables.ReturnObject(reader2.GetString(reader2.GetOrdinal("tablename")).ToLower());
+                        InfoTable infoTable = infoTables.ReturnObject(indexReader.GetString(indexReader.GetOrdinal("tablename")).ToLower());
                         if (infoTable != null)
                         {
                             DescriptionCle cle = new DescriptionCle();
-                            cle.Cle = reader2.GetString(reader2.GetOrdinal("indexname")).ToLower();
-                            cle.Unique = Convert.ToBoolean(_GetString(reader2, "indisunique"));
+                            cle.Cle = indexReader.GetString(indexReader.GetOrdinal("indexname")).ToLower();
+                            cle.Unique = Convert.ToBoolean(_GetString(indexReader, "indisunique"));
                             List<int> keys = new List<int>();
                             // indkey is a space-separated list of column numbers. A value of 0
                             // stands for an expression column, which matches no field and is
                             // dropped.
-                            foreach (string chaine in _GetString(reader2, "indkey").Split(' '))
+                            foreach (string chaine in _GetString(indexReader, "indkey").Split(' '))
                             {
                                 int index = Convert.ToInt32(chaine);
                                 // Only unique indexes report this, because their uniqueness is
@@ -430,7 +430,7 @@ namespace RepCommon.SchemaHandler
                 }
                 finally
                 {
-                    reader2.Close();
+                    indexReader.Close();
                 }
             }
             #endregion
