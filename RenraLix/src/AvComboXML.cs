@@ -200,12 +200,12 @@ namespace RenraLix
 			{
 				// Selection matches on the resource's Equals. The first match wins, and a value
 				// that is not in the list leaves the selection unchanged.
-				foreach (ComboBoxFormatter value2 in base.Items)
+				foreach (ComboBoxFormatter formatter in base.Items)
 				{
-					TClass2 RessourceXml = value2.Value;
+					TClass2 RessourceXml = formatter.Value;
 					if (RessourceXml.Equals(value))
 					{
-						base.SelectedItem = value2;
+						base.SelectedItem = formatter;
 						break;
 					}
 				}
@@ -226,12 +226,12 @@ namespace RenraLix
 			}
 			set
 			{
-				foreach (ComboBoxFormatter value2 in base.Items)
+				foreach (ComboBoxFormatter formatter in base.Items)
 				{
-					TClass2 RessourceXml = value2.Value;
+					TClass2 RessourceXml = formatter.Value;
 					if (RessourceXml.Equals(value))
 					{
-						base.SelectedItem = value2;
+						base.SelectedItem = formatter;
 						break;
 					}
 				}

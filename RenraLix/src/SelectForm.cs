@@ -32,29 +32,29 @@ namespace RenraLix
             BrowseColumnHeader c;
             // Columns are copied property by property so the grid shows the same fields and
             // formatting as the calling search control.
-            foreach (BrowseColumnHeader c1 in AvParent.Columns)
+            foreach (BrowseColumnHeader colonneParent in AvParent.Columns)
             {
                 c = new BrowseColumnHeader();
 
-                c.AutoTrie      = c1.AutoTrie;
-                c.ChampSQL      = c1.ChampSQL;
-                c.ColAlign      = c1.ColAlign;
-                c.ColFont       = c1.ColFont;
-                c.ColForeColor  = c1.ColForeColor;
-                c.Font          = c1.Font;
-                c.ForeColor     = c1.ForeColor;
-                c.FormatChamp   = c1.FormatChamp;
-                c.IconPackImg   = c1.IconPackImg;
-                c.Image         = c1.Image;
-                c.ImageAlign    = c1.ImageAlign;
-                c.ImageIndex    = c1.ImageIndex;
-                c.ImageList     = c1.ImageList;
-                c.procStyle     = c1.procStyle;
-                c.ReturnLigne   = c1.ReturnLigne ;
-                c.ReturnLigneCol = c1.ReturnLigneCol;
-                c.Text          = c1.Text;
-                c.TextAlign     = c1.TextAlign;
-                c.Width         = c1.Width;
+                c.AutoTrie      = colonneParent.AutoTrie;
+                c.ChampSQL      = colonneParent.ChampSQL;
+                c.ColAlign      = colonneParent.ColAlign;
+                c.ColFont       = colonneParent.ColFont;
+                c.ColForeColor  = colonneParent.ColForeColor;
+                c.Font          = colonneParent.Font;
+                c.ForeColor     = colonneParent.ForeColor;
+                c.FormatChamp   = colonneParent.FormatChamp;
+                c.IconPackImg   = colonneParent.IconPackImg;
+                c.Image         = colonneParent.Image;
+                c.ImageAlign    = colonneParent.ImageAlign;
+                c.ImageIndex    = colonneParent.ImageIndex;
+                c.ImageList     = colonneParent.ImageList;
+                c.procStyle     = colonneParent.procStyle;
+                c.ReturnLigne   = colonneParent.ReturnLigne ;
+                c.ReturnLigneCol = colonneParent.ReturnLigneCol;
+                c.Text          = colonneParent.Text;
+                c.TextAlign     = colonneParent.TextAlign;
+                c.Width         = colonneParent.Width;
                 BSelect.Columns.Add(c);
             }
         }

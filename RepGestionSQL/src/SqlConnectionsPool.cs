@@ -1042,22 +1042,22 @@ namespace RepGestionSQL
 				SQLDirectReader SqlReader = new SQLDirectReader(SqlConnection, "SELECT * FROM " + TableName + " LIMIT 1");
 				SqlReader.Execute(TestTraitment);
 			}
-			catch (Exception e1)
+			catch (Exception erreur)
 			{
 				// Only a missing table returns false; other database errors are thrown again, and
 				// errors with no database inner exception count as success.
-				if (e1.InnerException!=null)
+				if (erreur.InnerException!=null)
 				{
-					e1 = e1.InnerException;
-					if (e1 is DbException)
+					erreur = erreur.InnerException;
+					if (erreur is DbException)
 					{
-						if (StringSQL.GetSqlCommonError((DbException)e1)==StringSQL.SqlCommonError.UndefinedTable)
+						if (StringSQL.GetSqlCommonError((DbException)erreur)==StringSQL.SqlCommonError.UndefinedTable)
 						{
 							return false;
 						}
 						else
 						{
-							throw e1;
+							throw erreur;
 						}
 					}
 				}
