@@ -182,12 +182,12 @@ namespace melbeRia {
 				// the SQL. Example: "9999; 12" gives SUBSTRING(c.code FROM 1 FOR 4) = '9999' OR
 				// SUBSTRING(c.code FROM 1 FOR 2) = '12'.
 				foreach (string s in _Configuration.EncodageSupport.Split(';')) {
-					string s2 = s.Trim();
-					if (s2.Length > 0) {
+					string prefixe = s.Trim();
+					if (prefixe.Length > 0) {
 						if (nb > 0) {
 							STb.AppendFormat(" OR ");
 						}
-						STb.AppendFormat("SUBSTRING(c.code FROM 1 FOR {1}) = '{0}'", s2.Replace("'", "''"), s2.Length);
+						STb.AppendFormat("SUBSTRING(c.code FROM 1 FOR {1}) = '{0}'", prefixe.Replace("'", "''"), prefixe.Length);
 						nb++;
 					}
 				}
@@ -348,18 +348,18 @@ namespace melbeRia {
 
 			norteRo.Metier.FusionClient3 fusionClient = new norteRo.Metier.FusionClient3();
 
-			RepGestionSQL.SQLDirectReader reader2 = new RepGestionSQL.SQLDirectReader(contexte.Pool, query);
+			RepGestionSQL.SQLDirectReader readerGroupes = new RepGestionSQL.SQLDirectReader(contexte.Pool, query);
 			// All groups are read to the end before any merge is sent, so the merges never run
 			// while this reader is still open.
 			List<long[]> missingFile = new List<long[]>();
-			reader2.DatasTraitment += delegate(RepGestionSQL.SQLDirectReader Reader, RepGestionSQL.SQLReaderResult SqlDataResult) {
+			readerGroupes.DatasTraitment += delegate(RepGestionSQL.SQLDirectReader Reader, RepGestionSQL.SQLReaderResult SqlDataResult) {
 				while (SqlDataResult.DataReader.Read()) {
 					Reader.CancelCheck();
 					long[] Tab = (long[])SqlDataResult.DataReader.GetValue(0);
 					missingFile.Add(Tab);
 				}
 			};
-			reader2.Execute(contexte.ProgressTraitment);
+			readerGroupes.Execute(contexte.ProgressTraitment);
 			{
 				Directory.CreateDirectory(Path.Combine(Environment.Daemon.Config.ZonePath, "LogClient"));
 				// One log file per calendar day, opened in append mode, so several runs on the
@@ -369,21 +369,21 @@ namespace melbeRia {
 				try {
 					foreach (long[] ligne in missingFile) {
 						// Each group's ids are walked from the last element down to index 1,
-						// merging element i2 into element i2-1, so every id folds into its
+						// merging element i into element i-1, so every id folds into its
 						// predecessor and the first element ends up holding the whole group.
 						// Example: ids [A,B,C] merge C into B, then B into A. A single-element
 						// group never enters the loop.
-						for (int i2 = ligne.Length - 1; i2 > 0; i2--) {
+						for (int i = ligne.Length - 1; i > 0; i--) {
 							// Both records are logged before the merge is sent, so the log keeps
 							// the pre-merge state of the absorbed record ("De") and of the one
 							// that receives it ("Vers").
-							LogClient(contexte, flux, Convert.ToInt64(ligne[i2]), "De");
-							LogClient(contexte, flux, Convert.ToInt64(ligne[i2 - 1]), "Vers");
+							LogClient(contexte, flux, Convert.ToInt64(ligne[i]), "De");
+							LogClient(contexte, flux, Convert.ToInt64(ligne[i - 1]), "Vers");
 							try {
 								// A failing merge is recorded in erreur and the loop goes on to
 								// the next pair; the run is only marked as an error after the
 								// export has been sent.
-								contexte.SendToReplicateur(fusionClient.FusionUnClient(contexte, Convert.ToInt64(ligne[i2 - 1]), Convert.ToInt64(ligne[i2])), RepCommon.Constantes.RepPriorities.Low, null);
+								contexte.SendToReplicateur(fusionClient.FusionUnClient(contexte, Convert.ToInt64(ligne[i - 1]), Convert.ToInt64(ligne[i])), RepCommon.Constantes.RepPriorities.Low, null);
 							} catch (Exception ex) {
 								erreur.AppendLine(ex.ToString());
 							}

@@ -59,11 +59,11 @@ namespace RepClient.Utilitaires
 		/// </summary>
 		public MultiFileStreamUnpacker(Stream StreamToUnpack) {
 			_InputStream = StreamToUnpack;
-			byte[] e1 = System.Text.Encoding.ASCII.GetBytes("PMPF@");
-			byte[] magic = new byte[e1.Length];
+			byte[] marqueur = System.Text.Encoding.ASCII.GetBytes("PMPF@");
+			byte[] magic = new byte[marqueur.Length];
 			// The return value of Read is ignored, so a short read leaves zeros in the buffer.
 			_InputStream.Read(magic, 0, magic.Length);
-			if (BufferEquals(magic, e1, e1.Length)) {  // identifiant
+			if (BufferEquals(magic, marqueur, marqueur.Length)) {  // identifiant
 				_FilesSizes = new List<long>();
 				magic = new byte[4];	// lecture du compteur de fichier
 				_InputStream.Read(magic, 0, magic.Length);

@@ -170,8 +170,8 @@ namespace RepDaemon.TachesCron
 									champsInsert.Add(new Field("date_debut", StringSQL.FormatSQLDateTime(DateTime.Now)));
 									champsInsert.Add(new Field("enAlerte", true));
 
-									SQLDirectReader reader2 = new SQLDirectReader(repEnv.Daemon.SqlPool, clauseapp.ToString());
-									reader2.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+									SQLDirectReader readerVentes = new SQLDirectReader(repEnv.Daemon.SqlPool, clauseapp.ToString());
+									readerVentes.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 									{
 										while (SqlDataResult.DataReader.Read())
 										{
@@ -230,7 +230,7 @@ namespace RepDaemon.TachesCron
 											}
 										}
 									};
-									reader2.Execute(_Traitment);
+									readerVentes.Execute(_Traitment);
 
 									if (instructionsAlertes.Count > 0)
 									{
