@@ -1989,35 +1989,35 @@ namespace Browse
 							{
 								// Only numeric and currency columns are summed into the merged
 								// row; text, boolean and date columns keep the first row's values.
-								for (int j2 = 0; j2 < Columns.Length; j2++)
+								for (int indexColonne = 0; indexColonne < Columns.Length; indexColonne++)
 								{
-									if (Columns[j2].FormatChamp != ColumnCasing.String 
-									    && Columns[j2].FormatChamp != ColumnCasing.StringMulti
-									    && Columns[j2].FormatChamp != ColumnCasing.AlphaNumeric
-									    && Columns[j2].FormatChamp != ColumnCasing.AlphaNumericUpper
-									    && Columns[j2].FormatChamp != ColumnCasing.PlainText
-									    && Columns[j2].FormatChamp != ColumnCasing.Boolean 
-									    && Columns[j2].FormatChamp != ColumnCasing.DateOnly 
-									    && Columns[j2].FormatChamp != ColumnCasing.TimeOnly 
-									    && Columns[j2].FormatChamp != ColumnCasing.TimestampISO
-									    && Columns[j2].FormatChamp != ColumnCasing.TimestampUS)
+									if (Columns[indexColonne].FormatChamp != ColumnCasing.String 
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.StringMulti
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.AlphaNumeric
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.AlphaNumericUpper
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.PlainText
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.Boolean 
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.DateOnly 
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.TimeOnly 
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.TimestampISO
+									    && Columns[indexColonne].FormatChamp != ColumnCasing.TimestampUS)
 									{
-										switch (Columns[j2].FormatChamp)
+										switch (Columns[indexColonne].FormatChamp)
 										{
 											case ColumnCasing.Integer10:
 											case ColumnCasing.Integer19:
-												items[items.Count - 1].data[j2].Int64 += row.data[j2].Int64;
+												items[items.Count - 1].data[indexColonne].Int64 += row.data[indexColonne].Int64;
                                                 break;
                                             
                                             case ColumnCasing.Decimal:
 											case ColumnCasing.Decimal3:
 											case ColumnCasing.Decimal5:
-												items[items.Count - 1].data[j2].Double += row.data[j2].Double;
+												items[items.Count - 1].data[indexColonne].Double += row.data[indexColonne].Double;
                                                 break;
 
                                             case ColumnCasing.MonnaieConverti:
-                                                ((object[])items[items.Count - 1].data[j2].Donnees)[0] = System.Convert.ToDecimal(((object[])items[items.Count - 1].data[j2].Donnees)[0]) + System.Convert.ToDecimal(((object[])row.data[j2].Donnees)[0]);
-                                                this.AddMonnaies((object[])row.data[j2].donnee, j2);
+                                                ((object[])items[items.Count - 1].data[indexColonne].Donnees)[0] = System.Convert.ToDecimal(((object[])items[items.Count - 1].data[indexColonne].Donnees)[0]) + System.Convert.ToDecimal(((object[])row.data[indexColonne].Donnees)[0]);
+                                                this.AddMonnaies((object[])row.data[indexColonne].donnee, indexColonne);
                                                 break;
 
                                         }
@@ -2741,9 +2741,9 @@ namespace Browse
 					base.SauveBrowse();
 					if (this._SauveFiltre) Parametre.CurrentUser.ConfortParams.SetParam(this.NomDeSauveGarde, "Filters", this.XMLFilters);
 				}
-				catch(Exception e2)
+				catch(Exception ex)
 				{
-					RensarenLogs.logs.AddWarning(new Exception(LoadPack.Translate("Erreur à la sauvegarde des positions de colonnes"), e2));
+					RensarenLogs.logs.AddWarning(new Exception(LoadPack.Translate("Erreur à la sauvegarde des positions de colonnes"), ex));
 				}
 			}
 

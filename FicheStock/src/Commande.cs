@@ -301,9 +301,9 @@ namespace FicheStock
                     Results[sDev][0].data[bColumnHeader4.Index].Int64 += e.Items[index].data[browseColumnHeader9.Index].Int64; //restant
                     Results[sDev][0].data[bColumnHeader5.Index].Int64 += e.Items[index].data[browseColumnHeader10.Index].Int64; //annule
 
-                    int i1;
-                    for (i1 = 0; i1 < BTableColAdd.Length; i1++)
-                        Results[sDev][0].data[BTableColAdd[i1].Index].Int64 += e.Items[index].data[browse2.TableColAdd[i1].Index].Int64;
+                    int iColonne;
+                    for (iColonne = 0; iColonne < BTableColAdd.Length; iColonne++)
+                        Results[sDev][0].data[BTableColAdd[iColonne].Index].Int64 += e.Items[index].data[browse2.TableColAdd[iColonne].Index].Int64;
 
                     object[] flags = (object[]) e.Items[index].data[browseColumnHeader3.Index].Donnee;
 
@@ -317,8 +317,8 @@ namespace FicheStock
                         Results[sDev][1].data[bColumnHeader4.Index].Int64 += e.Items[index].data[browseColumnHeader9.Index].Int64; //restant
                         Results[sDev][1].data[bColumnHeader5.Index].Int64 += e.Items[index].data[browseColumnHeader10.Index].Int64; //annule
 
-                        for (i1 = 0; i1 < BTableColAdd.Length; i1++)
-                            Results[sDev][1].data[BTableColAdd[i1].Index].Int64 += e.Items[index].data[browse2.TableColAdd[i1].Index].Int64;
+                        for (iColonne = 0; iColonne < BTableColAdd.Length; iColonne++)
+                            Results[sDev][1].data[BTableColAdd[iColonne].Index].Int64 += e.Items[index].data[browse2.TableColAdd[iColonne].Index].Int64;
 
 
                         if (vComboBox1.SelectedIndex == 1)

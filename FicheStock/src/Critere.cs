@@ -117,8 +117,8 @@ namespace FicheStock
 
             if (items.Count > 0)
             {
-                BListViewItem i1 = null;
-                BListViewItem i2 = null;
+                BListViewItem itemVentes = null;
+                BListViewItem itemStocks = null;
                 BListViewItem groupeItem = items[items.Count - 1];
 
                 // A null Tag marks the last item as a group row, because the Ventes and Stocks
@@ -126,28 +126,28 @@ namespace FicheStock
                 // both children, and later rows reuse them.
                 if (groupeItem.data[0].Tag == null)
                 {
-                    i1 = new BListViewItem(groupeItem.data.Length);
-                    i2 = new BListViewItem(groupeItem.data.Length);
-                    i1.Height = groupeItem.Height;
-                    i2.Height = groupeItem.Height;
+                    itemVentes = new BListViewItem(groupeItem.data.Length);
+                    itemStocks = new BListViewItem(groupeItem.data.Length);
+                    itemVentes.Height = groupeItem.Height;
+                    itemStocks.Height = groupeItem.Height;
                     // Stocks is added before Ventes, so Ventes ends up last. The else branch
                     // depends on that order by reading Ventes at Count-1 and Stocks at Count-2.
-                    items.AddTree(i2, groupeItem);
-                    items.AddTree(i1, groupeItem);
-                    i1.data[0].Tag = "";
-                    i2.data[0].Tag = "";
-                    i1.data[0].Text = LoadPack.Translate("Ventes");
-                    i2.data[0].Text = LoadPack.Translate("Stocks");
+                    items.AddTree(itemStocks, groupeItem);
+                    items.AddTree(itemVentes, groupeItem);
+                    itemVentes.data[0].Tag = "";
+                    itemStocks.data[0].Tag = "";
+                    itemVentes.data[0].Text = LoadPack.Translate("Ventes");
+                    itemStocks.data[0].Text = LoadPack.Translate("Stocks");
 
-                    i1.data[0].Apparence = 2;
-                    i2.data[0].Apparence = 3;
-                    i1.data[1].Int64 = 0;
-                    i2.data[1].Int64 = 0;
+                    itemVentes.data[0].Apparence = 2;
+                    itemStocks.data[0].Apparence = 3;
+                    itemVentes.data[1].Int64 = 0;
+                    itemStocks.data[1].Int64 = 0;
                 }
                 else
                 {
-                    i1 = items[items.Count - 1];
-                    i2 = items[items.Count - 2];
+                    itemVentes = items[items.Count - 1];
+                    itemStocks = items[items.Count - 2];
                 }
 
                 int NoColCur = Reader.GetOrdinal("ordre");
@@ -163,15 +163,15 @@ namespace FicheStock
                     Int64 stock = Reader.GetInt64(Reader.GetOrdinal("stock"));
                     Int64 vt = Reader.GetInt64(Reader.GetOrdinal("vt"));
 
-                    i2.data[NumCol].Donnee = stock;
-                    i1.data[NumCol].Donnee = vt;
+                    itemStocks.data[NumCol].Donnee = stock;
+                    itemVentes.data[NumCol].Donnee = vt;
 
-                    i1.data[NumCol].Apparence = 2;
-                    i2.data[NumCol].Apparence = 3;
+                    itemVentes.data[NumCol].Apparence = 2;
+                    itemStocks.data[NumCol].Apparence = 3;
                     // Column 1 is the Total column, which keeps a running sum across the row. For
                     // example, sales of 2 and then 5 give 7.
-                    i1.data[1].donnee = i1.data[1].Int64 + vt;
-                    i2.data[1].donnee = i2.data[1].Int64 + stock;
+                    itemVentes.data[1].donnee = itemVentes.data[1].Int64 + vt;
+                    itemStocks.data[1].donnee = itemStocks.data[1].Int64 + stock;
 
                     // The same lock is taken wherever these dictionaries are cleared.
                     lock (this)
