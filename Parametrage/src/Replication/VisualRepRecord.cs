@@ -1823,9 +1823,9 @@ namespace Parametrage.Replication
 							client.Close();
 						}
 					} );
-				traitement.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(delegate(DesignProgress.Traitment Source, System.Exception e2, ref bool ExceptionHandled)
+				traitement.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(delegate(DesignProgress.Traitment Source, System.Exception Erreur, ref bool ExceptionHandled)
 					{
-						if (e2!=null)
+						if (Erreur!=null)
 						{
 							vCheckBoxProxy.Checked = false;
 						}

@@ -1283,8 +1283,7 @@ namespace Rensaren.Configuration
                     DesignProgress.Traitment Source,
                     ProgressStats Stats)
                 {
-                    ExportSchema e3 = CalculExport(Source);
-                    e3.SaveToXmlFile(saveas.FileName);
+                    CalculExport(Source).SaveToXmlFile(saveas.FileName);
                 };
                 ExpTraitment.BeginExecute(this);
             }
