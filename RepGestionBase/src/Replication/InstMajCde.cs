@@ -86,13 +86,12 @@ namespace RepGestionBase.Replication
                 cmd.CommandText = sSql;
 
                 int QteRest = 0;
-                int QteLiv2 = 0;
+                int QteLivreeCde = 0;
                 decimal prix = 0;
-                string ermnomag = "";
-                string ermtypemag = "";
-                string ermerm_c = "";
-                string ermerm_sc = "";
-                DateTime ermdate_d = DateTime.MinValue;
+                string noCritmod = "";
+                string noCollection = "";
+                string noMagasin = "";
+                DateTime dateCde = DateTime.MinValue;
                 string TailleCode = "";
 
                 IDataReader dr = null;
@@ -104,13 +103,13 @@ namespace RepGestionBase.Replication
                     if (dr.Read())
                     {
                         QteRest = dr.GetInt32(0);
-                        QteLiv2 = dr.GetInt32(1);
+                        QteLivreeCde = dr.GetInt32(1);
                         dr.GetInt32(2);
                         prix = dr.GetDecimal(3);
-                        ermnomag = dr.GetString(4);
-                        ermtypemag = dr.GetString(5);
-                        ermerm_c = dr.GetString(6);
-                        ermdate_d = dr.GetDateTime(7);
+                        noCritmod = dr.GetString(4);
+                        noCollection = dr.GetString(5);
+                        noMagasin = dr.GetString(6);
+                        dateCde = dr.GetDateTime(7);
                         TailleCode = dr.GetString(8);
                     }
                 }
@@ -127,7 +126,7 @@ namespace RepGestionBase.Replication
                 int QteLcde = Convert.ToInt32(cmd.ExecuteScalar());
 
                 // That previous credit is capped at what the order shows delivered.
-                if (QteLiv2 - QteLcde < 0) QteLcde = QteLiv2;
+                if (QteLivreeCde - QteLcde < 0) QteLcde = QteLivreeCde;
 
                 // Open quantity with the previous credit reversed: 3 open plus 4 credited gives 7
                 // available.
@@ -152,7 +151,7 @@ namespace RepGestionBase.Replication
                             // planning.
                             taille.PA = ((decimal)taille.Qte) * prix;
                             Qte.Add(taille);
-                            rPlanning = new GenPlan(new Field[] { new Field("no_magasin", ermerm_c), new Field("no_critmod", ermnomag), new Field("no_collection", ermtypemag), new Field("date", ermdate_d) }, Qte, InstPlantAchat.TypeMouvement.Cde);
+                            rPlanning = new GenPlan(new Field[] { new Field("no_magasin", noMagasin), new Field("no_critmod", noCritmod), new Field("no_collection", noCollection), new Field("date", dateCde) }, Qte, InstPlantAchat.TypeMouvement.Cde);
                         }
                     }
                     QteRest = QteLiv;

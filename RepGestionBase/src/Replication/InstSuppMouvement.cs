@@ -107,10 +107,10 @@ namespace RepGestionBase.Replication
 
                     case TTypeLigne.Commande:
 
-                        string sNomagcde = "";
-                        string sNomagent = "";
-                        string sErm_c = "";
-                        DateTime dtErm_d = DateTime.MinValue;
+                        string sNoCritmodCde = "";
+                        string sNoMagasinCde = "";
+                        string sNoCollectionCde = "";
+                        DateTime dtDateCde = DateTime.MinValue;
 
                         // Loads every size detail of the order line; the store, critmod,
                         // collection and date come from the last row read.
@@ -132,10 +132,10 @@ namespace RepGestionBase.Replication
                                 // number, [4] size label, [5] unit price.
                                 object[] order = new object[6] { dr.GetInt32(0), dr.GetInt32(1), dr.GetInt32(2), dr.GetString(3), dr.GetString(8), dr.GetDecimal(9) };
                                 mouvements.Add(order);
-                                sNomagcde = dr.GetString(4);
-                                sNomagent = dr.GetString(5);
-                                sErm_c = dr.GetString(6);
-                                dtErm_d = dr.GetDateTime(7);
+                                sNoCritmodCde = dr.GetString(4);
+                                sNoMagasinCde = dr.GetString(5);
+                                sNoCollectionCde = dr.GetString(6);
+                                dtDateCde = dr.GetDateTime(7);
                             }
                         }
                         finally
@@ -149,7 +149,7 @@ namespace RepGestionBase.Replication
                         // A planning entry is built only when details exist, so rPlanning is
                         // non-null inside the loop.
                         if (mouvements.Count != 0)
-                            rPlanning = new GenPlan(new Field[] { new Field("no_magasin", sNomagent), new Field("no_critmod", sNomagcde), new Field("no_collection", sErm_c), new Field("date", dtErm_d) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Cde);
+                            rPlanning = new GenPlan(new Field[] { new Field("no_magasin", sNoMagasinCde), new Field("no_critmod", sNoCritmodCde), new Field("no_collection", sNoCollectionCde), new Field("date", dtDateCde) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Cde);
 
                         foreach (object[] mouvement in mouvements)
                         {
@@ -192,14 +192,14 @@ namespace RepGestionBase.Replication
 
                     case TTypeLigne.Reception:
 
-                        string nomagcde10 = "";
-                        string nomagent10 = "";
-                        string ermnomag_i10 = "";
-                        DateTime ermdate_i10 = DateTime.MinValue;
-                        string ermnomag_i20 = "";
-                        string ermerm_i20 = "";
-                        DateTime ermdate_i20 = DateTime.MinValue;
-                        TypeMvt nWinCarre = TypeMvt.Unknown;
+                        string noCritmodRec = "";
+                        string noMagasinRec = "";
+                        string noCollectionRec = "";
+                        DateTime dateRec = DateTime.MinValue;
+                        string noMagasinCdeRec = "";
+                        string noCollectionCdeRec = "";
+                        DateTime dateCdeRec = DateTime.MinValue;
+                        TypeMvt typeMvtRec = TypeMvt.Unknown;
 
                         // Each receipt detail joins the order details of the linked order line,
                         // restricted to the same size; receipts with no order keep the row through
@@ -243,9 +243,9 @@ namespace RepGestionBase.Replication
                                 {
                                     order[3] = dr.GetInt32(3);
                                     order[4] = dr.GetString(4);
-                                    ermnomag_i20 = dr.GetString(13);
-                                    ermdate_i20 = dr.GetDateTime(14);
-                                    ermerm_i20 = dr.GetString(15);
+                                    noMagasinCdeRec = dr.GetString(13);
+                                    dateCdeRec = dr.GetDateTime(14);
+                                    noCollectionCdeRec = dr.GetString(15);
                                     order[7] = dr.GetDecimal(16);
                                 }
                                 order[5] = dr.GetDecimal(5);
@@ -253,11 +253,11 @@ namespace RepGestionBase.Replication
                                 order[8] = dr.GetBoolean(8);
                                 order[9] = dr.IsDBNull(9) ? "" : dr.GetString(9);
                                 mouvements.Add(order);
-                                nomagcde10 = dr.GetString(6);
-                                nomagent10 = dr.GetString(7);
-                                ermnomag_i10 = dr.GetString(11);
-                                ermdate_i10 = dr.GetDateTime(12);
-                                nWinCarre = (TypeMvt)dr.GetInt32(17);
+                                noCritmodRec = dr.GetString(6);
+                                noMagasinRec = dr.GetString(7);
+                                noCollectionRec = dr.GetString(11);
+                                dateRec = dr.GetDateTime(12);
+                                typeMvtRec = (TypeMvt)dr.GetInt32(17);
                             }
                         }
                         finally
@@ -271,11 +271,11 @@ namespace RepGestionBase.Replication
                         GenPlan rPlanningCdeAutoRec = null;
                         if (mouvements.Count != 0)
                         {
-                            rPlanningRec = new GenPlan(new Field[] { new Field("no_magasin", nomagent10), new Field("no_critmod", nomagcde10), new Field("no_collection", ermnomag_i10), new Field("date", ermdate_i10) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Mvt);
+                            rPlanningRec = new GenPlan(new Field[] { new Field("no_magasin", noMagasinRec), new Field("no_critmod", noCritmodRec), new Field("no_collection", noCollectionRec), new Field("date", dateRec) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Mvt);
                             // Order-side planning exists only when an order collection was read,
                             // meaning at least one row had a linked order.
-                            if (ermerm_i20 != "")
-                                rPlanningCdeAutoRec = new GenPlan(new Field[] { new Field("no_magasin", ermnomag_i20), new Field("no_critmod", nomagcde10), new Field("no_collection", ermerm_i20), new Field("date", ermdate_i20) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Cde);
+                            if (noCollectionCdeRec != "")
+                                rPlanningCdeAutoRec = new GenPlan(new Field[] { new Field("no_magasin", noMagasinCdeRec), new Field("no_critmod", noCritmodRec), new Field("no_collection", noCollectionCdeRec), new Field("date", dateCdeRec) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Cde);
                         }
 
                         int QteSupp = 0;
@@ -337,7 +337,7 @@ namespace RepGestionBase.Replication
                             // own price.
                             if (CBMAJPAMP && (int)mouvement[0] != 0)
                             {
-                                InstMajPAMP rPAMP = new InstMajPAMP(nomagcde10, nomagent10, prix, -((int)mouvement[0]));
+                                InstMajPAMP rPAMP = new InstMajPAMP(noCritmodRec, noMagasinRec, prix, -((int)mouvement[0]));
                                 rPAMP._WriteSql(Operation, Version, NoReturns);
                             }
                         }
@@ -354,18 +354,18 @@ namespace RepGestionBase.Replication
                         // last row's price.
                         if (!CBMAJPAMP && QteSupp != 0)
                         {
-                            InstMajPAMP rPAMP = new InstMajPAMP(nomagcde10, nomagent10, prix, -QteSupp);
+                            InstMajPAMP rPAMP = new InstMajPAMP(noCritmodRec, noMagasinRec, prix, -QteSupp);
                             rPAMP._WriteSql(Operation, Version, NoReturns);
                         }
 
                         // Receipt planning is reversed only for movement types GetTypeMvt accepts,
                         // and only on the first run.
-                        if (rPlanningRec != null && InstPlantAchat.GetTypeMvt(nWinCarre) && TypeInstruction == TypeInstruction.Replicateur)
+                        if (rPlanningRec != null && InstPlantAchat.GetTypeMvt(typeMvtRec) && TypeInstruction == TypeInstruction.Replicateur)
                         {
                             rPlanningRec._WriteSql(Operation, Version, NoReturns);
                         }
 
-                        if (rPlanningCdeAutoRec != null && InstPlantAchat.GetTypeMvt(nWinCarre) && TypeInstruction == TypeInstruction.Replicateur)
+                        if (rPlanningCdeAutoRec != null && InstPlantAchat.GetTypeMvt(typeMvtRec) && TypeInstruction == TypeInstruction.Replicateur)
                         {
                             rPlanningCdeAutoRec._WriteSql(Operation, Version, NoReturns);
                         }
@@ -373,11 +373,11 @@ namespace RepGestionBase.Replication
 
                     case TTypeLigne.Transfert:
 
-                        string nomag10 = "";
-                        string nomag20 = "";
-                        string ermerm_i10 = "";
-                        string ermnomag_tra = "";
-                        DateTime ermdate = DateTime.MinValue;
+                        string noMagasinArrivee = "";
+                        string noCollectionTra = "";
+                        string noCritmodTra = "";
+                        string noMagasinDepart = "";
+                        DateTime dateTra = DateTime.MinValue;
 
                         // d.pac is read twice; source and destination prices are therefore both
                         // that column.
@@ -411,11 +411,11 @@ namespace RepGestionBase.Replication
                                 order[6] = dr.GetString(12);
                                 order[7] = dr.GetBoolean(7);
                                 mouvements.Add(order);
-                                ermerm_i10 = dr.GetString(5);
-                                ermnomag_tra = dr.GetString(6);
-                                nomag10 = dr.GetString(8);
-                                nomag20 = dr.GetString(10);
-                                ermdate = dr.GetDateTime(11);
+                                noCritmodTra = dr.GetString(5);
+                                noMagasinDepart = dr.GetString(6);
+                                noMagasinArrivee = dr.GetString(8);
+                                noCollectionTra = dr.GetString(10);
+                                dateTra = dr.GetDateTime(11);
 
                             }
                         }
@@ -426,20 +426,20 @@ namespace RepGestionBase.Replication
                             dr = null;
                         }
 
-                        GenPlan rPlanningTra = null;
-                        GenPlan rPlanningTra2 = null;
+                        GenPlan rPlanningDepart = null;
+                        GenPlan rPlanningArrivee = null;
 
                         if (mouvements.Count != 0)
                         {
                             // One planning entry per side: the article's store loses the transit
                             // quantity and the destination store gains it.
-                            rPlanningTra = new GenPlan(new Field[] { new Field("no_magasin", ermnomag_tra), new Field("no_critmod", ermerm_i10), new Field("no_collection", nomag20), new Field("date", ermdate) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Tra);
-                            rPlanningTra2 = new GenPlan(new Field[] { new Field("no_magasin", nomag10), new Field("no_critmod", ermerm_i10), new Field("no_collection", nomag20), new Field("date", ermdate) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Tra);
+                            rPlanningDepart = new GenPlan(new Field[] { new Field("no_magasin", noMagasinDepart), new Field("no_critmod", noCritmodTra), new Field("no_collection", noCollectionTra), new Field("date", dateTra) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Tra);
+                            rPlanningArrivee = new GenPlan(new Field[] { new Field("no_magasin", noMagasinArrivee), new Field("no_critmod", noCritmodTra), new Field("no_collection", noCollectionTra), new Field("date", dateTra) }, new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Tra);
                         }
 
-                        int Qte2 = 0;
-                        decimal prix20 = 0;
-                        bool CBMAJPAMP20 = false;
+                        int QteTransit = 0;
+                        decimal prixDepart = 0;
+                        bool CBMAJPAMPTra = false;
                         foreach (object[] mouvement in mouvements)
                         {
                             int QteT = (int)mouvement[0];
@@ -448,21 +448,21 @@ namespace RepGestionBase.Replication
                             int QteD = (int)mouvement[1] - (int)mouvement[2];
                             if (QteD != 0)
                             {
-                                prix20 = (decimal)mouvement[4];
-                                CBMAJPAMP20 = (bool)mouvement[7];
+                                prixDepart = (decimal)mouvement[4];
+                                CBMAJPAMPTra = (bool)mouvement[7];
                                 InstPlantAchat.NiveauTaille tailleD = new InstPlantAchat.NiveauTaille();
                                 tailleD.No_LibTaille = (string)mouvement[6];
                                 tailleD.Qte = -(QteT);
                                 tailleD.PA = (decimal)(-QteT) * (decimal)mouvement[4];
-                                rPlanningTra.NTailles.Add(tailleD);
+                                rPlanningDepart.NTailles.Add(tailleD);
 
                                 InstPlantAchat.NiveauTaille tailleA = new InstPlantAchat.NiveauTaille();
                                 tailleA.No_LibTaille = (string)mouvement[6];
                                 tailleA.Qte = (QteT);
                                 tailleA.PA = (decimal)QteT * (decimal)mouvement[5];
-                                rPlanningTra2.NTailles.Add(tailleA);
+                                rPlanningArrivee.NTailles.Add(tailleA);
 
-                                Qte2 += QteT;
+                                QteTransit += QteT;
 
                                 // Marks the rest as arrived and clears transit: sent 8, arrived 3
                                 // adds 5 to qt_a.
@@ -471,9 +471,9 @@ namespace RepGestionBase.Replication
                                 cmd.CommandText = sSql;
                                 cmd.ExecuteNonQuery();
 
-                                if (CBMAJPAMP20 && (int)mouvement[0] != 0)
+                                if (CBMAJPAMPTra && (int)mouvement[0] != 0)
                                 {
-                                    InstMajPAMP rPAMP = new InstMajPAMP(ermerm_i10, ermnomag_tra, prix20, -((int)mouvement[0]));
+                                    InstMajPAMP rPAMP = new InstMajPAMP(noCritmodTra, noMagasinDepart, prixDepart, -((int)mouvement[0]));
                                     rPAMP._WriteSql(Operation, Version, NoReturns);
                                 }
                             }
@@ -481,18 +481,18 @@ namespace RepGestionBase.Replication
 
                         // Without the flag, one reversal for the total transit quantity at the
                         // last handled price.
-                        if (!CBMAJPAMP20 && Qte2 != 0)
+                        if (!CBMAJPAMPTra && QteTransit != 0)
                         {
-                            InstMajPAMP rPAMP = new InstMajPAMP(ermerm_i10, ermnomag_tra, prix20, -Qte2);
+                            InstMajPAMP rPAMP = new InstMajPAMP(noCritmodTra, noMagasinDepart, prixDepart, -QteTransit);
                             rPAMP._WriteSql(Operation, Version, NoReturns);
                         }
 
-                        if (rPlanningTra != null && TypeInstruction == TypeInstruction.Replicateur)
+                        if (rPlanningDepart != null && TypeInstruction == TypeInstruction.Replicateur)
                         {
-                            rPlanningTra._WriteSql(Operation, Version, NoReturns);
+                            rPlanningDepart._WriteSql(Operation, Version, NoReturns);
                             // Both sides are written together so the transfer planning stays
                             // balanced.
-                            rPlanningTra2._WriteSql(Operation, Version, NoReturns);
+                            rPlanningArrivee._WriteSql(Operation, Version, NoReturns);
                         }
                         break;
                 }
