@@ -539,9 +539,9 @@ namespace RepGestionBase.Utilitaire
                                 else
                                 {
                                     //L'article est créé et pas encore de prix
-                                    var wouetaxes = GuessPrice(ligneTra.Key.No_Critmod, ligneTra.Key.No_MagR, detailLigneTra.No_Taille, _EnteteCB.Date);
-                                    decimal nv_pa = wouetaxes.pa;
-                                    decimal nv_pv = wouetaxes.pv;
+                                    var prixEtTaxes = GuessPrice(ligneTra.Key.No_Critmod, ligneTra.Key.No_MagR, detailLigneTra.No_Taille, _EnteteCB.Date);
+                                    decimal nv_pa = prixEtTaxes.pa;
+                                    decimal nv_pv = prixEtTaxes.pv;
 
                                     if (magasinInfo.UseCatalogue)
                                     {
@@ -582,8 +582,8 @@ namespace RepGestionBase.Utilitaire
                                                                             new Field("pvc", nv_pv),             // nouveau prix de vente
                                                                             new Field("taxed1", detailLigneTra.TaxeD1),
                                                                             new Field("taxed2", detailLigneTra.TaxeD2),
-                                                                            new Field("taxec1", wouetaxes.taxe1),
-                                                                            new Field("taxec2", wouetaxes.taxe2)
+                                                                            new Field("taxec1", prixEtTaxes.taxe1),
+                                                                            new Field("taxec2", prixEtTaxes.taxe2)
                                                                             }
                                                                           );
                                 }
@@ -1063,14 +1063,14 @@ namespace RepGestionBase.Utilitaire
                         int sommelignetra = 0;
                         foreach (var item in Dicco.Values)//dictionnaire des modèles
                         {
-                            int qte_cyb = 0, qte_m = 0, somme_Qte_s = 0;
-                            int somme_Qte_t = 0;
+                            int qte_detail = 0, qte_m = 0, somme_Qte_s = 0;
+                            int indexTransfert = 0;
                             //boucle pour les quantité saisies
                             for (int i = 0; i < item.QteSaisies.Count; i++)//liste des quantités saisies
                             {
-                                int quantiter_t = 0;
+                                int qte_saisie = 0;
                                 //boucle pour les quantité transfert
-                                if (somme_Qte_t < item.QteTransferts.Count)
+                                if (indexTransfert < item.QteTransferts.Count)
                                 {
                                     // Greedy allocation of one scanned line against the ordered
                                     // transfer details. Each pass either fully consumes the
@@ -1078,66 +1078,66 @@ namespace RepGestionBase.Utilitaire
                                     // next), or uses up what is left of the scanned quantity on it
                                     // and stops. For example, a scan of 5 against details asking 3
                                     // and 4: the first detail gets qt_t 3 and is closed, then 2 is
-                                    // left pending on the second detail in qte_cyb, and the
-                                    // scanned line reaches quantiter_t 5.
+                                    // left pending on the second detail in qte_detail, and the
+                                    // scanned line reaches qte_saisie 5.
                                     do
                                     {
                                         // Compares what is left of this scan (QteDemander -
-                                        // quantiter_t) with what is left of the current transfer
-                                        // detail (QteDemander - qte_cyb). On a tie the detail
+                                        // qte_saisie) with what is left of the current transfer
+                                        // detail (QteDemander - qte_detail). On a tie the detail
                                         // counts as fully served and the cursor moves on.
-                                        if (item.QteSaisies[i].QteDemander - quantiter_t >= item.QteTransferts[somme_Qte_t].QteDemander - qte_cyb)
+                                        if (item.QteSaisies[i].QteDemander - qte_saisie >= item.QteTransferts[indexTransfert].QteDemander - qte_detail)
                                         {
-                                            // quantiter_t and qte_cyb grow by the same amount
-                                            // here, so qte_cyb now equals the detail's QteDemander
+                                            // qte_saisie and qte_detail grow by the same amount
+                                            // here, so qte_detail now equals the detail's QteDemander
                                             // before it is written out and reset.
-                                            quantiter_t += (item.QteTransferts[somme_Qte_t].QteDemander - qte_cyb);
-                                            qte_cyb += (item.QteTransferts[somme_Qte_t].QteDemander - qte_cyb);
+                                            qte_saisie += (item.QteTransferts[indexTransfert].QteDemander - qte_detail);
+                                            qte_detail += (item.QteTransferts[indexTransfert].QteDemander - qte_detail);
 
                                             // qt_t is set to the quantity allocated in this run
                                             // plus the value already stored (QteAjour). Earlier
                                             // runs are added to, not overwritten.
-                                            var majDetTra = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", qte_cyb + item.QteTransferts[somme_Qte_t].QteAjour) }, item.QteTransferts[somme_Qte_t].No_Dettail);
+                                            var majDetTra = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", qte_detail + item.QteTransferts[indexTransfert].QteAjour) }, item.QteTransferts[indexTransfert].No_Dettail);
                                             instruction.Add(majDetTra);
                                             _LogWriter.Add(LoadPack.StringFormat("Modele {0} {1} ({2}) [{8}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} dans le bon {6} de la collection [(COL {7})]",
                                                                                  item.Code_Modele.ToUpper(),
                                                                                  FormatString.SansChaineVide(FormatString.Style(item.Niveau1), FormatString.Style(item.Niveau2), FormatString.Style(item.Niveau3), FormatString.Style(item.Niveau4)),
                                                                                  item.Taille.ToUpper(), item.No_MagasinD,
                                                                                  item.No_MagasinC,
-                                                                                 qte_cyb,
-                                                                                 ProcedureFormatage.PCode(null, item.QteTransferts[somme_Qte_t].Code_Ent),
-                                                                                 item.QteTransferts[somme_Qte_t].No_Collection,
+                                                                                 qte_detail,
+                                                                                 ProcedureFormatage.PCode(null, item.QteTransferts[indexTransfert].Code_Ent),
+                                                                                 item.QteTransferts[indexTransfert].No_Collection,
                                                                                  item.Code.Trim()), Typeligne.Information);
                                             // qte_m is the running total allocated for this model,
                                             // size and store pair. It is only used in the shortage
                                             // message below.
-                                            qte_m += qte_cyb;
+                                            qte_m += qte_detail;
                                             // Resetting here makes the next transfer detail start
                                             // with nothing allocated. Any partial amount is
                                             // carried only in the else branch.
-                                            qte_cyb = 0;
-                                            somme_Qte_t++;
+                                            qte_detail = 0;
+                                            indexTransfert++;
                                         }
                                         else
                                         {
-                                            // Partial allocation. qte_cyb keeps the amount put on
+                                            // Partial allocation. qte_detail keeps the amount put on
                                             // the current detail without closing it, so the next
                                             // scanned line, or the block after the loop, can
                                             // finish or write it.
-                                            qte_cyb += (item.QteSaisies[i].QteDemander - quantiter_t);
-                                            quantiter_t += (item.QteSaisies[i].QteDemander - quantiter_t);
+                                            qte_detail += (item.QteSaisies[i].QteDemander - qte_saisie);
+                                            qte_saisie += (item.QteSaisies[i].QteDemander - qte_saisie);
                                             // The scan is exhausted, so the transfer cursor stays
                                             // on this detail for the next scanned line.
                                             break;
                                         }
                                         // Stops once this scanned line is fully allocated, even if
                                         // more transfer details remain.
-                                        if (item.QteSaisies[i].QteDemander - quantiter_t <= 0)
+                                        if (item.QteSaisies[i].QteDemander - qte_saisie <= 0)
                                         {
                                             break;
                                         }
                                     }
-                                    while (somme_Qte_t < item.QteTransferts.Count);
+                                    while (indexTransfert < item.QteTransferts.Count);
                                 }
                                 else
                                 {
@@ -1167,13 +1167,13 @@ namespace RepGestionBase.Utilitaire
                                 // reports all scans, not just the ones that were left over.
                                 somme_Qte_s += (item.QteSaisies[i].QteDemander);
                                 //mise a jour des articles cables
-                                if (quantiter_t != 0)
+                                if (qte_saisie != 0)
                                 {
                                     OpMaj up = OpMaj.Partielle;
                                     // FullyUpdated only when the whole scanned quantity was
                                     // placed. Otherwise the line stays PartialyUpdated and counts
                                     // toward sommelignetra.
-                                    if (item.QteSaisies[i].QteDemander - quantiter_t <= 0)
+                                    if (item.QteSaisies[i].QteDemander - qte_saisie <= 0)
                                     {
                                         up = OpMaj.Totale;
                                     }
@@ -1184,31 +1184,31 @@ namespace RepGestionBase.Utilitaire
                                     // qte_m adds to the value already stored, like qt_t on dettra.
                                     // This matches the query subtracting qte_m from qte_d when
                                     // _ForceMaj is off.
-                                    InstructionUpdate miseajour_artcable = new InstructionUpdate("tracode", new Field[] { new Field("qte_m", quantiter_t + item.QteSaisies[i].QteAjour), new Field("maj", (int)up) }, item.QteSaisies[i].No_Dettail);
+                                    InstructionUpdate miseajour_artcable = new InstructionUpdate("tracode", new Field[] { new Field("qte_m", qte_saisie + item.QteSaisies[i].QteAjour), new Field("maj", (int)up) }, item.QteSaisies[i].No_Dettail);
                                     instruction.Add(miseajour_artcable);
                                 }
                             }
                             // Writes the partial amount still pending on the current transfer
-                            // detail after the last scanned line. somme_Qte_t is still a valid
-                            // index here, because qte_cyb is only non-zero when the cursor did not
+                            // detail after the last scanned line. indexTransfert is still a valid
+                            // index here, because qte_detail is only non-zero when the cursor did not
                             // move past it.
-                            if (qte_cyb != 0)
+                            if (qte_detail != 0)
                             {
-                                var majDetTra = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", qte_cyb + item.QteTransferts[somme_Qte_t].QteAjour) }, item.QteTransferts[somme_Qte_t].No_Dettail);
+                                var majDetTra = new InstructionUpdate("dettra", new Field[] { new Field("qt_t", qte_detail + item.QteTransferts[indexTransfert].QteAjour) }, item.QteTransferts[indexTransfert].No_Dettail);
                                 instruction.Add(majDetTra);
                                 _LogWriter.Add(LoadPack.StringFormat("Modele {0} {1} ({2}) [{9}] transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]",
                                                                                   item.Code_Modele.ToUpper(),
                                                                                   FormatString.SansChaineVide(FormatString.Style(item.Niveau1), FormatString.Style(item.Niveau2), FormatString.Style(item.Niveau3), FormatString.Style(item.Niveau4)),
                                                                                   item.Taille.ToUpper(), item.No_MagasinD,
                                                                                   item.No_MagasinC,
-                                                                                  qte_cyb,
-                                                                                  ProcedureFormatage.PCode(null, item.QteTransferts[somme_Qte_t].Code_Ent),
-                                                                                  item.QteTransferts[somme_Qte_t].No_Collection,
-                                                                                  item.QteTransferts[somme_Qte_t].QteDemander,
+                                                                                  qte_detail,
+                                                                                  ProcedureFormatage.PCode(null, item.QteTransferts[indexTransfert].Code_Ent),
+                                                                                  item.QteTransferts[indexTransfert].No_Collection,
+                                                                                  item.QteTransferts[indexTransfert].QteDemander,
                                                                                   item.Code.Trim()), Typeligne.Warning);
                             }
                             //affichage des qresultats
-                            for (int o = (qte_cyb != 0 ? somme_Qte_t + 1 : somme_Qte_t); o < item.QteTransferts.Count; o++)
+                            for (int o = (qte_detail != 0 ? indexTransfert + 1 : indexTransfert); o < item.QteTransferts.Count; o++)
                             {
                                 _LogWriter.Add(LoadPack.StringFormat("Modele {0} {1} ({2}) transferé du magasin [(MAG {3})] vers [(MAG {4})] quantité transfert {5} pour une quantité demandée de {8} dans le bon {6} de la collection [(COL {7})]",
                                                                                  item.Code_Modele.ToUpper(),
