@@ -126,11 +126,11 @@ namespace Echeancier
                 // Exclude this instalment's stored amount from the schedule total so that, when
                 // editing, it is not counted twice against the new value. Example: total of
                 // instalments 900, this one stored at 300, typed 400 gives 600 + 400 = 1000.
-                decimal num = this._ManageEcheancier.MontantTotalDesEcheances - this._ManageEcheance.Montant;
+                decimal autresEcheances = this._ManageEcheancier.MontantTotalDesEcheances - this._ManageEcheance.Montant;
                 decimal montant = (((TypeMontant) this.avComboBoxEnumTypeMontant.SelectedItem) == TypeMontant.Pourcentage) ? Math.Round(this._ManageEcheancier.TotalAPayer * this.vNumericUpDownMontant.Value / 100M, Parametre.CurrentUser.Params.Comportement.TailleDecimal) : this.vNumericUpDownMontant.Value;
                 // The warning fires only when the new sum exceeds TotalAPayer. Its default button
                 // is No, so pressing Enter cancels the save; answering Yes saves anyway.
-                if ((this._ManageEcheancier.TotalAPayer < (num + montant)) && (MessageBox.Show(LoadPack.Translate("Le total des montants de chaque échéance est supérieur au montant de l'échéancier à régler.\nConfirmez-vous ce choix ?"), LoadPack.Translate("Attention !"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No))
+                if ((this._ManageEcheancier.TotalAPayer < (autresEcheances + montant)) && (MessageBox.Show(LoadPack.Translate("Le total des montants de chaque échéance est supérieur au montant de l'échéancier à régler.\nConfirmez-vous ce choix ?"), LoadPack.Translate("Attention !"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No))
                 {
                     return;
                 }
@@ -149,8 +149,8 @@ namespace Echeancier
                 this._ManageEcheance.DatePaiement = this.avDatePaiement.Date;
                 this._ManageEcheance.NoTypeReglement = this.avRechFileTypeReglEcheancier.Choix;
                 this._ManageEcheance.StatutPaiement = (StatutEcheance) this.avComboBoxEnumStatutRegl.SelectedItem;
-                DesignProgress.Traitment traitment1 = new DesignProgress.Traitment();
-                traitment1.TraitmentProc += delegate (Traitment Source, ProgressStats Stats)
+                DesignProgress.Traitment sauvegarde = new DesignProgress.Traitment();
+                sauvegarde.TraitmentProc += delegate (Traitment Source, ProgressStats Stats)
                 {
                     // The instruction is built on the worker thread. A null instruction sends
                     // nothing and still completes without error, so the list refreshes and the
@@ -167,8 +167,8 @@ namespace Echeancier
                         }
                     }
                 };
-                traitment1.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(this.bs_Saving_TraitmentComplete);
-                traitment1.BeginExecute(base.FindForm(), new object[0]);
+                sauvegarde.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(this.bs_Saving_TraitmentComplete);
+                sauvegarde.BeginExecute(base.FindForm(), new object[0]);
             }
         }
 
@@ -243,33 +243,33 @@ namespace Echeancier
 
         protected override bool CheckData()
         {
-            bool flag = true;
+            bool valide = true;
             // The payment method must exist in the client payment-type table. No other field is
             // checked before saving.
             if (!this.avRechFileTypeReglEcheancier.CheckMustExist(true))
             {
-                flag = false;
+                valide = false;
             }
-            return flag;
+            return valide;
         }
 
         public override void SetBrowseContext(object Data)
         {
             // Data must be an object array in this order: instalment number, schedule number, then
             // the Browse to refresh after saving.
-            object[] objArray = (object[]) Data;
-            this._ManageEcheancier = new ManageEcheancier((string) objArray[1], Parametre.CurrentUser.Params);
-            this._ManageEcheance = new ManageEcheance(this._ManageEcheancier, (string) objArray[0]);
-            this._BrowseToRefresh = (global::Browse.Browse) objArray[2];
-            DesignProgress.Traitment traitment1 = new DesignProgress.Traitment();
-            traitment1.TraitmentProc += delegate (Traitment Source, ProgressStats Stats)
+            object[] contexte = (object[]) Data;
+            this._ManageEcheancier = new ManageEcheancier((string) contexte[1], Parametre.CurrentUser.Params);
+            this._ManageEcheance = new ManageEcheance(this._ManageEcheancier, (string) contexte[0]);
+            this._BrowseToRefresh = (global::Browse.Browse) contexte[2];
+            DesignProgress.Traitment chargement = new DesignProgress.Traitment();
+            chargement.TraitmentProc += delegate (Traitment Source, ProgressStats Stats)
             {
                 // The schedule number passed to the constructor is what is loaded here, on the
                 // background thread.
                 this._ManageEcheancier.LoadFromNoEcheancier(Source, SGBDM.ListeConnexions, this._ManageEcheancier.NoEcheancier);
             };
-            traitment1.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(this.bs_Loading_TraitmentComplete);
-            traitment1.BeginExecute(base.FindForm(), new object[0]);
+            chargement.TraitmentComplete += new DesignProgress.Traitment.TraitmentCompleteEventHandler(this.bs_Loading_TraitmentComplete);
+            chargement.BeginExecute(base.FindForm(), new object[0]);
         }
 
         private void InitializeComponent()
