@@ -48,51 +48,51 @@ namespace IMailer
             FillListBox();
             listeBox.SelectedIndexChanged += new BListView.PSelectedIndexChanged( listeBox_SelectedIndexChanged );
 
-            BStyle currentCaseSelectBox1 = new BStyle( listeBox );
-            currentCaseSelectBox1.FixFont = true;
-            currentCaseSelectBox1.Font = new Font( Parametre.CurrentUser.Params.Theme.ParamsFontLigne, FontStyle.Bold );
-            currentCaseSelectBox1.EcritureStyleDefaut = false;
-            _IndexStyleBold = listeBox.StyleCase.Add( currentCaseSelectBox1 );
+            BStyle styleGras = new BStyle( listeBox );
+            styleGras.FixFont = true;
+            styleGras.Font = new Font( Parametre.CurrentUser.Params.Theme.ParamsFontLigne, FontStyle.Bold );
+            styleGras.EcritureStyleDefaut = false;
+            _IndexStyleBold = listeBox.StyleCase.Add( styleGras );
 
-            BStyle currentCaseSelect1 = new BStyle( browseListMsg );
-            currentCaseSelect1.IconPackImg = "vide16";
-            _IndexStyleMarge = browseListMsg.StyleCase.Add( currentCaseSelect1 );
+            BStyle styleMarge = new BStyle( browseListMsg );
+            styleMarge.IconPackImg = "vide16";
+            _IndexStyleMarge = browseListMsg.StyleCase.Add( styleMarge );
 
-            BStyle currentCaseSelect2 = new BStyle( browseListMsg );
-            currentCaseSelect2.FixFont = true;
-            currentCaseSelect2.Font = new Font( currentCaseSelectBox1.Font, FontStyle.Bold );
-            currentCaseSelect2.EcritureStyleDefaut = false;
-            currentCaseSelect2.IconPackImg = "vide16";
-            _IndexStyleMargeBold = browseListMsg.StyleCase.Add( currentCaseSelect2 );
+            BStyle styleMargeGras = new BStyle( browseListMsg );
+            styleMargeGras.FixFont = true;
+            styleMargeGras.Font = new Font( styleGras.Font, FontStyle.Bold );
+            styleMargeGras.EcritureStyleDefaut = false;
+            styleMargeGras.IconPackImg = "vide16";
+            _IndexStyleMargeBold = browseListMsg.StyleCase.Add( styleMargeGras );
 
-            BStyle currentCaseSelect4 = new BStyle( browseListMsg );
-            currentCaseSelect4.FixFont = true;
-            currentCaseSelect4.Font = new Font( currentCaseSelectBox1.Font, FontStyle.Bold );
-            currentCaseSelect4.EcritureStyleDefaut = false;
-            currentCaseSelect4.IconPackImg = "Attachment16";
-            _IndexStyleMargeBoldPJ = browseListMsg.StyleCase.Add( currentCaseSelect4 );
+            BStyle styleMargeGrasPJ = new BStyle( browseListMsg );
+            styleMargeGrasPJ.FixFont = true;
+            styleMargeGrasPJ.Font = new Font( styleGras.Font, FontStyle.Bold );
+            styleMargeGrasPJ.EcritureStyleDefaut = false;
+            styleMargeGrasPJ.IconPackImg = "Attachment16";
+            _IndexStyleMargeBoldPJ = browseListMsg.StyleCase.Add( styleMargeGrasPJ );
 
-            BStyle currentCaseSelect3 = new BStyle( browseListMsg );
-            currentCaseSelect3.IconPackImg = "Attachment16";
-            _IndexStyleMargePJ = browseListMsg.StyleCase.Add( currentCaseSelect3 );
+            BStyle styleMargePJ = new BStyle( browseListMsg );
+            styleMargePJ.IconPackImg = "Attachment16";
+            _IndexStyleMargePJ = browseListMsg.StyleCase.Add( styleMargePJ );
 
-            BStyle currentCaseSelect5 = new BStyle();
-            currentCaseSelect5.IconPackImg = "MajTotale";
-            currentCaseSelect5.IconSize = 90;
-            currentCaseSelect5.ImageAlign = ContentAlignment.MiddleCenter;
-            _IndexStylePrioLow = browseListMsg.StyleCase.Add( currentCaseSelect5 );
+            BStyle stylePriorite = new BStyle();
+            stylePriorite.IconPackImg = "MajTotale";
+            stylePriorite.IconSize = 90;
+            stylePriorite.ImageAlign = ContentAlignment.MiddleCenter;
+            _IndexStylePrioLow = browseListMsg.StyleCase.Add( stylePriorite );
 
-            currentCaseSelect5 = new BStyle();
-            currentCaseSelect5.IconPackImg = "MajPartielle";
-            currentCaseSelect5.IconSize = 90;
-            currentCaseSelect5.ImageAlign = ContentAlignment.MiddleCenter;
-            _IndexStylePrioMedium = browseListMsg.StyleCase.Add( currentCaseSelect5 );
+            stylePriorite = new BStyle();
+            stylePriorite.IconPackImg = "MajPartielle";
+            stylePriorite.IconSize = 90;
+            stylePriorite.ImageAlign = ContentAlignment.MiddleCenter;
+            _IndexStylePrioMedium = browseListMsg.StyleCase.Add( stylePriorite );
 
-            currentCaseSelect5 = new BStyle();
-            currentCaseSelect5.IconPackImg = "MajAucun";
-            currentCaseSelect5.IconSize = 90;
-            currentCaseSelect5.ImageAlign = ContentAlignment.MiddleCenter;
-            _IndexStylePrioHigh = browseListMsg.StyleCase.Add( currentCaseSelect5 );
+            stylePriorite = new BStyle();
+            stylePriorite.IconPackImg = "MajAucun";
+            stylePriorite.IconSize = 90;
+            stylePriorite.ImageAlign = ContentAlignment.MiddleCenter;
+            _IndexStylePrioHigh = browseListMsg.StyleCase.Add( stylePriorite );
 
             browseColumnHeaderPrio.InfoToolTip = LoadPack.Translate( "?IMG<MajAucun> Haute\n?IMG<MajPartielle> Moyenne\n?IMG<MajTotale> Basse" );
 

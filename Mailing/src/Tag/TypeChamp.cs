@@ -39,11 +39,11 @@ namespace Mailing.Tag
         /// </summary>
         static public ColumnCasing Return(Mailing.ChampExport ChampExport)
         {
-            object obj = AttributeEnum<TypeChamp>.Return(ChampExport);
-            if (obj == null)
+            object valeur = AttributeEnum<TypeChamp>.Return(ChampExport);
+            if (valeur == null)
                 throw new UEG_Exception(16777308, new object[] { "TypeChamp " + ChampExport.ToString() });
             // The cast assumes the attribute Tag is the stored ColumnCasing.
-            return (Listes.ColumnCasing)obj;
+            return (Listes.ColumnCasing)valeur;
         }
         #endregion
     }
