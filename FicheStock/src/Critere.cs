@@ -215,22 +215,22 @@ namespace FicheStock
                     Champ[l] = "";
                 }
             }
-            string[] rt = null;
-            string[] rt2 = null;
+            string[] libelles = null;
+            string[] references = null;
 
             if (cn == -1)
             {
-                rt = new string[1];
-                rt2 = new string[1];
-                rt[0] = avTreeSorter1.ToutesDonnees;
-                rt2[0] = "";
+                libelles = new string[1];
+                references = new string[1];
+                libelles[0] = avTreeSorter1.ToutesDonnees;
+                references[0] = "";
                 Quarantaine = new string[1];
                 Quarantaine[0] = "0";
             }
             else
             {
-                rt = new string[cn + 1];
-                rt2 = new string[cn + 1];
+                libelles = new string[cn + 1];
+                references = new string[cn + 1];
                 Quarantaine = new string[cn + 1];
 
                 for (int i = 0; i <= cn; i++)
@@ -242,23 +242,23 @@ namespace FicheStock
                         {
                             // Champ[i] is matched to SorterItems[i] by position, so the field
                             // order and the sorter order must stay the same.
-                            rt[i] = "Absence de : " + avTreeSorter1.SorterItems[i].Libelle;
+                            libelles[i] = "Absence de : " + avTreeSorter1.SorterItems[i].Libelle;
                         }
                         else
                         {
-                            rt[i] = Champ[i].ToString();
+                            libelles[i] = Champ[i].ToString();
                         }
                     }
                     else
                     {
-                        rt[i] = "";
+                        libelles[i] = "";
                     }
 
-                    rt2[i] = rt[i];
+                    references[i] = libelles[i];
                 }
             }
-            Reftree = rt2;
-            return rt;
+            Reftree = references;
+            return libelles;
         }
 
         private void Transfert_Load(object sender, EventArgs e)
@@ -413,8 +413,8 @@ namespace FicheStock
 
             if (stotal)
             {
-                BListViewItem newi1 = new BListViewItem(browse2.Items[0].data.Length);
-                BListViewItem newi2 = new BListViewItem(browse2.Items[0].data.Length);
+                BListViewItem NewItemVentes = new BListViewItem(browse2.Items[0].data.Length);
+                BListViewItem NewItemStocks = new BListViewItem(browse2.Items[0].data.Length);
                 BListViewItem NewItemTotal = new BListViewItem(browse2.Items[0].data.Length);
 
                 Int64 tstock = 0;
@@ -423,31 +423,31 @@ namespace FicheStock
                     tstock += t.Value;
                     // Keys are column indexes taken from NumCol. They must be lower than the row
                     // width, which comes from Items[0].
-                    newi2.data[t.Key].donnee = t.Value;
-                    newi2.data[t.Key].Apparence = 3;
+                    NewItemStocks.data[t.Key].donnee = t.Value;
+                    NewItemStocks.data[t.Key].Apparence = 3;
                 }
-                newi2.data[1].donnee = tstock;
+                NewItemStocks.data[1].donnee = tstock;
 
                 Int64 tventes = 0;
                 foreach (KeyValuePair<long, long> t in _Ventes)
                 {
                     tventes += t.Value;
-                    newi1.data[t.Key].donnee = t.Value;
-                    newi1.data[t.Key].Apparence = 2;
+                    NewItemVentes.data[t.Key].donnee = t.Value;
+                    NewItemVentes.data[t.Key].Apparence = 2;
                 }
 
-                newi1.data[1].donnee = tventes;
+                NewItemVentes.data[1].donnee = tventes;
 
                 BListViewItemCollection al = new BListViewItemCollection();
                 al.AddTree(NewItemTotal, null, true);
-                al.AddTree(newi2, NewItemTotal);
-                al.AddTree(newi1, NewItemTotal);
+                al.AddTree(NewItemStocks, NewItemTotal);
+                al.AddTree(NewItemVentes, NewItemTotal);
                 // The total block is inserted at index 0, so it shows above all groups. Its labels
                 // are set after insertion, as in the per-group rows.
                 browse2.Items.InsertRangeTree(al, null, 0, true);
 
-                newi1.data[0].Text = LoadPack.Translate("Ventes");
-                newi2.data[0].Text = LoadPack.Translate("Stocks");
+                NewItemVentes.data[0].Text = LoadPack.Translate("Ventes");
+                NewItemStocks.data[0].Text = LoadPack.Translate("Stocks");
                 NewItemTotal.data[0].donnee = LoadPack.Translate("Totalisation des critères");
             }
         }

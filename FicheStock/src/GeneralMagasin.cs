@@ -115,11 +115,11 @@ namespace FicheStock
 				if (parent is FSMere)
 				{
 					FSMere fsmere = parent as FSMere;
-					Browse.Browse browse1 = ContextControl as Browse.Browse;
+					Browse.Browse browseRef = ContextControl as Browse.Browse;
 					this.infoModele1.BrowseRef = ContextControl as Browse.Browse;
 					this.infoModele1.ModifInfo(fsmere.InfoCurrentModele);
 					this.browse2.Text = this.infoModele1.NomDuModele();
-                    string ChampRef = browse1.ChampDeReference.ToString();
+                    string ChampRef = browseRef.ChampDeReference.ToString();
                     
 					// An empty reference falls back to "0", so the query stays well formed and
 					// matches no model.
@@ -809,17 +809,17 @@ namespace FicheStock
 			}
 			else
 			{
-                System.Drawing.Point pTmp;
+                System.Drawing.Point pBouton;
 
 				this.infoModele1.SetBounds(0, 0, this.Width, this.infoModele1.Height);
                 this.vButton1.Top = this.Height - this.vButton1.Height;
                 this.vButton1.Left = this.Width - this.vButton1.Width;            
-                pTmp = this.PointToScreen(new System.Drawing.Point(0, this.vButton1.Top));
+                pBouton = this.PointToScreen(new System.Drawing.Point(0, this.vButton1.Top));
                 
-                System.Drawing.Point pTmp2 = this.PointToScreen(new System.Drawing.Point(0, 0));
+                System.Drawing.Point pHaut = this.PointToScreen(new System.Drawing.Point(0, 0));
                 // The list fills the space between the model header and the close button, with a
                 // 4-pixel gap on each side.
-                this.browse2.SetBounds(0, 4 + this.infoModele1.Height, this.Width, (pTmp.Y - pTmp2.Y) - 4 - (4 + this.infoModele1.Height));
+                this.browse2.SetBounds(0, 4 + this.infoModele1.Height, this.Width, (pBouton.Y - pHaut.Y) - 4 - (4 + this.infoModele1.Height));
             }
 		}
 

@@ -1327,8 +1327,8 @@ namespace FicheStock
                 aRCtl.RawTraitement +=
                 (reader) =>
                 {
-                    object[] aContext2 = (object[]) reader.ContextData;
-                    this.tabFormChangePrix1.SetInitialisationDatas(reader, (TModele)aContext2[0], (string)aContext2[1]);
+                    object[] aContextLu = (object[]) reader.ContextData;
+                    this.tabFormChangePrix1.SetInitialisationDatas(reader, (TModele)aContextLu[0], (string)aContextLu[1]);
                 };
                 aRCtl.Execute(source);
             };
@@ -1796,12 +1796,12 @@ namespace FicheStock
         {
             TCritMod aCrit = (TCritMod) Source;
 
-            Instructions retInstructions2 = this.tabFormChangePrixSolde1.Enregistrer(aCrit);
+            Instructions retInstructions = this.tabFormChangePrixSolde1.Enregistrer(aCrit);
 
             // A null result means no sale-price change for this criterion, so nothing is added.
-            if (retInstructions2 != null)
+            if (retInstructions != null)
             {
-                Args.RenderedInstructions.Add(retInstructions2);
+                Args.RenderedInstructions.Add(retInstructions);
             }
         }
 
