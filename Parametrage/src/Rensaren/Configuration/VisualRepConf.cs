@@ -906,8 +906,8 @@ namespace Rensaren.Configuration
             query = @"SELECT r.no_rep_replicateur, r.no_magasin, r.no_replicateur_maitre, r.url, r.port, r.propagate, r.pem_certificate, ";
             query += @"r.repconf, r.extraconf, m.code_magasin, rp.url, rp.port, r.no_groupe_magasins FROM rep_replicateur AS r LEFT JOIN magasin AS m ON (r.no_magasin = m.no_magasin) ";
             query += @"LEFT JOIN rep_replicateur AS rp ON (rp.no_rep_replicateur = r.no_replicateur_maitre) WHERE r.quarantaine = 0";
-            SQLDirectReader sqlGetCrons = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions, query);
-            sqlGetCrons.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+            SQLDirectReader sqlGetServices = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions, query);
+            sqlGetServices.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
             {
                 while (SqlDataResult.DataReader.Read())
                 {
@@ -933,11 +933,11 @@ namespace Rensaren.Configuration
                 }
 
             };
-            sqlGetCrons.Execute(CalculTraitment);
+            sqlGetServices.Execute(CalculTraitment);
 
             // CronTab
-            SQLDirectReader sqlGetCrons2 = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions, @"SELECT no_rep_replicateur, libelle, p.utilisateur, minutes, heures, jom, mois, annee, jos, operation, args, options, lastexecution, nextexecution FROM crontab LEFT JOIN profil p ON (crontab.no_profil=p.no_profil)");
-            sqlGetCrons2.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+            SQLDirectReader sqlGetCrontab = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions, @"SELECT no_rep_replicateur, libelle, p.utilisateur, minutes, heures, jom, mois, annee, jos, operation, args, options, lastexecution, nextexecution FROM crontab LEFT JOIN profil p ON (crontab.no_profil=p.no_profil)");
+            sqlGetCrontab.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
             {
                 while (SqlDataResult.DataReader.Read())
                 {
@@ -962,7 +962,7 @@ namespace Rensaren.Configuration
                         servicesReplication[norep].ListesCronTab.Add(cron);
                 }
             };
-            sqlGetCrons2.Execute(CalculTraitment);
+            sqlGetCrontab.Execute(CalculTraitment);
 
             // JETONS
             query = @"SELECT no_rep_replicateur, COUNT(type), type FROM rep_token GROUP BY type, no_rep_replicateur";
@@ -1311,24 +1311,24 @@ namespace Rensaren.Configuration
                     {
                         try
                         {
-                            ExportSchema info2 = SerializableXml<ExportSchema>.LoadFromXmlFile(configImport.Path);
+                            ExportSchema schemaImporte = SerializableXml<ExportSchema>.LoadFromXmlFile(configImport.Path);
                             // A null load means the file could not be read as a schema. The error
                             // is logged and nothing is sent.
-                            if (info2 == null)
+                            if (schemaImporte == null)
                             {
                                 logger.RensarenLogs.logs.AddError(new Exception(LoadResources.LoadPack.Translate("Importation du fichier XML impossible : le fichier est probablement invalide !")));
                                 return;
                             }
 
                             // Préparer les options
-                            info2.traiterMagasins = configImport.ImporterMagasins;
-                            info2.traiterProfils = configImport.ImporterProfils;
-                            info2.traiterServices = configImport.ImporterServices;
-                            info2.DelProfils = configImport.SupprimerProfils;
-                            info2.DelServices = configImport.SupprimerServices;
+                            schemaImporte.traiterMagasins = configImport.ImporterMagasins;
+                            schemaImporte.traiterProfils = configImport.ImporterProfils;
+                            schemaImporte.traiterServices = configImport.ImporterServices;
+                            schemaImporte.DelProfils = configImport.SupprimerProfils;
+                            schemaImporte.DelServices = configImport.SupprimerServices;
 
                             // Envoyer la requête d'import
-                            RepMessage merep = LienSGBDM.SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("importschrep", info2.ToXml()));
+                            RepMessage merep = LienSGBDM.SGBDM.Replicateur.Send(Source, VNWPacket.BuildQuery("importschrep", schemaImporte.ToXml()));
                             // A non-Ok answer is turned into an exception so it is logged by the
                             // same catch as load errors. Failures are only logged and never shown
                             // in a dialog.
