@@ -70,8 +70,8 @@ namespace norteRo.GeoLocalisation
             Instructions listeModifs = new Instructions();
             LogWriter log = new LogWriter(LoadPack.Translate("Résultat de traitement"), TypeLogApplicatif.LocalisationVilles);
 
-            StringBuilder ville1 = new StringBuilder();
-            ville1.Append("Localisation des villes : ");
+            StringBuilder journalVilles = new StringBuilder();
+            journalVilles.Append("Localisation des villes : ");
 
             
             foreach (villeALocaliser ville in villes)
@@ -96,13 +96,13 @@ namespace norteRo.GeoLocalisation
                 // until all rows have been processed.
                 InstructionUpdate instrUpdate = new InstructionUpdate("code_postal", lstFields, ville.no_code_postal);
 
-                ville1.Append(ville.ville + " - " + ville.code_postal + ", ");
+                journalVilles.Append(ville.ville + " - " + ville.code_postal + ", ");
 
                 listeModifs.Add(instrUpdate);
             }
 
             // Suppression de la dernière virgule + espace
-            log.Add(ville1.Remove(ville1.Length - 2, 2).ToString(), Typeligne.Information);
+            log.Add(journalVilles.Remove(journalVilles.Length - 2, 2).ToString(), Typeligne.Information);
 
             // The log and the coordinate updates are written in a single operation, and only when
             // at least one city was located, so failure messages alone are never saved.

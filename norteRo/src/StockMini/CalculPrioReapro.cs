@@ -158,7 +158,7 @@ namespace norteRo.StockMini
 
                         // Despite its name this column is the sales quantity, and it is stored as
                         // Ventes.
-                        int livresMag = SqlDataResult.DataReader.GetInt32(0);
+                        int ventesMag = SqlDataResult.DataReader.GetInt32(0);
                         String noCritmod = SqlDataResult.DataReader.GetString(1);
                         String codeMag = SqlDataResult.DataReader.GetString(2);
                         if (codeMag == null)
@@ -171,13 +171,13 @@ namespace norteRo.StockMini
                         info.PV = SqlDataResult.DataReader.GetDecimal(7);
                         info.Magasin = SqlDataResult.DataReader.GetString(8);
                         info.Commandes = SqlDataResult.DataReader.GetInt32(9);
-                        int sortis = SqlDataResult.DataReader.GetInt32(10);
-                        int sortis2 = SqlDataResult.DataReader.GetInt32(11);
+                        int transfertsEntrants = SqlDataResult.DataReader.GetInt32(10);
+                        int transfertsSortants = SqlDataResult.DataReader.GetInt32(11);
 
                         // Net arrivals: delivered 10 plus transfers in 3 minus transfers out 5
                         // gives Livres 8.
-                        info.Livres = livres + sortis - sortis2;
-                        info.Ventes = livresMag;
+                        info.Livres = livres + transfertsEntrants - transfertsSortants;
+                        info.Ventes = ventesMag;
                         info.IndVte = 0;
 
                         if (!marques.Contains(marque))
@@ -209,12 +209,12 @@ namespace norteRo.StockMini
 
                             // Add throws on a repeated critmod and store pair; the catch below
                             // skips the rest of that row.
-                            ventes[noCritmod].Add(codeMag, livresMag);
+                            ventes[noCritmod].Add(codeMag, ventesMag);
                         }
                         else
                         {
                             Dictionary<string, int> dict = new Dictionary<string, int>();
-                            dict.Add(codeMag, livresMag);
+                            dict.Add(codeMag, ventesMag);
                             ventes.Add(noCritmod, dict);
                         }
 
@@ -313,11 +313,11 @@ namespace norteRo.StockMini
                             continue;
 
                         int livres = SqlDataResult.DataReader.GetInt32(3);
-                        int livres2 = SqlDataResult.DataReader.GetInt32(4);
-                        int livres3 = SqlDataResult.DataReader.GetInt32(5);
+                        int transfertsEntrants = SqlDataResult.DataReader.GetInt32(4);
+                        int transfertsSortants = SqlDataResult.DataReader.GetInt32(5);
                         // Brand deliveries net of transfers: 20 + 4 - 6 gives 18, summed over all
                         // stores into the brand total.
-                        int livresResult = livres + livres2 - livres3;
+                        int livresResult = livres + transfertsEntrants - transfertsSortants;
 
                         if (!_totalLivreMarque.ContainsKey(noMarque))
                             _totalLivreMarque.Add(noMarque, livresResult);
