@@ -81,41 +81,41 @@ namespace melbeRia {
 				List<string> TmpFilename = new List<string>();
 				RepGestionBase.ContexteReplicateur Contexte = new RepGestionBase.ContexteReplicateur(CronTraitment, Environment, SqlConnection);
 
-				StringBuilder sqlclient2 = new StringBuilder();
-				sqlclient2.Append("SELECT array_accum(no_membre), mail ");
-				sqlclient2.Append("FROM (");
-				sqlclient2.Append("SELECT no_membre, mail ");
-				sqlclient2.Append("FROM membre As m ");
-				sqlclient2.Append("LEFT JOIN familleclient As fc USING(no_familleclient) ");
-				sqlclient2.Append("WHERE mail like '%@%.%' and mail <> 'non@non.fr' AND m.quarantaine = 0 ");
+				StringBuilder sqlDoublons = new StringBuilder();
+				sqlDoublons.Append("SELECT array_accum(no_membre), mail ");
+				sqlDoublons.Append("FROM (");
+				sqlDoublons.Append("SELECT no_membre, mail ");
+				sqlDoublons.Append("FROM membre As m ");
+				sqlDoublons.Append("LEFT JOIN familleclient As fc USING(no_familleclient) ");
+				sqlDoublons.Append("WHERE mail like '%@%.%' and mail <> 'non@non.fr' AND m.quarantaine = 0 ");
 				// The inner ORDER BY is meant to set the order of ids inside array_accum; together
 				// with the reverse walk in FusionIci it decides which record survives a merge.
 				// Changing it changes which customer is kept.
-				sqlclient2.Append("ORDER BY date_create desc");
-				sqlclient2.Append(") as private ");
-				sqlclient2.Append("GROUP BY mail ");
+				sqlDoublons.Append("ORDER BY date_create desc");
+				sqlDoublons.Append(") as private ");
+				sqlDoublons.Append("GROUP BY mail ");
 				// Only addresses shared by two or more active records form a group. Groups are
 				// capped at 1000 per run, so a large backlog is worked through over several runs.
-				sqlclient2.Append("HAVING count(*) > 1 ");
-				sqlclient2.Append("LIMIT 1000");
-				FusionIci(Contexte, sqlclient2.ToString());
+				sqlDoublons.Append("HAVING count(*) > 1 ");
+				sqlDoublons.Append("LIMIT 1000");
+				FusionIci(Contexte, sqlDoublons.ToString());
 
-				sqlclient2 = new StringBuilder();
-				sqlclient2.Append("SELECT array_accum(no_membre), tel1 ");
-				sqlclient2.Append("FROM (");
-				sqlclient2.Append("SELECT no_membre, tel1 ");
-				sqlclient2.Append("FROM membre As m ");
-				sqlclient2.Append("LEFT JOIN familleclient As fc USING(no_familleclient) ");
+				sqlDoublons = new StringBuilder();
+				sqlDoublons.Append("SELECT array_accum(no_membre), tel1 ");
+				sqlDoublons.Append("FROM (");
+				sqlDoublons.Append("SELECT no_membre, tel1 ");
+				sqlDoublons.Append("FROM membre As m ");
+				sqlDoublons.Append("LEFT JOIN familleclient As fc USING(no_familleclient) ");
 				// A phone number must be longer than 9 characters to count, which keeps short or
 				// placeholder numbers from grouping unrelated customers. This pass runs after the
 				// email pass and is capped at 500 groups.
-				sqlclient2.Append("WHERE length(m.tel1) > 9 AND m.quarantaine = 0 ");
-				sqlclient2.Append("ORDER BY date_create desc");
-				sqlclient2.Append(") as private ");
-				sqlclient2.Append("GROUP BY tel1 ");
-				sqlclient2.Append("HAVING count(*) > 1 ");
-				sqlclient2.Append("LIMIT 500");
-				FusionIci(Contexte, sqlclient2.ToString());
+				sqlDoublons.Append("WHERE length(m.tel1) > 9 AND m.quarantaine = 0 ");
+				sqlDoublons.Append("ORDER BY date_create desc");
+				sqlDoublons.Append(") as private ");
+				sqlDoublons.Append("GROUP BY tel1 ");
+				sqlDoublons.Append("HAVING count(*) > 1 ");
+				sqlDoublons.Append("LIMIT 500");
+				FusionIci(Contexte, sqlDoublons.ToString());
 
 				// Each fragment has any CR removed and its LF turned into CRLF, so the condition
 				// always uses CRLF line endings whatever the source file uses.
@@ -401,27 +401,27 @@ namespace melbeRia {
 		/// </summary>
 		private void LogClient(RepGestionBase.ContexteReplicateur contexte, StreamWriter flux, long no_membre, string info) {
 
-			StringBuilder query2 = new StringBuilder();
-			query2.Append("SELECT m.ident, m.nom, m.prenom, m.tel1, m.tel2, m.sexe, m.jj1, m.jj2, m.jj3, m.mm1, m.mm2, m.mm3, m.aa1, m.aa2, m.aa3, m.crit1, m.crit2, m.crit3, m.mail, m.motdepasse, m.flag & " + 1 + ", ad.adresse1, ad.adresse2, ad.adresse3, ad.code_postal, ad.ville, ad.tel1, ad.fax, ad.no_pays, fc.date_create, COALESCE(ph.md5, ''), COALESCE(ph.size, 0), COALESCE(ph.data, ''), array_accum(COALESCE(ca.date_validite, '{0}' :: date)), array_accum(ca.date_emit), array_accum(ca.p_rem), array_accum(c.code), array_accum(no_carte), ".Replace("{0}", NpgsqlTypes.NpgsqlDate.Epoch.ToString()));
-			query2.Append(ReadDate());
-			query2.Append("FROM membre As m ");
-			query2.Append("LEFT JOIN carte AS ca USING(no_membre) ");
-			query2.Append("LEFT JOIN familleclient AS fc USING(no_familleclient) ");
-			query2.Append("LEFT JOIN adresses AS ad USING(no_adresses) ");
-			query2.Append("LEFT JOIN codecarte AS cc USING(no_carte) ");
-			query2.Append("LEFT JOIN code AS c USING(no_code) ");
-			query2.Append("LEFT JOIN listesequencephoto AS ls ON(ls.no_sequencephoto = m.no_sequencephoto) ");
-			query2.Append("LEFT JOIN photo AS ph USING(no_photo) ");
+			StringBuilder queryMembre = new StringBuilder();
+			queryMembre.Append("SELECT m.ident, m.nom, m.prenom, m.tel1, m.tel2, m.sexe, m.jj1, m.jj2, m.jj3, m.mm1, m.mm2, m.mm3, m.aa1, m.aa2, m.aa3, m.crit1, m.crit2, m.crit3, m.mail, m.motdepasse, m.flag & " + 1 + ", ad.adresse1, ad.adresse2, ad.adresse3, ad.code_postal, ad.ville, ad.tel1, ad.fax, ad.no_pays, fc.date_create, COALESCE(ph.md5, ''), COALESCE(ph.size, 0), COALESCE(ph.data, ''), array_accum(COALESCE(ca.date_validite, '{0}' :: date)), array_accum(ca.date_emit), array_accum(ca.p_rem), array_accum(c.code), array_accum(no_carte), ".Replace("{0}", NpgsqlTypes.NpgsqlDate.Epoch.ToString()));
+			queryMembre.Append(ReadDate());
+			queryMembre.Append("FROM membre As m ");
+			queryMembre.Append("LEFT JOIN carte AS ca USING(no_membre) ");
+			queryMembre.Append("LEFT JOIN familleclient AS fc USING(no_familleclient) ");
+			queryMembre.Append("LEFT JOIN adresses AS ad USING(no_adresses) ");
+			queryMembre.Append("LEFT JOIN codecarte AS cc USING(no_carte) ");
+			queryMembre.Append("LEFT JOIN code AS c USING(no_code) ");
+			queryMembre.Append("LEFT JOIN listesequencephoto AS ls ON(ls.no_sequencephoto = m.no_sequencephoto) ");
+			queryMembre.Append("LEFT JOIN photo AS ph USING(no_photo) ");
 			// This query has no quarantaine filter, so quarantined records still get logged. It
 			// returns nothing for a member without a card, and that member is then missing from
 			// the merge log.
-			query2.AppendFormat("WHERE m.no_membre is not null and ca.no_carte is not null AND m.no_membre = {0} ", no_membre);
-			query2.Append("GROUP BY m.ident, m.nom, m.prenom, m.tel1, m.tel2, m.sexe, m.jj1, m.jj2, m.jj3, m.mm1, m.mm2, m.mm3, m.aa1, m.aa2, m.aa3, m.mail, m.motdepasse,m.flag & " + 1 + ", m.crit1, m.crit2, m.crit3, m.mail, m.motdepasse, ad.adresse1, ad.adresse2, ad.adresse3, ad.code_postal, ad.ville, ad.tel1, ad.fax, ad.no_pays, fc.date_create, COALESCE(ph.md5, ''), COALESCE(ph.size, 0), COALESCE(ph.data, ''), ");
-			query2.Append(ReadDate());
+			queryMembre.AppendFormat("WHERE m.no_membre is not null and ca.no_carte is not null AND m.no_membre = {0} ", no_membre);
+			queryMembre.Append("GROUP BY m.ident, m.nom, m.prenom, m.tel1, m.tel2, m.sexe, m.jj1, m.jj2, m.jj3, m.mm1, m.mm2, m.mm3, m.aa1, m.aa2, m.aa3, m.mail, m.motdepasse,m.flag & " + 1 + ", m.crit1, m.crit2, m.crit3, m.mail, m.motdepasse, ad.adresse1, ad.adresse2, ad.adresse3, ad.code_postal, ad.ville, ad.tel1, ad.fax, ad.no_pays, fc.date_create, COALESCE(ph.md5, ''), COALESCE(ph.size, 0), COALESCE(ph.data, ''), ");
+			queryMembre.Append(ReadDate());
 
 			Directory.CreateDirectory(Path.Combine(Environment.Daemon.Config.ZonePath, "LogClient"));
 
-			RepGestionSQL.SQLDirectReader DReader = new RepGestionSQL.SQLDirectReader(contexte.Pool, query2.ToString());
+			RepGestionSQL.SQLDirectReader DReader = new RepGestionSQL.SQLDirectReader(contexte.Pool, queryMembre.ToString());
 			DReader.DatasTraitment += delegate(RepGestionSQL.SQLDirectReader Reader, RepGestionSQL.SQLReaderResult SqlDataResult) {
 				while (SqlDataResult.DataReader.Read()) {
 					Reader.CancelCheck();

@@ -30,11 +30,11 @@ namespace ManagedReports
             string menu = LoadPack.Translate("&Base de travail") + "|" + LoadPack.Translate("&Configuration des analyses") + "|";
             // Building blocks and calculations sit in a submenu under the analyses configuration
             // menu.
-            string menu2 = menu + LoadPack.Translate("&Eléments d'édition") + "|";
+            string menuElements = menu + LoadPack.Translate("&Eléments d'édition") + "|";
             return new PluginEntry[]{
-            new ObnoTor.VFormPluginEntry("", menu2 + LoadPack.Translate("&Briques élémentaires"), "", 
+            new ObnoTor.VFormPluginEntry("", menuElements + LoadPack.Translate("&Briques élémentaires"), "", 
                 typeof(MReportDesigner.UI.SQLElementsManager) ,new CSTRights[] { CSTRights.ManagedReport_ManageReportElements }),
-            new ObnoTor.VFormPluginEntry("", menu2 + LoadPack.Translate("&Calculs d'édition"), "", 
+            new ObnoTor.VFormPluginEntry("", menuElements + LoadPack.Translate("&Calculs d'édition"), "", 
                 typeof(MReportDesigner.UI.OperationElementsManager) , new CSTRights[] { CSTRights.ManagedReport_ManageReportElements }),
             new ObnoTor.PluginMenuSeparator(menu , new CSTRights[] { CSTRights.ManagedReport_ManageReportElements }),
             new ObnoTor.VFormPluginEntry("", menu + LoadPack.Translate("&Exporter des éléments"), "", 
