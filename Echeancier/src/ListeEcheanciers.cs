@@ -329,7 +329,7 @@ namespace Echeancier
             //Envoi la demande de suppression de l'echancier avec le replicateur
             RepClient.RepMessage Ans = SGBDM.SendToReplicateur(Source as ProgressTraitment, ManageEcheancier.DeleteEcheancier(TableData[0], TableData[1]));
             //Vérification que le réplicateur ai bien put supprimé l'echancier
-            if ((int)Ans.AnswerCode != 250)
+            if (Ans.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 throw new RepGestionBase.RepException(Ans);
         }
 
@@ -367,7 +367,7 @@ namespace Echeancier
             //Envoi la demande de suppression de l'echeance avec le replicateur
             RepClient.RepMessage Ans = SGBDM.SendToReplicateur(Source as ProgressTraitment, ManageEcheance.DeleteEcheance(TableData[0], TableData[1]));
             //Vérification que le réplicateur ai bien put supprimé l'echeance
-            if ((int)Ans.AnswerCode != 250)
+            if (Ans.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 throw new RepGestionBase.RepException(Ans);
         }
 

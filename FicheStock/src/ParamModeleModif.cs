@@ -1851,7 +1851,7 @@ namespace FicheStock
             RepMessage aMessage = SGBDM.SendToReplicateur(DeleteTraitment, aCommand);
             // Any replicator answer other than 250 is raised as a RepException, which fails the
             // delete.
-            if ((int)aMessage.AnswerCode != 250)
+            if (aMessage.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 throw new RepException(aMessage);
             }

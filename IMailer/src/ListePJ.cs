@@ -535,7 +535,7 @@ namespace IMailer
                 {
                     throw new Exception(LoadPack.Translate("Erreur de communication avec le service de réplication !"));
                 }
-                if (answser != null && (int)answser.AnswerCode != 250)
+                if (answser != null && answser.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new Exception(LoadPack.StringFormat("Impossible de récupérer la piece jointe {0} depuis le service de réplication superviseur", Attachment.Name));
                 }
@@ -847,7 +847,7 @@ namespace IMailer
                 // Copy FileGroupDescriptor and all FileDescriptors into one memory stream
                 MemoryStream ms = new MemoryStream();
                 // The FILEGROUPDESCRIPTOR.cItems-field must be filled in first:
-                ms.Write(BitConverter.GetBytes((int)SelectedItems.Length), 0, 4);
+                ms.Write(BitConverter.GetBytes(SelectedItems.Length), 0, 4);
                 // Now concat all FILEDESCRIPTORS within this FILEGROUPDESCRIPTOR.
                 FILEDESCRIPTOR fd = new FILEDESCRIPTOR();
                 foreach (ListePJ.SelectedItem item in SelectedItems)

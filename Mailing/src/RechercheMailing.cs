@@ -532,7 +532,7 @@ namespace Mailing
                             new RefXMLField("filtres", Filtres.ToXml())
                         );
                     RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
-                    if ((int)R.AnswerCode != 250)
+                    if (R.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         throw new RepGestionBase.RepException(R);
                     NoReturns N = SerializableXml<NoReturns>.LoadFromXML(R.StrErr);
                     No_Interne = N.ReturnNo_Interne("entmail");
@@ -551,7 +551,7 @@ namespace Mailing
                             No_Interne
                         );
                     RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
-                    if ((int)R.AnswerCode != 250)
+                    if (R.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                         throw new RepGestionBase.RepException(R);
                 }
                 string NoMembre_Exclure = "";
@@ -758,7 +758,7 @@ namespace Mailing
                         if (Insts2.Count > 20)
                         {
                             RepMessage R = SGBDM.SendToReplicateur(Source, Insts2);
-                            if ((int)R.AnswerCode != 250)
+                            if (R.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                                 throw new RepGestionBase.RepException(R);
                             // The counter adds 20 although 21 instructions were sent, so progress
                             // falls one short for each full batch. The final partial batch adds
@@ -771,7 +771,7 @@ namespace Mailing
                     {
                         Source.CancelCheck();
                         RepMessage R = SGBDM.SendToReplicateur(Source, Insts2);
-                        if ((int)R.AnswerCode != 250)
+                        if (R.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                             throw new RepGestionBase.RepException(R);
                         Source.Stats.CurrentNbMade += Insts2.Count;
                         Insts2.Clear();
@@ -787,7 +787,7 @@ namespace Mailing
                             No_Interne
                         );
                 RepMessage Rp = SGBDM.SendToReplicateur(Source, Instr);
-                if ((int)Rp.AnswerCode != 250)
+                if (Rp.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     throw new RepGestionBase.RepException(Rp);
             }
             catch (Exception exp)
@@ -806,7 +806,7 @@ namespace Mailing
                             No_Interne
                         );
                         RepMessage R = SGBDM.SendToReplicateur(Source, Inst);
-                        if ((int)R.AnswerCode != 250)
+                        if (R.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                             throw new RepGestionBase.RepException(R);
                     }
                 }

@@ -530,7 +530,7 @@ namespace FicheStock.Masse
                 if (Current.Count > 20)
                 {
                     RepClient.RepMessage AnswerTreated = LienSGBDM.SGBDM.SendToReplicateur(Source, Current);
-                    if ((int)AnswerTreated.AnswerCode != 250)
+                    if (AnswerTreated.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepGestionBase.RepException(AnswerTreated);
                     }
@@ -543,7 +543,7 @@ namespace FicheStock.Masse
             if (Current.Count > 0)
             {
                 RepClient.RepMessage AnswerTreated = LienSGBDM.SGBDM.SendToReplicateur(Source, Current);
-                if ((int)AnswerTreated.AnswerCode != 250)
+                if (AnswerTreated.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                 {
                     throw new RepGestionBase.RepException(AnswerTreated);
                 }

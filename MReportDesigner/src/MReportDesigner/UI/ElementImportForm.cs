@@ -590,7 +590,7 @@ namespace MReportDesigner.UI
                     RepMessage answer = SGBDM.SendToReplicateur(Source, Instruc);
                     // Any answer code other than 250 aborts the loop by throwing; entries already
                     // sent stay applied, and the exception reaches traitment_TraitmentComplete.
-                    if ((int)answer.AnswerCode != 250)
+                    if (answer.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
                     {
                         throw new RepException(answer);
                     }

@@ -945,7 +945,7 @@ namespace MReportDesigner.UI.Manager
                 
             // Answer code 250 is the only success. Any other code throws, which ends the task with
             // that error.
-            if ((int)resultat.AnswerCode != 250)
+            if (resultat.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 throw new RepException(resultat);
             }
@@ -1025,7 +1025,7 @@ namespace MReportDesigner.UI.Manager
         {
             RepClient.RepMessage resultat = SGBDM.SendToReplicateur(Source, (Instruction)Source.ContextData);
 
-            if ((int)resultat.AnswerCode != 250)
+            if (resultat.AnswerCode != RepClient.RepMessaging.RepProtocol.OK)
             {
                 throw new RepException(resultat);
             }
