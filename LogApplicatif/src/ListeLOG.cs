@@ -52,8 +52,8 @@ namespace LogApplicatif
             //
             InitializeComponent();
 
-            ((Browse.BrowseColumnHeader)btype).procStyle = CEnum<TypeLogApplicatif>.PEnum;
-            ((Browse.BrowseColumnHeader)bdate).procStyle = Transformedate;
+            btype.procStyle = CEnum<TypeLogApplicatif>.PEnum;
+            bdate.procStyle = Transformedate;
 
             ContextMenu = vMenu;
 
@@ -64,7 +64,7 @@ namespace LogApplicatif
             ListeImage.Images.Add(LoadPack.Images("Error"));
             ListeImage.Images.Add(LoadPack.Images("CriticalError"));
 
-            ((Browse.BrowseColumnHeader)bdate).InfoToolTip = LoadPack.Translate("?IMG<MiseJourOK> " +
+            bdate.InfoToolTip = LoadPack.Translate("?IMG<MiseJourOK> " +
                 "Tout est bon!\n" +
                 "?IMG<Warning> Le traitement s'est bien déroulé mais des alertes utilisateur ont été générées\n" +
                 "?IMG<Error> Le traitement s'est mal déroulé et a géréré au moins une erreur\n" +

@@ -283,7 +283,7 @@ namespace RepCommon
         /// <returns></returns>
         public static string PMarque(ParamsValues UserParam, params object[] Reader)
         {
-            if ((Reader == null) || (Reader[0] == (object)DBNull.Value) || (Reader[0] == null))
+            if ((Reader == null) || (Reader[0] == DBNull.Value) || (Reader[0] == null))
                 return "";
             // With CodeFournisseur set, only the first space-separated word is kept. For example,
             // "ACME Paris" becomes "ACME" before styling.

@@ -325,7 +325,7 @@ namespace RepGestionSQL
                         ReaderResult = new SQLReaderResult(Query, _CancelableCurrentDbCommand.ExecuteReader());
                         break;
                     case TypeQuery.NonQuery:
-                        ReaderResult = new SQLReaderResult(Query, (object)_CancelableCurrentDbCommand.ExecuteNonQuery());
+                        ReaderResult = new SQLReaderResult(Query, _CancelableCurrentDbCommand.ExecuteNonQuery());
                         break;
                     case TypeQuery.Scalar:
                         ReaderResult = new SQLReaderResult(Query, _CancelableCurrentDbCommand.ExecuteScalar());

@@ -316,8 +316,7 @@ namespace web_ui.Controls
             sreader.Execute(((ContexteMetier)HTMLDoc.Contexte).ProgressTraitment);
 
             System.Web.Script.Serialization.JavaScriptSerializer json = new System.Web.Script.Serialization.JavaScriptSerializer();
-            string o = json.Serialize(rows);
-            HTMLDoc.Write(o);
+            HTMLDoc.Write(json.Serialize(rows));
         }
 
         public const string JSSelectedValue = "ui.item.id";
