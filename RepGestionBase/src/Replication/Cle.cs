@@ -102,7 +102,7 @@ namespace RepGestionBase.Replication
         /// <returns>index de l'element qui vient d'être ajouté</returns>
         public int Add(string value)
         {
-            int tmp = 0;
+            int index = 0;
             // A value already present is written again at its index and 0 is returned, not its
             // real index.
             if (_ListeH.ContainsKey(value))
@@ -111,10 +111,10 @@ namespace RepGestionBase.Replication
             }
             else
             {
-                tmp = List.Add(value);
-                _ListeH.Add(value, tmp);
+                index = List.Add(value);
+                _ListeH.Add(value, index);
             }
-            return tmp;
+            return index;
         }
 
         /// <summary>
@@ -276,8 +276,8 @@ namespace RepGestionBase.Replication
                 foreach (string valueCtrl in this)
                 {
                     // Uses culture-sensitive string comparison, element by element.
-                    int tmp = valueCtrl.CompareTo(valueCle[ctr]);
-                    if (tmp != 0) return tmp;
+                    int comparaison = valueCtrl.CompareTo(valueCle[ctr]);
+                    if (comparaison != 0) return comparaison;
                     ctr++;
                 }
             }
@@ -309,8 +309,8 @@ namespace RepGestionBase.Replication
                     int ctr = 0;
                     foreach (string valueCtrl in this)
                     {
-                        int tmp = valueCtrl.CompareTo(valueCle[ctr]);
-                        if (tmp != 0) return tmp;
+                        int comparaison = valueCtrl.CompareTo(valueCle[ctr]);
+                        if (comparaison != 0) return comparaison;
                         ctr++;
                     }
                 }

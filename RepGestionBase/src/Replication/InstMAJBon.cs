@@ -80,17 +80,17 @@ namespace RepGestionBase.Replication
 
 			string cmdStr = "";
 
-			IDbCommand cmd1 = _Operation._SqlConnection.CreateCommand();
+			IDbCommand cmd = _Operation._SqlConnection.CreateCommand();
 
 			// Counts returns per code and validity date; MAX(date_vte) gives the latest sale date
 			// for the expiry check.
 			string selectStr = string.Format("SELECT count(*), c.code, b.date_validite, MAX(e.date_vte) FROM modreg AS mr LEFT JOIN bon AS b On(mr.no_bon = b.no_bon) LEFT JOIN code AS c ON(b.no_code = c.no_code) LEFT JOIN ligvte AS l ON(l.no_ligvte = mr.no_ligvte) LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) WHERE mr.no_bon = '{0}' AND mr.quarantaine = 0 GROUP BY c.code, b.date_validite", SqlText(_Fields.ValeurChamp("no_bon")));
-			cmd1.CommandText = selectStr;
+			cmd.CommandText = selectStr;
 
 			IDataReader r = null;
 			try
 			{
-				r = cmd1.ExecuteReader();
+				r = cmd.ExecuteReader();
 				// With no payment row, n_retour is reset to zero.
 				cmdStr = string.Format("UPDATE bon SET n_retour = '{0}' WHERE no_bon = '{1}'", 0, SqlText(_Fields.ValeurChamp("no_bon")));
 				if (r.Read())
@@ -128,12 +128,12 @@ namespace RepGestionBase.Replication
 
 			if (cmdStr.Length > 0)
 			{
-				cmd1.CommandText = cmdStr;
+				cmd.CommandText = cmdStr;
 				try
 				{
 					// Zero rows changed means the voucher row was not found, reported as its own
 					// error.
-					if (cmd1.ExecuteNonQuery() < 1)
+					if (cmd.ExecuteNonQuery() < 1)
 					{
 						throw new logger.UEG_Exception(16777285, "");
 					}

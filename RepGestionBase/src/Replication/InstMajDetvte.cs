@@ -243,8 +243,8 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                             Int32 Stock = Reader.GetInt32(5);
                             Int32 VenteTailleArticle = Reader.GetInt32(6);
                             Int32 VenteTailleArticleSoldee = Reader.GetInt32(7);
-                            String NumeroModele = Reader.GetString(1);
-                            NoArticle = NumeroModele;
+                            String NumeroArticle = Reader.GetString(1);
+                            NoArticle = NumeroArticle;
 
                             string Key = Reader.GetString(21);
 
@@ -358,10 +358,10 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
                                             _StuctureCorrection.ListARemettreAJour[Key].Add(this);
                                             _LogInformation(TxtLog);
 
-                                            if (!_StuctureCorrection.ListArticleStock.ContainsKey(NumeroModele))
-                                                _StuctureCorrection.ListArticleStock.Add(NumeroModele, new MAJJournee.InfoStock(NumeroModele, VenteTaille));
+                                            if (!_StuctureCorrection.ListArticleStock.ContainsKey(NumeroArticle))
+                                                _StuctureCorrection.ListArticleStock.Add(NumeroArticle, new MAJJournee.InfoStock(NumeroArticle, VenteTaille));
                                             else
-                                                _StuctureCorrection.ListArticleStock[NumeroModele].Qte += VenteTaille;
+                                                _StuctureCorrection.ListArticleStock[NumeroArticle].Qte += VenteTaille;
                                         }
                                         else
                                         {
@@ -452,15 +452,15 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
 
                                                     _StuctureCorrection.ListARemettreAJour[Key].Add(this);
 
-                                                    if (!_StuctureCorrection.ListArticleStock.ContainsKey(NumeroModele))
+                                                    if (!_StuctureCorrection.ListArticleStock.ContainsKey(NumeroArticle))
                                                     {
-                                                        _StuctureCorrection.ListArticleStock.Add(NumeroModele,
-                                                            new MAJJournee.InfoStock(NumeroModele, 0, -VenteTaille));
+                                                        _StuctureCorrection.ListArticleStock.Add(NumeroArticle,
+                                                            new MAJJournee.InfoStock(NumeroArticle, 0, -VenteTaille));
                                                     }
                                                     else
                                                     {
-                                                        _StuctureCorrection.ListArticleStock[NumeroModele].Qte += 0;
-                                                        _StuctureCorrection.ListArticleStock[NumeroModele].QteVte -= VenteTaille;
+                                                        _StuctureCorrection.ListArticleStock[NumeroArticle].Qte += 0;
+                                                        _StuctureCorrection.ListArticleStock[NumeroArticle].QteVte -= VenteTaille;
                                                     }
                                                 }
                                                 else
@@ -537,16 +537,16 @@ WHERE d.no_detvte = @no_detvte", ConditionCode.RetourWhereArticle("co"));
 
                                                 _StuctureCorrection.ListARemettreAJour[Key].Add(this);
 
-                                                if (!_StuctureCorrection.ListArticleStock.ContainsKey(NumeroModele))
+                                                if (!_StuctureCorrection.ListArticleStock.ContainsKey(NumeroArticle))
                                                 {
-                                                    _StuctureCorrection.ListArticleStock.Add(NumeroModele,
-                                                        new MAJJournee.InfoStock(NumeroModele, 0, -VenteTaille, -VenteTaille));
+                                                    _StuctureCorrection.ListArticleStock.Add(NumeroArticle,
+                                                        new MAJJournee.InfoStock(NumeroArticle, 0, -VenteTaille, -VenteTaille));
                                                 }
                                                 else
                                                 {
-                                                    _StuctureCorrection.ListArticleStock[NumeroModele].Qte += 0;
-                                                    _StuctureCorrection.ListArticleStock[NumeroModele].QteVte -= VenteTaille;
-                                                    _StuctureCorrection.ListArticleStock[NumeroModele].QteVts -= VenteTaille;
+                                                    _StuctureCorrection.ListArticleStock[NumeroArticle].Qte += 0;
+                                                    _StuctureCorrection.ListArticleStock[NumeroArticle].QteVte -= VenteTaille;
+                                                    _StuctureCorrection.ListArticleStock[NumeroArticle].QteVts -= VenteTaille;
                                                 }
                                             }
                                             else

@@ -102,68 +102,68 @@ namespace RepGestionBase.Utilitaire
 			_LogWriter = new LogWriter(LoadPack.Translate("Mise à jour du fichier retour fournisseur"), TypeLogApplicatif.InvRet);
 			_LogWriter.DateTime = DateTime.Now;
 
-			StringBuilder query = new StringBuilder();
-			query.Append("SELECT e.date AS e_date, e.no_magasin AS e_no_magasin, e.no_collection AS e_no_collection, e.libelle AS e_libelle, e.flag AS e_flag, m.no_double_monnaie AS m_no_double_monnaie ");
-			query.Append("FROM entmvtbar AS e LEFT JOIN magasin AS m ON (e.no_magasin = m.no_magasin) ");
-			query.AppendFormat("WHERE e.no_entmvtbar = '{0}'", _NoEntRetBar);
+			StringBuilder queryEntete = new StringBuilder();
+			queryEntete.Append("SELECT e.date AS e_date, e.no_magasin AS e_no_magasin, e.no_collection AS e_no_collection, e.libelle AS e_libelle, e.flag AS e_flag, m.no_double_monnaie AS m_no_double_monnaie ");
+			queryEntete.Append("FROM entmvtbar AS e LEFT JOIN magasin AS m ON (e.no_magasin = m.no_magasin) ");
+			queryEntete.AppendFormat("WHERE e.no_entmvtbar = '{0}'", _NoEntRetBar);
 
-			StringBuilder query2 = new StringBuilder();
-			query2.Append("SELECT DISTINCT m.no_mvtcode AS m_no_mvtcode, m.code AS m_code, m.qte_d AS m_qted, m.qte_m AS m_qtem, ");
-			query2.Append("c.code AS c_code, cc.no_critmod AS cc_no_critmod, cc.no_libtaille AS cc_no_libtaille, a.no_article AS a_no_article, ");
-			query2.Append("mag.no_magasin AS mag_no_magasin, mag.code_magasin AS mag_code_magasin, ");
+			StringBuilder queryCodes = new StringBuilder();
+			queryCodes.Append("SELECT DISTINCT m.no_mvtcode AS m_no_mvtcode, m.code AS m_code, m.qte_d AS m_qted, m.qte_m AS m_qtem, ");
+			queryCodes.Append("c.code AS c_code, cc.no_critmod AS cc_no_critmod, cc.no_libtaille AS cc_no_libtaille, a.no_article AS a_no_article, ");
+			queryCodes.Append("mag.no_magasin AS mag_no_magasin, mag.code_magasin AS mag_code_magasin, ");
 			// Tax rates come back as multipliers, for example a rate of 0.2 gives 1.2. A missing
 			// tax gives 1, which leaves the price unchanged.
-			query2.Append("a.stock AS a_stock, a.pa AS a_pa, pt.pv AS pt_pv, COALESCE(tt1.taux,0)+1 AS taxe1, COALESCE(tt2.taux,0)+1 AS taxe2, ");
-			query2.Append("par1.parite AS par1_parite, par1.flag AS par1_flag, par2.parite AS par2_parite, par2.flag AS par2_flag,");
-			query2.AppendFormat(" crit.pm AS crit_pm, mon.no_monnaies AS mon_no_monnaies, libt.libelle AS libt_libelle, c.type, mod.code_modele, n1.libelle AS niv1, n2.libelle AS niv2, n3.libelle AS niv3, n4.libelle AS niv4, (SELECT COUNT(*) FROM code AS c1 WHERE c1.code = c.code AND ({0})) AS cpt, mod.no_marque as marq_no_marque,  lfm.nofournisseur ", ConditionCode.RetourWhereArticle("c1"));
-			query2.Append("FROM mvtcode AS m ");
-			query2.Append("LEFT JOIN entmvtbar AS entt ON (entt.no_entmvtbar = m.no_entmvtbar) ");
-			query2.AppendFormat("LEFT JOIN code AS c ON (c.code = m.code AND {0}) ", ConditionCode.RetourWhereArticle("c"));
-			query2.Append("LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
-			query2.Append("LEFT JOIN libtaille AS libt ON (cc.no_libtaille = libt.no_libtaille) ");
-			query2.Append("LEFT JOIN article AS a ON (a.no_critmod = cc.no_critmod AND a.no_libtaille = cc.no_libtaille AND entt.no_magasin = a.no_magasin) ");
-			query2.AppendFormat("LEFT JOIN prix_tarification AS pt ON (pt.no_article = a.no_article AND pt.no_tarification = '{0}') ", _Environment.UserParams.Comportement.TarificationDefaut);
-			query2.Append("LEFT JOIN critmod AS crit ON (cc.no_critmod = crit.no_critmod) ");
-			query2.Append("LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = crit.no_niveau1) ");
-			query2.Append("LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = crit.no_niveau2) ");
-			query2.Append("LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = crit.no_niveau3) ");
-			query2.Append("LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = crit.no_niveau4) ");
-			query2.Append("LEFT JOIN modele AS mod ON (crit.no_modele = mod.no_modele) ");
-			query2.Append("LEFT JOIN (");
-			query2.Append("SELECT DISTINCT ma.no_marque, ");
-			query2.Append("(");
+			queryCodes.Append("a.stock AS a_stock, a.pa AS a_pa, pt.pv AS pt_pv, COALESCE(tt1.taux,0)+1 AS taxe1, COALESCE(tt2.taux,0)+1 AS taxe2, ");
+			queryCodes.Append("par1.parite AS par1_parite, par1.flag AS par1_flag, par2.parite AS par2_parite, par2.flag AS par2_flag,");
+			queryCodes.AppendFormat(" crit.pm AS crit_pm, mon.no_monnaies AS mon_no_monnaies, libt.libelle AS libt_libelle, c.type, mod.code_modele, n1.libelle AS niv1, n2.libelle AS niv2, n3.libelle AS niv3, n4.libelle AS niv4, (SELECT COUNT(*) FROM code AS c1 WHERE c1.code = c.code AND ({0})) AS cpt, mod.no_marque as marq_no_marque,  lfm.nofournisseur ", ConditionCode.RetourWhereArticle("c1"));
+			queryCodes.Append("FROM mvtcode AS m ");
+			queryCodes.Append("LEFT JOIN entmvtbar AS entt ON (entt.no_entmvtbar = m.no_entmvtbar) ");
+			queryCodes.AppendFormat("LEFT JOIN code AS c ON (c.code = m.code AND {0}) ", ConditionCode.RetourWhereArticle("c"));
+			queryCodes.Append("LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) ");
+			queryCodes.Append("LEFT JOIN libtaille AS libt ON (cc.no_libtaille = libt.no_libtaille) ");
+			queryCodes.Append("LEFT JOIN article AS a ON (a.no_critmod = cc.no_critmod AND a.no_libtaille = cc.no_libtaille AND entt.no_magasin = a.no_magasin) ");
+			queryCodes.AppendFormat("LEFT JOIN prix_tarification AS pt ON (pt.no_article = a.no_article AND pt.no_tarification = '{0}') ", _Environment.UserParams.Comportement.TarificationDefaut);
+			queryCodes.Append("LEFT JOIN critmod AS crit ON (cc.no_critmod = crit.no_critmod) ");
+			queryCodes.Append("LEFT JOIN niveau1 AS n1 ON (n1.no_niveau1 = crit.no_niveau1) ");
+			queryCodes.Append("LEFT JOIN niveau2 AS n2 ON (n2.no_niveau2 = crit.no_niveau2) ");
+			queryCodes.Append("LEFT JOIN niveau3 AS n3 ON (n3.no_niveau3 = crit.no_niveau3) ");
+			queryCodes.Append("LEFT JOIN niveau4 AS n4 ON (n4.no_niveau4 = crit.no_niveau4) ");
+			queryCodes.Append("LEFT JOIN modele AS mod ON (crit.no_modele = mod.no_modele) ");
+			queryCodes.Append("LEFT JOIN (");
+			queryCodes.Append("SELECT DISTINCT ma.no_marque, ");
+			queryCodes.Append("(");
 			// A brand linked to exactly one supplier in lienfourmarque returns that supplier; with
 			// zero or several links it falls back to the brand's own no_fournisseur, which may be
 			// null and then skips the code below.
-			query2.Append("CASE WHEN count(fm.no_fournisseur) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
-			query2.Append(") as nofournisseur ");
-			query2.Append("FROM marque As ma ");
-			query2.Append("LEFT JOIN lienfourmarque fm ON(fm.no_marque = ma.no_marque) ");
-			query2.Append("GROUP BY ma.no_marque, ma.no_fournisseur ");
-			query2.Append(") AS lfm ON(lfm.no_marque = mod.no_marque) ");
-			query2.Append("LEFT JOIN magasin AS mag ON (entt.no_magasin = mag.no_magasin) ");
-			query2.Append("LEFT JOIN monnaies AS mon ON (mag.no_monnaies = mon.no_monnaies) ");
-			query2.Append("LEFT JOIN taxe AS tax1 ON (mod.no_groupe_taxe = tax1.no_groupe_taxe AND mag.no_pays = tax1.no_pays AND tax1.ordre = 1) ");
-			query2.Append("LEFT JOIN tauxtaxe AS tt1 ON (tt1.no_taxe = tax1.no_taxe AND ");
+			queryCodes.Append("CASE WHEN count(fm.no_fournisseur) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
+			queryCodes.Append(") as nofournisseur ");
+			queryCodes.Append("FROM marque As ma ");
+			queryCodes.Append("LEFT JOIN lienfourmarque fm ON(fm.no_marque = ma.no_marque) ");
+			queryCodes.Append("GROUP BY ma.no_marque, ma.no_fournisseur ");
+			queryCodes.Append(") AS lfm ON(lfm.no_marque = mod.no_marque) ");
+			queryCodes.Append("LEFT JOIN magasin AS mag ON (entt.no_magasin = mag.no_magasin) ");
+			queryCodes.Append("LEFT JOIN monnaies AS mon ON (mag.no_monnaies = mon.no_monnaies) ");
+			queryCodes.Append("LEFT JOIN taxe AS tax1 ON (mod.no_groupe_taxe = tax1.no_groupe_taxe AND mag.no_pays = tax1.no_pays AND tax1.ordre = 1) ");
+			queryCodes.Append("LEFT JOIN tauxtaxe AS tt1 ON (tt1.no_taxe = tax1.no_taxe AND ");
 			// Each tax uses the latest non-quarantined rate dated on or before the batch date.
-			query2.AppendFormat("tt1.date IN (SELECT MAX(ttx1.date) FROM tauxtaxe AS ttx1 WHERE ttx1.date <= entt.date AND ttx1.no_taxe = tax1.no_taxe AND ttx1.quarantaine = '{0}')) ", 0);
-			query2.Append("LEFT JOIN taxe AS tax2 ON (mod.no_groupe_taxe = tax2.no_groupe_taxe AND mag.no_pays = tax2.no_pays AND tax2.ordre = 10) ");
-			query2.Append("LEFT JOIN tauxtaxe AS tt2 ON (tt2.no_taxe = tax2.no_taxe AND ");
-			query2.AppendFormat("tt2.date IN (SELECT MAX(ttx2.date) FROM tauxtaxe AS ttx2 WHERE ttx2.date <= entt.date AND ttx2.no_taxe = tax2.no_taxe AND ttx2.quarantaine = '{0}')) ", 0);
+			queryCodes.AppendFormat("tt1.date IN (SELECT MAX(ttx1.date) FROM tauxtaxe AS ttx1 WHERE ttx1.date <= entt.date AND ttx1.no_taxe = tax1.no_taxe AND ttx1.quarantaine = '{0}')) ", 0);
+			queryCodes.Append("LEFT JOIN taxe AS tax2 ON (mod.no_groupe_taxe = tax2.no_groupe_taxe AND mag.no_pays = tax2.no_pays AND tax2.ordre = 10) ");
+			queryCodes.Append("LEFT JOIN tauxtaxe AS tt2 ON (tt2.no_taxe = tax2.no_taxe AND ");
+			queryCodes.AppendFormat("tt2.date IN (SELECT MAX(ttx2.date) FROM tauxtaxe AS ttx2 WHERE ttx2.date <= entt.date AND ttx2.no_taxe = tax2.no_taxe AND ttx2.quarantaine = '{0}')) ", 0);
 			// The bounds are strict, so a rate period that starts or ends exactly on the batch
 			// date does not match.
-			query2.Append("LEFT JOIN parites AS par1 ON (mag.no_monnaies = par1.no_monnaies AND par1.date_debut < entt.date AND par1.date_fin > entt.date) ");
-			query2.Append("LEFT JOIN parites AS par2 ON (mag.no_double_monnaie = par2.no_monnaies AND par2.date_debut < entt.date AND par2.date_fin > entt.date) ");
-			query2.AppendFormat("WHERE m.no_entmvtbar = '{0}' AND m.quarantaine = '{1}' ", _NoEntRetBar, 0);
+			queryCodes.Append("LEFT JOIN parites AS par1 ON (mag.no_monnaies = par1.no_monnaies AND par1.date_debut < entt.date AND par1.date_fin > entt.date) ");
+			queryCodes.Append("LEFT JOIN parites AS par2 ON (mag.no_double_monnaie = par2.no_monnaies AND par2.date_debut < entt.date AND par2.date_fin > entt.date) ");
+			queryCodes.AppendFormat("WHERE m.no_entmvtbar = '{0}' AND m.quarantaine = '{1}' ", _NoEntRetBar, 0);
 			// Without forcing, only scans that are untouched or waiting for creation are taken.
 			// This keeps a rerun from returning the same scans twice.
 			if (!_ForceMaj)
-				query2.AppendFormat("AND ( m.maj = '{0}' OR m.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
-			query2.Append("ORDER BY cc.no_critmod, cc.no_libtaille");
+				queryCodes.AppendFormat("AND ( m.maj = '{0}' OR m.maj = '{1}' ) ", (int)OpMaj.Aucune, (int)OpMaj.Partielle);
+			queryCodes.Append("ORDER BY cc.no_critmod, cc.no_libtaille");
 
 			SQLDirectReader sqlDirect = new SQLDirectReader(_SqlConnection, new SQLQuery[] {
-				new SQLQuery(1, query.ToString(), "Récupération de l'entête de saisie des codes barres"),
-				new SQLQuery(2, query2.ToString(), "Récupération des codes barres") });
+				new SQLQuery(1, queryEntete.ToString(), "Récupération de l'entête de saisie des codes barres"),
+				new SQLQuery(2, queryCodes.ToString(), "Récupération des codes barres") });
 
 			Dictionary<string, _lRetour> listRetour = new Dictionary<string, _lRetour>();
 			sqlDirect.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
