@@ -932,10 +932,10 @@ namespace Browse
                         // every row data[Columns.Count] holds the reference value.
                         // ChampDeReference, GetChampDeReference and GetIndexForChampDeReference
                         // all read that slot.
-                        int tmp = StringSQL.AnalytiqueVirgule(this._SqlChampDeReference)+1;
+                        int nbChampsReference = StringSQL.AnalytiqueVirgule(this._SqlChampDeReference)+1;
 
-						PosChampSQL += tmp;
-						this.Columns.SubCount += tmp;
+						PosChampSQL += nbChampsReference;
+						this.Columns.SubCount += nbChampsReference;
 						
                         // A fragment may be written with or without a leading comma. Both forms
                         // end up as exactly one separating comma, and the GROUP BY helper gets the

@@ -162,7 +162,7 @@ namespace Parametrage
             // as "group|type name". The final empty string adds nothing, so the last entry still
             // ends with "\n". This string becomes the default value of the ToolBarComposition
             // param below.
-            string str = "system|IMailer.MsgReceiptBox\n"
+            string compositionParDefaut = "system|IMailer.MsgReceiptBox\n"
                         +"Mouvements de stock|Mouvements.ListeCommandes\n"
                         +"Mouvements de stock|Mouvements.ListeReceptions\n"
                         +"Mouvements de stock|Mouvements.ListeTransferts\n"
@@ -200,7 +200,7 @@ namespace Parametrage
             Params.AddParam(new Param("OptionsToolBox",                         "ToolBarSize",                  "Format des icônes"                 .Translate(), ParamType.Enum, ObnoTor.PluginMenuEntry.IconSize.Normal, ParamLocation.CurrentMachine , "Format d'affichage des icônes."                                    .Translate()));
             // The candidate entries are passed as an array snapshot, so entries added to plug-ins
             // after this call do not appear.
-            Params.AddParam(new Param("OptionsToolBox",                         "ToolBarCompo",                 "Composition de la barre d'outils"  .Translate(), ParamType.SortedMultiList, str, ParamLocation.CurrentMachine , "Disposition et composition de votre boite à outils."     .Translate(), Entries.ToArray()));
+            Params.AddParam(new Param("OptionsToolBox",                         "ToolBarCompo",                 "Composition de la barre d'outils"  .Translate(), ParamType.SortedMultiList, compositionParDefaut, ParamLocation.CurrentMachine , "Disposition et composition de votre boite à outils."     .Translate(), Entries.ToArray()));
         }
 
         /// <summary>

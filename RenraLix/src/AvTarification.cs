@@ -168,12 +168,12 @@ namespace RenraLix
             }
             else
             {
-                int tmp;
+                int largeurMinimum;
                 // Minimum width is the label width plus both buttons plus 12 px of margin. For
                 // example, with larg 135 and 21 px buttons this gives 189.
-                tmp = 10 + larg + vPrecedent.Width + vSuivant.Width + 2;
-                int _sizetmp = (this.Width - tmp);
-                this.MinimumSize = new Size(tmp, this.MinimumSize.Height);
+                largeurMinimum = 10 + larg + vPrecedent.Width + vSuivant.Width + 2;
+                int largeurRestante = (this.Width - largeurMinimum);
+                this.MinimumSize = new Size(largeurMinimum, this.MinimumSize.Height);
                 vCheckBoxAllTarifications.Width = larg;
 
                 left = this.Width;
@@ -188,8 +188,8 @@ namespace RenraLix
 
                 avRechFileTarification.Location = new Point(larg, avRechFileTarification.Location.Y);
                 // The search box starts right after the label and fills the rest. With a width of
-                // 352 and larg 135, _sizetmp is 163, so the box is 173 wide.
-                avRechFileTarification.Width = _sizetmp + 10;
+                // 352 and larg 135, largeurRestante is 163, so the box is 173 wide.
+                avRechFileTarification.Width = largeurRestante + 10;
             }
         }
 

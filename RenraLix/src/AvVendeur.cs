@@ -570,21 +570,21 @@ namespace RenraLix
 		}
 		private void ResizeFromCheckBox(int larg)
 		{
-			int tmp;
+			int left;
 			//
 			if (larg == 0)	// Checkbox caché ? On affiche qu'une listbox !
 			{
-				tmp = this.Width;
+				left = this.Width;
 				//
-				tmp -= vSuivant.Width;
-				vSuivant.Location = new Point(tmp, vSuivant.Location.Y);
-				tmp -= vPrecedent.Width;
-				vPrecedent.Location = new Point(tmp, vPrecedent.Location.Y);
+				left -= vSuivant.Width;
+				vSuivant.Location = new Point(left, vSuivant.Location.Y);
+				left -= vPrecedent.Width;
+				vPrecedent.Location = new Point(left, vPrecedent.Location.Y);
 				// With the checkbox hidden, the lookup box takes the full width minus both buttons
 				// and a 2 px gap.
-				tmp -= 2;
+				left -= 2;
 				avSimpleVd1.Location = new Point(0, avSimpleVd1.Location.Y);
-				avSimpleVd1.Width = tmp;
+				avSimpleVd1.Width = left;
 				return;
 			}
 			//
@@ -593,13 +593,13 @@ namespace RenraLix
 			this.MinimumSize = new Size(newMinWidth, this.MinimumSize.Height);
 			vCheckBox1.Width = larg;
 			//
-			tmp = this.Width;
+			left = this.Width;
 			//
-			tmp -= vSuivant.Width;
-			vSuivant.Location = new Point(tmp, vSuivant.Location.Y);
-			tmp -= vPrecedent.Width;
-			vPrecedent.Location = new Point(tmp, vPrecedent.Location.Y);
-			tmp -= 2;
+			left -= vSuivant.Width;
+			vSuivant.Location = new Point(left, vSuivant.Location.Y);
+			left -= vPrecedent.Width;
+			vPrecedent.Location = new Point(left, vPrecedent.Location.Y);
+			left -= 2;
 			avSimpleVd1.Location = new Point(larg, avSimpleVd1.Location.Y);
 			// The lookup box starts at the checkbox's right edge and gets the leftover width plus
 			// 10; at 273 px wide and a 124 px checkbox that is 95 + 10 = 105, touching the

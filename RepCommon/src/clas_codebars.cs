@@ -74,41 +74,41 @@ namespace RepCommon
 		/// </summary>
 		public static char Cle(string Ean)
 		{
-			char tmpCle = (char)0;
+			char cle = (char)0;
 
 			try
 			{
 				//'Complete Ean sur 12 posiitions
-				string tmpF = Convert.ToDecimal(Ean).ToString("000000000000");
+				string chiffres = Convert.ToDecimal(Ean).ToString("000000000000");
 				
-				int tmpT = 0;
-				int tmpF1;
+				int total = 0;
+				int position;
 				// Le total des impairs
-				for (tmpF1 = 0; tmpF1 < tmpF.Length; tmpF1 += 2)
+				for (position = 0; position < chiffres.Length; position += 2)
 				{
-					tmpT = tmpT + (tmpF[tmpF1] - '0');
+					total = total + (chiffres[position] - '0');
 				}
 				// Les pair*3  (commence à 1)
-				for (tmpF1 = 1; tmpF1 < tmpF.Length; tmpF1 += 2)
+				for (position = 1; position < chiffres.Length; position += 2)
 				{
-					tmpT = tmpT + ((tmpF[tmpF1] - '0') * 3);
+					total = total + ((chiffres[position] - '0') * 3);
 				}
 
-				// Calc + cle =  tmpT MOD 10, 
-				int tmpTemp = 10 - (tmpT % 10);
+				// Calc + cle =  total MOD 10, 
+				int chiffreCle = 10 - (total % 10);
 				// A total that is a multiple of 10 gives key 0, not 10.
-				if (tmpTemp == 10) 
-					tmpTemp = 0;
+				if (chiffreCle == 10) 
+					chiffreCle = 0;
 
 				// Transformation
-				tmpCle = (char)(tmpTemp + '0');
+				cle = (char)(chiffreCle + '0');
 			}
 			catch
 			{
 				// Erreur de convertion
-				tmpCle = (char)0;
+				cle = (char)0;
 			}
-			return tmpCle;
+			return cle;
 		}
 
 		public static bool VerifCle(string Ean)
