@@ -111,27 +111,27 @@ namespace RepGestionBase.Replication
           {
             while(R.Read())
             {
-              int Qqt=R.GetInt32(0);
+              int QteRestante=R.GetInt32(0);
               string CrtMod=R.GetString(2);
               string LibTaille=R.GetString(3);
 
               // One order detail can draw from several sale details until its quantity runs out;
-              // Qqt is reduced by each reservation, so later sale details are offered only what
+              // QteRestante is reduced by each reservation, so later sale details are offered only what
               // remains on the order.
               foreach(_detvte item in Lst)
               {
-                if(Qqt>0 && item.Qte>0 && item.No_CritMod==CrtMod && item.No_LibTaille==LibTaille)
+                if(QteRestante>0 && item.Qte>0 && item.No_CritMod==CrtMod && item.No_LibTaille==LibTaille)
                 {
-                  int Com=Qqt;
+                  int QteReservee=QteRestante;
                   // Takes the smaller of the two quantities, so 5 open on the order against 3
                   // unreserved on the sale records 3.
-                  if(Com>item.Qte) Com=item.Qte;
-                  Lstcmd.Add(string.Format("UPDATE detvte SET qteres = qteres + {0} WHERE no_detvte = '{1}'", Com, _SqlText(item.No_Detvte)));
-                  Lstcmd.Add(string.Format("UPDATE si_detcdecli SET qte_exp = qte_exp + {0} WHERE no_si_detcdecli = '{1}'", Com, _SqlText(R.GetString(1))));
+                  if(QteReservee>item.Qte) QteReservee=item.Qte;
+                  Lstcmd.Add(string.Format("UPDATE detvte SET qteres = qteres + {0} WHERE no_detvte = '{1}'", QteReservee, _SqlText(item.No_Detvte)));
+                  Lstcmd.Add(string.Format("UPDATE si_detcdecli SET qte_exp = qte_exp + {0} WHERE no_si_detcdecli = '{1}'", QteReservee, _SqlText(R.GetString(1))));
                   // Lowering the in-memory quantity keeps later order rows from reserving the same
                   // sold units again.
-                  item.Qte-=Com;
-                  Qqt-=Com;
+                  item.Qte-=QteReservee;
+                  QteRestante-=QteReservee;
                 }
               }
             }
