@@ -1236,13 +1236,13 @@ namespace Browse
                     string Ordre = "";
                     if (this._SqlAddOrder.Length != 0) Ordre = " ORDER BY " + this._SqlAddOrder;
 					
-                    string Tmplimite = "";
+                    string Limite = "";
                     // With ActiveLimite on and SqlLimite at 0, the query gets "LIMIT 0" and
                     // returns no rows.
-                    if (this._ActiveLimite) Tmplimite = " LIMIT " + this._SqlLimite.ToString();
+                    if (this._ActiveLimite) Limite = " LIMIT " + this._SqlLimite.ToString();
 					
-                    string TmpDistinct = "";
-                    if (this._UseDistinct) TmpDistinct = "DISTINCT ";
+                    string Distinct = "";
+                    if (this._UseDistinct) Distinct = "DISTINCT ";
 
                     string SqlHaving = "";
                     if (this._SqlHaving.Length > 0 && this._SqlHavingFiltre.Length > 0) SqlHaving = " HAVING ("+ this._SqlHaving +") AND (" + this._SqlHavingFiltre +")";
@@ -1253,7 +1253,7 @@ namespace Browse
                     // BY HAVING ORDER BY LIMIT; each fragment is built with its own leading space,
                     // so an empty fragment contributes nothing. Example: table "a", where "x=1",
                     // order "b" gives "SELECT ... FROM a WHERE (x=1) ORDER BY b".
-                    SqlSelect = "SELECT " + TmpDistinct + sqlSelect +" FROM " + Parties + SqlAddWhere + SQLGroupeBy + SqlHaving + Ordre + Tmplimite;
+                    SqlSelect = "SELECT " + Distinct + sqlSelect +" FROM " + Parties + SqlAddWhere + SQLGroupeBy + SqlHaving + Ordre + Limite;
                     // The built text is post-processed for currency fields after assembly, so
                     // SqlSelect can differ from the concatenation above.
                     this.SqlSelect = SqlUtilitaire.ModifQueryMonnaie(this.SqlSelect, false);

@@ -358,13 +358,13 @@ namespace RepCommon
 			/// </summary>
 			public int Compare (InfoTable x, InfoTable y)
 			{
-				int TOKENx = _DicTable.Count, TOKENy = _DicTable.Count;
+				int rangX = _DicTable.Count, rangY = _DicTable.Count;
 				// les vues sont les derniers
 				if (x.Table[0] != '_')
-					TOKENx = _DicTable [x.Table];
+					rangX = _DicTable [x.Table];
 				if (y.Table[0] != '_')
-					TOKENy = _DicTable [y.Table];
-				return TOKENx.CompareTo(TOKENy);
+					rangY = _DicTable [y.Table];
+				return rangX.CompareTo(rangY);
 			}
 			public int Compare (object x, object y)
 			{

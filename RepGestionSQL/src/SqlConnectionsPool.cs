@@ -1145,24 +1145,24 @@ namespace RepGestionSQL
 			{
 				string Key = GetKeyFromInternalDataTypes(Type);
 
-				string TmpRequete = String.Format("SELECT data_value FROM InternalDatas WHERE data_name = '{0}'", Key);
+				string Requete = String.Format("SELECT data_value FROM InternalDatas WHERE data_name = '{0}'", Key);
 
-				SQLDirectReader SqlReader = new SQLDirectReader(SqlConnection, TmpRequete);
+				SQLDirectReader SqlReader = new SQLDirectReader(SqlConnection, Requete);
 				SqlReader.ContextReturnData = null;
 				SqlReader.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(SQLDirectReader.ReadScalarDataTraitment);
 				SqlReader.Execute(GetTraitment);
 				if (SqlReader.ContextReturnData != null)
 				{
-					string TmpString = Convert.ToString(SqlReader.ContextReturnData);
-					_AffectCacheValues(Type, TmpString);
-					return TmpString;
+					string Valeur = Convert.ToString(SqlReader.ContextReturnData);
+					_AffectCacheValues(Type, Valeur);
+					return Valeur;
 				}
 
-				SQLDirectReader SqlReader2 = new SQLDirectReader(SqlConnection, new SQLQuery[] 
+				SQLDirectReader SqlReaderInsert = new SQLDirectReader(SqlConnection, new SQLQuery[] 
 				{
 					new SQLQuery(0, TypeQuery.NonQuery, String.Format("INSERT INTO InternalDatas (data_name, data_value) VALUES ('{0}', '{1}')", Key, StringSQL.AddSlash(DefaultValue))) 
 				});
-				SqlReader2.Execute(GetTraitment);
+				SqlReaderInsert.Execute(GetTraitment);
 				_AffectCacheValues(Type, DefaultValue);
 				return DefaultValue;
 			}
