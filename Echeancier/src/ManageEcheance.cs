@@ -152,13 +152,13 @@ namespace Echeancier
 				while (SqlDataResult.DataReader.Read())
 				{
 					Reader.CancelCheck();
-					ManageEcheance temp = new ManageEcheance(EchancierParent, SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("l_no_ligech")));
-					temp.DatePaiement = SqlDataResult.DataReader.GetDateTime(SqlDataResult.DataReader.GetOrdinal("l_date_ech"));
-					temp.Montant = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("l_somme"));
-					temp.NoTypeReglement = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("l_no_regech"));
-					temp.StatutPaiement = (StatutEcheance)SqlDataResult.DataReader.GetInt32(SqlDataResult.DataReader.GetOrdinal("l_flag"));
-					temp.Pourcentage = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("l_pourcentage"));
-					retour.Add(temp);
+					ManageEcheance echeance = new ManageEcheance(EchancierParent, SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("l_no_ligech")));
+					echeance.DatePaiement = SqlDataResult.DataReader.GetDateTime(SqlDataResult.DataReader.GetOrdinal("l_date_ech"));
+					echeance.Montant = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("l_somme"));
+					echeance.NoTypeReglement = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("l_no_regech"));
+					echeance.StatutPaiement = (StatutEcheance)SqlDataResult.DataReader.GetInt32(SqlDataResult.DataReader.GetOrdinal("l_flag"));
+					echeance.Pourcentage = SqlDataResult.DataReader.GetDecimal(SqlDataResult.DataReader.GetOrdinal("l_pourcentage"));
+					retour.Add(echeance);
 				}
 			};
 			sqlReader.Execute(Source);

@@ -114,14 +114,14 @@ namespace Mailing
             if (Utilisee[9]) Utilisee[8] = true;
             for (int i = 0; i < _Jointures.Length; i++)
                 if (Utilisee[i]) From.Append(_Jointures[i][1]);
-            string Sql2 = "SELECT cl.no_membre, " + Colonnes + From.ToString()
+            string SqlMembres = "SELECT cl.no_membre, " + Colonnes + From.ToString()
                 + string.Format(" WHERE cl.no_entmail = '{0}' AND cl.quarantaine = 0", (No_EntMail ?? "").Replace("'", "''"));
             if (Agrege)
             {
                 Groupe.Insert(0, "cl.no_membre");
-                Sql2 += " GROUP BY " + string.Join(", ", Groupe.ToArray());
+                SqlMembres += " GROUP BY " + string.Join(", ", Groupe.ToArray());
             }
-            return Sql2 + " ORDER BY cl.no_membre";
+            return SqlMembres + " ORDER BY cl.no_membre";
         }
 
         private void vParcourir_Click(object sender, EventArgs e)

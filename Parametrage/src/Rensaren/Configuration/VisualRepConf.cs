@@ -1058,20 +1058,20 @@ namespace Rensaren.Configuration
                 // The rows are sorted by group number, so a group is complete as soon as the
                 // number changes. For example, with rows for groups A, A, B, group A is added when
                 // the first B row is read, and B is added after the loop.
-                string llgrpdirect = "";
+                string noGroupePrecedent = "";
                 RepClient.Utilitaires.ExpSchema.ExpSchemaGroupeMagasins grp = new RepClient.Utilitaires.ExpSchema.ExpSchemaGroupeMagasins();
                 while (SqlDataResult.DataReader.Read())
                 {
-                    string lgrpdirect = SqlDataResult.DataReader.GetString(0);
-                    if (llgrpdirect != "" && llgrpdirect != lgrpdirect)
+                    string noGroupe = SqlDataResult.DataReader.GetString(0);
+                    if (noGroupePrecedent != "" && noGroupePrecedent != noGroupe)
                     {
                         GroupesMagasins.Add(grp);
                         grp = new RepClient.Utilitaires.ExpSchema.ExpSchemaGroupeMagasins();
                     }
-                    grp.No_Groupe_Magasins = lgrpdirect;
+                    grp.No_Groupe_Magasins = noGroupe;
                     grp.Libelle = SqlDataResult.DataReader.GetString(1);
                     grp.Magasins.Add(SqlDataResult.DataReader.GetInt32(2));
-                    llgrpdirect = lgrpdirect;
+                    noGroupePrecedent = noGroupe;
                 }
                 // The last group is added only if it holds at least one shop, so an empty result
                 // adds no group at all.
