@@ -630,11 +630,11 @@ namespace FicheStock
             // Size columns start at index 2 of the row data, so a size with ordre 0 lands in
             // data[2]. That is the same cell this method uses for the row total, and both a size
             // quantity and the total are written there.
-            long IndCol = (long) BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("ordre"))) + 2;
-            long l_qlv = (long)BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("qlv")));
-            long l_cde = (long)BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("cde")));
-            long l_qvt = (long)BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("qvt")));
-            long l_stock = (long)BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("stock")));
+            long IndCol = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("ordre"))) + 2;
+            long l_qlv = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("qlv")));
+            long l_cde = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("cde")));
+            long l_qvt = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("qvt")));
+            long l_stock = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("stock")));
 
             if (vCheckCde.Checked)
             {
