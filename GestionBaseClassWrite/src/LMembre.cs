@@ -63,7 +63,7 @@ namespace GestionBase.ClassWrite
         {
             LMembre Produit = new LMembre();
             Produit.Traitment = Source;
-            Produit.Read(string.Format("membre.no_membre in ", No_EntVte, N_Debit));
+            Produit.Read(string.Format("membre.no_membre in (SELECT c.no_membre FROM ligvte AS lv JOIN carte AS c ON (c.no_carte = lv.no_carte) WHERE lv.no_entvte = '{0}' AND lv.n_debit = '{1}')", (No_EntVte ?? "").Replace("'", "''"), (N_Debit ?? "").Replace("'", "''")));
             return Produit;
         }
     }

@@ -225,6 +225,32 @@ namespace GestionBaseClassWrite.Tests
 		}
 
 		/// <summary>
+		/// The member of a sale is the holder of the card of its debit (ligvte of the header and
+		/// debit number given).
+		/// </summary>
+		[Fact]
+		public void LeMembreDUneVenteEstCeluiDeLaCarteDeSonDebit()
+		{
+			Sql("INSERT INTO membre (no_membre, nom) VALUES (7, 'Durand'), (9, 'Martin'); INSERT INTO carte (no_carte, no_membre) VALUES (8, 7), (10, 9);"
+				+ "INSERT INTO entvte (no_entvte) VALUES (40); INSERT INTO ligvte (no_ligvte, no_entvte, no_carte, n_debit) VALUES (41, 40, 8, 3), (42, 40, 10, 4)");
+
+			LMembre Lu = null;
+			IDbConnection C = _Daemon.SqlPool.GetConnection(new ProgressTraitment());
+			try
+			{
+				SQLDirectReader Reader = new SQLDirectReader(C);
+				Reader.RawTraitement += delegate(SQLDirectReader R) { Lu = LMembre.CreateToVente("40", "3", R); };
+				Reader.Execute();
+			}
+			finally
+			{
+				_Daemon.SqlPool.Close(C);
+			}
+			Assert.True(Lu.ReadOk());
+			Assert.Equal("Durand", Lu.Nom);
+		}
+
+		/// <summary>
 		/// The web order 30 of 1 article 500 (model 5, size 7, store 2), linked to the sale line 41
 		/// of the given details (no_detvte, no_ligvte, no_critmod, no_article, qt_vte).
 		/// </summary>
