@@ -23,7 +23,8 @@ namespace webui.Tests
 
 		/// <summary>
 		/// Without a session every page is the login page of the web application. The login checks
-		/// the profile (md5 of its password salted with the client's address, not in quarantine):
+		/// the profile (md5 of its password, with or without the "_" the client stores before it,
+		/// salted with the client's address, not in quarantine):
 		/// a wrong password and a profile in quarantine get "0" and no session; the right one gets
 		/// "1" and the session's cookie, with which "/" is the main page: the plug-ins' web menu
 		/// (its labels measured for the drop-down width) and the home workspace.
@@ -46,6 +47,8 @@ namespace webui.Tests
 			_Service.Serveur.Sql("UPDATE profil SET quarantaine = 1");
 			Assert.Equal("0", _Service.Get("/login?username=caisse&password=" + ServiceWeb.Empreinte(ServeurDeTest.MotDePasse)).Texte);
 			_Service.Serveur.Sql("UPDATE profil SET quarantaine = 0");
+			// A profile saved by the client holds its MD5 behind a "_": the same password logs in.
+			_Service.Serveur.Sql("UPDATE profil SET password = '_' || password");
 
 			string Cookie = _Service.Connexion();
 			string Page = _Service.Get("/", Cookie).Texte;

@@ -222,7 +222,7 @@ namespace web_ui
                 string no_profil = "";
                 string SQL = string.Format("SELECT no_profil FROM profil " +
                                            "WHERE utilisateur = '{0}' " +
-                                           "AND md5(password || '{1}') = '{2}' " +
+                                           "AND md5(ltrim(password, '_') || '{1}') = '{2}' " +
                                            "AND quarantaine = 0", 
                                            SqlQuote(username), SqlQuote(Convert.ToString(Request.RemoteAddr)), SqlQuote(passwordHashed));
 
