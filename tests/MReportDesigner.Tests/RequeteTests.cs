@@ -67,8 +67,8 @@ namespace MReportDesigner.Tests
 			Assert.True(PosteAnalyses.Attendre(() => Resultat.Items.Count == 2), "pas de résultat relu " + PosteAnalyses.Journal);
 		}
 		/// <summary>
-		/// Only SELECT queries run: another statement is refused with the window's message and
-		/// nothing reaches the database.
+		/// Only SELECT queries run, one at a time: another statement, alone or after a SELECT, is
+		/// refused with the window's message and nothing reaches the database.
 		/// </summary>
 		[Fact]
 		public void UneRequeteQuiNEstPasUnSelectEstRefusee()
@@ -80,6 +80,11 @@ namespace MReportDesigner.Tests
 
 			Assert.Equal("Requête SQL invalide : uniquement requête de type SELECT !", PosteAnalyses.Champ<VTextBox>(Fenetre, "vTextBoxErr").Text);
 			Assert.True(PosteAnalyses.Champ<VSplitContainer>(Fenetre, "vSplitContainerResult").Panel1Collapsed);
+
+			PosteAnalyses.Champ<VTextBox>(Fenetre, "vTextBoxQuery").Text = "SELECT nom FROM magasin; DELETE FROM magasin";
+			PosteAnalyses.Champ<Button>(Fenetre, "vButtonExecute").PerformClick();
+
+			Assert.Equal("Requête SQL invalide : une seule requête à la fois !", PosteAnalyses.Champ<VTextBox>(Fenetre, "vTextBoxErr").Text);
 			PosteAnalyses.Attendre(() => false, 300);
 			Assert.Equal(2L, Convert.ToInt64(_Poste.Sql("SELECT count(*) FROM magasin")));
 		}

@@ -374,6 +374,11 @@ namespace ManagedReports
                 DisplayError("Requête SQL invalide : uniquement requête de type SELECT !");
                 return;
             }
+            if (strSQL.TrimEnd(';', ' ', '\t', '\r', '\n').Contains(";"))
+            {
+                DisplayError("Requête SQL invalide : une seule requête à la fois !");
+                return;
+            }
 
             SQLReader sqlReader = new SQLReader (strSQL);
             sqlReader.DatasTraitment += new SQLReader.DataTraitmentEventHandler(sqlReader_DatasTraitment);
