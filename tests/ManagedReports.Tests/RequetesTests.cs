@@ -75,5 +75,22 @@ namespace ManagedReports.Tests
             Assert.Equal(new[] { "2023-03-07 80.00 ", "2023-03-08 250.00 ", "2024-03-05 150.50 3", "2024-03-06 230.00 2", "2024-03-07  1" },
                 Set.Where(L => L.Level == 1).Select(L => ((DateTime)L.Key).ToString("yyyy-MM-dd") + " " + RapportTests.Valeur(L, RapportTests.Colonne(R, 0)) + " " + RapportTests.Valeur(L, RapportTests.Colonne(R, 1))).OrderBy(s => s).ToArray());
         }
+
+        /// <summary>
+        /// The queries of a plan are ranked on their relevance: the primary data first, then the
+        /// level's properties, then the total's, whatever order they came in.
+        /// </summary>
+        [Fact]
+        public void LesRequetesSeRangentSurLeurPertinence()
+        {
+            List<MRSQLSelectQuery> Requetes = new[] { DataRelevance.PropertiesOnTotal, DataRelevance.PropertiesOnLevel, DataRelevance.Primary, DataRelevance.PropertiesOnTotal, DataRelevance.PropertiesOnLevel }
+                .Select(P => new MRSQLSelectQuery() { Relevance = P }).ToList();
+
+            Assert.Equal(-1, MRSQLSelectQuery.PrimarySorter(Requetes[1], Requetes[0]));
+            Assert.Equal(1, MRSQLSelectQuery.PrimarySorter(Requetes[0], Requetes[1]));
+            Requetes.Sort(MRSQLSelectQuery.PrimarySorter);
+            Assert.Equal(new[] { DataRelevance.Primary, DataRelevance.PropertiesOnLevel, DataRelevance.PropertiesOnLevel, DataRelevance.PropertiesOnTotal, DataRelevance.PropertiesOnTotal },
+                Requetes.Select(Q => Q.Relevance).ToArray());
+        }
     }
 }

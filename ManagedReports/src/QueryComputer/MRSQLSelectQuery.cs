@@ -84,9 +84,9 @@ public class MRSQLSelectQuery : RepGestionSQL.SQLSelectQuery
 	{
 		if (Query1.Relevance==Query2.Relevance)
 			return RootMissSorter(Query1, Query2);
-		// Primordial queries sort first; any other pair of differing relevances puts Query1 after
-		// Query2.
-		if (Query1.Relevance==DataRelevance.Primary)
+		// Primordial queries sort first, then the level's properties, then the total's (the
+		// order of DataRelevance).
+		if (Query1.Relevance<Query2.Relevance)
 			return -1;
 		return 1;
 	}
