@@ -589,7 +589,7 @@ namespace GestionBase.ClassWrite
 					}
 					else if (fi.FieldType == typeof(float))
 					{
-						fields.Add(new Field(CTCW.Name, StringSQL.FormatSQLDouble((double)fi.GetValue(this))));
+						fields.Add(new Field(CTCW.Name, StringSQL.FormatSQLDouble((float)fi.GetValue(this))));
 					}
 					else if (fi.FieldType == typeof(TypeQuarantaine))
 					{

@@ -250,6 +250,23 @@ namespace GestionBaseClassWrite.Tests
 			Assert.Equal("Durand", Lu.Nom);
 		}
 
+		class TTaux : TClassWrite
+		{
+			internal string _I_No_Taux = "";
+			internal float _C_Taux = 2.5f;
+		}
+
+		/// <summary>
+		/// A float field is written with its value.
+		/// </summary>
+		[Fact]
+		public void UnChampReelEstEcritAvecSaValeur()
+		{
+			Fields Champs = new Fields();
+			new TTaux().AutoFields(Champs);
+			Assert.Equal("2.5", Champs.ValeurChamp("taux"));
+		}
+
 		/// <summary>
 		/// The web order 30 of 1 article 500 (model 5, size 7, store 2), linked to the sale line 41
 		/// of the given details (no_detvte, no_ligvte, no_critmod, no_article, qt_vte).
