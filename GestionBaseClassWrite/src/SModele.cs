@@ -339,8 +339,8 @@ namespace GestionBase.ClassWrite
 				if(this._I_No_Modele.Length>0) List.Add(new InstDeleteLien("ThemeModele", _I_No_Modele, "No_Modele"));
 
 				Fields fields = new Fields();
-				// The same Fields object is reused, so each insert also carries the No_Theme
-				// fields added in earlier passes.
+				// The same Fields object is reused: each No_Theme replaces the previous one, and
+				// each insert copies the fields as they stand.
 				fields.Add(new Field("No_Modele", this._I_No_Modele));
 				foreach(TThemeModele themeModele in this.ThemeModeles)
 				{

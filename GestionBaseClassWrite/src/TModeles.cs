@@ -332,8 +332,8 @@ namespace GestionBase.ClassWrite
 			    }
 				Fields Fields = new Fields();
 
-				// A single Fields object is reused, so each theme adds a No_Theme field to those
-				// already there.
+				// A single Fields object is reused: each theme's No_Theme replaces the previous
+				// one, and each insert copies the fields as they stand.
 				Fields.Add(new Field("No_Modele", _I_No_Modele));
                 foreach (TThemeModele Theme in _ThemeModeles)
 				{
