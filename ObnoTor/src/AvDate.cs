@@ -363,9 +363,10 @@ namespace ObnoTor
             {
                 try
                 {
-                    // This only checks that the text parses. A failure resets the date to now,
-                    // which also clears the bad entry. An empty box (a cleared date) and the
-                    // formatted current date are kept as they are.
+                    // This only checks that the text parses. Text that does not parse stays as
+                    // typed: the validation that follows the leave refuses it and keeps the focus
+                    // in the box. An empty box (a cleared date) and the formatted current date are
+                    // kept as they are.
                     if (vSaisieText.Text.Trim().Length == 0 || _FormatDate.Length != 0 && vSaisieText.Text ==
                         FormatString.Style(string.Format("{0:" + _FormatDate + "}", _Date)))
                         return;
@@ -381,7 +382,6 @@ namespace ObnoTor
                 }
                 catch
                 {
-                    Date = DateTime.Now;
                 }
             }
         }

@@ -249,8 +249,8 @@ namespace ObnoTor
 			}
 			catch
 			{
-				// Text that GetTime cannot parse on leave resets the control to the current time.
-				this.Time = DateTime.Now;
+				// Text that GetTime cannot parse stays as typed: the validation that follows the
+				// leave refuses it and keeps the focus in the field.
 			}
 		}
 

@@ -234,6 +234,39 @@ namespace ObnoTor.Tests
         }
 
         [Fact]
+        public void LeavingTheTimeOrDateBoxWithAnUnparsableEntryIsRefused()
+        {
+            VForm f = new VForm();
+            AvTime t = new AvTime();
+            AvDate d = new AvDate { Top = 80 };
+            TextBox autre = new TextBox { Top = 40 };
+            f.Controls.Add(t);
+            f.Controls.Add(autre);
+            f.Controls.Add(d);
+            WindowsManager.Manager.Open(null, f);
+            DateTime heure = DateTime.Today.AddHours(9).AddMinutes(5);
+            t.Time = heure;
+            VTextBox saisie = t.Controls.OfType<VTextBox>().Single();
+            f.ActiveControl = saisie;
+            Pump(50);
+            saisie.Text = "zz";
+            f.ActiveControl = autre;
+            Pump(50);
+            Assert.Equal(heure, t.Time);
+            Assert.Same(saisie, f.ActiveControl);
+
+            d.Date = new DateTime(2024, 3, 1);
+            saisie = d.Controls.OfType<VTextBox>().Single();
+            f.ActiveControl = saisie;
+            Pump(50);
+            saisie.Text = "zz";
+            f.ActiveControl = autre;
+            Pump(50);
+            Assert.Equal(new DateTime(2024, 3, 1), d.Date);
+            Assert.Same(saisie, f.ActiveControl);
+        }
+
+        [Fact]
         public void CalendarButtonOpensTheCalendarUnderTheBoxAndThePickedDayIsTaken()
         {
             VForm f = new VForm();
