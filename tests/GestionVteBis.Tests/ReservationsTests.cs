@@ -105,6 +105,21 @@ namespace GestionVteBis.Tests
 		}
 
 		/// <summary>
+		/// Deleting is refused for an entry that is not cancelled: the reservation, still new, is
+		/// kept.
+		/// </summary>
+		[Fact]
+		public void UneReservationNonAnnuleeNEstPasSupprimee()
+		{
+			Browse.Browse Liste;
+			ListeReservation F = Ouvrir(out Liste);
+			Choisir(F, Liste, "7");
+			BrowseEventDataArgs Args = new BrowseEventDataArgs(false, new object[] { "7" });
+			Poste.Gestionnaire(F, "browse_EventSuppression", Liste, Args);
+			Assert.True(Args.Cancel);
+		}
+
+		/// <summary>
 		/// Imprimer previews the selected entries as 077's order report (SiFacturesLike) through
 		/// VReporter, in its preview window.
 		/// </summary>

@@ -540,7 +540,7 @@ namespace GestionVteBis.Reservation
 		{
 			RepCommon.CdeClientState Etat = (RepCommon.CdeClientState)((object[])browse.Items[browse.Selected].data[bEtat.Index].Donnees)[0];
 			if (Etat != RepCommon.CdeClientState.Annulee && Etat != RepCommon.CdeClientState.Annulee) 
-				e.Cancel=false;
+				e.Cancel=true;
 		}
 		void vAnnule_Click(object sender, EventArgs e)
 		{
