@@ -23,11 +23,12 @@ namespace solreVo
         {
             if (NoCollection != lastCollection)
             {
-                // Flush the previous collection's ranges before switching; an empty Plage means
-                // nothing pending.
+                // Flush the previous collection's ranges before switching, and start the next
+                // collection with none; an empty Plage means nothing pending.
                 if (Plage != "")
                 {
                     _Journal.Add(LoadResources.LoadPack.StringFormat(headerTxt, lastCollection) + Plage);
+                    Clear();
                 }
                 lastCollection = NoCollection;
             }

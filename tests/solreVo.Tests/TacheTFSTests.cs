@@ -28,6 +28,25 @@ INSERT INTO bon (no_bon, no_code, date_emis) VALUES (3, 1, current_date - 730), 
 		}
 
 		/// <summary>
+		/// Codes fed collection after collection are logged under their own collection's header
+		/// only.
+		/// </summary>
+		[Fact]
+		public void LesCodesSontJournalisesSousLeurSeuleCollection()
+		{
+			RepGestionBase.Utilitaire.LogWriter Journal = new RepGestionBase.Utilitaire.LogWriter();
+			PlagesParCollection Plages = new PlagesParCollection(Journal, "Collection {0} : ");
+			Plages.AddCode("1", 1);
+			Plages.AddCode("2", 2);
+			Plages.Finish();
+			RepCommon.Utilitaires.PlagesText Seul = new RepCommon.Utilitaires.PlagesText();
+			Seul.AddCode(2);
+
+			Assert.Equal(2, Journal.LigneWriters.Count);
+			Assert.Equal("Collection 2 : " + Seul.Plage, Journal.LigneWriters[1].Donnees);
+		}
+
+		/// <summary>
 		/// A season is cleaned only when the next one started at least a year ago: otherwise the task
 		/// fails before anything is put in quarantine.
 		/// </summary>

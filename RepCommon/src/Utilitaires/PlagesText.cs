@@ -41,6 +41,15 @@ namespace RepCommon.Utilitaires
 		}
 
 		/// <summary>
+		/// Drops every code added so far.
+		/// </summary>
+		public void Clear()
+		{
+			_Codes.Clear();
+			_CacheResult = null;
+		}
+
+		/// <summary>
 		/// Orders on the low 14 bits first, then on the part above them. For example, 16385 splits
 		/// into low 1 and high 1, so it sorts before 2 (low 2, high 0).
 		/// </summary>
