@@ -132,7 +132,7 @@ namespace Clients {
             this.bCaisse.ColForeColor = System.Drawing.Color.Black;
             this.bCaisse.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bCaisse.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bCaisse.FormatChamp = Listes.ColumnCasing.Date;
+            this.bCaisse.FormatChamp = Listes.ColumnCasing.Entier0;
             this.bCaisse.IconPackImg = null;
             this.bCaisse.ListView = this.browseFactures;
             this.bCaisse.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

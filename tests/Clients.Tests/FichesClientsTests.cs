@@ -207,6 +207,9 @@ namespace Clients.Tests
 			Assert.True(Liste(typeof(ListeCarteInterne), "browse", 1), "internal cards " + Poste.Journal);
 			Assert.True(Liste(typeof(ListeBons), "browse", 1), "vouchers " + Poste.Journal);
 			Assert.True(Liste(typeof(ListeFactures), "browseFactures", 1), "invoices " + Poste.Journal);
+			// (the invoice's register shows as its number)
+			Browse.BrowseColumnHeader Caisse = Poste.Champ<Browse.BrowseColumnHeader>(Onglet(typeof(ListeFactures)), "bCaisse");
+			Assert.Equal("1", Poste.Champ<Listes.BListView>(Onglet(typeof(ListeFactures)), "browseFactures").Items[0].data[Caisse.Index].formatText(Caisse));
 			Listes.BListView Adresses = Poste.Champ<Listes.BListView>(Poste.Champ<TabForms.BrowseAdresses>(Onglet(typeof(ListeAdresses)), "browseAdresses1"), "browse1");
 			Assert.True(Poste.Attendre(() => Adresses.Items.Count == 1), "addresses " + Poste.Journal);
 			Assert.True(Liste(typeof(ListeComptesAchats), "browseComptes", 1), "accounts " + Poste.Journal);
