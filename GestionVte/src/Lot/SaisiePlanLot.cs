@@ -184,7 +184,7 @@ namespace GestionVte.Lot
 		/// Instruction de suppression
 		/// </summary>
 		/// <param name="reference">Référence à supprimer</param>
-		/// <param name="Quarantaine">La valeur 1 si l'utilisateur choisit de mettre la référence en quarantaine</param>
+		/// <param name="Quarantaine">La quarantaine actuelle de la ligne : "0" met la référence en quarantaine, une référence déjà en quarantaine passe en RAF</param>
 		/// <returns>L'instruction</returns>
 		protected override RepGestionBase.Replication.Instruction InstructionDelete(string reference, string Quarantaine)
 		{
