@@ -2434,9 +2434,9 @@ CREATE TABLE theme (
 -- 017 TThemeModele
 CREATE TABLE thememodele (
   no_theme bigint NOT NULL,
-  no_modele bigint,
+  no_modele bigint NOT NULL,
   quarantaine integer NOT NULL DEFAULT 0,
-  PRIMARY KEY (no_theme)
+  PRIMARY KEY (no_modele, no_theme)
 );
 
 -- 017 TTouches
@@ -2550,6 +2550,10 @@ CREATE TABLE secteurcom (
 );
 ALTER TABLE lienfourmarque ADD FOREIGN KEY (no_fournisseur) REFERENCES fournisseur (no_fournisseur) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 ALTER TABLE lienfourmarque ADD FOREIGN KEY (no_marque) REFERENCES marque (no_marque) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+-- A model's themes (017 SModele/TModeles, 009 ParamModeleModif): the links the model's save
+-- inserts again (InstInsLien) are keyed on the model and the theme.
+ALTER TABLE thememodele ADD FOREIGN KEY (no_modele) REFERENCES modele (no_modele) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
+ALTER TABLE thememodele ADD FOREIGN KEY (no_theme) REFERENCES theme (no_theme) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED;
 
 -- 079 mellaNia (the "Imports" cron task and its importers, the EDI export).
 -- Import settings of a supplier: donneexml is the serialized mellaNia.Common.OptionImp

@@ -96,12 +96,12 @@ UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_
 		/// The sheet's "Modifier" opens the model's record (ParamModeleModif) with its price tab
 		/// (TabFormChangePrix), its markdown-price tab and the photo tab the plug-in adds; the
 		/// public price of size S typed 30 in the price list is written to prix_tarification
-		/// through the server when the record is saved (OK).
+		/// through the server when the record is saved (OK), with the theme added in its themes.
 		/// </summary>
 		[Fact]
 		public void UnPrixChangeDansLaFicheModeleEstEnregistre()
 		{
-			using (Session S = new Session(Session.Modele + Classement))
+			using (Session S = new Session(Session.Modele + Classement + "INSERT INTO theme (no_theme, libelle) VALUES (1, 'mer');"))
 			{
 				Form Dialogue = OuvrirModele(OuvrirFiche(S), "vButtonTemplateModif");
 				ParamModeleModif Modele = (ParamModeleModif)((Listes.IBrowseRecordFormTemplateContainer)Dialogue).GetContain();
@@ -119,8 +119,13 @@ UPDATE modele SET no_sous_famille = 1, no_groupe_taxe = 1, no_etiquette = 1, no_
 				// The list's validation of the cell, as Tab/Enter in its editor run it.
 				typeof(Listes.BListView).GetMethod("ValidetedEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Liste, new object[] { Listes.EventArgsEdit.SensValidation.Suivant });
 				Assert.True(Prix.BHasBeenModification, "le prix n'est pas pris " + Session.Journal);
+				RenraLix.AvRecherche Theme = Session.Champ<RenraLix.AvRecherche>(Modele, "avRechFileTheme");
+				Theme.RechercheParRef("1");
+				Assert.True(Session.Attendre(() => Theme.Choix == "1"), "le thème n'est pas choisi " + Session.Journal);
+				Session.Champ<Button>(Modele, "vButtonAddTheme").PerformClick();
 				Session.Champ<Button>(Dialogue, "vButtonOk").PerformClick();
 				Assert.True(Session.Attendre(() => Convert.ToDecimal(S.Sql("SELECT pv FROM prix_tarification WHERE no_article = 1 AND no_tarification = 16384")) == 30m), "le prix n'est pas enregistré " + Session.Journal);
+				Assert.True(Session.Attendre(() => Convert.ToInt32(S.Sql("SELECT count(*) FROM thememodele WHERE no_modele = 1 AND no_theme = 1")) == 1), "le thème n'est pas enregistré " + Session.Journal);
 			}
 		}
 
