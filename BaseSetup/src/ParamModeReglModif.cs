@@ -373,9 +373,9 @@ namespace BaseSetup
             // to rule.
             this._Flag = (ComportementReglement)Convert.ToInt32(SqlDatas[4]);
 
-            // When the Carte bit is set the method returns here, so the behaviour list stays empty
-            // for card methods even if other bits are also set.
-            if ((this._Flag & ComportementReglement.CarteCredit) == ComportementReglement.CarteCredit)
+            // When the payment type is Carte the method returns here, so the behaviour list stays
+            // empty for card methods even if other bits are also set.
+            if ((this._Flag & ComportementReglement.Type_Reglement) == ComportementReglement.CarteCredit)
             {
                 this.vCarte.Checked = true;
                 return;
@@ -486,17 +486,21 @@ namespace BaseSetup
         //-------------------------------------------------------
         protected override RepGestionBase.Replication.Instruction InstructionUpdate(string reference)
         {
-            // Same rule as InstructionAdd: the flag written is rebuilt from the currency and card
-            // options, replacing the whole stored flag.
+            // Without a currency the card option replaces only the payment type and the currency
+            // bit; the other behaviour bits read into _Flag are kept. A chosen currency stores
+            // ReglementAMonnaie alone, as in InstructionAdd.
             if (this._No_Monnaie == "%nil%")
             {
+                ComportementReglement Autres = this._Flag & ~ComportementReglement.Devise;
+                if (this.vCarte.Checked || (Autres & ComportementReglement.Type_Reglement) == ComportementReglement.CarteCredit)
+                    Autres &= ~ComportementReglement.Type_Reglement;
                 if (this.vCarte.Checked)
                 {
                     return GestionBase.Update.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.CarteCredit, reference);
+                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, Autres | ComportementReglement.CarteCredit, reference);
                 }
                 return GestionBase.Update.ModeReglement(this.schemaTextBoxLibelle.Text,
-                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Normal, reference);
+                                  this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, Autres, reference);
             }
             return GestionBase.Update.ModeReglement(this.schemaTextBoxLibelle.Text,
                                 this.schemaTextBoxCourt.Text, this.schemaTextBoxAbrev.Text, this._No_Monnaie, ComportementReglement.Devise, reference);

@@ -122,6 +122,25 @@ namespace BaseSetup.Tests
 		}
 
 		/// <summary>
+		/// A payment mode without currency whose flag holds a payment type and behaviour bits (cash
+		/// that can only be positive, a credit note that can only be negative) keeps them when its
+		/// label is changed: the card box is off for the credit note, and only the label changes.
+		/// </summary>
+		[Fact]
+		public void UnModeDeReglementModifieGardeSonComportement()
+		{
+			_S.Sql("INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALUES (16385, 'es2', 'espèces 2', 'esp 2', 2097152 | 1), (16386, 'av2', 'avoir 2', 'avoir 2', 3670016 | 2)");
+			foreach (int No in new int[] { 16385, 16386 })
+			{
+				ParamModeReglModif Relue = _S.Relire<ParamModeReglModif>(No);
+				Assert.False(Session.Champ<CheckBox>(Relue, "vCarte").Checked);
+				Texte(Relue, "schemaTextBoxLibelle").Text = "Lille " + No;
+				Session.Valider((IBrowseRecordFormTemplateContainer)Relue.FindForm());
+			}
+			Assert.Equal("lille 16385:2097153,lille 16386:3670018", Convert.ToString(_S.Sql("SELECT string_agg(libelle || ':' || flag, ',' ORDER BY no_reglement) FROM reglement WHERE no_reglement IN (16385, 16386)")));
+		}
+
+		/// <summary>
 		/// A stored quantity grid that has no quantities yet opens with "Modifier" on its row of
 		/// quantities.
 		/// </summary>
