@@ -539,11 +539,11 @@ namespace BaseSetup
 
         private void vCarte_CheckedChanged(object sender, EventArgs e)
         {
-            // Checking the card disables the lookup but leaves the currency box checked, so
-            // CheckData still reads and stores the currency and the card is then not saved.
+            // Currency and credit card exclude each other: checking the card clears the currency
+            // box, whose handler disables and empties the lookup, so the card is what is saved.
             if (avRechFileMonnaie.Enabled && vCarte.Checked)
             {
-                avRechFileMonnaie.Enabled = false;
+                vCheckBoxMonnaie.Checked = false;
             }
         }
     }

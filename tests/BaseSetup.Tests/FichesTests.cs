@@ -141,6 +141,22 @@ namespace BaseSetup.Tests
 		}
 
 		/// <summary>
+		/// A payment mode in a currency made a card mode: the card box clears the currency, and the
+		/// mode is saved as a card mode without currency.
+		/// </summary>
+		[Fact]
+		public void UnModeDeReglementEnDevisePasseALaCarte()
+		{
+			_S.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (16385, 'dollar', '$', '840')");
+			_S.Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (16385, 16385, 'usd', 'dollars', 'usd', 32)");
+			ParamModeReglModif Relue = _S.Relire<ParamModeReglModif>(16385);
+			Session.Champ<CheckBox>(Relue, "vCarte").Checked = true;
+			Assert.False(Session.Champ<CheckBox>(Relue, "vCheckBoxMonnaie").Checked);
+			Session.Valider((IBrowseRecordFormTemplateContainer)Relue.FindForm());
+			Assert.Equal("3145728:", Convert.ToString(_S.Sql("SELECT flag || ':' || coalesce(no_monnaies::text, '') FROM reglement WHERE no_reglement = 16385")));
+		}
+
+		/// <summary>
 		/// A stored quantity grid that has no quantities yet opens with "Modifier" on its row of
 		/// quantities.
 		/// </summary>
