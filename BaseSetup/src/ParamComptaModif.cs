@@ -524,8 +524,8 @@ namespace BaseSetup
             _Cpt_Compte_Local.Compte = vCompte.Text;
             _Cpt_Compte_Local.Libelle = slibelle.Text;
             
-            // Only the key for the chosen level is written; the other level's key keeps whatever
-            // value it already had.
+            // Only the key for the chosen level is written; its setter resets the other level's
+            // key.
             if ((RepCommon.LienCompte)avNiveaux.SelectedItem == RepCommon.LienCompte.Societe)
             {
                 _Cpt_Compte_Local.No_Societe = avRechNiveaux.Choix;
@@ -572,8 +572,8 @@ namespace BaseSetup
             }
             else
             {
-                // Only the key of the chosen link type is written here. The other keys and Lien
-                // keep the values they already had on the record.
+                // Only the key of the chosen link type is written here; its setter sets Lien and
+                // resets the other keys.
                 switch ((RepCommon.LienCompta)avLien.SelectedItem)
                 {
                     case RepCommon.LienCompta.FClient:
