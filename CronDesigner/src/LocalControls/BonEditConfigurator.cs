@@ -206,7 +206,8 @@ namespace CronDesigner.LocalControls
 		#region Contrôle
 		#region Gestion de la sauvegarde du contexte
 		/// <summary>
-		/// Copies every panel setting into the job arguments; LoadFrom reads the same fields back.
+		/// Copies the panel's settings into the job arguments; LoadFrom reads the same fields back.
+		/// The reminders' planned delivery dates are not kept: the job does not filter on them.
 		/// </summary>
 		public void SaveTo( CronArgsBon Args ) {
 			Args.NoBons = SelectedBons;
