@@ -214,6 +214,7 @@ namespace GestionBaseClassWrite.Tests
 		public void UneListeLitSesLignesAvecLeursJointures()
 		{
 			Sql("INSERT INTO theme VALUES ('1', 'Été'), ('2', 'Hiver'), ('3', 'Autre')");
+			Sql("INSERT INTO modele (no_modele, code_modele) VALUES (10, 'm10'), (20, 'm20')");
 			Sql("INSERT INTO thememodele VALUES ('1', '10'), ('2', '10'), ('3', '20')");
 
 			TThemeModeles Liste = new TThemeModeles();
