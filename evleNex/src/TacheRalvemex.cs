@@ -658,9 +658,8 @@ namespace evleNex
 
                     //Nous lanceon sla recherche des donnees
                     string tmpFilename = ((VNWDaemon)Environment.Daemon).GetNewTmpFilename();
-				    // When transfers and customer orders are both exported in one run, both read
-				    // the same stored value before either one saves it, so both files get the same
-				    // name.
+				    // Customer orders share the transfers' DO counter. When both are exported in one
+				    // run, the transfer part has saved its number by now, so this file takes the next.
 				    string NomFile= string.Format("DO{0:000000}",cptfile);
 				    Instructions Ins = new Instructions();
             		SQLDirectReader SqlReader = new SQLDirectReader(SqlConnection,Lequel.ToString());
