@@ -154,6 +154,37 @@ namespace Referencier.Tests
 		}
 
 		/// <summary>
+		/// "Importation manuelle" (ImportManuel, opened by a models import that leaves models to
+		/// resolve): the reference row, selected on opening, holds the three colours of model AB1
+		/// and shows only what they share; showing it changes none of the models (the first keeps
+		/// its category, label and price, the second its price of size L).
+		/// </summary>
+		[Fact]
+		public void LaSelectionDeVariantesLaisseLeursDonnees()
+		{
+			_Poste.Connecter(new Rights(CSTRights.RightReferencierMappageEcritue1));
+			OptionImp Options = new OptionImp();
+			mellaNia.Importateur.IModele Modeles = new mellaNia.Importateur.IModele(null, null, Options, "1", "", "", "", null, false, "");
+			string[] Couleurs = { "rouge", "bleu", "vert" };
+			string[][] Tailles = { new[] { "m" }, new[] { "m", "l" }, new[] { "l" } };
+			decimal[] Prix = { 10, 12, 14 };
+			for (int i = 0; i < 3; i++)
+			{
+				mellaNia.Importateur.IModele.StuctureModele Modele = new mellaNia.Importateur.IModele.StuctureModele { Code_Modele = "ab1", LibelleModele = "robe " + Couleurs[i], No_Categorie1 = Convert.ToString(i + 1), N1 = Couleurs[i] };
+				foreach (string Taille in Tailles[i])
+					Modele.Tailles.Add(Couleurs[i] + Taille, new mellaNia.Importateur.IModele.structureTaille { Taille = Taille, PCF = Prix[i], PA_Reel = Prix[i], Pv = 2 * Prix[i] });
+				Modeles.DicListeModele.Add("ab1-" + i, Modele);
+			}
+			ImportManuel Fenetre = new ImportManuel(Modeles, Options);
+			Fenetre.Show();
+			Assert.True(Poste.Attendre(() => Poste.Champ<System.Collections.Generic.List<mellaNia.Importateur.IModele.StuctureModele>>(Fenetre, "_ListeModele").Count == 3), "ligne non montrée " + Poste.Journal);
+			mellaNia.Importateur.IModele.StuctureModele Rouge = Modeles.DicListeModele["ab1-0"];
+			Assert.Equal("1 robe rouge 10 20", string.Join(" ", Rouge.No_Categorie1, Rouge.LibelleModele, Rouge.Tailles["rougem"].PCF, Rouge.Tailles["rougem"].Pv));
+			Assert.Equal(12m, Modeles.DicListeModele["ab1-1"].Tailles["bleul"].PCF);
+			Fenetre.Kill();
+		}
+
+		/// <summary>
 		/// "Importation de référenciers": with catalogue 1 chosen, a category 1 file imported
 		/// through "Autres" creates the category missing in the base and maps the supplier's code
 		/// to it (ref_categorie1 of catalogue 1); the import ends on its journal's prompt.

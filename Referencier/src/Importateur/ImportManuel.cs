@@ -83,9 +83,8 @@ namespace Referencier.Importateur
                 _AffichageSaisie(CurrentUser.Params.Comportement.UCategorie4, vPanelCat4);
                 _AffichageSaisie(CurrentUser.Params.Comportement.UCollection, vPanelCol);
                 _AffichageSaisie(CurrentUser.Params.Comportement.USaison, vPanelSaison);
-                // _Model ends up as the first model of the selection. In the multi-model case that
-                // first model is also overwritten with the merged values, so the blanking below
-                // changes real data that can later be imported.
+                // _Model ends up as the first model of the selection. In the multi-model case it is
+                // a copy of that first model holding the merged values.
                 IModele.StuctureModele _Model = null;
 
                 // With several models the level and criterion-label fields are hidden. Their
@@ -108,9 +107,9 @@ namespace Referencier.Importateur
                     Dictionary<string, IModele.structureTaille> TailleCumul = null;
                     foreach (IModele.StuctureModele _Modele in _ListeModele)
                     {
-                        // The first pass only stores the first model. Comparing starts with the
-                        // second model, and that is when TailleCumul is seeded from the first
-                        // model's sizes.
+                        // The first pass only stores the copy of the first model. Comparing starts
+                        // with the second model, and that is when TailleCumul is seeded from the
+                        // copy's sizes.
                         if (_Model != null)
                         {
                             if (TailleCumul == null)
@@ -120,13 +119,13 @@ namespace Referencier.Importateur
                                 {
                                     if (!TailleCumul.ContainsKey(_Taille.Taille.ToLower()))
                                     {
-                                        TailleCumul.Add(_Taille.Taille.ToLower(), _Taille);
+                                        TailleCumul.Add(_Taille.Taille.ToLower(), _CopieTaille(_Taille));
                                     }
                                 }
                             }
 
                             // A shared field that differs between the first model and the current
-                            // one is set to "" on the first model. Once a field is blank it stays
+                            // one is set to "" on the copy. Once a field is blank it stays
                             // blank, because every later comparison is against "".
                             if (_Model.No_Marque != _Modele.No_Marque)
                             {
@@ -169,8 +168,8 @@ namespace Referencier.Importateur
                             {
                                 _TimeReference = false;
                             }
-                            // When one model's Pm flag differs from the first, the first model's
-                            // sizes are cleared and no more sizes are merged. The price list then
+                            // When one model's Pm flag differs from the first, the copy's sizes
+                            // are cleared and no more sizes are merged. The price list then
                             // has no rows to edit.
                             if (!_ModificationPm)
                             {
@@ -189,7 +188,7 @@ namespace Referencier.Importateur
                                     {
                                         if (!TailleCumul.ContainsKey(_Taille.Taille.ToLower()))
                                         {
-                                            TailleCumul.Add(_Taille.Taille.ToLower(), _Taille);
+                                            TailleCumul.Add(_Taille.Taille.ToLower(), _CopieTaille(_Taille));
                                         }
                                         else
                                         {
@@ -211,7 +210,16 @@ namespace Referencier.Importateur
                         }
                         else
                         {
-                            _Model = _Modele;
+                            // The shared values are merged in a copy of the first model, so that
+                            // showing the selection changes none of its models.
+                            _Model = new IModele.StuctureModele { Pm = _Modele.Pm, Code_Modele = _Modele.Code_Modele, LibelleModele = _Modele.LibelleModele, LibelleCritere = _Modele.LibelleCritere,
+                                No_Sous_Famille = _Modele.No_Sous_Famille, No_Marque = _Modele.No_Marque, No_Saison = _Modele.No_Saison, No_Collection = _Modele.No_Collection,
+                                No_Categorie1 = _Modele.No_Categorie1, No_Categorie2 = _Modele.No_Categorie2, No_Categorie3 = _Modele.No_Categorie3, No_Categorie4 = _Modele.No_Categorie4,
+                                N1 = _Modele.N1, N2 = _Modele.N2, N3 = _Modele.N3, N4 = _Modele.N4 };
+                            foreach (KeyValuePair<string, IModele.structureTaille> _Taille in _Modele.Tailles)
+                            {
+                                _Model.Tailles.Add(_Taille.Key, _CopieTaille(_Taille.Value));
+                            }
                         }
                     }
 
@@ -358,6 +366,11 @@ namespace Referencier.Importateur
                 // refilled.
                 _ActiveModif = true;
             }
+        }
+
+        private static IModele.structureTaille _CopieTaille(IModele.structureTaille Taille)
+        {
+            return new IModele.structureTaille { PCF = Taille.PCF, PA_Reel = Taille.PA_Reel, Pv = Taille.Pv, PARevient = Taille.PARevient, StockA = Taille.StockA, Taille = Taille.Taille, Gencod = Taille.Gencod };
         }
 
         /// <summary>
