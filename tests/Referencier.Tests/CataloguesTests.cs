@@ -185,6 +185,30 @@ namespace Referencier.Tests
 		}
 
 		/// <summary>
+		/// "Importer" in "Importation manuelle" on the three colours of model AB1, whose categories
+		/// and labels differ and so show blank: each colour keeps its own category and label.
+		/// </summary>
+		[Fact]
+		public void LImportDeVariantesGardeLeursValeursDifferentes()
+		{
+			_Poste.Connecter(new Rights(CSTRights.RightReferencierMappageEcritue1));
+			OptionImp Options = new OptionImp();
+			mellaNia.Importateur.IModele Modeles = new mellaNia.Importateur.IModele(null, null, Options, "1", "", "", "", null, false, "");
+			for (int i = 0; i < 3; i++)
+				Modeles.DicListeModele.Add("ab1-" + i, new mellaNia.Importateur.IModele.StuctureModele { Code_Modele = "ab1", LibelleModele = "robe " + i, No_Categorie1 = Convert.ToString(i + 1) });
+			ImportManuel Fenetre = new ImportManuel(Modeles, Options);
+			Fenetre.Show();
+			Assert.True(Poste.Attendre(() => Poste.Champ<System.Collections.Generic.List<mellaNia.Importateur.IModele.StuctureModele>>(Fenetre, "_ListeModele").Count == 3), "ligne non montrée " + Poste.Journal);
+			Assert.True(Poste.Champ<Control>(Fenetre, "vPanelCat1").Visible && Poste.Champ<Control>(Fenetre, "vPanelLibMod").Visible);
+			using (Timer T = Repondre(DialogResult.OK))
+			{
+				Poste.Cliquer(Poste.Champ<Control>(Fenetre, "vImportation"));
+				Assert.Equal("2 robe 1", Modeles.DicListeModele["ab1-1"].No_Categorie1 + " " + Modeles.DicListeModele["ab1-1"].LibelleModele);
+				Fenetre.Kill();
+			}
+		}
+
+		/// <summary>
 		/// "Importation de référenciers": with catalogue 1 chosen, a category 1 file imported
 		/// through "Autres" creates the category missing in the base and maps the supplier's code
 		/// to it (ref_categorie1 of catalogue 1); the import ends on its journal's prompt.

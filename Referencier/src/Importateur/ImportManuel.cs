@@ -622,11 +622,11 @@ namespace Referencier.Importateur
         private void vImportation_Click(object sender, EventArgs e)
         {
             // Only visible fields are copied, so a field hidden by the user settings or by
-            // multi-selection keeps each model's own value. A blanked shared field that is still
-            // visible writes "" to every model.
+            // multi-selection keeps each model's own value. With several models a blank field, one
+            // whose values differ, keeps each model's own value as well.
             foreach (IModele.StuctureModele _Model in _ListeModele)
             {
-                if (vPanelRFS.Visible)
+                if (vPanelRFS.Visible && (_ListeModele.Count == 1 || avSousFamille.Choix != ""))
                 {
                     _Model.No_Sous_Famille = avSousFamille.Choix;
                 }
@@ -646,35 +646,35 @@ namespace Referencier.Importateur
                 {
                     _Model.N4 = avNiveau4.Text.ToLower();
                 }
-                if (vPanelCat1.Visible)
+                if (vPanelCat1.Visible && (_ListeModele.Count == 1 || avCat1.Choix != ""))
                 {
                     _Model.No_Categorie1 = avCat1.Choix;
                 }
-                if (vPanelCat2.Visible)
+                if (vPanelCat2.Visible && (_ListeModele.Count == 1 || avCat2.Choix != ""))
                 {
                     _Model.No_Categorie2 = avCat2.Choix;
                 }
-                if (vPanelCat3.Visible)
+                if (vPanelCat3.Visible && (_ListeModele.Count == 1 || avCat3.Choix != ""))
                 {
                     _Model.No_Categorie3 = avCat3.Choix;
                 }
-                if (vPanelCat4.Visible)
+                if (vPanelCat4.Visible && (_ListeModele.Count == 1 || avCat4.Choix != ""))
                 {
                     _Model.No_Categorie4 = avCat4.Choix;
                 }
-                if (vPanelCol.Visible)
+                if (vPanelCol.Visible && (_ListeModele.Count == 1 || avCollection.Choix != ""))
                 {
                     _Model.No_Collection = avCollection.Choix;
                 }
-                if (vPanelSaison.Visible)
+                if (vPanelSaison.Visible && (_ListeModele.Count == 1 || avSaison.Choix != ""))
                 {
                     _Model.No_Saison = avSaison.Choix;
                 }
-                if (vPanelMarque.Visible)
+                if (vPanelMarque.Visible && (_ListeModele.Count == 1 || avMarque.Choix != ""))
                 {
                     _Model.No_Marque = avMarque.Choix;
                 }
-                if (vPanelLibMod.Visible)
+                if (vPanelLibMod.Visible && (_ListeModele.Count == 1 || vLibelleModele.Text != ""))
                 {
                     _Model.LibelleModele = vLibelleModele.Text;
                 }
