@@ -25,7 +25,7 @@ namespace RepCommon
         [Description("LBC = Réception sur commande de saison par cb")]
         LBC = 12,
         [Description("RLC = Réception sur commandes de réassort")]
-        RLC = 13,
+        RLC = 65,
         /// <summary>
         /// ABU and ARU adjust a season or restock receipt; AAU adjusts an adjustment.
         /// </summary>
