@@ -439,6 +439,28 @@ namespace mellaNia.Tests
 	
 
 		/// <summary>
+		/// The importers' journal takes an exception whose inner one was never thrown (no source,
+		/// no stack trace): both are written as errors.
+		/// </summary>
+		[Fact]
+		public void UneExceptionInterneJamaisLeveeEstJournalisee()
+		{
+			mellaNia.Utilitaire.IEReplicateur Extracteur = new mellaNia.Utilitaire.IEReplicateur(null, null, null, "");
+			Extracteur.LogWriter = new RepGestionBase.Utilitaire.LogWriter("Importation", RepGestionBase.Utilitaire.TypeLogApplicatif.Importation);
+			try
+			{
+				throw new InvalidOperationException("fichier illisible", new FormatException("ligne 3"));
+			}
+			catch (Exception e)
+			{
+				Extracteur.WriteException(e);
+			}
+
+			Assert.Equal(2, Extracteur.LogWriter.LigneWriters.Count);
+			Assert.StartsWith("ligne 3", Extracteur.LogWriter.LigneWriters[1].Donnees);
+		}
+
+		/// <summary>
 		/// Gift cheques (IChequeCad): each barcode not yet in the base becomes a voucher of the type
 		/// of the settings (TType_Bon), of the file's amount, named after the file.
 		/// </summary>

@@ -181,7 +181,7 @@ namespace mellaNia.Utilitaire
             {
                 // The message, source and stack trace of each exception in the inner chain are
                 // logged as HTML, with newlines turned into <br/>.
-                LogWriter.Add(e.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + e.Source.Replace("\n", "<br/>") + e.StackTrace.Replace("\n", "<br/>") + "</i>", Typeligne.Erreur);
+                LogWriter.Add(e.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + (e.Source ?? "").Replace("\n", "<br/>") + (e.StackTrace ?? "").Replace("\n", "<br/>") + "</i>", Typeligne.Erreur);
                 e = e.InnerException;
             }
         }
