@@ -164,7 +164,7 @@ namespace mellaNia.Importateur
                 Sql = string.Format("SELECT cc.no_critmod, cc.no_libtaille, ae.no_article, m.no_groupe_taxe, ae.pa_hc, ae.pa, pe.pv, cm.pm, ar.pa_hc, ar.pa, pr.pv, ar.no_article, ae.pamp" +
                     " FROM code AS c" +
                     " LEFT JOIN critcode AS cc ON(cc.no_code = c.no_code)" +
-                    " LEFT JOIN article AS ae ON(ae.no_critmod = cc.no_critmod AND ae.no_libtaille = cc.no_libtaille AND ae.no_magasin = '{0}')" +
+                    " JOIN article AS ae ON(ae.no_critmod = cc.no_critmod AND ae.no_libtaille = cc.no_libtaille AND ae.no_magasin = '{0}')" +
                     " LEFT JOIN article AS ar ON(ar.no_critmod = cc.no_critmod AND ar.no_libtaille = cc.no_libtaille AND ar.no_magasin = '{4}')" +
                     " LEFT JOIN critmod AS cm ON(cm.no_critmod = cc.no_critmod)" +
                     " LEFT JOIN modele AS m ON(m.no_modele = cm.no_modele)" +
