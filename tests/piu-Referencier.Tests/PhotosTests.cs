@@ -57,8 +57,8 @@ namespace mellaNia.Tests
 			Conf.URL = new VNWURL();
 			Conf.URL.Protocol = "file";
 			Conf.URL.Path = _Service.Dossier;
-			// "Modifier les photos existantes": a criterion without photo counts as changed too, and
-			// changes are written only with this option.
+			// "Modifier les photos existantes": changes to a criterion's existing photos are written
+			// only with this option.
 			Conf.Modifier = true;
 
 			RepMessage Answer = _Service.LancerCron(typeof(TacheCronPhotoParDossier), Conf.ToXml());
@@ -71,6 +71,30 @@ namespace mellaNia.Tests
 				Assert.Equal(new Size(40, 30), Photo.Size);
 			Assert.Equal(DBNull.Value, _Service.Sql("SELECT no_sequencephoto FROM critmod WHERE no_critmod = 2"));
 			Assert.Contains("Le fichier \"lisez-moi.txt\" ne correspond pas au bon format", Journal);
+		}
+
+		/// <summary>
+		/// Without "Modifier les photos existantes" a criterion without photo still gets its
+		/// picture, and a later run with the same picture leaves its sequence as it is.
+		/// </summary>
+		[Fact]
+		public void UnCritereSansPhotoLaRecoitEtUnePhotoInchangeeNEstPasReecrite()
+		{
+			Modele();
+			using (Bitmap Img = Image(40, 30, Color.Blue))
+				Img.Save(Path.Combine(_Service.Dossier, "ts01-bleu.jpg"), ImageFormat.Jpeg);
+			CronArgsPhotoParDossier Conf = new CronArgsPhotoParDossier();
+			Conf.URL = new VNWURL();
+			Conf.URL.Protocol = "file";
+			Conf.URL.Path = _Service.Dossier;
+
+			Assert.Equal(RepProtocol.OK, _Service.LancerCron(typeof(TacheCronPhotoParDossier), Conf.ToXml()).AnswerCode);
+			object Sequence = _Service.Sql("SELECT no_sequencephoto FROM critmod WHERE no_critmod = 1");
+			Assert.Equal(RepProtocol.OK, _Service.LancerCron(typeof(TacheCronPhotoParDossier), Conf.ToXml()).AnswerCode);
+
+			Assert.NotEqual(DBNull.Value, Sequence);
+			Assert.Equal(Sequence, _Service.Sql("SELECT no_sequencephoto FROM critmod WHERE no_critmod = 1"));
+			Assert.Equal(1L, _Service.Sql("SELECT count(*) FROM sequencephoto"));
 		}
 
 		/// <summary>

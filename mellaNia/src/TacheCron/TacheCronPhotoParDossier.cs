@@ -455,17 +455,17 @@ namespace mellaNia.TacheCron
 
                     i++;
                 }
-                // An empty stored sequence, or no rows at all, also counts as a change, so a model
-                // with no photo yet always gets one.
-                if (i == 0)
+                // A stored sequence shorter than the new file set, or no rows at all, also counts
+                // as a change.
+                if (i < name_files.Count)
                     testmodification = true;
 			};
 			reader.Execute(Source);
 
-			// This is true when nothing changed, or when changes are allowed by the Modifier
-			// setting. A detected change with Modifier off skips the write; an unchanged set is
-			// still rewritten.
-			if (!testmodification || (testmodification && _Configuration.Modifier))
+			// An unchanged set is not rewritten. A change is written to a critmod without a
+			// sequence, so a model with no photo yet always gets one; any other change is written
+			// only with the Modifier setting.
+			if (testmodification && (No_SequencePhoto == "" || _Configuration.Modifier))
 			{
 				TSequencePhoto SequencePhoto = new TSequencePhoto();
 				// The current sequence number is passed as the one to quarantine, so the previous
