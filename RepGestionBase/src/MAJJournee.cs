@@ -507,7 +507,7 @@ namespace RepGestionBase
 					// Every inner exception is logged with its source and stack; the run then goes
 					// on to write the log.
 					for (Exception e = ex; e != null; e = e.InnerException)
-						_LogWriter.Add(e.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + e.Source.Replace("\n", "<br/>") + e.StackTrace.Replace("\n", "<br/>") + "</i>", Typeligne.Erreur);
+						_LogWriter.Add(e.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + (e.Source ?? "").Replace("\n", "<br/>") + (e.StackTrace ?? "").Replace("\n", "<br/>") + "</i>", Typeligne.Erreur);
 				}
 
 				//-------------------------------------------------------------------

@@ -53,8 +53,8 @@ namespace RepGestionBase.Utilitaire
 					Errors.Append(ex.Message.Replace("\n", "<br/>"));
 					Errors.Append("<blockquote>");
 					Errors.Append("<i>");
-					Errors.Append(ex.Source.Replace("\n", "<br/>"));
-					Errors.Append(ex.StackTrace.Replace("\n", "<br/>"));
+					Errors.Append((ex.Source ?? "").Replace("\n", "<br/>"));
+					Errors.Append((ex.StackTrace ?? "").Replace("\n", "<br/>"));
 					Errors.Append("</i>");
 					Errors.Append("</blockquote>");
 					Errors.Append("</li>");

@@ -148,7 +148,7 @@ namespace RepGestionBase.Utilitaire
                         {
                             cancel = true;
                         }
-                        _LogWriter.Add(ex.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + ex.Source.Replace("\n", "<br/>") + ex.StackTrace.Replace("\n", "<br/>") + "</i>", Typeligne.Erreur);
+                        _LogWriter.Add(ex.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + (ex.Source ?? "").Replace("\n", "<br/>") + (ex.StackTrace ?? "").Replace("\n", "<br/>") + "</i>", Typeligne.Erreur);
                         ex = ex.InnerException;
                     }
                 }

@@ -564,8 +564,8 @@ namespace mellaNia.TacheCron
 			while (e != null)
 			{
 				_LogWriter.Add(e.Message.Replace("\n", "<br/>") + "<br/><br/><i>"
-					+ e.Source.Replace("\n", "<br/>")
-					+ e.StackTrace.Replace("\n", "<br/>")+"</i>"
+					+ (e.Source ?? "").Replace("\n", "<br/>")
+					+ (e.StackTrace ?? "").Replace("\n", "<br/>")+"</i>"
 					, Typeligne.Erreur);
 				e = e.InnerException;
 			}

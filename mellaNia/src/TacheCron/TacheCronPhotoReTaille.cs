@@ -248,7 +248,7 @@ namespace mellaNia.TacheCron
                 _LogWriter.Add(ex.Message.Replace("\n", "<br/>") +
                                 "<br/><br/>" +
                                 "<i>" +
-                                ex.Source.Replace("\n", "<br/>") + ex.StackTrace.Replace("\n", "<br/>") +
+                                (ex.Source ?? "").Replace("\n", "<br/>") + (ex.StackTrace ?? "").Replace("\n", "<br/>") +
                                 "</i>",
                                 Typeligne.Erreur);
                 ex = ex.InnerException;

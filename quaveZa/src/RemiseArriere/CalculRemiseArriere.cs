@@ -492,7 +492,7 @@ namespace quaveZa.RemiseArriere
                     // Each exception in the inner chain is logged as HTML lines before it is
                     // rethrown. The log instructions added here are not returned, because the
                     // exception propagates.
-                    _LogWriter.Add(inner.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + inner.Source.Replace("\n", "<br/>") + inner.StackTrace.Replace("\n", "<br/>") + "</i>", Typeligne.Critique);
+                    _LogWriter.Add(inner.Message.Replace("\n", "<br/>") + "<br/><br/><i>" + (inner.Source ?? "").Replace("\n", "<br/>") + (inner.StackTrace ?? "").Replace("\n", "<br/>") + "</i>", Typeligne.Critique);
                     inner = inner.InnerException;
                 }
                 throw;
