@@ -176,10 +176,12 @@ namespace HttpServer
             {
                 // A new accept is started only when the cursor holds no free slot. In that state
                 // the accept chain has stopped, because OnNewConnection does not re-arm when the
-                // pool is full, and this restarts it. If the cursor is already set, an accept is
-                // still pending, and starting another would give two.
+                // pool is full, and this moves the cursor to the released slot and restarts it. If
+                // the cursor is already set, an accept is still pending, and starting another
+                // would give two.
                 if (_NextFreeClient == null)
                 {
+                    MoveToFreeClient();
                     TcpListener tcpSocket = _HttpServerListener;
                     if (tcpSocket != null)
                         tcpSocket.BeginAcceptSocket(OnNewConnection, null);

@@ -178,5 +178,33 @@ namespace HttpServer.Tests
             }
             Assert.Equal(1, _Server.Handled);
         }
+
+        [Fact]
+        public void ConnectionAfterFullPoolReleasesSlotIsServed()
+        {
+            HttpClient[] slots = (HttpClient[])typeof(global::HttpServer.HttpServer)
+                .GetField("_HttpClients", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(_Server);
+            List<TcpClient> idle = new List<TcpClient>();
+            try
+            {
+                for (int i = 0; i < slots.Length; i++)
+                    idle.Add(new TcpClient("127.0.0.1", _Port));
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (slots.Any(s => !s.IsBusy) && DateTime.Now < end)
+                    System.Threading.Thread.Sleep(20);
+                Assert.All(slots, s => Assert.True(s.IsBusy));
+
+                idle[0].Close();
+                end = DateTime.Now.AddSeconds(10);
+                while (slots.All(s => s.IsBusy) && DateTime.Now < end)
+                    System.Threading.Thread.Sleep(20);
+                Assert.Equal("new|/after", Body(Get("/after")));
+            }
+            finally
+            {
+                foreach (TcpClient c in idle)
+                    c.Close();
+            }
+        }
     }
 }
