@@ -701,7 +701,7 @@ namespace SaisieCodeBarres
 			}
 		}
 		/// <summary>
-		/// After posting, a transfer whose flag (custom data 1, e.flag) is 4 may be validated. A
+		/// After posting, a transfer whose flag (custom data 1 of its row, e.flag) is 4 may be validated. A
 		/// yes answer sets flag 5 through the replicator and then posts the transfer again. A no
 		/// answer, or any other flag, only reloads the list.
 		/// </summary>
@@ -710,7 +710,7 @@ namespace SaisieCodeBarres
 			MAJTransfert majTransfert = new MAJTransfert();
 			majTransfert.TraitmentCompleteEventHandler += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
 			{
-				if (Convert.ToInt32(this.browseTra.GetCustomData(1)) == 4)
+				if (Convert.ToInt32(this.browseTra.GetCustomData(this.browseTra.GetIndexForChampDeReference(No_Entete), 1)) == 4)
 				{
 					if (MessageBox.Show(this, LoadPack.Translate("Vouler-vous valider le transfert?"), LoadPack.Translate("Confirmation de transfert"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 					{
@@ -733,7 +733,7 @@ namespace SaisieCodeBarres
 						{
 							// The cached flag is set to 5 before posting again, so the next
 							// completion no longer sees 4 and does not ask again.
-							this.browseTra.SetCustomData(1, 5);
+							this.browseTra.SetCustomData(1, this.browseTra.GetIndexForChampDeReference(No_Entete), 5);
 							this.MajTransfert(No_Entete, EtatMaj, Libelle);
 						};
 						traitment.BeginExecute(this, new object[0]);

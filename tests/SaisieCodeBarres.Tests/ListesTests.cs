@@ -78,6 +78,24 @@ namespace SaisieCodeBarres.Tests
 		}
 
 		/// <summary>
+		/// "Mise à jour" of the transfer tab on a ticked transfer whose flag is 4, while another
+		/// transfer has the focus: the validation is asked for the ticked one.
+		/// </summary>
+		[Fact]
+		public void LaMiseAJourDUnTransfertCocheDemandeSaValidation()
+		{
+			_Session.Sql("INSERT INTO enttrabar (no_enttrabar, no_collection, libelle, date, coef_pa, flag, maj) VALUES (25, 1, 'vers paris', '2026-06-06', 1, 0, 0), (26, 1, 'vers lyon', '2026-06-06', 1, 4, 0)");
+			Form Liste = _Session.Ouvrir(typeof(ListeSaisieTrf));
+			Browse.Browse Transferts = Session.Champ<Browse.Browse>(Liste, "browseTra");
+			Assert.True(Session.Attendre(() => Transferts.Items.Count == 2), "transferts non listés " + Session.Journal);
+			Transferts.Selected = Transferts.GetIndexForChampDeReference("25");
+			Transferts.AddMultiCheck(Transferts.GetIndexForChampDeReference("26"));
+			lock (Session.Questions) Session.Questions.Clear();
+			Session.Champ<Button>(Liste, "vButtonMajTra").PerformClick();
+			Assert.True(Session.Attendre(() => { lock (Session.Questions) return Session.Questions.Contains("Confirmation de transfert"); }), "validation non demandée " + Session.Journal);
+		}
+
+		/// <summary>
 		/// "Impression" of the inventory tab, with a ticket printer set (082's parallel port on a
 		/// file): the entry-sheet window (ParametrageEditionCodesBarres) prints the count file
 		/// through 066 (EditSaisieBarre): its title, label and counted code land in the port's file.
