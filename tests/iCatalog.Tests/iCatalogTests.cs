@@ -347,6 +347,22 @@ namespace iCatalog.Tests
 			Assert.True(Poste.Attendre(() => Convert.ToString(_Poste.Sql(Paliers)) == "1=5.00 2=3.00"), Convert.ToString(_Poste.Sql(Paliers)) + Poste.Journal);
 		}
 
+		/// <summary>
+		/// The grid copy's window (CopyFPGridFrom) validated with no country stays open and is not
+		/// left as accepted: closed then, its carrier sees no country to copy from.
+		/// </summary>
+		[Fact]
+		public void LaCopieDeGrilleSansPaysNEstPasValidee()
+		{
+			Connecter();
+			CopyFPGridFrom Copie = new CopyFPGridFrom();
+			Copie.Show();
+			Poste.Cliquer(Poste.Champ<Control>(Copie, "vButtonTemplateOK"));
+			Assert.False(Copie.IsDisposed);
+			Copie.Close();
+			Assert.NotEqual(DialogResult.OK, Copie.DialogResult);
+		}
+
 		/// <summary>The fee typed in a step's cell of the carrier's grid, validated as Enter does.</summary>
 		static void Frais(TransporteurModif Fiche, int Ligne, double Montant)
 		{

@@ -58,7 +58,7 @@ namespace iCatalog.ManageWebsites
             // 
             this.vButtonTemplateOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.vButtonTemplateOK.ButtonTemplate = MelnoBex.Templates.VButtonTemplateType.OK;
-            this.vButtonTemplateOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            ((System.Windows.Forms.Button)this.vButtonTemplateOK).DialogResult = System.Windows.Forms.DialogResult.None;
             this.vButtonTemplateOK.IconSize = 32;
             this.vButtonTemplateOK.Image = null;
             this.vButtonTemplateOK.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
