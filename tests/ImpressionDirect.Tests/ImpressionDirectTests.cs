@@ -166,14 +166,12 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
-		/// A sale ticket goes to the port stand-in. The till prints receipt 1001 as 093
-		/// does (the sale read by TLigVte.CreateOnEntVte, the sale's options, PortTicket.PrintTicket):
-		/// 082 hands the job to 066's TicketEpson, whose ESC/POS bytes land in the port's file.
+		/// The till prints receipt 1001 as 093 does (the sale read by TLigVte.CreateOnEntVte, the
+		/// sale's options, PortTicket.PrintTicket): 082 hands the job to 066's TicketEpson, whose
+		/// ESC/POS bytes land in the port's file. Gives the sale's options.
 		/// </summary>
-		[Fact]
-		public void UnTicketDeVenteSortSurLePort()
+		Port.OptionVente ImprimeLeTicket()
 		{
-			Vente();
 			Appliquer("ParamsITicket");
 			Port.OptionVente Option = new Port.OptionVente();
 			Option.Date_Vte = new DateTime(2024, 3, 5);
@@ -196,6 +194,17 @@ namespace ImpressionDirect.Tests
 				ParamIDirect.OptionIDirect.PortTicket.PrintTicket(Ligne, Option, Reader);
 			};
 			Lecture.Execute(new ProgressTraitment());
+			return Option;
+		}
+
+		/// <summary>
+		/// A sale ticket goes to the port stand-in.
+		/// </summary>
+		[Fact]
+		public void UnTicketDeVenteSortSurLePort()
+		{
+			Vente();
+			Port.OptionVente Option = ImprimeLeTicket();
 
 			string Ticket = Imprime();
 			System.Globalization.NumberFormatInfo Euros = (System.Globalization.NumberFormatInfo)Option.Culture.NumberFormat.Clone();
@@ -214,6 +223,23 @@ namespace ImpressionDirect.Tests
 			Assert.Contains("Nombre d'articles : 2", Ticket);
 			Assert.Contains(Lignes, l => l.Contains("HT : " + string.Format(Euros, "{0:c}", 25m)));
 			Assert.EndsWith("\u001bi", Ticket);
+		}
+
+		/// <summary>
+		/// Receipt 1001 paid with a mode in dollars (33.00 $ for the 30.00) to hand back on 5 April:
+		/// its line gives the date and the dollars.
+		/// </summary>
+		[Fact]
+		public void UnReglementEnDeviseARemettreSortSurLeTicket()
+		{
+			Vente();
+			Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (2, 'Dollar', '$', 'USD')");
+			Sql("INSERT INTO reglement (no_reglement, no_monnaies, type_reg, libelle, libellecourt, flag) VALUES (327680, 2, 'us', 'Dollars', 'Dollars', 97)");
+			Sql("UPDATE modreg SET no_reglement = 327680, valeurdevise = 33, date_dif = '2024-04-05' WHERE no_modreg = 1");
+			ImprimeLeTicket();
+
+			string[] Lignes = Imprime().Split('\n').Select(l => l.Trim('\r')).ToArray();
+			Assert.Contains(Lignes, l => l.Contains(string.Format("{0:d}", new DateTime(2024, 4, 5))) && l.Contains("33"));
 		}
 
 		/// <summary>

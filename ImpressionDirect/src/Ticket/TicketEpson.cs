@@ -1052,7 +1052,7 @@ namespace ImpressionDirect.Ticket
                 NumberFormatInfo.CurrencyGroupSeparator = "";
                 NumberFormatInfo.CurrencyDecimalDigits = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
                 if (DataARemettre != DateTime.MinValue)
-                    WriteLn(string.Format("{0} {4} {2} {1}", TemplateObjet.API.FormatString.PadRight(libelle.ToString(), ImpressionDirect.ParamIDirect.OptionIDirect.InformationEpson.LargeurTicket.PoliceB - 20 - 12 - Symbole.Length - _Symbole.Length),
+                    WriteLn(string.Format("{0} {3} {2} {1}", TemplateObjet.API.FormatString.PadRight(libelle.ToString(), ImpressionDirect.ParamIDirect.OptionIDirect.InformationEpson.LargeurTicket.PoliceB - 20 - 12 - Symbole.Length - _Symbole.Length),
                         TemplateObjet.API.FormatString.PadLeft(string.Format(_NumberFormatInfo, "{0:c}", Montant), 10 + _Symbole.Length),
                         TemplateObjet.API.FormatString.PadLeft(string.Format(NumberFormatInfo, "{0:c}", Devise), 10 + Symbole.Length),
                         TemplateObjet.API.FormatString.PadLeft(string.Format("{0:d}", DataARemettre), 10)));
