@@ -229,15 +229,20 @@ namespace EditionsSpec.FeuilleJournee
         }
 
         /// <summary>
-        /// Running header for later pages. Magasin is dereferenced here without the null check the
-        /// first-page header makes.
+        /// Running header for later pages. Without a shop, as on the first page, it gives only the
+        /// date and the register.
         /// </summary>
         protected override double BeginPageDrawHeader(bool Evaluate, double Position)
         {
             if (this._CurrentJournee == null)
                 return 0;
 
-            string _Text = LoadResources.LoadPack.StringLangFormat(this.ReportDataSet.RenderCulture,
+            string _Text;
+            if (this._CurrentJournee.Magasin == null)
+                _Text = LoadResources.LoadPack.StringLangFormat(this.ReportDataSet.RenderCulture, "{0}, caisse {1}",
+                    this._CurrentJournee.Date.ToString("D", this.RenderCulture), this._CurrentJournee.NoCaisse);
+            else
+                _Text = LoadResources.LoadPack.StringLangFormat(this.ReportDataSet.RenderCulture,
                 "Feuille de journée du {0} pour le magasin {1}, caisse {2}, en {3}", 
                     this._CurrentJournee.Date.ToString("D", this.RenderCulture),
                     this._CurrentJournee.Magasin.ToString(this.Report.UserParams),
