@@ -275,6 +275,28 @@ namespace ImpressionDirect.Tests
 		}
 
 		/// <summary>
+		/// The Z of a store whose second currency is the dollar, on receipt 1001 paid 30.00 by a
+		/// card in dollars (33.00 $): its dollar section totals the dollars its lines show.
+		/// </summary>
+		[Fact]
+		public void LeZTotaliseLaSecondeMonnaieEnDevise()
+		{
+			Vente();
+			Appliquer("ParamsITicket");
+			Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (2, 'Dollar', '$', 'USD')");
+			Sql("UPDATE magasin SET no_double_monnaie = 2");
+			Sql("INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALUES (327680, 'cbd', 'Carte dollars', 'Carte dollars', 3145985)");
+			Sql("UPDATE modreg SET no_reglement = 327680, valeurdevise = 33 WHERE no_modreg = 1");
+			DateTime Jour = new DateTime(2024, 3, 5);
+			ParamIDirect.OptionIDirect.PortTicket.PrintZ(Jour, Jour, new List<string> { "1" }, false, 1, 1, false, false, new ProgressTraitment());
+
+			string[] Lignes = Imprime().Split('\n').Select(l => l.Trim('\r')).ToArray();
+			string[] Dollars = Lignes.SkipWhile(l => !l.StartsWith("Reglement en Dollar")).ToArray();
+			Assert.Contains(Dollars, l => l.StartsWith("Carte dollars") && l.Contains(string.Format("{0:f}", 33m)));
+			Assert.EndsWith(string.Format("{0:f}", 33m), Dollars.First(l => l.Contains("TOTAL Caisse")));
+		}
+
+		/// <summary>
 		/// The customer display writes to the port stand-in. Its port comes from the
 		/// settings (ParamsIAfficheur) and 050's MasterPlugin.ApplyParams restarts the display on
 		/// the main window (SystemCancel, EndExecute, BeginExecute): the waiting message

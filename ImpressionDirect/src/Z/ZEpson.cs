@@ -249,13 +249,12 @@ namespace ImpressionDirect.Z
                         TotalReglement = 0;
                         foreach (ZCaisse.InfoReglement Reg in Pg.Reglements.Values)
                         {
-                            // Each line shows its foreign-currency Devise amount, but
-                            // TotalReglement adds Montant. The section total is therefore not the
-                            // sum of the printed amounts.
+                            // Each line shows its foreign-currency Devise amount, and
+                            // TotalReglement adds the same amounts.
                             if ((Reg.Flag & RepCommon.ComportementReglement.SDMonnaies) != 0 && Reg.NomMonnaie2 == monnaie)
                             {
                                 this.WriteReglementZB(String.Format(FormatString.Style(Reg.Libelle), Reg.NomMonnaie2), Reg.Devise, Reg.EnPlus, Reg.EnMoins);
-                                TotalReglement += Reg.Montant;
+                                TotalReglement += Reg.Devise;
                             }
                         }
                         this.BarTotalisationZB();
