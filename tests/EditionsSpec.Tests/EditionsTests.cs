@@ -284,6 +284,29 @@ namespace EditionsSpec.Tests
 		}
 
 		/// <summary>
+		/// The cash journal of a store whose second currency is the dollar, on the receipt paid
+		/// 30.00 by a card in dollars (33.00 $): its dollar block totals the dollars its lines show.
+		/// </summary>
+		[Fact]
+		public void LeBrouillardTotaliseLaSecondeMonnaieEnDevise()
+		{
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("INSERT INTO monnaies (no_monnaies, nom, symbole, code_int) VALUES (2, 'Dollar', '$', 'USD')");
+			_Service.Sql("UPDATE magasin SET no_double_monnaie = 2");
+			_Service.Sql("INSERT INTO reglement (no_reglement, type_reg, libelle, libellecourt, flag) VALUES (327680, 'cbd', 'Carte dollars', 'Carte dollars', 3145985)");
+			_Service.Sql("UPDATE modreg SET no_reglement = 327680, valeurdevise = 33 WHERE no_modreg = 1");
+
+			Brouillard.BrouillardCaisse Caisse = new Brouillard.BrouillardCaisse(Parametres);
+			Caisse.Filters = new Filters.UserFilterComponent(_Service.Daemon.SqlPool, Caisse.UserParams, "");
+			DataSet Set = Construire(Caisse);
+
+			// The journal's lines are kept by its data set (BrouillardLines), not returned by Linearize.
+			System.Collections.Generic.List<DataSetLine> Lignes = (System.Collections.Generic.List<DataSetLine>)Set.GetType().GetField("BrouillardLines", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Set);
+			DataSetLine Total = Lignes.SkipWhile(L => (string)L.ColumnsDatas[1] != "Règlement en Dollar").First(L => (string)L.ColumnsDatas[1] == "TOTAL Caisse");
+			Assert.Equal(33m, Convert.ToDecimal(Total.ColumnsDatas[5]));
+		}
+
+		/// <summary>
 		/// The day sheet with a second receipt that has no live detail line: the sheet still
 		/// builds, and the average basket is that of the one receipt with a purchase.
 		/// </summary>

@@ -352,11 +352,11 @@ namespace EditionsSpec.Brouillard
                                  foreach (ZCaisse.InfoReglement Reglement in detail.Reglements.Values)
                                      if ((Reglement.Flag & ComportementReglement.SDMonnaies) != 0 && Reglement.NomMonnaie2 == s)
                                      {
-                                         // Shows the amount in the currency itself (Devise) while
-                                         // totalling the converted amount (Montant), so the block
-                                         // total is in base currency.
+                                         // Shows the amount in the currency itself (Devise) and
+                                         // totals the same amounts, so the block total is in that
+                                         // currency.
                                          Lines.Add(AddTotalLine(Set, Key, string.Format(FormatString.Style(Reglement.Libelle), Reglement.NomMonnaie2), "", Reglement.EnPlus, Reglement.EnMoins, Reglement.Devise));
-                                         Total += Reglement.Montant;
+                                         Total += Reglement.Devise;
                                      }
                                  Lines.Add(AddTotalLine(Set, Key, "-", "", 0, 0, 0));
                                  Lines.Add(AddTotalLine(Set, Key, LoadPack.Translate(Z.RenderCulture, "TOTAL Caisse"), "", 0, 0, Total));
