@@ -78,6 +78,24 @@ namespace norteRo.Tests
 		}
 
 		/// <summary>
+		/// Store 2 (sender) in a country taxing 10 % and 2 %, store 1 (receiver) in one taxing
+		/// 20 % and 5 %: the transfer detail keeps each store's own taxes.
+		/// </summary>
+		[Fact]
+		public void LeTransfertGardeLesTaxesDeChaqueMagasin()
+		{
+			DeuxMagasins();
+			_Service.Sql("INSERT INTO taxe (no_taxe, no_groupe_taxe, no_pays, libelle, ordre) VALUES (1, 1, 1, 'TVA', 1), (2, 1, 1, 'EQ', 10), (3, 1, 2, 'TVA', 1), (4, 1, 2, 'EQ', 10)");
+			_Service.Sql("INSERT INTO tauxtaxe (no_tauxtaxe, no_taxe, taux, date_debut, date_fin) VALUES (1, 1, 0.2, '2000-01-01', '2100-01-01'), (2, 2, 0.05, '2000-01-01', '2100-01-01'), " +
+				"(3, 3, 0.1, '2000-01-01', '2100-01-01'), (4, 4, 0.02, '2000-01-01', '2100-01-01')");
+			_Service.Sql("UPDATE modele SET no_groupe_taxe = 1; UPDATE magasin SET no_pays = no_magasin");
+
+			_Service.Lancer("5", "norteRo|norteRo.StockMini.TacheCronReappro", Arguments());
+
+			Assert.Equal("1.1000 1.0200 1.2000 1.0500", Convert.ToString(_Service.Sql("SELECT taxed1 || ' ' || taxed2 || ' ' || taxec1 || ' ' || taxec2 FROM dettra")));
+		}
+
+		/// <summary>
 		/// A transfer request and an order that the replenishment made and that are still open
 		/// cover the need (the order's quantity counted in the article's cde): a second run asks
 		/// for neither again.

@@ -1508,8 +1508,8 @@ namespace norteRo.StockMini
                         Detail.PVD = ArtDe.PV;
                         Detail.PVC = ArtRe.PV;
                         Detail.TaxeD1 = ArtDe.Taxe1;
-                        Detail.TaxeD2 = ArtRe.Taxe2;
-                        Detail.TaxeC1 = ArtDe.Taxe1;
+                        Detail.TaxeD2 = ArtDe.Taxe2;
+                        Detail.TaxeC1 = ArtRe.Taxe1;
                         Detail.TaxeC2 = ArtRe.Taxe2;
                         // One transfer line per model and shop pair. Sizes are added as details
                         // under that line.
