@@ -144,6 +144,24 @@ namespace zenbeVex.Tests
 		}
 
 		/// <summary>
+		/// The same line as a transfer (TD) of 5: once its quantities are cancelled it has nothing
+		/// left to transfer.
+		/// </summary>
+		[Fact]
+		public void UnTransfertAnnuleNAPlusRienATransferer()
+		{
+			_Base.Sql("UPDATE enttra SET flag = " + (int)RepCommon.OpTra.TD + "; UPDATE dettra SET qt_t = 5");
+			ManageTransfert Transfert = ManageTransfert.CreateFromNoEntTra(_Daemon.CreateEnvironment().UserParams, new ProgressTraitment(), _Daemon.SqlPool, "200");
+			MiseAJourArgs Args = new MiseAJourArgs(OptionsMiseAJour.Aucune);
+			Args.NoEntTra = "200";
+			ManageTransfertLigne Ligne = Transfert.GetLinesToMaj(new ProgressTraitment(), _Daemon.SqlPool, Args)[0];
+
+			Ligne.AnnulerQteATransferer();
+
+			Assert.Equal(0, Ligne.CalculTotalQuantiteEnTransfert());
+		}
+
+		/// <summary>
 		/// The routine asks for the RawImport right: a user without it is refused and the transfer
 		/// stays as it was.
 		/// </summary>

@@ -62,13 +62,13 @@ namespace zenbeVex
         {
             get
             {
-                // QteATransferer is derived from the transfer type. A Transfert counts from Qt_T,
-                // a demand or reassort from Qt_D, and Qt_A is subtracted in both cases. Any other
+                // QteATransferer is derived from the transfer type. A Transfert counts Qt_T, which
+                // already leaves out Qt_A; a demand or reassort counts Qt_D less Qt_A. Any other
                 // type throws.
                 switch(this._LigneParente.TransfertParent.TypeTransfert )
                 {
                     case OpTra.TD:
-                        return this._Detail.Qt_T - this._Detail.Qt_A;
+                        return this._Detail.Qt_T;
                     case OpTra.DT:
                     case OpTra.CI:
                         return this._Detail.Qt_D - this._Detail.Qt_A;
