@@ -247,19 +247,21 @@ namespace sydaZo.GestionFP
 
         public void ChangePalier(int MontantPalier, int NewMontantPalier)
         {
-            // Does nothing if the tier is missing or dropped.
-            if (!this.IsPalierExists(MontantPalier))
+            // Does nothing if the tier is missing or dropped, or if a live tier has the new
+            // threshold.
+            if (!this.IsPalierExists(MontantPalier) || this.IsPalierExists(NewMontantPalier))
                 return;
 
             lock (this._PaliersTries)
             {
                 Palier palier = this._Paliers[MontantPalier];
 
-                // Removed and re-added because the dictionary key is the threshold. If
-                // NewMontantPalier already exists, _AddPalier ignores this tier, which is then
-                // lost from both collections.
+                // Removed and re-added because the dictionary key is the threshold. A dropped
+                // tier with the new threshold leaves the dictionary only, so saving still
+                // quarantines it.
                 this._Paliers.Remove(MontantPalier);
                 this._PaliersTries.Remove(palier);
+                this._Paliers.Remove(NewMontantPalier);
                 palier.Zombie = false;
                 palier.MontantPalier = NewMontantPalier;
                 this._AddPalier(palier);
