@@ -108,6 +108,21 @@ namespace zenbeVex.Tests
 		}
 
 		/// <summary>
+		/// When the emitter's stock is below zero nothing is transferred: the 2 already cancelled
+		/// stay cancelled with the 3 left, so the whole 5 asked are cancelled.
+		/// </summary>
+		[Fact]
+		public void SansStockToutLeResteEstAnnule()
+		{
+			_Base.Sql("UPDATE article SET std = -1 WHERE no_article = 60; UPDATE dettra SET qt_a = 2");
+
+			RepMessage Answer = Traitment(OptionsMiseAJour.Aucune);
+			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
+
+			Assert.Equal("0 5", Convert.ToString(_Base.Sql("SELECT qt_t || ' ' || qt_a FROM dettra WHERE no_dettra = 220")));
+		}
+
+		/// <summary>
 		/// With the remainder option, what could not be transferred (2) is asked again in a new
 		/// transfer request from the same store to the same store, which the log names.
 		/// </summary>

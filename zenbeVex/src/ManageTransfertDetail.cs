@@ -369,7 +369,7 @@ namespace zenbeVex
                 //on met le transfert à 0
                 this._Detail.Qt_T = 0;
                 notProcessed = this.QteATransferer;
-                this._Detail.Qt_A = notProcessed;
+                this._Detail.Qt_A += notProcessed;
             }
             
             
