@@ -314,6 +314,21 @@ namespace mellaNia.Tests
 		}
 	
 
+		/// <summary>Imports one line as a direct transfer (OpTra.TD), with the settings of a transfer
+		/// (sending store, receiving store, barcode, quantity), the article of store 1 and a second
+		/// store, mag-02.</summary>
+		RepMessage ImporterUnTransfertDirect(string Ligne)
+		{
+			Fournisseur(Colonnes(TImp.Transfert, ChampDImportation.MagasinE, ChampDImportation.MagasinR, ChampDImportation.Gencod, ChampDImportation.Qte));
+			Article();
+			_Service.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, ville, no_pays) VALUES (2, 2, 16384, 16384, 'Sud', 'Nice', 16384)");
+			_Service.Sql("INSERT INTO ref_magasin (no_ref_magasin, no_param_referencier, no_magasin, code_magasin) VALUES (2, 1, 2, 'mag-02')");
+			File.WriteAllText(Path.Combine(_Service.Dossier, "transfert.csv"), Ligne + "\r\n");
+			CronArgsImportation Conf = Taches(Dossier(), "*.csv", TImp.Transfert);
+			Conf.OpTra = RepCommon.OpTra.TD;
+			return Importer(Conf);
+		}
+
 		/// <summary>
 		/// Transfers (ITransfert): the lines of a pair of stores make one transfer; a direct
 		/// transfer (OpTra.TD, the task's settings) is sent and received whole, and marked done
@@ -322,15 +337,7 @@ namespace mellaNia.Tests
 		[Fact]
 		public void LesTransfertsDirectsSontCreesEntreLesMagasins()
 		{
-			Fournisseur(Colonnes(TImp.Transfert, ChampDImportation.MagasinE, ChampDImportation.MagasinR, ChampDImportation.Gencod, ChampDImportation.Qte));
-			Article();
-			_Service.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, ville, no_pays) VALUES (2, 2, 16384, 16384, 'Sud', 'Nice', 16384)");
-			_Service.Sql("INSERT INTO ref_magasin (no_ref_magasin, no_param_referencier, no_magasin, code_magasin) VALUES (2, 1, 2, 'mag-02')");
-			File.WriteAllText(Path.Combine(_Service.Dossier, "transfert.csv"), "MAG-01;MAG-02;3000000000017;2\r\n");
-			CronArgsImportation Conf = Taches(Dossier(), "*.csv", TImp.Transfert);
-			Conf.OpTra = RepCommon.OpTra.TD;
-
-			RepMessage Answer = Importer(Conf);
+			RepMessage Answer = ImporterUnTransfertDirect("MAG-01;MAG-02;3000000000017;2");
 
 			Assert.True("2" == Convert.ToString(_Service.Sql("SELECT maj FROM enttra")), Answer.StrErr + Journal());
 			Assert.Equal("1 2 2 2", _Service.Sql("SELECT l.no_magasind || ' ' || l.no_magasinc || ' ' || d.qt_d || ' ' || d.qt_t FROM dettra AS d JOIN ligtra AS l ON (l.no_ligtra = d.no_ligtra)"));
@@ -343,15 +350,7 @@ namespace mellaNia.Tests
 		[Fact]
 		public void UnCodeSansArticleDansLeMagasinEmetteurNeFaitPasDeTransfert()
 		{
-			Fournisseur(Colonnes(TImp.Transfert, ChampDImportation.MagasinE, ChampDImportation.MagasinR, ChampDImportation.Gencod, ChampDImportation.Qte));
-			Article();
-			_Service.Sql("INSERT INTO magasin (no_magasin, code_magasin, no_societe, no_monnaies, nom, ville, no_pays) VALUES (2, 2, 16384, 16384, 'Sud', 'Nice', 16384)");
-			_Service.Sql("INSERT INTO ref_magasin (no_ref_magasin, no_param_referencier, no_magasin, code_magasin) VALUES (2, 1, 2, 'mag-02')");
-			File.WriteAllText(Path.Combine(_Service.Dossier, "transfert.csv"), "MAG-02;MAG-01;3000000000017;2\r\n");
-			CronArgsImportation Conf = Taches(Dossier(), "*.csv", TImp.Transfert);
-			Conf.OpTra = RepCommon.OpTra.TD;
-
-			RepMessage Answer = Importer(Conf);
+			RepMessage Answer = ImporterUnTransfertDirect("MAG-02;MAG-01;3000000000017;2");
 
 			Assert.True(0L == Convert.ToInt64(_Service.Sql("SELECT count(*) FROM enttra")), Answer.StrErr + Journal());
 			Assert.Contains("Le code ou le modèle (3000000000017) n'existe pas dans la base", Journal());
