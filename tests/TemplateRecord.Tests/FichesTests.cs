@@ -25,13 +25,19 @@ namespace TemplateRecord.Tests
 
 		static FichesTests()
 		{
-			logger.RensarenLogs.logs.NewLogError += delegate (logger.LogEntry e) { _Journal.AppendLine(Convert.ToString(e.Ex)); };
-			logger.RensarenLogs.logs.NewLogCritical += delegate (logger.LogEntry e) { _Journal.AppendLine(Convert.ToString(e.Ex)); };
+			logger.RensarenLogs.logs.NewLogError += delegate (logger.LogEntry e) { lock (_Journal) _Journal.AppendLine(Convert.ToString(e.Ex)); };
+			logger.RensarenLogs.logs.NewLogCritical += delegate (logger.LogEntry e) { lock (_Journal) _Journal.AppendLine(Convert.ToString(e.Ex)); };
+		}
+
+		/// <summary>The journal so far: the server's threads log while a test reads it.</summary>
+		static string Journal()
+		{
+			lock (_Journal) return _Journal.ToString();
 		}
 
 		public FichesTests()
 		{
-			_Journal.Clear();
+			lock (_Journal) _Journal.Clear();
 			_Serveur.Connexion();
 			// As the client does once logged in (050 formRensaren.ChangedRights).
 			PluginManager.DefaultManager.Attrib(SGBDM.Replicateur.CurrentLicence, SGBDM.Replicateur.CurrentRights);
@@ -78,7 +84,7 @@ namespace TemplateRecord.Tests
 		static void Valider(VForm Fenetre)
 		{
 			((Button)Fenetre.Controls.Find("vButtonOk", true)[0]).PerformClick();
-			Assert.True(Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre ne se ferme pas après l'écriture " + _Journal);
+			Assert.True(Attendre(() => Fenetre.IsDisposed || !Fenetre.Visible), "la fenêtre ne se ferme pas après l'écriture " + Journal());
 		}
 
 		/// <summary>
@@ -223,7 +229,7 @@ namespace TemplateRecord.Tests
 			((Button)Fenetre.Controls.Find("vButtonOk", true)[0]).PerformClick();
 
 			// The server logs its SQL error; the window's task logs the refusal it got back.
-			Assert.True(Attendre(() => _Journal.ToString().Contains("RepGestionBase.RepException")), _Journal.ToString());
+			Assert.True(Attendre(() => Journal().Contains("RepGestionBase.RepException")), Journal());
 			Attendre(() => false, 300);
 			Assert.True(Fenetre.Visible);
 			Assert.True(Fiche.ContainHasBeenModified());
