@@ -259,5 +259,20 @@ namespace RepGestionBase.Tests
 			Assert.Equal("1", Valeur("Avant"));
 			Assert.Null(Valeur("Apres"));
 		}
+
+		/// <summary>
+		/// A duplicate barcode (TGencod of type Doublon) whose existing code has no critcode link
+		/// is written as a new code with its own link.
+		/// </summary>
+		[Fact]
+		public void UnDoublonDUnCodeSansLienEstEcrit()
+		{
+			_Base.Sql("INSERT INTO code (no_code, code, type) VALUES (50, '3760001', 10)");
+			InstDoublon Doublon = new InstDoublon(new[] { new Field("code", "3760001"), new Field("type", (int)RepCommon.TTypeDeCode.Doublon) }, "30", "40");
+			Doublon.Instructions.Add(new InstInsLien("critcode", new Field("no_critmod", "30"), new Field("no_libtaille", "40"), new Field("no_code", "")));
+			RepMessage Answer = Envoi(new WriteBaseQuery(), "WRITEBASE", new RepJob(Doublon).ToXml());
+			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
+			Assert.Equal(1L, _Base.Sql("SELECT COUNT(*) FROM code AS c JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE c.code = '3760001' AND cc.no_critmod = 30"));
+		}
 	}
 }

@@ -96,7 +96,7 @@ namespace RepGestionBase.Replication
                 IDataReader Data = null;
                 try
                 {
-                    Data = Cmd.ExecuteReader();
+                    Data = new RepGestionSQL.TextDataReader(Cmd.ExecuteReader());
                     while (Data.Read())
                     {
                         _ControlCrit tmp = new _ControlCrit();
