@@ -261,6 +261,19 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// A conditional update adds its increment fields (UField) to the column, as the update by
+		/// number does.
+		/// </summary>
+		[Fact]
+		public void LaMiseAJourSousConditionAjouteLIncrement()
+		{
+			_Base.Sql("INSERT INTO invarticle (no_invarticle, qsr) VALUES (81, 5)");
+			RepMessage Answer = Envoi(new WriteBaseQuery(), "WRITEBASE", new RepJob(new InstructionUpdateWithCondition("invarticle", new UField("qsr", 3), "no_invarticle = '{0}'", new Field("no_invarticle", "81"))).ToXml());
+			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
+			Assert.Equal(8, _Base.Sql("SELECT qsr FROM invarticle"));
+		}
+
+		/// <summary>
 		/// A duplicate barcode (TGencod of type Doublon) whose existing code has no critcode link
 		/// is written as a new code with its own link.
 		/// </summary>

@@ -122,6 +122,7 @@ namespace RepGestionBase.Replication
 			{
 				SqlQuery.Append(Field.Champ);
 				SqlQuery.Append(" = ");
+				if (Field is UField) SqlQuery.Append(Field.Champ).Append(" + ");
 				SqlQuery.Append(Field.SafeValue(_Operation._Environment, _Operation._SqlConnection, false));
 				SqlQuery.Append(", ");
 			}
