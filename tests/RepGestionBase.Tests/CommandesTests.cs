@@ -261,8 +261,8 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
-		/// A conditional update adds its increment fields (UField) to the column, as the update by
-		/// number does.
+		/// A conditional update, magic or not, adds its increment fields (UField) to the column, as
+		/// the update by number does.
 		/// </summary>
 		[Fact]
 		public void LaMiseAJourSousConditionAjouteLIncrement()
@@ -271,6 +271,8 @@ namespace RepGestionBase.Tests
 			RepMessage Answer = Envoi(new WriteBaseQuery(), "WRITEBASE", new RepJob(new InstructionUpdateWithCondition("invarticle", new UField("qsr", 3), "no_invarticle = '{0}'", new Field("no_invarticle", "81"))).ToXml());
 			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
 			Assert.Equal(8, _Base.Sql("SELECT qsr FROM invarticle"));
+			Envoi(new WriteBaseQuery(), "WRITEBASE", new RepJob(new InsUpdateConditionMagic("invarticle", new Field[] { new UField("qsr", 2) }, "no_invarticle = '{0}'", new[] { new Field("no_invarticle", "81") })).ToXml());
+			Assert.Equal(10, _Base.Sql("SELECT qsr FROM invarticle"));
 		}
 
 		/// <summary>

@@ -173,6 +173,7 @@ namespace RepGestionBase.Replication
 			{
 				SqlQuery.Append(Fld.Champ);
 				SqlQuery.Append(" = ");
+				if (Fld is UField) SqlQuery.Append(Fld.Champ).Append(" + ");
 				SqlQuery.Append(Fld.SafeValue(_Operation._Environment, _Operation._SqlConnection, false));
 				SqlQuery.Append(", ");
 			}
