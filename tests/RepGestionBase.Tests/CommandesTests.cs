@@ -289,5 +289,23 @@ namespace RepGestionBase.Tests
 			Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
 			Assert.Equal(1L, _Base.Sql("SELECT COUNT(*) FROM code AS c JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE c.code = '3760001' AND cc.no_critmod = 30"));
 		}
+
+		/// <summary>
+		/// A mail instruction of an operation numbered on this service (NUR 3), as when its own
+		/// deferred operation runs, goes out through the SMTP relay with its attachments.
+		/// </summary>
+		[Fact]
+		public void LeMailPartAvecSesPiecesJointes()
+		{
+			using (Stubs.SmtpServer Smtp = new Stubs.SmtpServer())
+			{
+				BaseServeur.ReglerService(_Daemon, Service => { Service.SmtpHost = "127.0.0.1"; Service.SmtpPort = Smtp.Port; });
+				InstPostMail Mail = new InstPostMail { FromEmail = "service@magasin.test", ToEmail = "compta@magasin.test", Subject = "Bilan", PiecesJointes = new[] { Convert.ToBase64String(new byte[] { 1, 2, 3 }) }, PiecesJointesName = new[] { "bilan.bin" } };
+				_Daemon.LocalOldOpsReplicationMap = new RepGestionBase.Replication.Utilities.RepMap(_Daemon);
+				new Operation(new RepJob(Mail) { Id = (100UL << 14) + 3 }).TraitementOperation(new ProgressTraitment(), _Session.Environment, _Session.SqlConnection);
+				Assert.True(Smtp.Wait(1, 10000));
+				Assert.Contains("bilan.bin", Smtp.Messages[0]);
+			}
+		}
 	}
 }

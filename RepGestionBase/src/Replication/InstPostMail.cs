@@ -71,6 +71,7 @@ namespace RepGestionBase.Replication
                         var att = new RepGestionBase.Utilitaire.RepEMail.Attachment();
                         att.Name = PiecesJointesName[i];
                         att.Data = PiecesJointes[i];
+                        mail.AddAttachment(att);
                     }
 
                     _Operation.Environment.Daemon.EnqueueWork(_Operation.OperationProgressTraitment, mail);
