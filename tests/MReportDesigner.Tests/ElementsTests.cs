@@ -105,12 +105,10 @@ namespace MReportDesigner.Tests
 		}
 
 		/// <summary>
-		/// Bricks exported with "Exporter des éléments" go into a *.pereport.xml file signed with
-		/// the key of the distributor; "Importer des éléments" reads that file back and writes the
-		/// missing bricks into mr_element, marked original since the file is signed.
+		/// "Exporter des éléments" with every brick checked, the title and the folder given, then
+		/// "Exporter".
 		/// </summary>
-		[Fact]
-		public void LesBriquesExporteesSeReimportent()
+		ElementExportForm Exporter(string Titre)
 		{
 			Licence(true);
 			PluginManager.DefaultManager.GetPluginEntry(typeof(ElementExportForm)).Launch();
@@ -120,11 +118,23 @@ namespace MReportDesigner.Tests
 			foreach (Listes.BListViewItem Ligne in Briques.Items)
 				Ligne.data[0].Check = CheckState.Checked;
 			PosteAnalyses.Appeler(Export, "browse3_EvCheckBoxChange", Briques, new Listes.EventArgsCheckBox(new System.Collections.Generic.List<Listes.BListViewItem>(), null));
-			PosteAnalyses.Champ<RenraLix.RenraLixLangue>(Export, "renraLixLangue1").LangElement[PosteAnalyses.Fr] = "ventes";
+			PosteAnalyses.Champ<RenraLix.RenraLixLangue>(Export, "renraLixLangue1").LangElement[PosteAnalyses.Fr] = Titre;
 			PosteAnalyses.Champ<RenraLix.AvRepertoire>(Export, "avRepertoire1").Repertoire = _Dir;
-			Button Exporter = PosteAnalyses.Champ<Button>(Export, "vButtonAccept");
-			Assert.True(Exporter.Enabled);
-			Exporter.PerformClick();
+			Button Bouton = PosteAnalyses.Champ<Button>(Export, "vButtonAccept");
+			Assert.True(Bouton.Enabled);
+			Bouton.PerformClick();
+			return Export;
+		}
+
+		/// <summary>
+		/// Bricks exported with "Exporter des éléments" go into a *.pereport.xml file signed with
+		/// the key of the distributor; "Importer des éléments" reads that file back and writes the
+		/// missing bricks into mr_element, marked original since the file is signed.
+		/// </summary>
+		[Fact]
+		public void LesBriquesExporteesSeReimportent()
+		{
+			ElementExportForm Export = Exporter("ventes");
 			string Fichier = Path.Combine(_Dir, "ventes.pereport.xml");
 			Assert.True(PosteAnalyses.Attendre(() => Export.IsDisposed || !Export.Visible), "l'export ne se termine pas " + PosteAnalyses.Journal);
 			Assert.True(File.Exists(Fichier), "pas de fichier " + PosteAnalyses.Journal);
@@ -142,6 +152,18 @@ namespace MReportDesigner.Tests
 			Assert.True(PosteAnalyses.Attendre(() => Convert.ToInt32(_Poste.Sql("SELECT count(*) FROM mr_element WHERE uid = '" + PosteAnalyses.CA + "'")) == 1), "pas importée " + PosteAnalyses.Journal);
 			Assert.Equal(1, Convert.ToInt32(_Poste.Sql("SELECT original FROM mr_element WHERE uid = '" + PosteAnalyses.CA + "'")));
 			Assert.Equal(3, Convert.ToInt32(_Poste.Sql("SELECT count(*) FROM mr_element")));
+		}
+		/// <summary>
+		/// An export whose title the file's name cannot hold (the "/" of a date names a folder that
+		/// is not there) fails: no file, and the dialog stays open (it closed as if exported).
+		/// </summary>
+		[Fact]
+		public void UnExportEnEchecLaisseLaFenetreOuverte()
+		{
+			ElementExportForm Export = Exporter("ventes 01/2025");
+			Assert.True(PosteAnalyses.Attendre(() => PosteAnalyses.Journal.ToString().Contains("DirectoryNotFoundException")), "pas d'erreur " + PosteAnalyses.Journal);
+			Assert.False(PosteAnalyses.Attendre(() => Export.IsDisposed || !Export.Visible, 1000), "la fenêtre se ferme");
+			Assert.Empty(Directory.GetFileSystemEntries(_Dir));
 		}
 		/// <summary>
 		/// "Calculs d'édition": a new calculation made with "Créer" (OperationElementsModif), its

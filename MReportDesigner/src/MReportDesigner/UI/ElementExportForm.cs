@@ -119,8 +119,8 @@ namespace MReportDesigner.UI
                 try
                 {
                     // The file name is the title exactly as typed, so characters a path cannot
-                    // hold make the writer throw; that error is only logged, and the dialog still
-                    // closes because the worker does not fail.
+                    // hold make the writer throw; that error is logged and fails the worker, so
+                    // the dialog stays open.
                     string OutFile = avRepertoire1.Repertoire + "\\" + InputFile.Data.Title.ToString() + ".pereport.xml";
                     W = new StreamWriter(OutFile);
                     InputFile.ExportToXml(W.BaseStream);
@@ -136,6 +136,7 @@ namespace MReportDesigner.UI
                 catch (Exception ex)
                 {
                     RensarenLogs.logs.AddEntry(LogType.Error, ex);
+                    throw;
                 }
             }
             finally
