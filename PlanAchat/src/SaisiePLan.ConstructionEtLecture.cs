@@ -433,9 +433,9 @@ namespace PlanAchat
                                 SStFin.Add(ent.Taille.ToUpper(), ent.StockFin);
                                 SStDeb.Add(ent.Taille.ToUpper(), ent.StockDeb);
                                 SCde.Add(ent.Taille.ToUpper(), ent.Cde);
-                                // Received plus transferred is derived as stock at start + sales −
-                                // stock at end. For example, 20 + 15 − 10 gives 25.
-                                SMvt.Add(ent.Taille.ToUpper(), ent.StockDeb + ent.Vte - ent.StockFin);
+                                // Received plus transferred is derived as stock at end + sales −
+                                // stock at start. For example, 10 + 15 − 20 gives 5.
+                                SMvt.Add(ent.Taille.ToUpper(), ent.StockFin + ent.Vte - ent.StockDeb);
                                 SVts.Add(ent.Taille.ToUpper(), ent.Vts);
                                 SReliquat.Add(ent.Taille.ToUpper(), ent.QteRestCde);
                                 SReaMvt.Add(ent.Taille.ToUpper(), ent.StockEncours);

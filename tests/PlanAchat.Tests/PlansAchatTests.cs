@@ -162,6 +162,26 @@ namespace PlanAchat.Tests
 			Assert.Equal("2", Convert.ToString(_Poste.Sql("SELECT maj FROM entplan WHERE no_entplan = 2")));
 		}
 			/// <summary>
+		/// A plan detailed by sub-family and size: the sub-family chosen in the editor draws its
+		/// sizes, the goods received and transferred of a size being its end stock plus its sales
+		/// less its start stock (10 + 15 - 20 = 5, as the row "Reçus + Transférés"; it drew 25).
+		/// </summary>
+		[Fact]
+		public void LeGraphiqueDesTaillesMontreLesRecus()
+		{
+			_Poste.Sql("INSERT INTO libtaille (no_libtaille, no_grille_taille, libelle, ordre) VALUES (1, 1, 'm', 1)");
+			_Poste.Sql("INSERT INTO sous_famille (no_sous_famille, no_grille_taille, libelle) VALUES (1, 1, 'Chemises')");
+			_Poste.Sql("UPDATE entplan SET niveaudetail = 8193, niveausaisie = 1 WHERE no_entplan = 1");
+			_Poste.Sql("UPDATE detplan SET no_sous_famille = 1, no_libtaille = 1, qtestodeb = 20, qtevte = 15, qtestofin = 10 WHERE no_detplan = 1");
+			SaisiePLan Editeur = OuvrirEditeur(Ouvrir(), "Plan ete");
+			Browse.Browse SousFamilles = Poste.Champ<Browse.Browse>(Editeur, "bRfs");
+			Assert.True(Poste.Attendre(() => SousFamilles.Items.Count == 1), "pas de sous-famille " + Poste.Journal);
+			SousFamilles.Selected = 0;
+			VReport.Graphs.TypeDonnees.Stat Graphique = Poste.Champ<GraphStat.Statistique>(Editeur, "statGraph1").Stat;
+			Func<string> Recus = () => string.Join(" ", Graphique.Series.Where(s => s.Name == "Reçus + Transférés").SelectMany(s => s).Select(d => d.Legende + " " + d.Valeur));
+			Assert.True(Poste.Attendre(() => Recus() == "M 5"), "graphique : " + Recus() + Poste.Journal);
+		}
+			/// <summary>
 		/// "Budget et Achats" (AffichagePlan) shows the profile's current plan (option
 		/// PlanAchatDefaut), of the latest collection (no next one: no end date): the budget 400 /
 		/// 20, what is left of it after the goods received (120 / 6) and the orders still due
