@@ -77,13 +77,14 @@ namespace TemplateRecord
 					Child.SaveData();
 
 					// Set only after SaveData returns. If SaveData throws, the error is logged and
-					// this line is skipped.
+					// the OK the button gave the window is taken back.
 					DialogResult = DialogResult.OK;
 				}
 			}
 			catch( Exception ex )
 			{
 				RensarenLogs.logs.AddEntry( LogType.Error, ex );
+				DialogResult = DialogResult.None;
 			}
 		}
 

@@ -50,6 +50,18 @@ namespace TemplateRecord.Tests
 	}
 
 	/// <summary>
+	/// The same window with a check that reads its label as a number, as windows with number
+	/// fields do: a label that is not a number makes the check throw.
+	/// </summary>
+	public class GroupeTailleNumerote : GroupeTailleModif
+	{
+		protected override bool CheckData()
+		{
+			return int.Parse(vTextBoxGT.Text) > 0;
+		}
+	}
+
+	/// <summary>
 	/// The same window with a tab container, under a name of its own for the add-on tab of the
 	/// tests.
 	/// </summary>

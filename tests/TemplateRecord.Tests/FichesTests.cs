@@ -238,6 +238,24 @@ namespace TemplateRecord.Tests
 		}
 
 		/// <summary>
+		/// A save that fails before it is sent (its check throws) is logged and leaves the window
+		/// open, without the OK that tells its caller the record was saved.
+		/// </summary>
+		[Fact]
+		public void UneSauvegardeEnEchecNeRendPasOK()
+		{
+			_Serveur.Sql("INSERT INTO groupe_taille (no_groupe_taille, libelle) VALUES (7, 'petites')");
+			GroupeTailleNumerote Fiche = new GroupeTailleNumerote();
+			VForm Fenetre = Ouvrir(Fiche, "7");
+			Fiche.vTextBoxGT.Text = "grandes";
+			((Button)Fenetre.Controls.Find("vButtonOk", true)[0]).PerformClick();
+
+			Assert.Contains("FormatException", Journal());
+			Assert.NotEqual(DialogResult.OK, Fenetre.DialogResult);
+			Assert.True(Fenetre.Visible);
+		}
+
+		/// <summary>
 		/// Several banks in one window (RecordTClassWrites): the instructions of the whole list go
 		/// in one WRITEBASE.
 		/// </summary>
