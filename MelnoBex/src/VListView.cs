@@ -563,9 +563,9 @@ namespace MelnoBex
 								case HorizontalAlignment.Right:sf.Alignment = StringAlignment.Far;break;
 							}
 							
-							// When UseItemStyleForSubItems is set, the font and colour are taken
+							// When UseItemStyleForSubItems is off, the font and colour are taken
 							// from the subitem of the column being drawn.
-							if(Items[i].UseItemStyleForSubItems){
+							if(!Items[i].UseItemStyleForSubItems){
 							font = Items[i].SubItems[((ListViewColumn)listViewCols[t]).Index].Font;
 								if(Enabled){
 									CBrush.Color = Items[i].SubItems[((ListViewColumn)listViewCols[t]).Index].ForeColor;

@@ -216,6 +216,32 @@ namespace MelnoBex.Tests
                 Assert.Equal(1, Signales);
             }
         }
+
+        /// <summary>
+        /// In Details view a row drawn with its item's style (the default) shows every column in
+        /// the item's colour, not only the first. Painted into an image: shown, the list paints
+        /// through user32 BeginPaint/EndPaint (ipaint).
+        /// </summary>
+        [Fact]
+        public void DetailsRowTakesItsItemColourInEveryColumn()
+        {
+            using (VListView Liste = new VListView { View = View.Details, Size = new Size(200, 100) })
+            using (Bitmap Image = new Bitmap(200, 100))
+            using (Graphics g = Graphics.FromImage(Image))
+            {
+                Liste.Columns.Add("Code", 60, HorizontalAlignment.Left, HorizontalAlignment.Left);
+                Liste.Columns.Add("Libellé", 100, HorizontalAlignment.Left, HorizontalAlignment.Left);
+                Liste.Items.Add(new ListViewItem(new[] { "A1", "Pull" }) { ForeColor = Color.Red });
+                Liste.CreateControl();
+                Liste.OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 200, 100)));
+
+                int Rouges = 0;
+                for (int x = 60; x < 160; x++)
+                    for (int y = 0; y < 100; y++)
+                        if (Image.GetPixel(x, y).R > 150 && Image.GetPixel(x, y).G < 100) Rouges++;
+                Assert.NotEqual(0, Rouges);
+            }
+        }
         #endregion
 
         #region Cadres
