@@ -287,17 +287,17 @@ namespace MelnoBex
         }
 
         /// <summary>
-        /// Layout is suspended on SizeChanged and resumed on the Resize event that follows, so
+        /// Layout is suspended on Resize and resumed on the SizeChanged event that follows, so
         /// child layout runs once per resize.
         /// </summary>
         private void VSplitContainer_SizeChanged(object sender, EventArgs e)
         {
-            SuspendLayout();
+            ResumeLayout(true);
         }
 
         private void VSplitContainer_Resize(object sender, EventArgs e)
         {
-            ResumeLayout(true);
+            SuspendLayout();
         }
     }
 }

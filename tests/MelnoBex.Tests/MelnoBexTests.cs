@@ -281,6 +281,26 @@ namespace MelnoBex.Tests
             Assert.Equal(new Point(0, 50), Suivant.Location);
             Assert.Equal(70, Flux.Height);
         }
+
+        /// <summary>
+        /// A resized split container still lays out: Resize comes before SizeChanged, and the
+        /// layout it suspends is resumed.
+        /// </summary>
+        [Fact]
+        public void SplitContainerStillLaysOutAfterAResize()
+        {
+            using (Form f = new Form())
+            {
+                VSplitContainer Split = new VSplitContainer { Size = new Size(200, 200) };
+                f.Controls.Add(Split);
+                Montre(f);
+                Split.Size = new Size(300, 250);
+                int Dispositions = 0;
+                Split.Layout += (s, e) => Dispositions++;
+                Split.PerformLayout();
+                Assert.Equal(1, Dispositions);
+            }
+        }
         #endregion
 
         #region Menus
