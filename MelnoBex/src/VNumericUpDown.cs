@@ -970,8 +970,8 @@ namespace MelnoBex
 			str = str.Replace(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator,NumberFormatInfo.InvariantInfo.CurrencyDecimalSeparator) ;
 			// Reached only after Validating accepted the text, so the parse succeeds unless the
 			// culture changed in between.
-			Value = Convert.ToDecimal(str,NumberFormatInfo.InvariantInfo) ;		// les chaines sont de format invariant
 			_IsValidating = true ;
+			Value = Convert.ToDecimal(str,NumberFormatInfo.InvariantInfo) ;		// les chaines sont de format invariant
 
 		}
 		#region ForceSaisie

@@ -303,6 +303,31 @@ namespace MelnoBex.Tests
         }
         #endregion
 
+        #region Saisies
+        /// <summary>
+        /// A number typed above the maximum is set to the maximum when the box is left, and the
+        /// box reports the input as corrected, not as accepted.
+        /// </summary>
+        [Fact]
+        public void NumberAboveTheMaximumIsReportedCorrected()
+        {
+            using (Form f = new Form())
+            {
+                VNumericUpDown Nombre = new VNumericUpDown { Maximum = 10 };
+                TextBox Suivant = new TextBox { Top = 40 };
+                f.Controls.AddRange(new Control[] { Nombre, Suivant });
+                Montre(f);
+                TextBox Saisie = Nombre.Controls.OfType<TextBox>().Single();
+                Saisie.Focus();
+                Saisie.Text = "50";
+                Suivant.Focus();
+                Pump();
+                Assert.Equal(10m, Nombre.Value);
+                Assert.False(Nombre.IsValidating());
+            }
+        }
+        #endregion
+
         #region Menus
         private static SizeF Mesure(string Texte)
         {
