@@ -150,8 +150,8 @@ namespace MelnoBex
                             // The marker is replaced by blank spaces so that the following text
                             // leaves room for the icon.
                             mm += "".PadLeft(nb);
-                            // Jumps past the closing '>' of the marker.
-                            i += p - i + 1;
+                            // Jumps to the closing '>' of the marker; the loop step moves past it.
+                            i += p - i;
                             _Listicone.Add(Item);
                         }
                         else if (t == '\n')

@@ -326,6 +326,38 @@ namespace MelnoBex.Tests
                 Assert.False(Nombre.IsValidating());
             }
         }
+
+        private class Bulle : VTooltip
+        {
+            public void Montre(Control c) { _RealToolTip.Show(GetToolTip(c), c); }
+        }
+
+        /// <summary>
+        /// The text after an icon keeps its first character: an icon alone on its line keeps the
+        /// line break after it, so the tip is two lines tall.
+        /// </summary>
+        [Fact]
+        public void TooltipKeepsTheCharacterAfterAnIcon()
+        {
+            using (Form f = new Form())
+            {
+                Button Bouton = new Button();
+                f.Controls.Add(Bouton);
+                Montre(f);
+                Bulle Tip = new Bulle();
+                PopupEventArgs Popup = null;
+                Tip.EvPopup += (s, e) => Popup = e;
+                Tip.SetToolTip(Bouton, "?IMG<MiseJourOK> Saisie mise à jour");
+                Tip.Montre(Bouton);
+                Pump(() => Popup != null);
+                int UneLigne = Popup.ToolTipSize.Height;
+                Tip.SetToolTip(Bouton, "?IMG<MiseJourOK>\nSaisie mise à jour");
+                Tip.Montre(Bouton);
+                Pump();
+                Assert.True(Popup.ToolTipSize.Height > UneLigne);
+                Assert.Empty(_Erreurs);
+            }
+        }
         #endregion
 
         #region Menus
