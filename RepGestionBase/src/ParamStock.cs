@@ -297,9 +297,9 @@ namespace RepGestionBase
 				}
 				if (sqlLink != null)
 				{
-                    // Queries run from most to least specific (store+profile, profile, store,
-                    // base). Each later row overwrites earlier ones, so the base table wins unless
-                    // the execution order or Set excludes a key there.
+                    // Queries are listed from most to least specific (store+profile, profile,
+                    // store, base) and run in reverse, so that each more specific row overwrites
+                    // the more general ones.
                     List<SQLQuery> queries = new List<SQLQuery>();
                     // An empty store or profile number means "not applicable": that level is
                     // skipped, not queried with ''.
@@ -316,6 +316,7 @@ namespace RepGestionBase
                         queries.Add(new SQLQuery(3, string.Format("SELECT params_key, params_value FROM params_magasin AS p WHERE p.no_magasin = '{0}'", EscapeSql(NoMagasin))));
                     }
                     queries.Add(new SQLQuery(4, "SELECT params_key, params_value FROM params_base"));
+                    queries.Reverse();
                     if (NoProfil != "")
                     {
                         queries.Add(new SQLQuery(5, string.Format("SELECT utilisateur FROM profil WHERE no_profil = '{0}'", EscapeSql(NoProfil))));

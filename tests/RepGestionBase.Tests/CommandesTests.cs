@@ -307,5 +307,18 @@ namespace RepGestionBase.Tests
 				Assert.Contains("bilan.bin", Smtp.Messages[0]);
 			}
 		}
+
+		/// <summary>
+		/// A setting kept for the whole base and for store 1: the store's value is the one loaded
+		/// for store 1.
+		/// </summary>
+		[Fact]
+		public void LeParametreDuMagasinPasseAvantCeluiDeLaBase()
+		{
+			TemplateObjet.ParamsControl.ParamsSet Set = new TemplateObjet.ParamsControl.ParamsSet();
+			Set.AddParam(new TemplateObjet.ParamsControl.Param("", "Devise", "", TemplateObjet.ParamsControl.ParamType.Text, "", TemplateObjet.ParamsControl.ParamLocation.CurrentSite, ""));
+			_Base.Sql("INSERT INTO params_base (no_params_base, params_key, params_value) VALUES (1, 'Devise', 'EUR'); INSERT INTO params_magasin (no_params_magasin, no_magasin, params_key, params_value) VALUES (1, 1, 'Devise', 'CHF')");
+			Assert.Equal("CHF", new ParamStock(Set) { UseLocal = false }.Load(new ProgressTraitment(), null, _Daemon.SqlPool, "1", "")["Devise"]);
+		}
 	}
 }
