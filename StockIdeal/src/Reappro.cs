@@ -411,10 +411,6 @@ namespace StockIdeal
             if (this._Reappro_args == null)
                 this._Reappro_args = new ReapproArgs();
 
-            // The date is set before the method switch, and ticking orders in that switch fires
-            // its handler, which resets the date to now.
-            avDatePrev.Date = this._Reappro_args.DatePrevLivraison;
-
             switch (this._Reappro_args.StockSecuType)
             {
                 case ManageReappro.StockSecu.Aucun:
@@ -461,6 +457,9 @@ namespace StockIdeal
                     this.listeAvecBoutonPrioFourn.Enabled = false;
                     break;
             }
+
+            // Set after the method, as ticking orders resets the date to now.
+            avDatePrev.Date = this._Reappro_args.DatePrevLivraison;
 
             // TypePriorite is stored as an int and cast back here; it must match a defined
             // TypePrio value or the default case throws.
@@ -756,10 +755,9 @@ namespace StockIdeal
             this.listeAvecBoutonPrioMagsE.Enabled = false;
             this.listeAvecBoutonPrioMagsR.Enabled = false;
 
-            // Both dates default to three months ago; a later LoadFromString overwrites the
-            // delivery date.
+            // The sales and movements reference dates default to three months ago.
             this.avDateVte.Date = DateTime.Now.AddMonths(-3);
-            this.avDatePrev.Date = DateTime.Now.AddMonths(-3);
+            this.avDateMvt.Date = DateTime.Now.AddMonths(-3);
             
             // Uses the priorities from the last loaded settings, so LoadFromString must run before
             // Load for them to be merged.

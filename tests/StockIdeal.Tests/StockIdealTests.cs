@@ -122,6 +122,25 @@ namespace StockIdeal.Tests
 		}
 
 		/// <summary>
+		/// The panel given settings that order for a delivery date (LoadFromString), then shown
+		/// (its Load): it keeps that date, and the movements' reference date, as the sales', is
+		/// three months ago.
+		/// </summary>
+		[Fact]
+		public void LePanneauGardeLaDateDeLivraisonChargee()
+		{
+			Connecter();
+			Reappro Panneau = new Reappro();
+			Panneau.LoadFromString(new norteRo.StockMini.ReapproArgs { MethodeReappro = norteRo.StockMini.ManageReappro.MethReappro.Cde, DatePrevLivraison = DateTime.Today.AddDays(10) }.ToXml());
+			Form Hote = new Form();
+			Hote.Controls.Add(Panneau);
+			Hote.Show();
+			Assert.True(Poste.Attendre(() => Panneau.IsHandleCreated));
+			Assert.Equal(DateTime.Today.AddDays(10), Poste.Champ<ObnoTor.AvDate>(Panneau, "avDatePrev").Date.Date);
+			Assert.Equal(DateTime.Today.AddMonths(-3), Poste.Champ<ObnoTor.AvDate>(Panneau, "avDateMvt").Date.Date);
+		}
+
+		/// <summary>
 		/// "Saisie dynamique": the list's create button opens AlertesModif (the list's
 		/// TypeFormSaisie); an alert named, on 25 % of the stock, is saved with its settings as
 		/// ScanStockIdealAlerts reads them and listed.
