@@ -301,7 +301,6 @@ namespace RepGestionBase.Tests
 			{
 				BaseServeur.ReglerService(_Daemon, Service => { Service.SmtpHost = "127.0.0.1"; Service.SmtpPort = Smtp.Port; });
 				InstPostMail Mail = new InstPostMail { FromEmail = "service@magasin.test", ToEmail = "compta@magasin.test", Subject = "Bilan", PiecesJointes = new[] { Convert.ToBase64String(new byte[] { 1, 2, 3 }) }, PiecesJointesName = new[] { "bilan.bin" } };
-				_Daemon.LocalOldOpsReplicationMap = new RepGestionBase.Replication.Utilities.RepMap(_Daemon);
 				new Operation(new RepJob(Mail) { Id = (100UL << 14) + 3 }).TraitementOperation(new ProgressTraitment(), _Session.Environment, _Session.SqlConnection);
 				Assert.True(Smtp.Wait(1, 10000));
 				Assert.Contains("bilan.bin", Smtp.Messages[0]);

@@ -150,6 +150,8 @@ namespace RepDaemon
 				Information(LoadPack.StringFormat("Base de données {0} ouverte sur {1}", Config.SQLServerURL.Path, Config.SQLServerURL.Host));
 				// Le NUR de la base (BDDNUR) n'est lu qu'à la première connexion du pool.
 				_LoadLicence();
+				// Marques des opérations déjà nettoyées (CLEANED_REPMAP), que lit OpIdUtils.InBaseExists.
+				LocalOldOpsReplicationMap = RepGestionBase.Replication.Utilities.RepMap.CreateFromString(this, SqlPool.GetInternalDataValue(_GeneralTraitment, SqlConnection, RepGestionSQL.SqlConnectionsPool.InternalDataTypes.CleanRepMap, ""));
 				_LoadService(SqlConnection);
 			}
 			finally
