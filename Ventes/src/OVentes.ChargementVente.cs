@@ -333,9 +333,15 @@ namespace Ventes
 					foreach (TDetVte detVte in _DebitEncours.DetVtes)
 					{
 						// Defective items and items with no gift points are left out. The key is
-						// the article number, so the same article on two lines would throw on Add.
+						// the article number, so the same article on two lines adds its quantity
+						// to the one entry.
 						if (detVte.Quarantaine != TypeQuarantaine.Enable && detVte.PointCadeaux != 0)
 						{
+							if (_DebitEncours.ListCadeaux.ContainsKey(detVte.No_Article))
+							{
+								_DebitEncours.ListCadeaux[detVte.No_Article].Qte += detVte.QT_Vte;
+								continue;
+							}
 							TLigVte.TInfoCadeaux cadeauArticle = new TLigVte.TInfoCadeaux();
 							cadeauArticle.No_Article = detVte.No_Article;
 							cadeauArticle.Point = detVte.PointCadeaux;

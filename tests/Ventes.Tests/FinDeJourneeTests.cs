@@ -145,6 +145,24 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
+		/// A debit whose gift article (its points on the line) comes on two lines opens in its
+		/// detail, the article's gift counting the quantity of both lines.
+		/// </summary>
+		[Fact]
+		public void UnCadeauSurDeuxLignesSOuvreDansLeDetail()
+		{
+			_P.Sql("INSERT INTO modele (no_modele, code_modele, libelle, no_sous_famille) VALUES (5, 'M5', 'veste', 1); INSERT INTO critmod (no_critmod, no_modele) VALUES (5, 5)");
+			_P.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (7, 'M'); INSERT INTO article (no_article, no_critmod, no_libtaille, no_magasin, std) VALUES (500, 5, 7, 1, 4)");
+			_P.Sql("UPDATE detvte SET no_article = 500, no_critmod = 5, pointcadeaux = 10 WHERE no_detvte = 100");
+			_P.Sql("INSERT INTO detvte (no_detvte, no_ligvte, qt_vte, pv, pvt, remise, no_sous_famille, no_vendeur, date_vte, no_article, no_critmod, pointcadeaux) VALUES (102, 10, 2, 20, 0, 0, 1, 1, '" + Jour + "', 500, 5, 10)");
+			Caisse();
+			OVentes O = Poste.Champ<OVentes>(Detail(), "_OVentes");
+			GestionBase.ClassWrite.TLigVte Debit = null;
+			Assert.True(Poste.Attendre(() => (Debit = Poste.Champ<GestionBase.ClassWrite.TLigVte>(O, "_DebitEncours")) != null && Debit.ListCadeaux.ContainsKey("500")), "débit non ouvert " + Poste.Journal);
+			Assert.Equal(3, Debit.ListCadeaux["500"].Qte);
+		}
+
+		/// <summary>
 		/// The station of till 1 of store 1 (the day's own: the detail opens without a question),
 		/// logged in with the sales rights; then (Detail) the detail of debit 10 (ModificationVte,
 		/// driven by OVentes) opened from Ventes|Liste des ventes by its "Détail du débit".
