@@ -654,11 +654,11 @@ namespace Ventes
             TotalDetVte += DetVte.PVT;
             if (DetVte.MAJ == OpMaj.Delete)
             {
-                Ligne.data[1].Apparence = _FenetreVente.ListDetvte.StyleCase.IndexOf(_bOk);
+                Ligne.data[1].Apparence = _FenetreVente.ListDetvte.StyleCase.IndexOf(_bErr);
             }
             else
             {
-                Ligne.data[1].Apparence = _FenetreVente.ListDetvte.StyleCase.IndexOf(_bErr);
+                Ligne.data[1].Apparence = _FenetreVente.ListDetvte.StyleCase.IndexOf(_bOk);
             }
 
         }

@@ -163,6 +163,18 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
+		/// The detail of debit 10 shows its line, not deleted, with the OK style (not the error one).
+		/// </summary>
+		[Fact]
+		public void LaLigneDuDetailALeStyleValide()
+		{
+			Caisse();
+			ModificationVte D = Detail();
+			Assert.True(Poste.Attendre(() => D.ListDetvte.Items.Count == 1), "ligne non listée " + Poste.Journal);
+			Assert.Equal(D.ListDetvte.StyleCase.IndexOf(Poste.Champ<Listes.BStyle>(Poste.Champ<OVentes>(D, "_OVentes"), "_bOk")), D.ListDetvte.Items[0].data[1].Apparence);
+		}
+
+		/// <summary>
 		/// The station of till 1 of store 1 (the day's own: the detail opens without a question),
 		/// logged in with the sales rights; then (Detail) the detail of debit 10 (ModificationVte,
 		/// driven by OVentes) opened from Ventes|Liste des ventes by its "Détail du débit".
