@@ -556,10 +556,8 @@ namespace Ventes
                 }
             });
             #endregion
-            Traitment.BeginExecute(_Owner);
-            // ContextData is set after BeginExecute, so the handler's cast of Source.ContextData
-            // depends on the processing not reading it before this assignment.
             Traitment.ContextData = _MsgJournee;
+            Traitment.BeginExecute(_Owner);
 		}
 		
 		#region methode privé
