@@ -120,6 +120,25 @@ namespace GestionVteBis.Tests
 		}
 
 		/// <summary>
+		/// Modifying (a double-click in the list) is refused for an entry no longer new: the
+		/// reservation awaiting payment does not open in its record.
+		/// </summary>
+		[Fact]
+		public void UneReservationValideeNEstPasModifiee()
+		{
+			Browse.Browse Liste;
+			ListeReservation F = Ouvrir(out Liste);
+			// The reservation now awaits payment, and the list is read again until it shows so.
+			_P.Sql("UPDATE si_entcdecli SET etat = " + (int)RepCommon.CdeClientState.AttentePaiement + " WHERE no_si_entcdecli = 7");
+			Liste.GeneListe();
+			Assert.True(Poste.Attendre(() => Liste.Items.Count == 2 && Enumerable.Range(0, 2).Any(i => Convert.ToInt32(((object[])Liste.Items[i].data[Poste.Champ<BColumnHeader>(F, "bEtat").Index].Donnees)[0]) == 1)), "liste non relue " + Poste.Journal);
+			Choisir(F, Liste, "7");
+			BrowseEventDataArgs Args = new BrowseEventDataArgs(false, new object[] { "7" });
+			Poste.Gestionnaire(F, "browse_EventModification", Liste, Args);
+			Assert.True(Args.Cancel);
+		}
+
+		/// <summary>
 		/// Imprimer previews the selected entries as 077's order report (SiFacturesLike) through
 		/// VReporter, in its preview window.
 		/// </summary>

@@ -501,7 +501,7 @@ namespace GestionVteBis.Reservation
 			//On précise que l'on met à jour une commande client si elle est en "réserver"
 			RepCommon.CdeClientState Etat = (RepCommon.CdeClientState)((object[])browse.Items[browse.Selected].data[bEtat.Index].Donnees)[0];
 			if (Etat != RepCommon.CdeClientState.Nouvelle)
-				e.Cancel = false;
+				e.Cancel = true;
 		}
 		#region Intérrations graphiques
 		void browse_SelectedIndexChanged(object sender, EventArgs e)
