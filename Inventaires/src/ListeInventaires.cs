@@ -275,6 +275,11 @@ namespace Inventaires
                         this.vButtonSaisieDirecte,
                         this.vButtonCloture
                     });
+                    // The select button belongs to "En cours" only; the Clear above removed it.
+                    if (current == this.vTabPageCurrent)
+                    {
+                        current.Controls.Add(this.vButtonSelect);
+                    }
                 }
             }
             finally

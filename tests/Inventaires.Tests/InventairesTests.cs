@@ -155,6 +155,22 @@ namespace Inventaires.Tests
 		}
 
 		/// <summary>
+		/// Opened to choose an inventory (as the barcode files' import asks it), the list keeps its
+		/// "Sélectionner" button on "En cours" after another tab was shown.
+		/// </summary>
+		[Fact]
+		public void LeChoixDUnInventaireGardeSonBoutonApresUnChangementDOnglet()
+		{
+			Connecter();
+			ListeInventaires Liste = new ListeInventaires(true, "comptage", "comptage.txt");
+			Liste.Show(_Poste.Principale);
+			TabControl Onglets = Poste.Champ<TabControl>(Liste, "vTabControl1");
+			Onglets.SelectedTab = Poste.Champ<TabPage>(Liste, "vTabPageAll");
+			Onglets.SelectedTab = Poste.Champ<TabPage>(Liste, "vTabPageCurrent");
+			Assert.Same(Onglets.SelectedTab, Poste.Champ<Button>(Liste, "vButtonSelect").Parent);
+		}
+
+		/// <summary>
 		/// "Saisie directe" on the prepared inventory shows its model store by store, size by size,
 		/// with the counted quantities; 3 typed in store 1's size U and "Appliquer" count it on the
 		/// inventory's line of that article.
