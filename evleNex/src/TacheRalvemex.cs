@@ -720,8 +720,8 @@ namespace evleNex
 			                  	string size = SqlDataResult.DataReader.GetString(17);
 			                  	
 			                  	// The cards come back as a PostgreSQL text array. A member with no
-			                  	// card row gives NULL here, and the cast then fails.
-			                  	string []cartes = (string [])SqlDataResult.DataReader.GetValue(18);
+			                  	// card row gives NULL here, read as a single empty card.
+			                  	string []cartes = SqlDataResult.DataReader.GetValue(18) as string [] ?? new string []{""};
 			                  	
 			                  	string Prenom = SqlDataResult.DataReader.GetString(19);
 			                  	string NoTrans = SqlDataResult.DataReader.GetString(20);
@@ -744,8 +744,8 @@ namespace evleNex
 			                  	//on recupere la carte
 			                  	string Prenom2 = FormatString.StylePrenom(Prenom) + " " + Nom.ToUpper();
 			                  	
-			                  	// The first card is the default. A member with no card makes
-			                  	// cartes empty, and this line throws.
+			                  	// The first card is the default; a member with no card gets a
+			                  	// blank card field.
 			                  	string Carte = cartes[0];
 			                  	foreach(string tmpC in cartes)
 			                  	{

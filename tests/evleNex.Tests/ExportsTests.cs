@@ -98,6 +98,42 @@ namespace evleNex.Tests
 		}
 
 		/// <summary>
+		/// SED export of the customer orders of web site 1: an order of 2 items by a member who
+		/// has no loyalty card goes out with a blank card field (header OPE), its line OPL follows.
+		/// </summary>
+		[Fact]
+		public void UneCommandeClientSansCarteEstExportee()
+		{
+			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (1, 'TU')");
+			_Service.Sql("INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, 'Rouge')");
+			_Service.Sql("INSERT INTO modele (no_modele, code_modele) VALUES (1, 'M01')");
+			_Service.Sql("INSERT INTO critmod (no_critmod, no_modele, no_niveau2) VALUES (1, 1, 1)");
+			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille) VALUES (1, 1, 1)");
+			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '8800000000017', 1)");
+			_Service.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1)");
+			_Service.Sql("INSERT INTO pays (no_pays, pays, codeiso) VALUES (1, 'france', 'fr-FR')");
+			_Service.Sql("INSERT INTO adresses (no_adresses, adresse1, adresse2, adresse3, code_postal, ville, no_pays, tel1) VALUES (1, '1 rue Haute', '', '', '69001', 'Lyon', 1, '0400000000')");
+			_Service.Sql("INSERT INTO familleclient (no_familleclient, no_adresses) VALUES (1, 1)");
+			_Service.Sql("INSERT INTO membre (no_membre, no_familleclient, nom, prenom, mail) VALUES (1, 1, 'dupont', 'jean', 'j@d.fr')");
+			_Service.Sql("INSERT INTO si_entcdecli (no_si_entcdecli, no_si_site, no_adresses, no_membre, date_cde, etat, no_si_transporteur) VALUES (1, 1, 1, 1, now(), 0, 1)");
+			_Service.Sql("INSERT INTO si_ligcdecli (no_si_ligcdecli, no_si_entcdecli, codeligne) VALUES (1, 1, 16384)");
+			_Service.Sql("INSERT INTO si_detcdecli (no_si_detcdecli, no_si_ligcdecli, no_article, qte_cde) VALUES (1, 1, 1, 2)");
+			CronArgsRalvemex Conf = new CronArgsRalvemex();
+			Conf.ExportCdeClient = true;
+			Conf.No_Si_Site = "1";
+			Conf.CodeSociete = "RAL";
+			Conf.URL = Dossier(_Service, "sed");
+
+			RepMessage Answer = Lancer(_Service, typeof(TacheRalvemex), Conf.ToXml());
+
+			string Fichier = Path.Combine(Conf.URL.Path, "DO000001.Txt");
+			Assert.True(File.Exists(Fichier), Answer.StrErr);
+			string[] Lignes = File.ReadAllLines(Fichier);
+			Assert.StartsWith("OPE" + "RAL".PadRight(5) + "CC1".PadRight(20) + "".PadRight(26) + "Jean DUPONT", Lignes[1]);
+			Assert.StartsWith("OPL" + "RAL".PadRight(5) + "CC1".PadRight(20) + "0000001" + "8800000000017".PadRight(16) + "".PadLeft(15) + "000000002", Lignes[3]);
+		}
+
+		/// <summary>
 		/// Customer export to a folder: the loyalty card "99..." of customer 1 holds 120 points, so
 		/// two vouchers of 50 ("98...") are made and the card keeps 20; the customer without an
 		/// e-mail gets the card's address and a password; Clients.Csv lists the customer (line
