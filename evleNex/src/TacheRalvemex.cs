@@ -730,10 +730,10 @@ namespace evleNex
 			                  	string Tag = SqlDataResult.DataReader.GetString(22);
 			                  	
 			                  	string tmpt = SqlDataResult.DataReader.GetString(23);
-			                  	// Same split as in the transfer export. A value with no '-' throws
-			                  	// here. The value is read, but the header line below writes a
-			                  	// fixed "FR" in its place.
-			                  	string strIso = tmpt.Split(new char[]{'-'})[1];
+			                  	// Same split as in the transfer export; a value with no '-' (or no
+			                  	// country) gives "". The value is read, but the header line below
+			                  	// writes a fixed "FR" in its place.
+			                  	string strIso = (tmpt + "-").Split(new char[]{'-'})[1];
 			                  	
 			                  	
 			                  	//on detemrine le mode de transport

@@ -99,10 +99,13 @@ namespace evleNex.Tests
 
 		/// <summary>
 		/// SED export of the customer orders of web site 1: an order of 2 items by a member who
-		/// has no loyalty card goes out with a blank card field (header OPE), its line OPL follows.
+		/// has no loyalty card goes out with a blank card field (header OPE), its line OPL follows;
+		/// so too when the delivery country has no ISO code (empty, the column's default).
 		/// </summary>
-		[Fact]
-		public void UneCommandeClientSansCarteEstExportee()
+		[Theory]
+		[InlineData("fr-FR")]
+		[InlineData("")]
+		public void UneCommandeClientSansCarteEstExportee(string CodeIso)
 		{
 			_Service.Sql("INSERT INTO libtaille (no_libtaille, libelle) VALUES (1, 'TU')");
 			_Service.Sql("INSERT INTO niveau2 (no_niveau2, libelle) VALUES (1, 'Rouge')");
@@ -111,7 +114,7 @@ namespace evleNex.Tests
 			_Service.Sql("INSERT INTO article (no_article, no_critmod, no_libtaille) VALUES (1, 1, 1)");
 			_Service.Sql("INSERT INTO code (no_code, code, type) VALUES (1, '8800000000017', 1)");
 			_Service.Sql("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (1, 1, 1)");
-			_Service.Sql("INSERT INTO pays (no_pays, pays, codeiso) VALUES (1, 'france', 'fr-FR')");
+			_Service.Sql("INSERT INTO pays (no_pays, pays, codeiso) VALUES (1, 'france', '" + CodeIso + "')");
 			_Service.Sql("INSERT INTO adresses (no_adresses, adresse1, adresse2, adresse3, code_postal, ville, no_pays, tel1) VALUES (1, '1 rue Haute', '', '', '69001', 'Lyon', 1, '0400000000')");
 			_Service.Sql("INSERT INTO familleclient (no_familleclient, no_adresses) VALUES (1, 1)");
 			_Service.Sql("INSERT INTO membre (no_membre, no_familleclient, nom, prenom, mail) VALUES (1, 1, 'dupont', 'jean', 'j@d.fr')");
