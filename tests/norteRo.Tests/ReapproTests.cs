@@ -111,5 +111,27 @@ namespace norteRo.Tests
 			Assert.True(!Message.Contains("bon de commande") && !Message.Contains("bon de transfert"), Message);
 			Assert.Equal("1/1", Convert.ToString(_Service.Sql("SELECT (SELECT COUNT(*) FROM enttra) || '/' || COUNT(*) FROM entcde")));
 		}
+
+		/// <summary>
+		/// With the profile setting "only the replenishment's transfer requests" off, an open
+		/// request made by hand (store 2 sends store 1 the 3 of model 1) covers the need: no
+		/// transfer is asked again.
+		/// </summary>
+		[Fact]
+		public void UneDemandeManuelleOuverteCompteSiLOptionEstDecochee()
+		{
+			DeuxMagasins();
+			_Service.Sql("INSERT INTO params_profil (no_params_profil, no_profil, params_key, params_value) VALUES (1, '1', 'DTFromReapproOnly', 'False')");
+			_Service.Sql("INSERT INTO enttra (no_enttra, flag, flag2, maj) VALUES (1, " + StringSQL.ComputeFlagTra(OpTra.DT, TypeTra.Enc) + ", 0, 0)");
+			_Service.Sql("INSERT INTO ligtra (no_ligtra, no_enttra, no_magasind, no_magasinc, no_critmod, maj) VALUES (1, 1, 2, 1, 1, 0)");
+			_Service.Sql("INSERT INTO dettra (no_dettra, no_ligtra, no_articled, no_articlec, qt_d, qt_t, qt_a) VALUES (1, 1, 12, 11, 3, 0, 0)");
+			LienSGBDM.SGBDM.Replicateur.Close();
+			_Service.Serveur.Connexion();
+
+			string Message = _Service.Lancer("5", "norteRo|norteRo.StockMini.TacheCronReappro", Arguments());
+
+			Assert.True(!Message.Contains("bon de transfert"), Message);
+			Assert.Equal(1L, _Service.Sql("SELECT COUNT(*) FROM enttra"));
+		}
 	}
 }
