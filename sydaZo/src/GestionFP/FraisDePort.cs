@@ -182,9 +182,10 @@ namespace sydaZo.GestionFP
                 
                 foreach(Palier palier in Other._PaliersTries)
                 {
-                    // Revives a zombie tier with the same threshold rather than adding a
-                    // duplicate.
-                    this.ConfigurationPalier(palier.MontantPalier, palier.Valeur);
+                    // Tiers dropped from Other are not copied. Revives a zombie tier with the
+                    // same threshold rather than adding a duplicate.
+                    if (!palier.Zombie)
+                        this.ConfigurationPalier(palier.MontantPalier, palier.Valeur);
                 }
             }
         }
