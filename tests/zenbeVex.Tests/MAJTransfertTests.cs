@@ -177,6 +177,25 @@ namespace zenbeVex.Tests
 		}
 
 		/// <summary>
+		/// The request of 5 edited with cancellation: lowering it by 2 leaves 3 to transfer and
+		/// 2 cancelled.
+		/// </summary>
+		[Fact]
+		public void UneBaisseRelativeAnnuleLaDifference()
+		{
+			ManageTransfert Transfert = ManageTransfert.CreateFromNoEntTra(_Daemon.CreateEnvironment().UserParams, new ProgressTraitment(), _Daemon.SqlPool, "200");
+			MiseAJourArgs Args = new MiseAJourArgs(OptionsMiseAJour.Aucune);
+			Args.NoEntTra = "200";
+			ManageTransfertLigne Ligne = Transfert.GetLinesToMaj(new ProgressTraitment(), _Daemon.SqlPool, Args)[0];
+			Transfert.ModificationAvecAnnulation = true;
+			GestionBase.ClassWrite.TLibTaille Taille = new GestionBase.ClassWrite.TLibTaille("m", 1, "40");
+
+			Ligne.ModifierQteATransfererSansControleRealtif(new InfosArticle { Taille = Taille, Magasin = Ligne.MagE }, new InfosArticle { Taille = Taille, Magasin = Ligne.MagR }, -2);
+
+			Assert.Equal("3 2", Ligne.CalculTotalQuantiteEnTransfert() + " " + Ligne.CalculTotalQuantiteEnAnnulation());
+		}
+
+		/// <summary>
 		/// The routine asks for the RawImport right: a user without it is refused and the transfer
 		/// stays as it was.
 		/// </summary>

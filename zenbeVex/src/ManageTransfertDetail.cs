@@ -248,15 +248,17 @@ namespace zenbeVex
                     break;
                 case OpTra.DT:
                 case OpTra.CI:
+                    // qte is added to the quantity to transfer (Qt_D - Qt_A). With cancellation, a
+                    // result within Qt_D only changes Qt_A: Qt_D 10, Qt_A 0 and qte -2 give Qt_A 2.
                     if (_LigneParente.Exists
                         && _LigneParente.TransfertParent.ModificationAvecAnnulation
-                        && qte <= this._Detail.Qt_D)
+                        && qte <= this._Detail.Qt_A)
                     {
-                        this._Detail.Qt_A = this._Detail.Qt_D - qte;
+                        this._Detail.Qt_A = this._Detail.Qt_A - qte;
                     }
                     else
                     {
-                        this._Detail.Qt_D = this._Detail.Qt_D + qte;
+                        this._Detail.Qt_D = this._Detail.Qt_D - this._Detail.Qt_A + qte;
                         this._Detail.Qt_A = 0;
                     }
                     break;
