@@ -273,6 +273,28 @@ namespace mellaNia.Tests
 			Assert.True("1 1 16384" == Convert.ToString(_Service.Sql("SELECT no_magasin || ' ' || no_fournisseur || ' ' || no_collection FROM entcde")), Answer.StrErr + Journal());
 			Assert.Equal("1 4 5.50 12.90", _Service.Sql("SELECT l.no_critmod || ' ' || d.qt_cde || ' ' || d.pa || ' ' || d.pv FROM detcde AS d JOIN ligcde AS l ON (l.no_ligcde = d.no_ligcde) WHERE d.no_article = 1"));
 		}
+
+		/// <summary>
+		/// Orders with "Autoriser la modification de commandes": the order named in the file (its
+		/// tag) keeps its detail row, which takes the file's quantity (10 ordered, now 4).
+		/// </summary>
+		[Fact]
+		public void LaModificationDUneCommandePrendLaQuantiteDuFichier()
+		{
+			OptionImp Options = Colonnes(TImp.Commande, ChampDImportation.Magasin, ChampDImportation.EnteteCde, ChampDImportation.Gencod, ChampDImportation.Qte, ChampDImportation.PA, ChampDImportation.PV);
+			Options[TImp.Commande][OptionImportion.ModifCde].Donnee = TBool.True;
+			Options[TImp.Commande][OptionImportion.CritModCde].Donnee = TBool.True;
+			Fournisseur(Options);
+			Article();
+			_Service.Sql("INSERT INTO entcde (no_entcde, no_collection, no_magasin, no_fournisseur, code_ent, libelle, date_ent, flag_type, maj, tag, entmulti) VALUES (1, 16384, 1, 1, 16385, 'saison', '2024-03-01', 0, 2, 'cde-001', 16385)");
+			_Service.Sql("INSERT INTO ligcde (no_ligcde, no_entcde, no_critmod, code_ligne, date_liv, ligmulti) VALUES (1, 1, 1, 16385, '2024-03-20', 16385)");
+			_Service.Sql("INSERT INTO detcde (no_detcde, no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa, pv, pa2, pv2) VALUES (1, 1, 1, 10, 0, 0, 5, 12, 5, 12)");
+			File.WriteAllText(Path.Combine(_Service.Dossier, "commande.csv"), "MAG-01;CDE-001;3000000000017;4;5,50;12,90\r\n");
+
+			RepMessage Answer = Importer(Taches(Dossier(), "*.csv", TImp.Commande));
+
+			Assert.True("1 4" == Convert.ToString(_Service.Sql("SELECT string_agg(no_detcde || ' ' || qt_cde, ',') FROM detcde")), Answer.StrErr + Journal());
+		}
 	
 
 		/// <summary>

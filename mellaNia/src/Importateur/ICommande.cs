@@ -782,7 +782,6 @@ namespace mellaNia.Importateur
 
                                             detcde.QteModif = SqlDataResult.DataReader.GetInt32(1);
                                             detcde.PaModif = SqlDataResult.DataReader.GetDecimal(2);
-                                            detcde.Qt_Cde = SqlDataResult.DataReader.GetInt32(1);
                                             detcde.Qt_Liv = SqlDataResult.DataReader.GetInt32(4);
                                             detcde.Qt_Ann = SqlDataResult.DataReader.GetInt32(5);
 
