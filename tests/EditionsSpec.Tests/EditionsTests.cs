@@ -323,6 +323,22 @@ namespace EditionsSpec.Tests
 		}
 
 		/// <summary>
+		/// The day sheet with a payment of 5 in a mode no longer in the payment types: the sheet
+		/// still builds, and that payment counts in the total of payments.
+		/// </summary>
+		[Fact]
+		public void LaFeuilleDeJourneeAccepteUnModeDeReglementInconnu()
+		{
+			Donnees.Briques(_Service);
+			Donnees.JourneeDeCaisse(_Service);
+			_Service.Sql("INSERT INTO modreg (no_modreg, no_ligvte, no_reglement, rg, date_reg) VALUES (2, 1, 999, 5, '2024-03-05')");
+
+			Construire(new FeuilleJournee.FeuilleJournee(Parametres), true);
+
+			Assert.True(Enumerable.SequenceEqual(new[] { "Total règlements :", "35.00" }, _Textes.SkipWhile(T => T != "Total règlements :").Take(2)), string.Join("|", _Textes));
+		}
+
+		/// <summary>
 		/// The photo catalogue (009 EditionsPhotoMenu: new PlancheContact(params, default tariff)):
 		/// one block per model, priced in the tariff asked for.
 		/// </summary>

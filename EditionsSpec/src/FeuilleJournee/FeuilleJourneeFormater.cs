@@ -405,6 +405,8 @@ namespace EditionsSpec.FeuilleJournee
             foreach (KeyValuePair<object, FeuilleJourneeJourneeData.Reglement> _kp in this._CurrentJournee.Reglements)
             {
                 FeuilleJournee.ReglementDesc _Desc = _Report.GetReglementDesc(_kp.Key);
+                if (_Desc == null)
+                    _Desc = new FeuilleJournee.ReglementDesc(System.Convert.ToString(_kp.Key), "", "", RepCommon.ComportementReglement.Normal);
 
                 decimal _DispAmount = _kp.Value.Amount;
                 int _DispQty = _kp.Value.Qty;
@@ -419,8 +421,8 @@ namespace EditionsSpec.FeuilleJournee
                 }
 
                 // Modes whose behaviour masks to Frais are never listed here; their sum already
-                // went into _Frais in the first pass. _Desc is used without a null check here,
-                // unlike the first pass, so every payment key must resolve to a description.
+                // went into _Frais in the first pass. A key with no description is listed as a
+                // Normal mode with an empty label, as in the first pass and the ticket's payments.
                 if ((_Desc.Comportement & RepCommon.ComportementReglement.Type_Reglement) != RepCommon.ComportementReglement.FraisCaisse)
                 {
                     Position += this.DrawBlockLine(Position, _Bloc, Evaluate, _Desc.Libelle, _DispQty, _DispAmount);
