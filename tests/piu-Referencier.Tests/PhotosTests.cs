@@ -74,6 +74,34 @@ namespace mellaNia.Tests
 		}
 
 		/// <summary>
+		/// The photo stored (here a noisy PNG, which stays a PNG) is the encoded picture alone: it
+		/// ends on the PNG end chunk, and its size is that of the data.
+		/// </summary>
+		[Fact]
+		public void LaPhotoEnregistreeNeGardeQueLImage()
+		{
+			Modele();
+			Random Bruit = new Random(1);
+			using (Bitmap Img = Image(40, 30, Color.Blue))
+			{
+				for (int i = 0; i < 1200; i++)
+					Img.SetPixel(i % 40, i / 40, Color.FromArgb(Bruit.Next(256), Bruit.Next(256), Bruit.Next(256)));
+				Img.Save(Path.Combine(_Service.Dossier, "ts01-bleu.png"), ImageFormat.Png);
+			}
+			CronArgsPhotoParDossier Conf = new CronArgsPhotoParDossier();
+			Conf.URL = new VNWURL();
+			Conf.URL.Protocol = "file";
+			Conf.URL.Path = _Service.Dossier;
+			Conf.FormeNom = "<modele>-<niveau2>.png";
+
+			Assert.Equal(RepProtocol.OK, _Service.LancerCron(typeof(TacheCronPhotoParDossier), Conf.ToXml()).AnswerCode);
+
+			byte[] Octets = Convert.FromBase64String(Convert.ToString(_Service.Sql("SELECT data FROM photo")));
+			Assert.Equal("AE-42-60-82", BitConverter.ToString(Octets, Octets.Length - 4));
+			Assert.Equal(Octets.Length, _Service.Sql("SELECT size FROM photo"));
+		}
+
+		/// <summary>
 		/// Without "Modifier les photos existantes" a criterion without photo still gets its
 		/// picture, and a later run with the same picture leaves its sequence as it is.
 		/// </summary>

@@ -1130,10 +1130,9 @@ namespace mellaNia.Importateur
 
                     _Photo phtemp = new _Photo();
 
-                    // GetBuffer returns the whole internal buffer of the stream, which can be
-                    // longer than the bytes written, so PhotoBytes and the hash and size derived
-                    // from it may include trailing unused bytes.
-                    phtemp.PhotoBytes = temp.GetBuffer();
+                    // ToArray copies only the bytes written, so PhotoBytes and the hash and size
+                    // derived from it hold the encoded picture alone.
+                    phtemp.PhotoBytes = temp.ToArray();
                    	
                     // The hash and the byte length are compared later against the md5 and size
                     // columns of the stored photo sequence to decide whether the photos changed.

@@ -404,11 +404,10 @@ namespace mellaNia.TacheCron
 				if (image.RawFormat.Guid == ImageFormat.Gif.Guid || image.RawFormat.Guid == ImageFormat.Png.Guid || image.RawFormat.Guid == ImageFormat.Icon.Guid)
 					imgformat = image.RawFormat;
 				imageReduite.Save(imagefinal, imgformat);
-				// GetBuffer returns the whole internal buffer, which can be longer than the
-				// written data. Md5 and Size are taken from that array, so the stored and the
-				// freshly computed values must come from the same call for the comparison to
-				// match.
-				file.PhotoBytes = imagefinal.GetBuffer();
+				// ToArray copies only the written data. Md5 and Size are taken from that array, so
+				// the stored and the freshly computed values must come from the same call for the
+				// comparison to match.
+				file.PhotoBytes = imagefinal.ToArray();
 				file.Md5 = Md5Hash.HexaHash(file.PhotoBytes);
 				imageReduite.Dispose();
 				image.Dispose();
