@@ -126,11 +126,13 @@ namespace Ventes
                 // SUPPORT DE LA DEVISE
                 else if ((c & ComportementReglement.Devise) != 0)
                 {
-                    // Group separators are stripped and a typed "." is turned into the current
-                    // culture's decimal separator, so "1 234.5" parses as 1234.5 under a culture
-                    // whose decimal mark is a comma.
+                    // A typed "." is turned into the current culture's decimal separator unless
+                    // that separator is already there (as in the shown "1.234,50"), then group
+                    // separators are stripped, so "1 234.5" and "12.5" keep their decimals under a
+                    // culture whose decimal mark is a comma, even one grouping with a ".".
+                    if (t.IndexOf(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator) < 0)
+                        t = t.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                     t = t.Replace(NumberFormatInfo.CurrentInfo.CurrencyGroupSeparator, "").Trim();
-                    t = t.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                     _Donnee[0] = Convert.ToDecimal(t, NumberFormatInfo.CurrentInfo);
                     return true;
                 }
@@ -142,8 +144,9 @@ namespace Ventes
                 {
                     // Same normalisation as the currency branch, plus the percent sign is dropped
                     // before parsing.
+                    if (t.IndexOf(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator) < 0)
+                        t = t.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                     t = t.Replace(NumberFormatInfo.CurrentInfo.CurrencyGroupSeparator, "").Trim();
-                    t = t.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                     t = t.Replace('%', ' ').Trim();
                     // Stored as a fraction: "15 %" or "15" becomes 0.15, which PTDonneeReg formats
                     // back with "{0:p}" as a percentage.

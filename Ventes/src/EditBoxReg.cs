@@ -25,11 +25,12 @@ namespace Ventes
 
                 string Donnee = value.ToString();
 
-                // Group separators are dropped first so that "1 234,50" parses; after that the dot
-                // is mapped to the culture's decimal separator, so "1234.50" and "1234,50" give
-                // the same value.
+                // The dot is mapped to the culture's decimal separator unless that separator is
+                // already there (as in "1.234,50"), so "1234.50" and "1234,50" give the same
+                // value; group separators are then dropped so that "1 234,50" parses.
+                if (Donnee.IndexOf(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator) < 0)
+                    Donnee = Donnee.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                 Donnee = Donnee.Replace(NumberFormatInfo.CurrentInfo.CurrencyGroupSeparator, "").Trim();
-                Donnee = Donnee.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
 
                 // Non-numeric values are stored and shown unchanged, so Donnee is not always a
                 // decimal.
@@ -50,8 +51,9 @@ namespace Ventes
             
             try
             {
+                if (Donnee.IndexOf(NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator) < 0)
+                    Donnee = Donnee.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                 Donnee = Donnee.Replace(NumberFormatInfo.CurrentInfo.CurrencyGroupSeparator, "").Trim();
-                Donnee = Donnee.Replace(".", NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                 this._Donnee = Convert.ToDecimal(Donnee, NumberFormatInfo.CurrentInfo);
 				return true;
 			}

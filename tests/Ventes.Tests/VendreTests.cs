@@ -335,6 +335,34 @@ namespace Ventes.Tests
 		}
 
 		/// <summary>
+		/// Under a culture grouping with "." and marking decimals with ",", an amount typed with a
+		/// "." keeps its decimals, in the payment's currency box as in the amount box, and the
+		/// amount as shown ("1.234,50") still reads back.
+		/// </summary>
+		[Fact]
+		public void UnMontantSaisiAvecUnPointGardeSesDecimales()
+		{
+			System.Globalization.CultureInfo Avant = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				EditBoxDonneeReg Devise = new EditBoxDonneeReg { Donnee = new object[] { 0m, RepCommon.ComportementReglement.Devise } };
+				EditBoxReg Montant = new EditBoxReg();
+				foreach (string Saisie in new[] { "12.50", "1.234,50" })
+				{
+					Poste.Champ<TextBox>(Devise, "_Edit").Text = Poste.Champ<TextBox>(Montant, "_Edit").Text = Saisie;
+					Assert.True(Devise.OnValidating() && Montant.OnValidating());
+					Assert.Equal(Saisie == "12.50" ? 12.5m : 1234.5m, ((object[])Devise.Donnee)[0]);
+					Assert.Equal(Saisie == "12.50" ? 12.5m : 1234.5m, Montant.Donnee);
+				}
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = Avant;
+			}
+		}
+
+		/// <summary>
 		/// With no default cashier in the settings (the default), the till asks for the cashier:
 		/// the code typed in its box finds the seller (not a payment mode), the sale's total shows
 		/// the currency of the day's store, and three sales follow in the one till window, each
