@@ -37,6 +37,8 @@ namespace Ventes.Tests
 
 		public void Dispose()
 		{
+			// The till's options are static: back to their default for the other tests.
+			quaveZa.ParamVente.OptionVente.ErreurAveugle = 3;
 			_P.Dispose();
 		}
 
@@ -170,10 +172,13 @@ namespace Ventes.Tests
 		/// <summary>
 		/// The blind bank deposit of the end of day (RBAvengle, opened by FinJournee with the day
 		/// and the login): the cashier's amount for cash, equal to the cash payments of the day,
-		/// is written as the day's deposit (remiseaveugle) and its cash record (gestioncaisse).
+		/// is written as the day's deposit (remiseaveugle) and its cash record (gestioncaisse); with
+		/// no wrong try allowed (0), the right amount is taken too.
 		/// </summary>
-		[Fact]
-		public void LaRemiseEnBanqueAveugleEcritLeMontantSaisi()
+		[Theory]
+		[InlineData(3)]
+		[InlineData(0)]
+		public void LaRemiseEnBanqueAveugleEcritLeMontantSaisi(int Essais)
 		{
 			// The cash mode db/schema.sql ships, counted in the blind deposit.
 			_P.Sql("UPDATE reglement SET remiseaveugle = true WHERE no_reglement = 98304");
@@ -181,6 +186,7 @@ namespace Ventes.Tests
 			_P.Connecter(Poste.Droits(CSTRights.Connected, CSTRights.Ventes_Read, CSTRights.Ventes_Write));
 			// The log of the deposit is filed under the session token's store (the test's names none).
 			LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin = "1";
+			quaveZa.ParamVente.OptionVente.ErreurAveugle = Essais;
 			InfoVente Info = new InfoVente { No_EntVte = "1", No_Magasin = "1", No_Monnaies = "1", NomMonnaies = "euro", Caisse = 1, Code_Magasin = 1, Date_Vte = DateTime.Today };
 			GestionVente.RBAvengle R = new GestionVente.RBAvengle();
 			ObnoTor.VForm W = R.CreateRecordWindow(_P.Principale);

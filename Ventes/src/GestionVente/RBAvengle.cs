@@ -167,16 +167,15 @@ namespace Ventes.GestionVente
                 _Cpt++;
 
             // While attempts remain, a wrong entry is refused with the number of tries left. Once
-            // the limit is reached the result is inverted: a wrong entry is accepted, and a
-            // correct entry reached at that point is refused. For example, with a limit of 3, the
-            // third wrong try gives _Cpt 3 and ok true.
+            // the limit is reached the entry is accepted, wrong or correct. For example, with a
+            // limit of 3, the third wrong try gives _Cpt 3 and ok true.
             if (_Cpt < ParamVente.OptionVente.ErreurAveugle)
             {
                 if (!ok)
                     new VCtrlHotSpot(this.browse1, new logger.UEG_Error(150994967, ParamVente.OptionVente.ErreurAveugle - _Cpt));
             }
             else {
-                ok = !ok;
+                ok = true;
             }
             return ok;
         }
