@@ -553,10 +553,13 @@ namespace MelnoBex
 						X = ritems.Left;
 						font = Items[i].Font;
 						//browse all the subitems
-						for (int t=0; t < Items[i].SubItems.Count && t<Columns.Count; t++)
+						for (int t=0; t<Columns.Count; t++)
 						{
 							// listViewCols[t] is the t-th column on screen, and its Index maps
-							// back to the matching column and subitem.
+							// back to the matching column and subitem. A column whose subitem the
+							// item lacks is left blank.
+							if (((ListViewColumn)listViewCols[t]).Index >= Items[i].SubItems.Count)
+							{X += ((ListViewColumn)listViewCols[t]).Width; continue;}
 							switch(Columns[((ListViewColumn)listViewCols[t]).Index].ColAlign){
 								case HorizontalAlignment.Left:sf.Alignment = StringAlignment.Near;break;
 								case HorizontalAlignment.Center:sf.Alignment = StringAlignment.Center;break;
