@@ -133,8 +133,9 @@ namespace MelnoBex
                     int nb = Convert.ToInt32(Math.Truncate(16d / t1.Width) + 1);
                     String mm = "";
                     // The loop stops five characters before the end so that Substring(i, 5) stays
-                    // in range. Line 140 then appends those last five characters unchanged.
-                    for (int i = 0; i < Math.Max(Message.Length - 5, 0); i++)
+                    // in range. The text from where it stopped is then appended unchanged.
+                    int i;
+                    for (i = 0; i < Math.Max(Message.Length - 5, 0); i++)
                     {
                         Char t = Message[i];
                         if (Message.Substring(i, 5) == "?IMG<")
@@ -168,7 +169,7 @@ namespace MelnoBex
                             mm += t;
                         }
                     }
-                    if (Message.Length - 5 > 0) mm += Message.Substring(Message.Length - 5, 5);
+                    mm += Message.Substring(i);
                     Message = mm;
                 }
 

@@ -358,6 +358,34 @@ namespace MelnoBex.Tests
                 Assert.Empty(_Erreurs);
             }
         }
+
+        /// <summary>
+        /// An icon ending the text leaves nothing of its marker in the tip: the same two lines give
+        /// the same size whichever of them holds the icon.
+        /// </summary>
+        [Fact]
+        public void TooltipEndingWithAnIconShowsNoneOfItsMarker()
+        {
+            using (Form f = new Form())
+            {
+                Button Bouton = new Button();
+                f.Controls.Add(Bouton);
+                Montre(f);
+                Bulle Tip = new Bulle();
+                PopupEventArgs Popup = null;
+                Tip.EvPopup += (s, e) => Popup = e;
+                Tip.SetToolTip(Bouton, "?IMG<MiseJourOK>\nOK");
+                Tip.Montre(Bouton);
+                Pump(() => Popup != null);
+                Size IconeEnTete = Popup.ToolTipSize;
+                Popup = null;
+                Tip.SetToolTip(Bouton, "OK\n?IMG<MiseJourOK>");
+                Tip.Montre(Bouton);
+                Pump(() => Popup != null);
+                Assert.Equal(IconeEnTete, Popup.ToolTipSize);
+                Assert.Empty(_Erreurs);
+            }
+        }
         #endregion
 
         #region Menus
