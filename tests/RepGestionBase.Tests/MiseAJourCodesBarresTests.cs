@@ -196,6 +196,26 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// A reception file dated on the first day of the store's parity periods takes those
+		/// parities for its second-currency prices.
+		/// </summary>
+		[Fact]
+		public void ReceptionDateeAuDebutDeLaPariteConvertitLesPrix()
+		{
+			Sql("INSERT INTO collection (no_collection, libelle) VALUES (100, 'ete');"
+				+ "INSERT INTO fournisseur (no_fournisseur, nom) VALUES (71, 'fournisseur');"
+				+ "INSERT INTO lienfourmarque (no_fournisseur, no_marque) VALUES (71, 70);"
+				+ "INSERT INTO monnaies (no_monnaies, nom) VALUES (91, 'franc'); UPDATE magasin SET no_double_monnaie = 91;"
+				+ "INSERT INTO parites (no_parites, no_monnaies, parite, flag, date_debut, date_fin) VALUES (1, 90, 1, 1, '2026-03-02', '2026-04-01'), (2, 91, 2, 1, '2026-03-02', '2026-04-01');"
+				+ "INSERT INTO entrecbar (no_entrecbar, no_magasin, no_collection, libelle, date, coef_pa, flag) VALUES (110, 1, 100, 'arrivage', '2026-03-02', 1.5, 0);"
+				+ "INSERT INTO reccode (no_reccode, no_entrecbar, code, qte_d, qte_m, pa, pv) VALUES (111, 110, '3760001', 4, 0, 10, 30);");
+
+			Traitment("MAJRECBAR 110 OFF ");
+
+			Assert.True(30m.Equals(Sql("SELECT pa2 FROM detmvt WHERE no_article = 60")), Journal());
+		}
+
+		/// <summary>
 		/// For a brand with several suppliers the reception goes to the supplier chosen in the
 		/// command (brand,supplier); without a choice the line is left out and logged.
 		/// </summary>

@@ -185,10 +185,10 @@ namespace RepGestionBase.Utilitaire
             sqlRequest.Append("LEFT JOIN taxe AS tax2 ON (mod.no_groupe_taxe = tax2.no_groupe_taxe AND mag.no_pays = tax2.no_pays AND tax2.ordre = 10) ");
             sqlRequest.Append("LEFT JOIN tauxtaxe AS tt2 ON (tt2.no_taxe = tax2.no_taxe AND ");
             sqlRequest.AppendFormat("tt2.date IN (SELECT MAX(ttx2.date) FROM tauxtaxe AS ttx2 WHERE ttx2.date <= entt.date AND ttx2.no_taxe = tax2.no_taxe AND ttx2.quarantaine = '{0}')) ", (int)TypeQuarantaine.Disable);
-            // Both date bounds are strict. A batch dated exactly on a start or end date finds no
-            // exchange rate.
-            sqlRequest.Append("LEFT JOIN parites AS par1 ON (mag.no_monnaies = par1.no_monnaies AND par1.date_debut < entt.date AND par1.date_fin > entt.date) ");
-            sqlRequest.Append("LEFT JOIN parites AS par2 ON (mag.no_double_monnaie = par2.no_monnaies AND par2.date_debut < entt.date AND par2.date_fin > entt.date) ");
+            // The exchange rate taken is the one whose period holds the batch date: start
+            // inclusive, end exclusive.
+            sqlRequest.Append("LEFT JOIN parites AS par1 ON (mag.no_monnaies = par1.no_monnaies AND par1.date_debut <= entt.date AND par1.date_fin > entt.date) ");
+            sqlRequest.Append("LEFT JOIN parites AS par2 ON (mag.no_double_monnaie = par2.no_monnaies AND par2.date_debut <= entt.date AND par2.date_fin > entt.date) ");
             sqlRequest.AppendFormat("WHERE p.no_entprixbar = '{0}' AND p.quarantaine = '{1}' ", this._NoEntPrixBar, (int)TypeQuarantaine.Disable);
             // Without the forced update, only codes still marked Aucun or CreationArt are read, so
             // codes already applied are not applied again.

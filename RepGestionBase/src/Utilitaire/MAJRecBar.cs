@@ -230,10 +230,10 @@ namespace RepGestionBase.Utilitaire
             ligneCBSql.Append("LEFT JOIN taxe AS tax2 ON (mod.no_groupe_taxe = tax2.no_groupe_taxe AND mag.no_pays = tax2.no_pays AND tax2.ordre = 10) ");
             ligneCBSql.Append("LEFT JOIN tauxtaxe AS tt2 ON (tt2.no_taxe = tax2.no_taxe AND ");
             ligneCBSql.AppendFormat("tt2.date IN (SELECT MAX(ttx2.date) FROM tauxtaxe AS ttx2 WHERE ttx2.date <= entt.date AND ttx2.no_taxe = tax2.no_taxe AND ttx2.quarantaine = '{0}')) ", "0");
-            // Parities are matched only when the file date falls strictly between their start and
-            // end dates. On a boundary date no row matches.
-            ligneCBSql.Append("LEFT JOIN parites AS par1 ON (mag.no_monnaies = par1.no_monnaies AND par1.date_debut < entt.date AND par1.date_fin > entt.date) ");
-            ligneCBSql.Append("LEFT JOIN parites AS par2 ON (mag.no_double_monnaie = par2.no_monnaies AND par2.date_debut < entt.date AND par2.date_fin > entt.date) ");
+            // The parity taken is the one whose period holds the file date: start inclusive, end
+            // exclusive.
+            ligneCBSql.Append("LEFT JOIN parites AS par1 ON (mag.no_monnaies = par1.no_monnaies AND par1.date_debut <= entt.date AND par1.date_fin > entt.date) ");
+            ligneCBSql.Append("LEFT JOIN parites AS par2 ON (mag.no_double_monnaie = par2.no_monnaies AND par2.date_debut <= entt.date AND par2.date_fin > entt.date) ");
             ligneCBSql.AppendFormat("WHERE t.no_entrecbar = '{0}' AND t.quarantaine = '{1}'", _NoEntRecBar, 0);
             // Without the force flag only scan rows with maj 0 or 1 are read. With it, every scan
             // row of the file is read, whatever its state.
