@@ -291,6 +291,23 @@ namespace RepGestionBase.Tests
 		}
 
 		/// <summary>
+		/// A barcode with leading zeros, written twice as a duplicate or as a primary code, is
+		/// stored once, without its zeros, as the barcode lookups read it.
+		/// </summary>
+		[Fact]
+		public void UnCodeAZerosEnTeteEcritDeuxFoisNEstStockeQuUneFois()
+		{
+			for (int Fois = 0; Fois < 2; Fois++)
+				foreach (InstructionInsert Code in new InstructionInsert[] { new InstDoublon(new[] { new Field("code", "003760002"), new Field("type", (int)RepCommon.TTypeDeCode.Doublon) }, "30", "40"), new InstGencod(new[] { new Field("code", "003760003"), new Field("type", (int)RepCommon.TTypeDeCode.Ean13) }, "30", "41") })
+				{
+					Code.Instructions.Add(new InstInsLien("critcode", new Field("no_critmod", "30"), new Field("no_libtaille", Code is InstDoublon ? "40" : "41"), new Field("no_code", "")));
+					RepMessage Answer = Envoi(new WriteBaseQuery(), "WRITEBASE", new RepJob(Code).ToXml());
+					Assert.True(RepProtocol.OK == Answer.AnswerCode, Answer.StrErr);
+				}
+			Assert.Equal("3760002 3760003", _Base.Sql("SELECT string_agg(code, ' ' ORDER BY code) FROM code"));
+		}
+
+		/// <summary>
 		/// A mail instruction of an operation numbered on this service (NUR 3), as when its own
 		/// deferred operation runs, goes out through the SMTP relay with its attachments.
 		/// </summary>

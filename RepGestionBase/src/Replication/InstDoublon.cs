@@ -81,11 +81,13 @@ namespace RepGestionBase.Replication
             this._No_CritMod = _ReturnRNoInterne("no_critmod", this._No_CritMod, "critmod");
             this._No_LibTaille = _ReturnRNoInterne("no_libtaille", this._No_LibTaille, "libtaille");
 
-            // Leading zeros and spaces are ignored, so "00123" and "123" are the same barcode. An
-            // all-zero code becomes empty and is never inserted.
+            // Leading zeros and spaces are ignored, so "00123" and "123" are the same barcode and
+            // the code is stored without them. An all-zero code becomes empty and is never
+            // inserted.
             string CodeBarre = _Fields.ValeurChamp("code").Trim().TrimStart(new Char[] { '0' });
             if (CodeBarre != "") 
             {
+                _Fields.Add(new Field("code", CodeBarre));
                 // Code de référenc
                 string Query = String.Format("SELECT cc.no_critmod, cc.no_libtaille, c.no_code FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE c.code = @code AND c.type = '{0}'", (int)TTypeDeCode.Doublon);
                 List<_ControlCrit> ControlCrit = new List<_ControlCrit>();

@@ -114,10 +114,11 @@ namespace RepGestionBase.Replication
 
             // Contrôles des erreurs
             string Code = _Fields.ValeurChamp("code").Trim().TrimStart('0');
-            // Leading zeros and blanks are stripped first, so "000123" and "123" look up the same
-            // primary code; an all-zero code counts as empty.
+            // Leading zeros and blanks are stripped first, so "000123" and "123" look up and store
+            // the same primary code; an all-zero code counts as empty.
             if (Code != "")
             {
+                _Fields.Add(new Field("code", Code));
                 /*Contrôles et mise à jour des lien sur No Code*/
                 string Select = string.Format(
                       "SELECT cc.no_critmod, cc.no_libtaille, c.no_code FROM code AS c LEFT JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE c.code = '{0}' AND c.type = '{1}'"
