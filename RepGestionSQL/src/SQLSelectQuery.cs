@@ -67,8 +67,8 @@ namespace RepGestionSQL
                         return;
                 }
                 // Without a qualifying dot the field is treated as a constant and left out of
-                // GROUP BY; an unqualified column name such as "name" is treated the same way.
-                if (!DefName.Contains("."))
+                // GROUP BY, unless it is a bare column name such as "name".
+                if (!DefName.Contains(".") && !Regex.IsMatch(DefName.Trim(), @"^(?!(null|true|false)$)[a-z_][a-z0-9_]*$"))
                 {
                     IsConstant = true;
                 }

@@ -298,5 +298,16 @@ namespace RepGestionSQL.Tests
                 Pool.CloseConnections();
             }
         }
+
+        /// <summary>
+        /// With an aggregate, an unqualified column name goes into GROUP BY; a constant does not.
+        /// </summary>
+        [Fact]
+        public void AnUnqualifiedColumnIsGroupedWithAnAggregate()
+        {
+            SQLSelectQuery Query = new SQLSelectQuery(1);
+            Query.AddSelectField("nom", "null", "count(*)");
+            Assert.Equal("nom", Query.GroupByClause);
+        }
     }
 }
