@@ -334,7 +334,9 @@ namespace MelnoBex.Tests
 
         /// <summary>
         /// The text after an icon keeps its first character: an icon alone on its line keeps the
-        /// line break after it, so the tip is two lines tall.
+        /// line break after it, so the tip is two lines tall. An icon ending the text leaves
+        /// nothing of its marker in the tip: the same two lines give the same size whichever of
+        /// them holds the icon.
         /// </summary>
         [Fact]
         public void TooltipKeepsTheCharacterAfterAnIcon()
@@ -355,25 +357,8 @@ namespace MelnoBex.Tests
                 Tip.Montre(Bouton);
                 Pump();
                 Assert.True(Popup.ToolTipSize.Height > UneLigne);
-                Assert.Empty(_Erreurs);
-            }
-        }
 
-        /// <summary>
-        /// An icon ending the text leaves nothing of its marker in the tip: the same two lines give
-        /// the same size whichever of them holds the icon.
-        /// </summary>
-        [Fact]
-        public void TooltipEndingWithAnIconShowsNoneOfItsMarker()
-        {
-            using (Form f = new Form())
-            {
-                Button Bouton = new Button();
-                f.Controls.Add(Bouton);
-                Montre(f);
-                Bulle Tip = new Bulle();
-                PopupEventArgs Popup = null;
-                Tip.EvPopup += (s, e) => Popup = e;
+                Popup = null;
                 Tip.SetToolTip(Bouton, "?IMG<MiseJourOK>\nOK");
                 Tip.Montre(Bouton);
                 Pump(() => Popup != null);
